@@ -1,0 +1,23 @@
+using System;
+
+namespace com.oblania.API.Implementation
+{
+    internal class EventSyncService : SyncService<Event, Entities.EventEntity>
+    {
+        #region Constructors
+        /// <summary>
+        /// Binds this service to the same hub as an existing service by reusing its URL, PAN id,
+        /// credentials and capabilities.
+        /// </summary>
+        public EventSyncService(SyncServiceBase other)
+        :this(other.ServerUrl, other.Hub.PANId, other.UserCredentials, other.HubCapabilities)
+        {
+        }
+
+        public EventSyncService(String serverUrl, Guid panId, HubUser user, HubCapabilities hubcaps)
+        :base(serverUrl, BuildUrl(serverUrl, String.Concat(BELRIDOR_URL_PREFIX, panId, "")), ObjectRepository.GetInstance(panId), user, hubcaps)
+        {
+        }
+        #endregion
+    }
+}

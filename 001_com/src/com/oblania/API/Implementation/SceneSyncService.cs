@@ -1,0 +1,23 @@
+namespace com.oblania.API.Implementation
+{
+	using System;
+
+	internal class SceneSyncService : SyncService<Scene, Entities.SceneEntity>
+	{
+		#region Constructors
+		/// <summary>
+		/// Copies URL, PAN id, credentials and capabilities from another service so both target one
+		/// hub.
+		/// </summary>
+		public SceneSyncService(SyncServiceBase other)
+			:this(other.ServerUrl, other.Hub.PANId, other.UserCredentials, other.HubCapabilities)
+		{
+		}
+
+		public SceneSyncService(String serverUrl, Guid panId, HubUser user, HubCapabilities hubcaps)
+			:base(serverUrl, BuildUrl(serverUrl, String.Concat(BELRIDOR_URL_PREFIX, panId, "")), ObjectRepository.GetInstance(panId), user, hubcaps)
+		{
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,23 @@
+using Oblania.Controller.Response;
+
+public class BlockHandler : GenericHandlerWithResponse
+{
+    public AttributeValue Blocks { get; private set; }
+    public BlockResponse BlockInfo { get; private set; }
+
+    public BlockHandler()
+    {
+        this.Blocks = new AttributeValue();
+    }
+
+    internal override void HandleResponse(MessageHeader header, BlockResponse response)
+    {
+        BlockInfo = response;
+        for (int i = 0; i < response.attribute.values.Length; i++)
+        {
+            Blocks.values[i] = response.attribute.values[i];
+        }
+
+        MarkResponseReceived(SuccessStatus);
+    }
+}

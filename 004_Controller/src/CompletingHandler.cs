@@ -1,0 +1,10 @@
+public class CompletingHandler : ResponseHandler
+{
+    /// <summary>
+    /// Any reply of this type counts as success; its contents are ignored.
+    /// </summary>
+    internal override void HandleResponse(ResponseHeader header, mnpsnfkbyn response)
+    {
+        UpdateStatus(unnshajbiv.Success);
+    }
+}

@@ -1,0 +1,12 @@
+public class InfoHandler : ResponseHandler {
+
+    public InfoData Info { get; private set; }
+
+    /// <summary>
+    /// Keeps only the inner field of the reply.
+    /// </summary>
+    internal override void HandleResponse(ResponseHeader header, InfoResponse response) {
+        Info = response.ustftivaat;
+        UpdateStatus(SuccessStatus);
+    }
+}

@@ -1,0 +1,62 @@
+using Oblania.Controller.Request;
+using Oblania.Controller.Response;
+using Oblania.Types;
+using System.Collections.Generic;
+
+/// <summary>
+/// Gathers mapping reply parts into a 525-entry table, which is 21 parts of 25 entries each.
+/// </summary>
+public class MappingHandler : GenericMultiPartResponseHandler
+{
+    private const int MaxParts = 21;
+
+    private const int PartSize = 25;
+
+    private int receivedCount;
+
+    public List<MappingPart> parts = new List<MappingPart>();
+
+    public MappingEntry[] mappingTable = new MappingEntry[525];
+
+    public MappingHandler()
+    {
+        receivedCount = 0;
+    }
+
+    protected override void HandleResponse(MessageHeader header, MappingPart response)
+    {
+        parts.Add(response);
+        receivedCount++;
+        Diagnostics2.Logger.pfdoviqjrw("QueryDMXInputMappingResponse: received query #" + response.ydmijontwl);
+        // Completion is judged by the count received against the total announced in the latest
+        // part.
+        if (receivedCount >= response.ydmijontwm)
+        {
+            // A total above 21 would overrun the 525-entry table, so the reply is failed.
+            if (response.ydmijontwm > MaxParts)
+            {
+                MarkError();
+                return;
+            }
+            for (byte b = 0; b < response.ydmijontwm; b++)
+            {
+                int index = parts.FindIndex((MappingPart candidate) => candidate.ydmijontwl == b);
+                // A missing part index, for example after a duplicate filled the count, fails the
+                // whole reply.
+                if (index < 0)
+                {
+                    MarkError();
+                    return;
+                }
+                MappingPart part = parts[index];
+                // Part index 2 covers entries 50 to 74.
+                int num = PartSize * part.ydmijontwl;
+                for (int i = 0; i < PartSize; i++)
+                {
+                    mappingTable[i + num] = part.ydmijontwn[i];
+                }
+            }
+            MarkResponseReceived(SuccessStatus);
+        }
+    }
+}

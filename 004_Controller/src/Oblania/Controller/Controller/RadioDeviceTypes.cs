@@ -1,0 +1,131 @@
+namespace Oblania.Controller.Controller
+{
+	/// <summary>
+	/// Oblania Radio device types
+	/// </summary>
+	public enum DeviceTypes
+	{
+		/// <summary>
+		/// Unknown device type
+		/// </summary>
+		Unknown = 0,
+		/// <summary>
+		/// Lamp device (N4 Lamp/N3 Lamp). These devices WILL implicitly be ON and aware of scene states
+		/// </summary>
+		Lamp = 1,
+		/// <summary>
+		/// N4 remote controller (remote keypad). This device will NOT necessarily be ON and aware
+		/// </summary>
+		Satellite = 2,
+		/// <summary>
+		/// N4 Cube (2nd gen N4 Hub). This device WILL be ON and aware.
+		/// </summary>
+		Controller = 3,
+		/// <summary>
+		/// N4 puck (1st gen, unsupported)
+		/// </summary>
+		UsbDevice = 4,
+		/// <summary>
+		/// A 1st gen Repeater N4 Lamp variant.
+		/// </summary>
+		N4 = 5,
+		/// <summary>
+		/// The MiniHub is a distributed instance of an N4 Hub, designed to extend coverage around a building. It can support a mixture of 100 repeater and non-repeater lamps.
+		/// </summary>
+		DistributedController = 6,
+		/// <summary>
+		/// A 0-10v + Control Channel ganged lighting fixture.
+		/// </summary>
+		N2AIO = 7,
+	}
+
+	/// <summary>
+	/// <para>Oblania Radio device alert codes. These codes are sent within the diagnostic publish packets to identify any errors</para>
+	/// <para>on Oblania Radio devices</para>
+	/// </summary>
+	public enum DiagAlerts
+	{
+		/// <summary>
+		/// Device includes a low voltage sensor. This alert code will be thrown if the sensor detects an input power <24V
+		/// </summary>
+		LowVoltageDetected = 0,
+		/// <summary>
+		/// The fimware on a lamp or satellite device needs to be updated
+		/// </summary>
+		FWUpdateNeeded = 1,
+		/// <summary>
+		/// Device is reporting an different number of linears then currently configured
+		/// </summary>
+		WrongNumberOfLinears = 2,
+		/// <summary>
+		/// One or more device can not be communicated with
+		/// </summary>
+		CantCommunicate = 3,
+		/// <summary>
+		/// The network connectivity of the device is poor
+		/// </summary>
+		PoorConnectivity = 4,
+		/// <summary>
+		/// NeedsPublish and None carry no summary; None sits in the middle of the range rather than
+		/// at zero, so a zero code means LowVoltageDetected, not "no alert".
+		/// </summary>
+		NeedsPublish = 5,
+		/// <summary>
+		/// Code 0 is an alert, so a default-initialised value reads as LowVoltageDetected. Compare
+		/// against None explicitly when checking for no alert.
+		/// </summary>
+		None = 6,
+		/// <summary>
+		/// The device contains a linear (likely driver) which can not be communicated with
+		/// </summary>
+		LinearCantCommunicate = 7,
+		/// <summary>
+		/// The thermal sensor of the device has cut off output to protect the device
+		/// </summary>
+		DimmerThermalCutoff = 8,
+		/// <summary>
+		/// There is an issue with the dimmer lock on the device (ie, unable to lock, unecpected release, etc)
+		/// </summary>
+		DimmerLockError = 9,
+		/// <summary>
+		/// Codes travel inside diagnostic packets, so the numbers must match what devices send;
+		/// append new codes after 13 instead of reusing gaps.
+		/// </summary>
+		SatelliteGphyHWError = 10,
+		/// <summary>
+		/// The Hub is unable to communicate with the CPU
+		/// </summary>
+		CantCommunicateWithCpu = 11,
+		/// <summary>
+		/// The Hub is in Emergency Mode
+		/// </summary>
+		InEmergencyMode = 12,
+		/// <summary>
+		/// An unexpected error has occurred
+		/// </summary>
+		UnexpectedError = 13,
+	}
+
+	/// <summary>
+	/// Oblania device network connectivity levels
+	/// </summary>
+	public enum NetworkConnectivity
+	{
+		/// <summary>
+		/// Network connectivity is good
+		/// </summary>
+		Good = 0,
+		/// <summary>
+		/// Network connectivity is fair
+		/// </summary>
+		Fair = 1,
+		/// <summary>
+		/// Network connectivity is poor
+		/// </summary>
+		Poor = 2,
+		/// <summary>
+		/// Network connctivity is unknown
+		/// </summary>
+		Unknown = 3
+	}
+}

@@ -1,0 +1,411 @@
+using System.Text;
+using System.Collections.Generic;
+
+using Oblania.Controller.Response;
+using Oblania.Utils;
+using Oblania.Types;
+
+public class PrimaryResultHandler : GenericHandlerWithResponse
+{
+	public PrimaryResult Result { get; private set; }
+	internal override void HandleResponse(MessageHeader header, PrimaryResult response) {
+		Result = response;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class SecondaryResultHandler : GenericHandlerWithResponse
+{
+	public SecondaryResult SecondaryResult { get; private set; }
+	internal override void HandleResponse(MessageHeader header, SecondaryResult response) {
+		SecondaryResult = response;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class ConfigHandler : GenericHandlerWithResponse
+{
+	/// <summary>
+	/// Config starts as an empty object so it is not null before a reply arrives. The same holds
+	/// for the other handlers that create their data in the constructor.
+	/// </summary>
+	public ConfigData Config { get; private set; } public ConfigHandler() { Config = new ConfigData(); }
+	internal override void HandleResponse(MessageHeader header, ConfigData response) {
+		Config = response;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class StatusHandler : GenericHandlerWithResponse
+{
+	public StatusData Status2 { get; private set; } public StatusHandler() { Status2 = new StatusData(); }
+	internal override void HandleResponse(MessageHeader header, StatusData response) {
+		Status2 = response;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class DetailsHandler2 : GenericHandlerWithResponse
+{
+	public DetailsData Details { get; private set; } public DetailsHandler2() { Details = new DetailsData(); }
+	internal override void HandleResponse(MessageHeader header, ResponseBody2 response) {
+		Details = response.Details;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class ItemHandler : GenericHandlerWithResponse
+{
+	/// <summary>
+	/// Stays null until a reply arrives, like the other handlers with no constructor.
+	/// </summary>
+	public ItemData Item { get; private set; }
+	internal override void HandleResponse(MessageHeader header, ItemData response) {
+		Item = response;
+		// This handler completes through SignalComplete rather than MarkResponseReceived, as do
+		// the other handlers that call it.
+		SignalComplete(GenericHandler.SuccessStatus);
+	}
+}
+
+public class DescriptorHandler : GenericHandlerWithResponse
+{
+	public DescriptorData Descriptor { get; private set; }
+	internal override void HandleResponse(MessageHeader header, DescriptorData response) {
+		Descriptor = response;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class OptionsHandler : GenericHandlerWithResponse
+{
+	public OptionsData Options { get; private set; } public OptionsHandler() { Options = new OptionsData(); }
+	internal override void HandleResponse(MessageHeader header, OptionsData response) {
+		Options = response;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class ProfileHandler : GenericHandlerWithResponse
+{
+	public ProfileData Profile { get; private set; } public ProfileHandler() { Profile = new ProfileData(); }
+	internal override void HandleResponse(MessageHeader header, ProfileData response) {
+		Profile = response;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class CategoryHandler : GenericHandlerWithResponse
+{
+	public ProtocolEnums.CategoryKind Category { get; private set; }
+	public ProtocolEnums.FlagKind Kind { get; private set; }
+	public FlagsPayload Flags { get; private set; } public CategoryHandler() { Flags = new FlagsPayload(); }
+	internal override void HandleResponse(MessageHeader header, FlagsPayload response) {
+		Flags = response;
+		// The low five bits of Value give the category and the bits above them give the kind. For
+		// example, Value 0x45 gives category 0x05 and kind 0x02.
+		Category = (ProtocolEnums.CategoryKind)(response.Value & 0x1f);
+		Kind = (ProtocolEnums.FlagKind)(response.Value >> 5);
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class EnabledStateHandler : GenericHandlerWithResponse
+{
+	public BodyData Body { get; private set; }
+	public bool IsEnabled { get; private set; }
+	internal override void HandleResponse(MessageHeader header, BodyData response) {
+		Body = response;
+		// Only the first byte of the first item of the first entry is read, and it counts as
+		// enabled only when it equals 0x01; any other value reads as disabled. An empty Entries,
+		// Items or Data list makes this line throw before completion is signalled.
+		IsEnabled = response.Entries[0].Items[0].Data[0] == 0x01;
+		SignalComplete(GenericHandler.SuccessStatus);
+	}
+}
+
+public class LastResponseHandler : GenericHandlerWithResponse
+{
+	/// <summary>
+	/// A public field, not a property, so callers can replace it; each reply overwrites the
+	/// previous one.
+	/// </summary>
+	public RawData LatestData;
+	internal override void HandleResponse(MessageHeader header, RawData response) {
+		LatestData = response;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+
+public class SummaryHandler : GenericHandlerWithResponse
+{
+	public SummaryData Summary { get; private set; }
+	public RequestData Request { get; private set; }
+	internal override void HandleResponse(MessageHeader header, RequestData response) {
+		Request = response;
+		Summary = response.Summary;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class RecordHandler : GenericHandlerWithResponse
+{
+	public RecordData Record { get; private set; }
+	/// <summary>
+	/// Version and IsValid are never set here and keep their defaults of 0 and false.
+	/// </summary>
+	public uint Version { get; private set; }
+	public bool IsValid { get; private set; }
+	internal override void HandleResponse(MessageHeader header, RecordData response) {
+		Record = response;
+		SignalComplete(GenericHandler.SuccessStatus);
+	}
+}
+
+public class CodeHandler : GenericHandlerWithResponse
+{
+	public byte Code { get; private set; }
+	internal override void HandleResponse(MessageHeader header, CodeData response) {
+		Code = response.Code;
+		SignalComplete(GenericHandler.SuccessStatus);
+	}
+}
+
+public class PreferencesHandler : GenericHandlerWithResponse
+{
+	public PreferencesData Preferences { get; private set; } public PreferencesHandler() { Preferences = new PreferencesData(); }
+	internal override void HandleResponse(MessageHeader header, PreferencesEnvelope response) {
+		Preferences = response.Preferences;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class FilterModeHandler : GenericHandlerWithResponse
+{
+	public ProtocolEnums.TShowFilterMode FilterMode { get; private set; }
+	internal override void HandleResponse(MessageHeader header, FilterEnvelope response) {
+		FilterMode = response.FilterMode;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class TextPayloadHandler : GenericHandlerWithResponse 
+{ 
+	public bool HasData { get; set; } 
+	public string Text { get; set; } 
+	public ushort ShortCode { get; set; } 
+	public uint Offset { get; set; } 
+	public uint Length { get; set; }
+
+	internal override void HandleResponse(MessageHeader data, TextPayload response)
+	{
+		// Any nonzero HasData byte counts as true.
+		HasData = response.HasData != 0;
+		// Only the first TextLength bytes are decoded as UTF-8, so bytes past that length in
+		// TextBytes are ignored. A TextLength larger than TextBytes makes GetString throw.
+		Text = Encoding.UTF8.GetString(response.TextBytes, 0, (int)response.TextLength);
+		ShortCode = response.ShortCode; 
+		Offset = response.Offset;
+		Length = response.Length;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+namespace Oblania.Controller.Response
+{
+/// <summary>
+/// Base for replies that arrive in several messages. Each arriving message restarts the wait timer,
+/// so the timeout bounds the gap between parts rather than the whole transfer.
+/// </summary>
+public class GenericMultiPartResponseHandler : GenericHandlerWithResponse
+{
+	protected void ResetTimeout()
+	{
+		// Stop comes before Start so the timer restarts from zero instead of keeping its elapsed
+		// time.
+		Stop();
+		Start();
+	}
+
+	public override void HandleResponse(MessageHeader response)
+	{
+		// The timer is restarted before the typed handler runs, so a part that completes the reply
+		// still restarts it just before completion is marked.
+		ResetTimeout();
+		base.HandleResponse(response);
+	}
+}
+}
+
+
+
+public class PartCollectingHandler : Oblania.Controller.Response.GenericMultiPartResponseHandler
+{
+	/// <summary>
+	/// Counts parts added since construction and is never reset, so an instance collects one
+	/// multi-part reply only.
+	/// </summary>
+	int receivedCount = 0;
+	public List<PartData> Parts = new List<PartData>();
+
+	public PartCollectingHandler(): base()
+	{
+		receivedCount = 0;
+	}
+
+	internal override void HandleResponse(MessageHeader header, PartResponse response)
+	{
+		// A reply announcing zero parts completes at once with Parts left empty; without this
+		// check the count test below would still pass, but only after adding an empty part.
+		if(response.TotalParts == 0)
+		{
+			MarkResponseReceived(GenericHandler.SuccessStatus);
+			return;
+		}
+		// Parts are kept in arrival order, not sorted by any part number.
+		Parts.Add(response.Part);
+		receivedCount++;
+		// Uses >= rather than == so a later part whose TotalParts is smaller than the parts
+		// already held still completes the wait. Duplicate parts are counted and added again, so
+		// with TotalParts of 3, parts 1, 1 and 2 complete the wait without part 3.
+		if(receivedCount >= response.TotalParts){
+			MarkResponseReceived(GenericHandler.SuccessStatus);
+		}
+	}
+}
+
+public class InfoHandler : GenericHandlerWithResponse
+{
+	public InfoData Info { get; private set; } public InfoHandler() { Info = new InfoData(); }
+	internal override void HandleResponse(MessageHeader header, InfoData response) {
+		Info = response;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class EnvelopeHandler : GenericHandlerWithResponse
+{
+	public uint Id { get; private set; }
+	public EnvelopeData Envelope { get; private set; }
+	internal override void HandleResponse(MessageHeader header, EnvelopeData response) {
+		Envelope = response;
+		Id = response.Id;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class FrameHandler : GenericHandlerWithResponse
+{
+	public FrameData Frame { get; private set; }
+	public RangeData Range { get; private set; }
+	public uint Checksum { get; private set; }
+	internal override void HandleResponse(MessageHeader header, FrameData response) {
+		Frame = response;
+		Range = response.Range;
+		Checksum = response.Checksum;
+		SignalComplete(GenericHandler.SuccessStatus);
+	}
+}
+
+public class NoticeHandler : GenericHandlerWithResponse
+{
+	public NoticeData Notice { get; private set; }
+	internal override void HandleResponse(MessageHeader header, NoticeData response) {
+		Notice = response;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class SessionHandler : GenericHandlerWithResponse
+{
+	public SessionData Session { get; private set; } public SessionHandler() { Session = new SessionData(); }
+	internal override void HandleResponse(MessageHeader header, SessionData response) {
+		Session = response;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class PortHandler : GenericHandlerWithResponse
+{
+	public ushort Port { get; private set; }
+	internal override void HandleResponse(MessageHeader header, PortData response) {
+		// The port value is narrowed to 16 bits, so in an unchecked context any higher bits are
+		// dropped.
+		Port = (ushort)response.Port;
+		SignalComplete(GenericHandler.SuccessStatus);
+	}
+}
+
+public class AccountHandler : GenericHandlerWithResponse
+{
+	public AccountData Account { get; private set; }
+	internal override void HandleResponse(MessageHeader header, AccountEnvelope response) {
+		Account = response.Account;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class TokenHandler : GenericHandlerWithResponse
+{
+	public TokenData Token { get; private set; }
+	internal override void HandleResponse(MessageHeader header, TokenData response) {
+		Token = response;
+		SignalComplete(GenericHandler.SuccessStatus);
+	}
+}
+
+public class SignatureHandler : GenericHandlerWithResponse
+{
+	public SignatureData Signature { get; private set; }
+	internal override void HandleResponse(MessageHeader header, SignatureData response) {
+		Signature = response;
+		SignalComplete(GenericHandler.SuccessStatus);
+	}
+}
+
+public class AddressHandler : GenericHandlerWithResponse
+{
+	public AddressData Address { get; private set; }
+	internal override void HandleResponse(MessageHeader header, AddressEnvelope response) {
+		Address = response.Address;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class CredentialsHandler : GenericHandlerWithResponse
+{
+	public CredentialsData Credentials { get; private set; }
+	internal override void HandleResponse(MessageHeader data, CredentialsData response) {
+		Credentials = response;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class PayloadHandler : GenericHandlerWithResponse
+{
+	public byte[] Payload { get; private set; }
+	public WrapperData Wrapper { get; private set; }
+	internal override void HandleResponse(MessageHeader header, WrapperData response) {
+		Wrapper = response;
+		Payload = response.Payload;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class ManifestHandler : GenericHandlerWithResponse
+{
+	public ManifestData Manifest { get; private set; } public ManifestHandler() { Manifest = new ManifestData(); }
+	internal override void HandleResponse(MessageHeader header, ManifestData response) {
+		Manifest = response;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}
+
+public class AnnouncementHandler : GenericHandlerWithResponse
+{
+	public AnnouncementData Announcement { get; private set; }
+	protected override void HandleResponse(MessageHeader header, AnnouncementData response) {
+		Announcement = response;
+		MarkResponseReceived(GenericHandler.SuccessStatus);
+	}
+}

@@ -1,0 +1,26 @@
+using static Oblania.Types.dnjtzmvurv;
+
+/// <summary>
+/// Starts as NotChecked with no info. The first reply sets IsChecked and cannot clear it again.
+/// </summary>
+public class OtpCheckHandler : ResponseHandler
+{
+    public bool IsChecked { get; private set; }
+    public ProtocolEnums.OtpCheckStatus CheckStatus { get; private set; }
+    public mnpsnfkcxf OtpInfo { get; private set; }
+
+    public OtpCheckHandler()
+    {
+        IsChecked = false;
+        CheckStatus = ProtocolEnums.OtpCheckStatus.NotChecked;
+        OtpInfo = null;
+    }
+
+    internal override void HandleResponse(ResponseHeader header, mnpsnfkcxf response)
+    {
+        IsChecked = true;
+        OtpInfo = response;
+        CheckStatus = response.vbeuntcwwl;
+        UpdateStatus(unnshajbiv.SuccessStatus);
+    }
+}

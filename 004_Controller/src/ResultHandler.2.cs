@@ -1,0 +1,21 @@
+using Oblania.Controller.Request;
+using Oblania.Controller.Response;
+using Oblania.Types;
+
+/// <summary>
+/// Result starts as an empty ResultInfo and is replaced by the reply.
+/// </summary>
+public class ResultHandler : GenericHandlerWithResponse
+{
+    public ResultInfo Result;
+    internal override void HandleResponse(MessageHeader header, ResultInfo response)
+    {
+        Result = response;
+        MarkResponseReceived(SuccessStatus);
+    }
+
+    public ResultHandler()
+    {
+        Result = new ResultInfo();
+    }
+}

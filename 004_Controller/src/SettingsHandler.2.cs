@@ -1,0 +1,20 @@
+using static Oblania.Types.dnjtzmvurv;
+
+/// <summary>
+/// Holds default settings until the first reply replaces them.
+/// </summary>
+public class SettingsHandler : ResponseHandler
+{
+    public mnpsnfkchx Settings { get; private set; }
+
+    public SettingsHandler()
+    {
+        Settings = new mnpsnfkchx();
+    }
+
+    internal override void HandleResponse(ResponseHeader header, mnpsnfkchx response)
+    {
+        Settings = response;
+        UpdateStatus(unnshajbiv.SuccessStatus);
+    }
+}

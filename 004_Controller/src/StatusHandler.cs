@@ -1,0 +1,19 @@
+using Oblania.Generated;
+
+/// <summary>
+/// Stores no payload; only the status the device reports becomes the outcome.
+/// </summary>
+public class StatusHandler : ResponseHandler
+{
+    public StatusHandler() : base()
+    {
+    }
+
+    internal override void HandleResponse(
+        ResponseHeader data,
+        OblaniaStatusResponsePayload response)
+    {
+        this.Status = response.status;
+        this.UpdateStatus(response.status);
+    }
+}

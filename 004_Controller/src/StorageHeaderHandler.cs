@@ -1,0 +1,122 @@
+using static Oblania.Types.dnjtzmvurv;
+
+/// <summary>
+/// Handles faceplate storage header responses
+/// </summary>
+public class StorageHeaderHandler : ResponseHandler
+{
+    public StorageHeaderHandler()
+    {
+        faceplateChunk = new FaceplateChunk();
+    }
+
+    /// <summary>
+    /// Only latching and momentary-combination headers are accepted. Any other kind cancels the
+    /// request and keeps the previous chunk.
+    /// </summary>
+    internal override void HandleResponse(ResponseHeader header, mnpsnfkcfp response)
+    {
+        if (response.rthamuvtbv.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING
+            ||
+            response.rthamuvtbv.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
+        {
+            faceplateChunk = response.rthamuvtbv;
+            UpdateStatus(unnshajbiv.SuccessStatus);
+        }
+        else
+        {
+            UpdateStatus(unnshajbiv.CancelledStatus);
+        }
+    }
+
+    FaceplateChunk faceplateChunk;
+    /// <summary>
+    /// Each getter reads the sub-record that matches the header kind and returns 0 for any other
+    /// kind.
+    /// </summary>
+    public ProtocolEnums.TKeypadButtonType GetKeyType()
+    {
+        if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
+            return faceplateChunk.ndepyhfdwq.bbetwkhsim;
+        else if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
+            return faceplateChunk.ndepyhfdws.wijudrshgk;
+        else
+            return 0;
+    }
+    public byte GetKeyCode()
+    {
+        if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
+            return faceplateChunk.ndepyhfdwq.bbetwkhsin;
+        else if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
+            return faceplateChunk.ndepyhfdws.wijudrshgl;
+        else
+            return 0;
+    }
+    public ushort GetKeyFlags()
+    {
+        if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
+            return faceplateChunk.ndepyhfdwq.bbetwkhsio;
+        else if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
+            return faceplateChunk.ndepyhfdws.wijudrshgm;
+        else
+            return 0;
+    }
+    public int GetKeyValue()
+    {
+        if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
+            return faceplateChunk.ndepyhfdwq.bbetwkhsip;
+        else if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
+            return faceplateChunk.ndepyhfdws.wijudrshgn;
+        else
+            return 0;
+    }
+    /// <summary>
+    /// Latching headers and unknown headers both report all channels on.
+    /// </summary>
+    public ProtocolEnums.SetLampStateOptions GetLampState()
+    {
+        if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
+            return ProtocolEnums.SetLampStateOptions.ALL_CHANNELS_ON;
+        else if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
+            return (ProtocolEnums.SetLampStateOptions)(faceplateChunk.ndepyhfdws.wijudrshgo & 0xf); // Filtering out background toggle bit
+        else
+            return ProtocolEnums.SetLampStateOptions.ALL_CHANNELS_ON;
+    }
+    /// <summary>
+    /// Default arrays are returned when the header kind does not match: length 1 for LED values and
+    /// patterns, length 4 for brightness.
+    /// </summary>
+    public ushort[] GetLedValues()
+    {
+        if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
+            return faceplateChunk.ndepyhfdwq.bbetwkhsis;
+        else
+            return new ushort[1];
+    }
+    public ushort[] GetLedPatterns()
+    {
+        if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
+            return faceplateChunk.ndepyhfdwq.bbetwkhsiu;
+        else
+            return new ushort[1];
+    }
+    public ushort[] GetLedBrightness()
+    {
+        if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
+            return faceplateChunk.ndepyhfdws.wijudrshgp;
+        else
+            return new ushort[4];
+    }
+    /// <summary>
+    /// Unknown header kinds give an empty string.
+    /// </summary>
+    public string GetDescription()
+    {
+        if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
+            return faceplateChunk.ToString();
+        else if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
+            return faceplateChunk.ToString();
+        else
+            return "";
+    }
+}

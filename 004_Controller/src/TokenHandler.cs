@@ -1,0 +1,10 @@
+public class TokenHandler : ResponseHandler {
+
+    public TokenData Token { get; private set; }
+
+    internal override void HandleResponse(ResponseHeader header, TokenResponse response) {
+        // Keeps only the inner field of the reply.
+        Token = response.vlipoerepm;
+        UpdateStatus(SuccessStatus);
+    }
+}

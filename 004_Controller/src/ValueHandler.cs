@@ -1,0 +1,28 @@
+using Oblania.Controller.Request;
+using Oblania.Controller.Response;
+using Oblania.Types;
+
+/// <summary>
+/// Keeps the configuration value taken from the reply; Value stays at its default until completion.
+/// </summary>
+public class ValueHandler : GenericHandlerWithResponse
+{
+    private ConfigValue currentValue;
+    public ConfigValue Value
+    {
+        get
+        {
+            return currentValue;
+        }
+        private set
+        {
+            currentValue = value;
+        }
+    }
+
+    internal override void HandleResponse(MessageHeader header, pjtbkeyfju response)
+    {
+        Value = response.lulwnjgecq;
+        SignalComplete(SuccessStatus);
+    }
+}

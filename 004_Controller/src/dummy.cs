@@ -1,0 +1,79 @@
+using System;
+
+/// <summary>
+/// Every member is a no-op; GetStackSession always returns null.
+/// </summary>
+public class NoOpSessionState : SessionEventSource
+{
+    public override StackSessionBase GetStackSession()
+    {
+        return null;
+    }
+
+    public override void Start()
+    {
+
+    }
+
+    public override void Stop()
+    {
+
+    }
+
+    public override System.Threading.Tasks.Task StartAsync()
+    {
+        return System.Threading.Tasks.Task.FromResult(0);
+    }
+}
+
+public class ForwardingSessionState : SessionEventSource
+{
+    private StackSessionBase session;
+
+    /// <summary>
+    /// The state is marked active as soon as it is built.
+    /// </summary>
+    public ForwardingSessionState()
+    {
+        this.activeState = true;
+    }
+
+    public override void Stop()
+    {
+        throw new NotSupportedException();
+    }
+
+    public override System.Threading.Tasks.Task StartAsync()
+    {
+        throw new NotSupportedException();
+    }
+
+    /// <summary>
+    /// Despite its name, this method records the session and opens it synchronously.
+    /// </summary>
+    public override void StopSession(StackSessionBase stackSession)
+    {
+        this.session = stackSession;
+        this.session.Open();
+    }
+
+    public override System.Threading.Tasks.Task StartSessionAsync(StackSessionBase stackSession)
+    {
+        this.session = stackSession;
+        return this.session.OpenAsync();
+    }
+
+    /// <summary>
+    /// Closes and disposes the recorded session; it throws if no session was set first.
+    /// </summary>
+    public override void Start()
+    {
+        this.session.Close();
+        this.session.Dispose();
+    }
+
+    public override StackSessionBase GetStackSession()
+    {
+        return this.session;
+    }
+}

@@ -1,0 +1,34 @@
+using Oblania.Data.Entities;
+
+namespace Oblania.Data
+{
+    /// <summary>
+    /// The order of members fixes their numeric values. Reordering them changes the meaning of any
+    /// value already persisted as a number.
+    /// </summary>
+    public enum GroupType
+    {
+        Emitter, // can be a TW Emitter or RGBW Emitter
+        Port, // access it through configuration panel
+        DMXOut, // DMX Out channel
+        Dimmer, // 0-10V
+        Control,
+        
+    }
+
+    /// <summary>
+    /// Anything that can be the target of light content. GroupType is read-only, so the kind is
+    /// fixed by the implementing type.
+    /// </summary>
+    public interface IContentTarget : IUpdatableItem
+    {
+        string Name { get; set; }
+        GroupType GroupType { get; }
+        Location Location { get; set; }
+    }
+
+    public interface IGroup : IUpdatableItem
+    {
+        string Name { get; set; }
+    }
+}

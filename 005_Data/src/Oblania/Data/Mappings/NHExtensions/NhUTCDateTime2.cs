@@ -1,0 +1,67 @@
+using NHibernate;
+using NHibernate.SqlTypes;
+using System;
+using NHibernate.Type;
+using NHibernate.UserTypes;
+using System.Data;
+
+namespace Oblania.Data.Mappings.NHExtensions
+{
+    [Serializable]
+    public class UtcDateTime2Type : BaseUserType<DateTime>
+    {
+        /// <summary>
+        /// Reads the value as datetime2 and marks it as UTC without shifting it, so every stored
+        /// value is treated as UTC.
+        /// </summary>
+        public override object NullSafeGet(IDataReader rs, string[] names, object owner)
+        {
+            return DateTime.SpecifyKind((DateTime)NHibernateUtil.DateTime2.NullSafeGet(rs, names), DateTimeKind.Utc);
+        }
+
+        /// <summary>
+        /// Writes pass through unchanged. The value's kind is not converted before it is stored.
+        /// </summary>
+        public override void NullSafeSet(System.Data.IDbCommand cmd, object value, int index)
+        {
+            NHibernateUtil.DateTime2.NullSafeSet(cmd, value, index);
+        }
+
+        public override SqlType[] SqlTypes
+        {
+            get
+            {
+                return new[] { NHibernateUtil.DateTime2.SqlType };
+            }
+        }
+    }
+
+    [Serializable]
+    public class UtcDateTime2NullableType : BaseUserType<DateTime?>
+    {
+        public override object NullSafeGet(IDataReader rs, string[] names, object owner)
+        {
+            // When there is no owner entity, null is returned before the reader is read.
+            if (owner == null) return null;
+
+            var value = NHibernateUtil.DateTime2.NullSafeGet(rs, names);
+            // A database null stays null instead of being given a kind.
+            if (value == null) return null;
+
+            return DateTime.SpecifyKind((DateTime)value, DateTimeKind.Utc);
+        }
+
+        public override void NullSafeSet(System.Data.IDbCommand cmd, object value, int index)
+        {
+            NHibernateUtil.DateTime2.NullSafeSet(cmd, value, index);
+        }
+
+        public override SqlType[] SqlTypes
+        {
+            get
+            {
+                return new[] { NHibernateUtil.DateTime2.SqlType };
+            }
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using FluentNHibernate;
+using FluentNHibernate.Cfg;
+using FluentNHibernate.Cfg.Db;
+using FluentNHibernate.Conventions.Helpers;
+using FluentNHibernate.Testing;
+using NHibernate.Cfg;
+using NHibernate.Tool.hbm2ddl;
+using Oblania.Data.Mappings.NHExtensions;
+
+namespace Oblania.Data
+{
+    public partial class SessionSourceProvider : ISessionSourceProvider
+    {
+        /// <summary>
+        /// Created eagerly, so the constructor, including its database configuration, runs the
+        /// first time the type is used.
+        /// </summary>
+        private static readonly SessionSourceProvider _instance = new SessionSourceProvider();
+        /// <summary>
+        /// Static, so reconfiguring through DatabaseName replaces the session source for every
+        /// caller, including open units of work' future sessions.
+        /// </summary>
+        private static ISessionSource _sessionSource;
+        private string _databaseName;
+        /// <summary>
+        /// The catalog name is appended to the end of this string, so it must stay last.
+        /// </summary>
+        private string _SQLURL = @"Server=(LocalDb)\V11.0;Integrated Security=true;Connection Timeout=60;initial Catalog=";
+
+        public static SessionSourceProvider Instance
+        {
+            get { return _instance; }
+        }
+
+        public ISessionSource SessionSource
+        {
+            get { return _sessionSource; }
+        }
+
+        public string DatabaseName
+        {
+            get { return _databaseName; }
+            // Each assignment rebuilds the whole session source, which is expensive. Set it once,
+            // before any sessions are opened.
+            set
+            {
+                _databaseName = value;
+                ConfigureUsingSqlServerDb();
+            }
+        }
+
+        private SessionSourceProvider()
+        {
+            this.ConfigureUsingSqlServerDb();
+        }
+
+        private static void UpdateSchema(Configuration c)
+        {
+            // The arguments are (script: false, doUpdate: true). The schema is altered directly
+            // without printing the script. SchemaUpdate only adds and never drops.
+            new SchemaUpdate(c)
+                .Execute(false, true);
+        }
+
+        /// <summary>
+        /// The foreign key convention turns a reference to Location into the column location_id.
+        /// The enum and UTC DateTime conventions apply to every mapping in the assembly.
+        /// </summary>
+        private static void UpdateMapping(MappingConfiguration m)
+        {
+            m.FluentMappings
+                .AddFromAssemblyOf<Data.Entities.Location>()
+                .Conventions.Add(
+                    ForeignKey.Format((f, t) => t.Name.ToLower() + "_id"),
+                    new EnumConvention(),
+                    new DateTimeKindUtcTypeConvention()
+                    );
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using Oblania.BLL;
+using Newtonsoft.Json;
+using Oblania.Data.Validation;
+using Oblania.Data.Interfaces;
+
+namespace Oblania.Data
+{
+    public abstract class TemplatedItem : UpdatableItem
+    {
+        protected TemplatedItem()
+            : base()
+        {
+        }
+
+        [JsonIgnore]
+        public TemplatedItem Template
+        {
+            get { return _Template; }
+            set
+            {
+                _Template = value;
+                TemplateId = _Template != null ? _Template.Id : System.Guid.Empty;
+            }
+        }
+        private TemplatedItem _Template;
+
+        [JsonProperty("template_id")]
+        public virtual Guid TemplateId { get; set; }
+    }
+}

@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Per-name statistics.
+/// </summary>
+public interface IStatistics
+{
+    /// <summary>
+    /// Gets byte counts by name.
+    /// </summary>
+    IDictionary<string, ulong> ByteCounts { get; }
+
+    /// <summary>
+    /// Gets row counts by name.
+    /// </summary>
+    IDictionary<string, int> RowCounts { get; }
+
+    /// <summary>
+    /// Gets records by name.
+    /// </summary>
+    IDictionary<string, SourceRecord> Settings { get; }
+}

@@ -1,0 +1,25 @@
+using System;
+using System.Collections.Generic;
+using GalaSoft.MvvmLight.Messaging;
+using Oblania.Data.Services;
+
+/// <summary>
+/// Loads installation details and keeps them in a cache keyed by Guid.
+/// </summary>
+public class InstallationDetailProvider : ConnectionOpenerBase
+{
+    private readonly IDialogService repository;
+    private readonly IMessenger messenger;
+    private readonly IPersistenceService persistenceService;
+    /// <summary>
+    /// One cache entry per installation id; lookups come after it is filled, not before.
+    /// </summary>
+    private readonly Dictionary<Guid, ItemHolder> detailCache = new Dictionary<Guid, ItemHolder>();
+
+    public InstallationDetailProvider(IDialogService repository, IMessenger messenger, IPersistenceService persistenceService)
+    {
+        this.repository = repository;
+        this.messenger = messenger;
+        this.persistenceService = persistenceService;
+    }
+}

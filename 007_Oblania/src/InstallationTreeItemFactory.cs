@@ -1,0 +1,24 @@
+using System;
+using GalaSoft.MvvmLight.Messaging;
+using Oblania.Data.Entities;
+using Oblania.MockUp.Modules.Common;
+
+/// <summary>
+/// Builds tree items for locations, setting callbacks at creation.
+/// </summary>
+public class InstallationTreeItemFactory : IDataService
+{
+    public InstallationTreeItem CreateItem(LocationMetaData locationMetaData, Action<InstallationTreeItem> locationSelected,
+                                           ApplicationService applicationService, Action<InstallationTreeItem> syncRequested,
+                                           IMessenger messenger)
+    {
+        // The second constructor argument is always null here, and the selection and sync
+        // callbacks are set after construction.
+        var item = new InstallationTreeItem(locationMetaData, null, applicationService, messenger)
+        {
+            LocationSelected = locationSelected,
+            SyncRequested = syncRequested
+        };
+        return item;
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Timers;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+using GalaSoft.MvvmLight;
+using Oblania.Controller;
+using Oblania.Data.Entities;
+using Oblania.MockUp.Modules.Common;
+using Oblania.MockUp.Properties;
+using Oblania.Service.Implementation;
+using Oblania.Service.Interfaces;
+using Oblania.UI.UserControls;
+using Oblania.UI.Windows;
+using Oblania.UI.Windows.Device;
+using Oblania.UI.Windows.Installation;
+using Oblania.Utils;
+using Clipboard = System.Windows.Clipboard;
+using MessageBox = System.Windows.MessageBox;
+using Timer = System.Timers.Timer;
+
+namespace Oblania.MockUp.Modules.InstallationRoot
+{
+    public sealed partial class InstallationListViewModel : ViewModelBase, IViewModel
+    {
+        public async Task AddInstallationAsync()
+        {
+            var log = await CreateInstallationItemAsync();
+
+            // The new item is selected before the name and mode fields are reset, so the reset
+            // happens after selection handling.
+            RaiseInstallationSelected(log);
+
+            InstallationName = string.Empty;
+            // These assign fields directly rather than going through a property setter, so these
+            // two lines raise no change notification on their own.
+            canShowInstallationModes = false;
+            isShowingInstallationModes = false;
+        }
+
+        private async Task<InstallationTreeItem> CreateInstallationItemAsync()
+        {
+            InstallationTreeItem item = null;
+            var location = new Location();
+
+            // The tree receives the location returned here, not the instance created above.
+            location = await CreateInstallationAsync(false, location);
+            item = AddLocationToTree(location);
+
+            return item;
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using GalaSoft.MvvmLight;
+using System;
+using Oblania.UI.Common.Types;
+using Oblania.MockUp.Core.Interfaces;
+using Oblania.MockUp.Core.Common;
+using Oblania.MockUp.Resources.Strings;
+using Oblania.Controller.APIService;
+using Oblania.Data.Entities;
+using System.Collections.Concurrent;
+using System.Windows;
+using GalaSoft.MvvmLight.Messaging;
+using Oblania.MockUp.Core.Common.MessageTypes;
+using System.Threading.Tasks;
+using Oblania.MockUp.Modules.Common;
+using Oblania.Utils;
+using Oblania.Data.Repositories;
+using Oblania.Types;
+using NodaTime;
+using GalaSoft.MvvmLight.Threading;
+using Microsoft.Practices.ServiceLocation;
+using Oblania.Controller.Algorithms;
+using Oblania.Utils.IO;
+
+namespace Oblania.MockUp.Modules.LampControl
+{
+    public partial class ControlLampsViewModel : EmptyViewModel, IColorDirectorViewModel
+    {
+        /// <summary>
+        /// Callers can await this; a failing factory call leaves the list unchanged.
+        /// </summary>
+        public async Task GetLampGroupsAsync(Group group)
+        {
+            var rootNode = listViewModel.RootNode;
+            // The group item is built under the list's root node before being added, so parent and
+            // list agree.
+            var lampGroupList = await lampViewModelFactory.CreateGroupTreeItemAsync(group, appContext, rootNode, false, true);
+
+            listViewModel.AddNode(lampGroupList);
+        }
+    }
+}

@@ -1,0 +1,198 @@
+using Oblania.Data;
+using Oblania.Data.Entities;
+using Oblania.MockUp.Common;
+using Oblania.MockUp.Modules.Common;
+using Oblania.UI.Reporting;
+using Oblania.UI.Services;
+using Oblania.Utils;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Input;
+
+namespace Oblania.MockUp.Modules.Organization
+{
+    public partial class OrganizationViewModel : PublishLocationViewModel, IViewModel
+    {
+        private async Task AddSatelliteToController(DeviceTreeItem deviceItem) {
+            var device = deviceItem.Device;
+            await DeviceProvisioningService.ProvisionAsync(device, provisioningOptions);
+            repository.Events.CreateEvent(Event.EventTypes.DeviceProvisioning, "Device Provisioned", LocationMetaData, device);
+            AssignedDevices.Add(device);
+        }
+
+        /// <summary>
+        /// Sends the device's groups to post-provisioning and adds the device to them in the tree.
+        /// Any failure ends in a dialog. Retry recurses with the same device and groups, so each
+        /// retry adds one more level to the await chain until the call succeeds or the user
+        /// ignores.
+        /// </summary>
+        private async Task AssignDeviceToGroupsAsync(DeviceTreeItem deviceItem, IEnumerable<GroupTreeItem> groups) {
+            // The HashSet keeps one copy of each group even when several tree items refer to the
+            // same group.
+            var groupSet = new HashSet<Group>();
+            bool invalidPowerLineConditions = false;
+            bool missingFaceplate = false;
+            bool incompatibleLinears = false;
+            bool errors = false;         
+            IncompatibleDevice<Device> incompatibleDevice = null;
+            string errorMessage = "";
+            var device = deviceItem.Device;
+            foreach (var group in groups)
+                groupSet.Add(group.Group);
+            OperationErrorViewModel opError = null;
+            try
+            {
+                await DeviceProvisioningService.PostProvisioning(device, groupSet);
+                AddDeviceToGroups(deviceItem, groups);
+            }
+            catch (ProvisioningException e) {
+                // The branches below only handle a single error, so any other count is thrown
+                // again. This throw is outside the try block and reaches the caller without a
+                // dialog.
+                if (e.Errors.Count() != 1)
+                    throw new Exception("There should only be 1 error from the post provisioning process.");
+                var err = e.Errors.First();
+                repository.Events.CreateEvent(Event.EventTypes.ErrorCondition, err.ExceptionMessage, LocationMetaData, null);
+                // These are exact type matches, so a subclass of any listed error type falls
+                // through to the generic error branch.
+                if (err.GetType() == typeof(InvalidLineConditions<Satellite>) || err.GetType() == typeof(InvalidLineConditions<Lamp>))
+                {
+                    invalidPowerLineConditions = true;
+                    errorMessage = err.MessageDetail + " " + err.MessageDetail2;
+                }
+                else if (err.GetType() == typeof(KeypadFaceplateMissing))
+                {
+                    missingFaceplate = true;
+                }
+                else if (err.GetType() == typeof(IncompatibleDevice<Device>) )
+                {
+                    incompatibleLinears = true;
+                    incompatibleDevice = (err as IncompatibleDevice<Device>);
+                }
+                else
+                {
+                    deviceItem.Remarks = "Error! Try again.";
+                    errors = true;
+                    errorMessage = err.MessageDetail + " " + err.MessageDetail2;
+                }
+                   
+            }
+            catch (Exception exe)
+            {
+                deviceItem.Remarks = "Error! Try again.";
+                repository.Events.CreateExceptionEvent(exe, LocationMetaData, "");
+                errors = true;
+                errorMessage = "Something unexcepted happened trying to provision " + deviceItem.Device.Name +
+                    ". Please try again and if the problem persists contact Oblania Support";
+            }
+
+            // Only one branch runs, and the generic error is checked first. A single
+            // ProvisioningException sets only one flag, so the order matters only for errors from
+            // the generic catch.
+            if (errors)
+            {
+                
+                // Here "IGNORE" is passed first, so Acknowledged means ignore. The faceplate and
+                // linear dialogs pass "Try again" first, so for them Acknowledged means retry.
+                opError = await dialogService.ShowOperationError("Provisioning Error", "Unable to completely configure " + device.Name,
+                errorMessage, "IGNORE", "TRY AGAIN");
+
+                // Clears any busy cursor so the user can interact with the dialog.
+                Mouse.OverrideCursor = null;
+                if ((await opError.AwaitOperationAsync()) == ConfirmationResult.Acknowledged)
+                {
+                    repository.Events.CreateEvent(Event.EventTypes.DeviceProvisioning, "User ignored post provisioning error.", LocationMetaData, device);
+                    Messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+                    AddDeviceToGroups(deviceItem, groups);
+                }
+                else
+                {
+                    repository.Events.CreateEvent(Event.EventTypes.DeviceProvisioning, "User retried the post provisioning process.", LocationMetaData, device);
+                    Messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+                    await AssignDeviceToGroupsAsync(deviceItem, groups);
+                }
+            }
+            else if (invalidPowerLineConditions)
+            {
+                GeneralErrorViewModel generalError = await dialogService.ShowGeneralError("Provisioning Error", "Invalid Power Line Conditions Detected", errorMessage);
+                Mouse.OverrideCursor = null;
+                // If the user does not acknowledge, the device is added to no group and no retry
+                // happens.
+                if ((await generalError.ConfirmAsync()) == ConfirmationResult.Acknowledged)
+                {
+                    Messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+                    AddDeviceToGroups(deviceItem, groups);
+                }
+
+            }
+            else if (missingFaceplate)
+            {
+                OperationErrorViewModel confirm = await dialogService.ShowOperationError("No Faceplate Found", device.Name + " could not communicate with its faceplate.",
+                    "This keypad may have no faceplate or it may be poorly connected.  Ensure the connection to the keypad base is secure and try again.",
+                    "Try again", "Ignore");
+                // RunNoOpAsync is called before the result is awaited, as in the linear branch
+                // below.
+                await confirm.RunNoOpAsync();
+
+                if ((await confirm.AwaitOperationAsync()) == ConfirmationResult.Acknowledged)
+                {
+                    await AssignDeviceToGroupsAsync(deviceItem, groups);
+                }
+                else
+                {
+                    // Ignoring a missing faceplate still assigns the device to the groups.
+                    repository.Events.CreateEvent(Event.EventTypes.DeviceProvisioning, "User allowed a keypad with no faceplate to be provisioned", LocationMetaData, device);
+                    AddDeviceToGroups(deviceItem, groups);
+                }
+
+            }
+            else if (incompatibleLinears)
+            {
+                // A cast, not "as", so a plain IncompatibleDevice<Device> that is not
+                // IncompatibleLinearDetails throws InvalidCastException here, outside the try
+                // block.
+                var incompatibleLinearDevice = (IncompatibleLinearDetails)incompatibleDevice;
+
+                var nextStep = "Replace these linears with compatible devices and try again.  If you click ignore, these linears will not function correctly.";
+
+                OperationErrorViewModel confirm = await dialogService.ShowOperationError("IncompatibleLinears", device.Name + " has incompatible linears.",
+                    incompatibleLinearDevice.MessageDetail + "\n" + nextStep,
+                    "Try again", "Ignore");
+                await confirm.RunNoOpAsync();
+
+                if ((await confirm.AwaitOperationAsync()) == ConfirmationResult.Acknowledged)
+                {
+                    await AssignDeviceToGroupsAsync(deviceItem, groups);
+                }
+                else
+                {
+                    repository.Events.CreateEvent(Event.EventTypes.DeviceProvisioning, "Incompatible Linear Provisioned.", LocationMetaData, device);
+                    AddDeviceToGroups(deviceItem, groups);
+                }
+            }
+        }
+
+
+        /// <summary>
+        /// Shows a warning when the location's firmware is not current. The dialog is sent as a
+        /// ViewModelMessage and is not awaited, so the method returns without waiting for the user
+        /// to respond.
+        /// </summary>
+        private async Task ValidateFirmware()
+        {
+            if (!LocationRules.IsFirmwareCurrent(LocationMetaData))
+            {
+                
+                    var generalError = await dialogService.ShowGeneralError("Firmware Upgrade Required", String.Empty,
+                    "To configure your installation using this version of Design Studio, you need to update your devices. You can do so by opening this installation in the Oblania Tech Tool.");
+                
+
+                Messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage { ViewModel = generalError });
+                
+            }    
+        }
+
+    }
+}

@@ -1,0 +1,158 @@
+using Oblania.Data.Entities;
+using Oblania.MockUp.Common;
+using Oblania.MockUp.Modules.KeypadControl;
+using System;
+using System.Linq;
+using System.Windows.Input;
+using Oblania.MockUp.Modules.Common;
+using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Messaging;
+
+namespace Oblania.MockUp.Modules.Organization
+{
+    public partial class OrganizationViewModel : PublishLocationViewModel, IViewModel
+    {
+        private async void AddKeypads()
+        {
+            var selectedItems = _deviceTypeTree.GetSelectedItems();
+            var selectedGroups = _groupTree.GetSelectedItems();
+
+            // Keypads are added only when exactly one group item is selected. Any other selection
+            // adds nothing.
+            if (selectedGroups.Count() == 1 && selectedGroups.First() is GroupTreeItem)
+            {
+                GroupTreeItem tn = (_groupTree.GetSelectedItems().First() as GroupTreeItem);
+
+                var group2 = tn.Group;
+
+                foreach (var node in selectedItems)
+                {
+                    if (node is KeypadTreeItem)
+                    {
+                        Data.Entities.Keypad kp = new Data.Entities.Keypad(Location, true, 5);
+
+                        // Each selected keypad node gets its own options dialog.
+                        var result = await _dialogSerivce.ShowDeviceOptionsDialogAsync(kp, false);
+
+                        await result.ShowDialogAsync();
+
+                        // The button count is set before the template or the defaults are applied,
+                        // so both work on the final set of buttons.
+                        kp.ConfigureNumberOfButtons(result.NumButtons);
+
+                        kp.OrganizationalGroup = group2;
+
+                        if (result.SelectedKeypadTemplate != null)
+                        {
+                            kp.Template = result.SelectedKeypadTemplate;
+                            kp.CopyFromTemplate();
+                        }
+                        else
+                        {
+                            // Without a template, only buttons matching IsNoneButton get default
+                            // content.
+                            foreach (var button in kp.Buttons.Where(IsNoneButton))
+                                button.AssignDefaultContent();
+                        }
+
+
+                        tn.IsExpanded = true;
+                        // The group and device messages are sent once per added keypad.
+                        Messenger.Send<MessageDefinitions.GroupUpdatedMessage>(new MessageDefinitions.GroupUpdatedMessage { Group = group2, Tag = this });
+
+                        Messenger.Send<MessageDefinitions.DeviceAddedMessage>(new MessageDefinitions.DeviceAddedMessage { Device = kp, Tag = this });
+                    }
+                }
+            }
+        }
+
+        private async void CheckHubConnection()
+        {
+            Mouse.OverrideCursor = Cursors.Wait;
+
+            var message = await _dialogSerivce.ShowWaitMessageAsync("Please wait...", "Checking the connection to your hubs.");
+            Messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage { ViewModel = message });
+
+            try
+            {
+                await Organization.CheckHubConnectionAsync(true);
+            }
+            catch (ProvisioningException pe)
+            {
+                foreach (var error in pe.Errors)
+                    _eventService.CreateEvent(Event.EventTypes.HubCommunicationFailure, error.HubName, Location, null);
+            }
+            catch (Exception e)
+            {
+                Messenger.Send<MessageDefinitions.ExceptionMessage>(new MessageDefinitions.ExceptionMessage { Error = e });
+            }
+
+            UpdateHubsUnavailable();
+
+            RefreshAsync();
+
+            Messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+
+            Mouse.OverrideCursor = null;
+
+            // This must come after UpdateHubsUnavailable, because the status dialog reads
+            // HubsUnavailable as it stands after this check.
+            Messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage { ViewModel = await _dialogSerivce.ShowDeviceStatusAsync(!HubsUnavailable, Location, Organization.Hubs) });
+        }
+
+        async void AddHubs()
+        {
+            // The flag is raised before the search opens and is not cleared here.
+            IsAddingHubs = true;
+            await _hubSearchService.ShowHubSearchAsync(Organization, Location);
+        }
+
+        async void ConfirmProvision()
+        {
+            // With no tree node there is nothing to check, so nothing is scanned.
+            if (TreeNode == null)
+                return;
+
+            // The warning only appears when some device under the root passes IsCheckedDevice.
+            // Otherwise discovery starts without asking.
+            if (TreeNode.RootNode.Children.Where(IsCheckedDevice).Any())
+            {
+                var confirmation = await _dialogSerivce.ShowConfirmationAsync("Are you sure?", "You have selected devices that haven't been provisioned yet.", "", "Cancel", "Continue");
+
+                // An Acknowledged answer here ends the method without scanning. Any other answer
+                // falls through to discovery. The flag message is sent on both paths.
+                if (await confirmation.AwaitOperationAsync() == ConfirmationResult.Acknowledged)
+                {
+                    Messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+                    return;
+                }
+
+                Messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+            }
+
+            if (Location.IsMultipanCapable)
+            {
+                var discoveryRangeSelector = await _dialogSerivce.ShowDiscoveryRangeSelectorAsync(_discoveryRange);
+
+                // Any answer other than Acknowledged abandons the scan. The chosen range is stored
+                // only after acceptance, so it becomes the preset the next time this selector
+                // opens.
+                if (await discoveryRangeSelector.ShowDialogAsync() != ConfirmationResult.Acknowledged)
+                {
+                    Messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+                    return;
+                }
+
+                Messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+
+                _discoveryRange = (DiscoveryRange)discoveryRangeSelector.DeviceDiscoveryRange;
+
+                await DiscoverNewDevicesOnNetworkAsync();
+            }
+            else
+            {
+                await DiscoverNewDevicesOnNetworkAsync();
+            }
+        }
+    }
+}

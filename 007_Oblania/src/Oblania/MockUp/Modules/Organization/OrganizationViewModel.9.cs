@@ -1,0 +1,210 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Oblania.Data.Entities;
+using Oblania.MockUp.Modules.Common;
+using Oblania.UI.Reporting;
+
+namespace Oblania.MockUp.Modules.Organization
+{
+    public partial class OrganizationViewModel : PublishLocationViewModel, IViewModel
+    {
+        /// <summary>
+        /// Rebuilds the discovery list from the devices that were found on the network.
+        /// </summary>
+        public async Task UpdateDiscoveryListAsync(IEnumerable<Device> discoveredDevices)
+        {
+            DiscoveredLampsCount = 0;
+            DiscoveredKeypadsCount = 0;
+            DiscoveredSatellitesCount = 0;
+            DiscoveredHubsCount = 0;
+
+            _discoveryListVM = await TreeItemFactory.CreateDiscoveryTreeAsync();
+
+            var rootNode = _discoveryListVM.RootNode;
+            _discoveryListVM.TitleImage = Location.IsMultipanCapable
+                ? "pack://application:,,,/Oblania.MockUp;component/Resources/DeviceIcons/n4_device_list.png"
+                : null;
+            _discoveryListVM.TitleText = DeviceCountSummary;
+            _discoveryListVM.ShowTitle = true;
+
+            // A set, so a device reported twice in the discovered sequence gets one entry and one
+            // default name.
+            var newDevices = new HashSet<Device>();
+
+            foreach (var device in discoveredDevices)
+            {
+                if (device.DeviceType == Oblania.Controller.Controller.DeviceTypes.Lamp
+                    || device.DeviceType == Oblania.Controller.Controller.DeviceTypes.Satellite
+                    || device.DeviceType == Oblania.Controller.Controller.DeviceTypes.DistributedController
+                    || device.DeviceType == Oblania.Controller.Controller.DeviceTypes.Controller)
+                {
+                    // Only lamps, satellites, distributed controllers and controllers reach this
+                    // lookup, matched by long address against devices already in the location.
+                    var existing = _location.GetExisitingDeviceFromMAC(device.LongAddress);
+                    if (existing == null)
+                    {
+                        newDevices.Add(device);
+                    }
+                    else if (_location.IsSecureInstallation)
+                    {
+                        newDevices.Add(device);
+                        _location.DeleteDeviceFromInstallation(existing);
+                        _messenger.Send(new MessageDefinitions.DeviceRemovedMessage { Tag = this, Device = existing });
+                    }
+                }
+            }
+
+            // One counter runs across all the loops, so names continue from type to type. With
+            // three lamps and two keypads, the lamps become 1 to 3 and the keypads 4 and 5.
+            int index = 1;
+
+            // Lamps come first, ordered by serial, so default names follow serial order within
+            // each type.
+            foreach (var device in newDevices.Where(IsLampDevice).OrderBy(GetDeviceSerial))
+            {
+                var lamp = device as Lamp;
+                lamp.SetDefaultName((index++).ToString());
+
+                var lampItem = await TreeItemFactory.CreateLampItemAsync(lamp, SyncController, rootNode, 600);
+                lampItem.ShowCheckBox = true;
+                lampItem.UpdateRemarks(_location);
+                _discoveryListVM.AddNode(lampItem);
+                DiscoveredLampsCount += 1;
+            }
+
+            foreach (var device in newDevices.Where(IsControllerDevice).OrderBy(GetControllerSerial))
+            {
+                var keypad = device as Keypad;
+                keypad.SetDefaultName((index++).ToString());
+
+                var keypadItem = await TreeItemFactory.CreateKeypadItemAsync(keypad, SyncController, rootNode, true, 600);
+                keypadItem.ShowCheckBox = true;
+                keypadItem.UpdateRemarks(_location);
+                _discoveryListVM.AddNode(keypadItem);
+                DiscoveredKeypadsCount += 1;
+            }
+
+            foreach (var device in newDevices.Where(IsDistributedController).OrderBy(GetDistributedControllerSerial))
+            {
+                // Devices that pass the filter but are not of this class are skipped without
+                // taking a number.
+                if (!(device is DistributedController))
+                    continue;
+
+                var distributedController = device as DistributedController;
+                distributedController.SetDefaultName((index++).ToString());
+
+                var controllerItem = await TreeItemFactory.CreateDistributedControllerItemAsync(distributedController, SyncController, rootNode, true);
+                controllerItem.ShowCheckBox = true;
+                controllerItem.UpdateRemarks(_location);
+                _discoveryListVM.AddNode(controllerItem);
+                // Distributed controllers are counted together with satellites.
+                DiscoveredSatellitesCount += 1;
+            }
+
+            foreach (var device in newDevices.Where(IsSatelliteDevice).OrderBy(GetSatelliteSerial))
+            {
+                if (!(device is Satellite))
+                    continue;
+
+                var satellite = device as Satellite;
+                satellite.SetDefaultName((index++).ToString());
+
+                var satelliteItem = await TreeItemFactory.CreateSatelliteItemAsync(satellite, SyncController, rootNode, true, 600);
+                satelliteItem.ShowCheckBox = true;
+                _discoveryListVM.AddNode(satelliteItem);
+                DiscoveredSatellitesCount += 1;
+
+                // A failed check of attached linears leaves the satellite in the list with the
+                // error as its remark, and the other satellites are still processed.
+                try
+                {
+                    await SyncController.SatelliteManager.CheckAttachedLinearsAsync(satellite, false);
+                    satelliteItem.UpdateRemarks(_location);
+                }
+                catch (ProvisioningException ex)
+                {
+                    // Exactly one error is expected here. Any other count is rethrown as a general
+                    // exception, which the handler below does not catch.
+                    if (ex.Errors.Count() != 1)
+                        throw new Exception("only one error should be thrown from CheckAttachedLinears.");
+
+                    var error = ex.Errors.First();
+                    _locationRepository.CreateEvent(Event.EventTypes.ErrorCondition, error.LogMessage, (LocationMetaData)_location, (Device)null);
+                    satelliteItem.Remarks = error.DisplayMessage;
+                }
+                catch (Exception ex)
+                {
+                    _locationRepository.CreateExceptionEvent(ex, (LocationMetaData)_location, "", (Device)null);
+                    satelliteItem.Remarks = "Unexpected Error";
+                }
+            }
+
+            // The discovery list object was replaced above, so the view is told to rebind to it.
+            RaisePropertyChanged(() => DiscoveryListVM);
+        }
+
+        /// <summary>
+        /// Provisions the device if needed, moves it and assigns it to the given groups.
+        /// </summary>
+        /// <returns>True when the device could be moved.</returns>
+        public async Task<bool> TryMoveDeviceAsync(DeviceTreeItem item, IEnumerable<Group> groups)
+        {
+            // Any failure in provisioning, moving or the first save clears this flag, and group
+            // assignment is then skipped.
+            bool success = true;
+
+            try
+            {
+                // Only satellites are provisioned and confirmed before the move. Other device
+                // types are moved directly.
+                if (item is SatelliteTreeItem)
+                {
+                    await SyncController.SatelliteManager.ProvisionDeviceAsync(item.Device as Satellite, ProvisioningContext);
+                    await SyncController.ConnectionManager.ConfirmDeviceAsync(item.Device as Satellite);
+                }
+
+                await MoveDeviceAsync(item, groups);
+                // The location is saved after the move and saved again after group assignment, so
+                // the move is kept even if assigning groups fails.
+                await _locationRepository.SaveLocationAsync(_location, true);
+            }
+            catch (ProvisioningException ex)
+            {
+                success = false;
+
+                // As above, exactly one error is expected, and any other count throws past the
+                // handler.
+                if (ex.Errors.Count() != 1)
+                    throw new Exception("there should only be 1 error from ProvisionDeviceAsync.");
+
+                var error = ex.Errors.First();
+                item.Remarks = error.DisplayMessage;
+                _locationRepository.CreateEvent(Event.EventTypes.ErrorCondition, error.LogMessage, (LocationMetaData)_location, (Device)null);
+
+                // An incompatible device error is recorded and shown, then rethrown to the caller
+                // instead of returning false.
+                if (ex.Errors.First() is IncompatibleDevice<Device>)
+                    throw ex;
+            }
+            catch (Exception ex)
+            {
+                success = false;
+                _locationRepository.CreateExceptionEvent(ex, (LocationMetaData)_location, "", (Device)null);
+                item.Remarks = "Unexpected Error";
+            }
+
+            // Exceptions from group assignment or the second save are not caught here and reach
+            // the caller.
+            if (success)
+            {
+                await AssignDeviceToGroupsAsync(item, groups);
+                await _locationRepository.SaveLocationAsync(_location, true);
+            }
+
+            return success;
+        }
+    }
+}

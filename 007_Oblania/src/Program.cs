@@ -1,0 +1,234 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Oblania.Data.Services;
+using Oblania.Data.Entities;
+using com.oblania.API.Implementation;
+using System.Reflection;
+using System.Threading;
+using System.Linq;
+using System.Diagnostics;
+using System.Configuration;
+
+public class ArgumentParser
+{
+    static ArgumentParser()
+    {
+        // Registered in the static constructor so it is in place before Main runs code that loads
+        // types from embedded assemblies.
+        AppDomain.CurrentDomain.AssemblyResolve += OnResolveAssembly;
+    }
+
+    [STAThread]
+    public static void Main(string[] args)
+    {
+        if (args.Contains("ForceRemoteConnection"))
+        {
+            // Other code reads this through the process environment, where the value is "True".
+            Environment.SetEnvironmentVariable("ForceRemoteConnection", true.ToString());
+        }
+
+
+        int workerThreads;
+        int completionPortThreads;
+        ThreadPool.GetMinThreads(out workerThreads, out completionPortThreads);
+        // Raises the pool floor to at least 50 worker and 8 I/O threads without lowering larger
+        // minimums. For example, a default of 4 workers becomes 50. This lets bursts of blocking
+        // work start without waiting for the pool to grow.
+        ThreadPool.SetMinThreads(Math.Max(50, workerThreads), Math.Max(8, completionPortThreads));
+
+        AppLog.Initialize(LogOutput.File);
+
+        // The check is shared with the Tech Tool, so only one of the two runs at a time.
+        // processName reports which one already holds it.
+        using (ProcessCheck processCheck = new ProcessCheck("OblaniaDesignStudioAndTechTool"))
+        {
+            string processName = null;
+            if (!processCheck.IsProcessUnique("Design Studio", ref processName))
+            {
+                string message = "Another instance of Oblania Design Studio or Tech Tool is already running.";
+                if (!string.IsNullOrEmpty(processName))
+                {
+                    if (processName == "Design Studio")
+                    {
+                        message = "Another instance of " + processName + " is running.  Only one instance can run at a time.";
+                    }
+                    else
+                    {
+                        message = "Please close " + processName + " before launching Design Studio.";
+                    }
+                }
+
+                MessageBox.Show(message);
+                return;
+            }
+
+            // Hooked only after the instance check, so a rejected launch never reports a crash.
+            AppDomain.CurrentDomain.UnhandledException += OnException;
+
+            try
+            {
+                // Don't want to require the host to set this up, so we do it here.
+                AspectInjector.Initialize();
+
+                // Item1 is the sync endpoint and Item2 the data endpoint.
+                Tuple<Oblania.Sync.Endpoint, Oblania.Data.Endpoint> endpoints = ArgumentParser.ParseEndpoints(args);
+				
+                DependencyFactory.Endpoint = endpoints.Item1;
+                
+                // Storage and user-lookup failures are swallowed, so the app still starts. In that
+                // case userDetails stays "not available" and persistenceService may be null.
+                try
+                {
+                    persistenceService = new PersistenceService(endpoints.Item2);
+
+					// Migration runs before the user is loaded so the query sees the current
+					// schema.
+					persistenceService.Migrate();
+                    var result = persistenceService.LoadCurrentUserAsync().Result;
+                    User user = null;
+                    if (result.Status == PersistenceResultStatus.Success)
+                    {
+                        user = result.Item;
+                    }
+
+                    if (user != null)
+                    {
+                        userDetails = string.Format("{0} <{1}>", user.Name, user.Email);
+                    }
+                }
+                catch
+                {
+                }
+            }
+            catch (ConfigurationErrorsException configurationException)
+            {
+                // The exe.config file might be messed up.  If this is the case just delete it and we will regenerate it next time
+                string filesName = ((ConfigurationErrorsException)configurationException.InnerException).Filename;
+                File.Delete(filesName);
+                Application.Restart();
+                return;
+            }
+
+            // Runs inside the using block so the single-instance check holds for the whole life of
+            // the app.
+            Oblania.MockUp.App.Main();
+        }
+    }
+
+    /// <summary>
+    /// A command-line "/Endpoint &lt;name&gt;" wins over the "Environment" setting, and both
+    /// default to Production. Names match without regard to case, and the last flag wins. A
+    /// trailing "/Endpoint" with no value keeps Production and still skips the setting.
+    /// </summary>
+    public static Tuple<Oblania.Sync.Endpoint, Oblania.Data.Endpoint> ParseEndpoints(string[] args)
+    {
+        Oblania.Sync.Endpoint syncEndpoint = Oblania.Sync.Endpoint.Production;
+        Oblania.Data.Endpoint dataEndpoint = Oblania.Data.Endpoint.Production;
+
+        bool endpointFlagFound = false;
+        if (args.Count() > 0)
+        {
+            for (int argCountCurrent = 0; argCountCurrent < args.Count(); argCountCurrent++)
+            {
+                if (args[argCountCurrent] == "/Endpoint")
+                {
+                    endpointFlagFound = true;
+                    argCountCurrent = argCountCurrent + 1;
+                    if (argCountCurrent >= args.Count())
+                    {
+                        break;
+                    }
+                    if (Enum.TryParse<Oblania.Data.Endpoint>(args[argCountCurrent], true, out dataEndpoint))
+                    {
+                        if (!Enum.TryParse<Oblania.Sync.Endpoint>(args[argCountCurrent], true, out syncEndpoint))
+                        {
+                            // In case when there is no mapping between DB Endpoints and Sync Endpoints
+                            syncEndpoint = Oblania.Sync.Endpoint.Production;
+                        }
+                    }
+                    else
+                    {
+                        MessageBox.Show(args[argCountCurrent] + " is not a valid value for the Endpoint command line parameter. Production Endpoint will be used instead.",
+                                            "Invalid input parameter", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        // A failed TryParse leaves the default enum value in its out argument, so
+                        // Production is put back explicitly. syncEndpoint keeps whatever it held
+                        // before.
+                        dataEndpoint = Oblania.Data.Endpoint.Production;
+                    }
+                }
+            }
+        }
+
+        if (!endpointFlagFound)
+        {
+            string endPointAppSetting = Oblania.MockUp.Properties.Settings.Default["Environment"].ToString();
+            if (!string.IsNullOrWhiteSpace(endPointAppSetting))
+            {
+                if (Enum.TryParse<Oblania.Data.Endpoint>(endPointAppSetting, true, out dataEndpoint))
+                {
+                    if (!Enum.TryParse<Oblania.Sync.Endpoint>(endPointAppSetting, true, out syncEndpoint))
+                    {
+                        // In case when there is no mapping between DB Endpoints and Sync Endpoints
+                        syncEndpoint = Oblania.Sync.Endpoint.Production;
+                    }
+                }
+                else
+                {
+                    MessageBox.Show(endPointAppSetting + " is not a valid value for Endpoint. Production Endpoint will be used instead.",
+                        "Invalid Settings parameter", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    dataEndpoint = Oblania.Data.Endpoint.Production;
+                }
+            }
+        }
+        
+        return new Tuple<Oblania.Sync.Endpoint,Oblania.Data.Endpoint>(syncEndpoint, dataEndpoint); 
+    }
+
+    /// <summary>
+    /// Resolves referenced assemblies that are embedded as manifest resources of this executable.
+    /// </summary>
+    private static Assembly OnResolveAssembly(object sender, ResolveEventArgs args)
+    {
+        // Looks for a resource named "<simple name>.dll". Returning null lets the normal load
+        // failure go ahead.
+        Assembly thisAssembly = Assembly.GetExecutingAssembly();
+        AssemblyName assemblyName = new AssemblyName(args.Name);
+
+        var path = assemblyName.Name + ".dll";            
+        using (Stream stream = thisAssembly.GetManifestResourceStream(path))
+        {                
+            if (stream == null) return null;
+
+            var assemblyRawBytes = new byte[stream.Length];
+            stream.Read(assemblyRawBytes, 0, assemblyRawBytes.Length);
+            return Assembly.Load(assemblyRawBytes);
+        }
+    }
+
+    [DebuggerNonUserCode]
+    private static void OnException(object sender, UnhandledExceptionEventArgs e)
+    {
+        try
+        {
+            // The report is first stored locally; then the crash is always reported and shown,
+            // even if storing failed.
+            Exception exception = (Exception)e.ExceptionObject;
+
+            // Errors that occur reporting our own error should be guarded by the top-most try-catch in Main.  If they aren't we could
+            // end up in an infinite loop.
+            persistenceService.CreateExceptionEvent(exception, null, "", null);
+        }
+        catch (Exception)
+        {
+            // If there's an error generating a report, we can't log it into the database.
+        }
+
+        ExceptionReporter.ReportUncaughtException((Exception)e.ExceptionObject, userDetails);
+        MessageBox.Show("Something unexpected has occured. You may need to close the application and restart. If this problem persists please contact Oblania Support.",
+            "Unexpected Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+    }
+
+    private static string userDetails = "not available";
+    private static PersistenceService persistenceService;
+}

@@ -1,0 +1,90 @@
+using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Messaging;
+using Oblania.Data.Entities;
+using Oblania.Data.Services;
+using Oblania.MockUp.Modules.InstallationDetail;
+using Oblania.MockUp.Modules.InstallationRoot;
+using Oblania.MockUp.Modules.LampControl;
+using Oblania.MockUp.Modules.LightContentControl;
+using Oblania.MockUp.Modules.LogIn;
+using Oblania.MockUp.Modules.Syncing;
+
+public partial class ViewModelFactory : IDialogService2
+{
+    /// <summary>
+    /// Each factory method builds its screen synchronously and then awaits the shared ExecuteAsync
+    /// runner. The caller gets the screen only after that await completes, and anything
+    /// ExecuteAsync throws reaches the caller.
+    /// </summary>
+    public async Task<InstallationDetailModuleViewModel> CreateInstallationDetailModuleViewModel(Location location,
+                                                                                                 IPersistenceService persistence,
+                                                                                                 int flags, User user)
+    {
+        return await ExecuteAsync(new InstallationDetailModuleViewModel(applicationContext, messenger, this, navigator,
+                                                                        location, persistence, flags, user));
+    }
+
+    /// <summary>
+    /// The same ControlContext and ColorDirector instances the caller supplies are handed to the
+    /// category screen, which also receives this factory.
+    /// </summary>
+    public async Task<CategoryDetailViewModel> CreateCategoryDetailViewModel(LightContentCategory category,
+                                                                             ControlContext lightContentService,
+                                                                             ColorDirectorViewModel.ColorDirector colorDirector)
+    {
+        return await ExecuteAsync(new CategoryDetailViewModel(messenger, this, category, lightContentService, colorDirector));
+    }
+
+    public async Task<CreateAccountViewModel> CreateCreateAccountViewModel()
+    {
+        return await ExecuteAsync(new CreateAccountViewModel(applicationContext));
+    }
+
+    public async Task<LogInViewModel> CreateLogInViewModel()
+    {
+        return await ExecuteAsync(new LogInViewModel(applicationContext));
+    }
+
+    /// <summary>
+    /// The messenger parameter shadows the factory's own messenger field, so the sync screen gets
+    /// the caller's messenger, while its persistence comes from the factory's persistenceService
+    /// field.
+    /// </summary>
+    public async Task<OblaniaSyncViewModel> CreateOblaniaSyncViewModel(IMessenger messenger)
+    {
+        return await ExecuteAsync(new OblaniaSyncViewModel(applicationContext, messenger, persistenceService));
+    }
+
+    /// <summary>
+    /// This screen is the only one built with no dependencies at all.
+    /// </summary>
+    public async Task<SetDefaultModeViewModel> CreateSetDefaultModeViewModel()
+    {
+        return await ExecuteAsync(new SetDefaultModeViewModel());
+    }
+
+    /// <summary>
+    /// The list screen uses the persistence passed in, not the factory's persistenceService field,
+    /// and receives this factory so it can create further screens.
+    /// </summary>
+    public async Task<InstallationListViewModel> CreateInstallationListViewModel(IPersistenceService persistence)
+    {
+        return await ExecuteAsync(new InstallationListViewModel(pageFactory, messenger, persistence, applicationContext, this));
+    }
+
+    public async Task<CategoryOverviewViewModel> CreateCategoryOverviewViewModel(ControlContext lightContentService)
+    {
+        return await ExecuteAsync(new CategoryOverviewViewModel(this, lightContentService));
+    }
+
+    public async Task<LightContentModuleViewModel> CreateLightContentModuleViewModel(ControlContext lightContentService,
+                                                                                     ColorDirectorViewModel.ColorDirector colorDirector)
+    {
+        return await ExecuteAsync(new LightContentModuleViewModel(this, lightContentService, colorDirector));
+    }
+
+    public async Task<ContentViewModel> CreateContentViewModel()
+    {
+        return await ExecuteAsync(new ContentViewModel(messenger));
+    }
+}

@@ -1,0 +1,37 @@
+using System.Threading.Tasks;
+using Oblania.Data.Entities;
+using Oblania.MockUp.Modules.Common;
+using Oblania.MockUp.Modules.TimeTriggers;
+
+public partial class ViewModelFactory : IDialogService2
+{
+    /// <summary>
+    /// Each factory method constructs its view model and returns whatever ExecuteAsync yields for
+    /// it, so callers always receive the item after that step has completed.
+    /// </summary>
+    public async Task<ManualAssignmentViewModel> GetManualAssignmentViewModelAsync(Location location, ControlContext selection, KeypadButtonContext assignmentContext, TimeTrigger timeTrigger)
+    {
+        return await ExecuteAsync(new ManualAssignmentViewModel(messenger, this, location, selection, assignmentContext, timeTrigger));
+    }
+
+    public async Task<FilterableTreeItem> GetFilterableTreeItemAsync(FilterableTreeItem item)
+    {
+        return await ExecuteAsync(new FilterableTreeItem(item, false));
+    }
+
+    public async Task<TypeTreeItem> GetTypeTreeItemAsync(string name, FilterableTreeItem parent)
+    {
+        return await ExecuteAsync(new TypeTreeItem(name, parent));
+    }
+
+    public async Task<TimeTriggerEntryTreeItem> GetTimeTriggerEntryTreeItemAsync(TimeTriggerEntry entry, FilterableTreeItem parent)
+    {
+        return await ExecuteAsync(new TimeTriggerEntryTreeItem(entry, parent));
+    }
+
+    public async Task<SceneTreeItem> GetSceneTreeItemAsync(ControllerScene scene, FilterableTreeItem parent)
+    {
+        // Scene items also get this factory so they can build further view models themselves.
+        return await ExecuteAsync(new SceneTreeItem(scene, parent, this));
+    }
+}

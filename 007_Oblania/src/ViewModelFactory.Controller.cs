@@ -1,0 +1,315 @@
+using GalaSoft.MvvmLight.Messaging;
+using Oblania.Data.Entities;
+using Oblania.Data.Services;
+using Oblania.MockUp.Modules.Common;
+using Oblania.MockUp.Modules.InstallationDetail;
+using Oblania.MockUp.Modules.LampControl;
+using Oblania.MockUp.Modules.Organization;
+using Oblania.MockUp.Modules.SatelliteControl;
+using Oblania.MockUp.Modules.SatelliteControl.AnalogIO;
+using Oblania.MockUp.Modules.SceneBuilderControl;
+using Oblania.MockUp.Modules.TimeTriggers;
+using Oblania.MockUp.UI;
+using Oblania.Utils;
+using System;
+using System.Threading.Tasks;
+
+public partial class ViewModelFactory : IDialogService2
+{
+    #region Time Trigger ViewModels
+
+    /// <summary>
+    /// Every factory method here follows one order: build the view model, await its
+    /// RefreshViewAsync, then return it. The caller therefore always gets a screen already loaded
+    /// with current data. If the refresh throws, the exception reaches the awaiting caller and no
+    /// view model is handed back.
+    /// </summary>
+    public async Task<TimeTriggerSetupViewModel> CreateTimeTriggerSetupAsync(Location location)
+    {
+        // Passing this factory in lets the setup screen open further dialogs and child screens
+        // through the same IDialogService2, without needing its own reference to one.
+        TimeTriggerSetupViewModel timeTriggerSetupViewModel = new TimeTriggerSetupViewModel(location, this);
+        await timeTriggerSetupViewModel.RefreshViewAsync();
+        return timeTriggerSetupViewModel;
+    }
+
+    public async Task<TimeTriggerAssignmentsViewModel> CreateTimeTriggerAssignmentsAsync(Location location, ControlContext controlContext, ControlViewModel controlViewModel, IInstallationDetailCommands installationDetailCommands, AppContext appContext)
+    {
+        // The assignments screen gets both the control view model and the installation detail
+        // commands. Its refresh therefore runs only after all shared context has been attached.
+        TimeTriggerAssignmentsViewModel timeTriggerAssignmentsViewModel = new TimeTriggerAssignmentsViewModel(location, controlContext, controlViewModel, installationDetailCommands, appContext, this);
+        await timeTriggerAssignmentsViewModel.RefreshViewAsync();
+        return timeTriggerAssignmentsViewModel;
+    }
+
+    public async Task<TimeTriggerSettingsViewModel> CreateTimeTriggerSettingsAsync(Location location, ControlContext context)
+    {
+        TimeTriggerSettingsViewModel timeTriggerSettingsViewModel = new TimeTriggerSettingsViewModel(location, context, this);
+        await timeTriggerSettingsViewModel.RefreshViewAsync();
+        return timeTriggerSettingsViewModel;
+    }
+
+    public async Task<TimeTriggerImportExportViewModel> CreateTimeTriggerImportExportAsync(Location location, ControlContext context, ControlViewModel controlViewModel)
+    {
+        TimeTriggerImportExportViewModel timeTriggerImportExportViewModel = new TimeTriggerImportExportViewModel(location, context, controlViewModel);
+        await timeTriggerImportExportViewModel.RefreshViewAsync();
+        return timeTriggerImportExportViewModel;
+    }
+
+    public async Task<TimeTriggerImportViewModel> CreateTimeTriggerImportAsync(Location location, Action onImported)
+    {
+        TimeTriggerImportViewModel timeTriggerImportViewModel = new TimeTriggerImportViewModel(location, this);
+        await timeTriggerImportViewModel.RefreshViewAsync();
+        return timeTriggerImportViewModel;
+    }
+
+    #endregion Time Trigger ViewModels
+    #region Config ViewModels
+
+    /// <summary>
+    /// The messenger and persistence service are supplied by the caller rather than held by the
+    /// factory. Diagnostics then reads and publishes through whatever instances the caller is
+    /// using.
+    /// </summary>
+    public async Task<DiagnosticsViewModel> CreateDiagnosticsAsync(Location location, IMessenger messenger, AppContext appContext, IPersistenceService persistenceService)
+    {
+        DiagnosticsViewModel diagnosticsViewModel = new DiagnosticsViewModel(location, messenger, appContext, persistenceService);
+        await diagnosticsViewModel.RefreshViewAsync();
+        return diagnosticsViewModel;
+    }
+    #endregion
+    #region Color Director ViewModels
+
+    /// <summary>
+    /// Group and masterGroup default to null, so the editor can be opened for a plain entity id.
+    /// The caller passes at most the containers that apply to the entity being edited.
+    /// </summary>
+    public async Task<SceneEditorViewModel2> CreateColorDirectorAsync(IMessenger messenger, IDialogService2 parent, ControlContext selection, uint entityId, Location location, ColorDirectorViewModel colorDirector, Group group = null, MasterGroup masterGroup = null)
+    {
+        // The parent dialog service comes from the caller rather than this factory. Dialogs opened
+        // by the editor are then routed through the caller's service.
+        var sceneEditorViewModel = new SceneEditorViewModel2(messenger, parent, selection, entityId, location, colorDirector, group, masterGroup);
+        await sceneEditorViewModel.RefreshViewAsync();
+        return sceneEditorViewModel;
+    }
+    #endregion
+    #region Scene Builder Control ViewModels
+
+    public async Task<SceneBuilderControlViewModel> CreateSceneBuilderControlAsync(Location location, AppContext appContext, ControlContext context, InstallationDetailModuleViewModel installationDetail)
+    {
+        var sceneBuilderControlViewModel = new SceneBuilderControlViewModel(location, appContext, context, installationDetail);
+        return sceneBuilderControlViewModel;
+    }
+    #endregion
+    #region N4 ViewModels
+
+    /// <summary>
+    /// isEnabled and the discovery range are fixed at construction, before the refresh. The refresh
+    /// therefore loads data against the selection given here.
+    /// </summary>
+    public async Task<N4SelectorViewModel> CreateN4SelectorAsync(Location location, bool isEnabled, DiscoveryRange selection)
+    {
+        var n4SelectorViewModel = new N4SelectorViewModel(location, isEnabled, selection);
+        await n4SelectorViewModel.RefreshViewAsync();
+
+        return n4SelectorViewModel;
+    }
+    #endregion
+
+    #region Time Trigger ViewModels
+
+    public async Task<TimeTriggerOptionsViewModel> CreateTimeTriggerOptionsAsync(TimeTriggerEntry entry, EmptyViewModel AssignmentViewModel)
+    {
+        TimeTriggerOptionsViewModel timeTriggerOptionsViewModel = new TimeTriggerOptionsViewModel(entry, AssignmentViewModel);
+        await timeTriggerOptionsViewModel.RefreshViewAsync();
+        return timeTriggerOptionsViewModel;
+    }
+    #endregion
+    #region Discovery ViewModels
+
+    public async Task<DiscoveryRangeSelectorViewModel> CreateDiscoveryRangeSelectorAsync(DiscoveryRange selection)
+    {
+        var discoveryRangeSelectorViewModel = new DiscoveryRangeSelectorViewModel(selection);
+        await discoveryRangeSelectorViewModel.RefreshViewAsync();
+
+        return discoveryRangeSelectorViewModel;
+    }
+    #endregion
+    #region Filterable Tree ViewModels
+
+    /// <summary>
+    /// This creates the root of the tree. Child items are built through the Create*TreeItemAsync
+    /// methods below, each of which is handed a parent.
+    /// </summary>
+    public async Task<FilterableTreeViewModel> CreateFilterableTreeViewAsync()
+    {
+        var semiOrganizedFilterableTreeViewModel = new FilterableTreeViewModel(this);
+        await semiOrganizedFilterableTreeViewModel.RefreshViewAsync();
+
+        return semiOrganizedFilterableTreeViewModel;
+    }
+    #endregion
+
+    public async Task<WiredHubProvisioningViewModel> CreateWiredHubProvisioningAsync()
+    {
+        var wiredHubProvisioningViewModel = new WiredHubProvisioningViewModel(this);
+        await wiredHubProvisioningViewModel.RefreshViewAsync();
+        return wiredHubProvisioningViewModel;
+    }
+
+    public async Task<DetailsViewModel> CreateDetailsAsync(AppContext appContext)
+    {
+        var detailsViewModel = new DetailsViewModel(appContext);
+        await detailsViewModel.RefreshViewAsync();
+
+        return detailsViewModel;
+    }
+    #region Analog I/O ViewModels
+
+    /// <summary>
+    /// Channel and name identify the analog input on the given satellite. They are passed through
+    /// unchanged, and the shown code does no range check on the channel.
+    /// </summary>
+    public async Task<AnalogIoTriggerSelectorViewModel> CreateAnalogIoTriggerSelectorAsync(IMessenger messenger, Satellite satellite, int channel, string name, ControlContext selection, IDialogService2 parent, KeypadButtonContext options)
+    {
+        var analogIoTriggerSelectorViewModel = new AnalogIoTriggerSelectorViewModel(messenger, satellite, channel, name, selection, parent, options);
+        await analogIoTriggerSelectorViewModel.RefreshViewAsync();
+
+        return analogIoTriggerSelectorViewModel;
+    }
+
+    #endregion
+
+    #region Time Trigger ViewModels
+
+    /// <summary>
+    /// The astronomical, loops and manual assignment screens take the same four inputs. Each is
+    /// bound to one existing TimeTrigger and receives this factory for nested dialogs.
+    /// </summary>
+    public async Task<AstronomicalAssignmentViewModel> CreateAstronomicalAssignmentAsync(Location location, ControlContext selection, KeypadButtonContext options, TimeTrigger timeTrigger)
+    {
+        var astronomicalAssignmentViewModel = new AstronomicalAssignmentViewModel(location, selection, options, timeTrigger, this);
+        await astronomicalAssignmentViewModel.RefreshViewAsync();
+        return astronomicalAssignmentViewModel;
+    }
+
+    public async Task<LoopsAssignmentViewModel> CreateLoopsAssignmentAsync(Location location, ControlContext selection, KeypadButtonContext options, TimeTrigger timeTrigger)
+    {
+        var loopsAssignmentViewModel = new LoopsAssignmentViewModel(location, selection, options, timeTrigger, this);
+        await loopsAssignmentViewModel.RefreshViewAsync();
+        return loopsAssignmentViewModel;
+    }
+
+    public async Task<ManualAssignmentViewModel> CreateManualAssignmentAsync(Location location, ControlContext selection, KeypadButtonContext assignmentContext, TimeTrigger timeTrigger)
+    {
+        var manualAssignmentViewModel = new ManualAssignmentViewModel(location, selection, assignmentContext, timeTrigger, this);
+        await manualAssignmentViewModel.RefreshViewAsync();
+        return manualAssignmentViewModel;
+    }
+    #endregion
+    #region Location ViewModels
+
+    public async Task<LocationViewModel> CreateLocationItemAsync(AppContext appContext, Location location)
+    {
+        var locationViewModel = new LocationViewModel(this, appContext, location);
+        await locationViewModel.RefreshViewAsync();
+
+        return locationViewModel;
+    }
+    #endregion
+    #region Organization ViewModels
+
+    /// <summary>
+    /// Wraps an existing tree item in a new FilterableTreeItem tied to this factory. The new item
+    /// is refreshed before it is returned.
+    /// </summary>
+    public async Task<FilterableTreeItem> CreateFilterableTreeItemAsync(FilterableTreeItem item)
+    {
+        var filterableTreeItem = new FilterableTreeItem(this, item);
+        await filterableTreeItem.RefreshViewAsync();
+
+        return filterableTreeItem;
+    }
+
+    /// <summary>
+    /// The parent reference is set at construction, so a type node belongs to one parent for its
+    /// whole lifetime.
+    /// </summary>
+    public async Task<TypeTreeItem> CreateTypeTreeItemAsync(string name, FilterableTreeItem parent)
+    {
+        var typeTreeItem = new TypeTreeItem(name, this, parent);
+        await typeTreeItem.RefreshViewAsync();
+
+        return typeTreeItem;
+    }
+
+    /// <summary>
+    /// showChildren and isSelectable both default to true. Pass false to show a group as a leaf, or
+    /// as a node that cannot be picked.
+    /// </summary>
+    public async Task<GroupTreeItem> CreateGroupTreeItemAsync(Group group, AppContext appContext, FilterableTreeItem parent, bool showChildren = true, bool isSelectable = true)
+    {
+        var groupTreeItem = new GroupTreeItem(this, group, appContext, parent, showChildren, isSelectable);
+        await groupTreeItem.RefreshViewAsync();
+
+        return groupTreeItem;
+    }
+
+    /// <summary>
+    /// Takes the same display flags as the plain group item, but no AppContext is passed in.
+    /// </summary>
+    public async Task<EnhancedGroupTreeItem> CreateEnhancedGroupTreeItemAsync(Group group, FilterableTreeItem parent, bool showChildren = true, bool isSelectable = true)
+    {
+        var enhancedGroupTreeItem = new EnhancedGroupTreeItem(this, group, parent, showChildren, isSelectable);
+        await enhancedGroupTreeItem.RefreshViewAsync();
+
+        return enhancedGroupTreeItem;
+    }
+
+    /// <summary>
+    /// The scene state wrapper is fixed at construction. The item's refresh reflects that scene
+    /// state under the given group.
+    /// </summary>
+    public async Task<SceneStateTreeItem> CreateSceneStateTreeItemAsync(Group group, AppContext appContext, FilterableTreeItem parent, SceneStateWrapper sceneState, bool showChildren = true, bool isSelectable = true)
+    {
+        var sceneStateTreeItem = new SceneStateTreeItem(this, group, appContext, parent, sceneState, showChildren, isSelectable);
+        await sceneStateTreeItem.RefreshViewAsync();
+
+        return sceneStateTreeItem;
+    }
+
+    /// <summary>
+    /// A tag item has no showChildren flag; only whether it can be selected is configurable.
+    /// </summary>
+    public async Task<TagTreeItem> CreateTagTreeItemAsync(AppContext appContext, FilterableTreeItem parent, SceneStateWrapper sceneState, bool isSelectable = true)
+    {
+        var tagTreeItem = new TagTreeItem(this, appContext, parent, sceneState, isSelectable);
+        await tagTreeItem.RefreshViewAsync();
+
+        return tagTreeItem;
+    }
+
+    /// <summary>
+    /// When the caller gives no value, the lamp item is created with 30. The parameter is a ushort,
+    /// so negative values cannot be passed.
+    /// </summary>
+    public async Task<DeviceTreeItemWrapper> CreateLampItemAsync(Lamp lamp, AppContext appContext, FilterableTreeItem parent, ushort value = 30)
+    {
+        var lampTreeItem = new DeviceTreeItemWrapper(this, lamp, appContext, parent, value);
+        await lampTreeItem.RefreshViewAsync();
+
+        return lampTreeItem;
+    }
+
+    /// <summary>
+    /// Group is optional. Null means the satellite is shown without a group context.
+    /// </summary>
+    public async Task<G2LinearTreeItem> CreateSatelliteItemAsync(Satellite satellite, AppContext appContext, FilterableTreeItem parent, Group group = null)
+    {
+        var satelliteTreeItem = new G2LinearTreeItem(this, satellite, appContext, parent, group);
+        await satelliteTreeItem.RefreshViewAsync();
+
+        return satelliteTreeItem;
+    }
+    #endregion
+}

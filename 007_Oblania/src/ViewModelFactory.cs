@@ -1,0 +1,291 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Messaging;
+using Oblania.Data.Entities;
+using Oblania.Data.Services;
+using Oblania.MockUp.Common;
+using Oblania.MockUp.Modules.MainWindow;
+using Oblania.MockUp.Modules.LoginPromptPopup;
+using Oblania.MockUp.Modules.InstallationRoot;
+using Oblania.MockUp.Modules.Publish;
+using Oblania.MockUp.Modules.InstallationDetail;
+using Oblania.MockUp.Modules.Organization;
+using Oblania.MockUp.Modules.Syncing;
+using Oblania.MockUp.Modules.KeypadControl;
+using Oblania.MockUp.Modules.SatelliteControl.AnalogIO;
+using Oblania.MockUp.Modules.SettingsControl;
+using Oblania.MockUp.Modules.LampControl;
+using Oblania.MockUp.Modules.SceneBuilderControl;
+using Oblania.MockUp.Modules.TimeTriggers;
+using Oblania.MockUp.Modules.LogIn;
+using Oblania.MockUp.Modules.ZigbeePrompt;
+using Oblania.MockUp.Modules.LightContentControl;
+
+/// <summary>
+/// Viewmodel factory for mainwindow navigation to the requested viewmodel
+/// </summary>
+public partial class ViewModelFactory : IDialogService2
+{
+    #region Fields
+
+    private readonly IPersistenceService persistenceService;
+    private readonly IDialogService modelBuilder;
+    private readonly BuildingTypeProviderBase dialogService;
+    private readonly IMessenger messenger;
+    private readonly IDataService pageFactory;
+    private readonly ConnectionOpenerBase navigator;
+
+    #endregion
+
+    #region Constructors
+
+    /// <summary>
+    /// The constructor stores all services as given and checks none for null. A null service only
+    /// fails when a method that uses it runs.
+    /// </summary>
+    public ViewModelFactory(BuildingTypeProviderBase dialogService,
+        IDialogService modelBuilder,
+        IMessenger messenger,
+        ApplicationService applicationService,
+        IDataService pageFactory,
+        ConnectionOpenerBase navigator,
+        IPersistenceService persistenceService)
+    {
+        this.persistenceService = persistenceService;
+        this.modelBuilder = modelBuilder;
+        this.dialogService = dialogService;
+        this.messenger = messenger;
+        this.applicationService = applicationService;
+        this.pageFactory = pageFactory;
+        this.navigator = navigator;
+    }
+
+    #endregion
+
+    #region IDialogService2
+
+    /// <summary>
+    /// Every screen goes through here so that it is loaded before the caller gets it and its
+    /// navigation requests reach the shared messenger.
+    /// </summary>
+    async Task<TViewModel> ExecuteAsync<TViewModel>(TViewModel viewModel)
+        where TViewModel : IViewModel
+    {
+        // Load is awaited before RequestNavigation is wired, so navigation raised while loading is
+        // not forwarded to the messenger. Only requests raised after loading reach it.
+        await viewModel.Load();
+
+        // The view model's navigation event is hooked straight to the messenger's Send. Nothing
+        // here ever unsubscribes it, so the messenger is referenced by every view model built here
+        // for as long as that view model lives.
+        viewModel.RequestNavigation += this.messenger.Send;
+
+        return viewModel;
+    }
+
+    public async Task<NaturalShowWizardViewModel> CreateNaturalShowWizardAsync(ControlContext workingType, Location location)
+    {
+        var nswVm = (await ExecuteAsync(new NaturalShowWizardViewModel(workingType, location)));
+        // The wizard's action requests go to the messenger as well as its navigation requests.
+        nswVm.RequestAction += this.messenger.Send;
+        return nswVm;
+    }
+
+    public async Task<PublishViewModel> CreatePublishViewModelAsync(Location location, AppContext appContext, IPersistenceService persistenceService)
+    {
+        var publishVm = (await ExecuteAsync(new PublishViewModel(location, appContext, persistenceService)));
+
+        // Beyond navigation, publishing also forwards its action requests to the messenger.
+        publishVm.RequestAction += this.messenger.Send;
+
+        // Closing the publish screen sends a new installation state view model for the same
+        // installation, so the main window shows that state again.
+        publishVm.RequestPop += () =>
+        {
+            // This uses the factory's own persistence service, not the one passed to
+            // CreatePublishViewModelAsync. The two may differ if the caller passes another
+            // instance.
+            this.messenger.Send(new InstallationStateViewModel(this.persistenceService, location.InstallationID));
+        };
+
+        return publishVm;
+    }
+
+    public async Task<AIOFixtureViewModel> CreateAioFixtureViewModelAsync(
+      ControlContext context,
+      Satellite satellite,
+      KeypadButtonContext channelContext,
+      PortConfigurationViewModel portConfigurationModel)
+    {
+        return (await ExecuteAsync(new AIOFixtureViewModel(context, satellite, channelContext, portConfigurationModel)));
+    }
+
+    public async Task<PortSummaryViewModel> CreatePortSummaryViewModelAsync()
+    {
+        return (await ExecuteAsync(new PortSummaryViewModel()));
+    }
+
+    public async Task<VirtualKeypadOptionsViewModel> CreateVirtualKeypadOptionsAsync(Keypad keypad, bool enableButtons = true)
+    {
+        // Only the keypad's satellite is passed on, so a null keypad throws here before any screen
+        // is built.
+        return (await ExecuteAsync(new VirtualKeypadOptionsViewModel(keypad.Satellite, enableButtons)));
+    }
+
+    public async Task<SceneSettingsViewModel> CreateSceneSettingsAsync(Scene scene)
+    {
+        return (await ExecuteAsync(new SceneSettingsViewModel(scene)));
+    }
+
+    public async Task<GeneralErrorViewModel> CreateGeneralErrorAsync()
+    {
+        return (await ExecuteAsync(new GeneralErrorViewModel()));
+    }
+
+    public async Task<GeneralErrorViewModel> CreateGeneralErrorAsync(string title, string contextLine1, string contextLine2)
+    {
+        return (await ExecuteAsync(new GeneralErrorViewModel(title, contextLine1, contextLine2)));
+    }
+
+    /// <summary>
+    /// The action is handed to the error view model together with the title and both context lines.
+    /// </summary>
+    public async Task<GeneralErrorViewModel> CreateGeneralErrorAsync(string title, string contextLine1, string contextLine2, Action action)
+    {
+        return (await ExecuteAsync(new GeneralErrorViewModel(title, contextLine1, contextLine2, action)));
+    }
+
+
+    public async Task<GeneralSuccessViewModel> CreateGeneralSuccessAsync(string title, string contextLine1, string contextLine2, Action action)
+    {
+        return (await ExecuteAsync(new GeneralSuccessViewModel(title, contextLine1, contextLine2, action)));
+    }
+
+    /// <summary>
+    /// The button captions default to "CANCEL" and "TRY AGAIN" unless the caller gives other text.
+    /// </summary>
+    public async Task<OperationErrorViewModel> CreateOperationErrorAsync(string title, string contextLine1, string contextLine2, string cancelContent = "CANCEL", string againContent = "TRY AGAIN")
+    {
+        return (await ExecuteAsync(new OperationErrorViewModel(title, contextLine1, contextLine2, cancelContent, againContent)));
+    }
+
+    /// <summary>
+    /// This takes the same arguments as CreateOperationErrorAsync but builds the main-window
+    /// variant of the error view model.
+    /// </summary>
+    public async Task<OperationErrorViewModelMainWindow> CreateOperationErrorWindowAsync(string title, string contextLine1, string contextLine2, string cancelContent = "CANCEL", string againContent = "TRY AGAIN")
+    {
+        return (await ExecuteAsync(new OperationErrorViewModelMainWindow(title, contextLine1, contextLine2, cancelContent, againContent)));
+    }
+
+
+    /// <summary>
+    /// The options are handed over as given, and the captions default to "CANCEL" and "OK".
+    /// </summary>
+    public async Task<ResolveAmbiguityViewModel> CreateResolveAmbiguityAsync(string title, string contextLine1, string contextLine2, string image, IEnumerable<string> options, string cancelContent = "CANCEL", string okContent = "OK")
+    {
+        return (await ExecuteAsync(new ResolveAmbiguityViewModel(title, contextLine1, contextLine2, image, options, cancelContent, okContent)));
+    }
+
+    public async Task<WaitMessageViewModel> CreateWaitMessageAsync(string title, string message)
+    {
+        return (await ExecuteAsync(new WaitMessageViewModel(title, message)));
+    }
+
+    public async Task<ViewModelBase> CreateSatelliteCloudsAsync(bool userAuthenticated, Location location, IEnumerable<SatelliteCloud> removedClouds)
+    {
+        // The login prompt is returned only when the user is not authenticated. It carries the
+        // location and the removed clouds so work can continue after logging in.
+        if (!userAuthenticated)
+            return (await ExecuteAsync(new LoginPromptViewModel(location, removedClouds)));
+
+        // An authenticated user gets no screen. The caller receives null after a short delay and
+        // must check for it before use.
+        await Task.Delay(10);
+        return null;
+    }
+
+    public async Task<InstallationSyncViewModel> CreateDefaultModelAsync()
+    {
+        return (await ExecuteAsync(new InstallationSyncViewModel()));
+    }
+
+    public async Task<InstallationDetailModuleViewModel> CreateInstallationDetailAsync(Location location, IPersistenceService persistenceService, int installationId, User user)
+    {
+        return (await ExecuteAsync(new InstallationDetailModuleViewModel(location, persistenceService, installationId, user)));
+    }
+
+    public async Task<CategoryDetailViewModel> CreateCategoryDetailAsync(LightContentCategory category, ControlContext des, ColorDirectorViewModel.Mode colorToolsMode)
+    {
+        return (await ExecuteAsync(new CategoryDetailViewModel(category, des, colorToolsMode)));
+    }
+
+    public async Task<CreateAccountViewModel> CreateNewAccountAsync()
+    {
+        return (await ExecuteAsync(new CreateAccountViewModel()));
+    }
+
+    public async Task<LogInViewModel> CreateLogInAsync()
+    {
+        return (await ExecuteAsync(new LogInViewModel()));
+    }
+
+    public async Task<ZigbeePromptViewModel> CreateZigbeePromptAsync(ILampGateway lampGateway)
+    {
+        var masterDetailViewModel = (await ExecuteAsync(new ZigbeePromptViewModel(lampGateway)));
+
+        return masterDetailViewModel;
+    }
+
+    public async Task<OblaniaSyncViewModel> CreateSyncAsync(IMessenger mm)
+    {
+        var masterDetailViewModel = (await ExecuteAsync(new OblaniaSyncViewModel(mm)));
+
+        return masterDetailViewModel;
+    }
+
+    public async Task<SetDefaultModeViewModel> CreateSetDefaultModeAsync()
+    {
+        return (await ExecuteAsync(new SetDefaultModeViewModel(0)));
+    }
+
+    public async Task<InstallationListViewModel> CreateInstallationListAsync(IPersistenceService persistenceService)
+    {
+        var ilvm = (await ExecuteAsync(new InstallationListViewModel(persistenceService)));
+
+        // The list reports its modify result as a string, which is sent to the messenger as a
+        // string message.
+        ilvm.ModifyResult += this.messenger.Send<string>;
+
+        return ilvm;
+    }
+
+    public async Task<CategoryOverviewViewModel> CreateCategoryOverviewAsync(ControlContext des)
+    {
+        return (await ExecuteAsync(new CategoryOverviewViewModel(des)));
+    }
+
+    public async Task<OrganizationViewModel> CreateOrganizationAsync(Location location, AppContext appContext, IPersistenceService persistenceService, IInstallationDetailCommands detailCommands)
+    {
+        var masterDetailViewModel = (await ExecuteAsync(new OrganizationViewModel(location, appContext, persistenceService, detailCommands)));
+
+        masterDetailViewModel.RequestNavigation += this.messenger.Send;
+
+        return masterDetailViewModel;
+    }
+
+    public async Task<DeviceSettingsViewModel> CreateDeviceSettingsAsync(Location location, IInstallationDetailCommands detailCommands, AppContext appContext)
+    {
+        var masterDetailViewModel = (await ExecuteAsync(new DeviceSettingsViewModel(location, detailCommands, appContext)));
+
+        // A software upgrade request carries a ContentViewModel and is sent to the messenger with
+        // that type, so only ContentViewModel recipients receive it.
+        masterDetailViewModel.RequestSoftwareUpgrade += this.messenger.Send<ContentViewModel>;
+
+        return masterDetailViewModel;
+    }
+    #endregion
+}

@@ -1,0 +1,941 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using Oblania.Data.Entities;
+using DeviceTypes = Oblania.Controller.Controller.DeviceTypes;
+using InterfaceType = MessageInterface.OBLANIA_MESSAGE_INTERFACE;
+
+/// <summary>
+/// Converts Packet properties to and from
+/// Ambiens normalized properties.
+/// </summary>
+public static class DeviceExtensions
+{
+    /// <summary>
+    /// Two networks are equivalent if the relevant parameters are equal
+    /// </summary>
+    /// <param name="xNetwork"></param>
+    /// <param name="yNetwork"></param>
+    /// <returns></returns>
+    #region == Ambiens Type Construction ==
+
+    public static bool NetworkParamsEqual(NetworkParameters xNetwork, NetworkParameters yNetwork)
+    {
+        if (xNetwork == null || yNetwork == null) return false;
+        return (xNetwork.ExtendedPanId.Bytes.SequenceEqual(
+            yNetwork.ExtendedPanId.Bytes) &&
+            xNetwork.Channel == yNetwork.Channel &&
+            xNetwork.PanId == yNetwork.PanId);
+    }
+
+    public static bool AreFaceplatesCompatible(Keypad aKeypad, Keypad bKeypad, uint gatewayControllerVersion, FaceplateType keypadType)
+    {
+        // Bit 0 of the gateway controller version marks a P3 system; when aKeypad carries a
+        // Dimmer, only a P3 gateway can accept the pairing, so any other gateway rejects it before
+        // faceplate types are compared.
+        bool isSystemP3 = (gatewayControllerVersion & 1u) != 0;
+        if (aKeypad.Dimmer != null && !isSystemP3)
+        {
+            return false;
+        }
+        // This writes keypadType into bKeypad, so the caller's keypad object is changed even when
+        // the method returns false.
+        bKeypad.FaceplateType = keypadType;
+        if (aKeypad.FaceplateType == bKeypad.FaceplateType) return true;
+        // Each entry is a bit mask of faceplate types that may stand in for one another. Bit n
+        // stands for the faceplate type with value n + 4, so 56 (bits 3, 4 and 5) covers the types
+        // with values 7, 8 and 9.
+        var supportedFaceplateSets = new ushort[] { 56 };
+        foreach (var plateSubset in supportedFaceplateSets)
+        {
+            // A keypad whose faceplate type is still the default value is compared as if it were
+            // an LK8.
+            var aType = (aKeypad.FaceplateType == default(FaceplateType))
+                            ? FaceplateType.LK8
+                            : aKeypad.FaceplateType;
+            // Both faceplates must fall inside the same subset. A type value below 4 gives a
+            // negative shift count, which C# masks to its low five bits, so do not rely on this
+            // test for those values.
+            if ((plateSubset & (1 << ((int)aType - 4))) != 0 &&
+                (plateSubset & (1 << ((int)bKeypad.FaceplateType - 4))) != 0)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    public static CurveSettings ToCurveSettings(this Emitter emitter)
+    {
+        // Only curve content carries its own dim and DTW curves. Any other content, or none, falls
+        // back to a plain light state built from the emitter's defaults.
+        if (emitter.DefaultLightContent != null && 
+            emitter.DefaultLightContent.ContentType == LightContent.ContentTypes.Curve)
+        {
+            var dtwCurve =
+                emitter.DefaultLightContent.DtwCurveContent().Curve;
+            var dimCurve =
+                emitter.DefaultLightContent.DimCurveContent().Curve;
+            var curve = new CurveSettings((ushort)emitter.DimmingCurve.DimId,
+                                        (ushort)emitter.DimmingCurve.DtwId,
+                                        (ushort)emitter.DimmingCurve.DimmingCurveId,
+                                        new CurveDefinition(dtwCurve, dimCurve,
+                                        ToWhiteSpectrum(emitter.DefaultWhiteSpectrum),
+                                        ToIntensity(emitter.DefaultIntensity)));
+            return curve;
+        }
+        var state = emitter.ToLightSetting();
+        var bundle = new CurveSettings(state);
+        return bundle;
+    }
+
+    public static TimeStamp GetCurrentTimeStamp()
+    {
+        // This uses local time, not UTC, so the timestamp follows the host's time zone and
+        // daylight saving.
+        var currentTime = DateTime.Now;
+        return currentTime.ToTimeStamp();
+    }
+
+    public static TimeStamp ToTimeStamp(this DateTime requestedTime)
+    {
+        var scheduledTime = new TimeStamp();
+        // The year is stored as an offset from 2000 in one byte, so only 2000 to 2255 survive the
+        // round trip; 2024 is stored as 24. DayOfWeek counts from Sunday = 0.
+        var scheduledDate = new DateInfo {
+            Year = (byte)(requestedTime.Year - 2000),
+            Month = (byte)requestedTime.Month,
+            Day = (byte)requestedTime.Day,
+            DayOfWeek = (byte)requestedTime.DayOfWeek
+        };
+        scheduledTime.Date = scheduledDate;
+        scheduledTime.Hour = (byte)requestedTime.Hour;
+        scheduledTime.Minute = (byte)requestedTime.Minute;
+        scheduledTime.Second = (byte)requestedTime.Second;
+        return scheduledTime;
+    }
+
+    public static DateTime ToDateTime(this TimeStamp scheduledTime)
+    {
+        // This is the inverse of ToTimeStamp. DayOfWeek is ignored, and an out-of-range field such
+        // as month 0 makes the DateTime constructor throw ArgumentOutOfRangeException.
+        return new DateTime(
+            2000 + scheduledTime.Date.Year,
+            scheduledTime.Date.Month,
+            scheduledTime.Date.Day,
+            scheduledTime.Hour,
+            scheduledTime.Minute,
+            scheduledTime.Second);
+    }
+
+    /// <summary>
+    /// This method dumbly returns the lamp if the lamp is specified, 
+    /// or the satellite if the emitter is specified. This should only 
+    /// be used when in a context where it is already known to be lamp 
+    /// or satellite.
+    /// </summary>
+    /// <param name="lamp"></param>
+    /// <returns></returns>
+    public static Device GetControllingDevice(this Lamp lamp)
+    {
+        // A satellite channel has no radio of its own, so messages for it go to its owning
+        // Satellite. Every other lamp controls itself.
+        if (lamp.LampType == LampKind.Satellite)
+            return lamp.Satellite;
+        return lamp;
+    }
+
+    public static Device GetParentDevice(this Emitter emitter)
+    {
+        return emitter.Lamp.GetControllingDevice();
+    }
+
+    // Again this is assuming all arguments are normalized.
+    public static LampStateCommand CreateLightSetting(
+        double chromaticityX, double chromaticityY, 
+        double intensity, double whiteSpectrum)
+    {
+        var messageColor = new LampStateCommand();
+        // Chromaticity is clamped to 0..1, while intensity and white spectrum are clamped to
+        // 0..100 before scaling. Callers must pass each value on its own scale.
+        messageColor.stateChromaticity = CreateChromaticity(chromaticityX, chromaticityY);
+        messageColor.stateIntensity = ToIntensity(intensity);
+        messageColor.stateWhiteSpectrum = ToWhiteSpectrum(whiteSpectrum);
+        // Every light setting built here is a power-on command; an off state cannot be expressed
+        // through this path.
+        messageColor.statePowerState = CreatePowerState(true);
+        return messageColor;
+    }
+
+    public static LampStateCommand ToLightSetting(
+        this IDefaultSettings settings)
+    {
+        return CreateLightSetting(settings.DefaultChromaticityX,
+            settings.DefaultChromaticityY,
+            settings.DefaultIntensity,
+            settings.DefaultWhiteSpectrum);
+    }
+
+    public static LampStateCommand ToLightSettingFromScene(
+        this SceneState state)
+    {
+        return CreateLightSetting(state.ChromaticityX,
+            state.ChromaticityY,
+            state.Intensity,
+            state.WhiteSpectrum);
+    }
+
+    public static AddressFilterA ToChromaticity(
+        this Point point)
+    {
+        var cPoint = new AddressFilterA();
+        // Unlike CreateChromaticity, this neither clamps nor uses 65535. A coordinate of 1.0 gives
+        // 65536, which does not fit in a ushort, and in the default unchecked context it becomes
+        // 0. Values from 0 up to just under 1 scale to 0..65535.
+        cPoint.X =
+            (ushort)(point.X * 65536);
+        cPoint.Y =
+            (ushort)(point.Y * 65536);
+        return cPoint;
+    }
+
+    public static AddressFilterA CreateChromaticity(
+        double x, double y)
+    {
+        var chromaticity = new AddressFilterA();
+        // The value is clamped to 0..1 and scaled to the full ushort range: 0.3127 becomes 20492,
+        // and 1.0 becomes 65535.
+        chromaticity.X =
+            (ushort)(BackedValue(x, 0, 1) *
+                    (Math.Pow(2, 16) - 1));
+        chromaticity.Y =
+            (ushort)(BackedValue(y, 0, 1) *
+                    (Math.Pow(2, 16) - 1));
+        return chromaticity;
+    }
+
+    public static AddressFilterD CreatePowerState(bool on)
+    {
+        if (on == false)
+        {
+            return new AddressFilterD(StatusCodes.PowerState.Off);
+        }
+        return new AddressFilterD(StatusCodes.PowerState.On);
+    }
+
+    public static uint ToMilliseconds(
+        this float transitionTime)
+    {
+        // The value is truncated, not rounded: 1.5 s becomes 1500 ms and 0.0004 s becomes 0. A
+        // negative time gives an undefined uint, because the input is not clamped.
+        return (uint)(transitionTime * 1000);
+    }
+
+    public static Brightness ToIntensity(this double intensity)
+    {
+        // Percent input is clamped to 0..100 and then scaled to 0..65535: 50 becomes 32767 and 100
+        // becomes 65535.
+        intensity = BackedValue(intensity, 0, 100);
+        intensity = intensity / 100;
+        return new Brightness((ushort)(intensity * (Math.Pow(2, 16) - 1)));
+    }
+
+    public static AddressFilterC ToWhiteSpectrum(this double intensity)
+    {
+        // The same percent-to-ushort scaling as ToIntensity: 25 becomes 16383.
+        intensity = BackedValue(intensity, 0, 100);
+        intensity = intensity / 100;
+        return new AddressFilterC((ushort)(intensity * (Math.Pow(2, 16) - 1)));
+    }
+
+    public static AddressFilterC ToWhiteSpectrumFromInt(int intensity)
+    {
+        return ToWhiteSpectrum(intensity);
+    }
+
+    public static Lamp CreatePar38Lamp(
+        this DeviceAddress packetParams,
+        Location parentLocation,
+        StatusCodes.DeviceFamilyType desiredDeviceFamilyType)
+    {
+        // Only bulbs of the Floor or Par38 lamp type can be built here. A satellite channel lamp
+        // needs CreateSatelliteLamp instead.
+        if (packetParams.DeviceType != DeviceTypes.Bulb ||
+            (packetParams.LampType != LampKind.Floor &&
+             packetParams.LampType != LampKind.Par38)
+           )
+        {
+            throw new Exception("Cannot construct a Par38 from this DeviceParams!");
+        }
+        var par38 = new Lamp(parentLocation);
+
+        if (packetParams.LampType == LampKind.Par38)
+        {
+            par38.LampType = LampKind.Par38;
+        }
+        else
+        {
+            par38.LampType = LampKind.Floor;
+        }
+        par38.DeviceFamilyType = desiredDeviceFamilyType;
+        return par38;
+    }
+
+    public static Lamp CreateSatelliteLamp(
+        Satellite satellite, LinearEntry message)
+    {
+        var satelliteChannel = new Lamp(satellite.Location);
+        satelliteChannel.LampType = LampKind.Satellite;
+        satelliteChannel.Satellite = satellite;
+        satelliteChannel.Status = Device.DeviceStatus.Active;
+        satelliteChannel.Channel = (int)message.Channel;
+        satelliteChannel.LongAddress = 
+            AddressConverter.ToLongAddress(message.LongAddress.Value);
+        satelliteChannel.EmberVersion = 
+            VersionComparer.NodeVersionToString(message.EmberVersion);
+        satelliteChannel.ChipFirmwareVersion = 
+            VersionComparer.ChipVersionToString(message.ChipFirmwareVersion);
+        // The serial number is decoded as raw ASCII, and unlike CreateDevice no trailing NUL
+        // characters are removed.
+        satelliteChannel.SerialNumber = System.Text.Encoding.
+                 ASCII.GetString(message.SerialNumber);
+        return satelliteChannel;
+    }
+
+    public static Lamp CreateLampFromEnvelope(GroupItem satellitePort, int i)
+    {
+        // This lamp takes only the envelope's source address and the given channel. No location,
+        // satellite link or versions are set.
+        var satelliteChannel = new Lamp
+        {
+            DeviceType = DeviceTypes.Bulb,
+            LongAddress = AddressConverter.ToLongAddress(satellitePort.Envelope.Header.SourceAddress.Value),
+            LampType = LampKind.Satellite,
+            Channel = i
+        };
+        return satelliteChannel;
+    }
+
+    public static NetworkParameters ToNetworkParams(this Network network)
+    {
+        if (network == null) return null;
+        // Without a network key, only the channel, PAN ID and extended PAN ID are filled in, and
+        // the trust centre is left unset. Channel and PanId must be decimal strings, or Parse
+        // throws.
+        if (network.NetworkKey == null)
+        {
+            return new NetworkParameters
+            {
+                Channel = Byte.Parse(network.Channel),
+                PanId = UInt16.Parse(network.PanId),
+                ExtendedPanId = AddressConverter.ToExtendedPanId(network.ExtendedPanId)
+            };
+        }
+        else
+        {
+            return new NetworkParameters
+            {
+                Channel = Byte.Parse(network.Channel),
+                NetworkKey = AddressConverter.ToNetworkKey(network.NetworkKey),
+                PanId = UInt16.Parse(network.PanId),
+                ExtendedPanId = AddressConverter.ToExtendedPanId(network.ExtendedPanId),
+                TrustCenter = AddressConverter.ToTrustCenter(network.TrustCenter),
+            };
+        }
+        
+    }
+
+    /// <summary>
+    /// Converts the provisioned device enumerable into provisioned devices from the location provided
+    /// </summary>
+    /// <param name="provisionedDevices">The collection of provisioned devices that you wish to get
+    ///                                 into terms from the OblaniaProvision model</param>
+    /// <param name="location">The location that the provisioned devices should live inside. This is 
+    ///                        used to test if it is not a new device and skipped</param>
+    /// <param name="updateDevice">If this is true the actually model is used else a new entity is created</param>
+    /// <returns></returns>
+    public static List<Device> ResolveDevices(this CommandResponse2 provisionedDevices, Location location, bool updateDevice = false)
+    {
+        var devices = new List<Device>();
+        foreach (var deviceInfo in provisionedDevices.Devices)
+        {
+            DeviceRecord deviceRecord = null;
+            StatusCodes.DeviceFamilyType deviceFamilyType = StatusCodes.DeviceFamilyType.Unknown;
+            // Devices without an entry in DeviceInfo are still created, but with no record and an
+            // Unknown family type.
+            if (provisionedDevices.DeviceInfo.ContainsKey(deviceInfo))
+            {
+                deviceRecord = provisionedDevices.DeviceInfo[deviceInfo].Record;
+                deviceFamilyType = provisionedDevices.DeviceInfo[deviceInfo].FamilyType;
+            }
+            Device device = null;
+            try
+            {
+                // USB devices are never returned from here.
+                if (deviceInfo.DeviceType != DeviceTypes.UsbDevice)
+                {
+                    // Provisioned devices are searched first, then every device in the location,
+                    // so an existing entity is matched by long address wherever it lives.
+                    var existingDevice = location.ProvisionedDevices.FirstOrDefault(d => d.LongAddress == deviceInfo.LongAddress);
+                    if (existingDevice == null) existingDevice = location.AllDevices.FirstOrDefault(d => d.LongAddress == deviceInfo.LongAddress);
+                    // An existing device is reused only when updateDevice is set. Otherwise a new
+                    // entity is created, even if one with the same address already exists.
+                    if (updateDevice && existingDevice !=null)
+                    {
+                        device = existingDevice;
+                    }
+                    else
+                    {
+                        device = CreateDevice(deviceInfo, location, deviceRecord, deviceFamilyType);
+                    }
+                 }
+            }
+            catch{}                
+            
+            // A failure while creating a device is swallowed, so that device is left out of the
+            // result instead of aborting the whole list.
+            if (device != null)
+                devices.Add(device);
+        }
+        return devices;
+    }
+
+    /// <summary>
+    /// Converts the transmission from the provisoning service and returns a device 
+    /// </summary>
+    /// <param name="deviceParams">The device info transmission from the provisoning service that 
+    ///                        needs to be converted into a concrete type of device based upon 
+    ///                        its device type</param>
+    public static Device CreateDevice(DeviceAddress deviceParams,
+        Location parentLocation, DeviceRecord value = null, StatusCodes.DeviceFamilyType deviceFamilyType = 
+        default(StatusCodes.DeviceFamilyType))
+    {
+        Device device;
+        // Manage the different messages
+        switch (deviceParams.DeviceType)
+        {
+            case DeviceTypes.KeypadDevice:
+                // The Keypad constructor arguments false and 5 are the same on both keypad paths.
+                var keypad = new Keypad(parentLocation, false, 5);
+                keypad.IsX2 = false;
+                if(value!=null)
+                    keypad.ImxVersion = VersionComparer.VersionToString(value.KeypadImage.Version);
+                device = keypad;
+                break;
+            case DeviceTypes.Bulb:
+                var lamp = CreatePar38Lamp(deviceParams, parentLocation, deviceFamilyType);
+                if (value != null)
+                    lamp.ChipFirmwareVersion = VersionComparer.ChipVersionToString(value.ChipFirmware.Version);
+                device = lamp;
+                break;
+            case DeviceTypes.Satellite:
+                var satellite = new Satellite(parentLocation,deviceFamilyType);
+                if (value != null)
+                    satellite.ImxVersion = VersionComparer.VersionToString(value.SatelliteImage.Version);
+                device = satellite;
+                break;
+            case DeviceTypes.SatelliteCloud:
+                // Several cases write the resolved type back into deviceParams, so the caller's
+                // DeviceAddress is changed. Unallocated and unknown types become UsbDevice.
+                deviceParams.DeviceType = DeviceTypes.SatelliteCloud;
+                device = new SatelliteCloud(parentLocation);
+                break;
+            case DeviceTypes.ControlKeypad:
+                // This dereferences value without checking it, so a ControlKeypad with no record
+                // throws here.
+                uint flags = value.ControlInfo.Flags;
+                // Flag 0x40 marks a control keypad that behaves as an X2 keypad. Without it, the
+                // device becomes a DistributedController that keeps all the flags.
+                if ((flags&0x40) != 0)
+                {
+                    deviceParams.DeviceType = DeviceTypes.KeypadDevice;
+                    device = new Keypad(parentLocation, false, 5){IsX2 = true};
+                }
+                else
+                {
+                    deviceParams.DeviceType = DeviceTypes.ControlKeypad;
+                    device = new DistributedController(parentLocation, flags);
+                }
+                break;
+            case DeviceTypes.UsbDevice:
+                deviceParams.DeviceType = DeviceTypes.UsbDevice;
+                device = new UsbDevice(parentLocation);
+                break;
+            case DeviceTypes.Unallocated:
+                deviceParams.DeviceType = DeviceTypes.UsbDevice;
+                device = new UsbDevice(parentLocation);
+                break;
+            default:
+                deviceParams.DeviceType = DeviceTypes.UsbDevice;
+                device = new UsbDevice(parentLocation);
+                break;
+        }
+        device.DeviceType = deviceParams.DeviceType;
+        device.LongAddress = deviceParams.LongAddress;
+        if (value != null)
+        {
+            device.EmberVersion = VersionComparer.VersionToString(value.NodeVersion);
+            // The EUI-64 bytes are read as ASCII text with NUL padding removed to form the serial
+            // number.
+            device.SerialNumber = System.Text.Encoding.ASCII.GetString(value.Eui64).Replace("\0","");
+            device.ComHwVersion = value.HardwareType.ToString();
+        }
+            
+        return device;
+    }
+
+    public static DeviceAddress ToDeviceParams(this Device device)
+    {
+        LampKind lampType = LampKind.NonSatelliteLamp;
+        // Only bulbs have a lamp type. Every other device is addressed as a whole, with channel
+        // and subchannel 0xffff.
+        if (device.DeviceType == DeviceTypes.Bulb)
+        {
+            lampType = ((Lamp)device).LampType;
+        }
+        // For the devices that never change subchannel and channel
+        if (lampType == LampKind.NonSatelliteLamp)
+        {
+            // The address always comes from ParentZigBeeDevice, so a satellite channel lamp takes
+            // its satellite's long and logical address but keeps its own channel.
+            return new DeviceAddress { LongAddress = device.ParentZigBeeDevice.LongAddress,
+                Channel = 0xffff,
+                LampType = lampType,
+                LogicalAddress = device.ParentZigBeeDevice.LogicalAddress,
+                DeviceType = device.DeviceType,
+                SubChannel = 0xffff
+            };
+        }
+        else
+        {
+            return new DeviceAddress { LongAddress = device.ParentZigBeeDevice.LongAddress,
+                Channel = (ushort)((Lamp)device).Channel,
+                DeviceType = device.DeviceType,
+                LampType = ((Lamp)device).LampType,
+                LogicalAddress = device.ParentZigBeeDevice.LogicalAddress,
+                SubChannel = 0xffff
+            };   
+        }
+
+    }
+
+    public static DeviceAddress ToEmitterParams(this Emitter emitter)
+    {
+        // See if this is a satellite
+        var message = emitter.ParentZigBeeDevice.ToDeviceParams();
+        switch (emitter.Lamp.LampType)
+        {
+            case LampKind.Satellite:
+                message.LampType = LampKind.Satellite;
+                message.DeviceType = DeviceTypes.Bulb;
+                message.SubChannel = (ushort)emitter.SubChannel;
+                message.Channel = (ushort)emitter.Lamp.Channel;
+                break;
+            case LampKind.NonSatelliteLamp:
+            case LampKind.Floor:
+            case LampKind.Par38:
+                break;
+            default:
+                // Any lamp kind not listed above throws NotImplementedException.
+                throw new NotImplementedException();
+        }
+        return message;
+    }
+    #endregion
+    #region == Message Construction ==
+
+    /// <summary>
+    /// This turns a group-to-emitters map into a device-to-group-to-emitters map. Emitters with no
+    /// parent radio device are dropped.
+    /// </summary>
+    public static Dictionary<Device, Dictionary<Group, ISet<Emitter>>> RegroupByDeviceAndGroup(
+        Dictionary<Group, ISet<Emitter>> gMap)
+    {
+        var deviceMap = new Dictionary<Device, Dictionary<Group, ISet<Emitter>>>();
+
+        foreach (var groupChannels in gMap)
+        {
+            foreach (var channel in groupChannels.Value)
+            {
+                var device = channel.ParentZigBeeDevice;
+                if (device == null) continue;
+                // Group and Emitter keys rely on their own equality, so repeated emitters collapse
+                // within each set.
+                if (deviceMap.TryGetValue(device, out Dictionary<Group, ISet<Emitter>> dGMap))
+                {
+                    if (dGMap.TryGetValue(groupChannels.Key, out ISet<Emitter> dSet))
+                    {
+                        dSet.Add(channel);
+                    }
+                    else
+                    {
+                        dGMap.Add(groupChannels.Key, new HashSet<Emitter> { channel });
+                    }
+                }
+                else
+                {
+                    dGMap = new Dictionary<Group, ISet<Emitter>>();
+                    dGMap.Add(groupChannels.Key, new HashSet<Emitter> { channel });
+                    deviceMap[device] = dGMap;
+                }
+            }
+        }
+        return deviceMap;
+    }
+
+    public static Dictionary<Device, ISet<Emitter>> GroupEmittersByDevice(
+        ISet<Emitter> channelsSet)
+    {
+        // Emitters without a ParentZigBeeDevice are left out.
+        var deviceMap = new Dictionary<Device, ISet<Emitter>>();
+        foreach (var channel in channelsSet)
+        {
+            var device = channel.ParentZigBeeDevice;
+            if (device == null) continue;
+            if (deviceMap.TryGetValue(device, out ISet<Emitter> deviceSet))
+            {
+                deviceSet.Add(channel);
+            }
+            else
+            {
+                deviceMap.Add(device, new HashSet<Emitter> { channel });
+            }
+        }
+        return deviceMap;
+    }
+
+    public static Dictionary<Group, ISet<Emitter>> GroupEmittersByGroup(
+        ISet<Emitter> channelsSet)
+    {
+        var groupMap = new Dictionary<Group, ISet<Emitter>>();
+        foreach (var channel in channelsSet)
+        {
+            // An emitter in several groups appears under each of them, and an emitter in no group
+            // appears nowhere.
+            foreach (var group in channel.Groups)
+            {
+                if (groupMap.TryGetValue(group, out ISet<Emitter> dSet))
+                {
+                    dSet.Add(channel);
+                }
+                else
+                {
+                    groupMap.Add(group, new HashSet<Emitter> { channel });
+                }
+            }
+        }
+        return groupMap;
+    }
+
+    /// <summary>
+    /// Creates a list of Oblania's address structs for the given normalized target type
+    /// </summary>
+    /// <param name="target">The target of output content</param>
+    /// <exception cref="NotImplementedException"></exception>
+    /// <returns></returns>
+    public static List<ChannelAddress> ToControlTargets(ContentTarget target)
+    {
+        if (target is AnalogIoConfiguration)
+        {
+            return AnalogIoControlTargets(target as AnalogIoConfiguration).ToList();
+        }
+        if (target is Group)
+        {
+            var group = target as Group;
+            // Targets from the group's emitters and from third-party outputs are merged and
+            // de-duplicated through ChannelAddress equality.
+            var list = group.DescendantEmitters.Select(x => EmitterControlTarget(x)).ToList();
+            list.AddRange(group.DescendantThirdPartyOutputs.SelectMany(t => ToControlTargets(t)));
+            return list.Distinct().ToList();
+        }
+        if (target is DmxOutFixture)
+        {
+            var dmx = new List<ChannelAddress>();
+            dmx.Add(DmxFixtureControlTarget(target as DmxOutFixture));
+            return dmx;
+        }
+        if (target is Dimmer)
+        {
+            var dim = new List<ChannelAddress>();
+            dim.Add(DimmerControlTarget(target as Dimmer));
+            return dim;
+        }
+        // Any other target type throws NotImplementedException.
+        throw new NotImplementedException();
+    }
+
+    public static ChannelAddress LampControlTarget(Lamp lamp)
+    {
+        if (lamp.LampType == LampKind.Satellite)
+        {
+            return new ChannelAddress(lamp.Satellite.ToDeviceParams(),
+                (ushort)lamp.Channel, 0xffff, 
+                InterfaceType.D_ADDRESS_KET_CHANNEL);
+        }
+        // A non-satellite lamp is addressed as a whole, with both channel and subchannel set to
+        // 0xffff.
+        return new ChannelAddress(lamp.ToDeviceParams(), 0xffff, 0xffff);
+    }
+
+    public static ChannelAddress KeypadControlTarget(
+        Keypad keypad)
+    {
+        return new ChannelAddress(keypad.ToDeviceParams(),
+            0xffff, 0xffff,
+            InterfaceType.D_GET_DEVICE_INFO);
+    }
+
+    public static ChannelAddress SatelliteCloudControlTarget(
+        SatelliteCloud sCloud)
+    {
+        return new ChannelAddress(
+            sCloud.ToDeviceParams(),
+                0xffff, 0xffff,
+                InterfaceType.D_GET_DEVICE_INFO);
+    }
+
+    public static ChannelAddress SatelliteControlTarget(
+        Satellite satellite, bool isSatelliteChannel = false, 
+        ushort channel = 0xffff, 
+        ushort subChannel = 0xffff)
+    {
+        if (isSatelliteChannel)
+        {
+            return new ChannelAddress(
+                satellite.ToDeviceParams(), 
+                channel, subChannel, 
+                InterfaceType.D_ADDRESS_KET_CHANNEL);
+        }
+        return new ChannelAddress(
+            satellite.ToDeviceParams(),
+                0xffff, 0xffff,
+                InterfaceType.D_GET_DEVICE_INFO);
+    }
+
+    public static ChannelAddress EmitterControlTarget(Emitter emitter)
+    {
+        // A satellite emitter uses the channel interface; every other lamp uses the colour-state
+        // interface. FilterEmitters expects exactly this pairing.
+        var type = InterfaceType.D_GET_COLOR_STATE;
+        if (emitter.Lamp.LampType == LampKind.Satellite)
+        {
+            type = InterfaceType.D_ADDRESS_KET_CHANNEL;
+        }
+
+        return new ChannelAddress(emitter.ParentZigBeeDevice.ToDeviceParams(),
+            (ushort)emitter.Lamp.Channel, 
+            (ushort)emitter.SubChannel, 
+            type);
+    }
+
+    public static ChannelAddress DeviceControlTarget(Device device)
+    {
+        switch (device.DeviceType)
+        {
+            case DeviceTypes.Satellite:
+                var sat = (Satellite)device;
+                return SatelliteControlTarget(sat);
+            case DeviceTypes.Bulb:
+                var lamp = (Lamp)device;
+                return LampControlTarget(lamp);
+            case DeviceTypes.KeypadDevice:
+                var kp = (Keypad)device;
+                return KeypadControlTarget(kp);
+            case DeviceTypes.SatelliteCloud:
+                var cloud = (SatelliteCloud)device;
+                return SatelliteCloudControlTarget(cloud);
+            default:
+                return new ChannelAddress(
+                    device.ToDeviceParams(),
+                    0xffff, 0xffff);
+        }
+    }
+
+    public static ISet<ChannelAddress> AnalogIoControlTargets(AnalogIoConfiguration satellite)
+    {
+        var chans = new HashSet<ChannelAddress>();
+        foreach (ushort channel in satellite.OblaniaChannels)
+        {
+            // Every channel is sent to the same satellite, with subchannel 0 and the analog IO
+            // interface.
+            var dev = satellite.Satellite.ToDeviceParams();
+            chans.Add(new ChannelAddress(dev,
+                channel, 
+                0,
+                InterfaceType.D_SET_ANALOG_IO));
+        }
+        return chans;
+    }
+
+    public static ChannelAddress DmxFixtureControlTarget(DmxOutFixture dmxOutFixture)
+    {
+        var dev = dmxOutFixture.Satellite.ToDeviceParams();
+        // Both the device address and the ChannelAddress carry the fixture's channel, with
+        // subchannel 0.
+        dev.Channel = dmxOutFixture.OblaniaChannel;
+        dev.SubChannel = 0;
+        return new ChannelAddress(dev,
+            dmxOutFixture.OblaniaChannel,
+            0,
+            InterfaceType.D_SET_DMX_OUT);
+    }
+
+    public static ChannelAddress DimmerControlTarget(Dimmer dimmer)
+    {
+        var dev = dimmer.Device.ToDeviceParams();
+        // The dimmer's port number is used as its channel, with subchannel 0.
+        dev.Channel = dimmer.PortNumber;
+        dev.SubChannel = 0;
+        return new ChannelAddress(dev,
+            dimmer.PortNumber,
+            0,
+            InterfaceType.D_SET_DIM_0_10);
+    }
+
+    public static BroadcastAddress CreateBroadcastAddress()
+    {
+        return new BroadcastAddress();
+    }
+
+    public static GroupAddress CreateGroupAddress(Group group)
+    {
+        return new GroupAddress(group.LogicalAddress);
+    }
+    #endregion
+
+    #region == Packet To Model conversions ==
+    public static IEnumerable<DeviceResult<Device>> ResolveDeviceTargets(IEnumerable<DeviceResult<TargetAddress>> devicesFromClientAction, ISet<Device> allDevicesInLocation)
+    {
+        var returnValue = new HashSet<DeviceResult<Device>>();
+        if (devicesFromClientAction != null)
+        {
+            foreach (var obj in devicesFromClientAction)
+            {
+                if (obj != null)
+                {
+                    var devices = FilterDevices(obj.Value, allDevicesInLocation);
+                    // Every matched device is wrapped as a FailureResult that carries the source
+                    // entry's error code and message, so each item in the input must implement
+                    // IFailureInfo.
+                    returnValue.UnionWith(devices.Select(d => new FailureResult<Device>(d, ((IFailureInfo)obj).ErrorCode, ((IFailureInfo)obj).ErrorMessage)));
+                }
+            }
+        }
+        return returnValue;
+    }
+
+    public static ISet<DeviceResult<Emitter>> ResolveEmitterTargets(ISet<DeviceResult<TargetAddress>> devicesFromClientAction, ISet<Emitter> allEmittersInLocations)
+    {
+        var returnValue = new HashSet<DeviceResult<Emitter>>();
+        if (devicesFromClientAction != null)
+        {
+            foreach (var obj in devicesFromClientAction)
+            {
+                if (obj != null)
+                {
+                    var emitters = FilterEmitters(obj.Value, allEmittersInLocations);
+                    // Only the error code is copied; the text fields are left empty.
+                    returnValue.UnionWith(emitters.Select(d => new FailureResult<Emitter>(d, ((IFailureInfo)obj).ErrorCode, "", "", "", "")));
+                }
+            }
+        }
+        return returnValue;
+    }
+
+    public static ISet<Device> FilterDevices(TargetAddress address, ISet<Device> allDevicesInLocation)
+    {
+        var returnResult = new HashSet<Device>();
+        if ((address.AddressType == MessageInterface.AddressMode.Unicast) || (address.AddressType == MessageInterface.AddressMode.Broadcast))
+        {
+            // The same DeviceAddress built twice must compare equal for this lookup to work. Two
+            // devices that produce equal addresses make Add throw.
+            var transDict = new Dictionary<DeviceAddress, Device>();
+            foreach (var d in allDevicesInLocation)
+            {
+                transDict.Add(d.ToDeviceParams(), d);
+            }
+            var devices = address.Match(new HashSet<DeviceAddress>(transDict.Keys));
+            returnResult.UnionWith(devices.Select(x => transDict[x]));
+        }
+        else if (address.AddressType == MessageInterface.AddressMode.Group)
+        {
+            foreach (var d in allDevicesInLocation)
+            {
+                var allMasterGroups = d.AllMasterGroups;
+                // A device matches a group address through either its master groups or its emitter
+                // groups.
+                if (allMasterGroups.Any(x => x.LogicalAddress == address.LogicalAddress) || 
+                    d.AllEmitterGroups.Any(x => x.LogicalAddress == address.LogicalAddress))
+                {
+                    returnResult.Add(d);
+                }
+            }
+        }
+        return returnResult;
+    }
+
+    public static ISet<Emitter> FilterEmitters(TargetAddress address, ISet<Emitter> allEmittersInLocation)
+    {
+        var returnResult = new HashSet<Emitter>();
+        if (address is ChannelAddress)
+        {
+            foreach (var emitter in allEmittersInLocation)
+            {
+                // 65535 works as a wildcard for the logical address, the channel and the
+                // subchannel.
+                if (address.LogicalAddress != 65535 && address.LogicalAddress != emitter.ParentZigBeeDevice.LogicalAddress) continue;
+                // The interface must fit the lamp kind: the channel interface matches satellites,
+                // and the colour-state interface matches Floor and Par38 lamps. NonSatelliteLamp
+                // emitters never match a channel address.
+                if ((address.Interface == InterfaceType.D_ADDRESS_KET_CHANNEL && emitter.Lamp.LampType == LampKind.Satellite) || 
+                    (address.Interface == InterfaceType.D_GET_COLOR_STATE && 
+                        (emitter.Lamp.LampType == LampKind.Floor || emitter.Lamp.LampType == LampKind.Par38)))
+                {
+                    if ((address.Channel != 65535 && address.Channel != emitter.Lamp.Channel) || 
+                        (address.SubChannel != 65535 && address.SubChannel != emitter.SubChannel)) continue;
+                    returnResult.Add(emitter);
+                }
+                else if (address.Interface == InterfaceType.D_GET_DEVICE_INFO && emitter.Lamp.LampType == LampKind.Satellite)
+                {
+                    returnResult.Add(emitter);
+                }
+            }
+        }
+        else if (address is GroupAddress)
+        {
+            foreach (var emitter in allEmittersInLocation)
+            {
+                if (emitter.Groups.Any(x => x.LogicalAddress == address.LogicalAddress))
+                {
+                    returnResult.Add(emitter);   
+                }
+            }
+        }
+        else if (address is BroadcastAddress)
+        {
+            returnResult.UnionWith(allEmittersInLocation);
+        }
+        return returnResult;
+    }
+    #endregion
+    #region == Helper Functions ==
+    /// <summary>
+    /// Extracts a Ambiens-bounded value from arg value
+    /// </summary>
+    private static double BackedValue(double value, double start, double end)
+    {
+        // Clamps value to the range start..end. NaN fails both comparisons and is returned
+        // unchanged.
+        if (value < start)
+        {
+            return start;
+        }
+        if (value > end)
+        {
+            return end;
+        }
+        return value;
+    }
+    #endregion
+}

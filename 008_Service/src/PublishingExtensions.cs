@@ -1,0 +1,581 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using Oblania.Data;
+using Oblania.Data.Entities;
+
+/// <summary>
+/// Creates CommandPublisher objects for all kinds of publish-methods and types of objects.
+/// </summary>
+public static class PublishingExtensions
+{
+    /// <summary>
+    /// Publishes the keypad together with every keypad in its tree. It also republishes the
+    /// satellites whose analog profiles link to any of those keypads, so their linked behaviour
+    /// matches the new setup.
+    /// </summary>
+    public static CommandPublisher CreateKeypadMessages(this Keypad keypad)
+    {
+        var publisher = new CommandPublisher();
+        List<Keypad> keypads = keypad.GetKeypadsInTree().ToList();
+        keypads.Add(keypad);
+        publisher.MergeFrom(CreateKeypadSetupMessages(keypads, false));
+
+        var linkedSatellites = new HashSet<Satellite>();
+        foreach (AnalogIoConfiguration configuration in keypad.Location.AnalogIoConfigurations)
+        {
+            if (configuration.ProfileIsLinkedToKeypad && configuration.LinkedKeypad != null && keypads.Contains(configuration.LinkedKeypad))
+            {
+                linkedSatellites.Add(configuration.Satellite);
+            }
+        }
+        if (linkedSatellites.Any())
+        {
+            publisher.MergeFrom(CreateSatelliteListMessages(linkedSatellites, true));
+        }
+        return publisher;
+    }
+
+    public static CommandPublisher CreateKeypadSetupMessages(this IEnumerable<Keypad> keypads, bool publishAll = false)
+    {
+        var publisher = new CommandPublisher();
+        foreach (Keypad keypad in keypads)
+        {
+            var sw = Stopwatch.StartNew();
+            publisher.MergeFrom(KeypadLogicBuilder.BuildKeypadActions(keypad));
+            sw.Stop();
+            Console.WriteLine("Setup Keypad: " + sw.ElapsedMilliseconds + " " + keypad.Name);
+        }
+        // Triggers are built once for the whole set after the per-keypad actions, not once per
+        // keypad.
+        publisher.MergeFrom(KeypadLogicBuilder.BuildTriggersForKeypads(keypads, publishAll));
+        return publisher;
+    }
+
+    public static CommandPublisher CreateSceneMessages(this IEnumerable<Scene> scenes, bool publishAll = false)
+    {
+        var publisher = new CommandPublisher();
+        bool supportsRemoteShow = false;
+        bool noTelnetHubs = true;
+        // Location-wide settings are taken from the first scene's location, so all scenes passed
+        // in are expected to share one location. With no scenes, remote show is off and
+        // telnet-free is assumed.
+        Scene firstScene = scenes.FirstOrDefault();
+        var photosensorEmitters = new HashSet<Guid>();
+        if (firstScene != null)
+        {
+            photosensorEmitters = firstScene.Location.GetEmittersWithPhotosensors();
+            Location location = firstScene.Location;
+            supportsRemoteShow = DeviceRequirementExtensions.LocationSupportsRemoteShowCached(location);
+            // A legacy-compatibility location is treated as having telnet hubs, even when none has
+            // telnet enabled.
+            noTelnetHubs = !location.ProvisionedHubs.Any(hub => hub.TelnetEnabled) &&
+                           location.CompatibilityType != LocationMetaData.CompatibilityTypes.Legacy;
+        }
+
+        foreach (Scene scene in scenes)
+        {
+            var sw = Stopwatch.StartNew();
+            // Show scenes produce messages only when the location supports remote show. Show
+            // scenes without it, and other non-static types, add nothing but are still timed and
+            // logged.
+            if (scene.SceneType == Scene.SceneTypes.Show && supportsRemoteShow)
+            {
+                publisher.MergeFrom(DeviceMessageBuilder.BuildTimeTriggerMessages(scene, true));
+            }
+            else if (scene.SceneType == Scene.SceneTypes.Static)
+            {
+                Dictionary<Group, SceneState> groupStates = DeviceMessageBuilder.MapSceneStatesByGroup(scene);
+                // Every mapped group is paired with a null old state, so removal is issued for all
+                // groups the scene touches before the content is sent.
+                Dictionary<Group, Tuple<SceneState, SceneState>> removalStates =
+                    groupStates.ToDictionary(kv => kv.Key, kv => new Tuple<SceneState, SceneState>(null, kv.Value));
+                publisher.MergeFrom(DeviceMessageBuilder.BuildSceneRemovalMessages(scene, removalStates, publishAll, supportsRemoteShow, photosensorEmitters, noTelnetHubs));
+
+                ConcurrentDictionary<Group, SceneState> currentStates = DeviceMessageBuilder.MapSceneStatesConcurrently(scene);
+                // Groups whose current state is null are skipped for content but still received
+                // removal above.
+                Dictionary<Group, Tuple<SceneState, SceneState>> contentStates =
+                    currentStates.Where(kv => kv.Value != null)
+                                 .ToDictionary(kv => kv.Key, kv => new Tuple<SceneState, SceneState>(null, kv.Value));
+                publisher.MergeFrom(DeviceMessageBuilder.BuildSceneContentMessages(scene, contentStates));
+            }
+            sw.Stop();
+            Console.WriteLine("Static Scene: " + sw.ElapsedMilliseconds + " " + scene.Name + ", has logical ID " + scene.LogicalIdentifier);
+        }
+        return publisher;
+    }
+
+    public static CommandPublisher CreateTimeTriggerMessages(this IEnumerable<TimeTriggerEntry> entries, Location location, bool shouldPublishEmitters = false, bool shouldPublishGroups = false)
+    {
+        var publisher = new CommandPublisher();
+        // Device setup is skipped when location is null, but enabled entries still call
+        // GetTimeTriggerRunner on that location.
+        if (location != null)
+        {
+            foreach (Device device in location.ProvisionedDevices.Where(d => d.HasCPU))
+            {
+                publisher.MergeFrom(TimeTriggerCommandBuilder.BuildDeviceSetup(device));
+            }
+        }
+
+        // Entries with any mode other than Disabled count as enabled. Commands are built only when
+        // a runner device exists.
+        IEnumerable<TimeTriggerEntry> enabledEntries = entries.Where(entry => entry.TimeTriggerEnableMode != EnableMode.Disabled);
+        if (enabledEntries.Any())
+        {
+            Device runner = location.GetTimeTriggerRunner();
+            if (runner != null)
+            {
+                publisher.MergeFrom(TimeTriggerCommandBuilder.BuildTimeTriggerCommands(runner, enabledEntries, shouldPublishEmitters, shouldPublishGroups));
+            }
+        }
+        return publisher;
+    }
+
+    public static CommandPublisher CreateSatelliteMessages(this IEnumerable<Satellite> satellites, bool publishAll = false, bool publishGroups = false)
+    {
+        var publisher = new CommandPublisher();
+        foreach (Satellite satellite in satellites)
+        {
+            publisher.MergeFrom(AnalogCommandBuilder.BuildSatelliteCommands(satellite, publishAll, publishGroups));
+        }
+        // The satellite commands are flushed before the DMX and fixture messages, so they are
+        // queued ahead of them.
+        publisher.FlushQueued();
+        foreach (Satellite satellite in satellites)
+        {
+            publisher.MergeFrom(SatelliteDmxMessages.BuildSatelliteMessages(satellite, publishAll));
+            publisher.MergeFrom(SatelliteOutputMessages.BuildFixtureMessages(satellite));
+        }
+        return publisher;
+    }
+
+    public static CommandPublisher CreateDmxFixtureMessages(this IEnumerable<DmxOutFixture> fixtures)
+    {
+        var publisher = new CommandPublisher();
+        IEnumerable<Satellite> satellites = fixtures.Select(fixture => fixture.Satellite).Distinct();
+        foreach (Satellite satellite in satellites)
+        {
+            publisher.MergeFrom(SatelliteOutputMessages.BuildFixtureMessages(satellite));
+        }
+        return publisher;
+    }
+
+    public static CommandPublisher CreateDimmerMessages(this IEnumerable<Dimmer> dimmers)
+    {
+        var publisher = new CommandPublisher();
+        foreach (Dimmer dimmer in dimmers)
+        {
+            publisher.MergeFrom(DimmerCurveBuilder.BuildCurves(dimmer));
+        }
+        return publisher;
+    }
+
+    public static CommandPublisher CreateSatelliteDmxMessages(this Satellite satellite)
+    {
+        var publisher = new CommandPublisher();
+        IEnumerable<DmxTrigger> triggers = satellite.DMXTriggers;
+        if (triggers.Any())
+        {
+            // The target is cast with as, so a Light-type target that is not an
+            // AnalogIoConfiguration yields null here.
+            IEnumerable<AnalogIoConfiguration> profiles = triggers.Where(t => t.Target != null && t.Target.GroupType == GroupType.Light)
+                                                                  .Select(t => t.Target as AnalogIoConfiguration);
+            if (profiles.Any())
+            {
+                IEnumerable<Satellite> targetSatellites = profiles.Select(p => p.Satellite).Distinct();
+                publisher.MergeFrom(CreateSatelliteListMessages(targetSatellites, true));
+            }
+        }
+        // The linked profile satellites are flushed ahead of this satellite's own DMX messages.
+        publisher.FlushQueued();
+        publisher.MergeFrom(SatelliteDmxMessages.BuildSatelliteMessages(satellite, false));
+        return publisher;
+    }
+
+    public static CommandPublisher CreateSatelliteListMessages(this IEnumerable<Satellite> satellites, bool publishGroups = false)
+    {
+        var publisher = new CommandPublisher();
+        foreach (Satellite satellite in satellites)
+        {
+            publisher.MergeFrom(CreateSatelliteMessage(satellite, publishGroups));
+        }
+        return publisher;
+    }
+
+    public static CommandPublisher CreateSatelliteMessage(this Satellite satellite, bool publishGroups = false)
+    {
+        var publisher = new CommandPublisher();
+        // When groups are not being published, the lamps meet the version check and the satellite
+        // has intensity profiles, the whole location is republished instead of just this
+        // satellite.
+        if (!publishGroups && DeviceRequirementExtensions.SatelliteAndLampsEmberAtLeast1_12C(satellite) && satellite.HasAnalogInputIntensityProfiles)
+        {
+            publisher.MergeFrom(CreateLocationPublisher(satellite.Location));
+        }
+        else
+        {
+            publisher.MergeFrom(AnalogCommandBuilder.BuildSatelliteCommands(satellite, false, publishGroups));
+        }
+        return publisher;
+    }
+
+    public static CommandPublisher CreateGroupDefaultStateMessages(this Group group)
+    {
+        var publisher = new CommandPublisher();
+        // The group is prepared before planning, because the planner reads the group's default
+        // state.
+        group.PrepareForDefaultStatePublish();
+        publisher.MergeFrom(EmitterGroupPlanner.PlanFromGroup(group));
+        return publisher;
+    }
+
+    public static CommandPublisher PrepareGroupDefaultStates(this IEnumerable<Group> groups)
+    {
+        var publisher = new CommandPublisher();
+        foreach (Group group in groups)
+        {
+            // The group's and its emitters' current content become the default before the default
+            // messages are built.
+            group.CopyCurrentContentToDefaultContent();
+            foreach (Emitter emitter in group.Emitters)
+            {
+                emitter.CopyCurrentContentToDefaultContent();
+            }
+            publisher.MergeFrom(CreateGroupDefaultStateMessages(group));
+        }
+        return publisher;
+    }
+
+    public static CommandPublisher CreateEmitterMessages(this IEnumerable<Emitter> emitters)
+    {
+        var publisher = new CommandPublisher();
+        publisher.MergeFrom(EmitterGroupPlanner.PlanFromEmitters(emitters));
+        return publisher;
+    }
+
+    public static CommandPublisher CreateLampMessages(this IEnumerable<Device> lamps, bool publishContainedEmitters = true)
+    {
+        var publisher = new CommandPublisher();
+        // Nothing is produced unless at least one item is a Lamp. All devices passed in, Lamp or
+        // not, then go to the action planner.
+        if (lamps.OfType<Lamp>().Any())
+        {
+            // Only the first lamp's emergency flag decides whether contained emitters are
+            // published for the whole set.
+            if (lamps.OfType<Lamp>().First().EmergencyLamp)
+            {
+                if (publishContainedEmitters)
+                {
+                    publisher.MergeFrom(CreateEmitterMessages(lamps.OfType<Lamp>().SelectMany(l => l.Emitters)));
+                }
+            }
+            publisher.MergeFrom(DeviceActionPlanner.BuildLampActions(new HashSet<Device>(lamps)));
+        }
+        return publisher;
+    }
+
+    public static CommandPublisher CreateHubMessages(this IEnumerable<Device> devices)
+    {
+        var publisher = new CommandPublisher();
+        publisher.MergeFrom(DeviceActionPlanner.BuildRestoreActions(new HashSet<Device>(devices)));
+        return publisher;
+    }
+
+    public static CommandPublisher CreateZigbeeDeviceMessages(this IEnumerable<Device> devices)
+    {
+        var publisher = new CommandPublisher();
+        publisher.MergeFrom(DeviceActionPlanner.BuildTriacAndSatelliteActions(new HashSet<Device>(devices)));
+        return publisher;
+    }
+
+    public static CommandPublisher CreateCloudHubMessages(this IEnumerable<Device> devices)
+    {
+        var publisher = new CommandPublisher();
+        publisher.MergeFrom(DeviceActionPlanner.BuildCloudActions(new HashSet<SatelliteCloud>(devices.OfType<SatelliteCloud>())));
+        return publisher;
+    }
+
+    public static CommandPublisher CreateDeviceConfigMessages(this Device device)
+    {
+        var publisher = new CommandPublisher();
+        // Builds a fixed config state: transition 30, default chromaticity, intensity 100, white
+        // spectrum 75, power on.
+        var commands = new List<CommandItem>
+        {
+            MessageInterface.CreateLightStateMessage(30, true, true,
+                DeviceExtensions.CreateChromaticity(ColorSettings.PointDefaults.SpatialCoordinates.X, ColorSettings.PointDefaults.SpatialCoordinates.Y),
+                DeviceExtensions.ToIntensity(100d),
+                DeviceExtensions.ToWhiteSpectrumFromInt(75),
+                DeviceExtensions.CreatePowerState(true)).Command
+        };
+        var action = new ActionItem
+        {
+            Targets = new HashSet<ControlTarget> { DeviceExtensions.DeviceControlTarget(device) },
+            Commands = commands
+        };
+        publisher.Queue(device, new List<ActionItem> { action });
+        return publisher;
+    }
+
+    public static CommandPublisher CreateNonCloudDeviceMessages(this Device device)
+    {
+        var publisher = new CommandPublisher();
+        // Cloud satellites get no default message; an empty publisher is returned for them.
+        if (!(device is SatelliteCloud))
+        {
+            var commands = new List<CommandItem> { MessageInterface.CreateDefaultMessage().Command };
+            var action = new ActionItem
+            {
+                Targets = new HashSet<ControlTarget> { DeviceExtensions.DeviceControlTarget(device) },
+                Commands = commands
+            };
+            publisher.Queue(device, new List<ActionItem> { action });
+        }
+        return publisher;
+    }
+
+    public static CommandPublisher CreateDeviceConfigMessageList(this IEnumerable<Device> devices)
+    {
+        var publisher = new CommandPublisher();
+        foreach (Device device in devices)
+        {
+            publisher.MergeFrom(CreateDeviceConfigMessages(device));
+        }
+        return publisher;
+    }
+
+    public static CommandPublisher CreateNonCloudDeviceMessageList(this IEnumerable<Device> devices)
+    {
+        var publisher = new CommandPublisher();
+        foreach (Device device in devices)
+        {
+            publisher.MergeFrom(CreateNonCloudDeviceMessages(device));
+        }
+        return publisher;
+    }
+
+    public static CommandPublisher CreateDeviceGroupLinkMessages(this IEnumerable<Device> devices, IEnumerable<Group> groups, bool filtered)
+    {
+        var publisher = new CommandPublisher();
+        foreach (Device device in devices)
+        {
+            publisher.MergeFrom(CreateDeviceGroupLinkMessage(device, groups, filtered));
+        }
+        return publisher;
+    }
+
+    public static CommandPublisher CreateDeviceGroupLinkMessage(this Device device, IEnumerable<Group> groups, bool filtered)
+    {
+        var publisher = new CommandPublisher();
+        var emitters = new HashSet<Emitter>();
+        // Satellites contribute the emitters of all their provisioned lamps, lamps contribute
+        // their own, and any other device gives an empty set.
+        if (device is Satellite)
+        {
+            emitters.UnionWith(((Satellite)device).ProvisionedLamps.SelectMany(l => l.Emitters));
+        }
+        else if (device is Lamp)
+        {
+            emitters.UnionWith(((Lamp)device).Emitters);
+        }
+
+        foreach (Group group in groups)
+        {
+            if (filtered)
+            {
+                publisher.MergeFrom(LocalAddressPublisher.BuildFilteredGroupMap(group, emitters));
+            }
+            else
+            {
+                publisher.MergeFrom(LocalAddressPublisher.BuildUnfilteredGroupMap(group, emitters));
+            }
+        }
+        return publisher;
+    }
+
+    /// <summary>
+    /// Builds the full publish for a location. The location is tidied and the photosensor cache is
+    /// switched on before any messages are built, and the cache is switched off only after the last
+    /// flush.
+    /// </summary>
+    public static CommandPublisher CreateLocationPublisher(this Location location)
+    {
+        AppLog.Instance.Write("Creating Location publisher", new object[0]);
+        var sw = Stopwatch.StartNew();
+
+        PrepareLocationForPublish(location);
+        location.ActivatePhotosensorControlCache();
+
+        var publisher = new CommandPublisher();
+        publisher.MergeFrom(DeviceMessageBuilder.BuildZigBeeMessages(location));
+        publisher.MergeFrom(DeviceMessageBuilder.BuildLocationMetadataMessages(location));
+        publisher.MergeFrom(LocalAddressPublisher.BuildLocationPublication(location));
+        // Flushes the device, metadata and address messages before the emitter, trigger, keypad
+        // and scene messages are merged.
+        publisher.FlushQueued();
+
+        // publish all emitters
+        publisher.MergeFrom(CreateEmitterMessages(location.Groups.SelectMany(g => g.Emitters)));
+        if (location.GetTimeTriggerRunner() != null)
+        {
+            IEnumerable<TimeTriggerEntry> entries = location.TimeTriggerEntries;
+
+            publisher.MergeFrom(CreateTimeTriggerMessages(entries, location, true, true));
+        }
+        publisher.MergeFrom(CreateKeypadSetupMessages(location.ProvisionedDevices.OfType<Keypad>(), true));
+        IEnumerable<Scene> scenes = location.Scenes.Where(x => x.SceneType != Scene.SceneTypes.Package);
+        publisher.MergeFrom(CreateSceneMessages(scenes, true));
+
+        IEnumerable<Satellite> satellites = location.ProvisionedDevices.OfType<Satellite>();
+        publisher.MergeFrom(CreateSatelliteMessages(satellites, true, true));
+        IEnumerable<Lamp> zigbeedevices = location.ProvisionedDevices.OfType<Lamp>();
+        // Contained emitters are not republished here because all group emitters were already
+        // published above.
+        publisher.MergeFrom(CreateLampMessages(zigbeedevices, false));
+        // Restore actions for lamps and hubs are only added when every device in the location
+        // supports the lamp feature.
+        if (DeviceRequirementExtensions.LocationAllDevicesSupportLampFeature(location))
+        {
+            publisher.MergeFrom(CreateHubMessages(zigbeedevices));
+            publisher.MergeFrom(CreateHubMessages(location.ProvisionedHubs));
+        }
+        // publish all switch targets
+        IEnumerable<Dimmer> dimmers = location.Dimmers.Where(x => x.Device != null && x.Device.Status == Device.DeviceStatus.Installed);
+        publisher.MergeFrom(CreateDimmerMessages(dimmers));
+
+        publisher.MergeFrom(AnalogCommandBuilder.BuildLocationCommands(location));
+        publisher.MergeFrom(CreateCloudHubMessages(location.ProvisionedHubs));
+        // Final flush comes before the cache is switched off, so everything queued is built while
+        // the cache is still on.
+        publisher.FlushQueued();
+        location.DeactivatePhotoseonsorControlCache();
+
+        // Elapsed time is read before Stop, and the reading holds the whole build.
+        AppLog.Instance.Write($"Creating Location publisher done in {sw.ElapsedMilliseconds} ms", new object[0]);
+        sw.Stop();
+
+        return publisher;
+    }
+
+    public static CommandPublisher CreateLocationMessages(this Location location)
+    {
+        return LocalAddressPublisher.BuildLocationPublication(location);
+    }
+
+    public static CommandPublisher CreateZigbeeNetworkDiff(this Network network, Network oldNetwork)
+    {
+        var publisher = new CommandPublisher();
+        // Hubs are excluded. Pendants send the address of their first emitter group as the brand
+        // value, or 1 when they have none; all other devices send 0.
+        var zigbeeDevices = new HashSet<Device>(network.ProvisionedZigbeeDevices.Where(d => d.DeviceType != Oblania.Controller.Controller.DeviceTypes.Hub));
+        foreach (Device zigbeeDevice in zigbeeDevices)
+        {
+            ushort zigbeeDeviceBrand;
+            if (zigbeeDevice.DeviceType == Oblania.Controller.Controller.DeviceTypes.Pendant)
+            {
+                Group defaultMasterGroup = zigbeeDevice.AllEmitterGroups.FirstOrDefault();
+                zigbeeDeviceBrand = defaultMasterGroup != null ? defaultMasterGroup.LogicalAddress : (ushort)1;
+            }
+            else
+            {
+                zigbeeDeviceBrand = 0;
+            }
+            // Network parameters come from the old network, so devices receive the info while
+            // still on their previous settings.
+            publisher.Queue(zigbeeDevice, DeviceCache.BuildZigbeeInfoActions(DeviceExtensions.DeviceControlTarget(zigbeeDevice), DeviceExtensions.ToNetworkParams(oldNetwork), zigbeeDevice.LogicalAddress, zigbeeDeviceBrand, false));
+        }
+        return publisher;
+    }
+
+    /// <summary>
+    /// Order matters: satellite master-group and DMX targets are refreshed first, then keypad and
+    /// time trigger targets are rebuilt, and only then are addresses reassigned, so that the
+    /// address matching sees the final group sets.
+    /// </summary>
+    public static void PrepareLocationForPublish(this Location location)
+    {
+        foreach (Satellite satellite in location.ProvisionedDevices.OfType<Satellite>())
+        {
+            AnalogCommandBuilder.RefreshMasterGroupTargets(satellite);
+            SatelliteDmxMessages.SyncDmxTargets(satellite);
+        }
+
+        ResyncKeypadTargets(location);
+        ResyncTimeTriggerTargets(location);
+        ReassignMasterGroupAddresses(location);
+    }
+
+    internal static void ResyncTimeTriggerTargets(this Location location)
+    {
+        foreach (TimeTriggerEntry ttEntry in location.TimeTriggerEntries)
+        {
+            // Targets are cleared before re-adding, so groups no longer reachable from the entry's
+            // targets drop out of the master group.
+            ttEntry.MasterGroup.ClearTargets();
+            ttEntry.MasterGroup.AddTargets(ttEntry.GetAllTargets());
+        }
+    }
+
+    internal static void ResyncKeypadTargets(this Location location)
+    {
+        foreach (Keypad keypad in location.ProvisionedDevices.OfType<Keypad>())
+        {
+            // Only style and style-toggle buttons whose trigger has a scene and whose master group
+            // is set contribute groups; the keypad master group is rebuilt from scratch each time.
+            keypad.MasterGroup.ClearTargets();
+            IEnumerable<ContentTarget> allGroups = keypad.Buttons.Where(button => (button.ButtonType == ButtonType.Style || button.ButtonType == ButtonType.StyleToggle) &&
+                                                                                  button.MasterGroup != null &&
+                                                                                  button.Trigger != null &&
+                                                                                  button.Trigger.Scene != null)
+                                                                 .SelectMany(button => button.MasterGroup.Groups);
+            keypad.MasterGroup.AddTargets(allGroups);
+        }
+    }
+
+    /// <summary>
+    /// Gives each distinct group set one logical address: every master group starts at 1024, then
+    /// master groups whose group sets are equal share the address of the first one picked. A master
+    /// group with no plain Group members keeps 1024.
+    /// </summary>
+    internal static void ReassignMasterGroupAddresses(this Location location)
+    {
+        // We initially publish all MasterGroups with the 1024 logical address. If any are left over
+        // when we finish, it means they didn't get included in any other MasterGroup.
+        var masterGroupsLeft = new HashSet<MasterGroup>(location.MasterGroups);
+        foreach (MasterGroup mg in masterGroupsLeft)
+        {
+            mg.LogicalAddress = 1024;
+        }
+
+        while (masterGroupsLeft.Any())
+        {
+            MasterGroup activeMasterGroup = masterGroupsLeft.First();
+            Group[] allGroups = activeMasterGroup.Groups.OfType<Group>().ToArray();
+            if (allGroups.Any())
+            {
+                activeMasterGroup.LogicalAddress = location.GetNextGroupLogicalAddress();
+
+                // Matches only on set equality in both directions, so a master group holding a
+                // subset or superset of the active groups gets its own address. ToArray is needed
+                // because the loop body removes items from the set being filtered.
+                foreach (MasterGroup overLappingMg in masterGroupsLeft.Where(mi => mi != activeMasterGroup &&
+                                                                                   !mi.Groups.Except(allGroups).Any() &&
+                                                                                   !allGroups.Except(mi.Groups).Any())
+                                                                      .ToArray())
+                {
+                    overLappingMg.LogicalAddress = activeMasterGroup.LogicalAddress;
+                    masterGroupsLeft.Remove(overLappingMg);
+                }
+            }
+
+            // Removed after the overlap search, so the active master group is never compared with
+            // itself beyond the explicit check, and the loop ends because each pass removes at
+            // least this one entry.
+            masterGroupsLeft.Remove(activeMasterGroup);
+        }
+    }
+}

@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using NodaTime;
+using NodaTime.TimeZones;
+
+public class TimeZoneHelper
+{
+    /// <summary>
+    /// Indicates whether the timezone has Daylight Savings
+    /// </summary>
+    public static bool HasDstThisYear(string timezoneID)
+    {
+        // Any zone-interval end falling inside the current year counts as a DST transition.
+        IEnumerable<LocalDateTime> localEnds = GetYearTransitions(timezoneID, DateTime.Now.Year);
+        return localEnds.Any();
+    }
+
+    /// <summary>
+    /// Returns the double notation which expresses fractional hours and minutes in the timezone offset
+    /// </summary>
+    public static double ToDecimalHours(TimeSpan original)
+    {
+        int minutes = Math.Abs(original.Minutes);
+        double min = minutes / 60.0;
+        double hours = original.Hours;
+        if (original < TimeSpan.Zero)
+            hours -= min;
+        else
+            hours += min;
+
+        return hours;
+    }
+
+    /// <summary>
+    /// Computes the offsets using the timezone considering DST
+    /// </summary>
+    /// <param name="id">id of the time zone to use</param>
+    public static TimeSpan GetCurrentUtcOffset(string id)
+    {
+        DateTimeZone dateTimeZone = TzdbDateTimeZoneSource.Default.ForId(id);
+        return dateTimeZone.GetUtcOffset(SystemClock.Instance.Now).ToTimeSpan();
+    }
+
+    /// <summary>
+    /// Computes the standard utc offset (assumes DST off)
+    /// </summary>
+    /// <param name="id">id of the time zone to use</param>
+    public static TimeSpan GetEpochUtcOffset(string id)
+    {
+        DateTimeZone dateTimeZone = TzdbDateTimeZoneSource.Default.ForId(id);
+        return dateTimeZone.GetUtcOffset(Instant.FromSecondsSinceUnixEpoch(0)).ToTimeSpan();
+    }
+
+    /// <summary>
+    /// Returns the number of hours difference Daylight Savings makes in the timezone
+    /// </summary>
+    public static double GetDstShiftHours(string timezoneID)
+    {
+        // Zones without transitions this year report no shift.
+        if (!HasDstThisYear(timezoneID))
+            return 0;
+
+        DateTimeZone zone = TzdbDateTimeZoneSource.Default.ForId(timezoneID);
+        Offset utcNoDSTOffset = zone.GetUtcOffset(Instant.FromSecondsSinceUnixEpoch(0));
+        // About 180 days after the epoch falls in mid-summer for the northern hemisphere; a
+        // southern zone gives the opposite sign.
+        Offset utcDSTOffset = zone.GetUtcOffset(Instant.FromSecondsSinceUnixEpoch(6 * 30 * 24 * 60 * 60));
+
+        return ToDecimalHours((utcDSTOffset - utcNoDSTOffset).ToTimeSpan());
+    }
+
+    public static IEnumerable<LocalDateTime> GetYearTransitions(string id, int year)
+    {
+        DateTimeZone zone = TzdbDateTimeZoneSource.Default.ForId(id);
+        // Lenient mapping keeps midnight valid even in zones whose clocks skip it.
+        Instant firstInstant = new LocalDateTime(year, 1, 1, 0, 0).InZoneLeniently(zone).ToInstant();
+        Instant yearEndInstant = new LocalDateTime(year + 1, 1, 1, 0, 0).InZoneLeniently(zone).ToInstant();
+
+        IEnumerable<ZoneInterval> zoneIntervals = zone.GetZoneIntervals(firstInstant, yearEndInstant);
+        // Only ends inside the requested year are kept, so the interval running past year end is
+        // dropped.
+        return zoneIntervals.Select(zoneInterval => zoneInterval.IsoLocalEnd).Where(localEnd => localEnd.Year == year);
+    }
+
+    public static GammaTimeIntervalSpecSimple BuildPrimaryDefinition()
+    {
+        OverrideStep dst = new OverrideStep() { hour = TimeTriggerHelper.ParseHour("0"), minute = TimeTriggerHelper.ParseMinute("2"), zoneCode = 4 };
+        GammaTimeIntervalSpecSimple newTimeSched = new GammaTimeIntervalSpecSimple();
+        newTimeSched.start = dst;
+        newTimeSched.stop = TimeTriggerHelper.ParseStop("2");
+        newTimeSched.rest = TimeTriggerHelper.ParseRest("0");
+        return newTimeSched;
+    }
+
+    public static GammaTimeIntervalSpecSimple BuildSecondaryDefinition()
+    {
+        OverrideStep dst = new OverrideStep() { hour = TimeTriggerHelper.ParseHour("0"), minute = TimeTriggerHelper.ParseMinute("10"), zoneCode = 2 };
+        GammaTimeIntervalSpecSimple newTimeSched = new GammaTimeIntervalSpecSimple();
+        newTimeSched.start = dst;
+        newTimeSched.stop = TimeTriggerHelper.ParseStop("2");
+        newTimeSched.rest = TimeTriggerHelper.ParseRest("0");
+        return newTimeSched;
+    }
+
+}

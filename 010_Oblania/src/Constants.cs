@@ -1,0 +1,4 @@
+public class Constants
+{
+    public const int DefaultTimeout = 60 ;
+}

@@ -1,0 +1,528 @@
+public partial class EnumCodec
+{
+/// <summary>
+/// Returns the enum member's own name for logs; any value not listed, including a byte read from
+/// the wire that matches no member, yields "unknown" rather than throwing.
+/// </summary>
+public static string DescribeErrorIndicatorState ( TErrorIndicatorState value ) {
+var e = value;
+if (e == TErrorIndicatorState.kErrorIndicatorState_OK) return "kErrorIndicatorState_OK";
+if (e == TErrorIndicatorState.kErrorIndicatorState_nmkNotReceived) return "kErrorIndicatorState_nmkNotReceived";
+if (e == TErrorIndicatorState.kErrorIndicatorState_tooManyLinears) return "kErrorIndicatorState_tooManyLinears";
+if (e == TErrorIndicatorState.kErrorIndicatorState_didNotJoinGreenphyNetwork) return "kErrorIndicatorState_didNotJoinGreenphyNetwork";
+if (e == TErrorIndicatorState.kErrorIndicatorState_noGreenphyReturnPath) return "kErrorIndicatorState_noGreenphyReturnPath";
+if (e == TErrorIndicatorState.kErrorIndicatorState_acmain_out_of_phase) return "kErrorIndicatorState_acmain_out_of_phase";
+if (e == TErrorIndicatorState.kErrorIndicatorState_duplicatePosition) return "kErrorIndicatorState_duplicatePosition";
+if (e == TErrorIndicatorState.kErrorIndicatorState_brownout) return "kErrorIndicatorState_brownout";
+return "unknown";
+}
+public static int ReadGreenphyNetworkState ( byte[] arr, int offset, out TGreenphyNetworkState value ) {
+uint ret = 0;
+// Shifting a zero accumulator by 8 before OR-ing leaves just the byte, so ret is always 0 to 255;
+// the form would extend to wider fields by repeating this line per byte.
+ret = ret << 8 | ((uint) arr[offset]);
+// The cast never validates, so an out-of-range byte such as 200 still produces an enum value, and
+// only the Describe method reveals that it is not a named member.
+value = (TGreenphyNetworkState) ret;
+// Returns the offset just past the consumed byte so calls can be chained, for example offset 4 in
+// gives 5 back. An offset at or past the array end throws IndexOutOfRangeException, and nothing is
+// written to value in that case.
+return offset + 1;
+}
+public static int WriteGreenphyNetworkState ( byte[] arr, int offset, TGreenphyNetworkState value ) {
+// Casting through uint keeps the enum's numeric value; a negative member would become a large uint
+// here before masking.
+var uint_val = (uint) value;
+// Only the low 8 bits reach the buffer, so a member with value 0x1 02 would be written as 0x02 and
+// read back as a different value; every member must fit in one byte for a round trip to hold.
+arr[offset] = (byte) ( uint_val & 0xFF );
+// Like the reader, this returns the next free offset, so a message writer can write field after
+// field by passing each result on.
+return offset + 1;
+}
+public static int SizeOfGreenphyNetworkState ( TGreenphyNetworkState value ) {
+// The size is fixed at one byte whatever the value, so the parameter is ignored; it must stay
+// equal to the number of bytes Read and Write consume.
+return 1;
+}
+/// <summary>
+/// Unlisted values give "unknown", so a log line cannot tell two different unlisted bytes apart.
+/// </summary>
+public static string DescribeGreenphyNetworkState ( TGreenphyNetworkState value ) {
+var e = value;
+if (e == TGreenphyNetworkState.kGreenphyNetworkState_nmkReceived) return "kGreenphyNetworkState_nmkReceived";
+if (e == TGreenphyNetworkState.kGreenphyNetworkState_joinedGreenphyNetwork) return "kGreenphyNetworkState_joinedGreenphyNetwork";
+if (e == TGreenphyNetworkState.kGreenphyNetworkState_receivedGreenphyReturnPath) return "kGreenphyNetworkState_receivedGreenphyReturnPath";
+if (e == TGreenphyNetworkState.kGreenphyNetworkState_duplicatePositionError) return "kGreenphyNetworkState_duplicatePositionError";
+return "unknown";
+}
+public static int ReadErrorColor ( byte[] arr, int offset, out TErrorColor value ) {
+uint ret = 0;
+// Reads exactly one byte, giving 0 to 255 before the cast; the same layout is used by every reader
+// in this class.
+ret = ret << 8 | ((uint) arr[offset]);
+value = (TErrorColor) ret;
+return offset + 1;
+}
+public static int WriteErrorColor ( byte[] arr, int offset, TErrorColor value ) {
+// The mask below keeps one byte, so colors above 255 would not survive a write and read.
+var uint_val = (uint) value;
+arr[offset] = (byte) ( uint_val & 0xFF );
+return offset + 1;
+}
+public static int SizeOfErrorColor ( TErrorColor value ) {
+// Must match the single byte that ReadErrorColor and WriteErrorColor move.
+return 1;
+}
+/// <summary>
+/// Twelve named colors are recognized; any other value, including one set through a raw cast, logs
+/// as "unknown".
+/// </summary>
+public static string DescribeErrorColor ( TErrorColor value ) {
+var e = value;
+if (e == TErrorColor.kErrorColor_startup) return "kErrorColor_startup";
+if (e == TErrorColor.kErrorColor_red) return "kErrorColor_red";
+if (e == TErrorColor.kErrorColor_turquoise) return "kErrorColor_turquoise";
+if (e == TErrorColor.kErrorColor_magenta) return "kErrorColor_magenta";
+if (e == TErrorColor.kErrorColor_green) return "kErrorColor_green";
+if (e == TErrorColor.kErrorColor_yellow) return "kErrorColor_yellow";
+if (e == TErrorColor.kErrorColor_darkBlue) return "kErrorColor_darkBlue";
+if (e == TErrorColor.kErrorColor_christmas) return "kErrorColor_christmas";
+if (e == TErrorColor.kErrorColor_default) return "kErrorColor_default";
+if (e == TErrorColor.kErrorColor_hardwareFault) return "kErrorColor_hardwareFault";
+if (e == TErrorColor.kErrorColor_actionReadyTimeout) return "kErrorColor_actionReadyTimeout";
+if (e == TErrorColor.kErrorColor_blueLowOutput) return "kErrorColor_blueLowOutput";
+return "unknown";
+}
+public static int ReadCalType ( byte[] arr, int offset, out TCalType value ) {
+uint ret = 0;
+// A single byte is read, so only enum values 0 to 255 can arrive through this path.
+ret = ret << 8 | ((uint) arr[offset]);
+value = (TCalType) ret;
+return offset + 1;
+}
+public static int WriteCalType ( byte[] arr, int offset, TCalType value ) {
+var uint_val = (uint) value;
+arr[offset] = (byte) ( uint_val & 0xFF );
+return offset + 1;
+}
+public static int SizeOfCalType ( TCalType value ) {
+return 1;
+}
+/// <summary>
+/// Only the two listed calibration kinds get names; any other byte logs as "unknown".
+/// </summary>
+public static string DescribeCalType ( TCalType value ) {
+var e = value;
+if (e == TCalType.kCalType_coldOrHot) return "kCalType_coldOrHot";
+if (e == TCalType.kCalType_warm) return "kCalType_warm";
+return "unknown";
+}
+public static int ReadLegacyFixtureType ( byte[] arr, int offset, out TLegacyFixtureType value ) {
+uint ret = 0;
+// One byte per fixture type; the cast does not check that the byte matches a listed member.
+ret = ret << 8 | ((uint) arr[offset]);
+value = (TLegacyFixtureType) ret;
+return offset + 1;
+}
+public static int WriteLegacyFixtureType ( byte[] arr, int offset, TLegacyFixtureType value ) {
+var uint_val = (uint) value;
+arr[offset] = (byte) ( uint_val & 0xFF );
+return offset + 1;
+}
+public static int SizeOfLegacyFixtureType ( TLegacyFixtureType value ) {
+return 1;
+}
+public static string DescribeLegacyFixtureType ( TLegacyFixtureType value ) {
+var e = value;
+if (e == TLegacyFixtureType.kLegacyType_DMX) return "kLegacyType_DMX";
+if (e == TLegacyFixtureType.kLegacyType_Analog) return "kLegacyType_Analog";
+return "unknown";
+}
+public static int ReadUpgradeTargetFirmwareStatus ( byte[] arr, int offset, out UpgradeTargetFirmwareStatus value ) {
+uint ret = 0;
+// One byte caps the status at 255 values, and the thirty listed here fit in that range only if
+// their numbers do.
+ret = ret << 8 | ((uint) arr[offset]);
+value = (UpgradeTargetFirmwareStatus) ret;
+return offset + 1;
+}
+public static int WriteUpgradeTargetFirmwareStatus ( byte[] arr, int offset, UpgradeTargetFirmwareStatus value ) {
+var uint_val = (uint) value;
+arr[offset] = (byte) ( uint_val & 0xFF );
+return offset + 1;
+}
+public static int SizeOfUpgradeTargetFirmwareStatus ( UpgradeTargetFirmwareStatus value ) {
+return 1;
+}
+/// <summary>
+/// Checks run in order and stop at the first match, so if two members shared a number the earlier
+/// name would be reported for both.
+/// </summary>
+public static string DescribeUpgradeTargetFirmwareStatus ( UpgradeTargetFirmwareStatus value ) {
+var e = value;
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_Success) return "kFirmwarePropagatorStatus_Success";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_AlreadyRunning) return "kFirmwarePropagatorStatus_AlreadyRunning";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_SavedVersionMismatch) return "kFirmwarePropagatorStatus_SavedVersionMismatch";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_NotImplemented) return "kFirmwarePropagatorStatus_NotImplemented";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_InvalidTargetAddress) return "kFirmwarePropagatorStatus_InvalidTargetAddress";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_NoResponseReceived) return "kFirmwarePropagatorStatus_NoResponseReceived";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_FirmwareUpgradeError) return "kFirmwarePropagatorStatus_FirmwareUpgradeError";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_Cancelled) return "kFirmwarePropagatorStatus_Cancelled";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_UnknownError) return "kFirmwarePropagatorStatus_UnknownError";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_BeginFileTransferFailed) return "kFirmwarePropagatorStatus_BeginFileTransferFailed";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_BeginPageTransferFailed) return "kFirmwarePropagatorStatus_BeginPageTransferFailed";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_UnexpectedPage) return "kFirmwarePropagatorStatus_UnexpectedPage";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_NotRxingBlocks) return "kFirmwarePropagatorStatus_NotRxingBlocks";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_UnknownEndPageError) return "kFirmwarePropagatorStatus_UnknownEndPageError";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_EndFileTransferFailed) return "kFirmwarePropagatorStatus_EndFileTransferFailed";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_SatelliteCommitFailed) return "kFirmwarePropagatorStatus_SatelliteCommitFailed";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_NoRespGetVersion) return "kFirmwarePropagatorStatus_NoRespGetVersion";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_VersionCompareFailed) return "kFirmwarePropagatorStatus_VersionCompareFailed";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_StartLinearFOTAFailed) return "kFirmwarePropagatorStatus_StartLinearFOTAFailed";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_PageSkipError) return "kFirmwarePropagatorStatus_PageSkipError";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_CRCMismatch) return "kFirmwarePropagatorStatus_CRCMismatch";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_FileNotFound) return "kFirmwarePropagatorStatus_FileNotFound";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_PayloadCorrupted) return "kFirmwarePropagatorStatus_PayloadCorrupted";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_PublishingPropagatorCommitFailed) return "kFirmwarePropagatorStatus_PublishingPropagatorCommitFailed";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_PublishingPropagatorStartFailed) return "kFirmwarePropagatorStatus_PublishingPropagatorStartFailed";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_EntityNotFound) return "kFirmwarePropagatorStatus_EntityNotFound";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_GetFWListFailed) return "kFirmwarePropagatorStatus_GetFWListFailed";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_JSONDeserializationFail) return "kFirmwarePropagatorStatus_JSONDeserializationFail";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_ServableFWAlreadyUpToDate) return "kFirmwarePropagatorStatus_ServableFWAlreadyUpToDate";
+if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_GetFWImgFailed) return "kFirmwarePropagatorStatus_GetFWImgFailed";
+return "unknown";
+}
+public static int ReadOblaniaStatusPayloadType ( byte[] arr, int offset, out OblaniaStatusPayloadType value ) {
+uint ret = 0;
+// Reads the payload type as one byte; unlisted bytes still become a value and log as "unknown".
+ret = ret << 8 | ((uint) arr[offset]);
+value = (OblaniaStatusPayloadType) ret;
+return offset + 1;
+}
+public static int WriteOblaniaStatusPayloadType ( byte[] arr, int offset, OblaniaStatusPayloadType value ) {
+var uint_val = (uint) value;
+arr[offset] = (byte) ( uint_val & 0xFF );
+return offset + 1;
+}
+public static int SizeOfOblaniaStatusPayloadType ( OblaniaStatusPayloadType value ) {
+return 1;
+}
+/// <summary>
+/// Names only the two listed payload types.
+/// </summary>
+public static string DescribeOblaniaStatusPayloadType ( OblaniaStatusPayloadType value ) {
+var e = value;
+if (e == OblaniaStatusPayloadType.oblaniaStatusPayloadType_upgradeTargetFirmwareStatus) return "oblaniaStatusPayloadType_upgradeTargetFirmwareStatus";
+if (e == OblaniaStatusPayloadType.oblaniaStatusPayloadType_none) return "oblaniaStatusPayloadType_none";
+return "unknown";
+}
+public static int ReadAnalogIoFixtureV2PayloadVersion ( byte[] arr, int offset, out TSetupAnalogIOFixtureV2PayloadVersion value ) {
+uint ret = 0;
+// The payload version is one byte, so a reader compares it against known versions itself; this
+// cast accepts any byte.
+ret = ret << 8 | ((uint) arr[offset]);
+value = (TSetupAnalogIOFixtureV2PayloadVersion) ret;
+return offset + 1;
+}
+public static int WriteAnalogIoFixtureV2PayloadVersion ( byte[] arr, int offset, TSetupAnalogIOFixtureV2PayloadVersion value ) {
+var uint_val = (uint) value;
+arr[offset] = (byte) ( uint_val & 0xFF );
+return offset + 1;
+}
+public static int SizeOfAnalogIoFixtureV2PayloadVersion ( TSetupAnalogIOFixtureV2PayloadVersion value ) {
+return 1;
+}
+/// <summary>
+/// Only version 0 has a name; every other version logs as "unknown", which is how a newer payload
+/// would appear here.
+/// </summary>
+public static string DescribeAnalogIoFixtureV2PayloadVersion ( TSetupAnalogIOFixtureV2PayloadVersion value ) {
+var e = value;
+if (e == TSetupAnalogIOFixtureV2PayloadVersion.kSetupAnalogIOFixtureV2PayloadVersion_0) return "kSetupAnalogIOFixtureV2PayloadVersion_0";
+return "unknown";
+}
+public static int ReadEnableOrDisableLegacy ( byte[] arr, int offset, out TEnableOrDisableLegacyEnum value ) {
+uint ret = 0;
+// One byte; the cast accepts values other than Enable and Disable without complaint.
+ret = ret << 8 | ((uint) arr[offset]);
+value = (TEnableOrDisableLegacyEnum) ret;
+return offset + 1;
+}
+public static int WriteEnableOrDisableLegacy ( byte[] arr, int offset, TEnableOrDisableLegacyEnum value ) {
+var uint_val = (uint) value;
+arr[offset] = (byte) ( uint_val & 0xFF );
+return offset + 1;
+}
+public static int SizeOfEnableOrDisableLegacy ( TEnableOrDisableLegacyEnum value ) {
+return 1;
+}
+/// <summary>
+/// A byte that is neither Disable nor Enable logs as "unknown", so logs can show a byte the device
+/// does not accept.
+/// </summary>
+public static string DescribeEnableOrDisableLegacy ( TEnableOrDisableLegacyEnum value ) {
+var e = value;
+if (e == TEnableOrDisableLegacyEnum.kEnableOrDisableLegacyEnum_Disable) return "kEnableOrDisableLegacyEnum_Disable";
+if (e == TEnableOrDisableLegacyEnum.kEnableOrDisableLegacyEnum_Enable) return "kEnableOrDisableLegacyEnum_Enable";
+return "unknown";
+}
+public static int ReadDmxTerminationOptions ( byte[] arr, int offset, out TDMXTerminationOptions value ) {
+uint ret = 0;
+// One byte for the termination option; five values are named below.
+ret = ret << 8 | ((uint) arr[offset]);
+value = (TDMXTerminationOptions) ret;
+return offset + 1;
+}
+public static int WriteDmxTerminationOptions ( byte[] arr, int offset, TDMXTerminationOptions value ) {
+var uint_val = (uint) value;
+arr[offset] = (byte) ( uint_val & 0xFF );
+return offset + 1;
+}
+public static int SizeOfDmxTerminationOptions ( TDMXTerminationOptions value ) {
+return 1;
+}
+/// <summary>
+/// Two of the options combine a set or reset with following the switch, and each has its own single
+/// value rather than a bit mask, so they log as one name.
+/// </summary>
+public static string DescribeDmxTerminationOptions ( TDMXTerminationOptions value ) {
+var e = value;
+if (e == TDMXTerminationOptions.kDMXTerminationOptions_listenToTheSwitch) return "kDMXTerminationOptions_listenToTheSwitch";
+if (e == TDMXTerminationOptions.kDMXTerminationOptions_setTermination) return "kDMXTerminationOptions_setTermination";
+if (e == TDMXTerminationOptions.kDMXTerminationOptions_resetTermination) return "kDMXTerminationOptions_resetTermination";
+if (e == TDMXTerminationOptions.kDMXTerminationOptions_setTermAndListenToTheSwitch) return "kDMXTerminationOptions_setTermAndListenToTheSwitch";
+if (e == TDMXTerminationOptions.kDMXTerminationOptions_resetTermAndListenToTheSwitch) return "kDMXTerminationOptions_resetTermAndListenToTheSwitch";
+return "unknown";
+}
+public static int ReadDmxTerminationState ( byte[] arr, int offset, out TDMXTerminationState value ) {
+uint ret = 0;
+// The state is read as one byte, so a reported state is whatever value the device sent.
+ret = ret << 8 | ((uint) arr[offset]);
+value = (TDMXTerminationState) ret;
+return offset + 1;
+}
+public static int WriteDmxTerminationState ( byte[] arr, int offset, TDMXTerminationState value ) {
+var uint_val = (uint) value;
+arr[offset] = (byte) ( uint_val & 0xFF );
+return offset + 1;
+}
+public static int SizeOfDmxTerminationState ( TDMXTerminationState value ) {
+return 1;
+}
+public static string DescribeDmxTerminationState ( TDMXTerminationState value ) {
+var e = value;
+if (e == TDMXTerminationState.kDMXTerminationState_set) return "kDMXTerminationState_set";
+if (e == TDMXTerminationState.kDMXTerminationState_reset) return "kDMXTerminationState_reset";
+return "unknown";
+}
+public static int ReadDmxInputStatus ( byte[] arr, int offset, out TDMXInputStatus value ) {
+uint ret = 0;
+// One byte; any status besides ok, noConnection and error still casts and logs as "unknown".
+ret = ret << 8 | ((uint) arr[offset]);
+value = (TDMXInputStatus) ret;
+return offset + 1;
+}
+public static int WriteDmxInputStatus ( byte[] arr, int offset, TDMXInputStatus value ) {
+var uint_val = (uint) value;
+arr[offset] = (byte) ( uint_val & 0xFF );
+return offset + 1;
+}
+public static int SizeOfDmxInputStatus ( TDMXInputStatus value ) {
+return 1;
+}
+public static string DescribeDmxInputStatus ( TDMXInputStatus value ) {
+var e = value;
+if (e == TDMXInputStatus.kDMXInputStatus_ok) return "kDMXInputStatus_ok";
+if (e == TDMXInputStatus.kDMXInputStatus_noConnection) return "kDMXInputStatus_noConnection";
+if (e == TDMXInputStatus.kDMXInputStatus_error) return "kDMXInputStatus_error";
+return "unknown";
+}
+public static int ReadLedString ( byte[] arr, int offset, out TLEDString value ) {
+uint ret = 0;
+// One byte identifies the LED string.
+ret = ret << 8 | ((uint) arr[offset]);
+value = (TLEDString) ret;
+return offset + 1;
+}
+public static int WriteLedString ( byte[] arr, int offset, TLEDString value ) {
+var uint_val = (uint) value;
+arr[offset] = (byte) ( uint_val & 0xFF );
+return offset + 1;
+}
+public static int SizeOfLedString ( TLEDString value ) {
+return 1;
+}
+public static string DescribeLedString ( TLEDString value ) {
+var e = value;
+if (e == TLEDString.kLEDString_Red) return "kLEDString_Red";
+if (e == TLEDString.kLEDString_Green) return "kLEDString_Green";
+if (e == TLEDString.kLEDString_Blue) return "kLEDString_Blue";
+if (e == TLEDString.kLEDString_White) return "kLEDString_White";
+return "unknown";
+}
+public static int ReadRamAction ( byte[] arr, int offset, out ERamAction value ) {
+uint ret = 0;
+// One byte selects read or write.
+ret = ret << 8 | ((uint) arr[offset]);
+value = (ERamAction) ret;
+return offset + 1;
+}
+public static int WriteRamAction ( byte[] arr, int offset, ERamAction value ) {
+var uint_val = (uint) value;
+arr[offset] = (byte) ( uint_val & 0xFF );
+return offset + 1;
+}
+public static int SizeOfRamAction ( ERamAction value ) {
+return 1;
+}
+public static string DescribeRamAction ( ERamAction value ) {
+var e = value;
+if (e == ERamAction.kRam_Read) return "kRam_Read";
+if (e == ERamAction.kRam_Write) return "kRam_Write";
+return "unknown";
+}
+public static int ReadMemoryPartitionType ( byte[] arr, int offset, out TMemoryPartionType value ) {
+uint ret = 0;
+// One byte selects the partition; the type and member names are used as declared.
+ret = ret << 8 | ((uint) arr[offset]);
+value = (TMemoryPartionType) ret;
+return offset + 1;
+}
+public static int WriteMemoryPartitionType ( byte[] arr, int offset, TMemoryPartionType value ) {
+var uint_val = (uint) value;
+arr[offset] = (byte) ( uint_val & 0xFF );
+return offset + 1;
+}
+public static int SizeOfMemoryPartitionType ( TMemoryPartionType value ) {
+return 1;
+}
+public static string DescribeMemoryPartitionType ( TMemoryPartionType value ) {
+var e = value;
+if (e == TMemoryPartionType.kPartion_Code) return "kPartion_Code";
+if (e == TMemoryPartionType.kPartion_Content) return "kPartion_Content";
+if (e == TMemoryPartionType.kPartion_CalTable) return "kPartion_CalTable";
+if (e == TMemoryPartionType.kPartion_GroupStorage) return "kPartion_GroupStorage";
+return "unknown";
+}
+public static int ReadEmergencyState ( byte[] arr, int offset, out TEmergencyState value ) {
+uint ret = 0;
+// One byte carries the emergency state.
+ret = ret << 8 | ((uint) arr[offset]);
+value = (TEmergencyState) ret;
+return offset + 1;
+}
+public static int WriteEmergencyState ( byte[] arr, int offset, TEmergencyState value ) {
+var uint_val = (uint) value;
+arr[offset] = (byte) ( uint_val & 0xFF );
+return offset + 1;
+}
+public static int SizeOfEmergencyState ( TEmergencyState value ) {
+return 1;
+}
+/// <summary>
+/// Five states are named; the lamp and Sat entries have separate enter and exit values, so each
+/// transition logs separately.
+/// </summary>
+public static string DescribeEmergencyState ( TEmergencyState value ) {
+var e = value;
+if (e == TEmergencyState.kEmergencyState_exitLamp) return "kEmergencyState_exitLamp";
+if (e == TEmergencyState.kEmergencyState_enterLamp) return "kEmergencyState_enterLamp";
+if (e == TEmergencyState.kEmergencyState_beacon) return "kEmergencyState_beacon";
+if (e == TEmergencyState.kEmergencyState_exitSat) return "kEmergencyState_exitSat";
+if (e == TEmergencyState.kEmergencyState_enterSat) return "kEmergencyState_enterSat";
+return "unknown";
+}
+public static int ReadStartupState ( byte[] arr, int offset, out TStartupState value ) {
+uint ret = 0;
+// One byte carries the startup state.
+ret = ret << 8 | ((uint) arr[offset]);
+value = (TStartupState) ret;
+return offset + 1;
+}
+public static int WriteStartupState ( byte[] arr, int offset, TStartupState value ) {
+var uint_val = (uint) value;
+arr[offset] = (byte) ( uint_val & 0xFF );
+return offset + 1;
+}
+public static int SizeOfStartupState ( TStartupState value ) {
+return 1;
+}
+/// <summary>
+/// Only the request state has a name, so every other value logs as "unknown".
+/// </summary>
+public static string DescribeStartupState ( TStartupState value ) {
+var e = value;
+if (e == TStartupState.kStartupState_request) return "kStartupState_request";
+return "unknown";
+}
+public static int ReadStartupConfig ( byte[] arr, int offset, out TStartupConfig value ) {
+uint ret = 0;
+// One byte carries the startup configuration.
+ret = ret << 8 | ((uint) arr[offset]);
+value = (TStartupConfig) ret;
+return offset + 1;
+}
+public static int WriteStartupConfig ( byte[] arr, int offset, TStartupConfig value ) {
+var uint_val = (uint) value;
+arr[offset] = (byte) ( uint_val & 0xFF );
+return offset + 1;
+}
+public static int SizeOfStartupConfig ( TStartupConfig value ) {
+return 1;
+}
+public static string DescribeStartupConfig ( TStartupConfig value ) {
+var e = value;
+if (e == TStartupConfig.kStartupConfig_off) return "kStartupConfig_off";
+if (e == TStartupConfig.kStartupConfig_on) return "kStartupConfig_on";
+if (e == TStartupConfig.kStartupConfig_delayPowerOn) return "kStartupConfig_delayPowerOn";
+return "unknown";
+}
+public static int ReadStartupCmd ( byte[] arr, int offset, out TStartupCmd value ) {
+uint ret = 0;
+// One byte carries the startup command, set or get.
+ret = ret << 8 | ((uint) arr[offset]);
+value = (TStartupCmd) ret;
+return offset + 1;
+}
+public static int WriteStartupCmd ( byte[] arr, int offset, TStartupCmd value ) {
+var uint_val = (uint) value;
+arr[offset] = (byte) ( uint_val & 0xFF );
+return offset + 1;
+}
+public static int SizeOfStartupCmd ( TStartupCmd value ) {
+return 1;
+}
+public static string DescribeStartupCmd ( TStartupCmd value ) {
+var e = value;
+if (e == TStartupCmd.kStartupCmd_set) return "kStartupCmd_set";
+if (e == TStartupCmd.kStartupCmd_get) return "kStartupCmd_get";
+return "unknown";
+}
+public static int ReadEmergencyCfg ( byte[] arr, int offset, out TEmergencyCfg value ) {
+uint ret = 0;
+// One byte carries the emergency configuration.
+ret = ret << 8 | ((uint) arr[offset]);
+value = (TEmergencyCfg) ret;
+return offset + 1;
+}
+public static int WriteEmergencyCfg ( byte[] arr, int offset, TEmergencyCfg value ) {
+var uint_val = (uint) value;
+arr[offset] = (byte) ( uint_val & 0xFF );
+return offset + 1;
+}
+public static int SizeOfEmergencyCfg ( TEmergencyCfg value ) {
+return 1;
+}
+/// <summary>
+/// The three named configurations are off, broadcast and gphyOnly; any other byte logs as
+/// "unknown".
+/// </summary>
+public static string DescribeEmergencyCfg ( TEmergencyCfg value ) {
+var e = value;
+if (e == TEmergencyCfg.kEmergencyCfg_off) return "kEmergencyCfg_off";
+if (e == TEmergencyCfg.kEmergencyCfg_broadcast) return "kEmergencyCfg_broadcast";
+if (e == TEmergencyCfg.kEmergencyCfg_gphyOnly) return "kEmergencyCfg_gphyOnly";
+return "unknown";
+}
+}

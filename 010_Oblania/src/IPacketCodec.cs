@@ -1,0 +1,8 @@
+/// <summary>
+/// Serialize and Deserialize return the offset after the bytes handled.
+/// </summary>
+public interface IPacketCodec {
+  int Serialize(byte[] buffer, int offset);
+  int SerialLength();
+  int Deserialize(byte[] buffer, int offset);
+}

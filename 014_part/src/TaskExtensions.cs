@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+public static class TaskExtensions
+{
+    /// <summary>
+    /// Does nothing; calling it marks a task as deliberately not awaited.
+    /// </summary>
+    public static void Observe(this Task task)
+    {
+    }
+}
