@@ -5,81 +5,13 @@ using System;
 /// offset into a caller-owned buffer and returns the offset just past what it touched, so calls can
 /// be chained.
 /// </summary>
-public class AuxBoardProtocol
+public partial class AuxBoardProtocol
 {
 	/// <summary>
 	/// Upper bound on a payload in bytes; nothing in these files checks against it, so callers that
 	/// build frames must.
 	/// </summary>
 	public const int MaxPayloadLength = 60;
-
-
-	/// <summary>
-	/// Codes are paired request/response, the response being the request plus one, up to 25; the
-	/// values from 26 on break that pattern and are not consecutive, so new codes must not be
-	/// assumed to fit a formula.
-	/// </summary>
-	public enum TAuxBoardI2COpcode : int
-	{
-		kAuxBoardI2COpcode_AuxBoardInit = 0,
-		kAuxBoardI2COpcode_AuxBoardInitResponse = 1,
-		kAuxBoardI2COpcode_AuxBoardHeartbeat = 2,
-		kAuxBoardI2COpcode_AuxBoardHeartbeatResponse = 3,
-		kAuxBoardI2COpcode_goIntoBootloader = 4,
-		kAuxBoardI2COpcode_goIntoBootloaderResponse = 5,
-		kAuxBoardI2COpcode_readXData = 6,
-		kAuxBoardI2COpcode_readXDataResponse = 7,
-		kAuxBoardI2COpcode_writeXData = 8,
-		kAuxBoardI2COpcode_writeXDataResponse = 9,
-		kAuxBoardI2COpcode_reboot = 10,
-		kAuxBoardI2COpcode_rebootResponse = 11,
-		kAuxBoardI2COpcode_getUniqueID = 12,
-		kAuxBoardI2COpcode_getUniqueIDResponse = 13,
-		kAuxBoardI2COpcode_readFlash = 14,
-		kAuxBoardI2COpcode_readFlashResponse = 15,
-		kAuxBoardI2COpcode_writeFlash = 16,
-		kAuxBoardI2COpcode_writeFlashResponse = 17,
-		kAuxBoardI2COpcode_eraseFlash = 18,
-		kAuxBoardI2COpcode_eraseFlashResponse = 19,
-		kAuxBoardI2COpcode_calibrateTempSensor = 20,
-		kAuxBoardI2COpcode_calibrateTempSensorResponse = 21,
-		kAuxBoardI2COpcode_readTempSensorToken = 22,
-		kAuxBoardI2COpcode_readTempSensorTokenResponse = 23,
-		kAuxBoardI2COpcode_setTempSensorToken = 24,
-		kAuxBoardI2COpcode_setTempSensorTokenResponse = 25,
-		kAuxBoardI2COpcode_checkIfInBootloader = 26,
-		kAuxBoardI2COpcode_notInBootloader = 32,
-		kAuxBoardI2COpcode_bootloaderFrameStartByte = 36,
-		kAuxBoardI2COpcode_bootloaderACK = 64,
-		kAuxBoardI2COpcode_bootloaderRANGEerror = 65,
-		kAuxBoardI2COpcode_bootloaderCRCerror = 67,
-		kAuxBoardI2COpcode_bootloaderErrorFrame = 68,
-		kAuxBoardI2COpcode_bootloaderVersion = 144
-	}
-	/// <summary>
-	/// Reads exactly one byte as the opcode. Any byte value is accepted, even one with no named
-	/// member, because the enum cast does not validate; I2COpcodeName then returns "unknown" for
-	/// it.
-	/// </summary>
-	public static int ReadI2COpcode(byte[] buf, int offset, out TAuxBoardI2COpcode pout)
-	{
-		// The shift-and-or form is the general multi-byte pattern run for one byte, so tmp ends up
-		// equal to buf[offset].
-		UInt32 tmp = 0;
-		tmp = tmp << 8 | buf[offset]; offset+=1;
-		pout = (TAuxBoardI2COpcode)tmp;
-		return offset;
-	}
-	/// <summary>
-	/// Writes only the low byte of the enum value; every member defined here is at most 144, so
-	/// none is truncated, but a member added above 255 would be.
-	/// </summary>
-	public static int WriteI2COpcode(byte[] buf, int offset, TAuxBoardI2COpcode pin)
-	{
-		UInt32 tmp = (UInt32)pin;
-		buf[offset] = (byte)(tmp & 0xFF); offset+=1;
-		return offset;
-	}
 	/// <summary>
 	/// Fixed at one byte whatever the value, matching what Read and Write move.
 	/// </summary>
@@ -167,32 +99,6 @@ public class AuxBoardProtocol
 				return "unknown";
 		}
 	}
-	/// <summary>
-	/// Values are 0, 1 and 2, so green and red occupy separate bits; a combined value of 3 has no
-	/// member and prints as "unknown".
-	/// </summary>
-	public enum TAuxBoardLEDColorMask : int
-	{
-		kAuxBoardLEDColorMask_off = 0,
-		kAuxBoardLEDColorMask_green = 1,
-		kAuxBoardLEDColorMask_red = 2
-	}
-	/// <summary>
-	/// Same one-byte layout as ReadI2COpcode; out-of-range bytes pass through unchecked.
-	/// </summary>
-	public static int ReadLedColorMask(byte[] buf, int offset, out TAuxBoardLEDColorMask pout)
-	{
-		UInt32 tmp = 0;
-		tmp = tmp << 8 | buf[offset]; offset+=1;
-		pout = (TAuxBoardLEDColorMask)tmp;
-		return offset;
-	}
-	public static int WriteLedColorMask(byte[] buf, int offset, TAuxBoardLEDColorMask pin)
-	{
-		UInt32 tmp = (UInt32)pin;
-		buf[offset] = (byte)(tmp & 0xFF); offset+=1;
-		return offset;
-	}
 	public static int LedColorMaskSize(TAuxBoardLEDColorMask pin)
 	{
 		return 1;
@@ -252,27 +158,6 @@ public class AuxBoardProtocol
 				return "unknown";
 		}
 	}
-	/// <summary>
-	/// Only version 0 exists; a received byte other than 0 still becomes a value of this type and
-	/// prints as "unknown".
-	/// </summary>
-	public enum TAuxBoardHeartbeatVer : int
-	{
-		kAuxBoardHeartbeatVer0 = 0
-	}
-	public static int ReadHeartbeatVersion(byte[] buf, int offset, out TAuxBoardHeartbeatVer pout)
-	{
-		UInt32 tmp = 0;
-		tmp = tmp << 8 | buf[offset]; offset+=1;
-		pout = (TAuxBoardHeartbeatVer)tmp;
-		return offset;
-	}
-	public static int WriteHeartbeatVersion(byte[] buf, int offset, TAuxBoardHeartbeatVer pin)
-	{
-		UInt32 tmp = (UInt32)pin;
-		buf[offset] = (byte)(tmp & 0xFF); offset+=1;
-		return offset;
-	}
 	public static int HeartbeatVersionSize(TAuxBoardHeartbeatVer pin)
 	{
 		return 1;
@@ -286,26 +171,6 @@ public class AuxBoardProtocol
 			default:
 				return "unknown";
 		}
-	}
-	/// <summary>
-	/// Separate type from the request version so the two can move independently; only 0 is defined.
-	/// </summary>
-	public enum TAuxBoardHeartbeatResponseVer : int
-	{
-		kAuxBoardHeartbeatResponseVer0 = 0
-	}
-	public static int ReadHeartbeatResponseVersion(byte[] buf, int offset, out TAuxBoardHeartbeatResponseVer pout)
-	{
-		UInt32 tmp = 0;
-		tmp = tmp << 8 | buf[offset]; offset+=1;
-		pout = (TAuxBoardHeartbeatResponseVer)tmp;
-		return offset;
-	}
-	public static int WriteHeartbeatResponseVersion(byte[] buf, int offset, TAuxBoardHeartbeatResponseVer pin)
-	{
-		UInt32 tmp = (UInt32)pin;
-		buf[offset] = (byte)(tmp & 0xFF); offset+=1;
-		return offset;
 	}
 	public static int HeartbeatResponseVersionSize(TAuxBoardHeartbeatResponseVer pin)
 	{

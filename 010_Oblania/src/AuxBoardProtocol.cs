@@ -1,4 +1,4 @@
-public class AuxBoardProtocol
+public partial class AuxBoardProtocol
 {
     /// <summary>
     /// Shared default limit; nothing in these files reads it.

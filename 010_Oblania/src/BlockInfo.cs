@@ -1,3 +1,4 @@
+using Oblania.Types;
 /** Close a file transfer */
 public class BlockInfo : SerializableBase
 {

@@ -141,6 +141,17 @@ public class ColorTemperatureSettings : ITokenCodec
    /// 4 fixed bytes for cct and duv, plus whatever the white level and brightness report for their
    /// own encoded length.
    /// </summary>
+   // ITokenCodec's names for ReadFrom and GetSize, which callers through the interface use.
+   public int Deserialize(byte[] buffer, int offset)
+   {
+      return ReadFrom(buffer, offset);
+   }
+
+   public int SerialLength()
+   {
+      return GetSize();
+   }
+
    public int GetSize()
    {
       int len = 0;

@@ -1,3 +1,4 @@
+using Oblania.Types;
 /// <summary>
 /// Wraps one lamp command; its wire form and size come entirely from the command itself.
 /// </summary>

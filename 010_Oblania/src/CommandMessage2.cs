@@ -1,3 +1,4 @@
+using Oblania.Types;
 /// <summary>
 /// Wraps a MasterSettings, which handles its own encoding through WriteTo, ReadFrom and GetSize.
 /// </summary>

@@ -22,7 +22,7 @@ private ExtendedAddress address;
 /**
  * the response from the command
  */
-private DataPayload2 response;
+private OpcodePacket response;
 
 public CommandLocator CommandInfo
 {
@@ -48,7 +48,7 @@ public ExtendedAddress Address
     this.address = value;
   }
 }
-public DataPayload2 Response
+public OpcodePacket Response
 {
   get
   {
@@ -70,10 +70,10 @@ public CommandResponse2()
 {
   this.commandInfo = new CommandLocator();
   this.address = new ExtendedAddress();
-  this.response = new DataPayload2();
+  this.response = new OpcodePacket();
 }
 
-public CommandResponse2(CommandLocator commandInfo, ExtendedAddress address, DataPayload2 response)
+public CommandResponse2(CommandLocator commandInfo, ExtendedAddress address, OpcodePacket response)
 {
     this.commandInfo = commandInfo;
     this.address = address;

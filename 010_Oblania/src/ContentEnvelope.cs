@@ -1,3 +1,4 @@
+using Oblania.Types;
 /// <summary>
 /// Describes stored content by handle, content type and a 16-bit length; the handle and type
 /// encodings decide their own sizes.

@@ -1,3 +1,4 @@
+using Oblania.Types;
 /// <summary>
 /// Envelope holding a type code followed by the content record that this code selects.
 /// </summary>

@@ -1,3 +1,4 @@
+using Oblania.Types;
 /// <summary>
 /// The read reply: handle, content type, total size, start offset, count, and up to 200 data bytes.
 /// </summary>

@@ -1,3 +1,4 @@
+using Oblania.Types;
 /// <summary>
 /// Carries a handle, a start offset, a count and up to 64 data bytes; only the first min(NumBytes,
 /// 64) bytes go on the wire.

@@ -1,3 +1,4 @@
+using Oblania.Types;
 /// <summary>
 /// Wire layout: the encoded command first, then dimId (2 bytes). The total size follows
 /// Command.GetSize().

@@ -1,3 +1,4 @@
+using Oblania.Types;
 using System.Linq;
 
 /// <summary>

@@ -51,24 +51,6 @@ public static string GetXmlSubtreeResponseStatusName(GetXMLSubtreeFromConfigurat
 	return "unknown";
 }
 
-
-/// <summary>
-/// Same one-byte layout as the other single-byte codecs: the read advances p by 1, and the write
-/// keeps only the low 8 bits.
-/// </summary>
-public static int ReadStoreTimestampOptions(byte[] buf, int p, out StoreTimestampOptions s) {
-	uint i = 0;
-	i = (i << 8) | buf[p++];
-	s = (StoreTimestampOptions) i;
-	return p;
-}
-
-public static int WriteStoreTimestampOptions(byte[] buf, int p, StoreTimestampOptions s) {
-	uint i = (uint) s;
-	buf[p++] = (byte) ((i >> 0) & 0xFF);
-	return p;
-}
-
 /// <summary>
 /// Must match the one byte written by WriteStoreTimestampOptions.
 /// </summary>
@@ -92,20 +74,6 @@ public static string StoreTimestampOptionsName(StoreTimestampOptions s) {
 	return "unknown";
 }
 
-
-public static int ReadStoreTimestampResponseStatus(byte[] buf, int p, out StoreTimestampResponseStatus s) {
-	uint i = 0;
-	i = (i << 8) | buf[p++];
-	s = (StoreTimestampResponseStatus) i;
-	return p;
-}
-
-public static int WriteStoreTimestampResponseStatus(byte[] buf, int p, StoreTimestampResponseStatus s) {
-	uint i = (uint) s;
-	buf[p++] = (byte) ((i >> 0) & 0xFF);
-	return p;
-}
-
 public static int StoreTimestampResponseStatusSize(StoreTimestampResponseStatus s) {
 	int byteLen = 0;
 	byteLen += 1; // allow for one byte tags
@@ -124,24 +92,6 @@ public static string StoreTimestampResponseStatusName(StoreTimestampResponseStat
 	return "unknown";
 }
 
-
-/// <summary>
-/// One byte on the wire, read without validation; a byte with no named member still yields a value
-/// that Name() reports as "unknown".
-/// </summary>
-public static int ReadCcOutputNormalState(byte[] buf, int p, out CcOutputNormalState s) {
-	uint i = 0;
-	i = (i << 8) | buf[p++];
-	s = (CcOutputNormalState) i;
-	return p;
-}
-
-public static int WriteCcOutputNormalState(byte[] buf, int p, CcOutputNormalState s) {
-	uint i = (uint) s;
-	buf[p++] = (byte) ((i >> 0) & 0xFF);
-	return p;
-}
-
 public static int CcOutputNormalStateSize(CcOutputNormalState s) {
 	int byteLen = 0;
 	byteLen += 1; // allow for one byte tags
@@ -156,20 +106,6 @@ public static string CcOutputNormalStateName(CcOutputNormalState s) {
 			return "kCCOutputNormalState_NormallyClosed";
 	}
 	return "unknown";
-}
-
-
-public static int ReadAcMagnitudeStatus(byte[] buf, int p, out AcMagnitudeStatus s) {
-	uint i = 0;
-	i = (i << 8) | buf[p++];
-	s = (AcMagnitudeStatus) i;
-	return p;
-}
-
-public static int WriteAcMagnitudeStatus(byte[] buf, int p, AcMagnitudeStatus s) {
-	uint i = (uint) s;
-	buf[p++] = (byte) ((i >> 0) & 0xFF);
-	return p;
 }
 
 public static int AcMagnitudeStatusSize(AcMagnitudeStatus s) {
@@ -192,20 +128,6 @@ public static string AcMagnitudeStatusName(AcMagnitudeStatus s) {
 	return "unknown";
 }
 
-
-public static int ReadBrownoutStatus(byte[] buf, int p, out BrownoutStatus s) {
-	uint i = 0;
-	i = (i << 8) | buf[p++];
-	s = (BrownoutStatus) i;
-	return p;
-}
-
-public static int WriteBrownoutStatus(byte[] buf, int p, BrownoutStatus s) {
-	uint i = (uint) s;
-	buf[p++] = (byte) ((i >> 0) & 0xFF);
-	return p;
-}
-
 public static int BrownoutStatusSize(BrownoutStatus s) {
 	int byteLen = 0;
 	byteLen += 1; // allow for one byte tags
@@ -222,24 +144,6 @@ public static string BrownoutStatusName(BrownoutStatus s) {
 			return "kBrownoutStatus_Surge";
 	}
 	return "unknown";
-}
-
-
-/// <summary>
-/// One byte on the wire. Members that exist only as names, such as kK3150FWStatus_unknown, are
-/// ordinary values here and do not mean the read failed.
-/// </summary>
-public static int ReadTK3150FWStatus(byte[] buf, int p, out TK3150FWStatus s) {
-	uint i = 0;
-	i = (i << 8) | buf[p++];
-	s = (TK3150FWStatus) i;
-	return p;
-}
-
-public static int WriteTK3150FWStatus(byte[] buf, int p, TK3150FWStatus s) {
-	uint i = (uint) s;
-	buf[p++] = (byte) ((i >> 0) & 0xFF);
-	return p;
 }
 
 public static int TK3150FWStatusSize(TK3150FWStatus s) {
@@ -274,20 +178,6 @@ public static string TK3150FWStatusName(TK3150FWStatus s) {
 			return "kK3150FWStatus_okay";
 	}
 	return "unknown";
-}
-
-
-public static int ReadTDMXPacketMode(byte[] buf, int p, out TDMXPacketMode s) {
-	uint i = 0;
-	i = (i << 8) | buf[p++];
-	s = (TDMXPacketMode) i;
-	return p;
-}
-
-public static int WriteTDMXPacketMode(byte[] buf, int p, TDMXPacketMode s) {
-	uint i = (uint) s;
-	buf[p++] = (byte) ((i >> 0) & 0xFF);
-	return p;
 }
 
 public static int TDMXPacketModeSize(TDMXPacketMode s) {
@@ -340,20 +230,6 @@ public static string BroadcastAckConfigName(BroadcastAckConfig s) {
 	return "unknown";
 }
 
-
-public static int ReadTArtNetConfigurationType(byte[] buf, int p, out TArtNetConfigurationType s) {
-	uint i = 0;
-	i = (i << 8) | buf[p++];
-	s = (TArtNetConfigurationType) i;
-	return p;
-}
-
-public static int WriteTArtNetConfigurationType(byte[] buf, int p, TArtNetConfigurationType s) {
-	uint i = (uint) s;
-	buf[p++] = (byte) ((i >> 0) & 0xFF);
-	return p;
-}
-
 public static int TArtNetConfigurationTypeSize(TArtNetConfigurationType s) {
 	int byteLen = 0;
 	byteLen += 1; // allow for one byte tags
@@ -369,20 +245,6 @@ public static string TArtNetConfigurationTypeName(TArtNetConfigurationType s) {
 			return "kArtNetConfig_artdmx";
 	}
 	return "unknown";
-}
-
-
-public static int ReadPacketHasSource(byte[] buf, int p, out PacketHasSource s) {
-	uint i = 0;
-	i = (i << 8) | buf[p++];
-	s = (PacketHasSource) i;
-	return p;
-}
-
-public static int WritePacketHasSource(byte[] buf, int p, PacketHasSource s) {
-	uint i = (uint) s;
-	buf[p++] = (byte) ((i >> 0) & 0xFF);
-	return p;
 }
 
 public static int PacketHasSourceSize(PacketHasSource s) {
@@ -401,20 +263,6 @@ public static string PacketHasSourceName(PacketHasSource s) {
 	return "unknown";
 }
 
-
-public static int ReadSuppressResponse(byte[] buf, int p, out SuppressResponse s) {
-	uint i = 0;
-	i = (i << 8) | buf[p++];
-	s = (SuppressResponse) i;
-	return p;
-}
-
-public static int WriteSuppressResponse(byte[] buf, int p, SuppressResponse s) {
-	uint i = (uint) s;
-	buf[p++] = (byte) ((i >> 0) & 0xFF);
-	return p;
-}
-
 public static int SuppressResponseSize(SuppressResponse s) {
 	int byteLen = 0;
 	byteLen += 1; // allow for one byte tags
@@ -431,20 +279,6 @@ public static string SuppressResponseName(SuppressResponse s) {
 	return "unknown";
 }
 
-
-public static int ReadBcastAck(byte[] buf, int p, out BcastAck s) {
-	uint i = 0;
-	i = (i << 8) | buf[p++];
-	s = (BcastAck) i;
-	return p;
-}
-
-public static int WriteBcastAck(byte[] buf, int p, BcastAck s) {
-	uint i = (uint) s;
-	buf[p++] = (byte) ((i >> 0) & 0xFF);
-	return p;
-}
-
 public static int BcastAckSize(BcastAck s) {
 	int byteLen = 0;
 	byteLen += 1; // allow for one byte tags
@@ -459,24 +293,6 @@ public static string BcastAckName(BcastAck s) {
 			return "kPacket_BcastAck";
 	}
 	return "unknown";
-}
-
-
-/// <summary>
-/// Options are read as one byte with no check for combined flags, and Name() matches single members
-/// only.
-/// </summary>
-public static int ReadEPublishCmdOptions(byte[] buf, int p, out EPublishCmdOptions s) {
-	uint i = 0;
-	i = (i << 8) | buf[p++];
-	s = (EPublishCmdOptions) i;
-	return p;
-}
-
-public static int WriteEPublishCmdOptions(byte[] buf, int p, EPublishCmdOptions s) {
-	uint i = (uint) s;
-	buf[p++] = (byte) ((i >> 0) & 0xFF);
-	return p;
 }
 
 public static int EPublishCmdOptionsSize(EPublishCmdOptions s) {
@@ -502,24 +318,6 @@ public static string EPublishCmdOptionsName(EPublishCmdOptions s) {
 	return "unknown";
 }
 
-
-/// <summary>
-/// Both opcode codecs here are one byte wide, so their members must fit in 0..255 or Write will
-/// drop the high bits.
-/// </summary>
-public static int ReadSerialOpcode(byte[] buf, int p, out SerialOpcode s) {
-	uint i = 0;
-	i = (i << 8) | buf[p++];
-	s = (SerialOpcode) i;
-	return p;
-}
-
-public static int WriteSerialOpcode(byte[] buf, int p, SerialOpcode s) {
-	uint i = (uint) s;
-	buf[p++] = (byte) ((i >> 0) & 0xFF);
-	return p;
-}
-
 public static int SerialOpcodeSize(SerialOpcode s) {
 	int byteLen = 0;
 	byteLen += 1; // allow for one byte tags
@@ -534,20 +332,6 @@ public static string SerialOpcodeName(SerialOpcode s) {
 			return "kSerialOpcode_PacketHeader";
 	}
 	return "unknown";
-}
-
-
-public static int ReadTcpOpcode(byte[] buf, int p, out TcpOpcode s) {
-	uint i = 0;
-	i = (i << 8) | buf[p++];
-	s = (TcpOpcode) i;
-	return p;
-}
-
-public static int WriteTcpOpcode(byte[] buf, int p, TcpOpcode s) {
-	uint i = (uint) s;
-	buf[p++] = (byte) ((i >> 0) & 0xFF);
-	return p;
 }
 
 public static int TcpOpcodeSize(TcpOpcode s) {
@@ -582,20 +366,6 @@ public static string TcpOpcodeName(TcpOpcode s) {
 	return "unknown";
 }
 
-
-public static int ReadEmitterState(byte[] buf, int p, out EmitterState s) {
-	uint i = 0;
-	i = (i << 8) | buf[p++];
-	s = (EmitterState) i;
-	return p;
-}
-
-public static int WriteEmitterState(byte[] buf, int p, EmitterState s) {
-	uint i = (uint) s;
-	buf[p++] = (byte) ((i >> 0) & 0xFF);
-	return p;
-}
-
 public static int EmitterStateSize(EmitterState s) {
 	int byteLen = 0;
 	byteLen += 1; // allow for one byte tags
@@ -612,24 +382,6 @@ public static string EmitterStateName(EmitterState s) {
 			return "kApplyToAll";
 	}
 	return "unknown";
-}
-
-
-/// <summary>
-/// One byte on the wire; Name() lists Get, Post, Put and Delete, and any other byte gives
-/// "unknown".
-/// </summary>
-public static int ReadAPIMethod(byte[] buf, int p, out APIMethod s) {
-	uint i = 0;
-	i = (i << 8) | buf[p++];
-	s = (APIMethod) i;
-	return p;
-}
-
-public static int WriteAPIMethod(byte[] buf, int p, APIMethod s) {
-	uint i = (uint) s;
-	buf[p++] = (byte) ((i >> 0) & 0xFF);
-	return p;
 }
 
 public static int APIMethodSize(APIMethod s) {
@@ -650,20 +402,6 @@ public static string APIMethodName(APIMethod s) {
 			return "kAPIMethod_Delete";
 	}
 	return "unknown";
-}
-
-
-public static int ReadWebSocketOpcode(byte[] buf, int p, out WebSocketOpcode s) {
-	uint i = 0;
-	i = (i << 8) | buf[p++];
-	s = (WebSocketOpcode) i;
-	return p;
-}
-
-public static int WriteWebSocketOpcode(byte[] buf, int p, WebSocketOpcode s) {
-	uint i = (uint) s;
-	buf[p++] = (byte) ((i >> 0) & 0xFF);
-	return p;
 }
 
 public static int WebSocketOpcodeSize(WebSocketOpcode s) {
@@ -692,32 +430,6 @@ public static string WebSocketOpcodeName(WebSocketOpcode s) {
 	return "unknown";
 }
 
-
-/// <summary>
-/// Two bytes, big-endian: the high byte comes first. For example, bytes 0x01 0x02 give 0x0102 =
-/// 258, and p moves forward by 2. Both bytes must be in buf.
-/// </summary>
-public static int ReadWebSocketObserverV2RegType(byte[] buf, int p, out WebSocketObserverV2RegType s) {
-	uint i = 0;
-	// Shifting before each OR puts the earlier byte in the higher position; switching the two
-	// lines would read the value little-endian.
-	i = (i << 8) | buf[p++];
-	i = (i << 8) | buf[p++];
-	s = (WebSocketObserverV2RegType) i;
-	return p;
-}
-
-/// <summary>
-/// Writes bits 8..15 and then bits 0..7, matching the read order. For example, 258 is written as
-/// 0x01 then 0x02. Bits above 16 are dropped.
-/// </summary>
-public static int WriteWebSocketObserverV2RegType(byte[] buf, int p, WebSocketObserverV2RegType s) {
-	uint i = (uint) s;
-	buf[p++] = (byte) ((i >> 8) & 0xFF);
-	buf[p++] = (byte) ((i >> 0) & 0xFF);
-	return p;
-}
-
 /// <summary>
 /// Always 2, the same as the bytes this codec's Write moves p forward.
 /// </summary>
@@ -739,29 +451,6 @@ public static string WebSocketObserverV2RegTypeName(WebSocketObserverV2RegType s
 			return "kWebSocketObserverV2RegType_GroupStateChanged";
 	}
 	return "unknown";
-}
-
-
-/// <summary>
-/// Two bytes, big-endian, read the same way as the observer registration type; returns p + 2.
-/// </summary>
-public static int ReadOblaniaStatusCode(byte[] buf, int p, out OblaniaStatusCode s) {
-	uint i = 0;
-	i = (i << 8) | buf[p++];
-	i = (i << 8) | buf[p++];
-	s = (OblaniaStatusCode) i;
-	return p;
-}
-
-/// <summary>
-/// Writes the high byte first so ReadOblaniaStatusCode rebuilds the same value. Only the low 16
-/// bits reach the wire.
-/// </summary>
-public static int WriteOblaniaStatusCode(byte[] buf, int p, OblaniaStatusCode s) {
-	uint i = (uint) s;
-	buf[p++] = (byte) ((i >> 8) & 0xFF);
-	buf[p++] = (byte) ((i >> 0) & 0xFF);
-	return p;
 }
 
 /// <summary>

@@ -1,16 +1,5 @@
 public partial class EnumCodec
 {
-    /// <summary>
-    /// A one-byte command code with values 0 to 3. A byte of 4 or more can still be read into this
-    /// type, and it then describes through the default branch.
-    /// </summary>
-    public enum PublishingPropagatorOpcode
-    {
-        kPublishingPropagatorOpcode_Start = 0,
-        kPublishingPropagatorOpcode_Stop = 1,
-        kPublishingPropagatorOpcode_GetProgress = 2,
-        kPublishingPropagatorOpcode_GetError = 3,
-    }
 
     /// <summary>
     /// Reads one byte at offset and returns offset + 1, so reads can be chained along a buffer. The
@@ -77,19 +66,6 @@ public partial class EnumCodec
     }
 
     /// <summary>
-    /// A one-byte response code with values 0 to 3. Its numbering does not follow
-    /// PublishingPropagatorOpcode. For example, Start and Stop share one response value, 3, while
-    /// GetProgress is request 2 but response 1.
-    /// </summary>
-    public enum PublishingPropagatorResponseOpcode
-    {
-        kPublishingPropagatorResponseOpcode_NoExtraData = 0,
-        kPublishingPropagatorResponseOpcode_GetProgressResponse = 1,
-        kPublishingPropagatorResponseOpcode_GetErrorResponse = 2,
-        kPublishingPropagatorResponseOpcode_StartStopResponse = 3,
-    }
-
-    /// <summary>
     /// Same layout as the other readers: one unchecked byte, and the return value is offset + 1.
     /// </summary>
     public static int ReadPublishingPropagatorResponseOpcode(byte[] buffer, int offset, out PublishingPropagatorResponseOpcode value)
@@ -136,21 +112,6 @@ public partial class EnumCodec
             default:
                 return StringLookup.GetString(23269);
         }
-    }
-
-    /// <summary>
-    /// Status byte with values 0 to 6. 0 is the only success value, and every other named value is
-    /// an error.
-    /// </summary>
-    public enum StoreXMLSubtreeDataResponseStatus
-    {
-        kStoreXMLSubtreeDataResponse_OK = 0,
-        kStoreXMLSubtreeDataResponse_TotalLengthTooBig = 1,
-        kStoreXMLSubtreeDataResponse_TotalLengthMismatch = 2,
-        kStoreXMLSubtreeDataResponse_OffsetError = 3,
-        kStoreXMLSubtreeDataResponse_MissingData = 4,
-        kStoreXMLSubtreeDataResponse_ConfigStorageError = 5,
-        kStoreXMLSubtreeDataResponse_InvalidXMLFormat = 6,
     }
 
     /// <summary>
@@ -207,19 +168,6 @@ public partial class EnumCodec
     }
 
     /// <summary>
-    /// Status byte with values 0 to 3. 0 is the only success value. Value 1 shares its name with a
-    /// StoreXMLSubtreeDataResponseStatus member, but the two enums are separate types and are
-    /// decoded separately.
-    /// </summary>
-    public enum GetXMLSubtreeFromConfigurationResponseStatus
-    {
-        kGetXMLSubtreeFromConfigurationResponse_OK = 0,
-        kGetXMLSubtreeFromConfigurationResponse_TotalLengthTooBig = 1,
-        kGetXMLSubtreeFromConfigurationResponse_ParentNodeDoesNotExist = 2,
-        kGetXMLSubtreeFromConfigurationResponse_XMLParseError = 3,
-    }
-
-    /// <summary>
     /// Reads one byte with no range check and returns offset + 1.
     /// </summary>
     public static int ReadGetXMLSubtreeFromConfigurationResponseStatus(byte[] buffer, int offset, out GetXMLSubtreeFromConfigurationResponseStatus value)
@@ -267,16 +215,6 @@ public partial class EnumCodec
     }
 
     /// <summary>
-    /// Option byte with two values. It is handled as a plain value, not a set of flags: a byte of 2
-    /// or 3 is not a combination of members and describes as unknown.
-    /// </summary>
-    public enum StoreTimestampOptions
-    {
-        kStoreTimestampResponse_NoOptions = 0,
-        kStoreTimestampResponse_ForceNewTimestamp = 1,
-    }
-
-    /// <summary>
     /// Reads one byte with no range check and returns offset + 1.
     /// </summary>
     public static int ReadStoreTimestampOptions(byte[] buffer, int offset, out StoreTimestampOptions value)
@@ -313,16 +251,6 @@ public partial class EnumCodec
             default:
                 return StringLookup.GetString(23269);
         }
-    }
-
-    /// <summary>
-    /// Status byte for storing a timestamp. 0 is success, 1 is a mismatch and 2 is a general error.
-    /// </summary>
-    public enum StoreTimestampResponseStatus
-    {
-        kStoreTimestampResponse_Success = 0,
-        kStoreTimestampResponse_TimestampMismatch = 1,
-        kStoreTimestampResponse_Error = 2,
     }
 
     /// <summary>
@@ -367,16 +295,6 @@ public partial class EnumCodec
     }
 
     /// <summary>
-    /// Two-value state byte: 0 is normally open and 1 is normally closed. Other bytes still read in
-    /// and describe as unknown.
-    /// </summary>
-    public enum CcOutputNormalState
-    {
-        kCCOutputNormalState_NormallyOpen = 0,
-        kCCOutputNormalState_NormallyClosed = 1,
-    }
-
-    /// <summary>
     /// Reads one byte with no range check and returns offset + 1.
     /// </summary>
     public static int ReadCcOutputNormalState(byte[] buffer, int offset, out CcOutputNormalState value)
@@ -413,17 +331,6 @@ public partial class EnumCodec
             default:
                 return StringLookup.GetString(23269);
         }
-    }
-
-    /// <summary>
-    /// Status byte with values 0 to 3. Only 0 is OK.
-    /// </summary>
-    public enum AcMagnitudeStatus
-    {
-        kACMeanStatus_OK = 0,
-        kACMeanStatus_NotReady = 1,
-        kACMeanStatus_UnsupportedK3150 = 2,
-        kACMeanStatus_ReadError = 3,
     }
 
     /// <summary>
@@ -470,17 +377,6 @@ public partial class EnumCodec
     }
 
     /// <summary>
-    /// Status byte: 0 is OK, 1 is in brownout and 2 is a surge. Any other byte describes as
-    /// unknown.
-    /// </summary>
-    public enum BrownoutStatus
-    {
-        kBrownoutStatus_OK = 0,
-        kBrownoutStatus_InBrownout = 1,
-        kBrownoutStatus_Surge = 2,
-    }
-
-    /// <summary>
     /// Reads one byte with no range check and returns offset + 1.
     /// </summary>
     public static int ReadBrownoutStatus(byte[] buffer, int offset, out BrownoutStatus value)
@@ -519,23 +415,6 @@ public partial class EnumCodec
             default:
                 return StringLookup.GetString(23269);
         }
-    }
-
-    /// <summary>
-    /// Status byte with nine values, 0 to 8. 0 means not set and is separate from 5, unknown. A
-    /// byte outside 0 to 8 describes through the default branch, not as member 5.
-    /// </summary>
-    public enum TK3150FWStatus
-    {
-        kK3150FWStatus_notSet = 0,
-        kK3150FWStatus_unpatched46 = 1,
-        kK3150FWStatus_unpatched47 = 2,
-        kK3150FWStatus_patched46 = 3,
-        kK3150FWStatus_patched47 = 4,
-        kK3150FWStatus_unknown = 5,
-        kK3150FWStatus_inProgress = 6,
-        kK3150FWStatus_bootloaderOnly = 7,
-        kK3150FWStatus_okay = 8,
     }
 
     /// <summary>
@@ -593,16 +472,6 @@ public partial class EnumCodec
             default:
                 return StringLookup.GetString(23269);
         }
-    }
-
-    /// <summary>
-    /// Mode byte: 0 is fragmented and 1 is single. Because 0 is fragmented, a zeroed buffer reads
-    /// back as fragmented.
-    /// </summary>
-    public enum TDMXPacketMode
-    {
-        kDMXPacketMode_fragmented = 0,
-        kDMXPacketMode_single = 1,
     }
 
     /// <summary>
@@ -693,15 +562,6 @@ public partial class EnumCodec
     }
 
     /// <summary>
-    /// Has only one member, 0. Every nonzero byte reads as an unnamed value and describes as
-    /// unknown.
-    /// </summary>
-    public enum TArtNetConfigurationType
-    {
-        kArtNetConfig_artdmx = 0,
-    }
-
-    /// <summary>
     /// Reads one byte with no range check and returns offset + 1.
     /// </summary>
     public static int ReadTArtNetConfigurationType(byte[] buffer, int offset, out TArtNetConfigurationType value)
@@ -736,17 +596,6 @@ public partial class EnumCodec
             default:
                 return StringLookup.GetString(23269);
         }
-    }
-
-    /// <summary>
-    /// Flag byte: 0 means there is no source address and 1 means there is one. Only the exact
-    /// values 0 and 1 have names. Any other nonzero byte is not treated as "has source" by
-    /// Describe.
-    /// </summary>
-    public enum PacketHasSource
-    {
-        kPacket_NoSourceAddress = 0,
-        kPacket_HasSourceAddress = 1,
     }
 
     /// <summary>
@@ -789,15 +638,6 @@ public partial class EnumCodec
     }
 
     /// <summary>
-    /// Flag byte where 0 means send a response. So a zeroed buffer asks for a response.
-    /// </summary>
-    public enum SuppressResponse
-    {
-        kPacket_SendResponse = 0,
-        kPacket_SuppressResponse = 1,
-    }
-
-    /// <summary>
     /// Reads one byte with no range check and returns offset + 1.
     /// </summary>
     public static int ReadSuppressResponse(byte[] buffer, int offset, out SuppressResponse value)
@@ -837,15 +677,6 @@ public partial class EnumCodec
     }
 
     /// <summary>
-    /// Flag byte: 0 is no broadcast ack and 1 is broadcast ack. Other values describe as unknown.
-    /// </summary>
-    public enum BcastAck
-    {
-        kPacket_NoBcastAck = 0,
-        kPacket_BcastAck = 1,
-    }
-
-    /// <summary>
     /// Reads one byte with no range check and returns offset + 1.
     /// </summary>
     public static int ReadBcastAck(byte[] buffer, int offset, out BcastAck value)
@@ -882,18 +713,6 @@ public partial class EnumCodec
             default:
                 return StringLookup.GetString(23269);
         }
-    }
-
-    /// <summary>
-    /// Option byte with four separate values, 0 to 3. Value 3 is its own member, not
-    /// SuppressResponse together with MultipleResponsesExpected.
-    /// </summary>
-    public enum EPublishCmdOptions
-    {
-        kPublishCmd_ResponseExpected = 0,
-        kPublishCmd_MultipleResponsesExpected = 1,
-        kPublishCmd_SuppressResponse = 2,
-        kPublishCmd_SaveResponse = 3,
     }
 
     /// <summary>
@@ -940,16 +759,6 @@ public partial class EnumCodec
     }
 
     /// <summary>
-    /// Serial frame opcode: 0x00 is an ack and 0x01 is a header. Any other byte reads in and
-    /// describes as unknown.
-    /// </summary>
-    public enum SerialOpcode
-    {
-        kSerialOpcode_PacketAck = 0x00,
-        kSerialOpcode_PacketHeader = 0x01,
-    }
-
-    /// <summary>
     /// Reads one byte with no range check and returns offset + 1.
     /// </summary>
     public static int ReadSerialOpcode(byte[] buffer, int offset, out SerialOpcode value)
@@ -986,26 +795,6 @@ public partial class EnumCodec
             default:
                 return StringLookup.GetString(23269);
         }
-    }
-
-
-    /// <summary>
-    /// The TCP opcodes are not contiguous. 0x05 to 0x08, 0x0A to 0x1F and 0x22 to 0x26 have no
-    /// member, and neither does anything above 0x28. Those bytes still read in and describe as
-    /// unknown.
-    /// </summary>
-    public enum TcpOpcode
-    {
-        kTcpOpcode_RemoteUsb = 0x00,
-        kTcpOpcode_Interpan = 0x01,
-        kTcpOpcode_VerifiedInterpan = 0x02,
-        kTcpOpcode_CommitMessage = 0x03,
-        kTcpOpcode_Ketranet = 0x04,
-        kTcpOpcode_Keepalive = 0x09,
-        kTcpOpcode_APIRequest = 0x20,
-        kTcpOpcode_APIResponse = 0x21,
-        kTcpOpcode_MultiRemoteUsb = 0x27,
-        kTcpOpcode_MultiKetranet = 0x28,
     }
 
     /// <summary>
@@ -1068,16 +857,6 @@ public partial class EnumCodec
     }
 
     /// <summary>
-    /// Selects which emitters to apply to: valid only (0), invalid only (1) or all (2).
-    /// </summary>
-    public enum EmitterState
-    {
-        kApplyToValidEmitterState = 0,
-        kApplyToInvalidEmitterState = 1,
-        kApplyToAll = 2,
-    }
-
-    /// <summary>
     /// Reads one byte with no range check and returns offset + 1.
     /// </summary>
     public static int ReadEmitterState(byte[] buffer, int offset, out EmitterState value)
@@ -1116,17 +895,6 @@ public partial class EnumCodec
             default:
                 return StringLookup.GetString(23269);
         }
-    }
-
-    /// <summary>
-    /// Method byte with values 0 to 3. Other bytes read in and describe as unknown.
-    /// </summary>
-    public enum APIMethod
-    {
-        kAPIMethod_Get = 0,
-        kAPIMethod_Post = 1,
-        kAPIMethod_Put = 2,
-        kAPIMethod_Delete = 3,
     }
 
     /// <summary>
@@ -1170,20 +938,6 @@ public partial class EnumCodec
             default:
                 return StringLookup.GetString(23269);
         }
-    }
-
-    /// <summary>
-    /// The values follow the WebSocket frame opcodes: continuation 0x0, text 0x1, binary 0x2, close
-    /// 0x8, ping 0x9 and pong 0xA.
-    /// </summary>
-    public enum WebSocketOpcode
-    {
-        kWebSocketOpCodeContinuationFrame = 0x0,
-        kWebSocketOpCodeTextFrame = 0x1,
-        kWebSocketOpCodeBinaryFrame = 0x2,
-        kWebSocketOpCodeConnectionClose = 0x8,
-        kWebSocketOpCodePing = 0x9,
-        kWebSocketOpCodePong = 0xa,
     }
 
     /// <summary>

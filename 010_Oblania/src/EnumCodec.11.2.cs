@@ -37,39 +37,6 @@ public partial class EnumCodec
     
 
     /// <summary>
-    /// Reads one byte at byte_offset and returns byte_offset + 1, the offset of the next field. The
-    /// shift of a zero accumulator leaves just the byte, a value from 0 to 255, and no range check
-    /// is made before the cast. byte_offset must index into buffer, or IndexOutOfRangeException is
-    /// thrown.
-    /// </summary>
-    public static Int32 ReadUpdateLinearsOpcode( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, out TUpdateLinearsWithStoredImageOpcode value )
-    {
-        UInt32 t = 0;
-        t = (t << 8) | buffer[byte_offset];
-        
-        value = (TUpdateLinearsWithStoredImageOpcode)t;
-        
-        
-        return byte_offset + 1;
-    }
-    
-
-    /// <summary>
-    /// Only the low eight bits of value are stored. For example, 0x1FF would be written as 0xFF and
-    /// read back as 255, so one-byte enums must keep every member within 0 to 255 to round-trip.
-    /// </summary>
-    public static Int32 WriteUpdateLinearsOpcode( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, TUpdateLinearsWithStoredImageOpcode value )
-    {
-        UInt32 t = (UInt32)value;
-        
-        buffer[byte_offset] = (byte)(t & 0xff);
-        
-        
-        return byte_offset + 1;
-    }
-    
-
-    /// <summary>
     /// Always one byte, independent of value, which matches the single-byte advance of the read and
     /// write methods.
     /// </summary>
@@ -105,36 +72,6 @@ public partial class EnumCodec
     }
     
 
-    /// <summary>
-    /// One-byte field: reads buffer[byte_offset] unvalidated into the enum and returns the next
-    /// offset.
-    /// </summary>
-    public static Int32 ReadSatelliteType( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, out TSatelliteType value )
-    {
-        UInt32 t = 0;
-        t = (t << 8) | buffer[byte_offset];
-        
-        value = (TSatelliteType)t;
-        
-        
-        return byte_offset + 1;
-    }
-    
-
-    /// <summary>
-    /// Keeps only the low byte of value. The return value is where the next field starts.
-    /// </summary>
-    public static Int32 WriteSatelliteType( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, TSatelliteType value )
-    {
-        UInt32 t = (UInt32)value;
-        
-        buffer[byte_offset] = (byte)(t & 0xff);
-        
-        
-        return byte_offset + 1;
-    }
-    
-
     public static Int32 GetSatelliteTypeSize( TSatelliteType value )
     {
         return 1;
@@ -160,33 +97,6 @@ public partial class EnumCodec
         default:
             return "unknown";
         }
-    }
-    
-
-    /// <summary>
-    /// One-byte field with the same layout as ReadSatelliteType. A byte matching neither listed
-    /// mode still becomes a TDimmerPhaseMode value.
-    /// </summary>
-    public static Int32 ReadDimmerPhaseMode( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, out TDimmerPhaseMode value )
-    {
-        UInt32 t = 0;
-        t = (t << 8) | buffer[byte_offset];
-        
-        value = (TDimmerPhaseMode)t;
-        
-        
-        return byte_offset + 1;
-    }
-    
-
-    public static Int32 WriteDimmerPhaseMode( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, TDimmerPhaseMode value )
-    {
-        UInt32 t = (UInt32)value;
-        
-        buffer[byte_offset] = (byte)(t & 0xff);
-        
-        
-        return byte_offset + 1;
     }
     
 
@@ -261,32 +171,6 @@ public partial class EnumCodec
     }
     
 
-    /// <summary>
-    /// One-byte field, so the fixture type codes written here must fit in 0 to 255.
-    /// </summary>
-    public static Int32 ReadDmxFixtureType( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, out DmxFixtureType value )
-    {
-        UInt32 t = 0;
-        t = (t << 8) | buffer[byte_offset];
-        
-        value = (DmxFixtureType)t;
-        
-        
-        return byte_offset + 1;
-    }
-    
-
-    public static Int32 WriteDmxFixtureType( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, DmxFixtureType value )
-    {
-        UInt32 t = (UInt32)value;
-        
-        buffer[byte_offset] = (byte)(t & 0xff);
-        
-        
-        return byte_offset + 1;
-    }
-    
-
     public static Int32 GetDmxFixtureTypeSize( DmxFixtureType value )
     {
         return 1;
@@ -343,32 +227,6 @@ public partial class EnumCodec
     }
     
 
-    /// <summary>
-    /// One-byte field holding the DMX bit-size code, read without range checks.
-    /// </summary>
-    public static Int32 ReadDmxBitSize( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, out DmxBitSize value )
-    {
-        UInt32 t = 0;
-        t = (t << 8) | buffer[byte_offset];
-        
-        value = (DmxBitSize)t;
-        
-        
-        return byte_offset + 1;
-    }
-    
-
-    public static Int32 WriteDmxBitSize( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, DmxBitSize value )
-    {
-        UInt32 t = (UInt32)value;
-        
-        buffer[byte_offset] = (byte)(t & 0xff);
-        
-        
-        return byte_offset + 1;
-    }
-    
-
     public static Int32 GetDmxBitSizeSize( DmxBitSize value )
     {
         return 1;
@@ -386,33 +244,6 @@ public partial class EnumCodec
         default:
             return "unknown";
         }
-    }
-    
-
-    /// <summary>
-    /// One-byte field. The value is cast as read, so a byte matching none of the listed options is
-    /// passed on unchanged and later logs as "unknown".
-    /// </summary>
-    public static Int32 ReadDmxOptions( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, out DmxOptions value )
-    {
-        UInt32 t = 0;
-        t = (t << 8) | buffer[byte_offset];
-        
-        value = (DmxOptions)t;
-        
-        
-        return byte_offset + 1;
-    }
-    
-
-    public static Int32 WriteDmxOptions( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, DmxOptions value )
-    {
-        UInt32 t = (UInt32)value;
-        
-        buffer[byte_offset] = (byte)(t & 0xff);
-        
-        
-        return byte_offset + 1;
     }
     
 
@@ -630,33 +461,6 @@ public partial class EnumCodec
     }
     
 
-    /// <summary>
-    /// One-byte address type code. It is cast directly without checking it against the declared
-    /// members.
-    /// </summary>
-    public static Int32 ReadZigbeeAddressType( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, out ZigbeeAddressType value )
-    {
-        UInt32 t = 0;
-        t = (t << 8) | buffer[byte_offset];
-        
-        value = (ZigbeeAddressType)t;
-        
-        
-        return byte_offset + 1;
-    }
-    
-
-    public static Int32 WriteZigbeeAddressType( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, ZigbeeAddressType value )
-    {
-        UInt32 t = (UInt32)value;
-        
-        buffer[byte_offset] = (byte)(t & 0xff);
-        
-        
-        return byte_offset + 1;
-    }
-    
-
     public static Int32 GetZigbeeAddressTypeSize( ZigbeeAddressType value )
     {
         return 1;
@@ -685,32 +489,6 @@ public partial class EnumCodec
     }
     
 
-    /// <summary>
-    /// One-byte power state. Any byte other than the listed members passes through unchanged.
-    /// </summary>
-    public static Int32 ReadPowerState( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, out PowerState value )
-    {
-        UInt32 t = 0;
-        t = (t << 8) | buffer[byte_offset];
-        
-        value = (PowerState)t;
-        
-        
-        return byte_offset + 1;
-    }
-    
-
-    public static Int32 WritePowerState( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, PowerState value )
-    {
-        UInt32 t = (UInt32)value;
-        
-        buffer[byte_offset] = (byte)(t & 0xff);
-        
-        
-        return byte_offset + 1;
-    }
-    
-
     public static Int32 GetPowerStateSize( PowerState value )
     {
         return 1;
@@ -731,33 +509,6 @@ public partial class EnumCodec
     }
     
 
-    /// <summary>
-    /// One-byte fade type. Bytes other than the single listed member still decode and log as
-    /// "unknown".
-    /// </summary>
-    public static Int32 ReadFadeType( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, out FadeType value )
-    {
-        UInt32 t = 0;
-        t = (t << 8) | buffer[byte_offset];
-        
-        value = (FadeType)t;
-        
-        
-        return byte_offset + 1;
-    }
-    
-
-    public static Int32 WriteFadeType( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, FadeType value )
-    {
-        UInt32 t = (UInt32)value;
-        
-        buffer[byte_offset] = (byte)(t & 0xff);
-        
-        
-        return byte_offset + 1;
-    }
-    
-
     public static Int32 GetFadeTypeSize( FadeType value )
     {
         return 1;
@@ -773,40 +524,6 @@ public partial class EnumCodec
         default:
             return "unknown";
         }
-    }
-    
-
-    /// <summary>
-    /// Same two-byte big-endian layout as ReadPeripheralBitmask. For example, 0x00 0x05 gives 5,
-    /// and the read returns byte_offset + 2. The buffer must hold two bytes from byte_offset
-    /// onward.
-    /// </summary>
-    public static Int32 ReadPublishOptions( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, out PublishOptions value )
-    {
-        UInt32 t = 0;
-        t = (t << 8) | buffer[byte_offset];
-        t = (t << 8) | buffer[byte_offset + 1];
-        
-        value = (PublishOptions)t;
-        
-        
-        return byte_offset + 2;
-    }
-    
-
-    /// <summary>
-    /// Stores high byte then low byte. Bits above the low 16 are dropped, so only values up to
-    /// 0xFFFF survive a write and read back.
-    /// </summary>
-    public static Int32 WritePublishOptions( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, PublishOptions value )
-    {
-        UInt32 t = (UInt32)value;
-        
-        buffer[byte_offset] = (byte)((t >> 8) & 0xff);
-        buffer[byte_offset + 1] = (byte)(t & 0xff);
-        
-        
-        return byte_offset + 2;
     }
     
 
@@ -858,38 +575,6 @@ public partial class EnumCodec
     }
     
 
-    /// <summary>
-    /// One-byte lamp state type, read at byte_offset with the next offset returned.
-    /// </summary>
-    public static Int32 ReadLampStateType( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, out LampStateType value )
-    {
-        UInt32 t = 0;
-        t = (t << 8) | buffer[byte_offset];
-        
-        value = (LampStateType)t;
-        
-        
-        return byte_offset + 1;
-    }
-    
-
-    public static Int32 WriteLampStateType( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, LampStateType value )
-    {
-        UInt32 t = (UInt32)value;
-        
-        buffer[byte_offset] = (byte)(t & 0xff);
-        
-        
-        return byte_offset + 1;
-    }
-    
-
-    public static Int32 GetLampStateTypeSize( LampStateType value )
-    {
-        return 1;
-    }
-    
-
     public static string LampStateTypeToString( LampStateType value )
     {
         switch( value )
@@ -901,38 +586,6 @@ public partial class EnumCodec
         default:
             return "unknown";
         }
-    }
-    
-
-    /// <summary>
-    /// One-byte PA mode code, cast from the raw byte with no range check.
-    /// </summary>
-    public static Int32 ReadPAMode( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, out PAMode value )
-    {
-        UInt32 t = 0;
-        t = (t << 8) | buffer[byte_offset];
-        
-        value = (PAMode)t;
-        
-        
-        return byte_offset + 1;
-    }
-    
-
-    public static Int32 WritePAMode( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, PAMode value )
-    {
-        UInt32 t = (UInt32)value;
-        
-        buffer[byte_offset] = (byte)(t & 0xff);
-        
-        
-        return byte_offset + 1;
-    }
-    
-
-    public static Int32 GetPAModeSize( PAMode value )
-    {
-        return 1;
     }
     
 
@@ -1001,38 +654,6 @@ public partial class EnumCodec
         default:
             return "unknown";
         }
-    }
-    
-
-    /// <summary>
-    /// One-byte radio test code. Only one member is named, so every other byte logs as "unknown".
-    /// </summary>
-    public static Int32 ReadRadioTestName( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, out RadioTestName value )
-    {
-        UInt32 t = 0;
-        t = (t << 8) | buffer[byte_offset];
-        
-        value = (RadioTestName)t;
-        
-        
-        return byte_offset + 1;
-    }
-    
-
-    public static Int32 WriteRadioTestName( /*  in  */ byte[] buffer, /*  in  */ Int32 byte_offset, RadioTestName value )
-    {
-        UInt32 t = (UInt32)value;
-        
-        buffer[byte_offset] = (byte)(t & 0xff);
-        
-        
-        return byte_offset + 1;
-    }
-    
-
-    public static Int32 GetRadioTestNameSize( RadioTestName value )
-    {
-        return 1;
     }
     
 

@@ -1,62 +1,5 @@
 public partial class EnumCodec {
 
-	/// <summary>
-	/// The members of these enums have no explicit numbers, so C# gives them 0, 1, 2 and so on in
-	/// the order written. Inserting or reordering a member shifts the value of every later member.
-	/// Any peer that reads the old numbers would then decode a different member.
-	/// </summary>
-	public enum APIMethod {
-		kAPIMethod_Get,
-		kAPIMethod_Post,
-		kAPIMethod_Put,
-		kAPIMethod_Delete
-	}
-
-	/// <summary>
-	/// kACMeanStatus_OK is 0 and kACMeanStatus_ReadError is 3. The values follow the order written
-	/// here, not the names.
-	/// </summary>
-	public enum AcMagnitudeStatus {
-		kACMeanStatus_OK,
-		kACMeanStatus_NotReady,
-		kACMeanStatus_UnsupportedK3150,
-		kACMeanStatus_ReadError
-	}
-
-	/// <summary>
-	/// Success is 0 and Fail is 1. A zeroed byte therefore decodes as success.
-	/// </summary>
-	public enum AcdcLifetimecountStatus {
-		tEmberACDCLifetimeCount_Success,
-		tEmberACDCLifetimeCount_Fail
-	}
-
-	/// <summary>
-	/// Success is 0 and Fail is 1, the same layout as the lifetime-count status.
-	/// </summary>
-	public enum AcdcWatthourStatus {
-		tEmberACDCWattHour_Success,
-		tEmberACDCWattHour_Fail
-	}
-
-	/// <summary>
-	/// kPacket_NoBcastAck is 0, so the default value of this enum means no broadcast
-	/// acknowledgement.
-	/// </summary>
-	public enum BcastAck {
-		kPacket_NoBcastAck,
-		kPacket_BcastAck
-	}
-
-	/// <summary>
-	/// kBrownoutStatus_OK is 0, InBrownout is 1 and Surge is 2.
-	/// </summary>
-	public enum BrownoutStatus {
-		kBrownoutStatus_OK,
-		kBrownoutStatus_InBrownout,
-		kBrownoutStatus_Surge
-	}
-
     /// <summary>
     /// The wire size is fixed at one byte for every value, so the argument is not used. This holds
     /// even for values whose number does not fit in a byte.
@@ -548,19 +491,6 @@ public partial class EnumCodec {
 			default: return "unknown"; }
 
 	}
-
-	public static int ReadVerifiedInterpanStatus(byte[] buffer, int offset, out EnumCodec.TVerifiedInterpanStatus value) {
-		uint raw = 0;
-		raw = raw << 8 | buffer[offset];
-		value = (EnumCodec.TVerifiedInterpanStatus)raw;
-		return offset + 1;
-	}
-	
-    public static int WriteVerifiedInterpanStatus(byte[] buffer, int offset, EnumCodec.TVerifiedInterpanStatus value) { 
-    	uint raw = (uint)value;
-    	buffer[offset] = (byte)(raw & 0xff);
-		return offset + 1;
-	}
     public static int SizeOfVerifiedInterpanStatus(EnumCodec.TVerifiedInterpanStatus value) { 
 		return 1;
 	}
@@ -574,23 +504,6 @@ public partial class EnumCodec {
 			case EnumCodec.TVerifiedInterpanStatus.kVerifiedInterpanStatus_oneOrMoreQueuesFull: return "kVerifiedInterpanStatus_oneOrMoreQueuesFull"; 
 			default: return "unknown"; }
 
-	}
-
-	/// <summary>
-	/// The option byte is copied without validation. An unrecognised option survives decoding and
-	/// is written back unchanged if it is at most 255.
-	/// </summary>
-	public static int ReadVerifiedInterpanOptions(byte[] buffer, int offset, out EnumCodec.TVerifiedInterpanOptions value) {
-		uint raw = 0;
-		raw = raw << 8 | buffer[offset];
-		value = (EnumCodec.TVerifiedInterpanOptions)raw;
-		return offset + 1;
-	}
-	
-    public static int WriteVerifiedInterpanOptions(byte[] buffer, int offset, EnumCodec.TVerifiedInterpanOptions value) { 
-    	uint raw = (uint)value;
-    	buffer[offset] = (byte)(raw & 0xff);
-		return offset + 1;
 	}
     public static int SizeOfVerifiedInterpanOptions(EnumCodec.TVerifiedInterpanOptions value) { 
 		return 1;
@@ -606,23 +519,6 @@ public partial class EnumCodec {
 			default: return "unknown"; }
 
 	}
-
-	/// <summary>
-	/// kShowFilterMode_off is the first member written, so its value follows the declaration order
-	/// of TShowFilterMode.
-	/// </summary>
-	public static int ReadShowFilterMode(byte[] buffer, int offset, out EnumCodec.TShowFilterMode value) {
-		uint raw = 0;
-		raw = raw << 8 | buffer[offset];
-		value = (EnumCodec.TShowFilterMode)raw;
-		return offset + 1;
-	}
-	
-    public static int WriteShowFilterMode(byte[] buffer, int offset, EnumCodec.TShowFilterMode value) { 
-    	uint raw = (uint)value;
-    	buffer[offset] = (byte)(raw & 0xff);
-		return offset + 1;
-	}
     public static int SizeOfShowFilterMode(EnumCodec.TShowFilterMode value) { 
 		return 1;
 	}
@@ -637,23 +533,6 @@ public partial class EnumCodec {
 			case EnumCodec.TShowFilterMode.kShowFilterMode_any: return "kShowFilterMode_any"; 
 			default: return "unknown"; }
 
-	}
-
-	/// <summary>
-	/// A byte with no matching member decodes to an out-of-range DeviceFamilyType. It does not
-	/// become kDeviceFamilyType_Unknown; it is logged as "unknown".
-	/// </summary>
-	public static int ReadDeviceFamilyType(byte[] buffer, int offset, out EnumCodec.DeviceFamilyType value) {
-		uint raw = 0;
-		raw = raw << 8 | buffer[offset];
-		value = (EnumCodec.DeviceFamilyType)raw;
-		return offset + 1;
-	}
-	
-    public static int WriteDeviceFamilyType(byte[] buffer, int offset, EnumCodec.DeviceFamilyType value) { 
-    	uint raw = (uint)value;
-    	buffer[offset] = (byte)(raw & 0xff);
-		return offset + 1;
 	}
     public static int SizeOfDeviceFamilyType(EnumCodec.DeviceFamilyType value) { 
 		return 1;
@@ -673,19 +552,6 @@ public partial class EnumCodec {
 			default: return "unknown"; }
 
 	}
-
-	public static int ReadSPIDebugCommand(byte[] buffer, int offset, out EnumCodec.SPIDebugCommand value) {
-		uint raw = 0;
-		raw = raw << 8 | buffer[offset];
-		value = (EnumCodec.SPIDebugCommand)raw;
-		return offset + 1;
-	}
-	
-    public static int WriteSPIDebugCommand(byte[] buffer, int offset, EnumCodec.SPIDebugCommand value) { 
-    	uint raw = (uint)value;
-    	buffer[offset] = (byte)(raw & 0xff);
-		return offset + 1;
-	}
     public static int SizeOfSPIDebugCommand(EnumCodec.SPIDebugCommand value) { 
 		return 1;
 	}
@@ -701,23 +567,6 @@ public partial class EnumCodec {
 			case EnumCodec.SPIDebugCommand.kSPIDebugCommand_resetErrorsResponse: return "kSPIDebugCommand_resetErrorsResponse"; 
 			default: return "unknown"; }
 
-	}
-
-	/// <summary>
-	/// Disable and enable travel as one byte each, like every other value in this class. The number
-	/// each one carries comes from where it sits in TEnableOrDisableConfigFile.
-	/// </summary>
-	public static int ReadEnableOrDisableConfigFile(byte[] buffer, int offset, out EnumCodec.TEnableOrDisableConfigFile value) {
-		uint raw = 0;
-		raw = raw << 8 | buffer[offset];
-		value = (EnumCodec.TEnableOrDisableConfigFile)raw;
-		return offset + 1;
-	}
-	
-    public static int WriteEnableOrDisableConfigFile(byte[] buffer, int offset, EnumCodec.TEnableOrDisableConfigFile value) { 
-    	uint raw = (uint)value;
-    	buffer[offset] = (byte)(raw & 0xff);
-		return offset + 1;
 	}
     public static int SizeOfEnableOrDisableConfigFile(EnumCodec.TEnableOrDisableConfigFile value) { 
 		return 1;

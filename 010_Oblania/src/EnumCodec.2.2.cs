@@ -819,27 +819,6 @@ public static string ContentTypeName(ContentType e)
       return "unknown";
 }
 
-/// <summary>
-/// Reads the one-byte link opcode that begins a link message.
-/// </summary>
-public static int ReadLinkOpcode(byte[] _data, int _index, out LinkOpcode _value)
-{
-      uint t = 0; // temp value holds value until casting
-      t = (t << 8) | _data[_index]; 
-      _value = (LinkOpcode)t;
-      return _index + 1; // need to return the next index
-}
-
-/// <summary>
-/// Writes the link opcode as one byte and returns the next index, where the message body continues.
-/// </summary>
-public static int WriteLinkOpcode(byte[] _data, int _index, LinkOpcode _value)
-{
-      uint t = (uint)_value; // temp value holds value before shifting
-      _data[_index] = (byte)((t >> 0) & 0xff); 
-      return _index + 1; // need to return the next index
-}
-
 public static int LinkOpcodeSize(LinkOpcode _value)
 {
       return 1;

@@ -1,17 +1,6 @@
 using System.Text;
 
 public partial class EnumCodec {
-	/// <summary>
-	/// Writes one byte at offset and returns the next free offset, so calls can be chained through
-	/// a buffer. The caller must ensure offset is inside the buffer.
-	/// </summary>
-	public static int WritePcalStatus(byte[] buffer, int offset, EnumCodec.TPCALStatus value) {
-		// The enum is cast to int and then to uint, so a negative value keeps its two's-complement
-		// bits. Only the low 8 bits are stored: -1 writes 0xFF, and 256 writes 0x00.
-		uint raw = (uint)(int)value;
-		buffer[offset] = (byte)(raw & 0xff);
-		return offset + 1;
-	}
 
 	/// <summary>
 	/// The size is fixed and does not depend on the value. It must match the single byte written by
@@ -79,27 +68,6 @@ public partial class EnumCodec {
 			return StringLookup.GetString(24678);
 		}
 		return StringLookup.GetString(23269);
-	}
-
-	/// <summary>
-	/// The reader, writer and size for TTriacPhaseMode all use one byte. All three must change
-	/// together if the width ever changes.
-	/// </summary>
-	public static int ReadTriacPhaseMode(byte[] buffer, int offset, out EnumCodec.TTriacPhaseMode value) {
-		uint raw = 0;
-		raw = (raw << 8) | buffer[offset];
-		value = (EnumCodec.TTriacPhaseMode)(int)raw;
-		return offset + 1;
-	}
-
-	public static int WriteTriacPhaseMode(byte[] buffer, int offset, EnumCodec.TTriacPhaseMode value) {
-		uint raw = (uint)(int)value;
-		buffer[offset] = (byte)(raw & 0xff);
-		return offset + 1;
-	}
-
-	public static int TriacPhaseModeSize(EnumCodec.TTriacPhaseMode value) {
-		return 1;
 	}
 
 	/// <summary>
@@ -207,32 +175,6 @@ public partial class EnumCodec {
 		}
 	}
 
-	/// <summary>
-	/// A two-byte big-endian chunk header. It must stay in step with
-	/// FaceplateStorageHeaderChunkSize, which returns 2.
-	/// </summary>
-	public static int ReadFaceplateStorageHeaderChunk(byte[] buffer, int offset, out EnumCodec.TFaceplateStorageHeaderChunk value) {
-		uint raw = 0;
-		raw = (raw << 8) | buffer[offset];
-		raw = (raw << 8) | buffer[offset + 1];
-		value = (EnumCodec.TFaceplateStorageHeaderChunk)(int)raw;
-		return offset + 2;
-	}
-
-	/// <summary>
-	/// Writes the high byte and then the low byte. Values above 0xFFFF lose their upper bits.
-	/// </summary>
-	public static int WriteFaceplateStorageHeaderChunk(byte[] buffer, int offset, EnumCodec.TFaceplateStorageHeaderChunk value) {
-		uint raw = (uint)(int)value;
-		buffer[offset] = (byte)((raw >> 8) & 0xff);
-		buffer[offset + 1] = (byte)(raw & 0xff);
-		return offset + 2;
-	}
-
-	public static int FaceplateStorageHeaderChunkSize(EnumCodec.TFaceplateStorageHeaderChunk value) {
-		return 2;
-	}
-
 	public static string DescribeFaceplateStorageHeaderChunk(EnumCodec.TFaceplateStorageHeaderChunk value) {
 		EnumCodec.TFaceplateStorageHeaderChunk current = value;
 		switch (current) {
@@ -259,28 +201,6 @@ public partial class EnumCodec {
 		}
 	}
 
-	/// <summary>
-	/// A two-byte big-endian read with the same layout as ReadFaceplateStorageHeaderChunk.
-	/// </summary>
-	public static int ReadX2FaceplateButtonConfiguration(byte[] buffer, int offset, out EnumCodec.TX2FaceplateButtonConfiguration value) {
-		uint raw = 0;
-		raw = (raw << 8) | buffer[offset];
-		raw = (raw << 8) | buffer[offset + 1];
-		value = (EnumCodec.TX2FaceplateButtonConfiguration)(int)raw;
-		return offset + 2;
-	}
-
-	public static int WriteX2FaceplateButtonConfiguration(byte[] buffer, int offset, EnumCodec.TX2FaceplateButtonConfiguration value) {
-		uint raw = (uint)(int)value;
-		buffer[offset] = (byte)((raw >> 8) & 0xff);
-		buffer[offset + 1] = (byte)(raw & 0xff);
-		return offset + 2;
-	}
-
-	public static int X2FaceplateButtonConfigurationSize(EnumCodec.TX2FaceplateButtonConfiguration value) {
-		return 2;
-	}
-
 	public static string DescribeX2FaceplateButtonConfiguration(EnumCodec.TX2FaceplateButtonConfiguration value) {
 		EnumCodec.TX2FaceplateButtonConfiguration current = value;
 		switch (current) {
@@ -304,28 +224,6 @@ public partial class EnumCodec {
 		default:
 			return StringLookup.GetString(23269);
 		}
-	}
-
-	/// <summary>
-	/// The options occupy two bytes, read big-endian.
-	/// </summary>
-	public static int ReadFaceplateOptions(byte[] buffer, int offset, out EnumCodec.TFaceplateOptions value) {
-		uint raw = 0;
-		raw = (raw << 8) | buffer[offset];
-		raw = (raw << 8) | buffer[offset + 1];
-		value = (EnumCodec.TFaceplateOptions)(int)raw;
-		return offset + 2;
-	}
-
-	public static int WriteFaceplateOptions(byte[] buffer, int offset, EnumCodec.TFaceplateOptions value) {
-		uint raw = (uint)(int)value;
-		buffer[offset] = (byte)((raw >> 8) & 0xff);
-		buffer[offset + 1] = (byte)(raw & 0xff);
-		return offset + 2;
-	}
-
-	public static int FaceplateOptionsSize(EnumCodec.TFaceplateOptions value) {
-		return 2;
 	}
 
 	/// <summary>
@@ -404,26 +302,6 @@ public partial class EnumCodec {
 		}
 	}
 
-	/// <summary>
-	/// The master options occupy one byte. Values above 255 do not survive WriteSetMasterOptions.
-	/// </summary>
-	public static int ReadSetMasterOptions(byte[] buffer, int offset, out EnumCodec.SetMasterOptions value) {
-		uint raw = 0;
-		raw = (raw << 8) | buffer[offset];
-		value = (EnumCodec.SetMasterOptions)(int)raw;
-		return offset + 1;
-	}
-
-	public static int WriteSetMasterOptions(byte[] buffer, int offset, EnumCodec.SetMasterOptions value) {
-		uint raw = (uint)(int)value;
-		buffer[offset] = (byte)(raw & 0xff);
-		return offset + 1;
-	}
-
-	public static int SetMasterOptionsSize(EnumCodec.SetMasterOptions value) {
-		return 1;
-	}
-
 	public static string DescribeSetMasterOptions(EnumCodec.SetMasterOptions value) {
 		EnumCodec.SetMasterOptions current = value;
 		switch (current) {
@@ -438,26 +316,6 @@ public partial class EnumCodec {
 		default:
 			return StringLookup.GetString(23269);
 		}
-	}
-
-	/// <summary>
-	/// A keypad command occupies one byte, so the enum's values must fit in 0..255 to round-trip.
-	/// </summary>
-	public static int ReadKeypadCommand(byte[] buffer, int offset, out EnumCodec.TKeypadCommand value) {
-		uint raw = 0;
-		raw = (raw << 8) | buffer[offset];
-		value = (EnumCodec.TKeypadCommand)(int)raw;
-		return offset + 1;
-	}
-
-	public static int WriteKeypadCommand(byte[] buffer, int offset, EnumCodec.TKeypadCommand value) {
-		uint raw = (uint)(int)value;
-		buffer[offset] = (byte)(raw & 0xff);
-		return offset + 1;
-	}
-
-	public static int KeypadCommandSize(EnumCodec.TKeypadCommand value) {
-		return 1;
 	}
 
 	public static string DescribeKeypadCommand(EnumCodec.TKeypadCommand value) {
@@ -549,26 +407,6 @@ public partial class EnumCodec {
 		default:
 			return StringLookup.GetString(23269);
 		}
-	}
-
-	/// <summary>
-	/// The instruction type occupies one byte, the same width as every other one-byte enum here.
-	/// </summary>
-	public static int ReadShowInstructionType(byte[] buffer, int offset, out EnumCodec.ShowInstructionType value) {
-		uint raw = 0;
-		raw = (raw << 8) | buffer[offset];
-		value = (EnumCodec.ShowInstructionType)(int)raw;
-		return offset + 1;
-	}
-
-	public static int WriteShowInstructionType(byte[] buffer, int offset, EnumCodec.ShowInstructionType value) {
-		uint raw = (uint)(int)value;
-		buffer[offset] = (byte)(raw & 0xff);
-		return offset + 1;
-	}
-
-	public static int ShowInstructionTypeSize(EnumCodec.ShowInstructionType value) {
-		return 1;
 	}
 
 	/// <summary>
@@ -693,28 +531,5 @@ public partial class EnumCodec {
 		default:
 			return StringLookup.GetString(23269);
 		}
-	}
-
-	/// <summary>
-	/// The content type occupies one byte. This file has no Describe method for it.
-	/// </summary>
-	public static int ReadContentType(byte[] buffer, int offset, out EnumCodec.ContentType value) {
-		uint raw = 0;
-		raw = (raw << 8) | buffer[offset];
-		value = (EnumCodec.ContentType)(int)raw;
-		return offset + 1;
-	}
-
-	public static int WriteContentType(byte[] buffer, int offset, EnumCodec.ContentType value) {
-		uint raw = (uint)(int)value;
-		buffer[offset] = (byte)(raw & 0xff);
-		return offset + 1;
-	}
-
-	/// <summary>
-	/// The size is fixed at one byte, matching WriteContentType.
-	/// </summary>
-	public static int ContentTypeSize(EnumCodec.ContentType value) {
-		return 1;
 	}
 }

@@ -2,37 +2,6 @@ using System;
 
 public partial class EnumCodec
 {
-    /// <summary>
-    /// Reads one byte at offset and returns offset + 1, so calls can chain through a buffer. There
-    /// is no bounds check, so an offset at or past buffer.Length throws IndexOutOfRangeException
-    /// and leaves value unassigned to the caller.
-    /// </summary>
-    public static int ReadFactoryTestModeStatus(byte[] buffer, int offset, out TFactoryTestModeStatus value)
-    {
-        // raw starts at zero and shifts left by 8 before each byte is ORed in. This keeps the
-        // one-byte readers the same shape as the two-byte readers, where the first byte read
-        // becomes the high byte.
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset]; offset++;
-        // The cast does not check the byte against the declared members. A byte with no matching
-        // member still yields a value, and NameOf reports it as "unknown" rather than throwing.
-        value = (TFactoryTestModeStatus)raw;
-        return offset;
-    }
-
-    /// <summary>
-    /// Writes the low 8 bits of the enum's numeric value at offset and returns offset + 1. The
-    /// caller must size the buffer using SizeOf, since there is no bounds check.
-    /// </summary>
-    public static int WriteFactoryTestModeStatus(byte[] buffer, int offset, TFactoryTestModeStatus value)
-    {
-        uint raw = (uint) value;
-        // Masking with 0xFF drops any bits above the first byte without an error. A member whose
-        // value were 0x1FF would go out as 0xFF, and reading it back would give a different
-        // member.
-        buffer[offset] = (byte) (raw & 0xFF); offset++;
-        return offset;
-    }
 
     /// <summary>
     /// The size is fixed by type and does not depend on value. The argument only lets callers size
@@ -62,25 +31,6 @@ public partial class EnumCodec
         return "unknown";
     }
 
-    /// <summary>
-    /// Same one-byte layout as ReadFactoryTestModeStatus: one byte in, and the offset advances by
-    /// 1.
-    /// </summary>
-    public static int ReadAuxBoardFwUpdateStatus(byte[] buffer, int offset, out TAuxBoardFWUpdateStatus value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset]; offset++;
-        value = (TAuxBoardFWUpdateStatus)raw;
-        return offset;
-    }
-
-    public static int WriteAuxBoardFwUpdateStatus(byte[] buffer, int offset, TAuxBoardFWUpdateStatus value)
-    {
-        uint raw = (uint) value;
-        buffer[offset] = (byte) (raw & 0xFF); offset++;
-        return offset;
-    }
-
     public static int SizeOfAuxBoardFwUpdateStatus(TAuxBoardFWUpdateStatus value)
     {
         return 1;
@@ -104,21 +54,6 @@ public partial class EnumCodec
         return "unknown";
     }
 
-    public static int ReadBurnInOpcode(byte[] buffer, int offset, out TBurnInOpcode value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset]; offset++;
-        value = (TBurnInOpcode)raw;
-        return offset;
-    }
-
-    public static int WriteBurnInOpcode(byte[] buffer, int offset, TBurnInOpcode value)
-    {
-        uint raw = (uint) value;
-        buffer[offset] = (byte) (raw & 0xFF); offset++;
-        return offset;
-    }
-
     public static int SizeOfBurnInOpcode(TBurnInOpcode value)
     {
         return 1;
@@ -136,21 +71,6 @@ public partial class EnumCodec
             return "kBurnInOpcode_ForceRadioState";
         }
         return "unknown";
-    }
-
-    public static int ReadSetDcOutSenseOpcode(byte[] buffer, int offset, out TSetDCOutSenseOpcode value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset]; offset++;
-        value = (TSetDCOutSenseOpcode)raw;
-        return offset;
-    }
-
-    public static int WriteSetDcOutSenseOpcode(byte[] buffer, int offset, TSetDCOutSenseOpcode value)
-    {
-        uint raw = (uint) value;
-        buffer[offset] = (byte) (raw & 0xFF); offset++;
-        return offset;
     }
 
     public static int SizeOfSetDcOutSenseOpcode(TSetDCOutSenseOpcode value)
@@ -174,21 +94,6 @@ public partial class EnumCodec
             return "kSetDCOutSenseOpcode_GetOverloadStuff";
         }
         return "unknown";
-    }
-
-    public static int ReadSigWireSubType(byte[] buffer, int offset, out TSigWireSubType value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset]; offset++;
-        value = (TSigWireSubType)raw;
-        return offset;
-    }
-
-    public static int WriteSigWireSubType(byte[] buffer, int offset, TSigWireSubType value)
-    {
-        uint raw = (uint) value;
-        buffer[offset] = (byte) (raw & 0xFF); offset++;
-        return offset;
     }
 
     public static int SizeOfSigWireSubType(TSigWireSubType value)
@@ -260,21 +165,6 @@ public partial class EnumCodec
         return "unknown";
     }
 
-    public static int ReadEbiState(byte[] buffer, int offset, out TEBIState value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset]; offset++;
-        value = (TEBIState)raw;
-        return offset;
-    }
-
-    public static int WriteEbiState(byte[] buffer, int offset, TEBIState value)
-    {
-        uint raw = (uint) value;
-        buffer[offset] = (byte) (raw & 0xFF); offset++;
-        return offset;
-    }
-
     public static int SizeOfEbiState(TEBIState value)
     {
         return 1;
@@ -307,21 +197,6 @@ public partial class EnumCodec
         return "unknown";
     }
 
-    public static int ReadI2cEeLogAction(byte[] buffer, int offset, out TI2cEELogAction value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset]; offset++;
-        value = (TI2cEELogAction)raw;
-        return offset;
-    }
-
-    public static int WriteI2cEeLogAction(byte[] buffer, int offset, TI2cEELogAction value)
-    {
-        uint raw = (uint) value;
-        buffer[offset] = (byte) (raw & 0xFF); offset++;
-        return offset;
-    }
-
     public static int SizeOfI2cEeLogAction(TI2cEELogAction value)
     {
         return 1;
@@ -335,36 +210,6 @@ public partial class EnumCodec
             return "kCommitToFlash";
         }
         return "unknown";
-    }
-
-    /// <summary>
-    /// Two-byte big-endian read. The first byte becomes the high byte, so bytes 0x01 0x02 read as
-    /// 0x0102 = 258. Needs offset + 2 &lt;= buffer.Length and returns offset + 2.
-    /// </summary>
-    public static int ReadFadeValueType(byte[] buffer, int offset, out TFadeValueType value)
-    {
-        uint raw = 0;
-        // This first byte is shifted up by the next line. Swapping these two statements would make
-        // the read little-endian and break round trips with WriteFadeValueType.
-        raw = (raw << 8) | buffer[offset]; offset++;
-        raw = (raw << 8) | buffer[offset]; offset++;
-        value = (TFadeValueType)raw;
-        return offset;
-    }
-
-    /// <summary>
-    /// Writes high byte first to match ReadFadeValueType. For example, 258 (0x0102) is written as
-    /// 0x01 and then 0x02. Bits above 16 are dropped without an error.
-    /// </summary>
-    public static int WriteFadeValueType(byte[] buffer, int offset, TFadeValueType value)
-    {
-        uint raw = (uint) value;
-        // The high byte must come before the low byte, the reverse of the shift order in the
-        // reader. Changing the order here without changing the reader would corrupt every two-byte
-        // value.
-        buffer[offset] = (byte) ((raw >> 8) & 0xFF); offset++;
-        buffer[offset] = (byte) (raw & 0xFF); offset++;
-        return offset;
     }
 
     /// <summary>
@@ -499,25 +344,6 @@ public partial class EnumCodec
         return "unknown";
     }
 
-    /// <summary>
-    /// One byte, so at most 256 distinct commands can be carried. The 23 members named below must
-    /// all fit in that byte, or WriteHalAnalogCommand will truncate them.
-    /// </summary>
-    public static int ReadHalAnalogCommand(byte[] buffer, int offset, out THalAnalogCommand value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset]; offset++;
-        value = (THalAnalogCommand)raw;
-        return offset;
-    }
-
-    public static int WriteHalAnalogCommand(byte[] buffer, int offset, THalAnalogCommand value)
-    {
-        uint raw = (uint) value;
-        buffer[offset] = (byte) (raw & 0xFF); offset++;
-        return offset;
-    }
-
     public static int SizeOfHalAnalogCommand(THalAnalogCommand value)
     {
         return 1;
@@ -625,24 +451,6 @@ public partial class EnumCodec
         return "unknown";
     }
 
-    /// <summary>
-    /// One byte, same layout and bounds rules as the other single-byte readers.
-    /// </summary>
-    public static int ReadDmxInputPayloadType(byte[] buffer, int offset, out TDMXInputPayloadType value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset]; offset++;
-        value = (TDMXInputPayloadType)raw;
-        return offset;
-    }
-
-    public static int WriteDmxInputPayloadType(byte[] buffer, int offset, TDMXInputPayloadType value)
-    {
-        uint raw = (uint) value;
-        buffer[offset] = (byte) (raw & 0xFF); offset++;
-        return offset;
-    }
-
     public static int SizeOfDmxInputPayloadType(TDMXInputPayloadType value)
     {
         return 1;
@@ -660,21 +468,6 @@ public partial class EnumCodec
             return "kDMXInputPayloadType_noRelay";
         }
         return "unknown";
-    }
-
-    public static int ReadSetupDmxForLampOpcode(byte[] buffer, int offset, out TSetupDMXForLampOpcode value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset]; offset++;
-        value = (TSetupDMXForLampOpcode)raw;
-        return offset;
-    }
-
-    public static int WriteSetupDmxForLampOpcode(byte[] buffer, int offset, TSetupDMXForLampOpcode value)
-    {
-        uint raw = (uint) value;
-        buffer[offset] = (byte) (raw & 0xFF); offset++;
-        return offset;
     }
 
     public static int SizeOfSetupDmxForLampOpcode(TSetupDMXForLampOpcode value)
@@ -696,24 +489,6 @@ public partial class EnumCodec
         return "unknown";
     }
 
-    /// <summary>
-    /// Polarity travels as one byte. The comparison it selects is applied outside this codec.
-    /// </summary>
-    public static int ReadGangedPortPolarity(byte[] buffer, int offset, out TGangedPortPolarity value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset]; offset++;
-        value = (TGangedPortPolarity)raw;
-        return offset;
-    }
-
-    public static int WriteGangedPortPolarity(byte[] buffer, int offset, TGangedPortPolarity value)
-    {
-        uint raw = (uint) value;
-        buffer[offset] = (byte) (raw & 0xFF); offset++;
-        return offset;
-    }
-
     public static int SizeOfGangedPortPolarity(TGangedPortPolarity value)
     {
         return 1;
@@ -731,21 +506,6 @@ public partial class EnumCodec
             return "kGangedPortPolarity_aboveValue";
         }
         return "unknown";
-    }
-
-    public static int ReadAnalogSettingsCommand(byte[] buffer, int offset, out TAnalogSettingsCommand value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset]; offset++;
-        value = (TAnalogSettingsCommand)raw;
-        return offset;
-    }
-
-    public static int WriteAnalogSettingsCommand(byte[] buffer, int offset, TAnalogSettingsCommand value)
-    {
-        uint raw = (uint) value;
-        buffer[offset] = (byte) (raw & 0xFF); offset++;
-        return offset;
     }
 
     public static int SizeOfAnalogSettingsCommand(TAnalogSettingsCommand value)
@@ -791,25 +551,6 @@ public partial class EnumCodec
         return "unknown";
     }
 
-    /// <summary>
-    /// Only Eth0, Eth1 and WiFi0 are named. Any other interface byte is read without error and
-    /// reported as "unknown".
-    /// </summary>
-    public static int ReadNetworkInterfaceType(byte[] buffer, int offset, out TNetworkInterfaceType value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset]; offset++;
-        value = (TNetworkInterfaceType)raw;
-        return offset;
-    }
-
-    public static int WriteNetworkInterfaceType(byte[] buffer, int offset, TNetworkInterfaceType value)
-    {
-        uint raw = (uint) value;
-        buffer[offset] = (byte) (raw & 0xFF); offset++;
-        return offset;
-    }
-
     public static int SizeOfNetworkInterfaceType(TNetworkInterfaceType value)
     {
         return 1;
@@ -831,21 +572,6 @@ public partial class EnumCodec
             return "kNetworkInterfaceType_WiFi0";
         }
         return "unknown";
-    }
-
-    public static int ReadWiFiSecurityType(byte[] buffer, int offset, out TWiFiSecurityType value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset]; offset++;
-        value = (TWiFiSecurityType)raw;
-        return offset;
-    }
-
-    public static int WriteWiFiSecurityType(byte[] buffer, int offset, TWiFiSecurityType value)
-    {
-        uint raw = (uint) value;
-        buffer[offset] = (byte) (raw & 0xFF); offset++;
-        return offset;
     }
 
     public static int SizeOfWiFiSecurityType(TWiFiSecurityType value)
@@ -891,21 +617,6 @@ public partial class EnumCodec
         return "unknown";
     }
 
-    public static int ReadWiFiWpaEncryptionType(byte[] buffer, int offset, out TWiFiWPAEncryptionType value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset]; offset++;
-        value = (TWiFiWPAEncryptionType)raw;
-        return offset;
-    }
-
-    public static int WriteWiFiWpaEncryptionType(byte[] buffer, int offset, TWiFiWPAEncryptionType value)
-    {
-        uint raw = (uint) value;
-        buffer[offset] = (byte) (raw & 0xFF); offset++;
-        return offset;
-    }
-
     public static int SizeOfWiFiWpaEncryptionType(TWiFiWPAEncryptionType value)
     {
         return 1;
@@ -930,21 +641,6 @@ public partial class EnumCodec
             return "kWiFiWPAEncryptionType_NA";
         }
         return "unknown";
-    }
-
-    public static int ReadErrorIndicatorOpcode(byte[] buffer, int offset, out TErrorIndicatorOpcode value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset]; offset++;
-        value = (TErrorIndicatorOpcode)raw;
-        return offset;
-    }
-
-    public static int WriteErrorIndicatorOpcode(byte[] buffer, int offset, TErrorIndicatorOpcode value)
-    {
-        uint raw = (uint) value;
-        buffer[offset] = (byte) (raw & 0xFF); offset++;
-        return offset;
     }
 
     public static int SizeOfErrorIndicatorOpcode(TErrorIndicatorOpcode value)
@@ -972,39 +668,5 @@ public partial class EnumCodec
             return "kErrorIndicatorOpcode_blinkIndicatorLight";
         }
         return "unknown";
-    }
-
-    /// <summary>
-    /// Two-byte big-endian, unlike TErrorIndicatorOpcode, which is one byte. A message parser has
-    /// to advance the offset by 2 here, for example from offset 4 to offset 6.
-    /// </summary>
-    public static int ReadErrorIndicatorState(byte[] buffer, int offset, out TErrorIndicatorState value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset]; offset++;
-        raw = (raw << 8) | buffer[offset]; offset++;
-        value = (TErrorIndicatorState)raw;
-        return offset;
-    }
-
-    /// <summary>
-    /// High byte first, matching ReadErrorIndicatorState. Only the low 16 bits of the value are
-    /// kept.
-    /// </summary>
-    public static int WriteErrorIndicatorState(byte[] buffer, int offset, TErrorIndicatorState value)
-    {
-        uint raw = (uint) value;
-        buffer[offset] = (byte) ((raw >> 8) & 0xFF); offset++;
-        buffer[offset] = (byte) (raw & 0xFF); offset++;
-        return offset;
-    }
-
-    /// <summary>
-    /// Two bytes. This must match ReadErrorIndicatorState and WriteErrorIndicatorState, or offsets
-    /// in the rest of a message will shift.
-    /// </summary>
-    public static int SizeOfErrorIndicatorState(TErrorIndicatorState value)
-    {
-        return 2;
     }
 }

@@ -16,35 +16,6 @@ if (e == TErrorIndicatorState.kErrorIndicatorState_duplicatePosition) return "kE
 if (e == TErrorIndicatorState.kErrorIndicatorState_brownout) return "kErrorIndicatorState_brownout";
 return "unknown";
 }
-public static int ReadGreenphyNetworkState ( byte[] arr, int offset, out TGreenphyNetworkState value ) {
-uint ret = 0;
-// Shifting a zero accumulator by 8 before OR-ing leaves just the byte, so ret is always 0 to 255;
-// the form would extend to wider fields by repeating this line per byte.
-ret = ret << 8 | ((uint) arr[offset]);
-// The cast never validates, so an out-of-range byte such as 200 still produces an enum value, and
-// only the Describe method reveals that it is not a named member.
-value = (TGreenphyNetworkState) ret;
-// Returns the offset just past the consumed byte so calls can be chained, for example offset 4 in
-// gives 5 back. An offset at or past the array end throws IndexOutOfRangeException, and nothing is
-// written to value in that case.
-return offset + 1;
-}
-public static int WriteGreenphyNetworkState ( byte[] arr, int offset, TGreenphyNetworkState value ) {
-// Casting through uint keeps the enum's numeric value; a negative member would become a large uint
-// here before masking.
-var uint_val = (uint) value;
-// Only the low 8 bits reach the buffer, so a member with value 0x1 02 would be written as 0x02 and
-// read back as a different value; every member must fit in one byte for a round trip to hold.
-arr[offset] = (byte) ( uint_val & 0xFF );
-// Like the reader, this returns the next free offset, so a message writer can write field after
-// field by passing each result on.
-return offset + 1;
-}
-public static int SizeOfGreenphyNetworkState ( TGreenphyNetworkState value ) {
-// The size is fixed at one byte whatever the value, so the parameter is ignored; it must stay
-// equal to the number of bytes Read and Write consume.
-return 1;
-}
 /// <summary>
 /// Unlisted values give "unknown", so a log line cannot tell two different unlisted bytes apart.
 /// </summary>
@@ -55,24 +26,6 @@ if (e == TGreenphyNetworkState.kGreenphyNetworkState_joinedGreenphyNetwork) retu
 if (e == TGreenphyNetworkState.kGreenphyNetworkState_receivedGreenphyReturnPath) return "kGreenphyNetworkState_receivedGreenphyReturnPath";
 if (e == TGreenphyNetworkState.kGreenphyNetworkState_duplicatePositionError) return "kGreenphyNetworkState_duplicatePositionError";
 return "unknown";
-}
-public static int ReadErrorColor ( byte[] arr, int offset, out TErrorColor value ) {
-uint ret = 0;
-// Reads exactly one byte, giving 0 to 255 before the cast; the same layout is used by every reader
-// in this class.
-ret = ret << 8 | ((uint) arr[offset]);
-value = (TErrorColor) ret;
-return offset + 1;
-}
-public static int WriteErrorColor ( byte[] arr, int offset, TErrorColor value ) {
-// The mask below keeps one byte, so colors above 255 would not survive a write and read.
-var uint_val = (uint) value;
-arr[offset] = (byte) ( uint_val & 0xFF );
-return offset + 1;
-}
-public static int SizeOfErrorColor ( TErrorColor value ) {
-// Must match the single byte that ReadErrorColor and WriteErrorColor move.
-return 1;
 }
 /// <summary>
 /// Twelve named colors are recognized; any other value, including one set through a raw cast, logs
@@ -94,21 +47,6 @@ if (e == TErrorColor.kErrorColor_actionReadyTimeout) return "kErrorColor_actionR
 if (e == TErrorColor.kErrorColor_blueLowOutput) return "kErrorColor_blueLowOutput";
 return "unknown";
 }
-public static int ReadCalType ( byte[] arr, int offset, out TCalType value ) {
-uint ret = 0;
-// A single byte is read, so only enum values 0 to 255 can arrive through this path.
-ret = ret << 8 | ((uint) arr[offset]);
-value = (TCalType) ret;
-return offset + 1;
-}
-public static int WriteCalType ( byte[] arr, int offset, TCalType value ) {
-var uint_val = (uint) value;
-arr[offset] = (byte) ( uint_val & 0xFF );
-return offset + 1;
-}
-public static int SizeOfCalType ( TCalType value ) {
-return 1;
-}
 /// <summary>
 /// Only the two listed calibration kinds get names; any other byte logs as "unknown".
 /// </summary>
@@ -118,42 +56,11 @@ if (e == TCalType.kCalType_coldOrHot) return "kCalType_coldOrHot";
 if (e == TCalType.kCalType_warm) return "kCalType_warm";
 return "unknown";
 }
-public static int ReadLegacyFixtureType ( byte[] arr, int offset, out TLegacyFixtureType value ) {
-uint ret = 0;
-// One byte per fixture type; the cast does not check that the byte matches a listed member.
-ret = ret << 8 | ((uint) arr[offset]);
-value = (TLegacyFixtureType) ret;
-return offset + 1;
-}
-public static int WriteLegacyFixtureType ( byte[] arr, int offset, TLegacyFixtureType value ) {
-var uint_val = (uint) value;
-arr[offset] = (byte) ( uint_val & 0xFF );
-return offset + 1;
-}
-public static int SizeOfLegacyFixtureType ( TLegacyFixtureType value ) {
-return 1;
-}
 public static string DescribeLegacyFixtureType ( TLegacyFixtureType value ) {
 var e = value;
 if (e == TLegacyFixtureType.kLegacyType_DMX) return "kLegacyType_DMX";
 if (e == TLegacyFixtureType.kLegacyType_Analog) return "kLegacyType_Analog";
 return "unknown";
-}
-public static int ReadUpgradeTargetFirmwareStatus ( byte[] arr, int offset, out UpgradeTargetFirmwareStatus value ) {
-uint ret = 0;
-// One byte caps the status at 255 values, and the thirty listed here fit in that range only if
-// their numbers do.
-ret = ret << 8 | ((uint) arr[offset]);
-value = (UpgradeTargetFirmwareStatus) ret;
-return offset + 1;
-}
-public static int WriteUpgradeTargetFirmwareStatus ( byte[] arr, int offset, UpgradeTargetFirmwareStatus value ) {
-var uint_val = (uint) value;
-arr[offset] = (byte) ( uint_val & 0xFF );
-return offset + 1;
-}
-public static int SizeOfUpgradeTargetFirmwareStatus ( UpgradeTargetFirmwareStatus value ) {
-return 1;
 }
 /// <summary>
 /// Checks run in order and stop at the first match, so if two members shared a number the earlier
@@ -192,21 +99,6 @@ if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_JSONDeserializati
 if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_ServableFWAlreadyUpToDate) return "kFirmwarePropagatorStatus_ServableFWAlreadyUpToDate";
 if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_GetFWImgFailed) return "kFirmwarePropagatorStatus_GetFWImgFailed";
 return "unknown";
-}
-public static int ReadOblaniaStatusPayloadType ( byte[] arr, int offset, out OblaniaStatusPayloadType value ) {
-uint ret = 0;
-// Reads the payload type as one byte; unlisted bytes still become a value and log as "unknown".
-ret = ret << 8 | ((uint) arr[offset]);
-value = (OblaniaStatusPayloadType) ret;
-return offset + 1;
-}
-public static int WriteOblaniaStatusPayloadType ( byte[] arr, int offset, OblaniaStatusPayloadType value ) {
-var uint_val = (uint) value;
-arr[offset] = (byte) ( uint_val & 0xFF );
-return offset + 1;
-}
-public static int SizeOfOblaniaStatusPayloadType ( OblaniaStatusPayloadType value ) {
-return 1;
 }
 /// <summary>
 /// Names only the two listed payload types.
@@ -267,21 +159,6 @@ if (e == TEnableOrDisableLegacyEnum.kEnableOrDisableLegacyEnum_Disable) return "
 if (e == TEnableOrDisableLegacyEnum.kEnableOrDisableLegacyEnum_Enable) return "kEnableOrDisableLegacyEnum_Enable";
 return "unknown";
 }
-public static int ReadDmxTerminationOptions ( byte[] arr, int offset, out TDMXTerminationOptions value ) {
-uint ret = 0;
-// One byte for the termination option; five values are named below.
-ret = ret << 8 | ((uint) arr[offset]);
-value = (TDMXTerminationOptions) ret;
-return offset + 1;
-}
-public static int WriteDmxTerminationOptions ( byte[] arr, int offset, TDMXTerminationOptions value ) {
-var uint_val = (uint) value;
-arr[offset] = (byte) ( uint_val & 0xFF );
-return offset + 1;
-}
-public static int SizeOfDmxTerminationOptions ( TDMXTerminationOptions value ) {
-return 1;
-}
 /// <summary>
 /// Two of the options combine a set or reset with following the switch, and each has its own single
 /// value rather than a bit mask, so they log as one name.
@@ -295,41 +172,11 @@ if (e == TDMXTerminationOptions.kDMXTerminationOptions_setTermAndListenToTheSwit
 if (e == TDMXTerminationOptions.kDMXTerminationOptions_resetTermAndListenToTheSwitch) return "kDMXTerminationOptions_resetTermAndListenToTheSwitch";
 return "unknown";
 }
-public static int ReadDmxTerminationState ( byte[] arr, int offset, out TDMXTerminationState value ) {
-uint ret = 0;
-// The state is read as one byte, so a reported state is whatever value the device sent.
-ret = ret << 8 | ((uint) arr[offset]);
-value = (TDMXTerminationState) ret;
-return offset + 1;
-}
-public static int WriteDmxTerminationState ( byte[] arr, int offset, TDMXTerminationState value ) {
-var uint_val = (uint) value;
-arr[offset] = (byte) ( uint_val & 0xFF );
-return offset + 1;
-}
-public static int SizeOfDmxTerminationState ( TDMXTerminationState value ) {
-return 1;
-}
 public static string DescribeDmxTerminationState ( TDMXTerminationState value ) {
 var e = value;
 if (e == TDMXTerminationState.kDMXTerminationState_set) return "kDMXTerminationState_set";
 if (e == TDMXTerminationState.kDMXTerminationState_reset) return "kDMXTerminationState_reset";
 return "unknown";
-}
-public static int ReadDmxInputStatus ( byte[] arr, int offset, out TDMXInputStatus value ) {
-uint ret = 0;
-// One byte; any status besides ok, noConnection and error still casts and logs as "unknown".
-ret = ret << 8 | ((uint) arr[offset]);
-value = (TDMXInputStatus) ret;
-return offset + 1;
-}
-public static int WriteDmxInputStatus ( byte[] arr, int offset, TDMXInputStatus value ) {
-var uint_val = (uint) value;
-arr[offset] = (byte) ( uint_val & 0xFF );
-return offset + 1;
-}
-public static int SizeOfDmxInputStatus ( TDMXInputStatus value ) {
-return 1;
 }
 public static string DescribeDmxInputStatus ( TDMXInputStatus value ) {
 var e = value;
@@ -337,21 +184,6 @@ if (e == TDMXInputStatus.kDMXInputStatus_ok) return "kDMXInputStatus_ok";
 if (e == TDMXInputStatus.kDMXInputStatus_noConnection) return "kDMXInputStatus_noConnection";
 if (e == TDMXInputStatus.kDMXInputStatus_error) return "kDMXInputStatus_error";
 return "unknown";
-}
-public static int ReadLedString ( byte[] arr, int offset, out TLEDString value ) {
-uint ret = 0;
-// One byte identifies the LED string.
-ret = ret << 8 | ((uint) arr[offset]);
-value = (TLEDString) ret;
-return offset + 1;
-}
-public static int WriteLedString ( byte[] arr, int offset, TLEDString value ) {
-var uint_val = (uint) value;
-arr[offset] = (byte) ( uint_val & 0xFF );
-return offset + 1;
-}
-public static int SizeOfLedString ( TLEDString value ) {
-return 1;
 }
 public static string DescribeLedString ( TLEDString value ) {
 var e = value;
@@ -361,41 +193,11 @@ if (e == TLEDString.kLEDString_Blue) return "kLEDString_Blue";
 if (e == TLEDString.kLEDString_White) return "kLEDString_White";
 return "unknown";
 }
-public static int ReadRamAction ( byte[] arr, int offset, out ERamAction value ) {
-uint ret = 0;
-// One byte selects read or write.
-ret = ret << 8 | ((uint) arr[offset]);
-value = (ERamAction) ret;
-return offset + 1;
-}
-public static int WriteRamAction ( byte[] arr, int offset, ERamAction value ) {
-var uint_val = (uint) value;
-arr[offset] = (byte) ( uint_val & 0xFF );
-return offset + 1;
-}
-public static int SizeOfRamAction ( ERamAction value ) {
-return 1;
-}
 public static string DescribeRamAction ( ERamAction value ) {
 var e = value;
 if (e == ERamAction.kRam_Read) return "kRam_Read";
 if (e == ERamAction.kRam_Write) return "kRam_Write";
 return "unknown";
-}
-public static int ReadMemoryPartitionType ( byte[] arr, int offset, out TMemoryPartionType value ) {
-uint ret = 0;
-// One byte selects the partition; the type and member names are used as declared.
-ret = ret << 8 | ((uint) arr[offset]);
-value = (TMemoryPartionType) ret;
-return offset + 1;
-}
-public static int WriteMemoryPartitionType ( byte[] arr, int offset, TMemoryPartionType value ) {
-var uint_val = (uint) value;
-arr[offset] = (byte) ( uint_val & 0xFF );
-return offset + 1;
-}
-public static int SizeOfMemoryPartitionType ( TMemoryPartionType value ) {
-return 1;
 }
 public static string DescribeMemoryPartitionType ( TMemoryPartionType value ) {
 var e = value;
@@ -404,21 +206,6 @@ if (e == TMemoryPartionType.kPartion_Content) return "kPartion_Content";
 if (e == TMemoryPartionType.kPartion_CalTable) return "kPartion_CalTable";
 if (e == TMemoryPartionType.kPartion_GroupStorage) return "kPartion_GroupStorage";
 return "unknown";
-}
-public static int ReadEmergencyState ( byte[] arr, int offset, out TEmergencyState value ) {
-uint ret = 0;
-// One byte carries the emergency state.
-ret = ret << 8 | ((uint) arr[offset]);
-value = (TEmergencyState) ret;
-return offset + 1;
-}
-public static int WriteEmergencyState ( byte[] arr, int offset, TEmergencyState value ) {
-var uint_val = (uint) value;
-arr[offset] = (byte) ( uint_val & 0xFF );
-return offset + 1;
-}
-public static int SizeOfEmergencyState ( TEmergencyState value ) {
-return 1;
 }
 /// <summary>
 /// Five states are named; the lamp and Sat entries have separate enter and exit values, so each
@@ -433,21 +220,6 @@ if (e == TEmergencyState.kEmergencyState_exitSat) return "kEmergencyState_exitSa
 if (e == TEmergencyState.kEmergencyState_enterSat) return "kEmergencyState_enterSat";
 return "unknown";
 }
-public static int ReadStartupState ( byte[] arr, int offset, out TStartupState value ) {
-uint ret = 0;
-// One byte carries the startup state.
-ret = ret << 8 | ((uint) arr[offset]);
-value = (TStartupState) ret;
-return offset + 1;
-}
-public static int WriteStartupState ( byte[] arr, int offset, TStartupState value ) {
-var uint_val = (uint) value;
-arr[offset] = (byte) ( uint_val & 0xFF );
-return offset + 1;
-}
-public static int SizeOfStartupState ( TStartupState value ) {
-return 1;
-}
 /// <summary>
 /// Only the request state has a name, so every other value logs as "unknown".
 /// </summary>
@@ -455,18 +227,6 @@ public static string DescribeStartupState ( TStartupState value ) {
 var e = value;
 if (e == TStartupState.kStartupState_request) return "kStartupState_request";
 return "unknown";
-}
-public static int ReadStartupConfig ( byte[] arr, int offset, out TStartupConfig value ) {
-uint ret = 0;
-// One byte carries the startup configuration.
-ret = ret << 8 | ((uint) arr[offset]);
-value = (TStartupConfig) ret;
-return offset + 1;
-}
-public static int WriteStartupConfig ( byte[] arr, int offset, TStartupConfig value ) {
-var uint_val = (uint) value;
-arr[offset] = (byte) ( uint_val & 0xFF );
-return offset + 1;
 }
 public static int SizeOfStartupConfig ( TStartupConfig value ) {
 return 1;

@@ -1,49 +1,4 @@
 public partial class EnumCodec {
-    /// <summary>
-    /// Reads one byte as this enum with no range check. Any byte 0 to 255 becomes a value even if
-    /// the enum does not define it, so callers should not assume the result is a named member.
-    /// EmergencyStateName returns "unknown" for such values. The shift-then-OR step has no effect
-    /// for a single byte, since raw starts at zero, so the result equals buffer[offset]. It keeps
-    /// the shape of a big-endian multi-byte read: widening the field would repeat this step once
-    /// per extra byte, with the most significant byte first. Returns the offset just past the byte
-    /// consumed, so calls can be chained through a message.
-    /// </summary>
-    public static int ReadEmergencyState(byte[] buffer, int offset, out EEmergencyState value) {
-        uint raw = 0;
-        // There is no bounds check. An offset at or past buffer.Length throws
-        // IndexOutOfRangeException, a negative offset throws the same, and a null buffer throws
-        // NullReferenceException. Neither value nor the returned offset is produced in those
-        // cases.
-        raw = raw << 8 | buffer[offset];
-        // The cast goes through int because the enum's underlying type is int or compatible. An
-        // unsigned byte value such as 0xC8 becomes 200, never a negative number.
-        value = (EEmergencyState)(int)raw;
-        return offset + 1;
-    }
-
-    /// <summary>
-    /// Writes exactly one byte at offset and returns offset + 1. Only the low 8 bits of the enum
-    /// value survive. If an out-of-range value is passed in, it is silently truncated rather than
-    /// rejected.
-    /// </summary>
-    public static int WriteEmergencyState(byte[] buffer, int offset, EEmergencyState value) {
-        uint raw = (uint)value;
-        // The mask keeps the low byte only. For example, a value of 0x1FF is written as 0xFF, and
-        // a negative value such as -1 first becomes 0xFFFFFFFF as uint and then 0xFF. In both
-        // cases, reading the byte back does not return the original value. Round-trips are exact
-        // only for values 0 to 255.
-        buffer[offset] = (byte)(raw & 0xff);
-        return offset + 1;
-    }
-
-    /// <summary>
-    /// The encoded size is fixed at one byte whatever the value, so the parameter is ignored. It
-    /// must stay in step with the single byte that the Read and Write methods move. If one of them
-    /// widens, this size, the offset step and the shift loop must all change together.
-    /// </summary>
-    public static int GetEmergencyStateSize(EEmergencyState value) {
-        return 1;
-    }
 
     /// <summary>
     /// Returns the member's identifier text, so it is meant for logs and diagnostics rather than as
@@ -64,31 +19,6 @@ public partial class EnumCodec {
                 return "unknown";
             }
         }
-    }
-
-    /// <summary>
-    /// Same single-byte layout as ReadEmergencyState: no validation, no bounds check, and the
-    /// offset advances by one.
-    /// </summary>
-    public static int ReadFaceplateStatus(byte[] buffer, int offset, out TFaceplateStatus value) {
-        uint raw = 0;
-        raw = raw << 8 | buffer[offset];
-        value = (TFaceplateStatus)(int)raw;
-        return offset + 1;
-    }
-
-    /// <summary>
-    /// Same single-byte layout as WriteEmergencyState. Values above 255 are truncated to their low
-    /// byte.
-    /// </summary>
-    public static int WriteFaceplateStatus(byte[] buffer, int offset, TFaceplateStatus value) {
-        uint raw = (uint)value;
-        buffer[offset] = (byte)(raw & 0xff);
-        return offset + 1;
-    }
-
-    public static int GetFaceplateStatusSize(TFaceplateStatus value) {
-        return 1;
     }
 
     /// <summary>
@@ -117,27 +47,6 @@ public partial class EnumCodec {
                 return "unknown";
             }
         }
-    }
-
-    /// <summary>
-    /// Reads one self-test state byte. Any byte is accepted, including steps this enum does not
-    /// define.
-    /// </summary>
-    public static int ReadBistState(byte[] buffer, int offset, out TBistFSM value) {
-        uint raw = 0;
-        raw = raw << 8 | buffer[offset];
-        value = (TBistFSM)(int)raw;
-        return offset + 1;
-    }
-
-    public static int WriteBistState(byte[] buffer, int offset, TBistFSM value) {
-        uint raw = (uint)value;
-        buffer[offset] = (byte)(raw & 0xff);
-        return offset + 1;
-    }
-
-    public static int GetBistStateSize(TBistFSM value) {
-        return 1;
     }
 
     /// <summary>
@@ -206,27 +115,6 @@ public partial class EnumCodec {
     }
 
     /// <summary>
-    /// Reads the bus device role from one byte. Undefined roles pass through unchecked, as with
-    /// every reader here.
-    /// </summary>
-    public static int ReadI2cDeviceType(byte[] buffer, int offset, out TI2CDeviceType value) {
-        uint raw = 0;
-        raw = raw << 8 | buffer[offset];
-        value = (TI2CDeviceType)(int)raw;
-        return offset + 1;
-    }
-
-    public static int WriteI2cDeviceType(byte[] buffer, int offset, TI2CDeviceType value) {
-        uint raw = (uint)value;
-        buffer[offset] = (byte)(raw & 0xff);
-        return offset + 1;
-    }
-
-    public static int GetI2cDeviceTypeSize(TI2CDeviceType value) {
-        return 1;
-    }
-
-    /// <summary>
     /// A role byte that matches none of the listed roles yields "unknown", not an exception.
     /// </summary>
     public static string I2cDeviceTypeName(TI2CDeviceType value) {
@@ -286,26 +174,6 @@ public partial class EnumCodec {
         }
     }
 
-    /// <summary>
-    /// Reads the logic group type byte. A byte outside the defined members is returned unchanged.
-    /// </summary>
-    public static int ReadLogicType(byte[] buffer, int offset, out TLogicType value) {
-        uint raw = 0;
-        raw = raw << 8 | buffer[offset];
-        value = (TLogicType)(int)raw;
-        return offset + 1;
-    }
-
-    public static int WriteLogicType(byte[] buffer, int offset, TLogicType value) {
-        uint raw = (uint)value;
-        buffer[offset] = (byte)(raw & 0xff);
-        return offset + 1;
-    }
-
-    public static int GetLogicTypeSize(TLogicType value) {
-        return 1;
-    }
-
     public static string LogicTypeName(TLogicType value) {
         switch (value) {
             case TLogicType.kLogicType_sync: {
@@ -320,27 +188,6 @@ public partial class EnumCodec {
                 return "unknown";
             }
         }
-    }
-
-    /// <summary>
-    /// Reads one logic action byte. Actions are not checked against the defined set, so a caller
-    /// acting on the result must handle unknown values itself.
-    /// </summary>
-    public static int ReadLogicAction(byte[] buffer, int offset, out TLogicAction value) {
-        uint raw = 0;
-        raw = raw << 8 | buffer[offset];
-        value = (TLogicAction)(int)raw;
-        return offset + 1;
-    }
-
-    public static int WriteLogicAction(byte[] buffer, int offset, TLogicAction value) {
-        uint raw = (uint)value;
-        buffer[offset] = (byte)(raw & 0xff);
-        return offset + 1;
-    }
-
-    public static int GetLogicActionSize(TLogicAction value) {
-        return 1;
     }
 
     /// <summary>
@@ -387,27 +234,6 @@ public partial class EnumCodec {
         }
     }
 
-    /// <summary>
-    /// Reads the analog channel interface mode from one byte without checking that the mode is
-    /// defined.
-    /// </summary>
-    public static int ReadAioChannelInterface(byte[] buffer, int offset, out TAIOChannelInterface value) {
-        uint raw = 0;
-        raw = raw << 8 | buffer[offset];
-        value = (TAIOChannelInterface)(int)raw;
-        return offset + 1;
-    }
-
-    public static int WriteAioChannelInterface(byte[] buffer, int offset, TAIOChannelInterface value) {
-        uint raw = (uint)value;
-        buffer[offset] = (byte)(raw & 0xff);
-        return offset + 1;
-    }
-
-    public static int GetAioChannelInterfaceSize(TAIOChannelInterface value) {
-        return 1;
-    }
-
     public static string AioChannelInterfaceName(TAIOChannelInterface value) {
         switch (value) {
             case TAIOChannelInterface.kAIOChannelInterface_010VBallastMode: {
@@ -440,27 +266,6 @@ public partial class EnumCodec {
         }
     }
 
-    /// <summary>
-    /// Reads the channel direction. Only input and output are named. Any other byte still decodes
-    /// and prints as "unknown".
-    /// </summary>
-    public static int ReadAioChannelDirection(byte[] buffer, int offset, out TAIOChannelDirection value) {
-        uint raw = 0;
-        raw = raw << 8 | buffer[offset];
-        value = (TAIOChannelDirection)(int)raw;
-        return offset + 1;
-    }
-
-    public static int WriteAioChannelDirection(byte[] buffer, int offset, TAIOChannelDirection value) {
-        uint raw = (uint)value;
-        buffer[offset] = (byte)(raw & 0xff);
-        return offset + 1;
-    }
-
-    public static int GetAioChannelDirectionSize(TAIOChannelDirection value) {
-        return 1;
-    }
-
     public static string AioChannelDirectionName(TAIOChannelDirection value) {
         switch (value) {
             case TAIOChannelDirection.kAIOChannelDirection_input: {
@@ -475,27 +280,6 @@ public partial class EnumCodec {
                 return "unknown";
             }
         }
-    }
-
-    /// <summary>
-    /// Reads the per-channel fixture role. The list of roles is long, but all of them must still
-    /// fit in one byte on the wire.
-    /// </summary>
-    public static int ReadAioChannelFixture(byte[] buffer, int offset, out TAIOChannelFixture value) {
-        uint raw = 0;
-        raw = raw << 8 | buffer[offset];
-        value = (TAIOChannelFixture)(int)raw;
-        return offset + 1;
-    }
-
-    public static int WriteAioChannelFixture(byte[] buffer, int offset, TAIOChannelFixture value) {
-        uint raw = (uint)value;
-        buffer[offset] = (byte)(raw & 0xff);
-        return offset + 1;
-    }
-
-    public static int GetAioChannelFixtureSize(TAIOChannelFixture value) {
-        return 1;
     }
 
     /// <summary>
@@ -570,23 +354,6 @@ public partial class EnumCodec {
         }
     }
 
-    public static int ReadAioResetValue(byte[] buffer, int offset, out TAIOResetValue value) {
-        uint raw = 0;
-        raw = raw << 8 | buffer[offset];
-        value = (TAIOResetValue)(int)raw;
-        return offset + 1;
-    }
-
-    public static int WriteAioResetValue(byte[] buffer, int offset, TAIOResetValue value) {
-        uint raw = (uint)value;
-        buffer[offset] = (byte)(raw & 0xff);
-        return offset + 1;
-    }
-
-    public static int GetAioResetValueSize(TAIOResetValue value) {
-        return 1;
-    }
-
     public static string AioResetValueName(TAIOResetValue value) {
         switch (value) {
             case TAIOResetValue.kAIOResetValue_low: {
@@ -601,26 +368,6 @@ public partial class EnumCodec {
                 return "unknown";
             }
         }
-    }
-
-    /// <summary>
-    /// Reads the fixture kind for the whole analog I/O block as one byte. No range check is done.
-    /// </summary>
-    public static int ReadAioFixture(byte[] buffer, int offset, out TAIOFixture value) {
-        uint raw = 0;
-        raw = raw << 8 | buffer[offset];
-        value = (TAIOFixture)(int)raw;
-        return offset + 1;
-    }
-
-    public static int WriteAioFixture(byte[] buffer, int offset, TAIOFixture value) {
-        uint raw = (uint)value;
-        buffer[offset] = (byte)(raw & 0xff);
-        return offset + 1;
-    }
-
-    public static int GetAioFixtureSize(TAIOFixture value) {
-        return 1;
     }
 
     /// <summary>
@@ -751,26 +498,6 @@ public partial class EnumCodec {
         }
     }
 
-    /// <summary>
-    /// Reads the momentary output drive type from a single byte.
-    /// </summary>
-    public static int ReadMomentaryOutputType(byte[] buffer, int offset, out TMomentaryOutputType value) {
-        uint raw = 0;
-        raw = raw << 8 | buffer[offset];
-        value = (TMomentaryOutputType)(int)raw;
-        return offset + 1;
-    }
-
-    public static int WriteMomentaryOutputType(byte[] buffer, int offset, TMomentaryOutputType value) {
-        uint raw = (uint)value;
-        buffer[offset] = (byte)(raw & 0xff);
-        return offset + 1;
-    }
-
-    public static int GetMomentaryOutputTypeSize(TMomentaryOutputType value) {
-        return 1;
-    }
-
     public static string MomentaryOutputTypeName(TMomentaryOutputType value) {
         switch (value) {
             case TMomentaryOutputType.kMomentaryOutputType_useSink: {
@@ -787,27 +514,6 @@ public partial class EnumCodec {
         }
     }
 
-    /// <summary>
-    /// Reads the momentary output polarity. Bytes other than the two defined members are passed
-    /// through unchanged.
-    /// </summary>
-    public static int ReadMomentaryOutputPolarity(byte[] buffer, int offset, out TMomentaryOutputPolarity value) {
-        uint raw = 0;
-        raw = raw << 8 | buffer[offset];
-        value = (TMomentaryOutputPolarity)(int)raw;
-        return offset + 1;
-    }
-
-    public static int WriteMomentaryOutputPolarity(byte[] buffer, int offset, TMomentaryOutputPolarity value) {
-        uint raw = (uint)value;
-        buffer[offset] = (byte)(raw & 0xff);
-        return offset + 1;
-    }
-
-    public static int GetMomentaryOutputPolaritySize(TMomentaryOutputPolarity value) {
-        return 1;
-    }
-
     public static string MomentaryOutputPolarityName(TMomentaryOutputPolarity value) {
         switch (value) {
             case TMomentaryOutputPolarity.kMomentaryOutputPolarity_negative: {
@@ -822,27 +528,6 @@ public partial class EnumCodec {
                 return "unknown";
             }
         }
-    }
-
-    /// <summary>
-    /// Reads one publishing status byte. A status unknown to this enum is returned as its raw
-    /// number, so callers comparing against named members will see no match.
-    /// </summary>
-    public static int ReadPublishingPropagatorStatus(byte[] buffer, int offset, out PublishingPropagatorStatus value) {
-        uint raw = 0;
-        raw = raw << 8 | buffer[offset];
-        value = (PublishingPropagatorStatus)(int)raw;
-        return offset + 1;
-    }
-
-    public static int WritePublishingPropagatorStatus(byte[] buffer, int offset, PublishingPropagatorStatus value) {
-        uint raw = (uint)value;
-        buffer[offset] = (byte)(raw & 0xff);
-        return offset + 1;
-    }
-
-    public static int GetPublishingPropagatorStatusSize(PublishingPropagatorStatus value) {
-        return 1;
     }
 
     /// <summary>
@@ -893,30 +578,6 @@ public partial class EnumCodec {
         }
     }
 
-    /// <summary>
-    /// Reads a publishing request opcode from one byte.
-    /// </summary>
-    public static int ReadPublishingPropagatorOpcode(byte[] buffer, int offset, out PublishingPropagatorOpcode value) {
-        uint raw = 0;
-        raw = raw << 8 | buffer[offset];
-        value = (PublishingPropagatorOpcode)(int)raw;
-        return offset + 1;
-    }
-
-    /// <summary>
-    /// Writes a publishing request opcode. Only the low byte is sent, so opcodes must stay within 0
-    /// to 255.
-    /// </summary>
-    public static int WritePublishingPropagatorOpcode(byte[] buffer, int offset, PublishingPropagatorOpcode value) {
-        uint raw = (uint)value;
-        buffer[offset] = (byte)(raw & 0xff);
-        return offset + 1;
-    }
-
-    public static int GetPublishingPropagatorOpcodeSize(PublishingPropagatorOpcode value) {
-        return 1;
-    }
-
     public static string PublishingPropagatorOpcodeName(PublishingPropagatorOpcode value) {
         switch (value) {
             case PublishingPropagatorOpcode.kPublishingPropagatorOpcode_Start: {
@@ -939,27 +600,6 @@ public partial class EnumCodec {
                 return "unknown";
             }
         }
-    }
-
-    /// <summary>
-    /// Reads the publishing response opcode byte. No check is made that it matches the request that
-    /// was sent.
-    /// </summary>
-    public static int ReadPublishingPropagatorResponseOpcode(byte[] buffer, int offset, out PublishingPropagatorResponseOpcode value) {
-        uint raw = 0;
-        raw = raw << 8 | buffer[offset];
-        value = (PublishingPropagatorResponseOpcode)(int)raw;
-        return offset + 1;
-    }
-
-    public static int WritePublishingPropagatorResponseOpcode(byte[] buffer, int offset, PublishingPropagatorResponseOpcode value) {
-        uint raw = (uint)value;
-        buffer[offset] = (byte)(raw & 0xff);
-        return offset + 1;
-    }
-
-    public static int GetPublishingPropagatorResponseOpcodeSize(PublishingPropagatorResponseOpcode value) {
-        return 1;
     }
 
     public static string PublishingPropagatorResponseOpcodeName(PublishingPropagatorResponseOpcode value) {

@@ -58,24 +58,6 @@
             }
         }
 
-        /// <summary>
-        /// Same one-byte layout as ReadLampStateOptions: the raw byte is cast as is, and idx + 1 is
-        /// returned.
-        /// </summary>
-        public static int ReadOtpMtpStatus(byte[] srcData, int idx, out EnumCodec.OtpMtpStatus value) {
-            uint buf = 0;
-            buf = (buf << 8) | srcData[idx];
-            value = (OtpMtpStatus)buf;
-            return idx+1;
-        }
-
-        public static int WriteOtpMtpStatus(byte[] dstData, int idx, EnumCodec.OtpMtpStatus value) {
-            uint buf = (uint)value;
-            // Low 8 bits only; higher bits are dropped.
-            dstData[idx] = (byte)((buf >> 0) & 0xff);
-            return idx+1;
-        }
-
         public static int GetOtpMtpStatusLength(EnumCodec.OtpMtpStatus foo) {
             return 1;
         }
@@ -95,22 +77,6 @@
             }
         }
 
-        /// <summary>
-        /// One-byte status; any byte is accepted and cast without checking.
-        /// </summary>
-        public static int ReadVbSetpointTokenStatus(byte[] srcData, int idx, out EnumCodec.VbSetpointTokenStatus value) {
-            uint buf = 0;
-            buf = (buf << 8) | srcData[idx];
-            value = (VbSetpointTokenStatus)buf;
-            return idx+1;
-        }
-
-        public static int WriteVbSetpointTokenStatus(byte[] dstData, int idx, EnumCodec.VbSetpointTokenStatus value) {
-            uint buf = (uint)value;
-            dstData[idx] = (byte)((buf >> 0) & 0xff);
-            return idx+1;
-        }
-
         public static int GetVbSetpointTokenStatusLength(EnumCodec.VbSetpointTokenStatus foo) {
             return 1;
         }
@@ -126,22 +92,6 @@
             }
         }
 
-        /// <summary>
-        /// One-byte status, same layout and chaining as the other single-byte readers.
-        /// </summary>
-        public static int ReadAcdcWatthourStatus(byte[] srcData, int idx, out EnumCodec.AcdcWatthourStatus value) {
-            uint buf = 0;
-            buf = (buf << 8) | srcData[idx];
-            value = (AcdcWatthourStatus)buf;
-            return idx+1;
-        }
-
-        public static int WriteAcdcWatthourStatus(byte[] dstData, int idx, EnumCodec.AcdcWatthourStatus value) {
-            uint buf = (uint)value;
-            dstData[idx] = (byte)((buf >> 0) & 0xff);
-            return idx+1;
-        }
-
         public static int GetAcdcWatthourStatusLength(EnumCodec.AcdcWatthourStatus foo) {
             return 1;
         }
@@ -154,22 +104,6 @@
             }
         }
 
-        /// <summary>
-        /// One-byte status, same layout and chaining as the other single-byte readers.
-        /// </summary>
-        public static int ReadAcdcLifetimecountStatus(byte[] srcData, int idx, out EnumCodec.AcdcLifetimecountStatus value) {
-            uint buf = 0;
-            buf = (buf << 8) | srcData[idx];
-            value = (AcdcLifetimecountStatus)buf;
-            return idx+1;
-        }
-
-        public static int WriteAcdcLifetimecountStatus(byte[] dstData, int idx, EnumCodec.AcdcLifetimecountStatus value) {
-            uint buf = (uint)value;
-            dstData[idx] = (byte)((buf >> 0) & 0xff);
-            return idx+1;
-        }
-
         public static int GetAcdcLifetimecountStatusLength(EnumCodec.AcdcLifetimecountStatus foo) {
             return 1;
         }
@@ -180,22 +114,6 @@
                 case EnumCodec.AcdcLifetimecountStatus.tEmberACDCLifetimeCount_Fail: return "Fail";
                 default: return "Unknown Value";
             }
-        }
-
-        /// <summary>
-        /// One-byte status, same layout and chaining as the other single-byte readers.
-        /// </summary>
-        public static int ReadLoggingAddressSetStatus(byte[] srcData, int idx, out EnumCodec.LoggingAddressSetStatus value) {
-            uint buf = 0;
-            buf = (buf << 8) | srcData[idx];
-            value = (LoggingAddressSetStatus)buf;
-            return idx+1;
-        }
-
-        public static int WriteLoggingAddressSetStatus(byte[] dstData, int idx, EnumCodec.LoggingAddressSetStatus value) {
-            uint buf = (uint)value;
-            dstData[idx] = (byte)((buf >> 0) & 0xff);
-            return idx+1;
         }
 
         public static int GetLoggingAddressSetStatusLength(EnumCodec.LoggingAddressSetStatus foo) {
@@ -252,22 +170,6 @@
             }
         }
 
-        /// <summary>
-        /// One-byte value; any byte is accepted and cast without checking. Returns idx + 1.
-        /// </summary>
-        public static int ReadSecureFirmwareSignatureType(byte[] srcData, int idx, out EnumCodec.TSecureFirmwareSignatureType value) {
-            uint buf = 0;
-            buf = (buf << 8) | srcData[idx];
-            value = (TSecureFirmwareSignatureType)buf;
-            return idx+1;
-        }
-
-        public static int WriteSecureFirmwareSignatureType(byte[] dstData, int idx, EnumCodec.TSecureFirmwareSignatureType value) {
-            uint buf = (uint)value;
-            dstData[idx] = (byte)((buf >> 0) & 0xff);
-            return idx+1;
-        }
-
         public static int GetSecureFirmwareSignatureTypeLength(EnumCodec.TSecureFirmwareSignatureType foo) {
             return 1;
         }
@@ -284,22 +186,6 @@
             }
         }
 
-        /// <summary>
-        /// One-byte value, cast without a range check. Returns idx + 1.
-        /// </summary>
-        public static int ReadKimgFirmwareImageFormat(byte[] srcData, int idx, out EnumCodec.TKimgFirmwareImageFormat value) {
-            uint buf = 0;
-            buf = (buf << 8) | srcData[idx];
-            value = (TKimgFirmwareImageFormat)buf;
-            return idx+1;
-        }
-
-        public static int WriteKimgFirmwareImageFormat(byte[] dstData, int idx, EnumCodec.TKimgFirmwareImageFormat value) {
-            uint buf = (uint)value;
-            dstData[idx] = (byte)((buf >> 0) & 0xff);
-            return idx+1;
-        }
-
         public static int GetKimgFirmwareImageFormatLength(EnumCodec.TKimgFirmwareImageFormat foo) {
             return 1;
         }
@@ -311,26 +197,6 @@
                 case EnumCodec.TKimgFirmwareImageFormat.kKimgFirmwareImageFormat_CompressedIARSimFile: return "Compressed IAR Simealbe Image";
                 default: return "Unknown Value";
             }
-        }
-
-        /// <summary>
-        /// One-byte opcode, so at most 256 opcodes fit. Bytes without a named member still come
-        /// back as a TGenericDiagnosticOpcode value.
-        /// </summary>
-        public static int ReadGenericDiagnosticOpcode(byte[] srcData, int idx, out EnumCodec.TGenericDiagnosticOpcode value) {
-            uint buf = 0;
-            buf = (buf << 8) | srcData[idx];
-            value = (TGenericDiagnosticOpcode)buf;
-            return idx+1;
-        }
-
-        /// <summary>
-        /// An opcode must fit in 8 bits to survive this write. Only the low byte is stored.
-        /// </summary>
-        public static int WriteGenericDiagnosticOpcode(byte[] dstData, int idx, EnumCodec.TGenericDiagnosticOpcode value) {
-            uint buf = (uint)value;
-            dstData[idx] = (byte)((buf >> 0) & 0xff);
-            return idx+1;
         }
 
         public static int GetGenericDiagnosticOpcodeLength(EnumCodec.TGenericDiagnosticOpcode foo) {
@@ -489,22 +355,6 @@
             }
         }
 
-        /// <summary>
-        /// One-byte state, cast without a range check. Returns idx + 1.
-        /// </summary>
-        public static int ReadColortuneGainState(byte[] srcData, int idx, out EnumCodec.TColortuneGainState value) {
-            uint buf = 0;
-            buf = (buf << 8) | srcData[idx];
-            value = (TColortuneGainState)buf;
-            return idx+1;
-        }
-
-        public static int WriteColortuneGainState(byte[] dstData, int idx, EnumCodec.TColortuneGainState value) {
-            uint buf = (uint)value;
-            dstData[idx] = (byte)((buf >> 0) & 0xff);
-            return idx+1;
-        }
-
         public static int GetColortuneGainStateLength(EnumCodec.TColortuneGainState foo) {
             return 1;
         }
@@ -518,26 +368,6 @@
                 case EnumCodec.TColortuneGainState.ColortuneGainToken_TokenErrorState: return "Token Checksum Failure";
                 default: return "Unknown Value";
             }
-        }
-
-        /// <summary>
-        /// One-byte command code, so at most 256 commands fit. Unlisted bytes still come back as a
-        /// TPCALCommand value.
-        /// </summary>
-        public static int ReadPcalCommand(byte[] srcData, int idx, out EnumCodec.TPCALCommand value) {
-            uint buf = 0;
-            buf = (buf << 8) | srcData[idx];
-            value = (TPCALCommand)buf;
-            return idx+1;
-        }
-
-        /// <summary>
-        /// The command must fit in 8 bits; only the low byte is written.
-        /// </summary>
-        public static int WritePcalCommand(byte[] dstData, int idx, EnumCodec.TPCALCommand value) {
-            uint buf = (uint)value;
-            dstData[idx] = (byte)((buf >> 0) & 0xff);
-            return idx+1;
         }
 
         public static int GetPcalCommandLength(EnumCodec.TPCALCommand foo) {
@@ -568,16 +398,5 @@
                 case EnumCodec.TPCALCommand.kPCALCommand_PCALStatus: return "General Query";
                 default: return "Unknown Value";
             }
-        }
-
-        /// <summary>
-        /// One-byte status, read the same way as the other single-byte readers: cast without a
-        /// range check, returning idx + 1.
-        /// </summary>
-        public static int ReadPcalStatus(byte[] srcData, int idx, out EnumCodec.TPCALStatus value) {
-            uint buf = 0;
-            buf = (buf << 8) | srcData[idx];
-            value = (TPCALStatus)buf;
-            return idx+1;
         }
     }

@@ -1,3 +1,4 @@
+using Oblania.Types;
 /// <summary>
 /// A request carrying only a handle, so its size is the handle's size.
 /// </summary>

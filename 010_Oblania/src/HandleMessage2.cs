@@ -1,3 +1,4 @@
+using Oblania.Types;
 /** Open a new file transfer */
 public class HandleMessage2 : SerializableBase
 {

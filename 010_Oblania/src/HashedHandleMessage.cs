@@ -1,3 +1,4 @@
+using Oblania.Types;
 /// <summary>
 /// The reply pairing a handle with a 32-bit hash value.
 /// </summary>

@@ -1,3 +1,4 @@
+using Oblania.Types;
 /// <summary>
 /// Envelope for one KeypadMessage2; its WriteTo, ReadFrom and GetSize define the whole encoding.
 /// </summary>

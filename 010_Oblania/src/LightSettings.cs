@@ -142,6 +142,17 @@ public class LightSettings : ITokenCodec
    /// <summary>
    /// The total is the sum of the nested sizes, so it changes whenever any part's encoding changes.
    /// </summary>
+   // ITokenCodec's names for ReadFrom and GetSize, which callers through the interface use.
+   public int Deserialize(byte[] buffer, int offset)
+   {
+      return ReadFrom(buffer, offset);
+   }
+
+   public int SerialLength()
+   {
+      return GetSize();
+   }
+
    public int GetSize()
    {
       int len = 0;

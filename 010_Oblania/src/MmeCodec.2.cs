@@ -4,36 +4,8 @@
 /// no bounds checks: the caller must make sure offset plus the field length fits, or an
 /// IndexOutOfRangeException is thrown.
 /// </summary>
-public class MmeCodec
+public partial class MmeCodec
 {
-    /// <summary>
-    /// The message type is two bytes, little-endian. Example: bytes A0 00 at offset read as 0x00A0?
-    /// No: byte 1 is shifted in first, so bytes 38 60 give 0x6038, CM_NW_INFO_REQ.
-    /// </summary>
-    public static int ReadMmeType(byte[] buffer, int offset, out MmeType value)
-    {
-        uint raw = 0;
-        // High byte first, then the low byte below it; reversing these two lines would read the
-        // value big-endian.
-        raw = (raw << 8) | buffer[offset + 1];
-        raw = (raw << 8) | buffer[offset + 0];
-        // Any 16-bit value is accepted, including ones with no named member; GetMmeTypeName
-        // reports those as "unknown".
-        value = (MmeType)raw;
-        return offset + 2;
-    }
-
-    /// <summary>
-    /// Writes the low byte first, so 0xA050 (VS_SET_KEY) becomes 50 A0. Members above 0xFFFF would
-    /// lose their upper bits.
-    /// </summary>
-    public static int WriteMmeType(byte[] buffer, int offset, MmeType value)
-    {
-        uint raw = (uint)value;
-        buffer[offset + 0] = (byte)(raw & 0xFF);
-        buffer[offset + 1] = (byte)((raw >> 8) & 0xFF);
-        return offset + 2;
-    }
 
     /// <summary>
     /// The length is fixed and does not depend on the value; the parameter only keeps the signature
@@ -90,29 +62,6 @@ public class MmeCodec
         return "unknown";
     }
 
-    /// <summary>
-    /// The single-byte readers below all follow one pattern. The shift on a zero start is a no-op,
-    /// and any byte 0 to 255 is cast to the enum even if it has no named member.
-    /// </summary>
-    public static int ReadSetKeyPeks(byte[] buffer, int offset, out SetKeyPeks value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset + 0];
-        value = (SetKeyPeks)raw;
-        return offset + 1;
-    }
-
-    /// <summary>
-    /// The single-byte writers keep only the low 8 bits, so an enum value above 0xFF would be
-    /// silently truncated.
-    /// </summary>
-    public static int WriteSetKeyPeks(byte[] buffer, int offset, SetKeyPeks value)
-    {
-        uint raw = (uint)value;
-        buffer[offset + 0] = (byte)(raw & 0xFF);
-        return offset + 1;
-    }
-
     public static int GetSetKeyPeksLength(SetKeyPeks value)
     {
         return 1;
@@ -131,21 +80,6 @@ public class MmeCodec
                 return "PEKS_LocalKeySet";
         }
         return "unknown";
-    }
-
-    public static int ReadSetKeyStatus(byte[] buffer, int offset, out SetKeyStatus value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset + 0];
-        value = (SetKeyStatus)raw;
-        return offset + 1;
-    }
-
-    public static int WriteSetKeyStatus(byte[] buffer, int offset, SetKeyStatus value)
-    {
-        uint raw = (uint)value;
-        buffer[offset + 0] = (byte)(raw & 0xFF);
-        return offset + 1;
     }
 
     public static int GetSetKeyStatusLength(SetKeyStatus value)
@@ -178,21 +112,6 @@ public class MmeCodec
         return "unknown";
     }
 
-    public static int ReadStationRole(byte[] buffer, int offset, out StationRole value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset + 0];
-        value = (StationRole)raw;
-        return offset + 1;
-    }
-
-    public static int WriteStationRole(byte[] buffer, int offset, StationRole value)
-    {
-        uint raw = (uint)value;
-        buffer[offset + 0] = (byte)(raw & 0xFF);
-        return offset + 1;
-    }
-
     public static int GetStationRoleLength(StationRole value)
     {
         return 1;
@@ -210,21 +129,6 @@ public class MmeCodec
                 return "StationRole_CCo";
         }
         return "unknown";
-    }
-
-    public static int ReadKeyType(byte[] buffer, int offset, out KeyType value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset + 0];
-        value = (KeyType)raw;
-        return offset + 1;
-    }
-
-    public static int WriteKeyType(byte[] buffer, int offset, KeyType value)
-    {
-        uint raw = (uint)value;
-        buffer[offset + 0] = (byte)(raw & 0xFF);
-        return offset + 1;
     }
 
     public static int GetKeyTypeLength(KeyType value)
@@ -252,21 +156,6 @@ public class MmeCodec
         return "unknown";
     }
 
-    public static int ReadKeyRequestType(byte[] buffer, int offset, out KeyRequestType value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset + 0];
-        value = (KeyRequestType)raw;
-        return offset + 1;
-    }
-
-    public static int WriteKeyRequestType(byte[] buffer, int offset, KeyRequestType value)
-    {
-        uint raw = (uint)value;
-        buffer[offset + 0] = (byte)(raw & 0xFF);
-        return offset + 1;
-    }
-
     public static int GetKeyRequestTypeLength(KeyRequestType value)
     {
         return 1;
@@ -288,21 +177,6 @@ public class MmeCodec
         return "unknown";
     }
 
-    public static int ReadKeyRequestResult(byte[] buffer, int offset, out KeyRequestResult value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset + 0];
-        value = (KeyRequestResult)raw;
-        return offset + 1;
-    }
-
-    public static int WriteKeyRequestResult(byte[] buffer, int offset, KeyRequestResult value)
-    {
-        uint raw = (uint)value;
-        buffer[offset + 0] = (byte)(raw & 0xFF);
-        return offset + 1;
-    }
-
     public static int GetKeyRequestResultLength(KeyRequestResult value)
     {
         return 1;
@@ -320,21 +194,6 @@ public class MmeCodec
                 return "kKeyRequest_Unsupported";
         }
         return "unknown";
-    }
-
-    public static int ReadEncryptionKeySelect(byte[] buffer, int offset, out EncryptionKeySelect value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset + 0];
-        value = (EncryptionKeySelect)raw;
-        return offset + 1;
-    }
-
-    public static int WriteEncryptionKeySelect(byte[] buffer, int offset, EncryptionKeySelect value)
-    {
-        uint raw = (uint)value;
-        buffer[offset + 0] = (byte)(raw & 0xFF);
-        return offset + 1;
     }
 
     public static int GetEncryptionKeySelectLength(EncryptionKeySelect value)
@@ -386,21 +245,6 @@ public class MmeCodec
         return "unknown";
     }
 
-    public static int ReadLinkMcontrol(byte[] buffer, int offset, out LinkMcontrol value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset + 0];
-        value = (LinkMcontrol)raw;
-        return offset + 1;
-    }
-
-    public static int WriteLinkMcontrol(byte[] buffer, int offset, LinkMcontrol value)
-    {
-        uint raw = (uint)value;
-        buffer[offset + 0] = (byte)(raw & 0xFF);
-        return offset + 1;
-    }
-
     public static int GetLinkMcontrolLength(LinkMcontrol value)
     {
         return 1;
@@ -416,21 +260,6 @@ public class MmeCodec
                 return "kLinkControl_Clear";
         }
         return "unknown";
-    }
-
-    public static int ReadLinkId(byte[] buffer, int offset, out LinkId value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset + 0];
-        value = (LinkId)raw;
-        return offset + 1;
-    }
-
-    public static int WriteLinkId(byte[] buffer, int offset, LinkId value)
-    {
-        uint raw = (uint)value;
-        buffer[offset + 0] = (byte)(raw & 0xFF);
-        return offset + 1;
     }
 
     public static int GetLinkIdLength(LinkId value)
@@ -451,21 +280,6 @@ public class MmeCodec
         return "unknown";
     }
 
-    public static int ReadLinkStatsDirection(byte[] buffer, int offset, out LinkStatsDirection value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset + 0];
-        value = (LinkStatsDirection)raw;
-        return offset + 1;
-    }
-
-    public static int WriteLinkStatsDirection(byte[] buffer, int offset, LinkStatsDirection value)
-    {
-        uint raw = (uint)value;
-        buffer[offset + 0] = (byte)(raw & 0xFF);
-        return offset + 1;
-    }
-
     public static int GetLinkStatsDirectionLength(LinkStatsDirection value)
     {
         return 1;
@@ -483,21 +297,6 @@ public class MmeCodec
                 return "kLinkDirection_TXRX";
         }
         return "unknown";
-    }
-
-    public static int ReadLinkStatsStatus(byte[] buffer, int offset, out LinkStatsStatus value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset + 0];
-        value = (LinkStatsStatus)raw;
-        return offset + 1;
-    }
-
-    public static int WriteLinkStatsStatus(byte[] buffer, int offset, LinkStatsStatus value)
-    {
-        uint raw = (uint)value;
-        buffer[offset + 0] = (byte)(raw & 0xFF);
-        return offset + 1;
     }
 
     public static int GetLinkStatsStatusLength(LinkStatsStatus value)
@@ -526,27 +325,6 @@ public class MmeCodec
         return "unknown";
     }
 
-    /// <summary>
-    /// Module operation types take two bytes, little-endian, even though every named value fits in
-    /// one. Bytes 11 00 read as 0x11, kModOp_WriteModuleToMemory.
-    /// </summary>
-    public static int ReadModOpType(byte[] buffer, int offset, out ModOpType value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset + 1];
-        raw = (raw << 8) | buffer[offset + 0];
-        value = (ModOpType)raw;
-        return offset + 2;
-    }
-
-    public static int WriteModOpType(byte[] buffer, int offset, ModOpType value)
-    {
-        uint raw = (uint)value;
-        buffer[offset + 0] = (byte)(raw & 0xFF);
-        buffer[offset + 1] = (byte)((raw >> 8) & 0xFF);
-        return offset + 2;
-    }
-
     public static int GetModOpTypeLength(ModOpType value)
     {
         return 2;
@@ -568,27 +346,6 @@ public class MmeCodec
                 return "kModOp_CommitModuleToNVM";
         }
         return "unknown";
-    }
-
-    /// <summary>
-    /// The status is two bytes, little-endian, like the operation type. Bytes 17 00 give
-    /// kModOpStatus_InvalidDataLength.
-    /// </summary>
-    public static int ReadModOpStatus(byte[] buffer, int offset, out ModOpStatus value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset + 1];
-        raw = (raw << 8) | buffer[offset + 0];
-        value = (ModOpStatus)raw;
-        return offset + 2;
-    }
-
-    public static int WriteModOpStatus(byte[] buffer, int offset, ModOpStatus value)
-    {
-        uint raw = (uint)value;
-        buffer[offset + 0] = (byte)(raw & 0xFF);
-        buffer[offset + 1] = (byte)((raw >> 8) & 0xFF);
-        return offset + 2;
     }
 
     public static int GetModOpStatusLength(ModOpStatus value)
@@ -616,21 +373,6 @@ public class MmeCodec
         return "unknown";
     }
 
-    public static int ReadHostActionReq(byte[] buffer, int offset, out HostActionReq value)
-    {
-        uint raw = 0;
-        raw = (raw << 8) | buffer[offset + 0];
-        value = (HostActionReq)raw;
-        return offset + 1;
-    }
-
-    public static int WriteHostActionReq(byte[] buffer, int offset, HostActionReq value)
-    {
-        uint raw = (uint)value;
-        buffer[offset + 0] = (byte)(raw & 0xFF);
-        return offset + 1;
-    }
-
     public static int GetHostActionReqLength(HostActionReq value)
     {
         return 1;
@@ -654,164 +396,5 @@ public class MmeCodec
                 return "HA_ResetToFactory";
         }
         return "unknown";
-    }
-
-    /// <summary>
-    /// The numeric values below are the wire encodings. Changing one changes what is sent and how
-    /// received bytes are understood.
-    /// </summary>
-    public enum EncryptionKeySelect
-    {
-        kEKS_DestinationSTAsDAK = 0,
-        kEKS_NMK_KnownToSTA = 1,
-        kEKS_TEK2 = 2,
-        kEKS_TEK3 = 3,
-        kEKS_TEK4 = 4,
-        kEKS_TEK5 = 5,
-        kEKS_TEK6 = 6,
-        kEKS_TEK7 = 7,
-        kEKS_TEK8 = 8,
-        kEKS_TEK9 = 9,
-        kEKS_TEK10 = 0xA,
-        kEKS_TEK11 = 0xB,
-        kEKS_TEK12 = 0xC,
-        kEKS_TEK13 = 0xD,
-        kEKS_TEK14 = 0xE,
-        kEKS_NoKey = 0xF,
-    }
-
-    public enum HostActionReq
-    {
-        HA_BootloaderReadyForHostLoad = 0,
-        HA_FirmwareUpgradeReady = 1,
-        HA_PIBUpgradeReady = 2,
-        HA_FirmwareAndPIBUpgradeReady = 3,
-        HA_SDRAMConfiguration = 4,
-        HA_ResetToFactory = 5,
-    }
-
-    public enum KeyRequestResult
-    {
-        kKeyRequest_Granted = 0,
-        kKeyRequest_Refused = 1,
-        kKeyRequest_Unsupported = 2,
-    }
-
-    public enum KeyRequestType
-    {
-        kKeyRequset_Direct = 0,
-        kKeyRequest_Relayed = 1,
-    }
-
-    public enum KeyType
-    {
-        kKeyType_DAK = 0,
-        kKeyType_NMK = 1,
-        kKeyType_NEK = 2,
-        kKeyType_TEK = 3,
-        kKeyType_HashKey = 4,
-        kKeyType_NonceOnly = 5,
-    }
-
-    /// <summary>
-    /// A single-byte field, so every value has to stay within 0 to 0xFF.
-    /// </summary>
-    public enum LinkId
-    {
-        kLinkId_SumOfAllStatsForPeer = 0xFA,
-    }
-
-    public enum LinkMcontrol
-    {
-        kLinkControl_Read = 0,
-        kLinkControl_Clear = 1,
-    }
-
-    public enum LinkStatsDirection
-    {
-        kLinkDirection_TX = 0,
-        kLinkDirection_RX = 1,
-        kLinkDirection_TXRX = 2,
-    }
-
-    public enum LinkStatsStatus
-    {
-        kLinkStats_Success = 0,
-        kLinkStats_InvalidControl = 1,
-        kLinkStats_InvalidDirection = 2,
-        kLinkStats_InvalidLink = 0x10,
-        kLinkStats_InvalidMAC = 0x20,
-    }
-
-    /// <summary>
-    /// Request and confirm types differ only in the lowest bit. For example, 0xA030 and its confirm
-    /// 0xA031.
-    /// </summary>
-    public enum MmeType
-    {
-        CM_NW_INFO_REQ = 0x6038,
-        CM_NW_INFO_CNF = 0x6039,
-        VS_SW_VER = 0xA000,
-        VS_SW_VER_CNF = 0xA001,
-        VS_SET_KEY = 0xA050,
-        VS_SET_KEY_CNF = 0xA051,
-        VS_NW_INFO = 0xA038,
-        VS_NW_INFO_CNF = 0xA039,
-        CM_GET_KEY = 0x600C,
-        CM_GET_KEY_CNF = 0x600D,
-        VS_LNK_STATS = 0xA030,
-        VS_LNK_STATS_CNF = 0xA031,
-        VS_GET_NVM = 0xA010,
-        VS_GET_NVM_CNF = 0xA011,
-        VS_MODULE_OPERATION = 0xA0B0,
-        VS_MODULE_OPERATION_CNF = 0xA0B1,
-        VS_HOST_ACTION = 0xA062,
-    }
-
-    /// <summary>
-    /// Wire values for a two-byte field. The gaps, such as 0x13, are not named and print as
-    /// "unknown".
-    /// </summary>
-    public enum ModOpStatus
-    {
-        kModOpStatus_Success = 0,
-        kModOpStatus_InvalidNumModOps = 0x10,
-        kModOpStatus_InvalidModOpID = 0x11,
-        kModOpStatus_InvalidSessionID = 0x12,
-        kModOpStatus_ModuleIDNotFound = 0x14,
-        kModOpStatus_InvalidDataLength = 0x17,
-    }
-
-    public enum ModOpType
-    {
-        kModOp_ReadModuleFromMemory = 0,
-        kModOp_ReadModuleFromNVM = 1,
-        kModOp_StartWriteSession = 0x10,
-        kModOp_WriteModuleToMemory = 0x11,
-        kModOp_CommitModuleToNVM = 0x12,
-    }
-
-    public enum SetKeyPeks
-    {
-        PEKS_RemoteKeySet = 0,
-        PEKS_LocalKeySet = 0xF,
-    }
-
-    public enum SetKeyStatus
-    {
-        SKEY_Success = 0,
-        SKEY_InvalidEKS = 0x10,
-        SKEY_InvalidPEKS = 0x11,
-        SKEY_InvalidPEKSEncryptedPayload = 0x12,
-        SKEY_RemoteFailure = 0x13,
-        SKEY_InvalidRemoteAnswer = 0x14,
-        SKEY_RemoteDecryptionFailed = 0x15,
-    }
-
-    public enum StationRole
-    {
-        StationRole_STA = 0,
-        StationRole_ProxyCoordinator = 1,
-        StationRole_CCo = 2,
     }
 }

@@ -6,7 +6,7 @@ using System;
   /// checks the buffer length; a field that runs past the end throws IndexOutOfRangeException, and
   /// Write may already have stored its first byte when that happens.
   /// </summary>
-  public class MmeCodec
+  public partial class MmeCodec
     {
         /// <summary>
         /// The wire form is two bytes, least significant byte first. The enum itself is an int, so

@@ -16,9 +16,9 @@ public class ModOpRequest
     /// </summary>
     private	LayoutRecord			readMemory = new LayoutRecord();
     private	LayoutRecord			readNvm = new LayoutRecord();
-    private	DeviceRecord3			startSession = new DeviceRecord3();
-    private	PayloadRecord3			writeModule = new PayloadRecord3();
-    private	KeyRecord			commitModule = new KeyRecord();
+    private	ModuleInfoList			startSession = new ModuleInfoList();
+    private	ModuleDataChunk			writeModule = new ModuleDataChunk();
+    private	CommitRequest			commitModule = new CommitRequest();
 
     public UInt32 RequestId
     {
@@ -50,19 +50,19 @@ public class ModOpRequest
         set { readNvm = value; }
     }
 
-    public DeviceRecord3 StartSession
+    public ModuleInfoList StartSession
     {
         get { return startSession; }
         set { startSession = value; }
     }
 
-    public PayloadRecord3 WriteModule
+    public ModuleDataChunk WriteModule
     {
         get { return writeModule; }
         set { writeModule = value; }
     }
 
-    public KeyRecord CommitModule
+    public CommitRequest CommitModule
     {
         get { return commitModule; }
         set { commitModule = value; }
@@ -89,7 +89,7 @@ public class ModOpRequest
         UInt32 requestId,
         byte requestVersion,
         MmeCodec.ModOpType opType,
-        DeviceRecord3 startSession)
+        ModuleInfoList startSession)
 
     {
         this.requestId = requestId;
@@ -101,7 +101,7 @@ public class ModOpRequest
         UInt32 requestId,
         byte requestVersion,
         MmeCodec.ModOpType opType,
-        PayloadRecord3 writeModule)
+        ModuleDataChunk writeModule)
 
     {
         this.requestId = requestId;
@@ -113,7 +113,7 @@ public class ModOpRequest
         UInt32 requestId,
         byte requestVersion,
         MmeCodec.ModOpType opType,
-        KeyRecord commitModule)
+        CommitRequest commitModule)
 
     {
         this.requestId = requestId;

@@ -13,9 +13,9 @@ public class ModOpResponse
     /// <summary>
     /// The two read operations share one result record type but keep separate instances.
     /// </summary>
-    private	ExtendedPayloadRecord			readMemoryResult = new ExtendedPayloadRecord();
-    private	ExtendedPayloadRecord			readNvmResult = new ExtendedPayloadRecord();
-    private	GroupedDeviceRecord			startSessionResult = new GroupedDeviceRecord();
+    private	ModuleDataResponse			readMemoryResult = new ModuleDataResponse();
+    private	ModuleDataResponse			readNvmResult = new ModuleDataResponse();
+    private	ModuleStatusList			startSessionResult = new ModuleStatusList();
     /// <summary>
     /// The write and commit results reuse ModuleHeader and ModuleImage, so their wire format
     /// follows those classes' WriteTo methods.
@@ -41,19 +41,19 @@ public class ModOpResponse
         set { responseOpType = value; }
     }
 
-    public ExtendedPayloadRecord ReadMemoryResult
+    public ModuleDataResponse ReadMemoryResult
     {
         get { return readMemoryResult; }
         set { readMemoryResult = value; }
     }
 
-    public ExtendedPayloadRecord ReadNvmResult
+    public ModuleDataResponse ReadNvmResult
     {
         get { return readNvmResult; }
         set { readNvmResult = value; }
     }
 
-    public GroupedDeviceRecord StartSessionResult
+    public ModuleStatusList StartSessionResult
     {
         get { return startSessionResult; }
         set { startSessionResult = value; }
@@ -80,7 +80,7 @@ public class ModOpResponse
         UInt32 responseId,
         byte responseVersion,
         MmeCodec.ModOpType responseOpType,
-        ExtendedPayloadRecord readMemoryResult)
+        ModuleDataResponse readMemoryResult)
 
     {
         this.responseId = responseId;
@@ -95,7 +95,7 @@ public class ModOpResponse
         UInt32 responseId,
         byte responseVersion,
         MmeCodec.ModOpType responseOpType,
-        GroupedDeviceRecord startSessionResult)
+        ModuleStatusList startSessionResult)
 
     {
         this.responseId = responseId;

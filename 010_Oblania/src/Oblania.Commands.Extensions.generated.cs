@@ -5,7 +5,7 @@ using System.Diagnostics.Contracts;
 /// Pairs an opcode with its payload record. On read, the opcode alone picks which payload type is
 /// built, so the accessors and the switch in ReadMessage must name the same type for each opcode.
 /// </summary>
-public class OpcodePacket : IMessageSerializer
+public class OpcodePacket : IMessageSerializer, IChunkCodec
 {
     private EnumCodec.OpcodeType opcode;
     private IRecordSerializer payload;
@@ -1659,5 +1659,20 @@ public class OpcodePacket : IMessageSerializer
         retVal += this.Payload != null ? this.Payload.ToString() : "null";
         retVal += "}";
         return retVal;
+    }
+    // IChunkCodec's names, which the packets that carry this as their payload call.
+    public int Serialize(byte[] buffer, int offset)
+    {
+        return WriteMessage(buffer, offset);
+    }
+
+    public int SerialLength()
+    {
+        return MessageLength();
+    }
+
+    public int Deserialize(byte[] buffer, int offset)
+    {
+        return ReadMessage(buffer, offset);
     }
 } // class OpcodePacket

@@ -1172,9 +1172,3 @@ public class ByteBlock {
     }
 }
 
-public class FaceplateLimits {
-    public const int MaxEntries = 60;
-
-    public FaceplateLimits() {
-    }
-}

@@ -511,60 +511,6 @@ public class DistributedHeaderMessage : SerializableBase
         return _cgen_ret;
     }
 }
-public class ConfigurationResponse : SerializableBase
-{
-    private DistributedConfig configuration;
-    public DistributedConfig Configuration { get { return configuration; } set { configuration = value; } }
-
-    public ConfigurationResponse ()
-    {
-        configuration = new DistributedConfig();
-    }
-    public ConfigurationResponse (DistributedConfig _configuration)
-    {
-        configuration = _configuration;
-    }
-    public byte[] SerializeToBytes()
-    {
-        byte[] buffer = new byte[serialLength()];
-        serialize(buffer, 0);
-        return buffer;
-    }
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = configuration.WriteTo(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-    public static ConfigurationResponse FromBytes(byte[] _cgen_src)
-    {
-        return FromBytes(_cgen_src, 0);
-    }
-    public static ConfigurationResponse FromBytes(byte[] _cgen_src, int _cgen_offset)
-    {
-        ConfigurationResponse o = new ConfigurationResponse();
-        o.deserialize(_cgen_src, _cgen_offset);
-        return o;
-    }
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = configuration.ReadFrom(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += configuration.GetSerialLength();
-        return _cgen_length;
-    }
-    public override string ToString()
-    {
-        string _cgen_ret = "{";
-        _cgen_ret += "configuration: ";
-        _cgen_ret += configuration.ToString();
-        _cgen_ret += "}\n";
-        return _cgen_ret;
-    }
-}
 /// <summary>
 /// The only field is one storage header chunk. The parameterless constructor leaves it at the
 /// enum's default value.

@@ -5,7 +5,7 @@ using SetupCommand = EnumCodec.SetupCommand;
 /// writing, whatever Payload holds is written after the command, so the caller must keep the two
 /// consistent.
 /// </summary>
-public class SetupMessage : IMessageSerializer
+public class SetupMessage : IMessageSerializer, IChunkCodec
 {
 	private SetupCommand mCommand;
 	/// <summary>
@@ -689,5 +689,20 @@ public class SetupMessage : IMessageSerializer
 		text += Payload.ToString();
 		text += StringLookup.GetString(24020);
 		return text;
+	}
+	// IChunkCodec's names, which the packets that carry this as their payload call.
+	public int Serialize(byte[] buffer, int offset)
+	{
+		return WriteMessage(buffer, offset);
+	}
+
+	public int SerialLength()
+	{
+		return MessageLength();
+	}
+
+	public int Deserialize(byte[] buffer, int offset)
+	{
+		return ReadMessage(buffer, offset);
 	}
 }

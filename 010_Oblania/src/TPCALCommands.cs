@@ -337,63 +337,6 @@ public class IntPayload : IRecordSerializer
 	{ string a = StringLookup.GetString( 23614 ); a += StringLookup.GetString( 24020 ); return a; }
 }
 /// <summary>
-/// Three bytes: a big-endian 16-bit channel, then one level byte.
-/// </summary>
-public class ChannelSetting : IRecordSerializer
-{
-	private ushort channel;
-	private byte level;
-
-	public ushort Channel
-	{
-		get { return channel; }
-		set { channel = value; }
-	}
-	public byte Level
-	{
-		get { return level; }
-		set { level = value; }
-	}
-	public ChannelSetting()
-	{
-	}
-	public ChannelSetting( ushort channelValue, byte levelValue )
-	{ channel = channelValue;
-		level = levelValue;
-	}
-	public byte[] ToBytes()
-	{
-		byte[] a = new byte[serialLength()];
-		serialize( a, 0 );
-		return a;
-	}
-	public int serialize( byte[] _cgen_dest, int _cgen_offset )
-	{
-		_cgen_offset = BigEndianCodec.WriteUInt16( _cgen_dest, _cgen_offset, Channel );
-		_cgen_offset = BigEndianCodec.WriteByte( _cgen_dest, _cgen_offset, Level );
-		return _cgen_offset;
-	}
-	public static ChannelSetting FromBytes( byte[] bytes )
-	{ return FromBytesAt( bytes, 0 ); 
-	}
-	public static ChannelSetting FromBytesAt( byte[] bytes, int offset )
-	{ ChannelSetting a = new ChannelSetting(); a.deserialize( bytes, offset ); 
-		return a; }
-	public int deserialize( byte[] _cgen_src, int _cgen_offset )
-	{
-		_cgen_offset = BigEndianCodec.ReadUInt16( _cgen_src, _cgen_offset, out channel );
-		_cgen_offset = BigEndianCodec.ReadByte( _cgen_src, _cgen_offset, out level );
-		return _cgen_offset;
-	}
-	public int serialLength()
-	{ int a = 0; a += 2; a += 1; return a;
-	}
-	public override string ToString()
-	{ string a = StringLookup.GetString( 23614 ); a += StringLookup.GetString( 20068 ); a = a
-		+ StringLookup.GetString( 23326 ) + Channel.ToString( StringLookup.GetString( 23325 ) ); a += StringLookup.GetString( 23589 ); a += StringLookup.GetString( 22143
-		); a = a + StringLookup.GetString( 23326 ) + Level.ToString( StringLookup.GetString( 23495 ) ); a += StringLookup.GetString( 24020 ); return a; }
-}
-/// <summary>
 /// A one-byte length prefix followed by up to 23 data bytes; only min(Length, 23) bytes go on the
 /// wire.
 /// </summary>

@@ -1,3 +1,4 @@
+using Oblania.Types;
 /// <summary>
 /// Tagged union of tester messages: the opcode selects which single body field is written, read,
 /// measured and printed, and the other fields are ignored. Opcodes with no body serialize as the

@@ -1,3 +1,4 @@
+using Oblania.Types;
 /// <summary>
 /// Envelope for one GroupsCommand; the encoding is exactly what GroupsCommand writes.
 /// </summary>

@@ -79,14 +79,14 @@ public class TransportPacket : SerializableBase
         set { _oblaniaPacketType = value; }
     }
 
-    //typecast property exposing SetupPayload
-    public SetupPayload AsSetupPayload {
-        get { return _oblaniaPacketType as SetupPayload; }
+    //typecast property exposing SetupMessage
+    public SetupMessage AsSetupPayload {
+        get { return _oblaniaPacketType as SetupMessage; }
     }
 
-    //typecast property exposing DataPayload2
-    public DataPayload2 AsDataPayload {
-        get { return _oblaniaPacketType as DataPayload2; }
+    //typecast property exposing OpcodePacket
+    public OpcodePacket AsDataPayload {
+        get { return _oblaniaPacketType as OpcodePacket; }
     }
     #endregion
 
@@ -231,16 +231,16 @@ public class TransportPacket : SerializableBase
             default:
                 break;
         }
-        // Setup packets carry a SetupPayload; every other message type, including one with no
-        // recognised address, gets a DataPayload2.
+        // Setup packets carry a SetupMessage; every other message type, including one with no
+        // recognised address, gets a OpcodePacket.
         switch (this.MessageType)
         {
             case EnumCodec.MessageType.kMessageType_Setup:
-                this._oblaniaPacketType = new SetupPayload();
+                this._oblaniaPacketType = new SetupMessage();
                 _cgen_offset = this.Payload.Deserialize(_cgen_src, _cgen_offset);
                 break;
             default:
-                this._oblaniaPacketType = new DataPayload2();
+                this._oblaniaPacketType = new OpcodePacket();
                 _cgen_offset = this.Payload.Deserialize(_cgen_src, _cgen_offset);
                 break;
         }

@@ -872,11 +872,6 @@ public class SpiDebugMessage : IMatrixSerializer {
     }
 }
 
-public class EmptyMessage {
-    public EmptyMessage() {
-    }
-}
-
 /// <summary>
 /// Uses WriteTo, ReadFrom and GetSize in place of the IMatrixSerializer names, but the same
 /// offset-chaining rule applies. It always encodes as two bytes, First then Second.

@@ -743,13 +743,6 @@ public class TelemetryPacket {
 }
 
 /// <summary>
-/// Timeout default in seconds. Nothing in this file reads it.
-/// </summary>
-public class ProtocolLimits4 {
-    public const int DefaultTimeoutSeconds = 60;
-}
-
-/// <summary>
 /// Message with no payload. Its wire size is zero, and Index is never serialized, so it does not
 /// survive ToBytes and FromBytes.
 /// </summary>

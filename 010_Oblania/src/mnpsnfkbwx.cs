@@ -260,11 +260,6 @@ public class MacAddress2
         return rw;
     }
 }
-public class Defaults
-{
-    public const int IntervalSeconds = 60;
-
-}
 /// <summary>
 /// A single 16-bit big-endian value, two bytes on the wire.
 /// </summary>

@@ -584,67 +584,6 @@ public class WiFiCredentials : IRecordSerializer
 		return res;
 	}
 }
-public class InterfaceInfo : IRecordSerializer
-{
-	private EnumCodec.InterfaceType m_interface_type;
-
-	public EnumCodec.InterfaceType InterfaceType { get { return m_interface_type; } set { m_interface_type = value; } }
-	public InterfaceInfo()
-	{
-	}
-
-	public InterfaceInfo(EnumCodec.InterfaceType InterfaceType)
-	{
-		m_interface_type = InterfaceType;
-	}
-
-	public byte[] ToBytes()
-	{
-		byte[] serialized_data = new byte[serialLength()];
-		serialize (serialized_data, 0);
-		return serialized_data;
-	}
-
-	public int serialize(byte[] _cgen_dest, int _cgen_offset)
-	{
-		_cgen_offset = EnumCodec.WriteInterfaceType(_cgen_dest, _cgen_offset, m_interface_type);
-		return _cgen_offset;
-	}
-
-	public static InterfaceInfo FromBytes(byte[] _cgen_src)
-	{
-		return FromBytes(_cgen_src, 0);
-	}
-	public static InterfaceInfo FromBytes(byte[] _cgen_src, int _offset)
-	{
-		InterfaceInfo rval = new InterfaceInfo();
-		rval.deserialize (_cgen_src, _offset);
-		return rval;
-	}
-
-	public int deserialize(byte[] _cgen_src, int _cgen_offset)
-	{
-		_cgen_offset = EnumCodec.ReadInterfaceType(_cgen_src, _cgen_offset, out m_interface_type);
-		return _cgen_offset;
-	}
-
-	public int serialLength()
-	{
-		int _cgen_length = 0;
-		_cgen_length += EnumCodec.GetInterfaceTypeSize(m_interface_type);
-		return _cgen_length;
-	}
-
-
-	public override string ToString()
-	{
-		string res = "{\n";
-		res += "\"interface_type\":"; 
-		res += m_interface_type.ToString ();
-		res += "\n}";
-		return res;
-	}
-}
 public class RadioSettings2 : IRecordSerializer
 {
 	public const uint ChannelCount = 15;

@@ -1,3 +1,4 @@
+using Oblania.Types;
 /// <summary>
 /// Length-prefixed list of up to MaxCommands fader commands: one count byte, then that many
 /// commands back to back.

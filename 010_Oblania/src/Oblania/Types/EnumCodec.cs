@@ -1,7 +1,5 @@
 using System;
 
-namespace Oblania.Types
-{
 public partial class EnumCodec
 {
 	// Enum stuff
@@ -280,41 +278,6 @@ public partial class EnumCodec
               	return "unknown";
 		}
 	}
-  
-	/// <summary>
-	/// Reads one byte as a DeviceType. Undefined byte values are cast through unchanged and are not
-	/// rejected here.
-	/// </summary>
-	public static int ReadDeviceType(byte[] byets, int offset, out DeviceType value)
-	{
-		uint data;
-      
-		data = 0;
-		data = (data << 8) + byets[offset];
-      
-      	value = (DeviceType)data;
-
-		return offset + 1;		
-	}
-  
-  	public static int WriteDeviceType(byte[] byets, int offset, DeviceType value)
-	{
-      	uint val;
-      
-      	val = (uint)value;
-      
-		byets[offset] = (byte)((val >> 0) & 0xff);
-
-		return offset + 1;		
-	}
-  
-  	/// <summary>
-  	/// Fixed at 1 regardless of the value; it must match WriteDeviceType.
-  	/// </summary>
-  	public static int GetDeviceTypeSize(DeviceType bunch)
-	{
-		return 1;
-	}
 	public static String DeviceTypeToString(DeviceType deviceType)
 	{
 		switch(deviceType)
@@ -446,34 +409,6 @@ public partial class EnumCodec
               	return "unknown";
 		}
 	}
-  
-	public static int ReadZigbeeRoutingMethod(byte[] byets, int offset, out ZigbeeRoutingMethod value)
-	{
-		uint data;
-      
-		data = 0;
-		data = (data << 8) + byets[offset];
-      
-      	value = (ZigbeeRoutingMethod)data;
-
-		return offset + 1;		
-	}
-  
-  	public static int WriteZigbeeRoutingMethod(byte[] byets, int offset, ZigbeeRoutingMethod value)
-	{
-      	uint val;
-      
-      	val = (uint)value;
-      
-		byets[offset] = (byte)((val >> 0) & 0xff);
-
-		return offset + 1;		
-	}
-  
-  	public static int GetZigbeeRoutingMethodSize(ZigbeeRoutingMethod tea)
-	{
-		return 1;
-	}
 	public static String ZigbeeRoutingMethodToString(ZigbeeRoutingMethod van)
 	{
 		switch(van)
@@ -487,34 +422,6 @@ public partial class EnumCodec
           	default:
               	return "unknown";
 		}
-	}
-  
-	public static int ReadHardwareType(byte[] byets, int offset, out HardwareType value)
-	{
-		uint data;
-      
-		data = 0;
-		data = (data << 8) + byets[offset];
-      
-      	value = (HardwareType)data;
-
-		return offset + 1;		
-	}
-  
-  	public static int WriteHardwareType(byte[] byets, int offset, HardwareType value)
-	{
-      	uint val;
-      
-      	val = (uint)value;
-      
-		byets[offset] = (byte)((val >> 0) & 0xff);
-
-		return offset + 1;		
-	}
-  
-  	public static int GetHardwareTypeSize(HardwareType art)
-	{
-		return 1;
 	}
 	public static String HardwareTypeToString(HardwareType hardwareType)
 	{
@@ -553,34 +460,6 @@ public partial class EnumCodec
               	return "unknown";
 		}
 	}
-  
-	public static int ReadK3150HardwareVersion(byte[] byets, int offset, out K3150HardwareVersion value)
-	{
-		uint data;
-      
-		data = 0;
-		data = (data << 8) + byets[offset];
-      
-      	value = (K3150HardwareVersion)data;
-
-		return offset + 1;		
-	}
-  
-  	public static int WriteK3150HardwareVersion(byte[] byets, int offset, K3150HardwareVersion value)
-	{
-      	uint val;
-      
-      	val = (uint)value;
-      
-		byets[offset] = (byte)((val >> 0) & 0xff);
-
-		return offset + 1;		
-	}
-  
-  	public static int GetK3150HardwareVersionSize(K3150HardwareVersion cameras)
-	{
-		return 1;
-	}
 	public static String K3150HardwareVersionToString(K3150HardwareVersion board)
 	{
 		switch(board)
@@ -594,34 +473,6 @@ public partial class EnumCodec
           	default:
               	return "unknown";
 		}
-	}
-  
-	public static int ReadProvisioningStateType(byte[] byets, int offset, out ProvisioningStateType value)
-	{
-		uint data;
-      
-		data = 0;
-		data = (data << 8) + byets[offset];
-      
-      	value = (ProvisioningStateType)data;
-
-		return offset + 1;		
-	}
-  
-  	public static int WriteProvisioningStateType(byte[] byets, int offset, ProvisioningStateType value)
-	{
-      	uint val;
-      
-      	val = (uint)value;
-      
-		byets[offset] = (byte)((val >> 0) & 0xff);
-
-		return offset + 1;		
-	}
-  
-  	public static int GetProvisioningStateTypeSize(ProvisioningStateType stage)
-	{
-		return 1;
 	}
 	public static String ProvisioningStateTypeToString(ProvisioningStateType bowl)
 	{
@@ -642,38 +493,6 @@ public partial class EnumCodec
           	default:
               	return "unknown";
 		}
-	}
-  
-	/// <summary>
-	/// Reads one byte as a CalStage. The whole byte range maps onto the enum without validation, so
-	/// the caller decides how to handle stages that have no name.
-	/// </summary>
-	public static int ReadCalStage(byte[] byets, int offset, out CalStage value)
-	{
-		uint data;
-      
-		data = 0;
-		data = (data << 8) + byets[offset];
-      
-      	value = (CalStage)data;
-
-		return offset + 1;		
-	}
-  
-  	public static int WriteCalStage(byte[] byets, int offset, CalStage value)
-	{
-      	uint val;
-      
-      	val = (uint)value;
-      
-		byets[offset] = (byte)((val >> 0) & 0xff);
-
-		return offset + 1;		
-	}
-  
-  	public static int GetCalStageSize(CalStage lot)
-	{
-		return 1;
 	}
 	public static String CalStageToString(CalStage burn)
 	{
@@ -762,34 +581,6 @@ public partial class EnumCodec
               	return "unknown";
 		}
 	}
-  
-	public static int ReadOtpCheckStatus(byte[] byets, int offset, out OtpCheckStatus value)
-	{
-		uint data;
-      
-		data = 0;
-		data = (data << 8) + byets[offset];
-      
-      	value = (OtpCheckStatus)data;
-
-		return offset + 1;		
-	}
-  
-  	public static int WriteOtpCheckStatus(byte[] byets, int offset, OtpCheckStatus value)
-	{
-      	uint val;
-      
-      	val = (uint)value;
-      
-		byets[offset] = (byte)((val >> 0) & 0xff);
-
-		return offset + 1;		
-	}
-  
-  	public static int GetOtpCheckStatusSize(OtpCheckStatus burn)
-	{
-		return 1;
-	}
 	public static String OtpCheckStatusToString(OtpCheckStatus otpcheckthing)
 	{
 		switch(otpcheckthing)
@@ -807,34 +598,6 @@ public partial class EnumCodec
               	return "unknown";
 		}
 	}
-  
-	public static int ReadKNodetestMode(byte[] byets, int offset, out KNodetestMode value)
-	{
-		uint data;
-      
-		data = 0;
-		data = (data << 8) + byets[offset];
-      
-      	value = (KNodetestMode)data;
-
-		return offset + 1;		
-	}
-  
-  	public static int WriteKNodetestMode(byte[] byets, int offset, KNodetestMode value)
-	{
-      	uint val;
-      
-      	val = (uint)value;
-      
-		byets[offset] = (byte)((val >> 0) & 0xff);
-
-		return offset + 1;		
-	}
-  
-  	public static int GetKNodetestModeSize(KNodetestMode mode)
-	{
-		return 1;
-	}
 	public static String KNodetestModeToString(KNodetestMode mode)
 	{
 		switch(mode)
@@ -851,29 +614,6 @@ public partial class EnumCodec
           	default:
               	return "unknown";
 		}
-	}
-  
-	public static int ReadRadioHardwareType(byte[] byets, int offset, out RadioHardwareType value)
-	{
-		uint data;
-      
-		data = 0;
-		data = (data << 8) + byets[offset];
-      
-      	value = (RadioHardwareType)data;
-
-		return offset + 1;		
-	}
-  
-  	public static int WriteRadioHardwareType(byte[] byets, int offset, RadioHardwareType value)
-	{
-      	uint val;
-      
-      	val = (uint)value;
-      
-		byets[offset] = (byte)((val >> 0) & 0xff);
-
-		return offset + 1;		
 	}
   
   	public static int GetRadioHardwareTypeSize(RadioHardwareType radioType)
@@ -1017,36 +757,6 @@ public partial class EnumCodec
 		}
 	}
   
-	/// <summary>
-	/// Reads one byte as a DiagnosticTestName and returns offset + 1, following the same pattern as
-	/// the other 1-byte fields.
-	/// </summary>
-	public static int ReadDiagnosticTestName(byte[] byets, int offset, out DiagnosticTestName value)
-	{
-		uint data;
-      
-		data = 0;
-		data = (data << 8) + byets[offset];
-      
-      	value = (DiagnosticTestName)data;
-
-		return offset + 1;		
-	}
-  
-  	/// <summary>
-  	/// Writes the low byte only; enum values above 255 do not survive a round trip.
-  	/// </summary>
-  	public static int WriteDiagnosticTestName(byte[] byets, int offset, DiagnosticTestName value)
-	{
-      	uint val;
-      
-      	val = (uint)value;
-      
-		byets[offset] = (byte)((val >> 0) & 0xff);
-
-		return offset + 1;		
-	}
-  
   	/// <summary>
   	/// The size is always 1 and must match ReadDiagnosticTestName and WriteDiagnosticTestName.
   	/// </summary>
@@ -1055,5 +765,4 @@ public partial class EnumCodec
 		return 1;
 	}
 
-}
 }
