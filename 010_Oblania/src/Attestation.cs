@@ -615,6 +615,156 @@ public class StatusMessage5
 }
 
 /// <summary>
+/// The layout is fixed apart from the two MacAddress sizes: peer, byte, peer, byte, byte. The total
+/// is the two peer sizes plus 3.
+/// </summary>
+public class KeyExchangeMessage
+{
+    private MacAddress m_firstPeer = new MacAddress();
+
+    private byte m_firstByte;
+
+    private MacAddress m_secondPeer = new MacAddress();
+
+    private byte m_secondByte;
+
+    private byte m_thirdByte;
+
+    public MacAddress FirstPeer
+    {
+        get { return m_firstPeer; }
+        set { m_firstPeer = value; }
+    }
+
+    public byte FirstByte
+    {
+        get { return m_firstByte; }
+        set { m_firstByte = value; }
+    }
+
+    public MacAddress SecondPeer
+    {
+        get { return m_secondPeer; }
+        set { m_secondPeer = value; }
+    }
+
+    public byte SecondByte
+    {
+        get { return m_secondByte; }
+        set { m_secondByte = value; }
+    }
+
+    public byte ThirdByte
+    {
+        get { return m_thirdByte; }
+        set { m_thirdByte = value; }
+    }
+    
+    public KeyExchangeMessage()
+    {
+    }
+
+    public KeyExchangeMessage(
+        MacAddress FirstPeer,
+        byte FirstByte,
+        MacAddress SecondPeer,
+        byte SecondByte,
+        byte ThirdByte)
+        : this()
+    {
+        this.m_firstPeer = FirstPeer;
+        this.m_firstByte = FirstByte;
+        this.m_secondPeer = SecondPeer;
+        this.m_secondByte = SecondByte;
+        this.m_thirdByte = ThirdByte;
+    }
+    
+    public byte[] ToBytes()
+    {
+        byte[] data = new byte[GetSize()];
+        WriteTo(data, 0);
+        return data;
+    }
+
+    public int WriteTo(byte[] data, int ofst)
+    {
+        ofst = FirstPeer.WriteTo(data, ofst);
+        ofst = BigEndianCodec.Set_UCHAR(data, ofst, FirstByte);
+        ofst = SecondPeer.WriteTo(data, ofst);
+        ofst = BigEndianCodec.Set_UCHAR(data, ofst, SecondByte);
+        ofst = BigEndianCodec.Set_UCHAR(data, ofst, ThirdByte);
+
+        return ofst;
+    }
+
+    public static KeyExchangeMessage FromBytes(byte[] data)
+    {
+        return FromBytesAt(data, 0);
+    }
+
+    public static KeyExchangeMessage FromBytesAt(byte[] data, int ofst)
+    {
+        KeyExchangeMessage obj = new KeyExchangeMessage();
+        obj.ReadFrom(data, ofst);
+        return obj;
+    }
+
+    /// <summary>
+    /// The peers are read into the existing MacAddress instances, so neither peer may be null
+    /// before ReadFrom is called.
+    /// </summary>
+    public int ReadFrom(byte[] data, int ofst)
+    {
+        ofst = FirstPeer.ReadFrom(data, ofst);
+        ofst = BigEndianCodec.ReadByteLE(data, ofst, out m_firstByte);
+        ofst = SecondPeer.ReadFrom(data, ofst);
+        ofst = BigEndianCodec.ReadByteLE(data, ofst, out m_secondByte);
+        ofst = BigEndianCodec.ReadByteLE(data, ofst, out m_thirdByte);
+        return ofst;
+    }
+
+    public int GetSize()
+    {
+        int size = 0;
+        size += FirstPeer.GetSize();
+        size++;
+        size += SecondPeer.GetSize();
+        size++;
+        size++;
+        return size;
+    }
+
+    public override string ToString()
+    {
+        string ret = "[";
+
+        ret += "FIRST_PEER=";
+        ret += FirstPeer.ToString();
+        ret += ",";
+        ret += "FIRST_BYTE=";
+        ret += "0x";
+        ret += FirstByte.ToString("X2");
+        ret += ",";
+        ret += "SECOND_PEER=";
+        ret += SecondPeer.ToString();
+        ret += ",";
+        ret += "SECOND_BYTE=";
+        ret += "0x";
+        ret += SecondByte.ToString("X2");
+        ret += ",";
+        ret += "THIRD_BYTE=";
+        ret += "0x";
+        ret += ThirdByte.ToString("X2");
+        ret += "]";
+        return ret;
+    }
+
+    // The names other callers use for the same write, length and read.
+    public int Write(byte[] buffer, int offset) { return WriteTo(buffer, offset); }
+    public int Read(byte[] buffer, int offset) { return ReadFrom(buffer, offset); }
+}
+
+/// <summary>
 /// Block must hold at least BlockLength (7) bytes. Writing reads exactly 7 bytes, and reading fills
 /// the existing array.
 /// </summary>

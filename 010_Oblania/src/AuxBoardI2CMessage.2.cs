@@ -2,7 +2,7 @@
 /// Tagged union of every auxiliary board I2C message: the opcode picks which one of the payload
 /// fields is encoded, sized, decoded or printed, and all other payload fields are ignored.
 /// </summary>
-public class AuxBoardI2CMessage : ISegmentCodec
+public class AuxBoardI2CMessage : ISegmentCodec, IFrameSerializer
 {
     /// <summary>
     /// Selects the active payload in Serialize, Deserialize, SerialLength and ToString; an opcode
@@ -597,4 +597,9 @@ public class AuxBoardI2CMessage : ISegmentCodec
         result += "}\n";
         return result;
     }
+
+    // IFrameSerializer's names for the same write, length and read.
+    public int WriteFrame(byte[] buffer, int offset) { return Serialize(buffer, offset); }
+    public int FrameLength() { return SerialLength(); }
+    public int ReadFrame(byte[] buffer, int offset) { return Deserialize(buffer, offset); }
 }

@@ -88,4 +88,7 @@ public class BytePair6
         result += StringLookup.GetString(24020);
         return result;
     }
+
+    // The names other callers use for the same write, length and read.
+    public int SerializeTo(byte[] buffer, int offset) { return WriteTo(buffer, offset); }
 }

@@ -1,7 +1,7 @@
 /// <summary>
 /// One raw byte for the channel. No range check is done on set or on read.
 /// </summary>
-public class ChannelSetting : SerializableBase {
+public class ChannelSetting : SerializableBase, IRecordSerializer {
 	private byte channel;
 
 	public byte Channel { get { return channel; } set { channel = value; } }

@@ -6,7 +6,7 @@ using System.Text;
 /// The layout is a 16-byte Token, then a 2-byte big-endian Sequence, then the Extension. The fixed
 /// part is 18 bytes plus the size of Extension.
 /// </summary>
-public class CloudButtonMessage : IRecordSerializer
+public class CloudButtonMessage : IRecordSerializer, SerializableBase
 {
 
     /// <summary>

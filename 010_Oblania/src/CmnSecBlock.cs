@@ -1,6 +1,225 @@
 using System;
 
-/// <summary>
+	/// <summary>
+	/// Wire layout: status, device class, version length, then VerLength version bytes, then ident,
+	/// stepping number, cookie and six reserved words, all multi-byte fields little endian.
+	/// </summary>
+	public class VersionInfo : IPacketSerializer
+{
+    public const UInt32 MaxVersionLength = 254u;
+    public const UInt32 RsvdCount = 6u;
+
+		private byte status;
+		private byte deviceClass;
+		private byte verLength;
+		private UInt32 ident;
+		private UInt32 steppingNum;
+		private UInt32 cookie;
+
+		/// <summary>
+		/// Mgmt Version Request Success
+		/// </summary>
+		public byte Status { get { return status; } set { status = value; } }
+
+		/// <summary>
+		/// Mgmt agent device class
+		/// </summary>
+		public byte DeviceClass { get { return deviceClass; } set { deviceClass = value; } }
+
+		/// <summary>
+		/// Valid length of the version string 
+		/// </summary>
+		public byte VerLength { get { return verLength; } set { verLength = value; } }
+
+		/// <summary>
+		/// Mgmt agent version
+		/// </summary>
+		public byte[] Version {
+			get { return version; } // fixed length MaxVersionLength
+			set { version = value; }
+		}
+
+		private byte[] version = new byte[MaxVersionLength];
+
+		/// <summary>
+		/// Mgmt agent identification
+		/// </summary>
+		public UInt32 Ident { get { return ident; } set { ident = value; } }
+
+		/// <summary>
+		/// Mgmt agent version stepping number
+		/// </summary>
+		public UInt32 SteppingNum { get { return steppingNum; } set { steppingNum = value; } }
+
+		/// <summary>
+		/// Mgmt cookie
+		/// </summary>
+		public UInt32 Cookie { get { return cookie; } set { cookie = value; } }
+
+		public UInt32[] Rsvd { get { return rsvd; } set { rsvd = value; } }
+		private UInt32[] rsvd = new UInt32[RsvdCount];
+
+		/// <summary>
+		/// Constructors
+		/// </summary>
+		public VersionInfo() {}
+		public VersionInfo(byte status,byte deviceClass,byte verLength,byte[] version,UInt32 ident,UInt32 steppingNum,UInt32 cookie,UInt32[] rsvd) : this()
+		{
+			this.status			= status;
+			this.deviceClass		= deviceClass;
+			this.verLength		= verLength;
+			// Stores the caller's array reference, so later changes to it show through Version and
+			// WriteTo.
+			this.version				= version;
+			this.ident				= ident;
+			this.steppingNum		= steppingNum;
+			this.cookie			= cookie;
+			this.rsvd					= rsvd;
+		}
+
+		/// <summary>
+		/// Methods
+		/// </summary>
+		public byte[] Serialize()
+		{
+			// The buffer is sized from the current field values, so it must be computed before
+			// writing. Changing VerLength between sizing and writing would overrun or leave unused
+			// bytes.
+			byte[] b = new byte[GetSerializedSize()];
+			WriteTo(b, 0);
+			return b;
+		}
+
+		/// <summary>
+		/// Returns the offset just past the last byte written, so calls can be chained into a
+		/// larger buffer. The buffer must have room for GetSerializedSize() bytes from offset.
+		/// </summary>
+		public int WriteTo(byte[] buffer, int offset)
+		{
+			offset = PrimitiveCodec.WriteByteLittleEndian(buffer, offset, this.Status);
+			offset = PrimitiveCodec.WriteByteLittleEndian(buffer, offset, this.DeviceClass);
+			offset = PrimitiveCodec.WriteByteLittleEndian(buffer, offset, this.VerLength);
+			// Only the first VerLength bytes of Version go on the wire, never the whole 254-byte
+			// buffer. If VerLength exceeds the length of an assigned Version array, the indexer
+			// throws before 254 is reached.
+			for (int a = 0; a < this.VerLength && a < 254; a++) {
+				offset = PrimitiveCodec.WriteByteLittleEndian(buffer, offset, this.Version[a]);
+			}
+			offset = PrimitiveCodec.WriteUInt32LittleEndian(buffer, offset, this.Ident);
+			offset = PrimitiveCodec.WriteUInt32LittleEndian(buffer, offset, this.SteppingNum);
+			offset = PrimitiveCodec.WriteUInt32LittleEndian(buffer, offset, this.Cookie);
+			// Always writes exactly six reserved words, so Rsvd must hold at least RsvdCount
+			// elements or the indexer throws.
+			for (int a = 0; a < 6; a++) {
+				offset = PrimitiveCodec.WriteUInt32LittleEndian(buffer, offset, this.Rsvd[a]);
+			}
+			return offset;
+		}
+
+		public static VersionInfo Deserialize(byte[] buffer)
+		{
+			return DeserializeAt(buffer, 0);
+		}
+
+		public static VersionInfo DeserializeAt(byte[] buffer, int offset)
+		{
+			VersionInfo outObj = new VersionInfo();
+			outObj.ReadFrom(buffer, offset);
+			return outObj;
+		}
+
+		/// <summary>
+		/// Returns the offset just past the last byte consumed. Version bytes beyond the new
+		/// VerLength keep whatever the array held before.
+		/// </summary>
+		public int ReadFrom(byte[] buffer, int offset)
+		{
+			offset = PrimitiveCodec.ReadByteLittleEndian(buffer, offset, out this.status);
+			offset = PrimitiveCodec.ReadByteLittleEndian(buffer, offset, out this.deviceClass);
+			offset = PrimitiveCodec.ReadByteLittleEndian(buffer, offset, out this.verLength);
+			// Reads into the existing version array in place. A Version array shorter than
+			// VerLength, assigned through the property or constructor, makes this index out of
+			// range; the default array holds all 254.
+			for (int a = 0; a < this.VerLength && a < 254; a++) {
+				offset = PrimitiveCodec.ReadByteLittleEndian(buffer, offset, out this.version[a]);
+			}
+			offset = PrimitiveCodec.ReadUInt32LittleEndian(buffer, offset, out this.ident);
+			offset = PrimitiveCodec.ReadUInt32LittleEndian(buffer, offset, out this.steppingNum);
+			offset = PrimitiveCodec.ReadUInt32LittleEndian(buffer, offset, out this.cookie);
+			for (int a = 0; a < 6; a++) {
+				offset = PrimitiveCodec.ReadUInt32LittleEndian(buffer, offset, out this.rsvd[a]);
+			}
+			return offset;
+		}
+
+		public int GetSerializedSize()
+		{
+			int nBytes = 0;
+			nBytes += 1;
+			nBytes += 1;
+			nBytes += 1;
+			// Counts only the VerLength bytes actually written, capped at 254, so a VersionInfo
+			// with VerLength 10 is 3 + 10 + 12 + 24 = 49 bytes. The cap matches the a < 254 bound
+			// in WriteTo and ReadFrom; change all three together.
+			nBytes += (int)Math.Min((int)this.VerLength, VersionInfo.MaxVersionLength);
+			nBytes += 4;
+			nBytes += 4;
+			nBytes += 4;
+			// The six reserved words are always present: 4 * 6 = 24 bytes regardless of VerLength.
+			nBytes += 4 * (int)VersionInfo.RsvdCount;
+			return nBytes;
+		}
+
+		public override string ToString()
+		{
+			var res = "{";
+			res += "mstatus: ";
+			res += "0x" + this.Status.ToString("x2");
+			res += ", ";
+			res += "mdevice_class: ";
+			res += "0x" + this.DeviceClass.ToString("x2");
+			res += ", ";
+			res += "mverlength: ";
+			res += "0x" + this.VerLength.ToString("x2");
+			res += ", ";
+			res += "mversion: ";
+			var sep = "[";
+			for (int i = 0; i < this.VerLength && i < MaxVersionLength; i++) {
+			res += sep;
+			res += "0x" + this.Version[i].ToString("x2");
+			sep =", ";
+			}
+			res += "]";
+			res += ", ";
+			res += "ident: ";
+			res += "0x" + this.Ident.ToString("x8");
+			res += ", ";
+			res += "stepping_num: ";
+			res += "0x" + this.SteppingNum.ToString("x8");
+			res += ", ";
+			res += "cookie: ";
+			res += "0x" + this.Cookie.ToString("x8");
+			res += ", ";
+			res += "rsvd: ";
+			var sep2 = "[";
+			for (int i = 0; i < RsvdCount; i++) {
+			res += sep2;
+			res += "0x" + this.Rsvd[i].ToString("x8");
+			sep2 =", ";
+			}
+			res += "]";
+			res += "}\n";
+			return res;
+		}
+
+	
+    // IPacketSerializer's names for the same write, length and read.
+    public int WritePacket(byte[] buffer, int offset) { return WriteTo(buffer, offset); }
+    public int PacketLength() { return GetSerializedSize(); }
+    public int ReadPacket(byte[] buffer, int offset) { return ReadFrom(buffer, offset); }
+}
+
+	/// <summary>
 	/// Wire layout: EKS byte, 16-byte NMK, PEKS, then destination address and 16-byte DAK only when
 	/// PEKS is a remote key set.
 	/// </summary>
@@ -696,3 +915,154 @@ using System;
 
 	}
 
+	/// <summary>
+	/// Key request message. The multi-byte nonce and run number are little endian.
+	/// </summary>
+	public class KeyRequest
+{
+		private MmeCodec.KeyRequestType requestType;
+		private MmeCodec.KeyType requestedKeyType;
+		private UInt32 nonce;
+		private byte protocolId;
+		private UInt16 protocolRunNum;
+		private byte protocolMessageNum;
+
+		public MmeCodec.KeyRequestType RequestType { get { return requestType; } set { requestType = value; } }
+
+		public MmeCodec.KeyType RequestedKeyType { get { return requestedKeyType; } set { requestedKeyType = value; } }
+
+		public NetworkId Nid {
+			get { return nid; }
+			set { nid = value; }
+		}
+		private NetworkId nid = new NetworkId();
+
+		public UInt32 Nonce { get { return nonce; } set { nonce = value; } }
+
+		public byte ProtocolId { get { return protocolId; } set { protocolId = value; } }
+
+		/// <summary>
+		/// Protocol run number (starts at 0x0001).
+		/// Shall be 0x0000 for prefatory request transaction.
+		/// 0xFFFF for the CCo Key Ready
+		/// </summary>
+		public UInt16 ProtocolRunNum { get { return protocolRunNum; } set { protocolRunNum = value; } }
+
+		/// <summary>
+		/// Protocol message number (starts at 0x01)
+		/// </summary>
+		public byte ProtocolMessageNum { get { return protocolMessageNum; } set { protocolMessageNum = value; } }
+
+		/// <summary>
+		/// Constructors
+		/// </summary>
+		public KeyRequest() {}
+		public KeyRequest(MmeCodec.KeyRequestType requestType,MmeCodec.KeyType requestedKeyType,NetworkId nid,UInt32 nonce,byte protocolId,UInt16 protocolRunNum,byte protocolMessageNum) : this()
+		{
+			this.requestType			= requestType;
+			this.requestedKeyType			= requestedKeyType;
+			this.nid			= nid;
+			this.nonce			= nonce;
+			this.protocolId			= protocolId;
+			this.protocolRunNum			= protocolRunNum;
+			this.protocolMessageNum			= protocolMessageNum;
+		}
+
+		/// <summary>
+		/// Methods
+		/// </summary>
+		public byte[] Serialize()
+		{
+			byte[] b = new byte[GetSerializedSize()];
+			WriteTo(b, 0);
+			return b;
+		}
+
+		/// <summary>
+		/// Field order is request type, key type, NID, nonce, protocol id, run number, message
+		/// number; ReadFrom must match it exactly.
+		/// </summary>
+		public int WriteTo(byte[] buffer, int offset)
+		{
+			offset = MmeCodec.WriteKeyRequestType(buffer, offset, this.RequestType);
+			offset = MmeCodec.WriteKeyType(buffer, offset, this.RequestedKeyType);
+			offset = this.Nid.WriteTo(buffer, offset);
+			offset = PrimitiveCodec.WriteUInt32LittleEndian(buffer, offset, this.Nonce);
+			offset = PrimitiveCodec.WriteByteLittleEndian(buffer, offset, this.ProtocolId);
+			offset = PrimitiveCodec.WriteUInt16LittleEndian(buffer, offset, this.ProtocolRunNum);
+			offset = PrimitiveCodec.WriteByteLittleEndian(buffer, offset, this.ProtocolMessageNum);
+			return offset;
+		}
+
+		public static KeyRequest Deserialize(byte[] buffer)
+		{
+			return DeserializeAt(buffer, 0);
+		}
+
+		public static KeyRequest DeserializeAt(byte[] buffer, int offset)
+		{
+			KeyRequest outObj = new KeyRequest();
+			outObj.ReadFrom(buffer, offset);
+			return outObj;
+		}
+
+		public int ReadFrom(byte[] buffer, int offset)
+		{
+			offset = MmeCodec.ReadKeyRequestType(buffer, offset, out this.requestType);
+			offset = MmeCodec.ReadKeyType(buffer, offset, out this.requestedKeyType);
+			offset = this.Nid.ReadFrom(buffer, offset);
+			offset = PrimitiveCodec.ReadUInt32LittleEndian(buffer, offset, out this.nonce);
+			offset = PrimitiveCodec.ReadByteLittleEndian(buffer, offset, out this.protocolId);
+			offset = PrimitiveCodec.ReadUInt16LittleEndian(buffer, offset, out this.protocolRunNum);
+			offset = PrimitiveCodec.ReadByteLittleEndian(buffer, offset, out this.protocolMessageNum);
+			return offset;
+		}
+
+		/// <summary>
+		/// Assuming one-byte type fields, the total is 1 + 1 + 7 + 4 + 1 + 2 + 1 = 17 bytes; the
+		/// two type lengths come from MmeCodec.
+		/// </summary>
+		public int GetSerializedSize()
+		{
+			int nBytes = 0;
+			nBytes += MmeCodec.GetKeyRequestTypeLength(this.RequestType);
+			nBytes += MmeCodec.GetKeyTypeLength(this.RequestedKeyType);
+			nBytes += this.Nid.GetSerializedSize();
+			nBytes += 4;
+			nBytes += 1;
+			nBytes += 2;
+			nBytes += 1;
+			return nBytes;
+		}
+
+		public override string ToString()
+		{
+			var res = "{";
+			res += "request_type: ";
+			res += this.RequestType.ToString();
+			res += ", ";
+			res += "requested_key_type: ";
+			res += this.RequestedKeyType.ToString();
+			res += ", ";
+			res += "nid: ";
+			res += this.Nid.ToString();
+			res += ", ";
+			res += "nonce: ";
+			res += "0x" + this.Nonce.ToString("x8");
+			res += ", ";
+			res += "protocol_id: ";
+			res += "0x" + this.ProtocolId.ToString("x2");
+			res += ", ";
+			res += "protocol_run_num: ";
+			res += "0x" + this.ProtocolRunNum.ToString("x4");
+			res += ", ";
+			res += "protocol_message_num: ";
+			res += "0x" + this.ProtocolMessageNum.ToString("x2");
+			res += "}\n";
+			return res;
+		}
+
+	
+    // The names other callers use for the same write, length and read.
+    public int GetSize() { return GetSerializedSize(); }
+}

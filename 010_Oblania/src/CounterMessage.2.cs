@@ -1,7 +1,7 @@
 /// <summary>
 /// The Counter value is never written or read, so this message always serializes to zero bytes.
 /// </summary>
-public class CounterMessage : SerializableBase {
+public class CounterMessage : SerializableBase, IRecordSerializer {
     private int counterField;
         
     public int Counter

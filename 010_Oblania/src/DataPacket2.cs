@@ -397,7 +397,7 @@ public class DataPacket2 : IRecordSerializer {
 /// A keypad button event made of the button type, a 32-bit press count, a 16-bit duration, and a
 /// length-prefixed data block of at most 128 bytes.
 /// </summary>
-public class KeypadMessage : IRecordSerializer {
+public class KeypadMessage : IRecordSerializer, SerializableBase {
     public const uint MaxDataLength = 128;
     private EnumCodec.TKeypadButtonType buttonType;
     private int pressCount;

@@ -3,7 +3,7 @@ using System;
 /// Identity of one installed token. Not derived from SerializableBase and uses capitalised
 /// Serialize/Deserialize/SerialLength, which LinearBlock and LinearList call.
 /// </summary>
-public class DeviceIdentity
+public class DeviceIdentity : IRecordSerializer
 {
     public const uint SerialNumberLength = 10u;
     private uint position;
@@ -171,4 +171,9 @@ public class DeviceIdentity
        _cgen_result_ = _cgen_result_ + "}\n";
        return _cgen_result_;
    }
+
+    // IRecordSerializer's names for the same write, length and read.
+    public int serialize(byte[] buffer, int offset) { return Serialize(buffer, offset); }
+    public int serialLength() { return SerialLength(); }
+    public int deserialize(byte[] buffer, int offset) { return Deserialize(buffer, offset); }
 }

@@ -154,7 +154,7 @@ public class DisplayConfig
         }
 
         // Payload and footer values always count, whatever tables are present.
-        if ( other . Timing . Payload . Value != Timing . Payload . Value || other . Timing . Footer . Value != Timing . Footer . Value )
+        if ( other . Timing . Payload . Id != Timing . Payload . Id || other . Timing . Footer . Count != Timing . Footer . Count )
         {
             return false ;
         }

@@ -4,7 +4,7 @@ using System.Linq;
 /// Three enum fields written back to back; each width comes from EnumCodec, so the total size
 /// depends on those codecs.
 /// </summary>
-public class DmxFixtureConfig {
+public class DmxFixtureConfig : IRecordSerializer {
 	private EnumCodec.DmxFixtureType fixtureType;
 	private EnumCodec.DmxBitSize bitSize;
 	private EnumCodec.DmxOptions options;
@@ -152,4 +152,9 @@ public class DmxFixtureConfig {
 
 		return resultXYZ;
 	}
+
+    // IRecordSerializer's names for the same write, length and read.
+    public int serialize(byte[] buffer, int offset) { return WriteTo(buffer, offset); }
+    public int serialLength() { return GetSerializedSize(); }
+    public int deserialize(byte[] buffer, int offset) { return ReadFrom(buffer, offset); }
 }

@@ -6,7 +6,7 @@ using System.Text;
 /// <summary>
 /// Emergency state followed by a 32-bit big-endian timeout.
 /// </summary>
-public class EmergencyStateRecord : IRecordSerializer
+public class EmergencyStateRecord : IRecordSerializer, SerializableBase
 {
   private EnumCodec.TEmergencyState _state;
   private uint _timeout;

@@ -8,7 +8,10 @@ public partial class EnumCodec
     public enum FirmwareHeaderMagicNumber : int
     {
         PrimaryMagic = 0xdeaf,
-        SecondaryMagic = 0x4242
+        SecondaryMagic = 0x4242,
+        // The names the codecs and records use for the members above, in the same order.
+        NormalHeader = PrimaryMagic,
+        SecureHeader = SecondaryMagic
     }
     public enum GpioMode : int
     {
@@ -18,13 +21,22 @@ public partial class EnumCodec
         Idle = 0x01,
         Connecting = 0x02,
         Connected = 0x03,
-        Disconnecting = 0x04
+        Disconnecting = 0x04,
+        // The names the codecs and records use for the members above, in the same order.
+        GpioInput = Idle,
+        GpioOutput = Connecting,
+        GpioPulldownInput = Connected,
+        GpioPulldownOutput = Disconnecting
     }
     public enum I2cStressTestOperation : int
     {
         Operation1 = 0x01,
         Operation2 = 0x02,
-        Operation3 = 0x03
+        Operation3 = 0x03,
+        // The names the codecs and records use for the members above, in the same order.
+        StartReadTest = Operation1,
+        GetReadTestResult = Operation2,
+        StartWriteTest = Operation3
     }
     public enum DistributedControllerFault : int
     {
@@ -34,11 +46,21 @@ public partial class EnumCodec
         Mode3 = 0x03,
         Mode4 = 0x04,
         Mode5 = 0x05,
-        Mode6 = 0x06
+        Mode6 = 0x06,
+        // The names the codecs and records use for the members above, in the same order.
+        Ok = Mode0,
+        ThermistorFail = Mode1,
+        LEDFail = Mode2,
+        LEDCommFail = Mode3,
+        FLLFail = Mode4,
+        PLLFail = Mode5,
+        ThermalCutOff = Mode6
     }
     public enum ColorTuneState : int
     {
-        Default = 0x00
+        Default = 0x00,
+        // The names the codecs and records use for the members above, in the same order.
+        kColorTuneState_Red0 = Default
     }
     public enum TriacConfigOptions : int
     {
@@ -53,7 +75,16 @@ public partial class EnumCodec
         Bit4 = 0x10,
         Bit5 = 0x20,
         Bit6 = 0x40,
-        AllChannels = 0xffff
+        AllChannels = 0xffff,
+        // The names the codecs and records use for the members above, in the same order.
+        kTriacConfigOptions_SetPhaseMode = Bit0,
+        kTriacConfigOptions_SetDimCurveId = Bit1,
+        kTriacConfigOptions_SetDimCurve = Bit2,
+        kTriacConfigOptions_SetBrightness = Bit3,
+        kTriacConfigOptions_SetHighTrim = Bit4,
+        kTriacConfigOptions_SetLowTrim = Bit5,
+        kTriacConfigOptions_SetFactorySettings = Bit6,
+        kTriacConfigOptions_SetAll = AllChannels
     }
     public enum EthernetType : int
     {
@@ -61,7 +92,13 @@ public partial class EnumCodec
         Nak = 0x1234,
         Timeout = 0x1233,
         Extended = 0x88E1,
-        Reserved = 0x1236
+        Reserved = 0x1236,
+        // The names the codecs and records use for the members above, in the same order.
+        kEthType_OblaniaPacket = Ack,
+        kEthType_LinearFOTA = Nak,
+        kEthType_LinearDiscovery = Timeout,
+        kEthType_MME = Extended,
+        kEthType_OblaniaRepeater = Reserved
     }
     public enum SelectButtonMask : int
     {
@@ -71,7 +108,11 @@ public partial class EnumCodec
         /// </summary>
         Low = 0xffff,
         Mid = 0x10000,
-        High = 0x20000
+        High = 0x20000,
+        // The names the codecs and records use for the members above, in the same order.
+        kSelectButtonIdMask = Low,
+        kSelectButtonStateMask = Mid,
+        kSelectButtonLockMask = High
     }
     public enum SceneOptions : int
     {
@@ -79,19 +120,30 @@ public partial class EnumCodec
         /// Version30 is 0x1e, which is 30 in decimal.
         /// </summary>
         Version1 = 0x01,
-        Version30 = 0x0001e
+        Version30 = 0x0001e,
+        // The names the codecs and records use for the members above, in the same order.
+        kSceneOptions_Fade = Version1,
+        kSceneOptions_LampOptionsInverse = Version30
     }
     public enum ReservedContentId : int
     {
         Mask1 = 0xfb00,
         Mask2 = 0xfeff,
         Mask3 = 0xff00,
-        Mask4 = 0xffff
+        Mask4 = 0xffff,
+        // The names the codecs and records use for the members above, in the same order.
+        kReservedContentIdGroupingStart = Mask1,
+        kReservedContentIdGroupingEnd = Mask2,
+        kReservedContentIdStart = Mask3,
+        kReservedContentIdEnd = Mask4
     }
     public enum LocalCommandType : int
     {
         Kind5 = 0x00000005,
-        Kind6 = 0x00000006
+        Kind6 = 0x00000006,
+        // The names the codecs and records use for the members above, in the same order.
+        kLocalCommandType_NetworkForming = Kind5,
+        kLocalCommandType_NetworkFormed = Kind6
     }
     public enum FadeValueOptions : int
     {
@@ -101,14 +153,24 @@ public partial class EnumCodec
         Flag1 = 0x01,
         Flag2 = 0x02,
         Flag4 = 0x04,
-        Flag8 = 0x08
+        Flag8 = 0x08,
+        // The names the codecs and records use for the members above, in the same order.
+        kFadeValueOptions_scaleWithMasterI = Flag1,
+        kFadeValueOptions_scaleWithI = Flag2,
+        kFadeValueOptions_scaleWithPower = Flag4,
+        kFadeValueOptions_applyToOutput = Flag8
     }
     public enum CutoffAnalogType : int
     {
         Code0 = 0x00000000,
         Code1 = 0x00000001,
         Code2 = 0x00000002,
-        Code3 = 0x00000003
+        Code3 = 0x00000003,
+        // The names the codecs and records use for the members above, in the same order.
+        kCutoffAnalogType_Low010V = Code0,
+        kCutoffAnalogType_Low024V = Code1,
+        kCutoffAnalogType_High010V = Code2,
+        kCutoffAnalogType_High024V = Code3
     }
     public enum BroadcastAckConfig : int
     {
@@ -116,35 +178,56 @@ public partial class EnumCodec
         /// High is 0x3c, which is 60 in decimal.
         /// </summary>
         Low = 0x00000002,
-        High = 0x0000003c
+        High = 0x0000003c,
+        // The names the codecs and records use for the members above, in the same order.
+        MaxRetries = Low,
+        TestDurationSeconds = High
     }
     public enum InnerStatus : int
     {
-        Default = 0x00000001
+        Default = 0x00000001,
+        // The names the codecs and records use for the members above, in the same order.
+        kInnerStatus_AlreadyHasContent = Default
     }
     public enum EbiDeviceType : int
     {
         First = 0x00000001,
         Second = 0x00000002,
-        Third = 0x00000003
+        Third = 0x00000003,
+        // The names the codecs and records use for the members above, in the same order.
+        kEbiDeviceType_ALamp = First,
+        kEbiDeviceType_PAR = Second,
+        kEbiDeviceType_D3 = Third
     }
     public enum ResponseOpcodeType : int
     {
         Off = 0x00,
-        On = 0x01
+        On = 0x01,
+        // The names the codecs and records use for the members above, in the same order.
+        kResponseOpcodeType_Setup = Off,
+        kResponseOpcodeType_Message = On
     }
     public enum LinearHardwareType : int
     {
         Low = 0x00,
         Medium = 0x01,
-        High = 0x02
+        High = 0x02,
+        // The names the codecs and records use for the members above, in the same order.
+        kLinearHardware_KL15 = Low,
+        kLinearHardware_EFM32 = Medium,
+        kLinearHardware_EFM32_HighVoltage = High
     }
     public enum FaceplateType : int
     {
         Tier0 = 0x00,
         Tier1 = 0x01,
         Tier2 = 0x02,
-        Tier3 = 0x03
+        Tier3 = 0x03,
+        // The names the codecs and records use for the members above, in the same order.
+        kFaceplateType_unknown = Tier0,
+        kFaceplateType_scene = Tier1,
+        kFaceplateType_zone = Tier2,
+        kFaceplateType_theme = Tier3
     }
     public enum PeripheralBitmask : int
     {
@@ -158,7 +241,15 @@ public partial class EnumCodec
         Option32 = 0x20,
         Option64 = 0x40,
         Option128 = 0x80,
-        Option256 = 0x100
+        Option256 = 0x100,
+        // The names the codecs and records use for the members above, in the same order.
+        kPeripheralBitmask_Triac_Rev0 = Option1,
+        kPeripheralBitmask_10V_Rev0 = Option14,
+        kPeripheralBitmask_24V_Rev0 = Option16,
+        kPeripheralBitmask_Relay_Rev0 = Option32,
+        kPeripheralBitmask_Keypad_Rev0 = Option64,
+        kPeripheralBitmask_IndicatorLight_Rev0 = Option128,
+        kPeripheralBitmask_PrimarySideK3150_Rev0 = Option256
     }
     public enum PeripheralOffset : int
     {
@@ -171,7 +262,15 @@ public partial class EnumCodec
         P5 = 0x05,
         P6 = 0x06,
         P7 = 0x07,
-        P8 = 0x08
+        P8 = 0x08,
+        // The names the codecs and records use for the members above, in the same order.
+        kPeripheralOffset_Triac_Rev0 = P0,
+        kPeripheralOffset_10V_Rev0 = P1,
+        kPeripheralOffset_24V_Rev0 = P4,
+        kPeripheralOffset_Relay_Rev0 = P5,
+        kPeripheralOffset_Keypad_Rev0 = P6,
+        kPeripheralOffset_IndicatorLight_Rev0 = P7,
+        kPeripheralOffset_PrimarySideK3150_Rev0 = P8
     }
     public enum Direction : int
     {
@@ -186,7 +285,11 @@ public partial class EnumCodec
         /// </summary>
         Code1 = 0x01,
         Code2 = 0x02,
-        Code4 = 0x04
+        Code4 = 0x04,
+        // The names the codecs and records use for the members above, in the same order.
+        kProvisioningError_None = Code1,
+        kProvisioningError_Consecutive = Code2,
+        kProvisioningError_NonConsecutive = Code4
     }
     public enum OtpPatchStatus : int
     {
@@ -211,7 +314,27 @@ public partial class EnumCodec
         Index15 = 0x0F,
         Index16 = 0x10,
         Index17 = 0x11,
-        Index18 = 0x12
+        Index18 = 0x12,
+        // The names the codecs and records use for the members above, in the same order.
+        kOTPPatchStatus_PatchNeeded = Index0,
+        kOTPPatchStatus_ProgramOTP = Index1,
+        kOTPPatchStatus_ProgramMTP = Index2,
+        kOTPPatchStatus_NotPatchable = Index3,
+        kOTPPatchStatus_Fail = Index4,
+        kOTPPatchStatus_CriticalFail = Index5,
+        kOTPPatchStatus_Success = Index6,
+        kOTPPatchStatus_MTPFail = Index7,
+        kOTPPatchStatus_ProgramMTP_0 = Index8,
+        kOTPPatchStatus_ProgramMTP_1 = Index9,
+        kOTPPatchStatus_ProgramMTP_2 = Index10,
+        kOTPPatchStatus_ProgramMTP_3 = Index11,
+        kOTPPatchStatus_ProgramMTP_4 = Index12,
+        kOTPPatchStatus_ProgramMTP_5 = Index13,
+        kOTPPatchStatus_ProgramMTP_6 = Index14,
+        kOTPPatchStatus_ProgramMTP_7 = Index15,
+        kOTPPatchStatus_ProgramMTP_8 = Index16,
+        kOTPPatchStatus_ConditionalPatching = Index17,
+        kOTPPatchStatus_ProgramOTP2 = Index18
     }
     public enum OtpPatchSite : int
     {
@@ -225,25 +348,45 @@ public partial class EnumCodec
         Slot4 = 0x04,
         Slot5 = 0x05,
         Slot6 = 0x06,
-        Slot7 = 0x07
+        Slot7 = 0x07,
+        // The names the codecs and records use for the members above, in the same order.
+        kOTPPatchSite_Secondary_0 = Slot0,
+        kOTPPatchSite_Primary = Slot1,
+        kOTPPatchSite_Secondary_1 = Slot2,
+        kOTPPatchSite_Secondary_2 = Slot3,
+        kOTPPatchSite_Secondary_3 = Slot4,
+        kOTPPatchSite_Secondary_4 = Slot5,
+        kOTPPatchSite_Secondary_5 = Slot6,
+        kOTPPatchSite_Done = Slot7
     }
     public enum GroupMbControlFlag : int
     {
-        Default = 0x01
+        Default = 0x01,
+        // The names the codecs and records use for the members above, in the same order.
+        kBelridorGroupMbControlMask = Default
     }
     public enum GroupsPerBlock : int
     {
-        Eight = 0x08
+        Eight = 0x08,
+        // The names the codecs and records use for the members above, in the same order.
+        kGroupsPerBlock = Eight
     }
     public enum RadioLockCommand : int
     {
         Off = 0x00,
         Auto = 0x01,
-        On = 0x02
+        On = 0x02,
+        // The names the codecs and records use for the members above, in the same order.
+        kRadioLockCommand_AcquireLockStage0 = Off,
+        kRadioLockCommand_AcquireLockStage1 = Auto,
+        kRadioLockCommand_TestLock = On
     }
     public enum VerifiedInterpanOpcode : int
     {
         Disabled = 0x00,
-        Enabled = 0x01
+        Enabled = 0x01,
+        // The names the codecs and records use for the members above, in the same order.
+        ktVerifiedInterpanOpcode_command = Disabled,
+        ktVerifiedInterpanOpcode_statusResponse = Enabled
     }
 }

@@ -4,7 +4,7 @@ using System;
 /* type definitions */
 
 /// <summary>The class <c>EventLogEntry</c></summary>
-public class EventLogEntry : IMarkerCodec
+public class EventLogEntry : IMarkerCodec, IValueSerializer
 {
   /// <summary><c>EventLogEntry::MaxEventStringLength</c> constant field member</summary>
   public const uint MaxEventStringLength = 1024u;
@@ -155,4 +155,9 @@ public class EventLogEntry : IMarkerCodec
     result += "]";
     result += "}\n" ; return result; 
   }
+
+    // IValueSerializer's names for the same write, length and read.
+    public int WriteValue(byte[] buffer, int offset) { return Serialize(buffer, offset); }
+    public int ValueLength() { return SerialLength(); }
+    public int ReadValue(byte[] buffer, int offset) { return Deserialize(buffer, offset); }
 };

@@ -637,6 +637,113 @@ public partial class NameField
         return result;
     }
 }
+public partial class DataBlock2 : SerializableBase, IMatrixSerializer
+{
+    public const uint MaxBlockLength = 192;
+    private ushort startByte;
+    private ushort numBytes;
+    private byte[] data;
+
+    public ushort StartByte { get { return startByte; } set { startByte = value; } }
+    public ushort NumBytes { get { return numBytes; } set { numBytes = value; } }
+    public byte[] Data { get { return data; } set { data = value; } }
+
+    /// <summary>
+    /// The 192-byte buffer is allocated here because deserialize() fills Data in place.
+    /// </summary>
+    public DataBlock2()
+    {
+    Data = new byte[192];
+    }
+
+    public DataBlock2(
+        ushort start_byte,
+        ushort num_bytes,
+        byte[] data)
+    {
+        StartByte = start_byte;
+        NumBytes = num_bytes;
+        Data = data;
+    }
+
+    public byte[] ToBytes()
+    {
+        var result = new byte[serialLength()];
+        serialize(result, 0);
+        return result;
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = PrimitiveCodec.WriteUInt16(_cgen_dest, _cgen_offset, StartByte);
+        _cgen_offset = PrimitiveCodec.WriteUInt16(_cgen_dest, _cgen_offset, NumBytes);
+        // The 192 cap must stay equal to MaxBlockLength used in serialLength().
+        for (int i = 0; i < NumBytes && i < 192; i++)
+        {
+        _cgen_offset = PrimitiveCodec.WriteByte(_cgen_dest, _cgen_offset, Data[i]);
+        }
+        return _cgen_offset;
+    }
+
+    public static DataBlock2 FromBytes(byte[] src)
+    {
+        return FromBytes(src, 0);
+    }
+    public static DataBlock2 FromBytes(byte[] src, int _cgen_offset)
+    {
+        var result = new DataBlock2();
+        result.deserialize(src, _cgen_offset);
+        return result;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = PrimitiveCodec.ReadUInt16(_cgen_src, _cgen_offset, out startByte);
+        _cgen_offset = PrimitiveCodec.ReadUInt16(_cgen_src, _cgen_offset, out numBytes);
+        for (int i = 0; i < NumBytes && i < 192; i++)
+        {
+        _cgen_offset = PrimitiveCodec.ReadByte(_cgen_src, _cgen_offset, out Data[i]);
+        }
+        return _cgen_offset;
+    }
+
+    /// <summary>
+    /// Four header bytes plus up to 192 data bytes; e.g. NumBytes 192 gives 196.
+    /// </summary>
+    public int serialLength()
+    {
+        var result = 0;
+        result += sizeof(ushort);
+        result += sizeof(ushort);
+        result += (int)Math.Min(NumBytes, MaxBlockLength);
+        return result;
+    }
+
+    public override string ToString()
+    {
+        var result = "{";
+        result += "start_byte: "; result += "0x" + StartByte.ToString("x4");
+        result += ", ";
+        result += "num_bytes: "; result += "0x" + NumBytes.ToString("x4");
+        result += ", ";
+        result += "data: ";
+        string separator = "[";
+        for (int i = 0; i < NumBytes; i++)
+        {
+            result += separator;
+            result += "0x" + Data[i].ToString("x2");
+            separator = ", ";
+        }
+        result += "]";
+        result += "}\n";
+        return result;
+    }
+
+    // IMatrixSerializer's names for the same write, length and read.
+    public int WriteMatrix(byte[] buffer, int offset) { return serialize(buffer, offset); }
+    public int MatrixLength() { return serialLength(); }
+    public int ReadMatrix(byte[] buffer, int offset) { return deserialize(buffer, offset); }
+}
 public partial class XmlSubtree : SerializableBase
 {
     private uint totalLength;

@@ -99,4 +99,7 @@ public class FixedBlock8 {
 		return text;
 	}
 
+
+    // The names other callers use for the same write, length and read.
+    public int GetSize() { return GetSerializedSize(); }
 } // FixedBlock8

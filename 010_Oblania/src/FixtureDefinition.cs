@@ -157,4 +157,9 @@ public class FixtureDefinition : SerializableBase
 
         return resultString;
     }
+
+    // The names other callers use for the same write, length and read.
+    public int WriteTo(byte[] buffer, int offset) { return serialize(buffer, offset); }
+    public int GetSize() { return serialLength(); }
+    public int ReadFrom(byte[] buffer, int offset) { return deserialize(buffer, offset); }
 }

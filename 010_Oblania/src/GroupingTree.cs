@@ -1,7 +1,7 @@
 /// <summary>
 /// Grouping tree made of a count byte followed by that many variable-length nodes.
 /// </summary>
-public class GroupingTree : IRegionCodec {
+public class GroupingTree : IRegionCodec, IStreamSerializer {
     public const uint MaxNodes = 255u;
     private byte count;
     private GroupingNode[] nodes;
@@ -96,4 +96,9 @@ public class GroupingTree : IRegionCodec {
         str += "}\n";
         return str;
     }
+
+    // IStreamSerializer's names for the same write, length and read.
+    public int WriteStream(byte[] buffer, int offset) { return Serialize(buffer, offset); }
+    public int StreamLength() { return SerialLength(); }
+    public int ReadStream(byte[] buffer, int offset) { return Deserialize(buffer, offset); }
 }

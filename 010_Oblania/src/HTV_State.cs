@@ -954,7 +954,7 @@ public class EnableReply : SerializableBase{
         return _cgen_builder_;
     }
 }
-public class SatelliteInfo : SerializableBase{
+public class SatelliteInfo : SerializableBase, IRecordSerializer{
     //
     // Member Variables
     //

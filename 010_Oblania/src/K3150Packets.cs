@@ -901,6 +901,11 @@ public class Message4
         str2 += StringLookup.GetString(24020);
         return str2;
     }
+
+    // The names other callers use for the same write, length and read.
+    public int laprmibfml(byte[] buffer, int offset) { return WriteTo(buffer, offset); }
+    public int laprmibfmp() { return GetSize(); }
+    public int laprmibfmo(byte[] buffer, int offset) { return ReadFrom(buffer, offset); }
 }
 
 #endregion
@@ -1133,108 +1138,6 @@ public class ImageVersion
 /*!
  *	@brief	MAC address packet.
  */
-public class MacAddress
-{
-
-    /*! 48-Bit MAC addresses are 6 bytes in length */
-    public const uint AddressLength = 6;
-
-    private byte[] m_address;
-
-
-    /*!
-    *	Accessors
-    */
-
-    public byte[] Address
-    {
-        get
-        {
-            return m_address;
-
-        }
-        set
-        {
-            m_address = value;
-        }
-    }
-
-
-    /*!
-    *	@brief	Constructors
-    */
-    public MacAddress()
-    {
-        m_address = new byte[AddressLength];
-    }
-
-
-    /// <summary>
-    /// The array is stored as given, not copied. WriteTo expects at least AddressLength (6)
-    /// entries.
-    /// </summary>
-    public MacAddress(byte[] address)
-    {
-        this.m_address = address;
-    }
-
-    public byte[] ToBytes()
-    {
-        byte[] temp = new byte[GetSize()];
-        WriteTo(temp, 0);
-        return temp;
-    }
-    public int WriteTo(byte[] buffer, int index)
-    {
-        for (int cnt = 0; cnt < AddressLength; ++cnt)
-        {
-            index = BigEndianCodec.WriteByte(buffer, index, this.Address[cnt]);
-        }
-        return index;
-    }
-    public static MacAddress Parse(byte[] buffer)
-    {
-        return Parse(buffer, 0);
-    }
-    public static MacAddress Parse(byte[] buffer, int index)
-    {
-        MacAddress pkt = new MacAddress();
-        pkt.ReadFrom(buffer, index);
-        return pkt;
-    }
-    public int ReadFrom(byte[] buffer, int index)
-    {
-        // Reads into the existing m_address array in place, so it must hold at least 6 bytes, as
-        // the default constructor allocates.
-        for (int cnt = 0; cnt < AddressLength; ++cnt)
-        {
-            index = BigEndianCodec.ReadByte(buffer, index, out this.m_address[cnt]);
-        }
-        return index;
-    }
-    public int GetSize()
-    {
-        int size = 0;
-        size += (int)AddressLength;
-        return size;
-    }
-
-    public override string ToString()
-    {
-        string str2 = StringLookup.GetString(23614);
-        str2 += StringLookup.GetString(20068);
-        string delim = StringLookup.GetString(23497);
-        for (int i = 0; i < AddressLength; i++)
-        {
-            str2 += delim;
-            str2 = str2 + StringLookup.GetString(23326) + Address[i].ToString(StringLookup.GetString(23495));
-            delim = StringLookup.GetString(23589);
-        }
-        str2 += StringLookup.GetString(23479);
-        str2 += StringLookup.GetString(24020);
-        return str2;
-    }
-}
 #endregion
 
 #endregion

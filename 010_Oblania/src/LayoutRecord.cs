@@ -127,4 +127,9 @@ public class LayoutRecord {
         ret += StringLookup.GetString(24020);
         return ret;
     }
+
+    // The names other callers use for the same write, length and read.
+    public int sismiapovo(byte[] buffer, int offset) { return WriteTo(buffer, offset); }
+    public int sismiapovs() { return GetSize(); }
+    public int sismiapovr(byte[] buffer, int offset) { return ReadFrom(buffer, offset); }
 }

@@ -205,4 +205,8 @@ public class ModuleHeader
 
     }
 
+
+    // The names other callers use for the same write, length and read.
+    public int Write(byte[] buffer, int offset) { return WriteTo(buffer, offset); }
+    public int Read(byte[] buffer, int offset) { return ReadFrom(buffer, offset); }
 }

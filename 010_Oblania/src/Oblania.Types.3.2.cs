@@ -336,6 +336,83 @@ override public string ToString()
 }
 
 /// <summary>
+/// A 6-byte hardware address. The codec always handles 6 bytes, regardless of the length of the
+/// stored array.
+/// </summary>
+public class MacAddress
+{
+    public const uint AddressLength = 6;
+    private byte[] address;
+    public byte[] Address { get { return address; } set { address = value; } }
+    public MacAddress() { address = new byte[6]; }
+    /// <summary>
+    /// The array is kept as given and needs at least 6 entries.
+    /// </summary>
+    public MacAddress(byte[] initialAddress) {address = initialAddress;}
+	public byte[] Serialize()
+	{
+		byte[] bytes = new byte[GetSerializedLength()];
+		SerializeTo(bytes, 0);
+		return bytes;
+	}
+	public int SerializeTo(byte[] bytes, int offset)
+	{
+		for(int i = 0; i < 6; ++i)
+		{
+			offset = PrimitiveCodec.WriteByte(bytes, offset, this.Address[i]);
+		}
+		return offset;
+	}
+	public static MacAddress Deserialize(byte[] bytes)
+	{
+		return Deserialize(bytes, 0);
+	}
+	public static MacAddress Deserialize(byte[] bytes, int offset)
+	{
+		var result = new MacAddress();
+		result.DeserializeFrom(bytes, offset);
+		return result;
+	}
+	/// <summary>
+	/// Bytes are read into the existing address array in place.
+	/// </summary>
+	public int DeserializeFrom(byte[] bytes, int offset)
+	{
+		for(int i = 0; i < 6; ++i)
+		{
+			offset = PrimitiveCodec.ReadByte(bytes, offset, out this.address[i]);
+		}
+		return offset;
+	}
+	public int GetSerializedLength()
+	{
+		int length = 0;
+		length += 6;
+		return length;
+	}
+override public string ToString()
+{
+    string ret = "{";
+	ret += "site: ";
+	string separator = "[";
+	for(int i = 0; i < 6; ++i)
+	{
+	    ret += separator;
+	    ret = ret + "0x" + this.Address[i].ToString("x2");
+		separator = ", ";
+	}
+	ret += "]";
+	ret += "}\n";
+	return ret;
+}
+
+    // The names other callers use for the same write, length and read.
+    public int WriteTo(byte[] buffer, int offset) { return SerializeTo(buffer, offset); }
+    public int GetSize() { return GetSerializedLength(); }
+    public int ReadFrom(byte[] buffer, int offset) { return DeserializeFrom(buffer, offset); }
+}
+
+/// <summary>
 /// Holds a constant only and has no wire form.
 /// </summary>
 public class TimeoutDefaults
@@ -777,6 +854,63 @@ override public string ToString()
 }
 }
 
+/// <summary>
+/// A single 16-bit value. Its encoding is identical to ShortData and ShortCell, so the bytes alone
+/// do not tell them apart.
+/// </summary>
+public class ShortValue : IMatrixSerializer
+{
+    private UInt16 data;
+    public UInt16 Value { get { return data; } set { data = value; } }
+    public ShortValue() { }
+    public ShortValue(UInt16 initialValue) {data = initialValue;}
+	public byte[] Serialize()
+	{
+		byte[] bytes = new byte[GetSerializedLength()];
+		SerializeTo(bytes, 0);
+		return bytes;
+	}
+	public int SerializeTo(byte[] bytes, int offset)
+	{
+		offset = PrimitiveCodec.WriteUInt16(bytes, offset, this.Value);
+		return offset;
+	}
+	public static ShortValue Deserialize(byte[] bytes)
+	{
+		return Deserialize(bytes, 0);
+	}
+	public static ShortValue Deserialize(byte[] bytes, int offset)
+	{
+		var result = new ShortValue();
+		result.DeserializeFrom(bytes, offset);
+		return result;
+	}
+	public int DeserializeFrom(byte[] bytes, int offset)
+	{
+		offset = PrimitiveCodec.ReadUInt16(bytes, offset, out data);
+		return offset;
+	}
+	public int GetSerializedLength()
+	{
+		int length = 0;
+		length += 2;
+		return length;
+	}
+override public string ToString()
+{
+    string ret = "{";
+	ret += "value: ";
+	ret = ret + "0x" + this.Value.ToString("x4");
+	ret += "}\n";
+	return ret;
+}
+
+    // IMatrixSerializer's names for the same write, length and read.
+    public int WriteMatrix(byte[] buffer, int offset) { return SerializeTo(buffer, offset); }
+    public int MatrixLength() { return GetSerializedLength(); }
+    public int ReadMatrix(byte[] buffer, int offset) { return DeserializeFrom(buffer, offset); }
+}
+
 public class ShortData
 {
     private UInt16 data;
@@ -823,6 +957,16 @@ override public string ToString()
 	ret += "}\n";
 	return ret;
 }
+
+    // The names other callers use for the same write, length and read.
+    public int WriteTo(byte[] buffer, int offset) { return SerializeTo(buffer, offset); }
+    public int GetSize() { return GetSerializedLength(); }
+    public int ReadFrom(byte[] buffer, int offset) { return DeserializeFrom(buffer, offset); }
+
+    // The names other callers use for the same write, length and read.
+    public int dempmilkra(byte[] buffer, int offset) { return SerializeTo(buffer, offset); }
+    public int dempmilkre() { return GetSerializedLength(); }
+    public int dempmilkrd(byte[] buffer, int offset) { return DeserializeFrom(buffer, offset); }
 }
 
 public class ShortCell

@@ -390,6 +390,9 @@ public class ExtendedByteRecord {
 		return s;
 	}
 
+
+    // The names other callers use for the same write, length and read.
+    public int WriteTo(byte[] buffer, int offset) { return SerializeInto(buffer, offset); }
 }
 
 /// <summary>

@@ -4,7 +4,7 @@ using System.Text;
 /// <summary>
 /// Same layout as OffsetInfo, a LedSites value and nothing else.
 /// </summary>
-public class OffsetRecord : IGroupCodec
+public class OffsetRecord : IGroupCodec, IRecordSerializer
 {
 	LedSites offsets; public LedSites Offset { get { return offsets; } set { offsets = value; } }
 	/// <summary>
@@ -59,4 +59,9 @@ public class OffsetRecord : IGroupCodec
 		buf.Append("}\n");
 		return buf.ToString();
 	}
+
+    // IRecordSerializer's names for the same write, length and read.
+    public int serialize(byte[] buffer, int offset) { return Serialize(buffer, offset); }
+    public int serialLength() { return SerialLength(); }
+    public int deserialize(byte[] buffer, int offset) { return Deserialize(buffer, offset); }
 }

@@ -386,3 +386,89 @@ public class NetworkInfoSet {
 
 }
 
+public class HostActionMessage {
+
+  MmeCodec.HostActionReq hostAction;
+  public MmeCodec.HostActionReq
+    HostAction {
+    get {
+      return hostAction;
+    }
+
+    set {
+      hostAction = value;
+    }
+  }     // Host action request
+
+  public HostActionMessage() {
+  }
+
+  public HostActionMessage(
+    MmeCodec.HostActionReq
+      action
+  )
+    : this()                                                                // Constructor
+  {
+    hostAction = action;
+  }
+
+  public byte[] ToBytes() {
+    byte[] result = new byte[GetSize(
+
+    )];
+    Serialize(result, 0);
+    return result;
+  }
+
+  public int Serialize(byte[] buffer, int offset) {
+    // The whole wire layout of this message comes from the host action request's codec, so its
+    // length depends on that request.
+    offset = MmeCodec.WriteHostActionReq(
+      buffer, offset, HostAction
+    );
+    return offset;
+  }
+
+  public static HostActionMessage Parse(byte[] buffer) {
+    return ParseAt(buffer, 0);
+  }
+  public static HostActionMessage ParseAt(byte[] buffer, int offset) {
+    HostActionMessage result = new HostActionMessage(
+
+    );
+    result.Deserialize(buffer, offset);
+    return result;
+  }
+
+  public int Deserialize(byte[] buffer, int offset) {
+    offset = MmeCodec.ReadHostActionReq(
+      buffer, offset, out hostAction
+    );
+    return offset;
+  }
+
+  public int GetSize(   // Serialize Size
+  )
+  {
+    int result = 0;
+    result +=
+      MmeCodec.GetHostActionReqLength(
+        HostAction
+      );
+    return result;
+  }
+
+  public override string ToString() {
+    string result = "{";
+    result += "host_action_req: ";
+    result += HostAction.ToString();
+    result += "}\n";
+
+    return result;
+  }
+
+
+    // The names other callers use for the same write, length and read.
+    public int WriteTo(byte[] buffer, int offset) { return Serialize(buffer, offset); }
+    public int ReadFrom(byte[] buffer, int offset) { return Deserialize(buffer, offset); }
+}

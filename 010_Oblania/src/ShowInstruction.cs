@@ -1,7 +1,7 @@
 /// <summary>
 /// Show instruction: a type code followed by a payload whose layout the type selects.
 /// </summary>
-public class ShowInstruction : IStreamSerializer
+public class ShowInstruction : IStreamSerializer, IRegionCodec
 {
 	private EnumCodec.ShowInstructionType instructionType;
 	private ISectionSerializer content;
@@ -156,4 +156,9 @@ public class ShowInstruction : IStreamSerializer
 		return sbSummary;
 	}
 
+
+    // IRegionCodec's names for the same write, length and read.
+    public int Serialize(byte[] buffer, int offset) { return WriteStream(buffer, offset); }
+    public int SerialLength() { return StreamLength(); }
+    public int Deserialize(byte[] buffer, int offset) { return ReadStream(buffer, offset); }
 };

@@ -39,7 +39,7 @@ public int ReadRow(byte[] buffer, int offset) {for (uint i = 0; i < 8; i++) {off
 /// total is 8 + 2 + that width + 4 + 1 + 4 bytes, for example 20 when the code takes one byte. It
 /// must follow the field order of WriteRow.
 /// </summary>
-public int RowLength() {int length = 0;length += 8;length += 2;length += WireFormat.StatusCodeSize(Status);length += 4;length++;length += 4;return length;}
+public int RowLength() {int length = 0;length += 8;length += 2;length += WireFormat.GetStatusCodeSize(Status);length += 4;length++;length += 4;return length;}
 public override string ToString() {StringBuilder builder=new StringBuilder(StringLookup.GetString(23614));
 builder.Append(StringLookup.GetString(85846));
 string separator = StringLookup.GetString (23497);
@@ -255,6 +255,20 @@ case ReportKind.Slot4 :return StringLookup.GetString(82960);
 case ReportKind.Slot5 :return StringLookup.GetString(83173);
 }
 return StringLookup.GetString (23269);}
+/// <summary>
+/// The device opcode travels as one byte (error is 0xFF), like the other one-byte enums.
+/// </summary>
+public static int WriteOpcode(byte[] buffer, int offset, TN2DUTOpcode value) {
+buffer[offset] = (byte)((uint)value & 0xFF);
+return offset + 1;
+}
+public static int ReadOpcode(byte[] buffer, int offset, out TN2DUTOpcode value) {
+value = (TN2DUTOpcode)buffer[offset];
+return offset + 1;
+}
+public static int OpcodeSize(TN2DUTOpcode value) {
+return 1;
+}
 }
 public class Payload10 : ICellSerializer {
 public  const uint MaxDataLength = 10;

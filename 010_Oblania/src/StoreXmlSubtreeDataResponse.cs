@@ -53,7 +53,7 @@ public class StoreXmlSubtreeDataResponse : SerializableBase {
 
   public int serialLength() {
     int serial_length = 0;
-    serial_length += EnumCodec.StoreXmlSubtreeDataResponseStatusSize(status);
+    serial_length += EnumCodec.GetStoreXmlSubtreeDataResponseStatusSize(status);
     return serial_length;
   }
   public override string ToString() {

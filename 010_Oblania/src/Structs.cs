@@ -88,7 +88,7 @@ public class RunParamsMessage : IGroupCodec
     }
     
 }  // RunParamsMessage
-public class InterfaceInfo : IGroupCodec
+public class InterfaceInfo : IGroupCodec, IRecordSerializer
 {
      private EnumCodec.InterfaceType m_iface; 
     
@@ -162,6 +162,11 @@ public class InterfaceInfo : IGroupCodec
         return stringRepresentation;
     }
     
+
+    // IRecordSerializer's names for the same write, length and read.
+    public int serialize(byte[] buffer, int offset) { return Serialize(buffer, offset); }
+    public int serialLength() { return SerialLength(); }
+    public int deserialize(byte[] buffer, int offset) { return Deserialize(buffer, offset); }
 }  // InterfaceInfo
 // MacAddress2
 public class BootloaderStatus : IGroupCodec

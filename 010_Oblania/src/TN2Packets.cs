@@ -595,3 +595,284 @@ public class DutPacket : IDatagramCodec {
   }
 }
 
+/// <summary>
+/// Messages for the test station: an opcode followed by the payload that opcode selects, or by
+/// nothing for the query and command opcodes listed without a body.
+/// </summary>
+public class TesterPacket : IStreamCodec, IFieldSerializer {
+	N2TesterProtocol.TN2TesterPacketOpcode opcode;
+	TesterStatusResponse statusResponse;
+	OnOffCommand powerDut;
+	AuxBoardIdentity startTest;
+	TestResultsResponse testStatusQueryResponse;
+	Read24VdcResponsePayload read24VdcResponse;
+	ButtonAndSwitchTestQueryResponsePayload buttonAndSwitchTestQueryResponse;
+	public  N2TesterProtocol.TN2TesterPacketOpcode Opcode {
+		get {
+			return opcode;
+		}
+		set {
+			opcode = value;
+		}
+	}
+	public  TesterStatusResponse StatusResponse {
+		get {
+			return statusResponse;
+		}
+		set {
+			statusResponse = value;
+		}
+	}
+	public  OnOffCommand PowerDut {
+		get {
+			return powerDut;
+		}
+		set {
+			powerDut = value;
+		}
+	}
+	public  AuxBoardIdentity StartTest {
+		get {
+			return startTest;
+		}
+		set {
+			startTest = value;
+		}
+	}
+	public  TestResultsResponse TestStatusQueryResponse {
+		get {
+			return testStatusQueryResponse;
+		}
+		set {
+			testStatusQueryResponse = value;
+		}
+	}
+	public  Read24VdcResponsePayload Read24VdcResponse {
+		get {
+			return read24VdcResponse;
+		}
+		set {
+			read24VdcResponse = value;
+		}
+	}
+	public  ButtonAndSwitchTestQueryResponsePayload ButtonAndSwitchTestQueryResponse {
+		get {
+			return buttonAndSwitchTestQueryResponse;
+		}
+		set {
+			buttonAndSwitchTestQueryResponse = value;
+		}
+	}
+	/// <summary>
+	/// All six payloads are created up front so that Deserialize can fill whichever one the opcode
+	/// read from the wire selects, without a null check.
+	/// </summary>
+	public TesterPacket () {
+		this.statusResponse = new TesterStatusResponse();
+		this.powerDut = new OnOffCommand();
+		this.startTest = new AuxBoardIdentity();
+		this.testStatusQueryResponse = new TestResultsResponse();
+		this.read24VdcResponse = new Read24VdcResponsePayload();
+		this.buttonAndSwitchTestQueryResponse = new ButtonAndSwitchTestQueryResponsePayload();
+	}
+	/// <summary>
+	/// Every payload except the one passed stays null. The opcode must name that payload's case, or
+	/// Serialize and SerialLength dereference a null field.
+	/// </summary>
+	public TesterPacket (
+		N2TesterProtocol.TN2TesterPacketOpcode opcode, 
+		TesterStatusResponse statusResponse
+	) {
+		this.opcode = opcode;
+		this.statusResponse = statusResponse;
+	}
+	public TesterPacket (
+		N2TesterProtocol.TN2TesterPacketOpcode opcode, 
+		OnOffCommand powerDut
+	) {
+		this.opcode = opcode;
+		this.powerDut = powerDut;
+	}
+	public TesterPacket (
+		N2TesterProtocol.TN2TesterPacketOpcode opcode, 
+		AuxBoardIdentity startTest
+	) {
+		this.opcode = opcode;
+		this.startTest = startTest;
+	}
+	public TesterPacket (
+		N2TesterProtocol.TN2TesterPacketOpcode opcode, 
+		TestResultsResponse testStatusQueryResponse
+	) {
+		this.opcode = opcode;
+		this.testStatusQueryResponse = testStatusQueryResponse;
+	}
+	public TesterPacket (
+		N2TesterProtocol.TN2TesterPacketOpcode opcode, 
+		Read24VdcResponsePayload read24VdcResponse
+	) {
+		this.opcode = opcode;
+		this.read24VdcResponse = read24VdcResponse;
+	}
+	public TesterPacket (
+		N2TesterProtocol.TN2TesterPacketOpcode opcode, 
+		ButtonAndSwitchTestQueryResponsePayload buttonAndSwitchTestQueryResponse
+	) {
+		this.opcode = opcode;
+		this.buttonAndSwitchTestQueryResponse = buttonAndSwitchTestQueryResponse;
+	}
+    public byte[] ToByteArray() {
+        byte[] bytes = new byte[SerialLength()];
+        Serialize(bytes, 0);
+        return bytes;
+    }
+
+    public int Serialize(byte[] buffer, int offset) {
+        offset = N2TesterProtocol.WriteTesterPacketOpcode(buffer,offset,Opcode);
+        switch(Opcode) {
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_statusResponse:
+                offset = StatusResponse.Serialize(buffer,offset);
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_powerDUT:
+                offset = PowerDut.Serialize(buffer,offset);
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_startTest:
+                offset = StartTest.Serialize(buffer,offset);
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_testStatusQueryResponse:
+                offset = TestStatusQueryResponse.Serialize(buffer,offset);
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_read24VDCResponse:
+                offset = Read24VdcResponse.Serialize(buffer,offset);
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_buttonAndSwitchTestQueryResponse:
+                offset = ButtonAndSwitchTestQueryResponse.Serialize(buffer,offset);
+                break;
+            // These four opcodes carry no payload, so the packet is the opcode alone. An opcode
+            // not listed here also writes nothing after itself, which leaves it indistinguishable
+            // from these.
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_testStatusQuery:
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_clearToken:
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_clearTokenStatusQuery:
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_read24VDC:
+                break;
+        }
+        return offset;
+    }
+
+    public static TesterPacket Parse(byte[] data) {
+        return Parse(data,0);
+    }
+    
+    public static TesterPacket Parse(byte[] data, int offset) {
+        TesterPacket packet = new TesterPacket();
+        packet.Deserialize(data,offset);
+        return packet;
+    }
+
+    public int Deserialize(byte[] buffer, int offset) {
+        offset = N2TesterProtocol.ReadTesterPacketOpcode(buffer,offset,out opcode);
+        switch(Opcode) {
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_statusResponse:
+                offset = StatusResponse.Deserialize(buffer,offset);
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_powerDUT:
+                offset = PowerDut.Deserialize(buffer,offset);
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_startTest:
+                offset = StartTest.Deserialize(buffer,offset);
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_testStatusQueryResponse:
+                offset = TestStatusQueryResponse.Deserialize(buffer,offset);
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_read24VDCResponse:
+                offset = Read24VdcResponse.Deserialize(buffer,offset);
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_buttonAndSwitchTestQueryResponse:
+                offset = ButtonAndSwitchTestQueryResponse.Deserialize(buffer,offset);
+                break;
+            // Bodiless opcodes consume nothing past the opcode. Stray bytes after it in the buffer
+            // are neither read nor reported.
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_testStatusQuery:
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_clearToken:
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_clearTokenStatusQuery:
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_read24VDC:
+                break;
+        }
+        return offset;
+    }
+
+    public int SerialLength() {
+        int length = 0;
+        length+=N2TesterProtocol.GetTesterPacketOpcodeSize(Opcode);
+        switch(Opcode) {
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_statusResponse:
+                length+=StatusResponse.SerialLength();
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_powerDUT:
+                length+=PowerDut.SerialLength();
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_startTest:
+                length+=StartTest.SerialLength();
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_testStatusQueryResponse:
+                length+=TestStatusQueryResponse.SerialLength();
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_read24VDCResponse:
+                length+=Read24VdcResponse.SerialLength();
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_buttonAndSwitchTestQueryResponse:
+                length+=ButtonAndSwitchTestQueryResponse.SerialLength();
+                break;
+            // These must stay in step with the empty cases in Serialize and Deserialize, or
+            // ToByteArray allocates a buffer of the wrong size.
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_testStatusQuery:
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_clearToken:
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_clearTokenStatusQuery:
+                break;
+            case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_read24VDC:
+                break;
+        }
+        return length;
+    }
+
+  public override string ToString() {
+    string text = "{";
+    text+="opcode: ";
+    text+=Opcode + "";
+    text+=", ";
+    // Bodiless and unknown opcodes print only the opcode, followed by a dangling ", " before the
+    // closing brace.
+    switch(Opcode) {
+        case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_statusResponse:text+="statusResponse: " + StatusResponse + "";
+            break;
+        case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_powerDUT:text+="powerDUT: " + PowerDut + "";
+            break;
+        case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_startTest:text+="startTest: " + StartTest + "";
+            break;
+        case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_testStatusQueryResponse:text+="testStatusQueryResponse: " + TestStatusQueryResponse + "";
+            break;
+        case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_read24VDCResponse:text+="read24VDCResponse: " + Read24VdcResponse + "";
+            break;
+        // The label reads "buttonAndSwitchTestResponse" although this is the query response, which
+        // carries a leading status that DutPacket's version lacks.
+        case N2TesterProtocol.TN2TesterPacketOpcode.kN2TesterPacketOpcode_buttonAndSwitchTestQueryResponse:text+="buttonAndSwitchTestResponse: " + ButtonAndSwitchTestQueryResponse + "";
+            break;
+    }
+    text+="}\n";
+    return text;
+  }
+
+    // IFieldSerializer's names for the same write, length and read.
+    public int WriteField(byte[] buffer, int offset) { return Serialize(buffer, offset); }
+    public int FieldLength() { return SerialLength(); }
+    public int ReadField(byte[] buffer, int offset) { return Deserialize(buffer, offset); }
+}

@@ -539,7 +539,7 @@ public class SizedBufferWithId : IRecordSerializer
 /// Field order on the wire is target, options, 32-bit big-endian duration, then fade; the four
 /// calls in serialize, deserialize and serialLength must keep this same order.
 /// </summary>
-public class SetLampStateRequest : IRecordSerializer
+public class SetLampStateRequest : IRecordSerializer, SerializableBase
 {
 	private CodecBlock target;
 	private EnumCodec.SetLampStateOptions options;

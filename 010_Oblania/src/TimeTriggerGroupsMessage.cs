@@ -5,7 +5,7 @@ using System.Text;
 /// <summary>
 /// Wraps one SessionKeys value as the whole body, with no extra framing bytes.
 /// </summary>
-public class TimeTriggerGroupsMessage : IRecordSerializer
+public class TimeTriggerGroupsMessage : IRecordSerializer, SerializableBase
 {
 
     /// <summary>

@@ -447,7 +447,7 @@ public class AnalogSettingsPayload : SerializableBase
 /// <summary>
 /// Maps to an AnalogSettingsPayload
 /// </summary>
-public class AnalogSettingsMessage : SerializableBase
+public class AnalogSettingsMessage : SerializableBase, IRecordSerializer
 {
     /// <summary>
     /// The message adds no bytes of its own, so its wire form is byte for byte the payload's.

@@ -676,7 +676,7 @@ public class BlinkTiming : SerializableBase {
         return _cgen_out;
     }
 }
-public class ErrorIndicatorCommand : SerializableBase {
+public class ErrorIndicatorCommand : SerializableBase, IRecordSerializer {
 
     EnumCodec.TErrorIndicatorOpcode opcode;
     byte enableValue;
