@@ -130,7 +130,9 @@ public partial class EnumCodec
         kPublishingPropagatorStatus_RunCancelled,
         kPublishingPropagatorStatus_IndexOutOfRange,
         kPublishingPropagatorStatus_NotStarted,
-        kPublishingPropagatorStatus_TaskNotStartedYet
+        kPublishingPropagatorStatus_TaskNotStartedYet,
+        // The names the controller, service and UI code use for members above.
+        NotStarted = kPublishingPropagatorStatus_NotStarted
     }
 
     public enum RadioHardwareType
@@ -498,7 +500,10 @@ public partial class EnumCodec
     {
         kStoreTimestampResponse_Success,
         kStoreTimestampResponse_TimestampMismatch,
-        kStoreTimestampResponse_Error
+        kStoreTimestampResponse_Error,
+        // The names the controller, service and UI code use for members above.
+        Success = kStoreTimestampResponse_Success,
+        success = kStoreTimestampResponse_Success
     }
 
     public enum StoreXMLSubtreeDataResponseStatus
@@ -646,7 +651,9 @@ public partial class EnumCodec
     {
         kAuxBoardFWUpdateStatus_inProgress,
         kAuxBoardFWUpdateStatus_success,
-        kAuxBoardFWUpdateStatus_failed
+        kAuxBoardFWUpdateStatus_failed,
+        // The names the controller, service and UI code use for members above.
+        Failed = kAuxBoardFWUpdateStatus_failed
     }
 
     /// <summary>

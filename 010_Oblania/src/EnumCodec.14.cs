@@ -113,15 +113,19 @@ public partial class EnumCodec {
 		kContentType_ExtendedDimCurve =	17,
 		kContentType_GroupingTree =	18,
 		kContentType_GroupingBv =	19,
-		kContentType_FastShow =	20
-	}
+		kContentType_FastShow =	20,
+        // The names the controller, service and UI code use for members above.
+        Show = kContentType_Show
+    }
 
     public enum DeviceFamilyType : int {
 		kDeviceFamilyType_OblaniaStandAlone =	0,
 		kDeviceFamilyType_ResiHwqs =	1,
 		kDeviceFamilyType_CommQuantum =	2,
-		kDeviceFamilyType_Unknown =	255
-	}
+		kDeviceFamilyType_Unknown =	255,
+        // The names the controller, service and UI code use for members above.
+        Unknown = kDeviceFamilyType_Unknown
+    }
 
     /// <summary>
     /// kDeviceType_Unknown is 255 so that it stays in the same byte as the real device types.
@@ -136,8 +140,15 @@ public partial class EnumCodec {
 		kDeviceType_DistributedController =	6,
 		kDeviceType_Repeater =	7,
 		kDeviceType_ModularBulb =	8,
-		kDeviceType_Unknown =	255
-	}
+		kDeviceType_Unknown =	255,
+        // The names the controller, service and UI code use for members above.
+        DISTRIBUTED_CONTROLLER = kDeviceType_DistributedController,
+        DistributedController = kDeviceType_DistributedController,
+        N4 = kDeviceType_N4,
+        SATELLITE = kDeviceType_Satellite,
+        Satellite = kDeviceType_Satellite,
+        Unknown = kDeviceType_Unknown
+    }
 
     public enum DiagnosticTestName : int {
 		kDiagnosticTestName_neighborTableUtilization =	0,
@@ -177,8 +188,40 @@ public partial class EnumCodec {
 		kDMX_cctVibrancy =	16,
 		kDMX_IVibrancy =	17,
 		kDMX_vibrancy =	18,
-		kDMX_power =	19
-	}
+		kDMX_power =	19,
+        // The names the controller, service and UI code use for members above.
+        Cct = kDMX_cct,
+        CctDuvI = kDMX_cctDuvI,
+        Cct_I = kDMX_cctI,
+        Ccti = kDMX_cctI,
+        I = kDMX_I,
+        MasterI = kDMX_masterI,
+        Master_I = kDMX_masterI,
+        RGB = kDMX_rgb,
+        RGBI = kDMX_rgbi,
+        RGBW = kDMX_rgbw,
+        Rgb = kDMX_rgb,
+        Rgba = kDMX_rgba,
+        Rgbai = kDMX_rgbai,
+        Rgbi = kDMX_rgbi,
+        Rgbw = kDMX_rgbw,
+        Rgbwi = kDMX_rgbwi,
+        Scaled_I = kDMX_scaledI,
+        Vibrancy = kDMX_vibrancy,
+        cct = kDMX_cct,
+        cctDuvI = kDMX_cctDuvI,
+        cctI = kDMX_cctI,
+        i = kDMX_I,
+        masterI = kDMX_masterI,
+        relay = kDMX_Relay,
+        rgb = kDMX_rgb,
+        rgba = kDMX_rgba,
+        rgbai = kDMX_rgbai,
+        rgbi = kDMX_rgbi,
+        rgbw = kDMX_rgbw,
+        rgbwi = kDMX_rgbwi,
+        scaledI = kDMX_scaledI
+    }
 
     /// <summary>
     /// These are bit flags that callers can OR together. Combined values such as 3 (kDMX_hasFade |
@@ -190,8 +233,11 @@ public partial class EnumCodec {
 		kDMX_setMasterBrightness =	2,
 		kDMX_alwaysApply =	4,
 		kDMX_sourceAlwaysApply =	8,
-		kDMX_applyPower =	16
-	}
+		kDMX_applyPower =	16,
+        // The names the controller, service and UI code use for members above.
+        AlwaysApply = kDMX_alwaysApply,
+        None = kDMX_none
+    }
 
     /// <summary>
     /// The values start at 1, so a zeroed field matches neither state.
@@ -284,8 +330,11 @@ public partial class EnumCodec {
 		kHardwareType_PublishingPropagatorData =	7,
 		kHardwareType_SatelliteSecureImage =	8,
 		kHardwareType_AuxBoard =	9,
-		kHardwareType_Unknown =	10
-	}
+		kHardwareType_Unknown =	10,
+        // The names the controller, service and UI code use for members above.
+        AUXBOARD = kHardwareType_AuxBoard,
+        SATELLITE = kHardwareType_Satellite
+    }
 
     public enum InterfaceType : int {
 		kInterfaceType_ZigBee =	0,
@@ -326,8 +375,34 @@ public partial class EnumCodec {
 		kInterfaceType_PublishingPropagator =	33,
 		kInterfaceType_InterpanStatus =	34,
 		kInterfaceType_ZigBeeUnicast =	35,
-		kInterfaceType_ZigBeeBroadcast =	36
-	}
+		kInterfaceType_ZigBeeBroadcast =	36,
+        // The names the controller, service and UI code use for members above.
+        ANALOG_INPUT = kInterfaceType_AnalogInput,
+        BUTTON = kInterfaceType_Button,
+        Belridor = kInterfaceType_Belridor,
+        Button = kInterfaceType_Button,
+        CLOUD = kInterfaceType_Cloud,
+        CONTACT_CLOSURE = kInterfaceType_ContactClosure,
+        ContactClosure = kInterfaceType_ContactClosure,
+        DALI_IN = kInterfaceType_DALI_In,
+        DALI_OUT = kInterfaceType_DALI_Out,
+        DMX = kInterfaceType_DMX,
+        DMX_INPUT = kInterfaceType_DMXInput,
+        KEYPAD = kInterfaceType_Keypad,
+        Keypad = kInterfaceType_Keypad,
+        MEMORY = kInterfaceType_Memory,
+        Memory = kInterfaceType_Memory,
+        NONE = kInterfaceType_None,
+        None = kInterfaceType_None,
+        SPI = kInterfaceType_SPI,
+        TIMER = kInterfaceType_Timer,
+        TRIAC = kInterfaceType_Triac,
+        Timer = kInterfaceType_Timer,
+        USB = kInterfaceType_Usb,
+        WIFI = kInterfaceType_Wifi,
+        ZIGBEE = kInterfaceType_ZigBee,
+        Zigbee = kInterfaceType_ZigBee
+    }
 
     public enum K3150HardwareVersion : int {
 		kK3150_HW_PAR25 =	0,
@@ -397,8 +472,32 @@ public partial class EnumCodec {
 		kStatus_RadioLocked =	35,
 		kStatus_RadioNotLocked =	36,
 		kStatus_oblaniaTransactionInvalidPointer =	37,
-		kStatus_oblaniaTransactionQueueIsFull =	38
-	}
+		kStatus_oblaniaTransactionQueueIsFull =	38,
+        // The names the controller, service and UI code use for members above.
+        Error = kStatus_Error,
+        InsufficientMemory = kStatus_InsufficientMemory,
+        KS_SUCCESS = kStatus_Success,
+        KS_success = kStatus_Success,
+        KTR_SUCCESS = kStatus_Success,
+        NO_ERROR = kStatus_Success,
+        OBLANIA_NO_ERROR = kStatus_Success,
+        OBLANIA_OK = kStatus_Success,
+        OBLANIA_STATUS_CODE_SUCCESS = kStatus_Success,
+        OBLANIA_STATUS_OK = kStatus_Success,
+        OBLANIA_STATUS_SUCCESS = kStatus_Success,
+        OK = kStatus_Success,
+        OblaniaDeviceNoError = kStatus_Success,
+        OblaniaStatusCodeSuccess = kStatus_Success,
+        OblaniaSuccess = kStatus_Success,
+        Oblania_SUCCESS = kStatus_Success,
+        Operation_OK = kStatus_Success,
+        PASS = kStatus_Success,
+        SSMKETRA_SUCCESS = kStatus_Success,
+        SUCCESS = kStatus_Success,
+        Success = kStatus_Success,
+        ks_ok = kStatus_Success,
+        success = kStatus_Success
+    }
 
     public enum OblaniaStatusPayloadType : int {
 		oblaniaStatusPayloadType_upgradeTargetFirmwareStatus =	0,
@@ -427,8 +526,13 @@ public partial class EnumCodec {
 		kMessageType_Broadcast =	2,
 		kMessageType_Setup =	3,
 		kMessageType_Local =	4,
-		kMessageType_NoDestination =	5
-	}
+		kMessageType_NoDestination =	5,
+        // The names the controller, service and UI code use for members above.
+        Broadcast = kMessageType_Broadcast,
+        Local = kMessageType_Local,
+        Setup = kMessageType_Setup,
+        Unicast = kMessageType_Unicast
+    }
 
     /// <summary>
     /// Reads one byte as the whole field. The shift only matters for multi-byte fields; here it

@@ -28,7 +28,9 @@ public partial class EnumCodec
     {
         kFaceplateStorageHeader_schema = 0, kFaceplateStorageHeader_endOfFile = 1, kFaceplateStorageHeader_faceplate_ver1 = 2, kFaceplateStorageHeader_button_ver1 = 4, 
         kFaceplateStorageHeader_factory = 5, kFaceplateStorageHeader_button = 6, kFaceplateStorageHeader_faceplate = 7, kFaceplateStorageHeader_x2Factory = 8, 
-        kFaceplateStorageHeader_x2FactoryButtonNames = 9
+        kFaceplateStorageHeader_x2FactoryButtonNames = 9,
+        // The names the controller, service and UI code use for members above.
+        Factory = kFaceplateStorageHeader_factory
     }
 
     public enum TFactoryTestModeStatus
@@ -248,7 +250,9 @@ public partial class EnumCodec
 
     public enum TShowFilterMode
     {
-        kShowFilterMode_off = 0, kShowFilterMode_colorOnly = 1, kShowFilterMode_any = 2
+        kShowFilterMode_off = 0, kShowFilterMode_colorOnly = 1, kShowFilterMode_any = 2,
+        // The names the controller, service and UI code use for members above.
+        Off = kShowFilterMode_off
     }
 
     public enum TSigWireSubType
@@ -325,7 +329,9 @@ public partial class EnumCodec
     {
         kTcpOpcode_RemoteUsb = 72, kTcpOpcode_Interpan = 58, kTcpOpcode_VerifiedInterpan = 59, kTcpOpcode_CommitMessage = 60, 
         kTcpOpcode_Ketranet = 87, kTcpOpcode_Keepalive = 103, kTcpOpcode_APIRequest = 104, kTcpOpcode_APIResponse = 105, 
-        kTcpOpcode_MultiRemoteUsb = 106, kTcpOpcode_MultiKetranet = 107
+        kTcpOpcode_MultiRemoteUsb = 106, kTcpOpcode_MultiKetranet = 107,
+        // The names the controller, service and UI code use for members above.
+        Ketranet = kTcpOpcode_Ketranet
     }
 
     /// <summary>
@@ -341,7 +347,9 @@ public partial class EnumCodec
         kFirmwarePropagatorStatus_NoRespGetVersion = 17, kFirmwarePropagatorStatus_VersionCompareFailed = 18, kFirmwarePropagatorStatus_StartLinearFOTAFailed = 19, kFirmwarePropagatorStatus_PageSkipError = 20, 
         kFirmwarePropagatorStatus_CRCMismatch = 21, kFirmwarePropagatorStatus_FileNotFound = 22, kFirmwarePropagatorStatus_PayloadCorrupted = 23, kFirmwarePropagatorStatus_PublishingPropagatorCommitFailed = 249, 
         kFirmwarePropagatorStatus_PublishingPropagatorStartFailed = 250, kFirmwarePropagatorStatus_EntityNotFound = 251, kFirmwarePropagatorStatus_GetFWListFailed = 252, kFirmwarePropagatorStatus_JSONDeserializationFail = 253, 
-        kFirmwarePropagatorStatus_ServableFWAlreadyUpToDate = 254, kFirmwarePropagatorStatus_GetFWImgFailed = 255
+        kFirmwarePropagatorStatus_ServableFWAlreadyUpToDate = 254, kFirmwarePropagatorStatus_GetFWImgFailed = 255,
+        // The names the controller, service and UI code use for members above.
+        success = kFirmwarePropagatorStatus_Success
     }
 
     public enum VbSetpointTokenStatus
