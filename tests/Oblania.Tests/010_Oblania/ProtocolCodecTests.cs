@@ -110,3 +110,49 @@ public class ProtocolCodecTests
         Assert.Equal(EnumCodec.OblaniaStatusCode.kStatus_NodeAlreadyProvisioned, reply.Status.oblaniaStatus);
     }
 }
+
+// EnumCodec is one class over many files: for every nested enum, each writer, reader and size
+// function that takes it must agree on the width, or every later field of a message shifts.
+public class EnumCodecWidthTests
+{
+    [Fact]
+    public void EveryEnumsWritersReadersAndSizesAgree()
+    {
+        var statics = typeof(EnumCodec).GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
+        var faults = new System.Collections.Generic.List<string>();
+        int checkedEnums = 0;
+        foreach (Type e in typeof(EnumCodec).GetNestedTypes())
+        {
+            if (!e.IsEnum || Enum.GetValues(e).Length == 0) continue;
+            object value = Enum.GetValues(e).GetValue(Enum.GetValues(e).Length - 1);
+            var writers = Array.FindAll(statics, m => Params(m, typeof(byte[]), typeof(int), e));
+            var readers = Array.FindAll(statics, m => Params(m, typeof(byte[]), typeof(int), e.MakeByRefType()));
+            var sizes = Array.FindAll(statics, m => m.ReturnType == typeof(int) && Params(m, e));
+            if (writers.Length == 0) continue;
+            checkedEnums++;
+            foreach (var w in writers)
+            {
+                var buffer = new byte[16];
+                int written = (int)w.Invoke(null, new[] { buffer, 4, value }) - 4;
+                foreach (var s in sizes)
+                    if ((int)s.Invoke(null, new[] { value }) != written) faults.Add(w.Name + " vs " + s.Name);
+                foreach (var r in readers)
+                {
+                    var args = new object[] { buffer, 4, null };
+                    int read = (int)r.Invoke(null, args) - 4;
+                    if (read != written || !value.Equals(args[2])) faults.Add(w.Name + " vs " + r.Name);
+                }
+            }
+        }
+        Assert.True(checkedEnums > 100);
+        Assert.Empty(faults);
+    }
+
+    private static bool Params(System.Reflection.MethodInfo m, params Type[] types)
+    {
+        var ps = m.GetParameters();
+        if (ps.Length != types.Length) return false;
+        for (int i = 0; i < ps.Length; i++) if (ps[i].ParameterType != types[i]) return false;
+        return true;
+    }
+}
