@@ -181,7 +181,7 @@ public class TransactionManager : IDisposable
                 {
                     OutgoingMessageSending(this, new PacketLogEntry()
                     {
-                        Destination = destination,
+                        Request = destination,
                         Reply = message,
                         Timestamp = DateTime.Now
                     });
@@ -207,9 +207,9 @@ public class TransactionManager : IDisposable
     {
         try
         {
-            var pckt = Envelope.Parse(e.Data);
+            var pckt = LinkFrame.Parse(e.Data);
 
-            if (pckt.Opcode == ProtocolEnums.LinkOpcode.Response)
+            if (pckt.Opcode == ProtocolEnums.LinkOpcode.kLinkOpcode_PacketReceived)
             {
                 var response = pckt.Response;
                 Transaction transaction;
@@ -225,7 +225,7 @@ public class TransactionManager : IDisposable
                 // types. Those are dropped without a report.
                 if (transaction != null)
                     transaction.Handler.HandleResponse(response);
-                else if (response.Reply.Type != ProtocolEnums.MessageType.CMD_DATA_BROADCAST && response.Reply.Type != ProtocolEnums.MessageType.CMD_RELIABLE_DATA_BROADCAST)
+                else if (response.Reply.Type != ProtocolEnums.MessageType.kMessageType_Broadcast && response.Reply.Type != ProtocolEnums.MessageType.kMessageType_Groupcast)
                     if (UnmatchedMessageReceived != null)
                         UnmatchedMessageReceived(this, new PacketRecord()
                         {
@@ -234,7 +234,7 @@ public class TransactionManager : IDisposable
                             Timestamp = DateTime.Now
                         });
             }
-            else if (pckt.Opcode == ProtocolEnums.LinkOpcode.MessageSentStatus)
+            else if (pckt.Opcode == ProtocolEnums.LinkOpcode.kLinkOpcode_PacketStatus)
             {
                 var confirmation = pckt.Confirmation;
                 Transaction transaction;
@@ -320,7 +320,7 @@ public class TransactionManager : IDisposable
                         Diagnostics2.Logger.Log("TransactionManager: Send caused an exception, and we signalComplete'd a txn");
                         // Every transaction in the failed batch is completed with the same error
                         // status, not just the one that failed.
-                        transaction.Handler.SignalComplete(new OblaniaStatus(ProtocolEnums.OblaniaStatusCode.ErrTransactionManagerFailedOutputPacket, 42));
+                        transaction.Handler.SignalComplete(new OblaniaStatus(ProtocolEnums.OblaniaStatusCode.kStatus_SerialMessageSendFail, 42));
                     }
                 }
             }
@@ -381,7 +381,7 @@ public class TransactionManager : IDisposable
     {
         switch (kind)
         {
-            case Transaction.TransactionKind.Unicast:
+            case Transaction.TransactionKind.Direct:
                 return defaultDelay;
             case Transaction.TransactionKind.Broadcast:
                 return extendedDelay;
@@ -413,7 +413,7 @@ public class TransactionManager : IDisposable
                 foreach (Transaction transaction in batch.Transactions)
                 {
                     transaction.Handler.SignalComplete(
-                        new OblaniaStatus(ProtocolEnums.OblaniaStatusCode.ErrTransactionManagerFailedOutputPacket, 42));
+                        new OblaniaStatus(ProtocolEnums.OblaniaStatusCode.kStatus_SerialMessageSendFail, 42));
                 }
             }
 

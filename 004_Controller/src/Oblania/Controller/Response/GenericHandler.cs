@@ -71,7 +71,7 @@ namespace Oblania.Controller.Response
             MessageType = TransactionType.Unicast;
             // Starts as NO_RESPONSE, so a handler that completes with a null status reports
             // NO_RESPONSE.
-            Status = new OblaniaStatus(OblaniaStatusCode.NO_RESPONSE, 255);
+            Status = new OblaniaStatus(OblaniaStatusCode.kStatus_NoResponseReceived, 255);
             MessageSentOverSerial = false;
             MessageSentOverZigbee = false;
 
@@ -89,9 +89,9 @@ namespace Oblania.Controller.Response
             s_defaultTimeout = newDefault;
         }
 
-        public static OblaniaStatus SuccessStatus => new OblaniaStatus(OblaniaStatusCode.SUCCESS, 0);
+        public static OblaniaStatus SuccessStatus => new OblaniaStatus(OblaniaStatusCode.kStatus_Success, 0);
 
-        public static OblaniaStatus ErrorStatus => new OblaniaStatus(OblaniaStatusCode.ERROR, 0);
+        public static OblaniaStatus ErrorStatus => new OblaniaStatus(OblaniaStatusCode.kStatus_Error, 0);
 
         public OblaniaStatus Status { get; set; }
 
@@ -201,7 +201,7 @@ namespace Oblania.Controller.Response
                     {
                         // Success marks both hops as delivered, even if no serial ack or send
                         // status came in.
-                        if (status.oblaniaStatus == OblaniaStatusCode.SUCCESS)
+                        if (status.oblaniaStatus == OblaniaStatusCode.kStatus_Success)
                         {
                             MessageSentOverSerial = true;
                             MessageSentOverZigbee = true;
@@ -244,7 +244,7 @@ namespace Oblania.Controller.Response
             if (0 == timeout)
             {
                 OblaniaStatus timeoutStatus = new OblaniaStatus();
-                timeoutStatus.oblaniaStatus = OblaniaStatusCode.NO_RESPONSE;
+                timeoutStatus.oblaniaStatus = OblaniaStatusCode.kStatus_NoResponseReceived;
                 SignalComplete(timeoutStatus);
             }
             else
@@ -298,19 +298,19 @@ namespace Oblania.Controller.Response
             if (this.MessageType == TransactionType.Local)
             {
                 OblaniaStatus timeoutStatus = new OblaniaStatus();
-                timeoutStatus.oblaniaStatus = OblaniaStatusCode.ERROR_UNSUPPORTED;
+                timeoutStatus.oblaniaStatus = OblaniaStatusCode.kStatus_SerialMessageSendFail;
                 SignalComplete(timeoutStatus);
             }
             else if (false == this.MessageSentOverSerial)
             {
                 OblaniaStatus timeoutStatus = new OblaniaStatus();
-                timeoutStatus.oblaniaStatus = OblaniaStatusCode.ERROR_UNSUPPORTED;
+                timeoutStatus.oblaniaStatus = OblaniaStatusCode.kStatus_SerialMessageSendFail;
                 SignalComplete(timeoutStatus);
             }
             else
             {
                 OblaniaStatus timeoutStatus = new OblaniaStatus();
-                timeoutStatus.oblaniaStatus = OblaniaStatusCode.COMMAND_TIMEOUT;
+                timeoutStatus.oblaniaStatus = OblaniaStatusCode.kStatus_NoResponseReceived;
                 SignalComplete(timeoutStatus);
             }
         }
@@ -323,7 +323,7 @@ namespace Oblania.Controller.Response
         {
             // The send status completes the handler whether it succeeded or failed. A success
             // status also sets both sent flags in SignalComplete.
-            MessageSentOverZigbee = (status.oblaniaStatus == OblaniaStatusCode.SUCCESS);
+            MessageSentOverZigbee = (status.oblaniaStatus == OblaniaStatusCode.kStatus_Success);
             // Commands generally wait to be signalled from handling the response to
             // the message.  If the message fails to send, no responses will follow,
             // so we need to break out of the wait for the response.
@@ -338,13 +338,13 @@ namespace Oblania.Controller.Response
             if ((wasReceived == true) && (MessageType == TransactionType.Local))
             {
                 OblaniaStatus successStatus = new OblaniaStatus();
-                successStatus.oblaniaStatus = OblaniaStatusCode.SUCCESS;
+                successStatus.oblaniaStatus = OblaniaStatusCode.kStatus_Success;
                 SignalComplete(successStatus);
             }
             else if ((wasReceived == false) || (MessageType == TransactionType.Local))
             {
                 OblaniaStatus timeoutStatus = new OblaniaStatus();
-                timeoutStatus.oblaniaStatus = OblaniaStatusCode.ERROR_UNSUPPORTED;
+                timeoutStatus.oblaniaStatus = OblaniaStatusCode.kStatus_SerialMessageSendFail;
                 SignalComplete(timeoutStatus);
             }
         }
