@@ -163,18 +163,18 @@ public class HidCommandChannel : CommandChannel
                 int status;
                 byte[] header = new byte[4];
                 uint bytesRead = 0;
-                // Every packet starts with a fixed 4-byte header, parsed by HidPacket.FromBytes.
+                // Every packet starts with a fixed 4-byte header, parsed by HidPacket.Parse.
                 status = HidUartNative.HidUart_Read(_device, header, 4, ref bytesRead);
                 if (status == 0)
                 {
-                    HidPacket packet = HidPacket.FromBytes(header);
+                    HidPacket packet = HidPacket.Parse(header);
                     // Headers with an unknown preamble are dropped, and any payload behind them is
                     // read later as new headers.
-                    if (packet.Preamble == 171)
+                    if (packet.TcpCommandByte == 171)
                     {
                         HandleAck(packet);
                     }
-                    else if (packet.Preamble == 207)
+                    else if (packet.TcpCommandByte == 207)
                     {
                         HandleDataPacket(packet);
                     }
@@ -208,9 +208,9 @@ public class HidCommandChannel : CommandChannel
     {
         byte[] data;
         // A short read is logged and dropped. The bytes already consumed are not resynchronized.
-        if (ReadPayload(packet.Length, out data) == packet.Length)
+        if (ReadPayload(packet.PacketSize, out data) == packet.PacketSize)
         {
-            OnPacketReceived(this, new IncomingDataEventArgs(packet.CommandId, data));
+            OnPacketReceived(this, new IncomingDataEventArgs(packet.SequenceNumber, data));
             return;
         }
 
@@ -244,6 +244,6 @@ public class HidCommandChannel : CommandChannel
 
     public void HandleAck(HidPacket packet)
     {
-        OnAckReceived(this, new AckEventArgs(packet.CommandId));
+        OnAckReceived(this, new AckEventArgs(packet.SequenceNumber));
     }
 }

@@ -188,5 +188,14 @@ namespace Oblania.Tests.Controller
                 }
             }
         }
+
+        [Fact]
+        public void Usb_channel_without_the_native_bridge_library_fails_to_open()
+        {
+            // SLABHIDtoUART.dll does not exist here: Open reports the failure instead of starting
+            // its read loop.
+            HidCommandChannel channel = new HidCommandChannel();
+            Assert.Throws<DllNotFoundException>(() => channel.Open());
+        }
     }
 }
