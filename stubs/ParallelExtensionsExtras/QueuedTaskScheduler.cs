@@ -52,8 +52,9 @@ namespace System.Threading.Tasks.Schedulers
 
         protected override bool TryExecuteTaskInline(Task task, bool taskWasPreviouslyQueued)
         {
-            // Inline only on this scheduler's own thread and only with one thread, so the order stays.
-            return _threads.Length == 1 && _runningOn == this && !taskWasPreviouslyQueued && TryExecuteTask(task);
+            // Only on this scheduler's own threads: a queued task that waits for another one of this scheduler
+            // runs it there instead of waiting forever. A task already run from the queue is not run again.
+            return _runningOn == this && TryExecuteTask(task);
         }
 
         protected override IEnumerable<Task> GetScheduledTasks() => _queue.ToArray();
