@@ -73,14 +73,12 @@ namespace System.Windows.Controls
             if (_selector != null)
             {
                 _selector.PreviewMouseLeftButtonUp -= OnSelectorClicked;
-                _selector.KeyDown -= OnSelectorKeyDown;
             }
             _popup = GetTemplateChild("PART_Popup") as Popup;
             _selector = GetTemplateChild("PART_Selector") as ListBox;
             if (_selector != null)
             {
                 _selector.PreviewMouseLeftButtonUp += OnSelectorClicked;
-                _selector.KeyDown += OnSelectorKeyDown;
             }
             RefreshSuggestions(false);
         }
@@ -126,6 +124,8 @@ namespace System.Windows.Controls
                 SetCurrentValue(SelectedItemProperty, item);
                 SetCurrentValue(TextProperty, item?.ToString() ?? string.Empty);
                 IsDropDownOpen = false;
+                var textBox = GetTemplateChild("PART_TextBox") as TextBox;
+                if (textBox != null) textBox.CaretIndex = textBox.Text.Length;
             }
             finally
             {
@@ -143,6 +143,12 @@ namespace System.Windows.Controls
                 (_selector.ItemContainerGenerator.ContainerFromIndex(0) as UIElement)?.Focus();
                 e.Handled = true;
             }
+            else if (e.Key == Key.Enter && _selector.IsKeyboardFocusWithin && _selector.SelectedItem != null)
+            {
+                // Chosen here, before the key reaches the handlers of the page, so they see the chosen text.
+                Choose(_selector.SelectedItem);
+                (GetTemplateChild("PART_TextBox") as UIElement)?.Focus();
+            }
             else if (e.Key == Key.Escape)
             {
                 IsDropDownOpen = false;
@@ -154,16 +160,6 @@ namespace System.Windows.Controls
         {
             var container = ItemsControl.ContainerFromElement(_selector, e.OriginalSource as DependencyObject) as ListBoxItem;
             if (container != null) Choose(_selector.ItemContainerGenerator.ItemFromContainer(container));
-        }
-
-        private void OnSelectorKeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.Key == Key.Enter && _selector.SelectedItem != null)
-            {
-                Choose(_selector.SelectedItem);
-                (GetTemplateChild("PART_TextBox") as UIElement)?.Focus();
-                e.Handled = true;
-            }
         }
     }
 }
