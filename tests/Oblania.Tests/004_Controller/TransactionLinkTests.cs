@@ -71,6 +71,19 @@ namespace Oblania.Tests.Controller
                 stream.Write(frame.ToArray(), 0, frame.Count);
             }
 
+            /// <summary>Frames a link packet received (opcode 1): id, status, link quality, type, reply bytes.</summary>
+            public void SendReply(ushort sequence, ProtocolEnums.MessageType type, params byte[] reply)
+            {
+                List<byte> body = new List<byte> { (byte)ProtocolEnums.LinkOpcode.kLinkOpcode_PacketReceived, (byte)(sequence >> 8), (byte)sequence };
+                body.AddRange(new OblaniaStatus(ProtocolEnums.OblaniaStatusCode.kStatus_Success, 0).serialize());
+                body.Add(200);
+                body.Add((byte)type);
+                body.AddRange(reply);
+                List<byte> frame = new List<byte> { 0xCF, (byte)body.Count, (byte)(sequence >> 8), (byte)sequence };
+                frame.AddRange(body);
+                stream.Write(frame.ToArray(), 0, frame.Count);
+            }
+
             public void Dispose()
             {
                 client?.Close();
@@ -180,6 +193,43 @@ namespace Oblania.Tests.Controller
                     await Within(unacked, 3000);
                     Assert.True(unacked.TimeoutExpired);
                     Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_SerialMessageSendFail, unacked.Status.oblaniaStatus);
+                }
+                finally
+                {
+                    manager.Dispose();
+                    channel.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public async Task A_reply_no_transaction_waits_for_is_reported_unless_it_is_a_broadcast()
+        {
+            using (DevicePeer device = new DevicePeer())
+            {
+                SocketChannel channel = new SocketChannel("127.0.0.1", device.Port);
+                channel.Open();
+                TransactionManager manager = new TransactionManager(channel);
+                TaskCompletionSource<PacketRecord> unmatched = new TaskCompletionSource<PacketRecord>();
+                manager.UnmatchedMessageReceived += (sender, record) => unmatched.TrySetResult(record);
+                try
+                {
+                    GenericHandler handler = new GenericHandler();
+                    manager.SendMessage(new Destination(), new CommandMessage(), handler);
+                    Tuple<byte[], byte[]> frame = await device.ReadFrameAsync();
+                    ushort sequence = (ushort)((frame.Item1[2] << 8) | frame.Item1[3]);
+                    ushort other = (ushort)(sequence + 100);
+
+                    device.SendReply(other, ProtocolEnums.MessageType.kMessageType_Broadcast, 9);
+                    device.SendReply(other, ProtocolEnums.MessageType.kMessageType_Unicast, 7, 8);
+
+                    Task done = await Task.WhenAny(unmatched.Task, Task.Delay(3000));
+                    Assert.True(done == unmatched.Task, "no unmatched message reported");
+                    PacketRecord record = unmatched.Task.Result;
+                    Assert.Equal(other, record.Reply.TransactionId);
+                    Assert.Equal(ProtocolEnums.MessageType.kMessageType_Unicast, record.Reply.Type);
+                    Assert.Equal(new byte[] { 7, 8 }, record.Reply.Payload);
+                    Assert.False(handler.IsComplete);
                 }
                 finally
                 {
