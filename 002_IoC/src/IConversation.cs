@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading;
 using System.Threading.Tasks;
+using com.oblania.IoC;
 
 public interface IAccountInfo : IExtendedTree, ITree, IOperation, ISynchronizable, IIdentified, INotifyPropertyChanged
 {

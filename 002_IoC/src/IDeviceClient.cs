@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading;
 using System.Threading.Tasks;
+using com.oblania.IoC;
 
 /// <summary>Client for a single device and the sessions opened on it</summary>
 public interface IDeviceClient : ISection, IOperation, ISynchronizable, IIdentified, INotifyPropertyChanged, ISessionFactory

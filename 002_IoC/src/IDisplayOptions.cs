@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using com.oblania.IoC;
 
 public interface IDisplayOptions : IFormat, ILayout, ISynchronizable, IIdentified, INotifyPropertyChanged
 {

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 
+namespace com.oblania.IoC;
+
 public interface IGroup2
 {
 	Int32 GroupId { get; }

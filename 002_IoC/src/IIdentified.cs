@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading.Tasks;
 
+namespace com.oblania.IoC;
+
 /// <summary>
 /// Id is settable while OriginalId is read-only, so the identity first assigned stays readable
 /// after Id is reassigned.

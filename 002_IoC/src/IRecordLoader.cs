@@ -3,6 +3,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Collections.Generic;
 
+namespace com.oblania.IoC;
+
 public interface IRecordLoader {
     void Write(string value);
 

@@ -4,6 +4,8 @@ using System.ComponentModel;
 using System.Threading;
 using System.Threading.Tasks;
 
+namespace com.oblania.IoC;
+
 /// <summary>Session with a remote endpoint and the items, folders and documents it holds</summary>
 public interface IRemoteSession : ISynchronizable, IIdentified, INotifyPropertyChanged
 {

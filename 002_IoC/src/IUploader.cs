@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using com.oblania.IoC;
 
 /// <summary>
 /// Create is zero, so a default WriteMode means create.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Net;
 using Newtonsoft.Json;
+using com.oblania.IoC;
 
 #region GroupManagementExceptions
 
@@ -265,6 +266,10 @@ public class FirmwareUpgradeException : Exception
     }
 }
 
+// The hub's management responses live in com.oblania.IoC: their names (DeviceInfo, Scene...) are
+// also the app's own global entities.
+namespace com.oblania.IoC
+{
 #region ManagementResponses
 
 /// <summary>
@@ -1029,3 +1034,4 @@ public class SyncPayload
 }
 
 #endregion
+}

@@ -48,6 +48,10 @@ public struct Rgb
     public byte G;
     public byte B;
     public static Rgb Create(byte r, byte g, byte b) { return new Rgb() { R = r, G = g, B = b }; }
+    /// <summary>
+    /// "#AARRGGBB" with an opaque alpha, the form LuminanceConverter.ToHexString strips to "#RRGGBB".
+    /// </summary>
+    public override string ToString() { return string.Format("#FF{0:X2}{1:X2}{2:X2}", R, G, B); }
 }
 
 /// <summary>

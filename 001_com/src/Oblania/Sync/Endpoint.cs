@@ -6,6 +6,14 @@ namespace Oblania.Sync
     public enum Endpoint
     {
         Test,
-        Production
+        Production,
+        // The environments the sync and hub-cloud clients name (009, 014) and the full remote
+        // notification feed (WebSocketNotificationHelper).
+        Staging,
+        Development,
+        Full,
+        Public,
+        Dev,
+        Local
     }
 }

@@ -6,6 +6,15 @@ using System.Reflection;
 
 namespace com.oblania.API.Utilities.ColorUtility
 {
+    // The value types this converter works in stand in the global namespace under their other names.
+    using HsvColor = global::CieXyz;
+    using RgbBytes = global::Hsv;
+    using RgbColor = global::Rgb;
+    using SpectralNode = global::PathNode;
+    using TristimulusEntry = global::SampleRange;
+    using BlackbodySpectrum = global::Curve;
+    using PlanarVector = global::Vector2D;
+
     public static class LuminanceConverter
     {
         private const Double Boltzmann = 1.380658e-23;
@@ -125,8 +134,8 @@ namespace com.oblania.API.Utilities.ColorUtility
                 var curveNode = new SpectralNode(wavelength, u, w, null, null);
                 if (previous != null)
                 {
-                    curveNode.Previous = previous;
-                    previous.Next = curveNode;
+                    curveNode.Begin = previous;
+                    previous.End = curveNode;
                 }
                 curveVals.Add((Int32)wavelength, curveNode);
                 previous = curveNode;
@@ -336,16 +345,16 @@ namespace com.oblania.API.Utilities.ColorUtility
             foreach (var UWupair in SpectralLocus)
             {
                 var lineND = UWupair.Value;
-                var DomDif = Math.Sqrt(Math.Pow(uv.X - lineND.Uv.X, 2) + Math.Pow(uv.Y - lineND.Uv.Y, 2));
+                var DomDif = Math.Sqrt(Math.Pow(uv.X - lineND.Location.X, 2) + Math.Pow(uv.Y - lineND.Location.Y, 2));
                 if (DomDif < Dif)
                 {
                     Dif = DomDif;
                     // Records which side of the nearest node the point lies on. The sign of the
                     // distance returned later comes from this flag, so a point exactly level with
                     // the node counts as below.
-                    tmpAbove = uv.Y > lineND.Uv.Y;
+                    tmpAbove = uv.Y > lineND.Location.Y;
                     DomWL = UWupair.Key;
-                    DomST = lineND.Uv;
+                    DomST = lineND.Location;
                 }
             }
             // The second distance is measured in 1960 uv. The only difference from u'v' is that v
@@ -460,7 +469,7 @@ namespace com.oblania.API.Utilities.ColorUtility
             // negative, offsets the point sideways from the locus segment.
             if (purity == 0)
             {
-                return Uv1960ToXy(node.Uv);
+                return Uv1960ToXy(node.Location);
             }
 
             ChromaticityPoint one;
@@ -469,15 +478,15 @@ namespace com.oblania.API.Utilities.ColorUtility
             // The offset direction comes from the segment to the previous node. The first node has
             // no previous one, so it uses its next node with the two ends swapped, which keeps the
             // perpendicular on the same side. A lone node returns a default point.
-            if (node.Previous != null)
+            if (node.Begin != null)
             {
-                one = node.Uv;
-                two = node.Previous.Uv;
+                one = node.Location;
+                two = node.Begin.Location;
             }
-            else if (node.Next != null)
+            else if (node.End != null)
             {
-                one = node.Next.Uv;
-                two = node.Uv;
+                one = node.End.Location;
+                two = node.Location;
             }
             else
             {
@@ -532,7 +541,7 @@ namespace com.oblania.API.Utilities.ColorUtility
         {
             Double R, G, B;
             ChromaticityToSrgb(xyz, out R, out G, out B);
-            return RgbColor.FromRgb((byte)R, (byte)G, (byte)B);
+            return RgbColor.Create((byte)R, (byte)G, (byte)B);
         }
 
         public static void ChromaticityToSrgb(ChromaticityPoint xy, out Double r, out Double g, out Double b)
@@ -764,7 +773,7 @@ namespace com.oblania.API.Utilities.ColorUtility
                 r = V;
                 g = V;
                 b = V;
-                return RgbColor.FromRgb((byte)Math.Round(r * 255), (byte)Math.Round(g * 255), (byte)Math.Round(b * 255));
+                return RgbColor.Create((byte)Math.Round(r * 255), (byte)Math.Round(g * 255), (byte)Math.Round(b * 255));
             }
             // A hue of 360 maps to sector 0, the same as 0. Any other value is divided by 60, so
             // hues above 360 fall into the else branch as sector 5.
@@ -819,7 +828,7 @@ namespace com.oblania.API.Utilities.ColorUtility
                 g = P;
                 b = rr;
             }
-            return RgbColor.FromRgb((byte)Math.Round(r * 255), (byte)Math.Round(g * 255), (byte)Math.Round(b * 255));
+            return RgbColor.Create((byte)Math.Round(r * 255), (byte)Math.Round(g * 255), (byte)Math.Round(b * 255));
         }
 
         public static ChromaticityPoint Normalize(ChromaticityPoint point)

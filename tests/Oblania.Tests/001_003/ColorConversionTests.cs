@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.Windows;
+using Xunit;
+using Maths = com.oblania.API.Utilities.ColorUtility.LuminanceConverter;
+using LuminanceConverter = Oblania.Utils.ColorUtility.LuminanceConverter;
+
+namespace Oblania.Tests
+{
+    /// <summary>
+    /// The colour conversions the lamp settings and colour pickers call (Oblania.Utils.ColorUtility),
+    /// as 003's colour maths computes them.
+    /// </summary>
+    public class ColorConversionTests
+    {
+        [Fact]
+        public void ColourTemperatureGoesToThePlanckianLocusPointAndBack()
+        {
+            Point xy = LuminanceConverter.CCTToXY(2700, 0);
+
+            // The locus node of 2700 K, as 003 reads it from its embedded table.
+            ChromaticityPoint node = Maths.Uv1960ToXy(Maths.SpectralLocus[2700].Location);
+            Assert.Equal(node.X, xy.X, 12);
+            Assert.Equal(node.Y, xy.Y, 12);
+            // 2700 K on the CIE 1931 diagram.
+            Assert.Equal(0.4599, xy.X, 3);
+            Assert.Equal(0.4106, xy.Y, 3);
+
+            double offset = 1;
+            Assert.Equal(2700, LuminanceConverter.ToColorTemperature(xy, ref offset));
+            Assert.Equal(0, offset, 9);
+        }
+
+        [Fact]
+        public void AColourOutsideTheFixtureGamutIsClampedToItsNearestEdge()
+        {
+            var primaries = new List<Point> { new Point(0.64, 0.33), new Point(0.30, 0.60), new Point(0.15, 0.06) };
+
+            Point clamped = LuminanceConverter.ClampToGamut(new Point(0.40, 0.10), primaries);
+            // The nearest point of the blue-red edge.
+            Assert.Equal(0.35868, clamped.X, 4);
+            Assert.Equal(0.17499, clamped.Y, 4);
+
+            Point inside = new Point(0.35, 0.35);
+            Assert.Equal(inside, LuminanceConverter.ClampToGamut(inside, primaries));
+        }
+    }
+}
