@@ -31,29 +31,29 @@ namespace Oblania.Data
             return x.GetHashCode();
         }
 
-        public object NullSafeGet(IDataReader rs, string[] names, object owner)
+        public object NullSafeGet(System.Data.Common.DbDataReader rs, string[] names, NHibernate.Engine.ISessionImplementor session, object owner)
         {
             // A database null passes through as null before reaching Decrypt.
-            string encrypted = (string)NHibernateUtil.String.NullSafeGet(rs, names[0]);
+            string encrypted = (string)NHibernateUtil.String.NullSafeGet(rs, names[0], session);
 
             string unencrypted = CryptKeeper.Decrypt(encrypted);
 
             return unencrypted;
         }
 
-        public void NullSafeSet(IDbCommand cmd, object value, int index)
+        public void NullSafeSet(System.Data.Common.DbCommand cmd, object value, int index, NHibernate.Engine.ISessionImplementor session)
         {
             // Null is written as a database null rather than being encrypted.
             if (value == null)
             {
-                NHibernateUtil.String.NullSafeSet(cmd, null, index);
+                NHibernateUtil.String.NullSafeSet(cmd, null, index, session);
                 return;
             }
 
             string unencrypted = (string)value;
             string encrypted = CryptKeeper.Encrypt(unencrypted);
 
-            NHibernateUtil.String.NullSafeSet(cmd, encrypted, index);
+            NHibernateUtil.String.NullSafeSet(cmd, encrypted, index, session);
         }
 
         public object DeepCopy(object value)

@@ -13,7 +13,7 @@ namespace Oblania.Data
         Guid NetworkId { get; }
         Room Room { get; set; }
         Network Network { get; set; }
-        Level Level { get; set; }
+        Entities.Level Level { get; set; }
         Location Location { get; set; }
         bool IsProvisioned { get; }
     }

@@ -1,8 +1,5 @@
 using System;
-using Oblania.BLL;
 using Newtonsoft.Json;
-using Oblania.Data.Validation;
-using Oblania.Data.Interfaces;
 
 namespace Oblania.Data
 {

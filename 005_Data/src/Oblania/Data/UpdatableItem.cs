@@ -1,7 +1,5 @@
 using System;
-using Oblania.BLL;
 using Newtonsoft.Json;
-using Oblania.Data.Validation;
 using System.Runtime.CompilerServices;
 
 namespace Oblania.Data

@@ -5,16 +5,13 @@ using FluentNHibernate.Mapping;
 using Oblania.Controller.Network;
 using Oblania.Utils;
 using Newtonsoft.Json;
-using Com.Oblania.API.Interfaces.Objects;
 using Newtonsoft.Json.Linq;
-using Oblania.Controller.Settings;
 using com.oblania.API;
 using System.ComponentModel;
 using Oblania.Data.Entities.Interfaces;
 using Oblania.Data.Entities;
-using Oblania.Data.Serialization;
 
-using static Oblania.Controller.Controller;
+using Oblania.Controller.Controller;
 
 namespace Oblania.Data.Entities
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using Oblania.Data.Interfaces;
-using Oblania.Data.Validation;
 using Newtonsoft.Json;
 using Oblania.Controller;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Oblania.Data.Entities.Interfaces;
-using Oblania.Data.Exceptions;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

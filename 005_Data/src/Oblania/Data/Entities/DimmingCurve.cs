@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Oblania.Data.Entities.Groups;
 using Newtonsoft.Json;
 
 namespace Oblania.Data.Entities

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Oblania.Data.Entities.Groups;
 using Oblania.Data.Entities.Interfaces;
 using Newtonsoft.Json;
 using IGroupMember = Oblania.Data.Entities.Interfaces.IGroupMember;

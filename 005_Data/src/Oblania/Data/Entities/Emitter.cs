@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using FluentNHibernate.Mapping;
 using FluentNHibernate.MappingModel;
-using Oblania.Data.Entities.Mappings;
 using Oblania.Types;
-using Oblania.Types.AttributeReference;
-using Oblania.Utilities;
 using Newtonsoft.Json;
 
 namespace Oblania.Data.Entities

@@ -10,10 +10,7 @@ using Oblania.Data;
 using Oblania.Utils;
 using Newtonsoft.Json;
 
-using Oblania.Control.DimmingCurves;
-using Oblania.Control.Logging.Standard;
 
-using Oblania.Utils.GuidCreation;
 
 #endregion
 

@@ -1,10 +1,7 @@
 using System;
 using System.Linq;
-using Oblania.Data.Interfaces;
-using Oblania.Data.Validation;
 using Newtonsoft.Json;
 using Oblania.Controller;
-using Oblania.BLL.DAL;
 
 
 namespace Oblania.Data.Entities

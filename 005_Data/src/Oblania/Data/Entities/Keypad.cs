@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
-using Oblania.Data.entity;
-using Oblania.Data.Helpers;
 using Oblania.Data.Services.Helpers;
 using Oblania.Utils;
 

@@ -1,4 +1,3 @@
-using Oblania.Data.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Oblania.Encoding;
 using Oblania.Utils;
 
 using Newtonsoft.Json;

@@ -1,8 +1,6 @@
 namespace Oblania.Data.Entities
 {
-    using Oblania.Data.Services.Friends;
     using Oblania.Data.Services.Helpers;
-    using Oblania.Data.Structs;
     using Oblania.Utils.ColorUtility;
     using Newtonsoft.Json;
     using System;

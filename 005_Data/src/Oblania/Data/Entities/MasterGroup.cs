@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using com.oblania.api.ProtocolInterface;
-using Oblania.Encoding;
 using Oblania.Types;
 using Oblania.Utils;
 using Newtonsoft.Json;

@@ -1,4 +1,3 @@
-using Oblania.Data.Entities.ThirdPartyCommunication;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

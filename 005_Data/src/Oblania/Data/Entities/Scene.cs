@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
-using Oblania.Config;
 using Oblania.Data.Services.Helpers;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Oblania.Controller;
-using Oblania.Data.Interfaces;
 using Oblania.Data.Services.Helpers;
 using Newtonsoft.Json;
-using com.oblania.API.Interfaces;
 
 namespace Oblania.Data.Entities
 {

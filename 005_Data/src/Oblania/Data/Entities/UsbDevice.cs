@@ -1,5 +1,4 @@
 using Oblania.Controller;
-using Oblania.Data.Interfaces;
 using Newtonsoft.Json;
 
 namespace Oblania.Data.Entities

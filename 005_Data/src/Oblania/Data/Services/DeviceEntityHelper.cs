@@ -4,7 +4,6 @@ namespace Oblania.Data.Services
     using System.Collections.Generic;
     using System.Linq;
     using Oblania.Data.Entities;
-    using Oblania.Data.Repositories;
     using NHibernate;
     using NHibernate.Linq;
 

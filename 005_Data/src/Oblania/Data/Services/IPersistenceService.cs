@@ -1,5 +1,4 @@
 using Oblania.Data.Entities;
-using ELLEREL.KPL.Commissioning;
 using System;
 using System.Security;
 using System.Collections.Generic;

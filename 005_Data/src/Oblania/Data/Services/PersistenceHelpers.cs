@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 
-using Oblania.Data.Functional;
 using Oblania.Data.Services;
 
 using Newtonsoft.Json;

@@ -80,7 +80,7 @@ namespace Oblania.Data.Services
         #region Constructor
 
         public PersistenceService( 
-            Endpoint endpoint = Entities.Endpoint.Production )
+            Endpoint endpoint = Endpoint.Production )
         {
             _Endpoint = endpoint;
 
@@ -1209,7 +1209,7 @@ namespace Oblania.Data.Services
             }
         }
 
-        public void CreateExceptionEvent( ExceptionContext exc, LocationMetaData location = null, Device device = null )
+        public void CreateExceptionEvent( KPLException exc, LocationMetaData location = null, Device device = null )
         {
 
             CreateEvent(Event.EventTypes.Exception, exc.ToJsonPrettyString(), location, device);

@@ -1,6 +1,4 @@
 using Oblania.Data.Entities;
-using Oblania.Data.Serialization;
-using Oblania.Data.Services.Email;
 using Oblania.Data.Services.Helpers;
 using Oblania.Data.Services.Interfaces;
 using System;

@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Security.Cryptography;
 using System.Linq;
-using Oblania.Types.Interfaces;
 using Oblania.Types;
-using Oblania.Utils.Controller_Utilities;
-using Oblania.Utils.Programming_Tools;
 using Oblania.Controller.Helpers;
 using Oblania.Controller;
 using Oblania.Utils;
 using Device = Oblania.Data.Entities.Device;
 using Level = Oblania.Data.Entities.Level;
-using Oblania.Data.Entities.Mapping.Latest;
 
 namespace Oblania.Data.Entities.MockFactory {
     public class ObjectFactory

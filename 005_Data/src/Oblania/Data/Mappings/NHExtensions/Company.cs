@@ -76,8 +76,8 @@ namespace Oblania.Data.Mappings.NHExtensions
             get { return false; }
         }
 
-        public abstract object NullSafeGet(IDataReader rs, string[] names, object owner);
-        public abstract void NullSafeSet(IDbCommand cmd, object value, int index);
+        public abstract object NullSafeGet(System.Data.Common.DbDataReader rs, string[] names, NHibernate.Engine.ISessionImplementor session, object owner);
+        public abstract void NullSafeSet(System.Data.Common.DbCommand cmd, object value, int index, NHibernate.Engine.ISessionImplementor session);
         public abstract SqlType[] SqlTypes { get; }
 
         #endregion

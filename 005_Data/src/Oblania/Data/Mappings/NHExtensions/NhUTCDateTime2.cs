@@ -14,17 +14,17 @@ namespace Oblania.Data.Mappings.NHExtensions
         /// Reads the value as datetime2 and marks it as UTC without shifting it, so every stored
         /// value is treated as UTC.
         /// </summary>
-        public override object NullSafeGet(IDataReader rs, string[] names, object owner)
+        public override object NullSafeGet(System.Data.Common.DbDataReader rs, string[] names, NHibernate.Engine.ISessionImplementor session, object owner)
         {
-            return DateTime.SpecifyKind((DateTime)NHibernateUtil.DateTime2.NullSafeGet(rs, names), DateTimeKind.Utc);
+            return DateTime.SpecifyKind((DateTime)NHibernateUtil.DateTime2.NullSafeGet(rs, names, session, owner), DateTimeKind.Utc);
         }
 
         /// <summary>
         /// Writes pass through unchanged. The value's kind is not converted before it is stored.
         /// </summary>
-        public override void NullSafeSet(System.Data.IDbCommand cmd, object value, int index)
+        public override void NullSafeSet(System.Data.Common.DbCommand cmd, object value, int index, NHibernate.Engine.ISessionImplementor session)
         {
-            NHibernateUtil.DateTime2.NullSafeSet(cmd, value, index);
+            NHibernateUtil.DateTime2.NullSafeSet(cmd, value, index, session);
         }
 
         public override SqlType[] SqlTypes
@@ -39,21 +39,21 @@ namespace Oblania.Data.Mappings.NHExtensions
     [Serializable]
     public class UtcDateTime2NullableType : BaseUserType<DateTime?>
     {
-        public override object NullSafeGet(IDataReader rs, string[] names, object owner)
+        public override object NullSafeGet(System.Data.Common.DbDataReader rs, string[] names, NHibernate.Engine.ISessionImplementor session, object owner)
         {
             // When there is no owner entity, null is returned before the reader is read.
             if (owner == null) return null;
 
-            var value = NHibernateUtil.DateTime2.NullSafeGet(rs, names);
+            var value = NHibernateUtil.DateTime2.NullSafeGet(rs, names, session, owner);
             // A database null stays null instead of being given a kind.
             if (value == null) return null;
 
             return DateTime.SpecifyKind((DateTime)value, DateTimeKind.Utc);
         }
 
-        public override void NullSafeSet(System.Data.IDbCommand cmd, object value, int index)
+        public override void NullSafeSet(System.Data.Common.DbCommand cmd, object value, int index, NHibernate.Engine.ISessionImplementor session)
         {
-            NHibernateUtil.DateTime2.NullSafeSet(cmd, value, index);
+            NHibernateUtil.DateTime2.NullSafeSet(cmd, value, index, session);
         }
 
         public override SqlType[] SqlTypes

@@ -13,7 +13,7 @@ namespace Oblania.Data.Mappings.NHExtensions
         /// Parameters get the same widening as the dialect's columns, so unsigned values bind as
         /// Int32, Int64 or Decimal.
         /// </summary>
-        protected override void InitializeParameter(IDbDataParameter dbParam, string name, SqlType sqlType)
+        protected override void InitializeParameter(System.Data.Common.DbParameter dbParam, string name, SqlType sqlType)
         {
             // These are reference comparisons against the factory's cached SqlType instances, so a
             // SqlType built separately with equal settings would not match.

@@ -1,7 +1,5 @@
 using Oblania.Controller.Helpers;
 using Oblania.Data.Entities;
-using Oblania.Data.Entities.FirmwareUpdate;
-using Oblania.Data.Repository;
 using System;
 using System.Collections.Generic;
 using System.Linq;

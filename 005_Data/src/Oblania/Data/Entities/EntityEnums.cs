@@ -1,0 +1,106 @@
+namespace Oblania.Data.Entities
+{
+    /// <summary>Direction of an analog IO port.</summary>
+    public enum eIoDirection
+    {
+        Input,
+        Output
+    }
+
+    /// <summary>Hardware mode of an analog IO port.</summary>
+    public enum eAioHardwareConfiguration
+    {
+        ContactClosure,
+        _0_10V
+    }
+
+    /// <summary>Whether an analog port sinks or sources current.</summary>
+    public enum eSinkOrSourceMode
+    {
+        Sink,
+        Source
+    }
+
+    /// <summary>Resting state of a contact closure.</summary>
+    public enum eOpenOrClosedMode
+    {
+        Open,
+        Closed
+    }
+
+    /// <summary>Dimming curve of a dimmer output.</summary>
+    public enum DimCurveType
+    {
+        Oblania,
+        Linear,
+        SquareLaw
+    }
+
+    /// <summary>Triac (phase) dimming setting of a lamp.</summary>
+    public enum TriacType
+    {
+        NotSupported,
+        AutoDetect,
+        ForwardPhase,
+        ReversePhase,
+        NoDimmer
+    }
+
+    /// <summary>How a lamp is installed.</summary>
+    public enum InstallType
+    {
+        G2,
+        D3,
+        S38,
+        Satellite
+    }
+
+    /// <summary>Function of a keypad button (also named eBeastButtonType in Keypad).</summary>
+    public enum EnumKeypadButtonType
+    {
+        Scene,
+        Power,
+        Text,
+        BrightnessUp,
+        BrightnessDown,
+        SceneInheritance,
+        Lock,
+        Step,
+        Slider,
+        VirtualSlider
+    }
+
+    /// <summary>Faceplate layout of a keypad.</summary>
+    public enum eBeastKeyPadtype
+    {
+        Scenes0,
+        Custom,
+        Simple,
+        SimpleLock,
+        VerboseLock,
+        StepLock,
+        VirtualXCI,
+        Power1,
+        Simple1,
+        Simple2,
+        Simple3,
+        Simple4
+    }
+
+    /// <summary>How a time trigger entry enables its shows.</summary>
+    public enum TimeTriggerEnableMode
+    {
+        SHOW_WITH_GRP,
+        RUN_ALWAYS,
+        AUTO_DISABLE,
+        ContinuousMode,
+        OneShotPlay,
+        ShowsEnableGroup,
+        TRIGGERSEQUENCESTORUN
+    }
+
+    /// <summary>Marks an entity whose properties light content can set.</summary>
+    public interface IContentProperty
+    {
+    }
+}
