@@ -23,6 +23,11 @@ namespace Oblania.Utils.ColorUtility
             return ToPoint(Maths.ColorFromCct(cct, duv, MinimumCct));
         }
 
+        public static Point CalculateWhiteColor(int cct, double duv)
+        {
+            return CCTToXY(cct, duv);
+        }
+
         public static Point KelvinToXy(int kelvin)
         {
             return CCTToXY(kelvin, 0);
@@ -56,6 +61,11 @@ namespace Oblania.Utils.ColorUtility
 
         /// <summary>sRGB channels, 0 to 255, of a chromaticity at full brightness.</summary>
         public static void XyToRgb(Point chromaticity, out double r, out double g, out double b)
+        {
+            Maths.XyToSrgb(chromaticity.X, chromaticity.Y, out r, out g, out b);
+        }
+
+        public static void ConvertXYToDisplayColor(Point chromaticity, ref double r, ref double g, ref double b)
         {
             Maths.XyToSrgb(chromaticity.X, chromaticity.Y, out r, out g, out b);
         }
