@@ -111,3 +111,21 @@ public class Left<A, E> : IOutcome<A, E>
     }
 
 }
+
+/// <summary>
+/// Error case: Match always calls the right function and never the left.
+/// </summary>
+public class Either<A, E> : IOutcome<A, E>
+{
+    public E Error { get; private set; }
+
+    public Either(E error)
+    {
+        Error = error;
+    }
+
+    public D Match<D>(Func<A, D> left, Func<E, D> right)
+    {
+        return right(Error);
+    }
+}

@@ -33,6 +33,29 @@ public class VersionStringComparer : IComparer<string>
 /// </summary>
 public class VersionComparer : IComparer<FirmwareVersion>
 {
+    // The static checks the provisioning and firmware catalog code calls, under the names it
+    // calls them by; each is the VersionTools method of the same place in that class.
+    public static bool njcmljwwjg(string a, string b) { return VersionTools.NullSafeEquals(a, b); }
+    public static bool njcmljwwjh(FirmwareVersion a, FirmwareVersion b) { return a.SameVersionText(b); }
+    public static bool njcmljwwji(FirmwareVersion a, FirmwareVersion b) { return a.SameNumbersDifferentBuild(b); }
+    public static bool njcmljwwjj(FirmwareVersion a, FirmwareVersion b) { return a.IsAtLeast(b); }
+    public static bool njcmljwwjk(FirmwareVersion a, FirmwareVersion b) { return a.IsBefore(b); }
+    public static bool njcmljwwjl(string a, string b) { return a.IsVersionTextBefore(b); }
+    public static FirmwareVersion njcmljwwjm(string a) { return a.ParseVersion(); }
+    public static FirmwareVersion njcmljwwjn(string a) { return a.ParseVersionLoose(); }
+    public static bool njcmljwwjo(string hexStr) { return hexStr.IsNonZeroId(); }
+    public static bool njcmljwwjp(FirmwareVersion version) { return version.IsValidVersion(); }
+    public static bool njcmljwwjq(string version) { return version.IsValidVersionText(); }
+    public static string njcmljwwjr(FirmwareVersion version) { return version.ToVersionString(); }
+    public static string njcmljwwjs(oblania_version_t version) { return version.ToVersionStringFromEntry(); }
+    public static string njcmljwwjt(FirmwareRecord record) { return record.ToVersionStringFromRecord(); }
+
+    public static bool AreEqual(string a, string b) { return VersionTools.NullSafeEquals(a, b); }
+    public static FirmwareVersion Parse(string a) { return a.ParseVersion(); }
+    public static bool IsOlder(FirmwareVersion a, FirmwareVersion b) { return a.IsBefore(b); }
+    public static bool IsValid(string version) { return version.IsValidVersionText(); }
+    public static bool IsValid(FirmwareVersion version) { return version.IsValidVersion(); }
+
     public int Compare(FirmwareVersion x, FirmwareVersion y)
     {
         if (VersionTools.IsBefore(x, y))

@@ -7,6 +7,28 @@ using Oblania.Types;
 public static class VersionTools
 {
     /// <summary>
+    /// Length of the build text a parsed version holds (as FirmwareVersion2.BuildLength).
+    /// </summary>
+    private const int BuildLength = 11;
+    /// <summary>
+    /// FirmwareVersion carries x.y.z only; the build text a version was parsed with is kept here.
+    /// </summary>
+    private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<FirmwareVersion, byte[]> builds =
+        new System.Runtime.CompilerServices.ConditionalWeakTable<FirmwareVersion, byte[]>();
+
+    public static byte[] GetBuild(this FirmwareVersion version)
+    {
+        byte[] build;
+        return builds.TryGetValue(version, out build) ? build : null;
+    }
+
+    public static void SetBuild(this FirmwareVersion version, byte[] build)
+    {
+        builds.Remove(version);
+        builds.Add(version, build);
+    }
+
+    /// <summary>
     /// The unescaped dot matches any character, so "1-2-3" also parses; the match is not anchored,
     /// so the first x.y.z anywhere in the text wins.
     /// </summary>
@@ -56,7 +78,7 @@ public static class VersionTools
     {
         // True only when x.y.z match and the build text differs; two identical versions give
         // false.
-        if ((a.major == b.major) && (a.minor == b.minor) && (a.patch == b.patch) && (!a.SameVersionText(b)))
+        if ((a.Major == b.Major) && (a.Minor == b.Minor) && (a.Patch == b.Patch) && (!a.SameVersionText(b)))
         {
             return true;
         }
@@ -74,7 +96,7 @@ public static class VersionTools
         {
             return true;
         }
-        if ((a.major == b.major) && (a.minor == b.minor) && (a.patch == b.patch))
+        if ((a.Major == b.Major) && (a.Minor == b.Minor) && (a.Patch == b.Patch))
         {
             return true;
         }
@@ -90,15 +112,15 @@ public static class VersionTools
     {
         // Ordering is major, then minor, then patch; the build is never compared, so 1.2.3+a is
         // not before 1.2.3+b.
-        if (a.major < b.major)
+        if (a.Major < b.Major)
         {
             return true;
         }
-        if ((a.major == b.major) && (a.minor < b.minor))
+        if ((a.Major == b.Major) && (a.Minor < b.Minor))
         {
             return true;
         }
-        if ((a.major == b.major) && (a.minor == b.minor) && (a.patch < b.patch))
+        if ((a.Major == b.Major) && (a.Minor == b.Minor) && (a.Patch < b.Patch))
         {
             return true;
         }
@@ -133,25 +155,26 @@ public static class VersionTools
         {
             v = new FirmwareVersion();
             // UInt16.Parse throws OverflowException for any part above 65535, such as "70000.1.2".
-            v.major = UInt16.Parse(m0.Groups[1].Value);
-            v.minor = UInt16.Parse(m0.Groups[2].Value);
-            v.patch = UInt16.Parse(m0.Groups[3].Value);
+            v.Major = UInt16.Parse(m0.Groups[1].Value);
+            v.Minor = UInt16.Parse(m0.Groups[2].Value);
+            v.Patch = UInt16.Parse(m0.Groups[3].Value);
 
             m0 = Regex.Match(a, kvsregexbuild);
             if (m0.Success)
             {
                 byte[] barr = System.Text.Encoding.ASCII.GetBytes(m0.Groups[4].Value);
-                // The build is copied into the existing fixed-length array, truncated if longer
-                // and padded with zeros if shorter, so the array length never changes.
-                for (int i = 0; i < v.build.Length; i++)
+                v.SetBuild(new byte[BuildLength]);
+                // The build is copied into the fixed-length array, truncated if longer and padded
+                // with zeros if shorter, so the array length never changes.
+                for (int i = 0; i < v.GetBuild().Length; i++)
                 {
                     if (i < barr.Length)
                     {
-                        v.build[i] = barr[i];
+                        v.GetBuild()[i] = barr[i];
                     }
                     else
                     {
-                        v.build[i] = 0;
+                        v.GetBuild()[i] = 0;
                     }
                 }
             }
@@ -177,14 +200,14 @@ public static class VersionTools
         if (m0.Success)
         {
             // The build becomes an empty array, so ToVersionString emits nothing after the '+'.
-            v.build = System.Text.Encoding.ASCII.GetBytes("");
-            v.major = UInt16.Parse(m0.Groups[1].Value);
-            v.minor = UInt16.Parse(m0.Groups[2].Value);
-            v.patch = 0;
+            v.SetBuild(System.Text.Encoding.ASCII.GetBytes(""));
+            v.Major = UInt16.Parse(m0.Groups[1].Value);
+            v.Minor = UInt16.Parse(m0.Groups[2].Value);
+            v.Patch = 0;
             m0 = Regex.Match(a, kvsregex);
             if (m0.Success)
             {
-                v.patch = UInt16.Parse(m0.Groups[3].Value);
+                v.Patch = UInt16.Parse(m0.Groups[3].Value);
             }
         }
         return v;
@@ -240,18 +263,19 @@ public static class VersionTools
     public static string ToVersionString(this FirmwareVersion oblaniaVersion)
     {
         // The '+' is always appended, so a version with no build renders as "1.2.3+".
-        String str = oblaniaVersion.major + "." + oblaniaVersion.minor + "." + oblaniaVersion.patch + "+";
-        if (oblaniaVersion.build != null)
+        String str = oblaniaVersion.Major + "." + oblaniaVersion.Minor + "." + oblaniaVersion.Patch + "+";
+        byte[] build = oblaniaVersion.GetBuild();
+        if (build != null)
         {
-            for (int i = 0; i < oblaniaVersion.build.Length; ++i)
+            for (int i = 0; i < build.Length; ++i)
             {
                 // The build is treated as zero-terminated, so trailing padding from ParseVersion
                 // is dropped.
-                if (oblaniaVersion.build[i] == 0)
+                if (build[i] == 0)
                 {
                     break;
                 }
-                str += (char)oblaniaVersion.build[i];
+                str += (char)build[i];
             }
         }
         return str;
@@ -264,7 +288,7 @@ public static class VersionTools
     public static String ToVersionStringFromEntry(this oblania_version_t version)
     {
         // Passing a null build gives text ending in a bare '+', for example "4.0.2+".
-        return new FirmwareVersion((ushort)version.major, (ushort)version.minor, (ushort)version.patch, null).ToVersionString();
+        return new FirmwareVersion((ushort)version.major, (ushort)version.minor, (ushort)version.patch).ToVersionString();
     }
     /// <summary>
     /// Converts the version of a record into a string

@@ -750,5 +750,617 @@ namespace Oblania.UI.Reporting {
                 return ResourceManager.GetString("US_ReportSave_Done", resourceCulture);
             }
         }
+            internal static string BrownoutFirmwareUpdateRequiredLong {
+            get {
+                return ResourceManager.GetString("BrownoutFirmwareUpdateRequiredLong", resourceCulture);
+            }
+        }
+        
+        internal static string BrownoutFirmwareUpdateRequiredResolution {
+            get {
+                return ResourceManager.GetString("BrownoutFirmwareUpdateRequiredResolution", resourceCulture);
+            }
+        }
+        
+        internal static string BrownoutLinear {
+            get {
+                return ResourceManager.GetString("BrownoutLinear", resourceCulture);
+            }
+        }
+        
+        internal static string BrownoutSatellite {
+            get {
+                return ResourceManager.GetString("BrownoutSatellite", resourceCulture);
+            }
+        }
+        
+        internal static string CannotCommunicateWithCpuLog {
+            get {
+                return ResourceManager.GetString("CannotCommunicateWithCpuLog", resourceCulture);
+            }
+        }
+        
+        internal static string CannotCommunicateWithCpuLong {
+            get {
+                return ResourceManager.GetString("CannotCommunicateWithCpuLong", resourceCulture);
+            }
+        }
+        
+        internal static string CannotCommunicateWithCpuResolution {
+            get {
+                return ResourceManager.GetString("CannotCommunicateWithCpuResolution", resourceCulture);
+            }
+        }
+        
+        internal static string ContactOblania {
+            get {
+                return ResourceManager.GetString("ContactOblania", resourceCulture);
+            }
+        }
+        
+        internal static string CpuTooOldLog {
+            get {
+                return ResourceManager.GetString("CpuTooOldLog", resourceCulture);
+            }
+        }
+        
+        internal static string CpuTooOldLong {
+            get {
+                return ResourceManager.GetString("CpuTooOldLong", resourceCulture);
+            }
+        }
+        
+        internal static string DeviceInEmergencyModeLong {
+            get {
+                return ResourceManager.GetString("DeviceInEmergencyModeLong", resourceCulture);
+            }
+        }
+        
+        internal static string DeviceInEmergencyModeResolution {
+            get {
+                return ResourceManager.GetString("DeviceInEmergencyModeResolution", resourceCulture);
+            }
+        }
+        
+        internal static string DeviceNeedsPublishLong {
+            get {
+                return ResourceManager.GetString("DeviceNeedsPublishLong", resourceCulture);
+            }
+        }
+        
+        internal static string DeviceNeedsPublishResolution {
+            get {
+                return ResourceManager.GetString("DeviceNeedsPublishResolution", resourceCulture);
+            }
+        }
+        
+        internal static string DiagnosticsDongleCommunicationErrorLong {
+            get {
+                return ResourceManager.GetString("DiagnosticsDongleCommunicationErrorLong", resourceCulture);
+            }
+        }
+        
+        internal static string DiagnosticsDongleCommunicationErrorResolution {
+            get {
+                return ResourceManager.GetString("DiagnosticsDongleCommunicationErrorResolution", resourceCulture);
+            }
+        }
+        
+        internal static string DiagnosticsDongleCommunicationErrorShort {
+            get {
+                return ResourceManager.GetString("DiagnosticsDongleCommunicationErrorShort", resourceCulture);
+            }
+        }
+        
+        internal static string DiagnosticsInvalidLineConditionsResolution {
+            get {
+                return ResourceManager.GetString("DiagnosticsInvalidLineConditionsResolution", resourceCulture);
+            }
+        }
+        
+        internal static string DiagnosticsLinearCountMismatchLong {
+            get {
+                return ResourceManager.GetString("DiagnosticsLinearCountMismatchLong", resourceCulture);
+            }
+        }
+        
+        internal static string DiagnosticsLinearCountMismatchShort {
+            get {
+                return ResourceManager.GetString("DiagnosticsLinearCountMismatchShort", resourceCulture);
+            }
+        }
+        
+        internal static string DiagnosticsLinearCountMismatchStillRunningResolution {
+            get {
+                return ResourceManager.GetString("DiagnosticsLinearCountMismatchStillRunningResolution", resourceCulture);
+            }
+        }
+        
+        internal static string DiagnosticsLinearCountMismatchTooFewResolution {
+            get {
+                return ResourceManager.GetString("DiagnosticsLinearCountMismatchTooFewResolution", resourceCulture);
+            }
+        }
+        
+        internal static string DiagnosticsLinearCountMismatchTooManyResolution {
+            get {
+                return ResourceManager.GetString("DiagnosticsLinearCountMismatchTooManyResolution", resourceCulture);
+            }
+        }
+        
+        internal static string DiagnosticsLinearMessageFailureLong {
+            get {
+                return ResourceManager.GetString("DiagnosticsLinearMessageFailureLong", resourceCulture);
+            }
+        }
+        
+        internal static string DiagnosticsLinearMessageFailureResolution {
+            get {
+                return ResourceManager.GetString("DiagnosticsLinearMessageFailureResolution", resourceCulture);
+            }
+        }
+        
+        internal static string DiagnosticsLinearMessageFailureShort {
+            get {
+                return ResourceManager.GetString("DiagnosticsLinearMessageFailureShort", resourceCulture);
+            }
+        }
+        
+        internal static string DiagnosticsMessageFailureLong {
+            get {
+                return ResourceManager.GetString("DiagnosticsMessageFailureLong", resourceCulture);
+            }
+        }
+        
+        internal static string DiagnosticsMessageFailureResolution {
+            get {
+                return ResourceManager.GetString("DiagnosticsMessageFailureResolution", resourceCulture);
+            }
+        }
+        
+        internal static string DiagnosticsPoorConnectivityLong {
+            get {
+                return ResourceManager.GetString("DiagnosticsPoorConnectivityLong", resourceCulture);
+            }
+        }
+        
+        internal static string DiagnosticsPoorConnectivityResolution {
+            get {
+                return ResourceManager.GetString("DiagnosticsPoorConnectivityResolution", resourceCulture);
+            }
+        }
+        
+        internal static string DiagnosticsSatelliteGphyHwErrorLong {
+            get {
+                return ResourceManager.GetString("DiagnosticsSatelliteGphyHwErrorLong", resourceCulture);
+            }
+        }
+        
+        internal static string DiagnosticsSatelliteGphyHwErrorResolution {
+            get {
+                return ResourceManager.GetString("DiagnosticsSatelliteGphyHwErrorResolution", resourceCulture);
+            }
+        }
+        
+        internal static string DimmerLockErrorLog {
+            get {
+                return ResourceManager.GetString("DimmerLockErrorLog", resourceCulture);
+            }
+        }
+        
+        internal static string DimmerLockErrorLong {
+            get {
+                return ResourceManager.GetString("DimmerLockErrorLong", resourceCulture);
+            }
+        }
+        
+        internal static string DimmerLockErrorResolution {
+            get {
+                return ResourceManager.GetString("DimmerLockErrorResolution", resourceCulture);
+            }
+        }
+        
+        internal static string DimmerThermalCutoffLong {
+            get {
+                return ResourceManager.GetString("DimmerThermalCutoffLong", resourceCulture);
+            }
+        }
+        
+        internal static string DimmerThermalCutoffResolution {
+            get {
+                return ResourceManager.GetString("DimmerThermalCutoffResolution", resourceCulture);
+            }
+        }
+        
+        internal static string DongleCommunicationErrorChildLong {
+            get {
+                return ResourceManager.GetString("DongleCommunicationErrorChildLong", resourceCulture);
+            }
+        }
+        
+        internal static string DongleCommunicationErrorLog {
+            get {
+                return ResourceManager.GetString("DongleCommunicationErrorLog", resourceCulture);
+            }
+        }
+        
+        internal static string DongleCommunicationErrorParentLong {
+            get {
+                return ResourceManager.GetString("DongleCommunicationErrorParentLong", resourceCulture);
+            }
+        }
+        
+        internal static string DongleCommunicationErrorResolution {
+            get {
+                return ResourceManager.GetString("DongleCommunicationErrorResolution", resourceCulture);
+            }
+        }
+        
+        internal static string EmitterVfStatusErrorLog {
+            get {
+                return ResourceManager.GetString("EmitterVfStatusErrorLog", resourceCulture);
+            }
+        }
+        
+        internal static string EmitterVfStatusErrorLong {
+            get {
+                return ResourceManager.GetString("EmitterVfStatusErrorLong", resourceCulture);
+            }
+        }
+        
+        internal static string EmitterVfStatusErrorResolution {
+            get {
+                return ResourceManager.GetString("EmitterVfStatusErrorResolution", resourceCulture);
+            }
+        }
+        
+        internal static string FWReleaseNotFoundLog {
+            get {
+                return ResourceManager.GetString("FWReleaseNotFoundLog", resourceCulture);
+            }
+        }
+        
+        internal static string FWReleaseNotFoundLong {
+            get {
+                return ResourceManager.GetString("FWReleaseNotFoundLong", resourceCulture);
+            }
+        }
+        
+        internal static string FWReleaseNotFoundResolution {
+            get {
+                return ResourceManager.GetString("FWReleaseNotFoundResolution", resourceCulture);
+            }
+        }
+        
+        internal static string FwNotAvailableLog {
+            get {
+                return ResourceManager.GetString("FwNotAvailableLog", resourceCulture);
+            }
+        }
+        
+        internal static string FwNotAvailableLong {
+            get {
+                return ResourceManager.GetString("FwNotAvailableLong", resourceCulture);
+            }
+        }
+        
+        internal static string FwNotAvailableResolution {
+            get {
+                return ResourceManager.GetString("FwNotAvailableResolution", resourceCulture);
+            }
+        }
+        
+        internal static string IncompatibleDeviceLog {
+            get {
+                return ResourceManager.GetString("IncompatibleDeviceLog", resourceCulture);
+            }
+        }
+        
+        internal static string IncompatibleDeviceLong {
+            get {
+                return ResourceManager.GetString("IncompatibleDeviceLong", resourceCulture);
+            }
+        }
+        
+        internal static string IncompatibleDeviceResolution {
+            get {
+                return ResourceManager.GetString("IncompatibleDeviceResolution", resourceCulture);
+            }
+        }
+        
+        internal static string IncompatibleReplacementLog {
+            get {
+                return ResourceManager.GetString("IncompatibleReplacementLog", resourceCulture);
+            }
+        }
+        
+        internal static string IncompatibleReplacementLong {
+            get {
+                return ResourceManager.GetString("IncompatibleReplacementLong", resourceCulture);
+            }
+        }
+        
+        internal static string IncompatibleReplacementResolutionGeneric {
+            get {
+                return ResourceManager.GetString("IncompatibleReplacementResolutionGeneric", resourceCulture);
+            }
+        }
+        
+        internal static string IncompatibleReplacementResolutionKeypad {
+            get {
+                return ResourceManager.GetString("IncompatibleReplacementResolutionKeypad", resourceCulture);
+            }
+        }
+        
+        internal static string InvalidLineConditionsLongSatellite {
+            get {
+                return ResourceManager.GetString("InvalidLineConditionsLongSatellite", resourceCulture);
+            }
+        }
+        
+        internal static string InvalidLineConditionsResolution {
+            get {
+                return ResourceManager.GetString("InvalidLineConditionsResolution", resourceCulture);
+            }
+        }
+        
+        internal static string LampIsOnDimmerLog {
+            get {
+                return ResourceManager.GetString("LampIsOnDimmerLog", resourceCulture);
+            }
+        }
+        
+        internal static string LampIsOnDimmerLong {
+            get {
+                return ResourceManager.GetString("LampIsOnDimmerLong", resourceCulture);
+            }
+        }
+        
+        internal static string LampIsOnDimmerResolution {
+            get {
+                return ResourceManager.GetString("LampIsOnDimmerResolution", resourceCulture);
+            }
+        }
+        
+        internal static string LampPatchCriticalFailLong {
+            get {
+                return ResourceManager.GetString("LampPatchCriticalFailLong", resourceCulture);
+            }
+        }
+        
+        internal static string LampPatchFailLong {
+            get {
+                return ResourceManager.GetString("LampPatchFailLong", resourceCulture);
+            }
+        }
+        
+        internal static string LampPatchInProgressLong {
+            get {
+                return ResourceManager.GetString("LampPatchInProgressLong", resourceCulture);
+            }
+        }
+        
+        internal static string LampPatchRequiredLong {
+            get {
+                return ResourceManager.GetString("LampPatchRequiredLong", resourceCulture);
+            }
+        }
+        
+        internal static string LegacyLinearBootloaderLog {
+            get {
+                return ResourceManager.GetString("LegacyLinearBootloaderLog", resourceCulture);
+            }
+        }
+        
+        internal static string LegacyLinearBootloaderLong {
+            get {
+                return ResourceManager.GetString("LegacyLinearBootloaderLong", resourceCulture);
+            }
+        }
+        
+        internal static string LinearCountMismatchLog {
+            get {
+                return ResourceManager.GetString("LinearCountMismatchLog", resourceCulture);
+            }
+        }
+        
+        internal static string LinearCountMismatchLongDescription {
+            get {
+                return ResourceManager.GetString("LinearCountMismatchLongDescription", resourceCulture);
+            }
+        }
+        
+        internal static string LinearCountMismatchResolutionTooFewProvisioning {
+            get {
+                return ResourceManager.GetString("LinearCountMismatchResolutionTooFewProvisioning", resourceCulture);
+            }
+        }
+        
+        internal static string LinearCountMismatchResolutionTooMany {
+            get {
+                return ResourceManager.GetString("LinearCountMismatchResolutionTooMany", resourceCulture);
+            }
+        }
+        
+        internal static string LinearCountMismatchResolutionTooManyProvisioning {
+            get {
+                return ResourceManager.GetString("LinearCountMismatchResolutionTooManyProvisioning", resourceCulture);
+            }
+        }
+        
+        internal static string LongLinearRunLog {
+            get {
+                return ResourceManager.GetString("LongLinearRunLog", resourceCulture);
+            }
+        }
+        
+        internal static string LongLinearRunLong {
+            get {
+                return ResourceManager.GetString("LongLinearRunLong", resourceCulture);
+            }
+        }
+        
+        internal static string LongLinearRunResolution {
+            get {
+                return ResourceManager.GetString("LongLinearRunResolution", resourceCulture);
+            }
+        }
+        
+        internal static string MessageFailureLog {
+            get {
+                return ResourceManager.GetString("MessageFailureLog", resourceCulture);
+            }
+        }
+        
+        internal static string MessageFailureLong {
+            get {
+                return ResourceManager.GetString("MessageFailureLong", resourceCulture);
+            }
+        }
+        
+        internal static string MessageFailureResolution {
+            get {
+                return ResourceManager.GetString("MessageFailureResolution", resourceCulture);
+            }
+        }
+        
+        internal static string MessageFailureResolutionLinear {
+            get {
+                return ResourceManager.GetString("MessageFailureResolutionLinear", resourceCulture);
+            }
+        }
+        
+        internal static string OldLinearLog {
+            get {
+                return ResourceManager.GetString("OldLinearLog", resourceCulture);
+            }
+        }
+        
+        internal static string OldLinearLong {
+            get {
+                return ResourceManager.GetString("OldLinearLong", resourceCulture);
+            }
+        }
+        
+        internal static string ProvisioningInvalidLineConditionsResolution {
+            get {
+                return ResourceManager.GetString("ProvisioningInvalidLineConditionsResolution", resourceCulture);
+            }
+        }
+        
+        internal static string ProvisioningLinearMessageFailureResolution {
+            get {
+                return ResourceManager.GetString("ProvisioningLinearMessageFailureResolution", resourceCulture);
+            }
+        }
+        
+        internal static string ProvisioningMessageFailureLong {
+            get {
+                return ResourceManager.GetString("ProvisioningMessageFailureLong", resourceCulture);
+            }
+        }
+        
+        internal static string ProvisioningMessageFailureResolution {
+            get {
+                return ResourceManager.GetString("ProvisioningMessageFailureResolution", resourceCulture);
+            }
+        }
+        
+        internal static string ReplacementDeviceFirmwareOutOfDateLog {
+            get {
+                return ResourceManager.GetString("ReplacementDeviceFirmwareOutOfDateLog", resourceCulture);
+            }
+        }
+        
+        internal static string ReplacementDeviceFirmwareOutOfDateLong {
+            get {
+                return ResourceManager.GetString("ReplacementDeviceFirmwareOutOfDateLong", resourceCulture);
+            }
+        }
+        
+        internal static string ReplacementDeviceFirmwareOutOfDateResolution {
+            get {
+                return ResourceManager.GetString("ReplacementDeviceFirmwareOutOfDateResolution", resourceCulture);
+            }
+        }
+        
+        internal static string SatelliteGphyHwErrorLog {
+            get {
+                return ResourceManager.GetString("SatelliteGphyHwErrorLog", resourceCulture);
+            }
+        }
+        
+        internal static string SatelliteGphyHwErrorLong {
+            get {
+                return ResourceManager.GetString("SatelliteGphyHwErrorLong", resourceCulture);
+            }
+        }
+        
+        internal static string SatelliteGphyHwErrorResolution {
+            get {
+                return ResourceManager.GetString("SatelliteGphyHwErrorResolution", resourceCulture);
+            }
+        }
+        
+        internal static string SatelliteStillInitializingLog {
+            get {
+                return ResourceManager.GetString("SatelliteStillInitializingLog", resourceCulture);
+            }
+        }
+        
+        internal static string SatelliteStillInitializingLong {
+            get {
+                return ResourceManager.GetString("SatelliteStillInitializingLong", resourceCulture);
+            }
+        }
+        
+        internal static string SatelliteStillInitializingResolution {
+            get {
+                return ResourceManager.GetString("SatelliteStillInitializingResolution", resourceCulture);
+            }
+        }
+        
+        internal static string UnexpectedErrorLog {
+            get {
+                return ResourceManager.GetString("UnexpectedErrorLog", resourceCulture);
+            }
+        }
+        
+        internal static string UnexpectedErrorLong {
+            get {
+                return ResourceManager.GetString("UnexpectedErrorLong", resourceCulture);
+            }
+        }
+        
+        internal static string UnexpectedErrorResolution {
+            get {
+                return ResourceManager.GetString("UnexpectedErrorResolution", resourceCulture);
+            }
+        }
+        
+        internal static string UnsupportedParK3150Log {
+            get {
+                return ResourceManager.GetString("UnsupportedParK3150Log", resourceCulture);
+            }
+        }
+        
+        internal static string UnsupportedParK3150Long {
+            get {
+                return ResourceManager.GetString("UnsupportedParK3150Long", resourceCulture);
+            }
+        }
+        
+        internal static string UnsupportedSatelliteK3150Log {
+            get {
+                return ResourceManager.GetString("UnsupportedSatelliteK3150Log", resourceCulture);
+            }
+        }
+        
+        internal static string UnsupportedSatelliteK3150Long {
+            get {
+                return ResourceManager.GetString("UnsupportedSatelliteK3150Long", resourceCulture);
+            }
+        }
+        
     }
 }

@@ -50,5 +50,42 @@ namespace Oblania.Utils.Reporting
         CannotCommunicateWithCPU = 16,
         [ErrorDescription("Incompatible Device")]
         DeviceCompatibilityTypeMismatch = 17,
+        [ErrorDescription("Communication Lost")]
+        CommunicationLost = 18,
+        [ErrorDescription("Firmware Release Not Found")]
+        FWReleaseNotFound = 19,
+        [ErrorDescription("Not Supported")]
+        NotSupported = 20,
+        [ErrorDescription("Provisioning Failure")]
+        ProvisioningFailure = 21,
+
+        // Names the report classes use for the conditions above.
+        None = OtherErrorCondition,
+        HardwareLineBrownoutWarnSource = InvalidLineConditions,
+        SatelliteTooManyLinear = LongLinearRun,
+        MessageFailed = MessageFailure,
+        UnsupportedK3150 = UnsupportedSatelliteK3150,
+        LegacyBootloader = LegacyLinearBootloader,
+        CpuTooOld = CPUTooOld,
+        UnsupportedK3150Lamp = UnsupportedPARK3150,
+        LinearTooOldError = LinearTooOld,
+        FwNotAvailable = FWNotAvailable,
+        SatelliteGphyHwError = SatelliteGphyHWError,
+        CannotCommunicateWithCpu = CannotCommunicateWithCPU,
+        IncompatibleDevice = DeviceCompatibilityTypeMismatch,
+    }
+
+    /// <summary>
+    /// The title shown for an error condition.
+    /// </summary>
+    [System.AttributeUsage(System.AttributeTargets.Field)]
+    public sealed class ErrorDescriptionAttribute : System.Attribute
+    {
+        public ErrorDescriptionAttribute(string description)
+        {
+            Description = description;
+        }
+
+        public string Description { get; private set; }
     }
 }
