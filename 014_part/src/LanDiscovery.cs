@@ -1,3 +1,4 @@
+using com.oblania.API.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +13,7 @@ using System.Text.RegularExpressions;
 
 internal class LanDiscovery : DiscoveryBase
 {
-    public async Task<bool> CheckServerAsync(DiscoverySettings settings)
+    public override async Task<bool> CheckServerAsync(DiscoverySettings settings)
     {
         var client = new UdpClient();
 
@@ -88,7 +89,7 @@ internal class LanDiscovery : DiscoveryBase
     /// Runs one probe per IPv4 address of this host in parallel and concatenates their replies; the
     /// same device can appear once per interface that heard it.
     /// </summary>
-    public async Task<string[]> DiscoverHostsAsync(int port)
+    public override async Task<string[]> DiscoverHostsAsync(int port)
     {
         var tasks = new List<Task<string[]>>();
 

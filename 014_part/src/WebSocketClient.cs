@@ -31,12 +31,12 @@ internal class WebSocketClient : WebSocketClientBase, IDisposable
         }
     }
 
-    public Task ConnectAsync(Uri uri, CancellationToken cancellationToken)
+    public override Task ConnectAsync(Uri uri, CancellationToken cancellationToken)
     {
         return webSocket.ConnectAsync(uri, cancellationToken);
     }
 
-    public Task SendAsync(byte[] buffer, MessageKind messageType, CancellationToken cancellationToken)
+    public override Task SendAsync(byte[] buffer, MessageKind messageType, CancellationToken cancellationToken)
     {
         // The message kind is mapped to WebSocketMessageType by enum member name, so both enums
         // must keep matching names or Enum.Parse throws. Every buffer is sent as one complete
@@ -44,7 +44,7 @@ internal class WebSocketClient : WebSocketClientBase, IDisposable
         return webSocket.SendAsync(new ArraySegment<byte>(buffer), (WebSocketMessageType)Enum.Parse(typeof(WebSocketMessageType), messageType.ToString()), true, cancellationToken);
     }
 
-    public async Task<IReceiveResult> ReceiveAsync(byte[] buffer, CancellationToken cancellationToken)
+    public override async Task<IReceiveResult> ReceiveAsync(byte[] buffer, CancellationToken cancellationToken)
     {
         // A single receive may return only part of a message; callers check EndOfMessage and
         // Count.

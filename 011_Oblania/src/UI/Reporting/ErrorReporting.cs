@@ -47,7 +47,7 @@ namespace Oblania.UI.Reporting
 		{
 			// A lamp is flagged only when its parsed version is strictly older than 1.2.0, so
 			// version 1.2.0 itself passes and 1.1.9 is flagged.
-			return s.ProvisionedLamps.Where(l => Versions.IsOlder(Versions.Parse(l.EmberVersion), new ThreeOctetVersion { Major = 1, Minor = 2, Patch = 0 }));
+			return s.ProvisionedLamps.Where(l => VersionComparer.IsOlder(VersionComparer.Parse(l.EmberVersion), new FirmwareVersion { Major = 1, Minor = 2, Patch = 0 }));
 		}
 	}
 

@@ -54,6 +54,15 @@ namespace Oblania.UI.Reporting
         }
 
         /// <summary>
+        /// The texts of an error condition in the given format; Detailed words them as the devices
+        /// screen does.
+        /// </summary>
+        public static ErrorReporter GetErrorStrings(ErrorCondition error, ErrorStringFormat format, object deviceContext, string message = "")
+        {
+            return GetErrorStrings(error, format == ErrorStringFormat.Detailed ? ReportingContext.Devices : ReportingContext.Unspecified, deviceContext, message);
+        }
+
+        /// <summary>
         /// Generates the the diagnostic messages for an error condition. With no device context, this method will display
         /// only the most generic error information possible.
         /// </summary>
@@ -239,7 +248,7 @@ namespace Oblania.UI.Reporting
                     {
                         // This uses the same strictly-older-than-1.2.0 rule as LinearTooOld, so
                         // the two reports flag the same lamps.
-                        if (Versions.IsOlder(Versions.Parse(l.EmberVersion), new ThreeOctetVersion { Major = 1, Minor = 2, Patch = 0 }))
+                        if (VersionComparer.IsOlder(VersionComparer.Parse(l.EmberVersion), new FirmwareVersion { Major = 1, Minor = 2, Patch = 0 }))
                         {
                             oldDevicePos.Add(l);
                             message2 += string.Format("Old firmware version {0} found on {1}. \n", l.EmberVersion, l.GenerateDetailString());

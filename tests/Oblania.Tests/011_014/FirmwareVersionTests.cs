@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+namespace Oblania.Tests.Part011_014
+{
+    // Firmware versions as the firmware catalog (008 FirmwareLookup) and the provisioning checks
+    // read and order them, through 012's VersionTools and VersionComparer.
+    public class FirmwareVersionTests
+    {
+        [Fact]
+        public void CatalogOrdersVersionsAndRefusesSameNumbers()
+        {
+            var v = VersionComparer.Parse("1.10.2+rc7");
+            Assert.Equal(new ushort[] { 1, 10, 2 }, new[] { v.Major, v.Minor, v.Patch });
+            Assert.Equal("1.10.2+rc7", v.ToVersionString());
+
+            // The catalog keeps the newer of two images for one device key...
+            var older = VersionComparer.Parse("1.9.12+5");
+            Assert.True(VersionComparer.njcmljwwjk(older, v));
+            Assert.False(VersionComparer.njcmljwwjk(v, older));
+
+            // ...and refuses a second image with the same major/minor/patch, whatever its build.
+            var sameNumbers = VersionComparer.Parse("1.10.2+rc8");
+            Assert.False(VersionComparer.njcmljwwjh(sameNumbers, v));
+            Assert.True(VersionComparer.njcmljwwji(sameNumbers, v));
+            Assert.True(VersionComparer.njcmljwwjh(VersionComparer.Parse("1.10.2+rc7"), v));
+            Assert.False(VersionComparer.njcmljwwjh(older, v) || VersionComparer.njcmljwwji(older, v));
+
+            var sorted = new[] { "2.0.0+1", "1.10.2+rc7", "1.9.12+5", "1.2.0+0" }
+                .Select(VersionComparer.Parse).OrderBy(x => x, new VersionComparer())
+                .Select(x => x.ToVersionString()).ToArray();
+            Assert.Equal(new[] { "1.2.0+0", "1.9.12+5", "1.10.2+rc7", "2.0.0+1" }, sorted);
+
+            IComparer<string> byText = new VersionStringComparer();
+            Assert.True(byText.Compare("1.10.0", "1.2.0") > 0);
+        }
+
+        [Fact]
+        public void MalformedVersionTextIsRefused()
+        {
+            Assert.Throws<Exception>(() => VersionComparer.Parse("not-a-version"));
+            Assert.False(VersionComparer.IsValid("not-a-version"));
+            Assert.False(VersionComparer.IsValid("0.0.0+0"));
+            Assert.True(VersionComparer.IsValid("1.4.0+0"));
+
+            var loose = "not-a-version".ParseVersionLoose();
+            Assert.Equal("0.0.0+", loose.ToVersionString());
+
+            // The provisioning checks compare version text; a device below 1.4.0 is "before" it.
+            Assert.True(VersionComparer.njcmljwwjl("1.3.9+2", "1.4.0+0"));
+            Assert.False(VersionComparer.njcmljwwjl("1.4.0+7", "1.4.0+0"));
+        }
+    }
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using com.oblania.API.Interfaces;
+using Xunit;
+
+namespace Oblania.Tests.Part011_014
+{
+    // 014's LAN discovery asks a server on UDP 4934 who it is; here the server is a responder on
+    // 127.0.0.1. The reply keys are the hidden-string ids the lookup returns.
+    public class LanDiscoveryTests
+    {
+        private static DiscoveryBase NewDiscovery()
+        {
+            Type lan = typeof(DiscoveryBase).Assembly.GetType("LanDiscovery", true);
+            return (DiscoveryBase)Activator.CreateInstance(lan, true);
+        }
+
+        private static async Task<byte[]> Respond(UdpClient server, string reply)
+        {
+            var probe = await server.ReceiveAsync();
+            byte[] data = Encoding.ASCII.GetBytes(reply);
+            await server.SendAsync(data, data.Length, probe.RemoteEndPoint);
+            return probe.Buffer;
+        }
+
+        [Fact]
+        public async Task CheckServerTakesTheAnswerOfTheExpectedServerOnly()
+        {
+            var hub = Guid.NewGuid();
+            var site = Guid.NewGuid();
+            using (var server = new UdpClient(new IPEndPoint(IPAddress.Loopback, 4934)))
+            {
+                var settings = new DiscoverySettings { jdjganfghq = "127.0.0.1", jdjganfgho = "server-7" };
+                var answer = Respond(server, "28675=server-7\n28696=" + hub + "\n28700=" + site + "\n28779=True\nbad line\n");
+                Assert.True(await NewDiscovery().CheckServerAsync(settings));
+                Assert.Equal(new byte[] { 42 }, await answer);
+                Assert.True(settings.jdjganfghm);
+                Assert.Equal(hub, settings.jdjganfghp);
+                Assert.Equal(site, settings.jdjganfghr);
+                Assert.True(settings.jdjganfghs);
+
+                var other = new DiscoverySettings { jdjganfghq = "127.0.0.1", jdjganfgho = "server-8" };
+                var wrong = Respond(server, "28675=server-7\n28696=" + hub + "\n");
+                Assert.False(await NewDiscovery().CheckServerAsync(other));
+                await wrong;
+                Assert.False(other.jdjganfghm);
+                Assert.Equal(Guid.Empty, other.jdjganfghp);
+            }
+        }
+
+        [Fact]
+        public async Task CheckServerGivesUpWhenNobodyAnswers()
+        {
+            var settings = new DiscoverySettings { jdjganfghq = "127.0.0.1", jdjganfgho = "server-7" };
+            var started = DateTime.UtcNow;
+            Assert.False(await NewDiscovery().CheckServerAsync(settings));
+            Assert.True(DateTime.UtcNow - started < TimeSpan.FromSeconds(10));
+            Assert.False(settings.jdjganfghm);
+        }
+    }
+}
