@@ -59,7 +59,7 @@ namespace Oblania.UI.UIControls
         /// Non-null exactly while the adorner is in the layer; Attach returns early on it to avoid
         /// adding a second one.
         /// </summary>
-        private MouseHorizontalAdorner adorner;
+        private FrameworkElementAdorner adorner;
 
         /// <summary>
         /// Class-level bindings let the commands reach every instance without each one registering
@@ -265,7 +265,7 @@ namespace Oblania.UI.UIControls
 
                 if (adornerLayer != null)
                 {
-                    adorner = new MouseHorizontalAdorner(AdornerContent, this, HorizontalAlignment, VerticalAlignment, HorizontalOffset, VerticalOffset);
+                    adorner = new FrameworkElementAdorner(AdornerContent, this, HorizontalAlignment, VerticalAlignment, HorizontalOffset, VerticalOffset);
 
                     adornerLayer.Add(adorner);
                     // Copies the data context right away, since it may have been set before the
@@ -289,7 +289,7 @@ namespace Oblania.UI.UIControls
             }
 
             adornerLayer.Remove(adorner);
-            adorner.Dispose();
+            adorner.RemoveVisuals();
             adorner = null;
             // Cleared so the next attach looks the layer up again, in case the control has been
             // moved.
