@@ -10,7 +10,7 @@ namespace Oblania.UI
     {
         int CircularFlashModel_CurrentFlash;
         int CircularFlashModel_TargetFlash;
-        XyzF1 CircularFlashModel_ReferenceState;
+        CieXyz CircularFlashModel_ReferenceState;
         /// <summary>
         /// Only stored here; nothing in this class reads it or resets it.
         /// </summary>
@@ -26,7 +26,7 @@ namespace Oblania.UI
             get { return this.CircularFlashModel_TargetFlash; }
             set { this.CircularFlashModel_TargetFlash = value; }
         }
-        public XyzF1 ReferenceState
+        public CieXyz ReferenceState
         {
             get { return this.CircularFlashModel_ReferenceState; }
             set { this.CircularFlashModel_ReferenceState = value; }
