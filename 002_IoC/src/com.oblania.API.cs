@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Net;
 using Newtonsoft.Json;
@@ -98,7 +99,54 @@ public class ProvisioningException : Exception
         // show through Devices.
         this.Devices = devices;
     }
+
+    public ProvisioningException() : this(ProvisioningException.ProvisioningErrorCode.UnknownError)
+    {
+    }
+
+    public ProvisioningException(string message) : base(message)
+    {
+        this.ErrorCode = ProvisioningException.ProvisioningErrorCode.UnknownError;
+        this.Devices = new List<Tuple<ISection, ProvisioningException.ProvisioningErrorCode>>();
+    }
+
+    /// <summary>
+    /// A failure the provisioning screens report: the report is the one entry of Errors.
+    /// </summary>
+    public ProvisioningException(ProvisioningError error) : this(new[] { error })
+    {
+    }
+
+    /// <summary>
+    /// Several reported failures; as with the device list, the top-level code is SeeDeviceList.
+    /// </summary>
+    public ProvisioningException(IEnumerable<ProvisioningError> errors) : base(ProvisioningException.ProvisioningErrorCode.SeeDeviceList.ToString())
+    {
+        this.ErrorCode = ProvisioningException.ProvisioningErrorCode.SeeDeviceList;
+        this.Devices = new List<Tuple<ISection, ProvisioningException.ProvisioningErrorCode>>();
+        this.errors = errors.ToList();
+    }
     #endregion ctor
+
+    private List<ProvisioningError> errors = new List<ProvisioningError>();
+
+    /// <summary>
+    /// The reported failures, in the order given; empty for an exception built from a code.
+    /// </summary>
+    public IEnumerable<ProvisioningError> Errors
+    {
+        get { return errors; }
+    }
+
+    public IEnumerable<ProvisioningError> AllErrorsInException
+    {
+        get { return errors; }
+    }
+
+    public IEnumerable<ProvisioningError> UnProcessedParameters
+    {
+        get { return errors; }
+    }
 
     public ProvisioningException.ProvisioningErrorCode ErrorCode
     {

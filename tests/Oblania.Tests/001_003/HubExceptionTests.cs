@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using com.oblania.IoC;
 using Xunit;
 
@@ -25,6 +26,32 @@ namespace Oblania.Tests
             Assert.Equal("SeeDeviceList", exception.Message);
             Assert.Same(devices, exception.Devices);
             Assert.Empty(new ProvisioningException(ProvisioningException.ProvisioningErrorCode.NoPANExists).Devices);
+        }
+
+        private class LinkDown : ProvisioningError
+        {
+            public LinkDown() : base("link down") { }
+            public override string UserShortMessage { get { return "Hub unreachable"; } }
+            public override string UserLongMessageHeader { get { return ""; } }
+            public override string UserLongMessage { get { return ""; } }
+            public override string InstallerShortMessage { get { return ""; } }
+            public override string InstallerLongMessageHeader { get { return "Check the hub's cable"; } }
+            public override string InstallerLongMessage { get { return ""; } }
+            public override string EventMessage { get { return ""; } }
+        }
+
+        [Fact]
+        public void AReportedFailureIsTheOneErrorTheDiagnosticsScreenReads()
+        {
+            var report = new LinkDown();
+
+            var exception = new ProvisioningException(report);
+
+            // DiagnosticsViewModel expects exactly one error and shows its texts.
+            Assert.Same(report, exception.Errors.Single());
+            Assert.Equal("Hub unreachable", exception.AllErrorsInException.Single().UserShortMessage);
+            Assert.Equal(ProvisioningException.ProvisioningErrorCode.SeeDeviceList, exception.ErrorCode);
+            Assert.Empty(new ProvisioningException().Errors);
         }
 
         [Fact]
