@@ -47,6 +47,27 @@ namespace Oblania.Data
         {
             return Process(buffer, _decryptor);
         }
+        /// <summary>
+        /// Encrypts UTF-8 text, giving base64 text (how files of the store are written).
+        /// </summary>
+        public static string Encrypt(string text)
+        {
+            return UnreadableStringFromString(text);
+        }
+
+        /// <summary>
+        /// Decrypts base64 text written by Encrypt(string).
+        /// </summary>
+        public static string Decrypt(string text)
+        {
+            return ReadableStringFromUnreadableString(text);
+        }
+
+        public static string DecryptString(string text)
+        {
+            return Decrypt(text);
+        }
+
         //Converts a hypen-separated "XX-YY-ZZ" ASCII string version of a byte array into an unreadable base64 string
         internal static string UnreadableStringFromHexString(string hypenSeperatedEncryptionKeyString)
         {            

@@ -2,6 +2,8 @@ using System;
 
 namespace Oblania.Data
 {
+    using Version = System.Version;
+
     /// <summary>
     /// Versions are exposed both as parsed Version objects and as raw strings.
     /// </summary>

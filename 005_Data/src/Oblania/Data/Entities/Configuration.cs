@@ -53,6 +53,11 @@ namespace Oblania.Data.Entities
         SyncUpNeeded,       // Waiting to upload changes to server.
         SyncDownRequired,   // The network might have been changed, requires a sync before further changing this database.
         Synced,             // All good.
-        SyncDisabled        // Sync engine is disabled and will not process this database.
+        SyncDisabled,       // Sync engine is disabled and will not process this database.
+        // States of the legacy (1.3) database, which Migrate maps onto the ones above.
+        Working,
+        SyncError,
+        SyncUpRequired,
+        Deleted
     }
 }

@@ -3,10 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Oblania.Controller;
 using Oblania.Generated;
+using static EnumCodec;
 using Newtonsoft.Json;
 
 namespace Oblania.Data.Entities
 {
+    using Version = System.Version;
+
     /// <summary>
     /// Only members marked JsonProperty are written to or read from JSON; reference properties such
     /// as Network, Room and Level are rebuilt from their id fields.

@@ -136,7 +136,7 @@ namespace Oblania.Data.Entities
 					foreach (var grouping in Groupings.Where(h => h.MemberType == "Keypad"))
 					{
 						Keypad k = null;
-						Location.BulkKeypads.TryGetValue(grouping.MemberId, out k);
+						Location.KeypadsById.TryGetValue(grouping.MemberId, out k);
 						if (k != null)
 							keypads.Add(k);
 					}
@@ -173,7 +173,7 @@ namespace Oblania.Data.Entities
 					foreach (var grouping in Groupings.Where(h => h.MemberType == "Emitter"))
 					{
 						Emitter e = null;
-						Location.BulkEmitters.TryGetValue(grouping.MemberId, out e);
+						Location.EmittersById.TryGetValue(grouping.MemberId, out e);
 						if (e != null)
 							emitters.Add(e);
 					}

@@ -5,8 +5,11 @@ using Newtonsoft.Json;
 using Oblania.Data.Services.Helpers;
 using Oblania.Utils;
 
+using eBeastButtonType = Oblania.Data.Entities.EnumKeypadButtonType;
 namespace Oblania.Data.Entities
 {
+    using Version = System.Version;
+
     /// <summary>
     /// Represents an X1-style keypad device in the system
     /// </summary>
@@ -293,7 +296,7 @@ namespace Oblania.Data.Entities
                 Keypad primaryKeypad = null;
                 if (Location != null)
                 {
-                    Location.devices.TryGetValue(PrimaryKeypadId, out primaryKeypad);
+                    Location.KeypadsById.TryGetValue(PrimaryKeypadId, out primaryKeypad);
                 }
 
                 return primaryKeypad;
@@ -321,7 +324,7 @@ namespace Oblania.Data.Entities
                 Keypad masterKeypad = null;
                 if (Location != null)
                 {
-                    Location.devices.TryGetValue(MasterKeypadId, out masterKeypad);
+                    Location.KeypadsById.TryGetValue(MasterKeypadId, out masterKeypad);
                 }
 
                 return masterKeypad;

@@ -226,7 +226,7 @@ namespace Oblania.Data.Entities
                 {
                     // The trigger is looked up by id on every read. It is null when no trigger in
                     // the location's dictionary has this id.
-                    Location.KeypadTriggers.TryGetValue(TriggerId, out trigger);
+                    Location.KeypadTriggersById.TryGetValue(TriggerId, out trigger);
                 }
                 return trigger;
             }
@@ -251,7 +251,7 @@ namespace Oblania.Data.Entities
                 Keypad link = null;
                 if (Location != null)
                 {
-                    Location.Keypads.TryGetValue(KeypadId, out link);
+                    Location.KeypadsById.TryGetValue(KeypadId, out link);
                 }
                 return link;
             }

@@ -82,7 +82,7 @@ namespace Oblania.Data.Entities
                 {
                     // Stays null when the location is unset or has no scene under SceneId, so
                     // callers must handle a null Scene.
-                    Location.Scenes.TryGetValue(SceneId, out scene);
+                    Location.ScenesById.TryGetValue(SceneId, out scene);
                 }
 
                 return scene;

@@ -5,6 +5,8 @@ using System.Linq;
 
 namespace Oblania.Data.Entities
 {
+    using Version = System.Version;
+
     /// <summary>
     /// Base entity type representing some form of light in the system
     /// </summary>
@@ -131,7 +133,7 @@ namespace Oblania.Data.Entities
                 Satellite satellite = null;
                 if (Location != null)
                 {
-                    Location.Satellites.TryGetValue(SatelliteId, out satellite);
+                    Location.SatellitesById.TryGetValue(SatelliteId, out satellite);
                 }
                 return satellite;
             }

@@ -53,6 +53,15 @@ namespace Oblania.Data.Entities
         private HashSet<Dimmer> dimmers;
         private HashSet<DistributedController> distributedControllers;
 
+        // The maps PopulateMaps fills, by Id, for the entities that look up their links.
+        internal IDictionary<Guid, Lamp> LampsById { get { return lampsById; } }
+        internal IDictionary<Guid, Emitter> EmittersById { get { return emittersById; } }
+        internal IDictionary<Guid, HashSet<Grouping>> BulkGroupings { get { return groupingsByGroupId; } }
+        internal IDictionary<Guid, Satellite> SatellitesById { get { return satellitesById; } }
+        internal IDictionary<Guid, Scene> ScenesById { get { return scenesById; } }
+        internal IDictionary<Guid, Keypad> KeypadsById { get { return keypadsById; } }
+        internal IDictionary<Guid, KeypadTrigger> KeypadTriggersById { get { return keypadTriggersById; } }
+
         #region Property Resolvers
 
         [JsonProperty("address")]

@@ -4,9 +4,12 @@ using System.Collections.Generic;
 using Oblania.Controller;
 using Oblania.Types;
 using Newtonsoft.Json;
+using static EnumCodec;
 
 namespace Oblania.Data.Entities
 {
+    using Version = System.Version;
+
     /// <summary>
     /// A Satellite is a device that can control and provide power to a specific number of linear devices.
     /// Its also the most complex device type as Satellites are the devices to support multiple features 
@@ -479,7 +482,7 @@ namespace Oblania.Data.Entities
         /// </summary>
         /// <param name="location"></param>
         /// <param name="deviceFamilyType"></param>
-        public Satellite(Location location, DeviceFamilyType deviceFamilyType = DeviceFamilyType.DEFAULT)
+        public Satellite(Location location, DeviceFamilyType deviceFamilyType = DeviceFamilyType.kDeviceFamilyType_OblaniaStandAlone)
         {
             // A satellite created this way starts as Discovered and is registered with the
             // Location before its family type is set.

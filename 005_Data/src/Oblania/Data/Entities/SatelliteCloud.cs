@@ -7,6 +7,8 @@ using System.Linq;
 
 namespace Oblania.Data.Entities
 {
+    using Version = System.Version;
+
     /// <summary>
     /// Hub device carrying its addressing, remote access settings and firmware version.
     /// </summary>

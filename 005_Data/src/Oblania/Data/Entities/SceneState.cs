@@ -94,7 +94,7 @@ namespace Oblania.Data.Entities
                 Scene ret = null;
                 if (Location != null)
                 {
-                    Location.TheScenes.TryGetValue(SceneId, out ret);
+                    Location.ScenesById.TryGetValue(SceneId, out ret);
                 }
                 return ret;
             }

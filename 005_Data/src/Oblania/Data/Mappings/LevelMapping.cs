@@ -3,6 +3,8 @@ using FluentNHibernate.Mapping;
 
 namespace Oblania.Data.Mappings
 {
+    using Level = Oblania.Data.Entities.Level;
+
     public class LevelMapping : ClassMap<Level>
     {
         public LevelMapping()

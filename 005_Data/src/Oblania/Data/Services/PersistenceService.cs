@@ -18,6 +18,8 @@ using System.IO.Compression;
 
 namespace Oblania.Data.Services
 {
+    using TaskSchedulerExtensions = Oblania.Data.Extensions.TaskSchedulerExtensions;
+
     public class PersistenceService : IPersistenceService
     {
         #region Static
