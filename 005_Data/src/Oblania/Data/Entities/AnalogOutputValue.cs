@@ -1,6 +1,3 @@
-using com.oblania.API.Enumerations;
-using com.oblania.API.Interfaces;
-using com.oblania.API.Types;
 using Newtonsoft.Json;
 using System;
 
@@ -10,13 +7,13 @@ namespace Oblania.Data.Entities
     {
         private const ushort MAXIMUM_INTENSITY = UInt16.MaxValue;
         private const ushort MINIMUM_INTENSITY = 0;
-        private Enumerations.AnalogIOHardwareConfigurations _aioHardwareConfiguration;
+        private eAioHardwareConfiguration _aioHardwareConfiguration;
         private uint _outputVoltagePercent;
-        private Enumerations.ContactClosureStates _contactClosureState;
+        private ContactClosureStates _contactClosureState;
         private uint _fadeTimeSeconds;
 
         [JsonProperty("aio_hardware_configuration")]
-        public virtual Enumerations.AnalogIOHardwareConfigurations AIOHardwareConfiguration
+        public virtual eAioHardwareConfiguration AIOHardwareConfiguration
         {
             get
             {
@@ -45,7 +42,7 @@ namespace Oblania.Data.Entities
 
 
         [JsonProperty("contact_closure_state")]
-        public virtual Enumerations.ContactClosureStates ContactClosureState
+        public virtual ContactClosureStates ContactClosureState
         {
             get
             {
@@ -87,33 +84,33 @@ namespace Oblania.Data.Entities
         /// The hardware mode is read from the passed configuration, not from this value's own
         /// AIOHardwareConfiguration, so the caller decides which fields apply.
         /// </summary>
-        public API.Types.D2DInformation.LampState GetSceneLampState(Entities.AnalogIoConfiguration configuration)
+        public LightSettings GetSceneLampState(Entities.AnalogIoConfiguration configuration)
         {
-            API.Interfaces.ILampInformation.PowerState ps;
+            EnumCodec.PowerState ps;
 
             // Digital Binary
-            if(configuration.AIOHardwareConfiguration == Enumerations.AnalogIOHardwareConfigurations.DigitalBinary)
+            if(configuration.AIOHardwareConfiguration == eAioHardwareConfiguration.DigitalBinary)
             {
                 // In binary mode only the contact state counts; voltage is ignored and intensity
                 // stays at zero.
-                if (ContactClosureState == Enumerations.ContactClosureStates.Closure) ps = API.Interfaces.ILampInformation.PowerState.ON;
-                else ps = API.Interfaces.ILampInformation.PowerState.OFF;
+                if (ContactClosureState == ContactClosureStates.Closure) ps = EnumCodec.PowerState.kPowerStateType_PowerOn;
+                else ps = EnumCodec.PowerState.kPowerStateType_PowerOff;
 
-                return new API.Types.D2DInformation.LampState(new API.Types.ARGBWCTColor(MINIMUM_INTENSITY, MINIMUM_INTENSITY), new API.Types.ColorTxIntensityParameter(MINIMUM_INTENSITY), new API.Types.ColorTxSaturationParameter(MINIMUM_INTENSITY), new API.Types.PowerState(ps));
+                return new LightSettings(new Coordinates(MINIMUM_INTENSITY, MINIMUM_INTENSITY), new ShortData(MINIMUM_INTENSITY), new ShortValue(MINIMUM_INTENSITY), new PowerStateRecord(ps));
 
             }
             else
             {
                 // Any non-zero percentage switches the lamp on, even one that scales down to a
                 // very low intensity.
-                API.Types.PowerState power = this.OutputVoltagePercent == 0 ? new API.Types.PowerState(API.Interfaces.ILampInformation.PowerState.OFF) :
-                                                                        new API.Types.PowerState(API.Interfaces.ILampInformation.PowerState.ON);
+                PowerStateRecord power = this.OutputVoltagePercent == 0 ? new PowerStateRecord(EnumCodec.PowerState.kPowerStateType_PowerOff) :
+                                                                        new PowerStateRecord(EnumCodec.PowerState.kPowerStateType_PowerOn);
 
                 // Maps a percentage onto the full ushort range using uint arithmetic. The division
                 // truncates, so 50 gives 50 * 65535 / 100 = 32767 and 100 gives 65535.
                 ushort intensityScaled = (ushort)(OutputVoltagePercent * MAXIMUM_INTENSITY / 100u);
 
-                return new API.Types.D2DInformation.LampState(new API.Types.ARGBWCTColor(MINIMUM_INTENSITY, MINIMUM_INTENSITY), new API.Types.ColorTxIntensityParameter(intensityScaled), new API.Types.ColorTxSaturationParameter(MINIMUM_INTENSITY), power);
+                return new LightSettings(new Coordinates(MINIMUM_INTENSITY, MINIMUM_INTENSITY), new ShortData(intensityScaled), new ShortValue(MINIMUM_INTENSITY), power);
             }
         }
     }

@@ -15,7 +15,7 @@ namespace Oblania.Data.Entities
     /// as Network, Room and Level are rebuilt from their id fields.
     /// </summary>
     [JsonObject(MemberSerialization.OptIn)]
-    public class Device : TemplatedItem, ISyncable, ILocatableDevice
+    public class Device : TemplatedItem, ISyncable, ILocatableDevice, ILocatable
     {
         public new const string Identifier = "Device";
         private string _name;

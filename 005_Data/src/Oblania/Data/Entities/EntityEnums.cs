@@ -4,14 +4,18 @@ namespace Oblania.Data.Entities
     public enum eIoDirection
     {
         Input,
-        Output
+        Output,
+        IN = Input,
+        OUT = Output
     }
 
     /// <summary>Hardware mode of an analog IO port.</summary>
     public enum eAioHardwareConfiguration
     {
         ContactClosure,
-        _0_10V
+        _0_10V,
+        SeriesPullup,
+        DigitalBinary
     }
 
     /// <summary>Whether an analog port sinks or sources current.</summary>
@@ -46,13 +50,27 @@ namespace Oblania.Data.Entities
         NoDimmer
     }
 
-    /// <summary>How a lamp is installed.</summary>
-    public enum InstallType
+    /// <summary>Kind of a lamp: its form and how it is driven.</summary>
+    public enum LampType
     {
         G2,
         D3,
         S38,
-        Satellite
+        Satellite,
+        White,
+        ColorTemperature,
+        RGBW,
+        Bulb,
+        Downlight,
+        Linear
+    }
+
+    /// <summary>State of a contact closure output.</summary>
+    public enum ContactClosureStates
+    {
+        Open,
+        Closed,
+        Closure = Closed
     }
 
     /// <summary>Function of a keypad button (also named eBeastButtonType in Keypad).</summary>
@@ -67,7 +85,9 @@ namespace Oblania.Data.Entities
         Lock,
         Step,
         Slider,
-        VirtualSlider
+        VirtualSlider,
+        LOAD,
+        PUT_IN_SATELLITE
     }
 
     /// <summary>Faceplate layout of a keypad.</summary>
@@ -93,10 +113,11 @@ namespace Oblania.Data.Entities
         SHOW_WITH_GRP,
         RUN_ALWAYS,
         AUTO_DISABLE,
-        ContinuousMode,
-        OneShotPlay,
-        ShowsEnableGroup,
-        TRIGGERSEQUENCESTORUN
+        ShowsEnableGroup = SHOW_WITH_GRP,
+        TRIGGERSEQUENCESTORUN = SHOW_WITH_GRP,
+        SPECIFIC_SHOWS = SHOW_WITH_GRP,
+        ContinuousMode = RUN_ALWAYS,
+        OneShotPlay = AUTO_DISABLE
     }
 
     /// <summary>Marks an entity whose properties light content can set.</summary>

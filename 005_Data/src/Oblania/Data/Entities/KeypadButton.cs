@@ -4,6 +4,9 @@ using System.Linq;
 
 namespace Oblania.Data.Entities
 {
+    using EnumAIOOpenOrClosedMode = Oblania.Data.Entities.eOpenOrClosedMode;
+    using EnumAIOHardwareConfiguration = Oblania.Data.Entities.eAioHardwareConfiguration;
+
     using Oblania.Controller;
     using Oblania.Types;
     using Newtonsoft.Json;
@@ -887,7 +890,7 @@ namespace Oblania.Data.Entities
                 if (scene != null)
                 {
                     Trigger.Scene = scene;
-                    if (scene.SceneType == Scene.SceneTypes.Standard)
+                    if (scene.SceneType == Scene.SceneTypes.Normal)
                     {
                         Trigger.ContentType = KeypadTrigger.TriggerContentType.Scene;
                     }

@@ -23,7 +23,7 @@ namespace Oblania.Data.Entities
 
         // API Fields
         private int _channel;
-        private InstallType _type;
+        private LampType _type;
         private string _chipVersion;
         private bool _emergencyLamp;
         private bool _restoreState;
@@ -48,7 +48,7 @@ namespace Oblania.Data.Entities
         /// that type of lamp.
         /// </summary>
         [Newtonsoft.Json.JsonProperty("lamp_type")]
-        public virtual InstallType LampType
+        public virtual LampType LampType
         {
             get { return _type; }
             set { _type = value; }
@@ -192,7 +192,7 @@ namespace Oblania.Data.Entities
         {
             // A satellite-type lamp has no radio of its own, so the satellite stands in as its
             // parent device. Every other type is its own parent.
-            get { return this.LampType == InstallType.Satellite ? Satellite : this; }
+            get { return this.LampType == LampType.Satellite ? Satellite : this; }
         }
 
         [Newtonsoft.Json.JsonIgnore]
@@ -286,7 +286,7 @@ namespace Oblania.Data.Entities
         #region OverriddenMethods
         public override void SetDefaultName(string deviceIdentifier)
         {
-            if (LampType == InstallType.Satellite)
+            if (LampType == LampType.Satellite)
             {
                 // This needs a satellite to resolve, otherwise Satellite.Name throws. The
                 // satellite is expected to be in Location.Satellites before naming.
@@ -335,13 +335,13 @@ namespace Oblania.Data.Entities
         #region Overriden Method
         protected override string GetDefaultNamePrefix()
         {
-            if (LampType == InstallType.S38)
+            if (LampType == LampType.S38)
             {
                 return "S38 - ";
-            } else if (LampType == InstallType.G2)
+            } else if (LampType == LampType.G2)
             {
                 return "G2 - ";
-            } else if (LampType == InstallType.D3)
+            } else if (LampType == LampType.D3)
             {
                 return "D3 - ";
             } else

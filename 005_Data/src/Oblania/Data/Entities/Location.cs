@@ -1249,8 +1249,8 @@ namespace Oblania.Data.Entities
                 Name = groupName,
                 Level = Levels.FirstOrDefault(),
                 LogicalAddress = nextLogical,
-                DefaultChromaticityX = StarkStatics.StarkChromaticity.X,
-                DefaultChromaticityY = StarkStatics.StarkChromaticity.Y,
+                DefaultChromaticityX = DefaultContent.DefaultWhite.X,
+                DefaultChromaticityY = DefaultContent.DefaultWhite.Y,
                 DefaultIntensity = 100,
                 DefaultWhiteSpectrum = 75,
                 DefaultLightContent = null,
@@ -1837,7 +1837,7 @@ namespace Oblania.Data.Entities
 
                 foreach (Lamp lamp in lamps.ToList())
                 {
-                    if (lamp.LampType != Lamp.LampTypes.Line)
+                    if (lamp.LampType != LampType.Linear)
                     {
                         foreach (Emitter emitter in lamp.Emitters.ToList())
                         {

@@ -191,6 +191,15 @@ namespace Oblania.Data.Entities
         }
 
         /// <summary>
+        /// Whether this satellite sends DMX over the given wireless network: it sits on that network
+        /// and has DMX input triggers whose content it relays to the network's lamps.
+        /// </summary>
+        public bool isWirelessDMXMode(Network network)
+        {
+            return network != null && NetworkId == network.Id && DMXTriggers.Any();
+        }
+
+        /// <summary>
         /// Legacy access to this Satellite's DMX out lamps/DmxOutFixture configs
         /// </summary>
         [JsonIgnore]

@@ -289,13 +289,13 @@ namespace Oblania.Data.Entities
         /// should control dimmer output
         /// </summary>
         /// <returns></returns>
-        public LampState GetSceneLampStateFromDimmer()
+        public LightSettings GetSceneLampStateFromDimmer()
         {
             // Maps a percentage to the 16-bit range using integer maths, for example 50 gives
             // 50*65535/100 = 32767. Values above 100 exceed 65535 and wrap in the unchecked ushort
             // cast.
             var flevel = (ushort)(DimmerOutputValue * 65535u / 100u);
-            return new LampState(new ColorValue(0, 0), new IntensityValue(flevel), new MixValue(0), new PowerStateValue(LampState.PowerState.On));
+            return new LightSettings(new Coordinates(0, 0), new ShortData(flevel), new ShortValue(0), new PowerStateRecord(EnumCodec.PowerState.kPowerStateType_PowerOn));
         }
 
         /// <summary>

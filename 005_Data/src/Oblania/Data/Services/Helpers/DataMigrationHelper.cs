@@ -10,6 +10,10 @@ using static Oblania.Data.Entities.Scene;
 
 namespace Oblania.Data.Services.Helpers
 {
+    using IoDirectionFlag = Oblania.Data.Entities.eIoDirection;
+    using KeypadButtonType = Oblania.Data.Entities.EnumKeypadButtonType;
+    using TimeTriggerOptionFlag = Oblania.Data.Entities.TimeTriggerEnableMode;
+
     public static class DataMigrationHelper
     {
         public static void RunNecessaryMigrations(Location install)
