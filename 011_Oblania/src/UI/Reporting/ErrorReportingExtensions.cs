@@ -93,14 +93,14 @@ namespace Oblania.UI.Reporting
                 case ErrorCondition.HardwareLineBrownoutWarnSource:
                     Satellite satellite = null;
                     IEnumerable<Lamp> brownedOut;
-                    // On a satellite, every provisioned lamp in brownout is listed. A linear (a lamp
-                    // on a satellite's run) lists only itself. Any other device throws.
+                    // On a satellite, every provisioned lamp in brownout is listed. A linear lamp
+                    // lists only itself. Any other device throws.
                     if (device.DeviceType == Controller.Controller.DeviceTypes.Satellite)
                     {
                         satellite = device as Satellite;
                         brownedOut = (from x in satellite.ProvisionedLamps where x.BrownoutState select x);
                     }
-                    else if (device is Lamp && (device as Lamp).LampType == InstallType.Satellite)
+                    else if (device is Lamp && (device as Lamp).LampType == LampType.Linear)
                     {
                         brownedOut = new List<Lamp>() { device as Lamp };
                     }
@@ -189,7 +189,7 @@ namespace Oblania.UI.Reporting
                     message2 += string.Format("Message {0} failed with status {1} on {2}.", device.LastFailedMessage, device.LastFailureStatus, device.GenerateDetailString());
                     // Linears get satellite-specific advice on range and power cycling,
                     // while every other device gets generic advice.
-                    if (device is Lamp && (device as Lamp).LampType == InstallType.Satellite)
+                    if (device is Lamp && (device as Lamp).LampType == LampType.Linear)
                     {
                         prefix += string.Format("Failed to communicate with your linear ({0})", device.Name);
                         longMessage += string.Format("Make sure the linear run is wired correctly and you are within range of the satellite and try again. If the problem persists, try power cycling the satellite.");

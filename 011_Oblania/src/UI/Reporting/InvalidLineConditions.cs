@@ -200,7 +200,7 @@ namespace Oblania.UI.Reporting
             ErrorCondition = ErrorCondition.MessageFailed;
             DetailsPanelMessage = string.Format(Strings.MessageFailureLong, target.Name);
             // Linear lamps get position-based text, and ParentZigBeeDevice must be non-null here.
-            if (target is Lamp && (target as Lamp).LampType == InstallType.Satellite)
+            if (target is Lamp && (target as Lamp).LampType == LampType.Linear)
             {
                 Lamp l = (target as Lamp);
                 CenterPanelMessage = "There was a communication problem with " + DeviceEntityHelper.LinearsToPositionString(new List<Lamp>() { l }, false, 5, false, true, l.ParentZigBeeDevice.Name) + ". ";
@@ -219,7 +219,7 @@ namespace Oblania.UI.Reporting
             }
             LogString = string.Format(Strings.MessageFailureLog, failedMessage, status, target.GetStrippedSerialNumber());
             // Repeats the linear test above so this resolution matches the branch that was taken.
-            ResolutionLocationString = (target is Lamp && (target as Lamp).LampType == InstallType.Satellite) ? Strings.MessageFailureResolutionLinear : Strings.MessageFailureResolution;
+            ResolutionLocationString = (target is Lamp && (target as Lamp).LampType == LampType.Linear) ? Strings.MessageFailureResolutionLinear : Strings.MessageFailureResolution;
         }
     }
 
