@@ -69,7 +69,7 @@ public class ArgumentParser
             try
             {
                 // Don't want to require the host to set this up, so we do it here.
-                AspectInjector.Initialize();
+                AppBootstrap.Initialize();
 
                 // Item1 is the sync endpoint and Item2 the data endpoint.
                 Tuple<Oblania.Sync.Endpoint, Oblania.Data.Endpoint> endpoints = ArgumentParser.ParseEndpoints(args);
