@@ -10,6 +10,8 @@ using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Diagnostics;
 using System.Threading;
+using Oblania.Sync;
+using Endpoint = Oblania.Sync.Endpoint;
 
 /// <summary>
 /// Base for the REST clients. It picks the keys and base URL for an endpoint, retries one failed
@@ -56,7 +58,7 @@ public abstract class BaseApiClient
                 break;
         }
 
-        this.BaseUrl = endpoint.ToBaseUrl();
+        this.BaseUrl = EndpointUrls.Address(endpoint);
         this.ApiClient = new RestClient(this.BaseUrl);
         // Removes RestSharp's default response handlers. Responses are decoded by Json.NET with
         // serializerSettings instead.

@@ -4,6 +4,8 @@ using Oblania.Data;
 using Oblania.Data.Entities;
 using Newtonsoft.Json;
 using RestSharp;
+using Oblania.Sync;
+using Endpoint = Oblania.Sync.Endpoint;
 
 /// <summary>
 /// This client handles user content with a token, or public content without one.
@@ -48,9 +50,9 @@ public class ContentClient : SyncClient<LightContent>
         RestRequest request;
         // Public content ignores since, so the whole public list is fetched on every call.
         if (_isUserContent)
-            request = RequestFactory.SetupUserSyncRequest(Method.GET, ContentsResource, _token, since);
+            request = UserAgent.CreateTokenSyncRequest(Method.GET, ContentsResource, _token, since);
         else
-            request = RequestFactory.SetupGenericRequest(Method.GET, PublicContentsResource);
+            request = UserAgent.CreateRequest(Method.GET, PublicContentsResource);
 
         ApiResponse<List<LightContent>> response = ExecuteDeserialized<ApiResponse<List<LightContent>>>(request);
         return response;
@@ -60,7 +62,7 @@ public class ContentClient : SyncClient<LightContent>
     {
         // Merging always uses the user route and token, even for a client built for public
         // content.
-        RestRequest request = RequestFactory.SetupUserSyncRequest(Method.POST, ContentsResource, _token, since);
+        RestRequest request = UserAgent.CreateTokenSyncRequest(Method.POST, ContentsResource, _token, since);
         request.AddParameter("content", JsonConvert.SerializeObject(items));
         ApiResponse<List<Guid>> response = ExecuteDeserialized<ApiResponse<List<Guid>>>(request);
         return response;

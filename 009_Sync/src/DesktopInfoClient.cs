@@ -2,6 +2,8 @@ using Oblania.Data;
 using Oblania.Data.Entities;
 using Newtonsoft.Json;
 using RestSharp;
+using Oblania.Sync;
+using Endpoint = Oblania.Sync.Endpoint;
 
 public class DesktopInfoClient : BaseApiClient
 {
@@ -14,7 +16,7 @@ public class DesktopInfoClient : BaseApiClient
 
     public ApiResult UploadDesktopInfo(DesktopInformation desktopInformation)
     {
-        RestRequest request = RequestFactory.SetupUserRequest(Method.POST, "users/desktopinfo", _token);
+        RestRequest request = UserAgent.CreateTokenRequest(Method.POST, "users/desktopinfo", _token);
         // The entity goes as a single "content" parameter holding the JSON string, not as a JSON
         // body.
         request.AddParameter("content", JsonConvert.SerializeObject(desktopInformation));

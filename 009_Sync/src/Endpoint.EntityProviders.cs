@@ -5,6 +5,8 @@ using Oblania.Data.Entities;
 
 using Level = Oblania.Data.Entities.Level;
 using Trigger = Oblania.Data.Entities.Trigger;
+using Oblania.Sync;
+using Endpoint = Oblania.Sync.Endpoint;
 
 /// <summary>
 /// Creates the clients that synchronize entities with a server <see cref="Endpoint"/>.

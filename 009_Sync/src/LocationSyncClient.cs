@@ -6,6 +6,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using System.Net;
+using Oblania.Sync;
+using Endpoint = Oblania.Sync.Endpoint;
 
 // Sync client for locations that keeps the locations in memory and can
 // simulate failed or still processing requests.

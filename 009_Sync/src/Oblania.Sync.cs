@@ -9,6 +9,8 @@ using Oblania.Data.Extensions;
 using Oblania.Data.Services;
 using System.Threading.Tasks.Schedulers;
 using System.Management;
+using Oblania.Sync;
+using Endpoint = Oblania.Sync.Endpoint;
 using Microsoft.Win32;
 
 /// <summary>
@@ -75,22 +77,22 @@ public class DesktopSyncService : ISyncService
         {
             // The client is built with the current user's token each time. After SignIn replaces
             // _user, new clients use the new token.
-            return EntityStoreFactory.CreateDebuggerApi<T>(_targetEndpoint, _user.AccessToken);
+            return EntityStoreFactory.SynchronizerGetEntityProvider<T>(_targetEndpoint, _user.AccessToken);
         }
         else
         {
-            return EntityStoreFactory.CreateApi<T>(_targetEndpoint, _user.AccessToken);
+            return EntityStoreFactory.SyncSelectorGetEntityProvider<T>(_targetEndpoint, _user.AccessToken);
         }
     }
     private IExpirable GetApi()
     {
         if (_useLocalServer)
         {
-            return EntityStoreFactory.CreateDebuggerApi();
+            return EntityStoreFactory.CreateServerTimeClient();
         }
         else
         {
-            return EntityStoreFactory.CreateApi(_targetEndpoint);
+            return EntityStoreFactory.CreateStatusClient(_targetEndpoint);
         }
     }
 
@@ -624,7 +626,7 @@ public class DesktopSyncService : ISyncService
                     else
                     {
                         recentUpdate.SyncStatus = LocationSyncStatus.NewOnServer;
-                        saveResult = _persistenceService.SaveLocationAsync(recentUpdate, saveToServer: false).Result;
+                        saveResult = _persistenceService.SaveLocationAsync(recentUpdate, updateTimestamp: false).Result;
                     }
                 }
                 else
@@ -640,7 +642,7 @@ public class DesktopSyncService : ISyncService
                         if (!recentUpdate.IsActive)
                         {
                             recentUpdate.SyncStatus = LocationSyncStatus.Syncing;
-                            saveResult = _persistenceService.SaveLocationAsync(recentUpdate, saveToServer: false).Result;
+                            saveResult = _persistenceService.SaveLocationAsync(recentUpdate, updateTimestamp: false).Result;
                         }
                         else if (recentUpdate.IsTemplate)
                         {
@@ -655,7 +657,7 @@ public class DesktopSyncService : ISyncService
                             {
                                 var updatableLocation = remoteMatchingLocation.Item;
                                 updatableLocation.SyncStatus = LocationSyncStatus.NewOnServer;
-                                saveResult = _persistenceService.SaveLocationAsync(updatableLocation, saveToServer: false).Result;
+                                saveResult = _persistenceService.SaveLocationAsync(updatableLocation, updateTimestamp: false).Result;
                             }
                             else
                             {
@@ -676,13 +678,13 @@ public class DesktopSyncService : ISyncService
                                 if (updatableLocation.SyncStatus != LocationSyncStatus.Syncing)
                                 {
                                     updatableLocation.SyncStatus = LocationSyncStatus.Syncing;
-                                    saveResult = _persistenceService.SaveLocationAsync(updatableLocation, saveToServer: false).Result;
+                                    saveResult = _persistenceService.SaveLocationAsync(updatableLocation, updateTimestamp: false).Result;
                                 }
                             }
                             else
                             {
                                 updatableLocation.SyncStatus = LocationSyncStatus.NewLocallyUpdated;
-                                saveResult = _persistenceService.SaveLocationAsync(updatableLocation, saveToServer: false).Result;
+                                saveResult = _persistenceService.SaveLocationAsync(updatableLocation, updateTimestamp: false).Result;
                                 result = false;
                                 LogResultFailure(updateResult);
                             }
@@ -716,12 +718,12 @@ public class DesktopSyncService : ISyncService
                     if (updateResult.Status == PersistenceStatus.OK)
                     {
                         updatableLocation.SyncStatus = LocationSyncStatus.Syncing;
-                        saveResult = _persistenceService.SaveLocationAsync(updatableLocation, saveToServer: false).Result;
+                        saveResult = _persistenceService.SaveLocationAsync(updatableLocation, updateTimestamp: false).Result;
                     }
                     else
                     {
                         updatableLocation.SyncStatus = LocationSyncStatus.NewLocallyUpdated;
-                        saveResult = _persistenceService.SaveLocationAsync(updatableLocation, saveToServer: false).Result;
+                        saveResult = _persistenceService.SaveLocationAsync(updatableLocation, updateTimestamp: false).Result;
                         result = false;
                         LogResultFailure(updateResult);
                     }
@@ -776,7 +778,7 @@ public class DesktopSyncService : ISyncService
                 if (locationResult.Status == PersistenceStatus.OK)
                 {
                     locationResult.Item.SyncStatus = LocationSyncStatus.Syncing;
-                    saveResult = _persistenceService.SaveLocationAsync(locationResult.Item, saveToServer: false).Result;
+                    saveResult = _persistenceService.SaveLocationAsync(locationResult.Item, updateTimestamp: false).Result;
                     if (saveResult.Status != PersistenceStatus.OK)
                     {
                         success = false;
@@ -813,7 +815,7 @@ public class DesktopSyncService : ISyncService
                 if (location.SyncStatus != LocationSyncStatus.Syncing)
                 {
                     location.SyncStatus = LocationSyncStatus.Syncing;
-                    var saveResult = _persistenceService.SaveLocationAsync(location, saveToServer: false).Result;
+                    var saveResult = _persistenceService.SaveLocationAsync(location, updateTimestamp: false).Result;
                     if (saveResult.Status != PersistenceStatus.OK)
                     {
                         LogResultFailure(saveResult);
@@ -828,7 +830,7 @@ public class DesktopSyncService : ISyncService
                 if (location.SyncStatus != LocationSyncStatus.NewLocallyUpdated)
                 {
                     location.SyncStatus = LocationSyncStatus.NewLocallyUpdated;
-                    var saveResult = _persistenceService.SaveLocationAsync(location, saveToServer: false).Result;
+                    var saveResult = _persistenceService.SaveLocationAsync(location, updateTimestamp: false).Result;
                     if (saveResult.Status != PersistenceStatus.OK)
                     {
                         LogResultFailure(saveResult);
@@ -1204,7 +1206,7 @@ public class DesktopSyncService : ISyncService
                 var api = new AuthClient(_targetEndpoint);
                 ApiResult connection = api.Register(accessToken, email, confirmationCode);
 
-                if (connection.IsSuccess)
+                if (connection.Success)
                 {
 
                     result = new PersistenceResult<string>(email, PersistenceStatus.OK, PersistenceAction.Login);
@@ -1317,7 +1319,7 @@ public class DesktopSyncService : ISyncService
             var client = new LocationClient(_targetEndpoint, _user.AccessToken);
             var response = await client.ShareLocationAsync(location.Id, email);
 
-            if (response.IsSuccess)
+            if (response.Success)
             {
                 _persistenceService.CreateEvent(Event.EventTypes.ShareLocation, $"Shared with {email}", location);
                 result = new PersistenceResult<LocationMetaData>(location, PersistenceStatus.OK, PersistenceAction.Share);

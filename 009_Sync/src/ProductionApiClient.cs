@@ -8,6 +8,8 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Threading.Tasks;
+using Oblania.Sync;
+using Endpoint = Oblania.Sync.Endpoint;
 
 /// <summary>
 /// Handler fo all calls to the Oblania Link API.
@@ -50,7 +52,7 @@ public class ProductionApiClient
     public ProductionApiClient(Endpoint endpoint)
     {
         // The host uri is the same for all requests - just the commands themselves change.
-        _OblaniaLinkUrl = EndpointUrls.GetBaseUrl(endpoint);
+        _OblaniaLinkUrl = EndpointUrls.Address(endpoint);
         // Every request built by CreateRequest is relative to this one base URL, so a client
         // instance is tied to the endpoint chosen at construction.
         Client = new RestClient(_OblaniaLinkUrl);

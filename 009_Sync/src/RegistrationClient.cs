@@ -1,5 +1,7 @@
 using Oblania.Data;
 using RestSharp;
+using Oblania.Sync;
+using Endpoint = Oblania.Sync.Endpoint;
 
 // REST client used to register a device with the server.
 public class RegistrationClient : BaseApiClient

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using Oblania.Data;
 using Oblania.Data.Entities;
 using RestSharp;
+using Oblania.Sync;
+using Endpoint = Oblania.Sync.Endpoint;
 
 public class ReleaseClient : BaseApiClient
 {
@@ -12,21 +14,21 @@ public class ReleaseClient : BaseApiClient
 
     public ApiResponse<SoftwareRelease> GetSoftwareRelease(string version)
     {
-        RestRequest request = RequestFactory.SetupVersionRequest(Method.GET, "releases/software", version);
+        RestRequest request = UserAgent.CreateReleaseRequest(Method.GET, "releases/software", version);
         ApiResponse<SoftwareRelease> response = ExecuteDeserialized<ApiResponse<SoftwareRelease>>(request);
         return response;
     }
 
     public ApiResponse<FirmwareRelease> GetFirmwareRelease(string version)
     {
-        RestRequest request = RequestFactory.SetupVersionRequest(Method.GET, "releases/firmware", version);
+        RestRequest request = UserAgent.CreateReleaseRequest(Method.GET, "releases/firmware", version);
         ApiResponse<FirmwareRelease> response = ExecuteDeserialized<ApiResponse<FirmwareRelease>>(request);
         return response;
     }
 
     public ApiResponse<List<FirmwareRelease>> GetFirmwareReleasesSince(DateTime since)
     {
-        RestRequest request = RequestFactory.SetupSinceRequest(Method.GET, "firmware_releases", since);
+        RestRequest request = UserAgent.CreateSyncRequest(Method.GET, "firmware_releases", since);
         ApiResponse<List<FirmwareRelease>> response = ExecuteDeserialized<ApiResponse<List<FirmwareRelease>>>(request);
         return response;
     }

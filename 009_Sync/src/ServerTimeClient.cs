@@ -1,6 +1,8 @@
 using Oblania.Data;
 using RestSharp;
 using System;
+using Oblania.Sync;
+using Endpoint = Oblania.Sync.Endpoint;
 
 // Client that reports the current server time as its expiry date.
 internal class ServerTimeClient : BaseApiClient, IExpirable

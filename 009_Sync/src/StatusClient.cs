@@ -1,6 +1,8 @@
 using System;
 using Oblania.Data;
 using RestSharp;
+using Oblania.Sync;
+using Endpoint = Oblania.Sync.Endpoint;
 
 public class StatusClient : BaseApiClient, IExpirable
 {
@@ -11,7 +13,7 @@ public class StatusClient : BaseApiClient, IExpirable
     public bool IsExpired()
     {
         // The status check uses a generic request with no user token.
-        RestRequest request = RequestFactory.SetupGenericRequest(Method.GET, "status");
+        RestRequest request = UserAgent.CreateRequest(Method.GET, "status");
 
         // Set the timeout to a short period, so we're not hanging around here
         request.Timeout = 2000;
@@ -51,7 +53,7 @@ public class StatusClient : BaseApiClient, IExpirable
 
     public DateTime? GetExpiryDate()
     {
-        RestRequest request = RequestFactory.SetupGenericRequest(Method.GET, "time");
+        RestRequest request = UserAgent.CreateRequest(Method.GET, "time");
 
         ApiResponse<string> status = ExecuteDeserialized<ApiResponse<string>>(request);
         if (status == null)

@@ -4,6 +4,8 @@ using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using System.Diagnostics;
+using Oblania.Sync;
+using Endpoint = Oblania.Sync.Endpoint;
 
 /**
  * This abstract class defines the operations for syncing items with the server.

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using Oblania.Data;
 using Newtonsoft.Json;
 using RestSharp;
+using Oblania.Sync;
+using Endpoint = Oblania.Sync.Endpoint;
 
 /// <summary>
 /// One client serves any syncable type; the resource names passed in pick the server routes for
@@ -38,14 +40,14 @@ public class SyncableClient<T> : SyncClient<T> where T : class, ISyncable
     {
         // Reading and writing can use different resources, since the GET and POST paths are
         // supplied separately.
-        RestRequest request = RequestFactory.SetupUserSyncRequest(Method.GET, _getResource, _token, since);
+        RestRequest request = UserAgent.CreateTokenSyncRequest(Method.GET, _getResource, _token, since);
         ApiResponse<List<T>> response = ExecuteDeserialized<ApiResponse<List<T>>>(request);
         return response;
     }
 
     public override ApiResponse<List<Guid>> MergeItems(List<T> items, DateTime since)
     {
-        RestRequest request = RequestFactory.SetupUserSyncRequest(Method.POST, _postResource, _token, since);
+        RestRequest request = UserAgent.CreateTokenSyncRequest(Method.POST, _postResource, _token, since);
         // The items are sent as one JSON string in the "content" parameter; the reply is a list of
         // Guids.
         request.AddParameter("content", JsonConvert.SerializeObject(items));

@@ -26,7 +26,7 @@ namespace Oblania.Sync
         /// <returns>request result for the creation of the user</returns>
         public ApiResult Register(string name, string email, string password)
         {
-            RestRequest request = UserAgent.GetApiRequestNoToken(RestSharp.Method.POST, "users");
+            RestRequest request = UserAgent.CreateRequest(RestSharp.Method.POST, "users");
             // Marks the body as JSON; the name, email and password parameters are otherwise added
             // exactly as in the other requests.
             request.RequestFormat = DataFormat.Json;
@@ -46,7 +46,7 @@ namespace Oblania.Sync
         /// <returns>user login result</returns>
         public AuthToken SignIn(string email, string password)
         {
-            RestRequest request = UserAgent.GetOAuthRequest(RestSharp.Method.POST, "oauth/token");
+            RestRequest request = UserAgent.CreateRawRequest(RestSharp.Method.POST, "oauth/token");
             request.AddParameter("username", email);
             request.AddParameter("password", password);
             // Resource-owner password grant: the user's credentials are exchanged directly for an
@@ -66,7 +66,7 @@ namespace Oblania.Sync
         /// <returns></returns>
         public AuthToken SignInWithScope(string email, string password, bool admin, string scope)
         {
-            RestRequest request = UserAgent.GetOAuthRequest(RestSharp.Method.POST, "oauth/token");
+            RestRequest request = UserAgent.CreateRawRequest(RestSharp.Method.POST, "oauth/token");
             request.AddParameter("username", email);
             request.AddParameter("password", password);
             request.AddParameter("grant_type", "password");
@@ -93,7 +93,7 @@ namespace Oblania.Sync
         /// <returns>Request result with the new user data</returns>
         public AuthToken RefreshToken(string refreshToken)
         {
-            RestRequest request = UserAgent.GetOAuthRequest(RestSharp.Method.POST, "oauth/token");
+            RestRequest request = UserAgent.CreateRawRequest(RestSharp.Method.POST, "oauth/token");
             request.AddParameter("refresh_token", refreshToken);
             // A refresh grant needs no username or password, only the stored refresh token and the
             // client keys.
@@ -106,7 +106,7 @@ namespace Oblania.Sync
         public ApiResult SyncUserInfo(User user)
         {
             // send the last sync time to the web api
-            RestRequest request = UserAgent.GetApiRequestWithToken(RestSharp.Method.POST, "users/syncinfo", user.AccessToken);
+            RestRequest request = UserAgent.CreateTokenRequest(RestSharp.Method.POST, "users/syncinfo", user.AccessToken);
             // Formatted with HH and without a zone, so the server receives the local clock time as
             // stored in LastSync.
             request.AddParameter("last_sync", user.LastSync.ToString("yyyy-MM-dd HH:mm:ss"));
@@ -125,7 +125,7 @@ namespace Oblania.Sync
         public ApiResponse<UserProfile> GetCurrentUser(User user)
         {
 
-            RestRequest request =  UserAgent.GetApiRequestWithToken(RestSharp.Method.GET, "users/me", user.AccessToken);
+            RestRequest request =  UserAgent.CreateTokenRequest(RestSharp.Method.GET, "users/me", user.AccessToken);
             return ExecuteDeserialized<ApiResponse<UserProfile>>(request);
         }
         /// <summary>

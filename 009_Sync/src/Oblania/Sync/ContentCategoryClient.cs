@@ -49,7 +49,7 @@ namespace Oblania.Sync
             RestRequest request;
             if (authenticatedEndpoint)
             {
-                request = UserAgent.GetApiRequestAll(RestSharp.Method.GET, ControllerNameLightContentCategories, externalAccessToken, lastSync);
+                request = UserAgent.CreateTokenSyncRequest(RestSharp.Method.GET, ControllerNameLightContentCategories, externalAccessToken, lastSync);
                 // Pins the category response format; the "&" assumes the resource already has a
                 // query string.
                 request.Resource = request.Resource + "&version=1-3";
@@ -57,7 +57,7 @@ namespace Oblania.Sync
             else
             {
                 // The public list ignores lastSync and always returns every public category.
-                request = UserAgent.GetApiRequestNoToken(RestSharp.Method.GET, ControllerNameLightContentCategoriesPublic);
+                request = UserAgent.CreateRequest(RestSharp.Method.GET, ControllerNameLightContentCategoriesPublic);
             }
             return ExecuteDeserialized<ApiResponse<List<LightContentCategory>>>(request);
         }
@@ -66,7 +66,7 @@ namespace Oblania.Sync
         {
             if (authenticatedEndpoint)
             {
-                RestRequest request = UserAgent.GetApiRequestAll(RestSharp.Method.POST, ControllerNameLightContentCategories, externalAccessToken, now);
+                RestRequest request = UserAgent.CreateTokenSyncRequest(RestSharp.Method.POST, ControllerNameLightContentCategories, externalAccessToken, now);
                 // Serialized with default settings, unlike locations: no reference markers and
                 // nulls included.
                 request.AddParameter("content", JsonConvert.SerializeObject(update));

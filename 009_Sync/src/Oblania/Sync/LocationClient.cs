@@ -44,7 +44,7 @@ namespace Oblania.Sync
 
         public override ApiResponse<List<Location>> GetChangedSince(DateTime lastSync)
         {
-            RestRequest request = UserAgent.GetApiRequestAll(RestSharp.Method.GET, ControllerNameLocations, externalAccessToken, lastSync);
+            RestRequest request = UserAgent.CreateTokenSyncRequest(RestSharp.Method.GET, ControllerNameLocations, externalAccessToken, lastSync);
 
             string version = "";
             // GetEntryAssembly is null when no managed entry point started the process, as under
@@ -65,7 +65,7 @@ namespace Oblania.Sync
 
         public override ApiResponse<List<Location>> GetAll()
         {
-            RestRequest request = UserAgent.GetApiRequestWithToken(RestSharp.Method.GET, ControllerNameLocations, externalAccessToken);
+            RestRequest request = UserAgent.CreateTokenRequest(RestSharp.Method.GET, ControllerNameLocations, externalAccessToken);
 
             string version = GetAppVersion();
 
@@ -79,7 +79,7 @@ namespace Oblania.Sync
 
         public override ApiResponse<List<Guid>> MergeItems(List<Location> update, DateTime lastSync)
         {
-            RestRequest request = UserAgent.GetApiRequestAll(RestSharp.Method.POST, ControllerNameLocations, externalAccessToken, lastSync);
+            RestRequest request = UserAgent.CreateTokenSyncRequest(RestSharp.Method.POST, ControllerNameLocations, externalAccessToken, lastSync);
             // The whole list goes as one JSON form field; the id, title and timestamp fields below
             // describe only the first item.
             request.AddParameter("content", JsonConvert.SerializeObject(update, jsonSettings)); // Adds a form data, header (for RequestFormat Xml), segment or querystring parameter to the request
@@ -97,7 +97,7 @@ namespace Oblania.Sync
 
         public override ApiResponse<Location> GetById(Guid id)
         {
-            RestRequest request = UserAgent.GetApiRequestWithToken(RestSharp.Method.GET, ControllerNameSingleLocation + "/" + id.ToString(), externalAccessToken);
+            RestRequest request = UserAgent.CreateTokenRequest(RestSharp.Method.GET, ControllerNameSingleLocation + "/" + id.ToString(), externalAccessToken);
 
             string version = "";
             Assembly asm = System.Reflection.Assembly.GetEntryAssembly();
@@ -113,7 +113,7 @@ namespace Oblania.Sync
 
         public override ApiResponse<Location> GetByIdIfModifiedSince(Guid id, DateTime lastSync)
         {
-            RestRequest request = UserAgent.GetApiRequestAll(RestSharp.Method.GET, ControllerNameSingleLocation + "/" + id.ToString(), externalAccessToken, lastSync);
+            RestRequest request = UserAgent.CreateTokenSyncRequest(RestSharp.Method.GET, ControllerNameSingleLocation + "/" + id.ToString(), externalAccessToken, lastSync);
 
             string version = "";
             Assembly asm = System.Reflection.Assembly.GetEntryAssembly();
@@ -133,7 +133,7 @@ namespace Oblania.Sync
         /// </summary>
         public async Task<ApiResult> ShareLocationAsync(Guid locationId, String email)
         {
-            RestRequest request = UserAgent.GetApiRequestWithToken(RestSharp.Method.POST, ControllerNameLocations + "/" + locationId.ToString() + "/share", externalAccessToken);
+            RestRequest request = UserAgent.CreateTokenRequest(RestSharp.Method.POST, ControllerNameLocations + "/" + locationId.ToString() + "/share", externalAccessToken);
             request.AddParameter("email", email); // Adds a form data, header (for RequestFormat Xml), segment or querystring parameter to the request
             ApiResult res = await ExecuteAsync<ApiResult>(request);
             return res;
