@@ -10,7 +10,7 @@ using System.Linq;
 using System.Diagnostics;
 using System.Configuration;
 
-public class ArgumentParser
+public partial class ArgumentParser
 {
     static ArgumentParser()
     {
@@ -76,30 +76,7 @@ public class ArgumentParser
 				
                 DependencyFactory.Endpoint = endpoints.Item1;
                 
-                // Storage and user-lookup failures are swallowed, so the app still starts. In that
-                // case userDetails stays "not available" and persistenceService may be null.
-                try
-                {
-                    persistenceService = new PersistenceService(endpoints.Item2);
-
-					// Migration runs before the user is loaded so the query sees the current
-					// schema.
-					persistenceService.Migrate();
-                    var result = persistenceService.LoadCurrentUserAsync().Result;
-                    User user = null;
-                    if (result.Status == PersistenceResultStatus.Success)
-                    {
-                        user = result.Item;
-                    }
-
-                    if (user != null)
-                    {
-                        userDetails = string.Format("{0} <{1}>", user.Name, user.Email);
-                    }
-                }
-                catch
-                {
-                }
+                OpenStorage(endpoints.Item2);
             }
             catch (ConfigurationErrorsException configurationException)
             {
@@ -114,75 +91,6 @@ public class ArgumentParser
             // the app.
             Oblania.MockUp.App.Main();
         }
-    }
-
-    /// <summary>
-    /// A command-line "/Endpoint &lt;name&gt;" wins over the "Environment" setting, and both
-    /// default to Production. Names match without regard to case, and the last flag wins. A
-    /// trailing "/Endpoint" with no value keeps Production and still skips the setting.
-    /// </summary>
-    public static Tuple<Oblania.Sync.Endpoint, Oblania.Data.Endpoint> ParseEndpoints(string[] args)
-    {
-        Oblania.Sync.Endpoint syncEndpoint = Oblania.Sync.Endpoint.Production;
-        Oblania.Data.Endpoint dataEndpoint = Oblania.Data.Endpoint.Production;
-
-        bool endpointFlagFound = false;
-        if (args.Count() > 0)
-        {
-            for (int argCountCurrent = 0; argCountCurrent < args.Count(); argCountCurrent++)
-            {
-                if (args[argCountCurrent] == "/Endpoint")
-                {
-                    endpointFlagFound = true;
-                    argCountCurrent = argCountCurrent + 1;
-                    if (argCountCurrent >= args.Count())
-                    {
-                        break;
-                    }
-                    if (Enum.TryParse<Oblania.Data.Endpoint>(args[argCountCurrent], true, out dataEndpoint))
-                    {
-                        if (!Enum.TryParse<Oblania.Sync.Endpoint>(args[argCountCurrent], true, out syncEndpoint))
-                        {
-                            // In case when there is no mapping between DB Endpoints and Sync Endpoints
-                            syncEndpoint = Oblania.Sync.Endpoint.Production;
-                        }
-                    }
-                    else
-                    {
-                        MessageBox.Show(args[argCountCurrent] + " is not a valid value for the Endpoint command line parameter. Production Endpoint will be used instead.",
-                                            "Invalid input parameter", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                        // A failed TryParse leaves the default enum value in its out argument, so
-                        // Production is put back explicitly. syncEndpoint keeps whatever it held
-                        // before.
-                        dataEndpoint = Oblania.Data.Endpoint.Production;
-                    }
-                }
-            }
-        }
-
-        if (!endpointFlagFound)
-        {
-            string endPointAppSetting = Oblania.MockUp.Properties.Settings.Default["Environment"].ToString();
-            if (!string.IsNullOrWhiteSpace(endPointAppSetting))
-            {
-                if (Enum.TryParse<Oblania.Data.Endpoint>(endPointAppSetting, true, out dataEndpoint))
-                {
-                    if (!Enum.TryParse<Oblania.Sync.Endpoint>(endPointAppSetting, true, out syncEndpoint))
-                    {
-                        // In case when there is no mapping between DB Endpoints and Sync Endpoints
-                        syncEndpoint = Oblania.Sync.Endpoint.Production;
-                    }
-                }
-                else
-                {
-                    MessageBox.Show(endPointAppSetting + " is not a valid value for Endpoint. Production Endpoint will be used instead.",
-                        "Invalid Settings parameter", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                    dataEndpoint = Oblania.Data.Endpoint.Production;
-                }
-            }
-        }
-        
-        return new Tuple<Oblania.Sync.Endpoint,Oblania.Data.Endpoint>(syncEndpoint, dataEndpoint); 
     }
 
     /// <summary>
@@ -229,6 +137,4 @@ public class ArgumentParser
             "Unexpected Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
     }
 
-    private static string userDetails = "not available";
-    private static PersistenceService persistenceService;
 }
