@@ -8,7 +8,7 @@ using Oblania.Data.Services;
 using Oblania.MockUp.Modules.InstallationDetail;
 using Oblania.MockUp.Modules.InstallationRoot;
 using Oblania.MockUp.Modules.LogIn;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 /// <summary>
 /// Registers the application's services and loads the first view model.
@@ -37,8 +37,8 @@ public partial class Bootstrapper
         ServiceLocator.SetLocatorProvider(_currentServiceLocator);
 
         // Item1 is the sync endpoint and Item2 the data endpoint; only Item2 is used here, to
-        // build persistence.
-        context.Endpoints = ArgumentParser.Parse(args);
+        // build persistence and the sync service.
+        context.Endpoints = ArgumentParser.ParseEndpoints(args);
         // Built before registration because the container factory below hands back this one
         // instance.
         context.PersistenceService = new PersistenceService(context.Endpoints.Item2);
@@ -110,5 +110,21 @@ public partial class Bootstrapper
         {
             return PersistenceService;
         }
+
+        /// <summary>
+        /// The account and sync service on the program's sync service for the data endpoint.
+        /// </summary>
+        public ApplicationService CreateApplicationService()
+        {
+            return new ApplicationService(new DesktopSyncService(PersistenceService, Endpoints.Item2));
+        }
     }
+}
+
+/// <summary>
+/// The factory method that builds the main window's view model.
+/// </summary>
+public partial interface IDialogService2
+{
+    Task<InstallationSyncViewModel> CreateDefaultModelAsync();
 }

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using Oblania.Controller.Event;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
 using Oblania.MockUp.Modules.Common;
@@ -22,28 +21,28 @@ public partial class InstallationSyncViewModel : ViewModelBase, IViewModel
         bool hasUnsynced = false;
 
         // No module or no hierarchy is reported as nothing unsynced.
-        if (this.installationRootModule == null || this.installationRootModule.Hierarchy == null)
+        if (this.installationRootModule == null || this.installationRootModule.installationList == null)
         {
             return false;
         }
 
         // iterate the installations in this location.
-        foreach (InstallationTreeItem currentItem in this.installationRootModule.Hierarchy.HomeTreeViewModel.RootNode.Children)
+        foreach (InstallationTreeItem currentItem in this.installationRootModule.installationList.LocationItemList.RootNode.Children)
         {
-            // Only locations cached as failed are reloaded. The fresh copy decides, so a location
+            // Only locations cached as not uploaded are reloaded. The fresh copy decides, so a location
             // that has synced since then is not counted.
-            if (currentItem.Location.SyncStatus == SyncStatus.Fail)
+            if (currentItem.Location.SyncStatus == LocationSyncStatus.SyncUpNeeded)
             {
                 var currentResult = await this.persistenceService.LoadFullLocationAsync(currentItem.Location.Id);
 
                 // A failed load counts as unsynced. A null item does not.
-                if (currentResult.Status != PersistenceStatus.Ok)
+                if (currentResult.Status != PersistenceStatus.Successful)
                 {
                     hasUnsynced = true;
                 }
                 else
                 {
-                    if (currentResult.Item != null && currentResult.Item.SyncStatus == SyncStatus.Fail)
+                    if (currentResult.Item != null && currentResult.Item.SyncStatus == LocationSyncStatus.SyncUpNeeded)
                     {
                         hasUnsynced = true;
                     }

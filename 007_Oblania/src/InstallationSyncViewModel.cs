@@ -183,7 +183,7 @@ public partial class InstallationSyncViewModel : ViewModelBase, IViewModel
         // Any status other than Success is treated as "no signed-in user", which later routes to
         // the sign-in screen when online.
         var userResult = await persistenceService.LoadCurrentUserAsync();
-        if (userResult.Status == PersistenceStatus.Success)
+        if (userResult.Status == PersistenceStatus.Successful)
         {
             currentUser = userResult.Item;
         }
@@ -215,7 +215,7 @@ public partial class InstallationSyncViewModel : ViewModelBase, IViewModel
         installationRootModule.LocationClosed += OnInstallationSyncRequested;
         logInModule = await moduleFactory.CreateLogInModuleAsync();
         logInModule.UserAuthenticated += OnUserLoggedIn;
-        syncModule = await moduleFactory.CreateSyncModuleAsync(this.messenger);
+        syncModule = await moduleFactory.CreateSyncAsync(this.messenger);
         syncModule.SyncCompleted += OnSyncCompletedAsync;
         syncModule.MetaDataSynced += OnLocationSyncFinished;
         syncModule.LocationSyncCompleted += OnSyncExitAsync;
@@ -325,7 +325,7 @@ public partial class InstallationSyncViewModel : ViewModelBase, IViewModel
             {
                 // With no open installation, a true answer keeps the app on the
                 // closing-without-internet view instead of closing right away.
-                bool result = await ConfirmCloseAsync();
+                bool result = await HasUnsyncedLocationsAsync();
                 if (result)
                 {
                     MarkClosedWithPendingChanges();
@@ -399,7 +399,7 @@ public partial class InstallationSyncViewModel : ViewModelBase, IViewModel
 
         var logoutResult = await persistenceService.LogoutUserAsync();
         bool logoutSucceeded = true;
-        if (logoutResult.Status != PersistenceStatus.Success)
+        if (logoutResult.Status != PersistenceStatus.Successful)
         {
             logoutSucceeded = false;
             persistenceService.CreateEvent(Event.EventTypes.Exception, "Logout did not complete successfully", null, null);
@@ -418,7 +418,7 @@ public partial class InstallationSyncViewModel : ViewModelBase, IViewModel
         {
             IsLoggingOut = false;
             var showContentMessage = new MessageDefinitions.ViewModelMessage {
-                ViewModel = await moduleFactory.CreateErrorDialogAsync("Failed to Log Out", "Something unexpected happened when trying to log out of your account.", "Make sure no other programs are accessing files in your Oblania folder and try again. If this problem continues please contact Oblania Support.") };
+                ViewModel = await moduleFactory.CreateGeneralErrorAsync("Failed to Log Out", "Something unexpected happened when trying to log out of your account.", "Make sure no other programs are accessing files in your Oblania folder and try again. If this problem continues please contact Oblania Support.") };
             messenger.Send<MessageDefinitions.ViewModelMessage>(showContentMessage);
         }
     }
@@ -701,7 +701,7 @@ public partial class InstallationSyncViewModel : ViewModelBase, IViewModel
             }
             else
             {
-                var errorViewModel = await moduleFactory.CreateErrorDialogAsync("Unable to Logout", "Not all of your installations have been synced", "Unfortunately not all of your installations could be synced. If this problem continues please contact Oblania Support.");
+                var errorViewModel = await moduleFactory.CreateGeneralErrorAsync("Unable to Logout", "Not all of your installations have been synced", "Unfortunately not all of your installations could be synced. If this problem continues please contact Oblania Support.");
                 await errorViewModel.ConfirmAsync();
 
                 ShowInstallationAsync();
@@ -745,7 +745,7 @@ public partial class InstallationSyncViewModel : ViewModelBase, IViewModel
 
         // When a close was not requested the method records pending changes and waits; only after
         // a confirmed close request does a "no" answer close the application.
-        if (!closeRequested || await ConfirmCloseAsync())
+        if (!closeRequested || await HasUnsyncedLocationsAsync())
         {
             MarkClosedWithPendingChanges();
         }
@@ -795,4 +795,15 @@ public partial class InstallationSyncViewModel : ViewModelBase, IViewModel
     }
 
     #endregion
+}
+
+/// <summary>
+/// The factory methods the main window builds its modules and dialogs with.
+/// </summary>
+public partial interface IDialogService2
+{
+    Task<InstallationRootModuleViewModel> CreateInstallationRootModuleAsync(IPersistenceService persistenceService);
+    Task<LogInModuleViewModel> CreateLogInModuleAsync();
+    Task<OblaniaSyncViewModel> CreateSyncAsync(IMessenger messenger);
+    Task<GeneralErrorViewModel> CreateGeneralErrorAsync(string title, string contextLine1, string contextLine2);
 }

@@ -7,7 +7,7 @@ using System.Security;
 /// </summary>
 public static class PasswordHasher
 {
-    public static string ToPlainText(this SecureString securePassword)
+    public static string ConvertToUnsecureString(this SecureString securePassword)
     {
         if (securePassword == null)
             throw new ArgumentNullException("securePassword");

@@ -8,56 +8,9 @@ using Oblania.MockUp.Common;
 
 public partial class ViewModelFactory : IDialogService2
 {
-    /// <summary>
-    /// Every factory method hands its new view model to ExecuteAsync and returns what that call
-    /// yields.
-    /// </summary>
-    public async Task<GeneralErrorViewModel> CreateGeneralErrorAsync()
-    {
-        return await ExecuteAsync(new GeneralErrorViewModel(messenger));
-    }
-
-    public async Task<GeneralErrorViewModel> CreateGeneralErrorAsync(string title, string message, string detail)
-    {
-        return await ExecuteAsync(new GeneralErrorViewModel(messenger, title, message, detail));
-    }
-
-    public async Task<GeneralErrorViewModel> CreateGeneralErrorAsync(string title, string message, string detail, Action callback)
-    {
-        return await ExecuteAsync(new GeneralErrorViewModel(messenger, title, message, detail, callback));
-    }
-
-    public async Task<GeneralSuccessViewModel> CreateGeneralSuccessAsync(string title, string message, string detail, Action callback)
-    {
-        return await ExecuteAsync(new GeneralSuccessViewModel(messenger, title, message, detail, callback));
-    }
-
-    /// <summary>
-    /// The messenger goes last here, unlike the general error and success constructors, which take
-    /// it first.
-    /// </summary>
-    public async Task<OperationErrorViewModel> CreateOperationErrorAsync(string title, string message, string detail, string hint, string reason)
-    {
-        return await ExecuteAsync(new OperationErrorViewModel(title, message, detail, hint, reason, messenger));
-    }
-
     public async Task<OperationErrorViewModelMainWindow> CreateMainWindowOperationErrorAsync(string title, string message, string detail, string hint, string reason)
     {
         return await ExecuteAsync(new OperationErrorViewModelMainWindow(title, message, detail, hint, reason, messenger));
-    }
-
-    /// <summary>
-    /// The choices are passed after the two option labels, which is a different order from this
-    /// method's own parameters.
-    /// </summary>
-    public async Task<ResolveAmbiguityViewModel> CreateResolveAmbiguityAsync(string title, string message, string detail, string hint, IEnumerable<string> choices, string firstOption, string secondOption)
-    {
-        return await ExecuteAsync(new ResolveAmbiguityViewModel(title, message, detail, hint, firstOption, secondOption, choices, messenger));
-    }
-
-    public async Task<WaitMessageViewModel> CreateWaitMessageAsync(string title, string message)
-    {
-        return await ExecuteAsync(new WaitMessageViewModel(title, message));
     }
 
     /// <summary>
@@ -81,6 +34,6 @@ public partial class ViewModelFactory : IDialogService2
 
     public async Task<InstallationSyncViewModel> CreateInstallationSyncAsync()
     {
-        return await ExecuteAsync(new InstallationSyncViewModel(messenger, this, syncService, persistenceService));
+        return await ExecuteAsync(new InstallationSyncViewModel(messenger, this, applicationService, persistenceService));
     }
 }

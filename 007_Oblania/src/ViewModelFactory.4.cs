@@ -20,29 +20,18 @@ public partial class ViewModelFactory : IDialogService2
                                                                                                  IPersistenceService persistence,
                                                                                                  int flags, User user)
     {
-        return await ExecuteAsync(new InstallationDetailModuleViewModel(applicationContext, messenger, this, navigator,
+        return await ExecuteAsync(new InstallationDetailModuleViewModel(applicationService, messenger, this, navigator,
                                                                         location, persistence, flags, user));
-    }
-
-    /// <summary>
-    /// The same ControlContext and ColorDirector instances the caller supplies are handed to the
-    /// category screen, which also receives this factory.
-    /// </summary>
-    public async Task<CategoryDetailViewModel> CreateCategoryDetailViewModel(LightContentCategory category,
-                                                                             ControlContext lightContentService,
-                                                                             ColorDirectorViewModel.ColorDirector colorDirector)
-    {
-        return await ExecuteAsync(new CategoryDetailViewModel(messenger, this, category, lightContentService, colorDirector));
     }
 
     public async Task<CreateAccountViewModel> CreateCreateAccountViewModel()
     {
-        return await ExecuteAsync(new CreateAccountViewModel(applicationContext));
+        return await ExecuteAsync(new CreateAccountViewModel(applicationService));
     }
 
     public async Task<LogInViewModel> CreateLogInViewModel()
     {
-        return await ExecuteAsync(new LogInViewModel(applicationContext));
+        return await ExecuteAsync(new LogInViewModel(applicationService));
     }
 
     /// <summary>
@@ -52,7 +41,7 @@ public partial class ViewModelFactory : IDialogService2
     /// </summary>
     public async Task<OblaniaSyncViewModel> CreateOblaniaSyncViewModel(IMessenger messenger)
     {
-        return await ExecuteAsync(new OblaniaSyncViewModel(applicationContext, messenger, persistenceService));
+        return await ExecuteAsync(new OblaniaSyncViewModel(applicationService, messenger, persistenceService));
     }
 
     /// <summary>
@@ -69,22 +58,7 @@ public partial class ViewModelFactory : IDialogService2
     /// </summary>
     public async Task<InstallationListViewModel> CreateInstallationListViewModel(IPersistenceService persistence)
     {
-        return await ExecuteAsync(new InstallationListViewModel(pageFactory, messenger, persistence, applicationContext, this));
+        return await ExecuteAsync(new InstallationListViewModel(pageFactory, messenger, persistence, applicationService, this));
     }
 
-    public async Task<CategoryOverviewViewModel> CreateCategoryOverviewViewModel(ControlContext lightContentService)
-    {
-        return await ExecuteAsync(new CategoryOverviewViewModel(this, lightContentService));
-    }
-
-    public async Task<LightContentModuleViewModel> CreateLightContentModuleViewModel(ControlContext lightContentService,
-                                                                                     ColorDirectorViewModel.ColorDirector colorDirector)
-    {
-        return await ExecuteAsync(new LightContentModuleViewModel(this, lightContentService, colorDirector));
-    }
-
-    public async Task<ContentViewModel> CreateContentViewModel()
-    {
-        return await ExecuteAsync(new ContentViewModel(messenger));
-    }
 }

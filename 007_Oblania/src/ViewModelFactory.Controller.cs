@@ -1,3 +1,8 @@
+using System.Collections.Generic;
+using Oblania.MockUp.Modules.Publish;
+using Oblania.MockUp.Modules.ZigbeePrompt;
+using Oblania.MockUp.Modules.LightContentControl;
+using Oblania.MockUp.Modules.KeypadControl;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
@@ -310,6 +315,130 @@ public partial class ViewModelFactory : IDialogService2
         await satelliteTreeItem.RefreshViewAsync();
 
         return satelliteTreeItem;
+    }
+    #endregion
+
+    #region Lamp, keypad, satellite, scene, time trigger and light content screens
+
+    public async Task<NaturalShowWizardViewModel> CreateNaturalShowWizardAsync(ControlContext workingType, Location location)
+    {
+        var nswVm = (await ExecuteAsync(new NaturalShowWizardViewModel(workingType, location)));
+        // The wizard's action requests go to the messenger as well as its navigation requests.
+        nswVm.RequestAction += this.messenger.Send;
+        return nswVm;
+    }
+
+    public async Task<AIOFixtureViewModel> CreateAioFixtureViewModelAsync(
+      ControlContext context,
+      Satellite satellite,
+      KeypadButtonContext channelContext,
+      PortConfigurationViewModel portConfigurationModel)
+    {
+        return (await ExecuteAsync(new AIOFixtureViewModel(context, satellite, channelContext, portConfigurationModel)));
+    }
+
+    public async Task<PortSummaryViewModel> CreatePortSummaryViewModelAsync()
+    {
+        return (await ExecuteAsync(new PortSummaryViewModel()));
+    }
+
+    public async Task<VirtualKeypadOptionsViewModel> CreateVirtualKeypadOptionsAsync(Keypad keypad, bool enableButtons = true)
+    {
+        // Only the keypad's satellite is passed on, so a null keypad throws here before any screen
+        // is built.
+        return (await ExecuteAsync(new VirtualKeypadOptionsViewModel(keypad.Satellite, enableButtons)));
+    }
+
+    public async Task<SceneSettingsViewModel> CreateSceneSettingsAsync(Scene scene)
+    {
+        return (await ExecuteAsync(new SceneSettingsViewModel(scene)));
+    }
+
+    public async Task<CategoryDetailViewModel> CreateCategoryDetailAsync(LightContentCategory category, ControlContext des, ColorDirectorViewModel.Mode colorToolsMode)
+    {
+        return (await ExecuteAsync(new CategoryDetailViewModel(category, des, colorToolsMode)));
+    }
+
+    public async Task<ZigbeePromptViewModel> CreateZigbeePromptAsync(ILampGateway lampGateway)
+    {
+        var masterDetailViewModel = (await ExecuteAsync(new ZigbeePromptViewModel(lampGateway)));
+
+        return masterDetailViewModel;
+    }
+
+    public async Task<CategoryOverviewViewModel> CreateCategoryOverviewAsync(ControlContext des)
+    {
+        return (await ExecuteAsync(new CategoryOverviewViewModel(des)));
+    }
+
+    /// <summary>
+    /// The same ControlContext and ColorDirector instances the caller supplies are handed to the
+    /// category screen, which also receives this factory.
+    /// </summary>
+    public async Task<CategoryDetailViewModel> CreateCategoryDetailViewModel(LightContentCategory category,
+                                                                             ControlContext lightContentService,
+                                                                             ColorDirectorViewModel.ColorDirector colorDirector)
+    {
+        return await ExecuteAsync(new CategoryDetailViewModel(messenger, this, category, lightContentService, colorDirector));
+    }
+
+    public async Task<CategoryOverviewViewModel> CreateCategoryOverviewViewModel(ControlContext lightContentService)
+    {
+        return await ExecuteAsync(new CategoryOverviewViewModel(this, lightContentService));
+    }
+
+    public async Task<LightContentModuleViewModel> CreateLightContentModuleViewModel(ControlContext lightContentService,
+                                                                                     ColorDirectorViewModel.ColorDirector colorDirector)
+    {
+        return await ExecuteAsync(new LightContentModuleViewModel(this, lightContentService, colorDirector));
+    }
+
+    public async Task<ContentViewModel> CreateContentViewModel()
+    {
+        return await ExecuteAsync(new ContentViewModel(messenger));
+    }
+    public async Task<ContentDetailViewModel> CreateContentDetailAsync(LightContent lightContent, ControlContext colors, ColorDirectorViewModel.SelectionMode selection)
+    {
+        return await ExecuteAsync(new ContentDetailViewModel(lightContent, colors, selection, messenger, this));
+    }
+
+    public async Task<CategoryViewModel> CreateCategoryAsync(LightContentCategory category)
+    {
+        return await ExecuteAsync(new CategoryViewModel(category));
+    }
+
+    public async Task<GroupEntryViewModel> CreateGroupEntryAsync(Group group, bool isSelected)
+    {
+        return await ExecuteAsync(new GroupEntryViewModel(group, isSelected));
+    }
+
+    public async Task<KeypadButtonViewModel> CreateKeypadButtonAsync(KeypadButton button, ControlContext colors, KeypadButtonContext context)
+    {
+        // The factory passes itself to the button view model, so the button can request further
+        // view models or dialogs through this same instance.
+        return await ExecuteAsync(new KeypadButtonViewModel(messenger, button, colors, this, context));
+    }
+
+    public async Task<LinkedKeypadTreeItem> CreateLinkedKeypadTreeItemAsync(Keypad keypad, Keypad parentKeypad)
+    {
+        // The parent keypad is passed alongside the keypad so the tree item knows which keypad it
+        // is linked under.
+        return await ExecuteAsync(new LinkedKeypadTreeItem(keypad, parentKeypad));
+    }
+
+    public async Task<SatelliteViewModel> CreateSatelliteAsync(Satellite satellite)
+    {
+        return await ExecuteAsync(new SatelliteViewModel(satellite));
+    }
+
+    public async Task<KeypadViewModel> CreateKeypadAsync(Keypad keypad)
+    {
+        return await ExecuteAsync(new KeypadViewModel(keypad));
+    }
+
+    public async Task<TimeTriggerEntryViewModel> CreateTimeTriggerEntryAsync(TimeTriggerEntry timeTrigger)
+    {
+        return await ExecuteAsync(new TimeTriggerEntryViewModel(timeTrigger));
     }
     #endregion
 }

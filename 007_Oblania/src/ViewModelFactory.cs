@@ -37,6 +37,7 @@ public partial class ViewModelFactory : IDialogService2
     private readonly IMessenger messenger;
     private readonly IDataService pageFactory;
     private readonly ConnectionOpenerBase navigator;
+    private readonly ApplicationService applicationService;
 
     #endregion
 
@@ -68,30 +69,16 @@ public partial class ViewModelFactory : IDialogService2
     #region IDialogService2
 
     /// <summary>
-    /// Every screen goes through here so that it is loaded before the caller gets it and its
-    /// navigation requests reach the shared messenger.
+    /// Every screen goes through here so that it is loaded before the caller gets it.
     /// </summary>
     async Task<TViewModel> ExecuteAsync<TViewModel>(TViewModel viewModel)
         where TViewModel : IViewModel
     {
-        // Load is awaited before RequestNavigation is wired, so navigation raised while loading is
-        // not forwarded to the messenger. Only requests raised after loading reach it.
+        // Loading runs the view model's own InitializeAsync; its navigation goes through the
+        // messenger it was built with.
         await viewModel.Load();
 
-        // The view model's navigation event is hooked straight to the messenger's Send. Nothing
-        // here ever unsubscribes it, so the messenger is referenced by every view model built here
-        // for as long as that view model lives.
-        viewModel.RequestNavigation += this.messenger.Send;
-
         return viewModel;
-    }
-
-    public async Task<NaturalShowWizardViewModel> CreateNaturalShowWizardAsync(ControlContext workingType, Location location)
-    {
-        var nswVm = (await ExecuteAsync(new NaturalShowWizardViewModel(workingType, location)));
-        // The wizard's action requests go to the messenger as well as its navigation requests.
-        nswVm.RequestAction += this.messenger.Send;
-        return nswVm;
     }
 
     public async Task<PublishViewModel> CreatePublishViewModelAsync(Location location, AppContext appContext, IPersistenceService persistenceService)
@@ -114,40 +101,14 @@ public partial class ViewModelFactory : IDialogService2
         return publishVm;
     }
 
-    public async Task<AIOFixtureViewModel> CreateAioFixtureViewModelAsync(
-      ControlContext context,
-      Satellite satellite,
-      KeypadButtonContext channelContext,
-      PortConfigurationViewModel portConfigurationModel)
-    {
-        return (await ExecuteAsync(new AIOFixtureViewModel(context, satellite, channelContext, portConfigurationModel)));
-    }
-
-    public async Task<PortSummaryViewModel> CreatePortSummaryViewModelAsync()
-    {
-        return (await ExecuteAsync(new PortSummaryViewModel()));
-    }
-
-    public async Task<VirtualKeypadOptionsViewModel> CreateVirtualKeypadOptionsAsync(Keypad keypad, bool enableButtons = true)
-    {
-        // Only the keypad's satellite is passed on, so a null keypad throws here before any screen
-        // is built.
-        return (await ExecuteAsync(new VirtualKeypadOptionsViewModel(keypad.Satellite, enableButtons)));
-    }
-
-    public async Task<SceneSettingsViewModel> CreateSceneSettingsAsync(Scene scene)
-    {
-        return (await ExecuteAsync(new SceneSettingsViewModel(scene)));
-    }
-
     public async Task<GeneralErrorViewModel> CreateGeneralErrorAsync()
     {
-        return (await ExecuteAsync(new GeneralErrorViewModel()));
+        return (await ExecuteAsync(new GeneralErrorViewModel(messenger)));
     }
 
     public async Task<GeneralErrorViewModel> CreateGeneralErrorAsync(string title, string contextLine1, string contextLine2)
     {
-        return (await ExecuteAsync(new GeneralErrorViewModel(title, contextLine1, contextLine2)));
+        return (await ExecuteAsync(new GeneralErrorViewModel(messenger, title, contextLine1, contextLine2)));
     }
 
     /// <summary>
@@ -155,13 +116,13 @@ public partial class ViewModelFactory : IDialogService2
     /// </summary>
     public async Task<GeneralErrorViewModel> CreateGeneralErrorAsync(string title, string contextLine1, string contextLine2, Action action)
     {
-        return (await ExecuteAsync(new GeneralErrorViewModel(title, contextLine1, contextLine2, action)));
+        return (await ExecuteAsync(new GeneralErrorViewModel(messenger, title, contextLine1, contextLine2, action)));
     }
 
 
     public async Task<GeneralSuccessViewModel> CreateGeneralSuccessAsync(string title, string contextLine1, string contextLine2, Action action)
     {
-        return (await ExecuteAsync(new GeneralSuccessViewModel(title, contextLine1, contextLine2, action)));
+        return (await ExecuteAsync(new GeneralSuccessViewModel(messenger, title, contextLine1, contextLine2, action)));
     }
 
     /// <summary>
@@ -169,7 +130,7 @@ public partial class ViewModelFactory : IDialogService2
     /// </summary>
     public async Task<OperationErrorViewModel> CreateOperationErrorAsync(string title, string contextLine1, string contextLine2, string cancelContent = "CANCEL", string againContent = "TRY AGAIN")
     {
-        return (await ExecuteAsync(new OperationErrorViewModel(title, contextLine1, contextLine2, cancelContent, againContent)));
+        return (await ExecuteAsync(new OperationErrorViewModel(title, contextLine1, contextLine2, cancelContent, againContent, messenger)));
     }
 
     /// <summary>
@@ -178,7 +139,7 @@ public partial class ViewModelFactory : IDialogService2
     /// </summary>
     public async Task<OperationErrorViewModelMainWindow> CreateOperationErrorWindowAsync(string title, string contextLine1, string contextLine2, string cancelContent = "CANCEL", string againContent = "TRY AGAIN")
     {
-        return (await ExecuteAsync(new OperationErrorViewModelMainWindow(title, contextLine1, contextLine2, cancelContent, againContent)));
+        return (await ExecuteAsync(new OperationErrorViewModelMainWindow(title, contextLine1, contextLine2, cancelContent, againContent, messenger)));
     }
 
 
@@ -187,7 +148,7 @@ public partial class ViewModelFactory : IDialogService2
     /// </summary>
     public async Task<ResolveAmbiguityViewModel> CreateResolveAmbiguityAsync(string title, string contextLine1, string contextLine2, string image, IEnumerable<string> options, string cancelContent = "CANCEL", string okContent = "OK")
     {
-        return (await ExecuteAsync(new ResolveAmbiguityViewModel(title, contextLine1, contextLine2, image, options, cancelContent, okContent)));
+        return (await ExecuteAsync(new ResolveAmbiguityViewModel(title, contextLine1, contextLine2, image, cancelContent, okContent, options, messenger)));
     }
 
     public async Task<WaitMessageViewModel> CreateWaitMessageAsync(string title, string message)
@@ -210,62 +171,41 @@ public partial class ViewModelFactory : IDialogService2
 
     public async Task<InstallationSyncViewModel> CreateDefaultModelAsync()
     {
-        return (await ExecuteAsync(new InstallationSyncViewModel()));
+        return (await ExecuteAsync(new InstallationSyncViewModel(messenger, this, applicationService, persistenceService)));
     }
 
     public async Task<InstallationDetailModuleViewModel> CreateInstallationDetailAsync(Location location, IPersistenceService persistenceService, int installationId, User user)
     {
-        return (await ExecuteAsync(new InstallationDetailModuleViewModel(location, persistenceService, installationId, user)));
-    }
-
-    public async Task<CategoryDetailViewModel> CreateCategoryDetailAsync(LightContentCategory category, ControlContext des, ColorDirectorViewModel.Mode colorToolsMode)
-    {
-        return (await ExecuteAsync(new CategoryDetailViewModel(category, des, colorToolsMode)));
+        return (await ExecuteAsync(new InstallationDetailModuleViewModel(applicationService, messenger, this, navigator, location, persistenceService, installationId, user)));
     }
 
     public async Task<CreateAccountViewModel> CreateNewAccountAsync()
     {
-        return (await ExecuteAsync(new CreateAccountViewModel()));
+        return (await ExecuteAsync(new CreateAccountViewModel(applicationService)));
     }
 
     public async Task<LogInViewModel> CreateLogInAsync()
     {
-        return (await ExecuteAsync(new LogInViewModel()));
-    }
-
-    public async Task<ZigbeePromptViewModel> CreateZigbeePromptAsync(ILampGateway lampGateway)
-    {
-        var masterDetailViewModel = (await ExecuteAsync(new ZigbeePromptViewModel(lampGateway)));
-
-        return masterDetailViewModel;
+        return (await ExecuteAsync(new LogInViewModel(applicationService)));
     }
 
     public async Task<OblaniaSyncViewModel> CreateSyncAsync(IMessenger mm)
     {
-        var masterDetailViewModel = (await ExecuteAsync(new OblaniaSyncViewModel(mm)));
+        var masterDetailViewModel = (await ExecuteAsync(new OblaniaSyncViewModel(applicationService, mm, persistenceService)));
 
         return masterDetailViewModel;
     }
 
     public async Task<SetDefaultModeViewModel> CreateSetDefaultModeAsync()
     {
-        return (await ExecuteAsync(new SetDefaultModeViewModel(0)));
+        return (await ExecuteAsync(new SetDefaultModeViewModel()));
     }
 
     public async Task<InstallationListViewModel> CreateInstallationListAsync(IPersistenceService persistenceService)
     {
-        var ilvm = (await ExecuteAsync(new InstallationListViewModel(persistenceService)));
-
-        // The list reports its modify result as a string, which is sent to the messenger as a
-        // string message.
-        ilvm.ModifyResult += this.messenger.Send<string>;
+        var ilvm = (await ExecuteAsync(new InstallationListViewModel(pageFactory, messenger, persistenceService, applicationService, this)));
 
         return ilvm;
-    }
-
-    public async Task<CategoryOverviewViewModel> CreateCategoryOverviewAsync(ControlContext des)
-    {
-        return (await ExecuteAsync(new CategoryOverviewViewModel(des)));
     }
 
     public async Task<OrganizationViewModel> CreateOrganizationAsync(Location location, AppContext appContext, IPersistenceService persistenceService, IInstallationDetailCommands detailCommands)

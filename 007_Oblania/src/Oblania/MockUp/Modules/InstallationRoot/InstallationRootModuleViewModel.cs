@@ -105,14 +105,14 @@ namespace Oblania.MockUp.Modules.InstallationRoot
         /// Initialize root of the tree at first.
         public async Task LoadInstallationListAsync()
         {
-            var waitingmsgViewModel = await rWindowService.ShowWaitingMessage("Loading", "Loading your list of installations.");
+            var waitingmsgViewModel = await rWindowService.CreateWaitMessageAsync("Loading", "Loading your list of installations.");
             mMessenger.Send(new MessageDefinitions.ViewModelMessage() { ViewModel = waitingmsgViewModel });
 
             // The wait cursor is cleared only at the end of this method. An exception before then
             // leaves the wait cursor in place.
             Mouse.OverrideCursor = Cursors.Wait;
 
-            installationList = await rWindowService.InstallationListViewModel(rPersistenceService);
+            installationList = await rWindowService.CreateInstallationListAsync(rPersistenceService);
 
             // Only the direct children of the root node are notified, not deeper nodes.
             foreach (InstallationTreeItem browseLocation in installationList.LocationItemList.RootNode.Children)
@@ -148,13 +148,13 @@ namespace Oblania.MockUp.Modules.InstallationRoot
         /// Load an installation and display its details.
         public async Task OpenInstallationAsync(LocationMetaData location)
         {
-            var waitingmsgViewModel = await rWindowService.ShowWaitingMessage("Loading", "Loading your installation.");
+            var waitingmsgViewModel = await rWindowService.CreateWaitMessageAsync("Loading", "Loading your installation.");
             mMessenger.Send(new MessageDefinitions.ViewModelMessage() { ViewModel = waitingmsgViewModel });
             
             Mouse.OverrideCursor = Cursors.Wait;
 
             var result = await rPersistenceService.LoadFullLocationAsync(location.Id);
-            if (result.Status == PersistenceResult.StatusType.Success)
+            if (result.Status == PersistenceStatus.Successful)
             {
                 var selected = result.Item;
 
@@ -163,7 +163,7 @@ namespace Oblania.MockUp.Modules.InstallationRoot
                 if (selected.TemplateId != Guid.Empty && selected.Template == null)
                 {
                     var tempResult = await rPersistenceService.LoadFullLocationAsync(selected.TemplateId);
-                    if (tempResult.Status == PersistenceResult.StatusType.Success)
+                    if (tempResult.Status == PersistenceStatus.Successful)
                     {
                         // The cast assumes the item loaded for a TemplateId is a TemplatedItem.
                         // Any other type throws InvalidCastException.
@@ -174,7 +174,7 @@ namespace Oblania.MockUp.Modules.InstallationRoot
                 // Needs installationList, so LoadInstallationListAsync must have run first.
                 // Otherwise this throws a NullReferenceException. The detail view gets the fully
                 // loaded location, which may now carry its template.
-                rInstallationDeatilsViewModel = await rWindowService.InstallationDetailModuleViewModel(result.Item, rPersistenceService, installationList.SelectedChannel, installationList.CurrentUser);
+                rInstallationDeatilsViewModel = await rWindowService.CreateInstallationDetailAsync(result.Item, rPersistenceService, installationList.SelectedChannel, installationList.CurrentUser);
 
                 // These subscriptions are removed in CloseInstallation and ReturnMainWindow.
                 // Opening another installation first leaves the old detail view still subscribed.
@@ -330,4 +330,14 @@ namespace Oblania.MockUp.Modules.InstallationRoot
             installationList.InstallationSelected -= OnInstallationTreeNodeClicked;
         }
     }
+}
+
+/// <summary>
+/// The factory methods the installation root module builds its screens and dialogs with.
+/// </summary>
+public partial interface IDialogService2
+{
+    Task<Oblania.MockUp.Common.WaitMessageViewModel> CreateWaitMessageAsync(string title, string message);
+    Task<Oblania.MockUp.Modules.InstallationRoot.InstallationListViewModel> CreateInstallationListAsync(IPersistenceService persistenceService);
+    Task<InstallationDetailModuleViewModel> CreateInstallationDetailAsync(Location location, IPersistenceService persistenceService, int installationId, User user);
 }

@@ -265,7 +265,7 @@ namespace Oblania.MockUp.Modules.LogIn
             // exists, and a retry reports the email as already in use.
             var account = await this.userService.CreateUserAsync(this.Name, this.Email, PasswordHasher.ConvertToUnsecureString(this.Password));
 
-            if (account.Status != PersistenceResult<string>.ResultStatus.Success)
+            if (account.Status != PersistenceStatus.Successful)
             {
                 var r = account.Error;
                 // Matched by exact text against the service's error message; any change in that
@@ -287,7 +287,7 @@ namespace Oblania.MockUp.Modules.LogIn
             // Logs in with the same credentials just used, so the user does not have to type them
             // again on the login screen.
             var user = await this.userService.LogInUserAsync(this.Email, PasswordHasher.ConvertToUnsecureString(this.Password), GetVersion());
-            if (user.Status != PersistenceResult<Oblania.Data.Entities.User>.ResultStatus.Success)
+            if (user.Status != PersistenceStatus.Successful)
             {
                 this.ErrorText = "Please try again";
                 this.HasError = true;

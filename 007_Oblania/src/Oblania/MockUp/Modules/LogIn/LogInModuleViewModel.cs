@@ -30,8 +30,8 @@ namespace Oblania.MockUp.Modules.LogIn
         /// </summary>
         public async Task InitializeAsync()
         {
-            createAccountViewModel = await dialogService.GetCreateAccountViewModelAsync();
-            logInViewModel = await dialogService.GetLogInViewModelAsync();
+            createAccountViewModel = await dialogService.CreateNewAccountAsync();
+            logInViewModel = await dialogService.CreateLogInAsync();
 
             // Every subscription here has a matching removal in Cleanup; keep the two lists in
             // step or the child view models keep this instance alive.
@@ -113,4 +113,13 @@ namespace Oblania.MockUp.Modules.LogIn
             logInViewModel.LogInSucceeded -= LogInViewModel_UserLoggedIn;
         }
     }
+}
+
+/// <summary>
+/// The factory methods the LogIn module builds its screens with.
+/// </summary>
+public partial interface IDialogService2
+{
+    Task<Oblania.MockUp.Modules.LogIn.CreateAccountViewModel> CreateNewAccountAsync();
+    Task<Oblania.MockUp.Modules.LogIn.LogInViewModel> CreateLogInAsync();
 }

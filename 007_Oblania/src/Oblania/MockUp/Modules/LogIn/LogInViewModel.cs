@@ -180,7 +180,7 @@ namespace Oblania.MockUp.Modules.LogIn
 
             var result = await m_AppContext.UserLogin(Email, Password.ConvertToUnsecureString(), ApplicationVersion);
             // Any non-success status, including service faults, is reported as wrong credentials.
-            if (result.Status != PersistanceResultStatus.Success)
+            if (result.Status != PersistenceStatus.Successful)
             {
                 ErrorText = "Your login information is incorrect";
                 HasError = true;
