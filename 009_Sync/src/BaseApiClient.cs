@@ -40,7 +40,7 @@ public abstract class BaseApiClient
     {
         switch (endpoint)
         {
-            case Endpoint.Develop:
+            case Endpoint.Development:
                 this.PublicKey = "YOUR_DEVELOP_PUBLIC_KEY";
                 this.SecretKey = "YOUR_DEVELOP_SECRET_KEY";
                 break;

@@ -36,7 +36,7 @@ public class LocationSyncClient : SyncClient<Location>
   private static Random random = new Random();
 
   // Constructs the rest client around the development endpoint.
-  public LocationSyncClient() : base(Endpoint.Develop)
+  public LocationSyncClient() : base(Endpoint.Development)
   {
     ;
   }

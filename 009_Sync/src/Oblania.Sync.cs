@@ -48,7 +48,7 @@ public class DesktopSyncService : ISyncService
     /// Initializes a Sync object with the given parameters.
     /// </summary>
     /// <param name="persistenceService">Instance of the persistence layer from our BUILD project.</param>
-    public DesktopSyncService(IPersistenceService persistenceService, Endpoint targetEndpoint = Endpoint.Testing, bool useLocalServer = false)
+    public DesktopSyncService(IPersistenceService persistenceService, Endpoint targetEndpoint = Endpoint.Test, bool useLocalServer = false)
     {
         _persistenceService = persistenceService;
         _targetEndpoint = targetEndpoint;
@@ -175,7 +175,7 @@ public class DesktopSyncService : ISyncService
         }
         catch (Exception e)
         {
-            LogFailure("Syncing Desktop Information", Newtonsoft.Json.JsonConvert.SerializeObject(desktopInformation), PersistenceStatus.ClientError.ToString(), e.Message);
+            LogFailure("Syncing Desktop Information", Newtonsoft.Json.JsonConvert.SerializeObject(desktopInformation), PersistenceStatus.SyncError.ToString(), e.Message);
             return false;
         }
     }
@@ -185,7 +185,7 @@ public class DesktopSyncService : ISyncService
         User user = null;
 
         var userResult = _persistenceService.LoadCurrentUserAsync().Result;
-        if (userResult.Status == PersistenceStatus.OK)
+        if (userResult.Status == PersistenceStatus.Successful)
         {
             user = userResult.Item;
         }
@@ -204,7 +204,7 @@ public class DesktopSyncService : ISyncService
 
     private void LogFailure(string action, string items, string status, string error)
     {
-        _persistenceService.CreateEvent(Event.EventTypes.ClientLog, $"Something went wrong during syncing... Action: {action}, Item(s): {items}, Status: {status}, Error: {error}");
+        _persistenceService.CreateEvent(Event.EventTypes.SyncError, $"Something went wrong during syncing... Action: {action}, Item(s): {items}, Status: {status}, Error: {error}");
     }
 
     private void LogResultFailures<T>(PersistenceResult<IEnumerable<T>> result) where T : class, ISyncable
@@ -256,15 +256,15 @@ public class DesktopSyncService : ISyncService
             if (response == null || !string.IsNullOrEmpty(response.Error))
             {
                 var responseMessage = response == null ? "No response from server" : response.Error;
-                result = new PersistenceResult<IEnumerable<T>>(updatedItems, PersistenceStatus.ClientError, PersistenceAction.Sync, responseMessage, null);
+                result = new PersistenceResult<IEnumerable<T>>(updatedItems, PersistenceStatus.SyncError, PersistenceAction.SyncToServer, responseMessage, null);
             }
             else if (updatedItems.Count == response.Content.Count)
             {
-                result = new PersistenceResult<IEnumerable<T>>(updatedItems, PersistenceStatus.OK, PersistenceAction.Sync, null, null);
+                result = new PersistenceResult<IEnumerable<T>>(updatedItems, PersistenceStatus.Successful, PersistenceAction.SyncToServer, null, null);
             }
             else
             {
-                result = new PersistenceResult<IEnumerable<T>>(updatedItems, PersistenceStatus.ClientError, PersistenceAction.Sync, "Update/Add response count from server differs from count of locally updated items", null);
+                result = new PersistenceResult<IEnumerable<T>>(updatedItems, PersistenceStatus.SyncError, PersistenceAction.SyncToServer, "Update/Add response count from server differs from count of locally updated items", null);
             }
         }
         catch (ApiException e)
@@ -273,18 +273,18 @@ public class DesktopSyncService : ISyncService
             // escapes to the caller. One without a response is turned into a failed result.
             if (e.Response != null)
             {
-                LogResultFailures<T>(new PersistenceResult<IEnumerable<T>>(updatedItems, PersistenceStatus.ClientError, PersistenceAction.Sync, e.Response.ErrorMessage, null));
+                LogResultFailures<T>(new PersistenceResult<IEnumerable<T>>(updatedItems, PersistenceStatus.SyncError, PersistenceAction.SyncToServer, e.Response.ErrorMessage, null));
                 throw e;
             }
 
-            result = new PersistenceResult<IEnumerable<T>>(updatedItems, PersistenceStatus.ClientError, PersistenceAction.Sync, e.Message, null);
+            result = new PersistenceResult<IEnumerable<T>>(updatedItems, PersistenceStatus.SyncError, PersistenceAction.SyncToServer, e.Message, null);
         }
         catch (Exception e)
         {
-            result = new PersistenceResult<IEnumerable<T>>(updatedItems, PersistenceStatus.ClientError, PersistenceAction.Sync, e.Message, null);
+            result = new PersistenceResult<IEnumerable<T>>(updatedItems, PersistenceStatus.SyncError, PersistenceAction.SyncToServer, e.Message, null);
         }
 
-        if (result.Status != PersistenceStatus.OK)
+        if (result.Status != PersistenceStatus.Successful)
         {
             LogResultFailures<T>(result);
         }
@@ -311,7 +311,7 @@ public class DesktopSyncService : ISyncService
             // Everything changed on the server since LastSync. For a fresh user, LastSync is 5 or
             // 10 years back, so this pulls effectively all items.
             List<T> updatedItems = api.GetChangedSince(_user.LastSync).Content;
-            result = new PersistenceResult<IEnumerable<T>>(updatedItems, PersistenceStatus.OK, PersistenceAction.Download, null, null);
+            result = new PersistenceResult<IEnumerable<T>>(updatedItems, PersistenceStatus.Successful, PersistenceAction.SyncFromServer, null, null);
         }
         catch (ApiException e)
         {
@@ -319,18 +319,18 @@ public class DesktopSyncService : ISyncService
             // returned.
             if (e.Response != null)
             {
-                LogResultFailures<T>(new PersistenceResult<IEnumerable<T>>(PersistenceStatus.ClientError, PersistenceAction.Sync, e.Response.ErrorMessage, null));
+                LogResultFailures<T>(new PersistenceResult<IEnumerable<T>>(PersistenceStatus.SyncError, PersistenceAction.SyncToServer, e.Response.ErrorMessage, null));
                 throw e;
             }
 
-            result = new PersistenceResult<IEnumerable<T>>(PersistenceStatus.ClientError, PersistenceAction.Sync, e.Message, null);
+            result = new PersistenceResult<IEnumerable<T>>(PersistenceStatus.SyncError, PersistenceAction.SyncToServer, e.Message, null);
         }
         catch (Exception e)
         {
-            result = new PersistenceResult<IEnumerable<T>>(PersistenceStatus.ClientError, PersistenceAction.Download, e.Message, null);
+            result = new PersistenceResult<IEnumerable<T>>(PersistenceStatus.SyncError, PersistenceAction.SyncFromServer, e.Message, null);
         }
 
-        if (result.Status != PersistenceStatus.OK)
+        if (result.Status != PersistenceStatus.Successful)
         {
             LogResultFailures<T>(result);
         }
@@ -361,13 +361,13 @@ public class DesktopSyncService : ISyncService
                 {
                     location = api.GetById(locationId).Content;
                     location.SyncStatus = LocationSyncStatus.Syncing;
-                    result = new PersistenceResult<Location>(location, PersistenceStatus.OK, PersistenceAction.Download);
+                    result = new PersistenceResult<Location>(location, PersistenceStatus.Successful, PersistenceAction.SyncFromServer);
                 }
                 else
                 {
                     location = api.GetByIdIfModifiedSince(locationId, updatedAt.Value).Content;
                     location.SyncStatus = LocationSyncStatus.Syncing;
-                    result = new PersistenceResult<Location>(location, PersistenceStatus.OK, PersistenceAction.Download);
+                    result = new PersistenceResult<Location>(location, PersistenceStatus.Successful, PersistenceAction.SyncFromServer);
                 }
             }
             catch (ApiException e)
@@ -378,7 +378,7 @@ public class DesktopSyncService : ISyncService
                 {
                     if (attempts == maxAttempts - 1)
                     {
-                        result = new PersistenceResult<Location>(PersistenceStatus.ClientError, PersistenceAction.Download, "Server is still processing the location.");
+                        result = new PersistenceResult<Location>(PersistenceStatus.SyncError, PersistenceAction.SyncFromServer, "Server is still processing the location.");
                         // Thrown rather than returned, so the message reaches SyncLocation's
                         // caller and the task instead of a result status.
                         throw new Exception("The server is still processing your installation. Please try again and if this problem persists contact Oblania Support.");
@@ -391,11 +391,11 @@ public class DesktopSyncService : ISyncService
                 }
                 else
                 {
-                    // "No sync needed" becomes Noop. Callers treat Noop as success and don't log
+                    // "No sync needed" becomes NoSyncNeeded. Callers treat it as success and don't log
                     // it.
                     if (e.Message == "No sync needed")
                     {
-                        result = new PersistenceResult<Location>(PersistenceStatus.Noop, PersistenceAction.Download, null);
+                        result = new PersistenceResult<Location>(PersistenceStatus.NoSyncNeeded, PersistenceAction.SyncFromServer, null);
                         break;
                     }
                     else if (e.Response != null)
@@ -405,12 +405,12 @@ public class DesktopSyncService : ISyncService
                         // errors try to read an ApiResult from the body.
                         if (e.Response.StatusCode == HttpStatusCode.InternalServerError)
                         {
-                            LogResultFailure<Location>(new PersistenceResult<Location>(PersistenceStatus.ClientError, PersistenceAction.Download, "Internal Server Error trying to sync " + locationId));
+                            LogResultFailure<Location>(new PersistenceResult<Location>(PersistenceStatus.SyncError, PersistenceAction.SyncFromServer, "Internal Server Error trying to sync " + locationId));
                             throw new Exception("Something unexpected occured. Please try again and if the problem persists contact Oblania Support.");
                         }
                         else if (e.Response.StatusCode == HttpStatusCode.GatewayTimeout)
                         {
-                            LogResultFailure<Location>(new PersistenceResult<Location>(PersistenceStatus.ClientError, PersistenceAction.Download, "Gateway Timeout trying to sync " + locationId));
+                            LogResultFailure<Location>(new PersistenceResult<Location>(PersistenceStatus.SyncError, PersistenceAction.SyncFromServer, "Gateway Timeout trying to sync " + locationId));
                             throw new Exception("Timeout reached trying to sync this installation. Please try again and if the problem persists contact Oblania Support.");
                         }
                         else
@@ -424,12 +424,12 @@ public class DesktopSyncService : ISyncService
                             var errorMessage = Newtonsoft.Json.JsonConvert.DeserializeObject<ApiResult>(e.Response.Content, jsonSettings);
                             if (errorMessage != null)
                             {
-                                LogResultFailure<Location>(new PersistenceResult<Location>(PersistenceStatus.ClientError, PersistenceAction.Download, errorMessage.Error));
+                                LogResultFailure<Location>(new PersistenceResult<Location>(PersistenceStatus.SyncError, PersistenceAction.SyncFromServer, errorMessage.Error));
                                 throw new Exception(errorMessage.Error);
                             }
                             else
                             {
-                                LogResultFailure<Location>(new PersistenceResult<Location>(PersistenceStatus.ClientError, PersistenceAction.Download, e.Response.ErrorMessage));
+                                LogResultFailure<Location>(new PersistenceResult<Location>(PersistenceStatus.SyncError, PersistenceAction.SyncFromServer, e.Response.ErrorMessage));
                                 throw new Exception("Please check your Internet connection and try again.");
                             }
                         }
@@ -438,7 +438,7 @@ public class DesktopSyncService : ISyncService
                     {
                         // An ApiException without a response becomes a failed result instead of an
                         // exception.
-                        result = new PersistenceResult<Location>(PersistenceStatus.ClientError, PersistenceAction.Download, e.Message);
+                        result = new PersistenceResult<Location>(PersistenceStatus.SyncError, PersistenceAction.SyncFromServer, e.Message);
                         break;
                     }
                 }
@@ -447,13 +447,13 @@ public class DesktopSyncService : ISyncService
             {
                 // Other exceptions, including a null Content dereference, become a failed result.
                 // The break below still ends the loop.
-                result = new PersistenceResult<Location>(PersistenceStatus.ClientError, PersistenceAction.Download, ex.Message);
+                result = new PersistenceResult<Location>(PersistenceStatus.SyncError, PersistenceAction.SyncFromServer, ex.Message);
             }
             break;
         }
 
-        // Noop is expected when nothing changed since updatedAt, so it isn't logged as a failure.
-        if (result.Status != PersistenceStatus.OK && result.Status != PersistenceStatus.Noop)
+        // NoSyncNeeded is expected when nothing changed since updatedAt, so it isn't logged as a failure.
+        if (result.Status != PersistenceStatus.Successful && result.Status != PersistenceStatus.NoSyncNeeded)
         {
             LogResultFailure<Location>(result);
         }
@@ -476,7 +476,7 @@ public class DesktopSyncService : ISyncService
         // Check for recently updated items
         foreach (var lightContentsResult in allLightContentsResults)
         {
-            if (lightContentsResult.Status == PersistenceStatus.OK)
+            if (lightContentsResult.Status == PersistenceStatus.Successful)
             {
                 if (lightContentsResult.Item.UpdatedAt > _user.LastSync)
                 {
@@ -492,7 +492,7 @@ public class DesktopSyncService : ISyncService
 
         // Fetch recent updates from the server
         var pushUpdatesResult = GetAllRecentUpdates<LightContentCategory>();
-        if (pushUpdatesResult.Status == PersistenceStatus.OK)
+        if (pushUpdatesResult.Status == PersistenceStatus.Successful)
         {
 
             // Update each received item
@@ -513,7 +513,7 @@ public class DesktopSyncService : ISyncService
                     {
                         saveResult = _persistenceService.SavePrivateContentAsync(recentUpdate).Result;
                     }
-                    else if (allLightContentsResults.FirstOrDefault() != null && allLightContentsResults.FirstOrDefault().Status == PersistenceStatus.OK)
+                    else if (allLightContentsResults.FirstOrDefault() != null && allLightContentsResults.FirstOrDefault().Status == PersistenceStatus.Successful)
                     {
                         updatedContent = allLightContentsResults.FirstOrDefault().Item;
                         bool isUpdated = false;
@@ -545,7 +545,7 @@ public class DesktopSyncService : ISyncService
 
                 }
 
-                if (saveResult != null && saveResult.Status != PersistenceStatus.OK)
+                if (saveResult != null && saveResult.Status != PersistenceStatus.Successful)
                 {
                     result = false;
                 }
@@ -559,7 +559,7 @@ public class DesktopSyncService : ISyncService
 
         // Push any local updates from this device that the server didn't know about.
         var updateResult = PushUpdates(updatedLightContents);
-        if (updateResult.Status != PersistenceStatus.OK)
+        if (updateResult.Status != PersistenceStatus.Successful)
         {
             LogResultFailures<LightContentCategory>(updateResult);
             result = false;
@@ -584,7 +584,7 @@ public class DesktopSyncService : ISyncService
         // partial local list never drives the merge.
         foreach (var allLocationsResult in allLocationsResults)
         {
-            if (allLocationsResult.Status == PersistenceStatus.OK)
+            if (allLocationsResult.Status == PersistenceStatus.Successful)
             {
                 updatedLocations.Add(allLocationsResult.Item);
                 // Candidates for pushing are locations not set to NoSync that are flagged
@@ -606,7 +606,7 @@ public class DesktopSyncService : ISyncService
 
 
         // Check for recently updated items
-        if (updatedLocationsRes.Status == PersistenceStatus.OK)
+        if (updatedLocationsRes.Status == PersistenceStatus.Successful)
         {
             // Update each received item
             foreach (Location recentUpdate in updatedLocationsRes.Item)
@@ -653,7 +653,7 @@ public class DesktopSyncService : ISyncService
                         else if (matchingLocation.SyncStatus != LocationSyncStatus.NewOnServer)
                         {
                             var remoteMatchingLocation = _persistenceService.LoadFullLocationAsync(matchingLocation.Id).Result;
-                            if (remoteMatchingLocation.Status == PersistenceStatus.OK)
+                            if (remoteMatchingLocation.Status == PersistenceStatus.Successful)
                             {
                                 var updatableLocation = remoteMatchingLocation.Item;
                                 updatableLocation.SyncStatus = LocationSyncStatus.NewOnServer;
@@ -669,11 +669,11 @@ public class DesktopSyncService : ISyncService
                     else if (matchingLocation.UpdatedAt > recentUpdate.UpdatedAt)
                     {
                         var remoteLocation = _persistenceService.LoadFullLocationAsync(matchingLocation.Id).Result;
-                        if (remoteLocation.Status == PersistenceStatus.OK)
+                        if (remoteLocation.Status == PersistenceStatus.Successful)
                         {
                             var updatableLocation = remoteLocation.Item;
                             var updateResult = PushUpdate(updatableLocation);
-                            if (updateResult.Status == PersistenceStatus.OK)
+                            if (updateResult.Status == PersistenceStatus.Successful)
                             {
                                 if (updatableLocation.SyncStatus != LocationSyncStatus.Syncing)
                                 {
@@ -698,7 +698,7 @@ public class DesktopSyncService : ISyncService
                     // Else - Do Nothing
                 }
 
-                if (saveResult != null && saveResult.Status != PersistenceStatus.OK)
+                if (saveResult != null && saveResult.Status != PersistenceStatus.Successful)
                 {
                     result = false;
                     LogResultFailure(saveResult);
@@ -711,11 +711,11 @@ public class DesktopSyncService : ISyncService
                 PersistenceResult<Location> saveResult = null;
 
                 var remoteLocation = _persistenceService.LoadFullLocationAsync(createdLocation.Id).Result;
-                if (remoteLocation.Status == PersistenceStatus.OK)
+                if (remoteLocation.Status == PersistenceStatus.Successful)
                 {
                     var updatableLocation = remoteLocation.Item;
                     var updateResult = PushUpdate(updatableLocation);
-                    if (updateResult.Status == PersistenceStatus.OK)
+                    if (updateResult.Status == PersistenceStatus.Successful)
                     {
                         updatableLocation.SyncStatus = LocationSyncStatus.Syncing;
                         saveResult = _persistenceService.SaveLocationAsync(updatableLocation, updateTimestamp: false).Result;
@@ -734,7 +734,7 @@ public class DesktopSyncService : ISyncService
                     LogResultFailure(remoteLocation);
                 }
 
-                if (saveResult != null && saveResult.Status != PersistenceStatus.OK)
+                if (saveResult != null && saveResult.Status != PersistenceStatus.Successful)
                 {
                     result = false;
                     LogResultFailure(saveResult);
@@ -775,17 +775,17 @@ public class DesktopSyncService : ISyncService
                 {
                     locationResult = DownloadLocation(locationMetaData.Id, updatedAt: locationMetaData.UpdatedAt);
                 }
-                if (locationResult.Status == PersistenceStatus.OK)
+                if (locationResult.Status == PersistenceStatus.Successful)
                 {
                     locationResult.Item.SyncStatus = LocationSyncStatus.Syncing;
                     saveResult = _persistenceService.SaveLocationAsync(locationResult.Item, updateTimestamp: false).Result;
-                    if (saveResult.Status != PersistenceStatus.OK)
+                    if (saveResult.Status != PersistenceStatus.Successful)
                     {
                         success = false;
                         LogResultFailure(saveResult);
                     }
                 }
-                else if (locationResult.Status != PersistenceStatus.Noop)
+                else if (locationResult.Status != PersistenceStatus.NoSyncNeeded)
                 {
                     success = false;
                     LogResultFailure(locationResult);
@@ -810,13 +810,13 @@ public class DesktopSyncService : ISyncService
             // A failed local save after a good push is logged but doesn't change the returned
             // value.
             var updateResult = PushUpdate(location);
-            if (updateResult.Status == PersistenceStatus.OK)
+            if (updateResult.Status == PersistenceStatus.Successful)
             {
                 if (location.SyncStatus != LocationSyncStatus.Syncing)
                 {
                     location.SyncStatus = LocationSyncStatus.Syncing;
                     var saveResult = _persistenceService.SaveLocationAsync(location, updateTimestamp: false).Result;
-                    if (saveResult.Status != PersistenceStatus.OK)
+                    if (saveResult.Status != PersistenceStatus.Successful)
                     {
                         LogResultFailure(saveResult);
                     }
@@ -831,7 +831,7 @@ public class DesktopSyncService : ISyncService
                 {
                     location.SyncStatus = LocationSyncStatus.NewLocallyUpdated;
                     var saveResult = _persistenceService.SaveLocationAsync(location, updateTimestamp: false).Result;
-                    if (saveResult.Status != PersistenceStatus.OK)
+                    if (saveResult.Status != PersistenceStatus.Successful)
                     {
                         LogResultFailure(saveResult);
                     }
@@ -853,7 +853,7 @@ public class DesktopSyncService : ISyncService
         // Load our events
         foreach (var res in eventRes)
         {
-            if (res.Status == PersistenceStatus.OK)
+            if (res.Status == PersistenceStatus.Successful)
             {
                 events.Add(res.Item);
             }
@@ -867,10 +867,10 @@ public class DesktopSyncService : ISyncService
         // Local events are cleared only after the server accepted the whole batch. On failure they
         // stay and are sent again next time.
         var updateResult = PushUpdates<Event>(events);
-        if (updateResult.Status == PersistenceStatus.OK)
+        if (updateResult.Status == PersistenceStatus.Successful)
         {
             var clearResult = _persistenceService.ClearAllEventsAsync().Result;
-            if (clearResult.Status != PersistenceStatus.OK)
+            if (clearResult.Status != PersistenceStatus.Successful)
             {
                 LogFailure(clearResult.Action.ToString(), "File: " + clearResult.Item, clearResult.Status.ToString(), clearResult.Error);
                 result = false;
@@ -914,17 +914,17 @@ public class DesktopSyncService : ISyncService
             }
 
             var saveUserResult = _persistenceService.SaveUserAsync(_user).Result;
-            if (saveUserResult.Status != PersistenceStatus.OK)
+            if (saveUserResult.Status != PersistenceStatus.Successful)
             {
                 LogResultFailure(saveUserResult);
             }
             connection.SyncUserInfo(_user);
 
-            _persistenceService.CreateEvent(Event.EventTypes.ClientConfiguration, "Initial sync successful");
+            _persistenceService.CreateEvent(Event.EventTypes.SyncSuccess, "Initial sync successful");
         }
         catch (Exception ex)
         {
-            LogResultFailure(new PersistenceResult<User>(_user, PersistenceStatus.ClientError, PersistenceAction.Sync, "PostSync Failed: " + ex.Message));
+            LogResultFailure(new PersistenceResult<User>(_user, PersistenceStatus.SyncError, PersistenceAction.SyncToServer, "PostSync Failed: " + ex.Message));
         }
     }
 
@@ -935,11 +935,11 @@ public class DesktopSyncService : ISyncService
             AuthClient connection = new AuthClient(this._targetEndpoint);
             connection.SyncUserInfo(_user);
 
-            _persistenceService.CreateEvent(Event.EventTypes.ClientConfiguration, "Close location sync successful");
+            _persistenceService.CreateEvent(Event.EventTypes.SyncSuccess, "Close location sync successful");
         }
         catch (Exception ex)
         {
-            LogResultFailure(new PersistenceResult<User>(_user, PersistenceStatus.ClientError, PersistenceAction.Sync, "PostSync Failed: " + ex.Message));
+            LogResultFailure(new PersistenceResult<User>(_user, PersistenceStatus.SyncError, PersistenceAction.SyncToServer, "PostSync Failed: " + ex.Message));
         }
     }
 
@@ -972,12 +972,12 @@ public class DesktopSyncService : ISyncService
             }
             else
             {
-                _persistenceService.CreateEvent(Event.EventTypes.ServerConnection, "API Not available.");
+                _persistenceService.CreateEvent(Event.EventTypes.Sync, "API Not available.");
             }
         }
         catch (ApiException ex)
         {
-            _persistenceService.CreateEvent(Event.EventTypes.ClientLog, "Exception thrown while checking the API status.");
+            _persistenceService.CreateEvent(Event.EventTypes.SyncError, "Exception thrown while checking the API status.");
             _persistenceService.CreateExceptionEvent(ex);
             AppLogger.Logger.Information(ex.Message);
             isAvailable = false;
@@ -1013,7 +1013,7 @@ public class DesktopSyncService : ISyncService
             // is running is then newer than the next LastSync and gets fetched again on the
             // following sync.
             DateTime syncTime = ServerTime.Now;
-            _persistenceService.CreateEvent(Event.EventTypes.ServerConnection, "Initial Sync starting");
+            _persistenceService.CreateEvent(Event.EventTypes.Sync, "Initial Sync starting");
             bool success = true;
             AppLogger.Logger.Information("Startup Sync");
             // Without forceCheck this reuses the cached answer once availability has been checked
@@ -1060,7 +1060,7 @@ public class DesktopSyncService : ISyncService
                 else
                 {
 
-                    _persistenceService.CreateEvent(Event.EventTypes.ClientLog, "Initial Sync was not successful.");
+                    _persistenceService.CreateEvent(Event.EventTypes.SyncError, "Initial Sync was not successful.");
 
                 }
                 AppLogger.Logger.Information("Finished Startup Sync");
@@ -1090,7 +1090,7 @@ public class DesktopSyncService : ISyncService
                 return true;
             }
 
-            _persistenceService.CreateEvent(Event.EventTypes.ServerConnection, "Open Location Sync starting", location);
+            _persistenceService.CreateEvent(Event.EventTypes.Sync, "Open Location Sync starting", location);
             bool success = true;
             if (Reset())
             {
@@ -1107,11 +1107,11 @@ public class DesktopSyncService : ISyncService
 
             if (success)
             {
-                _persistenceService.CreateEvent(Event.EventTypes.ClientConfiguration, "Open Location Sync successful.", location);
+                _persistenceService.CreateEvent(Event.EventTypes.SyncSuccess, "Open Location Sync successful.", location);
             }
             else
             {
-                _persistenceService.CreateEvent(Event.EventTypes.ClientLog, "Open Location Sync was not successful.", location);
+                _persistenceService.CreateEvent(Event.EventTypes.SyncError, "Open Location Sync was not successful.", location);
             }
             return success;
         });
@@ -1141,7 +1141,7 @@ public class DesktopSyncService : ISyncService
             bool success = true;
             if (Reset())
             {
-                _persistenceService.CreateEvent(Event.EventTypes.ServerConnection, "Close Location Sync starting", location);
+                _persistenceService.CreateEvent(Event.EventTypes.Sync, "Close Location Sync starting", location);
                 AppLogger.Logger.Information("Close Install Sync");
 
                 progress.Report("Syncing your installation");
@@ -1170,7 +1170,7 @@ public class DesktopSyncService : ISyncService
                 else
                 {
 
-                    _persistenceService.CreateEvent(Event.EventTypes.ClientLog, "Close location Sync was not successful.", location);
+                    _persistenceService.CreateEvent(Event.EventTypes.SyncError, "Close location Sync was not successful.", location);
 
                 }
                 AppLogger.Logger.Information("Finished Close Install Sync");
@@ -1209,20 +1209,20 @@ public class DesktopSyncService : ISyncService
                 if (connection.Success)
                 {
 
-                    result = new PersistenceResult<string>(email, PersistenceStatus.OK, PersistenceAction.Login);
-                    _persistenceService.CreateEvent(Event.EventTypes.UserAuthentication, string.Empty);
+                    result = new PersistenceResult<string>(email, PersistenceStatus.Successful, PersistenceAction.Login);
+                    _persistenceService.CreateEvent(Event.EventTypes.AccountCreated, string.Empty);
                 }
                 else
                 {
-                    result = new PersistenceResult<string>(email, PersistenceStatus.ClientError, PersistenceAction.Login, connection.Error);
+                    result = new PersistenceResult<string>(email, PersistenceStatus.SyncError, PersistenceAction.Login, connection.Error);
                 }
 
             }
             catch (Exception ex)
             {
-                result = new PersistenceResult<string>(email, PersistenceStatus.ClientError, PersistenceAction.Login, ex.Message);
+                result = new PersistenceResult<string>(email, PersistenceStatus.SyncError, PersistenceAction.Login, ex.Message);
             }
-            if (result.Status != PersistenceStatus.OK)
+            if (result.Status != PersistenceStatus.Successful)
             {
                 LogFailure(result.Action.ToString(), "Email: " + email, result.Status.ToString(), result.Error);
             }
@@ -1270,27 +1270,27 @@ public class DesktopSyncService : ISyncService
 
                     user.CurrentWindowsAppVersion = machineName;
                     var saveUserResult = _persistenceService.SaveUserAsync(user).Result;
-                    if (saveUserResult.Status != PersistenceStatus.OK)
+                    if (saveUserResult.Status != PersistenceStatus.Successful)
                     {
                         result = new PersistenceResult<User>(user, saveUserResult.Status, saveUserResult.Action, saveUserResult.Error);
                     }
                     // _user is replaced only after the server user has been fetched, so a failed
                     // sign-in keeps the previous user and token.
                     _user = user;
-                    result = new PersistenceResult<User>(user, PersistenceStatus.OK, PersistenceAction.Claim);
-                    _persistenceService.CreateEvent(Event.EventTypes.AppAuthentication, System.Environment.MachineName);
+                    result = new PersistenceResult<User>(user, PersistenceStatus.Successful, PersistenceAction.Login);
+                    _persistenceService.CreateEvent(Event.EventTypes.UserLogIn, System.Environment.MachineName);
                 }
                 else
                 {
-                    result = new PersistenceResult<User>(PersistenceStatus.ClientError, PersistenceAction.Claim, "Access Token is null");
+                    result = new PersistenceResult<User>(PersistenceStatus.SyncError, PersistenceAction.Login, "Access Token is null");
                 }
             }
             catch (Exception exc)
             {
-                result = new PersistenceResult<User>(PersistenceStatus.ClientError, PersistenceAction.Claim, "Something unexpected happened during login: " + exc.Message);
+                result = new PersistenceResult<User>(PersistenceStatus.SyncError, PersistenceAction.Login, "Something unexpected happened during login: " + exc.Message);
             }
 
-            if (result.Status != PersistenceStatus.OK)
+            if (result.Status != PersistenceStatus.Successful)
             {
                 LogResultFailure(result);
             }
@@ -1310,7 +1310,7 @@ public class DesktopSyncService : ISyncService
         // NoSync locations are refused before any network call.
         if (location.SyncStatus == LocationSyncStatus.NoSync)
         {
-            result = new PersistenceResult<LocationMetaData>(location, PersistenceStatus.ServerError, PersistenceAction.Share, "You must enable sync before sharing");
+            result = new PersistenceResult<LocationMetaData>(location, PersistenceStatus.SyncError, PersistenceAction.Share, "You must enable sync before sharing");
         }
         else
         {
@@ -1321,13 +1321,13 @@ public class DesktopSyncService : ISyncService
 
             if (response.Success)
             {
-                _persistenceService.CreateEvent(Event.EventTypes.ShareLocation, $"Shared with {email}", location);
-                result = new PersistenceResult<LocationMetaData>(location, PersistenceStatus.OK, PersistenceAction.Share);
+                _persistenceService.CreateEvent(Event.EventTypes.LocationShared, $"Shared with {email}", location);
+                result = new PersistenceResult<LocationMetaData>(location, PersistenceStatus.Successful, PersistenceAction.Share);
             }
             else
             {
-                _persistenceService.CreateEvent(Event.EventTypes.ClientLog, $"Was not able to share with {email}", location);
-                result = new PersistenceResult<LocationMetaData>(location, PersistenceStatus.ServerError, PersistenceAction.Share, response.Error);
+                _persistenceService.CreateEvent(Event.EventTypes.SyncError, $"Was not able to share with {email}", location);
+                result = new PersistenceResult<LocationMetaData>(location, PersistenceStatus.SyncError, PersistenceAction.Share, response.Error);
             }
         }
 
@@ -1355,7 +1355,7 @@ public class DesktopSyncService : ISyncService
                 // The release list is saved before any image, and images are fetched one at a
                 // time.
                 var saveReleasesResult = _persistenceService.SaveFirmwareReleasesAsync(response.Content).Result;
-                if (saveReleasesResult.Status != PersistenceStatus.OK)
+                if (saveReleasesResult.Status != PersistenceStatus.Successful)
                 {
                     LogResultFailures<FirmwareRelease>(saveReleasesResult);
                     return false;
@@ -1372,7 +1372,7 @@ public class DesktopSyncService : ISyncService
                         {
                             var fwimage = api.DownloadFirmware(release);
                             var saveFWImageResult = _persistenceService.SaveFirmwareImageAsync(release, fwimage).Result;
-                            if (saveFWImageResult.Status != PersistenceStatus.OK)
+                            if (saveFWImageResult.Status != PersistenceStatus.Successful)
                             {
                                 LogResultFailure(saveFWImageResult);
                                 return false;
@@ -1393,11 +1393,11 @@ public class DesktopSyncService : ISyncService
             // When a release list was received, the failing batch is logged with its ids.
             if (response != null && response.Content.Any())
             {
-                LogResultFailures<FirmwareRelease>(new PersistenceResult<IEnumerable<FirmwareRelease>>(response.Content, PersistenceStatus.ClientError, PersistenceAction.Download, e.Message));
+                LogResultFailures<FirmwareRelease>(new PersistenceResult<IEnumerable<FirmwareRelease>>(response.Content, PersistenceStatus.SyncError, PersistenceAction.SyncFromServer, e.Message));
             }
             else
             {
-                LogResultFailures<FirmwareRelease>(new PersistenceResult<IEnumerable<FirmwareRelease>>(PersistenceStatus.ClientError, PersistenceAction.Download, e.Message));
+                LogResultFailures<FirmwareRelease>(new PersistenceResult<IEnumerable<FirmwareRelease>>(PersistenceStatus.SyncError, PersistenceAction.SyncFromServer, e.Message));
             }
             return false;
         }

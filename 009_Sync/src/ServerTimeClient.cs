@@ -17,7 +17,7 @@ internal class ServerTimeClient : BaseApiClient, IExpirable
   }
 
   // Constructs the rest client around the development endpoint.
-  public ServerTimeClient() : base(Endpoint.Develop)
+  public ServerTimeClient() : base(Endpoint.Development)
   {
     ;
   }

@@ -35,6 +35,11 @@ public class CloudServer : IDisposable
     public string BaseUrl { get; }
     public IList<JObject> Registrations { get { lock (sync) return registrations.ToList(); } }
 
+    public JObject DesktopInfoOf(string email)
+    {
+        lock (sync) return users.ContainsKey(email) ? users[email].DesktopInfo : null;
+    }
+
     public CloudServer(int port, string releasesDir = null)
     {
         BaseUrl = "http://127.0.0.1:" + port + "/";
