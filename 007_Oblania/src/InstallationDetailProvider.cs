@@ -23,3 +23,10 @@ public class InstallationDetailProvider : ConnectionOpenerBase
         this.persistenceService = persistenceService;
     }
 }
+
+/// <summary>
+/// Opens an installation's detail (registered by the Bootstrapper as InstallationDetailProvider).
+/// </summary>
+public abstract class ConnectionOpenerBase
+{
+}

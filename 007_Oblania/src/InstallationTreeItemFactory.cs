@@ -8,9 +8,9 @@ using Oblania.MockUp.Modules.Common;
 /// </summary>
 public class InstallationTreeItemFactory : IDataService
 {
-    public InstallationTreeItem CreateItem(LocationMetaData locationMetaData, Action<InstallationTreeItem> locationSelected,
-                                           ApplicationService applicationService, Action<InstallationTreeItem> syncRequested,
-                                           IMessenger messenger)
+    public InstallationTreeItem CreateInstallationTreeItem(LocationMetaData locationMetaData, Action<InstallationTreeItem> locationSelected,
+                                                         ApplicationService applicationService, Action<InstallationTreeItem> syncRequested,
+                                                         IMessenger messenger)
     {
         // The second constructor argument is always null here, and the selection and sync
         // callbacks are set after construction.
@@ -21,4 +21,15 @@ public class InstallationTreeItemFactory : IDataService
         };
         return item;
     }
+}
+
+/// <summary>
+/// Builds the installation list's tree items (registered by the Bootstrapper as
+/// InstallationTreeItemFactory).
+/// </summary>
+public interface IDataService
+{
+    InstallationTreeItem CreateInstallationTreeItem(LocationMetaData locationMetaData, Action<InstallationTreeItem> locationSelected,
+                                                    ApplicationService applicationService, Action<InstallationTreeItem> syncRequested,
+                                                    IMessenger messenger);
 }

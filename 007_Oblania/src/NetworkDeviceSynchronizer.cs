@@ -63,3 +63,11 @@ public class NetworkDeviceSynchronizer : IDialogService
         }
     }
 }
+
+/// <summary>
+/// The device-side service the screens are handed (registered by the Bootstrapper as
+/// NetworkDeviceSynchronizer).
+/// </summary>
+public interface IDialogService
+{
+}

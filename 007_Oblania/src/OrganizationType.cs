@@ -162,3 +162,11 @@ public sealed class BuildingTypeCatalog : BuildingTypeProviderBase
         return v;
     }
 }
+
+/// <summary>
+/// Provides the building types offered for a new installation (registered by the Bootstrapper as
+/// BuildingTypeCatalog).
+/// </summary>
+public abstract class BuildingTypeProviderBase
+{
+}
