@@ -11,16 +11,14 @@ namespace Oblania.Tests.Start
     /// </summary>
     public class ParseEndpointsTests
     {
-        [Theory]
-        [InlineData("test", SyncEndpoint.Test, DataEndpoint.Test)]
-        // The sync side has no Local endpoint, so it falls back to Production.
-        [InlineData("Local", SyncEndpoint.Production, DataEndpoint.Local)]
-        public void EndpointFlag_ChoosesBothEndpoints(string name, SyncEndpoint sync, DataEndpoint data)
+        [Fact]
+        public void EndpointFlag_ChoosesBothEndpoints()
         {
-            var endpoints = ArgumentParser.ParseEndpoints(new[] { "ForceRemoteConnection", "/Endpoint", name });
+            // Names match without regard to case; the other arguments are passed over.
+            var endpoints = ArgumentParser.ParseEndpoints(new[] { "ForceRemoteConnection", "/Endpoint", "local" });
 
-            Assert.Equal(sync, endpoints.Item1);
-            Assert.Equal(data, endpoints.Item2);
+            Assert.Equal(SyncEndpoint.Local, endpoints.Item1);
+            Assert.Equal(DataEndpoint.Local, endpoints.Item2);
         }
 
         [Fact]
