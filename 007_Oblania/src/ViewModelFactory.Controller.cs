@@ -155,13 +155,6 @@ public partial class ViewModelFactory : IDialogService2
     }
     #endregion
 
-    public async Task<WiredHubProvisioningViewModel> CreateWiredHubProvisioningAsync()
-    {
-        var wiredHubProvisioningViewModel = new WiredHubProvisioningViewModel(this);
-        await wiredHubProvisioningViewModel.RefreshViewAsync();
-        return wiredHubProvisioningViewModel;
-    }
-
     public async Task<DetailsViewModel> CreateDetailsAsync(AppContext appContext)
     {
         var detailsViewModel = new DetailsViewModel(appContext);

@@ -208,6 +208,11 @@ public partial class ViewModelFactory : IDialogService2
         return ilvm;
     }
 
+    public async Task<WiredHubProvisioningViewModel> CreateWiredHubProvisioningAsync()
+    {
+        return (await ExecuteAsync(new WiredHubProvisioningViewModel(this, persistenceService, messenger, applicationService)));
+    }
+
     public async Task<OrganizationViewModel> CreateOrganizationAsync(Location location, AppContext appContext, IPersistenceService persistenceService, IInstallationDetailCommands detailCommands)
     {
         var masterDetailViewModel = (await ExecuteAsync(new OrganizationViewModel(location, appContext, persistenceService, detailCommands)));

@@ -183,7 +183,7 @@ namespace Oblania.MockUp.Modules.InstallationRoot
             // Provisioning state messages drive the open-installation and back buttons from here
             // on.
             messenger.Register<MessageDefinitions.ProvisioningStateMessage>(this, HandleProvisioningStatus);
-            this.WiredHubProvisioningVM = await provisioningDialogService.CreateWiredHubProvisioningViewModelAsync();
+            this.WiredHubProvisioningVM = await provisioningDialogService.CreateWiredHubProvisioningAsync();
             RaisePropertyChanged(() => this.InstallationPlaceholder);
             // The back button is enabled only after the wired hub view model exists.
             this.EnableBackButton = true;
@@ -200,7 +200,7 @@ namespace Oblania.MockUp.Modules.InstallationRoot
             this.HasLocations = !(locationItemList.Count() == 0);
 
             PersistenceResult<User> userResult = await persistenceService.LoadCurrentUserAsync();
-            if (userResult.Status == PersistenceStatus.Success)
+            if (userResult.Status == PersistenceStatus.Successful)
             {
                 currentUser = userResult.Item;
             }
@@ -340,7 +340,7 @@ namespace Oblania.MockUp.Modules.InstallationRoot
             // Only the open choice asks for confirmation. A secure choice is applied directly.
             if (!isSecure)
             {
-                OperationErrorViewModel confirmDialog = await provisioningDialogService.ShowConfirmationDialogAsync(
+                OperationErrorViewModel confirmDialog = await provisioningDialogService.CreateOperationErrorAsync(
                     "Open Installation",
                     "Your Oblania equipment will remain available for use by other installations and users",
                     "Are you sure you want to proceed with an unsecured installation?",
@@ -459,7 +459,7 @@ namespace Oblania.MockUp.Modules.InstallationRoot
             {
                 // Failed loads and inactive locations are dropped. The HashSet also removes items
                 // that compare equal.
-                if (result.Status == PersistenceStatus.Success && result.Item.IsActive)
+                if (result.Status == PersistenceStatus.Successful && result.Item.IsActive)
                 {
                     locations.Add(result.Item);
                 }
@@ -686,7 +686,7 @@ namespace Oblania.MockUp.Modules.InstallationRoot
             if (SelectedInstallationTemplate != null)
             {
                 PersistenceResult<Location> templateResult = await persistenceService.LoadFullLocationAsync(SelectedInstallationTemplate.Id);
-                if (templateResult.Status == PersistenceStatus.Success)
+                if (templateResult.Status == PersistenceStatus.Successful)
                 {
                     location.Template = templateResult.Item;
                 }
@@ -1286,4 +1286,13 @@ namespace Oblania.MockUp.Modules.InstallationRoot
         }
 
     }
+}
+
+/// <summary>
+/// The factory methods the installation list builds its dialogs with.
+/// </summary>
+public partial interface IDialogService2
+{
+    System.Threading.Tasks.Task<Oblania.MockUp.Modules.Common.WiredHubProvisioningViewModel> CreateWiredHubProvisioningAsync();
+    System.Threading.Tasks.Task<Oblania.MockUp.Common.OperationErrorViewModel> CreateOperationErrorAsync(string title, string contextLine1, string contextLine2, string cancelContent = "CANCEL", string againContent = "TRY AGAIN");
 }

@@ -142,7 +142,7 @@ namespace Oblania.MockUp.Modules.Syncing
             // surfaces here wrapped in an AggregateException rather than as a failed status.
             var LoadResult = _PersistenceService.LoadFullLocationAsync(metadata.Id).Result;
 
-            if (LoadResult.Status == PersistenceResultStatus.Success)
+            if (LoadResult.Status == PersistenceStatus.Successful)
             {
                 location = LoadResult.Item;
 
@@ -151,7 +151,7 @@ namespace Oblania.MockUp.Modules.Syncing
                 var saveresult = _PersistenceService.SaveLocationAsync(location).Result;
 
                 // A null save result is treated as success, so the method goes on to upload.
-                if (saveresult != null && saveresult.Status != PersistenceResultStatus.Success)
+                if (saveresult != null && saveresult.Status != PersistenceStatus.Successful)
                 {
                     location.SyncStatus = LocationSyncStatus.SyncDisabled;
                     this.HandleExceptionType(new Exception("Unable to update sync status"), this.UpdateLocationSyncStatus, this.OnLocationSyncCompleted, metadata);
