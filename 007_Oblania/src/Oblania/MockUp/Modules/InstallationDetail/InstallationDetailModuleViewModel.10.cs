@@ -25,7 +25,7 @@ using Oblania.UI.Controls;
 using Oblania.Utils;
 using NodaTime;
 using GalaSoft.MvvmLight.Messaging;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Oblania.Controller;
 using Oblania.Controller.Response;
 using Oblania.UI;

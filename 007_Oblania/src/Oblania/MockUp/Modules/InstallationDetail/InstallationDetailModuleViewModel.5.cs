@@ -11,7 +11,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
   using GalaSoft.MvvmLight.Command;
   using GalaSoft.MvvmLight.Messaging;
 
-  using Microsoft.Practices.ServiceLocation;
+  using CommonServiceLocator;
   using Microsoft.Win32;
 
   using Oblania.Controller;

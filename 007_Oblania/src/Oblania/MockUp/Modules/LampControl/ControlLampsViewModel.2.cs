@@ -17,7 +17,7 @@ using Oblania.Data.Repositories;
 using Oblania.Types;
 using NodaTime;
 using GalaSoft.MvvmLight.Threading;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Oblania.Controller.Algorithms;
 using Oblania.Utils.IO;
 
