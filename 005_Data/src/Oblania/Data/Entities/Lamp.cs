@@ -403,6 +403,19 @@ namespace Oblania.Data.Entities
 
         #region Version Methods
         /// <summary>
+        /// Returns a multi-line String stating this Lamp's identifying properties, for testing
+        /// purposes.
+        /// </summary>
+        public string ToDebugString()
+        {
+            return "\nLamp:            " + Name
+                   + "\nSerial number:   " + SerialNumber
+                   + "\nLogical address: " + LogicalAddress
+                   + "\nLamp type:       " + LampType
+                   + "\nStatus:          " + Status;
+        }
+
+        /// <summary>
         /// Creates a CLR System.Version
         /// </summary>
         /// <returns>System.Version</returns>
