@@ -25,7 +25,7 @@ public class UnsignedSql2008ClientDriver : NHibernate.Driver.Sql2008ClientDriver
     /// Binds unsigned parameters with the same widened signed types as the dialect's columns, so
     /// parameter and column types agree.
     /// </summary>
-    protected override void InitializeParameter(IDbDataParameter dbParam, string name, SqlType sqlType)
+    protected override void InitializeParameter(System.Data.Common.DbParameter dbParam, string name, SqlType sqlType)
     {
         // Translate unsigned types to their regular, signed equivalent
         if (sqlType == SqlTypeFactory.UInt16)

@@ -57,9 +57,9 @@ public class StringUserType : IUserType
         }
     }
 
-    public object NullSafeGet(IDataReader rs, string[] names, object owner)
+    public object NullSafeGet(System.Data.Common.DbDataReader rs, string[] names, NHibernate.Engine.ISessionImplementor session, object owner)
     {
-        string input = (string)NHibernateUtil.String.NullSafeGet(rs, names[0]);
+        string input = (string)NHibernateUtil.String.NullSafeGet(rs, names[0], session);
         {
             // Whatever the column holds, including null, goes to the decrypt call; that call
             // decides what null becomes.
@@ -68,20 +68,20 @@ public class StringUserType : IUserType
         }
     }
 
-    public void NullSafeSet(IDbCommand cmd, object value, int index)
+    public void NullSafeSet(System.Data.Common.DbCommand cmd, object value, int index, NHibernate.Engine.ISessionImplementor session)
     {
         // Nulls are written as database nulls rather than encrypted, so an empty column stays
         // distinguishable.
         if (value == null)
         {
-            NHibernateUtil.String.NullSafeSet(cmd, null, index);
+            NHibernateUtil.String.NullSafeSet(cmd, null, index, session);
         }
         else
         {
             string input = (string)value;
             {
                 string encodedValue = CipherUtil.EncryptHexDashes(input);
-                NHibernateUtil.String.NullSafeSet(cmd, encodedValue, index);
+                NHibernateUtil.String.NullSafeSet(cmd, encodedValue, index, session);
             }
         }
     }
