@@ -36,8 +36,8 @@ public partial class Bootstrapper
 
         ServiceLocator.SetLocatorProvider(_currentServiceLocator);
 
-        // Item1 is the sync endpoint and Item2 the data endpoint; only Item2 is used here, to
-        // build persistence and the sync service.
+        // Item1 is the sync endpoint, for the sync service, and Item2 the data endpoint, to build
+        // persistence.
         context.Endpoints = ArgumentParser.ParseEndpoints(args);
         // Built before registration because the container factory below hands back this one
         // instance.
@@ -112,11 +112,11 @@ public partial class Bootstrapper
         }
 
         /// <summary>
-        /// The account and sync service on the program's sync service for the data endpoint.
+        /// The account and sync service on the program's sync service for the sync endpoint.
         /// </summary>
         public ApplicationService CreateApplicationService()
         {
-            return new ApplicationService(new DesktopSyncService(PersistenceService, Endpoints.Item2));
+            return new ApplicationService(new DesktopSyncService(PersistenceService, Endpoints.Item1));
         }
     }
 }
