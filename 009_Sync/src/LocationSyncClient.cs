@@ -6,6 +6,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using System.Net;
+using Oblania.Sync;
+using Endpoint = Oblania.Sync.Endpoint;
 
 // Sync client for locations that keeps the locations in memory and can
 // simulate failed or still processing requests.
@@ -34,7 +36,7 @@ public class LocationSyncClient : SyncClient<Location>
   private static Random random = new Random();
 
   // Constructs the rest client around the development endpoint.
-  public LocationSyncClient() : base(Endpoint.Develop)
+  public LocationSyncClient() : base(Endpoint.Development)
   {
     ;
   }

@@ -54,6 +54,15 @@ namespace Oblania.UI.Reporting
         }
 
         /// <summary>
+        /// The texts of an error condition in the given format; Detailed words them as the devices
+        /// screen does.
+        /// </summary>
+        public static ErrorReporter GetErrorStrings(ErrorCondition error, ErrorStringFormat format, object deviceContext, string message = "")
+        {
+            return GetErrorStrings(error, format == ErrorStringFormat.Detailed ? ReportingContext.Devices : ReportingContext.Unspecified, deviceContext, message);
+        }
+
+        /// <summary>
         /// Generates the the diagnostic messages for an error condition. With no device context, this method will display
         /// only the most generic error information possible.
         /// </summary>
@@ -84,14 +93,14 @@ namespace Oblania.UI.Reporting
                 case ErrorCondition.HardwareLineBrownoutWarnSource:
                     Satellite satellite = null;
                     IEnumerable<Lamp> brownedOut;
-                    // On a satellite, every provisioned lamp in brownout is listed. A lamp of the
-                    // RunLinear type lists only itself. Any other device throws.
-                    if (device.DeviceType == Controller.DeviceTypes.Satellite)
+                    // On a satellite, every provisioned lamp in brownout is listed. A linear lamp
+                    // lists only itself. Any other device throws.
+                    if (device.DeviceType == Controller.Controller.DeviceTypes.Satellite)
                     {
                         satellite = device as Satellite;
                         brownedOut = (from x in satellite.ProvisionedLamps where x.BrownoutState select x);
                     }
-                    else if (device.DeviceType == Controller.DeviceTypes.Linear && (device as Lamp).LampType == Integration.LampType.RunLinear)
+                    else if (device is Lamp && (device as Lamp).LampType == LampType.Linear)
                     {
                         brownedOut = new List<Lamp>() { device as Lamp };
                     }
@@ -178,9 +187,9 @@ namespace Oblania.UI.Reporting
 
                 case ErrorCondition.CommunicationLost:
                     message2 += string.Format("Message {0} failed with status {1} on {2}.", device.LastFailedMessage, device.LastFailureStatus, device.GenerateDetailString());
-                    // RunLinear lamps get satellite-specific advice on range and power cycling,
+                    // Linears get satellite-specific advice on range and power cycling,
                     // while every other device gets generic advice.
-                    if (device is Lamp && (device as Lamp).LampType == Integration.LampType.RunLinear)
+                    if (device is Lamp && (device as Lamp).LampType == LampType.Linear)
                     {
                         prefix += string.Format("Failed to communicate with your linear ({0})", device.Name);
                         longMessage += string.Format("Make sure the linear run is wired correctly and you are within range of the satellite and try again. If the problem persists, try power cycling the satellite.");
@@ -239,7 +248,7 @@ namespace Oblania.UI.Reporting
                     {
                         // This uses the same strictly-older-than-1.2.0 rule as LinearTooOld, so
                         // the two reports flag the same lamps.
-                        if (Versions.IsOlder(Versions.Parse(l.EmberVersion), new ThreeOctetVersion { Major = 1, Minor = 2, Patch = 0 }))
+                        if (VersionComparer.IsOlder(VersionComparer.Parse(l.EmberVersion), new FirmwareVersion { Major = 1, Minor = 2, Patch = 0 }))
                         {
                             oldDevicePos.Add(l);
                             message2 += string.Format("Old firmware version {0} found on {1}. \n", l.EmberVersion, l.GenerateDetailString());

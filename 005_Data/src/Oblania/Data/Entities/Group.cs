@@ -10,10 +10,7 @@ using Oblania.Data;
 using Oblania.Utils;
 using Newtonsoft.Json;
 
-using Oblania.Control.DimmingCurves;
-using Oblania.Control.Logging.Standard;
 
-using Oblania.Utils.GuidCreation;
 
 #endregion
 
@@ -139,7 +136,7 @@ namespace Oblania.Data.Entities
 					foreach (var grouping in Groupings.Where(h => h.MemberType == "Keypad"))
 					{
 						Keypad k = null;
-						Location.BulkKeypads.TryGetValue(grouping.MemberId, out k);
+						Location.KeypadsById.TryGetValue(grouping.MemberId, out k);
 						if (k != null)
 							keypads.Add(k);
 					}
@@ -176,7 +173,7 @@ namespace Oblania.Data.Entities
 					foreach (var grouping in Groupings.Where(h => h.MemberType == "Emitter"))
 					{
 						Emitter e = null;
-						Location.BulkEmitters.TryGetValue(grouping.MemberId, out e);
+						Location.EmittersById.TryGetValue(grouping.MemberId, out e);
 						if (e != null)
 							emitters.Add(e);
 					}

@@ -1,10 +1,12 @@
-using Oblania.Data.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace Oblania.Data.Entities
 {
+    using EnumAIOOpenOrClosedMode = Oblania.Data.Entities.eOpenOrClosedMode;
+    using EnumAIOHardwareConfiguration = Oblania.Data.Entities.eAioHardwareConfiguration;
+
     using Oblania.Controller;
     using Oblania.Types;
     using Newtonsoft.Json;
@@ -227,7 +229,7 @@ namespace Oblania.Data.Entities
                 {
                     // The trigger is looked up by id on every read. It is null when no trigger in
                     // the location's dictionary has this id.
-                    Location.KeypadTriggers.TryGetValue(TriggerId, out trigger);
+                    Location.KeypadTriggersById.TryGetValue(TriggerId, out trigger);
                 }
                 return trigger;
             }
@@ -252,7 +254,7 @@ namespace Oblania.Data.Entities
                 Keypad link = null;
                 if (Location != null)
                 {
-                    Location.Keypads.TryGetValue(KeypadId, out link);
+                    Location.KeypadsById.TryGetValue(KeypadId, out link);
                 }
                 return link;
             }
@@ -888,7 +890,7 @@ namespace Oblania.Data.Entities
                 if (scene != null)
                 {
                     Trigger.Scene = scene;
-                    if (scene.SceneType == Scene.SceneTypes.Standard)
+                    if (scene.SceneType == Scene.SceneTypes.Normal)
                     {
                         Trigger.ContentType = KeypadTrigger.TriggerContentType.Scene;
                     }
