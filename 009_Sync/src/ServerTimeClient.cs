@@ -1,6 +1,8 @@
 using Oblania.Data;
 using RestSharp;
 using System;
+using Oblania.Sync;
+using Endpoint = Oblania.Sync.Endpoint;
 
 // Client that reports the current server time as its expiry date.
 internal class ServerTimeClient : BaseApiClient, IExpirable
@@ -15,7 +17,7 @@ internal class ServerTimeClient : BaseApiClient, IExpirable
   }
 
   // Constructs the rest client around the development endpoint.
-  public ServerTimeClient() : base(Endpoint.Develop)
+  public ServerTimeClient() : base(Endpoint.Development)
   {
     ;
   }

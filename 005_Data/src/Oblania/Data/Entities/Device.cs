@@ -3,16 +3,19 @@ using System.Collections.Generic;
 using System.Linq;
 using Oblania.Controller;
 using Oblania.Generated;
+using static EnumCodec;
 using Newtonsoft.Json;
 
 namespace Oblania.Data.Entities
 {
+    using Version = System.Version;
+
     /// <summary>
     /// Only members marked JsonProperty are written to or read from JSON; reference properties such
     /// as Network, Room and Level are rebuilt from their id fields.
     /// </summary>
     [JsonObject(MemberSerialization.OptIn)]
-    public class Device : TemplatedItem, ISyncable, ILocatableDevice
+    public class Device : TemplatedItem, ISyncable, ILocatableDevice, ILocatable
     {
         public new const string Identifier = "Device";
         private string _name;

@@ -2,13 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
-using Oblania.Data.entity;
-using Oblania.Data.Helpers;
 using Oblania.Data.Services.Helpers;
 using Oblania.Utils;
 
+using eBeastButtonType = Oblania.Data.Entities.EnumKeypadButtonType;
 namespace Oblania.Data.Entities
 {
+    using Version = System.Version;
+
     /// <summary>
     /// Represents an X1-style keypad device in the system
     /// </summary>
@@ -295,7 +296,7 @@ namespace Oblania.Data.Entities
                 Keypad primaryKeypad = null;
                 if (Location != null)
                 {
-                    Location.devices.TryGetValue(PrimaryKeypadId, out primaryKeypad);
+                    Location.KeypadsById.TryGetValue(PrimaryKeypadId, out primaryKeypad);
                 }
 
                 return primaryKeypad;
@@ -323,7 +324,7 @@ namespace Oblania.Data.Entities
                 Keypad masterKeypad = null;
                 if (Location != null)
                 {
-                    Location.devices.TryGetValue(MasterKeypadId, out masterKeypad);
+                    Location.KeypadsById.TryGetValue(MasterKeypadId, out masterKeypad);
                 }
 
                 return masterKeypad;

@@ -1,8 +1,6 @@
 namespace Oblania.Data.Entities
 {
-    using Oblania.Data.Services.Friends;
     using Oblania.Data.Services.Helpers;
-    using Oblania.Data.Structs;
     using Oblania.Utils.ColorUtility;
     using Newtonsoft.Json;
     using System;
@@ -54,6 +52,15 @@ namespace Oblania.Data.Entities
         private HashSet<Diagnostics> diagnostics;
         private HashSet<Dimmer> dimmers;
         private HashSet<DistributedController> distributedControllers;
+
+        // The maps PopulateMaps fills, by Id, for the entities that look up their links.
+        internal IDictionary<Guid, Lamp> LampsById { get { return lampsById; } }
+        internal IDictionary<Guid, Emitter> EmittersById { get { return emittersById; } }
+        internal IDictionary<Guid, HashSet<Grouping>> BulkGroupings { get { return groupingsByGroupId; } }
+        internal IDictionary<Guid, Satellite> SatellitesById { get { return satellitesById; } }
+        internal IDictionary<Guid, Scene> ScenesById { get { return scenesById; } }
+        internal IDictionary<Guid, Keypad> KeypadsById { get { return keypadsById; } }
+        internal IDictionary<Guid, KeypadTrigger> KeypadTriggersById { get { return keypadTriggersById; } }
 
         #region Property Resolvers
 
@@ -1242,8 +1249,8 @@ namespace Oblania.Data.Entities
                 Name = groupName,
                 Level = Levels.FirstOrDefault(),
                 LogicalAddress = nextLogical,
-                DefaultChromaticityX = StarkStatics.StarkChromaticity.X,
-                DefaultChromaticityY = StarkStatics.StarkChromaticity.Y,
+                DefaultChromaticityX = DefaultContent.DefaultWhite.X,
+                DefaultChromaticityY = DefaultContent.DefaultWhite.Y,
                 DefaultIntensity = 100,
                 DefaultWhiteSpectrum = 75,
                 DefaultLightContent = null,
@@ -1830,7 +1837,7 @@ namespace Oblania.Data.Entities
 
                 foreach (Lamp lamp in lamps.ToList())
                 {
-                    if (lamp.LampType != Lamp.LampTypes.Line)
+                    if (lamp.LampType != LampType.Linear)
                     {
                         foreach (Emitter emitter in lamp.Emitters.ToList())
                         {

@@ -1,4 +1,3 @@
-using Oblania.Data.Entities.ThirdPartyCommunication;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -8,6 +7,8 @@ using System.Linq;
 
 namespace Oblania.Data.Entities
 {
+    using Version = System.Version;
+
     /// <summary>
     /// Hub device carrying its addressing, remote access settings and firmware version.
     /// </summary>
