@@ -1115,3 +1115,59 @@ public static class DatabaseManager
         return true;
     }
 }
+
+namespace Oblania.Data
+{
+    /// <summary>
+    /// The legacy database as PersistenceService.Migrate sees it: where its file is, opening it
+    /// through SessionSourceProvider, and detaching it once its data has moved to the file store.
+    /// The work is DatabaseManager's.
+    /// </summary>
+    public static class DbHelper
+    {
+        /// <summary>
+        /// Full path of the endpoint's legacy database file under the user's profile.
+        /// </summary>
+        public static string GetDatabaseName(Endpoint endpoint)
+        {
+            return DatabaseManager.GetDatabaseFilePath(endpoint);
+        }
+
+        /// <summary>
+        /// Attaches the endpoint's legacy database and points SessionSourceProvider at it. False
+        /// when the file is missing or the database can't be opened.
+        /// </summary>
+        public static bool InitDatabase(Endpoint endpoint)
+        {
+            try
+            {
+                if (!File.Exists(GetDatabaseName(endpoint)) || !DatabaseManager.AttachDatabase(endpoint))
+                {
+                    return false;
+                }
+
+                SessionSourceProvider.Instance.DatabaseName = DatabaseManager.CurrentDatabaseName;
+                return SessionSourceProvider.Instance.SessionSource != null;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Detaches the legacy database and moves its files aside. 1 on success, 0 on failure.
+        /// </summary>
+        public static int DetachDatabaseSimple()
+        {
+            try
+            {
+                return DatabaseManager.SwapDatabaseFiles();
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+    }
+}

@@ -54,6 +54,30 @@ namespace Oblania.Data
             this.ConfigureUsingSqlServerDb();
         }
 
+        /// <summary>
+        /// Builds the session source for the legacy SQL Server (LocalDB) database named by
+        /// DatabaseName. Until a database is named there is nothing to connect to, and the session
+        /// source stays unset.
+        /// </summary>
+        private void ConfigureUsingSqlServerDb()
+        {
+            if (string.IsNullOrEmpty(_databaseName))
+            {
+                _sessionSource = null;
+                return;
+            }
+
+            var configuration = Fluently.Configure()
+                .Database(MsSqlConfiguration.MsSql2012
+                    .Dialect<OblaniaMsSqlDialect>()
+                    .Driver<OblaniaMsSqlClientDriver>()
+                    .ConnectionString(_SQLURL + _databaseName))
+                .Mappings(UpdateMapping)
+                .ExposeConfiguration(UpdateSchema);
+
+            _sessionSource = new SessionSource(configuration);
+        }
+
         private static void UpdateSchema(Configuration c)
         {
             // The arguments are (script: false, doUpdate: true). The schema is altered directly

@@ -548,4 +548,20 @@ namespace Oblania.Data.Entities
 			}
 		}
 	}
+
+	/// <summary>
+	/// What an export of a time trigger entry reads and changes.
+	/// </summary>
+	public interface ITimeTriggerEntryForExport
+	{
+		string GetIdentifier { get; }
+		void RemoveTrigger(TimeTrigger tt);
+		void RemoveTriggers(IEnumerable<TimeTrigger> triggers);
+		void AddTrigger(TimeTrigger tt);
+		void AddTriggers(IEnumerable<TimeTrigger> triggers);
+		void ClearTriggers();
+		IEnumerable<Device> GetPreviousTimeTriggerRunners(Device newTimeTriggerRuner);
+		IEnumerable<ContentTarget> GetAllTargets();
+		bool EffectsGroup(Group group);
+	}
 }
