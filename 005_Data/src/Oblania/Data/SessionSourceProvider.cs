@@ -138,7 +138,7 @@ namespace Oblania.Data
             }
 
             return Path.Combine(
-                Environment.GetFolderPath(Environment.SpecialFolder.UserProfile),
+                System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile),
                 StringTable.gifyteowuf(9784),
                 dbName + StringTable.gifyteowuf(13248));
         }
