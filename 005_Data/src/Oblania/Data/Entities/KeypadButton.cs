@@ -332,22 +332,22 @@ namespace Oblania.Data.Entities
                 .ToList();
         }
 
-        public List<Dtmitoggble> GetLogicEntryList()
+        public List<LogicEntry> GetLogicEntryList()
         {
-            var logicEntries = new List<Dtmitoggble>();
+            var logicEntries = new List<LogicEntry>();
 
             foreach (var syncedButton in GetSyncedButtons().Where(x => x != null))
             {
                 // 65535 fills the fields of the address that are not used. Only the button's
                 // logical id picks the target.
-                logicEntries.Add(new Dtmitoggble(new Dtmi(65535, 65535, Dtmi.InterfaceType.Button, (ushort)syncedButton.BtnId, 65535), Dtmitoggble.TLogicType.Button, Dtmitoggble.TLogicAction.Latch));
+                logicEntries.Add(new LogicEntry(new ExtendedAddress(65535, 65535, EnumCodec.InterfaceType.kInterfaceType_Button, (ushort)syncedButton.BtnId, 65535), EnumCodec.TLogicType.kLogicType_sync, EnumCodec.TLogicAction.kLogicAction_normal));
             }
 
             // Exclusive buttons get IButton entries, and synced buttons get Button entries. A
             // button returned by both methods gets both entries.
             foreach (var exclusiveButton in GetExclusiveButtons().Where(x => x != null))
             {
-                logicEntries.Add(new Dtmitoggble(new Dtmi(65535, 65535, Dtmi.InterfaceType.Button, exclusiveButton.BtnId, 65535), Dtmitoggble.TLogicType.IButton, Dtmitoggble.TLogicAction.Latch));
+                logicEntries.Add(new LogicEntry(new ExtendedAddress(65535, 65535, EnumCodec.InterfaceType.kInterfaceType_Button, exclusiveButton.BtnId, 65535), EnumCodec.TLogicType.kLogicType_excl, EnumCodec.TLogicAction.kLogicAction_normal));
             }
 
             logicEntries.AddRange(GetAnalogIOLogicEntryList());
@@ -356,9 +356,9 @@ namespace Oblania.Data.Entities
             return logicEntries;
         }
 
-        public List<Dtmitoggble> GetAnalogIOLogicEntryList()
+        public List<LogicEntry> GetAnalogIOLogicEntryList()
         {
-            var logicEntries = new List<Dtmitoggble>();
+            var logicEntries = new List<LogicEntry>();
 
             // Location must be set, or this throws. This method never checks Location for null.
             foreach (AnalogIoConfiguration config in Location.AnalogIoConfigurations)
@@ -373,8 +373,8 @@ namespace Oblania.Data.Entities
                     {
 					    // OCCUPANCY SENSOR PROFILE
 
-						Dtmi firstPortAddress = new Dtmi(65535, config.Satellite.LogicalAddress,
-								Dtmi.InterfaceType.GLED_1_24, (ushort)GetZeroBasedPortNumber(config.FirstPortNumber),
+						ExtendedAddress firstPortAddress = new ExtendedAddress(65535, config.Satellite.LogicalAddress,
+								EnumCodec.InterfaceType.kInterfaceType_AnalogInput, (ushort)GetZeroBasedPortNumber(config.FirstPortNumber),
 									GetAIOPortAddress(config, 0));
 
 						// A power-button keypad gives an "on" entry only to its published power
@@ -382,12 +382,12 @@ namespace Oblania.Data.Entities
 						// without a published power button gives every button an "off" entry.
 						if (this.Keypad.IsPublishedAsPowerButtonKeypad() && PublishedButton.ButtonType == EnumKeypadButtonType.Power)
 						{
-							var logicOn = new Dtmitoggble(firstPortAddress, Dtmitoggble.TLogicType.Button, Dtmitoggble.TLogicAction.Latch);
+							var logicOn = new LogicEntry(firstPortAddress, EnumCodec.TLogicType.kLogicType_sync, EnumCodec.TLogicAction.kLogicAction_normal);
 							logicEntries.Add(logicOn);
 						}
 						else if (!this.Keypad.IsPublishedAsPowerButtonKeypad())
 						{
-							var logicOff = new Dtmitoggble(firstPortAddress, Dtmitoggble.TLogicType.IButton, Dtmitoggble.TLogicAction.Latch);
+							var logicOff = new LogicEntry(firstPortAddress, EnumCodec.TLogicType.kLogicType_excl, EnumCodec.TLogicAction.kLogicAction_normal);
 							logicEntries.Add(logicOff);
 						}
 
@@ -397,8 +397,8 @@ namespace Oblania.Data.Entities
 							// The second sensor input uses the same port number as the first and
 							// differs only in the port address, which comes from control value 1
 							// instead of 0.
-							var secondPortAddress = new Dtmi(65535, config.Satellite.LogicalAddress,
-							Dtmi.InterfaceType.GLED_1_24, (ushort)GetZeroBasedPortNumber(config.FirstPortNumber),
+							var secondPortAddress = new ExtendedAddress(65535, config.Satellite.LogicalAddress,
+							EnumCodec.InterfaceType.kInterfaceType_AnalogInput, (ushort)GetZeroBasedPortNumber(config.FirstPortNumber),
 								GetAIOPortAddress(config, 1));
 
 							// First() throws if no button on the linked keypad has the selected
@@ -409,12 +409,12 @@ namespace Oblania.Data.Entities
 							// sets gets only the "on" entry.
 							if (button.AIOOccSensorSyncLogic().Contains(this))
 							{
-								var logicOn = new Dtmitoggble(secondPortAddress, Dtmitoggble.TLogicType.Button, Dtmitoggble.TLogicAction.Latch);
+								var logicOn = new LogicEntry(secondPortAddress, EnumCodec.TLogicType.kLogicType_sync, EnumCodec.TLogicAction.kLogicAction_normal);
 								logicEntries.Add(logicOn);
 							}
 							else if (button.AIOOccSensorExclLogic().Contains(this))
 							{
-								var logicOff = new Dtmitoggble(secondPortAddress, Dtmitoggble.TLogicType.IButton, Dtmitoggble.TLogicAction.Latch);
+								var logicOff = new LogicEntry(secondPortAddress, EnumCodec.TLogicType.kLogicType_excl, EnumCodec.TLogicAction.kLogicAction_normal);
 								logicEntries.Add(logicOff);
 							}
 						}
@@ -603,9 +603,9 @@ namespace Oblania.Data.Entities
 
         }
 
-        public List<Dtmitoggble> GetTimerLogicEntryList()
+        public List<LogicEntry> GetTimerLogicEntryList()
         {
-            var logicEntries = new List<Dtmitoggble>();
+            var logicEntries = new List<LogicEntry>();
 
             // 126 is the timer address used for the auto-off entry. A published power button gets
             // an "on" entry, and on keypads without one a scene button gets an "off" entry
@@ -615,12 +615,12 @@ namespace Oblania.Data.Entities
                 if (this.Keypad.HasPublishedPowerButton() && this.PublishedButton.ButtonType == EnumKeypadButtonType.Power)
                 {
                     logicEntries.Add(
-                        new Dtmitoggble(new Dtmi(65535, 65535, Dtmi.InterfaceType.Timer, (ushort)126, 65535), Dtmitoggble.TLogicType.Button, Dtmitoggble.TLogicAction.Latch));
+                        new LogicEntry(new ExtendedAddress(65535, 65535, EnumCodec.InterfaceType.kInterfaceType_Timer, (ushort)126, 65535), EnumCodec.TLogicType.kLogicType_sync, EnumCodec.TLogicAction.kLogicAction_normal));
                 }
                 else if (!this.Keypad.HasPublishedPowerButton() && this.PublishedButton.ButtonType == EnumKeypadButtonType.Scene)
                 {
                     logicEntries.Add(
-                        new Dtmitoggble(new Dtmi(65535, 65535, Dtmi.InterfaceType.Timer, (ushort)126, 65535), Dtmitoggble.TLogicType.IButton, Dtmitoggble.TLogicAction.Latch));
+                        new LogicEntry(new ExtendedAddress(65535, 65535, EnumCodec.InterfaceType.kInterfaceType_Timer, (ushort)126, 65535), EnumCodec.TLogicType.kLogicType_excl, EnumCodec.TLogicAction.kLogicAction_normal));
                 }
             }
 
