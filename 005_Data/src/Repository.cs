@@ -89,6 +89,32 @@ public class Repository<T> : IRepository<T> where T : class {
 		_session.Delete(Get(id));
 	}
 
+	public IQueryable<T> Query() {
+		return All();
+	}
+
+	public IQueryable<T> FindAll(Expression<Func<T, bool>> predicate) {
+		return FilterBy(predicate);
+	}
+
+	/// <summary>
+	/// Whether the entity is stored: held by this session, or found in the database by its identifier.
+	/// </summary>
+	public bool Exists(T entity) {
+		if (entity == null) {
+			return false;
+		}
+		if (_session.Contains(entity)) {
+			return true;
+		}
+		object id = _session.SessionFactory.GetClassMetadata(typeof(T)).GetIdentifier(entity);
+		return id != null && _session.Get<T>(id) != null;
+	}
+
+	void IRepository<T>.Add(T entity) {
+		Add(entity);
+	}
+
 	public T Merge(T entity) {
 		T merged = _session.Merge(entity);
 		return merged;
