@@ -19,7 +19,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 		{
 			// Each throttle slot is held only for the awaited refresh, released when the using
 			// block ends.
-			using (await throttle.dkvfflgfit())
+			using (await throttle.EnterAsync())
 			{
 				//
 				var swatch = new Stopwatch();
@@ -51,7 +51,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 		//
 		VerifyPublished(hub, guidArray);
 		// Device and hub run under one throttle slot, device first.
-		using (await throttle.dkvfflgfit())
+		using (await throttle.EnterAsync())
 		{
 			await device.wxtcphcuxg();
 			await hub.wxtcphcuxg();

@@ -153,7 +153,8 @@ public class HubControllerService : CloudHub
 			{
 				LocalTransport localTransport = new LocalTransport
 				{
-					Host = "10.8.8.74",
+					// OBLANIA_LOCAL_BROKER_HOST points the Local transport at another broker (e.g. 127.0.0.1).
+					Host = Environment.GetEnvironmentVariable("OBLANIA_LOCAL_BROKER_HOST") ?? "10.8.8.74",
 					Port = 1883,
 					UseTls = false
 				};

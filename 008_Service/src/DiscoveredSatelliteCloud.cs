@@ -1,0 +1,9 @@
+/// <summary>
+/// A hub found by discovery: its serial number and the address it answered from.
+/// </summary>
+public class DiscoveredSatelliteCloud
+{
+    public string SerialNumber { get; set; }
+
+    public string Address { get; set; }
+}
