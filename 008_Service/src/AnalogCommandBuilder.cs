@@ -1,3 +1,4 @@
+using StatusCodes = EnumCodec;
 using Oblania.Data.Entities;
 using System;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using LampProtocol = EnumCodec;
 using Oblania.Utils;
 using System;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using StatusCodes = EnumCodec;
 using System;
 
 #pragma warning disable 1591

@@ -1,3 +1,4 @@
+using StatusCodes = EnumCodec;
 using System.Collections.Generic;
 using Oblania.Data;
 using Oblania.Data.Entities;

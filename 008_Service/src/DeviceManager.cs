@@ -1,9 +1,10 @@
+using LampProtocol = EnumCodec;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Oblania.Generated;
-using static Oblania.Controller.Controller;
+using Oblania.Controller.Controller;
 
 public class DeviceManager : IMembershipService
 {

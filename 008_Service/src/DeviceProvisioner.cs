@@ -1,3 +1,4 @@
+using StatusCodes = EnumCodec;
 using Oblania.Controller.Response;
 using Oblania.Data;
 using Oblania.Data.Entities;

@@ -1,3 +1,4 @@
+using LampProtocol = EnumCodec;
 using System;
 using System.Collections;
 using System.Collections.Concurrent;

@@ -1,3 +1,4 @@
+using LampProtocol = EnumCodec;
 public static class DeviceStateExtensions
 {
     public static bool MatchesLicense(this Device device, Project project)

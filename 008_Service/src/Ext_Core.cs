@@ -1,3 +1,4 @@
+using LampProtocol = EnumCodec;
 using Oblania.Types;
 
 /// <summary>

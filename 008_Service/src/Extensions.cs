@@ -1,3 +1,4 @@
+using LampProtocol = EnumCodec;
 using Oblania.Controller;
 using Oblania.GUIDS;
 using Oblania.Types;

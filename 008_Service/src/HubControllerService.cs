@@ -1,3 +1,4 @@
+using StatusCodes = EnumCodec;
 using com.oblania.API.Interfaces;
 using Oblania.Controller.OblaniaCommands;
 using Oblania.Controller.Response;

@@ -1,3 +1,4 @@
+using LampProtocol = EnumCodec;
 internal static class LampCommandBuilder {
     private const ushort BroadcastAddress = 65535;
 

@@ -1,9 +1,10 @@
+using StatusCodes = EnumCodec;
 using Oblania.Data.Entities;
 using Oblania.Generated;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using static Oblania.Controller.Controller;
+using Oblania.Controller.Controller;
 
 /// <summary>
 /// Represents a node in the mesh. Its member variables are the results of different tests used to verify connectivity.

@@ -1,3 +1,4 @@
+using StatusCodes = EnumCodec;
 using Oblania.Controller.Response;
 using Oblania.Data.Entities;
 using Oblania.UI.Reporting;

@@ -1,3 +1,4 @@
+using StatusCodes = EnumCodec;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,7 @@ using Oblania.Generated;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using static Oblania.Controller.Controller;
+using Oblania.Controller.Controller;
 
 /// <summary>
 /// Defines a mesh for one network. Contains nodes and determines network connectivity results for them.

@@ -1,3 +1,4 @@
+using StatusCodes = EnumCodec;
 using Oblania.Data;
 using Oblania.Data.Entities;
 using Oblania.Types;

@@ -1,3 +1,4 @@
+using StatusCodes = EnumCodec;
 using Oblania.Controller;
 using Oblania.Data.Entities;
 using Oblania.Data.Faker;

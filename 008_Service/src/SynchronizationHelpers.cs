@@ -1,3 +1,4 @@
+using LampProtocol = EnumCodec;
 using Oblania.Controller.Helpers;
 using System;
 using System.Collections.Generic;

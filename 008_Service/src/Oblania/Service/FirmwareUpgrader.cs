@@ -1,3 +1,4 @@
+using StatusCodes = EnumCodec;
 using Oblania.Data;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
@@ -6,7 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using static StatusCodes;
+using static EnumCodec;
 
 namespace Oblania.Service
 {
