@@ -1,6 +1,6 @@
 using XLabs.Ioc;
 using com.oblania.API.Utilities;
-using com.oblania.API.Logging;
+using com.oblania.API.Interfaces;
 using Oblania.Sync;
 
 
@@ -51,9 +51,9 @@ namespace com.oblania.API.Implementation
         /// </summary>
         public static bool UseLocalStorageRestAdapter { get; set; }
 
-        public static ISQLiteNetExtensionsAsync CreateSQLiteProvider()
+        public static IDatabaseProvider CreateSQLiteProvider()
         {
-            return Resolver.Resolve<ISQLiteNetExtensionsAsync>();
+            return Resolver.Resolve<IDatabaseProvider>();
         }
 
         public static IRestClient CreateRestClient(RestServerType serverType)
@@ -80,16 +80,16 @@ namespace com.oblania.API.Implementation
             return Resolver.Resolve<IRestRequest>();
         }
         
-        public static IUPnPUDPSender CreateUPnPUDPSender()
+        public static DiscoveryBase CreateUPnPUDPSender()
         {
-            return Resolver.Resolve<IUPnPUDPSender>();
+            return Resolver.Resolve<DiscoveryBase>();
         }
 
         public static Endpoint Endpoint { get; set; }
 
-        public static IClientWebSocket CreateClientWebSocket()
+        public static WebSocketClientBase CreateClientWebSocket()
         {
-            return Resolver.Resolve<IClientWebSocket>();
+            return Resolver.Resolve<WebSocketClientBase>();
         }
 
         public static ILogger CreateLogger()
