@@ -1,3 +1,4 @@
+using StatusCodes = EnumCodec;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -19,7 +20,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 		{
 			// Each throttle slot is held only for the awaited refresh, released when the using
 			// block ends.
-			using (await throttle.dkvfflgfit())
+			using (await throttle.EnterAsync())
 			{
 				//
 				var swatch = new Stopwatch();
@@ -51,7 +52,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 		//
 		VerifyPublished(hub, guidArray);
 		// Device and hub run under one throttle slot, device first.
-		using (await throttle.dkvfflgfit())
+		using (await throttle.EnterAsync())
 		{
 			await device.wxtcphcuxg();
 			await hub.wxtcphcuxg();
