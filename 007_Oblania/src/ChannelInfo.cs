@@ -1,5 +1,7 @@
 using System;
 
+namespace Oblania.MockUp.Modules;
+
 /// <summary>
 /// A channel number paired with the text shown for it.
 /// </summary>

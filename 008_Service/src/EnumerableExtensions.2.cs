@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-public static class EnumerableExtensions
+public static partial class EnumerableExtensions
 {
     public static IEnumerable<R> SelectToList<T, R>(this IEnumerable<T> items, Func<T, R> m)
     {

@@ -6,7 +6,7 @@ public class ItemGroup
     public ItemGroup ()
     {
         // Starts empty so a new group serializes Items as [] rather than null.
-        Items = new List<ItemRecord> ();
+        Items = new List<Oblania.Sync.ItemRecord> ();
     }
 
     public SyncStage Header { get; set; }
@@ -21,5 +21,5 @@ public class ItemGroup
     [JsonProperty("ItemInfo", NullValueHandling = NullValueHandling.Ignore)]
     public string ItemInfo { get; set; }
 
-    public List<ItemRecord> Items { get; set; }
+    public List<Oblania.Sync.ItemRecord> Items { get; set; }
 }

@@ -1,6 +1,8 @@
 using Newtonsoft.Json;
 using System;
 
+namespace Oblania.Sync;
+
 public class ItemRecord
 {
   #region Properties

@@ -1,4 +1,7 @@
 using System;
+
+namespace Oblania.Types;
+
 /// <summary>
 /// Fixed-layout record: header, content kind, two 16-bit values, a 16-bit length and up to
 /// MaxDataLength data bytes. Fields are written and read in the same order, so reordering either

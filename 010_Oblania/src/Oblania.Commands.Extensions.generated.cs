@@ -45,7 +45,7 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
     public CodeMessage GetLogicalAddressResponsePayload { get { return payload as CodeMessage; } }
     public ContentHeader NewContentPayload { get { return payload as ContentHeader; } }
     public ContentPacket StoreContentLegacyPayload { get { return payload as ContentPacket; } }
-    public DataBlock StoreContentPayload { get { return payload as DataBlock; } }
+    public Oblania.Types.DataBlock StoreContentPayload { get { return payload as Oblania.Types.DataBlock; } }
     public ContentWrapper PlayContentPayload { get { return payload as ContentWrapper; } }
     public HeaderOnlyMessage VerifyContentPayload { get { return payload as HeaderOnlyMessage; } }
     public HeaderWithValue RemoveContentPayload { get { return payload as HeaderWithValue; } }
@@ -581,7 +581,7 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
                 payload = new ContentPacket();
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_StoreContent:
-                payload = new DataBlock();
+                payload = new Oblania.Types.DataBlock();
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_PlayContent:
                 payload = new ContentWrapper();
