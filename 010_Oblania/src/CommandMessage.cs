@@ -2,7 +2,7 @@ using Oblania.Types;
 /// <summary>
 /// Wraps one lamp command; its wire form and size come entirely from the command itself.
 /// </summary>
-public class CommandMessage : SerializableBase {
+public partial class CommandMessage : SerializableBase {
     private LampCommand command;
     public LampCommand Command {
         get {
