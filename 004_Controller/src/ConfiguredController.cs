@@ -32,7 +32,7 @@ public class ConfiguredController : ControllerBase
         {
             SendBroadcastAll(message, handler);
         }
-        else if (target.GetType() == typeof(ZigbeeAddress))
+        else if (target.GetType() == typeof(Oblania.Controller.ZigbeeAddress))
         {
             // Transaction to device routed by the node
             SendBroadcastAll(message, handler);

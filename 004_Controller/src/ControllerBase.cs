@@ -249,7 +249,7 @@ public class ControllerBase : System.IDisposable
             // Both the NetworkSettings and ZigbeeAddress targets broadcast with source 12.
             SendBroadcast(message, handler, 12);
         }
-        else if (target.GetType() == typeof(ZigbeeAddress))
+        else if (target.GetType() == typeof(Oblania.Controller.ZigbeeAddress))
         {
             SendBroadcast(message, handler, 12);
         }

@@ -384,7 +384,7 @@ public static partial class DeviceConverter
         }
         else if (response is NetworkEndpoint)
         {
-            return new ZigbeeAddress((NetworkEndpoint)response);
+            return new Oblania.Controller.ZigbeeAddress((NetworkEndpoint)response);
         }
         else if (response is DefaultDeviceRecord)
         {

@@ -1,3 +1,5 @@
+namespace Oblania.Controller;
+
 /// <summary>
 /// The second label argument runs one below the value: Port1 is 1, labelled "0".
 /// </summary>

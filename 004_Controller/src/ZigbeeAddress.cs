@@ -3,6 +3,8 @@ using Oblania.Utils;
 using System;
 using System.Collections.Generic;
 
+namespace Oblania.Controller;
+
 /// <summary>
 /// Zigbee-specific Oblania address
 /// </summary>

@@ -1,5 +1,7 @@
 using System;
 
+namespace Oblania.Types;
+
 /// <summary>
 /// Request layout: an 8-byte id, then three length-prefixed byte strings (url, username, password),
 /// then the method, a 4-byte body length, a 1-byte compressed flag and a 4-byte uncompressed

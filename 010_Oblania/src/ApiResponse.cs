@@ -1,3 +1,5 @@
+namespace Oblania.Types;
+
 /// <summary>
 /// Response layout: an 8-byte id, a two-byte web status, a hub status code whose width comes from
 /// MessageCodec, and the same three body fields that ApiRequest uses.

@@ -1,3 +1,5 @@
+namespace Oblania.Types;
+
 /// <summary>
 /// Pairs a device type, encoded by EnumCodec, with a one-byte slot number.
 /// </summary>

@@ -1,15 +1,8 @@
 /// <summary>
-/// The wire enumerations under the names the service and UI code reach them by
-/// (LampProtocol.X, StatusCodes.X, DmxDefinitions.X): every nested enum of EnumCodec.
+/// The wire enumerations under the name the UI code reaches them by (DmxDefinitions.X): every
+/// nested enum of EnumCodec. (008 reaches them as LampProtocol.X and StatusCodes.X through its
+/// file aliases of EnumCodec.)
 /// </summary>
-public class LampProtocol : EnumCodec
-{
-}
-
-public class StatusCodes : EnumCodec
-{
-}
-
 public class DmxDefinitions : EnumCodec
 {
 }

@@ -1,3 +1,5 @@
+namespace Oblania.Types;
+
 /// <summary>
 /// Image header: magic, two 32-bit lengths, format, signature type, then a signature block whose
 /// layout is chosen by that type.

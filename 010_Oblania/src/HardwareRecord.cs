@@ -8,7 +8,7 @@ public class HardwareRecord {
 
 	private EnumCodec.HardwareType hardwareType;
 	private byte deviceCount;
-	private DeviceEntry[] devices;
+	private Oblania.Types.DeviceEntry[] devices;
 	private PacketHeader2 header;
 	private uint serial;
 	private ushort crc;
@@ -31,7 +31,7 @@ public class HardwareRecord {
 		}
 	}
 
-	public DeviceEntry[] Devices {
+	public Oblania.Types.DeviceEntry[] Devices {
 		get {
 			return devices;
 		}
@@ -72,10 +72,10 @@ public class HardwareRecord {
 	/// without allocating.
 	/// </summary>
 	public HardwareRecord() {
-		devices = new DeviceEntry[50];
+		devices = new Oblania.Types.DeviceEntry[50];
 		header = new PacketHeader2();
 		for (int i = 0; i < Devices.Length; i++) {
-			Devices[i] = new DeviceEntry();
+			Devices[i] = new Oblania.Types.DeviceEntry();
 		}
 	}
 
@@ -83,7 +83,7 @@ public class HardwareRecord {
 	/// Arrays and the header are kept by reference; devices must hold at least min(deviceCount, 50)
 	/// non-null entries.
 	/// </summary>
-	public HardwareRecord(EnumCodec.HardwareType hardwareType, byte deviceCount, DeviceEntry[] devices, PacketHeader2 header, uint serial, ushort crc) {
+	public HardwareRecord(EnumCodec.HardwareType hardwareType, byte deviceCount, Oblania.Types.DeviceEntry[] devices, PacketHeader2 header, uint serial, ushort crc) {
 		this.hardwareType = hardwareType;
 		this.deviceCount = deviceCount;
 		this.devices = devices;

@@ -1,3 +1,5 @@
+namespace Oblania.Types;
+
 /// <summary>
 /// Exactly five 16-bit readings, 10 bytes in total.
 /// </summary>

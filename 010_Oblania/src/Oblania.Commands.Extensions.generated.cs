@@ -367,7 +367,7 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
     public NumberRecord FireTimeTriggerPayload { get { return payload as NumberRecord; } }
     public PayloadBlock GetCfgFileResponsePayload { get { return payload as PayloadBlock; } }
     public DeviceIdentity UpgradeTargetFirmwarePayload { get { return payload as DeviceIdentity; } }
-    public DeviceDescriptor GetUpgradeTargetFirmwareProgressResponsePayload { get { return payload as DeviceDescriptor; } }
+    public Oblania.Types.DeviceDescriptor GetUpgradeTargetFirmwareProgressResponsePayload { get { return payload as Oblania.Types.DeviceDescriptor; } }
     public EndpointPair GetMaxAndMinLinearVersionResponsePayload { get { return payload as EndpointPair; } }
     public SingleEndpoint GetBootloaderVersionResponsePayload { get { return payload as SingleEndpoint; } }
     public RgbColor2 GetLinearFOTAIsRunningResponsePayload { get { return payload as RgbColor2; } }
@@ -1448,7 +1448,7 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
                 payload = new DeviceIdentity();
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_GetUpgradeTargetFirmwareProgressResponse:
-                payload = new DeviceDescriptor();
+                payload = new Oblania.Types.DeviceDescriptor();
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_GetMaxAndMinLinearVersionResponse:
                 payload = new EndpointPair();

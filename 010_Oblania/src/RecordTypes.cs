@@ -152,6 +152,7 @@ public class PayloadBlock : IRecordSerializer
   }
 }
 
+namespace Oblania.Types {
 /// <summary>
 /// Wire layout: hardware type, whose width comes from EnumCodec, then ShortAddress (2), the EUI-64
 /// block, ProfileId (2) and Index (2).
@@ -277,6 +278,7 @@ public class DeviceDescriptor : IRecordSerializer
     str += "}";
     return str;
   }
+}
 }
 
 /// <summary>

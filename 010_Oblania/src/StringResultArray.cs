@@ -10,9 +10,9 @@ public class StringResultArray : SerializableBase
     public const uint ElementCount = 18u;
 
     /// Result strings. The size of this array is ElementCount.
-    private Measurement[] _entries;
+    private Oblania.Types.Measurement[] _entries;
     /// Result strings. The size of this array is ElementCount.
-    public Measurement[] Entries
+    public Oblania.Types.Measurement[] Entries
     {
         get
         {
@@ -29,16 +29,16 @@ public class StringResultArray : SerializableBase
     {
         // Every entry is created up front so that deserialize can fill existing objects in place;
         // an empty slot would fail on the first read.
-        _entries = new Measurement[18];
+        _entries = new Oblania.Types.Measurement[18];
         // initialize all objects in Entries.
         for (Int32 i1 = 0; i1 < Entries.Length; i1++)
         {
-            Entries[i1] = new Measurement();
+            Entries[i1] = new Oblania.Types.Measurement();
         }
     }
 
    ///Construct from the variables contained in the class.
-    public StringResultArray(Measurement[] values)
+    public StringResultArray(Oblania.Types.Measurement[] values)
     {
         // The array is kept as given, not copied, and its length is not checked; serialize,
         // deserialize and serialLength always walk ElementCount entries, so a shorter array fails
