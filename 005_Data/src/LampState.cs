@@ -1,5 +1,7 @@
 using System;
 
+namespace Oblania.Data;
+
 #region Class LampState
 /// <summary>
 /// Holds one lamp's channel levels as 16-bit values, whatever the fixture's bit size. Narrowing to

@@ -17,7 +17,7 @@ public class LightState : Entity, IEntity, ISensorReadings, ICanUpdate
     private double whiteSpectrum;
     private float fadeRate;
     private Project location;
-    private LampState dmxOutputAttributes;
+    private Oblania.Data.LampState dmxOutputAttributes;
     private DimmerOutput analogIoOutputAttributes;
     private uint dimmerOutputValue;
     private Guid sceneId;
@@ -84,7 +84,7 @@ public class LightState : Entity, IEntity, ISensorReadings, ICanUpdate
     }
 
     [JsonProperty("dmx_output_attributes", NullValueHandling = NullValueHandling.Ignore)]
-    public LampState DmxOutputAttributes
+    public Oblania.Data.LampState DmxOutputAttributes
     {
         get { return dmxOutputAttributes; }
         set { dmxOutputAttributes = value; }
@@ -209,7 +209,7 @@ public class LightState : Entity, IEntity, ISensorReadings, ICanUpdate
         Illuminance = 2f;
         IsOccupied = true;
         IsEnabled = false;
-        DmxOutputAttributes = new LampState();
+        DmxOutputAttributes = new Oblania.Data.LampState();
         IsOccupied = true;
         AnalogIoOutputAttributes = new DimmerOutput();
         groupDescriptors = new HashSet<string>();
@@ -220,7 +220,7 @@ public class LightState : Entity, IEntity, ISensorReadings, ICanUpdate
         Illuminance = 2f;
         IsOccupied = true;
         IsEnabled = false;
-        DmxOutputAttributes = new LampState();
+        DmxOutputAttributes = new Oblania.Data.LampState();
         IsOccupied = true;
         AnalogIoOutputAttributes = new DimmerOutput();
         // Registers the state with the project before the descriptor set is created, so the

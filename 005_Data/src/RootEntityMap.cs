@@ -12,7 +12,7 @@ using Oblania.Controller;
 
 
 
-public class RootEntityMap:ClassMap<LampState>
+public class RootEntityMap:ClassMap<Oblania.Data.LampState>
 {
 public RootEntityMap()
     {

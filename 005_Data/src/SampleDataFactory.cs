@@ -281,9 +281,9 @@ public class SampleDataFactory
 	/// <summary>
 	/// Returns a <see cref="LampState"/> with default properties
 	/// </summary>
-	public LampState CreateFixtureProfile()
+	public Oblania.Data.LampState CreateFixtureProfile()
 	{
-		var retVal = new LampState();
+		var retVal = new Oblania.Data.LampState();
 		retVal.Profile = DmxFixtureTypes.Generic;
 		retVal.FadeRateSeconds = 5;
 		retVal.Cct = 1000;
@@ -663,7 +663,7 @@ public class SampleDataFactory
 	/// <summary>
 	/// Adds a <see cref="LightState"/> for a DMX fixture to the scene
 	/// </summary>
-	public LightState AddDimmerCueItem(Scene scene, DmxOutFixture fixture, LampState lampState)
+	public LightState AddDimmerCueItem(Scene scene, DmxOutFixture fixture, Oblania.Data.LampState lampState)
 	{
 		var retVal = new LightState(scene.Location);
 		retVal.FirstContentTarget = fixture;

@@ -182,9 +182,9 @@ public class SceneBuilder
         return fixture;
     }
 
-    public LampState CreateCurveSettings()
+    public Oblania.Data.LampState CreateCurveSettings()
     {
-        var lampState = new LampState();
+        var lampState = new Oblania.Data.LampState();
         lampState.Profile = (DmxFixtureTypes)21;
         lampState.FadeRateSeconds = 5;
         lampState.Cct = 1000;
@@ -436,7 +436,7 @@ public class SceneBuilder
         return state;
     }
 
-    public LightState AttachFixtureSetting(Scene scene, DmxOutFixture fixture, LampState lampState)
+    public LightState AttachFixtureSetting(Scene scene, DmxOutFixture fixture, Oblania.Data.LampState lampState)
     {
         var state = new LightState(scene.Location);
         state.FirstContentTarget = fixture;
