@@ -1,3 +1,5 @@
+namespace Oblania.Data;
+
 #region Class DeviceInfo
 /// <summary>
 /// With opt-in serialization, only members marked JsonProperty are written or read. ResolvedVersion

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows;
 
 [JsonObject(MemberSerialization.OptIn)]
-public class Project : DeviceInfo, IEntity
+public class Project : Oblania.Data.DeviceInfo, IEntity
 {
     //
     // MEMBER VARIABLES

@@ -26,7 +26,7 @@ public class RemoteDataClient : IApiClient
     }
 
     /// <inheritdoc />
-    public Task<IEnumerable<OperationResult<DeviceInfo>>> ListProjects() { throw new NotImplementedException(); }
+    public Task<IEnumerable<OperationResult<Oblania.Data.DeviceInfo>>> ListProjects() { throw new NotImplementedException(); }
 
     /// <inheritdoc />
     public Task<OperationResult<Project>> GetDevice(Guid id) { throw new NotImplementedException(); }
@@ -70,7 +70,7 @@ public class RemoteDataClient : IApiClient
 
     /// <inheritdoc />
     public void RecordEvent(DeviceEvent.EventTypes eventType, string message = "",
-        DeviceInfo dvc = null, Device scn = null)
+        Oblania.Data.DeviceInfo dvc = null, Device scn = null)
     {
         // Being void, this throws straight at the caller rather than through a faulted task, so
         // any call site reaching it must not expect recording to be best-effort.
@@ -78,13 +78,13 @@ public class RemoteDataClient : IApiClient
     }
 
     /// <inheritdoc />
-    public void RecordTrackingEvent(ErrorInfo error, DeviceInfo dev=null, Device scene=null)
+    public void RecordTrackingEvent(ErrorInfo error, Oblania.Data.DeviceInfo dev=null, Device scene=null)
     {
         // Throws synchronously for every input, including a null error.
         throw new NotImplementedException();
     }
     /// <inheritdoc />
-    public void RecordException(Exception e, DeviceInfo dev=null, string message="", Device scene=null)
+    public void RecordException(Exception e, Oblania.Data.DeviceInfo dev=null, string message="", Device scene=null)
     {
         // Throws on every call; a caller using this from inside its own catch block will have the
         // new exception replace the one being reported.

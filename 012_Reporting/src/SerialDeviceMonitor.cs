@@ -5,6 +5,8 @@ using System.Linq;
 using System.Management;
 using System.Management.Instrumentation;
 
+namespace Oblania.Utils.Reporting;
+
 /// <summary>
 /// Reports plug-in and removal only for devices whose name contains one of the known type strings,
 /// and passes on resume from sleep.

@@ -4,6 +4,8 @@ using System.Linq;
 using System.Management;
 using System.Management.Instrumentation;
 
+namespace Oblania.Utils.Reporting;
+
 public static class DeviceQuery
 {
     private static ConnectionOptions GetOptions()

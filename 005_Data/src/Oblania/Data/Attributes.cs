@@ -240,7 +240,7 @@ public interface	IApiClient
     /// refresh defaults to true, so callers must pass false explicitly to skip it.
     /// </summary>
     Task<OperationResult<Project>> FetchDevice(Project project, bool refresh = true);
-    Task<IEnumerable<OperationResult<DeviceInfo>>> ListProjects();
+    Task<IEnumerable<OperationResult<Oblania.Data.DeviceInfo>>> ListProjects();
     Task<OperationResult<Project>> GetDevice(Guid id);
     Task<OperationResult<ControllerInfo>> UpdateGroup(ControllerInfo controller);
     Task<OperationResult<ControllerInfo>> GetDefaultGroup();
@@ -257,9 +257,9 @@ public interface	IApiClient
     /// The Record methods return void, so callers cannot await or observe whether recording
     /// succeeded.
     /// </summary>
-    void RecordEvent(DeviceEvent.EventTypes eventType, string message = "", DeviceInfo info = null, Device device = null);
-    void RecordTrackingEvent(ErrorInfo error, DeviceInfo info = null, Device device = null);
-    void RecordException(Exception exception, DeviceInfo info = null, string message = "", Device device = null);
+    void RecordEvent(DeviceEvent.EventTypes eventType, string message = "", Oblania.Data.DeviceInfo info = null, Device device = null);
+    void RecordTrackingEvent(ErrorInfo error, Oblania.Data.DeviceInfo info = null, Device device = null);
+    void RecordException(Exception exception, Oblania.Data.DeviceInfo info = null, string message = "", Device device = null);
     Task<IEnumerable<OperationResult<DeviceEvent>>> ListTelemetryEvents();
     Task<OperationResult<DeviceEvent>> SaveTelemetryEvent(DeviceEvent deviceEvent);
     Task<OperationResult<string>> GetServerVersion();
