@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using System.Diagnostics;
 
 
+namespace Oblania.Controller {
 /// <summary>
 /// Keeps the first response received for a device along with its family.
 /// </summary>
@@ -42,6 +43,7 @@ public class DeviceEntry2
         Family = deviceFamilyType;
     }
 }
+}
 
 public class DeviceRegistry : ReadinessStatusHandler
 {
@@ -75,7 +77,7 @@ public class DeviceRegistry : ReadinessStatusHandler
             _broadcastDesiredResponseCount = value;
         }
     }
-    public  Dictionary<DeviceAddress2, DeviceEntry2> Entries = new Dictionary<DeviceAddress2, DeviceEntry2>();
+    public  Dictionary<DeviceAddress2, Oblania.Controller.DeviceEntry2> Entries = new Dictionary<DeviceAddress2, Oblania.Controller.DeviceEntry2>();
 
     /// <summary>
     /// The stopwatch starts here, so the times logged for each device count from when the registry
@@ -111,7 +113,7 @@ public class DeviceRegistry : ReadinessStatusHandler
         // check in AddDeviceViaEUI.
         if (!Entries.ContainsKey(newDevice))
         {
-            Entries.Add(newDevice, new DeviceEntry2(response, (ProtocolEnums.DeviceFamilyType)(0)));
+            Entries.Add(newDevice, new Oblania.Controller.DeviceEntry2(response, (ProtocolEnums.DeviceFamilyType)(0)));
         }
     }
 
@@ -121,7 +123,7 @@ public class DeviceRegistry : ReadinessStatusHandler
 
         if (!Entries.ContainsKey(newDevice))
         {
-            Entries.Add(newDevice, new DeviceEntry2(response.deviceResponse, response.deviceTypeMasked));
+            Entries.Add(newDevice, new Oblania.Controller.DeviceEntry2(response.deviceResponse, response.deviceTypeMasked));
         }
     }
     
