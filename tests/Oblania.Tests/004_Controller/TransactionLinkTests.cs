@@ -239,6 +239,59 @@ namespace Oblania.Tests.Controller
             }
         }
 
+        /// <summary>
+        /// A hub on 127.0.0.1 answering the discovery probe on UDP 4934 until disposed. The port is
+        /// shared with 011/014's discovery tests, so binding waits for it to be free.
+        /// </summary>
+        private static async Task<UdpClient> HubResponder(string reply, Func<bool> stop)
+        {
+            UdpClient hub = null;
+            for (int attempt = 0; hub == null; attempt++)
+            {
+                try { hub = new UdpClient(new IPEndPoint(IPAddress.Loopback, 4934)); }
+                catch (SocketException) when (attempt < 100) { await Task.Delay(100); }
+            }
+            _ = Task.Run(async () =>
+            {
+                byte[] data = System.Text.Encoding.ASCII.GetBytes(reply);
+                try
+                {
+                    while (!stop())
+                    {
+                        UdpReceiveResult probe = await hub.ReceiveAsync();
+                        if (probe.Buffer.Length == 1 && probe.Buffer[0] == 42)
+                            await hub.SendAsync(data, data.Length, probe.RemoteEndPoint);
+                    }
+                }
+                catch (ObjectDisposedException) { }
+                catch (SocketException) { }
+            });
+            return hub;
+        }
+
+        [Fact]
+        public async Task Hub_discovery_finds_the_hub_answering_on_the_configured_address_and_refresh_drops_silent_ones()
+        {
+            bool done = false;
+            using (UdpClient hub = await HubResponder("version=N4 Hub\nproduct=2a\nserialNumber=00a1\nid=8125\n", () => done))
+            {
+                ControllerSessionBase session = new ControllerSessionBase { DiscoveryAddress = "127.0.0.1" };
+                List<DiscoveredSatelliteCloud> hubs = new List<DiscoveredSatelliteCloud>(
+                    await session.DiscoverHubsAsync(default(System.Threading.CancellationToken), DiscoveryMode.Default));
+                Assert.Single(hubs);
+                Assert.Equal("2A", hubs[0].SerialNumber);
+                Assert.Equal("127.0.0.1", hubs[0].Address);
+
+                // A known hub that no longer answers is left out of the refreshed list.
+                DiscoveredSatelliteCloud gone = new DiscoveredSatelliteCloud { SerialNumber = "2B", Address = "127.0.0.2" };
+                List<DiscoveredSatelliteCloud> refreshed = new List<DiscoveredSatelliteCloud>(
+                    await session.RefreshHubsAsync(new[] { hubs[0], gone }, default(System.Threading.CancellationToken)));
+                Assert.Single(refreshed);
+                Assert.Equal("2A", refreshed[0].SerialNumber);
+                done = true;
+            }
+        }
+
         [Fact]
         public void Usb_channel_without_the_native_bridge_library_fails_to_open()
         {
