@@ -276,16 +276,19 @@ namespace Oblania.Tests.Controller
             using (UdpClient hub = await HubResponder("version=N4 Hub\nproduct=2a\nserialNumber=00a1\nid=8125\n", () => done))
             {
                 ControllerSessionBase session = new ControllerSessionBase { DiscoveryAddress = "127.0.0.1" };
-                List<DiscoveredSatelliteCloud> hubs = new List<DiscoveredSatelliteCloud>(
-                    await session.DiscoverHubsAsync(default(System.Threading.CancellationToken), DiscoveryMode.Default));
+                // 011/014's tests may take the port's datagrams meanwhile: a pass that heard nothing is retried.
+                List<DiscoveredSatelliteCloud> hubs = new List<DiscoveredSatelliteCloud>();
+                for (int pass = 0; pass < 3 && hubs.Count == 0; pass++)
+                    hubs.AddRange(await session.DiscoverHubsAsync(default(System.Threading.CancellationToken), DiscoveryMode.Default));
                 Assert.Single(hubs);
                 Assert.Equal("2A", hubs[0].SerialNumber);
                 Assert.Equal("127.0.0.1", hubs[0].Address);
 
                 // A known hub that no longer answers is left out of the refreshed list.
                 DiscoveredSatelliteCloud gone = new DiscoveredSatelliteCloud { SerialNumber = "2B", Address = "127.0.0.2" };
-                List<DiscoveredSatelliteCloud> refreshed = new List<DiscoveredSatelliteCloud>(
-                    await session.RefreshHubsAsync(new[] { hubs[0], gone }, default(System.Threading.CancellationToken)));
+                List<DiscoveredSatelliteCloud> refreshed = new List<DiscoveredSatelliteCloud>();
+                for (int pass = 0; pass < 3 && refreshed.Count == 0; pass++)
+                    refreshed.AddRange(await session.RefreshHubsAsync(new[] { hubs[0], gone }, default(System.Threading.CancellationToken)));
                 Assert.Single(refreshed);
                 Assert.Equal("2A", refreshed[0].SerialNumber);
                 done = true;
