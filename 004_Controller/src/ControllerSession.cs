@@ -20,7 +20,7 @@ public partial class ControllerSession : ControllerSessionBase, IDisposable
 
         // init return value
         var response = new StatusResponseHandler3();
-        response.SetTimeout(4000);
+        response.SetCustomTimeout(4000);
 
         // handle return
         SendRequest(message, packet, response);
@@ -38,7 +38,7 @@ public partial class ControllerSession : ControllerSessionBase, IDisposable
 
         // init return value
         var response = new LongRunningResponse();
-        response.SetTimeout(10000);
+        response.SetCustomTimeout(10000);
 
         // handle return
         SendRequest(message, packet, response);
@@ -153,7 +153,7 @@ public partial class ControllerSession : ControllerSessionBase, IDisposable
         // packets.
         foreach (var item in responses)
         {
-            item.SetTimeout(20000);
+            item.SetCustomTimeout(20000);
         }
 
         // The batch is keyed by the message timestamp instead of the whole message.
@@ -232,7 +232,7 @@ public partial class ControllerSession : ControllerSessionBase, IDisposable
         // response stays in effect.
         if (OpcodeExtensions.IsTimedOpcode(entry))
         {
-            pending.SetTimeout(OpcodeExtensions.GetOpcodeDelay(entry));
+            pending.SetCustomTimeout(OpcodeExtensions.GetOpcodeDelay(entry));
         }
 
         // handle return
@@ -253,7 +253,7 @@ public partial class ControllerSession : ControllerSessionBase, IDisposable
         // The delay for a setup packet only replaces the timeout when the packet calls for one.
         if (OpcodeExtensions.IsSetupWithDelay(setup))
         {
-            pending.SetTimeout(OpcodeExtensions.GetSetupDelay(setup));
+            pending.SetCustomTimeout(OpcodeExtensions.GetSetupDelay(setup));
         }
 
         // handle return

@@ -34,7 +34,7 @@ public partial class DeviceController : DeviceControllerBase, IDisposable {
       // The window request is sent only after the lamp state was acknowledged ok, and gets its own
       // response with a ten-second timeout.
       Packet2 ackPayload = MessageFactory.CreateWindowRequest(address, targetId, lampArea, firstBlock, secondBlock, this.Config);
-      ackRequest.SetTimeout(10000);
+      ackRequest.SetCustomTimeout(10000);
       this.SendRequest(address, ackPayload, ackRequest);
       await ackRequest;
       return ackRequest;
@@ -64,7 +64,7 @@ public partial class DeviceController : DeviceControllerBase, IDisposable {
       }
       AckResponse ackRequest = new AckResponse();
       Packet2 ackPayload = MessageFactory.CreateWindowRequest(address, targetId, lampArea, firstBlock, secondBlock, this.Config);
-      ackRequest.SetTimeout(10000);
+      ackRequest.SetCustomTimeout(10000);
       this.SendRequest(address, ackPayload, ackRequest);
       await ackRequest;
       return ackRequest;
@@ -79,7 +79,7 @@ public partial class DeviceController : DeviceControllerBase, IDisposable {
       } else {
         request = new ResponseAssembler();
       }
-      request.SetTimeout(6000);
+      request.SetCustomTimeout(6000);
       if (previous == null) {
         Packet2 statusPayload = MessageFactory.CreateStatusRequest(address, this.Config);
         this.SendRequest(address, statusPayload, request);
@@ -137,7 +137,7 @@ public partial class DeviceController : DeviceControllerBase, IDisposable {
         // Each packet gets its own response and eight-second timeout; the first reply that is not
         // ok is returned and later packets are not sent.
         response = new StatusHandler();
-        response.SetTimeout(8000);
+        response.SetCustomTimeout(8000);
         this.SendRequest(address, currentItem, response);
         await response;
         if (response.Status.oblaniaStatus != ProtocolEnums.OblaniaStatusCode.ks_ok) {

@@ -41,7 +41,7 @@ public partial class DeviceController : IDeviceController, IDisposable
         BoolResponse async = new BoolResponse();
         // The completion reply gets an 8000 ms timeout, longer than the other file-transfer steps
         // get from the handler's default.
-        async.SetTimeout(8000);
+        async.SetCustomTimeout(8000);
         Packet2 km = MessageFactory.commandFileTransferCompletion(dev, reason, Config);
         SendRequest(dev, km, async);
         return async;
@@ -589,7 +589,7 @@ public partial class DeviceController : IDeviceController, IDisposable
         Packet2 km = MessageFactory.applyMorn(dev, addr, Config);
         // A multicast read can involve replies from several devices, so it gets a 60000 ms
         // timeout, the longest in this class.
-        async.SetTimeout(60000);
+        async.SetCustomTimeout(60000);
         SendRequest(dev, km, async);
 
         return async;
@@ -605,7 +605,7 @@ public partial class DeviceController : IDeviceController, IDisposable
         Packet2 km = MessageFactory.commandRestoreFactory(dev, Config);
         // Restoring factory settings waits up to 6000 ms for the reply. The same timeout is used
         // for the other reset and startup commands below.
-        async.SetTimeout(6000);
+        async.SetCustomTimeout(6000);
         SendRequest(dev, km, async);
 
         return async;
@@ -620,7 +620,7 @@ public partial class DeviceController : IDeviceController, IDisposable
     {
         BoolResponse async = new BoolResponse();
         Packet2 km = MessageFactory.commandStartupConfig(dev, mode, Config);
-        async.SetTimeout(6000);
+        async.SetCustomTimeout(6000);
         SendRequest(dev, km, async);
 
         return async;
@@ -634,7 +634,7 @@ public partial class DeviceController : IDeviceController, IDisposable
     {
         MetadataHandler async = new MetadataHandler();
         Packet2 km = MessageFactory.commandResetPreserveSig(dev, Config);
-        async.SetTimeout(6000);
+        async.SetCustomTimeout(6000);
         SendRequest(dev, km, async);
 
         return async;
@@ -731,7 +731,7 @@ public partial class DeviceController : IDeviceController, IDisposable
         IMessage dev = new RoutedMessage(address, address.Endpoint, address.Profile, MessageFactory.OBLANIA_MESSAGE_INTERFACE.ANALOG_IO);
         Packet2 km = MessageFactory.commandIoTest(dev, states, Config);
         // Emulating IO triggers waits up to 8000 ms for the reply.
-        async.SetTimeout(8000);
+        async.SetCustomTimeout(8000);
         Send(km, address.Address, async);
 
         return async;
@@ -758,7 +758,7 @@ public partial class DeviceController : IDeviceController, IDisposable
     {
         BoolResponse async = new BoolResponse();
         // Waits up to 5500 ms for the analog IO status.
-        async.SetTimeout(5500);
+        async.SetCustomTimeout(5500);
         IMessage dev = new RoutedMessage(address, address.Endpoint, address.Profile, MessageFactory.OBLANIA_MESSAGE_INTERFACE.ANALOG_IO);
         Packet2 km = MessageFactory.commandAioStatus(dev, Config);
         Send(km, address.Address, async);
@@ -923,7 +923,7 @@ public partial class DeviceController : IDeviceController, IDisposable
         BoolResponse async = new BoolResponse();
         Packet2 km = MessageFactory.commandGetOutputEnable(dev, Config);
         // Waits up to 6000 ms for the output-enable reply.
-        async.SetTimeout(6000);
+        async.SetCustomTimeout(6000);
         Send(km, dev.Address, async);
 
         return async;
@@ -1054,7 +1054,7 @@ public partial class DeviceController : IDeviceController, IDisposable
         PayloadHandler async = new PayloadHandler();
         Packet2 km = MessageFactory.commandSetLegacyFt(dev, ft, Config);
         // Changing the legacy fixture type waits up to 10000 ms for the reply.
-        async.SetTimeout(10000);
+        async.SetCustomTimeout(10000);
         SendRequest(dev, km, async);
 
         return async;
