@@ -11,12 +11,4 @@ namespace com.oblania.API.Interfaces
         /// </summary>
         void SetEndpointURL(string endpoint);
     }
-
-    /// <summary>
-    /// The platform's own services (secure storage, connectivity, crash logging), which each platform
-    /// registers through DependencyFactory.Resolver. The SDK code in the build calls none of its members yet.
-    /// </summary>
-    public interface IPlatformUtilities
-    {
-    }
 }

@@ -4,7 +4,6 @@ namespace com.oblania.API.Implementation.Entities
     using System.Collections.Generic;
     using Entities;
     using Interfaces;
-    using Interfaces.SpectrumAPI;
     using Oblania.Types;
     using Newtonsoft.Json;
 
