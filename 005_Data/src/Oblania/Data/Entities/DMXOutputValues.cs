@@ -3,6 +3,7 @@ using System;
 using Oblania.Data.Entities;
 using com.oblania.API;
 using Newtonsoft.Json;
+using static EnumCodec;
 using Oblania.Data;
 using Oblania.Controller.Helpers;
 
@@ -267,7 +268,7 @@ namespace Oblania.Data.Entities
             DmxFixtureType channelType = Profile.GetFixtureType();
             switch (channelType)
             {
-                case DmxFixtureType.LCRGB:
+                case DmxFixtureType.kDMX_rgb:
                     switch (key)
                     {
                         case 0:
@@ -281,7 +282,7 @@ namespace Oblania.Data.Entities
                             break;
                     }
                     break;
-                case DmxFixtureType.LLCRGB:
+                case DmxFixtureType.kDMX_rgbwi:
                     switch (key)
                     {
                         case 0:
@@ -301,7 +302,7 @@ namespace Oblania.Data.Entities
                             break;
                     }
                     break;
-                case DmxFixtureType.CMYAB:
+                case DmxFixtureType.kDMX_rgbai:
                     switch (key)
                     {
                         case 0:
@@ -321,7 +322,7 @@ namespace Oblania.Data.Entities
                             break;
                     }
                     break;
-                case DmxFixtureType.THSBV:
+                case DmxFixtureType.kDMX_rgbi:
                     switch (key)
                     {
                         case 0:
@@ -338,7 +339,7 @@ namespace Oblania.Data.Entities
                             break;
                     }
                     break;
-                case DmxFixtureType.RGBW:
+                case DmxFixtureType.kDMX_rgbw:
                     switch (key)
                     {
                         case 0:
@@ -355,7 +356,7 @@ namespace Oblania.Data.Entities
                             break;
                     }
                     break;
-                case DmxFixtureType.RGBA:
+                case DmxFixtureType.kDMX_rgba:
                     switch (key)
                     {
                         case 0:
@@ -372,7 +373,7 @@ namespace Oblania.Data.Entities
                             break;
                     }
                     break;
-                case DmxFixtureType.HSBVX:
+                case DmxFixtureType.kDMX_XYIVibrancy:
                     switch (key)
                     {
                         case 0:
@@ -389,7 +390,7 @@ namespace Oblania.Data.Entities
                             break;
                     }
                     break;
-                case DmxFixtureType.TDHSBVX:
+                case DmxFixtureType.kDMX_cctDuvIVibrancy:
                     switch (key)
                     {
                         case 0:
@@ -406,7 +407,7 @@ namespace Oblania.Data.Entities
                             break;
                     }
                     break;
-                case DmxFixtureType.TIVX:
+                case DmxFixtureType.kDMX_cctIVibrancy:
                     switch (key)
                     {
                         case 0:
@@ -420,7 +421,7 @@ namespace Oblania.Data.Entities
                             break;
                     }
                     break;
-                case DmxFixtureType.TIV:
+                case DmxFixtureType.kDMX_cctDuvI:
                     switch (key)
                     {
                         case 0:
@@ -434,7 +435,7 @@ namespace Oblania.Data.Entities
                             break;
                     }
                     break;
-                case DmxFixtureType.TIX:
+                case DmxFixtureType.kDMX_cctI:
                     switch (key)
                     {
                         case 0:
@@ -445,7 +446,7 @@ namespace Oblania.Data.Entities
                             break;
                     }
                     break;
-                case DmxFixtureType.TVX:
+                case DmxFixtureType.kDMX_cctVibrancy:
                     switch (key)
                     {
                         case 0:
@@ -456,7 +457,7 @@ namespace Oblania.Data.Entities
                             break;
                     }
                     break;
-                case DmxFixtureType.HVX:
+                case DmxFixtureType.kDMX_IVibrancy:
                     switch (key)
                     {
                         case 0:
@@ -467,9 +468,9 @@ namespace Oblania.Data.Entities
                             break;
                     }
                     break;
-                // HvX and HVX are distinct fixture types that differ only in letter case. HvX maps
-                // channel 0 to CCT, while HVX maps channels 0 and 1 to Intensity and Vibrancy.
-                case DmxFixtureType.HvX:
+                // kDMX_cct maps channel 0 to CCT, while kDMX_IVibrancy maps channels 0 and 1 to
+                // Intensity and Vibrancy.
+                case DmxFixtureType.kDMX_cct:
                     switch (key)
                     {
                         case 0:
@@ -477,7 +478,7 @@ namespace Oblania.Data.Entities
                             break;
                     }
                     break;
-                case DmxFixtureType.ValueXY:
+                case DmxFixtureType.kDMX_vibrancy:
                     switch (key)
                     {
                         case 0:
@@ -487,10 +488,10 @@ namespace Oblania.Data.Entities
                     break;
                 // These single-channel fixture types all store channel 0 in Intensity, whatever
                 // the type name says.
-                case DmxFixtureType.Intensity:
-                case DmxFixtureType.CCT:
-                case DmxFixtureType.Vibrancy:
-                case DmxFixtureType.DUV_OR_XY:
+                case DmxFixtureType.kDMX_I:
+                case DmxFixtureType.kDMX_scaledI:
+                case DmxFixtureType.kDMX_masterI:
+                case DmxFixtureType.kDMX_Relay:
                     switch (key)
                     {
                         case 0:
@@ -521,7 +522,7 @@ namespace Oblania.Data.Entities
             // For eight-bit profiles the stored values pass through unchanged. For any other bit
             // size each value is divided by 256 using integer division, which keeps its high byte,
             // so 0xABCD becomes 0xAB and anything under 256 becomes 0.
-            if (bitSize == DmxBitSize.EightBit)
+            if (bitSize == DmxBitSize.kDMX_8bit)
             {
                 divideByValue = 1;
             }
@@ -551,7 +552,7 @@ namespace Oblania.Data.Entities
             if (profile.IsFadeTime() == false)
             {
                 uint fadeRate = FadeRateSeconds;
-                if (bitSize == DmxBitSize.EightBit)
+                if (bitSize == DmxBitSize.kDMX_8bit)
                 {
                     fadeRate *= 10;
                 }
