@@ -48,19 +48,20 @@ namespace Oblania.Data
             return Process(buffer, _decryptor);
         }
         /// <summary>
-        /// Encrypts UTF-8 text, giving base64 text (how files of the store are written).
+        /// Encrypts UTF-8 text, giving base64 text (how files of the store are written). Null stays
+        /// null.
         /// </summary>
         public static string Encrypt(string text)
         {
-            return UnreadableStringFromString(text);
+            return text == null ? null : UnreadableStringFromString(text);
         }
 
         /// <summary>
-        /// Decrypts base64 text written by Encrypt(string).
+        /// Decrypts base64 text written by Encrypt(string). Null stays null.
         /// </summary>
         public static string Decrypt(string text)
         {
-            return ReadableStringFromUnreadableString(text);
+            return text == null ? null : ReadableStringFromUnreadableString(text);
         }
 
         public static string DecryptString(string text)
