@@ -69,6 +69,17 @@ public class LegacyColumnTypeTests : IDisposable
 
         Assert.Null(type.NullSafeGet((System.Data.Common.DbDataReader)RowWith(DBNull.Value), new[] { "network_key" }, Session, null));
     }
+
+    [Fact]
+    public void DriverBindsUnsignedValuesAsTheWiderSignedColumnTypes()
+    {
+        var command = _factory.GetCurrentDriver().GenerateCommand(CommandType.Text, new NHibernate.SqlCommand.SqlString("? ? ?"),
+            new[] { NHibernate.SqlTypes.SqlTypeFactory.UInt16, NHibernate.SqlTypes.SqlTypeFactory.UInt32, NHibernate.SqlTypes.SqlTypeFactory.UInt64 });
+
+        Assert.Equal(DbType.Int32, command.Parameters[0].DbType);
+        Assert.Equal(DbType.Int64, command.Parameters[1].DbType);
+        Assert.Equal(DbType.Decimal, command.Parameters[2].DbType);
+    }
 }
 
 internal static class SessionFactoryDriver
