@@ -758,6 +758,10 @@ public class KeyExchangeMessage
         ret += "]";
         return ret;
     }
+
+    // The names other callers use for the same write, length and read.
+    public int Write(byte[] buffer, int offset) { return WriteTo(buffer, offset); }
+    public int Read(byte[] buffer, int offset) { return ReadFrom(buffer, offset); }
 }
 
 /// <summary>

@@ -4,7 +4,7 @@ using System;
 	/// Wire layout: status, device class, version length, then VerLength version bytes, then ident,
 	/// stepping number, cookie and six reserved words, all multi-byte fields little endian.
 	/// </summary>
-	public class VersionInfo
+	public class VersionInfo : IPacketSerializer
 {
     public const UInt32 MaxVersionLength = 254u;
     public const UInt32 RsvdCount = 6u;
@@ -212,7 +212,12 @@ using System;
 			return res;
 		}
 
-	}
+	
+    // IPacketSerializer's names for the same write, length and read.
+    public int WritePacket(byte[] buffer, int offset) { return WriteTo(buffer, offset); }
+    public int PacketLength() { return GetSerializedSize(); }
+    public int ReadPacket(byte[] buffer, int offset) { return ReadFrom(buffer, offset); }
+}
 
 	/// <summary>
 	/// Wire layout: EKS byte, 16-byte NMK, PEKS, then destination address and 16-byte DAK only when
@@ -1057,4 +1062,7 @@ using System;
 			return res;
 		}
 
-	}
+	
+    // The names other callers use for the same write, length and read.
+    public int GetSize() { return GetSerializedSize(); }
+}

@@ -324,146 +324,6 @@ public partial class ApplicationStatus : SerializableBase
     }
 }
 
-public partial class DataPacket2 : SerializableBase
-{
-    public const uint MaxDataLength = 64;
-    private ushort totalPackets;
-    private ushort packetNum;
-    private uint totalBytes;
-    private ushort startByte;
-    private ushort numBytes;
-    private byte[] data;
-
-    public ushort TotalPackets { get { return totalPackets; } set { totalPackets = value; } }
-    public ushort PacketNum { get { return packetNum; } set { packetNum = value; } }
-    public uint TotalBytes { get { return totalBytes; } set { totalBytes = value; } }
-    public ushort StartByte { get { return startByte; } set { startByte = value; } }
-    public ushort NumBytes { get { return numBytes; } set { numBytes = value; } }
-    public byte[] Data { get { return data; } set { data = value; } }
-
-    /// <summary>
-    /// Allocates the full 64-byte buffer because deserialize() writes into Data by index and never
-    /// reallocates it.
-    /// </summary>
-    public DataPacket2()
-    {
-    Data = new byte[64];
-    }
-
-    /// <summary>
-    /// Keeps the caller's array by reference; serialize() reads Data[0..min(num_bytes,64)), so the
-    /// array must be at least that long.
-    /// </summary>
-    public DataPacket2(
-        ushort total_packets,
-        ushort packet_num,
-        uint total_bytes,
-        ushort start_byte,
-        ushort num_bytes,
-        byte[] data)
-    {
-        TotalPackets = total_packets;
-        PacketNum = packet_num;
-        TotalBytes = total_bytes;
-        StartByte = start_byte;
-        NumBytes = num_bytes;
-        Data = data;
-    }
-
-    public byte[] ToBytes()
-    {
-        var result = new byte[serialLength()];
-        serialize(result, 0);
-        return result;
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = PrimitiveCodec.WriteUInt16(_cgen_dest, _cgen_offset, TotalPackets);
-        _cgen_offset = PrimitiveCodec.WriteUInt16(_cgen_dest, _cgen_offset, PacketNum);
-        _cgen_offset = PrimitiveCodec.WriteUInt32(_cgen_dest, _cgen_offset, TotalBytes);
-        _cgen_offset = PrimitiveCodec.WriteUInt16(_cgen_dest, _cgen_offset, StartByte);
-        // NumBytes is written as given, even above 64, while only the first 64 data bytes follow;
-        // deserialize() applies the same cap, so the two sides agree on where the packet ends.
-        _cgen_offset = PrimitiveCodec.WriteUInt16(_cgen_dest, _cgen_offset, NumBytes);
-        // The cap of 64 here must match MaxDataLength in serialLength(), or the buffer from
-        // ToBytes() would be too short or too long.
-        for (int i = 0; i < NumBytes && i < 64; i++)
-        {
-        _cgen_offset = PrimitiveCodec.WriteByte(_cgen_dest, _cgen_offset, Data[i]);
-        }
-        return _cgen_offset;
-    }
-
-    public static DataPacket2 FromBytes(byte[] src)
-    {
-        return FromBytes(src, 0);
-    }
-    public static DataPacket2 FromBytes(byte[] src, int _cgen_offset)
-    {
-        var result = new DataPacket2();
-        result.deserialize(src, _cgen_offset);
-        return result;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = PrimitiveCodec.ReadUInt16(_cgen_src, _cgen_offset, out totalPackets);
-        _cgen_offset = PrimitiveCodec.ReadUInt16(_cgen_src, _cgen_offset, out packetNum);
-        _cgen_offset = PrimitiveCodec.ReadUInt32(_cgen_src, _cgen_offset, out totalBytes);
-        _cgen_offset = PrimitiveCodec.ReadUInt16(_cgen_src, _cgen_offset, out startByte);
-        _cgen_offset = PrimitiveCodec.ReadUInt16(_cgen_src, _cgen_offset, out numBytes);
-        // Fills the existing Data array in place, so an instance built with a shorter array can
-        // only read that many bytes.
-        for (int i = 0; i < NumBytes && i < 64; i++)
-        {
-        _cgen_offset = PrimitiveCodec.ReadByte(_cgen_src, _cgen_offset, out Data[i]);
-        }
-        return _cgen_offset;
-    }
-
-    /// <summary>
-    /// Header is 2+2+4+2+2 = 12 bytes; e.g. NumBytes 40 gives 52, and NumBytes 100 gives 12 + 64 =
-    /// 76.
-    /// </summary>
-    public int serialLength()
-    {
-        var result = 0;
-        result += sizeof(ushort);
-        result += sizeof(ushort);
-        result += sizeof(uint);
-        result += sizeof(ushort);
-        result += sizeof(ushort);
-        result += (int)Math.Min(NumBytes, MaxDataLength);
-        return result;
-    }
-
-    public override string ToString()
-    {
-        var result = "{";
-        result += "total_packets: "; result += "0x" + TotalPackets.ToString("x4");
-        result += ", ";
-        result += "packet_num: "; result += "0x" + PacketNum.ToString("x4");
-        result += ", ";
-        result += "total_bytes: "; result += "0x" + TotalBytes.ToString("x8");
-        result += ", ";
-        result += "start_byte: "; result += "0x" + StartByte.ToString("x4");
-        result += ", ";
-        result += "num_bytes: "; result += "0x" + NumBytes.ToString("x4");
-        result += ", ";
-        result += "data: ";
-        string separator = "[";
-        for (int i = 0; i < NumBytes; i++)
-        {
-            result += separator;
-            result += "0x" + Data[i].ToString("x2");
-            separator = ", ";
-        }
-        result += "]";
-        result += "}\n";
-        return result;
-    }
-}
 public partial class MissingPacketList : SerializableBase
 {
     public const uint MaxMissingCount = 32;
@@ -777,7 +637,7 @@ public partial class NameField
         return result;
     }
 }
-public partial class DataBlock2 : SerializableBase
+public partial class DataBlock2 : SerializableBase, IMatrixSerializer
 {
     public const uint MaxBlockLength = 192;
     private ushort startByte;
@@ -878,6 +738,11 @@ public partial class DataBlock2 : SerializableBase
         result += "}\n";
         return result;
     }
+
+    // IMatrixSerializer's names for the same write, length and read.
+    public int WriteMatrix(byte[] buffer, int offset) { return serialize(buffer, offset); }
+    public int MatrixLength() { return serialLength(); }
+    public int ReadMatrix(byte[] buffer, int offset) { return deserialize(buffer, offset); }
 }
 public partial class XmlSubtree : SerializableBase
 {

@@ -405,6 +405,11 @@ override public string ToString()
 	ret += "}\n";
 	return ret;
 }
+
+    // The names other callers use for the same write, length and read.
+    public int WriteTo(byte[] buffer, int offset) { return SerializeTo(buffer, offset); }
+    public int GetSize() { return GetSerializedLength(); }
+    public int ReadFrom(byte[] buffer, int offset) { return DeserializeFrom(buffer, offset); }
 }
 
 /// <summary>
@@ -853,7 +858,7 @@ override public string ToString()
 /// A single 16-bit value. Its encoding is identical to ShortData and ShortCell, so the bytes alone
 /// do not tell them apart.
 /// </summary>
-public class ShortValue
+public class ShortValue : IMatrixSerializer
 {
     private UInt16 data;
     public UInt16 Value { get { return data; } set { data = value; } }
@@ -899,6 +904,11 @@ override public string ToString()
 	ret += "}\n";
 	return ret;
 }
+
+    // IMatrixSerializer's names for the same write, length and read.
+    public int WriteMatrix(byte[] buffer, int offset) { return SerializeTo(buffer, offset); }
+    public int MatrixLength() { return GetSerializedLength(); }
+    public int ReadMatrix(byte[] buffer, int offset) { return DeserializeFrom(buffer, offset); }
 }
 
 public class ShortData
@@ -947,6 +957,16 @@ override public string ToString()
 	ret += "}\n";
 	return ret;
 }
+
+    // The names other callers use for the same write, length and read.
+    public int WriteTo(byte[] buffer, int offset) { return SerializeTo(buffer, offset); }
+    public int GetSize() { return GetSerializedLength(); }
+    public int ReadFrom(byte[] buffer, int offset) { return DeserializeFrom(buffer, offset); }
+
+    // The names other callers use for the same write, length and read.
+    public int dempmilkra(byte[] buffer, int offset) { return SerializeTo(buffer, offset); }
+    public int dempmilkre() { return GetSerializedLength(); }
+    public int dempmilkrd(byte[] buffer, int offset) { return DeserializeFrom(buffer, offset); }
 }
 
 public class ShortCell

@@ -9,7 +9,7 @@ public class ProtocolDefaults2
 /// Tagged union of address kinds: the AddressType tag selects which single member is written, read,
 /// sized and printed, and the other members are ignored.
 /// </summary>
-public class ZigbeeAddress : ILabelCodec
+public class ZigbeeAddress : ILabelCodec, IGroupSerializer
 {
     private EnumCodec.ZigbeeAddressType type;
     private NodeAddress OblaniaZigbeeNetworkedShortAddress;
@@ -295,4 +295,9 @@ public class ZigbeeAddress : ILabelCodec
         str += "}\n";
         return str;
     }
+
+    // IGroupSerializer's names for the same write, length and read.
+    public int WriteGroup(byte[] buffer, int offset) { return Serialize(buffer, offset); }
+    public int GroupLength() { return SerialLength(); }
+    public int ReadGroup(byte[] buffer, int offset) { return Deserialize(buffer, offset); }
 }

@@ -467,4 +467,8 @@ public class HostActionMessage {
     return result;
   }
 
+
+    // The names other callers use for the same write, length and read.
+    public int WriteTo(byte[] buffer, int offset) { return Serialize(buffer, offset); }
+    public int ReadFrom(byte[] buffer, int offset) { return Deserialize(buffer, offset); }
 }

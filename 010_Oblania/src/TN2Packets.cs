@@ -599,7 +599,7 @@ public class DutPacket : IDatagramCodec {
 /// Messages for the test station: an opcode followed by the payload that opcode selects, or by
 /// nothing for the query and command opcodes listed without a body.
 /// </summary>
-public class TesterPacket : IStreamCodec {
+public class TesterPacket : IStreamCodec, IFieldSerializer {
 	N2TesterProtocol.TN2TesterPacketOpcode opcode;
 	TesterStatusResponse statusResponse;
 	OnOffCommand powerDut;
@@ -870,4 +870,9 @@ public class TesterPacket : IStreamCodec {
     text+="}\n";
     return text;
   }
+
+    // IFieldSerializer's names for the same write, length and read.
+    public int WriteField(byte[] buffer, int offset) { return Serialize(buffer, offset); }
+    public int FieldLength() { return SerialLength(); }
+    public int ReadField(byte[] buffer, int offset) { return Deserialize(buffer, offset); }
 }

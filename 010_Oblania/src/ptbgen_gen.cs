@@ -1,3 +1,4 @@
+using Oblania.Types;
 /// <summary>
 /// Length-prefixed list of up to MaxCommands fader commands: one count byte, then that many
 /// commands back to back.
@@ -675,7 +676,7 @@ public class BlinkTiming : SerializableBase {
         return _cgen_out;
     }
 }
-public class ErrorIndicatorCommand : SerializableBase {
+public class ErrorIndicatorCommand : SerializableBase, IRecordSerializer {
 
     EnumCodec.TErrorIndicatorOpcode opcode;
     byte enableValue;
