@@ -6,18 +6,18 @@ namespace Oblania.UI
 {
 	public class LuminanceHolder
 	{
-		public readonly DirtyState<Point> _UV_ = new DirtyState<Point>();
-		public readonly DirtyState<int> _CCT_ = new DirtyState<int>();
-		public readonly DirtyState<double> _Y_ = new DirtyState<double>();
-		public readonly DirtyState<double> _Duv_ = new DirtyState<double>();
-		public readonly DirtyState<Color> _Color_ = new DirtyState<Color>();
-		public readonly DirtyState<string> _Color1931_ = new DirtyState<string>();
+		public readonly ReactiveCache<Point> _UV_ = new ReactiveCache<Point>();
+		public readonly ReactiveCache<int> _CCT_ = new ReactiveCache<int>();
+		public readonly ReactiveCache<double> _Y_ = new ReactiveCache<double>();
+		public readonly ReactiveCache<double> _Duv_ = new ReactiveCache<double>();
+		public readonly ReactiveCache<Color> _Color_ = new ReactiveCache<Color>();
+		public readonly ReactiveCache<string> _Color1931_ = new ReactiveCache<string>();
 
 		public Point UV
 		{
 			get
 			{
-				if (!_UV_.IsClean)
+				if (!_UV_.IsValid)
 					Consolidate();
 
 				return _UV_.Value;
@@ -36,7 +36,7 @@ namespace Oblania.UI
 		{
 			get
 			{
-				if (!_CCT_.IsClean)
+				if (!_CCT_.IsValid)
 					Spread();
 
 				return _CCT_.Value;
@@ -47,8 +47,8 @@ namespace Oblania.UI
 
 				// Y and Duv keep their old values and stay clean, so Consolidate pairs the new CCT
 				// with them.
-				_Y_.IsClean = true;
-				_Duv_.IsClean = true;
+				_Y_.IsValid = true;
+				_Duv_.IsValid = true;
 				_CCT_.Value = value;
 			}
 		}
@@ -57,7 +57,7 @@ namespace Oblania.UI
 		{
 			get
 			{
-				if (!_Y_.IsClean)
+				if (!_Y_.IsValid)
 					Spread();
 
 				return _Y_.Value;
@@ -67,7 +67,7 @@ namespace Oblania.UI
 				ChangeAll();
 
 				// The previous CCT stays clean so that Consolidate can pair it with the new Y.
-				_CCT_.IsClean = true;
+				_CCT_.IsValid = true;
 				_Y_.Value = value;
 			}
 		}
@@ -76,7 +76,7 @@ namespace Oblania.UI
 		{
 			get
 			{
-				if (!_Duv_.IsClean)
+				if (!_Duv_.IsValid)
 					Spread();
 
 				return _Duv_.Value;
@@ -85,7 +85,7 @@ namespace Oblania.UI
 			{
 				ChangeAll();
 
-				_CCT_.IsClean = true;
+				_CCT_.IsValid = true;
 				_Duv_.Value = value;
 			}
 		}
@@ -94,7 +94,7 @@ namespace Oblania.UI
 		{
 			get
 			{
-				if (!_Color_.IsClean)
+				if (!_Color_.IsValid)
 					_Color_.Value=LuminanceConverter.ToSRgb(UV);
 
 				return _Color_.Value;
@@ -111,7 +111,7 @@ namespace Oblania.UI
 		{
 			get
 			{
-				if (!_Color1931_.IsClean)
+				if (!_Color1931_.IsValid)
 					_Color1931_.Value=LuminanceConverter.ToRGB1931(Color);
 
 				return _Color1931_.Value;
@@ -126,12 +126,12 @@ namespace Oblania.UI
 
 		void ChangeAll()
 		{
-			_CCT_.IsClean = false;
-			_Y_.IsClean = false;
-			_Duv_.IsClean = false;
-			_UV_.IsClean = false;
-			_Color_.IsClean = false;
-			_Color1931_.IsClean = false;
+			_CCT_.IsValid = false;
+			_Y_.IsValid = false;
+			_Duv_.IsValid = false;
+			_UV_.IsValid = false;
+			_Color_.IsValid = false;
+			_Color1931_.IsValid = false;
 		}
 
 		void Consolidate()
@@ -140,21 +140,21 @@ namespace Oblania.UI
 
 			// The first clean source wins. A CCT set leaves both Y and Duv clean, so this branch
 			// uses the stored Y rather than Duv.
-			if (_CCT_.IsClean && _Y_.IsClean)
+			if (_CCT_.IsValid && _Y_.IsValid)
 			{
 				_UV_.Value =LuminanceConverter.ToPoint(_CCT_.Value, _Y_.Value, false, ref cct);
 
 				return;
 			}
 
-			if (_CCT_.IsClean && _Duv_.IsClean)
+			if (_CCT_.IsValid && _Duv_.IsValid)
 			{
 				_UV_.Value =LuminanceConverter.ToPoint(_CCT_.Value, _Duv_.Value, true, ref cct);
 
 				return;
 			}
 
-			if (_Color_.IsClean)
+			if (_Color_.IsValid)
 			{
 				_UV_.Value =LuminanceConverter.ToPoint(_Color_.Value);
 
@@ -163,7 +163,7 @@ namespace Oblania.UI
 
 			// The colour text is turned into a screen colour first, and the point is then taken
 			// from that colour.
-			if (_Color1931_.IsClean)
+			if (_Color1931_.IsValid)
 			{
 				Color color = _Color_.Value;
 
