@@ -55,6 +55,36 @@ public class VersionComparer : IComparer<FirmwareVersion>
     public static bool IsOlder(FirmwareVersion a, FirmwareVersion b) { return a.IsBefore(b); }
     public static bool IsValid(string version) { return version.IsValidVersionText(); }
     public static bool IsValid(FirmwareVersion version) { return version.IsValidVersion(); }
+    public static bool HasValue(string version) { return version.IsValidVersionText(); }
+    public static bool HasText(string hexStr) { return hexStr.IsNonZeroId(); }
+    public static string FormatVersion(FirmwareVersion version) { return version.ToVersionString(); }
+    public static string FormatVersionData(FirmwareRecord record) { return record.ToVersionStringFromRecord(); }
+    public static string FormatChipVersion(oblania_version_t version) { return version.ToVersionStringFromEntry(); }
+
+    /// <summary>
+    /// a's x.y.z is at most b's.
+    /// </summary>
+    public static bool IsLessThanOrEqualTo(string a, string b) { return a.ParseVersion().IsAtLeast(b.ParseVersion()); }
+
+    /// <summary>
+    /// The version text, or 0.0.0 where it does not parse.
+    /// </summary>
+    public static FirmwareVersion ParseSafe(string a)
+    {
+        try
+        {
+            return a.ParseVersion();
+        }
+        catch (Exception)
+        {
+            return new FirmwareVersion();
+        }
+    }
+
+    /// <summary>
+    /// The device runs exactly the given build, whose feature addresses the caller knows.
+    /// </summary>
+    public static bool SoftwareFeaturesSupported(string deviceVersion, string build) { return ParseSafe(deviceVersion).SameVersionText(ParseSafe(build)); }
 
     public int Compare(FirmwareVersion x, FirmwareVersion y)
     {

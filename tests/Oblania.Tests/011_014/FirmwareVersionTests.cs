@@ -47,6 +47,14 @@ namespace Oblania.Tests.Part011_014
 
             var loose = "not-a-version".ParseVersionLoose();
             Assert.Equal("0.0.0+", loose.ToVersionString());
+            // The hardware checks read an unparsable device version as 0.0.0 and go on.
+            Assert.Equal("0.0.0+", VersionComparer.ParseSafe("not-a-version").ToVersionString());
+            Assert.True(VersionComparer.IsLessThanOrEqualTo("1.4.0+9", "1.4.0+0"));
+            Assert.False(VersionComparer.IsLessThanOrEqualTo("1.4.1+0", "1.4.0+0"));
+
+            // Feature addresses are known per build, so only that exact build matches.
+            Assert.True(VersionComparer.SoftwareFeaturesSupported("1.7.1+rc11-cad48", "1.7.1+rc11-cad48"));
+            Assert.False(VersionComparer.SoftwareFeaturesSupported("1.7.1+rc12-0a1b2", "1.7.1+rc11-cad48"));
 
             // The provisioning checks compare version text; a device below 1.4.0 is "before" it.
             Assert.True(VersionComparer.njcmljwwjl("1.3.9+2", "1.4.0+0"));
