@@ -423,16 +423,17 @@ public partial class ViewModelFactory : IDialogService2
         }
 
 
-		/// <summary>
-		/// Changed and reset send the same flag message, so listeners cannot tell them apart.
-		/// </summary>
-		private void NotifyViewChanged()
-		{
-			messenger.Send(new MessageDefinitions.FlagMessage());
-		}
+    // Nothing calls it, and LoginPromptViewModel is declared nowhere.
+    public async Task<ViewModelBase> CreateSatelliteCloudsAsync(bool userAuthenticated, Location location, IEnumerable<SatelliteCloud> removedClouds)
+    {
+        // The login prompt is returned only when the user is not authenticated. It carries the
+        // location and the removed clouds so work can continue after logging in.
+        if (!userAuthenticated)
+            return (await ExecuteAsync(new LoginPromptViewModel(location, removedClouds)));
 
-		private void NotifyViewReset()
-		{
-			messenger.Send(new MessageDefinitions.FlagMessage());
-		}
+        // An authenticated user gets no screen. The caller receives null after a short delay and
+        // must check for it before use.
+        await Task.Delay(10);
+        return null;
+    }
 }

@@ -36,4 +36,17 @@ public partial class ViewModelFactory : IDialogService2
     {
         return await ExecuteAsync(new InstallationSyncViewModel(messenger, this, applicationService, persistenceService));
     }
+
+    /// <summary>
+    /// Changed and reset send the same flag message, so listeners cannot tell them apart.
+    /// </summary>
+    private void NotifyViewChanged()
+    {
+        messenger.Send(new MessageDefinitions.FlagMessage());
+    }
+
+    private void NotifyViewReset()
+    {
+        messenger.Send(new MessageDefinitions.FlagMessage());
+    }
 }

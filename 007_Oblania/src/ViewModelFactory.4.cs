@@ -4,8 +4,6 @@ using Oblania.Data.Entities;
 using Oblania.Data.Services;
 using Oblania.MockUp.Modules.InstallationDetail;
 using Oblania.MockUp.Modules.InstallationRoot;
-using Oblania.MockUp.Modules.LampControl;
-using Oblania.MockUp.Modules.LightContentControl;
 using Oblania.MockUp.Modules.LogIn;
 using Oblania.MockUp.Modules.Syncing;
 

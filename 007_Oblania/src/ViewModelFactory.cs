@@ -7,21 +7,14 @@ using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
 using Oblania.MockUp.Common;
-using Oblania.MockUp.Modules.MainWindow;
-using Oblania.MockUp.Modules.LoginPromptPopup;
+using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.InstallationRoot;
 using Oblania.MockUp.Modules.Publish;
 using Oblania.MockUp.Modules.InstallationDetail;
 using Oblania.MockUp.Modules.Organization;
 using Oblania.MockUp.Modules.Syncing;
-using Oblania.MockUp.Modules.KeypadControl;
-using Oblania.MockUp.Modules.SatelliteControl.AnalogIO;
 using Oblania.MockUp.Modules.SettingsControl;
-using Oblania.MockUp.Modules.LampControl;
-using Oblania.MockUp.Modules.SceneBuilderControl;
-using Oblania.MockUp.Modules.TimeTriggers;
 using Oblania.MockUp.Modules.LogIn;
-using Oblania.MockUp.Modules.ZigbeePrompt;
 using Oblania.MockUp.Modules.LightContentControl;
 
 /// <summary>
@@ -154,19 +147,6 @@ public partial class ViewModelFactory : IDialogService2
     public async Task<WaitMessageViewModel> CreateWaitMessageAsync(string title, string message)
     {
         return (await ExecuteAsync(new WaitMessageViewModel(title, message)));
-    }
-
-    public async Task<ViewModelBase> CreateSatelliteCloudsAsync(bool userAuthenticated, Location location, IEnumerable<SatelliteCloud> removedClouds)
-    {
-        // The login prompt is returned only when the user is not authenticated. It carries the
-        // location and the removed clouds so work can continue after logging in.
-        if (!userAuthenticated)
-            return (await ExecuteAsync(new LoginPromptViewModel(location, removedClouds)));
-
-        // An authenticated user gets no screen. The caller receives null after a short delay and
-        // must check for it before use.
-        await Task.Delay(10);
-        return null;
     }
 
     public async Task<InstallationSyncViewModel> CreateDefaultModelAsync()
