@@ -360,13 +360,13 @@ public class DesktopSyncService : ISyncService
                 if (!updatedAt.HasValue)
                 {
                     location = api.GetById(locationId).Content;
-                    location.SyncStatus = LocationSyncStatus.Syncing;
+                    location.SyncStatus = LocationSyncStatus.Synced;
                     result = new PersistenceResult<Location>(location, PersistenceStatus.Successful, PersistenceAction.SyncFromServer);
                 }
                 else
                 {
                     location = api.GetByIdIfModifiedSince(locationId, updatedAt.Value).Content;
-                    location.SyncStatus = LocationSyncStatus.Syncing;
+                    location.SyncStatus = LocationSyncStatus.Synced;
                     result = new PersistenceResult<Location>(location, PersistenceStatus.Successful, PersistenceAction.SyncFromServer);
                 }
             }
@@ -587,9 +587,9 @@ public class DesktopSyncService : ISyncService
             if (allLocationsResult.Status == PersistenceStatus.Successful)
             {
                 updatedLocations.Add(allLocationsResult.Item);
-                // Candidates for pushing are locations not set to NoSync that are flagged
-                // NewLocallyUpdated or changed since LastSync.
-                if (allLocationsResult.Item.SyncStatus != LocationSyncStatus.NoSync && (allLocationsResult.Item.SyncStatus == LocationSyncStatus.NewLocallyUpdated || allLocationsResult.Item.UpdatedAt > _user.LastSync))
+                // Candidates for pushing are locations not set to SyncDisabled that are flagged
+                // SyncUpNeeded or changed since LastSync.
+                if (allLocationsResult.Item.SyncStatus != LocationSyncStatus.SyncDisabled && (allLocationsResult.Item.SyncStatus == LocationSyncStatus.SyncUpNeeded || allLocationsResult.Item.UpdatedAt > _user.LastSync))
                 {
                     newLocalLocations.Add(allLocationsResult.Item);
                 }
@@ -614,18 +614,18 @@ public class DesktopSyncService : ISyncService
                 PersistenceResult<Location> saveResult = null;
                 var matchingLocation = updatedLocations.Where(ei => ei.Id == recentUpdate.Id).FirstOrDefault();
                 // A location the device hasn't seen: templates are downloaded in full right away.
-                // Others are stored as metadata marked NewOnServer and fully downloaded later.
+                // Others are stored as metadata marked SyncDownRequired and fully downloaded later.
                 if (matchingLocation == null)
                 {
                     if (recentUpdate.IsTemplate)
                     {
-                        recentUpdate.SyncStatus = LocationSyncStatus.NewOnServer;
+                        recentUpdate.SyncStatus = LocationSyncStatus.SyncDownRequired;
                         var syncResult = SyncLocation(recentUpdate);
                         if (!syncResult) result = false;
                     }
                     else
                     {
-                        recentUpdate.SyncStatus = LocationSyncStatus.NewOnServer;
+                        recentUpdate.SyncStatus = LocationSyncStatus.SyncDownRequired;
                         saveResult = _persistenceService.SaveLocationAsync(recentUpdate, updateTimestamp: false).Result;
                     }
                 }
@@ -635,28 +635,28 @@ public class DesktopSyncService : ISyncService
                     // time in the loop below.
                     newLocalLocations.Remove(matchingLocation);
                     // Server copy newer. An inactive location is stored as received. A template is
-                    // re-downloaded. Otherwise the local copy is marked NewOnServer, which makes
+                    // re-downloaded. Otherwise the local copy is marked SyncDownRequired, which makes
                     // SyncLocation fetch it in full without an if-modified check.
                     if (recentUpdate.UpdatedAt > matchingLocation.UpdatedAt)
                     {
                         if (!recentUpdate.IsActive)
                         {
-                            recentUpdate.SyncStatus = LocationSyncStatus.Syncing;
+                            recentUpdate.SyncStatus = LocationSyncStatus.Synced;
                             saveResult = _persistenceService.SaveLocationAsync(recentUpdate, updateTimestamp: false).Result;
                         }
                         else if (recentUpdate.IsTemplate)
                         {
-                            recentUpdate.SyncStatus = LocationSyncStatus.NewOnServer;
+                            recentUpdate.SyncStatus = LocationSyncStatus.SyncDownRequired;
                             var syncResult = SyncLocation(recentUpdate);
                             if (!syncResult) { result = false; }
                         }
-                        else if (matchingLocation.SyncStatus != LocationSyncStatus.NewOnServer)
+                        else if (matchingLocation.SyncStatus != LocationSyncStatus.SyncDownRequired)
                         {
                             var remoteMatchingLocation = _persistenceService.LoadFullLocationAsync(matchingLocation.Id).Result;
                             if (remoteMatchingLocation.Status == PersistenceStatus.Successful)
                             {
                                 var updatableLocation = remoteMatchingLocation.Item;
-                                updatableLocation.SyncStatus = LocationSyncStatus.NewOnServer;
+                                updatableLocation.SyncStatus = LocationSyncStatus.SyncDownRequired;
                                 saveResult = _persistenceService.SaveLocationAsync(updatableLocation, updateTimestamp: false).Result;
                             }
                             else
@@ -675,15 +675,15 @@ public class DesktopSyncService : ISyncService
                             var updateResult = PushUpdate(updatableLocation);
                             if (updateResult.Status == PersistenceStatus.Successful)
                             {
-                                if (updatableLocation.SyncStatus != LocationSyncStatus.Syncing)
+                                if (updatableLocation.SyncStatus != LocationSyncStatus.Synced)
                                 {
-                                    updatableLocation.SyncStatus = LocationSyncStatus.Syncing;
+                                    updatableLocation.SyncStatus = LocationSyncStatus.Synced;
                                     saveResult = _persistenceService.SaveLocationAsync(updatableLocation, updateTimestamp: false).Result;
                                 }
                             }
                             else
                             {
-                                updatableLocation.SyncStatus = LocationSyncStatus.NewLocallyUpdated;
+                                updatableLocation.SyncStatus = LocationSyncStatus.SyncUpNeeded;
                                 saveResult = _persistenceService.SaveLocationAsync(updatableLocation, updateTimestamp: false).Result;
                                 result = false;
                                 LogResultFailure(updateResult);
@@ -717,12 +717,12 @@ public class DesktopSyncService : ISyncService
                     var updateResult = PushUpdate(updatableLocation);
                     if (updateResult.Status == PersistenceStatus.Successful)
                     {
-                        updatableLocation.SyncStatus = LocationSyncStatus.Syncing;
+                        updatableLocation.SyncStatus = LocationSyncStatus.Synced;
                         saveResult = _persistenceService.SaveLocationAsync(updatableLocation, updateTimestamp: false).Result;
                     }
                     else
                     {
-                        updatableLocation.SyncStatus = LocationSyncStatus.NewLocallyUpdated;
+                        updatableLocation.SyncStatus = LocationSyncStatus.SyncUpNeeded;
                         saveResult = _persistenceService.SaveLocationAsync(updatableLocation, updateTimestamp: false).Result;
                         result = false;
                         LogResultFailure(updateResult);
@@ -763,9 +763,9 @@ public class DesktopSyncService : ISyncService
             {
                 PersistenceResult<Location> saveResult = null;
                 PersistenceResult<Location> locationResult;
-                // NewOnServer means no full local copy yet, so the download is unconditional.
+                // SyncDownRequired means no full local copy yet, so the download is unconditional.
                 // Otherwise the server can answer "No sync needed" based on UpdatedAt.
-                if (locationMetaData.SyncStatus == LocationSyncStatus.NewOnServer)
+                if (locationMetaData.SyncStatus == LocationSyncStatus.SyncDownRequired)
                 {
                     // Exceptions thrown by DownloadLocation are not caught here and escape to the
                     // caller.
@@ -777,7 +777,7 @@ public class DesktopSyncService : ISyncService
                 }
                 if (locationResult.Status == PersistenceStatus.Successful)
                 {
-                    locationResult.Item.SyncStatus = LocationSyncStatus.Syncing;
+                    locationResult.Item.SyncStatus = LocationSyncStatus.Synced;
                     saveResult = _persistenceService.SaveLocationAsync(locationResult.Item, updateTimestamp: false).Result;
                     if (saveResult.Status != PersistenceStatus.Successful)
                     {
@@ -812,9 +812,9 @@ public class DesktopSyncService : ISyncService
             var updateResult = PushUpdate(location);
             if (updateResult.Status == PersistenceStatus.Successful)
             {
-                if (location.SyncStatus != LocationSyncStatus.Syncing)
+                if (location.SyncStatus != LocationSyncStatus.Synced)
                 {
-                    location.SyncStatus = LocationSyncStatus.Syncing;
+                    location.SyncStatus = LocationSyncStatus.Synced;
                     var saveResult = _persistenceService.SaveLocationAsync(location, updateTimestamp: false).Result;
                     if (saveResult.Status != PersistenceStatus.Successful)
                     {
@@ -826,10 +826,10 @@ public class DesktopSyncService : ISyncService
             {
                 LogResultFailure(updateResult);
                 success = false;
-                // Marking NewLocallyUpdated makes the next SyncLocations push this location again.
-                if (location.SyncStatus != LocationSyncStatus.NewLocallyUpdated)
+                // Marking SyncUpNeeded makes the next SyncLocations push this location again.
+                if (location.SyncStatus != LocationSyncStatus.SyncUpNeeded)
                 {
-                    location.SyncStatus = LocationSyncStatus.NewLocallyUpdated;
+                    location.SyncStatus = LocationSyncStatus.SyncUpNeeded;
                     var saveResult = _persistenceService.SaveLocationAsync(location, updateTimestamp: false).Result;
                     if (saveResult.Status != PersistenceStatus.Successful)
                     {
@@ -1085,7 +1085,7 @@ public class DesktopSyncService : ISyncService
         {
 
             // NoSync locations count as success without contacting the server or creating events.
-            if (location.SyncStatus == LocationSyncStatus.NoSync)
+            if (location.SyncStatus == LocationSyncStatus.SyncDisabled)
             {
                 return true;
             }
@@ -1134,7 +1134,7 @@ public class DesktopSyncService : ISyncService
         return _queue.RunTask(() =>
         {
 
-            if (location.SyncStatus == LocationSyncStatus.NoSync)
+            if (location.SyncStatus == LocationSyncStatus.SyncDisabled)
             {
                 return true;
             }
@@ -1179,7 +1179,7 @@ public class DesktopSyncService : ISyncService
             {
                 // Without the server, the in-memory location is only flagged for a later upload
                 // and is not saved here.
-                location.SyncStatus = LocationSyncStatus.NewLocallyUpdated;
+                location.SyncStatus = LocationSyncStatus.SyncUpNeeded;
             }
 
             return success;
@@ -1308,7 +1308,7 @@ public class DesktopSyncService : ISyncService
     {
         PersistenceResult<LocationMetaData> result = null;
         // NoSync locations are refused before any network call.
-        if (location.SyncStatus == LocationSyncStatus.NoSync)
+        if (location.SyncStatus == LocationSyncStatus.SyncDisabled)
         {
             result = new PersistenceResult<LocationMetaData>(location, PersistenceStatus.SyncError, PersistenceAction.Share, "You must enable sync before sharing");
         }

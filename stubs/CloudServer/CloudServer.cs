@@ -273,8 +273,8 @@ public class CloudServer : IDisposable
     static bool Newer(JObject json, DateTime? since)
     {
         var updated = json["updated_at"];
-        return since == null || updated == null || updated.Type == JTokenType.Null
-            || DateTime.Parse(updated.ToString(), CultureInfo.InvariantCulture) > since.Value;
+        if (since == null || updated == null || updated.Type == JTokenType.Null) return true;
+        return (updated.Type == JTokenType.Date ? (DateTime)updated : DateTime.Parse((string)updated, CultureInfo.InvariantCulture)) > since.Value;
     }
 
     Account Caller(IDictionary<string, string> args)

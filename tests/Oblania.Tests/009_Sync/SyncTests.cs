@@ -1,0 +1,231 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Oblania.Data.Entities;
+using Oblania.Data.Services;
+using Oblania.Sync;
+using Xunit;
+using Endpoint = Oblania.Sync.Endpoint;
+
+namespace Oblania.Tests.Sync
+{
+    /// <summary>
+    /// Starts the cloud server replacement (stubs/CloudServer) on a free 127.0.0.1 port, gives it one
+    /// firmware release to serve, and points the Local endpoint at it. Without a display it starts
+    /// Xvfb, since the desktop-info step reads the screen size through WinForms.
+    /// </summary>
+    public sealed class CloudServerFixture : IDisposable
+    {
+        public readonly CloudServer Server;
+        public readonly string ReleasesDir = Path.Combine(Path.GetTempPath(), "oblania-releases-" + Guid.NewGuid().ToString("N"));
+        public readonly Guid FirmwareId = Guid.NewGuid();
+        public readonly byte[] FirmwareImage = { 0xCF, 1, 2, 3, 4 };
+        private readonly Process xvfb;
+
+        public CloudServerFixture()
+        {
+            Directory.CreateDirectory(Path.Combine(ReleasesDir, "firmware"));
+            File.WriteAllBytes(Path.Combine(ReleasesDir, "firmware", "lamp.bin"), FirmwareImage);
+            File.WriteAllText(Path.Combine(ReleasesDir, "firmware", "lamp.json"),
+                "{\"id\":\"" + FirmwareId + "\",\"title\":\"Lamp 2.1\",\"file\":\"lamp.bin\",\"updated_at\":\"2026-01-01T00:00:00\"}");
+            Server = new CloudServer(FreePort(), ReleasesDir);
+            Server.Start();
+            Environment.SetEnvironmentVariable("OBLANIA_LOCAL_CLOUD_URL", Server.BaseUrl);
+
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")) && File.Exists("/usr/bin/Xvfb"))
+            {
+                string display = ":" + (FreePort() % 1000 + 100);
+                xvfb = Process.Start(new ProcessStartInfo("/usr/bin/Xvfb", display + " -screen 0 1280x1024x24") { UseShellExecute = false, RedirectStandardError = true });
+                System.Threading.Thread.Sleep(1000);
+                Environment.SetEnvironmentVariable("DISPLAY", display);
+            }
+        }
+
+        static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            Server.Dispose();
+            if (xvfb != null) { xvfb.Kill(); xvfb.Dispose(); }
+            Directory.Delete(ReleasesDir, true);
+        }
+    }
+
+    [CollectionDefinition("CloudServer")]
+    public class CloudServerCollection : ICollectionFixture<CloudServerFixture> { }
+
+    /// <summary>
+    /// DesktopSyncService and 009's clients against the cloud server replacement, as the LogIn,
+    /// Syncing and InstallationRoot screens call them. Each desktop keeps its data in the
+    /// PersistenceService store of one data endpoint.
+    /// </summary>
+    [Collection("CloudServer")]
+    public class SyncTests
+    {
+        private readonly CloudServerFixture fixture;
+
+        public SyncTests(CloudServerFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        static string NewEmail()
+        {
+            return Guid.NewGuid().ToString("N") + "@example.test";
+        }
+
+        // Each desktop is the program's own PersistenceService under <home>/Oblania/<store>; the tests
+        // make new accounts and locations, so what earlier runs left there does not matter.
+        static PersistenceService NewStore(Oblania.Data.Endpoint store)
+        {
+            return new PersistenceService(store);
+        }
+
+        static DesktopSyncService SignedIn(PersistenceService store, string email)
+        {
+            var sync = new DesktopSyncService(store, Endpoint.Local);
+            Assert.Equal(PersistenceStatus.Successful, sync.RegisterDevice("Installer", email, "secret").Result.Status);
+            Assert.Equal(PersistenceStatus.Successful, sync.SignIn(email, "secret", "PC-1").Result.Status);
+            return sync;
+        }
+
+        static Location NewLocation(string title)
+        {
+            var location = new Location { Id = Guid.NewGuid(), Title = title, IsActive = true, SyncStatus = LocationSyncStatus.SyncUpNeeded };
+            location.AddAssociation(new Level { Id = Guid.NewGuid() });
+            return location;
+        }
+
+        [Fact]
+        public void SignIn_with_the_account_password_stores_the_user_from_the_server()
+        {
+            string email = NewEmail();
+            var sync = SignedIn(NewStore(Oblania.Data.Endpoint.Local), email);
+
+            Assert.Equal(email, sync.CurrentUser.Email);
+            Assert.Equal("Installer", sync.CurrentUser.Name);
+            Assert.False(string.IsNullOrEmpty(sync.CurrentUser.AccessToken));
+        }
+
+        [Fact]
+        public void SignIn_with_a_wrong_password_gives_the_login_error_and_keeps_the_user()
+        {
+            string email = NewEmail();
+            var sync = new DesktopSyncService(NewStore(Oblania.Data.Endpoint.Local), Endpoint.Local);
+            sync.RegisterDevice("Installer", email, "secret").Wait();
+            var before = sync.CurrentUser;
+
+            var result = sync.SignIn(email, "wrong", "PC-1").Result;
+
+            Assert.Equal(PersistenceStatus.SyncError, result.Status);
+            Assert.StartsWith("Something unexpected happened during login", result.Error);
+            Assert.Same(before, sync.CurrentUser);
+        }
+
+        [Fact]
+        public void Registering_a_taken_email_gives_the_server_error()
+        {
+            string email = NewEmail();
+            var sync = new DesktopSyncService(NewStore(Oblania.Data.Endpoint.Local), Endpoint.Local);
+            Assert.Equal(PersistenceStatus.Successful, sync.RegisterDevice("Installer", email, "secret").Result.Status);
+
+            var again = sync.RegisterDevice("Other", email, "secret").Result;
+
+            Assert.Equal(PersistenceStatus.SyncError, again.Status);
+            Assert.Equal("Email has already been taken", again.Error);
+        }
+
+        [Fact]
+        public void RegistrationClient_registers_this_desktop_with_the_signed_in_token()
+        {
+            var sync = SignedIn(NewStore(Oblania.Data.Endpoint.Local), NewEmail());
+            string deviceId = Guid.NewGuid().ToString();
+
+            var result = new RegistrationClient(Endpoint.Local).Register(deviceId, Environment.MachineName, 3, sync.CurrentUser.AccessToken);
+
+            Assert.True(result.Success);
+            Assert.Contains(fixture.Server.Registrations, r => (string)r["DeviceId"] == deviceId);
+        }
+
+        [Fact]
+        public void A_location_uploaded_on_one_desktop_is_downloaded_on_another_with_its_entities()
+        {
+            string email = NewEmail();
+            var first = SignedIn(NewStore(Oblania.Data.Endpoint.Local), email);
+            var location = NewLocation("Lobby");
+            Guid levelId = location.Levels.Single().Id;
+            Assert.True(first.UploadLocation(location).Result);
+            Assert.Equal(LocationSyncStatus.Synced, location.SyncStatus);
+
+            var secondStore = NewStore(Oblania.Data.Endpoint.Test);
+            var second = SignedIn(secondStore, email);
+            Assert.True(second.SyncLocations().Result);
+            var meta = secondStore.LoadAllLocationsAsync().Result.Single(r => r.Item.Id == location.Id).Item;
+            Assert.Equal(LocationSyncStatus.SyncDownRequired, meta.SyncStatus);
+
+            Assert.True(second.UploadMetaData(meta).Result);
+            var full = secondStore.LoadFullLocationAsync(location.Id).Result.Item;
+            Assert.Equal("Lobby", full.Title);
+            Assert.Equal(levelId, full.Levels.Single().Id);
+
+            var levels = new SyncableClient<Level>(Endpoint.Local, first.CurrentUser.AccessToken, "levels", "levels").GetChangedSince(DateTime.Now.AddYears(-1));
+            Assert.Equal(levelId, levels.Content.Single().Id);
+        }
+
+        [Fact]
+        public void Sharing_a_location_lets_the_other_account_sync_it_and_an_unknown_email_is_refused()
+        {
+            var owner = SignedIn(NewStore(Oblania.Data.Endpoint.Local), NewEmail());
+            var location = NewLocation("Shared hall");
+            Assert.True(owner.UploadLocation(location).Result);
+            string friend = NewEmail();
+            var friendStore = NewStore(Oblania.Data.Endpoint.Test);
+            var friendSync = SignedIn(friendStore, friend);
+
+            var shared = owner.UpdateMetaData(location, friend).Result;
+            var refused = owner.UpdateMetaData(location, NewEmail()).Result;
+
+            Assert.Equal(PersistenceStatus.Successful, shared.Status);
+            Assert.Equal(PersistenceStatus.SyncError, refused.Status);
+            Assert.Equal("No user with this email", refused.Error);
+            Assert.True(friendSync.SyncLocations().Result);
+            Assert.Contains(friendStore.LoadAllLocationsAsync().Result, r => r.Item.Id == location.Id);
+        }
+
+        [Fact]
+        public void FlushPendingChanges_downloads_the_new_firmware_releases()
+        {
+            var store = NewStore(Oblania.Data.Endpoint.Local);
+            var sync = new DesktopSyncService(store, Endpoint.Local);
+
+            Assert.True(sync.FlushPendingChanges().Result);
+
+            var release = store.LoadFirmwareReleasesAsync().Result.Item.Single(r => r.Id == fixture.FirmwareId);
+            Assert.False(store.FirmwareImageDownloadNeededAsync(release).Result);
+        }
+
+        [Fact]
+        public void The_startup_sync_uploads_the_desktop_information()
+        {
+            string email = NewEmail();
+            var sync = SignedIn(NewStore(Oblania.Data.Endpoint.Local), email);
+
+            Assert.True(sync.SyncLocations().Result);
+
+            var info = fixture.Server.DesktopInfoOf(email);
+            Assert.NotNull(info);
+            Assert.StartsWith("{Width=", (string)info["resolution"]);
+            Assert.Equal(Newtonsoft.Json.Linq.JTokenType.Null, info["os"].Type);
+        }
+    }
+}
