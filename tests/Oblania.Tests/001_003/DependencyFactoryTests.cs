@@ -67,21 +67,25 @@ namespace Oblania.Tests
 
             var client = Assert.IsType<LocalStorageRestClient>(DependencyFactory.CreateRestClient(DependencyFactory.RestServerType.SatelliteCloud));
             client.StorageFolder = Path.Combine(Path.GetTempPath(), "oblania-localrest-" + Guid.NewGuid().ToString("N"));
+            client.BaseUrl = "PAN/1/";
             try
             {
                 IRestRequest put = DependencyFactory.CreateRestRequest(DependencyFactory.RestServerType.SatelliteCloud);
                 put.Method = HttpMethod.Put;
-                put.Path = "PAN/1/Groups/7";
+                put.Path = "Groups/7";
                 put.AddParameter("application/json", "{\"Name\":\"Lobby\"}", RequestParameterType.RequestBody);
                 Assert.Equal(HttpStatusCode.OK, client.SendAsync(put, CancellationToken.None).Result.StatusCode);
 
                 IRestRequest get = DependencyFactory.CreateRestRequest(DependencyFactory.RestServerType.SatelliteCloud);
-                get.Path = "PAN/1/Groups/7";
+                get.Path = "Groups/7";
                 Assert.Equal("{\"Name\":\"Lobby\"}", client.SendAsync(get, CancellationToken.None).Result.Body);
+                // Another PAN's client (another base address) does not see it.
+                var otherPan = new LocalStorageRestClient { StorageFolder = client.StorageFolder, BaseUrl = "PAN/2/" };
+                Assert.Equal(HttpStatusCode.NotFound, otherPan.SendAsync(get, CancellationToken.None).Result.StatusCode);
 
                 IRestRequest delete = DependencyFactory.CreateRestRequest(DependencyFactory.RestServerType.SatelliteCloud);
                 delete.Method = HttpMethod.Delete;
-                delete.Path = "PAN/1/Groups/7";
+                delete.Path = "Groups/7";
                 Assert.Equal(HttpStatusCode.OK, client.SendAsync(delete, CancellationToken.None).Result.StatusCode);
                 Assert.Equal(HttpStatusCode.NotFound, client.SendAsync(get, CancellationToken.None).Result.StatusCode);
             }

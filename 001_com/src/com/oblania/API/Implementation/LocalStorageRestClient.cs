@@ -14,8 +14,8 @@ namespace com.oblania.API.Implementation
 {
     /// <summary>
     /// Stands in for the SatelliteCloud REST client when DependencyFactory.UseLocalStorageRestAdapter
-    /// is on: each resource is kept as a file in a local folder. GET reads it, POST/PUT/PATCH write
-    /// the request body, DELETE removes it.
+    /// is on: each resource (base address and path) is kept as a file in a local folder. GET reads
+    /// it, POST/PUT/PATCH write the request body, DELETE removes it.
     /// </summary>
     public class LocalStorageRestClient : IRestClient
     {
@@ -41,7 +41,9 @@ namespace com.oblania.API.Implementation
             try
             {
                 Directory.CreateDirectory(StorageFolder);
-                string file = Path.Combine(StorageFolder, Uri.EscapeDataString((request.Path ?? "").Trim('/')) + ".json");
+                // A resource is named by the client's base address and the request's path.
+                string resource = ((BaseUrl ?? "").TrimEnd('/') + "/" + (request.Path ?? "").TrimStart('/')).Trim('/');
+                string file = Path.Combine(StorageFolder, Uri.EscapeDataString(resource) + ".json");
 
                 if (request.Method == HttpMethod.Get)
                 {
