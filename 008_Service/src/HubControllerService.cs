@@ -59,19 +59,7 @@ public class HubControllerService : CloudHub
 			set;
 		}
 
-		public string SerialNumber
-		{
-			get;
-			set;
-		}
-
 		public Guid SessionId
-		{
-			get;
-			set;
-		}
-
-		public string Address
 		{
 			get;
 			set;
