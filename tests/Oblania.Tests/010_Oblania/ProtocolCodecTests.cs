@@ -86,6 +86,28 @@ public class ProtocolCodecTests
     }
 
     [Fact]
+    public void StoreContentPacketCarriesAtMostTwoHundredBytesAndKeepsTheLengthField()
+    {
+        var data = new byte[250];
+        for (int i = 0; i < data.Length; i++) data[i] = (byte)i;
+        var header = new TaggedPayload2(7, new UInt32Value2 { Value = 0x01020304 });
+        var block = new Oblania.Types.DataBlock(header, EnumCodec.ContentType.kContentType_DmxShow, 3, 9, 250, data);
+        byte[] bytes = new OpcodePacket(EnumCodec.OpcodeType.kOpcodeType_StoreContent, block).ToBytes();
+
+        var packet = OpcodePacket.FromBytes(bytes);
+        var decoded = packet.StoreContentPayload;
+
+        // opcode, 6-byte tagged header, kind, three 16-bit values, then only 200 of the 250 data bytes
+        Assert.Equal(EnumCodec.GetOpcodeLength(EnumCodec.OpcodeType.kOpcodeType_StoreContent) + 6
+                     + EnumCodec.ContentTypeSize(block.Kind) + 6 + 200, bytes.Length);
+        Assert.Equal(250, decoded.DataLength);
+        Assert.Equal(EnumCodec.ContentType.kContentType_DmxShow, decoded.Kind);
+        Assert.Equal(0x01020304u, decoded.Header.Payload.Value);
+        Assert.Equal(199, decoded.Data[199]);
+        Assert.Equal(bytes, packet.ToBytes());
+    }
+
+    [Fact]
     public void TruncatedReplyThrowsInsteadOfReadingPastTheEnd()
     {
         byte[] bytes = StatusReply(1).ToBytes();
