@@ -84,10 +84,12 @@ namespace Oblania.Tests.Sync
             return Guid.NewGuid().ToString("N") + "@example.test";
         }
 
-        // Each desktop is the program's own PersistenceService under <home>/Oblania/<store>; the tests
-        // make new accounts and locations, so what earlier runs left there does not matter.
+        // Each desktop is the program's own PersistenceService under <home>/Oblania/<store>, emptied
+        // first: a store holds one user's installations.
         static PersistenceService NewStore(Oblania.Data.Endpoint store)
         {
+            string root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Oblania", store.ToString());
+            if (Directory.Exists(root)) Directory.Delete(root, true);
             return new PersistenceService(store);
         }
 
@@ -168,8 +170,9 @@ namespace Oblania.Tests.Sync
             Assert.Equal(LocationSyncStatus.Synced, location.SyncStatus);
 
             var secondStore = NewStore(Oblania.Data.Endpoint.Test);
-            var second = SignedIn(secondStore, email);
-            Assert.True(second.SyncLocations().Result);
+            var second = new DesktopSyncService(secondStore, Endpoint.Local);
+            Assert.Equal(PersistenceStatus.Successful, second.SignIn(email, "secret", "PC-2").Result.Status);
+            Assert.True(second.SyncLocations(new Progress<string>()).Result);
             var meta = secondStore.LoadAllLocationsAsync().Result.Single(r => r.Item.Id == location.Id).Item;
             Assert.Equal(LocationSyncStatus.SyncDownRequired, meta.SyncStatus);
 
@@ -198,7 +201,7 @@ namespace Oblania.Tests.Sync
             Assert.Equal(PersistenceStatus.Successful, shared.Status);
             Assert.Equal(PersistenceStatus.SyncError, refused.Status);
             Assert.Equal("No user with this email", refused.Error);
-            Assert.True(friendSync.SyncLocations().Result);
+            Assert.True(friendSync.SyncLocations(new Progress<string>()).Result);
             Assert.Contains(friendStore.LoadAllLocationsAsync().Result, r => r.Item.Id == location.Id);
         }
 
@@ -220,7 +223,7 @@ namespace Oblania.Tests.Sync
             string email = NewEmail();
             var sync = SignedIn(NewStore(Oblania.Data.Endpoint.Local), email);
 
-            Assert.True(sync.SyncLocations().Result);
+            Assert.True(sync.SyncLocations(new Progress<string>()).Result);
 
             var info = fixture.Server.DesktopInfoOf(email);
             Assert.NotNull(info);
