@@ -23,3 +23,10 @@ public static class ViewModelLoading
         return Task.FromResult(0);
     }
 }
+
+/// <summary>
+/// A dialog's view model; the factory builds and loads it like a screen's.
+/// </summary>
+public interface IDialogViewModel : IViewModel
+{
+}
