@@ -45,7 +45,7 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
     public CodeMessage GetLogicalAddressResponsePayload { get { return payload as CodeMessage; } }
     public ContentHeader NewContentPayload { get { return payload as ContentHeader; } }
     public ContentPacket StoreContentLegacyPayload { get { return payload as ContentPacket; } }
-    public DataBlock StoreContentPayload { get { return payload as DataBlock; } }
+    public Oblania.Types.DataBlock StoreContentPayload { get { return payload as Oblania.Types.DataBlock; } }
     public ContentWrapper PlayContentPayload { get { return payload as ContentWrapper; } }
     public HeaderOnlyMessage VerifyContentPayload { get { return payload as HeaderOnlyMessage; } }
     public HeaderWithValue RemoveContentPayload { get { return payload as HeaderWithValue; } }
@@ -367,7 +367,7 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
     public NumberRecord FireTimeTriggerPayload { get { return payload as NumberRecord; } }
     public PayloadBlock GetCfgFileResponsePayload { get { return payload as PayloadBlock; } }
     public DeviceIdentity UpgradeTargetFirmwarePayload { get { return payload as DeviceIdentity; } }
-    public DeviceDescriptor GetUpgradeTargetFirmwareProgressResponsePayload { get { return payload as DeviceDescriptor; } }
+    public Oblania.Types.DeviceDescriptor GetUpgradeTargetFirmwareProgressResponsePayload { get { return payload as Oblania.Types.DeviceDescriptor; } }
     public EndpointPair GetMaxAndMinLinearVersionResponsePayload { get { return payload as EndpointPair; } }
     public SingleEndpoint GetBootloaderVersionResponsePayload { get { return payload as SingleEndpoint; } }
     public RgbColor2 GetLinearFOTAIsRunningResponsePayload { get { return payload as RgbColor2; } }
@@ -581,7 +581,7 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
                 payload = new ContentPacket();
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_StoreContent:
-                payload = new DataBlock();
+                payload = new Oblania.Types.DataBlock();
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_PlayContent:
                 payload = new ContentWrapper();
@@ -1448,7 +1448,7 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
                 payload = new DeviceIdentity();
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_GetUpgradeTargetFirmwareProgressResponse:
-                payload = new DeviceDescriptor();
+                payload = new Oblania.Types.DeviceDescriptor();
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_GetMaxAndMinLinearVersionResponse:
                 payload = new EndpointPair();

@@ -71,6 +71,19 @@ namespace Oblania.Tests.Controller
                 stream.Write(frame.ToArray(), 0, frame.Count);
             }
 
+            /// <summary>Frames a link packet received (opcode 1): id, status, link quality, type, reply bytes.</summary>
+            public void SendReply(ushort sequence, ProtocolEnums.MessageType type, params byte[] reply)
+            {
+                List<byte> body = new List<byte> { (byte)ProtocolEnums.LinkOpcode.kLinkOpcode_PacketReceived, (byte)(sequence >> 8), (byte)sequence };
+                body.AddRange(new OblaniaStatus(ProtocolEnums.OblaniaStatusCode.kStatus_Success, 0).serialize());
+                body.Add(200);
+                body.Add((byte)type);
+                body.AddRange(reply);
+                List<byte> frame = new List<byte> { 0xCF, (byte)body.Count, (byte)(sequence >> 8), (byte)sequence };
+                frame.AddRange(body);
+                stream.Write(frame.ToArray(), 0, frame.Count);
+            }
+
             public void Dispose()
             {
                 client?.Close();
@@ -186,6 +199,99 @@ namespace Oblania.Tests.Controller
                     manager.Dispose();
                     channel.Close();
                 }
+            }
+        }
+
+        [Fact]
+        public async Task A_reply_no_transaction_waits_for_is_reported_unless_it_is_a_broadcast()
+        {
+            using (DevicePeer device = new DevicePeer())
+            {
+                SocketChannel channel = new SocketChannel("127.0.0.1", device.Port);
+                channel.Open();
+                TransactionManager manager = new TransactionManager(channel);
+                TaskCompletionSource<PacketRecord> unmatched = new TaskCompletionSource<PacketRecord>();
+                manager.UnmatchedMessageReceived += (sender, record) => unmatched.TrySetResult(record);
+                try
+                {
+                    GenericHandler handler = new GenericHandler();
+                    manager.SendMessage(new Destination(), new CommandMessage(), handler);
+                    Tuple<byte[], byte[]> frame = await device.ReadFrameAsync();
+                    ushort sequence = (ushort)((frame.Item1[2] << 8) | frame.Item1[3]);
+                    ushort other = (ushort)(sequence + 100);
+
+                    device.SendReply(other, ProtocolEnums.MessageType.kMessageType_Broadcast, 9);
+                    device.SendReply(other, ProtocolEnums.MessageType.kMessageType_Unicast, 7, 8);
+
+                    Task done = await Task.WhenAny(unmatched.Task, Task.Delay(3000));
+                    Assert.True(done == unmatched.Task, "no unmatched message reported");
+                    PacketRecord record = unmatched.Task.Result;
+                    Assert.Equal(other, record.Reply.TransactionId);
+                    Assert.Equal(ProtocolEnums.MessageType.kMessageType_Unicast, record.Reply.Type);
+                    Assert.Equal(new byte[] { 7, 8 }, record.Reply.Payload);
+                    Assert.False(handler.IsComplete);
+                }
+                finally
+                {
+                    manager.Dispose();
+                    channel.Close();
+                }
+            }
+        }
+
+        /// <summary>
+        /// A hub on 127.0.0.1 answering the discovery probe on UDP 4934 until disposed. The port is
+        /// shared with 011/014's discovery tests, so binding waits for it to be free.
+        /// </summary>
+        private static async Task<UdpClient> HubResponder(string reply, Func<bool> stop)
+        {
+            UdpClient hub = null;
+            for (int attempt = 0; hub == null; attempt++)
+            {
+                try { hub = new UdpClient(new IPEndPoint(IPAddress.Loopback, 4934)); }
+                catch (SocketException) when (attempt < 100) { await Task.Delay(100); }
+            }
+            _ = Task.Run(async () =>
+            {
+                byte[] data = System.Text.Encoding.ASCII.GetBytes(reply);
+                try
+                {
+                    while (!stop())
+                    {
+                        UdpReceiveResult probe = await hub.ReceiveAsync();
+                        if (probe.Buffer.Length == 1 && probe.Buffer[0] == 42)
+                            await hub.SendAsync(data, data.Length, probe.RemoteEndPoint);
+                    }
+                }
+                catch (ObjectDisposedException) { }
+                catch (SocketException) { }
+            });
+            return hub;
+        }
+
+        [Fact]
+        public async Task Hub_discovery_finds_the_hub_answering_on_the_configured_address_and_refresh_drops_silent_ones()
+        {
+            bool done = false;
+            using (UdpClient hub = await HubResponder("version=N4 Hub\nproduct=2a\nserialNumber=00a1\nid=8125\n", () => done))
+            {
+                ControllerSessionBase session = new ControllerSessionBase { DiscoveryAddress = "127.0.0.1" };
+                // 011/014's tests may take the port's datagrams meanwhile: a pass that heard nothing is retried.
+                List<DiscoveredSatelliteCloud> hubs = new List<DiscoveredSatelliteCloud>();
+                for (int pass = 0; pass < 3 && hubs.Count == 0; pass++)
+                    hubs.AddRange(await session.DiscoverHubsAsync(default(System.Threading.CancellationToken), DiscoveryMode.Default));
+                Assert.Single(hubs);
+                Assert.Equal("2A", hubs[0].SerialNumber);
+                Assert.Equal("127.0.0.1", hubs[0].Address);
+
+                // A known hub that no longer answers is left out of the refreshed list.
+                DiscoveredSatelliteCloud gone = new DiscoveredSatelliteCloud { SerialNumber = "2B", Address = "127.0.0.2" };
+                List<DiscoveredSatelliteCloud> refreshed = new List<DiscoveredSatelliteCloud>();
+                for (int pass = 0; pass < 3 && refreshed.Count == 0; pass++)
+                    refreshed.AddRange(await session.RefreshHubsAsync(new[] { hubs[0], gone }, default(System.Threading.CancellationToken)));
+                Assert.Single(refreshed);
+                Assert.Equal("2A", refreshed[0].SerialNumber);
+                done = true;
             }
         }
 
