@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using Oblania.Utilities;
 
 namespace Oblania.Controller.Controller
 {
@@ -89,6 +88,22 @@ namespace Oblania.Controller.Controller
 		/// </summary>
 		[Description("Automated Demand Response")]
 		ADR = 32,
+        OnOffRelay,
+        EMTrigger,
+        PIR_And_Optical,
+        LevitonSingleChannelPhotocell,
+        LevitonMultiChannelPhotocell,
+        ScaleTriggerFixtureDim,
+        Emergency1,
+        ScaledMasterTrigger,
+        OnOffRelayGangedTwo,
+        OnOffRelayGangedFour,
+        MasterDimmingPotentiometer,
+        MasterDimmingContactClosure,
+        KeypadLightLinked,
+        GangedAnalogManualset,
+        EmergencyModeInput,
+        ButtonLEDFeedbackLogicTrigger,
     }
 
 	/// <summary>
@@ -100,5 +115,9 @@ namespace Oblania.Controller.Controller
 		DateRange = 1,
 		Holiday = 2,
 		Monthly = 3,
+		DAILY = Continuous,
+		RANGE = DateRange,
+		HOLIDAY = Holiday,
+		MONTHLY = Monthly,
 	}
 }

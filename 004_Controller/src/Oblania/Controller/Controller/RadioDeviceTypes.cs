@@ -37,6 +37,13 @@ namespace Oblania.Controller.Controller
 		/// A 0-10v + Control Channel ganged lighting fixture.
 		/// </summary>
 		N2AIO = 7,
+		Emitter = Lamp,
+		USB_DEVICE = UsbDevice,
+		USB = UsbDevice,
+		Keypad,
+		Gateway,
+		MDS,
+		SATELLITE_CLOUD,
 	}
 
 	/// <summary>
@@ -104,6 +111,18 @@ namespace Oblania.Controller.Controller
 		/// An unexpected error has occurred
 		/// </summary>
 		UnexpectedError = 13,
+		DB_NULL,
+		NetworkLost,
+		SatelliteOffline,
+		SatelliteUnknown,
+		UpdateTransferFailure,
+		LinearNotApplied,
+		LinearNoLoad,
+		LinearNoDriver,
+		LinearLineSenseFailure,
+		LinearBadPhaseDetected,
+		LinearAcLineVoltageImpossibleValue,
+		LinearAcLineVoltageFailure,
 	}
 
 	/// <summary>
@@ -126,6 +145,7 @@ namespace Oblania.Controller.Controller
 		/// <summary>
 		/// Network connctivity is unknown
 		/// </summary>
-		Unknown = 3
+		Unknown = 3,
+		Disconnected
 	}
 }

@@ -131,5 +131,6 @@ namespace Oblania.Controller.Helpers
 		/// number.
 		/// </summary>
 		playcontent = 0x48,
+		SingleChannelDefault,
 	}
 }

@@ -6,6 +6,7 @@ using Newtonsoft.Json;
 using static EnumCodec;
 using Oblania.Data;
 using Oblania.Controller.Helpers;
+using OblaniaVersion = FirmwareVersion;
 
 namespace Oblania.Data.Entities
 {
