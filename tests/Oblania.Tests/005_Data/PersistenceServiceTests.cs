@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Linq;
+using Oblania.Data;
+using Oblania.Data.Entities;
+using Oblania.Data.Services;
+using Oblania.Data.Services.Helpers;
+using Xunit;
+
+namespace Oblania.Tests.Data
+{
+    /// <summary>
+    /// The file store as Program.Main and the view models use it (IPersistenceService), on the test
+    /// host's own profile folder (test.runsettings sets HOME); each test starts from an empty store.
+    /// </summary>
+    public class PersistenceServiceTests : IDisposable
+    {
+        private const Endpoint TestEndpoint = Endpoint.Test;
+        private readonly string root;
+
+        public PersistenceServiceTests()
+        {
+            string profile = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
+            Assert.StartsWith(Path.GetTempPath().TrimEnd('/'), profile);
+            root = Path.Combine(profile, "Oblania", TestEndpoint.ToString());
+            if (Directory.Exists(root))
+                Directory.Delete(root, true);
+        }
+
+        public void Dispose()
+        {
+            if (Directory.Exists(root))
+                Directory.Delete(root, true);
+        }
+
+        [Fact]
+        public void CurrentUserAndInstallation_AreStoredAndLoaded()
+        {
+            IPersistenceService store = new PersistenceService(TestEndpoint);
+            var saved = store.SaveUserAsync(new User { Name = "Ada Installer", Email = "ada@installer.example" }).Result;
+            Assert.Equal(PersistenceStatus.Successful, saved.Status);
+
+            // An installation file as SaveLocationAsync names it ("<id>.dat" under Installations).
+            // Saving a whole Location can't run under Mono: its Group type names WPF colours, and
+            // Mono crashes when Newtonsoft reads that type's methods. Loading one does run.
+            var installation = new LocationMetaData { Id = Guid.NewGuid(), Title = "Harbour Office" };
+            string file = Path.Combine(store.RootPath, "CurrentUser", "Installations", installation.Id + ".dat");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            Assert.Equal(PersistenceStatus.Successful, store.SerializeToJsonFile(file, installation).Status);
+
+            // A new service (as at the next start) reads what the first one wrote.
+            IPersistenceService reopened = new PersistenceService(TestEndpoint);
+            Assert.Equal("ada@installer.example", reopened.LoadCurrentUserAsync().Result.Item.Email);
+
+            var listed = reopened.LoadAllLocationsAsync().Result.Select(r => r.Item).ToList();
+            Assert.Equal("Harbour Office", listed.Single(m => m.Id == installation.Id).Title);
+
+            var loaded = reopened.LoadFullLocationAsync(installation.Id).Result;
+            Assert.Equal(PersistenceStatus.Successful, loaded.Status);
+            Assert.Equal("Harbour Office", loaded.Item.Title);
+        }
+
+        [Fact]
+        public void Migrate_WithNoLegacyDatabase_LeavesTheStoreAsItIs()
+        {
+            var store = new PersistenceService(TestEndpoint);
+            Assert.False(File.Exists(DbHelper.GetDatabaseName(TestEndpoint)));
+
+            store.Migrate();
+
+            Assert.Null(store.LoadCurrentUserAsync().Result.Item);
+            Assert.Empty(store.LoadAllLocationsAsync().Result);
+        }
+    }
+
+    /// <summary>The model upgrades InstallationDetail runs on an opened installation.</summary>
+    public class DataMigrationHelperTests
+    {
+        [Fact]
+        public void RunNecessaryMigrations_UpgradesA19InstallationTo30()
+        {
+            var install = new Location { CreatedDSVersion = "1.8", CurrentDSVersion = "1.8" };
+            install.CreateNewGroup();
+            Group kitchen = install.CreateNewGroup();
+            kitchen.Name = "Kitchen";
+
+            DataMigrationHelper.RunNecessaryMigrations(install);
+
+            Assert.Equal("3.0", install.CurrentDSVersion);
+            Group installation = install.Groups.Single(g => g.Name == "Installation" && g != kitchen && g.SubGroups.Contains(kitchen));
+            // The former top-level group is named by a descriptor (descriptors are kept in lower case).
+            Assert.Contains("kitchen", kitchen.Descriptors);
+        }
+    }
+}
