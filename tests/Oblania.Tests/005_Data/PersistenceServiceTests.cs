@@ -61,6 +61,26 @@ namespace Oblania.Tests.Data
         }
 
         [Fact]
+        public void CrashHandlerExceptionEvent_IsStoredAndLogged()
+        {
+            IPersistenceService store = new PersistenceService(TestEndpoint);
+            var location = new LocationMetaData { Id = Guid.NewGuid() };
+
+            store.CreateExceptionEvent(new InvalidOperationException("hub went away"), location, "Unhandled");
+
+            var evt = store.LoadAllEventsAsync().Result.Single().Item;
+            Assert.Equal(Event.EventTypes.Exception, evt.EventType);
+            Assert.Equal(location.Id, evt.LocationId);
+            Assert.StartsWith("Unhandled\nhub went away", evt.EventData);
+            Assert.Contains("hub went away", File.ReadAllText(Path.Combine(store.RootPath, "CurrentUser", "exceptions.log")));
+
+            // Other event types stay out of exceptions.log.
+            Assert.Equal(PersistenceStatus.Successful, store.ClearAllEventsAsync().Result.Status);
+            store.CreateEvent(Event.EventTypes.Diagnostics, "lamp ok");
+            Assert.DoesNotContain("lamp ok", File.ReadAllText(Path.Combine(store.RootPath, "CurrentUser", "exceptions.log")));
+        }
+
+        [Fact]
         public void Migrate_WithNoLegacyDatabase_LeavesTheStoreAsItIs()
         {
             var store = new PersistenceService(TestEndpoint);

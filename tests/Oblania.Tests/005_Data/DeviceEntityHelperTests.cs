@@ -1,0 +1,37 @@
+using System.Linq;
+using Oblania.Data.Entities;
+using Oblania.Data.Services;
+using Xunit;
+
+namespace Oblania.Tests.Data
+{
+    /// <summary>DeviceEntityHelper as the view models use it: attaching lamps and the text of user messages.</summary>
+    public class DeviceEntityHelperTests
+    {
+        [Fact]
+        public void AttachNewLamp_GivesAnRgbwLampSixEmittersInTheInstallation()
+        {
+            var location = new Location();
+            var lamp = new Lamp { LampType = LampType.RGBW };
+
+            DeviceEntityHelper.AttachNewLamp(location, lamp);
+
+            Assert.Contains(lamp, location.Lamps);
+            Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, lamp.Emitters.Select(e => e.SubChannel).OrderBy(c => c));
+            Assert.True(lamp.Emitters.All(e => location.Emitters.Contains(e)));
+        }
+
+        [Fact]
+        public void LinearsToPositionString_WordsRangesListsAndRemainders()
+        {
+            Assert.Equal("Linears at positions 2 through 4 on Sat A have",
+                DeviceEntityHelper.LinearsToPositionString(new[] { 4, 2, 3 }, true, endWithHasHave: true, satName: "Sat A"));
+            Assert.Equal("a linear at position 7 has",
+                DeviceEntityHelper.LinearsToPositionString(new[] { 7 }, false, endWithHasHave: true));
+            Assert.Equal("linears at positions 1, 3 and 6",
+                DeviceEntityHelper.LinearsToPositionString(new[] { 6, 1, 3 }, false));
+            Assert.Equal("linears at positions 1, 3, 5, 7, 9 and 2 others",
+                DeviceEntityHelper.LinearsToPositionString(new[] { 1, 3, 5, 7, 9, 11, 13 }, false));
+        }
+    }
+}
