@@ -61,6 +61,22 @@ namespace Oblania.Tests.Data
         }
 
         [Fact]
+        public void FirmwareListAndImages_AreStoredAndLoaded()
+        {
+            IPersistenceService store = new PersistenceService(TestEndpoint);
+            var release = new FirmwareRelease { Id = Guid.NewGuid(), Title = "Lamp 1.5", FirmwareInfo = new Oblania.Data.Entities.FirmwareInfo { Url = "http://127.0.0.1/fw/lamp.kimg" } };
+
+            Assert.Equal(PersistenceStatus.Successful, store.SaveFirmwareReleasesAsync(new[] { release }).Result.Status);
+            Assert.True(store.FirmwareImageDownloadNeededAsync(release).Result);
+            Assert.Equal(PersistenceStatus.Successful, store.SaveFirmwareImageAsync(release, new byte[] { 1, 2, 3 }).Result.Status);
+            Assert.False(store.FirmwareImageDownloadNeededAsync(release).Result);
+
+            IPersistenceService reopened = new PersistenceService(TestEndpoint);
+            Assert.Equal("Lamp 1.5", reopened.LoadFirmwareReleasesAsync().Result.Item.Single().Title);
+            Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(reopened.FirmwarePath, release.FirmwareFileName)));
+        }
+
+        [Fact]
         public void CrashHandlerExceptionEvent_IsStoredAndLogged()
         {
             IPersistenceService store = new PersistenceService(TestEndpoint);
