@@ -4,7 +4,6 @@ using FluentNHibernate;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data;
-using Oblania.Data.Entities;
 using Oblania.Data.Services;
 using Oblania.MockUp.Modules.InstallationDetail;
 using Oblania.MockUp.Modules.InstallationRoot;
@@ -128,66 +127,4 @@ public partial class Bootstrapper
 public partial interface IDialogService2
 {
     Task<InstallationSyncViewModel> CreateDefaultModelAsync();
-}
-
-/// <summary>
-/// The application's account and cloud-sync service, as the screens call it, on the program's
-/// sync service (DesktopSyncService, created by the Bootstrapper). A sync step that fails ends
-/// its task faulted, so the sync screen offers Retry and Ignore.
-/// </summary>
-public class ApplicationService
-{
-    private readonly ISyncService syncService;
-
-    public ApplicationService(ISyncService syncService)
-    {
-        this.syncService = syncService;
-    }
-
-    /// <summary>
-    /// Whether the cloud server answers; the answer is remembered until forceCheck asks again.
-    /// </summary>
-    public bool IsInternetAvailable(bool forceCheck)
-    {
-        return syncService.Reset(forceCheck);
-    }
-
-    /// <summary>
-    /// Signs in on the server and stores the user locally; the app version is recorded on the user.
-    /// </summary>
-    public Task<PersistenceResult<User>> LogInUserAsync(string email, string password, string version)
-    {
-        return syncService.SignIn(email, password, version);
-    }
-
-    public Task<PersistenceResult<User>> UserLogin(string email, string password, string version)
-    {
-        return LogInUserAsync(email, password, version);
-    }
-
-    /// <summary>
-    /// Creates the account on the server; the result's Error carries the server's reason.
-    /// </summary>
-    public Task<PersistenceResult<string>> CreateUserAsync(string name, string email, string password)
-    {
-        return syncService.RegisterDevice(name, email, password);
-    }
-
-    public async Task SyncLocationsAsync(IProgress<string> progress)
-    {
-        if (!await syncService.SyncLocations(progress))
-            throw new InvalidOperationException("Failed to sync your installations.");
-    }
-
-    public async Task SaveAndUploadLocationAsync(Location location, IProgress<string> progress)
-    {
-        if (!await syncService.UploadLocation(location, progress))
-            throw new InvalidOperationException("Failed to upload your installation.");
-    }
-
-    public async Task DownloadMetadataAsync(LocationMetaData metaData, IProgress<string> progress)
-    {
-        if (!await syncService.UploadMetaData(metaData, progress))
-            throw new InvalidOperationException("Failed to sync your installation.");
-    }
 }

@@ -93,45 +93,6 @@ public partial class ArgumentParser
         }
     }
 
-    private static string userDetails = "not available";
-    private static PersistenceService persistenceService;
-
-    /// <summary>
-    /// The start's storage steps: opens the store of the data endpoint, migrates, then reads the
-    /// signed-in user for crash reports. Storage and user-lookup failures are swallowed, so the
-    /// app still starts. In that case userDetails stays "not available" and persistenceService
-    /// may be null.
-    /// </summary>
-    public static string OpenStorage(Oblania.Data.Endpoint dataEndpoint)
-    {
-        string details = "not available";
-        try
-        {
-            persistenceService = new PersistenceService(dataEndpoint);
-
-            // Migration runs before the user is loaded so the query sees the current
-            // schema.
-            persistenceService.Migrate();
-            var result = persistenceService.LoadCurrentUserAsync().Result;
-            User user = null;
-            if (result.Status == PersistenceStatus.Successful)
-            {
-                user = result.Item;
-            }
-
-            if (user != null)
-            {
-                details = string.Format("{0} <{1}>", user.Name, user.Email);
-            }
-        }
-        catch
-        {
-        }
-
-        userDetails = details;
-        return details;
-    }
-
     /// <summary>
     /// Resolves referenced assemblies that are embedded as manifest resources of this executable.
     /// </summary>
