@@ -30,6 +30,7 @@ namespace Oblania.MockUp.Modules.LogIn
         private readonly ICommand _readyCommand;
         private readonly ICommand _alreadyHaveAccountCommand;
         private readonly ICommand _createAccountCommand;
+        private readonly ApplicationService userService;
         #endregion
 
         #region properties
