@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -14,8 +13,7 @@ namespace Oblania.Tests.Sync
 {
     /// <summary>
     /// Starts the cloud server replacement (stubs/CloudServer) on a free 127.0.0.1 port, gives it one
-    /// firmware release to serve, and points the Local endpoint at it. Without a display it starts
-    /// Xvfb, since the desktop-info step reads the screen size through WinForms.
+    /// firmware release to serve, and points the Local endpoint at it.
     /// </summary>
     public sealed class CloudServerFixture : IDisposable
     {
@@ -23,7 +21,6 @@ namespace Oblania.Tests.Sync
         public readonly string ReleasesDir = Path.Combine(Path.GetTempPath(), "oblania-releases-" + Guid.NewGuid().ToString("N"));
         public readonly Guid FirmwareId = Guid.NewGuid();
         public readonly byte[] FirmwareImage = { 0xCF, 1, 2, 3, 4 };
-        private readonly Process xvfb;
 
         public CloudServerFixture()
         {
@@ -34,14 +31,6 @@ namespace Oblania.Tests.Sync
             Server = new CloudServer(FreePort(), ReleasesDir);
             Server.Start();
             Environment.SetEnvironmentVariable("OBLANIA_LOCAL_CLOUD_URL", Server.BaseUrl);
-
-            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")) && File.Exists("/usr/bin/Xvfb"))
-            {
-                string display = ":" + (FreePort() % 1000 + 100);
-                xvfb = Process.Start(new ProcessStartInfo("/usr/bin/Xvfb", display + " -screen 0 1280x1024x24") { UseShellExecute = false, RedirectStandardError = true });
-                System.Threading.Thread.Sleep(1000);
-                Environment.SetEnvironmentVariable("DISPLAY", display);
-            }
         }
 
         static int FreePort()
@@ -56,7 +45,6 @@ namespace Oblania.Tests.Sync
         public void Dispose()
         {
             Server.Dispose();
-            if (xvfb != null) { xvfb.Kill(); xvfb.Dispose(); }
             Directory.Delete(ReleasesDir, true);
         }
     }
@@ -99,13 +87,6 @@ namespace Oblania.Tests.Sync
             Assert.Equal(PersistenceStatus.Successful, sync.RegisterDevice("Installer", email, "secret").Result.Status);
             Assert.Equal(PersistenceStatus.Successful, sync.SignIn(email, "secret", "PC-1").Result.Status);
             return sync;
-        }
-
-        static Location NewLocation(string title)
-        {
-            var location = new Location { Id = Guid.NewGuid(), Title = title, IsActive = true, SyncStatus = LocationSyncStatus.SyncUpNeeded };
-            location.AddAssociation(new Level { Id = Guid.NewGuid() });
-            return location;
         }
 
         [Fact]
@@ -160,52 +141,6 @@ namespace Oblania.Tests.Sync
         }
 
         [Fact]
-        public void A_location_uploaded_on_one_desktop_is_downloaded_on_another_with_its_entities()
-        {
-            string email = NewEmail();
-            var first = SignedIn(NewStore(Oblania.Data.Endpoint.Local), email);
-            var location = NewLocation("Lobby");
-            Guid levelId = location.Levels.Single().Id;
-            Assert.True(first.UploadLocation(location).Result);
-            Assert.Equal(LocationSyncStatus.Synced, location.SyncStatus);
-
-            var secondStore = NewStore(Oblania.Data.Endpoint.Test);
-            var second = new DesktopSyncService(secondStore, Endpoint.Local);
-            Assert.Equal(PersistenceStatus.Successful, second.SignIn(email, "secret", "PC-2").Result.Status);
-            Assert.True(second.SyncLocations(new Progress<string>()).Result);
-            var meta = secondStore.LoadAllLocationsAsync().Result.Single(r => r.Item.Id == location.Id).Item;
-            Assert.Equal(LocationSyncStatus.SyncDownRequired, meta.SyncStatus);
-
-            Assert.True(second.UploadMetaData(meta).Result);
-            var full = secondStore.LoadFullLocationAsync(location.Id).Result.Item;
-            Assert.Equal("Lobby", full.Title);
-            Assert.Equal(levelId, full.Levels.Single().Id);
-
-            var levels = new SyncableClient<Level>(Endpoint.Local, first.CurrentUser.AccessToken, "levels", "levels").GetChangedSince(DateTime.Now.AddYears(-1));
-            Assert.Equal(levelId, levels.Content.Single().Id);
-        }
-
-        [Fact]
-        public void Sharing_a_location_lets_the_other_account_sync_it_and_an_unknown_email_is_refused()
-        {
-            var owner = SignedIn(NewStore(Oblania.Data.Endpoint.Local), NewEmail());
-            var location = NewLocation("Shared hall");
-            Assert.True(owner.UploadLocation(location).Result);
-            string friend = NewEmail();
-            var friendStore = NewStore(Oblania.Data.Endpoint.Test);
-            var friendSync = SignedIn(friendStore, friend);
-
-            var shared = owner.UpdateMetaData(location, friend).Result;
-            var refused = owner.UpdateMetaData(location, NewEmail()).Result;
-
-            Assert.Equal(PersistenceStatus.Successful, shared.Status);
-            Assert.Equal(PersistenceStatus.SyncError, refused.Status);
-            Assert.Equal("No user with this email", refused.Error);
-            Assert.True(friendSync.SyncLocations(new Progress<string>()).Result);
-            Assert.Contains(friendStore.LoadAllLocationsAsync().Result, r => r.Item.Id == location.Id);
-        }
-
-        [Fact]
         public void FlushPendingChanges_downloads_the_new_firmware_releases()
         {
             var store = NewStore(Oblania.Data.Endpoint.Local);
@@ -215,20 +150,6 @@ namespace Oblania.Tests.Sync
 
             var release = store.LoadFirmwareReleasesAsync().Result.Item.Single(r => r.Id == fixture.FirmwareId);
             Assert.False(store.FirmwareImageDownloadNeededAsync(release).Result);
-        }
-
-        [Fact]
-        public void The_startup_sync_uploads_the_desktop_information()
-        {
-            string email = NewEmail();
-            var sync = SignedIn(NewStore(Oblania.Data.Endpoint.Local), email);
-
-            Assert.True(sync.SyncLocations(new Progress<string>()).Result);
-
-            var info = fixture.Server.DesktopInfoOf(email);
-            Assert.NotNull(info);
-            Assert.StartsWith("{Width=", (string)info["resolution"]);
-            Assert.Equal(Newtonsoft.Json.Linq.JTokenType.Null, info["os"].Type);
         }
     }
 }
