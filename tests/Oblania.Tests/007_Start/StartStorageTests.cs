@@ -8,30 +8,27 @@ namespace Oblania.Tests.Start
 {
     /// <summary>
     /// The start's storage steps as ArgumentParser.Main joins them (OpenStorage): the store of the
-    /// data endpoint is migrated, then the signed-in user is read for crash reports. Mono reads
-    /// the profile folder once per process, so the endpoint's folder of the profile is set aside
-    /// for each test and put back after it.
+    /// data endpoint is migrated, then the signed-in user is read for crash reports. The test host
+    /// runs on its own profile folder (test.runsettings sets HOME); each test starts from an empty store.
     /// </summary>
     public class StartStorageTests : IDisposable
     {
         private const Oblania.Data.Endpoint TestEndpoint = Oblania.Data.Endpoint.Local;
         private readonly string endpointFolder;
-        private readonly string setAside;
 
         public StartStorageTests()
         {
-            endpointFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Oblania", TestEndpoint.ToString());
-            setAside = endpointFolder + ".set-aside-" + Guid.NewGuid().ToString("N");
+            string profile = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
+            Assert.StartsWith(Path.GetTempPath().TrimEnd('/'), profile);
+            endpointFolder = Path.Combine(profile, "Oblania", TestEndpoint.ToString());
             if (Directory.Exists(endpointFolder))
-                Directory.Move(endpointFolder, setAside);
+                Directory.Delete(endpointFolder, true);
         }
 
         public void Dispose()
         {
             if (Directory.Exists(endpointFolder))
                 Directory.Delete(endpointFolder, true);
-            if (Directory.Exists(setAside))
-                Directory.Move(setAside, endpointFolder);
         }
 
         [Fact]
