@@ -84,8 +84,8 @@ namespace Oblania.MockUp.Common
         {
             // Button1 runs confirmationActionCallback, which resolves as Cancelled; Button2 runs
             // the other callback, which resolves as Confirmed.
-            this.button1Command = new ActionCommand(new Action<object>(x => FireConfirmationActionCallback()));
-            this.button2Command = new ActionCommand(new Action<object>(x => FireCancelConfirmationActionCallback()));
+            this.button1Command = new RelayCommand(new Action<object>(x => FireConfirmationActionCallback()));
+            this.button2Command = new RelayCommand(new Action<object>(x => FireCancelConfirmationActionCallback()));
         }
 
         private void FireConfirmationActionCallback()

@@ -41,7 +41,7 @@ namespace Oblania.MockUp.Common
                 this.messenger.Send(new ConfirmationMessages.CloseDialogMessage());
             });
 
-            this.closeCommand = new ActionCommand(new Action<object>(x => FireConfirmationActionCallback()));
+            this.closeCommand = new RelayCommand(new Action<object>(x => FireConfirmationActionCallback()));
 
         }
 
@@ -57,7 +57,7 @@ namespace Oblania.MockUp.Common
             this.errorString = errorString;
 
             this.confirmationActionCallback = callback;
-            this.closeCommand = new ActionCommand(new Action<object>(x => FireConfirmationActionCallback()));
+            this.closeCommand = new RelayCommand(new Action<object>(x => FireConfirmationActionCallback()));
         }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace Oblania.MockUp.Common
                 this.messenger.Send(new ConfirmationMessages.CloseDialogMessage());
             });
 
-            this.closeCommand = new ActionCommand(new Action<object>(x => FireConfirmationActionCallback()));
+            this.closeCommand = new RelayCommand(new Action<object>(x => FireConfirmationActionCallback()));
         }
 
         private void FireConfirmationActionCallback()

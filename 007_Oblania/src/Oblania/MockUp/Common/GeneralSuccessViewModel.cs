@@ -66,7 +66,7 @@ namespace Oblania.MockUp.Common
         /// </summary>
         public async Task InitializeAsync()
         {
-            this.closeCommand = new ActionCommand(new Action<object>(x => FireConfirmationActionCallback()));
+            this.closeCommand = new RelayCommand(new Action<object>(x => FireConfirmationActionCallback()));
         }
     }
 }

@@ -128,8 +128,8 @@ namespace Oblania.MockUp.Common
 
             // The commands are only built here, so after the parameterless constructor
             // CancelCommand and RetryCommand stay null.
-            this.cancelCommandSource = new ActionCommand(OnCancelWrapper);
-            this.retryCommandSource = new ActionCommand(OnRetryWrapper);
+            this.cancelCommandSource = new RelayCommand(OnCancelWrapper);
+            this.retryCommandSource = new RelayCommand(OnRetryWrapper);
         }
         #endregion
 
