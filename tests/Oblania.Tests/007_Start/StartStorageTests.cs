@@ -13,7 +13,7 @@ namespace Oblania.Tests.Start
     /// </summary>
     public class StartStorageTests : IDisposable
     {
-        private const Oblania.Data.Endpoint TestEndpoint = Oblania.Data.Endpoint.Local;
+        private const Oblania.Data.Endpoint TestEndpoint = Oblania.Data.Endpoint.Production; // a store no other test class uses
         private readonly string endpointFolder;
 
         public StartStorageTests()
