@@ -1,0 +1,74 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Oblania.Data.Services;
+using Oblania.Sync;
+using Xunit;
+
+namespace Oblania.Tests.Start
+{
+    [CollectionDefinition("ApplicationService", DisableParallelization = true)]
+    public class ApplicationServiceCollection { }
+
+    /// <summary>
+    /// The screens' account and reachability calls through ApplicationService on the program's sync
+    /// service (DesktopSyncService), against the cloud server replacement on 127.0.0.1, on the test
+    /// host's own profile folder. Runs alone: the Local endpoint's address is a process setting.
+    /// </summary>
+    [Collection("ApplicationService")]
+    public class ApplicationServiceTests
+    {
+        static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        static ApplicationService NewService()
+        {
+            string profile = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
+            Assert.StartsWith(Path.GetTempPath().TrimEnd('/'), profile);
+            string root = Path.Combine(profile, "Oblania", Oblania.Data.Endpoint.Local.ToString());
+            if (Directory.Exists(root)) Directory.Delete(root, true);
+            return new ApplicationService(new DesktopSyncService(new PersistenceService(Oblania.Data.Endpoint.Local), Endpoint.Local));
+        }
+
+        [Fact]
+        public void CreateAccount_then_LogIn_signs_in_the_new_user()
+        {
+            using (var server = new CloudServer(FreePort()))
+            {
+                server.Start();
+                Environment.SetEnvironmentVariable("OBLANIA_LOCAL_CLOUD_URL", server.BaseUrl);
+                var service = NewService();
+                string email = Guid.NewGuid().ToString("N") + "@example.test";
+
+                var created = service.CreateUserAsync("Ada Installer", email, "secret").Result;
+                Assert.Equal(PersistenceStatus.Successful, created.Status);
+                Assert.Equal("Email has already been taken", service.CreateUserAsync("Other", email, "secret").Result.Error);
+
+                var user = service.LogInUserAsync(email, "secret", "1.0").Result;
+                Assert.Equal(PersistenceStatus.Successful, user.Status);
+                Assert.Equal("Ada Installer", user.Item.Name);
+            }
+        }
+
+        [Fact]
+        public void InternetAvailability_is_remembered_until_a_forced_check()
+        {
+            var server = new CloudServer(FreePort());
+            server.Start();
+            Environment.SetEnvironmentVariable("OBLANIA_LOCAL_CLOUD_URL", server.BaseUrl);
+            var service = NewService();
+
+            Assert.True(service.IsInternetAvailable(true));
+            server.Dispose();
+            Assert.True(service.IsInternetAvailable(false));
+            Assert.False(service.IsInternetAvailable(true));
+        }
+    }
+}
