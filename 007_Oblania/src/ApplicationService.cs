@@ -19,6 +19,7 @@ public class ApplicationService
 
     /// <summary>
     /// Whether the cloud server answers; the answer is remembered until forceCheck asks again.
+    /// The sync service's Reset is that check (StatusClient: GET status answers "available").
     /// </summary>
     public bool IsInternetAvailable(bool forceCheck)
     {
@@ -40,6 +41,8 @@ public class ApplicationService
 
     /// <summary>
     /// Creates the account on the server; the result's Error carries the server's reason.
+    /// The sync service's RegisterDevice is that call (AuthClient.Register: POST users with name,
+    /// email and password); RegistrationClient's device registration is another job.
     /// </summary>
     public Task<PersistenceResult<string>> CreateUserAsync(string name, string email, string password)
     {
