@@ -142,7 +142,7 @@ public class ReportTable
                 .OrderBy((dt) => dt.Target.Name);
             foreach (var state in states)
             {
-                if (state.Target.GroupType == GroupType.LIGHTS)
+                if (state.Target.GroupType == GroupType.Emitter)
                 {
                     names.Add(state.Target.Name);
                     if (state.Content != null)
@@ -169,7 +169,7 @@ public class ReportTable
                     values[6].Add(state.FadeRate.ToString());
                     continue;
                 }
-                else if (state.Target.GroupType == GroupType.DMX)
+                else if (state.Target.GroupType == GroupType.DMXOut)
                 {
                     var fixture = (DmxOutFixture) state.Target;
                     names.Add("DMX " + fixture.Profile.GetDMXOutFixtureName() + " " + fixture.Name);
@@ -203,7 +203,7 @@ public class ReportTable
 
                     continue;
                 }
-                else if (state.Target.GroupType == GroupType.ANALOG_IO)
+                else if (state.Target.GroupType == GroupType.Port)
                 {
                     var analog = (AnalogIoConfiguration) state.Target;
                     names.Add(analog.Name);
@@ -217,7 +217,7 @@ public class ReportTable
                         value = state.AnalogOutputValue.OutputVoltagePercent + "%";
                         fade = state.AnalogOutputValue.FadeTimeSeconds.ToString();
                     }
-                    else if (state.AnalogOutputValue.ContactClosureState == ContactState.CONTACT_OPEN)
+                    else if (state.AnalogOutputValue.ContactClosureState == ContactClosureStates.Open)
                     {
                         value = "On";
                     }
@@ -241,7 +241,7 @@ public class ReportTable
 
                     continue;
                 }
-                else if (state.Target.GroupType == GroupType.DIMMER)
+                else if (state.Target.GroupType == GroupType.Dimmer)
                 {
                     var dimmer = (Dimmer) state.Target;
                     names.Add(dimmer.Name);

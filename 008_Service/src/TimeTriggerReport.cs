@@ -143,7 +143,7 @@ class TimeTriggerReport : ITreeNodeLinks
             ret.AddColumn(new List<String> { "NA" });
             ret.AddColumn(new List<String> { "NA" });
         }
-        else if (trigger.TimeTriggerType == TimeTriggerType.Astro)
+        else if (trigger.TimeTriggerType == TimeTriggerType.Astronomical)
         {
             ret.AddColumn(new List<String> { trigger.AstronomicalSetting.ToString() });
             ret.AddColumn(new List<String> { FormatAstroOffset(trigger.AstronomicalOffset) });
@@ -151,7 +151,7 @@ class TimeTriggerReport : ITreeNodeLinks
             ret.AddColumn(new List<String> { "NA" });
             ret.AddColumn(new List<String> { "NA" });
         }
-        else if (trigger.TimeTriggerType == TimeTriggerType.Loop)
+        else if (trigger.TimeTriggerType == TimeTriggerType.Loops)
         {
             ret.AddColumn(new List<String> { "NA" });
             ret.AddColumn(new List<String> { "NA" });
@@ -171,7 +171,7 @@ class TimeTriggerReport : ITreeNodeLinks
     {
         String o = TimeTriggerEntry.TimeTriggerEnableMode_ToString(entry.TimeTriggerEnableMode);
         // In WhenInScene mode the entry's Scene must be set, since its name is appended.
-        if (entry.TimeTriggerEnableMode == EnableMode.WhenInScene)
+        if (entry.TimeTriggerEnableMode == TimeTriggerEnableMode.SHOW_WITH_GRP)
         {
             o += " " + entry.Scene.Name;
         }
