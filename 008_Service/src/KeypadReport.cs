@@ -98,10 +98,10 @@ class KeypadReport : ITreeNodeLinks
     // Adds a row for each scene or power button, starting at the "Button" column
     private void AddButtons(IEnumerable<KeypadButton> buttons, ref ReportTable keypadRow)
     {
-        HashSet<ButtonType> set = new HashSet<ButtonType>
+        HashSet<EnumKeypadButtonType> set = new HashSet<EnumKeypadButtonType>
         {
-            ButtonType.Scene,
-            ButtonType.Power
+            EnumKeypadButtonType.Scene,
+            EnumKeypadButtonType.Power
         };
 
         List<ReportTable> tableAddition = new List<ReportTable>();
@@ -158,14 +158,14 @@ class KeypadReport : ITreeNodeLinks
     // Describes the button's function; empty when it is neither power nor a scene trigger
     private String GetFunction(KeypadButton button)
     {
-        if (button.ButtonType == ButtonType.Power)
+        if (button.ButtonType == EnumKeypadButtonType.Power)
             return "Power";
         // A scene button with no trigger, or with any other content type, gives an empty function.
-        if (button.ButtonType == ButtonType.Scene && button.Trigger != null)
+        if (button.ButtonType == EnumKeypadButtonType.Scene && button.Trigger != null)
         {
             if (button.Trigger.ContentType == KeypadTrigger.TriggerContentType.Scene)
                 return "Scene";
-            if (button.Trigger.ContentType == KeypadTrigger.TriggerContentType.ShowGroup)
+            if (button.Trigger.ContentType == KeypadTrigger.TriggerContentType.TimeTriggerEntry)
                 return "Show Group";
             return "";
         }
@@ -174,7 +174,7 @@ class KeypadReport : ITreeNodeLinks
 
     private String GetSceneName(KeypadButton button)
     {
-        if (button.Trigger != null && button.ButtonType == ButtonType.Scene && button.Trigger.Scene != null)
+        if (button.Trigger != null && button.ButtonType == EnumKeypadButtonType.Scene && button.Trigger.Scene != null)
             return button.Trigger.Scene.Name;
         return " ";
     }
@@ -186,7 +186,7 @@ class KeypadReport : ITreeNodeLinks
 
     private int GetStateCount(KeypadButton button)
     {
-        if (button.ButtonType == ButtonType.Scene && button.Trigger.ContentType == Oblania.Data.Entities.KeypadTrigger.TriggerContentType.Scene)
+        if (button.ButtonType == EnumKeypadButtonType.Scene && button.Trigger.ContentType == Oblania.Data.Entities.KeypadTrigger.TriggerContentType.Scene)
             return button.Trigger.Scene.SceneStates.Count();
         return 1;
     }
@@ -203,7 +203,7 @@ class KeypadReport : ITreeNodeLinks
             case Keypad.KeypadLinkState.Mirrored:
                 output = "Mirrored";
                 break;
-            case Keypad.KeypadLinkState.NotLinked:
+            case Keypad.KeypadLinkState.None:
                 output = "None";
                 break;
             case Keypad.KeypadLinkState.Primary:
