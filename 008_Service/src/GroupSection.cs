@@ -108,7 +108,7 @@ class GroupSection : ITreeNodeLinks
         {
             string s = "";
             Lamp theLamp = emitter.Lamp;
-            if (theLamp.LampType == LampKind.BULB || theLamp.LampType == LampKind.STRIP)
+            if (theLamp.LampType == LampType.Bulb || theLamp.LampType == LampType.Linear)
             {
                 s = theLamp.Name;
             }

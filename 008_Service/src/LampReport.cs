@@ -89,7 +89,7 @@ class LampReport : ITreeNodeLinks
 
         // In lamp mode a lamp is reported by its first emitter only. A lamp with no emitters is
         // left out.
-        if ((lamp.LampType == LampKind.HX || lamp.LampType == LampKind.HTX) && !isLuminaireMode)
+        if ((lamp.LampType == LampType.HX || lamp.LampType == LampType.HTX) && !isLuminaireMode)
         {
             var emitter = lamp.Emitters.FirstOrDefault();
             if (emitter != null)
@@ -97,7 +97,7 @@ class LampReport : ITreeNodeLinks
                 tables.Add(BuildEmitterRow(emitter, lamp.Name));
             }
         }
-        else if (lamp.LampType == LampKind.HTLX && isLuminaireMode)
+        else if (lamp.LampType == LampType.HTLX && isLuminaireMode)
         {
             // In luminaire mode there is one row per emitter, ordered by sub-channel so the pixels
             // print in sequence. If the lamp has no satellite, every one of its emitters is

@@ -31,7 +31,7 @@ public static class LocationTemplates
         {
             // Only user scenes are copied; scenes of any other type on the template are left
             // behind.
-            foreach (var scene in template.Scenes.Where(s => s.SceneType == Scene.SceneTypes.User))
+            foreach (var scene in template.Scenes.Where(s => s.SceneType == Scene.SceneTypes.Normal))
             {
                 // The scene constructor takes the site; no further add to l.Scenes is made here.
                 var sceneCopy = new Scene(l);
@@ -254,7 +254,7 @@ public static class LocationTemplates
                 // to Run.
                 Descriptors = new HashSet<string>(){"fan"},
                 IsOn=true,
-                AnalogOutputValue = new AnalogOutputValue(){ ContactClosureState = ContactState.Run},
+                AnalogOutputValue = new AnalogOutputValue(){ ContactClosureState = ContactClosureStates.Closure},
                 IsEnabled = true
             }
         });
@@ -361,7 +361,7 @@ public static class LocationTemplates
                         // The new keypad is sized by how many user-configured buttons the template
                         // keypad has, so keypads whose buttons are all of other types get a count
                         // of zero.
-                        var p2 = new Keypad(l, true, p.Buttons.Where(b => b.ButtonType == ButtonType.UserConfigured).Count()) { OrganizationalGroup = g, Template = p, Name = p.Name };
+                        var p2 = new Keypad(l, true, p.Buttons.Where(b => b.ButtonType == EnumKeypadButtonType.Scene).Count()) { OrganizationalGroup = g, Template = p, Name = p.Name };
                         p2.CopyFromTemplate();
                     }
                 }

@@ -71,7 +71,7 @@ class SatelliteCloudSection : ITreeNodeLinks
         {
             string s = "";
             Lamp theLamp = emitter.Lamp;
-            if (theLamp.LampType == LampKind.BULB || theLamp.LampType == LampKind.STRIP)
+            if (theLamp.LampType == LampType.Bulb || theLamp.LampType == LampType.Linear)
             {
                 s = theLamp.Name;
             }

@@ -274,11 +274,11 @@ public static class TimeTriggerExtensions
         scene.Name = StringHelpers.CreateAllowedNameFromTemplate(timeTriggerEntry.Name + "_" + whiteKelvinTemp,
             timeTriggerEntry.Location.Scenes.Where(x => !x.Equals(scene)).Select(x => x.Name), true);
 
-        foreach (var group in targets.OfType<Group>())
+        foreach (var group in targets.OfType<Oblania.Data.Entities.Group>())
         {
             var targetState = new SceneState(timeTriggerEntry.Location);
             targetState.IsOn = true;
-            var pointY = LuminanceConverter.CalculateXyFromBrightness(whiteKelvinTemp);
+            var pointY = LuminanceConverter.KelvinToXy(whiteKelvinTemp);
             targetState.ChromaticityX = pointY.X;
             targetState.ChromaticityY = pointY.Y;
             targetState.Intensity = brightness;
@@ -299,13 +299,13 @@ public static class TimeTriggerExtensions
             {
                 targetState.DimmerOutputValue = 0; //Links w/ SetCCOnRed on Dimmer
                 targetState.AnalogOutputValue.OutputVoltagePercent = 0;
-                targetState.AnalogOutputValue.ContactClosureState = ContactState.Closed;
+                targetState.AnalogOutputValue.ContactClosureState = ContactClosureStates.Closed;
             }
             else
             {
                 targetState.DimmerOutputValue = (uint)brightness;
                 targetState.AnalogOutputValue.OutputVoltagePercent = (uint)brightness;
-                targetState.AnalogOutputValue.ContactClosureState = ContactState.Open;
+                targetState.AnalogOutputValue.ContactClosureState = ContactClosureStates.Open;
             }
             // The analog fade time uses the same seconds as the scene fade rate.
             targetState.AnalogOutputValue.FadeTimeSeconds = (uint)fadeRateSeconds;

@@ -611,7 +611,9 @@ namespace Oblania.Data.Entities
             [System.ComponentModel.Description("Oblania with HomeWorks QS")]
             OblaniaWithHomeworksQS,
             [System.ComponentModel.Description("Oblania with Quantum")]
-            OblaniaWithQuantum
+            OblaniaWithQuantum,
+            [System.ComponentModel.Description("Oblania with Global Cache")]
+            GlobalCache
         };
 
         #endregion Enums

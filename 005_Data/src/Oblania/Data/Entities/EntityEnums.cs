@@ -62,7 +62,10 @@ namespace Oblania.Data.Entities
         RGBW,
         Bulb,
         Downlight,
-        Linear
+        Linear,
+        HX,
+        HTX,
+        HTLX
     }
 
     /// <summary>State of a contact closure output.</summary>

@@ -486,7 +486,8 @@ namespace Oblania.Data.Entities {
     public enum SceneTypes {
       Normal,
       ShowEnable,
-      ShowOnly
+      ShowOnly,
+      System
     }
 
     #endregion
