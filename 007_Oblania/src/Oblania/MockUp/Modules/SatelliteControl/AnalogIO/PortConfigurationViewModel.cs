@@ -12,6 +12,10 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
     using Oblania.MockUp.Common;
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.Messaging;
+    using AnalogVoltage = Oblania.Data.Entities.eAioHardwareConfiguration;
+    using AnalogIoDirection = Oblania.Data.Entities.eIoDirection;
+    using SinkOrSourceMode = Oblania.Data.Entities.eSinkOrSourceMode;
+    using OpenClosedMode = Oblania.Data.Entities.eOpenOrClosedMode;
 
     /// <summary>
     /// View model for one analog port's configuration: voltage type, input/output direction,

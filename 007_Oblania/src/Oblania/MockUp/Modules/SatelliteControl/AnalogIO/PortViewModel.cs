@@ -1,5 +1,6 @@
 using GalaSoft.MvvmLight;
 using Oblania.Data.Entities;
+using AnalogVoltage = Oblania.Data.Entities.eAioHardwareConfiguration;
 
 namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
 {
