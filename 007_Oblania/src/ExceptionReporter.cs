@@ -53,7 +53,7 @@ internal class ExceptionReporter
 
             smtp = new SmtpClient
             {
-                Host = "smtp.live.com",
+                Host = Oblania.MockUp.Properties.Settings.Default.CrashReportSmtpHost,
                 Port = 587,
                 EnableSsl = true,
                 DeliveryMethod = SmtpDeliveryMethod.Network,

@@ -142,8 +142,8 @@ public class HubControllerService : CloudHub
 			{
 				LocalTransport localTransport = new LocalTransport
 				{
-					// OBLANIA_LOCAL_BROKER_HOST points the Local transport at another broker (e.g. 127.0.0.1).
-					Host = Environment.GetEnvironmentVariable("OBLANIA_LOCAL_BROKER_HOST") ?? "10.8.8.74",
+					// The LocalBrokerHost setting (default 10.8.8.74) may point it at another broker (e.g. 127.0.0.1).
+					Host = Oblania.MockUp.Properties.Settings.Default.LocalBrokerHost,
 					Port = 1883,
 					UseTls = false
 				};

@@ -43,7 +43,7 @@ namespace Oblania.Tests.Start
             using (var server = new CloudServer(FreePort()))
             {
                 server.Start();
-                Environment.SetEnvironmentVariable("OBLANIA_LOCAL_CLOUD_URL", server.BaseUrl);
+                ProgramSettings.Set("LocalCloudUrl", server.BaseUrl);
                 var service = NewService();
                 string email = Guid.NewGuid().ToString("N") + "@example.test";
 
@@ -62,7 +62,7 @@ namespace Oblania.Tests.Start
         {
             var server = new CloudServer(FreePort());
             server.Start();
-            Environment.SetEnvironmentVariable("OBLANIA_LOCAL_CLOUD_URL", server.BaseUrl);
+            ProgramSettings.Set("LocalCloudUrl", server.BaseUrl);
             var service = NewService();
 
             Assert.True(service.IsInternetAvailable(true));

@@ -30,7 +30,7 @@ namespace Oblania.Tests.Sync
                 "{\"id\":\"" + FirmwareId + "\",\"title\":\"Lamp 2.1\",\"file\":\"lamp.bin\",\"updated_at\":\"2026-01-01T00:00:00\"}");
             Server = new CloudServer(FreePort(), ReleasesDir);
             Server.Start();
-            Environment.SetEnvironmentVariable("OBLANIA_LOCAL_CLOUD_URL", Server.BaseUrl);
+            Oblania.Tests.Start.ProgramSettings.Set("LocalCloudUrl", Server.BaseUrl);
         }
 
         static int FreePort()

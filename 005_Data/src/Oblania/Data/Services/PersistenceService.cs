@@ -472,7 +472,7 @@ namespace Oblania.Data.Services
                     // The software account is the sender
                     var smtpServer = new SmtpClient
                     {
-                        Host = "smtp.gmail.com",
+                        Host = Oblania.MockUp.Properties.Settings.Default.ExceptionEmailSmtpHost,
                         Port = 587,
                         EnableSsl = true,
                         DeliveryMethod = SmtpDeliveryMethod.Network,

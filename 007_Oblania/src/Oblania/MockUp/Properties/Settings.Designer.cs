@@ -35,6 +35,42 @@ namespace Oblania.MockUp.Properties {
                 return ((global::Oblania.Data.Endpoint)(this["Environment"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://10.8.6.202:3004/")]
+        public string LocalCloudUrl {
+            get {
+                return ((string)(this["LocalCloudUrl"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("10.8.8.74")]
+        public string LocalBrokerHost {
+            get {
+                return ((string)(this["LocalBrokerHost"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("smtp.live.com")]
+        public string CrashReportSmtpHost {
+            get {
+                return ((string)(this["CrashReportSmtpHost"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("smtp.gmail.com")]
+        public string ExceptionEmailSmtpHost {
+            get {
+                return ((string)(this["ExceptionEmailSmtpHost"]));
+            }
+        }
         private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
     }
 }
