@@ -3,9 +3,9 @@
 // here. It listens on TCP 127.0.0.1 (the plain port 8125 path) and answers 006's discovery probe on
 // UDP 4934. Each 0xCF frame (length, sequence, payload) is acked (0xAB); its link envelope (request
 // opcode, transaction id, destination, message type, command) is unwrapped, the command is read with
-// 010's OpcodePacket codec, and the answer goes back as a received packet and a packet status with the
-// same transaction id and a success status. It keeps what a set-request (Set*/ControlSet*/Store*) sets
-// and returns it on the matching query (Get*/Query* answered by the *Response opcode).
+// 010's codecs (SetupMessage for the Setup message type, else OpcodePacket), and the answer goes back
+// as a received packet and a packet status with the same transaction id and a success status. It keeps what a set-request (Set*/ControlSet*/Store*) sets
+// and returns it on the matching query (Get*/Query* answered by its *Response command).
 // Start: mono DeviceStandIn.exe [--port 8125] [--serial 2A]
 using System;
 using System.Collections.Generic;
@@ -161,7 +161,7 @@ public class DeviceStandIn : IDisposable
         {
             type = payload[offset];
             byte[] command = payload.Skip(offset + 1).ToArray();
-            try { reply = Reply(command); }
+            try { reply = Reply(command, type == (byte)EnumCodec.MessageType.kMessageType_Setup); }
             catch (IndexOutOfRangeException) { }
             catch (ArgumentException) { }
         }
@@ -206,53 +206,80 @@ public class DeviceStandIn : IDisposable
     }
 
     /// <summary>
-    /// The reply to one command (010 OpcodePacket bytes): a query gets its *Response opcode with the
-    /// state last set under the same name (the record's zero state before any set); a set-request
-    /// keeps its payload and, like any other command, gets a success status response.
+    /// One of 010's two command codecs: the enum that names its commands, how the command code is
+    /// read, and how a code with body bytes is written as the record the codec reads for that code.
     /// </summary>
-    byte[] Reply(byte[] command)
+    sealed class Codec
     {
-        OpcodePacket request = OpcodePacket.FromBytes(command);
-        byte[] body = command.Skip(EnumCodec.GetOpcodeLength(request.Opcode)).ToArray();
-        foreach (string name in NamesOf(request.Opcode))
+        public Type Names;
+        public string Prefix;
+        public Func<byte[], int> Read;
+        public Func<int, int> Length;
+        public Func<int, byte[], byte[]> Write;
+    }
+
+    static readonly Codec Opcodes = new Codec
+    {
+        Names = typeof(Opcode), Prefix = "kOpcodeType_",
+        Read = bytes => (int)OpcodePacket.FromBytes(bytes).Opcode,
+        Length = code => EnumCodec.GetOpcodeLength((Opcode)code),
+        Write = (code, body) => OpcodePacket.FromBytes(Padded(EnumCodec.WriteOpcode, (Opcode)code, body)).ToBytes()
+    };
+
+    static readonly Codec SetupCommands = new Codec
+    {
+        Names = typeof(EnumCodec.SetupCommand), Prefix = "kSetupCommandType_",
+        Read = bytes => (int)SetupMessage.Deserialize(bytes).Command,
+        Length = code => EnumCodec.GetSetupCommandSize((EnumCodec.SetupCommand)code),
+        Write = (code, body) =>
         {
-            string topic = Topic(name, QueryPrefixes);
-            Opcode response;
-            if (topic != null && (Find(name + "Response", out response) || QueryPrefixes.Any(p => Find(p + topic + "Response", out response))))
+            var message = SetupMessage.Deserialize(Padded(EnumCodec.WriteSetupCommand, (EnumCodec.SetupCommand)code, body));
+            return message.Payload != null ? message.Serialize() : new[] { (byte)code };
+        }
+    };
+
+    /// <summary>
+    /// The code, then the body, then zeros (a record's zero state where the body ends).
+    /// </summary>
+    static byte[] Padded<T>(Func<byte[], int, T, int> write, T code, byte[] body)
+    {
+        byte[] bytes = new byte[8 + body.Length + 256];
+        int at = write(bytes, 0, code);
+        Array.Copy(body, 0, bytes, at, body.Length);
+        return bytes;
+    }
+
+    /// <summary>
+    /// The reply to one command (a setup message when the link's message type is Setup, else an
+    /// OpcodePacket): a query (Get*/Query*) gets its *Response with the state last set under the
+    /// same name (the record's zero state before any set); a set-request keeps its record and, like
+    /// any other command, gets a success OblaniaStatusResponse.
+    /// </summary>
+    byte[] Reply(byte[] command, bool setup)
+    {
+        Codec codec = setup ? SetupCommands : Opcodes;
+        int code = codec.Read(command);
+        byte[] body = command.Skip(codec.Length(code)).ToArray();
+        foreach (string name in Enum.GetNames(codec.Names).Where(n => Convert.ToInt32(Enum.Parse(codec.Names, n)) == code))
+        {
+            string bare = name.Substring(codec.Prefix.Length);
+            string topic = Topic(bare, QueryPrefixes);
+            string response = topic == null ? null : new[] { bare }.Concat(QueryPrefixes.Select(p => p + topic))
+                .Select(n => Enum.GetNames(codec.Names).FirstOrDefault(m => m.Equals(codec.Prefix + n + "Response", StringComparison.OrdinalIgnoreCase)))
+                .FirstOrDefault(m => m != null);
+            if (response != null)
             {
                 byte[] kept;
-                lock (sync) state.TryGetValue(topic, out kept);
-                return Packet(response, kept ?? new byte[0]);
+                lock (sync) state.TryGetValue(codec.Prefix + topic, out kept);
+                return codec.Write(Convert.ToInt32(Enum.Parse(codec.Names, response)), kept ?? new byte[0]);
             }
-            topic = Topic(name, SetPrefixes);
+            topic = Topic(bare, SetPrefixes);
             if (topic != null)
-                lock (sync) state[topic] = request.Payload != null ? request.ToBytes().Skip(command.Length - body.Length).ToArray() : body;
+                lock (sync) state[codec.Prefix + topic] = codec.Write(code, body).Skip(codec.Length(code)).ToArray();
         }
         var status = new OblaniaStatusResponsePayload(new OblaniaStatus(EnumCodec.OblaniaStatusCode.kStatus_Success, 0),
             EnumCodec.OblaniaStatusPayloadType.oblaniaStatusPayloadType_none, new UpgradeTargetFirmwareStatusPayload());
         return new OpcodePacket(Opcode.kOpcodeType_OblaniaStatusResponse, status).ToBytes();
-    }
-
-    /// <summary>
-    /// Encodes the bytes as the record the codec reads for this opcode (zero-filled where they end).
-    /// </summary>
-    static byte[] Packet(Opcode opcode, byte[] body)
-    {
-        byte[] bytes = new byte[EnumCodec.GetOpcodeLength(opcode) + body.Length + 256];
-        int at = EnumCodec.WriteOpcode(bytes, 0, opcode);
-        Array.Copy(body, 0, bytes, at, body.Length);
-        return OpcodePacket.FromBytes(bytes).ToBytes();
-    }
-
-    static IEnumerable<string> NamesOf(Opcode opcode)
-    {
-        return Enum.GetNames(typeof(Opcode)).Where(n => (Opcode)Enum.Parse(typeof(Opcode), n) == opcode)
-            .Select(n => n.Substring("kOpcodeType_".Length));
-    }
-
-    static bool Find(string name, out Opcode opcode)
-    {
-        return Enum.TryParse("kOpcodeType_" + name, true, out opcode);
     }
 
     static string Topic(string name, string[] prefixes)
