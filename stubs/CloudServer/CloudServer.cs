@@ -35,6 +35,11 @@ public class CloudServer : IDisposable
     public string BaseUrl { get; }
     public IList<JObject> Registrations { get { lock (sync) return registrations.ToList(); } }
 
+    public IList<JObject> ItemsOf(string resource)
+    {
+        lock (sync) return Store(resource).Values.Select(i => i.Json).ToList();
+    }
+
     public JObject DesktopInfoOf(string email)
     {
         lock (sync) return users.ContainsKey(email) ? users[email].DesktopInfo : null;

@@ -1,0 +1,188 @@
+using System;
+using System.Collections.Specialized;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using Oblania.Data;
+using Oblania.Data.Entities;
+using Oblania.Data.Services;
+using Oblania.Sync;
+using Xunit;
+using Endpoint = Oblania.Sync.Endpoint;
+
+namespace Oblania.Tests.Sync
+{
+    /// <summary>
+    /// Location sync, sharing and the desktop information upload against the cloud server replacement.
+    /// Under Mono, Json.NET can't build a contract for Group or LightContent: while it looks for
+    /// serialization callbacks it reads every method's signature, and Group.DisplayColorToColor or
+    /// LightContent.GetBackgroundBrush name WPF types (PresentationCore), which makes Mono abort the
+    /// process. A Location names Group (groups_attributes, OrgGroups), so writing one, to the server or to
+    /// the store, can't run here: the locations these tests read hold no groups, and they reach the
+    /// server in the form LocationClient.MergeItems sends.
+    /// </summary>
+    [Collection("CloudServer")]
+    public class LocationSyncTests
+    {
+        private readonly CloudServerFixture fixture;
+
+        public LocationSyncTests(CloudServerFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        static PersistenceService NewStore()
+        {
+            string root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Oblania", "Local");
+            if (Directory.Exists(root)) Directory.Delete(root, true);
+            return new PersistenceService(Oblania.Data.Endpoint.Local);
+        }
+
+        static DesktopSyncService SignedIn(PersistenceService store, string email)
+        {
+            var sync = new DesktopSyncService(store, Endpoint.Local);
+            Assert.Equal(PersistenceStatus.Successful, sync.RegisterDevice("Installer", email, "secret").Result.Status);
+            Assert.Equal(PersistenceStatus.Successful, sync.SignIn(email, "secret", "PC-1").Result.Status);
+            return sync;
+        }
+
+        static string NewEmail()
+        {
+            return Guid.NewGuid().ToString("N") + "@example.test";
+        }
+
+        // Times go to the server with whole seconds (last_sync is "yyyy-MM-dd HH:mm:ss").
+        static DateTime Seconds(DateTime t)
+        {
+            return new DateTime(t.Ticks - t.Ticks % TimeSpan.TicksPerSecond, t.Kind);
+        }
+
+        // A location uploaded by another desktop of the same account (in its upload's form).
+        void Upload(string token, JObject location)
+        {
+            using (var web = new WebClient())
+                web.UploadValues(fixture.Server.BaseUrl + "api/v4/locations.json?access_token=" + token,
+                    new NameValueCollection { { "content", new JArray(location).ToString() } });
+        }
+
+        static JObject Location(Guid id, string title, DateTime updatedAt, params JObject[] levels)
+        {
+            return new JObject
+            {
+                ["id"] = id, ["title"] = title, ["is_active"] = true,
+                ["updated_at"] = updatedAt.ToString("yyyy-MM-ddTHH:mm:ss"),
+                ["levels_attributes"] = new JArray(levels.Cast<object>().ToArray())
+            };
+        }
+
+        [Fact]
+        public void LocationClient_downloads_only_the_locations_changed_since_last_sync()
+        {
+            var sync = SignedIn(NewStore(), NewEmail());
+            string token = sync.CurrentUser.AccessToken;
+            DateTime lastSync = Seconds(ServerTime.Now);
+            Guid old = Guid.NewGuid(), changed = Guid.NewGuid(), level = Guid.NewGuid();
+            Upload(token, Location(old, "Old shop", lastSync.AddHours(-1)));
+            Upload(token, Location(changed, "New shop", lastSync.AddMinutes(1), new JObject { ["id"] = level, ["nickname"] = "Ground floor" }));
+
+            var response = new LocationClient(Endpoint.Local, token).GetChangedSince(lastSync);
+
+            var location = Assert.Single(response.Content);
+            Assert.Equal(changed, location.Id);
+            Assert.Equal("Ground floor", location.Levels.Single(l => l.Id == level).Name);
+        }
+
+        [Fact]
+        public void UploadMetaData_of_an_unchanged_location_needs_no_download()
+        {
+            var store = NewStore();
+            var sync = SignedIn(store, NewEmail());
+            DateTime updatedAt = Seconds(ServerTime.Now).AddMinutes(-5);
+            var location = new LocationMetaData { Id = Guid.NewGuid(), Title = "Shop", UpdatedAt = updatedAt, SyncStatus = LocationSyncStatus.Synced };
+            Upload(sync.CurrentUser.AccessToken, Location(location.Id, "Shop", updatedAt));
+            store.ClearAllEventsAsync().Wait();
+
+            Assert.True(sync.UploadMetaData(location).Result);
+
+            var events = store.LoadAllEventsAsync().Result.Select(r => r.Item).ToList();
+            Assert.Contains(events, e => e.EventType == Event.EventTypes.SyncSuccess && e.LocationId == location.Id);
+            Assert.DoesNotContain(events, e => e.EventType == Event.EventTypes.SyncError);
+        }
+
+        [Fact]
+        public void UpdateMetaData_shares_a_location_with_another_account_only()
+        {
+            string owner = NewEmail(), friend = NewEmail();
+            var friendToken = SignedIn(NewStore(), friend).CurrentUser.AccessToken;
+            var store = NewStore();
+            var sync = SignedIn(store, owner);
+            var location = new LocationMetaData { Id = Guid.NewGuid(), Title = "Shop", UpdatedAt = Seconds(ServerTime.Now), SyncStatus = LocationSyncStatus.Synced };
+            Upload(sync.CurrentUser.AccessToken, Location(location.Id, "Shop", location.UpdatedAt));
+            var friendsLocations = new LocationClient(Endpoint.Local, friendToken);
+            Assert.Empty(friendsLocations.GetChangedSince(ServerTime.Now.AddYears(-1)).Content);
+
+            var shared = sync.UpdateMetaData(location, friend).Result;
+            var unknown = sync.UpdateMetaData(location, NewEmail()).Result;
+
+            Assert.Equal(PersistenceStatus.Successful, shared.Status);
+            Assert.Equal(location.Id, friendsLocations.GetChangedSince(ServerTime.Now.AddYears(-1)).Content.Single().Id);
+            Assert.Equal(PersistenceStatus.SyncError, unknown.Status);
+            Assert.Equal("No user with this email", unknown.Error);
+        }
+
+        // The Syncing screen's start-up sync runs in an application domain of its own with a display
+        // (Xvfb): the desktop information reads the screen size through WinForms, which stays broken for
+        // the whole domain once it was first used without a display, as other tests here do.
+        [Fact]
+        public void SyncLocations_uploads_the_desktop_information_and_the_events()
+        {
+            string email = NewEmail();
+            SignedIn(NewStore(), email);
+            string display = null;
+            Process xvfb = null;
+            for (int n = new Random().Next(100, 900); display == null; n++)
+                if (!File.Exists("/tmp/.X" + n + "-lock")) display = ":" + n;
+            AppDomain domain = null;
+            try
+            {
+                xvfb = Process.Start(new ProcessStartInfo("Xvfb", display + " -nolisten tcp") { UseShellExecute = false, RedirectStandardError = true });
+                for (int i = 0; i < 100 && !File.Exists("/tmp/.X11-unix/X" + display.Substring(1)); i++) Thread.Sleep(100);
+                Environment.SetEnvironmentVariable("DISPLAY", display);
+                domain = AppDomain.CreateDomain("Desktop", null, AppDomain.CurrentDomain.SetupInformation);
+                domain.DoCallBack(StartupSync);
+                Assert.Equal("", domain.GetData("error") ?? "");
+                Assert.True((bool)domain.GetData("synced"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("DISPLAY", null);
+                if (domain != null) AppDomain.Unload(domain);
+                if (xvfb != null) { xvfb.Kill(); xvfb.WaitForExit(); }
+            }
+
+            var info = fixture.Server.DesktopInfoOf(email);
+            Assert.StartsWith("{Width=", (string)info["resolution"]);
+            Assert.Null((string)info["os"]);
+            Assert.Contains(fixture.Server.ItemsOf("events"), e => (string)e["event_data"] == "Initial Sync starting");
+            var store = new PersistenceService(Oblania.Data.Endpoint.Local);
+            Assert.Empty(store.LoadAllEventsAsync().Result.Where(r => r.Item.EventData == "Initial Sync starting"));
+            Assert.True(store.LoadCurrentUserAsync().Result.Item.LastSync > ServerTime.Now.AddHours(-1));
+        }
+
+        static void StartupSync()
+        {
+            try
+            {
+                var sync = new DesktopSyncService(new PersistenceService(Oblania.Data.Endpoint.Local), Endpoint.Local);
+                AppDomain.CurrentDomain.SetData("synced", sync.SyncLocations().Result);
+            }
+            catch (Exception e)
+            {
+                AppDomain.CurrentDomain.SetData("error", e.ToString());
+            }
+        }
+    }
+}
