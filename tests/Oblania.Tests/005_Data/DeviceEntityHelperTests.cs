@@ -22,6 +22,23 @@ namespace Oblania.Tests.Data
         }
 
         [Fact]
+        public void StringifyMissingN4s_NamesTheMissingHubsUnlessAllAreMissing()
+        {
+            var location = new Location();
+            var hubs = new[] { "Hall", "Roof", "Yard" }.Select(name =>
+            {
+                var hub = new SatelliteCloud { Name = name, IsProvisioned = true };
+                DeviceEntityHelper.AttachNewDevice(location, hub);
+                return hub;
+            }).ToList();
+
+            Assert.Equal("The following hubs are not available: Hall and Roof. Make sure the hubs are powered on and connected to the network. Make sure your computer is also on the network.",
+                DeviceEntityHelper.StringifyMissingN4s(location, hubs.Take(2), 3));
+            Assert.Equal("All hubs in this installation are not available. Make sure your computer is on the correct network.",
+                DeviceEntityHelper.StringifyMissingN4s(location, hubs, 3));
+        }
+
+        [Fact]
         public void LinearsToPositionString_WordsRangesListsAndRemainders()
         {
             Assert.Equal("Linears at positions 2 through 4 on Sat A have",

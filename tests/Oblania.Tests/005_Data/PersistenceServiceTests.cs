@@ -58,6 +58,12 @@ namespace Oblania.Tests.Data
             var loaded = reopened.LoadFullLocationAsync(installation.Id).Result;
             Assert.Equal(PersistenceStatus.Successful, loaded.Status);
             Assert.Equal("Harbour Office", loaded.Item.Title);
+
+            // Signing out archives the user's folder as <email>_backup.zip and empties it.
+            Assert.Equal(PersistenceStatus.Successful, reopened.LogoutUserAsync().Result.Status);
+            Assert.True(File.Exists(Path.Combine(store.RootPath, "ada@installer.example_backup.zip")));
+            Assert.Null(new PersistenceService(TestEndpoint).LoadCurrentUserAsync().Result.Item);
+            Assert.Empty(reopened.LoadAllLocationsAsync().Result);
         }
 
         [Fact]
@@ -74,6 +80,26 @@ namespace Oblania.Tests.Data
             IPersistenceService reopened = new PersistenceService(TestEndpoint);
             Assert.Equal("Lamp 1.5", reopened.LoadFirmwareReleasesAsync().Result.Item.Single().Title);
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(reopened.FirmwarePath, release.FirmwareFileName)));
+        }
+
+        // The categories hold no light content: LightContent names WPF brushes, and Mono crashes when
+        // Newtonsoft reads that type's methods (as for Group).
+        [Fact]
+        public void PresetsAndPublicContent_AreStoredAndLoaded()
+        {
+            IPersistenceService store = new PersistenceService(TestEndpoint);
+            var presets = new LightContentCategory { Id = Guid.NewGuid(), Title = "My presets", LightContent = null };
+            var shared = new LightContentCategory { Id = Guid.NewGuid(), Title = "Warm whites", IsPublic = true, LightContent = null };
+
+            Assert.Equal(PersistenceStatus.Successful, store.SavePrivateContentAsync(presets).Result.Status);
+            Assert.Equal(PersistenceStatus.Successful, store.SavePublicContentAsync(shared).Result.Status);
+
+            IPersistenceService reopened = new PersistenceService(TestEndpoint);
+            Assert.Equal("My presets", reopened.LoadPrivateContentAsync().Result.Single().Item.Title);
+            Assert.True(File.Exists(Path.Combine(store.RootPath, "CurrentUser", "Private Content", "presets.dat")));
+            var content = reopened.LoadPublicContentAsync().Result.Single().Item;
+            Assert.Equal(shared.Id, content.Id);
+            Assert.True(content.IsPublic);
         }
 
         [Fact]
