@@ -275,11 +275,13 @@ public class CloudServer : IDisposable
         return item.Owner == user.Email || (locationId != null && sharedWith.TryGetValue(locationId, out shares) && shares.Contains(user.Email));
     }
 
+    // last_sync comes in whole seconds ("yyyy-MM-dd HH:mm:ss"), so updated_at is compared in whole seconds too.
     static bool Newer(JObject json, DateTime? since)
     {
         var updated = json["updated_at"];
         if (since == null || updated == null || updated.Type == JTokenType.Null) return true;
-        return (updated.Type == JTokenType.Date ? (DateTime)updated : DateTime.Parse((string)updated, CultureInfo.InvariantCulture)) > since.Value;
+        DateTime at = updated.Type == JTokenType.Date ? (DateTime)updated : DateTime.Parse((string)updated, CultureInfo.InvariantCulture);
+        return at.AddTicks(-(at.Ticks % TimeSpan.TicksPerSecond)) > since.Value;
     }
 
     Account Caller(IDictionary<string, string> args)

@@ -54,12 +54,6 @@ namespace Oblania.Tests.Sync
             return Guid.NewGuid().ToString("N") + "@example.test";
         }
 
-        // Times go to the server with whole seconds (last_sync is "yyyy-MM-dd HH:mm:ss").
-        static DateTime Seconds(DateTime t)
-        {
-            return new DateTime(t.Ticks - t.Ticks % TimeSpan.TicksPerSecond, t.Kind);
-        }
-
         // A location uploaded by another desktop of the same account (in its upload's form).
         void Upload(string token, JObject location)
         {
@@ -73,7 +67,7 @@ namespace Oblania.Tests.Sync
             return new JObject
             {
                 ["id"] = id, ["title"] = title, ["is_active"] = true,
-                ["updated_at"] = updatedAt.ToString("yyyy-MM-ddTHH:mm:ss"),
+                ["updated_at"] = updatedAt,
                 ["levels_attributes"] = new JArray(levels.Cast<object>().ToArray())
             };
         }
@@ -83,7 +77,7 @@ namespace Oblania.Tests.Sync
         {
             var sync = SignedIn(NewStore(), NewEmail());
             string token = sync.CurrentUser.AccessToken;
-            DateTime lastSync = Seconds(ServerTime.Now);
+            DateTime lastSync = ServerTime.Now;
             Guid old = Guid.NewGuid(), changed = Guid.NewGuid(), level = Guid.NewGuid();
             Upload(token, Location(old, "Old shop", lastSync.AddHours(-1)));
             Upload(token, Location(changed, "New shop", lastSync.AddMinutes(1), new JObject { ["id"] = level, ["nickname"] = "Ground floor" }));
@@ -100,9 +94,8 @@ namespace Oblania.Tests.Sync
         {
             var store = NewStore();
             var sync = SignedIn(store, NewEmail());
-            DateTime updatedAt = Seconds(ServerTime.Now).AddMinutes(-5);
-            var location = new LocationMetaData { Id = Guid.NewGuid(), Title = "Shop", UpdatedAt = updatedAt, SyncStatus = LocationSyncStatus.Synced };
-            Upload(sync.CurrentUser.AccessToken, Location(location.Id, "Shop", updatedAt));
+            var location = new LocationMetaData { Id = Guid.NewGuid(), Title = "Shop", UpdatedAt = ServerTime.Now.AddMinutes(-5), SyncStatus = LocationSyncStatus.Synced };
+            Upload(sync.CurrentUser.AccessToken, Location(location.Id, "Shop", location.UpdatedAt));
             store.ClearAllEventsAsync().Wait();
 
             Assert.True(sync.UploadMetaData(location).Result);
@@ -119,7 +112,7 @@ namespace Oblania.Tests.Sync
             var friendToken = SignedIn(NewStore(), friend).CurrentUser.AccessToken;
             var store = NewStore();
             var sync = SignedIn(store, owner);
-            var location = new LocationMetaData { Id = Guid.NewGuid(), Title = "Shop", UpdatedAt = Seconds(ServerTime.Now), SyncStatus = LocationSyncStatus.Synced };
+            var location = new LocationMetaData { Id = Guid.NewGuid(), Title = "Shop", UpdatedAt = ServerTime.Now, SyncStatus = LocationSyncStatus.Synced };
             Upload(sync.CurrentUser.AccessToken, Location(location.Id, "Shop", location.UpdatedAt));
             var friendsLocations = new LocationClient(Endpoint.Local, friendToken);
             Assert.Empty(friendsLocations.GetChangedSince(ServerTime.Now.AddYears(-1)).Content);
