@@ -1,5 +1,6 @@
 using System.Linq;
 using Oblania.Data.Entities;
+using Oblania.Data.Services;
 using Oblania.UI.Reporting;
 using Oblania.Utils.Reporting;
 using Xunit;
@@ -56,6 +57,25 @@ namespace Oblania.Tests.Part011_014
                 ErrorReportingExtensions.GetErrorStrings(ErrorCondition.DimmerLockError, ErrorStringFormat.Detailed, null, "").Summary);
             Assert.Contains("Unknown or Other error condition (NotSupported)",
                 ErrorReportingExtensions.GetErrorStrings(ErrorCondition.NotSupported, ErrorStringFormat.Detailed, lamp, "why").Summary);
+        }
+            [Fact]
+        public void LinearCountMismatchCountsTheProvisionedLampsOfAProvisionedSatellite()
+        {
+            // NetworkProvisioner raises it after a scan: a provisioned satellite configured for 3
+            // linear of which 2 are up (provisioned); the third was deprovisioned.
+            var location = new Location();
+            var satellite = new Satellite { Name = "Stair Run", SerialNumber = "00C3D4", Status = Device.DeviceStatus.Provisioned, NumLinearOnNetwork = 3 };
+            DeviceEntityHelper.AttachNewDevice(location, satellite);
+            var lamps = new[] { Device.DeviceStatus.Provisioned, Device.DeviceStatus.Provisioned, Device.DeviceStatus.Deprovisioned }
+                .Select((status, i) => { var l = NewLamp("L" + i, "00B" + i, LampType.G2); l.Status = status; DeviceEntityHelper.AttachNewLamp(location, l); return l; })
+                .ToList();
+            satellite.AddLamps(lamps);
+
+            var report = new LinearCountMismatch(satellite, 5, 4);
+            Assert.Equal("Stair Run", report.TargetName);
+            Assert.Equal("2 linear running where 3 are expected on Stair Run.", report.DetailsPanelMessage);
+            Assert.Equal("2 of 3 configured linear are running. Check the linear run wiring, then rerun Diagnostics.", report.DiagnosticResolutionString);
+            Assert.Equal("Satellite 00C3D4 detected 5 linear, 3 configured, last linear at position 4", report.LogString);
         }
     }
 }

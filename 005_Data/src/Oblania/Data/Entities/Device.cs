@@ -42,7 +42,8 @@ namespace Oblania.Data.Entities
             Discovered,
             Provisioned,
             Deprovisioned,
-            Unknown
+            Unknown,
+            Up = Provisioned
         }
         #endregion
 
