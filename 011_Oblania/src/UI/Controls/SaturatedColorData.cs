@@ -49,7 +49,7 @@ namespace Oblania.UI.Controls
         }
 
         //hsv
-        public Oblania.Controller.Protocol.Types.HSVColor HsvColor
+        public Hsv HsvColor
         {
             get
             {
@@ -67,7 +67,7 @@ namespace Oblania.UI.Controls
         }
 
         //hsv display
-        public Oblania.Controller.Protocol.Types.HSVColorDisplay DisplayHsvColor
+        public HsvColor DisplayHsvColor
         {
             get
             {
@@ -157,12 +157,12 @@ namespace Oblania.UI.Controls
         public readonly ColorValue<Color> _rgbColor = new ColorValue<Color>();
 
         //hsv color
-        public readonly ColorValue<Oblania.Controller.Protocol.Types.HSVColor> _hsvColor = 
-                                                                new ColorValue<Oblania.Controller.Protocol.Types.HSVColor>();
+        public readonly ColorValue<Hsv> _hsvColor = 
+                                                                new ColorValue<Hsv>();
 
         //hsv display
-        public readonly ColorValue<Oblania.Controller.Protocol.Types.HSVColorDisplay> _displayHsvColor = 
-                                                                new ColorValue<Oblania.Controller.Protocol.Types.HSVColorDisplay>();
+        public readonly ColorValue<HsvColor> _displayHsvColor = 
+                                                                new ColorValue<HsvColor>();
 
         //hex
         public readonly ColorValue<String> _hexidecimalString = new ColorValue<String>();

@@ -1,4 +1,5 @@
-using Oblania.Data.DataServices;
+using Oblania.UI.UIControls;
+using Oblania.UI.Utilities;
 using Oblania.UI.ViewModels;
 using Oblania.Utils.ColorUtility;
 using System;
@@ -26,7 +27,7 @@ namespace Oblania.UI.Controls {
     [TemplatePart(Name = "PART_ZoomOutBorder", Type = typeof(Border))]
     [TemplatePart(Name = "PART_ZoomInBorder", Type = typeof(Border))]
     [TemplatePart(Name = "PART_HexadecimalTextBox", Type = typeof(TextBox))]
-    [TemplatePart(Name = "PART_SaveContent", Type = typeof(TemplateExpandMonitorControl))]
+    [TemplatePart(Name = "PART_SaveContent", Type = typeof(MouseHorizontalAdornerControl))]
     public class SaturatedColorPicker : Control {
         private const string CieSaturatedImage = "CieSaturatedImage";
         private const string PART_CIE1931Canvas = "PART_CIE1931Canvas";
@@ -90,7 +91,7 @@ namespace Oblania.UI.Controls {
         private Border hueSaturationZoomBox;
         private Canvas zoomHueSaturationCanvas;
         private System.Windows.Shapes.Rectangle[,] swatches;
-        private ColorSelection currentColor = new ColorSelection();
+        private SaturatedColorData currentColor = new SaturatedColorData();
         private Point cieSelectorPosition = new Point(0F, 0F);
         private Point cieSelectorOffset = new Point(0F, 0F);
         private Point lastMousePosition = new Point(0F, 0F);
@@ -108,7 +109,7 @@ namespace Oblania.UI.Controls {
         private Slider blueSlider;
         private Slider chromaticityXSlider;
         private Slider chromaticityYSlider;
-        private TemplateExpandMonitorControl saveContentAdorner;
+        private MouseHorizontalAdornerControl saveContentAdorner;
         private Button saveContentButton;
         private bool needsRegen;
         private bool shouldAllowSizing = true;
@@ -496,7 +497,7 @@ namespace Oblania.UI.Controls {
             chromaticityXSlider = CtorSlider(chromaticityXSlider, "PART_ChromaticityXSlider", PART_ChromaticityXSlider_ValueChanged, PART_ChromaticityXSlider_DragStarted, PART_ChromaticityXSlider_DragCompleted);
             chromaticityYSlider = CtorSlider(chromaticityYSlider, "PART_ChromaticityYSlider", PART_ChromaticityYSlider_ValueChanged, PART_ChromaticityYSlider_DragStarted, PART_ChromaticityYSlider_DragCompleted);
             CtorButton(ref saveContentButton, "PART_SaveContent", Button_Save_Click);
-            saveContentAdorner = (TemplateExpandMonitorControl)GetTemplateChild("PART_SaveContentAdorner");
+            saveContentAdorner = (MouseHorizontalAdornerControl)GetTemplateChild("PART_SaveContentAdorner");
 
             // Pushes the bound xy point through the full update once the template parts exist.
             // Callbacks that ran earlier returned early or had no parts to draw on.
@@ -565,7 +566,7 @@ namespace Oblania.UI.Controls {
         }
 
         private void Button_Save_Click(object sender, RoutedEventArgs args) {
-            saveContentAdorner.IsAdorning = !saveContentAdorner.IsAdorning;
+            saveContentAdorner.IsAttached = !saveContentAdorner.IsAttached;
         }
         #endregion
 
@@ -627,9 +628,9 @@ namespace Oblania.UI.Controls {
             UpdateCanvasLocation(cieSelectorPosition, false);
             // The paths are built in image pixel space. This needs colorMapImage, which is assumed
             // present once the canvas has been sized.
-            SelectableAreaPath = ChromaticityPathBuilder.CreateSelectableAreaPath(chromaticityMin, chromaticityMax, bounds);
-            BlackBodyCurvePath = ChromaticityPathBuilder.CreateBlackBodyCurvePath(chromaticityMin, chromaticityMax, gamutPrimaries[0], gamutPrimaries[1], bounds);
-            SelectablePrimariesPath = ChromaticityPathBuilder.CreatePrimariesPath(chromaticityMin, chromaticityMax, bounds, false);
+            SelectableAreaPath = CIE1931DiagramUtilities.CreateAvailableGamutAreaPathGeometry(chromaticityMin, chromaticityMax, bounds);
+            BlackBodyCurvePath = CIE1931DiagramUtilities.CreateBlackBodyCurvePathGeometry(chromaticityMin, chromaticityMax, gamutPrimaries[0], gamutPrimaries[1], bounds);
+            SelectablePrimariesPath = CIE1931DiagramUtilities.CreateSpectralLocusPathGeometry(chromaticityMin, chromaticityMax, bounds, false);
         }
 
         private void SetCanvasLocationFromChromaticity(Point xy, bool update) {
@@ -662,8 +663,8 @@ namespace Oblania.UI.Controls {
             double y = p.Y;
             // The point is clamped to stay just inside the canvas, so the normalized fraction
             // stays within 0..1 and the selector cannot leave the map.
-            x = MathHelper.Clamp(x, 0.01, cieCanvas.ActualWidth - 1);
-            y = MathHelper.Clamp(y, 0.01, cieCanvas.ActualHeight - 1);
+            x = ClampExtension.Clamp(x, 0.01, cieCanvas.ActualWidth - 1);
+            y = ClampExtension.Clamp(y, 0.01, cieCanvas.ActualHeight - 1);
 
             Point normalized;
             Point xy = GetChromaticityFromCanvasPosition(x, y, out normalized);
@@ -1004,7 +1005,7 @@ namespace Oblania.UI.Controls {
             return rect;
         }
 
-        private void PartnerRect_Generation(HsvIntegerColor hsv) {
+        private void PartnerRect_Generation(Hsv hsv) {
             if (zoomHueSaturationCanvas == null) {
                 return;
             }
@@ -1131,8 +1132,8 @@ namespace Oblania.UI.Controls {
             hueSaturationZoomBox.RenderTransform = new TranslateTransform(cx, ch);
         }
 
-        private static ColorSelection EnsureFullValue(ColorSelection hsvwrapper) {
-            HsvIntegerColor hsv = hsvwrapper.HsvInteger;
+        private static SaturatedColorData EnsureFullValue(SaturatedColorData hsvwrapper) {
+            Hsv hsv = hsvwrapper.HsvColor;
 
             // Values are integers 0..255. Anything below the maximum is raised to 255 while hue
             // and saturation are kept.
@@ -1140,7 +1141,7 @@ namespace Oblania.UI.Controls {
                 return hsvwrapper;
             }
 
-            hsvwrapper.HsvInteger = HsvIntegerColor.Create(hsvwrapper.HsvInteger.Hue, hsvwrapper.HsvInteger.Saturation, hsvMaxValue);
+            hsvwrapper.HsvColor = Hsv.Create(hsvwrapper.HsvColor.Hue, hsvwrapper.HsvColor.Saturation, hsvMaxValue);
             return hsvwrapper;
         }
 
@@ -1198,25 +1199,25 @@ namespace Oblania.UI.Controls {
             isSelfUpdatingColor = true;
             SelectedLuminance = 100;
             SelectedXYPoint = currentColor.XYPoint;
-            SelectedRed = currentColor.Rgb.R;
-            SelectedGreen = currentColor.Rgb.G;
-            SelectedBlue = currentColor.Rgb.B;
-            SelectedHue = currentColor.HsvInteger.Hue;
-            SelectedSaturation = currentColor.HsvInteger.Saturation;
-            SelectedValue = currentColor.HsvInteger.Value;
-            SelectedHexidecimal = currentColor.Hexadecimal;
-            SelectedRgbBrush = new SolidColorBrush(currentColor.Rgb);
+            SelectedRed = currentColor.RgbColor.R;
+            SelectedGreen = currentColor.RgbColor.G;
+            SelectedBlue = currentColor.RgbColor.B;
+            SelectedHue = currentColor.HsvColor.Hue;
+            SelectedSaturation = currentColor.HsvColor.Saturation;
+            SelectedValue = currentColor.HsvColor.Value;
+            SelectedHexidecimal = currentColor.HexidecimalString;
+            SelectedRgbBrush = new SolidColorBrush(currentColor.RgbColor);
             SelectedRgbBrush.Freeze();
 
             // Runs before the swatches are rebuilt, so the hue-saturation canvas positions match
             // the current color when the zoom box is measured.
-            SetValueSaturationSlidersPosition(currentColor.Hsv);
+            SetValueSaturationSlidersPosition(currentColor.DisplayHsvColor);
 
             // When a swatch click caused this pass, the grid is left as it is, so the picked
             // swatch keeps its place and its white outline. If clamping moved the color, the grid
             // is rebuilt anyway, because the picked swatch no longer matches.
             if (!isSwatchSelected || dirty) {
-                PartnerRect_Generation(currentColor.HsvInteger);
+                PartnerRect_Generation(currentColor.HsvColor);
             }
 
             // While the chromaticity map is being dragged, its selector is already where the mouse
@@ -1248,7 +1249,7 @@ namespace Oblania.UI.Controls {
 
             // Value comes from the map position, but SetLuminanceToHSV raises it back to the
             // maximum afterward.
-            currentColor.Hsv = HsvColor.FromHsv(currentColor.Hsv.Hue, saturation, value);
+            currentColor.DisplayHsvColor = HsvColor.FromHsv(currentColor.DisplayHsvColor.Hue, saturation, value);
             SetLuminanceToHSV();
         }
 
@@ -1257,7 +1258,7 @@ namespace Oblania.UI.Controls {
                 return;
             }
 
-            currentColor.Hsv = HsvColor.FromHsv(hue, saturation, currentColor.Hsv.Value);
+            currentColor.DisplayHsvColor = HsvColor.FromHsv(hue, saturation, currentColor.DisplayHsvColor.Value);
             SetLuminanceToHSV();
         }
 
@@ -1266,7 +1267,7 @@ namespace Oblania.UI.Controls {
                 return;
             }
 
-            currentColor.Rgb = rgb;
+            currentColor.RgbColor = rgb;
             SetLuminanceToHSV();
         }
 
@@ -1275,7 +1276,7 @@ namespace Oblania.UI.Controls {
                 return;
             }
 
-            currentColor.Rgb = System.Windows.Media.Color.FromRgb(red, currentColor.Rgb.G, currentColor.Rgb.B);
+            currentColor.RgbColor = System.Windows.Media.Color.FromRgb(red, currentColor.RgbColor.G, currentColor.RgbColor.B);
             SetLuminanceToHSV();
         }
 
@@ -1284,7 +1285,7 @@ namespace Oblania.UI.Controls {
                 return;
             }
 
-            currentColor.Rgb = System.Windows.Media.Color.FromRgb(currentColor.Rgb.R, green, currentColor.Rgb.B);
+            currentColor.RgbColor = System.Windows.Media.Color.FromRgb(currentColor.RgbColor.R, green, currentColor.RgbColor.B);
             SetLuminanceToHSV();
         }
 
@@ -1293,7 +1294,7 @@ namespace Oblania.UI.Controls {
                 return;
             }
 
-            currentColor.Rgb = System.Windows.Media.Color.FromRgb(currentColor.Rgb.R, currentColor.Rgb.G, blue);
+            currentColor.RgbColor = System.Windows.Media.Color.FromRgb(currentColor.RgbColor.R, currentColor.RgbColor.G, blue);
             SetLuminanceToHSV();
         }
 
@@ -1302,7 +1303,7 @@ namespace Oblania.UI.Controls {
                 return;
             }
 
-            currentColor.HsvInteger = HsvIntegerColor.Create(hue, currentColor.HsvInteger.Saturation, currentColor.HsvInteger.Value);
+            currentColor.HsvColor = Hsv.Create(hue, currentColor.HsvColor.Saturation, currentColor.HsvColor.Value);
             SetLuminanceToHSV();
         }
 
@@ -1311,7 +1312,7 @@ namespace Oblania.UI.Controls {
                 return;
             }
 
-            currentColor.HsvInteger = HsvIntegerColor.Create(currentColor.HsvInteger.Hue, saturation, currentColor.HsvInteger.Value);
+            currentColor.HsvColor = Hsv.Create(currentColor.HsvColor.Hue, saturation, currentColor.HsvColor.Value);
             SetLuminanceToHSV();
         }
 
@@ -1320,7 +1321,7 @@ namespace Oblania.UI.Controls {
                 return;
             }
 
-            currentColor.HsvInteger = HsvIntegerColor.Create(currentColor.HsvInteger.Hue, currentColor.HsvInteger.Saturation, value);
+            currentColor.HsvColor = Hsv.Create(currentColor.HsvColor.Hue, currentColor.HsvColor.Saturation, value);
             SetLuminanceToHSV();
         }
 
@@ -1329,7 +1330,7 @@ namespace Oblania.UI.Controls {
                 return;
             }
 
-            currentColor.Hexadecimal = text;
+            currentColor.HexidecimalString = text;
             SetLuminanceToHSV();
         }
 
@@ -1393,7 +1394,7 @@ namespace Oblania.UI.Controls {
             SaturatedColorPicker picker = (SaturatedColorPicker)d;
             // The swatch grid is rebuilt at the new zoom around the current color. The self-update
             // and visibility guards do not apply here.
-            picker.PartnerRect_Generation(picker.currentColor.HsvInteger);
+            picker.PartnerRect_Generation(picker.currentColor.HsvColor);
         }
     }
 }

@@ -6,6 +6,8 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
 using Oblania.Utils.ColorUtility;
+using Oblania.UI.UIControls;
+using Oblania.UI.Utilities;
 
 namespace Oblania.UI.Controls
 {
@@ -17,7 +19,7 @@ namespace Oblania.UI.Controls
 	[TemplatePart (Name = WhiteColorPicker.COLORPICKER_CCT6500K, Type = typeof(Button))]
 	[TemplatePart (Name = WhiteColorPicker.COLORPICKER_CCT7500K, Type = typeof(Button))]
 	[TemplatePart (Name = WhiteColorPicker.COLORPICKER_CCT10000K, Type = typeof(Button))]
-	[TemplatePart (Name = WhiteColorPicker.COLORPICKER_SAVE_CONTENT, Type = typeof(Controls.PowerControl))]
+	[TemplatePart (Name = WhiteColorPicker.COLORPICKER_SAVE_CONTENT, Type = typeof(MouseHorizontalAdornerControl))]
 	[TemplatePart (Name = WhiteColorPicker.COLORPICKER_SAVE_CONTENT, Type = typeof(Control))]
 	[TemplatePart (Name = WhiteColorPicker.COLORPICKER_SAVE_CONTENT_BUTTON, Type = typeof(Button))]
 	[TemplatePart (Name = WhiteColorPicker.COLORPICKER_CIE1931_CANVAS, Type = typeof(Canvas))]
@@ -93,7 +95,7 @@ namespace Oblania.UI.Controls
 		#endregion
 
 		#region Private Members
-		readonly WhiteColorState _color = new WhiteColorState();
+		readonly WhiteColorData _color = new WhiteColorData();
 
 		bool _isUpdating;
 		bool _isMouseUpdate;
@@ -117,7 +119,7 @@ namespace Oblania.UI.Controls
 
 		Slider _cctSlider, _tintSlider, _vibrancySlider;
 		Button[] _spectralPresets;
-		PowerControl _saveUserControl;
+		MouseHorizontalAdornerControl _saveUserControl;
 
 		Button _advancedButton;
 
@@ -328,7 +330,7 @@ namespace Oblania.UI.Controls
 			FindVibrancySlider ();
 			FindSpectralPresets ();
 			AttachButton (ref _advancedButton, "PART_AdvancedButton", AdvancedButtonClick);
-			_saveUserControl = (PowerControl)GetTemplateChild (COLORPICKER_SAVE_CONTENT);
+			_saveUserControl = (MouseHorizontalAdornerControl)GetTemplateChild (COLORPICKER_SAVE_CONTENT);
 
 			// The bound point is pushed back through the pipeline once the parts exist, so the
 			// selector and linked values start out in step.
@@ -604,7 +606,7 @@ namespace Oblania.UI.Controls
 
 		void AdvancedButtonClick (object sender, RoutedEventArgs e)
 		{
-			_saveUserControl.IsOpen = !_saveUserControl.IsOpen;
+			_saveUserControl.IsAttached = !_saveUserControl.IsAttached;
 		}
 
 		void CCTSliderValueChanged (object sender, RoutedPropertyChangedEventArgs<double> e)
@@ -754,9 +756,9 @@ namespace Oblania.UI.Controls
 			// The selector is placed from the stored offset with updatePoint false, so resizing
 			// redraws without changing the chosen colour.
 			MoveSelectorToMouse (_offset, false);
-			SelectableAreaPath = SpectralTools.GetSeletectableAreaPath (_sRGBTopLeft, _sRGBBottomRight, _primaries [0], _primaries [1], canvasRect);
-			BlackBodyCurvePath = SpectralTools.GetBlackBodyPath (_sRGBTopLeft, _sRGBBottomRight, _primaries [0], _primaries [1], canvasRect);
-			SpectralLocusPath = SpectralTools.GetSpectralPath (_sRGBTopLeft, _sRGBBottomRight, canvasRect, false);
+			SelectableAreaPath = CIE1931DiagramUtilities.CreateSelectableAreaPathGeometry (_sRGBTopLeft, _sRGBBottomRight, _primaries [0], _primaries [1], canvasRect);
+			BlackBodyCurvePath = CIE1931DiagramUtilities.CreateBlackBodyCurvePathGeometry (_sRGBTopLeft, _sRGBBottomRight, _primaries [0], _primaries [1], canvasRect);
+			SpectralLocusPath = CIE1931DiagramUtilities.CreateSpectralLocusPathGeometry (_sRGBTopLeft, _sRGBBottomRight, canvasRect, false);
 		}
 
 		void MoveSelectorToPoint(Point point, bool updatePoint)
@@ -904,7 +906,7 @@ namespace Oblania.UI.Controls
 			SelectedCCT = _color.CCT;
 			SelectedUVDelta = _color.UVDelta;
 			SelectedUVPrimeDelta = _color.UVPrimeDelta;
-			SelectedHexidecimal = _color.Hexidecimal;
+			SelectedHexidecimal = _color.HexidecimalString;
 			// A new frozen brush is made each time, so consumers never see a brush change under
 			// them and it can be shared across threads.
 			SelectedRgbBrush = new SolidColorBrush (_color.RgbColor);
@@ -986,7 +988,7 @@ namespace Oblania.UI.Controls
 				return;
 			}
 
-			_color.Hexidecimal = hex;
+			_color.HexidecimalString = hex;
 			UpdateColor ();
 		}
 		#endregion

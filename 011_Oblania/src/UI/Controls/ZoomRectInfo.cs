@@ -1,4 +1,3 @@
-using Oblania.Controller.Protocol.Types;
 
 namespace Oblania.UI.Controls
 {
@@ -9,7 +8,7 @@ namespace Oblania.UI.Controls
     {
         public int Row { get; set; }
         public int Column { get; set; }
-        public HSVColor HsvColor { get; set; }
+        public Hsv HsvColor { get; set; }
         public bool Enabled { get; set; }
     }
 }

@@ -7,7 +7,7 @@ namespace com.oblania.API.Implementation
     /// Every capability is fixed to false, so compressed bodies, multi-put and V2 observers are
     /// never reported.
     /// </summary>
-    internal class HubV1ApiCapabilities : HubCapabilities
+    internal class HubV1ApiCapabilities : IHubCapabilities
     {
         public bool SupportsCompressedBody => false;
 
