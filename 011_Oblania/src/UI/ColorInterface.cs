@@ -16,8 +16,8 @@ namespace Oblania.UI
         public readonly ReactiveCache<Color> Color = new ReactiveCache<Color>();
 
 
-        public readonly ReactiveCache<Core.XyzF1> XYZ = new ReactiveCache<Core.XyzF1>();
-        public readonly ReactiveCache<Core.LuvF1> LUV = new ReactiveCache<Core.LuvF1>();
+        public readonly ReactiveCache<CieXyz> XYZ = new ReactiveCache<CieXyz>();
+        public readonly ReactiveCache<Hsv> LUV = new ReactiveCache<Hsv>();
         public readonly ReactiveCache<string> Name = new ReactiveCache<string>();
 
         // We wish to avoid unnecessary calclation when returning these values.
@@ -55,7 +55,7 @@ namespace Oblania.UI
             }
         }
 
-        public Core.XyzF1 Shared_ValueXYZ
+        public CieXyz Shared_ValueXYZ
         {
             get
             {
@@ -69,7 +69,7 @@ namespace Oblania.UI
                 this.XYZ.Value = value;
             }
         }
-        public Core.LuvF1 Shared_ValueLUV
+        public Hsv Shared_ValueLUV
         {
             get
             {

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Windows;
 using Xunit;
@@ -42,6 +43,24 @@ namespace Oblania.Tests
 
             Point inside = new Point(0.35, 0.35);
             Assert.Equal(inside, LuminanceConverter.ClampToGamut(inside, primaries));
+        }
+            [Fact]
+        public void TheWhitePickersTemperatureAndTintGoToAPointAndBack()
+        {
+            // WhiteColorData: a CCT with its tint gives the point (the CCT snaps to the locus
+            // table's nearest temperature), and the point gives back the nearest locus node and
+            // the tint's side of the locus.
+            foreach (double tint in new[] { 0.001, -0.001 })
+            {
+                int locusCct;
+                Point xy = LuminanceConverter.TryGetXyPointFromCctAndUvDelta(4004, tint, true, out locusCct);
+                Assert.Equal(4000, locusCct);
+
+                double uvDelta, uvPrimeDelta;
+                Assert.InRange(LuminanceConverter.CctWithUvDeltaFromXy(xy, out uvDelta, out uvPrimeDelta, true), 3980, 4020);
+                Assert.Equal(Math.Sign(tint), Math.Sign(uvPrimeDelta));
+                Assert.Equal(Math.Sign(tint), Math.Sign(uvDelta));
+            }
         }
     }
 }

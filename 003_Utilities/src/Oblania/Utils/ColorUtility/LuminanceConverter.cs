@@ -230,6 +230,24 @@ namespace Oblania.Utils.ColorUtility
             get { return Maths.ChromaticityByWavelength.OrderBy(p => p.Key).Select(p => new Point(p.Value.Y, p.Value.X)).ToList(); }
         }
 
+        // The same conversions under the names the colour caches (011's ColorInterface,
+        // LuminanceHolder) call; their forms are those of 003's ColorState: "XYZ" the HSV in
+        // doubles, "LUV" the HSV in lamp integers, the name the hex text.
+        public static Color ReturnColorFromPoint(Point chromaticity) { return ConvertToRGB(chromaticity); }
+        public static Color ToSRgb(Point chromaticity) { return ConvertToRGB(chromaticity); }
+        public static Point ReturnPointFromColor(Color color) { return ConvertToXyColor(color); }
+        public static Point ToPoint(Color color) { return ConvertToXyColor(color); }
+        public static CieXyz ReturnXyFromColor(Color color) { return Maths.ToHsv(ToRgb(color)); }
+        public static Color ReturnColorFromXy(CieXyz hsv) { return ToColor(Maths.HsvToRgbColor(hsv)); }
+        public static Hsv ReturnLuvFromColor(Color color) { return ConvertToHSV(color); }
+        public static Color ReturnColorFromLuv(Hsv hsv) { return ConvertFromHsvToRGB(hsv); }
+        public static string Identify_Color(Color color) { return ConvertToHex(color); }
+        public static string ToRGB1931(Color color) { return ConvertToHex(color); }
+        public static void ReturnColorFromString(string text, ref Color color) { ConvertFromHex(text, ref color); }
+        public static void FromRGB1931(string text, ref Color color) { ConvertFromHex(text, ref color); }
+        public static Point ToPoint(int cct, double delta, bool scaled, ref int locusCct) { return TryGetXyPointFromCctAndUvDelta(cct, delta, scaled, out locusCct); }
+        public static int ToCCT(Point chromaticity, ref double uvDelta, ref double uvPrimeDelta, bool scaled) { return CctWithUvDeltaFromXy(chromaticity, out uvDelta, out uvPrimeDelta, scaled); }
+
         private static Color ToColor(Rgb rgb)
         {
             return Color.FromRgb(rgb.R, rgb.G, rgb.B);
