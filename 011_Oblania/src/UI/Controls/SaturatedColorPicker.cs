@@ -1,6 +1,5 @@
 using Oblania.UI.UIControls;
 using Oblania.UI.Utilities;
-using Oblania.UI.ViewModels;
 using Oblania.Utils.ColorUtility;
 using System;
 using System.Collections.Generic;
@@ -324,8 +323,8 @@ namespace Oblania.UI.Controls {
         private void Rect_MouseMove(object sender, MouseEventArgs e) {
             System.Windows.Shapes.Rectangle selectedRect = (System.Windows.Shapes.Rectangle)sender;
             SolidColorBrush selectedBrush = (SolidColorBrush)selectedRect.Fill;
-            LuminanceSource selectedLuminanceSource = (LuminanceSource)selectedRect.DataContext;
-            UpdateValueSaturationRectOverlay(selectedLuminanceSource.Column, selectedLuminanceSource.Row);
+            ZoomRectInfo selectedZoomRectInfo = (ZoomRectInfo)selectedRect.DataContext;
+            UpdateValueSaturationRectOverlay(selectedZoomRectInfo.Column, selectedZoomRectInfo.Row);
             isSwatchSelected = true;
             UpdateRGB(selectedBrush.Color);
             isSwatchSelected = false;
@@ -987,7 +986,7 @@ namespace Oblania.UI.Controls {
             // the bottom row and saturation rises upward.
             p.Y = -1 + zoomObjectWidth * (height - 1 - j);
 
-            LuminanceSource luminanceSource = new LuminanceSource();
+            ZoomRectInfo luminanceSource = new ZoomRectInfo();
             luminanceSource.Column = i;
             luminanceSource.Row = j;
 
@@ -1033,22 +1032,22 @@ namespace Oblania.UI.Controls {
             for (int i = 0; i < swatches.GetLength(0); i++) {
                 for (int j = 0; j < swatches.GetLength(1); j++) {
                     System.Windows.Shapes.Rectangle rect = GetRect(i, j);
-                    LuminanceSource luminanceSource = (LuminanceSource)rect.DataContext;
+                    ZoomRectInfo luminanceSource = (ZoomRectInfo)rect.DataContext;
                     // Cells outside hue 0..359 or saturation 0..255 are shown empty and cannot be
                     // picked. Their cursor shows No.
                     if (originHueOffset < 0 || originHueOffset > 359 || originSaturationOffset < 0 || originSaturationOffset > hsvMaxValue) {
-                        luminanceSource.Color = HsvColor.Empty;
+                        luminanceSource.HsvColor = HsvColor.Empty;
                         rect.MouseEnter += Rect_MouseEnter;
-                        luminanceSource.IsSelectable = false;
+                        luminanceSource.Enabled = false;
                     }
                     else {
-                        luminanceSource.Color = HsvColor.FromIntegerHsv(originHueOffset, originSaturationOffset, hsv.Value);
+                        luminanceSource.HsvColor = HsvColor.FromIntegerHsv(originHueOffset, originSaturationOffset, hsv.Value);
                         rect.MouseLeftButtonUp += Rect_MouseMove;
                         rect.MouseEnter += PART_HueSatBlock_MouseEnter;
-                        luminanceSource.IsSelectable = true;
+                        luminanceSource.Enabled = true;
                     }
 
-                    rect.Fill = luminanceSource.Color.ToBrush();
+                    rect.Fill = luminanceSource.HsvColor.ToBrush();
                     rect.Fill.Freeze();
 
                     originSaturationOffset += rectIntervalHeight;
@@ -1098,30 +1097,30 @@ namespace Oblania.UI.Controls {
             double ch = 0;
             double clc = hueSaturationCanvas.Height;
 
-            LuminanceSource lsm = (LuminanceSource)swatches[0, 0].DataContext;
-            if (lsm.IsSelectable) {
-                Point lhs = GetValueSaturation(lsm.Color);
+            ZoomRectInfo lsm = (ZoomRectInfo)swatches[0, 0].DataContext;
+            if (lsm.Enabled) {
+                Point lhs = GetValueSaturation(lsm.HsvColor);
                 cx = lhs.X;
                 clc = lhs.Y;
             }
 
-            lsm = (LuminanceSource)swatches[i2, 0].DataContext;
-            if (lsm.IsSelectable) {
-                Point rhs = GetValueSaturation(lsm.Color);
+            lsm = (ZoomRectInfo)swatches[i2, 0].DataContext;
+            if (lsm.Enabled) {
+                Point rhs = GetValueSaturation(lsm.HsvColor);
                 cw = rhs.X;
                 clc = rhs.Y;
             }
 
-            lsm = (LuminanceSource)swatches[0, j2].DataContext;
-            if (lsm.IsSelectable) {
-                Point lhs = GetValueSaturation(lsm.Color);
+            lsm = (ZoomRectInfo)swatches[0, j2].DataContext;
+            if (lsm.Enabled) {
+                Point lhs = GetValueSaturation(lsm.HsvColor);
                 cx = lhs.X;
                 ch = lhs.Y;
             }
 
-            lsm = (LuminanceSource)swatches[i2, j2].DataContext;
-            if (lsm.IsSelectable) {
-                Point rhs = GetValueSaturation(lsm.Color);
+            lsm = (ZoomRectInfo)swatches[i2, j2].DataContext;
+            if (lsm.Enabled) {
+                Point rhs = GetValueSaturation(lsm.HsvColor);
                 cw = rhs.X;
                 ch = rhs.Y;
             }

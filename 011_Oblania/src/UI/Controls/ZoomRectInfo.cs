@@ -1,3 +1,4 @@
+using Oblania.Utils.ColorUtility;
 
 namespace Oblania.UI.Controls
 {
@@ -8,7 +9,7 @@ namespace Oblania.UI.Controls
     {
         public int Row { get; set; }
         public int Column { get; set; }
-        public Hsv HsvColor { get; set; }
+        public HsvColor HsvColor { get; set; }
         public bool Enabled { get; set; }
     }
 }
