@@ -145,6 +145,7 @@ namespace Oblania.Tests.Sync
                 for (int i = 0; i < 100 && !File.Exists("/tmp/.X11-unix/X" + display.Substring(1)); i++) Thread.Sleep(100);
                 Environment.SetEnvironmentVariable("DISPLAY", display);
                 domain = AppDomain.CreateDomain("Desktop", null, AppDomain.CurrentDomain.SetupInformation);
+                domain.SetData("cloud", fixture.Server.BaseUrl);
                 domain.DoCallBack(StartupSync);
                 Assert.Equal("", domain.GetData("error") ?? "");
                 Assert.True((bool)domain.GetData("synced"));
@@ -169,6 +170,7 @@ namespace Oblania.Tests.Sync
         {
             try
             {
+                Oblania.Tests.Start.ProgramSettings.Set("LocalCloudUrl", (string)AppDomain.CurrentDomain.GetData("cloud"));
                 var sync = new DesktopSyncService(new PersistenceService(Oblania.Data.Endpoint.Local), Endpoint.Local);
                 AppDomain.CurrentDomain.SetData("synced", sync.SyncLocations().Result);
             }
