@@ -14,12 +14,21 @@ public enum DiscoveryMode
 }
 
 /// <summary>
-/// The session side of a controller: finds the hubs on the local network. Hubs answer the
+/// The session side of a controller: finds the hubs on the local network, and sends the session's
+/// requests over its connection when it has one (DeviceControllerBase). Hubs answer the
 /// discovery probe on UDP 4934 (DeviceScanner) with their serial number; the address a hub
 /// answered from is the one its controllers connect to.
 /// </summary>
-public class ControllerSessionBase
+public class ControllerSessionBase : DeviceControllerBase
 {
+    public ControllerSessionBase()
+    {
+    }
+
+    public ControllerSessionBase(CommandChannel channel) : base(channel)
+    {
+    }
+
     /// <summary>
     /// Where discovery looks: null probes every local IPv4 subnet by broadcast; a host address
     /// probes that host alone.

@@ -2,6 +2,7 @@ using Oblania.Utils;
 using System;
 using System.Collections.Generic;
 using static ProtocolEnums;
+using static EnumCodec;
 
 public interface IMessage : IAddressable, IEquatable<IMessage>
 {

@@ -290,11 +290,12 @@ public class TransactionManager : IDisposable
                 try
                 {
                     // A single transaction goes through Send with its own ID. Larger batches are
-                    // handed to the channel as a whole.
-                    if (current_batch.Transactions.Count == 1)
+                    // handed to the channel as a whole when it can send several at once; otherwise
+                    // each goes through Send with its own ID.
+                    if (current_batch.Transactions.Count == 1 || !channel.SupportsMultiSend)
                     {
-                        Transaction transaction = current_batch.Transactions.First();
-                        channel.Send(transaction.TransactionId, transaction.Payload);
+                        foreach (Transaction transaction in current_batch.Transactions)
+                            channel.Send(transaction.TransactionId, transaction.Payload);
                     }
                     else
                     {

@@ -317,6 +317,8 @@ public class RecordBox : IRecordSerializer
 	}
 }
 
+namespace Oblania.Types
+{
 public class Packet2 : IRecordSerializer
 {
 
@@ -409,6 +411,7 @@ public class Packet2 : IRecordSerializer
 		_cgenOutput += StringLookup.GetString(24020);
 		return _cgenOutput;
 	}
+}
 }
 
 public class Frame : IRecordSerializer

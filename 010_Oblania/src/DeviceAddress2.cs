@@ -1,4 +1,5 @@
 using System;
+namespace Oblania.Types;
 
 /// <summary>
 /// Two-byte address made of hardware type and device number.

@@ -401,7 +401,11 @@ public partial class EnumCodec {
         USB = kInterfaceType_Usb,
         WIFI = kInterfaceType_Wifi,
         ZIGBEE = kInterfaceType_ZigBee,
-        Zigbee = kInterfaceType_ZigBee
+        Zigbee = kInterfaceType_ZigBee,
+        // The names the device facade (DeviceController, ControllerSession) uses.
+        Local = kInterfaceType_None,
+        HttpConnectionToOblania = kInterfaceType_ZigBeeUnicast,
+        io_type_wifi = kInterfaceType_Wifi
     }
 
     public enum K3150HardwareVersion : int {

@@ -171,7 +171,9 @@ public partial class EnumCodec
         /// Starts at 1, leaving 0 without a name. A zero-initialised field holds no defined action.
         /// </summary>
         kLogicAction_removeAll = 1, kLogicAction_removeAddr = 2, kLogicAction_normal = 3, kLogicAction_add = 4, 
-        kLogicAction_rem = 5, kLogicAction_removeAllForLogical = 6, kLogicAction_save = 7, kLogicAction_saveAll = 8
+        kLogicAction_rem = 5, kLogicAction_removeAllForLogical = 6, kLogicAction_save = 7, kLogicAction_saveAll = 8,
+        // The names the device facade (DeviceController, ControllerSession) uses.
+        DeleteAllLogicGroups = kLogicAction_removeAll
     }
 
     public enum TLogicType
@@ -375,7 +377,9 @@ public partial class EnumCodec
     public enum ZigbeeAddressType
     {
         kZigbeeAddressType_NetworkedShort = 0, kZigbeeAddressType_NetworkedLong = 1, kZigbeeAddressType_InterpanShort = 2, kZigbeeAddressType_InterpanLong = 3, 
-        kZigbeeAddressType_NetworkedBroadcast = 4, kZigbeeAddressType_EncryptedInterpanLong = 5
+        kZigbeeAddressType_NetworkedBroadcast = 4, kZigbeeAddressType_EncryptedInterpanLong = 5,
+        // The names the device facade (DeviceController, ControllerSession) uses.
+        InterPanInitiatorOrUnknownEntry = kZigbeeAddressType_InterpanLong
     }
 
     public enum ZigbeeRoutingMethod

@@ -14,7 +14,7 @@ public class MessageBundle : SerializableBase
 
     #region Fields
     private byte _numberOfAddresses;
-    private RoutedMessage[] _addresses;
+    private Oblania.Types.RoutedMessage[] _addresses;
     private byte _numberOfMessages;
     private PublishCommand[] _messages;
     #endregion
@@ -26,7 +26,7 @@ public class MessageBundle : SerializableBase
         set { _numberOfAddresses = value; }
     }
 
-    public RoutedMessage[] Addresses {
+    public Oblania.Types.RoutedMessage[] Addresses {
         get { return _addresses; }
         set { _addresses = value; }
     }
@@ -48,11 +48,11 @@ public class MessageBundle : SerializableBase
     /// </summary>
     public MessageBundle()
     {
-        _addresses = new RoutedMessage[250];
+        _addresses = new Oblania.Types.RoutedMessage[250];
         _messages = new PublishCommand[100];
         for (int ii = 0; ii < _addresses.Length; ii++)
         {
-            _addresses[ii] = new RoutedMessage();
+            _addresses[ii] = new Oblania.Types.RoutedMessage();
         }
         for (int ii = 0; ii < _messages.Length; ii++)
         {
@@ -60,7 +60,7 @@ public class MessageBundle : SerializableBase
         }
     }
     // all-args constructor
-    public MessageBundle(byte numberOfAddresses, RoutedMessage[] addresses, byte numberOfMessages, PublishCommand[] messages)
+    public MessageBundle(byte numberOfAddresses, Oblania.Types.RoutedMessage[] addresses, byte numberOfMessages, PublishCommand[] messages)
     {
         this._numberOfAddresses = numberOfAddresses;
         this._addresses = addresses;

@@ -424,7 +424,7 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
     public FourByteMessage SetVbTargetPayload { get { return payload as FourByteMessage; } }
     public SetpointTokenMessage GetVbTargetResponsePayload { get { return payload as SetpointTokenMessage; } }
     public SetpointTokenStatusMessage SetVbTargetResponsePayload { get { return payload as SetpointTokenStatusMessage; } }
-    public Packet2 BurnInEEpromTokensPayload { get { return payload as Packet2; } }
+    public Oblania.Types.Packet2 BurnInEEpromTokensPayload { get { return payload as Oblania.Types.Packet2; } }
     public Frame BurnInEEpromTokensResponsePayload { get { return payload as Frame; } }
     public I2cLogActionMessage BurnInEEpromLogPayload { get { return payload as I2cLogActionMessage; } }
     #endregion Typed payload accessors
@@ -1609,7 +1609,7 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
                 payload = new SetpointTokenStatusMessage();
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_BurnInEEpromTokens:
-                payload = new Packet2();
+                payload = new Oblania.Types.Packet2();
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_BurnInEEpromTokensResponse:
                 payload = new Frame();

@@ -1,4 +1,5 @@
 using System;
+namespace Oblania.Types;
 
 /// <summary>
 /// Layout: message type, then an address chosen by that type (groupcast, local channel or unicast),

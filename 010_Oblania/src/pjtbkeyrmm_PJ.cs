@@ -124,7 +124,7 @@ public class TestPacketConfig: SerializableBase {
 /// Wire layout: 16-bit channel followed by the FixtureState's own encoding, whose size comes from
 /// Address.GetSize.
 /// </summary>
-public class ChannelAddress: SerializableBase {
+public partial class ChannelAddress: SerializableBase {
     private ushort channel;
     private FixtureState address;
 

@@ -1,0 +1,194 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Oblania.Controller.Response;
+using Oblania.Generated;
+
+/// <summary>
+/// Whether a connection is usable: false while it is closed or suspended.
+/// </summary>
+public class LinkSettings
+{
+    public bool IsConnected { get; set; }
+}
+
+/// <summary>
+/// A controller's link to its hub: the channel, the TransactionManager that gives each request its
+/// transaction id, and the routing of a request by its target (address 0 is the controller itself,
+/// any other address a unicast to that EUI-64 over the mesh, a batch goes to the controller).
+/// While suspended (during a long logic update) the connection reports itself not connected.
+/// </summary>
+public class DeviceConnection : IDisposable
+{
+    private readonly TransactionManager transactions;
+
+    public DeviceConnection(CommandChannel channel)
+    {
+        Channel = channel;
+        transactions = new TransactionManager(channel);
+        Settings = new LinkSettings();
+    }
+
+    public CommandChannel Channel { get; private set; }
+
+    public LinkSettings Settings { get; private set; }
+
+    public bool IsConnected { get; set; }
+
+    public async Task OpenAsync()
+    {
+        await Channel.OpenAsync();
+        Settings.IsConnected = IsConnected = true;
+    }
+
+    public Task SuspendAsync()
+    {
+        Settings.IsConnected = false;
+        return Task.FromResult(0);
+    }
+
+    public Task ResumeAsync()
+    {
+        Settings.IsConnected = Channel.CanSend;
+        return Task.FromResult(0);
+    }
+
+    public void Send(ulong address, CommandMessage message, GenericHandler handler)
+    {
+        Destination destination = new Destination();
+        if (address == 0)
+        {
+            handler.MessageType = GenericHandler.TransactionType.Local;
+            destination.InterfaceType = ProtocolEnums.InterfaceType.Local;
+        }
+        else
+        {
+            handler.MessageType = GenericHandler.TransactionType.Unicast;
+            destination.InterfaceType = ProtocolEnums.InterfaceType.HttpConnectionToOblania;
+            destination.ZigbeeRoutingInformation.AddressType = ProtocolEnums.ZigbeeAddressType.InterPanInitiatorOrUnknownEntry;
+            byte[] mac = new byte[8];
+            for (int i = 0; i < 8; i++)
+                mac[i] = (byte)(address >> (56 - 8 * i));
+            destination.ZigbeeRoutingInformation.InterPanInitiatorOrUnknownEntry.MacAddress = new OblaniaEUI64(mac);
+        }
+        handler.SentPacket = message;
+        transactions.SendMessage(destination, message, handler);
+    }
+
+    /// <summary>
+    /// Messages and handlers are paired in order; the batch goes to the controller itself.
+    /// </summary>
+    public void SendBatch(IEnumerable<CommandMessage> messages, IEnumerable<GenericHandler> handlers)
+    {
+        Destination destination = new Destination();
+        destination.InterfaceType = ProtocolEnums.InterfaceType.Local;
+        List<Tuple<CommandMessage, GenericHandler>> pairs = messages.Zip(handlers, (m, h) => Tuple.Create(m, h)).ToList();
+        foreach (Tuple<CommandMessage, GenericHandler> pair in pairs)
+        {
+            pair.Item2.MessageType = GenericHandler.TransactionType.Local;
+            pair.Item2.SentPacket = pair.Item1;
+        }
+        transactions.SendBatch(destination, pairs);
+    }
+
+    public void Dispose()
+    {
+        transactions.Dispose();
+        Channel.Close();
+        Settings.IsConnected = IsConnected = false;
+    }
+}
+
+/// <summary>
+/// The device facade's core: sends the requests MessageFactory builds to a target over the
+/// controller's connection, each with the handler that waits for its reply.
+/// </summary>
+public partial class DeviceControllerBase : IDisposable
+{
+    protected DeviceConnection connection;
+
+    public DeviceControllerBase()
+    {
+    }
+
+    public DeviceControllerBase(CommandChannel channel)
+    {
+        connection = new DeviceConnection(channel);
+    }
+
+    /// <summary>
+    /// The link the requests go over; a controller built on a channel has its own.
+    /// </summary>
+    public DeviceConnection Connection { get { return connection; } set { connection = value; } }
+
+    /// <summary>
+    /// The session the requests belong to.
+    /// </summary>
+    public uint Config { get; set; }
+
+    public bool IsConnected { get { return connection != null && connection.IsConnected; } }
+
+    public Task ConnectAsync()
+    {
+        return connection.OpenAsync();
+    }
+
+    public void Send(Packet2 request, ulong address, GenericHandler handler)
+    {
+        connection.Send(address, request, handler);
+    }
+
+    public void SendRequest(IMessage target, Packet2 request, GenericHandler handler)
+    {
+        connection.Send(target.Timestamp, request, handler);
+    }
+
+    public void SendBatch(ulong address, IEnumerable<Packet2> requests, IEnumerable<GenericHandler> handlers)
+    {
+        connection.SendBatch(requests, handlers);
+    }
+
+    /// <summary>
+    /// Sets the lamp on the channel to the level over fadeTime.
+    /// </summary>
+    public AckResponse SetLampState(IMessage address, ChannelAddress target, IMessage sourceAddress, ushort level, DeviceId lampOptions, ushort fadeTime, ByteData lampState, ProtocolEnums.SetLampStateOptions options)
+    {
+        AckResponse response = new AckResponse();
+        SendRequest(address, MessageFactory.CreateLampStateRequest(address, target, level, fadeTime, options), response);
+        return response;
+    }
+
+    /// <summary>
+    /// Runs a keypad command with its index as the argument.
+    /// </summary>
+    public AckResponse SendKeypadCommand(IMessage address, ChannelAddress target, IMessage sourceAddress, ProtocolEnums.TKeypadCommand command, int commandIndex)
+    {
+        AckResponse response = new AckResponse();
+        SendRequest(address, MessageFactory.CreateKeypadCommand(address, command, commandIndex), response);
+        return response;
+    }
+
+    public void ValidateWindow(Window window)
+    {
+        if (window == null || window.Left > window.Right || window.Top > window.Bottom)
+            throw new ArgumentException("The window's left/top edge lies beyond its right/bottom edge.", "window");
+    }
+
+    public void ValidateRange(Range range)
+    {
+        if (range == null || range.Minimum > range.Maximum)
+            throw new ArgumentException("The range's minimum lies above its maximum.", "range");
+    }
+
+    public void Close()
+    {
+        Dispose();
+    }
+
+    public void Dispose()
+    {
+        if (connection != null)
+            connection.Dispose();
+    }
+}

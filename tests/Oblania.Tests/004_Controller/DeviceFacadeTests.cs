@@ -1,0 +1,209 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using Oblania.Controller.Response;
+using Oblania.Generated;
+using Xunit;
+
+namespace Oblania.Tests.Controller
+{
+    /// <summary>
+    /// The device facade (ControllerSession, DeviceController) over the plain TCP link to a device
+    /// peer on loopback: each request framed with its transaction id, the device's reply or error
+    /// reaching the caller, and the timeout when the device stays silent.
+    /// </summary>
+    public class DeviceFacadeTests
+    {
+        /// <summary>
+        /// Device end of the link: reads 0xCF frames and answers each as it is told.
+        /// </summary>
+        internal sealed class Device : IDisposable
+        {
+            private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            private TcpClient client;
+            private NetworkStream stream;
+
+            public Device() { listener.Start(); }
+
+            public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
+
+            /// <summary>A request frame: its sequence, transaction id and command (OpcodePacket bytes).</summary>
+            public async Task<Tuple<ushort, ushort, byte[]>> ReadRequestAsync()
+            {
+                if (client == null)
+                {
+                    client = await listener.AcceptTcpClientAsync();
+                    stream = client.GetStream();
+                }
+                byte[] header = await ReadAsync(4);
+                Assert.Equal(0xCF, header[0]);
+                byte[] payload = await ReadAsync(header[1]);
+                Assert.Equal((byte)ProtocolEnums.LinkOpcode.kLinkOpcode_SendPacket, payload[0]);
+                // Envelope: opcode, transaction id, interface, address kind with its 10-byte entry, type, command.
+                return Tuple.Create((ushort)((header[2] << 8) | header[3]), (ushort)((payload[1] << 8) | payload[2]), payload.Skip(16).ToArray());
+            }
+
+            private async Task<byte[]> ReadAsync(int count)
+            {
+                byte[] buffer = new byte[count];
+                for (int read = 0; read < count; )
+                {
+                    int n = await stream.ReadAsync(buffer, read, count - read);
+                    if (n == 0) throw new System.IO.EndOfStreamException();
+                    read += n;
+                }
+                return buffer;
+            }
+
+            public void Ack(ushort id) => Write(new byte[] { 0xAB, 0, (byte)(id >> 8), (byte)id });
+
+            public void SendStatus(ushort id, ProtocolEnums.OblaniaStatusCode code) =>
+                Link(id, ProtocolEnums.LinkOpcode.kLinkOpcode_PacketStatus, new OblaniaStatus(code, 0).serialize());
+
+            /// <summary>The device's status response (OpcodePacket OblaniaStatusResponse) with the given code.</summary>
+            public void Reply(ushort id, ProtocolEnums.OblaniaStatusCode code)
+            {
+                var record = new OblaniaStatusResponsePayload(new OblaniaStatus(code, 0),
+                    ProtocolEnums.OblaniaStatusPayloadType.oblaniaStatusPayloadType_none, new UpgradeTargetFirmwareStatusPayload());
+                byte[] reply = new OpcodePacket(ProtocolEnums.OpcodeType.kOpcodeType_OblaniaStatusResponse, record).ToBytes();
+                Link(id, ProtocolEnums.LinkOpcode.kLinkOpcode_PacketReceived,
+                    new OblaniaStatus(ProtocolEnums.OblaniaStatusCode.kStatus_Success, 0).serialize().Concat(new byte[] { 200, 0 }).Concat(reply).ToArray());
+            }
+
+            private void Link(ushort id, ProtocolEnums.LinkOpcode opcode, byte[] body)
+            {
+                byte[] payload = new byte[] { (byte)opcode, (byte)(id >> 8), (byte)id }.Concat(body).ToArray();
+                Write(new byte[] { 0xCF, (byte)payload.Length, (byte)(id >> 8), (byte)id }.Concat(payload).ToArray());
+            }
+
+            private void Write(byte[] frame) => stream.Write(frame, 0, frame.Length);
+
+            public void Dispose()
+            {
+                client?.Close();
+                listener.Stop();
+            }
+        }
+
+        internal static DeviceConnection Connect(Device device)
+        {
+            DeviceConnection connection = new DeviceConnection(new SocketChannel("127.0.0.1", device.Port));
+            connection.OpenAsync().Wait();
+            return connection;
+        }
+
+        internal static async Task<T> Within<T>(T handler, int ms) where T : GenericHandler
+        {
+            Assert.True(await Task.WhenAny(handler.Task, Task.Delay(ms)) == handler.Task, "handler did not complete");
+            return handler;
+        }
+
+        private static readonly ClientDeviceWrapper Lamp = new ClientDeviceWrapper(new DeviceAddress2(0x0011223344556677UL));
+
+        [Fact]
+        public async Task Status_request_reaches_the_device_with_its_transaction_id_and_completes_with_the_reply()
+        {
+            using (Device device = new Device())
+            using (ControllerSession session = new ControllerSession { Connection = Connect(device) })
+            {
+                StatusResponseHandler3 response = session.RequestStatus(Lamp);
+
+                var request = await device.ReadRequestAsync();
+                Assert.Equal(response.TransactionId, request.Item1);
+                Assert.Equal(request.Item1, request.Item2);
+                Assert.Equal(ProtocolEnums.OpcodeType.kOpcodeType_GetMessageStatus, OpcodePacket.FromBytes(request.Item3).Opcode);
+
+                device.Ack(request.Item2);
+                device.SendStatus(request.Item2, ProtocolEnums.OblaniaStatusCode.kStatus_Success);
+                await Task.Delay(100);
+                Assert.False(response.IsComplete, "a send status alone must not complete a reply handler");
+                device.Reply(request.Item2, ProtocolEnums.OblaniaStatusCode.kStatus_Success);
+
+                await Within(response, 3000);
+                Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_Success, response.Status.oblaniaStatus);
+                Assert.Equal(ProtocolEnums.OpcodeType.kOpcodeType_OblaniaStatusResponse, response.ReplyPacket.Opcode);
+            }
+        }
+
+        [Fact]
+        public async Task Device_errors_reach_the_caller_as_their_status()
+        {
+            using (Device device = new Device())
+            using (ControllerSession session = new ControllerSession { Connection = Connect(device) })
+            {
+                // The device answers with an error status record.
+                PendingResponse refused = session.InvokeCalculation(Lamp, ProtocolEnums.TCalType.kCalType_warm);
+                var request = await device.ReadRequestAsync();
+                device.Ack(request.Item2);
+                device.SendStatus(request.Item2, ProtocolEnums.OblaniaStatusCode.kStatus_Success);
+                device.Reply(request.Item2, ProtocolEnums.OblaniaStatusCode.kStatus_InvalidCommand);
+                await Within(refused, 3000);
+                Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_InvalidCommand, refused.Status.oblaniaStatus);
+
+                // The request never got onto the mesh: the failed send status ends it at once.
+                StatusResponseHandler3 unsent = session.RequestStatus(Lamp);
+                request = await device.ReadRequestAsync();
+                device.Ack(request.Item2);
+                device.SendStatus(request.Item2, ProtocolEnums.OblaniaStatusCode.kStatus_ZigbeeMessageSendFail);
+                await Within(unsent, 3000);
+                Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_ZigbeeMessageSendFail, unsent.Status.oblaniaStatus);
+                Assert.False(unsent.IsSucceeded);
+            }
+        }
+
+        [Fact]
+        public async Task A_timed_command_without_reply_ends_in_its_own_timeout()
+        {
+            using (Device device = new Device())
+            using (ControllerSession session = new ControllerSession { Connection = Connect(device) })
+            {
+                CommandEntry entry = new CommandEntry { Code = ProtocolEnums.OpcodeType.kOpcodeType_GetVersion, Data = new byte[0], Delay = 300 };
+                PendingResponse pending = session.ApplyStatusEffect(Lamp, entry, new PendingResponse());
+                Assert.Equal(300, pending.CustomTimeout);
+
+                var request = await device.ReadRequestAsync();
+                Assert.Equal(ProtocolEnums.OpcodeType.kOpcodeType_GetVersion, OpcodePacket.FromBytes(request.Item3).Opcode);
+                device.Ack(request.Item2);
+
+                await Within(pending, 3000);
+                Assert.True(pending.TimeoutExpired);
+                Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_NoResponseReceived, pending.Status.oblaniaStatus);
+            }
+        }
+
+        [Fact]
+        public async Task A_logic_batch_goes_out_in_chunks_of_sixteen_each_with_its_own_reply()
+        {
+            using (Device device = new Device())
+            using (ControllerSession session = new ControllerSession { Connection = Connect(device) })
+            {
+                List<LogicEntry> items = Enumerable.Range(0, 40).Select(i => new LogicEntry()).ToList();
+                ChannelAddress channel = new ChannelAddress { Interface = ProtocolEnums.InterfaceType.KEYPAD, Index = 2 };
+                List<ActionResponse> responses = session.InvokeBatch(Lamp,
+                    new[] { Tuple.Create(channel, ProtocolEnums.TLogicAction.kLogicAction_add, items) }).ToList();
+                Assert.Equal(3, responses.Count);
+
+                List<ushort> counts = new List<ushort>();
+                for (int i = 0; i < 3; i++)
+                {
+                    var request = await device.ReadRequestAsync();
+                    Assert.Equal(responses[i].TransactionId, request.Item2);
+                    byte[] command = request.Item3;
+                    int at = EnumCodec.GetOpcodeLength(ProtocolEnums.OpcodeType.kOpcodeType_SetLogic);
+                    LogicCommandMessage message = new LogicCommandMessage();
+                    message.deserialize(command, at);
+                    counts.Add(message.Count);
+                    Assert.Equal(2, message.LocalAddress.Channel);
+                    device.Ack(request.Item2);
+                    device.Reply(request.Item2, ProtocolEnums.OblaniaStatusCode.kStatus_Success);
+                }
+                Assert.Equal(new ushort[] { 16, 16, 8 }, counts);
+                foreach (ActionResponse response in responses)
+                    Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_Success, (await Within(response, 3000)).Status.oblaniaStatus);
+            }
+        }
+    }
+}
