@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// Each factory method returns a list of route sets, each pairing the payloads to send with the
 /// addresses expected to answer them.
 /// </summary>
-public static class CommandFactory
+public static partial class CommandFactory
 {
     /// <summary>
     /// Builds one status request answered by the target alone.

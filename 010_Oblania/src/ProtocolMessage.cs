@@ -1,3 +1,5 @@
+namespace Oblania.Types;
+
 /// <summary>
 /// Tagged union: Kind picks which of Position or Silence is on the wire; the other one is kept but
 /// not written.

@@ -1,0 +1,45 @@
+/// <summary>
+/// The addressing words of the command builders' targets (NetworkSettings, ZigbeeAddress,
+/// DeviceDestination): how a target is addressed, its frame option, and the part of the device a
+/// command is for.
+/// </summary>
+public static partial class CommandFactory
+{
+    public enum AddressMode
+    {
+        Unicast,
+        Standard,
+        Network
+    }
+
+    public enum FrameOption
+    {
+        Default2
+    }
+
+    public enum OBLANIA_MESSAGE_INTERFACE
+    {
+        ZIGBEE,
+        ANALOG_IO,
+        BUTTON,
+        CLOCK,
+        CONTACT_CLOSURE,
+        DALI_IN,
+        DALI_OUT,
+        DMX,
+        ETHERNET,
+        GREEN_PHY,
+        KEYPAD,
+        MEMORY,
+        SATELLITE,
+        SPI,
+        TIMER,
+        TRIAC,
+        USB,
+        DMX_INPUT,
+        ANALOG_INPUT,
+        WIFI,
+        Belridor,
+        Zigbee = ZIGBEE
+    }
+}
