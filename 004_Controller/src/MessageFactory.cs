@@ -229,6 +229,14 @@ public static partial class MessageFactory
         return Request(target, Opcode.kOpcodeType_GetMessageStatus, new byte[0]);
     }
 
+    /// <summary>
+    /// Asks again for the parts of a status that did not arrive: their indexes, 16-bit big-endian.
+    /// </summary>
+    public static Packet2 CreateFollowUpRequest(IMessage target, List<ushort> missing, uint config)
+    {
+        return Request(target, Opcode.kOpcodeType_GetMessageStatus, missing.SelectMany(DeviceConverter.UInt16ToBigEndian).ToArray());
+    }
+
     public static Packet2 CreateStatusRequest(IMessage target, StatusQuery query, uint config)
     {
         return Request(target, Opcode.kOpcodeType_GetMessageStatus, new byte[] { query.Selector });
@@ -251,6 +259,16 @@ public static partial class MessageFactory
     public static Packet2 CreateQueryRequest(IMessage target, uint config)
     {
         throw Unsupported("session query");
+    }
+
+    public static Packet2 CreateWindowRequest(IMessage target, ushort targetId, Window lampArea, Range firstBlock, Range secondBlock, uint config)
+    {
+        throw Unsupported("lamp window");
+    }
+
+    public static Packet2 CreateGuidBatchRequest(IMessage target, List<Guid> ids, uint config)
+    {
+        throw Unsupported("GUID batch");
     }
 
     public static Packet2 CreateBytesRequest(IMessage target, uint config, byte first, byte second, byte third)
