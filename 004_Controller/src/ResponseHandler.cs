@@ -26,49 +26,38 @@ public partial class ResponseHandler : unnshajbiv
 	/// </summary>
 	private object syncRoot = new object();
 
-	public InterfaceHeader ServiceInfo { get; private set; }
-	public LinkLayer ServiceContext { get; private set; }
+	public Destination ServiceInfo { get; private set; }
+	public FrameHeader ServiceContext { get; private set; }
 
 	/// <summary>
-	/// Entry point for a received message. It records the header parts, then picks the payload by
-	/// message type. The dynamic cast makes overload resolution happen at run time, so the overload
-	/// whose parameter matches the payload's runtime type is chosen. A payload with no matching
-	/// overload throws at run time; the exception is logged here and not rethrown.
+	/// Entry point for a received message. It records the header parts, then picks the payload of
+	/// the reply's command (010's OpcodePacket, typed by opcode). The dynamic cast makes overload
+	/// resolution happen at run time, so the overload whose parameter matches the payload's runtime
+	/// type is chosen. A payload with no matching overload throws at run time; the exception is
+	/// logged here and not rethrown.
 	/// </summary>
 	public override void HandleResponse(ResponseHeader response)
 	{
 		// These are set before dispatch so a typed handler can read them for the message it is
 		// handling.
-		ServiceContext = response.seceeslqjl;
-		ServiceInfo = response.seceeslqjk;
+		ServiceContext = Reply != null ? Reply.connQuality : null;
+		ServiceInfo = Reply != null ? Reply.Request : null;
 		try
 		{
-			// RESPONSE messages carry their payload in one branch of the message; every other type
-			// uses the other branch.
-			if (response.seceeslqjm.rngkqhqgju == ProtocolEnums.MessageType.RESPONSE)
+			// A reply whose bytes are no opcode packet, or whose opcode has no body, carries no
+			// payload to dispatch.
+			if (ReplyPacket != null && ReplyPacket.Payload != null)
 			{
-				HandleResponse(response, (dynamic)response.seceeslqjm.rngkqhqgkf.gfjsqcncjl);
-			}
-			else
-			{
-				HandleResponse(response, (dynamic)response.seceeslqjm.rngkqhqgkg.mnjgahxolf);
+				HandleResponse(response, (dynamic)ReplyPacket.Payload);
 			}
 		}
 		catch (Exception ex)
 		{
-			Logger.Instance.Write("Caught error in response handler: ");
-            // Logs the raw code of whichever branch was dispatched, in hex, so an unhandled
-            // payload can be identified.
-            if (response.seceeslqjm.rngkqhqgju == ProtocolEnums.MessageType.RESPONSE)
-            {
-                Logger.Instance.Write("Response Was: " + response.seceeslqjm.rngkqhqgkf.gfjsqcncjk.ToString("X"));
-            }
-            else
-            {
-                Logger.Instance.Write("Response Was: " + response.seceeslqjm.rngkqhqgkg.mnjgahxole.ToString("X"));
-			}
-		    Logger.Instance.Write("  Message: " + ex.Message);
-			Logger.Instance.xtguwpfecj("  StackTrace: " + ex.StackTrace);
+			Diagnostics2.Logger.Write("Caught error in response handler: ");
+            // Logs the reply's opcode in hex, so an unhandled payload can be identified.
+            Diagnostics2.Logger.Write("Response Was: " + response.Opcode.ToString("X"));
+		    Diagnostics2.Logger.Write("  Message: " + ex.Message);
+			Diagnostics2.Logger.Write("  StackTrace: " + ex.StackTrace);
 		}
 	}
 

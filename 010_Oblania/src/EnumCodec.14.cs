@@ -435,6 +435,11 @@ public partial class EnumCodec {
 	}
 
     public enum OblaniaStatusCode : int {
+        // The names ResponseHandler uses for members below: a failed reply check, no reply in time,
+        // and a request the serial link did not ack.
+        AUTHENTICATION_FAILED = kStatus_Error,
+        NO_DATA = kStatus_NoResponseReceived,
+        COULD_NOT_CONNECT = kStatus_SerialMessageSendFail,
 		kStatus_Success =	0,
 		kStatus_NodeAlreadyProvisioned =	1,
 		kStatus_NoResponseReceived =	2,
