@@ -169,6 +169,25 @@ public partial class DeviceControllerBase : IDisposable
         return response;
     }
 
+    /// <summary>
+    /// Stores content on the device's channel block by block; the first reply that is not ok is
+    /// returned and later blocks are not sent.
+    /// </summary>
+    public async Task<StatusHandler> SendPayloadAsync(IMessage address, ushort channel, ushort device, byte[] content, ProtocolEnums.ContentType type)
+    {
+        StatusHandler response = new StatusHandler();
+        Address destination = new Address { Channel = channel, Device = device };
+        foreach (Packet2 block in MessageFactory.CreateContentPackets(address, destination, type, content, Config))
+        {
+            response = new StatusHandler();
+            SendRequest(address, block, response);
+            await response;
+            if (response.Status.oblaniaStatus != ProtocolEnums.OblaniaStatusCode.kStatus_Success)
+                break;
+        }
+        return response;
+    }
+
     public void ValidateWindow(Window window)
     {
         if (window == null || window.Left > window.Right || window.Top > window.Bottom)

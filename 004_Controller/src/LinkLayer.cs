@@ -37,6 +37,26 @@ namespace Diagnostics2
 }
 
 /// <summary>
+/// The controller layer's log under the names its classes call it by (Logger.Instance.Write, and
+/// Logger.Log where a file imports Diagnostics2, whose Logger this global name hides); the lines go
+/// to Diagnostics2.Logger.
+/// </summary>
+public partial class Logger
+{
+    public static Logger Instance { get; } = new Logger();
+
+    public static void Log(string message)
+    {
+        Diagnostics2.Logger.Log(message);
+    }
+
+    public void Write(string format, params object[] args)
+    {
+        Diagnostics2.Logger.LogDebug(format, args);
+    }
+}
+
+/// <summary>
 /// One frame read from a channel: its sequence number and payload.
 /// </summary>
 public class IncomingDataEventArgs : EventArgs

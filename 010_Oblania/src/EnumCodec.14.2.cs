@@ -178,7 +178,9 @@ public partial class EnumCodec
         kSetLampStateOptions_SetBrightness = 2,
         kSetLampStateOptions_SetWhiteLevel = 4,
         kSetLampStateOptions_SetOnOff = 8,
-        kSetLampStateOptions_SetAll = 15
+        kSetLampStateOptions_SetAll = 15,
+        // The names the device facade (DeviceController, ControllerSession) uses.
+        All = kSetLampStateOptions_SetAll
     }
 
     public enum SetMasterOptions

@@ -115,7 +115,11 @@ public partial class EnumCodec {
 		kContentType_GroupingBv =	19,
 		kContentType_FastShow =	20,
         // The names the controller, service and UI code use for members above.
-        Show = kContentType_Show
+        Show = kContentType_Show,
+        // The names the device facade (DeviceController, ControllerSession) uses.
+        Instructions = kContentType_Show,
+        Pairs = kContentType_ShowStep,
+        Text = kContentType_FaceplateCfg
     }
 
     public enum DeviceFamilyType : int {
