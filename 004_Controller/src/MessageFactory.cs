@@ -125,34 +125,24 @@ public static partial class MessageFactory
     }
 
     /// <summary>
-    /// Splits the content into the blocks the device stores, one StoreContent command each.
+    /// Splits the content into the blocks the device stores, one StoreContent command each (010's
+    /// DataBlock: the destination channel as its tag and the device as its value, the content type,
+    /// the block's index and the block count, then up to DataBlock.MaxDataLength bytes).
     /// </summary>
     public static List<Packet2> CreateContentPackets(IMessage target, Address destination, ProtocolEnums.ContentType type, byte[] content, uint config)
     {
         List<Packet2> packets = new List<Packet2>();
-        int blockSize = ContentBlockSize;
+        int blockSize = (int)Oblania.Types.DataBlock.MaxDataLength;
         ushort count = (ushort)Math.Max(1, (content.Length + blockSize - 1) / blockSize);
+        TaggedPayload2 header = new TaggedPayload2(destination.Channel, new UInt32Value2 { Value = destination.Device });
         for (ushort index = 0; index < count; index++)
         {
             byte[] block = content.Skip(index * blockSize).Take(blockSize).ToArray();
-            List<byte> body = new List<byte>();
-            body.AddRange(DeviceConverter.UInt16ToBigEndian(destination.Channel));
-            body.AddRange(DeviceConverter.UInt16ToBigEndian(destination.Device));
-            body.Add((byte)type);
-            body.AddRange(DeviceConverter.UInt16ToBigEndian(index));
-            body.AddRange(DeviceConverter.UInt16ToBigEndian(count));
-            body.Add((byte)block.Length);
-            body.AddRange(block);
-            packets.Add(Request(target, Opcode.kOpcodeType_StoreContent, body.ToArray()));
+            Oblania.Types.DataBlock record = new Oblania.Types.DataBlock(header, type, index, count, (ushort)block.Length, block);
+            packets.Add(Request(target, Opcode.kOpcodeType_StoreContent, record));
         }
         return packets;
     }
-
-    /// <summary>
-    /// Content bytes per StoreContent command: what is left of a 255-byte link frame after the
-    /// link envelope, the destination and the block header.
-    /// </summary>
-    public const int ContentBlockSize = 200;
 
     #endregion
 

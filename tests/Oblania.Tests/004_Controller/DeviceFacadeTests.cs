@@ -205,5 +205,77 @@ namespace Oblania.Tests.Controller
                     Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_Success, (await Within(response, 3000)).Status.oblaniaStatus);
             }
         }
+
+        [Fact]
+        public async Task Lamp_state_through_the_device_controller_completes_with_the_stand_ins_reply()
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                using (DeviceController controller = new DeviceController())
+                {
+                    controller.Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port));
+                    await controller.ConnectAsync();
+                    ChannelAddress lamp = new ChannelAddress { Interface = ProtocolEnums.InterfaceType.io_type_wifi, Index = 3 };
+                    AckResponse response = controller.SetLampState(Lamp, lamp, null, 500, new DeviceId(), 20, null, ProtocolEnums.SetLampStateOptions.All);
+
+                    await Within(response, 3000);
+                    Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_Success, response.Status.oblaniaStatus);
+                    Assert.Equal(ProtocolEnums.OpcodeType.kOpcodeType_OblaniaStatusResponse, response.ReplyPacket.Opcode);
+                }
+            }
+        }
+
+        [Fact]
+        public async Task A_refused_lamp_state_ends_the_window_request_before_the_window_is_sent()
+        {
+            using (Device device = new Device())
+            using (DeviceController controller = new DeviceController { Connection = Connect(device) })
+            {
+                Task<AckResponse> call = controller.SetLampStateWithWindowAsync(Lamp, 3, new Window { Right = 4, Bottom = 2 },
+                    new Range(0, 10), new Range(5, 9), null, 500, new DeviceId(), 0, null);
+                var request = await device.ReadRequestAsync();
+                Assert.Equal(ProtocolEnums.OpcodeType.kOpcodeType_ControlSetLampState, OpcodePacket.FromBytes(request.Item3).Opcode);
+                device.Ack(request.Item2);
+                device.SendStatus(request.Item2, ProtocolEnums.OblaniaStatusCode.kStatus_Success);
+                device.Reply(request.Item2, ProtocolEnums.OblaniaStatusCode.kStatus_TargetDoesNotExist);
+
+                AckResponse result = await call;
+                Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_TargetDoesNotExist, result.Status.oblaniaStatus);
+                Task next = device.ReadRequestAsync();
+                Assert.NotSame(next, await Task.WhenAny(next, Task.Delay(300)));
+
+                // A window whose edges cross is refused before anything is sent.
+                await Assert.ThrowsAsync<ArgumentException>(() => controller.SetLampStateWithWindowAsync(Lamp, 3,
+                    new Window { Left = 5, Right = 4 }, new Range(0, 10), new Range(5, 9), null, 500, new DeviceId(), 0, null));
+            }
+        }
+
+        [Fact]
+        public async Task Chunked_content_stops_at_the_first_block_the_device_refuses()
+        {
+            using (Device device = new Device())
+            using (DeviceController controller = new DeviceController { Connection = Connect(device) })
+            {
+                byte[] content = Enumerable.Range(0, 450).Select(i => (byte)i).ToArray();
+                Task<StatusHandler> call = controller.SendInstructionGroupChunkedAsync(Lamp, new Address { Channel = 1, Device = 2 }, new InstructionGroup(content));
+
+                var first = await device.ReadRequestAsync();
+                Assert.Equal(ProtocolEnums.OpcodeType.kOpcodeType_StoreContent, OpcodePacket.FromBytes(first.Item3).Opcode);
+                device.Ack(first.Item2);
+                device.SendStatus(first.Item2, ProtocolEnums.OblaniaStatusCode.kStatus_Success);
+                device.Reply(first.Item2, ProtocolEnums.OblaniaStatusCode.kStatus_Success);
+
+                var second = await device.ReadRequestAsync();
+                device.Ack(second.Item2);
+                device.SendStatus(second.Item2, ProtocolEnums.OblaniaStatusCode.kStatus_Success);
+                device.Reply(second.Item2, ProtocolEnums.OblaniaStatusCode.kStatus_InsufficientMemory);
+
+                StatusHandler result = await call;
+                Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_InsufficientMemory, result.Status.oblaniaStatus);
+                Task third = device.ReadRequestAsync();
+                Assert.NotSame(third, await Task.WhenAny(third, Task.Delay(300)));
+            }
+        }
     }
 }
