@@ -139,9 +139,14 @@ public partial class DeviceControllerBase : IDisposable
         connection.Send(address, request, handler);
     }
 
+    /// <summary>
+    /// Sends to the target's device (the first node it names); a target that names no device is the
+    /// controller itself.
+    /// </summary>
     public void SendRequest(IMessage target, Packet2 request, GenericHandler handler)
     {
-        connection.Send(target.Timestamp, request, handler);
+        DeviceAddress2 device = target.GetNodes(new HashSet<DeviceAddress2>()).FirstOrDefault();
+        connection.Send(device != null ? device.Address : 0UL, request, handler);
     }
 
     public void SendBatch(ulong address, IEnumerable<Packet2> requests, IEnumerable<GenericHandler> handlers)

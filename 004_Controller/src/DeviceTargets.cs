@@ -120,7 +120,6 @@ public class ClientDeviceWrapper : ebeasttkpr, IMessage, IAddressable
     {
         Address = new DeviceAddress2(address.Address, endpoint, profile);
         Interface = messageInterface;
-        Timestamp = address.Address;
     }
 
     public DeviceAddress2 Address { get; private set; }
@@ -139,9 +138,6 @@ public class ClientDeviceWrapper : ebeasttkpr, IMessage, IAddressable
         get { return MacAddress == 0 ? MessageFactory.FrameCategory.Local : MessageFactory.FrameCategory.Unicast; }
     }
 
-    /// <summary>
-    /// The address a batch to this target is sent under; it starts as the device address.
-    /// </summary>
     public ulong Timestamp { get; set; }
 
     public ushort Sequence { get; set; }
