@@ -9,7 +9,8 @@ global using HandlerStatus = unnshajbiv;
 // the request it sends Packet2: they are ClientDeviceWrapper and the link's CommandMessage.
 global using RoutedMessage = ClientDeviceWrapper;
 global using Packet2 = CommandMessage;
-global using LogicAction = LogicEntry;
+// A logic action of a ControllerSession batch is one rule of 010's SetLogic record.
+global using LogicAction = LogicRule;
 
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,7 @@ using System.Text;
 
 /// <summary>
 /// A lamp-state or keypad command's channel as the device facade names it: the interface of the
-/// device and the index of the lamp or button on it (010's InterfaceChannel carries the two).
+/// device and the index of the lamp or button on it (010's InterfaceRecord carries the two).
 /// </summary>
 public partial class ChannelAddress
 {
@@ -12,9 +12,9 @@ public partial class ChannelAddress
 
     public ushort Index { get { return Channel; } set { Channel = value; } }
 
-    public InterfaceChannel ToInterfaceChannel()
+    public InterfaceRecord ToInterfaceRecord()
     {
-        return new InterfaceChannel(Interface, Index, 0);
+        return new InterfaceRecord(Interface, 0, Index);
     }
 }
 

@@ -116,12 +116,14 @@ public static partial class MessageFactory
     }
 
     /// <summary>
-    /// One logic action on the channel with up to LogicCommandMessage.MaxEntries entries.
+    /// One logic action on the channel with up to LogicBlock.MaxRules rules (SetLogic's record).
     /// </summary>
     public static Packet2 CreateLogicActionRequest(IMessage target, ChannelAddress address, ProtocolEnums.TLogicAction action, List<LogicAction> items, uint config)
     {
-        LogicCommandMessage message = new LogicCommandMessage(address.ToInterfaceChannel(), action, (ushort)items.Count, items.ToArray());
-        return Request(target, Opcode.kOpcodeType_SetLogic, message.SerializeToBytes());
+        LogicRule[] rules = new LogicRule[LogicBlock.MaxRules];
+        for (int i = 0; i < rules.Length; i++)
+            rules[i] = i < items.Count ? items[i] : new LogicRule();
+        return Request(target, Opcode.kOpcodeType_SetLogic, new LogicBlock(address.ToInterfaceRecord(), action, (ushort)items.Count, rules));
     }
 
     /// <summary>
@@ -177,15 +179,12 @@ public static partial class MessageFactory
     }
 
     /// <summary>
-    /// A mask of 0 stops the blinking (Unidentify); set bits blink those LEDs.
+    /// A mask of 0 stops the blinking (Unidentify); any other mask blinks them (the protocol's
+    /// Identify carries no per-LED mask).
     /// </summary>
     public static Packet2 identifyRQ(DeviceAddress2 device, byte enableMask, uint config)
     {
-        if (enableMask == 0)
-        {
-            return Setup(SetupCommand.kSetupCommandType_Unidentify, new LampTarget());
-        }
-        return Setup(SetupCommand.kSetupCommandType_Identify, new LampTarget(enableMask, new CodecBlock(), ProtocolEnums.SetLampStateOptions.kSetLampStateOptions_SetAll));
+        return Setup(enableMask == 0 ? SetupCommand.kSetupCommandType_Unidentify : SetupCommand.kSetupCommandType_Identify, new LampTarget());
     }
 
     public static Packet2 commandEmergencyCfg(IMessage device, ProtocolEnums.TEmergencyCfg cfg, uint config)
@@ -193,9 +192,12 @@ public static partial class MessageFactory
         return Request(device, Opcode.kOpcodeType_SetEmergencyMode, new EmergencyConfigRecord(cfg));
     }
 
-    public static Packet2 commandEmergencyState(IMessage device, ProtocolEnums.TEmergencyState state, uint config)
+    /// <summary>
+    /// Enters or leaves the emergency state; the device leaves it by itself after timeout (0: never).
+    /// </summary>
+    public static Packet2 commandEmergencyState(IMessage device, ProtocolEnums.TEmergencyState state, uint timeout)
     {
-        return Request(device, Opcode.kOpcodeType_EmergencyMode, new byte[] { (byte)state });
+        return Request(device, Opcode.kOpcodeType_EmergencyMode, new EmergencyStateRecord(state, timeout));
     }
 
     public static Packet2 commandStartupConfig(IMessage device, ProtocolEnums.TStartupConfig mode, uint config)
@@ -204,11 +206,11 @@ public static partial class MessageFactory
     }
 
     /// <summary>
-    /// Asks the calibration of the given type (cold/hot or warm).
+    /// Starts the device's internal calibration of the given type (cold/hot or warm).
     /// </summary>
     public static Packet2 CreateCalculationRequest(IMessage target, uint config, ProtocolEnums.TCalType calType)
     {
-        return Request(target, Opcode.kOpcodeType_ForceCalTableTransfer, new CalTypeMessage(calType).ToBytes());
+        return Request(target, Opcode.kOpcodeType_SetStartInternalCalibration, new CalibrationRecord(calType));
     }
 
     /// <summary>

@@ -180,7 +180,7 @@ namespace Oblania.Tests.Controller
             using (Device device = new Device())
             using (ControllerSession session = new ControllerSession { Connection = Connect(device) })
             {
-                List<LogicEntry> items = Enumerable.Range(0, 40).Select(i => new LogicEntry()).ToList();
+                List<LogicRule> items = Enumerable.Range(0, 40).Select(i => new LogicRule()).ToList();
                 ChannelAddress channel = new ChannelAddress { Interface = ProtocolEnums.InterfaceType.KEYPAD, Index = 2 };
                 List<ActionResponse> responses = session.InvokeBatch(Lamp,
                     new[] { Tuple.Create(channel, ProtocolEnums.TLogicAction.kLogicAction_add, items) }).ToList();
@@ -191,12 +191,9 @@ namespace Oblania.Tests.Controller
                 {
                     var request = await device.ReadRequestAsync();
                     Assert.Equal(responses[i].TransactionId, request.Item2);
-                    byte[] command = request.Item3;
-                    int at = EnumCodec.GetOpcodeLength(ProtocolEnums.OpcodeType.kOpcodeType_SetLogic);
-                    LogicCommandMessage message = new LogicCommandMessage();
-                    message.deserialize(command, at);
-                    counts.Add(message.Count);
-                    Assert.Equal(2, message.LocalAddress.Channel);
+                    LogicBlock block = (LogicBlock)OpcodePacket.FromBytes(request.Item3).Payload;
+                    counts.Add(block.RuleCount);
+                    Assert.Equal(2, block.Target.Channel);
                     device.Ack(request.Item2);
                     device.Reply(request.Item2, ProtocolEnums.OblaniaStatusCode.kStatus_Success);
                 }
