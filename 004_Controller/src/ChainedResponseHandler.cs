@@ -7,8 +7,8 @@ public class ChainedResponseHandler : ResponseHandler {
     /// Stops and restarts the timer. Called once when a response is handled.
     /// </summary>
     protected void ClearPending() {
-        StopTimer();
-        StartTimer();
+        Stop();
+        Start();
     }
     /// <summary>
     /// Restarts the timer, then handles the response as the base handler does.

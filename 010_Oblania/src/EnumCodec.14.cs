@@ -440,6 +440,10 @@ public partial class EnumCodec {
         AUTHENTICATION_FAILED = kStatus_Error,
         NO_DATA = kStatus_NoResponseReceived,
         COULD_NOT_CONNECT = kStatus_SerialMessageSendFail,
+        // ReadinessStatusHandler's names: an unready or expired request, and a ready one whose status
+        // never came.
+        OblaniaDeviceRuntimeError = kStatus_Error,
+        DeviceNotSentStatusYet = kStatus_NoStatusSet,
 		kStatus_Success =	0,
 		kStatus_NodeAlreadyProvisioned =	1,
 		kStatus_NoResponseReceived =	2,

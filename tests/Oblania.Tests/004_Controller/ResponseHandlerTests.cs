@@ -5,9 +5,9 @@ using Xunit;
 namespace Oblania.Tests.Controller
 {
     /// <summary>
-    /// ResponseHandler's completion rules, as the link drives a typed reply handler: the reply's
-    /// status waits for the send status, a failed send ends the request with the device's code, and
-    /// a silent device ends it as no reply.
+    /// ResponseHandler's dispatch and completion rules, as the link drives a typed reply handler: a
+    /// reply reaches the overload of its payload's type and its status waits for the send status, a
+    /// failed send ends the request with the device's code, and a silent device ends it as no reply.
     /// </summary>
     public class ResponseHandlerTests
     {
@@ -17,24 +17,26 @@ namespace Oblania.Tests.Controller
         }
 
         [Fact]
-        public void ReplyStatusCompletesOnceTheSendStatusArrives()
+        public void StatusReplyIsDispatchedByItsPayloadAndCompletesWithTheDevicesStatus()
         {
-            var handler = new LatestValueHandler();
+            var handler = new StatusHandler();
+            var record = new OblaniaStatusResponsePayload(StatusOf(ProtocolEnums.OblaniaStatusCode.kStatus_InvalidLength),
+                ProtocolEnums.OblaniaStatusPayloadType.oblaniaStatusPayloadType_none, new UpgradeTargetFirmwareStatusPayload());
+            var reply = new MessageHeader();
+            reply.Reply.Payload = new OpcodePacket(ProtocolEnums.OpcodeType.kOpcodeType_OblaniaStatusResponse, record).ToBytes();
 
-            handler.UpdateStatus(StatusOf(ProtocolEnums.OblaniaStatusCode.kStatus_Success));
+            handler.HandleResponse(reply);
             Assert.False(handler.Task.IsCompleted);
-
             handler.HandleMessageSentStatus(StatusOf(ProtocolEnums.OblaniaStatusCode.kStatus_Success));
 
             Assert.True(handler.Task.IsCompleted);
-            Assert.True(handler.IsSucceeded);
-            Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_Success, handler.Status.oblaniaStatus);
+            Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_InvalidLength, handler.Status.oblaniaStatus);
         }
 
         [Fact]
         public void FailedSendEndsTheRequestWithTheDevicesCode()
         {
-            var handler = new LatestValueHandler();
+            var handler = new StatusHandler();
 
             handler.HandleMessageSentStatus(StatusOf(ProtocolEnums.OblaniaStatusCode.kStatus_InvalidCommand));
 
@@ -46,7 +48,7 @@ namespace Oblania.Tests.Controller
         [Fact]
         public async Task SilentDeviceEndsAsNoReplyAndALateReplyIsIgnored()
         {
-            var handler = new LatestValueHandler();
+            var handler = new StatusHandler();
             handler.SetCustomTimeout(50);
             handler.Start();
 
