@@ -1,5 +1,3 @@
-using static Oblania.Types.dnjtzmvurv;
-
 /// <summary>
 /// Holds default details until the first reply replaces them.
 /// </summary>

@@ -1,5 +1,3 @@
-using static Oblania.Types.dnjtzmvurv;
-
 public class DeviceStatusHandler : ResponseHandler
 {
     /// <summary>

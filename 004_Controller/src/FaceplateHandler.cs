@@ -1,5 +1,3 @@
-using static Oblania.Types.dnjtzmvurv;
-
 /// <summary>
 /// Super simple response handler
 /// </summary>

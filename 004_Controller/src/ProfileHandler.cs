@@ -1,5 +1,3 @@
-using static Oblania.Types.dnjtzmvurv;
-
 /// <summary>
 /// Holds a default profile until the first reply replaces it.
 /// </summary>
