@@ -1,0 +1,291 @@
+// Plain stand-in for a lighting hub on the device link, so that the project's own controller code
+// (004's SocketChannel, TransactionManager, GenericHandler) runs on this machine: no device is rebuilt
+// here. It listens on TCP 127.0.0.1 (the plain port 8125 path) and answers 006's discovery probe on
+// UDP 4934. Each 0xCF frame (length, sequence, payload) is acked (0xAB); its link envelope (request
+// opcode, transaction id, destination, message type, command) is unwrapped, the command is read with
+// 010's codecs (SetupMessage for the Setup message type, else OpcodePacket), and the answer goes back
+// as a received packet and a packet status with the same transaction id and a success status. It keeps what a set-request (Set*/ControlSet*/Store*) sets
+// and returns it on the matching query (Get*/Query* answered by its *Response command).
+// Start: mono DeviceStandIn.exe [--port 8125] [--serial 2A]
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Oblania.Generated;
+using Opcode = EnumCodec.OpcodeType;
+
+public class DeviceStandIn : IDisposable
+{
+    public const int DiscoveryPort = 4934;
+
+    static readonly string[] SetPrefixes = { "ControlSet", "Set", "Store" };
+    static readonly string[] QueryPrefixes = { "Get", "Query" };
+
+    readonly TcpListener listener;
+    readonly UdpClient discovery;
+    readonly string serial;
+    readonly object sync = new object();
+    readonly Dictionary<string, byte[]> state = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
+    readonly List<TcpClient> clients = new List<TcpClient>();
+    volatile bool stopped;
+
+    public DeviceStandIn(int port = 8125, string serial = "2A")
+    {
+        listener = new TcpListener(IPAddress.Loopback, port);
+        discovery = new UdpClient(new IPEndPoint(IPAddress.Loopback, DiscoveryPort));
+        this.serial = serial;
+    }
+
+    public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }
+
+    public static void Main(string[] args)
+    {
+        int port = 8125;
+        string serial = "2A";
+        for (int i = 0; i + 1 < args.Length; i++)
+        {
+            if (args[i] == "--port") port = int.Parse(args[i + 1]);
+            if (args[i] == "--serial") serial = args[i + 1];
+        }
+        using (var device = new DeviceStandIn(port, serial))
+        {
+            device.Start();
+            Console.WriteLine("Device stand-in on 127.0.0.1:" + device.Port + " (discovery UDP " + DiscoveryPort + ")");
+            Thread.Sleep(Timeout.Infinite);
+        }
+    }
+
+    public void Start()
+    {
+        listener.Start();
+        new Thread(AcceptLoop) { IsBackground = true }.Start();
+        new Thread(DiscoveryLoop) { IsBackground = true }.Start();
+    }
+
+    public void Dispose()
+    {
+        stopped = true;
+        listener.Stop();
+        discovery.Close();
+        lock (clients) clients.ForEach(c => c.Close());
+    }
+
+    void DiscoveryLoop()
+    {
+        try
+        {
+            while (!stopped)
+            {
+                IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
+                byte[] probe = discovery.Receive(ref from);
+                if (probe.Length != 1 || probe[0] != 42) continue;
+                byte[] reply = Encoding.ASCII.GetBytes("version=Device stand-in\nproduct=" + serial + "\nserialNumber=" + serial + "\nid=" + Port + "\n");
+                discovery.Send(reply, reply.Length, from);
+            }
+        }
+        catch (ObjectDisposedException) { }
+        catch (SocketException) { }
+    }
+
+    void AcceptLoop()
+    {
+        try
+        {
+            while (!stopped)
+            {
+                TcpClient client = listener.AcceptTcpClient();
+                lock (clients) clients.Add(client);
+                new Thread(() => Serve(client)) { IsBackground = true }.Start();
+            }
+        }
+        catch (SocketException) { }
+        catch (ObjectDisposedException) { }
+    }
+
+    void Serve(TcpClient client)
+    {
+        try
+        {
+            NetworkStream stream = client.GetStream();
+            byte[] header;
+            while ((header = ReadExact(stream, 4)) != null)
+            {
+                if (header[0] == 0xAB) continue;
+                if (header[0] != 0xCF) break;
+                byte[] payload = ReadExact(stream, header[1]);
+                if (payload == null) break;
+                ushort sequence = (ushort)((header[2] << 8) | header[3]);
+                foreach (byte[] frame in Answer(sequence, payload))
+                    stream.Write(frame, 0, frame.Length);
+            }
+        }
+        catch (System.IO.IOException) { }
+        catch (ObjectDisposedException) { }
+        finally
+        {
+            lock (clients) clients.Remove(client);
+            client.Close();
+        }
+    }
+
+    static byte[] ReadExact(NetworkStream stream, int count)
+    {
+        byte[] buffer = new byte[count];
+        for (int read = 0; read < count; )
+        {
+            int n = stream.Read(buffer, read, count - read);
+            if (n == 0) return null;
+            read += n;
+        }
+        return buffer;
+    }
+
+    /// <summary>
+    /// The frames that answer one request frame: the ack, then the send status, then the reply.
+    /// A frame that is no request or whose command does not decode gets the ack and an
+    /// invalid-command status.
+    /// </summary>
+    List<byte[]> Answer(ushort sequence, byte[] payload)
+    {
+        var frames = new List<byte[]> { new byte[] { 0xAB, 0, (byte)(sequence >> 8), (byte)sequence } };
+        if (payload.Length < 6 || payload[0] != (byte)EnumCodec.LinkOpcode.kLinkOpcode_SendPacket) return frames;
+        ushort transaction = (ushort)((payload[1] << 8) | payload[2]);
+        // Destination: interface, address kind, then the entry that kind carries (LinkLayer.cs).
+        int offset = 5 + AddressEntryLength((EnumCodec.ZigbeeAddressType)payload[4]);
+        byte[] reply = null;
+        byte type = 0;
+        if (offset < payload.Length)
+        {
+            type = payload[offset];
+            byte[] command = payload.Skip(offset + 1).ToArray();
+            try { reply = Reply(command, type == (byte)EnumCodec.MessageType.kMessageType_Setup); }
+            catch (IndexOutOfRangeException) { }
+            catch (ArgumentException) { }
+        }
+        var ok = new OblaniaStatus(EnumCodec.OblaniaStatusCode.kStatus_Success, 0).serialize();
+        if (reply == null)
+        {
+            var invalid = new OblaniaStatus(EnumCodec.OblaniaStatusCode.kStatus_InvalidCommand, 0).serialize();
+            frames.Add(Frame(sequence, Link(EnumCodec.LinkOpcode.kLinkOpcode_PacketStatus, transaction, invalid)));
+            return frames;
+        }
+        // The reply goes before the send status: a plain GenericHandler completes on the status and
+        // its transaction is then dropped; a handler waiting for both takes them in either order.
+        frames.Add(Frame(sequence, Link(EnumCodec.LinkOpcode.kLinkOpcode_PacketReceived, transaction,
+            ok.Concat(new byte[] { 255, type }).Concat(reply).ToArray())));
+        frames.Add(Frame(sequence, Link(EnumCodec.LinkOpcode.kLinkOpcode_PacketStatus, transaction, ok)));
+        return frames;
+    }
+
+    static int AddressEntryLength(EnumCodec.ZigbeeAddressType kind)
+    {
+        switch (kind)
+        {
+            case EnumCodec.ZigbeeAddressType.kZigbeeAddressType_InterpanLong:
+            case EnumCodec.ZigbeeAddressType.kZigbeeAddressType_NetworkedLong:
+            case EnumCodec.ZigbeeAddressType.kZigbeeAddressType_NetworkedShort:
+                return 10;
+            case EnumCodec.ZigbeeAddressType.kZigbeeAddressType_NetworkedBroadcast:
+                return 1;
+            default:
+                return 0;
+        }
+    }
+
+    static byte[] Link(EnumCodec.LinkOpcode opcode, ushort transaction, byte[] body)
+    {
+        return new[] { (byte)opcode, (byte)(transaction >> 8), (byte)transaction }.Concat(body).ToArray();
+    }
+
+    static byte[] Frame(ushort sequence, byte[] body)
+    {
+        return new byte[] { 0xCF, (byte)body.Length, (byte)(sequence >> 8), (byte)sequence }.Concat(body).ToArray();
+    }
+
+    /// <summary>
+    /// One of 010's two command codecs: the enum that names its commands, how the command code is
+    /// read, and how a code with body bytes is written as the record the codec reads for that code.
+    /// </summary>
+    sealed class Codec
+    {
+        public Type Names;
+        public string Prefix;
+        public Func<byte[], int> Read;
+        public Func<int, int> Length;
+        public Func<int, byte[], byte[]> Write;
+    }
+
+    static readonly Codec Opcodes = new Codec
+    {
+        Names = typeof(Opcode), Prefix = "kOpcodeType_",
+        Read = bytes => (int)OpcodePacket.FromBytes(bytes).Opcode,
+        Length = code => EnumCodec.GetOpcodeLength((Opcode)code),
+        Write = (code, body) => OpcodePacket.FromBytes(Padded(EnumCodec.WriteOpcode, (Opcode)code, body)).ToBytes()
+    };
+
+    static readonly Codec SetupCommands = new Codec
+    {
+        Names = typeof(EnumCodec.SetupCommand), Prefix = "kSetupCommandType_",
+        Read = bytes => (int)SetupMessage.Deserialize(bytes).Command,
+        Length = code => EnumCodec.GetSetupCommandSize((EnumCodec.SetupCommand)code),
+        Write = (code, body) =>
+        {
+            var message = SetupMessage.Deserialize(Padded(EnumCodec.WriteSetupCommand, (EnumCodec.SetupCommand)code, body));
+            return message.Payload != null ? message.Serialize() : new[] { (byte)code };
+        }
+    };
+
+    /// <summary>
+    /// The code, then the body, then zeros (a record's zero state where the body ends).
+    /// </summary>
+    static byte[] Padded<T>(Func<byte[], int, T, int> write, T code, byte[] body)
+    {
+        byte[] bytes = new byte[8 + body.Length + 256];
+        int at = write(bytes, 0, code);
+        Array.Copy(body, 0, bytes, at, body.Length);
+        return bytes;
+    }
+
+    /// <summary>
+    /// The reply to one command (a setup message when the link's message type is Setup, else an
+    /// OpcodePacket): a query (Get*/Query*) gets its *Response with the state last set under the
+    /// same name (the record's zero state before any set); a set-request keeps its record and, like
+    /// any other command, gets a success OblaniaStatusResponse.
+    /// </summary>
+    byte[] Reply(byte[] command, bool setup)
+    {
+        Codec codec = setup ? SetupCommands : Opcodes;
+        int code = codec.Read(command);
+        byte[] body = command.Skip(codec.Length(code)).ToArray();
+        foreach (string name in Enum.GetNames(codec.Names).Where(n => Convert.ToInt32(Enum.Parse(codec.Names, n)) == code))
+        {
+            string bare = name.Substring(codec.Prefix.Length);
+            string topic = Topic(bare, QueryPrefixes);
+            string response = topic == null ? null : new[] { bare }.Concat(QueryPrefixes.Select(p => p + topic))
+                .Select(n => Enum.GetNames(codec.Names).FirstOrDefault(m => m.Equals(codec.Prefix + n + "Response", StringComparison.OrdinalIgnoreCase)))
+                .FirstOrDefault(m => m != null);
+            if (response != null)
+            {
+                byte[] kept;
+                lock (sync) state.TryGetValue(codec.Prefix + topic, out kept);
+                return codec.Write(Convert.ToInt32(Enum.Parse(codec.Names, response)), kept ?? new byte[0]);
+            }
+            topic = Topic(bare, SetPrefixes);
+            if (topic != null)
+                lock (sync) state[codec.Prefix + topic] = codec.Write(code, body).Skip(codec.Length(code)).ToArray();
+        }
+        var status = new OblaniaStatusResponsePayload(new OblaniaStatus(EnumCodec.OblaniaStatusCode.kStatus_Success, 0),
+            EnumCodec.OblaniaStatusPayloadType.oblaniaStatusPayloadType_none, new UpgradeTargetFirmwareStatusPayload());
+        return new OpcodePacket(Opcode.kOpcodeType_OblaniaStatusResponse, status).ToBytes();
+    }
+
+    static string Topic(string name, string[] prefixes)
+    {
+        if (name.EndsWith("Response", StringComparison.OrdinalIgnoreCase)) return null;
+        string prefix = prefixes.FirstOrDefault(p => name.StartsWith(p, StringComparison.OrdinalIgnoreCase));
+        return prefix == null || name.Length == prefix.Length ? null : name.Substring(prefix.Length);
+    }
+}
