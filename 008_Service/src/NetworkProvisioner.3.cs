@@ -61,7 +61,7 @@ partial class NetworkProvisioner : ISatelliteProvisioning
         return otaNewSatelliteClouds;
     }
 
-    public async Task ProvisionNSatelliteCloudAsync(SatelliteCloud targetSatelliteCloud, Network targetNetwork, bool useDebugKeepApiAuthDisabled)
+    public async Task ProvisionSatelliteCloudAsync(SatelliteCloud targetSatelliteCloud, Network targetNetwork, bool useDebugKeepApiAuthDisabled)
     {
         // Incompatible hubs are rejected before any command is sent to them.
         if (!DeviceCompatibility.IsCompatible(targetSatelliteCloud, location))

@@ -26,7 +26,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
     }
   }
 
-  internal async Task JoinAllDevices(IEnumerable<Device> all, Network network = null)
+  public async Task JoinAllDevices(IEnumerable<Device> all, Network network = null)
   {
     this.location.FlushDiscoveredDevices();
 
@@ -51,7 +51,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
     await Task.WhenAll(tasks);
   }
 
-  private async Task PingNetwork(Network network)
+  public async Task ClearNetwork(Network network)
   {
     await this.gateway.SetPowerAsync(network, true);
 

@@ -441,7 +441,7 @@ public static class SatelliteOutputMessages
 /// <summary>
 ///     Utility class for export of the data as a CSV record.
 /// </summary>
-public class LocationExporter
+public class LocationValidator
 {
     /// <summary>
     ///     The new line delemit
@@ -453,7 +453,7 @@ public class LocationExporter
     /// <param name="location">The location.</param>
     /// <param name="outputFile">The output file.</param>
     /// <returns></returns>
-    public bool ExportCsv(Location location, string outputFile)
+    public bool Validate(Location location, string outputFile)
     {
         var toReturn = true;
 
