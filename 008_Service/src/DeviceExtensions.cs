@@ -819,7 +819,7 @@ public static class DeviceExtensions
                     // Every matched device is wrapped as a FailureResult that carries the source
                     // entry's error code and message, so each item in the input must implement
                     // IFailureInfo.
-                    returnValue.UnionWith(devices.Select(d => new FailureResult<Device>(d, ((IFailureInfo)obj).ErrorCode, ((IFailureInfo)obj).ErrorMessage)));
+                    returnValue.UnionWith(devices.Select(d => new FailureResult<Device>(d, ((IFailureInfo)obj).ErrorCondition, ((IFailureInfo)obj).ErrorString)));
                 }
             }
         }
@@ -837,7 +837,7 @@ public static class DeviceExtensions
                 {
                     var emitters = FilterEmitters(obj.Value, allEmittersInLocations);
                     // Only the error code is copied; the text fields are left empty.
-                    returnValue.UnionWith(emitters.Select(d => new FailureResult<Emitter>(d, ((IFailureInfo)obj).ErrorCode, "", "", "", "")));
+                    returnValue.UnionWith(emitters.Select(d => new FailureResult<Emitter>(d, ((IFailureInfo)obj).ErrorCondition, "", "", "", "")));
                 }
             }
         }

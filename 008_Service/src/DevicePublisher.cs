@@ -476,7 +476,7 @@ internal class DevicePublisher : ILocationCollector
     {
         foreach (DeviceResult<Device> result in results)
         {
-            Device device = result.rijeaxuvmm;
+            Device device = result.Value;
             // Removing a device that is not in the list does nothing, so a duplicate result is
             // harmless.
             devices.Remove(device);

@@ -6,6 +6,8 @@ using Oblania.Data;
 using Oblania.Data.Entities;
 using Oblania.UI.Reporting;
 using Oblania.Utils;
+using Controller = Oblania.Controller.Controller;
+using LampKind = Oblania.Data.Entities.LampType;
 
 /// <summary>
 /// Decides, per device kind and per feature, whether the hardware reports firmware at or above a
@@ -14,74 +16,74 @@ using Oblania.Utils;
 /// </summary>
 public static class DeviceRequirementExtensions
 {
-        static Version LinearUpdateLayerVersion = new Version(0, 50, 0);
-        static Version UILampConfigurationVersion = new Version(0, 50, 0);
-        static Version VirtualKeypadVersion = new Version(1, 3, 0);
+        static System.Version LinearUpdateLayerVersion = new System.Version(0, 50, 0);
+        static System.Version UILampConfigurationVersion = new System.Version(0, 50, 0);
+        static System.Version VirtualKeypadVersion = new System.Version(1, 3, 0);
 
-        static Version K3IntegrationVersion = new Version(1, 4, 0);
+        static System.Version K3IntegrationVersion = new System.Version(1, 4, 0);
 
-        static Version K3LoRoomVersion = new Version(1, 6, 0);
-        static Version NominalLightSupportVersion = new Version(1, 6, 0);
-        static Version K3LowNoiseVersion = new Version(1, 6, 0);
-        static Version k3MultiPanVersion = new Version(1, 6, 0);
-        static Version k3MultiPanSecureVersion = new Version(1, 6, 0);
-        static Version ZigBeeParentVersion = new Version(1, 6, 0);
-        static Version FastTransitionsVersion = new Version(1, 7, 0);
-        static Version PerformanceLoggingVersion = new Version(1, 7, 0);
-        static Version X2FeaturesVersion = new Version(1, 7, 0);
-        static Version X2SupportVersion = new Version(1, 7, 0);
-        static Version SocialLightingVersion = new Version(1, 7, 0);
-        static Version ButtonOrientationVersion = new Version(1, 7, 0);
-        static Version EmberBellVersion = new Version(1, 9, 0);
-        static Version FullForegroundSupportVersion = new Version(1, 7, 0);
-        static Version AmbientLightControlENVFixVersion = new Version(1, 7, 0);
-        static Version BellDetectVersion = new Version(1, 9, 0);
-        static Version BellIconVersion = new Version(1, 3, 1);
-        static Version LightbarSupportVersion = new Version(1, 9, 0);
-        static Version JitterBufferSupportVersion = new Version(1, 9, 0);
-        static Version LinearShimmerLockVersion = new Version(1, 2, 0);
-        static Version LinearTransferFunctionVersion = new Version(1, 2, 0);
-        static Version LiberateLookElementsVersion = new Version(1, 9, 0);
-        static Version K4FeaturesVersion = new Version(1, 9, 0);
-        static Version X2DualImageVersion = new Version(1, 9, 0);
-        static Version HPDBypassVersion = new Version(1, 7, 1);
-        static Version K4DimmingCurvesVersion = new Version(1, 12, 0);
-        static Version HasAccessoryOutputVersion = new Version(2, 6, 0);
-        static Version IsCardDimmerSupportedMoorFwVersion = new Version(3, 0, 0);
-        static Version SmartKeypadVersion = new Version(1, 10, 0);
-        static Version SatelliteButtonsLinkedVersion = new Version(1, 10, 0);
-        static Version AssignButtonCommandsAPIVersion = new Version(1, 12, 0);
-        static Version MultipanTransitionSyncingVersion = new Version(1, 10, 0);
-        static Version SmartSaveTransitionVersion = new Version(1, 10, 0);
+        static System.Version K3LoRoomVersion = new System.Version(1, 6, 0);
+        static System.Version NominalLightSupportVersion = new System.Version(1, 6, 0);
+        static System.Version K3LowNoiseVersion = new System.Version(1, 6, 0);
+        static System.Version k3MultiPanVersion = new System.Version(1, 6, 0);
+        static System.Version k3MultiPanSecureVersion = new System.Version(1, 6, 0);
+        static System.Version ZigBeeParentVersion = new System.Version(1, 6, 0);
+        static System.Version FastTransitionsVersion = new System.Version(1, 7, 0);
+        static System.Version PerformanceLoggingVersion = new System.Version(1, 7, 0);
+        static System.Version X2FeaturesVersion = new System.Version(1, 7, 0);
+        static System.Version X2SupportVersion = new System.Version(1, 7, 0);
+        static System.Version SocialLightingVersion = new System.Version(1, 7, 0);
+        static System.Version ButtonOrientationVersion = new System.Version(1, 7, 0);
+        static System.Version EmberBellVersion = new System.Version(1, 9, 0);
+        static System.Version FullForegroundSupportVersion = new System.Version(1, 7, 0);
+        static System.Version AmbientLightControlENVFixVersion = new System.Version(1, 7, 0);
+        static System.Version BellDetectVersion = new System.Version(1, 9, 0);
+        static System.Version BellIconVersion = new System.Version(1, 3, 1);
+        static System.Version LightbarSupportVersion = new System.Version(1, 9, 0);
+        static System.Version JitterBufferSupportVersion = new System.Version(1, 9, 0);
+        static System.Version LinearShimmerLockVersion = new System.Version(1, 2, 0);
+        static System.Version LinearTransferFunctionVersion = new System.Version(1, 2, 0);
+        static System.Version LiberateLookElementsVersion = new System.Version(1, 9, 0);
+        static System.Version K4FeaturesVersion = new System.Version(1, 9, 0);
+        static System.Version X2DualImageVersion = new System.Version(1, 9, 0);
+        static System.Version HPDBypassVersion = new System.Version(1, 7, 1);
+        static System.Version K4DimmingCurvesVersion = new System.Version(1, 12, 0);
+        static System.Version HasAccessoryOutputVersion = new System.Version(2, 6, 0);
+        static System.Version IsCardDimmerSupportedMoorFwVersion = new System.Version(3, 0, 0);
+        static System.Version SmartKeypadVersion = new System.Version(1, 10, 0);
+        static System.Version SatelliteButtonsLinkedVersion = new System.Version(1, 10, 0);
+        static System.Version AssignButtonCommandsAPIVersion = new System.Version(1, 12, 0);
+        static System.Version MultipanTransitionSyncingVersion = new System.Version(1, 10, 0);
+        static System.Version SmartSaveTransitionVersion = new System.Version(1, 10, 0);
         /// <summary>
         /// This constant has only two components, so its build number is -1. System.Version ranks
         /// an undefined component below 0, so 1.10 compares lower than 1.10.0. A device reporting
         /// exactly 1.10 still passes the &gt;= check.
         /// </summary>
-        static Version MinLampVersionForMatterSrVersion = new Version(1, 10);
-        static Version DelayBetweenMultipanV1 = new Version(1, 9, 0);
-        static Version ParallelFadeVersion = new Version(1, 6, 0);
-        static Version KeypadVersion_CommandLocking = new Version(1, 12, 0);
-        static Version SatControllerVersion_AwakeButtonLEDs = new Version(1, 12, 0);
-        static Version CompoundKeypadMuxSettings = new Version(1, 12, 0);
-        static Version k3CCTCalFixVersion = new Version(1, 12, 0);
-        static Version SahariLongPressLpTimeOrientation = new Version(1, 10, 0);
-        static Version SimpleStatusLampDeviceRequired = new Version(1, 12, 0);
-        static Version ZeroDimLevelAutoOnFilter = new Version(1, 12, 2);
-        static Version TransitionsSupportedSince = new Version(1, 10, 5);
-        static Version K4SupportsDimCurveSync = new Version(1, 15, 0);
-        static Version MultipanTriggersUserRemoteVersion = new Version(1, 14, 0);
-        static Version UserRemotesVersion = new Version(1, 14, 0);
-        static Version UserRemoteSeasVersion = new Version(1, 14, 0);
-        static Version ZigbeeMultipanVersion = new Version(1, 14, 0);
-        static Version CloudSecureVersion = new Version(1, 14, 0);
-        static Version CloudTelemetryVersion = new Version(1, 14, 0);
-        static Version RequiredForClockTriggerNetworkTime = new Version(1, 15, 0);
-        static Version HpdBypassMovedVersion = new Version(1, 15, 0);
-        static Version K4OccupancyOffsetVersion = new Version(1, 15, 0);
-        static Version SetLightingModeVersion = new Version(1, 15, 1);
-        static Version DefaultOnlyHubCANVersion = new Version(2, 0, 1);
-        static Version AudioDetectVersion = new Version(1, 16, 1);
+        static System.Version MinLampVersionForMatterSrVersion = new System.Version(1, 10);
+        static System.Version DelayBetweenMultipanV1 = new System.Version(1, 9, 0);
+        static System.Version ParallelFadeVersion = new System.Version(1, 6, 0);
+        static System.Version KeypadVersion_CommandLocking = new System.Version(1, 12, 0);
+        static System.Version SatControllerVersion_AwakeButtonLEDs = new System.Version(1, 12, 0);
+        static System.Version CompoundKeypadMuxSettings = new System.Version(1, 12, 0);
+        static System.Version k3CCTCalFixVersion = new System.Version(1, 12, 0);
+        static System.Version SahariLongPressLpTimeOrientation = new System.Version(1, 10, 0);
+        static System.Version SimpleStatusLampDeviceRequired = new System.Version(1, 12, 0);
+        static System.Version ZeroDimLevelAutoOnFilter = new System.Version(1, 12, 2);
+        static System.Version TransitionsSupportedSince = new System.Version(1, 10, 5);
+        static System.Version K4SupportsDimCurveSync = new System.Version(1, 15, 0);
+        static System.Version MultipanTriggersUserRemoteVersion = new System.Version(1, 14, 0);
+        static System.Version UserRemotesVersion = new System.Version(1, 14, 0);
+        static System.Version UserRemoteSeasVersion = new System.Version(1, 14, 0);
+        static System.Version ZigbeeMultipanVersion = new System.Version(1, 14, 0);
+        static System.Version CloudSecureVersion = new System.Version(1, 14, 0);
+        static System.Version CloudTelemetryVersion = new System.Version(1, 14, 0);
+        static System.Version RequiredForClockTriggerNetworkTime = new System.Version(1, 15, 0);
+        static System.Version HpdBypassMovedVersion = new System.Version(1, 15, 0);
+        static System.Version K4OccupancyOffsetVersion = new System.Version(1, 15, 0);
+        static System.Version SetLightingModeVersion = new System.Version(1, 15, 1);
+        static System.Version DefaultOnlyHubCANVersion = new System.Version(2, 0, 1);
+        static System.Version AudioDetectVersion = new System.Version(1, 16, 1);
 
     /// <summary>
     /// True when the site's required version for this lamp kind is already at or above 1.15.0. In
@@ -97,7 +99,7 @@ public static class DeviceRequirementExtensions
             // per-device check.
             if (VersionComparer.IsValid(lamp.Location.RequiredLinearFwVersion))
             {
-                var current = new Version(lamp.Location.RequiredLinearFwVersion);
+                var current = new System.Version(lamp.Location.RequiredLinearFwVersion);
                 if (current >= K4SupportsDimCurveSync) return true;
             }
         }
@@ -105,7 +107,7 @@ public static class DeviceRequirementExtensions
         {
             if (VersionComparer.IsValid(lamp.Location.RequiredLampFwVersion))
             {
-                var current = new Version(lamp.Location.RequiredLampFwVersion);
+                var current = new System.Version(lamp.Location.RequiredLampFwVersion);
                 if (current >= K4SupportsDimCurveSync) return true;
             }
         }
@@ -145,14 +147,14 @@ public static class DeviceRequirementExtensions
     /// </summary>
     public static bool LampEmberAtLeastRequiredFirmware(this Lamp lamp)
     {
-        Version required = K3IntegrationVersion;
+        System.Version required = K3IntegrationVersion;
         if (lamp.LampType == LampKind.Linear && VersionComparer.IsValid(lamp.Location.RequiredLinearFwVersion))
         {
-            required = new Version(lamp.Location.RequiredLinearFwVersion);
+            required = new System.Version(lamp.Location.RequiredLinearFwVersion);
         }
         else if (lamp.LampType != LampKind.Linear && VersionComparer.IsValid(lamp.Location.RequiredLampFwVersion))
         {
-            required = new Version(lamp.Location.RequiredLampFwVersion);
+            required = new System.Version(lamp.Location.RequiredLampFwVersion);
         }
 
         return LampEmberAtLeast(lamp, required);
@@ -366,18 +368,18 @@ public static class DeviceRequirementExtensions
         {
             if (lamp.IsV100)
             {
-                return (lamp.GetEmberVersion() >= new Version(1, 13, 0) && lamp.GetEmberVersion() <= new Version(1, 13, 3)) ||
-                    lamp.GetEmberVersion() >= new Version(1, 14, 5);
+                return (lamp.GetEmberVersion() >= new System.Version(1, 13, 0) && lamp.GetEmberVersion() <= new System.Version(1, 13, 3)) ||
+                    lamp.GetEmberVersion() >= new System.Version(1, 14, 5);
             }
 
             if (lamp.IsV200)
             {
-                return lamp.GetEmberVersion() >= new Version(1, 15, 0);
+                return lamp.GetEmberVersion() >= new System.Version(1, 15, 0);
             }
         }
         else if (lamp.LampType == LampKind.Integrated)
         {
-            return lamp.GetEmberVersion() >= new Version(1, 15, 0);
+            return lamp.GetEmberVersion() >= new System.Version(1, 15, 0);
         }
 
         return false;
@@ -402,7 +404,7 @@ public static class DeviceRequirementExtensions
     {
         if (VersionComparer.IsValid(satellite.Location.RequiredSatelliteFwVersion))
         {
-            var current = new Version(satellite.Location.RequiredSatelliteFwVersion);
+            var current = new System.Version(satellite.Location.RequiredSatelliteFwVersion);
             if (current >= K4SupportsDimCurveSync) return true;
         }
 
@@ -440,11 +442,11 @@ public static class DeviceRequirementExtensions
     /// </summary>
     public static bool SatelliteRequiredFirmwareAndLinearFirmware(this Satellite satellite)
     {
-        Version requiredSatellite = VersionComparer.IsValid(satellite.Location.RequiredSatelliteFwVersion)
-            ? new Version(satellite.Location.RequiredSatelliteFwVersion)
+        System.Version requiredSatellite = VersionComparer.IsValid(satellite.Location.RequiredSatelliteFwVersion)
+            ? new System.Version(satellite.Location.RequiredSatelliteFwVersion)
             : K3IntegrationVersion;
-        Version requiredLinear = VersionComparer.IsValid(satellite.Location.RequiredLinearFwVersion)
-            ? new Version(satellite.Location.RequiredLinearFwVersion)
+        System.Version requiredLinear = VersionComparer.IsValid(satellite.Location.RequiredLinearFwVersion)
+            ? new System.Version(satellite.Location.RequiredLinearFwVersion)
             : K3IntegrationVersion;
         return SatelliteEmberAndControllerAtLeast(satellite, requiredSatellite) && SatelliteLampsEmberAtLeast(satellite, requiredLinear);
     }
@@ -597,7 +599,7 @@ public static class DeviceRequirementExtensions
     {
         if (VersionComparer.IsValid(cloud.Location.RequiredHubFwVersion))
         {
-            var current = new Version(cloud.Location.RequiredHubFwVersion);
+            var current = new System.Version(cloud.Location.RequiredHubFwVersion);
             if (current >= K4SupportsDimCurveSync) return true;
         }
 
@@ -629,8 +631,8 @@ public static class DeviceRequirementExtensions
     /// </summary>
     public static bool SatelliteCloudEmberAndControllerAtHubFirmware(this SatelliteCloud cloud)
     {
-        Version required = VersionComparer.IsValid(cloud.Location.RequiredHubFwVersion)
-            ? new Version(cloud.Location.RequiredHubFwVersion)
+        System.Version required = VersionComparer.IsValid(cloud.Location.RequiredHubFwVersion)
+            ? new System.Version(cloud.Location.RequiredHubFwVersion)
             : K3IntegrationVersion;
         return SatelliteCloudEmberAndControllerAtLeast(cloud, required);
     }
@@ -727,7 +729,7 @@ public static class DeviceRequirementExtensions
     {
         if (VersionComparer.IsValid(keypad.Location.RequiredKeypadFwVersion))
         {
-            var current = new Version(keypad.Location.RequiredKeypadFwVersion);
+            var current = new System.Version(keypad.Location.RequiredKeypadFwVersion);
             if (current >= K4SupportsDimCurveSync) return true;
         }
 
@@ -781,8 +783,8 @@ public static class DeviceRequirementExtensions
     /// </summary>
     public static bool KeypadEmberAtInstallationFirmware(this Keypad keypad)
     {
-        Version required = VersionComparer.IsValid(keypad.Location.RequiredKeypadFwVersion)
-            ? new Version(keypad.Location.RequiredKeypadFwVersion)
+        System.Version required = VersionComparer.IsValid(keypad.Location.RequiredKeypadFwVersion)
+            ? new System.Version(keypad.Location.RequiredKeypadFwVersion)
             : K3IntegrationVersion;
         if (!keypad.IsVirtual)
         {
@@ -979,7 +981,7 @@ public static class DeviceRequirementExtensions
     {
         if (VersionComparer.IsValid(controller.Location.RequiredDistributedControllerFwVersion))
         {
-            var current = new Version(controller.Location.RequiredDistributedControllerFwVersion);
+            var current = new System.Version(controller.Location.RequiredDistributedControllerFwVersion);
             if (current >= K4SupportsDimCurveSync) return true;
         }
 
@@ -996,8 +998,8 @@ public static class DeviceRequirementExtensions
     /// </summary>
     public static bool DistributedControllerEmberAtFirmware(this DistributedController controller)
     {
-        Version required = VersionComparer.IsValid(controller.Location.RequiredDistributedControllerFwVersion)
-            ? new Version(controller.Location.RequiredDistributedControllerFwVersion)
+        System.Version required = VersionComparer.IsValid(controller.Location.RequiredDistributedControllerFwVersion)
+            ? new System.Version(controller.Location.RequiredDistributedControllerFwVersion)
             : K3IntegrationVersion;
         return DistributedControllerEmberAtLeast(controller, required);
     }
@@ -1066,7 +1068,7 @@ public static class DeviceRequirementExtensions
     /// </summary>
     public static bool DeviceNonLinearLampEmberAtLeast1_15(this Device device)
     {
-        Version required = HpdBypassMovedVersion;
+        System.Version required = HpdBypassMovedVersion;
         if (device is Lamp && (device as Lamp).LampType == LampKind.Linear)
         {
             return false;
@@ -2107,43 +2109,43 @@ public static class DeviceRequirementExtensions
                !location.ProvisionedDevices.Any(device => device is Satellite && !compare(device));
     }
 
-    public static bool LampEmberAtLeast(Lamp lamp, Version minEmberVersion)
+    public static bool LampEmberAtLeast(Lamp lamp, System.Version minEmberVersion)
     {
         return lamp.GetEmberVersion() >= minEmberVersion;
     }
 
-    private static bool LampEmberBelow(Lamp lamp, Version maxEmberVersion)
+    private static bool LampEmberBelow(Lamp lamp, System.Version maxEmberVersion)
     {
         return lamp.GetEmberVersion() < maxEmberVersion;
     }
 
-    private static bool KeypadEmberAtLeast(Keypad keypad, Version minEmberVersion)
+    private static bool KeypadEmberAtLeast(Keypad keypad, System.Version minEmberVersion)
     {
         return keypad.GetEmberVersion() >= minEmberVersion;
     }
 
-    private static bool DistributedControllerEmberAtLeast(DistributedController controller, Version minEmberVersion)
+    private static bool DistributedControllerEmberAtLeast(DistributedController controller, System.Version minEmberVersion)
     {
         return controller.GetEmberVersion() >= minEmberVersion;
     }
 
-    private static bool SatelliteControllerAtLeast(Satellite satellite, Version minControllerVersion)
+    private static bool SatelliteControllerAtLeast(Satellite satellite, System.Version minControllerVersion)
     {
         return satellite.GetControllerVersion() >= minControllerVersion;
     }
 
-    private static bool KeypadControllerAtLeast(Keypad keypad, Version minControllerVersion)
+    private static bool KeypadControllerAtLeast(Keypad keypad, System.Version minControllerVersion)
     {
         return keypad.GetControllerVersion() >= minControllerVersion;
     }
 
-    private static bool SatelliteCloudControllerAtLeast(SatelliteCloud cloud, Version minControllerVersion)
+    private static bool SatelliteCloudControllerAtLeast(SatelliteCloud cloud, System.Version minControllerVersion)
     {
         return cloud.GetControllerVersion() >= minControllerVersion;
     }
 
     // check that a satellite and it's lamps are all greater than or equal to the provided version
-    private static bool SatelliteAndLampsEmberAtLeast(Satellite satellite, Version minEmberVersion)
+    private static bool SatelliteAndLampsEmberAtLeast(Satellite satellite, System.Version minEmberVersion)
     {
         // The satellite itself is checked first, so its lamps are only walked when the satellite
         // passes. A satellite with no provisioned lamps is judged on its own versions.
@@ -2168,7 +2170,7 @@ public static class DeviceRequirementExtensions
     }
 
     // check that the lamps connected to a satellite are all greater than or equal to the provided version
-    private static bool SatelliteLampsEmberAtLeast(Satellite satellite, Version minEmberVersion)
+    private static bool SatelliteLampsEmberAtLeast(Satellite satellite, System.Version minEmberVersion)
     {
         if (satellite.ProvisionedLamps.Any())
         {
@@ -2185,7 +2187,7 @@ public static class DeviceRequirementExtensions
     }
 
     // keypads are greater then or equal to the given set
-    public static bool KeypadEmberAndControllerAtLeast(Keypad keypad, Version minVersion)
+    public static bool KeypadEmberAndControllerAtLeast(Keypad keypad, System.Version minVersion)
     {
         // The controller version is compared only for keypads that report a CPU; otherwise ember
         // alone decides.
@@ -2198,24 +2200,24 @@ public static class DeviceRequirementExtensions
     }
 
     // satellites are greater then or equal to the given set
-    public static bool SatelliteEmberAndControllerAtLeast(Satellite satellite, Version minVersion)
+    public static bool SatelliteEmberAndControllerAtLeast(Satellite satellite, System.Version minVersion)
     {
         // Both the ember and controller versions must meet the same floor.
         return (satellite.GetEmberVersion() >= minVersion
                 && satellite.GetControllerVersion() >= minVersion);
     }
 
-    public static bool SatelliteCloudEmberAndControllerAtLeast(SatelliteCloud cloud, Version minVersion)
+    public static bool SatelliteCloudEmberAndControllerAtLeast(SatelliteCloud cloud, System.Version minVersion)
     {
         return (cloud.GetEmberVersion() >= minVersion && cloud.GetControllerVersion() >= minVersion);
     }
 
-    private static bool LampChipAtLeast(Lamp lamp, Version minChipVersion)
+    private static bool LampChipAtLeast(Lamp lamp, System.Version minChipVersion)
     {
         return (lamp.GetChipVersion() >= minChipVersion);
     }
 
-    private static bool LampChipBelow(Lamp lamp, Version maxChipVersion)
+    private static bool LampChipBelow(Lamp lamp, System.Version maxChipVersion)
     {
         return (lamp.GetChipVersion() < maxChipVersion);
     }

@@ -1,0 +1,74 @@
+using Oblania.Generated;
+using Oblania.Utils.Reporting;
+
+/// <summary>
+/// The outcome for one target of a device command (a device, an emitter, an address, a message
+/// index) that did not go through. It is a report like the others, so a ProvisioningException
+/// carries it among its errors and the publishing code picks it out by its target.
+/// </summary>
+public class DeviceResult<T> : ProvisioningError
+{
+    public DeviceResult(T value, string message = "") : base(message)
+    {
+        Value = value;
+    }
+
+    /// <summary>
+    /// The target the result is about.
+    /// </summary>
+    public T Value { get; private set; }
+
+    /// <summary>
+    /// The device's status reply, where one came back.
+    /// </summary>
+    public OblaniaStatus Status { get; set; }
+
+    public string LongMessage { get; set; }
+    public string LocalizedMessage { get; set; }
+    public string ActionMessage { get; set; }
+    public string Report { get; set; }
+
+    public override string UserShortMessage { get { return FirstText(LocalizedMessage, Description); } }
+    public override string UserLongMessageHeader { get { return FirstText(LongMessage, ErrorString); } }
+    public override string UserLongMessage { get { return ActionMessage ?? ""; } }
+    public override string InstallerShortMessage { get { return FirstText(ErrorString, Description); } }
+    public override string InstallerLongMessageHeader { get { return FirstText(LongMessage, LocalizedMessage); } }
+    public override string InstallerLongMessage { get { return FirstText(ActionMessage, Report); } }
+    public override string EventMessage { get { return FirstText(Report, ErrorString + (Status != null ? " " + Status : "")); } }
+}
+
+/// <summary>
+/// A failed result with the texts it was raised with: its message, long message, localized
+/// message, action and report, or a condition and the device's status reply.
+/// </summary>
+public class FailureResult<T> : DeviceResult<T>
+{
+    public FailureResult(T target) : this(target, "")
+    {
+    }
+
+    public FailureResult(T target, string message, string longMessage = "", string localizedMessage = "", string actionMessage = "", string report = "")
+        : base(target, message)
+    {
+        LongMessage = longMessage;
+        LocalizedMessage = localizedMessage;
+        ActionMessage = actionMessage;
+        Report = report;
+    }
+
+    public FailureResult(T target, ErrorCondition condition, string message, string longMessage = "", string localizedMessage = "", string actionMessage = "", string report = "")
+        : this(target, message, longMessage, localizedMessage, actionMessage, report)
+    {
+        ErrorCondition = condition;
+    }
+
+    public FailureResult(T target, string message, OblaniaStatus status) : this(target, message)
+    {
+        Status = status;
+    }
+
+    public FailureResult(T target, ErrorCondition condition, OblaniaStatus status) : this(target, condition, "")
+    {
+        Status = status;
+    }
+}
