@@ -48,9 +48,12 @@ public class DeviceConnection : IDisposable
         return Task.FromResult(0);
     }
 
+    /// <summary>
+    /// Ends a suspension: the connection is usable again if it is still open.
+    /// </summary>
     public Task ResumeAsync()
     {
-        Settings.IsConnected = Channel.CanSend;
+        Settings.IsConnected = IsConnected;
         return Task.FromResult(0);
     }
 
