@@ -159,7 +159,7 @@ public class LightingScope : IDeviceRegistry, IEnumerable<DeviceController>, IDi
 
     public void ReleaseAll()
     {
-        controller.Release();
+        controller.Close();
         // Only a scheduler created here is disposed and cleared, so a later GetScheduler call
         // builds a fresh one; the controller is released on every call.
         if (scheduler is QueuedTaskScheduler)
