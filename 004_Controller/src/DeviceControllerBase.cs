@@ -98,7 +98,11 @@ public class DeviceConnection : IDisposable
     public void Dispose()
     {
         transactions.Dispose();
-        Channel.Close();
+        // A channel that never opened has nothing to close.
+        if (IsConnected)
+            Channel.Close();
+        else
+            Channel.Dispose();
         Settings.IsConnected = IsConnected = false;
     }
 }
@@ -132,14 +136,20 @@ public partial class DeviceControllerBase : IDisposable
 
     public bool IsConnected { get { return connection != null && connection.IsConnected; } }
 
-    public Task ConnectAsync()
+    public virtual Task ConnectAsync()
     {
         return connection.OpenAsync();
     }
 
+    /// <summary>
+    /// A controller without a link fails each request at once, as a failed send.
+    /// </summary>
     public void Send(Packet2 request, ulong address, GenericHandler handler)
     {
-        connection.Send(address, request, handler);
+        if (connection == null)
+            handler.HandleMessageSentStatus(GenericHandler.ErrorStatus);
+        else
+            connection.Send(address, request, handler);
     }
 
     /// <summary>

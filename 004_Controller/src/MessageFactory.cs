@@ -236,6 +236,73 @@ public static partial class MessageFactory
 
     #endregion
 
+    #region Hub requests (the service layer's controller)
+
+    /// <summary>
+    /// A setup command that carries no payload (the protocol's request of a Get* setup command).
+    /// </summary>
+    private class NoPayload : IMatrixSerializer
+    {
+        public int WriteMatrix(byte[] dest, int offset)
+        {
+            return offset;
+        }
+
+        public int MatrixLength()
+        {
+            return 0;
+        }
+
+        public int ReadMatrix(byte[] src, int offset)
+        {
+            return offset;
+        }
+    }
+
+    /// <summary>
+    /// A command to the device at the long address (0: the controller itself).
+    /// </summary>
+    private static CommandMessage Request(ulong address, Opcode opcode, IRecordSerializer record)
+    {
+        ProtocolEnums.MessageType type = address == 0 ? ProtocolEnums.MessageType.Local : ProtocolEnums.MessageType.Unicast;
+        return new CommandMessage { Type = type, Payload = new OpcodePacket(opcode, record).ToBytes() };
+    }
+
+    /// <summary>
+    /// The heartbeat: a NoOp the device answers with its status.
+    /// </summary>
+    public static Packet2 CreateHeartbeat(ulong address)
+    {
+        return Request(address, Opcode.kOpcodeType_NoOp, null);
+    }
+
+    /// <summary>
+    /// Asks the device at the long address for the status of its last message.
+    /// </summary>
+    public static Packet2 CreateStatusRequest(ulong address)
+    {
+        return Request(address, Opcode.kOpcodeType_GetMessageStatus, null);
+    }
+
+    /// <summary>
+    /// Asks a network interface of the device (its type) for its address mode, address, mask and
+    /// gateway.
+    /// </summary>
+    public static Packet2 CreateNetworkInterfaceRequest(ulong address, ProtocolEnums.TNetworkInterfaceType type)
+    {
+        return Request(address, Opcode.kOpcodeType_GetNetworkInterfaceParameters, new NetworkInterfaceInfo(type, 0, 0, 0, 0));
+    }
+
+    /// <summary>
+    /// A setup query with no payload: GetVersionInfo, GetSatelliteParams, GetNetworkParams.
+    /// </summary>
+    public static Packet2 CreateSetupQuery(SetupCommand command)
+    {
+        return Setup(command, new NoPayload());
+    }
+
+    #endregion
+
     #region Requests the protocol has no command for
 
     public static Packet2 CreateLongRunningRequest(IMessage target, uint config)

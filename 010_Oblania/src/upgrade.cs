@@ -245,7 +245,7 @@ public class LinkQuality {
 	}
 }
 
-public class DeviceAddress {
+public partial class DeviceAddress {
 	public const uint AddressLength = 6;
 	byte[] bytes;
 	

@@ -1,0 +1,245 @@
+using System;
+using System.Threading.Tasks;
+using Oblania.Controller.Response;
+using SetupCommand = EnumCodec.SetupCommand;
+
+/// <summary>
+/// The hub requests the service layer (008's CloudHub, HubControllerService, NetworkProvisioner)
+/// sends through a controller, and the hub's address on its network that they go to.
+/// </summary>
+public partial class DeviceController
+{
+    public string Name { get; set; }
+
+    /// <summary>
+    /// The hub's long (EUI-64) address.
+    /// </summary>
+    public ulong LongAddress { get; set; }
+
+    /// <summary>
+    /// The device the controller's own requests go to (set by SetAddress).
+    /// </summary>
+    public DeviceAddress Target { get; private set; }
+
+    /// <summary>
+    /// The hub's logical address on its own network (set by SetAddress).
+    /// </summary>
+    public DeviceAddress LocalAddress { get; private set; }
+
+    /// <summary>
+    /// The interface the hub's network is reached by.
+    /// </summary>
+    public ProtocolEnums.InterfaceType Interface { get; private set; }
+
+    public void SetAddress(DeviceAddress target)
+    {
+        Target = target;
+        LocalAddress = target;
+    }
+
+    public void SetAddress(DeviceAddress target, ushort logicalAddress, ProtocolEnums.InterfaceType networkInterface)
+    {
+        Target = target;
+        LocalAddress = new DeviceAddress(logicalAddress, target.LongAddress);
+        Interface = networkInterface;
+    }
+
+    public void SetTarget(DeviceAddress target)
+    {
+        SetAddress(target);
+    }
+
+    public void SetTarget(DeviceAddress target, ushort logicalAddress, ProtocolEnums.InterfaceType networkInterface)
+    {
+        SetAddress(target, logicalAddress, networkInterface);
+    }
+
+    public void Disconnect()
+    {
+        Close();
+    }
+
+    /// <summary>
+    /// Checks that the device answers (a NoOp).
+    /// </summary>
+    public FrameResponse Heartbeat(DeviceAddress address)
+    {
+        FrameResponse response = new FrameResponse();
+        Send(MessageFactory.CreateHeartbeat(Route(address)), Route(address), response);
+        return response;
+    }
+
+    /// <summary>
+    /// The version record of the target's device (setup GetVersionInfo).
+    /// </summary>
+    public VersionInfoResponse GetVersionInfo(ChannelAddress target)
+    {
+        VersionInfoResponse response = new VersionInfoResponse();
+        Send(MessageFactory.CreateSetupQuery(SetupCommand.kSetupCommandType_GetVersionInfo), Route(target.Device), response);
+        return response;
+    }
+
+    /// <summary>
+    /// The hub's satellite parameters (setup GetSatelliteParams).
+    /// </summary>
+    public SatelliteParamsResponse GetSatelliteParams(DeviceAddress address)
+    {
+        SatelliteParamsResponse response = new SatelliteParamsResponse();
+        Send(MessageFactory.CreateSetupQuery(SetupCommand.kSetupCommandType_GetSatelliteParams), Route(address), response);
+        return response;
+    }
+
+    /// <summary>
+    /// The address mode, static address, mask and gateway of one network interface of the target's
+    /// device (GetNetworkInterfaceParameters).
+    /// </summary>
+    public ParamsResponse GetNetworkParams(ChannelAddress target, ProtocolEnums.TNetworkInterfaceType type)
+    {
+        ParamsResponse response = new ParamsResponse();
+        ulong address = Route(target.Device);
+        Send(MessageFactory.CreateNetworkInterfaceRequest(address, type), address, response);
+        return response;
+    }
+
+    /// <summary>
+    /// The status of the hub's last message (GetMessageStatus).
+    /// </summary>
+    public StatusHandler RequestStatus()
+    {
+        StatusHandler response = new StatusHandler();
+        Send(MessageFactory.CreateStatusRequest(Route(Target)), Route(Target), response);
+        return response;
+    }
+
+    /// <summary>
+    /// The hub's network parameters (setup GetNetworkParams).
+    /// </summary>
+    public SetupReplyResponse RequestConfiguration()
+    {
+        SetupReplyResponse response = new SetupReplyResponse();
+        Send(MessageFactory.CreateSetupQuery(SetupCommand.kSetupCommandType_GetNetworkParams), Route(Target), response);
+        return response;
+    }
+
+    /// <summary>
+    /// Runs a request on the hub's own address and waits for its reply.
+    /// </summary>
+    public async Task<T> SendAsync<T>(Func<DeviceAddress, T> request) where T : GenericHandler
+    {
+        T response = request(LocalAddress ?? new DeviceAddress(0));
+        await response;
+        return response;
+    }
+
+    /// <summary>
+    /// Where a request for the address goes: the device its long address names; an address with
+    /// none (the hub by its logical address) is the hub itself, at the controller's LongAddress; a
+    /// controller without one sends to its own link (a local transaction, over on the link's ack).
+    /// </summary>
+    private ulong Route(DeviceAddress address)
+    {
+        return address != null && address.LongAddress != 0 ? address.LongAddress : LongAddress;
+    }
+}
+
+/// <summary>
+/// The device to a channel address belongs to, as the service layer builds it.
+/// </summary>
+public partial class ChannelAddress
+{
+    public ChannelAddress(DeviceAddress device, ushort channel, ushort subChannel)
+    {
+        Device = device;
+        Channel = channel;
+        SubChannel = subChannel;
+    }
+
+    public ChannelAddress(DeviceAddress device, ushort channel, ushort subChannel, ProtocolEnums.InterfaceType networkInterface)
+        : this(device, channel, subChannel)
+    {
+        Interface = networkInterface;
+    }
+
+    public DeviceAddress Device { get; set; }
+
+    public ushort SubChannel { get; set; }
+}
+
+/// <summary>
+/// The reply to a heartbeat.
+/// </summary>
+public class FrameResponse : DeviceResponse
+{
+}
+
+/// <summary>
+/// A reply to a setup command: the reply's setup message, and the status on the link.
+/// </summary>
+public class SetupReplyResponse : DeviceResponse
+{
+    public SetupMessage SetupReply { get; private set; }
+
+    public override void HandleResponse(ResponseHeader response)
+    {
+        try
+        {
+            SetupReply = SetupMessage.Deserialize(Reply.Reply.Payload);
+        }
+        catch (Exception)
+        {
+            SetupReply = null;
+        }
+        Complete2(response.Status);
+    }
+}
+
+public class VersionInfoResponse : SetupReplyResponse
+{
+    public WrapperRecord Version
+    {
+        get { return SetupReply != null ? SetupReply.Payload as WrapperRecord : null; }
+    }
+}
+
+public class SatelliteParamsResponse : SetupReplyResponse
+{
+    public SatelliteEntry Params
+    {
+        get { return SetupReply != null ? SetupReply.Payload as SatelliteEntry : null; }
+    }
+}
+
+/// <summary>
+/// A network interface's parameters: address mode (0: static; the byte 010's IpConfig calls
+/// UseDhcp, NetworkInterfaceInfo's Index), static address, mask and gateway.
+/// </summary>
+public class SatelliteParams
+{
+    public SatelliteParams(NetworkInterfaceInfo record)
+    {
+        AddressMode = record.Index;
+        StaticIp = record.Address;
+        SubnetMask = record.Mask;
+        Gateway = record.Gateway;
+    }
+
+    public byte AddressMode { get; private set; }
+
+    public uint StaticIp { get; private set; }
+
+    public uint SubnetMask { get; private set; }
+
+    public uint Gateway { get; private set; }
+}
+
+public class ParamsResponse : DeviceResponse
+{
+    public SatelliteParams Params
+    {
+        get
+        {
+            NetworkInterfaceInfo record = ReplyPacket != null ? ReplyPacket.Payload as NetworkInterfaceInfo : null;
+            return record != null ? new SatelliteParams(record) : null;
+        }
+    }
+}
