@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Oblania.Controller.Response;
+using Oblania.Generated;
 using SetupCommand = EnumCodec.SetupCommand;
 
 /// <summary>
@@ -122,6 +123,26 @@ public partial class DeviceController
     }
 
     /// <summary>
+    /// One entry of the device's neighbor table (DiagnosticReadNeighborTableEntry).
+    /// </summary>
+    public NeighborTableResponse ReadNeighborTableEntry(DeviceAddress device, byte index)
+    {
+        NeighborTableResponse response = new NeighborTableResponse();
+        Send(MessageFactory.CreateNeighborTableRequest(Route(device), index), Route(device), response);
+        return response;
+    }
+
+    /// <summary>
+    /// Checks the radio link to the device both ways (setup TestTxRx).
+    /// </summary>
+    public FrameResponse TestTxRx(DeviceAddress device)
+    {
+        FrameResponse response = new FrameResponse();
+        Send(MessageFactory.CreateSetupQuery(SetupCommand.kSetupCommandType_TestTxRx), Route(device), response);
+        return response;
+    }
+
+    /// <summary>
     /// Runs a request on the hub's own address and waits for its reply.
     /// </summary>
     public async Task<T> SendAsync<T>(Func<DeviceAddress, T> request) where T : GenericHandler
@@ -147,6 +168,13 @@ public partial class DeviceController
 /// </summary>
 public partial class ChannelAddress
 {
+    /// <summary>
+    /// The device as a whole (channel and sub-channel 0xffff).
+    /// </summary>
+    public ChannelAddress(DeviceAddress device) : this(device, 0xffff, 0xffff)
+    {
+    }
+
     public ChannelAddress(DeviceAddress device, ushort channel, ushort subChannel)
     {
         Device = device;
@@ -230,6 +258,14 @@ public class SatelliteParams
     public uint SubnetMask { get; private set; }
 
     public uint Gateway { get; private set; }
+}
+
+public class NeighborTableResponse : DeviceResponse
+{
+    public DiagnosticReadNeighborTableEntryResponsePayload Payload
+    {
+        get { return ReplyPacket != null ? ReplyPacket.Payload as DiagnosticReadNeighborTableEntryResponsePayload : null; }
+    }
 }
 
 public class ParamsResponse : DeviceResponse

@@ -294,7 +294,15 @@ public static partial class MessageFactory
     }
 
     /// <summary>
-    /// A setup query with no payload: GetVersionInfo, GetSatelliteParams, GetNetworkParams.
+    /// Reads the entry at the index of the device's neighbor table.
+    /// </summary>
+    public static Packet2 CreateNeighborTableRequest(ulong address, byte index)
+    {
+        return Request(address, Opcode.kOpcodeType_DiagnosticReadNeighborTableEntry, new ByteValuePayload(index));
+    }
+
+    /// <summary>
+    /// A setup command with no payload: GetVersionInfo, GetSatelliteParams, GetNetworkParams, TestTxRx.
     /// </summary>
     public static Packet2 CreateSetupQuery(SetupCommand command)
     {
