@@ -75,8 +75,13 @@ public partial class DeviceController
     /// </summary>
     public VersionInfoResponse GetVersionInfo(ChannelAddress target)
     {
+        return GetVersionInfo(target.Device);
+    }
+
+    public VersionInfoResponse GetVersionInfo(DeviceAddress device)
+    {
         VersionInfoResponse response = new VersionInfoResponse();
-        Send(MessageFactory.CreateSetupQuery(SetupCommand.kSetupCommandType_GetVersionInfo), Route(target.Device), response);
+        Send(MessageFactory.CreateSetupQuery(SetupCommand.kSetupCommandType_GetVersionInfo), Route(device), response);
         return response;
     }
 
