@@ -1,3 +1,4 @@
+using Window = Oblania.Controller.Window;
 using Oblania.Generated;
 using System;
 using System.Collections.Generic;

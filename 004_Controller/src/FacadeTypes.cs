@@ -140,18 +140,22 @@ public class TextBody
     }
 }
 
-/// <summary>
-/// The lamp area of a window request: columns Left..Right and rows Top..Bottom, inclusive.
-/// </summary>
-public class Window
+namespace Oblania.Controller
 {
-    public ushort Left { get; set; }
+    /// <summary>
+    /// The lamp area of a window request: columns Left..Right and rows Top..Bottom, inclusive.
+    /// (In a namespace: a global Window would hide WPF's in the views' code-behind.)
+    /// </summary>
+    public class Window
+    {
+        public ushort Left { get; set; }
 
-    public ushort Top { get; set; }
+        public ushort Top { get; set; }
 
-    public ushort Right { get; set; }
+        public ushort Right { get; set; }
 
-    public ushort Bottom { get; set; }
+        public ushort Bottom { get; set; }
+    }
 }
 
 /// <summary>

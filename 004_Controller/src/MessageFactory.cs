@@ -1,3 +1,4 @@
+using Window = Oblania.Controller.Window;
 using System;
 using System.Collections.Generic;
 using System.Linq;
