@@ -47,7 +47,7 @@ public class KeypadViewModel : BaseEntryViewModel, IViewModel
         }
     }
 
-    public override void OnNameEntered(string name)
+    public override void Rename(string name)
     {
         _Keypad.Name = name;
     }

@@ -36,7 +36,7 @@ public class SatelliteViewModel : BaseEntryViewModel, IViewModel
     /// Writes the entered name straight to the satellite; the shown name follows on the next
     /// Refresh.
     /// </summary>
-    public override void OnNameEntered(string name)
+    public override void Rename(string name)
     {
         _Satellite.Name = name;
     }

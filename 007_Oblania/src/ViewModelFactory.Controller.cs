@@ -347,7 +347,7 @@ public partial class ViewModelFactory : IDialogService2
         return (await ExecuteAsync(new SceneSettingsViewModel(scene)));
     }
 
-    public async Task<CategoryDetailViewModel> CreateCategoryDetailAsync(LightContentCategory category, ControlContext des, ColorDirectorViewModel.Mode colorToolsMode)
+    public async Task<CategoryDetailViewModel> CreateCategoryDetailAsync(LightContentCategory category, ControlContext des, ColorDirectorViewModel.ColorDirectorModes colorToolsMode)
     {
         return (await ExecuteAsync(new CategoryDetailViewModel(category, des, colorToolsMode)));
     }
@@ -370,7 +370,7 @@ public partial class ViewModelFactory : IDialogService2
     /// </summary>
     public async Task<CategoryDetailViewModel> CreateCategoryDetailViewModel(LightContentCategory category,
                                                                              ControlContext lightContentService,
-                                                                             ColorDirectorViewModel.ColorDirector colorDirector)
+                                                                             ColorDirectorViewModel.ColorDirectorModes colorDirector)
     {
         return await ExecuteAsync(new CategoryDetailViewModel(messenger, this, category, lightContentService, colorDirector));
     }
@@ -381,7 +381,7 @@ public partial class ViewModelFactory : IDialogService2
     }
 
     public async Task<LightContentModuleViewModel> CreateLightContentModuleViewModel(ControlContext lightContentService,
-                                                                                     ColorDirectorViewModel.ColorDirector colorDirector)
+                                                                                     ColorDirectorViewModel.ColorDirectorModes colorDirector)
     {
         return await ExecuteAsync(new LightContentModuleViewModel(this, lightContentService, colorDirector));
     }
@@ -390,7 +390,7 @@ public partial class ViewModelFactory : IDialogService2
     {
         return await ExecuteAsync(new ContentViewModel(messenger));
     }
-    public async Task<ContentDetailViewModel> CreateContentDetailAsync(LightContent lightContent, ControlContext colors, ColorDirectorViewModel.SelectionMode selection)
+    public async Task<ContentDetailViewModel> CreateContentDetailAsync(LightContent lightContent, ControlContext colors, ColorDirectorViewModel.ColorDirectorModes selection)
     {
         return await ExecuteAsync(new ContentDetailViewModel(lightContent, colors, selection, messenger, this));
     }

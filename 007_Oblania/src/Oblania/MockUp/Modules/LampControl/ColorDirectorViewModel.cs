@@ -28,6 +28,8 @@ namespace Oblania.MockUp.Modules.LampControl
             Room = 2,
             Zone = 3,
             SceneBuilder = 4,
+            // The light content screens' name for the default mode, in which a chosen preset plays.
+            Edit = Device,
         }
 
         private ColorDirectorModes _colorDirectorSelection;

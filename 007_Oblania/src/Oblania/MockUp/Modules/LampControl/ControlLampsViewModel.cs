@@ -219,7 +219,7 @@ namespace Oblania.MockUp.Modules.LampControl {
     }
     public async Task InitializeAsync() {
 
-      colorDirector = await this.lampViewModelFactory.GetColorDirectorViewModelAsync(this.location, this.lightingService, ColorDirectorViewModel.ColorDirectorType.Device, this.deviceControl, false);
+      colorDirector = await this.lampViewModelFactory.GetColorDirectorViewModelAsync(this.location, this.lightingService, ColorDirectorViewModel.ColorDirectorModes.Device, this.deviceControl, false);
       StagedLightContentViewModel = await this.lampViewModelFactory.GetNewLightContentViewModel();
       LastPublishedLightContentViewModel = await this.lampViewModelFactory.GetNewLightContentViewModel();
 

@@ -25,7 +25,7 @@ namespace Oblania.MockUp.Modules.LightContentControl
         private readonly IDialogService2 _lightContentService;
         private readonly IMessenger _messenger;
         private readonly ControlContext _app;
-        private readonly ColorDirectorViewModel.Mode _mode;
+        private readonly ColorDirectorViewModel.ColorDirectorModes _mode;
         private bool _inMasterMode;
         private ContentDetailViewModel _contentDetailVm;
         private string _title;
@@ -79,7 +79,7 @@ namespace Oblania.MockUp.Modules.LightContentControl
         #endregion
 
         #region Constructor
-        public CategoryDetailViewModel(IMessenger messenger, IDialogService2 lightContentService, LightContentCategory lightContentCategory, ControlContext app, ColorDirectorViewModel.Mode mode)
+        public CategoryDetailViewModel(IMessenger messenger, IDialogService2 lightContentService, LightContentCategory lightContentCategory, ControlContext app, ColorDirectorViewModel.ColorDirectorModes mode)
         {
             _mode = mode;
             _messenger = messenger;
@@ -163,13 +163,13 @@ namespace Oblania.MockUp.Modules.LightContentControl
 
             // Edit, Group, Zone and Room modes all apply the content the same way; any other mode
             // only changes the content object and applies nothing.
-            if (_mode == ColorDirectorViewModel.Mode.Edit)
+            if (_mode == ColorDirectorViewModel.ColorDirectorModes.Edit)
             {
                 _app.SetCurrentLightContent(light);
             }
             else
             {
-                if (_mode == ColorDirectorViewModel.Mode.Group || _mode == ColorDirectorViewModel.Mode.Zone || _mode == ColorDirectorViewModel.Mode.Room)
+                if (_mode == ColorDirectorViewModel.ColorDirectorModes.Group || _mode == ColorDirectorViewModel.ColorDirectorModes.Zone || _mode == ColorDirectorViewModel.ColorDirectorModes.Room)
                 {
                     _app.SetCurrentLightContent(light);
                 }

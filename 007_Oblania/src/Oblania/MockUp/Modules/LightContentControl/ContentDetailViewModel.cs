@@ -33,7 +33,7 @@ namespace Oblania.MockUp.Modules.LightContentControl
         private readonly ICommand _playContentCommand;
         private readonly ICommand _deleteBookmarkCommand;
         private readonly ControlContext _controlContext;
-        private ColorDirectorViewModel.ColorMode _colorMode;
+        private ColorDirectorViewModel.ColorDirectorModes _colorMode;
 
         public event Action CloseRequested;
 
@@ -50,7 +50,7 @@ namespace Oblania.MockUp.Modules.LightContentControl
             }
         }
 
-        public ContentDetailViewModel(LightContent lightContent, ControlContext controlContext, ColorDirectorViewModel.ColorMode colorMode, IMessenger messenger, IDialogService2 dialogService)
+        public ContentDetailViewModel(LightContent lightContent, ControlContext controlContext, ColorDirectorViewModel.ColorDirectorModes colorMode, IMessenger messenger, IDialogService2 dialogService)
         {
             _dialogService = dialogService;
             _messanger = messenger;
@@ -173,12 +173,12 @@ namespace Oblania.MockUp.Modules.LightContentControl
             }
             // The default colour mode and Group, Zone or Room play the preset; every other mode
             // ignores the request.
-            if (_colorMode == default(ColorDirectorViewModel.ColorMode))
+            if (_colorMode == default(ColorDirectorViewModel.ColorDirectorModes))
             {
                 _controlContext.SelectContent(content);
                 return;
             }
-            if (_colorMode == ColorDirectorViewModel.ColorMode.Group || _colorMode == ColorDirectorViewModel.ColorMode.Zone || _colorMode == ColorDirectorViewModel.ColorMode.Room)
+            if (_colorMode == ColorDirectorViewModel.ColorDirectorModes.Group || _colorMode == ColorDirectorViewModel.ColorDirectorModes.Zone || _colorMode == ColorDirectorViewModel.ColorDirectorModes.Room)
             {
                 _controlContext.SelectContent(content);
             }

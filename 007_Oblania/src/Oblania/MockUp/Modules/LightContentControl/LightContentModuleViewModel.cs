@@ -23,10 +23,10 @@ namespace Oblania.MockUp.Modules.LightContentControl
         //Holds whether the module is in master or detail mode
         private bool isInMasterMode;
         private ControlContext controlContext;
-        private ColorDirectorViewModel.ToLampColorFuncs toLampColorFuncs;
+        private ColorDirectorViewModel.ColorDirectorModes toLampColorFuncs;
         #endregion
 
-        public LightContentModuleViewModel(IDialogService2 dialogService, ControlContext controlContext, ColorDirectorViewModel.ToLampColorFuncs toLampColorSample)
+        public LightContentModuleViewModel(IDialogService2 dialogService, ControlContext controlContext, ColorDirectorViewModel.ColorDirectorModes toLampColorSample)
         {
             toLampColorFuncs = toLampColorSample;
             this.dialogService = dialogService;

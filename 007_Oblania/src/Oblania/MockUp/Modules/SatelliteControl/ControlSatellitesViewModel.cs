@@ -113,7 +113,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl
 		/// </summary>
 		public async Task InitializeAsync()
 		{
-			colorDirector = await setupViewModelFactory.CreateColorDirector(location, satelliteService, ColorDirectorViewModel.DirectorScope.Room, appContext, true);
+			colorDirector = await setupViewModelFactory.CreateColorDirector(location, satelliteService, ColorDirectorViewModel.ColorDirectorModes.Room, appContext, true);
 
 			dmxInputViewModel = await setupViewModelFactory.CreateSetupDmxInputView(messenger, satelliteService, setupViewModelFactory, this, location);
 

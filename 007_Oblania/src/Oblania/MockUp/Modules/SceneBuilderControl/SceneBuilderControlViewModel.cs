@@ -192,7 +192,7 @@ namespace Oblania.MockUp.Modules.SceneBuilderControl
         {
             // ColorDirector is created here. Activate, Deactivate and the tree handlers all use
             // it, so InitializeAsync has to finish before any of them run.
-            ColorDirector = await TreeBuilder.QueueLampControlPopupAsync(Location, GroupSelection, ColorDirectorViewModel.ColorPickingMode.Device, ApplicationContext, true);
+            ColorDirector = await TreeBuilder.QueueLampControlPopupAsync(Location, GroupSelection, ColorDirectorViewModel.ColorDirectorModes.Device, ApplicationContext, true);
 
             var allScenes = (from scene in Location.Scenes orderby scene.Name ascending select scene).ToList();
 

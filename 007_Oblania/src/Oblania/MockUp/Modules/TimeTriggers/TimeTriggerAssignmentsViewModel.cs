@@ -942,7 +942,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
             _CreateNewTriggerGroupCommand = new RelayCommand(o => CreateNewTriggerGroup());
 
             // The color director must be created before PrepareToShow, which activates it.
-            this._ColorDirector = await this._DialogService.GetColorDirectorModelAsync(this._CurrentLocation, this._ControlContext, ColorDirectorViewModel.ColorDirectorMode.Zone, this._AppContext, true);
+            this._ColorDirector = await this._DialogService.GetColorDirectorModelAsync(this._CurrentLocation, this._ControlContext, ColorDirectorViewModel.ColorDirectorModes.Zone, this._AppContext, true);
 
             IsShowingManual = true;
             IsShowingAstronomical = false;

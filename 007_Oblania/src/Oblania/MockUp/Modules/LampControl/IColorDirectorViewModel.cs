@@ -1,0 +1,10 @@
+namespace Oblania.MockUp.Modules.LampControl
+{
+    /// <summary>
+    /// Marks the lamp control screens whose views carry a colour director (the lamp screen, the
+    /// director itself, a group entry). The callers name it only in their base lists.
+    /// </summary>
+    public interface IColorDirectorViewModel
+    {
+    }
+}
