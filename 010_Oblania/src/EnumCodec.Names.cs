@@ -3,6 +3,6 @@
 /// nested enum of EnumCodec. (008 reaches them as LampProtocol.X and StatusCodes.X through its
 /// file aliases of EnumCodec.)
 /// </summary>
-public class DmxDefinitions : EnumCodec
+public partial class DmxDefinitions : EnumCodec
 {
 }

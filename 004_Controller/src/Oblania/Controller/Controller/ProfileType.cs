@@ -119,5 +119,7 @@ namespace Oblania.Controller.Controller
 		RANGE = DateRange,
 		HOLIDAY = Holiday,
 		MONTHLY = Monthly,
+		// The show export's name for the plain daily entry.
+		Standard = Continuous,
 	}
 }

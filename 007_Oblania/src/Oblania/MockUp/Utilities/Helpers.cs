@@ -13,6 +13,8 @@ using System.Xml;
 using System.Xml.Serialization;
 using Oblania.Controller;
 using Oblania.Data.Services.Helpers;
+using Controller = Oblania.Controller.Controller;
+using ContactClosureLevel = Oblania.Data.Entities.ContactClosureStates;
 
 public static class TimeTriggerEntryXml
 {

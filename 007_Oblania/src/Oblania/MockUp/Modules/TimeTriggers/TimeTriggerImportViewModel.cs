@@ -1,7 +1,6 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
-using Oblania.Data.Services.DTO;
 using Oblania.Data.Services.Helpers;
 using Oblania.MockUp.Common;
 using Microsoft.Win32;
@@ -19,12 +18,12 @@ namespace Oblania.MockUp.Modules.TimeTriggers
     /// Imports a show file into the location as a timed trigger show, applying it to the lamp
     /// groups the user picks. Commands exist only after InitializeAsync runs.
     /// </summary>
-    public class TimeTriggerImportViewModel : DesignViewModelBase, IImportViewModel
+    public class TimeTriggerImportViewModel : EmptyViewModel, IViewModel
     {
         #region Properties
         // View Model variables
         private IMessenger Messenger;
-        private readonly IDialogService NotificationService;
+        private readonly IDialogService2 NotificationService;
         private Location Location;
         #endregion
         #region Commands
@@ -67,7 +66,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
         #endregion
         #endregion
         #region Constructor
-        public TimeTriggerImportViewModel(IMessenger messenger, IDialogService notificationService, Location location, Action CloseAction)
+        public TimeTriggerImportViewModel(IMessenger messenger, IDialogService2 notificationService, Location location, Action CloseAction)
         {
             Messenger = messenger;
             NotificationService = notificationService;
@@ -176,11 +175,11 @@ namespace Oblania.MockUp.Modules.TimeTriggers
                 // importer and the import is treated as failed.
                 if (extension == ".KTRA")
                 {
-                    result = TimeTriggerFileImporter.ImportTimeTriggerFromLegacyKtraXml(ImportFileName, newTimeTrigger, selectedLampGroupsList, Location);
+                    result = TimeTriggerEntryXml.LoadEntryXml(ImportFileName, newTimeTrigger, selectedLampGroupsList, Location);
                 }
                 else if (extension == ".csv")
                 {
-                    result = TimeTriggerFileImporter.ImportTimeTriggerFromMixerInstallCsv(ImportFileName, newTimeTrigger, selectedLampGroupsList, Location);
+                    result = TimeTriggerEntryXml.ImportLegacyEntry(ImportFileName, newTimeTrigger, selectedLampGroupsList, Location);
                 }
                 // Import TimeTrigger
                 if (result)
@@ -201,7 +200,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
                     }
                     OnTriggerImported(newTimeTrigger);
                     // done
-                    Messenger.Send(new TriggerMessages.ImportStatusMessage());
+                    Messenger.Send(new MessageDefinitions.FlagMessage());
                     // The flag is cleared on every path, success or failure, so the command can
                     // run again.
                     importInProgress = false;
@@ -249,19 +248,19 @@ namespace Oblania.MockUp.Modules.TimeTriggers
             }
             if (!success)
             {
-                OperationErrorViewModel errorViewModel = await NotificationService.ShowError("Import Error", "This file cannot be imported into Design Studio", errorMessage, "CANCEL", "TRY AGAIN");
-                OperationErrorChoice errorReturnButton = await errorViewModel.AwaitOperationAsync();
+                OperationErrorViewModel errorViewModel = await NotificationService.CreateOperationErrorAsync("Import Error", "This file cannot be imported into Design Studio", errorMessage, "CANCEL", "TRY AGAIN");
+                ConfirmationResult errorReturnButton = await errorViewModel.AwaitOperationAsync();
                 // CANCEL closes the window; TRY AGAIN sends ImportFailedMessage with this view
                 // model so the dialog can be shown again.
-                if (errorReturnButton == OperationErrorChoice.Acknowledged)
+                if (errorReturnButton == ConfirmationResult.Acknowledged)
                 {
-                    Messenger.Send(new TriggerMessages.ImportStatusMessage());
+                    Messenger.Send(new MessageDefinitions.FlagMessage());
                     CancelActions();
                 }
                 else
                 {
-                    Messenger.Send(new TriggerMessages.ImportStatusMessage());
-                    Messenger.Send(new TriggerMessages.ImportFailedMessage() { ViewModel = this });
+                    Messenger.Send(new MessageDefinitions.FlagMessage());
+                    Messenger.Send(new MessageDefinitions.ViewModelMessage() { ViewModel = this });
                 }
             }
         }
