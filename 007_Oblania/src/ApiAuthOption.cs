@@ -4,6 +4,8 @@ public class ApiAuthOption : SettingOption
 {
     public int AckValue { get; set; }
 
+    public override int Value => AckValue;
+
     /// <summary>
     /// AckValue 1 maps to enabled, 0 to disabled, matching the hub flag set in Apply.
     /// </summary>

@@ -100,6 +100,7 @@ public class BroadcastAckOption : SettingOption
     /// step with that enum.
     /// </summary>
     public int AckValue { get; set; } // 0=Not Supported, 1=Enabled, 2=Disabled
+    public override int Value => AckValue;
 
     public string DisplayValue
     {

@@ -169,6 +169,7 @@ public class EmergencyModeOption : SettingOption
 {
     private int _value;
     public int SelectionValue { get { return _value; } set { _value = value; } }
+    public override int Value => _value;
     public string DisplayValue { get { return Lamp.DisplayEmMode(SelectionValue == 1); } }
     public EmergencyModeOption(bool value)
     {

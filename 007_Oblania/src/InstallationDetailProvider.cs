@@ -6,7 +6,7 @@ using Oblania.Data.Services;
 /// <summary>
 /// Loads installation details and keeps them in a cache keyed by Guid.
 /// </summary>
-public class InstallationDetailProvider : ConnectionOpenerBase
+public partial class InstallationDetailProvider : ConnectionOpenerBase
 {
     private readonly IDialogService repository;
     private readonly IMessenger messenger;

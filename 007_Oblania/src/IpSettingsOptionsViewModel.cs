@@ -315,6 +315,7 @@ public class IpModeOption : SettingOption
 {
     private int _value;
     public int SelectionValue { get { return _value; } set { _value = value; } }
+    public override int Value => _value;
     public string DisplayValue { get { return SatelliteCloud.GetHubIpMode(SelectionValue == 1); } }
 
     public IpModeOption(bool value)

@@ -196,6 +196,7 @@ using GalaSoft.MvvmLight.Messaging;
 
     #region Public Interface
     public int RestoreStateValue { get { return _value; } set { _value = value; } }
+    public override int Value => _value;
     
     /// <summary>
     /// This maps the stored int back to a bool: 1 becomes true, and 0 or any other value becomes
@@ -361,6 +362,7 @@ using GalaSoft.MvvmLight.Messaging;
 
     #region Public Interface
     public int TriacValue { get { return _value; } set { _value = value; } }
+    public override int Value => _value;
 
     public string DisplayValue { get { return Oblania.Data.Entities.Lamp.DisplayTriacMode((LampMode)TriacValue); } }
 
