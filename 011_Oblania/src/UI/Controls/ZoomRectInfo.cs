@@ -1,4 +1,4 @@
-using Oblania.Controller.Protocol.Types;
+using Oblania.Utils.ColorUtility;
 
 namespace Oblania.UI.Controls
 {
@@ -9,7 +9,7 @@ namespace Oblania.UI.Controls
     {
         public int Row { get; set; }
         public int Column { get; set; }
-        public HSVColor HsvColor { get; set; }
+        public HsvColor HsvColor { get; set; }
         public bool Enabled { get; set; }
     }
 }

@@ -1,0 +1,61 @@
+using System.Threading.Tasks;
+using Oblania.Generated;
+using Xunit;
+
+namespace Oblania.Tests.Controller
+{
+    /// <summary>
+    /// ResponseHandler's dispatch and completion rules, as the link drives a typed reply handler: a
+    /// reply reaches the overload of its payload's type and its status waits for the send status, a
+    /// failed send ends the request with the device's code, and a silent device ends it as no reply.
+    /// </summary>
+    public class ResponseHandlerTests
+    {
+        private static OblaniaStatus StatusOf(ProtocolEnums.OblaniaStatusCode code)
+        {
+            return new OblaniaStatus(code, 0);
+        }
+
+        [Fact]
+        public void StatusReplyIsDispatchedByItsPayloadAndCompletesWithTheDevicesStatus()
+        {
+            var handler = new StatusHandler();
+            var record = new OblaniaStatusResponsePayload(StatusOf(ProtocolEnums.OblaniaStatusCode.kStatus_InvalidLength),
+                ProtocolEnums.OblaniaStatusPayloadType.oblaniaStatusPayloadType_none, new UpgradeTargetFirmwareStatusPayload());
+            var reply = new MessageHeader();
+            reply.Reply.Payload = new OpcodePacket(ProtocolEnums.OpcodeType.kOpcodeType_OblaniaStatusResponse, record).ToBytes();
+
+            handler.HandleResponse(reply);
+            Assert.False(handler.Task.IsCompleted);
+            handler.HandleMessageSentStatus(StatusOf(ProtocolEnums.OblaniaStatusCode.kStatus_Success));
+
+            Assert.True(handler.Task.IsCompleted);
+            Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_InvalidLength, handler.Status.oblaniaStatus);
+        }
+
+        [Fact]
+        public void FailedSendEndsTheRequestWithTheDevicesCode()
+        {
+            var handler = new StatusHandler();
+
+            handler.HandleMessageSentStatus(StatusOf(ProtocolEnums.OblaniaStatusCode.kStatus_InvalidCommand));
+
+            Assert.True(handler.Task.IsCompleted);
+            Assert.False(handler.IsSucceeded);
+            Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_InvalidCommand, handler.Status.oblaniaStatus);
+        }
+
+        [Fact]
+        public async Task SilentDeviceEndsAsNoReplyAndALateReplyIsIgnored()
+        {
+            var handler = new StatusHandler();
+            handler.SetCustomTimeout(50);
+            handler.Start();
+
+            await handler.Task;
+            handler.UpdateStatus(StatusOf(ProtocolEnums.OblaniaStatusCode.kStatus_Success));
+
+            Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_NoResponseReceived, handler.Status.oblaniaStatus);
+        }
+    }
+}
