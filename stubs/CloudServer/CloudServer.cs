@@ -239,7 +239,7 @@ public class CloudServer : IDisposable
     {
         string email = args.ContainsKey("email") ? args["email"] : null;
         if (string.IsNullOrEmpty(email) || !args.ContainsKey("password")) { result = Fail("Email and password are required"); return 200; }
-        if (users.ContainsKey(email)) { result = Fail("Email has already been taken"); return 200; }
+        if (users.ContainsKey(email)) { result = Fail("This email is already in use"); return 200; }
         users[email] = new Account { Id = users.Count + 1, Name = args.ContainsKey("name") ? args["name"] : null, Email = email, Password = args["password"] };
         result = new { success = true };
         return 200;

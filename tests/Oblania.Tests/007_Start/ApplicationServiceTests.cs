@@ -49,7 +49,7 @@ namespace Oblania.Tests.Start
 
                 var created = service.CreateUserAsync("Ada Installer", email, "secret").Result;
                 Assert.Equal(PersistenceStatus.Successful, created.Status);
-                Assert.Equal("Email has already been taken", service.CreateUserAsync("Other", email, "secret").Result.Error);
+                Assert.Equal("This email is already in use", service.CreateUserAsync("Other", email, "secret").Result.Error);
 
                 var user = service.LogInUserAsync(email, "secret", "1.0").Result;
                 Assert.Equal(PersistenceStatus.Successful, user.Status);

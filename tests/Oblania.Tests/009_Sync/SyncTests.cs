@@ -125,7 +125,7 @@ namespace Oblania.Tests.Sync
             var again = sync.RegisterDevice("Other", email, "secret").Result;
 
             Assert.Equal(PersistenceStatus.SyncError, again.Status);
-            Assert.Equal("Email has already been taken", again.Error);
+            Assert.Equal("This email is already in use", again.Error);
         }
 
         [Fact]
