@@ -149,7 +149,7 @@ public abstract partial class SceneEditorViewModel : GalaSoft.MvvmLight.ViewMode
     /// <summary>
     /// Change the enabled state of the selected tag and refresh the output to reflect.
     /// </summary>
-    public async void ApplyRootNodeLightAsync()
+    public virtual async void ApplyRootNodeLightAsync()
     {
         // The method can run before both trees exist, because StatusChanged is wired during
         // InitializeTree.

@@ -874,7 +874,7 @@ public abstract partial class SceneEditorViewModel : ViewModelBase
         }
     }
 
-    protected async void EditSelectedSceneStateAsync()
+    protected virtual async void EditSelectedSceneStateAsync()
     {
         if (TreeViewModelBacking == null)
         {

@@ -112,7 +112,7 @@ public partial class SceneEditorViewModel2 : SceneEditorViewModel, IViewModel
         // InitializeAsync runs.
         CreateNewSceneCommand = new RelayCommand(o => CreateNewScene(), o => CanCreateNewScene());
         DeleteSceneStateCommand = new RelayCommand(o => DeleteSceneState(), o => CanDeleteSceneState());
-        AddSceneStateCommand = new RelayCommand(o => ClearStagedStatesAsync(), o => CanAddSceneState());
+        AddSceneStateCommand = new RelayCommand(o => EditSelectedSceneStateAsync(), o => CanAddSceneState());
         SaveSceneCommand = new RelayCommand(o => EditScene(), o => HasActiveScene());
         ClearSceneCommand = new RelayCommand(o => ClearScene(), o => HasScene2());
         ClearSceneFromMainWindowCommand = new RelayCommand(o => ClearSceneFromMainWindow(), o => HasScene2());
@@ -707,9 +707,9 @@ public partial class SceneEditorViewModel2 : SceneEditorViewModel, IViewModel
         }
     }
 
-    public override void ClearStagedStatesAsync()
+    protected override void EditSelectedSceneStateAsync()
     {
-        base.ClearStagedStatesAsync();
+        base.EditSelectedSceneStateAsync();
         // The tree is refreshed after the base call so that cleared staged states show up in both
         // trees.
         RefreshTreeState();
@@ -930,7 +930,7 @@ public partial class SceneEditorViewModel2 : SceneEditorViewModel, IViewModel
         RefreshTreeState();
     }
 
-    protected override void ApplyRootNodeLightAsync()
+    public override void ApplyRootNodeLightAsync()
     {
         base.ApplyRootNodeLightAsync();
         UpdateRootSceneState();

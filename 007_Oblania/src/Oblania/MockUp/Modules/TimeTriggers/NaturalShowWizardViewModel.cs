@@ -9,7 +9,6 @@ using Oblania.Data.Services.Helpers;
 using Oblania.MockUp.Common;
 using System.Windows.Input;
 using System.Collections.ObjectModel;
-using Oblania.MockUp.Modules.Sequences;
 using System.Threading.Tasks;
 using System.Text.RegularExpressions;
 
@@ -510,7 +509,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
                 // The entry is created against _location before the build. On a null result, and
                 // in the general catch, it is detached again so that a show that failed to build
                 // does not stay on the location.
-                if (NaturalShowBuilder.BuildNaturalShow(newShow, SelectedTargets.ToList(), minCct, SelectedMinBrightness, maxCct, SelectedMaxBrightness,
+                if (TimeTriggerExtensions.ConfigureTimeTriggers(newShow, SelectedTargets.ToList(), minCct, SelectedMinBrightness, maxCct, SelectedMaxBrightness,
                     IsMorningAstronomical, IsEveningAstronomical,
                     MorningFixedStart, EveningFixedStart,
                     SelectedMorningAstronomicalOffset, SelectedEveningAstronomicalOffset,
@@ -572,7 +571,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
 
             if (!operationSuccess)
             {
-                OperationErrorViewModel viewModel = await _dialogCoordinator.GenerateFailureModal("Error!",
+                OperationErrorViewModel viewModel = await _dialogCoordinator.CreateOperationErrorAsync("Error!",
                     "Your natural show could not be completed.", errorMessagePrefixWithSignificantEvent, "CANCEL", "TRY AGAIN");
                 ConfirmationResult dialogResult = await viewModel.AwaitOperationAsync();
                 // Both choices close the dialog. Choosing anything other than Acknowledged also
