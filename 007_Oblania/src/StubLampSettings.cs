@@ -1,8 +1,6 @@
 using System.Windows.Threading;
 using Oblania.Data.Entities;
-using Oblania.Data.InfoTree;
 using Oblania.MockUp.Common;
-using Oblania.MockUp.Controls;
 using Oblania.MockUp.Modules.LampControl;
 
 /// <summary>

@@ -71,34 +71,34 @@ namespace Oblania.MockUp.UI
             throw new NotImplementedException();
         }
     }
-}
 
-/// <summary>
-/// Shared by the DMX visibility converters.
-/// </summary>
-internal class DmxFixtureHelper
-{
     /// <summary>
-    /// Checks whether the profile has the given bit size and more channels than the given channel
+    /// Shared by the DMX visibility converters (in the converters' namespace, beside 004's global DmxFixtureHelper).
     /// </summary>
-    public static bool MatchesBitSizeAndChannels(DmxFixtureTypes profile, int channel, DmxDefinitions.DmxBitSize bitSize)
+    internal class DmxFixtureHelper
     {
-        DmxDefinitions.DmxBitSize profileBitSize = default(DmxDefinitions.DmxBitSize);
-        DmxDefinitions.DmxFixtureType fixtureType = default(DmxDefinitions.DmxFixtureType);
-        DmxDefinitions.DmxOptions fixtureOptions = default(DmxDefinitions.DmxOptions);
-
-        DmxProfileReader.ReadProfile(
-            profile,
-            ref profileBitSize,
-            ref fixtureType,
-            ref fixtureOptions);
-
-        // Channel is a zero-based index: with 4 channels, indexes 0 to 3 match and 4 does not.
-        if (DmxProfileReader.GetChannelCount(profile) > channel && bitSize == profileBitSize)
+        /// <summary>
+        /// Checks whether the profile has the given bit size and more channels than the given channel
+        /// </summary>
+        public static bool MatchesBitSizeAndChannels(DmxFixtureTypes profile, int channel, DmxDefinitions.DmxBitSize bitSize)
         {
-            return true;
-        }
+            DmxDefinitions.DmxBitSize profileBitSize = default(DmxDefinitions.DmxBitSize);
+            DmxDefinitions.DmxFixtureType fixtureType = default(DmxDefinitions.DmxFixtureType);
+            DmxDefinitions.DmxOptions fixtureOptions = default(DmxDefinitions.DmxOptions);
 
-        return false;
+            DmxProfileReader.ReadProfile(
+                profile,
+                ref profileBitSize,
+                ref fixtureType,
+                ref fixtureOptions);
+
+            // Channel is a zero-based index: with 4 channels, indexes 0 to 3 match and 4 does not.
+            if (DmxProfileReader.GetChannelCount(profile) > channel && bitSize == profileBitSize)
+            {
+                return true;
+            }
+
+            return false;
+        }
     }
 }

@@ -5,10 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media;
 using Oblania.Data.Entities;
-using Oblania.Data.Entities.Subclasses;
 using Oblania.MockUp.CustomControls;
 using Oblania.MockUp.Modules.SceneBuilderControl;
-using Oblania.MockUp.Scenes;
 
 namespace Oblania.MockUp.UI
 {

@@ -1,12 +1,8 @@
 using System;
 using GalaSoft.MvvmLight;
-using Oblania.MockUp.Core.Common;
-using Oblania.MockUp.Resources.Strings;
-using Oblania.MockUp.Core.Interfaces;
 using GalaSoft.MvvmLight.Messaging;
 using System.Threading.Tasks;
 using Oblania.Data.Entities;
-using Oblania.MockUp.Core.Common.MessageTypes;
 using Oblania.MockUp.Modules.Common;
 using Oblania.Types;
 using System.Linq;

@@ -6,9 +6,6 @@ using System.Windows.Threading;
 
 using GalaSoft.MvvmLight.Messaging;
 
-using Oblania.MockUp.Utils.ViewModel;
-using Oblania.MockUp.Messages;
-using Oblania.UI.Services.Helpers;
 using Oblania.MockUp.Modules.SceneBuilderControl;
 using Oblania.Data.Entities;
 

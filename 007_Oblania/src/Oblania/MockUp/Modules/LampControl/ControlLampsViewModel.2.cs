@@ -1,25 +1,16 @@
 using GalaSoft.MvvmLight;
 using System;
-using Oblania.UI.Common.Types;
-using Oblania.MockUp.Core.Interfaces;
-using Oblania.MockUp.Core.Common;
-using Oblania.MockUp.Resources.Strings;
-using Oblania.Controller.APIService;
 using Oblania.Data.Entities;
 using System.Collections.Concurrent;
 using System.Windows;
 using GalaSoft.MvvmLight.Messaging;
-using Oblania.MockUp.Core.Common.MessageTypes;
 using System.Threading.Tasks;
 using Oblania.MockUp.Modules.Common;
 using Oblania.Utils;
-using Oblania.Data.Repositories;
 using Oblania.Types;
 using NodaTime;
 using GalaSoft.MvvmLight.Threading;
 using CommonServiceLocator;
-using Oblania.Controller.Algorithms;
-using Oblania.Utils.IO;
 
 namespace Oblania.MockUp.Modules.LampControl
 {

@@ -5,12 +5,9 @@ using System.Windows.Input;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
-using Oblania.MockUp.Controls.Common;
 using System.Linq;
 using Oblania.MockUp.Common;
-using Oblania.MockUp.Common.Messages;
 using Oblania.MockUp.Modules.Common;
-using Oblania.Data.Migrations;
 
 namespace Oblania.MockUp.Modules.MasterGroupControl
 {

@@ -1,4 +1,3 @@
-using Oblania.MockUp.Core.Communications;
 using System.Windows;
 using System.Windows.Controls;
 

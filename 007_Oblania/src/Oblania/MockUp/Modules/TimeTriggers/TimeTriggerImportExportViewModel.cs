@@ -7,7 +7,6 @@ using Oblania.Data.Entities;
 using Microsoft.Win32;
 using System.IO;
 using Oblania.MockUp.Common;
-using Oblania.Data.ObjectModel;
 using Oblania.MockUp.Modules.LampControl;
 
 namespace Oblania.MockUp.Modules.TimeTriggers

@@ -9,7 +9,6 @@ using System.Windows.Input;
 using Oblania.Service;
 using Oblania.Data.Entities;
 using Oblania.MockUp.Common;
-using Oblania.Data.CrossReference;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.LampControl;
 using System.Windows;

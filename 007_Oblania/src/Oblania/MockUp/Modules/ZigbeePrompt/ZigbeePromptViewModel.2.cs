@@ -8,7 +8,6 @@ namespace Oblania.MockUp.Modules.ZigbeePrompt
     using System.Threading;
 
     using GalaSoft.MvvmLight.Command;
-    using Oblania.Controller.Event;
     using Oblania.Data.Services;
 
     using Oblania.Data.Entities;

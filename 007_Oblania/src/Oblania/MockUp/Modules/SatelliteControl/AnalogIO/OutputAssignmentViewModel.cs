@@ -10,10 +10,8 @@ using Oblania.MockUp.Common;
 using Oblania.MockUp.Modules.Common;
 using Oblania.Data.Entities;
 using System.Windows;
-using Oblania.Data.Helpers;
 using System.Windows.Controls;
 using Oblania.Types;
-using Oblania.Types.Helpers;
 
 namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
 {

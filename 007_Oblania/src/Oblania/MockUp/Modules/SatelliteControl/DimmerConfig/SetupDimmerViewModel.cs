@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
+using CurveType = Oblania.Data.Entities.DimCurveType;
 
 namespace Oblania.MockUp.Modules.SatelliteControl.DimmerConfig
 {
@@ -12,6 +13,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.DimmerConfig
     {
         private IDialogService2 _dialogService;
         private readonly IMessenger _messengerInstance;
+        private readonly AppContext _appContext;
         private Dimmer _dimmerEntity;
         /// <summary>
         /// Set while LoadDimmer copies entity values in, so loading does not drive the light.
@@ -217,4 +219,17 @@ public class DimCurveItem
     {
         Curve = dimCurve;
     }
+}
+
+/// <summary>
+/// The dimmer setup screen's live trim preview: it sets a dimmer's output on the hub as the trims move.
+/// </summary>
+public partial interface AppContext
+{
+    IDimmerOperations Controller { get; }
+}
+
+public interface IDimmerOperations
+{
+    System.Threading.Tasks.Task SetAbsoluteIntensity(Dimmer dimmer, uint intensity, bool fade, ushort option, uint delay);
 }
