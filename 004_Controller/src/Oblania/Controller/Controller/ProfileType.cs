@@ -104,6 +104,9 @@ namespace Oblania.Controller.Controller
         GangedAnalogManualset,
         EmergencyModeInput,
         ButtonLEDFeedbackLogicTrigger,
+        // The analog IO screens' names for the dimming photocell profiles.
+        LevitonDimmingPhotocell = ObvavanDimmingPhotocell,
+        LevitonDimmingPhotocellMasterIntensity = ObvavanDimmingPhotocellMasterIntensity,
     }
 
 	/// <summary>

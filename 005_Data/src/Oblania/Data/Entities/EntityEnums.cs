@@ -15,7 +15,14 @@ namespace Oblania.Data.Entities
         ContactClosure,
         _0_10V,
         SeriesPullup,
-        DigitalBinary
+        DigitalBinary,
+        // The analog IO screens' names: the 0-10V driver, the contact closure ("CC", with its open/closed
+        // state), and the input-only port with no control voltage (the setup wizard's 0-24V step).
+        ZeroToTen = _0_10V,
+        Voltage0to10 = _0_10V,
+        VoltageConstantCurrent = ContactClosure,
+        ZeroToTwentyFour = SeriesPullup,
+        VoltageNoControl = SeriesPullup
     }
 
     /// <summary>Whether an analog port sinks or sources current.</summary>

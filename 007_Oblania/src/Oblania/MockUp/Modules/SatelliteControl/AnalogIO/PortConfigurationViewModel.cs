@@ -605,7 +605,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
         /// </summary>
         public async Task ConfirmDeleteAsync()
         {
-            var confirmation = await this.dialogService.ShowDestructiveConfirmation(
+            var confirmation = await this.dialogService.CreateDestructiveConfirmationAsync(
                                 "Are you sure?",
                                 "Are you sure you want to delete the configuration?",
                                 "Cancel",
@@ -996,4 +996,12 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
             this.deleteRuntimeProfile();
         }
     }
+}
+
+/// <summary>
+/// The confirmation the analog IO screens ask before they delete a port's configuration (ViewModelFactory.6).
+/// </summary>
+public partial interface IDialogService2
+{
+    System.Threading.Tasks.Task<Oblania.MockUp.Common.DestructiveConfirmationViewModel> CreateDestructiveConfirmationAsync(string title, string message, string confirmText, string cancelText, bool isDestructive);
 }
