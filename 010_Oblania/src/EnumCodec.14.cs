@@ -115,7 +115,11 @@ public partial class EnumCodec {
 		kContentType_GroupingBv =	19,
 		kContentType_FastShow =	20,
         // The names the controller, service and UI code use for members above.
-        Show = kContentType_Show
+        Show = kContentType_Show,
+        // The names the device facade (DeviceController, ControllerSession) uses.
+        Instructions = kContentType_Show,
+        Pairs = kContentType_ShowStep,
+        Text = kContentType_FaceplateCfg
     }
 
     public enum DeviceFamilyType : int {
@@ -401,7 +405,11 @@ public partial class EnumCodec {
         USB = kInterfaceType_Usb,
         WIFI = kInterfaceType_Wifi,
         ZIGBEE = kInterfaceType_ZigBee,
-        Zigbee = kInterfaceType_ZigBee
+        Zigbee = kInterfaceType_ZigBee,
+        // The names the device facade (DeviceController, ControllerSession) uses.
+        Local = kInterfaceType_None,
+        HttpConnectionToOblania = kInterfaceType_ZigBeeUnicast,
+        io_type_wifi = kInterfaceType_Wifi
     }
 
     public enum K3150HardwareVersion : int {
@@ -431,6 +439,11 @@ public partial class EnumCodec {
 	}
 
     public enum OblaniaStatusCode : int {
+        // The names ResponseHandler uses for members below: a failed reply check, no reply in time,
+        // and a request the serial link did not ack.
+        AUTHENTICATION_FAILED = kStatus_Error,
+        NO_DATA = kStatus_NoResponseReceived,
+        COULD_NOT_CONNECT = kStatus_SerialMessageSendFail,
 		kStatus_Success =	0,
 		kStatus_NodeAlreadyProvisioned =	1,
 		kStatus_NoResponseReceived =	2,
