@@ -139,9 +139,14 @@ public partial class DeviceControllerBase : IDisposable
         connection.Send(address, request, handler);
     }
 
+    /// <summary>
+    /// Sends to the target's device (the first node it names); a target that names no device is the
+    /// controller itself.
+    /// </summary>
     public void SendRequest(IMessage target, Packet2 request, GenericHandler handler)
     {
-        connection.Send(target.Timestamp, request, handler);
+        DeviceAddress2 device = target.GetNodes(new HashSet<DeviceAddress2>()).FirstOrDefault();
+        connection.Send(device != null ? device.Address : 0UL, request, handler);
     }
 
     public void SendBatch(ulong address, IEnumerable<Packet2> requests, IEnumerable<GenericHandler> handlers)
@@ -166,6 +171,25 @@ public partial class DeviceControllerBase : IDisposable
     {
         AckResponse response = new AckResponse();
         SendRequest(address, MessageFactory.CreateKeypadCommand(address, command, commandIndex), response);
+        return response;
+    }
+
+    /// <summary>
+    /// Stores content on the device's channel block by block; the first reply that is not ok is
+    /// returned and later blocks are not sent.
+    /// </summary>
+    public async Task<StatusHandler> SendPayloadAsync(IMessage address, ushort channel, ushort device, byte[] content, ProtocolEnums.ContentType type)
+    {
+        StatusHandler response = new StatusHandler();
+        Address destination = new Address { Channel = channel, Device = device };
+        foreach (Packet2 block in MessageFactory.CreateContentPackets(address, destination, type, content, Config))
+        {
+            response = new StatusHandler();
+            SendRequest(address, block, response);
+            await response;
+            if (response.Status.oblaniaStatus != ProtocolEnums.OblaniaStatusCode.kStatus_Success)
+                break;
+        }
         return response;
     }
 

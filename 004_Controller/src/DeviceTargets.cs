@@ -9,7 +9,8 @@ global using HandlerStatus = unnshajbiv;
 // the request it sends Packet2: they are ClientDeviceWrapper and the link's CommandMessage.
 global using RoutedMessage = ClientDeviceWrapper;
 global using Packet2 = CommandMessage;
-global using LogicAction = LogicEntry;
+// A logic action of a ControllerSession batch is one rule of 010's SetLogic record.
+global using LogicAction = LogicRule;
 
 using System;
 using System.Collections.Generic;
@@ -120,7 +121,6 @@ public class ClientDeviceWrapper : ebeasttkpr, IMessage, IAddressable
     {
         Address = new DeviceAddress2(address.Address, endpoint, profile);
         Interface = messageInterface;
-        Timestamp = address.Address;
     }
 
     public DeviceAddress2 Address { get; private set; }
@@ -139,9 +139,6 @@ public class ClientDeviceWrapper : ebeasttkpr, IMessage, IAddressable
         get { return MacAddress == 0 ? MessageFactory.FrameCategory.Local : MessageFactory.FrameCategory.Unicast; }
     }
 
-    /// <summary>
-    /// The address a batch to this target is sent under; it starts as the device address.
-    /// </summary>
     public ulong Timestamp { get; set; }
 
     public ushort Sequence { get; set; }

@@ -116,43 +116,35 @@ public static partial class MessageFactory
     }
 
     /// <summary>
-    /// One logic action on the channel with up to LogicCommandMessage.MaxEntries entries.
+    /// One logic action on the channel with up to LogicBlock.MaxRules rules (SetLogic's record).
     /// </summary>
     public static Packet2 CreateLogicActionRequest(IMessage target, ChannelAddress address, ProtocolEnums.TLogicAction action, List<LogicAction> items, uint config)
     {
-        LogicCommandMessage message = new LogicCommandMessage(address.ToInterfaceChannel(), action, (ushort)items.Count, items.ToArray());
-        return Request(target, Opcode.kOpcodeType_SetLogic, message.SerializeToBytes());
+        LogicRule[] rules = new LogicRule[LogicBlock.MaxRules];
+        for (int i = 0; i < rules.Length; i++)
+            rules[i] = i < items.Count ? items[i] : new LogicRule();
+        return Request(target, Opcode.kOpcodeType_SetLogic, new LogicBlock(address.ToInterfaceRecord(), action, (ushort)items.Count, rules));
     }
 
     /// <summary>
-    /// Splits the content into the blocks the device stores, one StoreContent command each.
+    /// Splits the content into the blocks the device stores, one StoreContent command each (010's
+    /// DataBlock: the destination channel as its tag and the device as its value, the content type,
+    /// the block's index and the block count, then up to DataBlock.MaxDataLength bytes).
     /// </summary>
     public static List<Packet2> CreateContentPackets(IMessage target, Address destination, ProtocolEnums.ContentType type, byte[] content, uint config)
     {
         List<Packet2> packets = new List<Packet2>();
-        int blockSize = ContentBlockSize;
+        int blockSize = (int)Oblania.Types.DataBlock.MaxDataLength;
         ushort count = (ushort)Math.Max(1, (content.Length + blockSize - 1) / blockSize);
+        TaggedPayload2 header = new TaggedPayload2(destination.Channel, new UInt32Value2 { Value = destination.Device });
         for (ushort index = 0; index < count; index++)
         {
             byte[] block = content.Skip(index * blockSize).Take(blockSize).ToArray();
-            List<byte> body = new List<byte>();
-            body.AddRange(DeviceConverter.UInt16ToBigEndian(destination.Channel));
-            body.AddRange(DeviceConverter.UInt16ToBigEndian(destination.Device));
-            body.Add((byte)type);
-            body.AddRange(DeviceConverter.UInt16ToBigEndian(index));
-            body.AddRange(DeviceConverter.UInt16ToBigEndian(count));
-            body.Add((byte)block.Length);
-            body.AddRange(block);
-            packets.Add(Request(target, Opcode.kOpcodeType_StoreContent, body.ToArray()));
+            Oblania.Types.DataBlock record = new Oblania.Types.DataBlock(header, type, index, count, (ushort)block.Length, block);
+            packets.Add(Request(target, Opcode.kOpcodeType_StoreContent, record));
         }
         return packets;
     }
-
-    /// <summary>
-    /// Content bytes per StoreContent command: what is left of a 255-byte link frame after the
-    /// link envelope, the destination and the block header.
-    /// </summary>
-    public const int ContentBlockSize = 200;
 
     #endregion
 
@@ -187,15 +179,12 @@ public static partial class MessageFactory
     }
 
     /// <summary>
-    /// A mask of 0 stops the blinking (Unidentify); set bits blink those LEDs.
+    /// A mask of 0 stops the blinking (Unidentify); any other mask blinks them (the protocol's
+    /// Identify carries no per-LED mask).
     /// </summary>
     public static Packet2 identifyRQ(DeviceAddress2 device, byte enableMask, uint config)
     {
-        if (enableMask == 0)
-        {
-            return Setup(SetupCommand.kSetupCommandType_Unidentify, new LampTarget());
-        }
-        return Setup(SetupCommand.kSetupCommandType_Identify, new LampTarget(enableMask, new CodecBlock(), ProtocolEnums.SetLampStateOptions.kSetLampStateOptions_SetAll));
+        return Setup(enableMask == 0 ? SetupCommand.kSetupCommandType_Unidentify : SetupCommand.kSetupCommandType_Identify, new LampTarget());
     }
 
     public static Packet2 commandEmergencyCfg(IMessage device, ProtocolEnums.TEmergencyCfg cfg, uint config)
@@ -203,9 +192,12 @@ public static partial class MessageFactory
         return Request(device, Opcode.kOpcodeType_SetEmergencyMode, new EmergencyConfigRecord(cfg));
     }
 
-    public static Packet2 commandEmergencyState(IMessage device, ProtocolEnums.TEmergencyState state, uint config)
+    /// <summary>
+    /// Enters or leaves the emergency state; the device leaves it by itself after timeout (0: never).
+    /// </summary>
+    public static Packet2 commandEmergencyState(IMessage device, ProtocolEnums.TEmergencyState state, uint timeout)
     {
-        return Request(device, Opcode.kOpcodeType_EmergencyMode, new byte[] { (byte)state });
+        return Request(device, Opcode.kOpcodeType_EmergencyMode, new EmergencyStateRecord(state, timeout));
     }
 
     public static Packet2 commandStartupConfig(IMessage device, ProtocolEnums.TStartupConfig mode, uint config)
@@ -214,11 +206,11 @@ public static partial class MessageFactory
     }
 
     /// <summary>
-    /// Asks the calibration of the given type (cold/hot or warm).
+    /// Starts the device's internal calibration of the given type (cold/hot or warm).
     /// </summary>
     public static Packet2 CreateCalculationRequest(IMessage target, uint config, ProtocolEnums.TCalType calType)
     {
-        return Request(target, Opcode.kOpcodeType_ForceCalTableTransfer, new CalTypeMessage(calType).ToBytes());
+        return Request(target, Opcode.kOpcodeType_SetStartInternalCalibration, new CalibrationRecord(calType));
     }
 
     /// <summary>
@@ -227,6 +219,14 @@ public static partial class MessageFactory
     public static Packet2 CreateStatusRequest(IMessage target, uint config)
     {
         return Request(target, Opcode.kOpcodeType_GetMessageStatus, new byte[0]);
+    }
+
+    /// <summary>
+    /// Asks again for the parts of a status that did not arrive: their indexes, 16-bit big-endian.
+    /// </summary>
+    public static Packet2 CreateFollowUpRequest(IMessage target, List<ushort> missing, uint config)
+    {
+        return Request(target, Opcode.kOpcodeType_GetMessageStatus, missing.SelectMany(DeviceConverter.UInt16ToBigEndian).ToArray());
     }
 
     public static Packet2 CreateStatusRequest(IMessage target, StatusQuery query, uint config)
@@ -251,6 +251,16 @@ public static partial class MessageFactory
     public static Packet2 CreateQueryRequest(IMessage target, uint config)
     {
         throw Unsupported("session query");
+    }
+
+    public static Packet2 CreateWindowRequest(IMessage target, ushort targetId, Window lampArea, Range firstBlock, Range secondBlock, uint config)
+    {
+        throw Unsupported("lamp window");
+    }
+
+    public static Packet2 CreateGuidBatchRequest(IMessage target, List<Guid> ids, uint config)
+    {
+        throw Unsupported("GUID batch");
     }
 
     public static Packet2 CreateBytesRequest(IMessage target, uint config, byte first, byte second, byte third)

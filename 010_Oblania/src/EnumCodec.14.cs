@@ -115,7 +115,11 @@ public partial class EnumCodec {
 		kContentType_GroupingBv =	19,
 		kContentType_FastShow =	20,
         // The names the controller, service and UI code use for members above.
-        Show = kContentType_Show
+        Show = kContentType_Show,
+        // The names the device facade (DeviceController, ControllerSession) uses.
+        Instructions = kContentType_Show,
+        Pairs = kContentType_ShowStep,
+        Text = kContentType_FaceplateCfg
     }
 
     public enum DeviceFamilyType : int {
@@ -435,6 +439,15 @@ public partial class EnumCodec {
 	}
 
     public enum OblaniaStatusCode : int {
+        // The names ResponseHandler uses for members below: a failed reply check, no reply in time,
+        // and a request the serial link did not ack.
+        AUTHENTICATION_FAILED = kStatus_Error,
+        NO_DATA = kStatus_NoResponseReceived,
+        COULD_NOT_CONNECT = kStatus_SerialMessageSendFail,
+        // ReadinessStatusHandler's names: an unready or expired request, and a ready one whose status
+        // never came.
+        OblaniaDeviceRuntimeError = kStatus_Error,
+        DeviceNotSentStatusYet = kStatus_NoStatusSet,
 		kStatus_Success =	0,
 		kStatus_NodeAlreadyProvisioned =	1,
 		kStatus_NoResponseReceived =	2,
