@@ -62,7 +62,7 @@ namespace Oblania.Tests.Screens
             using (var server = new CloudServer(FreePort()))
             {
                 server.Start();
-                Environment.SetEnvironmentVariable("OBLANIA_LOCAL_CLOUD_URL", server.BaseUrl);
+                Oblania.Tests.Start.ProgramSettings.Set("LocalCloudUrl", server.BaseUrl);
                 string root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Oblania", Oblania.Data.Endpoint.Local.ToString());
                 if (Directory.Exists(root)) Directory.Delete(root, true);
                 var service = new ApplicationService(new DesktopSyncService(new PersistenceService(Oblania.Data.Endpoint.Local), Endpoint.Local));

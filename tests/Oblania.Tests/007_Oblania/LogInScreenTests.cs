@@ -33,7 +33,7 @@ namespace Oblania.Tests.Screens
 
         static ApplicationService NewService(CloudServer server)
         {
-            Environment.SetEnvironmentVariable("OBLANIA_LOCAL_CLOUD_URL", server.BaseUrl);
+            Oblania.Tests.Start.ProgramSettings.Set("LocalCloudUrl", server.BaseUrl);
             string profile = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
             string root = Path.Combine(profile, "Oblania", Oblania.Data.Endpoint.Local.ToString());
             if (Directory.Exists(root)) Directory.Delete(root, true);
