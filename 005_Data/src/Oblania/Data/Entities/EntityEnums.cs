@@ -80,7 +80,10 @@ namespace Oblania.Data.Entities
     {
         Open,
         Closed,
-        Closure = Closed
+        Closure = Closed,
+        // The scene screens' names: a closed contact conducts, an open one isolates.
+        Continuity = Closed,
+        Isolated = Open
     }
 
     /// <summary>Function of a keypad button (also named eBeastButtonType in Keypad).</summary>

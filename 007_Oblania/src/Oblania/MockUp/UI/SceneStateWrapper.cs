@@ -12,6 +12,7 @@ using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data;
 using Oblania.Data.Entities;
 using Oblania.Controller.Helpers;
+using ContactClosureLevel = Oblania.Data.Entities.ContactClosureStates;
 
 namespace Oblania.MockUp.UI
 {
@@ -766,6 +767,8 @@ namespace Oblania.MockUp.UI
 		/// conflict properties are re-raised once, one second after the last edit. The elapsed
 		/// handler runs on a thread-pool thread, not the UI thread.
 		/// </summary>
+		private System.Timers.Timer _dmxChangeTimer;
+
 		public void RunChangeTimer()
 		{
 			if (_dmxChangeTimer == null)

@@ -178,7 +178,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.DmxInput
                 // wins even when the profile does not set brightness.
                 if(LocationRules.HasFirmwareUpgradePermission(_context.AccessRights) == false )
                     return "Perform a firmware update in Tech Tool to enable this option.";
-                if(SelectedDmxProfile != null && DmxFixtureTypesHelper.ProfileSetsBrightness(SelectedDmxProfile.FixtureType) == false)
+                if(SelectedDmxProfile != null && DmxFixtureHelper.SupportsDimming(SelectedDmxProfile.FixtureType) == false)
                     return "The selected DMX profile does not change brightness.";
                 return "Forces lamp brightness to the value specifed by this DMX profile. Check this when the DMX profile is the only control source for this group or when the DMX profile should override another control source. Do not check if this profile is dimming a time trigger show.";
             }
@@ -413,7 +413,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.DmxInput
             var maxAvailableChannel = 512;
             if(SelectedDmxProfile != null)
             {
-                maxAvailableChannel = 512 - DmxFixtureTypesHelper.GetChannelCount(SelectedDmxProfile.FixtureType) + 1;
+                maxAvailableChannel = 512 - SelectedDmxProfile.FixtureType.GetNumberChannelsConsumed() + 1;
             }
             IsStartChannelInvalid = ( _startChannel > maxAvailableChannel || _startChannel < 1);
             IsConfigurationValid = !IsStartChannelInvalid && IsProfileSelected;
@@ -460,7 +460,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.DmxInput
         {
             if (LocationRules.HasFirmwareUpgradePermission(_context.AccessRights))
             {
-                BrightnessOverrideAllowed = DmxFixtureTypesHelper.ProfileSetsBrightness(SelectedDmxProfile.FixtureType);
+                BrightnessOverrideAllowed = DmxFixtureHelper.SupportsDimming(SelectedDmxProfile.FixtureType);
                 AlwaysApplyAllowed = true;
             }
             else
