@@ -34,7 +34,7 @@ namespace Oblania.MockUp.CustomControls
             if (target == null) { return null; }
             RoutedEventArgs args = new RoutedEventArgs();
             args.RoutedEvent = EnteredEditStateEvent;
-            RoutedEventHelper.RaiseEvent(target, args);
+            RoutedEventHelper.RaiseRoutedEvent(target, args);
             return args;
         }
         public event RoutedEventHandler EnteredDisplayState
@@ -51,7 +51,7 @@ namespace Oblania.MockUp.CustomControls
             if (target == null) { return null; }
             RoutedEventArgs args = new RoutedEventArgs();
             args.RoutedEvent = EnteredDisplayStateEvent;
-            RoutedEventHelper.RaiseEvent(target, args);
+            RoutedEventHelper.RaiseRoutedEvent(target, args);
             return args;
         }
 
