@@ -10,6 +10,9 @@ using Oblania.MockUp.Modules.SceneBuilderControl;
 
 namespace Oblania.MockUp.UI
 {
+    // The WPF window, not 004's global Window (a lamp area of a window request).
+    using Window = System.Windows.Window;
+
     public partial class SceneBuilder : System.Windows.Controls.UserControl
     {
         public SceneBuilder()
@@ -29,7 +32,7 @@ namespace Oblania.MockUp.UI
                 if (w.GetType() == typeof(SceneBuilderWindowView))
                 {
                     w.DataContext = DataContext;
-                    ((w as SceneBuilderWindowView).WindowState = WindowState.Normal);
+                    (w as SceneBuilderWindowView).WindowState = WindowState.Normal;
                     w.Activate();
                     found = true;
                 }
@@ -59,7 +62,7 @@ namespace Oblania.MockUp.UI
                     if (w.GetType() == typeof(SceneBuilderWindowView))
                     {
                         w.DataContext = DataContext;
-                        ((w as SceneBuilderWindowView).WindowState = WindowState.Normal);
+                        (w as SceneBuilderWindowView).WindowState = WindowState.Normal;
                         w.Activate();
                         found = true;
                     }
