@@ -36,7 +36,9 @@ namespace Oblania.Data.Entities
     public enum eOpenOrClosedMode
     {
         Open,
-        Closed
+        Closed,
+        // The analog IO setup's name for a contact that rests open.
+        NormallyOpen = Open
     }
 
     /// <summary>Dimming curve of a dimmer output.</summary>

@@ -13,6 +13,10 @@ using Oblania.MockUp.UI;
 
 namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
 {
+    using AnalogVoltage = Oblania.Data.Entities.eAioHardwareConfiguration;
+    using AnalogIoDirection = Oblania.Data.Entities.eIoDirection;
+    using SinkOrSourceMode = Oblania.Data.Entities.eSinkOrSourceMode;
+    using OpenClosedMode = Oblania.Data.Entities.eOpenOrClosedMode;
     public class AIOFixtureViewModel : ViewModelBase, IViewModel
     {
         private const int PUSH_BUTTON_WAIT_TIME_MAX = 300;

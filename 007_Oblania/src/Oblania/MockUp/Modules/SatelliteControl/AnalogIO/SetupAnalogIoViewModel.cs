@@ -1,5 +1,9 @@
 namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
 {
+    using AnalogVoltage = Oblania.Data.Entities.eAioHardwareConfiguration;
+    using AnalogIoDirection = Oblania.Data.Entities.eIoDirection;
+    using SinkOrSourceMode = Oblania.Data.Entities.eSinkOrSourceMode;
+    using OpenClosedMode = Oblania.Data.Entities.eOpenOrClosedMode;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
