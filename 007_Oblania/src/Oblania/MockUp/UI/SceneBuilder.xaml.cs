@@ -5,13 +5,14 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media;
 using Oblania.Data.Entities;
-using Oblania.Data.Entities.Subclasses;
 using Oblania.MockUp.CustomControls;
 using Oblania.MockUp.Modules.SceneBuilderControl;
-using Oblania.MockUp.Scenes;
 
 namespace Oblania.MockUp.UI
 {
+    // The WPF window, not 004's global Window (a lamp area of a window request).
+    using Window = System.Windows.Window;
+
     public partial class SceneBuilder : System.Windows.Controls.UserControl
     {
         public SceneBuilder()
@@ -31,7 +32,7 @@ namespace Oblania.MockUp.UI
                 if (w.GetType() == typeof(SceneBuilderWindowView))
                 {
                     w.DataContext = DataContext;
-                    ((w as SceneBuilderWindowView).WindowState = WindowState.Normal);
+                    (w as SceneBuilderWindowView).WindowState = WindowState.Normal;
                     w.Activate();
                     found = true;
                 }
@@ -61,7 +62,7 @@ namespace Oblania.MockUp.UI
                     if (w.GetType() == typeof(SceneBuilderWindowView))
                     {
                         w.DataContext = DataContext;
-                        ((w as SceneBuilderWindowView).WindowState = WindowState.Normal);
+                        (w as SceneBuilderWindowView).WindowState = WindowState.Normal;
                         w.Activate();
                         found = true;
                     }
