@@ -7,6 +7,7 @@ using Oblania.Data.Entities;
 using Oblania.UI.Reporting;
 using Oblania.Utils;
 using Controller = Oblania.Controller.Controller;
+using FaceplateType = Oblania.Data.Entities.eBeastKeyPadtype;
 using LampKind = Oblania.Data.Entities.LampType;
 
 /// <summary>

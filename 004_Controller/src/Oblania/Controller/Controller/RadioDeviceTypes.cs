@@ -44,6 +44,10 @@ namespace Oblania.Controller.Controller
 		Gateway,
 		MDS,
 		SATELLITE_CLOUD,
+		Room,
+		Virtual,
+		SatelliteCloud = SATELLITE_CLOUD,
+		Dongle = UsbDevice,
 	}
 
 	/// <summary>
@@ -123,6 +127,7 @@ namespace Oblania.Controller.Controller
 		LinearBadPhaseDetected,
 		LinearAcLineVoltageImpossibleValue,
 		LinearAcLineVoltageFailure,
+		ContactFailure = CantCommunicate,
 	}
 
 	/// <summary>
@@ -146,6 +151,8 @@ namespace Oblania.Controller.Controller
 		/// Network connctivity is unknown
 		/// </summary>
 		Unknown = 3,
-		Disconnected
+		Disconnected,
+		Perfect = -1,
+		Firewall = Poor,
 	}
 }

@@ -36,7 +36,8 @@ namespace Oblania.Data.Entities
     public enum InstallationTypes
     {
         N1Installation,
-        SatelliteCloudInstallation
+        SatelliteCloudInstallation,
+        Commercial = SatelliteCloudInstallation
     }
 
     public enum InstallationPermissionLevel

@@ -65,7 +65,9 @@ namespace Oblania.Data.Entities
         Linear,
         HX,
         HTX,
-        HTLX
+        HTLX,
+        Standard = Bulb,
+        Integrated = Downlight
     }
 
     /// <summary>State of a contact closure output.</summary>
