@@ -444,9 +444,9 @@ public class CloudHub : IDeviceRegistry, IEnumerable<DeviceController>, IDisposa
                 cloud.StaticIpEnabled = satelliteParams.AddressMode == 0;
                 if (cloud.StaticIpEnabled)
                 {
-                    cloud.StaticIp = new IPAddress(BitConverter.GetBytes(satelliteParams.StaticIp).Reverse().ToArray()).ToString();
-                    cloud.StaticSubnetMask = new IPAddress(BitConverter.GetBytes(satelliteParams.SubnetMask).Reverse().ToArray()).ToString();
-                    cloud.StaticGateway = new IPAddress(BitConverter.GetBytes(satelliteParams.Gateway).Reverse().ToArray()).ToString();
+                    cloud.StaticIp = new IPAddress(Enumerable.Reverse(BitConverter.GetBytes(satelliteParams.StaticIp)).ToArray()).ToString();
+                    cloud.StaticSubnetMask = new IPAddress(Enumerable.Reverse(BitConverter.GetBytes(satelliteParams.SubnetMask)).ToArray()).ToString();
+                    cloud.StaticGateway = new IPAddress(Enumerable.Reverse(BitConverter.GetBytes(satelliteParams.Gateway)).ToArray()).ToString();
                 }
             }
 

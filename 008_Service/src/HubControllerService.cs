@@ -1,6 +1,5 @@
 using StatusCodes = EnumCodec;
 using com.oblania.API.Interfaces;
-using Oblania.Controller.OblaniaCommands;
 using Oblania.Controller.Response;
 using Oblania.Data;
 using Oblania.Data.Entities;
@@ -100,13 +99,13 @@ public class HubControllerService : CloudHub
 		accessToken = session.Settings.Account.Token;
 	}
 
-	protected override async Task<IEnumerable<DiscoveredSatelliteCloud>> ResolveSatellites(IList<SatelliteCloud> satellites)
+	protected override async Task<IEnumerable<DiscoveredSatelliteCloud>> DiscoverHubsAsync(IList<SatelliteCloud> satellites)
 	{
-		// Returns an empty set, so AddSatellite receives no discovered records for any satellite.
+		// Returns an empty set, so ConnectMatchingHubAsync receives no discovered records for any satellite.
 		return new DiscoveredSatelliteCloud[0];
 	}
 
-	protected override async Task AddSatellite(SatelliteCloud satellite, IEnumerable<DiscoveredSatelliteCloud> discovered)
+	protected override async Task ConnectMatchingHubAsync(SatelliteCloud satellite, IEnumerable<DiscoveredSatelliteCloud> discovered)
 	{
 		// The discovered record sent with the request carries only the serial number and location
 		// id.
@@ -115,10 +114,10 @@ public class HubControllerService : CloudHub
 			SerialNumber = satellite.SerialNumber,
 			LocationId = satellite.Location.Id
 		};
-		await AddController(satellite, res);
+		await AddControllerAsync(satellite, res, false);
 	}
 
-	public override async Task AddController(SatelliteCloud satellite, DiscoveredSatelliteCloud discovered, bool throwOnError = false)
+	public override async Task AddControllerAsync(SatelliteCloud satellite, DiscoveredSatelliteCloud discovered, bool throwOnError = false)
 	{
 		byte[] key = new byte[16];
 		// The location key replaces the fresh 16-byte buffer only for provisioned satellites whose
@@ -134,11 +133,11 @@ public class HubControllerService : CloudHub
 			IRemoteTransport transport = new DefaultTransport();
 			// Local is checked after Test, so the Local transport wins if both checks were ever to
 			// match.
-			if (Session.Settings.Environment == "Test")
+			if (Hub.Settings.Environment == "Test")
 			{
 				transport = new TestTransport();
 			}
-			if (Session.Settings.Environment == "Local")
+			if (Hub.Settings.Environment == "Local")
 			{
 				LocalTransport localTransport = new LocalTransport
 				{
@@ -191,11 +190,11 @@ public class HubControllerService : CloudHub
 			}
 			try
 			{
-				CommandResult result = await ExecuteRequest(discovered);
+				CommandResult result = await GetHubSessionAsync(discovered);
 				CloudHub.ControllerEntry entry = new CloudHub.ControllerEntry(remoteController, localController, result, LinkStateCodes.N4StatusCode.SUCCESS);
 				// An existing entry for the same satellite is disposed before the new pair
-				// replaces it, so only one live pair per satellite remains in Controllers.
-				Controllers.AddOrUpdate(satellite, entry, (SatelliteCloud sa, CloudHub.ControllerEntry sb) =>
+				// replaces it, so only one live pair per satellite remains in Entries.
+				Entries.AddOrUpdate(satellite, entry, (SatelliteCloud sa, CloudHub.ControllerEntry sb) =>
 				{
 					sb.Dispose();
 					return entry;
@@ -233,7 +232,7 @@ public class HubControllerService : CloudHub
 			// when throwOnError is true; otherwise the caller sees a normal return.
 			if (ex != null)
 			{
-				ReportFailure(satellite, status);
+				AddFakeController(satellite, status);
 				if (throwOnError)
 				{
 					throw ex;
@@ -242,14 +241,14 @@ public class HubControllerService : CloudHub
 		}
 	}
 
-	protected override async Task<CommandResult> ExecuteRequest(DiscoveredSatelliteCloud request)
+	protected override async Task<CommandResult> GetHubSessionAsync(DiscoveredSatelliteCloud request)
 	{
 		CommandResult result;
-		if (Session != null)
+		if (Hub != null)
 		{
 			// Without a session the result is null, and the controller entry is still stored with
 			// that null result.
-			result = await Session.SendAsync(request, default(CancellationToken), true);
+			result = await Hub.OpenSessionAsync(request, default(CancellationToken), true);
 		}
 		else
 		{

@@ -13,11 +13,11 @@ public static class LinkStateCodes
         NotDiscovered,
         PingFailed,
         ConnectFailed,
-        CONNECTION_ERROR,
+        CONNECTION_ERROR = ConnectFailed,
         ParamsFailed,
-        UNAUTHORIZED,
-        COMM_FAILURE,
-        Unknown
+        UNAUTHORIZED = ParamsFailed,
+        Unknown,
+        COMM_FAILURE = Unknown
     }
 
     public enum LinkStateValue

@@ -14,8 +14,7 @@ public class SatelliteCloudService
 
     public static async Task<IDeviceRegistry> LoadSatelliteBatchAsync(ControllerSession session, Location location)
     {
-        // Only dimmer-type devices are gathered. The cast yields null for any that are not
-        // SatelliteCloud.
+        // Only the location's hubs are gathered (DeviceTypes.Dimmer is the SatelliteCloud type).
         var sceneTargets = location.ProvisionedDevices.Where(x => x.DeviceType == Oblania.Controller.Controller.DeviceTypes.Dimmer)
             .Select(x => x as SatelliteCloud);
         // Passing true builds a plain CloudHub.
@@ -44,7 +43,7 @@ public class SatelliteCloudService
         CloudHub batch = useFullBatch ? new CloudHub(session) : new HubControllerService(session);
         foreach (var device in sceneTargets)
         {
-            batch.TrackDeviceStatus(device, LinkStateCodes.N4StatusCode.NotApplicable);
+            batch.AddFakeController(device, LinkStateCodes.N4StatusCode.NotApplicable);
         }
         await batch.ResetAllAsync(false, true, false, 2, false);
         return batch;

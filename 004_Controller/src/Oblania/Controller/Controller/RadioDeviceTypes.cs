@@ -48,6 +48,7 @@ namespace Oblania.Controller.Controller
 		Virtual,
 		SatelliteCloud = SATELLITE_CLOUD,
 		Dongle = UsbDevice,
+		Dimmer = SATELLITE_CLOUD,
 	}
 
 	/// <summary>

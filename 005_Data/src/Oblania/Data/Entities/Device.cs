@@ -43,7 +43,8 @@ namespace Oblania.Data.Entities
             Provisioned,
             Deprovisioned,
             Unknown,
-            Up = Provisioned
+            Up = Provisioned,
+            Connected = Provisioned
         }
         #endregion
 
