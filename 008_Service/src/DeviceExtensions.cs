@@ -5,7 +5,10 @@ using System.Linq;
 using System.Windows;
 using Oblania.Data.Entities;
 using DeviceTypes = Oblania.Controller.Controller.DeviceTypes;
-using InterfaceType = MessageInterface.OBLANIA_MESSAGE_INTERFACE;
+using MessageInterface = CommandFactory;
+using InterfaceType = CommandFactory.OBLANIA_MESSAGE_INTERFACE;
+using FaceplateType = Oblania.Data.Entities.eBeastKeyPadtype;
+using LampKind = Oblania.Data.Entities.LampType;
 
 /// <summary>
 /// Converts Packet properties to and from
