@@ -40,6 +40,10 @@ public static partial class CommandFactory
         ANALOG_INPUT,
         WIFI,
         Belridor,
-        Zigbee = ZIGBEE
+        Zigbee = ZIGBEE,
+        // The names 008's hub registry and DeviceExtensions use: the hub's network interface
+        // parameters, and the hub device itself (its device info).
+        NETWORK_PARAMS = ETHERNET,
+        D_GET_DEVICE_INFO = SATELLITE
     }
 }

@@ -1,4 +1,5 @@
 using StatusCodes = EnumCodec;
+using MessageInterface = CommandFactory;
 using System;
 using System.Collections;
 using System.Collections.Concurrent;

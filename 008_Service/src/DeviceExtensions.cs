@@ -14,7 +14,7 @@ using LampKind = Oblania.Data.Entities.LampType;
 /// Converts Packet properties to and from
 /// Ambiens normalized properties.
 /// </summary>
-public static class DeviceExtensions
+public static partial class DeviceExtensions
 {
     /// <summary>
     /// Two networks are equivalent if the relevant parameters are equal
@@ -489,41 +489,6 @@ public static class DeviceExtensions
         return device;
     }
 
-    public static DeviceAddress ToDeviceParams(this Device device)
-    {
-        LampKind lampType = LampKind.NonSatelliteLamp;
-        // Only bulbs have a lamp type. Every other device is addressed as a whole, with channel
-        // and subchannel 0xffff.
-        if (device.DeviceType == DeviceTypes.Bulb)
-        {
-            lampType = ((Lamp)device).LampType;
-        }
-        // For the devices that never change subchannel and channel
-        if (lampType == LampKind.NonSatelliteLamp)
-        {
-            // The address always comes from ParentZigBeeDevice, so a satellite channel lamp takes
-            // its satellite's long and logical address but keeps its own channel.
-            return new DeviceAddress { LongAddress = device.ParentZigBeeDevice.LongAddress,
-                Channel = 0xffff,
-                LampType = lampType,
-                LogicalAddress = device.ParentZigBeeDevice.LogicalAddress,
-                DeviceType = device.DeviceType,
-                SubChannel = 0xffff
-            };
-        }
-        else
-        {
-            return new DeviceAddress { LongAddress = device.ParentZigBeeDevice.LongAddress,
-                Channel = (ushort)((Lamp)device).Channel,
-                DeviceType = device.DeviceType,
-                LampType = ((Lamp)device).LampType,
-                LogicalAddress = device.ParentZigBeeDevice.LogicalAddress,
-                SubChannel = 0xffff
-            };   
-        }
-
-    }
-
     public static DeviceAddress ToEmitterParams(this Emitter emitter)
     {
         // See if this is a satellite
@@ -688,15 +653,6 @@ public static class DeviceExtensions
         return new ChannelAddress(keypad.ToDeviceParams(),
             0xffff, 0xffff,
             InterfaceType.D_GET_DEVICE_INFO);
-    }
-
-    public static ChannelAddress SatelliteCloudControlTarget(
-        SatelliteCloud sCloud)
-    {
-        return new ChannelAddress(
-            sCloud.ToDeviceParams(),
-                0xffff, 0xffff,
-                InterfaceType.D_GET_DEVICE_INFO);
     }
 
     public static ChannelAddress SatelliteControlTarget(

@@ -409,7 +409,11 @@ public partial class EnumCodec {
         // The names the device facade (DeviceController, ControllerSession) uses.
         Local = kInterfaceType_None,
         HttpConnectionToOblania = kInterfaceType_ZigBeeUnicast,
-        io_type_wifi = kInterfaceType_Wifi
+        io_type_wifi = kInterfaceType_Wifi,
+        // The names the hub registry (008's CloudHub, HubControllerService) gives a hub's local link:
+        // the hubs' own network (Ethernet), or the hub reached through the cloud.
+        Ketranet = kInterfaceType_Eth,
+        Bluetooth = kInterfaceType_Cloud
     }
 
     public enum K3150HardwareVersion : int {

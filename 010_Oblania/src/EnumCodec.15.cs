@@ -198,7 +198,9 @@ public partial class EnumCodec
 
     public enum TNetworkInterfaceType
     {
-        kNetworkInterfaceType_Eth0 = 0, kNetworkInterfaceType_Eth1 = 1, kNetworkInterfaceType_WiFi0 = 2
+        kNetworkInterfaceType_Eth0 = 0, kNetworkInterfaceType_Eth1 = 1, kNetworkInterfaceType_WiFi0 = 2,
+        // The hub's first interface, as the hub registry (008's CloudHub) reads it.
+        Default = kNetworkInterfaceType_Eth0
     }
 
     public enum TPCALCommand

@@ -49,6 +49,7 @@ namespace Oblania.Controller.Controller
 		SatelliteCloud = SATELLITE_CLOUD,
 		Dongle = UsbDevice,
 		Dimmer = SATELLITE_CLOUD,
+		Bulb = Lamp,
 	}
 
 	/// <summary>

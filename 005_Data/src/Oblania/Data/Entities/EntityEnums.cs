@@ -75,6 +75,9 @@ namespace Oblania.Data.Entities
         HX,
         HTX,
         HTLX,
+        // The lamp type of an address that is a whole device, not a lamp on a satellite's channel
+        // (008's DeviceExtensions.ToDeviceParams).
+        NonSatelliteLamp,
         Standard = Bulb,
         Integrated = Downlight
     }

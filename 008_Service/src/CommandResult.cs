@@ -1,0 +1,17 @@
+/// <summary>
+/// A hub's session with the cloud account: CloudHub keeps one for each hub beside the hub's two
+/// controllers (ControllerSession.OpenSessionAsync opens it). It names the hub it was opened for
+/// and the account token it was opened under.
+/// </summary>
+public class CommandResult
+{
+    public CommandResult(DiscoveredSatelliteCloud hub, string accessToken)
+    {
+        Hub = hub;
+        AccessToken = accessToken;
+    }
+
+    public DiscoveredSatelliteCloud Hub { get; private set; }
+
+    public string AccessToken { get; private set; }
+}
