@@ -17,7 +17,10 @@ public class ControllerSessionSettings
 
 public partial class ControllerSession
 {
-    public ControllerSessionSettings Settings { get; set; }
+    /// <summary>
+    /// Starts with no account signed in (no token) and no environment named.
+    /// </summary>
+    public ControllerSessionSettings Settings { get; set; } = new ControllerSessionSettings { Account = new ConnectionSettings() };
 
     /// <summary>
     /// Finds the hubs of a location. The discovery reply names no location, so every hub that

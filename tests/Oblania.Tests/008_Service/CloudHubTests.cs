@@ -42,5 +42,24 @@ namespace Oblania.Tests.Service
                 }
             }
         }
+
+        [Fact]
+        public async Task Without_a_refresh_each_hub_is_reached_through_the_cloud_and_kept_with_its_link_status()
+        {
+            Location location = new Location();
+            SatelliteCloud hub = new SatelliteCloud { Name = "Hall", SerialNumber = "2A", IsProvisioned = true };
+            DeviceEntityHelper.AttachNewDevice(location, hub);
+
+            using (CloudHub registry = (CloudHub)await SatelliteCloudService.LoadSatelliteBatchNoRefreshAsync(new ControllerSession(), location))
+            {
+                // HubControllerService skips discovery; the cloud broker's links are not in the build
+                // here, so the hub stands as ConnectFailed with no key.
+                Assert.IsType<HubControllerService>(registry);
+                Assert.True(registry.IsActive);
+                Assert.Equal(LinkStateCodes.N4StatusCode.ConnectFailed, registry.GetStatus(hub));
+                Assert.Null(registry.GetKey(hub));
+                Assert.False(registry[hub].IsConnected);
+            }
+        }
     }
 }
