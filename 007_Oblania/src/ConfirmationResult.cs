@@ -8,3 +8,12 @@ public enum ConfirmationResult
     Confirmed,
     Cancelled
 }
+
+/// <summary>
+/// A confirmation that may offer "don't warn me again": the caller reads StopWarning after it closes.
+/// </summary>
+public interface IStopWarningOption
+{
+    bool ShowStopWarningOption { get; }
+    bool StopWarning { get; set; }
+}

@@ -141,7 +141,7 @@ public static class MessageDefinitions
     public class ContentTargetSceneStateMessage : TaggedBase
     {
         public ContentTarget Target                     { get; set; }
-        public SceneState State                         { get; set; }
+        public SceneState SceneState                    { get; set; }
     }
 
     public class SceneStateMessage : TaggedBase
