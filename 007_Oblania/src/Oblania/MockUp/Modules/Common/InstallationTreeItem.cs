@@ -17,6 +17,7 @@ namespace Oblania.MockUp.Modules.Common
     {
         private readonly ApplicationService _commandRunner;
         private LocationMetaData _sst;
+        private readonly IMessenger _messenger;
         private readonly ICommand _selectLocationCommand;
         private readonly ICommand _syncNowCommand;
         private readonly ICommand _shareInstallCommand;

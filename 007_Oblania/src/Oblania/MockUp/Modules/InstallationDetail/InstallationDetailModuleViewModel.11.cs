@@ -4,19 +4,14 @@ using System.Threading.Tasks;
 using System.Windows;
 using Oblania.Data.Entities;
 using Oblania.MockUp.Common;
-using Oblania.Data.Services.Extensions;
 using Oblania.Data.Services;
 using Oblania.Types;
-using Oblania.Types.Extensions;
 using Oblania.UI;
-using Oblania.UI.Repositories;
 using Oblania.UI.Reporting;
 using Oblania.Utils;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using com.oblania.API.Interfaces.Devices;
 using Oblania.Controller.Response;
-using Oblania.Data.Entities.Network;
 
 namespace Oblania.MockUp.Modules.InstallationDetail
 {

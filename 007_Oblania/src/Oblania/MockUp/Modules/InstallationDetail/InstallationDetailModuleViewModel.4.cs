@@ -198,11 +198,6 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             return false;
         }
 
-        private Task RemoveDeviceAsync(Device device)
-        {
-            return this.VerifyDeviceAsync(device);
-        }
-
         private static bool IsNonCloudNonUsbDevice(Device device)
         {
             return !(device is SatelliteCloud) && !(device is UsbDevice);

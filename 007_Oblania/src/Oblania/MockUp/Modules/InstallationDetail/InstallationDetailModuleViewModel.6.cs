@@ -145,11 +145,6 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             Mouse.OverrideCursor = null;
         }
 
-        private async void ShowOverview()
-        {
-            await this.HandleStepAsync(DetailTab.Overview);
-        }
-
         public async void OnObliterate(object obj)
         {
             var result = await navigationService.NotifyOperationError(title: "Delete this installation?",

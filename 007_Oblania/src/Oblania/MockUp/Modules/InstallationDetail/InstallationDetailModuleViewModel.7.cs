@@ -8,15 +8,11 @@ using Oblania.Data;
 using Oblania.Data.Entities;
 using Oblania.Data.Extensions;
 using Oblania.Data.Services;
-using Oblania.Data.ViewModels.Product;
 using Oblania.MockUp.Common;
-using Oblania.MockUp.UI.Modals;
 using Oblania.Utils;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
-using Oblania.MockUp.CSV;
 using Oblania.MockUp.Modules.Publish;
-using Oblania.MockUp.Security;
 using Oblania.Types;
 using NodaTime;
 

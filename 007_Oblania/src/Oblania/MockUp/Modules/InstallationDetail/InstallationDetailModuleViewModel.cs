@@ -10,7 +10,6 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 
 using Oblania.Data.Entities;
-using Oblania.Data.Entities.LocationMetaData;
 using Oblania.Data.Services;
 using Oblania.MockUp.Modules.Organization;
 using Oblania.MockUp.Modules.SettingsControl;
