@@ -18,6 +18,17 @@ public class ControllerScene : ViewModelBase
 {
     public Scene CurrentScene;
 
+    /// <summary>The wrapped scene entity.</summary>
+    public Scene Entity
+    {
+        get { return CurrentScene; }
+    }
+
+    public Scene ToEntity()
+    {
+        return CurrentScene;
+    }
+
     private IMessenger Messenger;
 
     
