@@ -219,7 +219,7 @@ public class CloudController : ISatelliteService
             // ToList copies the hub's cloud list before the next await. The check below sees the
             // clouds as they were right after the reset.
             IEnumerable<SatelliteCloud> unregisteredClouds = multipan.dmpaskhsjq.ToList<SatelliteCloud>();
-            await Provisioning.JoinAllDevices(new List<Device>(), null);
+            await Provisioning.UnjoinDevices(new List<Device>(), null);
             // Any cloud still listed after the reset counts as a failure. One failure per cloud is
             // gathered, so a single ProvisioningException reports every cloud at once.
             if (unregisteredClouds.Any<SatelliteCloud>())

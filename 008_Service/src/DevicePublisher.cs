@@ -107,14 +107,14 @@ internal class DevicePublisher : ILocationCollector
                 {
                     if (!skipCloudPublish)
                     {
-                        await satelliteService.Clouds.StateSyncAllSatellitesAsync();
+                        await satelliteService.Clouds.mxnvbojkkj();
                         // This removes every failure gathered so far, including post-publish
                         // failures, before the hubs are synced, so a device that failed earlier is
                         // not sent to its hub.
                         RemoveFailedDevices(results, remainingDevices);
                         // Only remaining devices that are SatelliteCloud instances are passed to
                         // the hub sync.
-                        await satelliteService.Clouds.PublishDataToSatelliteClouds(remainingDevices.OfType<SatelliteCloud>());
+                        await satelliteService.Clouds.mxnvbojkkk(remainingDevices.OfType<SatelliteCloud>());
                     }
                 }
                 catch (ProvisioningException ex)
@@ -263,7 +263,7 @@ internal class DevicePublisher : ILocationCollector
             {
                 try
                 {
-                    await satelliteService.Enablement.IdentifyDevice(device);
+                    await satelliteService.Enablement.eiolngakjg(device);
                 }
                 catch (ProvisioningException ex)
                 {
@@ -317,7 +317,7 @@ internal class DevicePublisher : ILocationCollector
             // Lamps of kind XN100_48 are never checked, even when includeSatellites is set.
             if (includeSatellites && !(device is Lamp && (device as Lamp).LampType == LampKind.XN100_48))
             {
-                DeviceResult<Device> currentResult = await satelliteService.Provisioning.TrySetLogical(device);
+                DeviceResult<Device> currentResult = await satelliteService.Provisioning.xjqsrwuuqk(device);
                 if (currentResult != null)
                 {
                     results.Add(currentResult);
@@ -331,7 +331,7 @@ internal class DevicePublisher : ILocationCollector
             {
                 try
                 {
-                    await satelliteService.Provisioning.PlaceLocationDevice(location, device, null);
+                    await satelliteService.Provisioning.xjqsrwuuqi(location, device, null);
                 }
                 catch (ProvisioningException ex)
                 {

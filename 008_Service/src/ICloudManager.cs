@@ -5,18 +5,18 @@ using Oblania.Data.Entities;
 
 public interface ICloudManager
 {
-    Task StateSyncAllSatellitesAsync();
+    Task SyncClouds();
 
-    Task PublishDataToSatelliteClouds(IEnumerable<SatelliteCloud> satelliteClouds);
+    Task SyncCloudList(IEnumerable<SatelliteCloud> satelliteClouds);
 
     /// <summary>
     /// save defaults to false unless the caller passes true.
     /// </summary>
-    Task SetNetworkInterfaceParameters(SatelliteCloud satelliteCloud, bool save = false);
+    Task ActivateCloud(SatelliteCloud satelliteCloud, bool save = false);
 
-    Task SetTelnetState(SatelliteCloud satelliteCloud, bool enabled);
+    Task SetCloudState(SatelliteCloud satelliteCloud, bool enabled);
 
-    Task ConnectToMqttBrokerAsync(IEnumerable<SatelliteCloud> satelliteClouds, bool enabled);
+    Task SetCloudStates(IEnumerable<SatelliteCloud> satelliteClouds, bool enabled);
 
     /// <summary>
     /// This is the only synchronous member and returns the key directly.

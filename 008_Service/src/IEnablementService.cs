@@ -3,26 +3,26 @@ using System.Threading.Tasks;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// Every member except CheckBrownoutFirmwareSupport returns a Task, so callers must await it to see failures.
+/// Every member except RefreshNetwork returns a Task, so callers must await it to see failures.
 /// </summary>
 public interface IEnablementService
 {
-    Task TestGetSatelliteStatus(Satellite satellite);
+    Task UpdateTransmitPower(Satellite satellite);
 
     Task EnableKeypad(Keypad keypad);
 
-    Task TestDimmerTemperatureValid(DistributedController satellite);
+    Task UpdateSatelliteTransmitPower(DistributedController satellite);
 
     Task EnableDevice(Device device);
 
     /// <summary>
     /// Returns void, so callers can neither await completion nor observe failure through a task.
     /// </summary>
-    void CheckBrownoutFirmwareSupport(Satellite satellite);
+    void RefreshNetwork(Satellite satellite);
 
     Task EnableNetwork(Network network);
 
-    Task TestGroupBroadcastAckAsync(Device device, Group group, List<ushort> lampIds);
+    Task AssignDeviceChannels(Device device, Group group, List<ushort> lampIds);
 
     Task TestGroupBroadcastAckAsync(Device device, ushort emitter, List<ushort> lampIds);
 

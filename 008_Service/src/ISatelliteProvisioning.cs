@@ -9,21 +9,21 @@ public interface ISatelliteProvisioning
 {
     ControllerSession Options { get; }
 
-    Task<IEnumerable<SatelliteCloud>> GetUnprovisionedSatelliteCloudsAsync();
+    Task<IEnumerable<SatelliteCloud>> GetClouds();
 
     /// <summary>
-    /// Here refresh is optional and defaults to false, but UpdateDevice requires it explicitly.
+    /// Here refresh is optional and defaults to false, but ApplyCloudJoin requires it explicitly.
     /// </summary>
-    Task ProvisionSatelliteCloudAsync(SatelliteCloud nc, Network n, bool refresh = false);
+    Task JoinCloud(SatelliteCloud nc, Network n, bool refresh = false);
 
-    Task UpdateDevice(SatelliteCloud nc, Network n, bool refresh);
+    Task ApplyCloudJoin(SatelliteCloud nc, Network n, bool refresh);
 
     Task ClearNetwork(Network network);
 
     /// <summary>
     /// network defaults to null when omitted.
     /// </summary>
-    Task JoinAllDevices(IEnumerable<Device> devices, Network network = null);
+    Task UnjoinDevices(IEnumerable<Device> devices, Network network = null);
 
     Task ReassignDevices(IEnumerable<Device> devices, Network network, bool refresh = false);
 
@@ -37,15 +37,15 @@ public interface ISatelliteProvisioning
     /// Unlike the other members, refresh defaults to true here, with tries defaulting to 2 and
     /// force to false.
     /// </summary>
-    Task<IEnumerable<Device>> DiscoverDevicesAsync(Network network, bool refresh = true, int tries = 2, bool force = false);
+    Task<IEnumerable<Device>> GetNetworkDevices(Network network, bool refresh = true, int tries = 2, bool force = false);
 
-    Task RefreshAllNetworks();
+    Task SyncAll();
 
     Task AssignDeviceToNetwork(Device device, Network network);
 
-    Task AddDeviceToGroupsAsync(Device device, IEnumerable<Group> groups);
+    Task AssignDeviceGroups(Device device, IEnumerable<Group> groups);
 
-    Task AssignSatelliteToNetworkAsync(Satellite satellite, Network network);
+    Task UnjoinSatellite(Satellite satellite, Network network);
 
     /// <summary>
     /// Marked Obsolete, so every call site gets a warning; its message names the replacement route.
@@ -55,19 +55,19 @@ public interface ISatelliteProvisioning
 
     Task FlushPendingJobs();
 
-    Task DeprovisionSatelliteCloudAsync(SatelliteCloud satelliteCloud);
+    Task RemoveCloud(SatelliteCloud satelliteCloud);
 
     Task MoveDevice(Device device, Network network, bool refresh);
 
     Task ReconcileAll();
 
-    Task<IEnumerable<Device>> discoverLostDevicesAsync(Device target);
+    Task<IEnumerable<Device>> GetDeviceNeighbors(Device target);
 
-    Task unjoinLostDeviceAsync(Device from, Device to);
+    Task LinkDevices(Device from, Device to);
 
-    Task ReplaceDeviceAsync(Device from, Device to);
+    Task SwapDevices(Device from, Device to);
 
-    Task scanSatelliteCloudAsync(Satellite satellite);
+    Task ResetSatellite(Satellite satellite);
 
     Task<Device> FindDeviceByName(string name, Network network);
 
@@ -83,7 +83,7 @@ public interface ISatelliteProvisioning
     /// </summary>
     Task PrepareSatellite(Satellite satellite, bool forDiscovery = false);
 
-    Task<DeviceResult<Device>> TrySetLogical(Device device);
+    Task<DeviceResult<Device>> GetDeviceRoute(Device device);
 
     Task<SyncResult> GetLocationStatus(Location location);
 

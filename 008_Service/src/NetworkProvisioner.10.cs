@@ -56,7 +56,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
     /// <returns>
     /// a Task that returns the sync confirmation result.
     /// </returns>
-    public async Task<SyncResult> GetLocationStatus(Location location)
+    private async Task<SyncResult> UpdateMultiCommandWithCurrentTime(Location location)
     {
         // Failures of this network lookup are swallowed so that the comparison below always runs.
         try
@@ -135,7 +135,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         return result;
     }
 
-    public async Task<bool> CheckPersistence(IPersistenceService persistenceService, bool forceUpdate)
+    private async Task<bool> StoreNewTimestamp(IPersistenceService persistenceService, bool forceUpdate)
     {
         // The same string is sent to the device and, on success, saved as LastConnected, so a
         // later comparison matches only if both keep it unchanged.

@@ -15,7 +15,7 @@ partial class NetworkProvisioner
     /// </summary>
     /// <param name="network">The network</param>
     /// <param name="includeDiscovery">Disconnect discovered buttons and keypads and shut down the satellite cloud?</param>
-    public async Task<CommandResponse2> GetNetworkSummary(Network network, bool includeDiscovery = false)
+    private async Task<CommandResponse2> SynchronizeDevices(Network network, bool includeDiscovery = false)
     {
         var dispatcher = gateway.GetControllerForNetwork(network, ReadMode.Cached);
         CommandHandle start = null;

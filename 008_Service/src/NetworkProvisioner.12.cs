@@ -166,7 +166,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         foreach (var group in allGroups.Distinct())
         {
             // Groups are added one at a time, and the first failure stops the rest.
-            await cloudClient.Lamps.SetLampGroup(lamp, group);
+            await cloudClient.qukqbvbles.yavjvcykpl(lamp, group);
         }
     }
 

@@ -28,7 +28,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         foreach (Group group in allGroups.Distinct())
         {
             foreach (Lamp lamp in satellite.ProvisionedLamps)
-                await cloudClient.Lamps.SetLampGroup(lamp, group);
+                await cloudClient.qukqbvbles.yavjvcykpl(lamp, group);
         }
     }
 
@@ -46,7 +46,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         // The restore-state flag is set before the lamp is saved, so the saved record carries it.
         lamp.RestoreState = ((LocationMetaData)lamp.Location).CompatibilityType != LocationMetaData.CompatibilityTypes.None;
 
-        await cloudClient.Devices.PingDevice(lamp);
+        await cloudClient.qukqbvbleq.txxwuglxkn(lamp);
         await AssignLampGroupsAsync(lamp, groups);
         await DimLampAsync(lamp);
     }
@@ -55,7 +55,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 
     public async Task AttachControllerAsync(DistributedController controller, Group group)
     {
-        await cloudClient.Devices.PingDevice(controller);
+        await cloudClient.qukqbvbleq.txxwuglxkn(controller);
         EnsureDimmer(controller, group, controller.Dimmer);
     }
 
@@ -72,7 +72,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
             if (keypad.HasCPU)
                 await DisconnectDeviceAsync(keypad);
 
-            await cloudClient.Devices.PingDevice(keypad);
+            await cloudClient.qukqbvbleq.txxwuglxkn(keypad);
             await ApplyKeypadSettingsAsync(keypad, null, group);
             AssignButtonMasterGroups(keypad);
         }
@@ -97,7 +97,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
     public async Task ResetCloudAsync(SatelliteCloud cloud)
     {
         await DisconnectDeviceAsync(cloud);
-        await cloudClient.Devices.PingDevice(cloud);
+        await cloudClient.qukqbvbleq.txxwuglxkn(cloud);
     }
 
     ////////////////////////
@@ -120,7 +120,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
             }
         }
 
-        await cloudClient.Devices.PingDevice(satellite);
+        await cloudClient.qukqbvbleq.txxwuglxkn(satellite);
 
         // This line reads ProvisionedLamps without a null check and throws if it is null.
         if (satellite.ProvisionedLamps.Any())
@@ -132,7 +132,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         /* Invalid line conditions are reported only after the rest of the work is done */
         try
         {
-            await cloudClient.Enablement.TestGetSatelliteStatus(satellite);
+            await cloudClient.qukqbvbleu.eiolngakit(satellite);
         }
         catch (ProvisioningException ex)
         {

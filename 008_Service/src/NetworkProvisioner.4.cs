@@ -26,7 +26,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
     }
   }
 
-  public async Task JoinAllDevices(IEnumerable<Device> all, Network network = null)
+  internal async Task JoinAllDevices(IEnumerable<Device> all, Network network = null)
   {
     this.location.FlushDiscoveredDevices();
 
@@ -51,7 +51,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
     await Task.WhenAll(tasks);
   }
 
-  public async Task ClearNetwork(Network network)
+  private async Task PingNetwork(Network network)
   {
     await this.gateway.SetPowerAsync(network, true);
 

@@ -13,7 +13,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 {
     #region LocationDiscoveryFunctions
 
-    public async Task ReassignDevices(IEnumerable<Device> devices, Network network, bool forceRejoin)
+    public async Task RefreshDiscovery(IEnumerable<Device> devices, Network network, bool forceRejoin)
     {
         // Only one sync per network runs at a time: any sync already in progress for this network
         // is cancelled before a new refresh starts.
@@ -63,7 +63,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         }
     }
 
-    public async Task<IEnumerable<Device>> DiscoverDevicesAsync(Network network, bool forceRefresh, int mode = 500, bool includeHidden = true)
+    public async Task<IEnumerable<Device>> GetNetworkDevices(Network network, bool forceRefresh, int mode = 500, bool includeHidden = true)
     {
         await gateway.EnsureRunning(network, true);
         var response = await QueryNetworkAsync(network, forceRefresh, mode);
@@ -84,7 +84,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 
     private async Task<IEnumerable<Device>> GetNetworkDevicesAsync(Network network)
     {
-        return await DiscoverDevicesAsync(network, false, RetryLimit, true);
+        return await GetNetworkDevices(network, false, RetryLimit, true);
     }
 
     public async Task RefreshAllNetworks()

@@ -15,7 +15,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
     /// per-device failures are collected and thrown together as one ProvisioningException after
     /// every device has been tried.
     /// </summary>
-    public async Task UnjoinDevicesLegacy(IEnumerable<Device> lostDevices)
+    private async Task UnjoinLostDevicesFromNetworks(IEnumerable<Device> lostDevices)
     {
         Dictionary<Network, DeviceController> networkStatuses = new Dictionary<Network, DeviceController>();
         List<DeviceResult<Device>> errorResults = new List<DeviceResult<Device>>();
@@ -102,7 +102,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         }
     }
 
-    public async Task FlushPendingJobs()
+    private async Task RefreshNetworkStatuses()
     {
         HashSet<GenericHandler> networkResults = new HashSet<GenericHandler>();
         IEnumerable<Network> networks = gateway.AllNetworks;
@@ -118,7 +118,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         await Task.Delay(ConnectTimeoutMs);
     }
 
-    public async Task MoveDevice(Device device, Network network, bool reloadLocation)
+    private async Task MoveDeviceToNetwork(Device device, Network network, bool reloadLocation)
     {
         DeviceController deviceState = GetDeviceState(device);
         NetworkParameters route = network.ToNetworkParams();
@@ -143,7 +143,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         }
     }
 
-    public async Task ReconcileAll()
+    private async Task RepairKnownNetworks()
     {
         ResetProvisioning();
 
@@ -163,7 +163,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
             throw new ProvisioningException(new MessageFailure("Lost device unjoin failed!", ""));
     }
 
-    public async Task<bool> IsNetworkReady(Network network)
+    private async Task<bool> CheckNetworkHandlersSucceeded(Network network)
     {
         DeviceController networkState = gateway.FindForNetwork(network, ReadMode.Cached);
 

@@ -11,9 +11,9 @@ using Oblania.Utils.Reporting;
 
 internal partial class NetworkProvisioner : ISatelliteProvisioning
 {
-    public async Task<Device> FindDeviceByName(string macAddr, Network gNetwork)
+    private async Task<Device> GetGphy(string macAddr, Network gNetwork)
     {
-        var devices = await DiscoverDevicesAsync(gNetwork, true, 16, false);
+        var devices = await GetNetworkDevices(gNetwork, true, 16, false);
         var device = devices.FirstOrDefault(x => x.SerialNumber == macAddr);
         if (device != null)
         {

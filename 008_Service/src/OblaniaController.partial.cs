@@ -50,7 +50,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 
                 // The new cloud joins the old cloud's network before the old one is marked
                 // retired, so a failed join leaves the old cloud's status unchanged.
-                await ProvisionSatelliteCloudAsync(newSat, oldSat.Network, false);
+                await JoinCloud(newSat, oldSat.Network, false);
 
                 oldSat.Status = Device.DeviceStatus.DecommissionedHistoric;
                 // The PAN id is taken from the old cloud only after the join has finished.

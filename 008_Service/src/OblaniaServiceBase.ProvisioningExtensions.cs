@@ -5,7 +5,7 @@ using Oblania.UI.Reporting;
 
 internal partial class NetworkProvisioner : ISatelliteProvisioning
 {
-    public async Task<bool> IsNetworkProvisioned(Network network)
+    private async Task<bool> ProvisioningSetDefaultNetwork(Network network)
     {
         var request = gateway.wuaeashjmm(network, ReadMode.Cached);
         var response = request.fvsyrjowti();

@@ -113,7 +113,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
         return (task.Exception.InnerException as ProvisioningException).tdpicwwrse;
     }
 
-    public async Task StateSyncAllSatellitesAsync()
+    private async Task StateSyncAllSatellitesAsync()
     {
         // Deferred query: snapshots are taken only as the tasks below are enumerated by WhenAll.
         var networkSnapshots = publishContext.xpmgdksghb.Select(network => GetNetworkSnapshot(network));

@@ -52,7 +52,7 @@ public class SimulatedDeviceNetwork : ISatelliteProvisioning {
     /// Returns 100 new clouds each call, serials "KJ0" to "KJ99", each taking a fresh address from
     /// the factory.
     /// </summary>
-    public async Task<IEnumerable<SatelliteCloud>> GetUnprovisionedSatelliteCloudsAsync() {
+    public async Task<IEnumerable<SatelliteCloud>> GetClouds() {
         List<SatelliteCloud> satClouds = new List<SatelliteCloud>();
 
         for (int i = 0; i < 100; i++) {
@@ -70,7 +70,7 @@ public class SimulatedDeviceNetwork : ISatelliteProvisioning {
     /// Links cloud and network both ways and takes the location's next logical address, so each
     /// join consumes one.
     /// </summary>
-    public async Task ProvisionSatelliteCloudAsync(SatelliteCloud cloud, Network network, bool force = false) {
+    public async Task JoinCloud(SatelliteCloud cloud, Network network, bool force = false) {
         cloud.Status = Device.DeviceStatus.Provisioned;
         cloud.Network = network;
         network.ParentDevice = cloud;
@@ -79,10 +79,10 @@ public class SimulatedDeviceNetwork : ISatelliteProvisioning {
         cloud.LogicalAddress = location.GetNextLogical();
     }
 
-    public async Task UpdateDevice(SatelliteCloud cloud, Network network, bool force) {
+    public async Task ApplyCloudJoin(SatelliteCloud cloud, Network network, bool force) {
     }
 
-    public async Task AssignSatelliteToNetworkAsync(Satellite satellite, Network network) {
+    public async Task UnjoinSatellite(Satellite satellite, Network network) {
     }
 
     public Task ClearNetwork(Network network) {
@@ -92,7 +92,7 @@ public class SimulatedDeviceNetwork : ISatelliteProvisioning {
     /// <summary>
     /// Flushes all discovered network devices
     /// </summary>
-    public Task JoinAllDevices(IEnumerable<Device> devices, Network network=null) {
+    public Task UnjoinDevices(IEnumerable<Device> devices, Network network=null) {
         location.FlushDiscoveredDevices();
         return Task.FromResult(true);
     }
@@ -120,7 +120,7 @@ public class SimulatedDeviceNetwork : ISatelliteProvisioning {
     /// Builds 200 fresh devices per call: 50 lamps, 50 satellites with 40 lamps each, 50 keypads
     /// and 50 X2 keypads. The flush, attempts and force arguments are not read.
     /// </summary>
-    public async Task<IEnumerable<Device>> DiscoverDevicesAsync(
+    public async Task<IEnumerable<Device>> GetNetworkDevices(
             Network network, bool flush = true, int attempts = 2, bool force = false) {
         List<Device> fakeDevices = new List<Device>();
         // One logical address is read once and shared by every serial built below, so serials from
@@ -173,7 +173,7 @@ public class SimulatedDeviceNetwork : ISatelliteProvisioning {
         return fakeDevices;
     }
 
-    public async Task RefreshAllNetworks() {
+    public async Task SyncAll() {
     }
 
     /// <summary>
@@ -216,7 +216,7 @@ public class SimulatedDeviceNetwork : ISatelliteProvisioning {
     /// Lamps join every given group; a satellite adds each provisioned lamp to each group and does
     /// nothing when it has none.
     /// </summary>
-    public async Task AddDeviceToGroupsAsync(Device device, IEnumerable<Group> groups) {
+    public async Task AssignDeviceGroups(Device device, IEnumerable<Group> groups) {
         if (device is Lamp) {
             foreach (Group group in groups) {
                 DeviceEntityHelper.AddLampToGroup(device as Lamp, group);
@@ -272,7 +272,7 @@ public class SimulatedDeviceNetwork : ISatelliteProvisioning {
         return Task.FromResult(true);
     }
 
-    public Task DeprovisionSatelliteCloudAsync(SatelliteCloud cloud) {
+    public Task RemoveCloud(SatelliteCloud cloud) {
         cloud.Deprovision();
         return Task.FromResult(1);
     }
@@ -285,19 +285,19 @@ public class SimulatedDeviceNetwork : ISatelliteProvisioning {
         return Task.FromResult(true);
     }
 
-    public Task<IEnumerable<Device>> discoverLostDevicesAsync(Device device) {
+    public Task<IEnumerable<Device>> GetDeviceNeighbors(Device device) {
         throw new NotSupportedException();
     }
 
-    public Task unjoinLostDeviceAsync(Device source, Device target) {
+    public Task LinkDevices(Device source, Device target) {
         return Task.FromResult(true);
     }
 
-    public Task ReplaceDeviceAsync(Device oldDevice, Device newDevice) {
+    public Task SwapDevices(Device oldDevice, Device newDevice) {
         return Task.FromResult(true);
     }
 
-    public Task scanSatelliteCloudAsync(Satellite satellite) {
+    public Task ResetSatellite(Satellite satellite) {
         return Task.FromResult(true);
     }
 
@@ -325,7 +325,7 @@ public class SimulatedDeviceNetwork : ISatelliteProvisioning {
         return Task.FromResult(true);
     }
 
-    public async Task<DeviceResult<Device>> TrySetLogical(Device device) {
+    public async Task<DeviceResult<Device>> GetDeviceRoute(Device device) {
         return null;
     }
 
