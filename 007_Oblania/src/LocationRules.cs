@@ -44,4 +44,19 @@ public static partial class LocationRules
     {
         return location != null && location.Satellites.Any(s => s.IsProvisioned);
     }
+
+    /// <summary>
+    /// Every provisioned satellite's controller firmware reaches the location's required satellite version (the DMX
+    /// input options need it; else "Perform a firmware update"); a location that requires none passes.
+    /// </summary>
+    public static bool HasFirmwareUpgradePermission(Location location)
+    {
+        System.Version required;
+        if (location == null || !System.Version.TryParse(location.RequiredSatelliteFwVersion ?? "", out required))
+        {
+            return location != null;
+        }
+
+        return location.Satellites.Where(s => s.IsProvisioned).All(s => s.GetControllerVersion() >= required);
+    }
 }

@@ -33,7 +33,7 @@ public class OverlayService
     /// <returns>async task</returns>
     public async Task ShowWaitOverlayAsync(string type, string message)
     {
-        WaitMessageViewModel vm = await this.status.SetMessage(type, message);
+        WaitMessageViewModel vm = await this.status.CreateWaitMessageAsync(type, message);
 
         this.context.Send(new MessageDefinitions.ViewModelMessage() { ViewModel = vm });
         // The busy cursor stays until EndOperation clears it; every wait overlay must be paired
@@ -62,7 +62,7 @@ public class OverlayService
     /// <returns>async task</returns>
     public async Task ShowErrorAsync(string type, string message, string context)
     {
-        GeneralErrorViewModel vm = await this.status.SetGeneralError(type, message, context);
+        GeneralErrorViewModel vm = await this.status.CreateGeneralErrorAsync(type, message, context);
 
         this.context.Send(new MessageDefinitions.ViewModelMessage() { ViewModel = vm });
     }
@@ -83,7 +83,7 @@ public class OverlayService
             onClose = this.MessageBoxCallback;
         }
 
-        GeneralSuccessViewModel vm = await this.status.SetGeneralSuccess(type, message, context, onClose);
+        GeneralSuccessViewModel vm = await this.status.CreateGeneralSuccessAsync(type, message, context, onClose);
 
         this.context.Send(new MessageDefinitions.ViewModelMessage() { ViewModel = vm });
     }
@@ -97,7 +97,7 @@ public class OverlayService
     /// <returns>response</returns>
     public async Task<ConfirmationResult> RunOperationAsync(string type, string message, string context, string items, string packId)
     {
-        OperationErrorViewModel vm = await this.status.SetOperationError(type, message, context, items, packId);
+        OperationErrorViewModel vm = await this.status.CreateOperationErrorAsync(type, message, context);
         var returnValue = await vm.AwaitOperationAsync();
         // Runs only after the user has answered, so the overlay is dismissed before the choice is
         // returned to the caller.
@@ -141,4 +141,12 @@ public class OverlayService
     {
         this.context.Send(new MessageDefinitions.FlagMessage());
     }
+}
+
+public partial interface IDialogService2
+{
+    Task<WaitMessageViewModel> CreateWaitMessageAsync(string title, string message);
+    Task<GeneralErrorViewModel> CreateGeneralErrorAsync(string title, string contextLine1, string contextLine2);
+    Task<GeneralSuccessViewModel> CreateGeneralSuccessAsync(string title, string contextLine1, string contextLine2, Action action);
+    Task<OperationErrorViewModel> CreateOperationErrorAsync(string title, string contextLine1, string contextLine2, string cancelContent = "CANCEL", string againContent = "TRY AGAIN");
 }

@@ -4,10 +4,7 @@ using static EnumCodec;
 
 namespace Oblania.MockUp.UI
 {
-    /// <summary>
-    /// The DMX channel and profile texts and checks the scene state editor reads (SceneStateWrapper), handed on to
-    /// 008's DmxProfileText (names and channels) and 005's DmxFixtureTypesExtensions (bit size, fade-time channel).
-    /// </summary>
+    /// <summary>The display name of a DMX channel kind (SceneStateWrapper's size conflict list).</summary>
     public static class DMXChannelTypeConverter
     {
         /// <summary>A channel kind's display name (its Description).</summary>
@@ -17,7 +14,15 @@ namespace Oblania.MockUp.UI
             var description = field == null ? null : (System.ComponentModel.DescriptionAttribute)System.Attribute.GetCustomAttribute(field, typeof(System.ComponentModel.DescriptionAttribute));
             return description != null ? description.Description : channelType.ToString();
         }
+    }
 
+    /// <summary>
+    /// The DMX profile texts and checks the scene state editor and the DMX input mapping read, handed on to 008's
+    /// DmxProfileText (names and channels) and 005's DmxFixtureTypesExtensions (bit size, fixture type, fade-time
+    /// channel); 004's DmxFixtureHelper, which holds the dimming rule too, waits on protocol types declared nowhere.
+    /// </summary>
+    public static class DmxProfileChecks
+    {
         /// <summary>The profile has a fade-time channel (the scene state's own DMX "F" value).</summary>
         public static bool IsCCT(this DmxFixtureTypes profile)
         {
@@ -39,7 +44,7 @@ namespace Oblania.MockUp.UI
                 return profile.IsFadeTime();
             }
 
-            string label = GetDMXChannelTypeLabel(channelType);
+            string label = DMXChannelTypeConverter.GetDMXChannelTypeLabel(channelType);
             return Enumerable.Range(0, profile.GetNonFadeChannelCount()).Any(i => profile.GetChannelName(i) == label);
         }
 
@@ -57,7 +62,33 @@ namespace Oblania.MockUp.UI
                 return profile.GetChannelName(index);
             }
 
-            return index == count && profile.IsFadeTime() ? GetDMXChannelTypeLabel(DMXChannelType.F) : "";
+            return index == count && profile.IsFadeTime() ? DMXChannelTypeConverter.GetDMXChannelTypeLabel(DMXChannelType.F) : "";
+        }
+
+        /// <summary>The profile sets brightness (as 004's DmxFixtureHelper.SupportsDimming): not cct, cctV, v or relay.</summary>
+        public static bool SupportsDimming(this DmxFixtureTypes profile)
+        {
+            switch (profile.GetFixtureType())
+            {
+                case DmxFixtureType.kDMX_rgb:
+                case DmxFixtureType.kDMX_rgbi:
+                case DmxFixtureType.kDMX_rgbw:
+                case DmxFixtureType.kDMX_rgbwi:
+                case DmxFixtureType.kDMX_cctDuvI:
+                case DmxFixtureType.kDMX_I:
+                case DmxFixtureType.kDMX_cctI:
+                case DmxFixtureType.kDMX_scaledI:
+                case DmxFixtureType.kDMX_masterI:
+                case DmxFixtureType.kDMX_rgba:
+                case DmxFixtureType.kDMX_rgbai:
+                case DmxFixtureType.kDMX_XYIVibrancy:
+                case DmxFixtureType.kDMX_cctDuvIVibrancy:
+                case DmxFixtureType.kDMX_cctIVibrancy:
+                case DmxFixtureType.kDMX_IVibrancy:
+                    return true;
+                default:
+                    return false;
+            }
         }
     }
 }

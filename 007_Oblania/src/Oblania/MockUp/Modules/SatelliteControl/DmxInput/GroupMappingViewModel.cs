@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Oblania.Data.Entities;
 using System.Windows.Input;
 using Oblania.Controller.Helpers;
+using Oblania.MockUp.UI;
 using GalaSoft.MvvmLight;
 
 namespace Oblania.MockUp.Modules.SatelliteControl.DmxInput
@@ -178,7 +179,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.DmxInput
                 // wins even when the profile does not set brightness.
                 if(LocationRules.HasFirmwareUpgradePermission(_context.AccessRights) == false )
                     return "Perform a firmware update in Tech Tool to enable this option.";
-                if(SelectedDmxProfile != null && DmxFixtureHelper.SupportsDimming(SelectedDmxProfile.FixtureType) == false)
+                if(SelectedDmxProfile != null && SelectedDmxProfile.FixtureType.SupportsDimming() == false)
                     return "The selected DMX profile does not change brightness.";
                 return "Forces lamp brightness to the value specifed by this DMX profile. Check this when the DMX profile is the only control source for this group or when the DMX profile should override another control source. Do not check if this profile is dimming a time trigger show.";
             }
@@ -460,7 +461,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.DmxInput
         {
             if (LocationRules.HasFirmwareUpgradePermission(_context.AccessRights))
             {
-                BrightnessOverrideAllowed = DmxFixtureHelper.SupportsDimming(SelectedDmxProfile.FixtureType);
+                BrightnessOverrideAllowed = SelectedDmxProfile.FixtureType.SupportsDimming();
                 AlwaysApplyAllowed = true;
             }
             else
