@@ -14,7 +14,7 @@ namespace Oblania.MockUp.Modules.LampControl {
   using System.Collections.ObjectModel;
   using GalaSoft.MvvmLight.Messaging;
 
-  public class ControlLampsViewModel : EmptyViewModel, IViewModel {
+  public partial class ControlLampsViewModel : EmptyViewModel, IViewModel {
     #region Events
 
     // hack for creating bool on selection of item for button change
