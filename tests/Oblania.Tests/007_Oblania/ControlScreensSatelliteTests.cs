@@ -5,7 +5,10 @@ using System.Runtime.Remoting.Proxies;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
+using Oblania.MockUp.Modules.SatelliteControl.AnalogIO;
 using Oblania.MockUp.Modules.SatelliteControl.DimmerConfig;
+using AnalogProfile = Oblania.Controller.Controller.AnalogProfile;
+using AnalogVoltage = Oblania.Data.Entities.eAioHardwareConfiguration;
 using Xunit;
 
 namespace Oblania.Tests.ControlScreens
@@ -44,6 +47,46 @@ namespace Oblania.Tests.ControlScreens
 
             setup.SelectedDimCurve = setup.DimCurves[2];
             Assert.Equal(DimCurveType.SquareLaw, dimmer.DimCurve);
+        }
+
+        // The analog IO wizard's port configuration offers what the satellite's installation can run: a contact closure
+        // input the ZigBee emergency mode only where the location holds a ZigBee device, a 0-10V input the dimming
+        // photocell only on a satellite whose controller reports its firmware, an output the power pack profiles only
+        // where a power pack (the ganged 0-10V fixture) is provisioned. InitializeAsync builds a WPF-dispatched command
+        // Mono can't load, so the port is given the option lists it makes.
+        [Fact]
+        public void A_port_offers_the_profiles_its_installation_can_run()
+        {
+            var location = new Location();
+            var satellite = new Satellite(location);
+            var port = new PortConfigurationViewModel(new Messenger(), null, new PortViewModel { PortName = "Port 1" }, satellite);
+            foreach (var list in new[] { "voltages", "inputOutput", "analogProfileCollection", "defaultAnalogProfileCollection", "sinkOrSource", "openOrClosed" })
+            {
+                var field = typeof(PortConfigurationViewModel).GetField(list, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                field.SetValue(port, System.Activator.CreateInstance(field.FieldType));
+            }
+            port.InputOutput.Add(eIoDirection.Input);
+            port.InputOutput.Add(eIoDirection.Output);
+
+            port.Voltage = AnalogVoltage.VoltageConstantCurrent;
+            Assert.DoesNotContain(AnalogProfile.EmergencyMode, port.AnalogProfileCollection);
+            satellite.IsProvisioned = true;
+            port.Voltage = AnalogVoltage.VoltageConstantCurrent;
+            Assert.Contains(AnalogProfile.EmergencyMode, port.AnalogProfileCollection);
+
+            port.Voltage = AnalogVoltage.Voltage0to10;
+            Assert.DoesNotContain(AnalogProfile.LevitonDimmingPhotocell, port.AnalogProfileCollection);
+            satellite.ImxVersion = "1.4.0+0";
+            port.Voltage = AnalogVoltage.Voltage0to10;
+            Assert.Contains(AnalogProfile.LevitonDimmingPhotocell, port.AnalogProfileCollection);
+
+            port.SelectedIo = eIoDirection.Output;
+            port.RefreshProfileOptions();
+            Assert.Equal(new[] { AnalogProfile.Intensity }, port.AnalogProfileCollection.ToArray());
+            new Lamp(location) { DeviceType = Oblania.Controller.Controller.DeviceTypes.N2AIO, IsProvisioned = true };
+            port.RefreshProfileOptions();
+            Assert.Contains(AnalogProfile.GangedOutputPlusOblaniaPowerPack, port.AnalogProfileCollection);
+            Assert.Equal("0-10V Output Port 1", port.OutputName);
         }
 
         class HubRecorder : IDimmerOperations
