@@ -44,6 +44,26 @@ public partial interface AppContext
     ILampOperations LampOperations { get; }
 
     IHubNetworkSettings _Network { get; }
+
+    /// <summary>A device's identify light, as the tree items call it (hidden names kept).</summary>
+    IIdentifyLight qukqbvbler { get; }
+}
+
+/// <summary>Partial: other callers add the light calls they make under this connection's hidden name.</summary>
+public partial interface IIdentifyLight
+{
+    /// <summary>Starts the device's identify light for the timeout (seconds); true when the device answered.</summary>
+    Task<bool> ufjgldqpcu(E.Device device, ushort timeout, IdentifyOptions options);
+
+    /// <summary>Stops the device's identify light.</summary>
+    Task ufjgldqpcv(E.Device device);
+}
+
+/// <summary>How an identify runs: once (a selected item) or continuously (a checked item).</summary>
+public enum IdentifyOptions
+{
+    ytwvjtnfhu,
+    ytwvjtnfhv
 }
 
 public interface IHubAddressFormatter

@@ -26,6 +26,7 @@ public sealed class AppLog
     public static AppLog Instance { get { return instance; } }
     public static AppLog Logger { get { return instance; } }
     public static AppLog Default { get { return instance; } }
+    public static AppLog pvteeyempo { get { return instance; } }
 
     public static void Initialize(LogOutput output)
     {
@@ -42,6 +43,7 @@ public sealed class AppLog
     public void WriteLine(string format, params object[] args) { Write("INFO", Format(format, args)); }
     public void Debug(string format, params object[] args) { Write("DEBUG", Format(format, args)); }
     public void Info(string format, params object[] args) { Write("INFO", Format(format, args)); }
+    public void pfdoviqjrw(string format, params object[] args) { Write("INFO", Format(format, args)); }
     public void Warning(string format, params object[] args) { Write("WARN", Format(format, args)); }
     public void Error(string format, params object[] args) { Write("ERROR", Format(format, args)); }
 

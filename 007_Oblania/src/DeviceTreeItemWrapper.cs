@@ -1,5 +1,4 @@
 using Oblania.Data.Entities;
-using Oblania.MockUp.Core.Common.MessageTypes;
 using Oblania.MockUp.Modules.Common;
 using Oblania.Utils;
 using GalaSoft.MvvmLight.Messaging;

@@ -2,7 +2,6 @@ using Oblania.Data.Entities;
 using Oblania.Data.Services.Helpers;
 using Oblania.MockUp.Modules.Common;
 using GalaSoft.MvvmLight.Messaging;
-using MultiSelectTreeView;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -41,7 +40,7 @@ public class DimmerTreeItem : DeviceTreeItem
                     dimmer.Location.Dimmers.Where(he => !he.Equals(dimmer)).Select(hf => hf.Name), true);
 
                 // Sent only after the name is stored, so receivers read the new name.
-                messenger.Send(new MessageDefinitions.DimmerMessage { Dimmer = dimmer });
+                _messenger.Send(new MessageDefinitions.DimmerMessage { Dimmer = dimmer });
             }
         }
     }

@@ -27,6 +27,9 @@ namespace Oblania.MockUp.Modules.Common
         private bool _identifyFailed;
         private bool _identifying;
         private bool _identifySucceeded;
+        // The open installation's connection the identify calls go through, and the item's selection.
+        private AppContext dyt;
+        private bool cfltbdfwux;
 
         public Device Device
         {

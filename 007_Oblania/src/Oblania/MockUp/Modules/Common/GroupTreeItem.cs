@@ -6,6 +6,7 @@ using Oblania.Data.Services.Helpers;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.Data;
+using LampKind = Oblania.Data.Entities.LampType;
 
 namespace Oblania.MockUp.Modules.Common
 {
@@ -191,7 +192,7 @@ namespace Oblania.MockUp.Modules.Common
 
             foreach (var keypad in RootGroup.Keypads)
             {
-                AddChild(await _modulesView.GetFilterableTreeItemForUIBase(keypad, _owner, this, true, 30));
+                AddChild(await _modulesView.BuildKeypadItemAsync(keypad, _owner, this, true, 30));
             }
 
             var satellites = new HashSet<Satellite>();
@@ -201,7 +202,7 @@ namespace Oblania.MockUp.Modules.Common
             {
                 if (emitter.LampType == LampKind.RGBW || emitter.LampType == LampKind.RGBWW)
                 {
-                    var groupingTreeItem = await _modulesView.GetFilterableTreeItemForLamp
+                    var groupingTreeItem = await _modulesView.CreateLampItemAsync
                         (emitter, _owner, this, 30);
                     AddChild(groupingTreeItem);
                 }
@@ -214,27 +215,27 @@ namespace Oblania.MockUp.Modules.Common
 
             foreach (var satellite in satellites)
             {
-                var treeItem = await _modulesView.GetFilterableTreeItemForUIBase(satellite, _owner, this, RootGroup);
+                var treeItem = await _modulesView.CreateSatelliteItemAsync(satellite, _owner, this, RootGroup);
                 AddChild(treeItem);
             }
 
             foreach (var analogOutput in RootGroup.AnalogOutputs)
             {
-                var groupingTreeItem = await _modulesView.GetFilterableTreeItemForAnalogOutput
+                var groupingTreeItem = await _modulesView.BuildAnalogIoItemAsync
                     (analogOutput, _owner, this, true, 30);
                 AddChild(groupingTreeItem);
             }
 
             foreach (var dmxOutput in RootGroup.DMXOutputs)
             {
-                var groupingTreeItem = await _modulesView.GetFilterableTreeItemForDMXOutput
+                var groupingTreeItem = await _modulesView.BuildDmxOutFixtureItemAsync
                     (dmxOutput, _owner, this, true, 30); 
                 AddChild(groupingTreeItem);    
             }
 
             foreach (var dimmer in RootGroup.Dimmers)
             {
-                var groupingTreeItem = await _modulesView.GetFilterableTreeItemForModbusDevice
+                var groupingTreeItem = await _modulesView.BuildDimmerItemAsync
                     (dimmer, _owner, this, true, 30);
                 AddChild(groupingTreeItem);    
             }
@@ -254,7 +255,7 @@ namespace Oblania.MockUp.Modules.Common
 
             foreach (var orgSubGroup in orgGroups)
             {
-                var orgSubGroupTreeItem = await _modulesView.GetFilterableTreeItemForGroup(
+                var orgSubGroupTreeItem = await _modulesView.CreateGroupTreeItemAsync(
                     orgSubGroup, _owner, this, true, true);
 
                 AddChild(orgSubGroupTreeItem);
@@ -315,4 +316,22 @@ namespace Oblania.MockUp.Modules.Common
 
         #endregion
     }
+}
+
+/// <summary>The factory methods a group's tree item builds its children with (ViewModelFactory).</summary>
+public partial interface IDialogService2
+{
+    Task<Oblania.MockUp.Modules.Common.GroupTreeItem> CreateGroupTreeItemAsync(Group group, AppContext appContext, Oblania.MockUp.Modules.Common.FilterableTreeItem parent, bool showChildren = true, bool isSelectable = true);
+
+    Task<DeviceTreeItemWrapper> CreateLampItemAsync(Lamp lamp, AppContext appContext, Oblania.MockUp.Modules.Common.FilterableTreeItem parent, ushort value = 30);
+
+    Task<G2LinearTreeItem> CreateSatelliteItemAsync(Satellite satellite, AppContext appContext, Oblania.MockUp.Modules.Common.FilterableTreeItem parent, Group group = null);
+
+    Task<KeypadTreeItem> BuildKeypadItemAsync(Keypad adevice, AppContext aLocation, Oblania.MockUp.Modules.Common.FilterableTreeItem aParent, bool aSwitchToSettings = true, ushort aTimeout = 30);
+
+    Task<AnalogOutputTreeItem> BuildAnalogIoItemAsync(AnalogIoConfiguration adevice, AppContext aLocation, Oblania.MockUp.Modules.Common.FilterableTreeItem aParent, bool aSwitchToSettings = true, ushort aTimeout = 30);
+
+    Task<DmxOutFixtureTreeItem> BuildDmxOutFixtureItemAsync(DmxOutFixture adevice, AppContext aLocation, Oblania.MockUp.Modules.Common.FilterableTreeItem aParent, bool aSwitchToSettings = true, ushort aTimeout = 30);
+
+    Task<DimmerTreeItem> BuildDimmerItemAsync(Dimmer adevice, AppContext aLocation, Oblania.MockUp.Modules.Common.FilterableTreeItem aParent, bool aSwitchToSettings = true, ushort aTimeout = 30);
 }
