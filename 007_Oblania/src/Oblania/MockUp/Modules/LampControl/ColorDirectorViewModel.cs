@@ -17,6 +17,15 @@ using GalaSoft.MvvmLight.Messaging;
 // ReSharper disable once CheckNamespace
 namespace Oblania.MockUp.Modules.LampControl
 {
+    // The screen's services under the names the program gives them: the message is MessageDefinitions', the
+    // content browser's factory is the dialog service, the lamp service is the shared ControlContext and the
+    // device control is the installation's AppContext.
+    using ContentMessages = global::MessageDefinitions;
+    using IContentService = global::IDialogService2;
+    using ILampService = global::ControlContext;
+    using IDeviceControl = global::AppContext;
+    using DelegateCommand = GalaSoft.MvvmLight.Command.RelayCommand<object>;
+
     public class ColorDirectorViewModel : ViewModelBase, IColorDirectorViewModel
     {
         #region Fields and Enums
@@ -498,7 +507,7 @@ namespace Oblania.MockUp.Modules.LampControl
             _isNameEntryOpen = false;
 
             // The content browser is built for the mode that was passed to the constructor.
-            LightContentModuleViewModel getLightContent = await _dataService.GetLightContentModuleViewModel(
+            LightContentModuleViewModel getLightContent = await _dataService.CreateLightContentModuleViewModel(
                 _lampInterfaceHelperService,
                 _colorDirectorSelection);
 
@@ -517,7 +526,7 @@ namespace Oblania.MockUp.Modules.LampControl
                 // Every loaded user scene is marked on before its preset view model is created.
                 scene.IsOn = true;
 
-                UserLightContentCategory.Add(await _dataService.CreateContentDetailViewModel(
+                UserLightContentCategory.Add(await _dataService.CreateContentDetailAsync(
                     scene,
                     _lampInterfaceHelperService,
                     _colorDirectorSelection));
@@ -591,7 +600,7 @@ namespace Oblania.MockUp.Modules.LampControl
             {
                 // bookMarkIndex must be within 0..Count of the list, or Insert throws.
                 UserLightContentCategory.Insert(bookMarkIndex,
-                    await _dataService.CreateContentDetailViewModel(lightContent, _lampInterfaceHelperService,
+                    await _dataService.CreateContentDetailAsync(lightContent, _lampInterfaceHelperService,
                         _colorDirectorSelection));
             }
             IsNewBookmarkAdded = true;
@@ -605,7 +614,7 @@ namespace Oblania.MockUp.Modules.LampControl
         {
             if (_isActive)
             {
-                await _lampInterfaceHelperService.CreateAndSaveNewCustomBookmark(message.LightContent, true);
+                await _lampInterfaceHelperService.SaveBookmarkAsync(message.LightContent2, true);
             }
         }
 
@@ -630,7 +639,7 @@ namespace Oblania.MockUp.Modules.LampControl
         {
             // A preset must be selected. The selection is cleared only after the service call has
             // finished.
-            await _lampInterfaceHelperService.DeleteCustomBookmark(SelectedUserPreset.LightContent);
+            await _lampInterfaceHelperService.DeleteContentAsync(SelectedUserPreset.LightContent);
             SelectedUserPreset = null;
         }
 
@@ -692,7 +701,7 @@ namespace Oblania.MockUp.Modules.LampControl
             };
 
 
-            await _lampInterfaceHelperService.CreateAndSaveNewCustomBookmark(newBookMark, false);
+            await _lampInterfaceHelperService.SaveBookmarkAsync(newBookMark, false);
         }
 
         #endregion //Command Methods
@@ -895,12 +904,12 @@ namespace Oblania.MockUp.Modules.LampControl
                     case ColorDirectorModes.Zone:
                         DeviceEntityHelper.SetCurrentState(contentToPreview, _currentGroup);
                         OnStateChanged();
-                        await _deviceControl.CommandService.WriteLightContent(_currentGroup, contentToPreview, null, false, 0, 0);
+                        await _deviceControl.CommandService.SetGroupContentAsync(_currentGroup, contentToPreview, null, false, 0, 0);
                         break;
                     case ColorDirectorModes.Room:
                         DeviceEntityHelper.SetCurrentState(contentToPreview, _currentGroup);
                         OnStateChanged();
-                        await _deviceControl.CommandService.WriteLightContent(_currentGroup, contentToPreview, null, false, 0, 0);
+                        await _deviceControl.CommandService.SetGroupContentAsync(_currentGroup, contentToPreview, null, false, 0, 0);
                         // Only Room mode also records the group position in the lamp service,
                         // after the device write has finished.
                         _lampInterfaceHelperService.SetGroupPosition(_currentGroup, contentToPreview, 0);
@@ -949,7 +958,7 @@ namespace Oblania.MockUp.Modules.LampControl
                         case ColorDirectorModes.Zone:
                             DeviceEntityHelper.SetCurrentState(contentToPreview, _currentGroup);
                             OnStateChanged();
-                            await _deviceControl.CommandService.WriteLightContent(_currentGroup, contentToPreview, null, false, 0, 0);
+                            await _deviceControl.CommandService.SetGroupContentAsync(_currentGroup, contentToPreview, null, false, 0, 0);
                             break;
                         default:
                             break;
@@ -970,7 +979,7 @@ namespace Oblania.MockUp.Modules.LampControl
                         case ColorDirectorModes.Zone:
                             DeviceEntityHelper.SetCurrentState(contentToPreview, _currentGroup);
                             OnStateChanged();
-                            await _deviceControl.CommandService.WriteLightContent(_currentGroup, contentToPreview, null, false, 0, 0);
+                            await _deviceControl.CommandService.SetGroupContentAsync(_currentGroup, contentToPreview, null, false, 0, 0);
                             break;
                         default:
                             break;
@@ -1865,4 +1874,37 @@ namespace Oblania.MockUp.Modules.LampControl
 
         #endregion //Methods
     }
+}
+
+/// <summary>
+/// The colour director's calls on the shared lighting state: the user's presets (bookmarks) and their events, the
+/// lamps' white point, the colour animation and the previewed positions.
+/// </summary>
+public partial interface ControlContext
+{
+    event Action<LightContent, int> OnNewLightContent;
+
+    event Action<LightContent> OnLightContentDeleted;
+
+    IEnumerable<LightContent> SelectedUserCloudScenes { get; }
+
+    Point CieXyWhiteValuePoint { get; }
+
+    void RecallCustomBookmark(LightContent content);
+
+    void DisableAnimation();
+
+    void EnableAnimation();
+
+    void SetCurrentPosition(LightContent content, int position);
+
+    void SetGroupPosition(Group group, LightContent content, int position);
+}
+
+/// <summary>
+/// The colour director's preview writes a group's content through the installation's light control.
+/// </summary>
+public partial interface AppContext
+{
+    ILightControl CommandService { get; }
 }

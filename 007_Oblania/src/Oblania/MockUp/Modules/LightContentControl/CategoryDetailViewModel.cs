@@ -59,7 +59,7 @@ namespace Oblania.MockUp.Modules.LightContentControl
             var lightContentList = lc.OrderBy(p => p.DisplayOrder);
             foreach (var light in lightContentList)
             {
-                var vm = await _lightContentService.CreateVmAsync();
+                var vm = await _lightContentService.CreateContentViewModel();
                 vm.LightContent = light;
 
                 vm.Selected += LightContentSelected;
@@ -138,7 +138,7 @@ namespace Oblania.MockUp.Modules.LightContentControl
         /// </summary>
         async void ShowContentDetail(ContentViewModel vm)
         {
-            var detail = await _lightContentService.CreateContentDetailVmAsync(vm.LightContent, _app, _mode);
+            var detail = await _lightContentService.CreateContentDetailAsync(vm.LightContent, _app, _mode);
             // Detaches from the previous detail first so a replaced detail cannot switch the view
             // back to master mode later.
             if (ContentDetailVM != null)

@@ -46,7 +46,7 @@ namespace Oblania.MockUp.Modules.LightContentControl
             foreach (var category in categories)
             {
                 // Awaiting each creation in turn keeps the displayed order equal to DisplayOrder.
-                var vm = await _lightContentService.CreateCategoryVmAsync(category);
+                var vm = await _lightContentService.CreateCategoryAsync(category);
                 vm.Selected += OnCategorySelected;
                 LightContentCategories.Add(vm);
             }

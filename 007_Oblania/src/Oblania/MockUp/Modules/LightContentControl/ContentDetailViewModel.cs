@@ -126,7 +126,7 @@ namespace Oblania.MockUp.Modules.LightContentControl
         /// </summary>
         private async void ConfirmDelete()
         {
-            DestructiveConfirmationViewModel vm = await _dialogService.ShowDestructiveConfirmationAsync("Are you sure?", "Are you sure you want to delete this color preset?", "Cancel", "Delete", false);
+            DestructiveConfirmationViewModel vm = await _dialogService.CreateDestructiveConfirmationAsync("Are you sure?", "Are you sure you want to delete this color preset?", "Cancel", "Delete", false);
             // The dialog view model is published so a host can display it before the confirmation
             // is awaited.
             _messanger.Send(new MessageDefinitions.ViewModelMessage { ViewModel = vm });

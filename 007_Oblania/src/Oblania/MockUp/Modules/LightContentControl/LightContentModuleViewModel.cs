@@ -40,7 +40,7 @@ namespace Oblania.MockUp.Modules.LightContentControl
         public async Task LoadMasterOverviewAsync()
         {
             //Create the view model for the "master view"
-            masterViewModel = await dialogService.CreateCategoryMasterViewModel(controlContext);
+            masterViewModel = await dialogService.CreateCategoryOverviewViewModel(controlContext);
 
             //Subscribe to the master view's selected event
             masterViewModel.CategorySelected += OnMasterEntrySelected;
@@ -127,4 +127,23 @@ namespace Oblania.MockUp.Modules.LightContentControl
 
         #endregion
     }
+}
+
+/// <summary>
+/// The light content screens' factory methods (ViewModelFactory.Controller.cs builds each), as the content browser,
+/// its category overview and detail and the colour director's presets call them.
+/// </summary>
+public partial interface IDialogService2
+{
+    Task<Oblania.MockUp.Modules.LightContentControl.LightContentModuleViewModel> CreateLightContentModuleViewModel(ControlContext lightContentService, ColorDirectorViewModel.ColorDirectorModes colorDirector);
+
+    Task<Oblania.MockUp.Modules.LightContentControl.CategoryOverviewViewModel> CreateCategoryOverviewViewModel(ControlContext lightContentService);
+
+    Task<Oblania.MockUp.Modules.LightContentControl.CategoryDetailViewModel> CreateCategoryDetailViewModel(Oblania.Data.Entities.LightContentCategory category, ControlContext lightContentService, ColorDirectorViewModel.ColorDirectorModes colorDirector);
+
+    Task<Oblania.MockUp.Modules.LightContentControl.ContentViewModel> CreateContentViewModel();
+
+    Task<Oblania.MockUp.Modules.LightContentControl.ContentDetailViewModel> CreateContentDetailAsync(Oblania.Data.Entities.LightContent lightContent, ControlContext colors, ColorDirectorViewModel.ColorDirectorModes selection);
+
+    Task<Oblania.MockUp.Modules.LightContentControl.CategoryViewModel> CreateCategoryAsync(Oblania.Data.Entities.LightContentCategory category);
 }
