@@ -79,7 +79,10 @@ namespace Oblania.Data.Entities
         // (008's DeviceExtensions.ToDeviceParams).
         NonSatelliteLamp,
         Standard = Bulb,
-        Integrated = Downlight
+        Integrated = Downlight,
+        // Red, green, blue, warm and cool white (007's GroupTreeItem gives it its own node, as RGBW);
+        // explicit, as a member after the aliases would take Downlight + 1.
+        RGBWW = 14
     }
 
     /// <summary>State of a contact closure output.</summary>
