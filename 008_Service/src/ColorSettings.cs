@@ -1,0 +1,17 @@
+using Oblania.Data.Entities;
+
+/// <summary>
+/// The colour a lamp check shows (LightingService2.CheckStatusAsync): the CIE 1931 x, y point the
+/// checked lamp is set to. Default is the white point new content starts from.
+/// </summary>
+public class ColorSettings
+{
+    public static readonly ColorSettings Default = new ColorSettings(new ChromaticityPoint(DefaultContent.DefaultWhite.X, DefaultContent.DefaultWhite.Y));
+
+    public ColorSettings(ChromaticityPoint defaultColor)
+    {
+        DefaultColor = defaultColor;
+    }
+
+    public ChromaticityPoint DefaultColor { get; }
+}
