@@ -18,78 +18,7 @@ namespace Oblania.Tests.Controller
     /// </summary>
     public class DeviceFacadeTests
     {
-        /// <summary>
-        /// Device end of the link: reads 0xCF frames and answers each as it is told.
-        /// </summary>
-        internal sealed class Device : IDisposable
-        {
-            private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            private TcpClient client;
-            private NetworkStream stream;
-
-            public Device() { listener.Start(); }
-
-            public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
-
-            /// <summary>A request frame: its sequence, transaction id and command (OpcodePacket bytes).</summary>
-            public async Task<Tuple<ushort, ushort, byte[]>> ReadRequestAsync()
-            {
-                if (client == null)
-                {
-                    client = await listener.AcceptTcpClientAsync();
-                    stream = client.GetStream();
-                }
-                byte[] header = await ReadAsync(4);
-                Assert.Equal(0xCF, header[0]);
-                byte[] payload = await ReadAsync(header[1]);
-                Assert.Equal((byte)ProtocolEnums.LinkOpcode.kLinkOpcode_SendPacket, payload[0]);
-                // Envelope: opcode, transaction id, interface, address kind with its 10-byte entry, type, command.
-                return Tuple.Create((ushort)((header[2] << 8) | header[3]), (ushort)((payload[1] << 8) | payload[2]), payload.Skip(16).ToArray());
-            }
-
-            private async Task<byte[]> ReadAsync(int count)
-            {
-                byte[] buffer = new byte[count];
-                for (int read = 0; read < count; )
-                {
-                    int n = await stream.ReadAsync(buffer, read, count - read);
-                    if (n == 0) throw new System.IO.EndOfStreamException();
-                    read += n;
-                }
-                return buffer;
-            }
-
-            public void Ack(ushort id) => Write(new byte[] { 0xAB, 0, (byte)(id >> 8), (byte)id });
-
-            public void SendStatus(ushort id, ProtocolEnums.OblaniaStatusCode code) =>
-                Link(id, ProtocolEnums.LinkOpcode.kLinkOpcode_PacketStatus, new OblaniaStatus(code, 0).serialize());
-
-            /// <summary>The device's status response (OpcodePacket OblaniaStatusResponse) with the given code.</summary>
-            public void Reply(ushort id, ProtocolEnums.OblaniaStatusCode code)
-            {
-                var record = new OblaniaStatusResponsePayload(new OblaniaStatus(code, 0),
-                    ProtocolEnums.OblaniaStatusPayloadType.oblaniaStatusPayloadType_none, new UpgradeTargetFirmwareStatusPayload());
-                byte[] reply = new OpcodePacket(ProtocolEnums.OpcodeType.kOpcodeType_OblaniaStatusResponse, record).ToBytes();
-                Link(id, ProtocolEnums.LinkOpcode.kLinkOpcode_PacketReceived,
-                    new OblaniaStatus(ProtocolEnums.OblaniaStatusCode.kStatus_Success, 0).serialize().Concat(new byte[] { 200, 0 }).Concat(reply).ToArray());
-            }
-
-            private void Link(ushort id, ProtocolEnums.LinkOpcode opcode, byte[] body)
-            {
-                byte[] payload = new byte[] { (byte)opcode, (byte)(id >> 8), (byte)id }.Concat(body).ToArray();
-                Write(new byte[] { 0xCF, (byte)payload.Length, (byte)(id >> 8), (byte)id }.Concat(payload).ToArray());
-            }
-
-            private void Write(byte[] frame) => stream.Write(frame, 0, frame.Length);
-
-            public void Dispose()
-            {
-                client?.Close();
-                listener.Stop();
-            }
-        }
-
-        internal static DeviceConnection Connect(Device device)
+        internal static DeviceConnection Connect(DevicePeer device)
         {
             DeviceConnection connection = new DeviceConnection(new SocketChannel("127.0.0.1", device.Port));
             connection.OpenAsync().Wait();
@@ -107,7 +36,7 @@ namespace Oblania.Tests.Controller
         [Fact]
         public async Task Status_request_reaches_the_device_with_its_transaction_id_and_completes_with_the_reply()
         {
-            using (Device device = new Device())
+            using (DevicePeer device = new DevicePeer())
             using (ControllerSession session = new ControllerSession { Connection = Connect(device) })
             {
                 StatusResponseHandler3 response = session.RequestStatus(Lamp);
@@ -132,7 +61,7 @@ namespace Oblania.Tests.Controller
         [Fact]
         public async Task Device_errors_reach_the_caller_as_their_status()
         {
-            using (Device device = new Device())
+            using (DevicePeer device = new DevicePeer())
             using (ControllerSession session = new ControllerSession { Connection = Connect(device) })
             {
                 // The device answers with an error status record.
@@ -158,7 +87,7 @@ namespace Oblania.Tests.Controller
         [Fact]
         public async Task A_timed_command_without_reply_ends_in_its_own_timeout()
         {
-            using (Device device = new Device())
+            using (DevicePeer device = new DevicePeer())
             using (ControllerSession session = new ControllerSession { Connection = Connect(device) })
             {
                 CommandEntry entry = new CommandEntry { Code = ProtocolEnums.OpcodeType.kOpcodeType_GetVersion, Data = new byte[0], Delay = 300 };
@@ -178,7 +107,7 @@ namespace Oblania.Tests.Controller
         [Fact]
         public async Task A_logic_batch_goes_out_in_chunks_of_sixteen_each_with_its_own_reply()
         {
-            using (Device device = new Device())
+            using (DevicePeer device = new DevicePeer())
             using (ControllerSession session = new ControllerSession { Connection = Connect(device) })
             {
                 List<LogicRule> items = Enumerable.Range(0, 40).Select(i => new LogicRule()).ToList();
@@ -227,7 +156,7 @@ namespace Oblania.Tests.Controller
         [Fact]
         public async Task A_refused_lamp_state_ends_the_window_request_before_the_window_is_sent()
         {
-            using (Device device = new Device())
+            using (DevicePeer device = new DevicePeer())
             using (DeviceController controller = new DeviceController { Connection = Connect(device) })
             {
                 Task<AckResponse> call = controller.SetLampStateWithWindowAsync(Lamp, 3, new Window { Right = 4, Bottom = 2 },
@@ -252,7 +181,7 @@ namespace Oblania.Tests.Controller
         [Fact]
         public async Task Chunked_content_stops_at_the_first_block_the_device_refuses()
         {
-            using (Device device = new Device())
+            using (DevicePeer device = new DevicePeer())
             using (DeviceController controller = new DeviceController { Connection = Connect(device) })
             {
                 byte[] content = Enumerable.Range(0, 450).Select(i => (byte)i).ToArray();

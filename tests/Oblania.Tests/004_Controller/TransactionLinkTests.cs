@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Oblania.Controller.Response;
 using Oblania.Generated;
 using Xunit;
+using static Oblania.Tests.Controller.DeviceFacadeTests;
 
 namespace Oblania.Tests.Controller
 {
@@ -15,89 +16,6 @@ namespace Oblania.Tests.Controller
     /// </summary>
     public class TransactionLinkTests
     {
-        /// <summary>
-        /// Device end of the link: reads one 0xCF frame and answers with the frames it is given.
-        /// </summary>
-        private sealed class DevicePeer : IDisposable
-        {
-            private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            private TcpClient client;
-            private NetworkStream stream;
-
-            public DevicePeer()
-            {
-                listener.Start();
-            }
-
-            public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
-
-            public async Task<Tuple<byte[], byte[]>> ReadFrameAsync()
-            {
-                if (client == null)
-                {
-                    client = await listener.AcceptTcpClientAsync();
-                    stream = client.GetStream();
-                }
-                byte[] header = await ReadExactAsync(4);
-                byte[] payload = await ReadExactAsync(header[1]);
-                return Tuple.Create(header, payload);
-            }
-
-            private async Task<byte[]> ReadExactAsync(int count)
-            {
-                byte[] buffer = new byte[count];
-                int read = 0;
-                while (read < count)
-                {
-                    int n = await stream.ReadAsync(buffer, read, count - read);
-                    if (n == 0) throw new System.IO.EndOfStreamException();
-                    read += n;
-                }
-                return buffer;
-            }
-
-            public void SendAck(ushort sequence)
-            {
-                stream.Write(new byte[] { 0xAB, 0, (byte)(sequence >> 8), (byte)sequence }, 0, 4);
-            }
-
-            /// <summary>Frames a link packet status (opcode 2) for the transaction.</summary>
-            public void SendStatus(ushort sequence, ProtocolEnums.OblaniaStatusCode code)
-            {
-                List<byte> body = new List<byte> { (byte)ProtocolEnums.LinkOpcode.kLinkOpcode_PacketStatus, (byte)(sequence >> 8), (byte)sequence };
-                body.AddRange(new OblaniaStatus(code, 0).serialize());
-                List<byte> frame = new List<byte> { 0xCF, (byte)body.Count, (byte)(sequence >> 8), (byte)sequence };
-                frame.AddRange(body);
-                stream.Write(frame.ToArray(), 0, frame.Count);
-            }
-
-            /// <summary>Frames a link packet received (opcode 1): id, status, link quality, type, reply bytes.</summary>
-            public void SendReply(ushort sequence, ProtocolEnums.MessageType type, params byte[] reply)
-            {
-                List<byte> body = new List<byte> { (byte)ProtocolEnums.LinkOpcode.kLinkOpcode_PacketReceived, (byte)(sequence >> 8), (byte)sequence };
-                body.AddRange(new OblaniaStatus(ProtocolEnums.OblaniaStatusCode.kStatus_Success, 0).serialize());
-                body.Add(200);
-                body.Add((byte)type);
-                body.AddRange(reply);
-                List<byte> frame = new List<byte> { 0xCF, (byte)body.Count, (byte)(sequence >> 8), (byte)sequence };
-                frame.AddRange(body);
-                stream.Write(frame.ToArray(), 0, frame.Count);
-            }
-
-            public void Dispose()
-            {
-                client?.Close();
-                listener.Stop();
-            }
-        }
-
-        private static async Task<GenericHandler> Within(GenericHandler handler, int ms)
-        {
-            Task done = await Task.WhenAny(handler.Task, Task.Delay(ms));
-            Assert.True(done == handler.Task, "handler did not complete");
-            return handler;
-        }
-
         [Fact]
         public async Task Command_is_framed_with_its_transaction_id_and_completes_with_the_device_status()
         {
@@ -119,7 +37,7 @@ namespace Oblania.Tests.Controller
                     Assert.Equal((byte)ProtocolEnums.LinkOpcode.kLinkOpcode_SendPacket, frame.Item2[0]);
                     Assert.Equal(sequence, (ushort)((frame.Item2[1] << 8) | frame.Item2[2]));
 
-                    device.SendAck(sequence);
+                    device.Ack(sequence);
                     device.SendStatus(sequence, ProtocolEnums.OblaniaStatusCode.kStatus_Success);
 
                     await Within(handler, 3000);
@@ -150,7 +68,7 @@ namespace Oblania.Tests.Controller
                     Tuple<byte[], byte[]> frame = await device.ReadFrameAsync();
                     ushort sequence = (ushort)((frame.Item1[2] << 8) | frame.Item1[3]);
 
-                    device.SendAck(sequence);
+                    device.Ack(sequence);
                     device.SendStatus(sequence, ProtocolEnums.OblaniaStatusCode.kStatus_InvalidCommand);
 
                     await Within(handler, 3000);
@@ -180,7 +98,7 @@ namespace Oblania.Tests.Controller
                     acked.SetCustomTimeout(300);
                     manager.SendMessage(new Destination(), new CommandMessage(), acked);
                     Tuple<byte[], byte[]> frame = await device.ReadFrameAsync();
-                    device.SendAck((ushort)((frame.Item1[2] << 8) | frame.Item1[3]));
+                    device.Ack((ushort)((frame.Item1[2] << 8) | frame.Item1[3]));
                     await Within(acked, 3000);
                     Assert.True(acked.TimeoutExpired);
                     Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_NoResponseReceived, acked.Status.oblaniaStatus);
