@@ -157,42 +157,12 @@ namespace Oblania.Tests.Controller
             }
         }
 
-        /// <summary>
-        /// A hub on 127.0.0.1 answering the discovery probe on UDP 4934 until disposed. The port is
-        /// shared with 011/014's discovery tests, so binding waits for it to be free.
-        /// </summary>
-        private static async Task<UdpClient> HubResponder(string reply, Func<bool> stop)
-        {
-            UdpClient hub = null;
-            for (int attempt = 0; hub == null; attempt++)
-            {
-                try { hub = new UdpClient(new IPEndPoint(IPAddress.Loopback, 4934)); }
-                catch (SocketException) when (attempt < 100) { await Task.Delay(100); }
-            }
-            _ = Task.Run(async () =>
-            {
-                byte[] data = System.Text.Encoding.ASCII.GetBytes(reply);
-                try
-                {
-                    while (!stop())
-                    {
-                        UdpReceiveResult probe = await hub.ReceiveAsync();
-                        if (probe.Buffer.Length == 1 && probe.Buffer[0] == 42)
-                            await hub.SendAsync(data, data.Length, probe.RemoteEndPoint);
-                    }
-                }
-                catch (ObjectDisposedException) { }
-                catch (SocketException) { }
-            });
-            return hub;
-        }
-
         [Fact]
         public async Task Hub_discovery_finds_the_hub_answering_on_the_configured_address_and_refresh_drops_silent_ones()
         {
-            bool done = false;
-            using (UdpClient hub = await HubResponder("version=N4 Hub\nproduct=2a\nserialNumber=00a1\nid=8125\n", () => done))
+            using (DeviceStandIn hub = new DeviceStandIn(0, "2A"))
             {
+                hub.Start();
                 ControllerSessionBase session = new ControllerSessionBase { DiscoveryAddress = "127.0.0.1" };
                 // 011/014's tests may take the port's datagrams meanwhile: a pass that heard nothing is retried.
                 List<DiscoveredSatelliteCloud> hubs = new List<DiscoveredSatelliteCloud>();
@@ -209,7 +179,6 @@ namespace Oblania.Tests.Controller
                     refreshed.AddRange(await session.RefreshHubsAsync(new[] { hubs[0], gone }, default(System.Threading.CancellationToken)));
                 Assert.Single(refreshed);
                 Assert.Equal("2A", refreshed[0].SerialNumber);
-                done = true;
             }
         }
 

@@ -8,7 +8,8 @@ namespace Oblania.Tests.Stubs
 {
     /// <summary>
     /// The device stand-in (stubs/DeviceStandIn) on 127.0.0.1, reached through the project's own link
-    /// core (SocketChannel, TransactionManager, GenericHandler) and hub discovery.
+    /// core (SocketChannel, TransactionManager, GenericHandler); its discovery answer is tested with the
+    /// session's hub discovery (TransactionLinkTests).
     /// </summary>
     public class DeviceStandInTests
     {
@@ -60,20 +61,6 @@ namespace Oblania.Tests.Stubs
                     manager.Dispose();
                     channel.Close();
                 }
-            }
-        }
-
-        [Fact]
-        public async Task Hub_discovery_on_the_loopback_address_finds_the_stand_in()
-        {
-            using (var device = new DeviceStandIn(0, "5C"))
-            {
-                device.Start();
-                var session = new ControllerSessionBase { DiscoveryAddress = "127.0.0.1" };
-                var hubs = (await session.DiscoverHubsAsync(CancellationToken.None, DiscoveryMode.Default)).ToList();
-                var hub = Assert.Single(hubs);
-                Assert.Equal("5C", hub.SerialNumber);
-                Assert.Equal("127.0.0.1", hub.Address);
             }
         }
     }
