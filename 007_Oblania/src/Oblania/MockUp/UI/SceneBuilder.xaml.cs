@@ -10,8 +10,6 @@ using Oblania.MockUp.Modules.SceneBuilderControl;
 
 namespace Oblania.MockUp.UI
 {
-    // The WPF window, not 004's global Window (a lamp area of a window request).
-    using Window = System.Windows.Window;
 
     public partial class SceneBuilder : System.Windows.Controls.UserControl
     {

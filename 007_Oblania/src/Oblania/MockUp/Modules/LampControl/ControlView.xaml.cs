@@ -4,8 +4,6 @@ using Oblania.MockUp.Modules.SceneBuilderControl;
 
 namespace Oblania.MockUp.Modules.LampControl
 {
-    // The WPF window, not 004's global Window (a lamp area of a window request).
-    using Window = System.Windows.Window;
 
     /// <summary>
     /// Interaction logic for ControlView.xaml

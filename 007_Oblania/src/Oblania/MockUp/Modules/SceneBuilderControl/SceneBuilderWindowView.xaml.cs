@@ -5,8 +5,6 @@ using Oblania.Data.Entities;
 
 namespace Oblania.MockUp.Modules.SceneBuilderControl
 {
-    // The WPF window, not 004's global Window (a lamp area of a window request).
-    using Window = System.Windows.Window;
 
     public partial class SceneBuilderWindowView : Window
     {
