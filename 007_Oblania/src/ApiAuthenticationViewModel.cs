@@ -81,6 +81,7 @@ public class ApiAuthenticationViewModel : GalaSoft.MvvmLight.ViewModelBase, IOpt
         RaisePropertyChanged(() => ShowMessage);
     }
 
+    public string GetCurrentValueAsJson(Device device) => GetOAuthModeLabel(device);
     public string GetOAuthModeLabel(Device device)
     {
         if (device is SatelliteCloud cloud)

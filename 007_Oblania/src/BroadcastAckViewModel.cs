@@ -72,6 +72,7 @@ public class BroadcastAckViewModel : GalaSoft.MvvmLight.ViewModelBase, IOptionVi
         // becomes null.
         SelectedOption = Options.FirstOrDefault(p => p.AckValue == (int)_location.BroadcastAckEnabled);
     }
+    public string GetCurrentValueAsJson(Device device) => GetAckModeLabel(device);
     public string GetAckModeLabel(Device device)
     {
         // The device argument is not used; every device shows the location-wide mode.

@@ -57,6 +57,7 @@ public class EmergencyModeViewModel : ViewModelBase, IOptionViewModel
     {
         RaisePropertyChanged(() => ShowMessage);
     }
+    public string GetCurrentValueAsJson(Device device) => GetDeviceLabel(device);
     public String GetDeviceLabel(Device device)
     {
         if (device is Lamp)

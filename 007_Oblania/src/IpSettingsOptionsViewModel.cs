@@ -12,7 +12,7 @@ using Oblania.MockUp.Common;
 /// View model for a hub's IP settings screen. Option value 0 means automatic addressing and 1 means
 /// fixed addressing.
 /// </summary>
-public class HubIpSettingsViewModel : ViewModelBase, IOptionViewModel
+public partial class HubIpSettingsViewModel : ViewModelBase, IOptionViewModel
 {
     private OverlayService changeSet;
     private AppContext owner;
@@ -225,6 +225,7 @@ public class HubIpSettingsViewModel : ViewModelBase, IOptionViewModel
             }
         }
     }
+    public string GetCurrentValueAsJson(Device device) => GetDeviceLabel(device);
     public String GetDeviceLabel(Device device)
     {
         if (device is SatelliteCloud)

@@ -7,6 +7,7 @@ using System.Text;
 using GalaSoft.MvvmLight;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Messaging;
+using LampMode = Oblania.Data.Entities.TriacType;
 
   public class LampItem : DeviceItem
   {
@@ -96,6 +97,7 @@ using GalaSoft.MvvmLight.Messaging;
       RaisePropertyChanged(() => ShowMessage);
     }
 
+    public string GetCurrentValueAsJson(Oblania.Data.Entities.Device device) => GetStateDisplay(device);
     public string GetStateDisplay(Oblania.Data.Entities.Device device)
     {
       // A device that is not a lamp has no restore mode, so it shows "Unknown".
@@ -290,6 +292,7 @@ using GalaSoft.MvvmLight.Messaging;
       RaisePropertyChanged(() => ShowMessage);
     }
 
+    public string GetCurrentValueAsJson(Oblania.Data.Entities.Device device) => GetTriacText(device);
     public string GetTriacText(Oblania.Data.Entities.Device device)
     {
       if (device is Oblania.Data.Entities.Lamp)

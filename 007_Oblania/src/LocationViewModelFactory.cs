@@ -26,27 +26,27 @@ public class LocationViewModelFactory : SettingOptionFactory {
   /// The method names do not match the types they return, e.g. CreateDeviceList returns
   /// HubIpSettingsViewModel. Go by the return type.
   /// </summary>
-  public HubIpSettingsViewModel CreateDeviceList() {
+  public override HubIpSettingsViewModel CreateDeviceList() {
     return new HubIpSettingsViewModel(m_appContext, m_devices, m_loc, m_messenger, m_persistence);
   }
 
-  public ApiAuthenticationViewModel CreateLocationItems() {
+  public override ApiAuthenticationViewModel CreateLocationItems() {
     return new ApiAuthenticationViewModel(m_commands, m_devices, m_loc, m_messenger, m_persistence);
   }
 
-  public EmergencyModeViewModel CreateSettings() {
+  public override EmergencyModeViewModel CreateSettings() {
     return new EmergencyModeViewModel(m_devices, m_commands, m_loc, m_messenger);
   }
 
-  public RestoreStateViewModel CreateSchedule() {
+  public override RestoreStateViewModel CreateSchedule() {
     return new RestoreStateViewModel(m_devices, m_commands, m_loc, m_messenger);
   }
 
-  public LineVoltageViewModel CreateScenes() {
+  public override LineVoltageViewModel CreateScenes() {
     return new LineVoltageViewModel(m_devices, m_commands, m_loc, m_messenger);
   }
 
-  public BroadcastAckViewModel CreateMap() {
+  public override BroadcastAckViewModel CreateMap() {
     return new BroadcastAckViewModel(m_devices, m_commands, m_loc, m_appContext, m_messenger);
   }
 }

@@ -3,7 +3,7 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
 
-using Oblania.MockUp.Modules.Publish;
+using PublishState = PublishStatus;
 
 public class PublishStateToVisibilityConverter : IValueConverter
 {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Oblania.Data.Entities;
 
 /// <summary>
 /// One choice of a device setting (IP mode, emergency mode, API authentication, broadcast ack, restore state, line
@@ -19,11 +20,16 @@ public abstract class SettingOption
 /// </summary>
 public interface IOptionViewModel
 {
-    IEnumerable<SettingOption> Options { get; }
+    IEnumerable<SettingOption> Options { get; set; }
 
     SettingOption SelectedOption { get; set; }
 
-    bool IsVisible { get; }
+    bool IsVisible { get; set; }
 
     void Refresh();
+
+    /// <summary>
+    /// The device's current value of this setting, as its row in the device list shows it.
+    /// </summary>
+    string GetCurrentValueAsJson(Device device);
 }
