@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Oblania.Data.Entities;
 using mLocation = Oblania.Data.Entities.Location;
+using MessageInterface = CommandFactory;
 
 #endregion
 
@@ -106,7 +107,7 @@ public class CommandPublisher
     /// </summary>
     public async Task<IEnumerable<DeviceResult<DmxMsgIndex>>> DoPublishAsync(DeviceController request, ISet<Device> devices, IProgress<int> progress = null, bool skipPolling = false)
     {
-        Logger2 logger = Diagnostics2.Logger;
+        Logger2 logger = Logger2.Logger;
         string requestName = request.Name;
         using (logger.BeginScope("DoPublishAsync: " + requestName))
         {

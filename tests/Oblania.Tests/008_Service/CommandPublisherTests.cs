@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Oblania.Data.Entities;
+using Oblania.Data.Services;
+using Xunit;
+
+namespace Oblania.Tests.Service
+{
+    /// <summary>
+    /// CommandPublisher sends each device its queued batches through a controller (the device
+    /// stand-in on loopback) and reports the message indices that did not go through.
+    /// </summary>
+    public class CommandPublisherTests
+    {
+        private static SatelliteCloud Hub(Location location)
+        {
+            var hub = new SatelliteCloud { Name = "Hall", SerialNumber = "2A", IsProvisioned = true, LongAddress = 0x0011223344556677UL, LogicalAddress = 7 };
+            DeviceEntityHelper.AttachNewDevice(location, hub);
+            return hub;
+        }
+
+        private static ActionItem Batch(DeviceAddress device, ushort index, CommandMessage command)
+        {
+            return new ActionItem { IndexingList = new HashSet<DmxMsgIndex> { new DmxMsgIndex(device, index) }, Targets = new List<CommandItem> { new CommandItem(command) } };
+        }
+
+        [Fact]
+        public async Task A_publish_reaches_the_device_and_reports_only_the_command_it_refused()
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
+                await controller.ConnectAsync();
+                SatelliteCloud hub = Hub(new Location());
+                DeviceAddress address = DeviceExtensions.ToDeviceParams(hub);
+                var logic = MessageFactory.CreateLogicActionRequest(null, new ChannelAddress(address, 1, 0), ProtocolEnums.TLogicAction.kLogicAction_removeAll, new List<LogicRule>(), 0);
+                var unreadable = new CommandMessage { Type = ProtocolEnums.MessageType.Local, Payload = new byte[0] };
+                var publisher = new CommandPublisher();
+                publisher.Queue(hub, new List<ActionItem> { Batch(address, 1, logic), Batch(address, 2, unreadable) });
+
+                var results = (await publisher.DoPublishAsync(controller, new HashSet<Device> { hub }, null, true)).ToList();
+
+                DeviceResult<DmxMsgIndex> refused = Assert.Single(results);
+                Assert.Equal(2, refused.Value.Index);
+                Assert.NotEqual(ProtocolEnums.OblaniaStatusCode.kStatus_Success, refused.Status.oblaniaStatus);
+                controller.Dispose();
+            }
+        }
+
+        [Fact]
+        public async Task A_publish_to_a_device_that_cant_be_reached_reports_each_of_its_messages()
+        {
+            SatelliteCloud hub = Hub(new Location());
+            DeviceAddress address = DeviceExtensions.ToDeviceParams(hub);
+            var publisher = new CommandPublisher();
+            publisher.Queue(hub, new List<ActionItem> { Batch(address, 1, MessageFactory.CreateHeartbeat(hub.LongAddress)), Batch(address, 2, MessageFactory.CreateHeartbeat(hub.LongAddress)) });
+
+            var results = await publisher.DoPublishAsync(new DeviceController(), new HashSet<Device> { hub }, null, true);
+
+            Assert.Equal(new ushort[] { 1, 2 }, results.Select(r => r.Value.Index).OrderBy(i => i));
+        }
+    }
+}
