@@ -1,7 +1,7 @@
 using System;
 using Oblania.Data.Entities;
 using DeviceTypes = Oblania.Controller.Controller.DeviceTypes;
-using InterfaceType = CommandFactory.OBLANIA_MESSAGE_INTERFACE;
+using InterfaceType = ServiceInterface.OBLANIA_MESSAGE_INTERFACE;
 using LampKind = Oblania.Data.Entities.LampType;
 
 /// <summary>

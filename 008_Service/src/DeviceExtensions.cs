@@ -5,8 +5,11 @@ using System.Linq;
 using System.Windows;
 using Oblania.Data.Entities;
 using DeviceTypes = Oblania.Controller.Controller.DeviceTypes;
-using MessageInterface = CommandFactory;
-using InterfaceType = CommandFactory.OBLANIA_MESSAGE_INTERFACE;
+using MessageInterface = ServiceInterface;
+using InterfaceType = ServiceInterface.OBLANIA_MESSAGE_INTERFACE;
+using AddressFilterA = Coordinates;
+using AddressFilterC = ShortValue;
+using AddressFilterD = PowerStateRecord;
 using FaceplateType = Oblania.Data.Entities.eBeastKeyPadtype;
 using LampKind = Oblania.Data.Entities.LampType;
 
@@ -156,11 +159,11 @@ public static partial class DeviceExtensions
     }
 
     // Again this is assuming all arguments are normalized.
-    public static LampStateCommand CreateLightSetting(
+    public static ServiceLampState CreateLightSetting(
         double chromaticityX, double chromaticityY, 
         double intensity, double whiteSpectrum)
     {
-        var messageColor = new LampStateCommand();
+        var messageColor = new ServiceLampState();
         // Chromaticity is clamped to 0..1, while intensity and white spectrum are clamped to
         // 0..100 before scaling. Callers must pass each value on its own scale.
         messageColor.stateChromaticity = CreateChromaticity(chromaticityX, chromaticityY);
@@ -172,7 +175,7 @@ public static partial class DeviceExtensions
         return messageColor;
     }
 
-    public static LampStateCommand ToLightSetting(
+    public static ServiceLampState ToLightSetting(
         this IDefaultSettings settings)
     {
         return CreateLightSetting(settings.DefaultChromaticityX,
@@ -181,7 +184,7 @@ public static partial class DeviceExtensions
             settings.DefaultWhiteSpectrum);
     }
 
-    public static LampStateCommand ToLightSettingFromScene(
+    public static ServiceLampState ToLightSettingFromScene(
         this SceneState state)
     {
         return CreateLightSetting(state.ChromaticityX,
@@ -223,9 +226,9 @@ public static partial class DeviceExtensions
     {
         if (on == false)
         {
-            return new AddressFilterD(StatusCodes.PowerState.Off);
+            return new AddressFilterD(StatusCodes.PowerState.kPowerStateType_PowerOff);
         }
-        return new AddressFilterD(StatusCodes.PowerState.On);
+        return new AddressFilterD(StatusCodes.PowerState.kPowerStateType_PowerOn);
     }
 
     public static uint ToMilliseconds(
