@@ -16,7 +16,7 @@ public class DeviceEntryViewModel : BaseEntryViewModel, IViewModel
 	public Device Device { get { return _device; } }
 
 	public DeviceEntryViewModel(Device lamp)
-		:base(canBeRenamed: false)
+		:base(false)
 	{
 		_device = lamp;
 		displayLabel = lamp.Name;

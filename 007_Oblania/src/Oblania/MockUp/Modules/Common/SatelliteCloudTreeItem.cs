@@ -62,7 +62,7 @@ namespace Oblania.MockUp.Modules.Common
             {
                 // Virtual lamps are left out, the same filter LoadSubItems uses. The count covers
                 // all devices, even when no children are loaded.
-                return this.Cloud.Devices.Where(x => !(x is Lamp) || ((x as Lamp).LampType != LampKind.Virtual)).Count();
+                return this.Cloud.Devices.Where(x => !(x is Lamp) || !(x as Lamp).IsVirtual).Count();
             }
         }
 
@@ -91,8 +91,8 @@ namespace Oblania.MockUp.Modules.Common
 
             PopulateChannels();
 
-            Messenger.Register<MessageDefinitions.DeviceAddedMessage>(this, OnDeviceAdded);
-            Messenger.Register<MessageDefinitions.DeviceRemovedMessage>(this, OnDeviceRemoved);
+            _messenger.Register<MessageDefinitions.DeviceAddedMessage>(this, OnDeviceAdded);
+            _messenger.Register<MessageDefinitions.DeviceRemovedMessage>(this, OnDeviceRemoved);
 
             // "Unavailable" takes precedence over the authentication remark. Nothing is set here
             // when remarks are turned off.
@@ -198,12 +198,12 @@ namespace Oblania.MockUp.Modules.Common
             foreach (Device device in _SatelliteCloud.Devices.Where(x => x is Lamp))
             {
                 // Virtual lamps get no entry, matching SubItemsCount.
-                if (device == null || (device as Lamp).LampType == LampKind.Virtual)
+                if (device == null || (device as Lamp).IsVirtual)
                     continue;
 
                 // Each item is awaited in turn, so children appear in a fixed order: lamps,
                 // keypads, satellites, then distributed controllers.
-                AddChild(await _DialogService.CreateLampTreeItem(device as Lamp, _DataController, this, 30));
+                AddChild(await _DialogService.CreateLampItemAsync(device as Lamp, _DataController, this, 30));
             }
 
             //Add Keypads
@@ -212,7 +212,7 @@ namespace Oblania.MockUp.Modules.Common
                 if (device == null)
                     continue;
 
-                AddChild(await _DialogService.CreateKeypadTreeItem(device as Keypad, _DataController, this, true, 30));
+                AddChild(await RefreshedAsync(new KeypadTreeItem(_messenger, device as Keypad, _DataController, this, true, 30)));
             }
 
             //Add Satellite
@@ -221,7 +221,7 @@ namespace Oblania.MockUp.Modules.Common
                 if (device == null)
                     continue;
 
-                AddChild(await _DialogService.CreateSatelliteTreeItem(device as Satellite, _DataController, this, true, 30));
+                AddChild(await RefreshedAsync(new SatelliteTreeItem(_messenger, device as Satellite, _DataController, this, true, 30)));
             }
 
             //Add Distributed Controller
@@ -230,8 +230,15 @@ namespace Oblania.MockUp.Modules.Common
                 if (device == null)
                     continue;
 
-                AddChild(await _DialogService.CreateDistributedControllerTreeItem(device as DistributedController, _DataController, this, true));
+                AddChild(await RefreshedAsync(new DistributedControllerTreeItem(_messenger, device as DistributedController, _DataController, this, true)));
             }
+        }
+
+        /// <summary>A hub's device item made here (the factory has no maker for it), loaded as the factory's are.</summary>
+        private static async Task<FilterableTreeItem> RefreshedAsync(DeviceTreeItem item)
+        {
+            await item.RefreshAsync();
+            return item;
         }
     }
 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Oblania.MockUp.Modules.Common;
 using Oblania.Data.Entities;
+using Oblania.Controller.Helpers;
+using Oblania.MockUp.UI;
 
 namespace Oblania.MockUp.Modules.Organization
 {
@@ -30,8 +32,8 @@ namespace Oblania.MockUp.Modules.Organization
                     FilterableTreeItem firstItem = items.First();
                     // Anything not an analog output here must be a DMX fixture, given the check
                     // above.
-                    Value = firstItem is AnalogOutputTreeItem ? EnumDisplayHelper.GetDescription((Enum)(firstItem as AnalogOutputTreeItem).AnalogOutput.AnalogProfile)
-                        : DmxProfileHelper.GetDescription((firstItem as DmxOutFixtureTreeItem).DmxOutFixture.Profile);
+                    Value = firstItem is AnalogOutputTreeItem ? EnumDescriptionConverter.GetDescription((Enum)(firstItem as AnalogOutputTreeItem).AnalogOutput.AnalogProfile)
+                        : (firstItem as DmxOutFixtureTreeItem).DmxOutFixture.Profile.GetLabel();
                     return true;
                 }
             }
@@ -64,7 +66,7 @@ namespace Oblania.MockUp.Modules.Organization
                     DmxOutFixture fixture = (items.First() as DmxOutFixtureTreeItem).DmxOutFixture;
 
                     int startChannel = fixture.DMXSlot;
-                    int num = DmxProfileHelper.GetSlotsUsed(fixture.Profile);
+                    int num = fixture.Profile.GetNumberChannelsConsumed();
                     if (num == 1)
                     {
                         Value = startChannel.ToString();

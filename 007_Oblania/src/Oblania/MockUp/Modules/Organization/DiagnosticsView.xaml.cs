@@ -11,17 +11,14 @@ using Oblania.MockUp.Modules.SceneBuilderControl;
 using com.oblania.API.Interfaces;
 using System.Windows.Threading;
 using Oblania.UI;
-using Oblania.MockUp.Modules.Dialogs;
 using System.Windows.Controls;
 using Oblania.MockUp.Common;
 using System.Windows.Media.Animation;
 using System.Windows.Input;
 using System.Windows.Media.Effects;
-using Oblania.Utils.Extensions;
 using System.Timers;
-using WindowsKernel;
-using DataModel = Oblania.Data.DataModel;
 using Keyboard = System.Windows.Input.Keyboard;
+using Window = System.Windows.Window;
 
 #endregion
 

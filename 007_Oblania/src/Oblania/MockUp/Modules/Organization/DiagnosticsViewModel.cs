@@ -11,6 +11,7 @@ using Oblania.MockUp.Modules.Common;
 using Oblania.UI.Reporting;
 using Event = Oblania.Data.Entities.Event;
 using Device = Oblania.Data.Entities.Device;
+using LampKind = Oblania.Data.Entities.LampType;
 
 namespace Oblania.MockUp.Modules.Organization
 {
@@ -247,7 +248,7 @@ namespace Oblania.MockUp.Modules.Organization
             // The broadcast ack option is offered only where the location has satellites.
             SupportsBroadcastAck = LocationRules.HasSatellites(location);
 
-            var devList = await _modalNavigationService.GetCachedOrCreateDeviceListViewModel();
+            var devList = await _modalNavigationService.CreateFilterableTreeViewAsync();
 
             deviceListViewModel = devList;
         }
@@ -1043,6 +1044,16 @@ namespace Oblania.MockUp.Modules.Organization
                         "DoDistributedControllerDimmerFaultCheckAsync", device);
                 }
             }
+        }
+
+        /// <summary>Lists the device's result in the results tree, its find-me and alert buttons joined to this screen.</summary>
+        private async Task UpdateDeviceAsync(Device device)
+        {
+            var item = new DiagnosticsTreeItem(_messenger, device, _controller, deviceListViewModel.RootNode);
+            await item.RefreshAsync();
+            deviceListViewModel.AddNode(item);
+            item.PublishRequested += OnFindMeRequested;
+            item.AlertRaised += HandleOpenDiagAlert;
         }
 
         private NetworkConnectivity GetOverallConnectivity(IEnumerable<Device> devices)

@@ -129,7 +129,7 @@ namespace Oblania.MockUp.Modules.Organization
                 // before any scene warning.
                 if (this.Group.Descriptors.Count() <= 1)
                 {
-                    GeneralErrorViewModel errorViewModel = await _DialogService.SetGenericError("Cannot Delete Descriptor", "All groups must have at least one descriptor.", "Please add a new descriptor before deleting this one.");
+                    GeneralErrorViewModel errorViewModel = await _DialogService.CreateGeneralErrorAsync("Cannot Delete Descriptor", "All groups must have at least one descriptor.", "Please add a new descriptor before deleting this one.");
                     await errorViewModel.ConfirmAsync();
                     return;
                 }
@@ -160,7 +160,7 @@ namespace Oblania.MockUp.Modules.Organization
         private async Task<bool> DestructiveActionWarning()
         {
             bool retval = true;
-            DestructiveConfirmationViewModel destructiveConfirmation = await _DialogService.SetDestructiveConfirmationError("Are you sure?",
+            DestructiveConfirmationViewModel destructiveConfirmation = await _DialogService.CreateDestructiveConfirmationAsync("Are you sure?",
                 "Changing the descriptors may change the content assigned to this group and its subgroups for some scenes.", "Cancel", "Continue", true);
             ConfirmationResult response = await destructiveConfirmation.ConfirmAsync();
             if (response == ConfirmationResult.Acknowledged)

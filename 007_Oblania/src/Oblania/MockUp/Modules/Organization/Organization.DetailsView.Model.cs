@@ -26,6 +26,8 @@ namespace Oblania.MockUp.Modules.Organization
         private readonly IMessenger messenger;
         private readonly IDialogService2 dialogService;
 
+        private readonly AppContext mjpaiesetp;
+
         private IEnumerable<FilterableTreeItem> items;
         public int Count
         {

@@ -3,7 +3,6 @@ using Oblania.Data.Entities;
 using Oblania.MockUp.Common;
 using Oblania.MockUp.Modules.Common;
 using Oblania.UI.Reporting;
-using Oblania.UI.Services;
 using Oblania.Utils;
 using System;
 using System.Collections.Generic;

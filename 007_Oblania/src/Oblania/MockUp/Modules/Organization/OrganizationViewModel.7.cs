@@ -12,7 +12,6 @@ using Oblania.Data;
 using Oblania.Data.Entities;
 using Oblania.MockUp.Common;
 using Oblania.MockUp.Modules.Common;
-using Oblania.Service.API;
 using Oblania.Types;
 using Oblania.Utils;
 

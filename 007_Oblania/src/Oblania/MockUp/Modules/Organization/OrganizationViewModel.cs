@@ -9,10 +9,8 @@ namespace Oblania.MockUp.Modules.Organization
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.CommandWpf;
     using GalaSoft.MvvmLight.Messaging;
-    using Oblania.Controller.Types;
     using Oblania.Data.Entities;
     using Oblania.Data.Services;
-    using Oblania.MockUp.Messages;
     using Oblania.MockUp.Modules.Common;
     using Oblania.MockUp.Enums;
     using Oblania.Types;

@@ -1,12 +1,7 @@
 using System;
 using GalaSoft.MvvmLight;
-using Oblania.MockUp.Core.Common;
-using Oblania.MockUp.Resources.Strings;
-using Oblania.MockUp.Core.Interfaces;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
-using Oblania.MockUp.Core.Common.MessageTypes;
-using Oblania.MockUp.Modules.Landing;
 using Oblania.MockUp.Modules.Common;
 using Oblania.Types;
 using GalaSoft.MvvmLight.Threading;
