@@ -74,9 +74,14 @@ public partial class ViewModelFactory : IDialogService2
         return viewModel;
     }
 
+    public async Task<PublishRetryTreeItem> CreateRetryTreeItemAsync(Device device, AppContext appContext, FilterableTreeItem parent)
+    {
+        return new PublishRetryTreeItem(this.messenger, device, appContext, parent);
+    }
+
     public async Task<PublishViewModel> CreatePublishViewModelAsync(Location location, AppContext appContext, IPersistenceService persistenceService)
     {
-        var publishVm = (await ExecuteAsync(new PublishViewModel(location, appContext, persistenceService)));
+        var publishVm = (await ExecuteAsync(new PublishViewModel(this, location, appContext, persistenceService)));
 
         // Beyond navigation, publishing also forwards its action requests to the messenger.
         publishVm.RequestAction += this.messenger.Send;

@@ -134,9 +134,9 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             return !device.APIAuthEnabled;
         }
 
-        private static Device GetWrappedDevice(FailedItem<Device> item)
+        private static Device GetWrappedDevice(DeviceResult<Device> item)
         {
-            return item.Data;
+            return item.Value;
         }
 
         private bool MatchesRequiredLampFirmware(string lampVersion)

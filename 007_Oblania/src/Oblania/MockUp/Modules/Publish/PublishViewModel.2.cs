@@ -21,13 +21,13 @@ namespace Oblania.MockUp.Modules.Publish
         /// records a success or failure event. The flags are stored on the instance before anything
         /// else, so later steps see the settings of this publish.
         /// </summary>
-        private async Task PublishGroupsAsync(PublishMode mode, ISet<Device> devices, bool forceFullPublish, bool resendUnchanged, bool skipVerify, bool extraFlag1, bool extraFlag2, bool publishLinears)
+        public async Task PublishDevicesAsync(DeviceSet mode, ISet<Device> devices, bool forceFullPublish, bool resendUnchanged, bool skipVerify, bool extraFlag1, bool? extraFlag2, bool publishLinears)
         {
             this.forceFullPublish = forceFullPublish;
             this.resendUnchanged = resendUnchanged;
             this.skipVerify = skipVerify;
             this.publishLinears = publishLinears;
-            this.publishMode = mode;
+            this.deviceSet = mode;
 
             HashSet<Device> source;
             // When publishLinears is set, repeaters are filtered out of the devices sent;
@@ -47,9 +47,9 @@ namespace Oblania.MockUp.Modules.Publish
 
             PublishStatus = PublishStatus.Unknown;
 
-            Task<IEnumerable<FailedItem<Device>>> task = null;
+            Task<IEnumerable<DeviceResult<Device>>> task = null;
 
-            IEnumerable<FailedItem<Device>> enumerable = null;
+            IEnumerable<DeviceResult<Device>> enumerable = null;
 
             // The stopwatch is never stopped, so the logged time is read right after the await
             // completes.
@@ -59,7 +59,7 @@ namespace Oblania.MockUp.Modules.Publish
 
             try
             {
-                task = locationUserSession.Synchronizer.PublishAsync(location, source, publishMode, null, forceFullPublish, this.resendUnchanged, this.skipVerify, extraFlag1, extraFlag2);
+                task = locationUserSession.Synchronizer.PublishAsync(location, source, deviceSet, null, forceFullPublish, this.resendUnchanged, this.skipVerify, extraFlag1, extraFlag2);
 
                 enumerable = await task;
 
@@ -88,7 +88,7 @@ namespace Oblania.MockUp.Modules.Publish
             await HandlePublishFailuresAsync(source, enumerable);
         }
 
-        private async Task HandlePublishFailuresAsync(ISet<Device> attemptedDevices, IEnumerable<FailedItem<Device>> failures)
+        private async Task HandlePublishFailuresAsync(ISet<Device> attemptedDevices, IEnumerable<DeviceResult<Device>> failures)
         {
             await persistenceService.SaveLocationAsync(location, true);
             await RetryFailedDevicesAsync(attemptedDevices, failures);
@@ -112,7 +112,7 @@ namespace Oblania.MockUp.Modules.Publish
             IsPublishing = false;
         }
 
-        private async Task CreateRetryItemsForDevicesAsync(IEnumerable<FailedItem<Device>> failures)
+        private async Task CreateRetryItemsForDevicesAsync(IEnumerable<DeviceResult<Device>> failures)
         {
             var groups = GroupByParentZigBee(failures);
 
@@ -129,7 +129,7 @@ namespace Oblania.MockUp.Modules.Publish
             }
         }
 
-        private async Task HandleSatelliteGroupAsync(KeyValuePair<Device, HashSet<FailedItem<Device>>> group)
+        private async Task HandleSatelliteGroupAsync(KeyValuePair<Device, HashSet<DeviceResult<Device>>> group)
         {
             var device = group.Key;
             var failures = group.Value;
@@ -145,7 +145,7 @@ namespace Oblania.MockUp.Modules.Publish
 
                 if (item != null)
                 {
-                    item.AffectedDevices.Add(device);
+                    item.AllAddressedDevices.Add(device);
                 }
             }
 
@@ -158,20 +158,20 @@ namespace Oblania.MockUp.Modules.Publish
 
             if (device is Satellite)
             {
-                foreach (var failedDevice in failures.Select(failure => failure.Item))
+                foreach (var failedDevice in failures.Select(failure => failure.Value))
                 {
-                    item.AffectedDevices.Add(failedDevice);
+                    item.AllAddressedDevices.Add(failedDevice);
                 }
 
                 // When the satellite itself failed, all of its provisioned lamps are marked as
                 // affected.
-                if (failures.Select(failure => failure.Item).Contains(device))
+                if (failures.Select(failure => failure.Value).Contains(device))
                 {
-                    item.AffectedDevices.UnionWith((device as Satellite).ProvisionedLamps);
+                    item.AllAddressedDevices.UnionWith((device as Satellite).ProvisionedLamps);
                 }
                 else
                 {
-                    item.AffectedDevices.Add(device);
+                    item.AllAddressedDevices.Add(device);
                 }
             }
 
@@ -188,11 +188,11 @@ namespace Oblania.MockUp.Modules.Publish
             }
         }
 
-        private async Task RetryFailedDevicesAsync(ISet<Device> attemptedDevices, IEnumerable<FailedItem<Device>> failures)
+        private async Task RetryFailedDevicesAsync(ISet<Device> attemptedDevices, IEnumerable<DeviceResult<Device>> failures)
         {
             // Devices that did not fail are passed to RetryDevices before retry items are built
             // for the failures.
-            RetryDevices(attemptedDevices.Except(failures.Select(failure => failure.Item)));
+            RetryDevices(attemptedDevices.Except(failures.Select(failure => failure.Value)));
 
             await CreateRetryItemsForDevicesAsync(failures);
 

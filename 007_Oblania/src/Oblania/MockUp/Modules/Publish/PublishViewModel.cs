@@ -239,9 +239,9 @@ namespace Oblania.MockUp.Modules.Publish
             EnableRetrySelectedCommand = selectedDevices.Any();
         }
 
-        private IEnumerable<FailedItem<Device>> BuildFailureResults(AggregateException exception, ISet<Device> devices)
+        private IEnumerable<DeviceResult<Device>> BuildFailureResults(AggregateException exception, ISet<Device> devices)
         {
-            List<FailedItem<Device>> results = new List<FailedItem<Device>>();
+            List<DeviceResult<Device>> results = new List<DeviceResult<Device>>();
             string messages = "";
             if (exception.InnerExceptions != null)
             {
@@ -251,33 +251,33 @@ namespace Oblania.MockUp.Modules.Publish
                 }
             }
 
-            // Every device in the set gets the same combined message and an InternalError status
+            // Every device in the set gets the same combined message and an Error status
             // with value 0. For two inner exceptions "A" and "B" the message is "EXCEPTION - A, B,
             // ", with the trailing separator kept. An empty device set gives an empty result.
             string message = "EXCEPTION - " + messages;
-            OblaniaStatus status = new OblaniaStatus(DmxDefinitions.OblaniaStatusCode.InternalError, 0);
+            OblaniaStatus status = new OblaniaStatus(DmxDefinitions.OblaniaStatusCode.Error, 0);
             foreach (Device device in devices)
             {
-                results.Add(new DeviceReportError<Device>(device, message, status));
+                results.Add(new FailureResult<Device>(device, message, status));
             }
             return results;
         }
 
-        private void RecordPublishFailures(IEnumerable<FailedItem<Device>> failures)
+        private void RecordPublishFailures(IEnumerable<DeviceResult<Device>> failures)
         {
-            foreach (FailedItem<Device> failure in failures)
+            foreach (DeviceResult<Device> failure in failures)
             {
                 // Failures with a message log their own description; the rest log a detailed
                 // summary built from the error.
-                if (failure.Message != null)
+                if (failure.ErrorString != "")
                 {
-                    persistenceService.CreateEvent(Event.EventTypes.PublishFailure, failure.GetDescription(), location, failure.Item);
+                    persistenceService.CreateEvent(Event.EventTypes.PublishFailure, failure.EventMessage, location, failure.Value);
                 }
                 else
                 {
                     persistenceService.CreateEvent(Event.EventTypes.PublishFailure,
-                        ErrorReportingExtensions.GetErrorStrings(failure.Error, ErrorStringFormat.Detailed, failure.Item, "").Summary,
-                        location, failure.Item);
+                        ErrorReportingExtensions.GetErrorStrings(failure.ErrorCondition, ErrorStringFormat.Detailed, failure.Value, "").Summary,
+                        location, failure.Value);
                 }
             }
         }
@@ -296,7 +296,7 @@ namespace Oblania.MockUp.Modules.Publish
                     devices.Add(item.Device);
                     if (item is SatelliteTreeItem)
                     {
-                        devices.UnionWith((item as SatelliteTreeItem).ChildDevices);
+                        devices.UnionWith((item as SatelliteTreeItem).AllAddressedDevices);
                     }
                 }
 
@@ -307,13 +307,13 @@ namespace Oblania.MockUp.Modules.Publish
             }
         }
 
-        private Dictionary<Device, HashSet<FailedItem<Device>>> GroupByParentZigBee(IEnumerable<FailedItem<Device>> failures)
+        private Dictionary<Device, HashSet<DeviceResult<Device>>> GroupByParentZigBee(IEnumerable<DeviceResult<Device>> failures)
         {
             // Group the failures by their parent ZigBee device
-            var devicesToFailures = new Dictionary<Device, HashSet<FailedItem<Device>>>();
+            var devicesToFailures = new Dictionary<Device, HashSet<DeviceResult<Device>>>();
             foreach (var failure in failures)
             {
-                Device device = failure.Item;
+                Device device = failure.Value;
                 Device parent = device.ParentZigBeeDevice;
 
                 // The parent may be null for devices without a ZigBee parent, and Dictionary
@@ -321,7 +321,7 @@ namespace Oblania.MockUp.Modules.Publish
                 if (devicesToFailures.Keys.Contains(parent))
                     devicesToFailures[parent].Add(failure);
                 else
-                    devicesToFailures[parent] = new HashSet<FailedItem<Device>> { failure };
+                    devicesToFailures[parent] = new HashSet<DeviceResult<Device>> { failure };
             }
 
             return devicesToFailures;
@@ -330,10 +330,10 @@ namespace Oblania.MockUp.Modules.Publish
         /// <summary>
         /// Determines the display message, which most accurately depicts the failure
         /// </summary>
-        private string GetFailureDisplayMessageFunc(IEnumerable<FailedItem<Device>> failures, Device device)
+        private string GetFailureDisplayMessageFunc(IEnumerable<DeviceResult<Device>> failures, Device device)
         {
             // Check for critical software exceptions first
-            if (failures.Where(f => f.Message != null && f.Message.StartsWith("EXCEPTION")).Any())
+            if (failures.Where(f => f.ErrorString.StartsWith("EXCEPTION")).Any())
                 return "An unexpected error occurred. Please restart Design Studio and republish your settings.";
 
             if (failures.Any(f => f is DongleCommunicationError<Device>))
@@ -343,7 +343,7 @@ namespace Oblania.MockUp.Modules.Publish
 
                 // The hub serial comes from the first communication failure only; if several
                 // failures belong to different hubs, just one is named.
-                SatelliteCloud cloud = failures.First(f => f is DongleCommunicationError<Device>).Item.ParentSatelliteCloud;
+                SatelliteCloud cloud = failures.First(f => f is DongleCommunicationError<Device>).Value.ParentSatelliteCloud;
                 if (cloud == null)
                     return "Communication to device not available.";
 
@@ -352,14 +352,14 @@ namespace Oblania.MockUp.Modules.Publish
 
             // Memory exhaustion is detected either by status code or by the text
             // "InsufficientMemory" in the message, since some failures carry only a message.
-            if (failures.Where(f => f.Status.oblaniaStatus == DmxDefinitions.OblaniaStatusCode.InsufficientMemory || (f.Message != null && f.Message.Contains("InsufficientMemory"))).Any())
+            if (failures.Where(f => f.Status.oblaniaStatus == DmxDefinitions.OblaniaStatusCode.InsufficientMemory || f.ErrorString.Contains("InsufficientMemory")).Any())
                 return device is Satellite ? "This device cannot store any more content. Remove this satellite's linears from some scenes and click Publish Everything." : "This device cannot store any more content. Remove this lamp from some scenes and click Publish Everything.";
 
             if (device is Satellite)
             {
                 // Lamps are collected into a set so each failed linear is listed once in the
                 // position string even if it failed more than once.
-                HashSet<Lamp> lamps = new HashSet<Lamp>(failures.Where(f => f.Item is Lamp).Select(f => (Lamp)f.Item));
+                HashSet<Lamp> lamps = new HashSet<Lamp>(failures.Where(f => f.Value is Lamp).Select(f => (Lamp)f.Value));
                 if (lamps.Any())
                     return string.Format("Unable to communicate with {0}. Retry or run the Diagnostics tool if the problem persists.",
                                          DeviceEntityHelper.LinearsToPositionString(lamps, false, 5, false, true, ""));
@@ -500,7 +500,7 @@ namespace Oblania.MockUp.Modules.Publish
         {
             HashSet<Device> devices = new HashSet<Device>();
             devices.Add((item as PublishRetryTreeItem).Device);
-            devices.UnionWith((item as PublishRetryTreeItem).RelatedDevices);
+            devices.UnionWith((item as PublishRetryTreeItem).AllAddressedDevices);
             return devices;
         }
     }

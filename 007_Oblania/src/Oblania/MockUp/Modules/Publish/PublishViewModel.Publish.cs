@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using Oblania.Data.Entities;
+
+namespace Oblania.MockUp.Modules.Publish
+{
+    /// <summary>
+    /// The publish screen's members that its other files and its callers name.
+    /// </summary>
+    public partial class PublishViewModel
+    {
+        private AppContext appContext;
+
+        /// <summary>
+        /// The device set of the last publish; a retry publishes it again to the chosen devices.
+        /// </summary>
+        private DeviceSet deviceSet;
+
+        /// <summary>
+        /// The installation's connection, under the name the publish and the retry items take it by.
+        /// </summary>
+        private AppContext locationUserSession => appContext;
+
+        /// <summary>
+        /// StatusChanged, under the name the detail screen's device replacement waits on.
+        /// </summary>
+        public event Action<DeviceBinding> ReplaceResultReceived
+        {
+            add { StatusChanged += value; }
+            remove { StatusChanged -= value; }
+        }
+
+        public void EnterWriteMode(string publishText)
+        {
+            BeginPublish(publishText);
+        }
+
+        private string GetPublishError(IEnumerable<DeviceResult<Device>> failures, Device device)
+        {
+            return GetFailureDisplayMessageFunc(failures, device);
+        }
+
+        private static bool IsSatelliteCloudGroup(KeyValuePair<Device, HashSet<DeviceResult<Device>>> group)
+        {
+            return group.Key is SatelliteCloud;
+        }
+
+        private static bool IsNotRepeater(Device device)
+        {
+            return !device.IsRepeater;
+        }
+    }
+}
