@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using static MessageDefinitions;
 
 public partial class LocationViewModel : ViewModelBase, IViewModel
 {
