@@ -2,7 +2,6 @@ using System;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.MockUp.Modules.Common;
-using Oblania.Utils.Extensions;
 
 /// <summary>
 /// Tree entry for a distributed controller. It is editable, and its subheader is set once from the

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using GalaSoft.MvvmLight.Messaging;
 using GalaSoft.MvvmLight.Threading;
 using Oblania.Data.Entities;
-using Oblania.Utils.Extensions;
 
 namespace Oblania.MockUp.Modules.Common {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using Oblania.Data.Entities;
-using Oblania.Data.Requests;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.UI;
 using GalaSoft.MvvmLight.Messaging;
@@ -25,6 +24,9 @@ namespace Oblania.MockUp.Modules.Common
         private double _maxTrim;
         private bool _inheritedMaxIsVisible;
         private bool _showMaxTrim;
+        private bool _isChecked;
+        private readonly IDialogService2 _query;
+        private Group _cachedGroup => Group;
 
         public bool RequireAllChildren { get; set; }
         /// <summary>
@@ -282,6 +284,7 @@ namespace Oblania.MockUp.Modules.Common
         {
             // The maximum starts at 1, giving the full 0 to 1 range; the showMinMaxTrim argument
             // is not used here.
+            _query = query;
             _maxTrim = 1;
             IsEditable = false;
             ShowCheckBox = true;
@@ -296,9 +299,14 @@ namespace Oblania.MockUp.Modules.Common
             ClearChildren();
             foreach (var outer in _cachedGroup.OrgSubGroups)
             {
-                EnhancedGroupTreeItem item = await _query.CreateTree(outer, this, true, this.EnableCheckBox);
+                EnhancedGroupTreeItem item = await _query.CreateEnhancedGroupTreeItemAsync(outer, this, true, this.EnableCheckBox);
                 AddChild(item);
             }
         }
     }
+}
+
+public partial interface IDialogService2
+{
+    System.Threading.Tasks.Task<Oblania.MockUp.Modules.Common.EnhancedGroupTreeItem> CreateEnhancedGroupTreeItemAsync(Oblania.Data.Entities.Group group, Oblania.MockUp.Modules.Common.FilterableTreeItem parent, bool showChildren = true, bool isSelectable = true);
 }

@@ -24,6 +24,9 @@ namespace Oblania.MockUp.Modules.Common
         bool privateReadOnly;
         bool privateIsBrokenLink;
         List<SceneStateTreeItem> privateUnlinkedChildren;
+        readonly IDialogService2 _sceneMgr;
+        readonly AppContext _sync;
+        readonly IMessenger _messenger;
 
         public ICommand ForceDownContent { get { return forceDownContent; } }
         public ICommand ReplaceWithParentCommand { get { return replaceWithParentCommand; } }
@@ -196,7 +199,7 @@ namespace Oblania.MockUp.Modules.Common
             // Clearing first detaches the old children's event handlers before the new items are
             // added.
             ClearChildren();
-            List<Group> subGroups = Group.OrgSubGroups;
+            List<Group> subGroups = Group.OrgSubGroups.ToList();
 
             foreach(var group in subGroups)
             {
@@ -352,4 +355,9 @@ namespace Oblania.MockUp.Modules.Common
             _messenger.Send(new MessageDefinitions.FlagMessage());
         }
     }
+}
+
+public partial interface IDialogService2
+{
+    System.Threading.Tasks.Task<Oblania.MockUp.Modules.Common.SceneStateTreeItem> CreateSceneStateTreeItemAsync(Oblania.Data.Entities.Group group, AppContext appContext, Oblania.MockUp.Modules.Common.FilterableTreeItem parent, Oblania.MockUp.UI.SceneStateWrapper sceneState, bool showChildren = true, bool isSelectable = true);
 }

@@ -50,7 +50,7 @@ namespace Oblania.MockUp.Modules.Common
                     // this is to make sure our name is valid
                     scene.Name = StringHelpers
                         .CreateAllowedNameFromTemplate(value
-                               , scene.Entry.Location
+                               , scene.Entity.Location
                                          .TimeTriggerEntries
                                     .Where(tte => !tte.Equals(scene))
                                     .Select(tte => tte.Name)
@@ -89,7 +89,7 @@ namespace Oblania.MockUp.Modules.Common
         /// </summary>
         async void editScene()
         {
-            var settingsVM = await dialogService.GetTimeTriggerEntrySettingsAsync(scene.ToEntity());
+            var settingsVM = await dialogService.CreateSceneSettingsAsync(scene.ToEntity());
             await settingsVM.ShowSceneDialogAsync();
             // Same rule as the DisplayName setter, but the dialog's name is taken as given,
             // without the uniqueness check.
@@ -101,4 +101,9 @@ namespace Oblania.MockUp.Modules.Common
             return;
         }
     }
+}
+
+public partial interface IDialogService2
+{
+    System.Threading.Tasks.Task<Oblania.MockUp.Modules.SceneBuilderControl.SceneSettingsViewModel> CreateSceneSettingsAsync(Oblania.Data.Entities.Scene scene);
 }

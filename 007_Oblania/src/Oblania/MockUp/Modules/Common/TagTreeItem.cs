@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Oblania.Data.Requests;
 using Oblania.MockUp.UI;
 using System.Windows.Input;
 using GalaSoft.MvvmLight;
@@ -20,6 +19,9 @@ namespace Oblania.MockUp.Modules.Common
         private List<SceneDescriptorViewModel> _DescriptorsCollection;
         private string _newDescriptor;
         private string _subHeader;
+        private readonly IMessenger _messaging;
+        private readonly IDialogService2 _query;
+        private readonly AppContext _appContext;
 
         public SceneStateWrapper SceneState { get { return _cachedSceneState; } }
         public string DescriptorText
