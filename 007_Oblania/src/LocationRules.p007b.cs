@@ -1,0 +1,28 @@
+using System.Linq;
+using Oblania.Data.Entities;
+using DeviceTypes = Oblania.Controller.Controller.DeviceTypes;
+
+/// <summary>
+/// The light content screens' firmware gates, read off 008's device requirements: the firmware a device needs for
+/// dimming curves is the one named after them (dim curve sync, <c>DeviceRequiredFirmwareSupported</c>).
+/// </summary>
+public static partial class LocationRules
+{
+    /// <summary>Every provisioned real device (rooms and virtual keypads aside) runs the dim curve sync firmware.</summary>
+    public static bool SupportsDimmingCurve(Location location)
+    {
+        return location != null && location.ProvisionedDevices.All(d => d.DeviceType == DeviceTypes.Room || d.IsVirtual || d.DeviceRequiredFirmwareSupported());
+    }
+
+    /// <summary>The category screen's gate on a dimming curve preset: the location supports dimming curves.</summary>
+    public static bool HasMatrix(Location location)
+    {
+        return SupportsDimmingCurve(location);
+    }
+
+    /// <summary>A preset is compatible with the lamps' firmware: every provisioned lamp runs the required lamp firmware.</summary>
+    public static bool ComplianceByPlatform(Location location)
+    {
+        return location != null && location.Lamps.Where(l => l.IsProvisioned).All(l => l.LampHasRequiredFirmware());
+    }
+}
