@@ -44,8 +44,6 @@ public static partial class CommandFactory
         // The names 008's hub registry and DeviceExtensions use: the hub's network interface
         // parameters, and the hub device itself (its device info).
         NETWORK_PARAMS = ETHERNET,
-        D_GET_DEVICE_INFO = SATELLITE,
-        // The channel a publish packet of 008's CommandPublisher is encoded for (its data transmit).
-        OBLANIA_MESSAGE_InterFace_Data_Xmit
+        D_GET_DEVICE_INFO = SATELLITE
     }
 }

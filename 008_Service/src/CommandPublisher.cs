@@ -7,7 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Oblania.Data.Entities;
 using mLocation = Oblania.Data.Entities.Location;
-using MessageInterface = CommandFactory;
+using MessageInterface = ServiceInterface;
 
 #endregion
 
