@@ -32,7 +32,7 @@ public class LightingService2 : ILightControl
         {
             DeviceController controller = registry[lamp];
 
-            LampStateCommand set = new LampStateCommand(
+            ServiceLampState set = new ServiceLampState(
                 DeviceExtensions.CreateChromaticity(ColorDefaults.White.X, ColorDefaults.White.Y),
                 DeviceExtensions.ToIntensity(100.0),
                 DeviceExtensions.ToWhiteSpectrumFromInt(75),
@@ -67,7 +67,7 @@ public class LightingService2 : ILightControl
                 // results.
                 if (satellite.ProvisionedLamps.Count() > 0)
                 {
-                    LampStateCommand set = new LampStateCommand(
+                    ServiceLampState set = new ServiceLampState(
                         DeviceExtensions.ToChromaticity(ColorDefaults.White),
                         DeviceExtensions.ToIntensity(100.0),
                         DeviceExtensions.ToWhiteSpectrumFromInt(75),
@@ -127,7 +127,7 @@ public class LightingService2 : ILightControl
 
         if (overlayState == null)
         {
-            LampStateCommand set = new LampStateCommand(
+            ServiceLampState set = new ServiceLampState(
                 DeviceExtensions.CreateChromaticity(state.XValue, state.YValue),
                 DeviceExtensions.ToIntensity(state.Intensity),
                 DeviceExtensions.ToWhiteSpectrumFromInt(state.WhiteSpectrum),
@@ -178,7 +178,7 @@ public class LightingService2 : ILightControl
         // the device.
         if (overlayState == null)
         {
-            LampStateCommand setState = new LampStateCommand(
+            ServiceLampState setState = new ServiceLampState(
                 DeviceExtensions.CreateChromaticity(set.XValue, set.YValue),
                 DeviceExtensions.ToIntensity(set.Intensity),
                 DeviceExtensions.ToWhiteSpectrumFromInt(set.WhiteSpectrum),
@@ -221,7 +221,7 @@ public class LightingService2 : ILightControl
                 intensity = 0;
             }
 
-            LampStateCommand setState = new LampStateCommand(
+            ServiceLampState setState = new ServiceLampState(
                 DeviceExtensions.CreateChromaticity(set.XValue, set.YValue),
                 DeviceExtensions.ToIntensity(intensity),
                 DeviceExtensions.ToWhiteSpectrumFromInt(set.WhiteSpectrum),
@@ -256,7 +256,7 @@ public class LightingService2 : ILightControl
         // the returned task completes as if nothing was needed.
         try
         {
-            LampStateCommand setState = new LampStateCommand();
+            ServiceLampState setState = new ServiceLampState();
             if (on)
                 setState.Intensity = DeviceExtensions.ToIntensity(set);
             else
@@ -298,7 +298,7 @@ public class LightingService2 : ILightControl
 
             calls.Add(registry[dimmer.Device]
                         .SetLampState(DeviceExtensions.DimmerControlTarget(dimmer),
-                            new LampStateCommand() { Intensity = DeviceExtensions.ToIntensity(100), IsOn = DeviceExtensions.CreatePowerState(true) },
+                            new ServiceLampState() { Intensity = DeviceExtensions.ToIntensity(100), IsOn = DeviceExtensions.CreatePowerState(true) },
                             adjustment,
                             StatusCodes.SetLampStateOptions.OfflineState | StatusCodes.SetLampStateOptions.OnlineState | StatusCodes.SetLampStateOptions.MasterState | StatusCodes.SetLampStateOptions.BacklightState, keepAliveTime * 1000, 0, 65535, null, includeWhite, fadeTime));
         }

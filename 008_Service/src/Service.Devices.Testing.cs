@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using DiagAlerts = Oblania.Controller.Controller.DiagAlerts;
 using NetworkConnectivity = Oblania.Controller.Controller.NetworkConnectivity;
 using DeviceTypes = Oblania.Controller.Controller.DeviceTypes;
+using MessageInterface = ServiceInterface;
 
 public class DeviceOperations : IEnablementService
 {
@@ -20,6 +21,15 @@ public class DeviceOperations : IEnablementService
   {
     this.Workspace = ws;
   }
+
+  // The interface's names for the checks below (each the one method of that signature).
+  Task IEnablementService.UpdateTransmitPower(Satellite satellite) { return TestGetSatelliteStatus(satellite); }
+
+  Task IEnablementService.UpdateSatelliteTransmitPower(DistributedController satellite) { return TestDimmerTemperatureValid(satellite); }
+
+  void IEnablementService.RefreshNetwork(Satellite satellite) { CheckBrownoutFirmwareSupport(satellite); }
+
+  Task IEnablementService.AssignDeviceChannels(Device device, Group group, List<ushort> lampIds) { return TestGroupBroadcastAckAsync(device, group, lampIds); }
 
   /// <summary>
   /// This method will attempt to communicate with the device's CPU
