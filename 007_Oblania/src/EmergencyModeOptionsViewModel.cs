@@ -6,6 +6,8 @@ using Oblania.Controller;
 using Oblania.Data.Entities;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
+using Controller = Oblania.Controller.Controller;
+using LampKind = Oblania.Data.Entities.LampType;
 using Oblania.MockUp.Common;
 
 /// <summary>

@@ -8,6 +8,8 @@ using GalaSoft.MvvmLight;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Messaging;
 using LampMode = Oblania.Data.Entities.TriacType;
+using Controller = Oblania.Controller.Controller;
+using LampKind = Oblania.Data.Entities.LampType;
 
   public class LampItem : DeviceItem
   {

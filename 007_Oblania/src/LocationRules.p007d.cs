@@ -21,4 +21,21 @@ public static partial class LocationRules
     {
         return hub.SatelliteCloudEmberAndControllerAtHubFirmware();
     }
+
+    /// <summary>
+    /// Every provisioned device runs the location's required firmware (the restore state option asks to "update all
+    /// firmware" otherwise): 008's LocationAllDevicesSupportRequiredFirmware.
+    /// </summary>
+    public static bool IsAllUpdatedForPersonality(Location location)
+    {
+        return location.LocationAllDevicesSupportRequiredFirmware();
+    }
+
+    /// <summary>
+    /// The lamp takes the line voltage (triac) setting: a lamp without it reports TriacType.NotSupported.
+    /// </summary>
+    public static bool IsLampTechToolPropertySupported(Lamp lamp)
+    {
+        return lamp.TriacSetting != TriacType.NotSupported;
+    }
 }

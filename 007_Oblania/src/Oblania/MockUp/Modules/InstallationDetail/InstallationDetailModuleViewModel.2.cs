@@ -168,6 +168,8 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             openOnlineSupportCommand = new RelayCommand(OnSyncRequested);
             changeRemoteAccessCommand = new RelayCommand(OnReleaseRequested);
             proceedWithIntegrationCommand = new RelayCommand(OnUnassignRequested);
+            GoToOrganizationCommand = new RelayCommand(o => ShowOrganization());
+            GoToDeviceSettingsCommand = new RelayCommand(o => ShowSettings());
 
             #endregion Command Creation
 

@@ -22,9 +22,15 @@ namespace Oblania.MockUp.Modules.Publish
         private AppContext locationUserSession => appContext;
 
         /// <summary>
-        /// StatusChanged, under the name the detail screen's device replacement waits on.
+        /// StatusChanged, under the names the detail screen's device replacement waits on it by.
         /// </summary>
         public event Action<DeviceBinding> ReplaceResultReceived
+        {
+            add { StatusChanged += value; }
+            remove { StatusChanged -= value; }
+        }
+
+        public event Action<DeviceBinding> ReplaceCompleted
         {
             add { StatusChanged += value; }
             remove { StatusChanged -= value; }
