@@ -22,7 +22,8 @@ namespace Oblania.Tests.Screens
     /// reports the failure passed over with the listed hub; Retry All publishes the listed hub again and, once it
     /// goes through, empties the list and reports success. The installation's connection is a stand-in that fails
     /// the hubs it is told to (nothing in the program implements AppContext yet), and the factory's two tree calls
-    /// are made as the factory makes them (ViewModelFactory is not in the build); the events the screen logs are recorded. The constructor's WPF-dispatched
+    /// are made as the factory makes them (ViewModelFactory is not in the build); the screen's storage calls are
+    /// recorded (saving a whole installation aborts Mono). The constructor's WPF-dispatched
     /// commands don't load under Mono, so the screen is made without it and the commands' methods are run.
     /// </summary>
     public class PublishScreenTests
