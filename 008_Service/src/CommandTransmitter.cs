@@ -59,6 +59,8 @@ public class CommandTransmitter
     /// recordStart nothing is sent: the device is asked for its message status, the start of the
     /// wait a later complete call ends. A device without a CPU (awaitReplies) is waited for at once.
     /// Only failures are returned; none means the packet waits for CompleteTransmitCommandsAsync.
+    /// Each command goes to the device as it is, so the firmware flags and the index limit, which
+    /// shape an indexed packet, are not read here.
     /// </summary>
     public async Task<IEnumerable<DeviceResult<DmxMsgIndex>>> StartTransmitCommandsAsync(DeviceAddress device, List<ActionItem> commands, HashSet<DeviceAddress> receivers, bool usePolling, bool lampsAtLeast1_6B, bool emberAtLeast1_6, int maxIndices, IProgress<int> progress, bool hasCpu, bool recordStart, bool awaitReplies)
     {

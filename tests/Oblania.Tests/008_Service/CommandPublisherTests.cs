@@ -61,5 +61,22 @@ namespace Oblania.Tests.Service
 
             Assert.Equal(new ushort[] { 1, 2 }, results.Select(r => r.Value.Index).OrderBy(i => i));
         }
+
+        [Fact]
+        public async Task A_publish_sends_only_the_messages_of_the_devices_it_is_for()
+        {
+            var location = new Location();
+            SatelliteCloud hall = Hub(location);
+            var roof = new SatelliteCloud { Name = "Roof", SerialNumber = "2B", IsProvisioned = true, LongAddress = 0x0011223344556678UL, LogicalAddress = 8 };
+            DeviceEntityHelper.AttachNewDevice(location, roof);
+            var heartbeat = MessageFactory.CreateHeartbeat(hall.LongAddress);
+            var publisher = new CommandPublisher();
+            publisher.Queue(hall, new List<ActionItem> { Batch(DeviceExtensions.ToDeviceParams(hall), 1, heartbeat) });
+            publisher.Queue(roof, new List<ActionItem> { Batch(DeviceExtensions.ToDeviceParams(roof), 2, heartbeat) });
+
+            var results = await publisher.DoPublishAsync(new DeviceController(), new HashSet<Device> { roof }, null, true);
+
+            Assert.Equal(new ushort[] { 2 }, results.Select(r => r.Value.Index));
+        }
     }
 }
