@@ -6,9 +6,9 @@ public partial class DeviceController
     /// <summary>
     /// Sends one command of a publish to the device; the handler completes with the device's status.
     /// </summary>
-    public StatusHandler SendCommand(DeviceAddress device, CommandMessage command)
+    public AckResponse SendCommand(DeviceAddress device, CommandMessage command)
     {
-        StatusHandler response = new StatusHandler();
+        AckResponse response = new AckResponse();
         Send(command, Route(device), response);
         return response;
     }
@@ -16,9 +16,9 @@ public partial class DeviceController
     /// <summary>
     /// The status of the device's last message (GetMessageStatus).
     /// </summary>
-    public StatusHandler RequestStatus(DeviceAddress device)
+    public StatusResponseHandler3 RequestStatus(DeviceAddress device)
     {
-        StatusHandler response = new StatusHandler();
+        StatusResponseHandler3 response = new StatusResponseHandler3();
         Send(MessageFactory.CreateStatusRequest(Route(device)), Route(device), response);
         return response;
     }

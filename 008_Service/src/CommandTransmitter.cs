@@ -47,7 +47,7 @@ public class MessageEncoder
 public class CommandTransmitter
 {
     private readonly DeviceController controller;
-    private readonly Dictionary<ActionItem, List<Tuple<DmxMsgIndex, StatusHandler>>> sent = new Dictionary<ActionItem, List<Tuple<DmxMsgIndex, StatusHandler>>>();
+    private readonly Dictionary<ActionItem, List<Tuple<DmxMsgIndex, AckResponse>>> sent = new Dictionary<ActionItem, List<Tuple<DmxMsgIndex, AckResponse>>>();
 
     public CommandTransmitter(DeviceController controller)
     {
@@ -81,7 +81,7 @@ public class CommandTransmitter
 
     /// <summary>
     /// Waits for the replies of the packet's commands; with polling, the device's message status
-    /// is asked for afterwards, and a failing status fails each index of the packet.
+    /// is asked for afterwards, and a failing status fails each index the device took.
     /// </summary>
     public Task<IEnumerable<DeviceResult<DmxMsgIndex>>> CompleteTransmitCommandsAsync(DeviceAddress device, List<ActionItem> commands, HashSet<DeviceAddress> receivers, bool usePolling, IProgress<int> progress)
     {
@@ -98,12 +98,13 @@ public class CommandTransmitter
             if (reply.Item2.Status.oblaniaStatus != ProtocolEnums.OblaniaStatusCode.kStatus_Success)
                 failures.Add(new FailureResult<DmxMsgIndex>(reply.Item1, "The device did not take the command", reply.Item2.Status));
         }
-        if (usePolling && replies.Any())
+        var taken = replies.Where(r => r.Item2.Status.oblaniaStatus == ProtocolEnums.OblaniaStatusCode.kStatus_Success).ToList();
+        if (usePolling && taken.Any())
         {
-            StatusHandler status = controller.RequestStatus(device);
+            var status = controller.RequestStatus(device);
             await status;
             if (status.Status.oblaniaStatus != ProtocolEnums.OblaniaStatusCode.kStatus_Success)
-                failures.UnionWith(replies.Select(r => new FailureResult<DmxMsgIndex>(r.Item1, "The device reported a failed message", status.Status)));
+                failures.UnionWith(taken.Select(r => new FailureResult<DmxMsgIndex>(r.Item1, "The device reported a failed message", status.Status)));
         }
         return failures;
     }

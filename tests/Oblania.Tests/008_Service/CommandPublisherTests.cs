@@ -40,7 +40,7 @@ namespace Oblania.Tests.Service
                 var publisher = new CommandPublisher();
                 publisher.Queue(hub, new List<ActionItem> { Batch(address, 1, logic), Batch(address, 2, unreadable) });
 
-                var results = (await publisher.DoPublishAsync(controller, new HashSet<Device> { hub }, null, true)).ToList();
+                var results = (await publisher.DoPublishAsync(controller, new HashSet<Device> { hub })).ToList();
 
                 DeviceResult<DmxMsgIndex> refused = Assert.Single(results);
                 Assert.Equal(2, refused.Value.Index);
@@ -57,7 +57,7 @@ namespace Oblania.Tests.Service
             var publisher = new CommandPublisher();
             publisher.Queue(hub, new List<ActionItem> { Batch(address, 1, MessageFactory.CreateHeartbeat(hub.LongAddress)), Batch(address, 2, MessageFactory.CreateHeartbeat(hub.LongAddress)) });
 
-            var results = await publisher.DoPublishAsync(new DeviceController(), new HashSet<Device> { hub }, null, true);
+            var results = await publisher.DoPublishAsync(new DeviceController(), new HashSet<Device> { hub });
 
             Assert.Equal(new ushort[] { 1, 2 }, results.Select(r => r.Value.Index).OrderBy(i => i));
         }
@@ -74,7 +74,7 @@ namespace Oblania.Tests.Service
             publisher.Queue(hall, new List<ActionItem> { Batch(DeviceExtensions.ToDeviceParams(hall), 1, heartbeat) });
             publisher.Queue(roof, new List<ActionItem> { Batch(DeviceExtensions.ToDeviceParams(roof), 2, heartbeat) });
 
-            var results = await publisher.DoPublishAsync(new DeviceController(), new HashSet<Device> { roof }, null, true);
+            var results = await publisher.DoPublishAsync(new DeviceController(), new HashSet<Device> { roof });
 
             Assert.Equal(new ushort[] { 2 }, results.Select(r => r.Value.Index));
         }
