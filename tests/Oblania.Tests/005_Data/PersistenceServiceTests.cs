@@ -40,13 +40,11 @@ namespace Oblania.Tests.Data
             var saved = store.SaveUserAsync(new User { Name = "Ada Installer", Email = "ada@installer.example" }).Result;
             Assert.Equal(PersistenceStatus.Successful, saved.Status);
 
-            // An installation file as SaveLocationAsync names it ("<id>.dat" under Installations).
-            // Saving a whole Location can't run under Mono: its Group type names WPF colours, and
-            // Mono crashes when Newtonsoft reads that type's methods. Loading one does run.
-            var installation = new LocationMetaData { Id = Guid.NewGuid(), Title = "Harbour Office" };
-            string file = Path.Combine(store.RootPath, "CurrentUser", "Installations", installation.Id + ".dat");
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
-            Assert.Equal(PersistenceStatus.Successful, store.SerializeToJsonFile(file, installation).Status);
+            // A whole installation with a group, saved as "<id>.dat" under Installations.
+            var installation = new Location { Title = "Harbour Office" };
+            new Group(installation) { Name = "Lobby" };
+            Assert.Equal(PersistenceStatus.Successful, store.SaveLocationAsync(installation).Result.Status);
+            Assert.True(File.Exists(Path.Combine(store.RootPath, "CurrentUser", "Installations", installation.Id + ".dat")));
 
             // A new service (as at the next start) reads what the first one wrote.
             IPersistenceService reopened = new PersistenceService(TestEndpoint);
@@ -58,6 +56,7 @@ namespace Oblania.Tests.Data
             var loaded = reopened.LoadFullLocationAsync(installation.Id).Result;
             Assert.Equal(PersistenceStatus.Successful, loaded.Status);
             Assert.Equal("Harbour Office", loaded.Item.Title);
+            Assert.Equal("Lobby", loaded.Item.Groups.Single().Name);
 
             // Signing out archives the user's folder as <email>_backup.zip and empties it.
             Assert.Equal(PersistenceStatus.Successful, reopened.LogoutUserAsync().Result.Status);
@@ -82,20 +81,21 @@ namespace Oblania.Tests.Data
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(reopened.FirmwarePath, release.FirmwareFileName)));
         }
 
-        // The categories hold no light content: LightContent names WPF brushes, and Mono crashes when
-        // Newtonsoft reads that type's methods (as for Group).
         [Fact]
         public void PresetsAndPublicContent_AreStoredAndLoaded()
         {
             IPersistenceService store = new PersistenceService(TestEndpoint);
-            var presets = new LightContentCategory { Id = Guid.NewGuid(), Title = "My presets", LightContent = null };
-            var shared = new LightContentCategory { Id = Guid.NewGuid(), Title = "Warm whites", IsPublic = true, LightContent = null };
+            var presets = new LightContentCategory { Id = Guid.NewGuid(), Title = "My presets" };
+            presets.LightContent.Add(new LightContent { Title = "Sunset glow" });
+            var shared = new LightContentCategory { Id = Guid.NewGuid(), Title = "Warm whites", IsPublic = true };
 
             Assert.Equal(PersistenceStatus.Successful, store.SavePrivateContentAsync(presets).Result.Status);
             Assert.Equal(PersistenceStatus.Successful, store.SavePublicContentAsync(shared).Result.Status);
 
             IPersistenceService reopened = new PersistenceService(TestEndpoint);
-            Assert.Equal("My presets", reopened.LoadPrivateContentAsync().Result.Single().Item.Title);
+            var loadedPresets = reopened.LoadPrivateContentAsync().Result.Single().Item;
+            Assert.Equal("My presets", loadedPresets.Title);
+            Assert.Equal("Sunset glow", loadedPresets.LightContent.Single().Title);
             Assert.True(File.Exists(Path.Combine(store.RootPath, "CurrentUser", "Private Content", "presets.dat")));
             var content = reopened.LoadPublicContentAsync().Result.Single().Item;
             Assert.Equal(shared.Id, content.Id);

@@ -17,12 +17,6 @@ namespace Oblania.Tests.Sync
 {
     /// <summary>
     /// Location sync, sharing and the desktop information upload against the cloud server replacement.
-    /// Under Mono, Json.NET can't build a contract for Group or LightContent: while it looks for
-    /// serialization callbacks it reads every method's signature, and Group.DisplayColorToColor or
-    /// LightContent.GetBackgroundBrush name WPF types (PresentationCore), which makes Mono abort the
-    /// process. A Location names Group (groups_attributes, OrgGroups), so writing one, to the server or to
-    /// the store, can't run here: the locations these tests read hold no groups, and they reach the
-    /// server in the form LocationClient.MergeItems sends.
     /// </summary>
     [Collection("CloudServer")]
     public class LocationSyncTests
@@ -87,6 +81,21 @@ namespace Oblania.Tests.Sync
             var location = Assert.Single(response.Content);
             Assert.Equal(changed, location.Id);
             Assert.Equal("Ground floor", location.Levels.Single(l => l.Id == level).Name);
+        }
+
+        [Fact]
+        public void UploadLocation_sends_the_installation_with_its_groups_and_stores_it_as_synced()
+        {
+            var store = NewStore();
+            var sync = SignedIn(store, NewEmail());
+            var location = new Location { Title = "Harbour Office", SyncStatus = LocationSyncStatus.SyncUpNeeded };
+            new Group(location) { Name = "Lobby" };
+
+            Assert.True(sync.UploadLocation(location).Result);
+
+            Assert.Equal(LocationSyncStatus.Synced, store.LoadFullLocationAsync(location.Id).Result.Item.SyncStatus);
+            var uploaded = new LocationClient(Endpoint.Local, sync.CurrentUser.AccessToken).GetChangedSince(ServerTime.Now.AddYears(-1)).Content.Single();
+            Assert.Equal("Lobby", uploaded.Groups.Single().Name);
         }
 
         [Fact]
