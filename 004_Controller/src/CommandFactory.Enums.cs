@@ -1,7 +1,7 @@
 /// <summary>
 /// The addressing words of the command builders' targets (NetworkSettings, ZigbeeAddress,
 /// DeviceDestination): how a target is addressed, its frame option, and the part of the device a
-/// command is for.
+/// command is for (MessageFactory's requests and targets name it here too).
 /// </summary>
 public static partial class CommandFactory
 {

@@ -113,11 +113,11 @@ public class ClientDeviceWrapper : ebeasttkpr, IMessage, IAddressable
     }
 
     public ClientDeviceWrapper(DeviceAddress2 address)
-        : this(address, address.Endpoint, address.Profile, MessageFactory.OBLANIA_MESSAGE_INTERFACE.ZIGBEE)
+        : this(address, address.Endpoint, address.Profile, CommandFactory.OBLANIA_MESSAGE_INTERFACE.ZIGBEE)
     {
     }
 
-    public ClientDeviceWrapper(DeviceAddress2 address, ushort endpoint, ushort profile, MessageFactory.OBLANIA_MESSAGE_INTERFACE messageInterface)
+    public ClientDeviceWrapper(DeviceAddress2 address, ushort endpoint, ushort profile, CommandFactory.OBLANIA_MESSAGE_INTERFACE messageInterface)
     {
         Address = new DeviceAddress2(address.Address, endpoint, profile);
         Interface = messageInterface;
@@ -132,7 +132,7 @@ public class ClientDeviceWrapper : ebeasttkpr, IMessage, IAddressable
 
     public MessageFactory.FrameClass Group { get { return MessageFactory.FrameClass.Device; } }
 
-    public MessageFactory.OBLANIA_MESSAGE_INTERFACE Interface { get; private set; }
+    public CommandFactory.OBLANIA_MESSAGE_INTERFACE Interface { get; private set; }
 
     public MessageFactory.FrameCategory Flags
     {

@@ -201,7 +201,7 @@ public class HidUartTransport : PortController
 
                 if (result == HID.StatusOk)
                 {
-                    Frame frame = Frame.Parse(dataReceived);
+                    HidPacket frame = HidPacket.Parse(dataReceived);
 
                     // 171 (0xAB) marks a button event with no body. 207 (0xCF), the same type byte
                     // Send writes, marks a frame whose body follows.
@@ -237,7 +237,7 @@ public class HidUartTransport : PortController
         }
     }
 
-    private void recvOblaniaLLP(Frame frame)
+    private void recvOblaniaLLP(HidPacket frame)
     {
         byte[] data;
         // The body is read from the same stream right after its header. On a short read the frame
@@ -285,7 +285,7 @@ public class HidUartTransport : PortController
         return amountRead;
     }
 
-    public void RaiseMessage(Frame frame)
+    public void RaiseMessage(HidPacket frame)
     {
         RaiseStatusReceived(this, new KeyPressArgs(frame.EndPoint));
     }

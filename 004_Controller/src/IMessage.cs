@@ -8,7 +8,7 @@ public interface IMessage : IAddressable, IEquatable<IMessage>
 {
     MessageFactory.FrameClass Group { get; }
 
-    MessageFactory.OBLANIA_MESSAGE_INTERFACE Interface { get; }
+    CommandFactory.OBLANIA_MESSAGE_INTERFACE Interface { get; }
 
     MessageFactory.FrameCategory Flags { get; }
 

@@ -89,7 +89,7 @@ public class AckEventArgs : EventArgs
 /// The four-byte frame header of the device link: command byte (0xCF data, 0xAB ack), payload
 /// length, then the sequence number big-endian.
 /// </summary>
-public class HidPacket
+public partial class HidPacket
 {
     public byte TcpCommandByte { get; set; }
 

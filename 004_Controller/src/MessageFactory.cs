@@ -17,34 +17,6 @@ using SetupCommand = EnumCodec.SetupCommand;
 public static partial class MessageFactory
 {
     /// <summary>
-    /// The part of a device a command is for.
-    /// </summary>
-    public enum OBLANIA_MESSAGE_INTERFACE
-    {
-        ZIGBEE,
-        ANALOG_IO,
-        BUTTON,
-        CLOCK,
-        CONTACT_CLOSURE,
-        DALI_IN,
-        DALI_OUT,
-        DMX,
-        ETHERNET,
-        GREEN_PHY,
-        KEYPAD,
-        MEMORY,
-        SATELLITE,
-        SPI,
-        TIMER,
-        TRIAC,
-        USB,
-        DMX_INPUT,
-        ANALOG_INPUT,
-        WIFI,
-        Belridor
-    }
-
-    /// <summary>
     /// What kind of thing a target is.
     /// </summary>
     public enum FrameClass

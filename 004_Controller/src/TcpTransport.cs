@@ -116,7 +116,7 @@ public class TcpTransport : Transport
                     // checked.
                     stream.Read(headerBytes, 0, 4);
 
-                    Frame headerMessage = Frame.Parse(headerBytes);
+                    HidPacket headerMessage = HidPacket.Parse(headerBytes);
 
                     // 0xAB frames are acknowledgements with no payload; 0xCF frames carry Length
                     // payload bytes. Other opcodes are dropped.
@@ -154,7 +154,7 @@ public class TcpTransport : Transport
         }
     }
 
-    private void HandleData(Frame headerMessage)
+    private void HandleData(HidPacket headerMessage)
     {
         byte[] readData;
         // A short read means the stream ended mid-frame; the partial bytes are logged instead of
@@ -194,7 +194,7 @@ public class TcpTransport : Transport
         return bytesRx;
     }
 
-    public void HandleAck(Frame headerMessage)
+    public void HandleAck(HidPacket headerMessage)
     {
         RaiseStatusReceived(this, new StatusReceivedEventArgs(headerMessage.SequenceId));
     }

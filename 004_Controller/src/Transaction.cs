@@ -19,7 +19,7 @@ public class TransactionBatch
     }
 }
 
-public class Transaction
+public partial class Transaction
 {
     public TransactionKind Kind;
     public GenericHandler Handler;
