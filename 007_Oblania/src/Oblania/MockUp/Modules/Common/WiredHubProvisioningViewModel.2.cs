@@ -7,6 +7,7 @@ using Oblania.Data.Services;
 using Oblania.Data.Entities;
 using System.Collections.Generic;
 using System.Linq.Expressions;
+using NetworkProvisionViewModel = global::AppContext;
 
 namespace Oblania.MockUp.Modules.Common
 {
