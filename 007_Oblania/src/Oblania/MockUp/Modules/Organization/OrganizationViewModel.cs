@@ -14,6 +14,7 @@ namespace Oblania.MockUp.Modules.Organization
     using Oblania.MockUp.Modules.Common;
     using Oblania.MockUp.Enums;
     using Oblania.Types;
+    using AppContext = global::AppContext;
 
     public partial class OrganizationViewModel : PublishLocationViewModel, IViewModel
     {
