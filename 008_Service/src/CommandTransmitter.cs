@@ -55,7 +55,7 @@ public class CommandTransmitter
     }
 
     /// <summary>
-    /// Sends the packet's commands to the device, for each message index of the receivers. With
+    /// Sends the packet's commands to the device, once for each of their message indices. With
     /// recordStart nothing is sent: the device is asked for its message status, the start of the
     /// wait a later complete call ends. A device without a CPU (awaitReplies) is waited for at once.
     /// Only failures are returned; none means the packet waits for CompleteTransmitCommandsAsync.
