@@ -7,6 +7,8 @@ using Oblania.Data.Entities;
 using Oblania.Data;
 using Oblania.Controller.Response;
 using Oblania.UI.Reporting;
+using ActionDevice = InterfaceRecord;
+using LampKind = Oblania.Data.Entities.LampType;
 
 public class DeviceGroupManager : ILampService
 {
@@ -70,11 +72,11 @@ public class DeviceGroupManager : ILampService
             await response.Task.ConfigureAwait(false);
             if (response.WasSuccessful())
             {
-                AppLog.Info.Write("AddingLampToGroup: {0} was added to Group {1}", lamp.Name, group.LogicalAddress.ToString());
+                AppLog.Instance.Info("AddingLampToGroup: {0} was added to Group {1}", lamp.Name, group.LogicalAddress.ToString());
             }
             else
             {
-                AppLog.Info.Write("AddingLampToGroup: FAILED {0} was not added to Group {1}", lamp.Name, group.LogicalAddress.ToString());
+                AppLog.Instance.Info("AddingLampToGroup: FAILED {0} was not added to Group {1}", lamp.Name, group.LogicalAddress.ToString());
                 // The failure is logged before the exception, so the log shows which lamp and
                 // group were involved even if the caller swallows the error.
                 throw new ProvisioningException(new MessageFailure<Device>(lamp, "AddEndpointToGroup", response.Status.ToString()));

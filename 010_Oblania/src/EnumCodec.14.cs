@@ -413,7 +413,9 @@ public partial class EnumCodec {
         // The names the hub registry (008's CloudHub, HubControllerService) gives a hub's local link:
         // the hubs' own network (Ethernet), or the hub reached through the cloud.
         Ketranet = kInterfaceType_Eth,
-        Bluetooth = kInterfaceType_Cloud
+        Bluetooth = kInterfaceType_Cloud,
+        // 008's name for a satellite's own channels (its local addresses, DeviceGroupManager).
+        Native = kInterfaceType_SAT
     }
 
     public enum K3150HardwareVersion : int {

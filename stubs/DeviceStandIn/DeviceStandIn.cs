@@ -30,6 +30,7 @@ public class DeviceStandIn : IDisposable
     readonly object sync = new object();
     readonly Dictionary<string, byte[]> state = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
     readonly List<TcpClient> clients = new List<TcpClient>();
+    readonly List<KeyValuePair<string, byte[]>> received = new List<KeyValuePair<string, byte[]>>();
     volatile bool stopped;
 
     public DeviceStandIn(int port = 8125, string serial = "2A")
@@ -40,6 +41,11 @@ public class DeviceStandIn : IDisposable
     }
 
     public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }
+
+    /// <summary>
+    /// The commands received so far, in order: the protocol's name of each and its body.
+    /// </summary>
+    public List<KeyValuePair<string, byte[]>> Received { get { lock (sync) return received.ToList(); } }
 
     public static void Main(string[] args)
     {
@@ -260,6 +266,7 @@ public class DeviceStandIn : IDisposable
         Codec codec = setup ? SetupCommands : Opcodes;
         int code = codec.Read(command);
         byte[] body = command.Skip(codec.Length(code)).ToArray();
+        lock (sync) received.Add(new KeyValuePair<string, byte[]>(Enum.GetName(codec.Names, code), body));
         foreach (string name in Enum.GetNames(codec.Names).Where(n => Convert.ToInt32(Enum.Parse(codec.Names, n)) == code))
         {
             string bare = name.Substring(codec.Prefix.Length);

@@ -44,7 +44,9 @@ namespace Oblania.Data.Entities
             Deprovisioned,
             Unknown,
             Up = Provisioned,
-            Connected = Provisioned
+            Connected = Provisioned,
+            // A satellite whose lamps could not be added to their groups (008's DeviceGroupManager).
+            AddLampFailed = 4
         }
         #endregion
 

@@ -82,7 +82,9 @@ namespace Oblania.Data.Entities
         Integrated = Downlight,
         // Red, green, blue, warm and cool white (007's GroupTreeItem gives it its own node, as RGBW);
         // explicit, as a member after the aliases would take Downlight + 1.
-        RGBWW = 14
+        RGBWW = 14,
+        // 008's name for a lamp on a satellite's channel (DeviceGroupManager adds its emitters).
+        Native = Satellite
     }
 
     /// <summary>State of a contact closure output.</summary>
