@@ -40,7 +40,7 @@ namespace Oblania.Tests.Service
                 var publisher = new CommandPublisher();
                 publisher.Queue(hub, new List<ActionItem> { Batch(address, 1, logic), Batch(address, 2, unreadable) });
 
-                var results = (await publisher.DoPublishAsync(controller, new HashSet<Device> { hub }, null, true)).ToList();
+                var results = (await publisher.DoPublishAsync(controller, new HashSet<Device> { hub })).ToList();
 
                 DeviceResult<DmxMsgIndex> refused = Assert.Single(results);
                 Assert.Equal(2, refused.Value.Index);
@@ -57,9 +57,26 @@ namespace Oblania.Tests.Service
             var publisher = new CommandPublisher();
             publisher.Queue(hub, new List<ActionItem> { Batch(address, 1, MessageFactory.CreateHeartbeat(hub.LongAddress)), Batch(address, 2, MessageFactory.CreateHeartbeat(hub.LongAddress)) });
 
-            var results = await publisher.DoPublishAsync(new DeviceController(), new HashSet<Device> { hub }, null, true);
+            var results = await publisher.DoPublishAsync(new DeviceController(), new HashSet<Device> { hub });
 
             Assert.Equal(new ushort[] { 1, 2 }, results.Select(r => r.Value.Index).OrderBy(i => i));
+        }
+
+        [Fact]
+        public async Task A_publish_sends_only_the_messages_of_the_devices_it_is_for()
+        {
+            var location = new Location();
+            SatelliteCloud hall = Hub(location);
+            var roof = new SatelliteCloud { Name = "Roof", SerialNumber = "2B", IsProvisioned = true, LongAddress = 0x0011223344556678UL, LogicalAddress = 8 };
+            DeviceEntityHelper.AttachNewDevice(location, roof);
+            var heartbeat = MessageFactory.CreateHeartbeat(hall.LongAddress);
+            var publisher = new CommandPublisher();
+            publisher.Queue(hall, new List<ActionItem> { Batch(DeviceExtensions.ToDeviceParams(hall), 1, heartbeat) });
+            publisher.Queue(roof, new List<ActionItem> { Batch(DeviceExtensions.ToDeviceParams(roof), 2, heartbeat) });
+
+            var results = await publisher.DoPublishAsync(new DeviceController(), new HashSet<Device> { roof });
+
+            Assert.Equal(new ushort[] { 2 }, results.Select(r => r.Value.Index));
         }
     }
 }
