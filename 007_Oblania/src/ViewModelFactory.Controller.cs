@@ -78,9 +78,7 @@ public partial class ViewModelFactory : IDialogService2
     /// </summary>
     public async Task<DiagnosticsViewModel> CreateDiagnosticsAsync(Location location, IMessenger messenger, AppContext appContext, IPersistenceService persistenceService)
     {
-        DiagnosticsViewModel diagnosticsViewModel = new DiagnosticsViewModel(location, messenger, appContext, persistenceService);
-        await diagnosticsViewModel.RefreshViewAsync();
-        return diagnosticsViewModel;
+        return await ExecuteAsync(new DiagnosticsViewModel(location, messenger, appContext, persistenceService, this));
     }
     #endregion
     #region Color Director ViewModels
@@ -114,10 +112,7 @@ public partial class ViewModelFactory : IDialogService2
     /// </summary>
     public async Task<N4SelectorViewModel> CreateN4SelectorAsync(Location location, bool isEnabled, DiscoveryRange selection)
     {
-        var n4SelectorViewModel = new N4SelectorViewModel(location, isEnabled, selection);
-        await n4SelectorViewModel.RefreshViewAsync();
-
-        return n4SelectorViewModel;
+        return await ExecuteAsync(new N4SelectorViewModel(location, messenger, isEnabled, selection));
     }
     #endregion
 
@@ -134,10 +129,7 @@ public partial class ViewModelFactory : IDialogService2
 
     public async Task<DiscoveryRangeSelectorViewModel> CreateDiscoveryRangeSelectorAsync(DiscoveryRange selection)
     {
-        var discoveryRangeSelectorViewModel = new DiscoveryRangeSelectorViewModel(selection);
-        await discoveryRangeSelectorViewModel.RefreshViewAsync();
-
-        return discoveryRangeSelectorViewModel;
+        return await ExecuteAsync(new DiscoveryRangeSelectorViewModel(messenger, selection));
     }
     #endregion
     #region Filterable Tree ViewModels
@@ -157,10 +149,7 @@ public partial class ViewModelFactory : IDialogService2
 
     public async Task<DetailsViewModel> CreateDetailsAsync(AppContext appContext)
     {
-        var detailsViewModel = new DetailsViewModel(appContext);
-        await detailsViewModel.RefreshViewAsync();
-
-        return detailsViewModel;
+        return await ExecuteAsync(new DetailsViewModel(messenger, appContext, this));
     }
     #region Analog I/O ViewModels
 

@@ -195,7 +195,7 @@ public partial class ViewModelFactory : IDialogService2
 
     public async Task<OrganizationViewModel> CreateOrganizationAsync(Location location, AppContext appContext, IPersistenceService persistenceService, IInstallationDetailCommands detailCommands)
     {
-        var masterDetailViewModel = (await ExecuteAsync(new OrganizationViewModel(location, appContext, persistenceService, detailCommands)));
+        var masterDetailViewModel = (await ExecuteAsync(new OrganizationViewModel(messenger, this, location, appContext, persistenceService, detailCommands)));
 
         masterDetailViewModel.RequestNavigation += this.messenger.Send;
 

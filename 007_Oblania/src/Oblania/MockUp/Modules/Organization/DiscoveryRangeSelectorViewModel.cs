@@ -132,7 +132,7 @@ namespace Oblania.MockUp.Modules.Organization
 
         /// <summary>
         /// Shows the dialog via the messenger and completes once a close command runs.
-        /// InitializeCommandsAsync must have been called first, or OkCommand and CancelCommand are
+        /// InitializeAsync (the factory's load) must have run first, or OkCommand and CancelCommand are
         /// null and the task never completes.
         /// </summary>
         public async Task<ConfirmationResult> ShowDialogAsync()
@@ -191,7 +191,7 @@ namespace Oblania.MockUp.Modules.Organization
         /// <summary>
         /// Marked async but awaits nothing, so it runs synchronously and returns a completed task.
         /// </summary>
-        public async Task InitializeCommandsAsync()
+        public async Task InitializeAsync()
         {
             this._closeActionAffirmativeCommand = new RelayCommand(this.ClosePanelAffirmativeCommand);
             this._closeActionNegativeCommand = new RelayCommand(this.ClosePanelNegativeCommand);

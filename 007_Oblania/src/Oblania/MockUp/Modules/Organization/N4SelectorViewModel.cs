@@ -374,7 +374,7 @@ namespace Oblania.MockUp.Modules.Organization
         /// Runs synchronously despite async; it must be called before ShowDialogAsync or the
         /// commands stay null.
         /// </summary>
-        public async Task InitializeCommandsAsync()
+        public async Task InitializeAsync()
         {
             this._closeActionNegativeCommand = new RelayCommand(this.ClosePanelNegativeCommand);
             this._closeActionAffirmativeCommand = new RelayCommand(this.ClosePanelAffirmativeCommand);

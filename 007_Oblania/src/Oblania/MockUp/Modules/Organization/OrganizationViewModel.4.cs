@@ -132,7 +132,7 @@ namespace Oblania.MockUp.Modules.Organization
 
             if (Location.IsMultipanCapable)
             {
-                var discoveryRangeSelector = await _dialogSerivce.ShowDiscoveryRangeSelectorAsync(_discoveryRange);
+                var discoveryRangeSelector = await _dialogSerivce.CreateDiscoveryRangeSelectorAsync(_discoveryRange);
 
                 // Any answer other than Acknowledged abandons the scan. The chosen range is stored
                 // only after acceptance, so it becomes the preset the next time this selector

@@ -130,7 +130,7 @@ namespace Oblania.MockUp.Modules.Organization
 					}
 					else
 					{
-						N4SelectorViewModel result = await this.dialogService.ShowN4SelectorAsync(this.currentLocation, isTargeted, this.discoveryRange);
+						N4SelectorViewModel result = await this.dialogService.CreateN4SelectorAsync(this.currentLocation, isTargeted, this.discoveryRange);
 						ConfirmationResult dialogResult = await result.ShowDialogAsync();
 						// Acknowledged reloads devices without searching; any other result takes
 						// the network and range chosen in the selector.
