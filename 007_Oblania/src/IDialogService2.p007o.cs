@@ -8,6 +8,15 @@ public partial interface IDialogService2
 {
     Task<FilterableTreeViewModel> CreateFilterableTreeViewAsync();
 
+    /// <summary>CreateFilterableTreeViewAsync under its hidden name (the hub list's, the keypad and scene screens' trees).</summary>
+    Task<FilterableTreeViewModel> qjryummqwr();
+
+    /// <summary>
+    /// A hub's tree item (SatelliteCloudTreeItem's constructor, its flags in that order), loaded; the hub list, the
+    /// device tree and the satellite screen call it.
+    /// </summary>
+    Task<SatelliteCloudTreeItem> CreateSatelliteCloudTreeItemAsync(SatelliteCloud satelliteCloud, AppContext appContext, FilterableTreeItem parent, bool addToParent = true, bool showChannelSelection = false, bool showSubItemsCount = true, bool showRemarks = true);
+
     /// <summary>The hub picker before a discovery on a multi-hub installation.</summary>
     Task<N4SelectorViewModel> CreateN4SelectorAsync(Location location, bool isEnabled, DiscoveryRange selection);
 

@@ -9,4 +9,13 @@ public static partial class LocationRules
     {
         return location != null && location.Satellites.Any(s => s.IsProvisioned);
     }
+
+    /// <summary>
+    /// Every provisioned hub can take remote access: its controller at 1.14C, the check hub provisioning makes before
+    /// it turns remote access on (hidden name kept).
+    /// </summary>
+    public static bool ndpsgpfvdy(Location location)
+    {
+        return location.SatelliteClouds.Where(c => c.IsProvisioned).All(c => c.SatelliteCloudControllerAtLeast1_14C());
+    }
 }

@@ -34,11 +34,11 @@ namespace Oblania.MockUp.Modules.Common
 				// The third argument is the negation of ShouldLinkToCloud(false), so it is true
 				// when the hub should not be linked to the cloud.
 				await networkProv.NetworkService.ProvisionSatelliteCloudAsync(cloud, network, !provisioningSettings.ShouldLinkToCloud(false));
-				await productionService.SaveLocationAsync(location, true);
-				productionService.CreateEvent(Event.EventTypes.DeviceProvisioning, "Hub Provisioned", location, cloud);
+				await persistenceService.SaveLocationAsync(location, true);
+				persistenceService.CreateEvent(Event.EventTypes.DeviceProvisioning, "Hub Provisioned", location, cloud);
 
 				RaisePropertyChanged(() => ProvisionedHubCount);
-				hubTreeViewModel.MarkSatelliteCloudTreeItemProvisioned(cloudItem);
+				cloudItem.UpdateRemarks();
 
 				messenger.Send(
 					new MessageDefinitions.DeviceAddedMessage
@@ -48,8 +48,8 @@ namespace Oblania.MockUp.Modules.Common
 					}
 				);
 
-				if (provisioningChanged != null)
-					provisioningChanged();
+				if (ProvisioningChanged != null)
+					ProvisioningChanged();
 
 				provisioned = true;
 			}
@@ -63,14 +63,14 @@ namespace Oblania.MockUp.Modules.Common
 
 				if (errorItem != null)
 				{
-					productionService.CreateEvent(Event.EventTypes.ErrorCondition, errorItem.ExceptionDetails,
+					persistenceService.CreateEvent(Event.EventTypes.ErrorCondition, errorItem.EventMessage,
 						location, null);
-					cloudItem.Remarks = errorItem.Message;
+					cloudItem.Remarks = errorItem.UserShortMessage;
 				}
 			}
 			catch (Exception ex)
 			{
-				productionService.CreateExceptionEvent(ex, location, "", null);
+				persistenceService.CreateExceptionEvent(ex, location, "", null);
 				cloudItem.Remarks = "Unexpected Error";
 			}
 
@@ -117,7 +117,7 @@ namespace Oblania.MockUp.Modules.Common
 					treeItem.SelectedChannel = NextProvisioningCode();
 
 					treeItem.UpdateRemarks(location);
-					hubTreeViewModel.AddSatelliteCloudTreeItem(treeItem);
+					hubTreeViewModel.AddNode(treeItem);
 				}
 
 			}
@@ -131,15 +131,15 @@ namespace Oblania.MockUp.Modules.Common
 				ProvisioningError errorItem = ex.Errors.FirstOrDefault();
 				if (errorItem != null)
 				{
-					errorMessage = errorItem.Message;
-					productionService.CreateEvent(Event.EventTypes.ErrorCondition, errorItem.ExceptionDetails,
+					errorMessage = errorItem.UserShortMessage;
+					persistenceService.CreateEvent(Event.EventTypes.ErrorCondition, errorItem.EventMessage,
 						location, null);
 				}
 			}
 			catch (Exception ex)
 			{
 				result = false;
-				productionService.CreateExceptionEvent(ex, location, "", null);
+				persistenceService.CreateExceptionEvent(ex, location, "", null);
 				errorMessage = "Unexpected Error";
 			}
 
@@ -158,6 +158,11 @@ namespace Oblania.MockUp.Modules.Common
 
 			Mouse.OverrideCursor = null;
 			CanRefreshHubList = true;
+		}
+
+		private static string GetSerialNumber(SatelliteCloud hub)
+		{
+			return hub.SerialNumber;
 		}
 
 		private async Task ProvisionHubAsync(NetworkProvisionViewModel viewModel, Location location)
@@ -180,7 +185,7 @@ namespace Oblania.MockUp.Modules.Common
 			EnableProvisionButton = false;
 			CanRefreshHubList = false;
 
-			await RefreshHubListAsync(0);
+			await GetUnprovisionedSatelliteCloudsAsync(0);
 		}
 	}
 }

@@ -34,6 +34,11 @@ namespace Oblania.MockUp.Modules.Common
         private bool canRefreshHubList;
         private bool isProvisioning;
         private bool showProvisionError;
+        private ApplicationService applicationService;
+        private AppContext networkProv;
+
+        /// <summary>The hub connection ProvisionHubAsync(viewModel, location) is handed (networkProv).</summary>
+        private AppContext provisioningService => networkProv;
 
         public event Action ProvisioningChanged;
 
@@ -198,7 +203,7 @@ namespace Oblania.MockUp.Modules.Common
                 if (item is SatelliteCloudTreeItem)
                 {
                     item.Remarks = "Processing...";
-                    bool provisioned = await ProvisionCloudAsync(item as SatelliteCloudTreeItem);
+                    bool provisioned = await ProvisionSelectedNetwork(item as SatelliteCloudTreeItem);
                     if (!provisioned) { hasError = true; }
                 }
             }
@@ -289,7 +294,7 @@ namespace Oblania.MockUp.Modules.Common
 
         private void OnRefreshExecuted(object parameter)
         {
-            RefreshHubListAsync(0);
+            GetUnprovisionedSatelliteCloudsAsync(0);
         }
     }
 }

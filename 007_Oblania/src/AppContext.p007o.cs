@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using E = Oblania.Data.Entities;
+
+/// <summary>What the hub provisioning screen asks of the installation's connection (p007o's part).</summary>
+public partial interface AppContext
+{
+    /// <summary>Hub discovery and provisioning (008's NetworkProvisioner has both calls).</summary>
+    IHubProvisioning NetworkService { get; }
+
+    /// <summary>The hubs' network setup after provisioning, under the connection's hidden name.</summary>
+    IPanSetup qukqbvblev { get; }
+}
+
+public interface IHubProvisioning
+{
+    Task<IEnumerable<E.SatelliteCloud>> GetUnprovisionedSatelliteCloudsAsync();
+
+    Task ProvisionSatelliteCloudAsync(E.SatelliteCloud satelliteCloud, E.Network network, bool useDebugKeepApiAuthDisabled);
+}
+
+/// <summary>Partial: other callers add the setup calls they make under this hidden name.</summary>
+public partial interface IPanSetup
+{
+    /// <summary>Sets up the provisioned hubs' networks ("SetupPANs"); a ProvisioningException on failure.</summary>
+    Task mxnvbojkkj();
+}
