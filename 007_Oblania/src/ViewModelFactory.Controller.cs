@@ -145,6 +145,20 @@ public partial class ViewModelFactory : IDialogService2
 
         return semiOrganizedFilterableTreeViewModel;
     }
+
+    /// <summary>The tree view model under the hidden name its callers use.</summary>
+    public Task<FilterableTreeViewModel> qjryummqwr()
+    {
+        return CreateFilterableTreeViewAsync();
+    }
+
+    public async Task<SatelliteCloudTreeItem> CreateSatelliteCloudTreeItemAsync(SatelliteCloud satelliteCloud, AppContext appContext, FilterableTreeItem parent, bool addToParent = true, bool showChannelSelection = false, bool showSubItemsCount = true, bool showRemarks = true)
+    {
+        var satelliteCloudTreeItem = new SatelliteCloudTreeItem(messenger, this, satelliteCloud, appContext, parent, addToParent, showChannelSelection, showSubItemsCount, showRemarks);
+        await satelliteCloudTreeItem.RefreshAsync();
+
+        return satelliteCloudTreeItem;
+    }
     #endregion
 
     public async Task<DetailsViewModel> CreateDetailsAsync(AppContext appContext)
