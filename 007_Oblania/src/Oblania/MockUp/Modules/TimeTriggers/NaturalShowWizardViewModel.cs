@@ -11,6 +11,7 @@ using System.Windows.Input;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using System.Text.RegularExpressions;
+using Group = Oblania.Data.Entities.Group;
 
 namespace Oblania.MockUp.Modules.TimeTriggers
 {
