@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
@@ -11,6 +12,7 @@ using Oblania.Data.Services;
 public class ApplicationService
 {
     private readonly ISyncService syncService;
+    private int queuedCommands;
 
     public ApplicationService(ISyncService syncService)
     {
@@ -51,19 +53,50 @@ public class ApplicationService
 
     public async Task SyncLocationsAsync(IProgress<string> progress)
     {
-        if (!await syncService.SyncLocations(progress))
+        if (!await Queue(() => syncService.SyncLocations(progress)))
             throw new InvalidOperationException("Failed to sync your installations.");
     }
 
     public async Task SaveAndUploadLocationAsync(Location location, IProgress<string> progress)
     {
-        if (!await syncService.UploadLocation(location, progress))
+        if (!await Queue(() => syncService.UploadLocation(location, progress)))
             throw new InvalidOperationException("Failed to upload your installation.");
     }
 
     public async Task DownloadMetadataAsync(LocationMetaData metaData, IProgress<string> progress)
     {
-        if (!await syncService.UploadMetaData(metaData, progress))
+        if (!await Queue(() => syncService.UploadMetaData(metaData, progress)))
             throw new InvalidOperationException("Failed to sync your installation.");
+    }
+
+    /// <summary>
+    /// Shares the installation with another user by e-mail; a location whose sync is disabled, or an address the
+    /// server refuses, comes back with the reason as the result's Error.
+    /// </summary>
+    public Task<PersistenceResult<LocationMetaData>> ShareLocationAsync(LocationMetaData location, string email)
+    {
+        return syncService.UpdateMetaData(location, email);
+    }
+
+    /// <summary>
+    /// No sync of this service is running (the installation list's sync and share wait for it). The flag its caller
+    /// passes is not read: no file gives it a meaning.
+    /// </summary>
+    public bool IsCommandQueueEmpty(bool flag)
+    {
+        return queuedCommands == 0;
+    }
+
+    private async Task<bool> Queue(Func<Task<bool>> command)
+    {
+        Interlocked.Increment(ref queuedCommands);
+        try
+        {
+            return await command();
+        }
+        finally
+        {
+            Interlocked.Decrement(ref queuedCommands);
+        }
     }
 }

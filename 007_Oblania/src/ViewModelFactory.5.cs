@@ -4,6 +4,12 @@ using Oblania.Data.Entities;
 using Oblania.Data.Services;
 using Oblania.MockUp.Modules.LogIn;
 using Oblania.MockUp.Modules.InstallationRoot;
+using Oblania.MockUp.Common;
+using Oblania.MockUp.Modules.Common;
+using Oblania.MockUp.Modules.LampControl;
+using Oblania.MockUp.Modules.LightContentControl;
+using Oblania.MockUp.Modules.SceneBuilderControl;
+using Oblania.MockUp.UI;
 
 public partial class ViewModelFactory : IDialogService2
 {
@@ -28,5 +34,154 @@ public partial class ViewModelFactory : IDialogService2
     public async Task<DeviceEntryViewModel> CreateDeviceEntryAsync(Device device)
     {
         return await ExecuteAsync(new DeviceEntryViewModel(device));
+    }
+
+    // The common tree's items, the common dialogs and the light content screens (moved from .Controller/.6, whose
+    // other screens are not all built yet).
+
+    /// <summary>
+    /// This creates the root of the tree. Child items are built through the Create*TreeItemAsync
+    /// methods below, each of which is handed a parent.
+    /// </summary>
+    public async Task<FilterableTreeViewModel> CreateFilterableTreeViewAsync()
+    {
+        var semiOrganizedFilterableTreeViewModel = new FilterableTreeViewModel();
+        await semiOrganizedFilterableTreeViewModel.InitializeAsync();
+
+        return semiOrganizedFilterableTreeViewModel;
+    }
+
+    /// <summary>
+    /// showChildren and isSelectable both default to true. Pass false to show a group as a leaf, or
+    /// as a node that cannot be picked.
+    /// </summary>
+    public async Task<GroupTreeItem> CreateGroupTreeItemAsync(Group group, AppContext appContext, FilterableTreeItem parent, bool showChildren = true, bool isSelectable = true)
+    {
+        var groupTreeItem = new GroupTreeItem(messenger, this, group, appContext, parent, showChildren, isSelectable);
+        await groupTreeItem.RefreshAsync();
+
+        return groupTreeItem;
+    }
+
+    /// <summary>
+    /// Takes the same display flags as the plain group item, but no AppContext is passed in.
+    /// </summary>
+    public async Task<EnhancedGroupTreeItem> CreateEnhancedGroupTreeItemAsync(Group group, FilterableTreeItem parent, bool showChildren = true, bool isSelectable = true)
+    {
+        var enhancedGroupTreeItem = new EnhancedGroupTreeItem(messenger, this, group, parent, null, showChildren, isSelectable);
+        await enhancedGroupTreeItem.RefreshAsync();
+
+        return enhancedGroupTreeItem;
+    }
+
+    /// <summary>
+    /// The scene state wrapper is fixed at construction. The item's refresh reflects that scene
+    /// state under the given group.
+    /// </summary>
+    public async Task<SceneStateTreeItem> CreateSceneStateTreeItemAsync(Group group, AppContext appContext, FilterableTreeItem parent, SceneStateWrapper sceneState, bool showChildren = true, bool isSelectable = true)
+    {
+        var sceneStateTreeItem = new SceneStateTreeItem(messenger, this, group, appContext, parent, sceneState, showChildren, isSelectable);
+        await sceneStateTreeItem.RefreshAsync();
+
+        return sceneStateTreeItem;
+    }
+
+    /// <summary>
+    /// When the caller gives no value, the lamp item is created with 30. The parameter is a ushort,
+    /// so negative values cannot be passed.
+    /// </summary>
+    public async Task<DeviceTreeItemWrapper> CreateLampItemAsync(Lamp lamp, AppContext appContext, FilterableTreeItem parent, ushort value = 30)
+    {
+        var lampTreeItem = new DeviceTreeItemWrapper(messenger, lamp, appContext, parent, value);
+        await lampTreeItem.RefreshAsync();
+
+        return lampTreeItem;
+    }
+
+    /// <summary>
+    /// Group is optional. Null means the satellite is shown without a group context.
+    /// </summary>
+    public async Task<G2LinearTreeItem> CreateSatelliteItemAsync(Satellite satellite, AppContext appContext, FilterableTreeItem parent, Group group = null)
+    {
+        var satelliteTreeItem = new G2LinearTreeItem(messenger, satellite, appContext, parent, group);
+        await satelliteTreeItem.RefreshAsync();
+
+        return satelliteTreeItem;
+    }
+
+    public async Task<SceneSettingsViewModel> CreateSceneSettingsAsync(Scene scene)
+    {
+        return (await ExecuteAsync(new SceneSettingsViewModel(messenger, scene)));
+    }
+
+    /// <summary>
+    /// The same ControlContext and ColorDirector instances the caller supplies are handed to the
+    /// category screen, which also receives this factory.
+    /// </summary>
+    public async Task<CategoryDetailViewModel> CreateCategoryDetailViewModel(LightContentCategory category,
+                                                                             ControlContext lightContentService,
+                                                                             ColorDirectorViewModel.ColorDirectorModes colorDirector)
+    {
+        return await ExecuteAsync(new CategoryDetailViewModel(messenger, this, category, lightContentService, colorDirector));
+    }
+
+    public async Task<CategoryOverviewViewModel> CreateCategoryOverviewViewModel(ControlContext lightContentService)
+    {
+        return await ExecuteAsync(new CategoryOverviewViewModel(this, lightContentService));
+    }
+
+    public async Task<LightContentModuleViewModel> CreateLightContentModuleViewModel(ControlContext lightContentService,
+                                                                                     ColorDirectorViewModel.ColorDirectorModes colorDirector)
+    {
+        return await ExecuteAsync(new LightContentModuleViewModel(this, lightContentService, colorDirector));
+    }
+
+    public async Task<ContentViewModel> CreateContentViewModel()
+    {
+        return await ExecuteAsync(new ContentViewModel(messenger));
+    }
+
+    public async Task<ContentDetailViewModel> CreateContentDetailAsync(LightContent lightContent, ControlContext colors, ColorDirectorViewModel.ColorDirectorModes selection)
+    {
+        return await ExecuteAsync(new ContentDetailViewModel(lightContent, colors, selection, messenger, this));
+    }
+
+    public async Task<CategoryViewModel> CreateCategoryAsync(LightContentCategory category)
+    {
+        return await ExecuteAsync(new CategoryViewModel(category));
+    }
+
+    public async Task<DestructiveConfirmationViewModel> CreateDestructiveConfirmationAsync(string title, string message,
+        string confirmText, string cancelText, bool isDestructive)
+    {
+        return await ExecuteAsync<DestructiveConfirmationViewModel>(new DestructiveConfirmationViewModel(messenger, title, message, confirmText, cancelText, isDestructive));
+    }
+
+    public async Task<KeypadTreeItem> BuildKeypadItemAsync(Keypad adevice, AppContext aLocation, FilterableTreeItem aParent, bool aSwitchToSettings = true, ushort aTimeout = 30)
+    {
+        var item = new KeypadTreeItem(messenger, adevice, aLocation, aParent, aSwitchToSettings, aTimeout);
+        await item.RefreshAsync();
+        return item;
+    }
+
+    public async Task<AnalogOutputTreeItem> BuildAnalogIoItemAsync(AnalogIoConfiguration adevice, AppContext aLocation, FilterableTreeItem aParent, bool aSwitchToSettings = true, ushort aTimeout = 30)
+    {
+        var item = new AnalogOutputTreeItem(messenger, adevice, aLocation, aParent, aSwitchToSettings, aTimeout);
+        await item.RefreshAsync();
+        return item;
+    }
+
+    public async Task<DmxOutFixtureTreeItem> BuildDmxOutFixtureItemAsync(DmxOutFixture adevice, AppContext aLocation, FilterableTreeItem aParent, bool aSwitchToSettings = true, ushort aTimeout = 30)
+    {
+        var item = new DmxOutFixtureTreeItem(messenger, adevice, aLocation, aParent, aSwitchToSettings, aTimeout);
+        await item.RefreshAsync();
+        return item;
+    }
+
+    public async Task<DimmerTreeItem> BuildDimmerItemAsync(Dimmer adevice, AppContext aLocation, FilterableTreeItem aParent, bool aSwitchToSettings = true, ushort aTimeout = 30)
+    {
+        var item = new DimmerTreeItem(messenger, adevice, aLocation, aParent, aSwitchToSettings, aTimeout);
+        await item.RefreshAsync();
+        return item;
     }
 }

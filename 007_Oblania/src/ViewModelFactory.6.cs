@@ -50,12 +50,6 @@ public partial class ViewModelFactory : IDialogService2
         return await ExecuteAsync<DmxProfileViewModel>(new DmxProfileViewModel(fixtureType, profileName, profileManufacturer, profileModel));
     }
 
-    public async Task<DestructiveConfirmationViewModel> CreateDestructiveConfirmationAsync(string title, string message,
-        string confirmText, string cancelText, bool isDestructive)
-    {
-        return await ExecuteAsync<DestructiveConfirmationViewModel>(new DestructiveConfirmationViewModel(messenger, title, message, confirmText, cancelText, isDestructive));
-    }
-
     public async Task<TimeTriggerSetupViewModel> CreateTimeTriggerSetupAsync(Location location)
     {
         // Passing this lets the time-trigger pages open further screens through the same factory

@@ -23,21 +23,6 @@ public partial class ViewModelFactory : IDialogService2
 {
     #region Time Trigger ViewModels
 
-    /// <summary>
-    /// Every factory method here follows one order: build the view model, await its
-    /// RefreshViewAsync, then return it. The caller therefore always gets a screen already loaded
-    /// with current data. If the refresh throws, the exception reaches the awaiting caller and no
-    /// view model is handed back.
-    /// </summary>
-    public async Task<TimeTriggerSetupViewModel> CreateTimeTriggerSetupAsync(Location location)
-    {
-        // Passing this factory in lets the setup screen open further dialogs and child screens
-        // through the same IDialogService2, without needing its own reference to one.
-        TimeTriggerSetupViewModel timeTriggerSetupViewModel = new TimeTriggerSetupViewModel(location, this);
-        await timeTriggerSetupViewModel.RefreshViewAsync();
-        return timeTriggerSetupViewModel;
-    }
-
     public async Task<TimeTriggerAssignmentsViewModel> CreateTimeTriggerAssignmentsAsync(Location location, ControlContext controlContext, ControlViewModel controlViewModel, IInstallationDetailCommands installationDetailCommands, AppContext appContext)
     {
         // The assignments screen gets both the control view model and the installation detail
@@ -47,25 +32,11 @@ public partial class ViewModelFactory : IDialogService2
         return timeTriggerAssignmentsViewModel;
     }
 
-    public async Task<TimeTriggerSettingsViewModel> CreateTimeTriggerSettingsAsync(Location location, ControlContext context)
-    {
-        TimeTriggerSettingsViewModel timeTriggerSettingsViewModel = new TimeTriggerSettingsViewModel(location, context, this);
-        await timeTriggerSettingsViewModel.RefreshViewAsync();
-        return timeTriggerSettingsViewModel;
-    }
-
     public async Task<TimeTriggerImportExportViewModel> CreateTimeTriggerImportExportAsync(Location location, ControlContext context, ControlViewModel controlViewModel)
     {
         TimeTriggerImportExportViewModel timeTriggerImportExportViewModel = new TimeTriggerImportExportViewModel(location, context, controlViewModel);
         await timeTriggerImportExportViewModel.RefreshViewAsync();
         return timeTriggerImportExportViewModel;
-    }
-
-    public async Task<TimeTriggerImportViewModel> CreateTimeTriggerImportAsync(Location location, Action onImported)
-    {
-        TimeTriggerImportViewModel timeTriggerImportViewModel = new TimeTriggerImportViewModel(location, this);
-        await timeTriggerImportViewModel.RefreshViewAsync();
-        return timeTriggerImportViewModel;
     }
 
     #endregion Time Trigger ViewModels
@@ -142,17 +113,6 @@ public partial class ViewModelFactory : IDialogService2
     #endregion
     #region Filterable Tree ViewModels
 
-    /// <summary>
-    /// This creates the root of the tree. Child items are built through the Create*TreeItemAsync
-    /// methods below, each of which is handed a parent.
-    /// </summary>
-    public async Task<FilterableTreeViewModel> CreateFilterableTreeViewAsync()
-    {
-        var semiOrganizedFilterableTreeViewModel = new FilterableTreeViewModel(this);
-        await semiOrganizedFilterableTreeViewModel.RefreshViewAsync();
-
-        return semiOrganizedFilterableTreeViewModel;
-    }
     #endregion
 
     public async Task<DetailsViewModel> CreateDetailsAsync(AppContext appContext)
@@ -242,41 +202,6 @@ public partial class ViewModelFactory : IDialogService2
     }
 
     /// <summary>
-    /// showChildren and isSelectable both default to true. Pass false to show a group as a leaf, or
-    /// as a node that cannot be picked.
-    /// </summary>
-    public async Task<GroupTreeItem> CreateGroupTreeItemAsync(Group group, AppContext appContext, FilterableTreeItem parent, bool showChildren = true, bool isSelectable = true)
-    {
-        var groupTreeItem = new GroupTreeItem(this, group, appContext, parent, showChildren, isSelectable);
-        await groupTreeItem.RefreshViewAsync();
-
-        return groupTreeItem;
-    }
-
-    /// <summary>
-    /// Takes the same display flags as the plain group item, but no AppContext is passed in.
-    /// </summary>
-    public async Task<EnhancedGroupTreeItem> CreateEnhancedGroupTreeItemAsync(Group group, FilterableTreeItem parent, bool showChildren = true, bool isSelectable = true)
-    {
-        var enhancedGroupTreeItem = new EnhancedGroupTreeItem(this, group, parent, showChildren, isSelectable);
-        await enhancedGroupTreeItem.RefreshViewAsync();
-
-        return enhancedGroupTreeItem;
-    }
-
-    /// <summary>
-    /// The scene state wrapper is fixed at construction. The item's refresh reflects that scene
-    /// state under the given group.
-    /// </summary>
-    public async Task<SceneStateTreeItem> CreateSceneStateTreeItemAsync(Group group, AppContext appContext, FilterableTreeItem parent, SceneStateWrapper sceneState, bool showChildren = true, bool isSelectable = true)
-    {
-        var sceneStateTreeItem = new SceneStateTreeItem(this, group, appContext, parent, sceneState, showChildren, isSelectable);
-        await sceneStateTreeItem.RefreshViewAsync();
-
-        return sceneStateTreeItem;
-    }
-
-    /// <summary>
     /// A tag item has no showChildren flag; only whether it can be selected is configurable.
     /// </summary>
     public async Task<TagTreeItem> CreateTagTreeItemAsync(AppContext appContext, FilterableTreeItem parent, SceneStateWrapper sceneState, bool isSelectable = true)
@@ -287,28 +212,6 @@ public partial class ViewModelFactory : IDialogService2
         return tagTreeItem;
     }
 
-    /// <summary>
-    /// When the caller gives no value, the lamp item is created with 30. The parameter is a ushort,
-    /// so negative values cannot be passed.
-    /// </summary>
-    public async Task<DeviceTreeItemWrapper> CreateLampItemAsync(Lamp lamp, AppContext appContext, FilterableTreeItem parent, ushort value = 30)
-    {
-        var lampTreeItem = new DeviceTreeItemWrapper(this, lamp, appContext, parent, value);
-        await lampTreeItem.RefreshViewAsync();
-
-        return lampTreeItem;
-    }
-
-    /// <summary>
-    /// Group is optional. Null means the satellite is shown without a group context.
-    /// </summary>
-    public async Task<G2LinearTreeItem> CreateSatelliteItemAsync(Satellite satellite, AppContext appContext, FilterableTreeItem parent, Group group = null)
-    {
-        var satelliteTreeItem = new G2LinearTreeItem(this, satellite, appContext, parent, group);
-        await satelliteTreeItem.RefreshViewAsync();
-
-        return satelliteTreeItem;
-    }
     #endregion
 
     #region Lamp, keypad, satellite, scene, time trigger and light content screens
@@ -342,11 +245,6 @@ public partial class ViewModelFactory : IDialogService2
         return (await ExecuteAsync(new VirtualKeypadOptionsViewModel(keypad.Satellite, enableButtons)));
     }
 
-    public async Task<SceneSettingsViewModel> CreateSceneSettingsAsync(Scene scene)
-    {
-        return (await ExecuteAsync(new SceneSettingsViewModel(scene)));
-    }
-
     public async Task<CategoryDetailViewModel> CreateCategoryDetailAsync(LightContentCategory category, ControlContext des, ColorDirectorViewModel.ColorDirectorModes colorToolsMode)
     {
         return (await ExecuteAsync(new CategoryDetailViewModel(category, des, colorToolsMode)));
@@ -364,42 +262,6 @@ public partial class ViewModelFactory : IDialogService2
         return (await ExecuteAsync(new CategoryOverviewViewModel(des)));
     }
 
-    /// <summary>
-    /// The same ControlContext and ColorDirector instances the caller supplies are handed to the
-    /// category screen, which also receives this factory.
-    /// </summary>
-    public async Task<CategoryDetailViewModel> CreateCategoryDetailViewModel(LightContentCategory category,
-                                                                             ControlContext lightContentService,
-                                                                             ColorDirectorViewModel.ColorDirectorModes colorDirector)
-    {
-        return await ExecuteAsync(new CategoryDetailViewModel(messenger, this, category, lightContentService, colorDirector));
-    }
-
-    public async Task<CategoryOverviewViewModel> CreateCategoryOverviewViewModel(ControlContext lightContentService)
-    {
-        return await ExecuteAsync(new CategoryOverviewViewModel(this, lightContentService));
-    }
-
-    public async Task<LightContentModuleViewModel> CreateLightContentModuleViewModel(ControlContext lightContentService,
-                                                                                     ColorDirectorViewModel.ColorDirectorModes colorDirector)
-    {
-        return await ExecuteAsync(new LightContentModuleViewModel(this, lightContentService, colorDirector));
-    }
-
-    public async Task<ContentViewModel> CreateContentViewModel()
-    {
-        return await ExecuteAsync(new ContentViewModel(messenger));
-    }
-    public async Task<ContentDetailViewModel> CreateContentDetailAsync(LightContent lightContent, ControlContext colors, ColorDirectorViewModel.ColorDirectorModes selection)
-    {
-        return await ExecuteAsync(new ContentDetailViewModel(lightContent, colors, selection, messenger, this));
-    }
-
-    public async Task<CategoryViewModel> CreateCategoryAsync(LightContentCategory category)
-    {
-        return await ExecuteAsync(new CategoryViewModel(category));
-    }
-
     public async Task<GroupEntryViewModel> CreateGroupEntryAsync(Group group, bool isSelected)
     {
         return await ExecuteAsync(new GroupEntryViewModel(group, isSelected));
@@ -410,13 +272,6 @@ public partial class ViewModelFactory : IDialogService2
         // The factory passes itself to the button view model, so the button can request further
         // view models or dialogs through this same instance.
         return await ExecuteAsync(new KeypadButtonViewModel(messenger, button, colors, this, context));
-    }
-
-    public async Task<LinkedKeypadTreeItem> CreateLinkedKeypadTreeItemAsync(Keypad keypad, Keypad parentKeypad)
-    {
-        // The parent keypad is passed alongside the keypad so the tree item knows which keypad it
-        // is linked under.
-        return await ExecuteAsync(new LinkedKeypadTreeItem(keypad, parentKeypad));
     }
 
     public async Task<SatelliteViewModel> CreateSatelliteAsync(Satellite satellite)

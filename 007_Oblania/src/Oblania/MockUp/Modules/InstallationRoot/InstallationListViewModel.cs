@@ -36,6 +36,7 @@ namespace Oblania.MockUp.Modules.InstallationRoot
         private readonly IMessenger messenger;
         private readonly IDialogService2 provisioningDialogService;
         private readonly IDataService installationTreeFactory;
+        private readonly ApplicationService applicationService;
         public FilterableTreeViewModel locationItemList;
         private HashSet<Location> knownLocations;
         private WiredHubProvisioningViewModel wiredHubProvisioningVm;
@@ -382,7 +383,7 @@ namespace Oblania.MockUp.Modules.InstallationRoot
             }
             else
             {
-                ProceedToNextStepAsync();
+                AddInstallationAsync();
             }
         }
 
@@ -572,7 +573,7 @@ namespace Oblania.MockUp.Modules.InstallationRoot
             }
             else
             {
-                AvailableChannels.GroupDescriptions.Add(new PropertyGroupDescription("Channel", new ChannelGroupConverter()));
+                AvailableChannels.GroupDescriptions.Add(new PropertyGroupDescription("Channel", new ChannelCategoryConverter()));
             }
             // Channel 15 is the default. SelectedChannel raises no change notification, so a bound
             // view reads this value only when it next queries the property.
@@ -706,7 +707,7 @@ namespace Oblania.MockUp.Modules.InstallationRoot
 
             // Defaults are applied before IsActive and SyncStatus are set, so those two values
             // always hold after this call.
-            LocationDefaultsApplier.ApplyDefaults(location);
+            location.LocationUpdateRequiredFirmwareVersions();
             location.IsActive = true;
             location.SyncStatus = LocationSyncStatus.SyncUpNeeded;
 
@@ -785,7 +786,7 @@ namespace Oblania.MockUp.Modules.InstallationRoot
 
         private void OnProceed(object parameter)
         {
-            ProceedToNextStepAsync();
+            AddInstallationAsync();
         }
 
         private Boolean CanExecuteShowInstallationModes(object parameter)

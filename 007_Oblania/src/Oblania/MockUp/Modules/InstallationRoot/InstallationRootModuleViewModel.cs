@@ -167,7 +167,7 @@ namespace Oblania.MockUp.Modules.InstallationRoot
                     {
                         // The cast assumes the item loaded for a TemplateId is a TemplatedItem.
                         // Any other type throws InvalidCastException.
-                        selected.Template = (TemplatedItem) tempResult.Item;
+                        selected.Template = (Oblania.Data.TemplatedItem) tempResult.Item;
                     }
                 }
 
@@ -216,11 +216,11 @@ namespace Oblania.MockUp.Modules.InstallationRoot
         {
             if (location.NoPublishAttemptSinceDeviceAdded)
             {
-                var confirmationDialogViewModel = await rWindowService.ConfirmationDialogUserleave(
+                var confirmationDialogViewModel = await rWindowService.CreateOperationErrorAsync(
                          "Unpublished Installation",
                          "You have added devices but not published this installation",
                          "The new devices will not be usable until you publish this installation.  Would you like to return to Design Studio to publish or exit without publishing?",
-                         cancelText: "Exit", okText: "Return");
+                         "Exit", "Return");
 
                 var result = await confirmationDialogViewModel.AwaitOperationAsync();
 
