@@ -23,7 +23,7 @@ namespace Oblania.Tests.Screens
     /// goes through, empties the list and reports success. The installation's connection is a stand-in that fails
     /// the hubs it is told to (nothing in the program implements AppContext yet), and the factory's two tree calls
     /// are made as the factory makes them (ViewModelFactory is not in the build); the screen's storage calls are
-    /// recorded (saving a whole installation aborts Mono). The constructor's WPF-dispatched
+    /// recorded, so the installation stays out of the shared test store (the sync tests upload what it holds). The constructor's WPF-dispatched
     /// commands don't load under Mono, so the screen is made without it and the commands' methods are run.
     /// </summary>
     public class PublishScreenTests
