@@ -4,7 +4,6 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Messaging;
-using Oblania.Controller;
 using Oblania.MockUp.Modules.Common;
 using System.Windows.Controls;
 using Oblania.MockUp.Modules.SceneBuilderControl;
@@ -14,7 +13,6 @@ using Oblania.Service;
 using com.oblania.API.Interfaces;
 using Oblania.UI;
 using Oblania.Data;
-using Oblania.MockUp.Modules.Dialogs;
 
 #endregion
 
