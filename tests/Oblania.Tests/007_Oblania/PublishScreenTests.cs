@@ -52,7 +52,7 @@ namespace Oblania.Tests.Screens
             Set(screen, "appContext", new Proxy<AppContext>(call => call.MethodName == "get_Synchronizer" ? (object)connection : connection).Make());
             var reports = new List<DeviceBinding>();
             screen.StatusChanged = reports.Add;
-            await screen.LoadRetryListAsync();
+            await screen.Load();
             screen.BeginPublish();
 
             await screen.PublishDevicesAsync(new CommandPublisher(), new HashSet<Device> { hall, yard }, false, false, false, false, null, false);

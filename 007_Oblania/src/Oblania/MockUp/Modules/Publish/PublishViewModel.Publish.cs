@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Oblania.Data.Entities;
 
 namespace Oblania.MockUp.Modules.Publish
@@ -34,6 +35,14 @@ namespace Oblania.MockUp.Modules.Publish
         {
             add { StatusChanged += value; }
             remove { StatusChanged -= value; }
+        }
+
+        /// <summary>
+        /// The factory's Load runs this: the retry list is loaded before the screen publishes.
+        /// </summary>
+        public Task InitializeAsync()
+        {
+            return LoadRetryListAsync();
         }
 
         public void EnterWriteMode(string publishText)
