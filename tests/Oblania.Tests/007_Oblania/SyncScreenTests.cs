@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Threading;
@@ -10,28 +8,18 @@ using System.Threading.Tasks;
 using Oblania.Data.Services;
 using Oblania.MockUp.Modules.Syncing;
 using Oblania.Sync;
-using Oblania.Tests.Start;
 using Xunit;
 
 namespace Oblania.Tests.Screens
 {
     /// <summary>
     /// The cloud jobs of the start's screens through ApplicationService on 009's DesktopSyncService, against the cloud
-    /// server replacement: the sync screen's error with Retry and Ignore.
+    /// server replacement (the sync tests' server): the sync screen's error with Retry and Ignore.
     /// The screen's constructor builds WPF-dispatched commands Mono can't load, so it is made without it.
     /// </summary>
-    [Collection("ApplicationService")]
+    [Collection("CloudServer")]
     public class SyncScreenTests
     {
-        static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
         static T Make<T>(params object[] fields)
         {
             var screen = (T)FormatterServices.GetUninitializedObject(typeof(T));
@@ -56,26 +44,21 @@ namespace Oblania.Tests.Screens
         [Fact]
         public void A_failed_sync_shows_its_error_Ignore_finishes_it_unsynced_and_Retry_runs_it_again()
         {
-            using (var server = new CloudServer(FreePort()))
-            {
-                server.Start();
-                ProgramSettings.Set("LocalCloudUrl", server.BaseUrl);
-                var service = NewService(out var persistence);
-                var screen = Make<OblaniaSyncViewModel>("_SyncService", service, "_PersistenceService", persistence, "_uiThreadScheduler", TaskScheduler.Default);
-                var finished = new BlockingCollection<bool>();
-                screen.SyncCompleted += finished.Add;
+            var service = NewService(out var persistence);
+            var screen = Make<OblaniaSyncViewModel>("_SyncService", service, "_PersistenceService", persistence, "_uiThreadScheduler", TaskScheduler.Default);
+            var finished = new BlockingCollection<bool>();
+            screen.SyncCompleted += finished.Add;
 
-                screen.StartSync();
-                Assert.True(SpinWait.SpinUntil(() => screen.IsShowingError, 60000), "no user is signed in: the sync fails");
-                Assert.StartsWith("Failed to sync.", screen.ErrorText);
-                Run(screen, "MethodToCommandIgnore");
-                Assert.False(finished.Take());
+            screen.StartSync();
+            Assert.True(SpinWait.SpinUntil(() => screen.IsShowingError, 60000), "no user is signed in: the sync fails");
+            Assert.StartsWith("Failed to sync.", screen.ErrorText);
+            Run(screen, "MethodToCommandIgnore");
+            Assert.False(finished.Take());
 
-                Run(screen, "MethodToCommandRetry");
-                Assert.False(screen.IsShowingError);
-                Assert.True(SpinWait.SpinUntil(() => screen.IsShowingError, 60000), "Retry runs the sync again, which fails again");
-                Assert.Equal(0, finished.Count);
-            }
+            Run(screen, "MethodToCommandRetry");
+            Assert.False(screen.IsShowingError);
+            Assert.True(SpinWait.SpinUntil(() => screen.IsShowingError, 60000), "Retry runs the sync again, which fails again");
+            Assert.Equal(0, finished.Count);
         }
     }
 }
