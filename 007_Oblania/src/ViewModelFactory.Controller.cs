@@ -49,9 +49,7 @@ public partial class ViewModelFactory : IDialogService2
     /// </summary>
     public async Task<DiagnosticsViewModel> CreateDiagnosticsAsync(Location location, IMessenger messenger, AppContext appContext, IPersistenceService persistenceService)
     {
-        DiagnosticsViewModel diagnosticsViewModel = new DiagnosticsViewModel(location, messenger, appContext, persistenceService);
-        await diagnosticsViewModel.RefreshViewAsync();
-        return diagnosticsViewModel;
+        return await ExecuteAsync(new DiagnosticsViewModel(location, messenger, appContext, persistenceService, this));
     }
     #endregion
     #region Color Director ViewModels
@@ -85,10 +83,7 @@ public partial class ViewModelFactory : IDialogService2
     /// </summary>
     public async Task<N4SelectorViewModel> CreateN4SelectorAsync(Location location, bool isEnabled, DiscoveryRange selection)
     {
-        var n4SelectorViewModel = new N4SelectorViewModel(location, isEnabled, selection);
-        await n4SelectorViewModel.RefreshViewAsync();
-
-        return n4SelectorViewModel;
+        return await ExecuteAsync(new N4SelectorViewModel(location, messenger, isEnabled, selection));
     }
     #endregion
 
@@ -105,22 +100,29 @@ public partial class ViewModelFactory : IDialogService2
 
     public async Task<DiscoveryRangeSelectorViewModel> CreateDiscoveryRangeSelectorAsync(DiscoveryRange selection)
     {
-        var discoveryRangeSelectorViewModel = new DiscoveryRangeSelectorViewModel(selection);
-        await discoveryRangeSelectorViewModel.RefreshViewAsync();
-
-        return discoveryRangeSelectorViewModel;
+        return await ExecuteAsync(new DiscoveryRangeSelectorViewModel(messenger, selection));
     }
     #endregion
     #region Filterable Tree ViewModels
 
+    /// <summary>The tree view model under the hidden name its callers use.</summary>
+    public Task<FilterableTreeViewModel> qjryummqwr()
+    {
+        return CreateFilterableTreeViewAsync();
+    }
+
+    public async Task<SatelliteCloudTreeItem> CreateSatelliteCloudTreeItemAsync(SatelliteCloud satelliteCloud, AppContext appContext, FilterableTreeItem parent, bool addToParent = true, bool showChannelSelection = false, bool showSubItemsCount = true, bool showRemarks = true)
+    {
+        var satelliteCloudTreeItem = new SatelliteCloudTreeItem(messenger, this, satelliteCloud, appContext, parent, addToParent, showChannelSelection, showSubItemsCount, showRemarks);
+        await satelliteCloudTreeItem.RefreshAsync();
+
+        return satelliteCloudTreeItem;
+    }
     #endregion
 
     public async Task<DetailsViewModel> CreateDetailsAsync(AppContext appContext)
     {
-        var detailsViewModel = new DetailsViewModel(appContext);
-        await detailsViewModel.RefreshViewAsync();
-
-        return detailsViewModel;
+        return await ExecuteAsync(new DetailsViewModel(messenger, appContext, this));
     }
     #region Analog I/O ViewModels
 
