@@ -67,6 +67,9 @@ public class OverlayService
         this.context.Send(new MessageDefinitions.ViewModelMessage() { ViewModel = vm });
     }
 
+    /// <summary>ShowErrorAsync under the master group screen's name for it.</summary>
+    public Task hgpywgjycg(string type, string message, string context) => ShowErrorAsync(type, message, context);
+
     /// <summary>
     /// Show a success message on the statis bar
     /// </summary>

@@ -9,6 +9,7 @@ using Oblania.Data.Services;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.InstallationDetail;
 using Oblania.MockUp.Modules.LampControl;
+using Oblania.MockUp.Modules.MasterGroupControl;
 using Oblania.MockUp.Modules.Organization;
 using Oblania.MockUp.Modules.SatelliteControl;
 using Oblania.MockUp.Modules.SatelliteControl.AnalogIO;
@@ -103,6 +104,12 @@ public partial class ViewModelFactory : IDialogService2
         var sceneBuilderControlViewModel = new SceneBuilderControlViewModel(location, appContext, context, installationDetail);
         return sceneBuilderControlViewModel;
     }
+
+    /// <summary>The control groups tab's screen (ControlViewModel's GoToControlGroups).</summary>
+    public async Task<MasterGroupControlViewModel> CreateMasterGroupControlViewModel(Location location, AppContext appContext)
+    {
+        return await ExecuteAsync(new MasterGroupControlViewModel(messenger, this, location, appContext));
+    }
     #endregion
     #region N4 ViewModels
 
@@ -151,6 +158,13 @@ public partial class ViewModelFactory : IDialogService2
     {
         return CreateFilterableTreeViewAsync();
     }
+
+    /// <summary>The master group and keypad screens' names for the group tree items and the operation dialog.</summary>
+    public Task<EnhancedGroupTreeItem> qjryummqxb(Group group, FilterableTreeItem parent, bool showChildren, bool isSelectable) => CreateEnhancedGroupTreeItemAsync(group, parent, showChildren, isSelectable);
+
+    public Task<GroupTreeItem> qjryummqxa(Group group, AppContext appContext, FilterableTreeItem parent, bool showChildren, bool isSelectable) => CreateGroupTreeItemAsync(group, appContext, parent, showChildren, isSelectable);
+
+    public Task<OperationErrorViewModel> qjryummqun(string title, string contextLine1, string contextLine2, string cancelContent, string againContent) => CreateOperationErrorAsync(title, contextLine1, contextLine2, cancelContent, againContent);
 
     public async Task<SatelliteCloudTreeItem> CreateSatelliteCloudTreeItemAsync(SatelliteCloud satelliteCloud, AppContext appContext, FilterableTreeItem parent, bool addToParent = true, bool showChannelSelection = false, bool showSubItemsCount = true, bool showRemarks = true)
     {

@@ -41,6 +41,11 @@ namespace Oblania.MockUp.Modules.MasterGroupControl
         private ICommand createGroupCommand;
         private ICommand deleteItemsCommand;
 
+        private GroupTreeItem _controlGroupItem;
+        // The installation's connection the group tree items are made with (the .2 file's name for it).
+        private AppContext cwdxnlaewa;
+        private AppContext _dataServiceConsumer { get { return cwdxnlaewa; } set { cwdxnlaewa = value; } }
+
         #endregion
 
         #region properties
@@ -300,6 +305,15 @@ namespace Oblania.MockUp.Modules.MasterGroupControl
             CreateNewMasterGroup();
         }
 
+        // The commands' and InitializeAsync's names for the .2 file's group list work.
+        private async void CreateNewMasterGroup() { await CreateGroupAsync(); }
+
+        private async void DeleteSelectedItems() { await DeleteSelectedGroupsAsync(); }
+
+        private Task RefreshGroupsAsync() { return PopulateGroupsAsync(); }
+
+        private Task LoadGroupTreeAsync() { return LoadOrganizationTreeAsync(); }
+
         /// <summary>
         /// This assumes currentGroup isn't null and that every node is an EnhancedGroupTreeItem.
         /// The only caller already checks currentGroup.
@@ -310,4 +324,20 @@ namespace Oblania.MockUp.Modules.MasterGroupControl
         }
         
     }
+}
+
+/// <summary>The master group screen's trees and delete confirmation under the names it calls them by.</summary>
+public partial interface IDialogService2
+{
+    /// <summary>The control groups tab's screen, loaded (ControlViewModel opens it).</summary>
+    Task<Oblania.MockUp.Modules.MasterGroupControl.MasterGroupControlViewModel> CreateMasterGroupControlViewModel(Location location, AppContext appContext);
+
+    /// <summary>CreateEnhancedGroupTreeItemAsync (the organize tree's root).</summary>
+    Task<EnhancedGroupTreeItem> qjryummqxb(Group group, FilterableTreeItem parent, bool showChildren, bool isSelectable);
+
+    /// <summary>CreateGroupTreeItemAsync (a control group's list entry).</summary>
+    Task<GroupTreeItem> qjryummqxa(Group group, AppContext appContext, FilterableTreeItem parent, bool showChildren, bool isSelectable);
+
+    /// <summary>CreateOperationErrorAsync (its buttons' texts last; the first is the cancel button's).</summary>
+    Task<Oblania.MockUp.Common.OperationErrorViewModel> qjryummqun(string title, string contextLine1, string contextLine2, string cancelContent, string againContent);
 }
