@@ -9,7 +9,10 @@ public static class KeypadNavigation
     {
         // The match is on exact type, so subclasses of Keypad or Satellite, and all other items,
         // send nothing.
-        if (item.GetType() == typeof(Keypad)) messenger.Send(new MessageDefinitions.ReadyMessage { keypad = item, source = source });
-        else if (item.GetType() == typeof(Satellite)) messenger.Send(new MessageDefinitions.WaitMessage { keypad = item, source = source });
+        if (item.GetType() == typeof(Keypad)) messenger.Send(new MessageDefinitions.ReadyMessage { Source = item, Tag = source });
+        else if (item.GetType() == typeof(Satellite)) messenger.Send(new MessageDefinitions.WaitMessage { Source = item, Tag = source });
     }
+
+    /// <summary>DispatchItemUpdate under the keypad button screen's name for it.</summary>
+    public static void ktkglyvjqz(IMessenger messenger, UpdatableItem item, object source) => DispatchItemUpdate(messenger, item, source);
 }
