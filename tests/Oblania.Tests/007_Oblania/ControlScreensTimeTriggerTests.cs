@@ -69,7 +69,7 @@ namespace Oblania.Tests.ControlScreens
             messenger.Register<MessageDefinitions.FlagMessage>(this, m => closed = true);
             var wizard = (NaturalShowWizardViewModel)FormatterServices.GetUninitializedObject(typeof(NaturalShowWizardViewModel));
             Set(wizard, "messenger", messenger);
-            Set(wizard, "persistenceService", new PersistenceService(Oblania.Data.Endpoint.Local));
+            Set(wizard, "persistenceService", new PersistenceService(Oblania.Data.Endpoint.Test));
             Set(wizard, "controlContext", (ControlContext)new ShowsOnly(shows).GetTransparentProxy());
             Set(wizard, "_location", location);
             Set(wizard, "_selectedTargets", new ObservableCollection<ContentTarget> { hall });
