@@ -184,4 +184,17 @@ public partial class ViewModelFactory : IDialogService2
         await item.RefreshAsync();
         return item;
     }
+
+    /// <summary>The tree view model under the hidden name its callers use.</summary>
+    public Task<FilterableTreeViewModel> qjryummqwr()
+    {
+        return CreateFilterableTreeViewAsync();
+    }
+
+    /// <summary>The master group and keypad screens' names for the group tree items and the operation dialog.</summary>
+    public Task<EnhancedGroupTreeItem> qjryummqxb(Group group, FilterableTreeItem parent, bool showChildren, bool isSelectable) => CreateEnhancedGroupTreeItemAsync(group, parent, showChildren, isSelectable);
+
+    public Task<GroupTreeItem> qjryummqxa(Group group, AppContext appContext, FilterableTreeItem parent, bool showChildren, bool isSelectable) => CreateGroupTreeItemAsync(group, appContext, parent, showChildren, isSelectable);
+
+    public Task<OperationErrorViewModel> qjryummqun(string title, string contextLine1, string contextLine2, string cancelContent, string againContent) => CreateOperationErrorAsync(title, contextLine1, contextLine2, cancelContent, againContent);
 }

@@ -9,6 +9,7 @@ using Oblania.Data.Services;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.InstallationDetail;
 using Oblania.MockUp.Modules.LampControl;
+using Oblania.MockUp.Modules.MasterGroupControl;
 using Oblania.MockUp.Modules.Organization;
 using Oblania.MockUp.Modules.SatelliteControl;
 using Oblania.MockUp.Modules.SatelliteControl.AnalogIO;
@@ -74,6 +75,12 @@ public partial class ViewModelFactory : IDialogService2
         var sceneBuilderControlViewModel = new SceneBuilderControlViewModel(location, appContext, context, installationDetail);
         return sceneBuilderControlViewModel;
     }
+
+    /// <summary>The control groups tab's screen (ControlViewModel's GoToControlGroups).</summary>
+    public async Task<MasterGroupControlViewModel> CreateMasterGroupControlViewModel(Location location, AppContext appContext)
+    {
+        return await ExecuteAsync(new MasterGroupControlViewModel(messenger, this, location, appContext));
+    }
     #endregion
     #region N4 ViewModels
 
@@ -104,12 +111,6 @@ public partial class ViewModelFactory : IDialogService2
     }
     #endregion
     #region Filterable Tree ViewModels
-
-    /// <summary>The tree view model under the hidden name its callers use.</summary>
-    public Task<FilterableTreeViewModel> qjryummqwr()
-    {
-        return CreateFilterableTreeViewAsync();
-    }
 
     public async Task<SatelliteCloudTreeItem> CreateSatelliteCloudTreeItemAsync(SatelliteCloud satelliteCloud, AppContext appContext, FilterableTreeItem parent, bool addToParent = true, bool showChannelSelection = false, bool showSubItemsCount = true, bool showRemarks = true)
     {
