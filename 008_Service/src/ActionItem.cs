@@ -27,8 +27,9 @@ public class CommandItem
 }
 
 /// <summary>
-/// Where one message of a publish goes: a device and the message's index on it. A publish reports
-/// its failures by these.
+/// Where one message of a publish goes: a device and the message's index on it, or a target
+/// address of a builder's batch (a channel of a device: its channel; a group: its address). A
+/// publish reports its failures by these.
 /// </summary>
 public class DmxMsgIndex
 {
@@ -38,19 +39,34 @@ public class DmxMsgIndex
         Index = index;
     }
 
+    /// <summary>
+    /// A group or broadcast target names no device: it goes to the device its batch is queued at.
+    /// </summary>
+    public DmxMsgIndex(TargetAddress target)
+        : this(target is ChannelAddress ? ((ChannelAddress)target).Device : null,
+               target.AddressType == ServiceInterface.AddressMode.Group ? target.LogicalAddress : target.Channel)
+    {
+        Target = target;
+    }
+
     public DeviceAddress Device { get; private set; }
 
     public ushort Index { get; private set; }
 
+    public TargetAddress Target { get; private set; }
+
+    private ServiceInterface.AddressMode Mode { get { return Target == null ? ServiceInterface.AddressMode.Unicast : Target.AddressType; } }
+
     public override bool Equals(object obj)
     {
         var other = obj as DmxMsgIndex;
-        return other != null && other.Index == Index && IsFor(other.Device);
+        return other != null && other.Index == Index && other.Mode == Mode
+            && (Device == null ? other.Device == null : other.Device != null && IsFor(other.Device));
     }
 
     public override int GetHashCode()
     {
-        return Device.LongAddress.GetHashCode() ^ Device.Channel ^ (Index << 16);
+        return (Device == null ? 0 : Device.LongAddress.GetHashCode() ^ Device.Channel) ^ (Index << 16) ^ ((int)Mode << 8);
     }
 
     /// <summary>
@@ -58,19 +74,88 @@ public class DmxMsgIndex
     /// </summary>
     public bool IsFor(DeviceAddress device)
     {
-        return device.LongAddress == Device.LongAddress && device.Channel == Device.Channel;
+        return Device == null || device.LongAddress == Device.LongAddress && device.Channel == Device.Channel;
+    }
+}
+
+/// <summary>
+/// An action's commands (CommandPublisher's Targets). The publish builders assign their targets
+/// (a set of addresses) here instead: those become the action's message indices.
+/// </summary>
+public class ActionCommands : IEnumerable<CommandItem>
+{
+    public ActionCommands(List<CommandItem> items)
+    {
+        Items = items;
+    }
+
+    public List<CommandItem> Items { get; private set; }
+
+    public IEnumerable<TargetAddress> Addresses { get; private set; }
+
+    public int Count { get { return Items.Count; } }
+
+    public CommandItem this[int index] { get { return Items[index]; } }
+
+    public void AddRange(IEnumerable<CommandItem> items)
+    {
+        Items.AddRange(items);
+    }
+
+    public List<CommandItem> GetRange(int index, int count)
+    {
+        return Items.GetRange(index, count);
+    }
+
+    public IEnumerator<CommandItem> GetEnumerator()
+    {
+        return Items.GetEnumerator();
+    }
+
+    System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+    {
+        return GetEnumerator();
+    }
+
+    public static implicit operator ActionCommands(List<CommandItem> items)
+    {
+        return new ActionCommands(items);
+    }
+
+    public static implicit operator ActionCommands(HashSet<TargetAddress> targets)
+    {
+        return new ActionCommands(new List<CommandItem>()) { Addresses = targets };
     }
 }
 
 /// <summary>
 /// An indexed batch of a publish: the commands (Targets, at most 100 after merging) that go to
-/// every message index of IndexingList.
+/// every message index of IndexingList. The builders' form names the same: Targets the addresses
+/// (the indices), Commands the commands.
 /// </summary>
 public class ActionItem
 {
+    private List<CommandItem> commands = new List<CommandItem>();
+
     public HashSet<DmxMsgIndex> IndexingList { get; set; } = new HashSet<DmxMsgIndex>();
 
-    public List<CommandItem> Targets { get; set; } = new List<CommandItem>();
+    public ActionCommands Targets
+    {
+        get { return new ActionCommands(commands); }
+        set
+        {
+            if (value.Addresses != null)
+                IndexingList = new HashSet<DmxMsgIndex>(value.Addresses.Select(target => new DmxMsgIndex(target)));
+            else
+                commands = value.Items;
+        }
+    }
+
+    public List<CommandItem> Commands
+    {
+        get { return commands; }
+        set { commands = value; }
+    }
 
     /// <summary>
     /// The same commands for those of its indices whose device is in the set.

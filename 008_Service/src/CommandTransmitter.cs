@@ -72,7 +72,7 @@ public class CommandTransmitter
         foreach (ActionItem action in commands)
         {
             sent[action] = MessageEncoder.AppendCommands(new ChannelAddress(device), new List<ActionItem> { action }, false, false).Messages
-                .Select(m => Tuple.Create(m.Item1, controller.SendCommand(device, m.Item2.Message))).ToList();
+                .Select(m => Tuple.Create(m.Item1, controller.SendCommand(m.Item1.Device ?? device, m.Item2.Message))).ToList();
         }
         if (progress != null)
             progress.Report(commands.Count);

@@ -6,10 +6,6 @@ using System.Linq;
 
 using com.oblania.API.Interfaces;
 using Oblania.Data.Entities;
-using Oblania.Extensions;
-using Oblania.Sync.Builders.Keypad;
-using Oblania.Sync.Builders.Scheduling;
-using Oblania.Sync.Interfaces;
 using Tuple = System.Tuple;
 
 static class KeypadLogicBuilder
