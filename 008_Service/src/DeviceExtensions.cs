@@ -12,6 +12,7 @@ using AddressFilterC = ShortValue;
 using AddressFilterD = PowerStateRecord;
 using FaceplateType = Oblania.Data.Entities.eBeastKeyPadtype;
 using LampKind = Oblania.Data.Entities.LampType;
+using DateInfo = CalendarDate;
 
 /// <summary>
 /// Converts Packet properties to and from
@@ -160,9 +161,9 @@ public static partial class DeviceExtensions
         satelliteChannel.LongAddress = 
             AddressConverter.ToLongAddress(message.LongAddress.Value);
         satelliteChannel.EmberVersion = 
-            VersionComparer.NodeVersionToString(message.EmberVersion);
+            VersionComparer.FormatVersionData(message.EmberVersion);
         satelliteChannel.ChipFirmwareVersion = 
-            VersionComparer.ChipVersionToString(message.ChipFirmwareVersion);
+            VersionComparer.FormatChipVersion(message.ChipFirmwareVersion);
         // The serial number is decoded as raw ASCII, and unlike CreateDevice no trailing NUL
         // characters are removed.
         satelliteChannel.SerialNumber = System.Text.Encoding.
@@ -207,7 +208,7 @@ public static partial class DeviceExtensions
                 NetworkKey = AddressConverter.ToNetworkKey(network.NetworkKey),
                 PanId = UInt16.Parse(network.PanId),
                 ExtendedPanId = AddressConverter.ToExtendedPanId(network.ExtendedPanId),
-                TrustCenter = AddressConverter.ToTrustCenter(network.TrustCenter),
+                TrustCenterEui64 = AddressConverter.ToTrustCenter(network.TrustCenter),
             };
         }
         
@@ -287,19 +288,19 @@ public static partial class DeviceExtensions
                 var keypad = new Keypad(parentLocation, false, 5);
                 keypad.IsX2 = false;
                 if(value!=null)
-                    keypad.ImxVersion = VersionComparer.VersionToString(value.KeypadImage.Version);
+                    keypad.ImxVersion = VersionComparer.FormatVersion(value.KeypadImage.Version);
                 device = keypad;
                 break;
             case DeviceTypes.Bulb:
                 var lamp = CreatePar38Lamp(deviceParams, parentLocation, deviceFamilyType);
                 if (value != null)
-                    lamp.ChipFirmwareVersion = VersionComparer.ChipVersionToString(value.ChipFirmware.Version);
+                    lamp.ChipFirmwareVersion = VersionComparer.FormatVersion(value.ChipFirmware.Version);
                 device = lamp;
                 break;
             case DeviceTypes.Satellite:
                 var satellite = new Satellite(parentLocation,deviceFamilyType);
                 if (value != null)
-                    satellite.ImxVersion = VersionComparer.VersionToString(value.SatelliteImage.Version);
+                    satellite.ImxVersion = VersionComparer.FormatVersion(value.SatelliteImage.Version);
                 device = satellite;
                 break;
             case DeviceTypes.SatelliteCloud:
@@ -342,7 +343,7 @@ public static partial class DeviceExtensions
         device.LongAddress = deviceParams.LongAddress;
         if (value != null)
         {
-            device.EmberVersion = VersionComparer.VersionToString(value.NodeVersion);
+            device.EmberVersion = VersionComparer.FormatVersionData(value.NodeVersion);
             // The EUI-64 bytes are read as ASCII text with NUL padding removed to form the serial
             // number.
             device.SerialNumber = System.Text.Encoding.ASCII.GetString(value.Eui64).Replace("\0","");

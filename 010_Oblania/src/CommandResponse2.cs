@@ -7,7 +7,7 @@ using Oblania.Generated;
 /// One command response: locator, address and payload concatenated with no length prefix, so each
 /// part must know its own size.
 /// </summary>
-public class CommandResponse2 : SerializableBase
+public partial class CommandResponse2 : SerializableBase
 {
 /**
  * addressing information for the command

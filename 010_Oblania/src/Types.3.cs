@@ -512,7 +512,7 @@ public class CalibrationRecord2
 /// Encoded size depends on the device type's encoding in EnumCodec plus 1 byte for Index. When
 /// reading, the size is known only after the type has been decoded.
 /// </summary>
-public class DeviceRecord
+public partial class DeviceRecord
 {
 	private EnumCodec.TI2CDeviceType deviceType;
 	private byte index;

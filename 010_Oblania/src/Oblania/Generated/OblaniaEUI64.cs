@@ -5,7 +5,7 @@ using System;
 
 namespace Oblania.Generated {
 //! OblaniaEUI64
-public class OblaniaEUI64 {
+public partial class OblaniaEUI64 {
 
     /// <summary>
     /// Fixed identifier length in bytes; the loops below hard-code 8 rather than using this

@@ -50,6 +50,11 @@ namespace Oblania.Controller.Controller
 		Dongle = UsbDevice,
 		Dimmer = SATELLITE_CLOUD,
 		Bulb = Lamp,
+		// 008's DeviceExtensions.CreateDevice: a keypad, a control keypad (a distributed controller
+		// unless it reports itself as an X2 keypad), a device with no type yet.
+		KeypadDevice = Keypad,
+		ControlKeypad = DistributedController,
+		Unallocated = Unknown,
 	}
 
 	/// <summary>

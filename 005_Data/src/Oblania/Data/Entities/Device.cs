@@ -46,7 +46,9 @@ namespace Oblania.Data.Entities
             Up = Provisioned,
             Connected = Provisioned,
             // A satellite whose lamps could not be added to their groups (008's DeviceGroupManager).
-            AddLampFailed = 4
+            AddLampFailed = 4,
+            // A satellite channel's lamp that the satellite reports (008's DeviceExtensions).
+            Active = Provisioned
         }
         #endregion
 

@@ -84,7 +84,10 @@ namespace Oblania.Data.Entities
         // explicit, as a member after the aliases would take Downlight + 1.
         RGBWW = 14,
         // 008's name for a lamp on a satellite's channel (DeviceGroupManager adds its emitters).
-        Native = Satellite
+        Native = Satellite,
+        // 008's DeviceExtensions: a PAR38 bulb (S38), and a floor lamp (no member of that meaning).
+        Par38 = S38,
+        Floor = 15
     }
 
     /// <summary>State of a contact closure output.</summary>
@@ -129,7 +132,9 @@ namespace Oblania.Data.Entities
         Simple1,
         Simple2,
         Simple3,
-        Simple4
+        Simple4,
+        // The faceplate 008's DeviceExtensions compares a keypad of the default type as.
+        LK8
     }
 
     /// <summary>How a time trigger entry enables its shows.</summary>

@@ -11,7 +11,7 @@ namespace Oblania.Data.Entities
     [JsonObject(MemberSerialization.OptIn)]
     public class LightContent : UpdatableItem, ISyncable
     {
-        public enum ContentTypes { Scene = 1, Show = 2, DimmingCurve = 3, CompoundCommand = 4 };
+        public enum ContentTypes { Scene = 1, Show = 2, DimmingCurve = 3, CompoundCommand = 4, Curve = DimmingCurve };
 
         private double _intensity = 0d;
         private string _foregroundColor;
