@@ -42,5 +42,23 @@ namespace Oblania.Tests.Service
             Assert.Equal(0x44UL, Assert.IsType<Oblania.Data.Entities.UsbDevice>(devices[2]).LongAddress);
             Assert.Equal(3, devices.Count);
         }
+
+        [Fact]
+        public void A_secure_network_gives_the_device_its_keys_byte_for_byte()
+        {
+            var network = new Network(new Location())
+            {
+                Channel = "15", PanId = "4660", ExtendedPanId = "22-63-1C-47-4C-57-F6-A5",
+                NetworkKey = "00112233445566778899AABBCCDDEEFF", TrustCenter = "0102030405060708"
+            };
+
+            NetworkParameters parameters = network.ToNetworkParams();
+
+            Assert.Equal(15, parameters.Channel);
+            Assert.Equal(4660, parameters.PanId);
+            Assert.Equal(new byte[] { 0x22, 0x63, 0x1C, 0x47, 0x4C, 0x57, 0xF6, 0xA5 }, parameters.ExtendedPanId.Bytes);
+            Assert.Equal(0xFF, parameters.NetworkKey.Bytes[15]);
+            Assert.Equal(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 }, parameters.TrustCenterEui64.value);
+        }
     }
 }
