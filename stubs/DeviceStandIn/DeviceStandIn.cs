@@ -5,7 +5,8 @@
 // opcode, transaction id, destination, message type, command) is unwrapped, the command is read with
 // 010's codecs (SetupMessage for the Setup message type, else OpcodePacket), and the answer goes back
 // as a received packet and a packet status with the same transaction id and a success status. It keeps what a set-request (Set*/ControlSet*/Store*) sets
-// and returns it on the matching query (Get*/Query* answered by its *Response command).
+// and returns it on the matching query (Get*/Query* answered by its *Response command). It records every command
+// it receives (Received), the way a test sees what reached the device.
 // Start: mono DeviceStandIn.exe [--port 8125] [--serial 2A]
 using System;
 using System.Collections.Generic;
