@@ -44,7 +44,11 @@ namespace Oblania.Data.Entities
             Deprovisioned,
             Unknown,
             Up = Provisioned,
-            Connected = Provisioned
+            Connected = Provisioned,
+            // A satellite whose lamps could not be added to their groups (008's DeviceGroupManager).
+            AddLampFailed = 4,
+            // A satellite channel's lamp that the satellite reports (008's DeviceExtensions).
+            Active = Provisioned
         }
         #endregion
 
