@@ -93,6 +93,9 @@ public class CloudServer : IDisposable
     void Serve(HttpListenerContext context)
     {
         var response = context.Response;
+        // One request per connection: under Mono a client reusing a kept-alive connection that the listener has
+        // closed gets an error instead of a response.
+        response.KeepAlive = false;
         try
         {
             var request = context.Request;

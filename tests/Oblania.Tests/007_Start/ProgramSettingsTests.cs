@@ -21,6 +21,8 @@ namespace Oblania.Tests.Start
         }
     }
 
+    // The address is a process setting that the cloud tests read: this runs alone, with the ApplicationService tests.
+    [Collection("ApplicationService")]
     public class ProgramSettingsTests
     {
         [Fact]

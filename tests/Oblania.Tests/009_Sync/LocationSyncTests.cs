@@ -26,6 +26,8 @@ namespace Oblania.Tests.Sync
         public LocationSyncTests(CloudServerFixture fixture)
         {
             this.fixture = fixture;
+            // The address is a process setting, which the ApplicationService tests point at servers of their own.
+            Oblania.Tests.Start.ProgramSettings.Set("LocalCloudUrl", fixture.Server.BaseUrl);
         }
 
         static PersistenceService NewStore()

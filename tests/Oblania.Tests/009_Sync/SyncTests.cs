@@ -65,6 +65,8 @@ namespace Oblania.Tests.Sync
         public SyncTests(CloudServerFixture fixture)
         {
             this.fixture = fixture;
+            // The address is a process setting, which the ApplicationService tests point at servers of their own.
+            Oblania.Tests.Start.ProgramSettings.Set("LocalCloudUrl", fixture.Server.BaseUrl);
         }
 
         static string NewEmail()
