@@ -220,7 +220,7 @@ public class SendConfirmation
 /// A reply as it comes off the link: the route it came from, the link quality, the status the
 /// device gave and the reply message, whose transaction id names the request it answers.
 /// </summary>
-public class MessageHeader
+public partial class MessageHeader
 {
     public MessageHeader()
     {

@@ -41,17 +41,6 @@ public partial class Transaction
 }
 
 /// <summary>
-/// The plain TCP link to a device on port 8125, on the Transport stack (DeviceSocketFactory's
-/// client without a key).
-/// </summary>
-public class DeviceStreamClient : TcpTransport
-{
-    public DeviceStreamClient(string host) : base(host, 8125)
-    {
-    }
-}
-
-/// <summary>
 /// No USB HID-to-UART bridge with the transport's vendor and product id is attached, or it could
 /// not be opened.
 /// </summary>

@@ -452,6 +452,13 @@ public partial class EnumCodec {
         // never came.
         OblaniaDeviceRuntimeError = kStatus_Error,
         DeviceNotSentStatusYet = kStatus_NoStatusSet,
+        // GenericHandlerWithResponse's names: no reply in time (as GenericHandler's timeout), and a
+        // request the serial link did not take; GenericHandlerWithMultipleResponses': no node to
+        // answer, and a request that did not go out over the mesh.
+        ExecutionTimeout = kStatus_NoResponseReceived,
+        FailedSending = kStatus_SerialMessageSendFail,
+        LIGHTING_NODE_NOT_FOUND = kStatus_TargetDoesNotExist,
+        LIGHTING_NODE_COMMS_ERROR = kStatus_ZigbeeMessageSendFail,
 		kStatus_Success =	0,
 		kStatus_NodeAlreadyProvisioned =	1,
 		kStatus_NoResponseReceived =	2,

@@ -12,7 +12,7 @@ namespace Oblania.Controller.Response
     /// transaction early. Subclasses override the typed HandleResponse overloads to read the
     /// payloads they expect.
     /// </summary>
-    public class GenericHandlerWithResponse : GenericHandler
+    public partial class GenericHandlerWithResponse : GenericHandler
     {
         #region Private Members
 
