@@ -8,6 +8,8 @@ namespace Oblania.Tests.Controller
     /// ResponseHandler's dispatch and completion rules, as the link drives a typed reply handler: a
     /// reply reaches the overload of its payload's type and its status waits for the send status, a
     /// failed send ends the request with the device's code, and a silent device ends it as no reply.
+    /// GenericHandlerWithResponse takes its payload and waits for the send status too; a request to many
+    /// that went out is done when no reply comes.
     /// </summary>
     public class ResponseHandlerTests
     {
@@ -56,6 +58,35 @@ namespace Oblania.Tests.Controller
             handler.UpdateStatus(StatusOf(ProtocolEnums.OblaniaStatusCode.kStatus_Success));
 
             Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_NoResponseReceived, handler.Status.oblaniaStatus);
+        }
+
+        [Fact]
+        public void GenericHandlerWithResponseTakesItsPayloadAndCompletesOnceTheSendStatusIsIn()
+        {
+            var handler = new StatusSummaryHandler();
+            var summary = new StatusSummaryResponse();
+
+            handler.HandleResponse((IRecordSerializer)summary);
+            Assert.False(handler.Task.IsCompleted);
+            handler.HandleMessageSentStatus(StatusOf(ProtocolEnums.OblaniaStatusCode.kStatus_Success));
+
+            Assert.True(handler.Task.IsCompleted);
+            Assert.Same(summary, handler.Summary);
+            Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_Success, handler.Status.oblaniaStatus);
+        }
+
+        [Fact]
+        public async Task ARequestToManyThatWentOutAndGotNoReplyEndsAsSuccess()
+        {
+            var handler = new Oblania.Controller.Response.GenericHandlerWithMultipleResponses();
+            handler.SerialAckReceived(true);
+            handler.HandleMessageSentStatus(StatusOf(ProtocolEnums.OblaniaStatusCode.kStatus_Success));
+            handler.SetCustomTimeout(50);
+            handler.Start();
+
+            await handler.Task;
+
+            Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_Success, handler.Status.oblaniaStatus);
         }
     }
 }
