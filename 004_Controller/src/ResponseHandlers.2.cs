@@ -175,21 +175,6 @@ public class ResultResponseHandler : GenericHandlerWithResponse
 #endregion
 
 #region response handler for tristimulus data
-public class SettingsResponseHandler2 : GenericHandlerWithResponse
-{
-	public SettingsResponseHandler2()
-	{
-		Settings = new TristimulusData();
-	}
-
-	internal override void HandleResponse(MessageHeader header, TristimulusData response)
-	{
-		Settings = response;
-		MarkResponseReceived(SuccessStatus);
-	}
-
-	public TristimulusData Settings { get; private set; }
-}
 #endregion
 
 #region response handler for detail payload
@@ -327,22 +312,6 @@ public class RecordResponseHandler2 : GenericHandlerWithResponse
 #endregion
 
 #region response handler for diagnostics read neighbor table entry
-public class NeighborTableEntryResponseHandler : GenericHandlerWithResponse
-{
-	public NeighborTableEntryResponseHandler()
-	{
-		Payload = new DiagnosticReadNeighborTableEntryResponsePayload();
-	}
-
-	internal override void HandleResponse(MessageHeader header, DiagnosticReadNeighborTableEntryResponsePayload response)
-	{
-		Payload = response;
-
-		MarkResponseReceived(SuccessStatus);
-	}
-
-	public DiagnosticReadNeighborTableEntryResponsePayload Payload;
-}
 #endregion
 
 #region response handler for record payload

@@ -5,23 +5,6 @@ using Oblania.Controller.Response;
 using Oblania.Utils;
 using Oblania.Types;
 
-public class PrimaryResultHandler : GenericHandlerWithResponse
-{
-	public PrimaryResult Result { get; private set; }
-	internal override void HandleResponse(MessageHeader header, PrimaryResult response) {
-		Result = response;
-		MarkResponseReceived(GenericHandler.SuccessStatus);
-	}
-}
-
-public class SecondaryResultHandler : GenericHandlerWithResponse
-{
-	public SecondaryResult SecondaryResult { get; private set; }
-	internal override void HandleResponse(MessageHeader header, SecondaryResult response) {
-		SecondaryResult = response;
-		MarkResponseReceived(GenericHandler.SuccessStatus);
-	}
-}
 
 public class ConfigHandler : GenericHandlerWithResponse
 {
@@ -54,19 +37,6 @@ public class DetailsHandler2 : GenericHandlerWithResponse
 	}
 }
 
-public class ItemHandler : GenericHandlerWithResponse
-{
-	/// <summary>
-	/// Stays null until a reply arrives, like the other handlers with no constructor.
-	/// </summary>
-	public ItemData Item { get; private set; }
-	internal override void HandleResponse(MessageHeader header, ItemData response) {
-		Item = response;
-		// This handler completes through SignalComplete rather than MarkResponseReceived, as do
-		// the other handlers that call it.
-		SignalComplete(GenericHandler.SuccessStatus);
-	}
-}
 
 public class DescriptorHandler : GenericHandlerWithResponse
 {
@@ -77,14 +47,6 @@ public class DescriptorHandler : GenericHandlerWithResponse
 	}
 }
 
-public class OptionsHandler : GenericHandlerWithResponse
-{
-	public OptionsData Options { get; private set; } public OptionsHandler() { Options = new OptionsData(); }
-	internal override void HandleResponse(MessageHeader header, OptionsData response) {
-		Options = response;
-		MarkResponseReceived(GenericHandler.SuccessStatus);
-	}
-}
 
 public class ProfileHandler : GenericHandlerWithResponse
 {
@@ -121,19 +83,6 @@ public class EnabledStateHandler : GenericHandlerWithResponse
 		// Items or Data list makes this line throw before completion is signalled.
 		IsEnabled = response.Entries[0].Items[0].Data[0] == 0x01;
 		SignalComplete(GenericHandler.SuccessStatus);
-	}
-}
-
-public class LastResponseHandler : GenericHandlerWithResponse
-{
-	/// <summary>
-	/// A public field, not a property, so callers can replace it; each reply overwrites the
-	/// previous one.
-	/// </summary>
-	public RawData LatestData;
-	internal override void HandleResponse(MessageHeader header, RawData response) {
-		LatestData = response;
-		MarkResponseReceived(GenericHandler.SuccessStatus);
 	}
 }
 
@@ -248,14 +197,6 @@ public class PartCollectingHandler : Oblania.Controller.Response.GenericMultiPar
 	}
 }
 
-public class InfoHandler : GenericHandlerWithResponse
-{
-	public InfoData Info { get; private set; } public InfoHandler() { Info = new InfoData(); }
-	internal override void HandleResponse(MessageHeader header, InfoData response) {
-		Info = response;
-		MarkResponseReceived(GenericHandler.SuccessStatus);
-	}
-}
 
 public class EnvelopeHandler : GenericHandlerWithResponse
 {
@@ -281,14 +222,6 @@ public class FrameHandler : GenericHandlerWithResponse
 	}
 }
 
-public class NoticeHandler : GenericHandlerWithResponse
-{
-	public NoticeData Notice { get; private set; }
-	internal override void HandleResponse(MessageHeader header, NoticeData response) {
-		Notice = response;
-		MarkResponseReceived(GenericHandler.SuccessStatus);
-	}
-}
 
 public class SessionHandler : GenericHandlerWithResponse
 {
@@ -319,23 +252,6 @@ public class AccountHandler : GenericHandlerWithResponse
 	}
 }
 
-public class TokenHandler : GenericHandlerWithResponse
-{
-	public TokenData Token { get; private set; }
-	internal override void HandleResponse(MessageHeader header, TokenData response) {
-		Token = response;
-		SignalComplete(GenericHandler.SuccessStatus);
-	}
-}
-
-public class SignatureHandler : GenericHandlerWithResponse
-{
-	public SignatureData Signature { get; private set; }
-	internal override void HandleResponse(MessageHeader header, SignatureData response) {
-		Signature = response;
-		SignalComplete(GenericHandler.SuccessStatus);
-	}
-}
 
 public class AddressHandler : GenericHandlerWithResponse
 {
@@ -346,14 +262,6 @@ public class AddressHandler : GenericHandlerWithResponse
 	}
 }
 
-public class CredentialsHandler : GenericHandlerWithResponse
-{
-	public CredentialsData Credentials { get; private set; }
-	internal override void HandleResponse(MessageHeader data, CredentialsData response) {
-		Credentials = response;
-		MarkResponseReceived(GenericHandler.SuccessStatus);
-	}
-}
 
 public class PayloadHandler : GenericHandlerWithResponse
 {
@@ -366,20 +274,4 @@ public class PayloadHandler : GenericHandlerWithResponse
 	}
 }
 
-public class ManifestHandler : GenericHandlerWithResponse
-{
-	public ManifestData Manifest { get; private set; } public ManifestHandler() { Manifest = new ManifestData(); }
-	internal override void HandleResponse(MessageHeader header, ManifestData response) {
-		Manifest = response;
-		MarkResponseReceived(GenericHandler.SuccessStatus);
-	}
-}
 
-public class AnnouncementHandler : GenericHandlerWithResponse
-{
-	public AnnouncementData Announcement { get; private set; }
-	protected override void HandleResponse(MessageHeader header, AnnouncementData response) {
-		Announcement = response;
-		MarkResponseReceived(GenericHandler.SuccessStatus);
-	}
-}
