@@ -240,6 +240,9 @@ public class ReportPrimaryKCSClientResponsePayload : OpaquePayload { }
 public class ResultResp : OpaquePayload { }
 public class SendNeuronOtpResp : OpaquePayload { }
 public class TaskRunnerStatusResp : OpaquePayload { }
+public class KDateRsp : OpaquePayload { }
+public class KTimeRsp : OpaquePayload { }
+public class TSetTimeTriggerRsp : OpaquePayload { }
 
 namespace Oblania.Controller.Response
 {

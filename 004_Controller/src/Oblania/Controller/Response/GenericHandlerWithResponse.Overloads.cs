@@ -54,5 +54,17 @@ namespace Oblania.Controller.Response
         internal virtual void HandleResponse(MessageHeader data, TaskRunnerStatusResp response)
         {
         }
+
+        internal virtual void HandleResponse(MessageHeader data, KDateRsp response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader data, KTimeRsp response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader data, TSetTimeTriggerRsp response)
+        {
+        }
     }
 }
