@@ -1,0 +1,31 @@
+// Moved out of callbacks.cs: its other handlers read fields of reply payloads whose layout no file
+// holds.
+using System;
+using System.Linq;
+using Oblania.Generated;
+
+public class CapturingResponseHandler : ResponseHandler
+{
+    private mnpsnfkcxs m_capturedValue;
+
+    public mnpsnfkcxs CapturedValue
+    {
+        get { return m_capturedValue; }
+        private set { m_capturedValue = value; }
+    }
+
+    public CapturingResponseHandler()
+    {
+    }
+
+    /// <summary>
+    /// Stores whatever value arrives and completes at once; no check is made on the reply contents.
+    /// </summary>
+    internal override void HandleResponse(ResponseHeader header, mnpsnfkcxs response)
+    {
+        // Set before Complete2 so the completion sees the status as pending.
+        IsStatusPending = true;
+        this.CapturedValue = response;
+        Complete2(unnshajbiv.Success);
+    }
+}
