@@ -112,32 +112,6 @@ public partial class ViewModelFactory : IDialogService2
     #endregion
     #region Filterable Tree ViewModels
 
-<<<<<<< HEAD
-    /// <summary>
-    /// This creates the root of the tree. Child items are built through the Create*TreeItemAsync
-    /// methods below, each of which is handed a parent.
-    /// </summary>
-    public async Task<FilterableTreeViewModel> CreateFilterableTreeViewAsync()
-    {
-        var semiOrganizedFilterableTreeViewModel = new FilterableTreeViewModel(this);
-        await semiOrganizedFilterableTreeViewModel.RefreshViewAsync();
-
-        return semiOrganizedFilterableTreeViewModel;
-    }
-
-    /// <summary>The tree view model under the hidden name its callers use.</summary>
-    public Task<FilterableTreeViewModel> qjryummqwr()
-    {
-        return CreateFilterableTreeViewAsync();
-    }
-
-    /// <summary>The master group and keypad screens' names for the group tree items and the operation dialog.</summary>
-    public Task<EnhancedGroupTreeItem> qjryummqxb(Group group, FilterableTreeItem parent, bool showChildren, bool isSelectable) => CreateEnhancedGroupTreeItemAsync(group, parent, showChildren, isSelectable);
-
-    public Task<GroupTreeItem> qjryummqxa(Group group, AppContext appContext, FilterableTreeItem parent, bool showChildren, bool isSelectable) => CreateGroupTreeItemAsync(group, appContext, parent, showChildren, isSelectable);
-
-    public Task<OperationErrorViewModel> qjryummqun(string title, string contextLine1, string contextLine2, string cancelContent, string againContent) => CreateOperationErrorAsync(title, contextLine1, contextLine2, cancelContent, againContent);
-
     public async Task<SatelliteCloudTreeItem> CreateSatelliteCloudTreeItemAsync(SatelliteCloud satelliteCloud, AppContext appContext, FilterableTreeItem parent, bool addToParent = true, bool showChannelSelection = false, bool showSubItemsCount = true, bool showRemarks = true)
     {
         var satelliteCloudTreeItem = new SatelliteCloudTreeItem(messenger, this, satelliteCloud, appContext, parent, addToParent, showChannelSelection, showSubItemsCount, showRemarks);
@@ -145,8 +119,6 @@ public partial class ViewModelFactory : IDialogService2
 
         return satelliteCloudTreeItem;
     }
-=======
->>>>>>> p007
     #endregion
 
     public async Task<DetailsViewModel> CreateDetailsAsync(AppContext appContext)

@@ -5,7 +5,8 @@
 // opcode, transaction id, destination, message type, command) is unwrapped, the command is read with
 // 010's codecs (SetupMessage for the Setup message type, else OpcodePacket), and the answer goes back
 // as a received packet and a packet status with the same transaction id and a success status. It keeps what a set-request (Set*/ControlSet*/Store*) sets
-// and returns it on the matching query (Get*/Query* answered by its *Response command).
+// and returns it on the matching query (Get*/Query* answered by its *Response command). It records every command
+// it receives (Received), the way a test sees what reached the device.
 // Start: mono DeviceStandIn.exe [--port 8125] [--serial 2A]
 using System;
 using System.Collections.Generic;
@@ -30,6 +31,7 @@ public class DeviceStandIn : IDisposable
     readonly object sync = new object();
     readonly Dictionary<string, byte[]> state = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
     readonly List<TcpClient> clients = new List<TcpClient>();
+    readonly List<KeyValuePair<string, byte[]>> received = new List<KeyValuePair<string, byte[]>>();
     volatile bool stopped;
 
     public DeviceStandIn(int port = 8125, string serial = "2A")
@@ -40,6 +42,11 @@ public class DeviceStandIn : IDisposable
     }
 
     public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }
+
+    /// <summary>
+    /// The commands received so far, in order: the protocol's name of each and its body.
+    /// </summary>
+    public List<KeyValuePair<string, byte[]>> Received { get { lock (sync) return received.ToList(); } }
 
     public static void Main(string[] args)
     {
@@ -260,6 +267,7 @@ public class DeviceStandIn : IDisposable
         Codec codec = setup ? SetupCommands : Opcodes;
         int code = codec.Read(command);
         byte[] body = command.Skip(codec.Length(code)).ToArray();
+        lock (sync) received.Add(new KeyValuePair<string, byte[]>(Enum.GetName(codec.Names, code), body));
         foreach (string name in Enum.GetNames(codec.Names).Where(n => Convert.ToInt32(Enum.Parse(codec.Names, n)) == code))
         {
             string bare = name.Substring(codec.Prefix.Length);

@@ -40,16 +40,21 @@ namespace Oblania.Controller.Controller
 		Emitter = Lamp,
 		USB_DEVICE = UsbDevice,
 		USB = UsbDevice,
-		Keypad,
-		Gateway,
-		MDS,
-		SATELLITE_CLOUD,
-		Room,
-		Virtual,
+		Keypad = 11,
+		Gateway = 12,
+		MDS = 13,
+		SATELLITE_CLOUD = 8,
+		Room = 9,
+		Virtual = 10,
 		SatelliteCloud = SATELLITE_CLOUD,
 		Dongle = UsbDevice,
 		Dimmer = SATELLITE_CLOUD,
 		Bulb = Lamp,
+		// 008's DeviceExtensions.CreateDevice: a keypad, a control keypad (a distributed controller
+		// unless it reports itself as an X2 keypad), a device with no type yet.
+		KeypadDevice = Keypad,
+		ControlKeypad = DistributedController,
+		Unallocated = Unknown,
 	}
 
 	/// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Oblania.Data.Entities;
 
 namespace Oblania.MockUp.Modules.Publish
@@ -22,12 +23,26 @@ namespace Oblania.MockUp.Modules.Publish
         private AppContext locationUserSession => appContext;
 
         /// <summary>
-        /// StatusChanged, under the name the detail screen's device replacement waits on.
+        /// StatusChanged, under the names the detail screen's device replacement waits on it by.
         /// </summary>
         public event Action<DeviceBinding> ReplaceResultReceived
         {
             add { StatusChanged += value; }
             remove { StatusChanged -= value; }
+        }
+
+        public event Action<DeviceBinding> ReplaceCompleted
+        {
+            add { StatusChanged += value; }
+            remove { StatusChanged -= value; }
+        }
+
+        /// <summary>
+        /// The factory's Load runs this: the retry list is loaded before the screen publishes.
+        /// </summary>
+        public Task InitializeAsync()
+        {
+            return LoadRetryListAsync();
         }
 
         public void EnterWriteMode(string publishText)
