@@ -56,12 +56,12 @@ public class AppBootstrap
 
     private static ISettings CreateSettings(IResolver resolver)
     {
-        return new Settings();
+        return new com.oblania.API.Implementation.Settings();
     }
 
     private static ILogger CreateLogger(IResolver resolver)
     {
-        return new Logger();
+        return new com.oblania.API.Implementation.Logger();
     }
 
     private static DiscoveryBase CreateDiscovery(IResolver resolver)
@@ -71,11 +71,11 @@ public class AppBootstrap
 
     private static IApiRequest CreateApiRequest(IResolver resolver)
     {
-        return new ApiRequest();
+        return new com.oblania.API.Implementation.ApiRequest();
     }
 
     private static IRestApiClient CreateRestApiClient(IResolver resolver)
     {
-        return new RestApiClient();
+        return new com.oblania.API.Implementation.RestApiClient();
     }
 }

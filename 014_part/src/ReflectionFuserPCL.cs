@@ -13,6 +13,8 @@ using System.Net;
 using System.Threading;
 using System.Security.Cryptography.X509Certificates;
 
+namespace com.oblania.API.Implementation;
+
 class RestApiClient : RestClient, IRestApiClient
 {
     private const string rootCertificateBase64Encoded = "MIICWjCCAgGgAwIBAgIJALqKvfzHP1sLMAoGCCqGSM49BAMCMIGQMQswCQYDVQQGEwJVUzEOMAwGA1UECAwFVGV4YXMxDzANBgNVBAcMBkF1c3RpbjEOMAwGA1UECgwFS2V0cmExLzAtBgNVBAMMJktldHJhIEVtYmVkZGVkIERldmljZSBSb290IENlcnRpZmljYXRlMR8wHQYJKoZIhvcNAQkBFhBpbmZvQGdva2V0cmEuY29tMB4XDTE1MDIxMzE1NDgxNVoXDTQ1MDIwNTE1NDgxNVowgZAxCzAJBgNVBAYTAlVTMQ4wDAYDVQQIDAVUZXhhczEPMA0GA1UEBwwGQXVzdGluMQ4wDAYDVQQKDAVLZXRyYTEvMC0GA1UEAwwmS2V0cmEgRW1iZWRkZWQgRGV2aWNlIFJvb3QgQ2VydGlmaWNhdGUxHzAdBgkqhkiG9w0BCQEWEGluZm9AZ29rZXRyYS5jb20wWTATBgcqhkjOPQIBBggqhkjOPQMBBwNCAASFgDiK9aoZDyePEFyhkNccv8Qtyn2yQ63weTR5adDHQc7K4c53SuSuAqTRgGisugqKM5+oE7pYwTYiXpUnQ7flo0IwQDAOBgNVHQ8BAf8EBAMCAQYwDwYDVR0TAQH/BAUwAwEB/zAdBgNVHQ4EFgQUqq7AZw9qCo7CL3Df/xr9Qu3Y4CgwCgYIKoZIzj0EAwIDRwAwRAIgBEj4jjSia3LNDSCPn91VYyRcXKBe6SXvBdSHzR7EjdICIEp7uachLYvPKLEuDIFqeTW0RCE5fH2fNtLy9abt7ZXj";
@@ -164,7 +166,7 @@ class RestApiClient : RestClient, IRestApiClient
 
         var t = Task.Run(() => this.ExecuteTaskAsync(restRequest, CancellationToken), CancellationToken);
 
-        IRestResponse finalResponse = await t;
+        RestSharp.IRestResponse finalResponse = await t;
 
         var tryCount = 0;
         // Retries on transport errors or HTTP 408 only, at most 3 more times, so a request runs 4

@@ -5,6 +5,8 @@ using System.IO;
 using com.oblania.API.Interfaces;
 using System.Threading.Tasks;
 
+namespace com.oblania.API.Implementation;
+
 /// <summary>
 /// Settings are kept as one JSON file per name in the profile data folder; most key-value members
 /// are stubs.
@@ -143,11 +145,11 @@ internal class Settings : ISettings
 
     public void LogEvent(string message, bool addBlankLine)
     {
-        Log.Instance.LogInfo(message);
+        AppLog.Instance.Info(message);
         if (addBlankLine)
         {
             // Writes an empty info entry as the blank line.
-            Log.Instance.LogInfo();
+            AppLog.Instance.Info("");
         }
     }
 

@@ -1,6 +1,9 @@
 // The platform abstractions of the shared API library that 014's platform layer implements
-// (LAN discovery, WebSocket client); only the members this layer uses.
+// (LAN discovery, WebSocket client, settings, REST client); only the members this layer uses.
 using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using com.oblania.IoC;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -68,5 +71,34 @@ namespace com.oblania.API.Interfaces
         public abstract Task ConnectAsync(Uri uri, CancellationToken cancellationToken);
         public abstract Task SendAsync(byte[] buffer, MessageKind messageType, CancellationToken cancellationToken);
         public abstract Task<IReceiveResult> ReceiveAsync(byte[] buffer, CancellationToken cancellationToken);
+    }
+
+    /// <summary>
+    /// The platform's settings store (AppBootstrap registers 014's Settings as it); nothing calls a
+    /// member through it.
+    /// </summary>
+    public interface ISettings
+    {
+    }
+
+    /// <summary>
+    /// The platform's REST client (AppBootstrap registers 014's RestApiClient as it); nothing calls a
+    /// member through it.
+    /// </summary>
+    public interface IRestApiClient
+    {
+    }
+
+    /// <summary>A REST request as the platform's RestApiClient sends it.</summary>
+    public interface IApiRequest
+    {
+        HttpMethod Method { get; }
+        string Resource { get; }
+        List<Tuple<string, string, RequestParameterType>> Parameters { get; }
+    }
+
+    /// <summary>The answer RestApiClient hands back; nothing reads it through this type.</summary>
+    public interface IApiResponse
+    {
     }
 }
