@@ -10,6 +10,21 @@ public partial interface AppContext
 
     /// <summary>The hubs' network setup after provisioning, under the connection's hidden name.</summary>
     IPanSetup qukqbvblev { get; }
+
+    /// <summary>The identify light under the diagnostics item's name (the one qukqbvbler gives).</summary>
+    IIdentifyLight ConjureManager { get; }
+}
+
+public static class IdentifyLightExtensions
+{
+    /// <summary>
+    /// Makes the device show where it is: its identify light once, for the tree items' identify
+    /// timeout (DeviceTreeItem's 30 s, which the diagnostics item passes).
+    /// </summary>
+    public static Task<bool> IndicateLocation(this IIdentifyLight light, E.Device device)
+    {
+        return light.ufjgldqpcu(device, 30, IdentifyOptions.ytwvjtnfhu);
+    }
 }
 
 public interface IHubProvisioning

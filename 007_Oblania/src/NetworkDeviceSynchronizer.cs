@@ -5,6 +5,7 @@ using com.oblania.API.Interfaces;
 using Oblania.Controller;
 using Oblania.Controller.Response;
 using Oblania.Controller.Controller;
+using LampKind = Oblania.Data.Entities.LampType;
 
 public class NetworkDeviceSynchronizer : IDialogService
 {

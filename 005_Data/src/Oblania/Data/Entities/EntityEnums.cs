@@ -87,7 +87,9 @@ namespace Oblania.Data.Entities
         Native = Satellite,
         // 008's DeviceExtensions: a PAR38 bulb (S38), and a floor lamp (no member of that meaning).
         Par38 = S38,
-        Floor = 15
+        Floor = 15,
+        // 007's NetworkDeviceSynchronizer: a lamp that is the USB device itself (no discovery reset).
+        USB_DEVICE
     }
 
     /// <summary>State of a contact closure output.</summary>

@@ -103,11 +103,15 @@ namespace Oblania.MockUp.Modules.Common {
 
         public ICommand AlertClickedCommand => _alertClickedCommand;
 
+        /// <summary>The open installation's connection, as the base item was handed it.</summary>
+        private AppContext Context { get; }
+
         public DiagnosticsTreeItem(IMessenger messenger, Device device, AppContext appContext, FilterableTreeItem parent,
                         bool registerForUpdates = true)
                     : base(messenger, device, appContext, parent, registerForUpdates, 30) {
             // Starts as an empty set, so SelectedDevices is never null until a caller assigns one.
             _selectedDevices = new HashSet<Device>();
+            Context = appContext;
             IsEditable = false;
             // The find-me button starts visible when the location is multipan capable, the device
             // is a lamp, or it is a satellite with at least one emitter group.

@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using Oblania.Controller.Response;
+
+/// <summary>
+/// The controller NetworkDeviceSynchronizer is handed: the calls it makes, in the argument order
+/// of 004's IDeviceController (retries, channel, four routing options it passes as null, timeout,
+/// found-device callback, delay).
+/// </summary>
+public interface IKController
+{
+    GenericHandler sendConnect(byte retries, ushort channel, object cache, object routeOptions, object action, object schedule, int timeoutMilliseconds, Action<DeviceAddress> onFound, int delayMilliseconds, bool includeAll);
+
+    GenericHandler sendDiscovery(byte retries, ushort channel, object cache, object routeOptions, object action, object schedule, int timeoutMilliseconds, Action<DeviceAddress> onFound, int delayMilliseconds);
+
+    /// <summary>The devices that answered discovery on the network.</summary>
+    MetaDeviceDescriptors sendDiscoveryGetResult(NetworkParameters network, byte retries, ushort channel, object cache, object routeOptions, object action, object schedule, int timeoutMilliseconds);
+
+    GenericHandler sendResetPowerCycle(DeviceAddress device, NetworkParameters network, ushort value0, ushort value1, ushort value2, object cache, object routeOptions, object action, object schedule, bool retain, bool waitForResponse);
+}
+
+/// <summary>A discovery result: complete once every device has answered.</summary>
+public class MetaDeviceDescriptors : GenericHandler
+{
+    public List<DongleSession> allDevices = new List<DongleSession>();
+}
+
+/// <summary>One device that answered discovery, by its long (EUI-64) address.</summary>
+public class DongleSession
+{
+    public ulong longAddress;
+}
