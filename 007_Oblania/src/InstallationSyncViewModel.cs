@@ -805,5 +805,4 @@ public partial interface IDialogService2
     Task<InstallationRootModuleViewModel> CreateInstallationRootModuleAsync(IPersistenceService persistenceService);
     Task<LogInModuleViewModel> CreateLogInModuleAsync();
     Task<OblaniaSyncViewModel> CreateSyncAsync(IMessenger messenger);
-    Task<GeneralErrorViewModel> CreateGeneralErrorAsync(string title, string contextLine1, string contextLine2);
 }

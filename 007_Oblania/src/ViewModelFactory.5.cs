@@ -8,6 +8,8 @@ using Oblania.MockUp.Common;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.LampControl;
 using Oblania.MockUp.Modules.LightContentControl;
+using Oblania.MockUp.Modules.MasterGroupControl;
+using Oblania.MockUp.Modules.Organization;
 using Oblania.MockUp.Modules.SceneBuilderControl;
 using Oblania.MockUp.UI;
 
@@ -197,4 +199,40 @@ public partial class ViewModelFactory : IDialogService2
     public Task<GroupTreeItem> qjryummqxa(Group group, AppContext appContext, FilterableTreeItem parent, bool showChildren, bool isSelectable) => CreateGroupTreeItemAsync(group, appContext, parent, showChildren, isSelectable);
 
     public Task<OperationErrorViewModel> qjryummqun(string title, string contextLine1, string contextLine2, string cancelContent, string againContent) => CreateOperationErrorAsync(title, contextLine1, contextLine2, cancelContent, againContent);
+
+    // The pickers, the hub tree item and the control groups screen, moved from .Controller (its other screens are
+    // not all built yet).
+    /// <summary>The control groups tab's screen (ControlViewModel's GoToControlGroups).</summary>
+    public async Task<MasterGroupControlViewModel> CreateMasterGroupControlViewModel(Location location, AppContext appContext)
+    {
+        return await ExecuteAsync(new MasterGroupControlViewModel(messenger, this, location, appContext));
+    }
+    #region N4 ViewModels
+
+    /// <summary>
+    /// isEnabled and the discovery range are fixed at construction, before the refresh. The refresh
+    /// therefore loads data against the selection given here.
+    /// </summary>
+    public async Task<N4SelectorViewModel> CreateN4SelectorAsync(Location location, bool isEnabled, DiscoveryRange selection)
+    {
+        return await ExecuteAsync(new N4SelectorViewModel(location, messenger, isEnabled, selection));
+    }
+    #endregion
+    #region Discovery ViewModels
+
+    public async Task<DiscoveryRangeSelectorViewModel> CreateDiscoveryRangeSelectorAsync(DiscoveryRange selection)
+    {
+        return await ExecuteAsync(new DiscoveryRangeSelectorViewModel(messenger, selection));
+    }
+    #endregion
+    #region Filterable Tree ViewModels
+
+    public async Task<SatelliteCloudTreeItem> CreateSatelliteCloudTreeItemAsync(SatelliteCloud satelliteCloud, AppContext appContext, FilterableTreeItem parent, bool addToParent = true, bool showChannelSelection = false, bool showSubItemsCount = true, bool showRemarks = true)
+    {
+        var satelliteCloudTreeItem = new SatelliteCloudTreeItem(messenger, this, satelliteCloud, appContext, parent, addToParent, showChannelSelection, showSubItemsCount, showRemarks);
+        await satelliteCloudTreeItem.RefreshAsync();
+
+        return satelliteCloudTreeItem;
+    }
+    #endregion
 }

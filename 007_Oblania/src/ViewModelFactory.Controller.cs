@@ -76,22 +76,6 @@ public partial class ViewModelFactory : IDialogService2
         return sceneBuilderControlViewModel;
     }
 
-    /// <summary>The control groups tab's screen (ControlViewModel's GoToControlGroups).</summary>
-    public async Task<MasterGroupControlViewModel> CreateMasterGroupControlViewModel(Location location, AppContext appContext)
-    {
-        return await ExecuteAsync(new MasterGroupControlViewModel(messenger, this, location, appContext));
-    }
-    #endregion
-    #region N4 ViewModels
-
-    /// <summary>
-    /// isEnabled and the discovery range are fixed at construction, before the refresh. The refresh
-    /// therefore loads data against the selection given here.
-    /// </summary>
-    public async Task<N4SelectorViewModel> CreateN4SelectorAsync(Location location, bool isEnabled, DiscoveryRange selection)
-    {
-        return await ExecuteAsync(new N4SelectorViewModel(location, messenger, isEnabled, selection));
-    }
     #endregion
 
     #region Time Trigger ViewModels
@@ -101,23 +85,6 @@ public partial class ViewModelFactory : IDialogService2
         TimeTriggerOptionsViewModel timeTriggerOptionsViewModel = new TimeTriggerOptionsViewModel(entry, AssignmentViewModel);
         await timeTriggerOptionsViewModel.RefreshViewAsync();
         return timeTriggerOptionsViewModel;
-    }
-    #endregion
-    #region Discovery ViewModels
-
-    public async Task<DiscoveryRangeSelectorViewModel> CreateDiscoveryRangeSelectorAsync(DiscoveryRange selection)
-    {
-        return await ExecuteAsync(new DiscoveryRangeSelectorViewModel(messenger, selection));
-    }
-    #endregion
-    #region Filterable Tree ViewModels
-
-    public async Task<SatelliteCloudTreeItem> CreateSatelliteCloudTreeItemAsync(SatelliteCloud satelliteCloud, AppContext appContext, FilterableTreeItem parent, bool addToParent = true, bool showChannelSelection = false, bool showSubItemsCount = true, bool showRemarks = true)
-    {
-        var satelliteCloudTreeItem = new SatelliteCloudTreeItem(messenger, this, satelliteCloud, appContext, parent, addToParent, showChannelSelection, showSubItemsCount, showRemarks);
-        await satelliteCloudTreeItem.RefreshAsync();
-
-        return satelliteCloudTreeItem;
     }
     #endregion
 

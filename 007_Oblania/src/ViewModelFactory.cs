@@ -83,18 +83,10 @@ public partial class ViewModelFactory : IDialogService2
     {
         var publishVm = (await ExecuteAsync(new PublishViewModel(this, location, appContext, persistenceService)));
 
-        // Beyond navigation, publishing also forwards its action requests to the messenger.
-        publishVm.RequestAction += this.messenger.Send;
-
-        // Closing the publish screen sends a new installation state view model for the same
-        // installation, so the main window shows that state again.
-        publishVm.RequestPop += () =>
-        {
-            // This uses the factory's own persistence service, not the one passed to
-            // CreatePublishViewModelAsync. The two may differ if the caller passes another
-            // instance.
-            this.messenger.Send(new InstallationStateViewModel(this.persistenceService, location.InstallationID));
-        };
+        // The screen's end (published, or its failures ignored) is its StatusChanged: the main window then closes
+        // the publish modal, and the caller's own StatusChanged handler reloads the installation. The screen raises
+        // no other requests (its find-me dialog is its own).
+        publishVm.StatusChanged += status => this.messenger.Send(new MessageDefinitions.FlagMessage());
 
         return publishVm;
     }

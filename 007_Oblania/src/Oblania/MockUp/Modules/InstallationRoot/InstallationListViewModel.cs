@@ -1295,5 +1295,4 @@ namespace Oblania.MockUp.Modules.InstallationRoot
 public partial interface IDialogService2
 {
     System.Threading.Tasks.Task<Oblania.MockUp.Modules.Common.WiredHubProvisioningViewModel> CreateWiredHubProvisioningAsync();
-    System.Threading.Tasks.Task<Oblania.MockUp.Common.OperationErrorViewModel> CreateOperationErrorAsync(string title, string contextLine1, string contextLine2, string cancelContent = "CANCEL", string againContent = "TRY AGAIN");
 }

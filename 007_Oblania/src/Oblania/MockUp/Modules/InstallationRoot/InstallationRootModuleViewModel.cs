@@ -337,7 +337,6 @@ namespace Oblania.MockUp.Modules.InstallationRoot
 /// </summary>
 public partial interface IDialogService2
 {
-    Task<Oblania.MockUp.Common.WaitMessageViewModel> CreateWaitMessageAsync(string title, string message);
     Task<Oblania.MockUp.Modules.InstallationRoot.InstallationListViewModel> CreateInstallationListAsync(IPersistenceService persistenceService);
     Task<InstallationDetailModuleViewModel> CreateInstallationDetailAsync(Location location, IPersistenceService persistenceService, int installationId, User user);
 }
