@@ -45,5 +45,20 @@ namespace Oblania.MockUp.Modules.InstallationRoot
 
             return item;
         }
+
+        /// <summary>
+        /// The secure installation's hub step (after the city): the installation is created secure and kept pending
+        /// (CompleteInstallationAsync adds it to the list), and the hub step loads its list of hubs.
+        /// </summary>
+        private async Task ShowProvisioningStepAsync()
+        {
+            pendingLocation = await CreateInstallationAsync(true, new Location());
+            await WiredHubProvisioningVM.LoadTreeViewModelAsync();
+        }
+
+        // The hub step finds the hubs and provisions them: it is the list's discovery and commissioning service,
+        // reset once the installation is finished.
+        private WiredHubProvisioningViewModel discoveryService => WiredHubProvisioningVM;
+        private WiredHubProvisioningViewModel commissioningService => WiredHubProvisioningVM;
     }
 }
