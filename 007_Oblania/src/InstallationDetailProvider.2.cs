@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using Oblania.Data.Entities;
-using Oblania.MockUp.Modules.Landing;
+using Oblania.MockUp.Modules.InstallationDetail;
 
 public partial class InstallationDetailProvider : ConnectionOpenerBase
 {
