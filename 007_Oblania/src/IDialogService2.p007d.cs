@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using Oblania.Data.Entities;
+using Oblania.MockUp.Common;
 using Oblania.MockUp.Modules.Common;
 
 /// <summary>
@@ -28,5 +29,85 @@ public static class PublishTreeNames
     public static void RemoveActiveAsyncOperation(this FilterableTreeViewModel tree, FilterableTreeItem item)
     {
         tree.AddNode(item);
+    }
+}
+
+/// <summary>
+/// The detail screen's makers: its publish screen (the factory's) ...
+/// </summary>
+public partial interface IDialogService2
+{
+    Task<Oblania.MockUp.Modules.Publish.PublishViewModel> CreatePublishViewModelAsync(Location location, AppContext appContext, Oblania.Data.Services.IPersistenceService persistenceService);
+}
+
+/// <summary>
+/// ... and the names its partials give the factory's common dialogs: an error, a success, an operation error whose
+/// first button answers Acknowledged and second Confirmed, and the destructive confirmation (cancel named first).
+/// </summary>
+public static class DetailDialogNames
+{
+    public static Task<GeneralErrorViewModel> ShowErrorAsync(this IDialogService2 factory, string title, string line1, string line2)
+    {
+        return factory.CreateGeneralErrorAsync(title, line1, line2);
+    }
+
+    public static Task<GeneralErrorViewModel> ShowGeneralErrorAsync(this IDialogService2 factory, string title, string line1, string line2)
+    {
+        return factory.CreateGeneralErrorAsync(title, line1, line2);
+    }
+
+    public static Task<GeneralErrorViewModel> ShowGeneralError(this IDialogService2 factory, string title, string line1, string line2)
+    {
+        return factory.CreateGeneralErrorAsync(title, line1, line2);
+    }
+
+    public static Task<GeneralErrorViewModel> ShowErrorDialog(this IDialogService2 factory, string title, string line1, string line2)
+    {
+        return factory.CreateGeneralErrorAsync(title, line1, line2);
+    }
+
+    public static Task<GeneralErrorViewModel> NotifyGeneralError(this IDialogService2 factory, string title, string line1, string line2)
+    {
+        return factory.CreateGeneralErrorAsync(title, line1, line2);
+    }
+
+    public static Task<GeneralSuccessViewModel> InformUserSuccessAsync(this IDialogService2 factory, string title, string line1, string line2, System.Action action)
+    {
+        return factory.CreateGeneralSuccessAsync(title, line1, line2, action);
+    }
+
+    public static Task<OperationErrorViewModel> ShowOperationErrorAsync(this IDialogService2 factory, string title, string line1, string line2, string first, string second)
+    {
+        return factory.CreateOperationErrorAsync(title, line1, line2, first, second);
+    }
+
+    public static Task<OperationErrorViewModel> ShowOperationErrorDialog(this IDialogService2 factory, string title, string line1, string line2, string first, string second)
+    {
+        return factory.CreateOperationErrorAsync(title, line1, line2, first, second);
+    }
+
+    public static Task<OperationErrorViewModel> CreateErrorDialogAsync(this IDialogService2 factory, string title, string line1, string line2, string first, string second)
+    {
+        return factory.CreateOperationErrorAsync(title, line1, line2, first, second);
+    }
+
+    public static Task<OperationErrorViewModel> InformUserErrorAsync(this IDialogService2 factory, string title, string line1, string line2, string first, string second)
+    {
+        return factory.CreateOperationErrorAsync(title, line1, line2, first, second);
+    }
+
+    public static Task<OperationErrorViewModel> OperationError(this IDialogService2 factory, string title, string line1, string line2, string first, string second)
+    {
+        return factory.CreateOperationErrorAsync(title, line1, line2, first, second);
+    }
+
+    public static Task<OperationErrorViewModel> NotifyOperationError(this IDialogService2 factory, string title, string reason, string detail, string okayTitle, string retryTitle)
+    {
+        return factory.CreateOperationErrorAsync(title, reason, detail, okayTitle, retryTitle);
+    }
+
+    public static Task<DestructiveConfirmationViewModel> NotifyDestructiveConfirmation(this IDialogService2 factory, string title, string message, string cancelText, string confirmText, bool isDestructive)
+    {
+        return factory.CreateDestructiveConfirmationAsync(title, message, confirmText, cancelText, isDestructive);
     }
 }

@@ -81,7 +81,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
             try
             {
-                await this.connectionManager.ConnectAsync(this.location, this.selectedIndex, false);
+                await this.hubConnection.ConnectAsync(this.location, this.selectedIndex, false);
             }
             catch (ProvisioningException ex)
             {
@@ -147,7 +147,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             // not.
             if (unreachableDevices.Count == this.location.ProvisionedDevices.OfType<SatelliteCloud>().Count()
                 && this.CurrentLocation.RemoteAccessEnabled
-                && !this.connectionManager.IsRemoteConnection)
+                && !this.hubConnection.IsRemoteConnection)
             {
                 var remoteDialog = await this.navigationService.ShowOperationErrorAsync(
                     "Could Not Connect To Network",
@@ -172,7 +172,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                     // same one.
                     this.StopPolling();
                     this.lightingService = await SyncStatusService.CreateRemoteAsync(this.remoteSettings, this.location);
-                    this.connectionManager.SetLightingService(this.lightingService);
+                    this.hubConnection.SetLightingService(this.lightingService);
                     this.sidebarService.LightingService = this.lightingService;
                     await this.ApplyAccessSettingAsync(enableAccess);
                     return;
@@ -239,7 +239,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         private async Task<InstallationSnapshot> FetchInstallationAsync()
         {
             this.IsConnecting = true;
-            var snapshot = await this.connectionManager.SyncManager.GetSyncSnapshotAsync(this.location);
+            var snapshot = await this.hubConnection.SyncManager.GetSyncSnapshotAsync(this.location);
             return snapshot;
         }
 
@@ -265,7 +265,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             switch (snapshot.Status)
             {
                 case InstallationSnapshot.SyncConfirmationStatus.Confirmed:
-                    if (!await this.connectionManager.SyncManager.ConfirmSyncAsync(this.persistenceService, false))
+                    if (!await this.hubConnection.SyncManager.ConfirmSyncAsync(this.persistenceService, false))
                     {
                         this.SyncConfirmationError = true;
                     }
@@ -290,7 +290,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                     this.SyncConfirmationError = true;
                     break;
                 case InstallationSnapshot.SyncConfirmationStatus.Accepted:
-                    await this.connectionManager.SyncManager.ConfirmSyncAsync(this.persistenceService, true);
+                    await this.hubConnection.SyncManager.ConfirmSyncAsync(this.persistenceService, true);
                     this.IsConnecting = false;
                     break;
                 case InstallationSnapshot.SyncConfirmationStatus.DeviceUnavailable:

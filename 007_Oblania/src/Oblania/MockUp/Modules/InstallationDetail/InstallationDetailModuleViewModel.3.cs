@@ -326,7 +326,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
 		private void HandleRefreshCommand(object parameter)
 		{
-			ReloadAsync();
+			ExportCsv();
 		}
 
 		private void HandleShowReplacePrompt(object parameter)
@@ -361,7 +361,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
 		private void HandleSwitchCommand(object parameter)
 		{
-			RunInstallationCheckAsync();
+			OnObliterate(parameter);
 		}
 
 		private void HandleDongleCommand(object parameter)
@@ -396,7 +396,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
 		private void HandleSwitchChannel(object parameter)
 		{
-			SwitchChannelAsync();
+			SkipChannelChange();
 		}
 
 		private void HandleBeginChannelUpdating(object parameter)
@@ -406,7 +406,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
 		private void HandleApplyChannel(object parameter)
 		{
-			ApplyChannelChangeAsync();
+			ApplyChannelChange();
 		}
 
 		private void HandleOpenPage(object parameter)
@@ -416,12 +416,12 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
 		private void HandleClosePage(object parameter)
 		{
-			ResetSetupAsync();
+			ContinueWithoutSync();
 		}
 
 		private void HandleResetPage(object parameter)
 		{
-			SyncStateAsync();
+			RetrySyncCheck();
 		}
 	}
 }

@@ -36,7 +36,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         private void OnReleaseRequested(object item)
         {
-            this.DismissIntegrationWarningAsync();
+            this.OnRemoteAccessToggle(item);
         }
 
         private void OnUnassignRequested(object item)
@@ -259,7 +259,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         /// a blocking error and returns before anything is registered or started, so none of the
         /// teardown work later in this method has anything to undo on those paths.
         /// </summary>
-        private async Task OnActivate()
+        public async Task RefreshAsync()
         {
             // isBusy is set here and never cleared in this method, including on the two early
             // returns.

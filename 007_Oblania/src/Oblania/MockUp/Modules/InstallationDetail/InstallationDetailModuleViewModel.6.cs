@@ -179,7 +179,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             // false.
             if (this.location.IsMultipanCapable)
             {
-                await this.ValidateInstallationAsync();
+                await this.CheckCommunicationAsync();
             }
             else
             {

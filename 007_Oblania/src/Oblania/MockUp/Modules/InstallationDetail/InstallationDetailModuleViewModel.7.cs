@@ -25,7 +25,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         public async Task CheckCommunicationAsync()
         {
 
-            var publishViewModel = await navigationService.CreatePublishViewModelAsync(location, HubConnection, persistenceService);
+            var publishViewModel = await navigationService.CreatePublishViewModelAsync(location, hubConnection, persistenceService);
             publishViewModel.StatusChanged += LoadInstallationAsync;
 
             messenger.Send(new MessageDefinitions.ViewModelMessage() { ViewModel = publishViewModel });
@@ -60,7 +60,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             // provisioned list tracks status.
             var devicesToDeprovision = location.ProvisionedDevices.Where(IsLocalNonLegacyDevice);
 
-            var publishViewModel = await navigationService.CreatePublishViewModelAsync(location, HubConnection, persistenceService);
+            var publishViewModel = await navigationService.CreatePublishViewModelAsync(location, hubConnection, persistenceService);
             // Runs once the publish ends. Failed devices are logged and left provisioned; only the
             // rest get an event, are deprovisioned and are announced as removed.
             publishViewModel.StatusChanged += async result => {
@@ -72,7 +72,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                 if (deprovisionedDevices.Any()) {
                     messenger.Send(new MessageDefinitions.ViewModelMessage() { ViewModel = new WaitMessageViewModel("Please Wait", "Finalizing deprovisioning...") });
 
-                    await HubConnection.Controller.FinalizeAsync();
+                    await hubConnection.Controller.FinalizeAsync();
 
                     messenger.Send(new MessageDefinitions.FlagMessage());
                 }
@@ -91,9 +91,9 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                 // refreshAfter picks between reloading the device list and republishing the
                 // channel.
                 if (refreshAfter) {
-                    await RefreshDevicesAsync();
+                    await DeprovisionDevicesAsync();
                 } else {
-                    await PublishChannelAsync();
+                    await CompleteInstallationDeletionAsync();
                 }
             };
 

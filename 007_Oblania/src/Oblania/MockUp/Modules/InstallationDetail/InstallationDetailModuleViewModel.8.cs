@@ -53,7 +53,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             // Sent only after every failure has been recorded; the channel is published after
             // that, whatever the outcome.
             this.messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
-            await this.PublishChannelAsync();
+            await this.CompleteInstallationDeletionAsync();
         }
 
         private async System.Threading.Tasks.Task RemoveDeviceAsync(Oblania.Data.Entities.Device device)
@@ -172,7 +172,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         private async void SkipChannelChange()
         {
             this.PromptChangeChannel = false;
-            await this.CheckZigbeeDongleAsync();
+            await this.PublishAsync();
         }
 
         private async void ApplyChannelChange()
@@ -180,7 +180,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             this.PromptChangeChannel = false;
             // Choosing the change marks the installation as secure before the dongle check runs.
             this.CurrentLocation.IsSecureInstallation = true;
-            await this.CheckZigbeeDongleAsync();
+            await this.PublishAsync();
             // The network refresh comes after the dongle check, so NetworkType is raised on the
             // refreshed state.
             this.networkService.Refresh();

@@ -22,7 +22,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         {
             if (checkReport.Status == PublishStatus.Success)
             {
-                await LoadAvailableChannelsAsync();
+                await ChangeChannelAsync();
                 return;
             }
 
@@ -49,7 +49,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             var viewModel = await navigationService.CreatePublishViewModelAsync(location, hubConnection, persistenceService);
             // The publish view reports status changes through this handler, which reloads the
             // installation.
-            viewModel.StatusChanged += ReloadInstallationAsync;
+            viewModel.StatusChanged += OnCommunicationCheckCompleted;
 
             messenger.Send(new MessageDefinitions.ViewModelMessage { ViewModel = viewModel });
 

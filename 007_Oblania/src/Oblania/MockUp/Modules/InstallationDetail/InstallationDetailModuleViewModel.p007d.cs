@@ -1,0 +1,38 @@
+using System.Threading.Tasks;
+
+namespace Oblania.MockUp.Modules.InstallationDetail
+{
+    /// <summary>
+    /// What the detail screen's partials call and none declares: the installation's open connection (the
+    /// partials' hubConnection and connectionManager) and the tab switch.
+    /// </summary>
+    public partial class InstallationDetailModuleViewModel
+    {
+        private AppContext hubConnection;
+
+        /// <summary>
+        /// Shows a tab's screen: the organization, the device settings, or the two steps of a device replacement
+        /// (the overview's remote, then its replacement), as the partials' Show* methods load them.
+        /// </summary>
+        private async Task HandleStepAsync(DetailTab tab)
+        {
+            IsShowingSettings = tab == DetailTab.Settings;
+            switch (tab)
+            {
+                case DetailTab.Organization:
+                    ContentViewModel = OrganizationViewModel;
+                    IsReplacingRemote = false;
+                    break;
+                case DetailTab.Settings:
+                    await ShowDeviceSettingsAsync();
+                    break;
+                case DetailTab.Devices:
+                    ShowRemoteReplacement();
+                    break;
+                default:
+                    ShowRemote();
+                    break;
+            }
+        }
+    }
+}
