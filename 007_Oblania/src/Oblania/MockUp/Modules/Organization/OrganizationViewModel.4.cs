@@ -132,7 +132,7 @@ namespace Oblania.MockUp.Modules.Organization
 
             if (Location.IsMultipanCapable)
             {
-                var discoveryRangeSelector = await _dialogSerivce.CreateDiscoveryRangeSelectorAsync(_discoveryRange);
+                var discoveryRangeSelector = await _dialogSerivce.CreateDiscoveryRangeSelectorAsync(discoveryRange);
 
                 // Any answer other than Acknowledged abandons the scan. The chosen range is stored
                 // only after acceptance, so it becomes the preset the next time this selector
@@ -145,7 +145,7 @@ namespace Oblania.MockUp.Modules.Organization
 
                 Messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
 
-                _discoveryRange = (DiscoveryRange)discoveryRangeSelector.DeviceDiscoveryRange;
+                discoveryRange = (DiscoveryRange)discoveryRangeSelector.DeviceDiscoveryRange;
 
                 await DiscoverNewDevicesOnNetworkAsync();
             }

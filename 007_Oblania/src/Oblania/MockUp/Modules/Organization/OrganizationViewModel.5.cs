@@ -3,42 +3,44 @@ using Oblania.MockUp.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 
 namespace Oblania.MockUp.Modules.Organization
 {
 	public partial class OrganizationViewModel : PublishLocationViewModel, IViewModel
 	{
 		/// <summary>
-		/// As an async void method, exceptions thrown outside the try block never reach the caller.
+		/// One discovery run on the target network, its devices provisioned (AddDevices starts it, its
+		/// TRY AGAIN starts it anew without awaiting it).
 		/// </summary>
-		private async void ProvisionDiscoveredDevices()
+		private async Task BeginDeviceDiscoveryAsync()
 		{
 			this.IsProvisioning = true;
 			this.ShowFinishProvisioningPopup = false;
 			this.isDiscovering = true;
 			this.hasPendingDiscovery = true;
 			this.UpdateShowAddDevicesPopup();
-			WaitMessageViewModel waitMessageViewModel = await this.dialogService.ShowWaitMessageAsync("Please Wait", "Searching the open network for available devices. This will take approximately 30 seconds.");
-			this.messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage
+			WaitMessageViewModel waitMessageViewModel = await this._dialogService.CreateWaitMessageAsync("Please Wait", "Searching the open network for available devices. This will take approximately 30 seconds.");
+			this._messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage
 			{
 				ViewModel = waitMessageViewModel
 			});
-			this.eventService.CreateEvent(Event.EventTypes.DeviceDiscovery, "", this.currentLocation, null);
+			this._persistenceService.CreateEvent(Event.EventTypes.DeviceDiscovery, "", this._location, null);
 			string errorText = "";
 			bool failed = false;
 			try
 			{
 				// The previous discovery list is cleared and announced before the network is
 				// opened, so stale results are not shown during the search.
-				this.discoveryListVM = null;
+				this.DiscoveryListVM = null;
 				this.RaisePropertyChanged(() => this.DiscoveryListVM);
 				// The network must be opened before discovery, and the device cap comes from the
 				// current discovery range.
-				await this.serviceProvider.ProvisioningService.OpenNetworkAsync(this.targetNetwork);
-				IEnumerable<Device> devicesToAdd = await this.serviceProvider.ProvisioningService.DiscoverDevicesAsync(this.targetNetwork, true, this.GetMaximumDevicesFor(this.discoveryRange), false);
+				await this._appContext.ProvisioningService.OpenNetworkAsync(this.targetNetwork);
+				IEnumerable<Device> devicesToAdd = await this._appContext.ProvisioningService.DiscoverDevicesAsync(this.targetNetwork, true, this.GetMaximumDevicesFor(this.discoveryRange), false);
 				this.discoveredDevices = devicesToAdd;
 				await this.ProvisionDevicesAsync(this.discoveredDevices);
-				this.messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+				this._messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
 				this.ShowFinishProvisioningPopup = true;
 				this.ShowFinishProvisioningPopup = false;
 			}
@@ -50,7 +52,7 @@ namespace Oblania.MockUp.Modules.Organization
 				if (Enumerable.Any<ProvisioningError>(ex.Errors))
 				{
 					ProvisioningError error = Enumerable.First<ProvisioningError>(ex.Errors);
-					errorText = error.Code + " " + error.Message;
+					errorText = error.ErrorCondition + " " + error.ErrorString;
 					if (Enumerable.Count<ProvisioningError>(ex.Errors) > 1)
 					{
 						errorText += " Additional errors detected.";
@@ -58,20 +60,20 @@ namespace Oblania.MockUp.Modules.Organization
 				}
 				foreach (ProvisioningError error2 in ex.Errors)
 				{
-					this.eventService.CreateEvent(Event.EventTypes.ErrorCondition, error2.EventDescription, this.currentLocation, null);
+					this._persistenceService.CreateEvent(Event.EventTypes.ErrorCondition, error2.EventMessage, this._location, null);
 				}
 			}
 			catch (Exception ex2)
 			{
 				failed = true;
 				AppLog.Logger.Error(ex2.Message);
-				this.eventService.CreateExceptionEvent(ex2, this.currentLocation, "", null);
+				this._persistenceService.CreateExceptionEvent(ex2, this._location, "", null);
 				errorText = "Something unexpected happened. Please try again and if this problem continues contact Oblania Support.";
 			}
 			if (failed)
 			{
-				this.messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
-				OperationErrorViewModel errorMessageDialog = await this.dialogService.ShowOperationErrorAsync("Provisioning Failure", "Failed to discover devices.", errorText, "CANCEL", "TRY AGAIN");
+				this._messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+				OperationErrorViewModel errorMessageDialog = await this._dialogService.CreateOperationErrorAsync("Provisioning Failure", "Failed to discover devices.", errorText, "CANCEL", "TRY AGAIN");
 				ConfirmationResult result = await errorMessageDialog.AwaitOperationAsync();
 				// Any result other than Acknowledged restarts discovery; only Acknowledged clears
 				// IsProvisioning and ends the run.
@@ -82,7 +84,7 @@ namespace Oblania.MockUp.Modules.Organization
 				else
 				{
 					this.IsProvisioning = false;
-					this.messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+					this._messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
 				}
 			}
 			// The device limit check runs after both success and failure.
@@ -95,16 +97,16 @@ namespace Oblania.MockUp.Modules.Organization
 			this.provisionedDevices = new HashSet<Device>();
 			// Without multipan support the active network is always the target and no target name
 			// is shown.
-			if (!this.currentLocation.IsMultipanCapable)
+			if (!this._location.IsMultipanCapable)
 			{
-				this.targetNetwork = this.currentLocation.ActiveNetwork;
+				this.targetNetwork = this._location.ActiveNetwork;
 				this.AddDeviceTargetName = "";
 				this.UpdateZigbeeDeviceCount();
 				await this.BeginDeviceDiscoveryAsync();
 			}
 			else
 			{
-				IEnumerable<SatelliteCloud> source = this.currentLocation.SatelliteClouds;
+				IEnumerable<SatelliteCloud> source = this._location.SatelliteClouds;
 				IEnumerable<SatelliteCloud> mActiveClouds = source.Where(IsSatelliteProvisioned);
 				int mActiveCloudCount = Enumerable.Count<SatelliteCloud>(mActiveClouds);
 				if (mActiveCloudCount > 0)
@@ -130,13 +132,13 @@ namespace Oblania.MockUp.Modules.Organization
 					}
 					else
 					{
-						N4SelectorViewModel result = await this.dialogService.CreateN4SelectorAsync(this.currentLocation, isTargeted, this.discoveryRange);
+						N4SelectorViewModel result = await this._dialogService.CreateN4SelectorAsync(this._location, isTargeted, this.discoveryRange);
 						ConfirmationResult dialogResult = await result.ShowDialogAsync();
 						// Acknowledged reloads devices without searching; any other result takes
 						// the network and range chosen in the selector.
 						if (dialogResult == ConfirmationResult.Acknowledged)
 						{
-							this.messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+							this._messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
 							await this.ReloadDevicesAsync();
 						}
 						else
@@ -159,13 +161,13 @@ namespace Oblania.MockUp.Modules.Organization
 				{
 					// With no provisioned satellite clouds, discovery never starts; the user must
 					// confirm the message first.
-					GeneralErrorViewModel noHubViewModel = await this.dialogService.ShowGeneralErrorAsync("Cannot Add Devices", "There are no hubs in this installation. You must add at least one hub on the Add Hubs tab before you can add other devices.", "");
-					this.messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage
+					GeneralErrorViewModel noHubViewModel = await this._dialogService.CreateGeneralErrorAsync("Cannot Add Devices", "There are no hubs in this installation. You must add at least one hub on the Add Hubs tab before you can add other devices.", "");
+					this._messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage
 					{
 						ViewModel = noHubViewModel
 					});
 					await noHubViewModel.ConfirmAsync();
-					this.messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+					this._messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
 				}
 			}
 		}

@@ -40,6 +40,19 @@ namespace Oblania.MockUp.Modules.Organization
 
         private string _cannotAddNewGroupHoverMessage;
 
+        // A discovery run's state: the network searched, how far, what it found and provisioned.
+        private Network targetNetwork;
+
+        private DiscoveryRange discoveryRange;
+
+        private IEnumerable<Device> discoveredDevices;
+
+        private HashSet<Device> provisionedDevices;
+
+        private bool isDiscovering;
+
+        private bool hasPendingDiscovery;
+
         #endregion
 
         #region Constructors
