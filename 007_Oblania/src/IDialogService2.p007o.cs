@@ -1,5 +1,7 @@
 using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
+using Oblania.Data.Services;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.Organization;
 
@@ -22,4 +24,10 @@ public partial interface IDialogService2
 
     /// <summary>The discovery range picker before a discovery on a multipan installation.</summary>
     Task<DiscoveryRangeSelectorViewModel> CreateDiscoveryRangeSelectorAsync(DiscoveryRange selection);
+
+    /// <summary>The diagnostics screen the organization screen opens after provisioning.</summary>
+    Task<DiagnosticsViewModel> CreateDiagnosticsAsync(Location location, IMessenger messenger, AppContext appContext, IPersistenceService persistenceService);
+
+    /// <summary>The general error dialog with its default texts (the organization screen's unexpected failure).</summary>
+    Task<Oblania.MockUp.Common.GeneralErrorViewModel> CreateGeneralErrorAsync();
 }

@@ -17,7 +17,7 @@ namespace Oblania.MockUp.Modules.Organization
         private async Task AddSatelliteToController(DeviceTreeItem deviceItem) {
             var device = deviceItem.Device;
             await DeviceProvisioningService.ProvisionAsync(device, provisioningOptions);
-            repository.Events.CreateEvent(Event.EventTypes.DeviceProvisioning, "Device Provisioned", LocationMetaData, device);
+            _persistenceService.CreateEvent(Event.EventTypes.DeviceProvisioning, "Device Provisioned", _location, device);
             AssignedDevices.Add(device);
         }
 
@@ -53,7 +53,7 @@ namespace Oblania.MockUp.Modules.Organization
                 if (e.Errors.Count() != 1)
                     throw new Exception("There should only be 1 error from the post provisioning process.");
                 var err = e.Errors.First();
-                repository.Events.CreateEvent(Event.EventTypes.ErrorCondition, err.ExceptionMessage, LocationMetaData, null);
+                _persistenceService.CreateEvent(Event.EventTypes.ErrorCondition, err.ExceptionMessage, _location, null);
                 // These are exact type matches, so a subclass of any listed error type falls
                 // through to the generic error branch.
                 if (err.GetType() == typeof(InvalidLineConditions<Satellite>) || err.GetType() == typeof(InvalidLineConditions<Lamp>))
@@ -81,7 +81,7 @@ namespace Oblania.MockUp.Modules.Organization
             catch (Exception exe)
             {
                 deviceItem.Remarks = "Error! Try again.";
-                repository.Events.CreateExceptionEvent(exe, LocationMetaData, "");
+                _persistenceService.CreateExceptionEvent(exe, _location, "");
                 errors = true;
                 errorMessage = "Something unexcepted happened trying to provision " + deviceItem.Device.Name +
                     ". Please try again and if the problem persists contact Oblania Support";
@@ -95,40 +95,40 @@ namespace Oblania.MockUp.Modules.Organization
                 
                 // Here "IGNORE" is passed first, so Acknowledged means ignore. The faceplate and
                 // linear dialogs pass "Try again" first, so for them Acknowledged means retry.
-                opError = await dialogService.ShowOperationError("Provisioning Error", "Unable to completely configure " + device.Name,
+                opError = await _dialogService.CreateOperationErrorAsync("Provisioning Error", "Unable to completely configure " + device.Name,
                 errorMessage, "IGNORE", "TRY AGAIN");
 
                 // Clears any busy cursor so the user can interact with the dialog.
                 Mouse.OverrideCursor = null;
                 if ((await opError.AwaitOperationAsync()) == ConfirmationResult.Acknowledged)
                 {
-                    repository.Events.CreateEvent(Event.EventTypes.DeviceProvisioning, "User ignored post provisioning error.", LocationMetaData, device);
-                    Messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+                    _persistenceService.CreateEvent(Event.EventTypes.DeviceProvisioning, "User ignored post provisioning error.", _location, device);
+                    _messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
                     AddDeviceToGroups(deviceItem, groups);
                 }
                 else
                 {
-                    repository.Events.CreateEvent(Event.EventTypes.DeviceProvisioning, "User retried the post provisioning process.", LocationMetaData, device);
-                    Messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+                    _persistenceService.CreateEvent(Event.EventTypes.DeviceProvisioning, "User retried the post provisioning process.", _location, device);
+                    _messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
                     await AssignDeviceToGroupsAsync(deviceItem, groups);
                 }
             }
             else if (invalidPowerLineConditions)
             {
-                GeneralErrorViewModel generalError = await dialogService.ShowGeneralError("Provisioning Error", "Invalid Power Line Conditions Detected", errorMessage);
+                GeneralErrorViewModel generalError = await _dialogService.CreateGeneralErrorAsync("Provisioning Error", "Invalid Power Line Conditions Detected", errorMessage);
                 Mouse.OverrideCursor = null;
                 // If the user does not acknowledge, the device is added to no group and no retry
                 // happens.
                 if ((await generalError.ConfirmAsync()) == ConfirmationResult.Acknowledged)
                 {
-                    Messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+                    _messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
                     AddDeviceToGroups(deviceItem, groups);
                 }
 
             }
             else if (missingFaceplate)
             {
-                OperationErrorViewModel confirm = await dialogService.ShowOperationError("No Faceplate Found", device.Name + " could not communicate with its faceplate.",
+                OperationErrorViewModel confirm = await _dialogService.CreateOperationErrorAsync("No Faceplate Found", device.Name + " could not communicate with its faceplate.",
                     "This keypad may have no faceplate or it may be poorly connected.  Ensure the connection to the keypad base is secure and try again.",
                     "Try again", "Ignore");
                 // RunNoOpAsync is called before the result is awaited, as in the linear branch
@@ -142,7 +142,7 @@ namespace Oblania.MockUp.Modules.Organization
                 else
                 {
                     // Ignoring a missing faceplate still assigns the device to the groups.
-                    repository.Events.CreateEvent(Event.EventTypes.DeviceProvisioning, "User allowed a keypad with no faceplate to be provisioned", LocationMetaData, device);
+                    _persistenceService.CreateEvent(Event.EventTypes.DeviceProvisioning, "User allowed a keypad with no faceplate to be provisioned", _location, device);
                     AddDeviceToGroups(deviceItem, groups);
                 }
 
@@ -156,7 +156,7 @@ namespace Oblania.MockUp.Modules.Organization
 
                 var nextStep = "Replace these linears with compatible devices and try again.  If you click ignore, these linears will not function correctly.";
 
-                OperationErrorViewModel confirm = await dialogService.ShowOperationError("IncompatibleLinears", device.Name + " has incompatible linears.",
+                OperationErrorViewModel confirm = await _dialogService.CreateOperationErrorAsync("IncompatibleLinears", device.Name + " has incompatible linears.",
                     incompatibleLinearDevice.MessageDetail + "\n" + nextStep,
                     "Try again", "Ignore");
                 await confirm.RunNoOpAsync();
@@ -167,7 +167,7 @@ namespace Oblania.MockUp.Modules.Organization
                 }
                 else
                 {
-                    repository.Events.CreateEvent(Event.EventTypes.DeviceProvisioning, "Incompatible Linear Provisioned.", LocationMetaData, device);
+                    _persistenceService.CreateEvent(Event.EventTypes.DeviceProvisioning, "Incompatible Linear Provisioned.", _location, device);
                     AddDeviceToGroups(deviceItem, groups);
                 }
             }
@@ -181,14 +181,14 @@ namespace Oblania.MockUp.Modules.Organization
         /// </summary>
         private async Task ValidateFirmware()
         {
-            if (!LocationRules.IsFirmwareCurrent(LocationMetaData))
+            if (!LocationRules.IsFirmwareCurrent(_location))
             {
                 
-                    var generalError = await dialogService.ShowGeneralError("Firmware Upgrade Required", String.Empty,
+                    var generalError = await _dialogService.CreateGeneralErrorAsync("Firmware Upgrade Required", String.Empty,
                     "To configure your installation using this version of Design Studio, you need to update your devices. You can do so by opening this installation in the Oblania Tech Tool.");
                 
 
-                Messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage { ViewModel = generalError });
+                _messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage { ViewModel = generalError });
                 
             }    
         }

@@ -32,7 +32,7 @@ namespace Oblania.MockUp.Modules.Organization
                         Data.Entities.Keypad kp = new Data.Entities.Keypad(Location, true, 5);
 
                         // Each selected keypad node gets its own options dialog.
-                        var result = await _dialogSerivce.ShowDeviceOptionsDialogAsync(kp, false);
+                        var result = await _dialogService.ShowDeviceOptionsDialogAsync(kp, false);
 
                         await result.ShowDialogAsync();
 
@@ -58,9 +58,9 @@ namespace Oblania.MockUp.Modules.Organization
 
                         tn.IsExpanded = true;
                         // The group and device messages are sent once per added keypad.
-                        Messenger.Send<MessageDefinitions.GroupUpdatedMessage>(new MessageDefinitions.GroupUpdatedMessage { Group = group2, Tag = this });
+                        _messenger.Send<MessageDefinitions.GroupUpdatedMessage>(new MessageDefinitions.GroupUpdatedMessage { Group = group2, Tag = this });
 
-                        Messenger.Send<MessageDefinitions.DeviceAddedMessage>(new MessageDefinitions.DeviceAddedMessage { Device = kp, Tag = this });
+                        _messenger.Send<MessageDefinitions.DeviceAddedMessage>(new MessageDefinitions.DeviceAddedMessage { Device = kp, Tag = this });
                     }
                 }
             }
@@ -70,8 +70,8 @@ namespace Oblania.MockUp.Modules.Organization
         {
             Mouse.OverrideCursor = Cursors.Wait;
 
-            var message = await _dialogSerivce.ShowWaitMessageAsync("Please wait...", "Checking the connection to your hubs.");
-            Messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage { ViewModel = message });
+            var message = await _dialogService.CreateWaitMessageAsync("Please wait...", "Checking the connection to your hubs.");
+            _messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage { ViewModel = message });
 
             try
             {
@@ -80,24 +80,24 @@ namespace Oblania.MockUp.Modules.Organization
             catch (ProvisioningException pe)
             {
                 foreach (var error in pe.Errors)
-                    _eventService.CreateEvent(Event.EventTypes.HubCommunicationFailure, error.HubName, Location, null);
+                    _persistenceService.CreateEvent(Event.EventTypes.HubCommunicationFailure, error.HubName, Location, null);
             }
             catch (Exception e)
             {
-                Messenger.Send<MessageDefinitions.ExceptionMessage>(new MessageDefinitions.ExceptionMessage { Error = e });
+                _messenger.Send<MessageDefinitions.ExceptionMessage>(new MessageDefinitions.ExceptionMessage { Error = e });
             }
 
             UpdateHubsUnavailable();
 
             RefreshAsync();
 
-            Messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+            _messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
 
             Mouse.OverrideCursor = null;
 
             // This must come after UpdateHubsUnavailable, because the status dialog reads
             // HubsUnavailable as it stands after this check.
-            Messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage { ViewModel = await _dialogSerivce.ShowDeviceStatusAsync(!HubsUnavailable, Location, Organization.Hubs) });
+            _messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage { ViewModel = await _dialogService.ShowDeviceStatusAsync(!HubsUnavailable, Location, Organization.Hubs) });
         }
 
         async void AddHubs()
@@ -117,33 +117,33 @@ namespace Oblania.MockUp.Modules.Organization
             // Otherwise discovery starts without asking.
             if (TreeNode.RootNode.Children.Where(IsCheckedDevice).Any())
             {
-                var confirmation = await _dialogSerivce.ShowConfirmationAsync("Are you sure?", "You have selected devices that haven't been provisioned yet.", "", "Cancel", "Continue");
+                var confirmation = await _dialogService.ShowConfirmationAsync("Are you sure?", "You have selected devices that haven't been provisioned yet.", "", "Cancel", "Continue");
 
                 // An Acknowledged answer here ends the method without scanning. Any other answer
                 // falls through to discovery. The flag message is sent on both paths.
                 if (await confirmation.AwaitOperationAsync() == ConfirmationResult.Acknowledged)
                 {
-                    Messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+                    _messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
                     return;
                 }
 
-                Messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+                _messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
             }
 
             if (Location.IsMultipanCapable)
             {
-                var discoveryRangeSelector = await _dialogSerivce.CreateDiscoveryRangeSelectorAsync(discoveryRange);
+                var discoveryRangeSelector = await _dialogService.CreateDiscoveryRangeSelectorAsync(discoveryRange);
 
                 // Any answer other than Acknowledged abandons the scan. The chosen range is stored
                 // only after acceptance, so it becomes the preset the next time this selector
                 // opens.
                 if (await discoveryRangeSelector.ShowDialogAsync() != ConfirmationResult.Acknowledged)
                 {
-                    Messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+                    _messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
                     return;
                 }
 
-                Messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+                _messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
 
                 discoveryRange = (DiscoveryRange)discoveryRangeSelector.DeviceDiscoveryRange;
 

@@ -35,7 +35,7 @@ namespace Oblania.MockUp.Modules.Organization
             //check to see if keypads have been selected into more than one group.
             if (selectedDevices.Any(IsZoneItem) && selectedGroups.Count() > 1)
             {
-                feedbackError = await _messageService.ShowErrorDialogAsync("Grouping Error", "Keypads can only be provisioned into one group.", "When provisioning a keypad, ensure only one group is selected.");
+                feedbackError = await _dialogService.CreateGeneralErrorAsync("Grouping Error", "Keypads can only be provisioned into one group.", "When provisioning a keypad, ensure only one group is selected.");
                 Mouse.OverrideCursor = null;
                 _messenger.Send(new MessageDefinitions.ViewModelMessage { ViewModel = feedbackError });
                 return;
@@ -44,7 +44,7 @@ namespace Oblania.MockUp.Modules.Organization
             //not possible.. just to make sure.
             if (!selectedDevices.Any())
             {
-                var feedbackError2 = await _messageService.ShowErrorDialogAsync("No Devices to Add", "Please select at least one device to add.", "Select devices by clicking the check box or by selecting one or more devices and pressing the space bar on your keyboard.");
+                var feedbackError2 = await _dialogService.CreateGeneralErrorAsync("No Devices to Add", "Please select at least one device to add.", "Select devices by clicking the check box or by selecting one or more devices and pressing the space bar on your keyboard.");
                 Mouse.OverrideCursor = null;
                 _messenger.Send(new MessageDefinitions.ViewModelMessage { ViewModel = feedbackError2 });
                 return;
@@ -73,7 +73,7 @@ namespace Oblania.MockUp.Modules.Organization
                 codePointWasCalled = true;
                 //if an exception occurs, remove all the selected devices so you don't add more than the maximum number of devices.
                 selectedDevices = selectedDevices.Where(IsNotLamp).ToList();
-                _vdm.CreateExceptionEvent(ex, LocationMetaData, "", null);
+                _persistenceService.CreateExceptionEvent(ex, _location, "", null);
             }
 
             // Recomputed after the default group may have been selected above, so that selection
@@ -124,12 +124,12 @@ namespace Oblania.MockUp.Modules.Organization
                             throw new Exception("only 1 error should be thrown from CheckAttachedLinears");
 
                         var error = exHard.AllErrorsInException.First();
-                        _vdm.CreateEvent(Oblania.Data.Entities.Event.EventTypes.ErrorCondition, error.Reason, LocationMetaData, null);
+                        _persistenceService.CreateEvent(Oblania.Data.Entities.Event.EventTypes.ErrorCondition, error.Reason, _location, null);
                         singleIncompatibleDevice = error;
                     }
                     catch (Exception ex)
                     {
-                        _vdm.CreateExceptionEvent(ex, LocationMetaData, "", null);
+                        _persistenceService.CreateExceptionEvent(ex, _location, "", null);
                         singleIncompatibleDevice = new DeviceReportError<Device>(satellite, ex.Message, "Unexpected Error", "Something unexpected happened while checking the linear attached to this Satellite.", "If there are no attached linear you can Continue, otherwise please cancel and try again. If the problem persists contact Oblania Support", "");
                     }
 
@@ -141,7 +141,7 @@ namespace Oblania.MockUp.Modules.Organization
                         //Step 4: Check all Satellites for Compatibility
                         if (singleIncompatibleDevice is DongleCommunicationError<SatelliteCloud> || singleIncompatibleDevice is LongLinearRun)
                         {
-                            GeneralErrorViewModel feedbackError2 = await _messageService.ShowErrorDialogAsync(singleIncompatibleDevice.AdditionalReason, singleIncompatibleDevice.DetailedExplanation, singleIncompatibleDevice.HowToModeErrorInfo);
+                            GeneralErrorViewModel feedbackError2 = await _dialogService.CreateGeneralErrorAsync(singleIncompatibleDevice.AdditionalReason, singleIncompatibleDevice.DetailedExplanation, singleIncompatibleDevice.HowToModeErrorInfo);
                             await feedbackError2.ConfirmAsync();
                             _messenger.Send(new MessageDefinitions.FlagMessage());
                             deviceTreeItem.Remarks = singleIncompatibleDevice.AdditionalReason;
@@ -149,7 +149,7 @@ namespace Oblania.MockUp.Modules.Organization
                         }
                         else
                         {
-                            OperationErrorViewModel feedbackError2 = await _messageService.ShowOperationDialogAsync(singleIncompatibleDevice.AdditionalReason, singleIncompatibleDevice.DetailedExplanation, singleIncompatibleDevice.HowToModeErrorInfo, "CONTINUE", "CANCEL");
+                            OperationErrorViewModel feedbackError2 = await _dialogService.CreateOperationErrorAsync(singleIncompatibleDevice.AdditionalReason, singleIncompatibleDevice.DetailedExplanation, singleIncompatibleDevice.HowToModeErrorInfo, "CONTINUE", "CANCEL");
                             ConfirmationResult operationChoice = await feedbackError2.AwaitOperationAsync();
 
                             switch (operationChoice)
@@ -171,7 +171,7 @@ namespace Oblania.MockUp.Modules.Organization
                 else if (device1 is Keypad)
                 {
                     //the number of available logicals of a location include energy cap, as expected. Cannot create a keypad if energy cap has been reached.
-                    if (LocationMetaData.GetNumberOfAvailableLogicals < 1)
+                    if (_location.GetNumberOfAvailableLogicals < 1)
                     {
                         cannotProvisionKeypad = true;
                         selectedItem.Remarks = "";
@@ -189,7 +189,7 @@ namespace Oblania.MockUp.Modules.Organization
                     if (success)
                     {
                         //this is the key that has to be turned for showing the publish button.
-                        LocationMetaData.NoPublishAttemptSinceDeviceAdded = true;
+                        _location.NoPublishAttemptSinceDeviceAdded = true;
                         // Each successful add lowers exactly one discovered counter. Anything that
                         // is neither a satellite nor a keypad is counted as a lamp.
                         if (device1 is Satellite)
@@ -235,7 +235,7 @@ namespace Oblania.MockUp.Modules.Organization
             if (cannotProvisionKeypad)
             {
                 Mouse.OverrideCursor = null;
-                GeneralErrorViewModel feedbackError2 = await _messageService.ShowErrorDialogAsync("Cannot Provision Keypad","This installation cannot address any more groups. To create a new group in this installation, you will need to either delete a group, deprovision a keypad, remove all DMX triggers from a satellite, or remove all Analog IO configuration from a satellite.","");
+                GeneralErrorViewModel feedbackError2 = await _dialogService.CreateGeneralErrorAsync("Cannot Provision Keypad","This installation cannot address any more groups. To create a new group in this installation, you will need to either delete a group, deprovision a keypad, remove all DMX triggers from a satellite, or remove all Analog IO configuration from a satellite.","");
                 _messenger.Send(new MessageDefinitions.ViewModelMessage { ViewModel = feedbackError2 });
                 await feedbackError2.ConfirmAsync();
                 _messenger.Send(new MessageDefinitions.FlagMessage());
@@ -244,7 +244,7 @@ namespace Oblania.MockUp.Modules.Organization
             if (codePointWasCalled)
             {
                 Mouse.OverrideCursor = null;
-                GeneralErrorViewModel feedbackError2 = await _messageService.ShowErrorDialogAsync("Cannot Provision Lamp", "This installation cannot address any more groups. To create a new group in this installation, you will need to either delete a group, deprovision a keypad, remove all DMX triggers from a satellite, or remove all Analog IO configuration from a satellite.", "");
+                GeneralErrorViewModel feedbackError2 = await _dialogService.CreateGeneralErrorAsync("Cannot Provision Lamp", "This installation cannot address any more groups. To create a new group in this installation, you will need to either delete a group, deprovision a keypad, remove all DMX triggers from a satellite, or remove all Analog IO configuration from a satellite.", "");
                 _messenger.Send(new MessageDefinitions.ViewModelMessage { ViewModel = feedbackError2 });
                 await feedbackError2.ConfirmAsync();
                 _messenger.Send(new MessageDefinitions.FlagMessage());
@@ -261,12 +261,12 @@ namespace Oblania.MockUp.Modules.Organization
                 {
                     // Remarks are derived again from CompatibilityChecker for every selected
                     // device, not just the ones that threw.
-                    if (!CompatibilityChecker.IsCompatibleDevice((fti as DeviceTreeItem).Device, LocationMetaData))
+                    if (!CompatibilityChecker.IsCompatibleDevice((fti as DeviceTreeItem).Device, _location))
                     {
                         fti.Remarks = "Incompatible Device";
                     }
                 }
-                GeneralErrorViewModel feedbackError2 = await _messageService.ShowErrorDialogAsync("Incompatible Device", "One or more selected devices are not compatible with this type of installation.", incompatibleDeviceError.DetailedExplanation);
+                GeneralErrorViewModel feedbackError2 = await _dialogService.CreateGeneralErrorAsync("Incompatible Device", "One or more selected devices are not compatible with this type of installation.", incompatibleDeviceError.DetailedExplanation);
                 _messenger.Send(new MessageDefinitions.ViewModelMessage { ViewModel = feedbackError2 });
                 await feedbackError2.ConfirmAsync();
                 _messenger.Send(new MessageDefinitions.FlagMessage());
@@ -274,7 +274,7 @@ namespace Oblania.MockUp.Modules.Organization
             else if (hasFailedToAddDevices)
             {
                 Mouse.OverrideCursor = null;
-                GeneralErrorViewModel feedbackError2 = await _messageService.ShowErrorDialogAsync("Failed To Add Devices", "One or more devices were not added to this installation. Please try again.", "");
+                GeneralErrorViewModel feedbackError2 = await _dialogService.CreateGeneralErrorAsync("Failed To Add Devices", "One or more devices were not added to this installation. Please try again.", "");
                 _messenger.Send(new MessageDefinitions.ViewModelMessage { ViewModel = feedbackError2 });
                 await feedbackError2.ConfirmAsync();
                 _messenger.Send(new MessageDefinitions.FlagMessage());
@@ -286,7 +286,7 @@ namespace Oblania.MockUp.Modules.Organization
             if (_organization.GetProvisionedDevicesCount() > 0 && _device.RootNode.SubItemsCount == 0)
             {
                 Mouse.OverrideCursor = null;
-                OperationErrorViewModel deviceServicePopUp = await _messageService.ShowOperationDialogAsync("No Devices Left", "You have added all devices from the list", "Would you like to refresh the list to try find more devices to add, or proceed to the next step?", "Refresh", "Proceed");
+                OperationErrorViewModel deviceServicePopUp = await _dialogService.CreateOperationErrorAsync("No Devices Left", "You have added all devices from the list", "Would you like to refresh the list to try find more devices to add, or proceed to the next step?", "Refresh", "Proceed");
                 ConfirmationResult popUpChoice = await deviceServicePopUp.AwaitOperationAsync();
                 _messenger.Send(new MessageDefinitions.FlagMessage());
                 // The wait cursor is restored while the refresh or next step runs, then cleared

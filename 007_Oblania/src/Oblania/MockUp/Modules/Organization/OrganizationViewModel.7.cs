@@ -36,7 +36,7 @@ namespace Oblania.MockUp.Modules.Organization
             }
 
             Mouse.OverrideCursor = Cursors.Wait;
-            WaitMessageViewModel waitMessage = await QM.ShowProvisioningHelpPopup("Please Wait", "Finalizing the provisioning process. This will take approximately 15 seconds.");
+            WaitMessageViewModel waitMessage = await _dialogService.CreateWaitMessageAsync("Please Wait", "Finalizing the provisioning process. This will take approximately 15 seconds.");
             _messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage { ViewModel = waitMessage });
 
             bool provisioningHelpErrorHappened = false;
@@ -60,7 +60,7 @@ namespace Oblania.MockUp.Modules.Organization
                 provisioningHelpErrorHappened = true;
                 
                 var err = pee.Errors.First();
-                _eventService.CreateEvent(
+                _persistenceService.CreateEvent(
                     Event.EventTypes.ErrorCondition,
                     err.ErrorType,
                     _location,
@@ -72,7 +72,7 @@ namespace Oblania.MockUp.Modules.Organization
             }
             catch (Exception e)
             {
-                _eventService.CreateExceptionEvent(e, _location, "", null);
+                _persistenceService.CreateExceptionEvent(e, _location, "", null);
                 provisioningHelpErrorHappened = true;
                 provisioningHelpErrorMessage = "Something unexcepted happened. Please try again and if the problem persists contact Oblania Support";
             }
@@ -87,7 +87,7 @@ namespace Oblania.MockUp.Modules.Organization
                 // picks IGNORE.
                 _messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
 
-                OperationErrorViewModel failure = await QM.ShowProvisioning(
+                OperationErrorViewModel failure = await _dialogService.CreateOperationErrorAsync(
                     "Provisioning Failure",
                     "Failed to finalize the provisioning process. Failure to try again can result in improper device function.",
                     provisioningHelpErrorMessage,
@@ -100,14 +100,14 @@ namespace Oblania.MockUp.Modules.Organization
                 // so the use count still increases. Any other result is TRY AGAIN.
                 if (choice == ConfirmationResult.Acknowledged)
                 {
-                    _eventService.CreateEvent(Event.EventTypes.DeviceProvisioning, "User ignored finish provisioning error.", _location, null);
+                    _persistenceService.CreateEvent(Event.EventTypes.DeviceProvisioning, "User ignored finish provisioning error.", _location, null);
                     _messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
                     increaseUseCount = true;
                     IsProvisioning = false;
                 }
                 else
                 {
-                    _eventService.CreateEvent(Event.EventTypes.DeviceProvisioning, "User retried the finish provisioning process.", _location, null);
+                    _persistenceService.CreateEvent(Event.EventTypes.DeviceProvisioning, "User retried the finish provisioning process.", _location, null);
                     RetryProvisioning();
                 }
             }
@@ -131,7 +131,7 @@ namespace Oblania.MockUp.Modules.Organization
                 {
                     Mouse.OverrideCursor = null;
 
-                    GeneralErrorViewModel warning = await QM.ShowGeneralError(
+                    GeneralErrorViewModel warning = await _dialogService.CreateGeneralErrorAsync(
                         "Firmware Upgrade Recommended",
                         "We recommend you update this installation with our latest firmware.",
                         "Please use Oblania Tech Tool to complete the upgrade and enable an enhanced experience.");
@@ -174,7 +174,7 @@ namespace Oblania.MockUp.Modules.Organization
 
             if (addedLights.Any())
             {
-                OperationErrorViewModel result = await QM.ShowProvisioning(
+                OperationErrorViewModel result = await _dialogService.CreateOperationErrorAsync(
                     "Are you sure?",
                     "Do you want to finish provisioning without adding any more devices?",
                     "You still have some devices checked for provisioning that have not been added to your installation yet.",
@@ -205,7 +205,7 @@ namespace Oblania.MockUp.Modules.Organization
         {
             var messageNavigate = new MessageDefinitions.ViewModelMessage
             {
-                ViewModel = await QM.CreateDiagnosticsAsync(_location, _messenger, _service, _eventService)
+                ViewModel = await _dialogService.CreateDiagnosticsAsync(_location, _messenger, _appContext, _persistenceService)
             };
 
             _messenger.Send<MessageDefinitions.ViewModelMessage>(messageNavigate);
@@ -229,13 +229,13 @@ namespace Oblania.MockUp.Modules.Organization
             }
             catch (Exception e)
             {
-                _eventService.CreateExceptionEvent(e, _location, "", null);
+                _persistenceService.CreateExceptionEvent(e, _location, "", null);
                 refreshFailed = true;
             }
 
             if (refreshFailed)
             {
-                GeneralErrorViewModel error = await QM.ShowGeneralError();
+                GeneralErrorViewModel error = await _dialogService.CreateGeneralErrorAsync();
                 _messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage { ViewModel = error });
             }
         }

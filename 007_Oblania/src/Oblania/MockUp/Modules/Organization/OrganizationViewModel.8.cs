@@ -15,16 +15,16 @@ namespace Oblania.MockUp.Modules.Organization
             // added.
             CanAddVirtualDevice = false; ;
 
-            if (_locationContext.IsMultipanCapable)
+            if (_location.IsMultipanCapable)
             {
                 Keypad virtualDeviceKeypad = new Keypad();
                 virtualDeviceKeypad.IsVirtual = true;
                 virtualDeviceKeypad.Name = "Virtual Keypad";
 
-                KeypadTreeItem newDevice = await _treeItemFactory.CreateKeypadItem(virtualDeviceKeypad, _messenger, _virtualDeviceTree.RootNode, false, 30);
+                KeypadTreeItem newDevice = await _treeItemFactory.CreateKeypadItem(virtualDeviceKeypad, _messenger, VirtualDeviceListVM.RootNode, false, 30);
                 newDevice.IsEditable = false;
 
-                _virtualDeviceTree.AddNode(newDevice);
+                VirtualDeviceListVM.AddNode(newDevice);
                 RaisePropertyChanged(() => VirtualDeviceListVM);
             }            
         }
@@ -42,9 +42,9 @@ namespace Oblania.MockUp.Modules.Organization
 
 				_groupTree.CollapseAll();
 				AddGroupButtonName = "Add Group to " + currentItem.Group.Name;
-				if (_locationContext.Template != null)
+				if (_location.Template != null)
 				{
-					Location currTemplate = _locationContext.Template as Location;
+					Location currTemplate = _location.Template as Location;
 					// The second OrderBy becomes the primary key, and LINQ ordering is stable, so
 					// subgroups sort by descriptor count with ties broken by name. A subgroup has
 					// an ancestor descriptor among the selected group's descriptors and at least

@@ -20,14 +20,14 @@ namespace Oblania.MockUp.Modules.Organization
             DiscoveredSatellitesCount = 0;
             DiscoveredHubsCount = 0;
 
-            _discoveryListVM = await TreeItemFactory.CreateDiscoveryTreeAsync();
+            DiscoveryListVM = await TreeItemFactory.CreateDiscoveryTreeAsync();
 
-            var rootNode = _discoveryListVM.RootNode;
-            _discoveryListVM.TitleImage = Location.IsMultipanCapable
+            var rootNode = DiscoveryListVM.RootNode;
+            DiscoveryListVM.TitleImage = Location.IsMultipanCapable
                 ? "pack://application:,,,/Oblania.MockUp;component/Resources/DeviceIcons/n4_device_list.png"
                 : null;
-            _discoveryListVM.TitleText = DeviceCountSummary;
-            _discoveryListVM.ShowTitle = true;
+            DiscoveryListVM.TitleText = DeviceCountSummary;
+            DiscoveryListVM.ShowTitle = true;
 
             // A set, so a device reported twice in the discovered sequence gets one entry and one
             // default name.
@@ -67,10 +67,10 @@ namespace Oblania.MockUp.Modules.Organization
                 var lamp = device as Lamp;
                 lamp.SetDefaultName((index++).ToString());
 
-                var lampItem = await TreeItemFactory.CreateLampItemAsync(lamp, SyncController, rootNode, 600);
+                var lampItem = await _dialogService.CreateLampItemAsync(lamp, _appContext, rootNode, 600);
                 lampItem.ShowCheckBox = true;
                 lampItem.UpdateRemarks(_location);
-                _discoveryListVM.AddNode(lampItem);
+                DiscoveryListVM.AddNode(lampItem);
                 DiscoveredLampsCount += 1;
             }
 
@@ -82,7 +82,7 @@ namespace Oblania.MockUp.Modules.Organization
                 var keypadItem = await TreeItemFactory.CreateKeypadItemAsync(keypad, SyncController, rootNode, true, 600);
                 keypadItem.ShowCheckBox = true;
                 keypadItem.UpdateRemarks(_location);
-                _discoveryListVM.AddNode(keypadItem);
+                DiscoveryListVM.AddNode(keypadItem);
                 DiscoveredKeypadsCount += 1;
             }
 
@@ -99,7 +99,7 @@ namespace Oblania.MockUp.Modules.Organization
                 var controllerItem = await TreeItemFactory.CreateDistributedControllerItemAsync(distributedController, SyncController, rootNode, true);
                 controllerItem.ShowCheckBox = true;
                 controllerItem.UpdateRemarks(_location);
-                _discoveryListVM.AddNode(controllerItem);
+                DiscoveryListVM.AddNode(controllerItem);
                 // Distributed controllers are counted together with satellites.
                 DiscoveredSatellitesCount += 1;
             }
@@ -114,7 +114,7 @@ namespace Oblania.MockUp.Modules.Organization
 
                 var satelliteItem = await TreeItemFactory.CreateSatelliteItemAsync(satellite, SyncController, rootNode, true, 600);
                 satelliteItem.ShowCheckBox = true;
-                _discoveryListVM.AddNode(satelliteItem);
+                DiscoveryListVM.AddNode(satelliteItem);
                 DiscoveredSatellitesCount += 1;
 
                 // A failed check of attached linears leaves the satellite in the list with the
@@ -132,12 +132,12 @@ namespace Oblania.MockUp.Modules.Organization
                         throw new Exception("only one error should be thrown from CheckAttachedLinears.");
 
                     var error = ex.Errors.First();
-                    _locationRepository.CreateEvent(Event.EventTypes.ErrorCondition, error.LogMessage, (LocationMetaData)_location, (Device)null);
+                    _persistenceService.CreateEvent(Event.EventTypes.ErrorCondition, error.LogMessage, (LocationMetaData)_location, (Device)null);
                     satelliteItem.Remarks = error.DisplayMessage;
                 }
                 catch (Exception ex)
                 {
-                    _locationRepository.CreateExceptionEvent(ex, (LocationMetaData)_location, "", (Device)null);
+                    _persistenceService.CreateExceptionEvent(ex, (LocationMetaData)_location, "", (Device)null);
                     satelliteItem.Remarks = "Unexpected Error";
                 }
             }
@@ -169,7 +169,7 @@ namespace Oblania.MockUp.Modules.Organization
                 await MoveDeviceAsync(item, groups);
                 // The location is saved after the move and saved again after group assignment, so
                 // the move is kept even if assigning groups fails.
-                await _locationRepository.SaveLocationAsync(_location, true);
+                await _persistenceService.SaveLocationAsync(_location, true);
             }
             catch (ProvisioningException ex)
             {
@@ -182,7 +182,7 @@ namespace Oblania.MockUp.Modules.Organization
 
                 var error = ex.Errors.First();
                 item.Remarks = error.DisplayMessage;
-                _locationRepository.CreateEvent(Event.EventTypes.ErrorCondition, error.LogMessage, (LocationMetaData)_location, (Device)null);
+                _persistenceService.CreateEvent(Event.EventTypes.ErrorCondition, error.LogMessage, (LocationMetaData)_location, (Device)null);
 
                 // An incompatible device error is recorded and shown, then rethrown to the caller
                 // instead of returning false.
@@ -192,7 +192,7 @@ namespace Oblania.MockUp.Modules.Organization
             catch (Exception ex)
             {
                 success = false;
-                _locationRepository.CreateExceptionEvent(ex, (LocationMetaData)_location, "", (Device)null);
+                _persistenceService.CreateExceptionEvent(ex, (LocationMetaData)_location, "", (Device)null);
                 item.Remarks = "Unexpected Error";
             }
 
@@ -201,7 +201,7 @@ namespace Oblania.MockUp.Modules.Organization
             if (success)
             {
                 await AssignDeviceToGroupsAsync(item, groups);
-                await _locationRepository.SaveLocationAsync(_location, true);
+                await _persistenceService.SaveLocationAsync(_location, true);
             }
 
             return success;
