@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Messaging;
 
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
@@ -200,7 +201,7 @@ public partial class ViewModelFactory : IDialogService2
 
     public Task<OperationErrorViewModel> qjryummqun(string title, string contextLine1, string contextLine2, string cancelContent, string againContent) => CreateOperationErrorAsync(title, contextLine1, contextLine2, cancelContent, againContent);
 
-    // The pickers, the hub tree item and the control groups screen, moved from .Controller (its other screens are
+    // Diagnostics, the pickers, the hub tree item and the control groups screen, moved from .Controller (its other screens are
     // not all built yet).
     /// <summary>The control groups tab's screen (ControlViewModel's GoToControlGroups).</summary>
     public async Task<MasterGroupControlViewModel> CreateMasterGroupControlViewModel(Location location, AppContext appContext)
@@ -235,4 +236,14 @@ public partial class ViewModelFactory : IDialogService2
         return satelliteCloudTreeItem;
     }
     #endregion
+
+    /// <summary>
+    /// The messenger and persistence service are supplied by the caller rather than held by the
+    /// factory. Diagnostics then reads and publishes through whatever instances the caller is
+    /// using.
+    /// </summary>
+    public async Task<DiagnosticsViewModel> CreateDiagnosticsAsync(Location location, IMessenger messenger, AppContext appContext, IPersistenceService persistenceService)
+    {
+        return await ExecuteAsync(new DiagnosticsViewModel(location, messenger, appContext, persistenceService, this));
+    }
 }

@@ -41,18 +41,6 @@ public partial class ViewModelFactory : IDialogService2
     }
 
     #endregion Time Trigger ViewModels
-    #region Config ViewModels
-
-    /// <summary>
-    /// The messenger and persistence service are supplied by the caller rather than held by the
-    /// factory. Diagnostics then reads and publishes through whatever instances the caller is
-    /// using.
-    /// </summary>
-    public async Task<DiagnosticsViewModel> CreateDiagnosticsAsync(Location location, IMessenger messenger, AppContext appContext, IPersistenceService persistenceService)
-    {
-        return await ExecuteAsync(new DiagnosticsViewModel(location, messenger, appContext, persistenceService, this));
-    }
-    #endregion
     #region Color Director ViewModels
 
     /// <summary>

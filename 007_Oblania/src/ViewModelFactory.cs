@@ -192,22 +192,14 @@ public partial class ViewModelFactory : IDialogService2
 
     public async Task<OrganizationViewModel> CreateOrganizationAsync(Location location, AppContext appContext, IPersistenceService persistenceService, IInstallationDetailCommands detailCommands)
     {
-        var masterDetailViewModel = (await ExecuteAsync(new OrganizationViewModel(messenger, this, location, appContext, persistenceService, detailCommands)));
-
-        masterDetailViewModel.RequestNavigation += this.messenger.Send;
-
-        return masterDetailViewModel;
+        // The screen sends its navigation (ViewModelMessage) on the messenger it is given itself.
+        return (await ExecuteAsync(new OrganizationViewModel(messenger, this, location, appContext, persistenceService, detailCommands)));
     }
 
     public async Task<DeviceSettingsViewModel> CreateDeviceSettingsAsync(Location location, IInstallationDetailCommands detailCommands, AppContext appContext)
     {
-        var masterDetailViewModel = (await ExecuteAsync(new DeviceSettingsViewModel(location, detailCommands, appContext)));
-
-        // A software upgrade request carries a ContentViewModel and is sent to the messenger with
-        // that type, so only ContentViewModel recipients receive it.
-        masterDetailViewModel.RequestSoftwareUpgrade += this.messenger.Send<ContentViewModel>;
-
-        return masterDetailViewModel;
+        // The screen takes the messenger, the factory and the persistence service itself; it raises no upgrade request.
+        return (await ExecuteAsync(new DeviceSettingsViewModel(messenger, this, location, detailCommands, appContext, persistenceService)));
     }
     #endregion
 }
