@@ -7,6 +7,9 @@ public class DeviceBinding
 
     public IEnumerable<Device> Devices { get; set; }
 
+    /// <summary>The publish screen hands on the devices still failing (its retry list), which callers read under this name.</summary>
+    public IEnumerable<Device> FailedDevices { get { return Devices; } }
+
     /// <summary>
     /// Stores both values as given; devices may be null or empty.
     /// </summary>

@@ -3,7 +3,8 @@ using Oblania.Data.Entities;
 /// <summary>
 /// The detail screen's view of the hub timestamp check (008's <see cref="SyncResult"/>): the same five outcomes in
 /// the same order under the screen's names, the timestamp device, and the two timestamps the check compared
-/// (the location's last connection as expected, the device's stored one as received).
+/// (the location's last connection as expected, the device's stored one as received: SyncResult's Message and
+/// Description, its TargetDevice the device).
 /// </summary>
 public class InstallationSnapshot
 {
@@ -14,17 +15,6 @@ public class InstallationSnapshot
     public string ExpectedTimestamp { get; set; }
 
     public string ReceivedTimestamp { get; set; }
-
-    public static InstallationSnapshot FromSyncResult(SyncResult result)
-    {
-        return new InstallationSnapshot
-        {
-            Status = (SyncConfirmationStatus)(int)result.Status,
-            Device = result.TargetDevice,
-            ExpectedTimestamp = result.Message,
-            ReceivedTimestamp = result.Description
-        };
-    }
 
     /// <summary>Synced, NotSynced, Unknown, Forced and HubCommunicationFailed in <see cref="SyncResult"/>.</summary>
     public enum SyncConfirmationStatus

@@ -10,6 +10,7 @@ using com.oblania.API.Interfaces;
 using System.Windows.Controls;
 using Oblania.Utils;
 using NodaTime;
+using LampKind = Oblania.Data.Entities.LampType;
 using Oblania.Types;
 using Oblania.Controller;
 using GalaSoft.MvvmLight.Threading;

@@ -8,6 +8,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.MockUp.Common;
+using LampKind = Oblania.Data.Entities.LampType;
 
 namespace Oblania.MockUp.Modules.InstallationDetail
 {

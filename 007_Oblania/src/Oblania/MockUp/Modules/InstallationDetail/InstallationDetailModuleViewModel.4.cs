@@ -10,6 +10,8 @@ namespace Oblania.MockUp.Modules.InstallationDetail
     using Oblania.MockUp.Common;
     using Oblania.MockUp.Modules.ZigbeePrompt;
     using Oblania.UI.Reporting;
+    using Controller = Oblania.Controller.Controller;
+    using LampKind = Oblania.Data.Entities.LampType;
 
     /// <summary>
     /// Provisioning Detail ViewModel

@@ -52,11 +52,11 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             recovered = true;
             // Any error count other than one throws out of the whole method. This bypasses the
             // save and publish step and leaves IsSettingUpDemoMode true.
-            if (System.Linq.Enumerable.Count<ProvisioningError>(exception.errors) != 1)
+            if (System.Linq.Enumerable.Count<ProvisioningError>(exception.Errors) != 1)
             {
               throw new Exception("only 1 error should be thrown from ProvisionSatelliteCloudAsync");
             }
-            ProvisioningError error = System.Linq.Enumerable.FirstOrDefault<ProvisioningError>(exception.errors);
+            ProvisioningError error = System.Linq.Enumerable.FirstOrDefault<ProvisioningError>(exception.Errors);
             if (error != null)
             {
               this.persistenceService.CreateEvent(Oblania.Data.Entities.Event.EventTypes.ErrorCondition, error.Message, this.location, satelliteCloud);

@@ -145,7 +145,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         {
             get
             {
-                var type = typeof (CompatibilityTypes);
+                var type = typeof (LocationMetaData.CompatibilityTypes);
                 // The member name comes from the enum value's name, so every CompatibilityTypes
                 // member must carry a DescriptionAttribute; a value with no matching member or no
                 // description makes the indexing below throw.

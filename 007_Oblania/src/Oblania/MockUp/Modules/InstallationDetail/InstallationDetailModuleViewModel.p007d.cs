@@ -10,6 +10,8 @@ namespace Oblania.MockUp.Modules.InstallationDetail
     {
         private AppContext hubConnection;
 
+        private Organization.OrganizationViewModel _organizationViewModel;
+
         /// <summary>
         /// Shows a tab's screen: the organization, the device settings, or the two steps of a device replacement
         /// (the overview's remote, then its replacement), as the partials' Show* methods load them.
