@@ -33,15 +33,17 @@ public static class PublishTreeNames
 }
 
 /// <summary>
-/// The detail screen's makers: its publish screen (the factory's) ...
+/// The detail and location screens' makers: the publish screen and an error with an action (the factory's) ...
 /// </summary>
 public partial interface IDialogService2
 {
     Task<Oblania.MockUp.Modules.Publish.PublishViewModel> CreatePublishViewModelAsync(Location location, AppContext appContext, Oblania.Data.Services.IPersistenceService persistenceService);
+
+    Task<GeneralErrorViewModel> CreateGeneralErrorAsync(string title, string contextLine1, string contextLine2, System.Action action);
 }
 
 /// <summary>
-/// ... and the names its partials give the factory's common dialogs: an error, a success, an operation error whose
+/// ... and the names the detail and location screens give the factory's common dialogs: an error, a success, an operation error whose
 /// first button answers Acknowledged and second Confirmed, and the destructive confirmation (cancel named first).
 /// </summary>
 public static class DetailDialogNames
@@ -69,6 +71,16 @@ public static class DetailDialogNames
     public static Task<GeneralErrorViewModel> NotifyGeneralError(this IDialogService2 factory, string title, string line1, string line2)
     {
         return factory.CreateGeneralErrorAsync(title, line1, line2);
+    }
+
+    public static Task<GeneralErrorViewModel> ShowErrorAsync(this IDialogService2 factory, string title, string line1, string line2, System.Action action)
+    {
+        return factory.CreateGeneralErrorAsync(title, line1, line2, action);
+    }
+
+    public static Task<GeneralSuccessViewModel> ShowSuccessAsync(this IDialogService2 factory, string title, string line1, string line2, System.Action action)
+    {
+        return factory.CreateGeneralSuccessAsync(title, line1, line2, action);
     }
 
     public static Task<GeneralSuccessViewModel> InformUserSuccessAsync(this IDialogService2 factory, string title, string line1, string line2, System.Action action)
@@ -104,6 +116,11 @@ public static class DetailDialogNames
     public static Task<OperationErrorViewModel> NotifyOperationError(this IDialogService2 factory, string title, string reason, string detail, string okayTitle, string retryTitle)
     {
         return factory.CreateOperationErrorAsync(title, reason, detail, okayTitle, retryTitle);
+    }
+
+    public static Task<DestructiveConfirmationViewModel> ShowDestructiveConfirmationAsync(this IDialogService2 factory, string title, string message, string cancelText, string confirmText, bool isDestructive)
+    {
+        return factory.CreateDestructiveConfirmationAsync(title, message, confirmText, cancelText, isDestructive);
     }
 
     public static Task<DestructiveConfirmationViewModel> NotifyDestructiveConfirmation(this IDialogService2 factory, string title, string message, string cancelText, string confirmText, bool isDestructive)

@@ -25,6 +25,7 @@ public partial class LocationViewModel : ViewModelBase, IViewModel
     private readonly IMessenger messenger;
     private readonly IDialogService2 dialogService;
     private readonly Location location;
+    private readonly AppContext services;
     private IPersistenceService persistenceService;
 
     private FilterableTreeViewModel listViewModel;
