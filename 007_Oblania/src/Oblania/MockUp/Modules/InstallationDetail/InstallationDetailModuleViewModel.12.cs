@@ -47,7 +47,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             }
             // A hub can only be replaced over a local connection, so a remote session stops here
             // before any discovery.
-            if (parentDevice is Oblania.Data.Entities.SatelliteCloud && hubConnection.IsConnectedRemotely)
+            if (parentDevice is Oblania.Data.Entities.SatelliteCloud && hubConnection.IsRemoteConnection)
             {
                 IsReplacingDevice = false;
                 persistenceService.CreateEvent(Event.EventTypes.DeviceReplacement, "User tried to replace a hub when connected remotely.", location, null);

@@ -277,7 +277,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                 case InstallationSnapshot.SyncConfirmationStatus.OutOfSync:
                     // The out-of-sync flag depends on network connectivity, so the view can offer
                     // different choices.
-                    if (this.networkMonitor.IsConnected(false))
+                    if (this.applicationService.IsInternetAvailable(false))
                     {
                         this.OutOfSyncWithNetworkConnection = true;
                     }

@@ -193,9 +193,9 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                 // If we are not a multipan installation, unsubscribe from our error and disconnected events
                 if (!location.IsMultipanCapable)
                 {
-                    driverConnection.DongleRemoved -= OnDongleDisconnectedAsync;
-                    driverConnection.DongleDisconnected -= OnDongleDisconnected;
-                    driverConnection.Connecting -= OnConnecting;
+                    multipanSupport.DongleRemoved -= OnDongleDisconnectedAsync;
+                    multipanSupport.DongleDisconnected -= OnDongleDisconnected;
+                    multipanSupport.Connecting -= OnConnecting;
                 }
 
                 publishViewModel.ReplaceResultReceived -= HandleDeviceReplaceResult;
@@ -224,7 +224,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         public void StopPolling()
         {
-            driverConnection.ShutDown();
+            multipanSupport.ShutDown();
         }
 
         public void BeginPublish()

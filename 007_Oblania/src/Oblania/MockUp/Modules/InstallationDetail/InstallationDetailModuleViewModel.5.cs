@@ -44,8 +44,8 @@ namespace Oblania.MockUp.Modules.InstallationDetail
           bool recovered = false;
           try
           {
-            await this.hubController.Provisioning.ProvisionSatelliteCloudAsync(satelliteCloud, satelliteCloud.Network, true);
-            await this.hubController.Provisioning.DiscoverDevicesAsync(satelliteCloud.Network, false, 2, false);
+            await this.hubConnection.NetworkService.ProvisionSatelliteCloudAsync(satelliteCloud, satelliteCloud.Network, true);
+            await this.hubConnection.ProvisioningService.DiscoverDevicesAsync(satelliteCloud.Network, false, 2, false);
           }
           catch (ProvisioningException exception)
           {

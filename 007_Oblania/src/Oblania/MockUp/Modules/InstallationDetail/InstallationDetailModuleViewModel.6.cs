@@ -31,7 +31,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                         this.navigationService.NotifyGeneralError("Firmware Update Required",
                             "Hub Firmware Update Required", "You must upgrade the firmware on your hub(s) to use this feature.");
             }
-            else if (needsFirmwareUpdate && this._networkingService.IsTunneling)
+            else if (needsFirmwareUpdate && this.hubConnection.IsRemoteConnection)
             {
                 log = await this.navigationService.NotifyGeneralError("Operation Not Allowed", "", "You can't disable remote access when you're connected remotely to an installation.");
             }

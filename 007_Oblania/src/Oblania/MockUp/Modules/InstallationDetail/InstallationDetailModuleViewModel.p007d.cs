@@ -3,11 +3,15 @@ using System.Threading.Tasks;
 namespace Oblania.MockUp.Modules.InstallationDetail
 {
     /// <summary>
-    /// What the detail screen's partials call and none declares: the installation's open connection (the
-    /// partials' hubConnection and connectionManager) and the tab switch.
+    /// What the detail screen's partials call and none declares: the application service the constructor keeps (its
+    /// internet check is the partials' networkMonitor), the installation's open connection (the partials' hubConnection,
+    /// connectionManager, hubController; its IsRemoteConnection their IsConnectedRemotely and IsTunneling), the
+    /// organization screen and the tab switch.
     /// </summary>
     public partial class InstallationDetailModuleViewModel
     {
+        private readonly ApplicationService applicationService;
+
         private AppContext hubConnection;
 
         private Organization.OrganizationViewModel _organizationViewModel;
