@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using E = Oblania.Data.Entities;
 
 /// <summary>
-/// The publish screen's calls on the installation's connection.
+/// The publish and detail screens' calls on the installation's connection.
 /// </summary>
 public partial interface AppContext
 {
@@ -13,6 +13,32 @@ public partial interface AppContext
 
     /// <summary>The lighting changes waiting to go out, flushed before a retry publishes.</summary>
     IPublishHandler PublishHandler { get; }
+
+    /// <summary>
+    /// Opens the installation's connection to its hubs (the detail screen's start; the index is the one the
+    /// installation list opened it under); a ProvisioningException lists the hubs it could not reach.
+    /// </summary>
+    Task ConnectAsync(E.Location location, int index, bool force);
+
+    /// <summary>The hub timestamp check the detail screen runs on entering a secure installation.</summary>
+    IInstallationSyncCheck SyncManager { get; }
+
+    /// <summary>Hub removal, as the detail screen's installation delete calls it.</summary>
+    IHubDeprovisioning SatelliteCloudService { get; }
+}
+
+public interface IInstallationSyncCheck
+{
+    /// <summary>Compares the location's last connection with the timestamp its timestamp device stores.</summary>
+    Task<InstallationSnapshot> GetSyncSnapshotAsync(E.Location location);
+
+    /// <summary>Stores a new timestamp on the device and the location (force: even when the check failed).</summary>
+    Task<bool> ConfirmSyncAsync(Oblania.Data.Services.IPersistenceService persistenceService, bool force);
+}
+
+public interface IHubDeprovisioning
+{
+    Task DeprovisionAsync(E.SatelliteCloud satelliteCloud);
 }
 
 public interface IPublishOperations
