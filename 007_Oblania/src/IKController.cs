@@ -16,6 +16,8 @@ public interface IKController
     /// <summary>The devices that answered discovery on the network.</summary>
     MetaDeviceDescriptors sendDiscoveryGetResult(NetworkParameters network, byte retries, ushort channel, object cache, object routeOptions, object action, object schedule, int timeoutMilliseconds);
 
+    /// <summary>Power-cycles the device through the network (IDeviceController.Subscribe's shape: three values, the
+    /// routing options, two flags).</summary>
     GenericHandler sendResetPowerCycle(DeviceAddress device, NetworkParameters network, ushort value0, ushort value1, ushort value2, object cache, object routeOptions, object action, object schedule, bool retain, bool waitForResponse);
 }
 
@@ -25,8 +27,11 @@ public class MetaDeviceDescriptors : GenericHandler
     public List<DongleSession> allDevices = new List<DongleSession>();
 }
 
-/// <summary>One device that answered discovery, by its long (EUI-64) address.</summary>
-public class DongleSession
+/// <summary>
+/// A device on the USB dongle's network, by its long (EUI-64) address; partial: the dongle screens add what they
+/// call.
+/// </summary>
+public partial class DongleSession
 {
     public ulong longAddress;
 }
