@@ -201,7 +201,7 @@ public partial class ViewModelFactory : IDialogService2
 
     public Task<OperationErrorViewModel> qjryummqun(string title, string contextLine1, string contextLine2, string cancelContent, string againContent) => CreateOperationErrorAsync(title, contextLine1, contextLine2, cancelContent, againContent);
 
-    // Diagnostics, the pickers, the hub tree item and the control groups screen, moved from .Controller (its other screens are
+    // Diagnostics, the device details, the pickers, the hub tree item and the control groups screen, moved from .Controller (its other screens are
     // not all built yet).
     /// <summary>The control groups tab's screen (ControlViewModel's GoToControlGroups).</summary>
     public async Task<MasterGroupControlViewModel> CreateMasterGroupControlViewModel(Location location, AppContext appContext)
@@ -245,5 +245,10 @@ public partial class ViewModelFactory : IDialogService2
     public async Task<DiagnosticsViewModel> CreateDiagnosticsAsync(Location location, IMessenger messenger, AppContext appContext, IPersistenceService persistenceService)
     {
         return await ExecuteAsync(new DiagnosticsViewModel(location, messenger, appContext, persistenceService, this));
+    }
+
+    public async Task<DetailsViewModel> CreateDetailsAsync(AppContext appContext)
+    {
+        return await ExecuteAsync(new DetailsViewModel(messenger, appContext, this));
     }
 }

@@ -76,10 +76,6 @@ public partial class ViewModelFactory : IDialogService2
     }
     #endregion
 
-    public async Task<DetailsViewModel> CreateDetailsAsync(AppContext appContext)
-    {
-        return await ExecuteAsync(new DetailsViewModel(messenger, appContext, this));
-    }
     #region Analog I/O ViewModels
 
     /// <summary>
