@@ -68,8 +68,8 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         /// <summary>
         /// Connects to the hubs. On failure it offers remote access when every hub is unreachable,
-        /// otherwise an Ignore/Try Again dialog. Each path ends by applying either the access or
-        /// the demo setting.
+        /// otherwise an Ignore/Try Again dialog. Each path ends by connecting again or by going on to
+        /// the timestamp check (LocationPublish).
         /// </summary>
         private async Task CheckCommunicationAsync(bool enableAccess)
         {
@@ -137,7 +137,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
             if (succeeded)
             {
-                await this.ApplyDemoSettingAsync(enableAccess);
+                await this.LocationPublish(enableAccess);
                 return;
             }
 
@@ -174,7 +174,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                     this.lightingService = await SyncStatusService.CreateRemoteAsync(this.remoteSettings, this.location);
                     this.hubConnection.SetLightingService(this.lightingService);
                     this.sidebarService.LightingService = this.lightingService;
-                    await this.ApplyAccessSettingAsync(enableAccess);
+                    await this.CheckCommunicationAsync(enableAccess);
                     return;
                 }
             }
@@ -205,15 +205,15 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             this.IsConnecting = false;
             this.messenger.Send(new MessageDefinitions.FlagMessage());
 
-            // In these dialogs Confirmed is the first button, IGNORE, which applies the access
-            // setting. TRY AGAIN goes to the demo setting.
+            // In these dialogs Confirmed is the second button, TRY AGAIN, which connects again;
+            // IGNORE goes on to the timestamp check without the connection.
             if (result == ConfirmationResult.Confirmed)
             {
-                await this.ApplyAccessSettingAsync(enableAccess);
+                await this.CheckCommunicationAsync(enableAccess);
             }
             else
             {
-                await this.ApplyDemoSettingAsync(enableAccess);
+                await this.LocationPublish(enableAccess);
             }
         }
 

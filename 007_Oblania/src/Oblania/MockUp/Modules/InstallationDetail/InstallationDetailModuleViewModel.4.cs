@@ -253,7 +253,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         /// </summary>
         private void RefreshStatusAsync2()
         {
-            this.ApplyAccessSettingAsync(false);
+            this.CheckCommunicationAsync(false);
         }
 
         /// <summary>
@@ -339,7 +339,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
             // Access settings are applied before validation and the sidebar refresh, so both see
             // the final access state.
-            await this.ApplyAccessSettingAsync(true);
+            await this.CheckCommunicationAsync(true);
 
             LocationRules.ValidateSettings(this.location);
 
@@ -359,7 +359,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             if (this.location.IsSecureInstallation == false
                   && LocationRules.RequiresSecureBridge(this.location))
             {
-                await this.RefreshStatusAsync();
+                await this.CheckCommunicationAsync(false);
             }
 
             this.RaisePropertyChanged<Location>(() => this.CurrentLocation);

@@ -81,7 +81,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             }
             else
             {
-              await this.RefreshStatusAsync();
+              await this.CheckCommunicationAsync(false);
             }
           }
         }
