@@ -121,7 +121,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                         }
                     }
                     persistenceService.CreateEvent(Event.EventTypes.DeviceReplacement, "Successfully provisioned the replacement", location, currentDevice);
-                    await SwapDevicesAsync(parentDevice, currentDevice);
+                    await ReplaceDevice(parentDevice, currentDevice);
                 }
             }
             catch (Exception se)

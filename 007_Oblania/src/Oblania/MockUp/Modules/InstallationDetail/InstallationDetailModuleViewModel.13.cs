@@ -135,7 +135,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                 else
                 {
                     messenger.Send(new MessageDefinitions.FlagMessage());
-                    await SwapDevicesAsync(oldDevice, newDevice);
+                    await ReplaceDevice(oldDevice, newDevice);
                 }
             }
         }
