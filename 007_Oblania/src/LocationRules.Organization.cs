@@ -1,7 +1,7 @@
 using System.Linq;
 using Oblania.Data.Entities;
 
-/// <summary>The rules the organization and diagnostics screens read (p007o's part of LocationRules).</summary>
+/// <summary>The rules the organization and diagnostics screens read.</summary>
 public static partial class LocationRules
 {
     /// <summary>The location holds a provisioned satellite (the broadcast ack option and check need one).</summary>

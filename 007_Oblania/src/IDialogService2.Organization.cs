@@ -5,7 +5,7 @@ using Oblania.Data.Services;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.Organization;
 
-/// <summary>The factory methods the organization, diagnostics and hub provisioning screens call (p007o's part).</summary>
+/// <summary>The factory methods the organization, diagnostics and hub provisioning screens call.</summary>
 public partial interface IDialogService2
 {
     Task<FilterableTreeViewModel> CreateFilterableTreeViewAsync();

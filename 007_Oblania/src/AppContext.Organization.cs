@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using E = Oblania.Data.Entities;
 
-/// <summary>What the hub provisioning screen asks of the installation's connection (p007o's part).</summary>
+/// <summary>What the hub provisioning screen asks of the installation's connection.</summary>
 public partial interface AppContext
 {
     /// <summary>Hub discovery and provisioning (008's NetworkProvisioner has both calls).</summary>

@@ -1,0 +1,5 @@
+/// <summary>The report's text as the hub provisioning screen logs it, under its hidden name.</summary>
+public abstract partial class ProvisioningError
+{
+    public string exajulkavh => EventMessage;
+}
