@@ -148,6 +148,11 @@ public class ProvisioningException : Exception
         get { return errors; }
     }
 
+    public IEnumerable<ProvisioningError> tdpicwwrse
+    {
+        get { return errors; }
+    }
+
     public ProvisioningException.ProvisioningErrorCode ErrorCode
     {
         get { return errorCode; }
