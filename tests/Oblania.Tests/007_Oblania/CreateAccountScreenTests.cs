@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Security;
@@ -23,14 +21,6 @@ namespace Oblania.Tests.Screens
     [Collection("ApplicationService")]
     public class CreateAccountScreenTests
     {
-        static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
 
         static SecureString Secure(string text)
         {
@@ -59,7 +49,7 @@ namespace Oblania.Tests.Screens
         [Fact]
         public void CreateAccount_creates_the_account_and_signs_the_new_user_in()
         {
-            using (var server = new CloudServer(FreePort()))
+            using (var server = new CloudServer(Loopback.FreePort()))
             {
                 server.Start();
                 Oblania.Tests.Start.ProgramSettings.Set("LocalCloudUrl", server.BaseUrl);

@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Security;
@@ -22,14 +20,6 @@ namespace Oblania.Tests.Screens
     [Collection("ApplicationService")]
     public class LogInScreenTests
     {
-        static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
 
         static ApplicationService NewService(CloudServer server)
         {
@@ -63,7 +53,7 @@ namespace Oblania.Tests.Screens
             // The screen passes its own version (read from the entry assembly, which Mono's test host
             // lacks), so its call is made here as HandleLogin makes it; the right password's sign-in is
             // ApplicationServiceTests' CreateAccount_then_LogIn.
-            using (var server = new CloudServer(FreePort()))
+            using (var server = new CloudServer(Loopback.FreePort()))
             {
                 server.Start();
                 var service = NewService(server);

@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using Oblania.Data.Services;
 using Oblania.Sync;
 using Xunit;
@@ -19,14 +17,6 @@ namespace Oblania.Tests.Start
     [Collection("ApplicationService")]
     public class ApplicationServiceTests
     {
-        static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
 
         static ApplicationService NewService()
         {
@@ -40,7 +30,7 @@ namespace Oblania.Tests.Start
         [Fact]
         public void CreateAccount_then_LogIn_signs_in_the_new_user()
         {
-            using (var server = new CloudServer(FreePort()))
+            using (var server = new CloudServer(Loopback.FreePort()))
             {
                 server.Start();
                 ProgramSettings.Set("LocalCloudUrl", server.BaseUrl);
@@ -60,7 +50,7 @@ namespace Oblania.Tests.Start
         [Fact]
         public void InternetAvailability_is_remembered_until_a_forced_check()
         {
-            var server = new CloudServer(FreePort());
+            var server = new CloudServer(Loopback.FreePort());
             server.Start();
             ProgramSettings.Set("LocalCloudUrl", server.BaseUrl);
             var service = NewService();

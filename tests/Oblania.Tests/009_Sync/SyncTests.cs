@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
 using Oblania.Sync;
@@ -28,18 +26,9 @@ namespace Oblania.Tests.Sync
             File.WriteAllBytes(Path.Combine(ReleasesDir, "firmware", "lamp.bin"), FirmwareImage);
             File.WriteAllText(Path.Combine(ReleasesDir, "firmware", "lamp.json"),
                 "{\"id\":\"" + FirmwareId + "\",\"title\":\"Lamp 2.1\",\"file\":\"lamp.bin\",\"updated_at\":\"2026-01-01T00:00:00\"}");
-            Server = new CloudServer(FreePort(), ReleasesDir);
+            Server = new CloudServer(Loopback.FreePort(), ReleasesDir);
             Server.Start();
             Oblania.Tests.Start.ProgramSettings.Set("LocalCloudUrl", Server.BaseUrl);
-        }
-
-        static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
 
         public void Dispose()

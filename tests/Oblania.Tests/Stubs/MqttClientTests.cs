@@ -88,7 +88,7 @@ namespace Oblania.Tests.Stubs
             public Mosquitto(bool tls)
             {
                 Directory.CreateDirectory(_dir);
-                Port = FreePort();
+                Port = Loopback.FreePort();
                 var conf = new StringBuilder();
                 conf.AppendLine("listener " + Port + " 127.0.0.1").AppendLine("allow_anonymous true");
                 if (tls)
@@ -126,15 +126,6 @@ namespace Oblania.Tests.Stubs
                 p.StandardError.ReadToEnd();
                 p.WaitForExit();
                 Assert.Equal(0, p.ExitCode);
-            }
-
-            private static int FreePort()
-            {
-                var listener = new TcpListener(IPAddress.Loopback, 0);
-                listener.Start();
-                int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-                listener.Stop();
-                return port;
             }
 
             public void Dispose()
