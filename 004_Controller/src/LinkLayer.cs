@@ -106,6 +106,22 @@ public partial class HidPacket
             SequenceNumber = (ushort)((header[2] << 8) | header[3])
         };
     }
+
+    /// <summary>
+    /// Reads the four header bytes at offset into this header; returns the offset after them.
+    /// </summary>
+    public int Read(byte[] data, int offset)
+    {
+        TcpCommandByte = data[offset];
+        PacketSize = data[offset + 1];
+        SequenceNumber = (ushort)((data[offset + 2] << 8) | data[offset + 3]);
+        return offset + 4;
+    }
+
+    public byte[] GetBytes()
+    {
+        return new byte[] { TcpCommandByte, PacketSize, (byte)(SequenceNumber >> 8), (byte)SequenceNumber };
+    }
 }
 
 /// <summary>
@@ -131,9 +147,14 @@ public class LinkFrame
         Request = request;
     }
 
-    private LinkFrame()
+    /// <summary>
+    /// An empty frame for Read to fill (the TLS link reads each queued frame back before wrapping it).
+    /// </summary>
+    public LinkFrame()
     {
     }
+
+    private byte[] raw;
 
     public ProtocolEnums.LinkOpcode Opcode { get; private set; }
 
@@ -145,6 +166,8 @@ public class LinkFrame
 
     public byte[] GetBytes()
     {
+        if (Request == null && raw != null)
+            return (byte[])raw.Clone();
         List<byte> bytes = new List<byte>();
         bytes.Add((byte)Opcode);
         bytes.AddRange(Request.GetBytes());
@@ -164,6 +187,24 @@ public class LinkFrame
             frame.Confirmation = SendConfirmation.Parse(data, 1);
         }
         return frame;
+    }
+
+    /// <summary>
+    /// Reads the frame from offset to the end of data, keeping its bytes as they stand (GetBytes
+    /// returns them); a received packet or packet status is parsed as Parse does.
+    /// </summary>
+    public int Read(byte[] data, int offset)
+    {
+        raw = new byte[Math.Max(0, data.Length - offset)];
+        Buffer.BlockCopy(data, offset, raw, 0, raw.Length);
+        if (raw.Length > 0)
+        {
+            LinkFrame parsed = Parse(raw);
+            Opcode = parsed.Opcode;
+            Response = parsed.Response;
+            Confirmation = parsed.Confirmation;
+        }
+        return data.Length;
     }
 }
 

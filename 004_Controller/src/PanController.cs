@@ -157,8 +157,8 @@ public class LocalControllerConfig : HubLinkConfig
 /// The controller the service layer (008) creates for a hub: it opens its link from its settings
 /// when connected. A hub on the local network is reached over TCP (the plain link on port 8125
 /// through SocketChannel and the TransactionManager; the TLS link on 8124 is ConnectionFactory's
-/// SecuredConnection, which is not in the build: its certificates and TLS name are hidden behind
-/// StringTable). A hub reached through the cloud (RemoteControllerConfig/LocalControllerConfig)
+/// SecuredConnection over Tcp.cs's DeviceSocketClient, whose pinned certificates and TLS name are
+/// hidden behind StringTable, so here it fails to open). A hub reached through the cloud (RemoteControllerConfig/LocalControllerConfig)
 /// needs OblaniaMqtt's MQTT channels, which are not in the build either. A controller without a
 /// link (ControllerType.Simulated, or a link that can't be opened here) stays unconnected, and
 /// its requests end at once with a failed send.
@@ -201,21 +201,22 @@ public class PanController : DeviceController
     /// </summary>
     public override async Task ConnectAsync()
     {
-        if (connection == null)
-        {
-            CommandChannel channel = CreateChannel();
-            if (channel == null)
-                return;
-            connection = new DeviceConnection(channel);
-        }
         try
         {
+            if (connection == null)
+            {
+                CommandChannel channel = CreateChannel();
+                if (channel == null)
+                    return;
+                connection = new DeviceConnection(channel);
+            }
             await connection.OpenAsync();
         }
         catch (Exception e)
         {
             Logger.Instance.Write("PanController " + Name + ": unable to connect: " + e.Message, new object[0]);
-            connection.Dispose();
+            if (connection != null)
+                connection.Dispose();
             connection = null;
         }
     }
@@ -226,8 +227,9 @@ public class PanController : DeviceController
             return null;
         if (settings != null && !settings.IsSecured)
             return new SocketChannel(settings.Host, settings.Port);
-        string link = settings != null ? "TLS (port " + settings.Port + ")" : "MQTT";
-        Logger.Instance.Write("PanController " + Name + ": the " + link + " link is not in the build", new object[0]);
+        if (settings != null)
+            return ConnectionFactory.Create(TcpConnectionType.Secured, settings.Host, settings.Key);
+        Logger.Instance.Write("PanController " + Name + ": the MQTT link is not in the build", new object[0]);
         return null;
     }
 }

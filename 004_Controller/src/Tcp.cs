@@ -34,7 +34,7 @@ public abstract class SecureTcpConnection : NetConnection
 
     private readonly object _instanceLockObj;
 
-    protected abstract OutboundPacket BuildCommandPacket(Frame frame, LinkFrame link, byte[] authKey);
+    protected abstract OutboundPacket BuildCommandPacket(HidPacket frame, LinkFrame link, byte[] authKey);
     protected abstract OutboundPacket BuildQueryPacket(int numCopies, int copyLength, byte[] authKey);
     protected abstract void HandleAcknowledgement(ushort sequenceNum);
 
@@ -393,23 +393,13 @@ public abstract class SecureTcpConnection : NetConnection
         // becomes 01 02.
         header.InsertRange(2, ByteCodec.UInt16ToBigEndian(sequenceNumber));
 
-        var frame = new Frame();
+        var frame = new HidPacket();
         frame.Read(header.ToArray(), 0);
 
         var link = new LinkFrame();
         link.Read(payload, 0);
 
-        // Missing content objects are filled with defaults so later encoding always sees a
-        // non-null tag or field payload for the message type.
-        if (link.Body.Content.Type != ProtocolEnums.MessageType.Command && link.Body.Content.Message.Tag == null)
-        {
-            link.Body.Content.Message.Tag = new DefaultMessageContent();
-        }
-
-        if (link.Body.Content.Type == ProtocolEnums.MessageType.Command && link.Body.Content.Command.Fields == null)
-        {
-            link.Body.Content.Command.Fields = new DefaultFieldPayload();
-        }
+        // The link frame keeps the bytes it read, so the encoded message carries them as they are.
 
         return new EncodedMessage(frame, link);
     }
@@ -459,7 +449,7 @@ public abstract class SecureTcpConnection : NetConnection
                     SecureStream.ReadTimeout = -1;
                     SecureStream.Read(buffer, 0, 4);
 
-                    Frame frame = Frame.Parse(buffer);
+                    HidPacket frame = HidPacket.Parse(buffer);
                     // Frames with an opcode other than acknowledgement or copy are dropped after
                     // their header, and their body bytes stay in the stream.
                     if (frame.Opcode == AckCmd)
@@ -497,7 +487,7 @@ public abstract class SecureTcpConnection : NetConnection
         _connectionAlive = true;
     }
 
-    private void ParseReceive(Frame frame)
+    private void ParseReceive(HidPacket frame)
     {
         byte[] payload;
         // RecForCopy returns either the full length or 0, so a zero-length frame is always
@@ -536,7 +526,7 @@ public abstract class SecureTcpConnection : NetConnection
     }
 
 
-    public void ProcessAcknowledgement(Frame frame)
+    public void ProcessAcknowledgement(HidPacket frame)
     {
         RaiseStatusReceived(this, new StatusReceivedEventArgs(frame.MessageId));
         HandleAcknowledgement(frame.MessageId);
@@ -559,10 +549,10 @@ public class DeviceSocketClient : SecureTcpConnection
     {
     }
 
-    protected override OutboundPacket BuildCommandPacket(Frame frame, LinkFrame link, byte[] authKey)
+    protected override OutboundPacket BuildCommandPacket(HidPacket frame, LinkFrame link, byte[] authKey)
     {
         var payload = new CommandPayload(frame, link);
-        var packet = new OutboundPacket(ProtocolEnums.TcpOpcode.Command, authKey, payload);
+        var packet = new OutboundPacket(ProtocolEnums.TcpOpcode.kTcpOpcode_RemoteUsb, authKey, payload);
         return packet;
     }
 
@@ -570,7 +560,7 @@ public class DeviceSocketClient : SecureTcpConnection
     {
         // Count and total length are cast to ushort, so values above 65535 wrap.
         var header = new BatchPayload((ushort) numCopies, (ushort) copyLength);
-        var packet = new OutboundPacket(ProtocolEnums.TcpOpcode.Batch, authKey, header);
+        var packet = new OutboundPacket(ProtocolEnums.TcpOpcode.kTcpOpcode_MultiRemoteUsb, authKey, header);
         return packet;
     }
 
