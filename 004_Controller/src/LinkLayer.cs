@@ -122,6 +122,17 @@ public partial class HidPacket
     {
         return new byte[] { TcpCommandByte, PacketSize, (byte)(SequenceNumber >> 8), (byte)SequenceNumber };
     }
+
+    /// <summary>Read under the names the MQTT channels call it by.</summary>
+    public int ImportBinary(byte[] data, int offset)
+    {
+        return Read(data, offset);
+    }
+
+    public int ParseFrom(byte[] data, int offset)
+    {
+        return Read(data, offset);
+    }
 }
 
 /// <summary>
@@ -156,7 +167,7 @@ public class LinkFrame
 
     private byte[] raw;
 
-    public ProtocolEnums.LinkOpcode Opcode { get; private set; }
+    public ProtocolEnums.LinkOpcode Opcode { get; set; }
 
     public RequestPayload Request { get; private set; }
 
@@ -164,12 +175,26 @@ public class LinkFrame
 
     public SendConfirmation Confirmation { get; private set; }
 
+    /// <summary>
+    /// The body of a packet status frame a channel raises itself (the cloud channel's local ack).
+    /// </summary>
+    public SendConfirmation Payload
+    {
+        get { return Confirmation; }
+        set { Confirmation = value; }
+    }
+
     public byte[] GetBytes()
     {
         if (Request == null && raw != null)
             return (byte[])raw.Clone();
         List<byte> bytes = new List<byte>();
         bytes.Add((byte)Opcode);
+        if (Request == null && Confirmation != null)
+        {
+            bytes.AddRange(Confirmation.GetBytes());
+            return bytes.ToArray();
+        }
         bytes.AddRange(Request.GetBytes());
         return bytes.ToArray();
     }
@@ -205,6 +230,22 @@ public class LinkFrame
             Confirmation = parsed.Confirmation;
         }
         return data.Length;
+    }
+
+    /// <summary>Read under the names the MQTT channels call it by.</summary>
+    public int ImportBinary(byte[] data, int offset)
+    {
+        return Read(data, offset);
+    }
+
+    public int Decode(byte[] data, int offset)
+    {
+        return Read(data, offset);
+    }
+
+    public byte[] Encode()
+    {
+        return GetBytes();
     }
 }
 
@@ -245,7 +286,35 @@ public class SendConfirmation
 {
     public ushort TransactionId { get; set; }
 
-    public OblaniaStatus Status { get; set; }
+    public OblaniaStatus Status { get; set; } = new OblaniaStatus();
+
+    /// <summary>The transaction id and status under the cloud channel's names (AckFramePayload).</summary>
+    public ushort ResponseSeqNum
+    {
+        get { return TransactionId; }
+        set { TransactionId = value; }
+    }
+
+    public OblaniaStatus RequestStatus
+    {
+        get { return Status; }
+        set { Status = value; }
+    }
+
+    public ushort SequenceId
+    {
+        get { return TransactionId; }
+        set { TransactionId = value; }
+    }
+
+    public byte[] GetBytes()
+    {
+        List<byte> bytes = new List<byte>();
+        bytes.Add((byte)(TransactionId >> 8));
+        bytes.Add((byte)TransactionId);
+        bytes.AddRange(Status.serialize());
+        return bytes.ToArray();
+    }
 
     public static SendConfirmation Parse(byte[] data, int offset)
     {

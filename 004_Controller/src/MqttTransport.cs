@@ -26,7 +26,7 @@ public abstract class MqttTransport : Transport
     private string subscriptionTopic;
     private string topicPrefix;
 
-    protected abstract OutboundPacket BuildRequest(Frame header, LinkFrame c, byte[] sk);
+    protected abstract OutboundPacket BuildRequest(HidPacket header, LinkFrame c, byte[] sk);
     protected abstract OutboundPacket BuildBatchRequest(int gatewaysToUpdate, int totalChunkBytestoSend, byte[] sk);
     protected abstract string TopicSuffix { get; }
     protected abstract void OnAcknowledged(ushort nsid);
@@ -105,7 +105,7 @@ public abstract class MqttTransport : Transport
         if (IsOwnTopic(e.Topic))
         {
             byte[] packet = e.Message;
-            var incomingSdm = new Frame();
+            var incomingSdm = new HidPacket();
             // ParseFrom returns where the payload starts; the rest of the packet is the body.
             var payloadIndex = incomingSdm.ParseFrom(packet, 0);
             var encodedMessage = packet.Skip(payloadIndex);
@@ -252,33 +252,17 @@ public abstract class MqttTransport : Transport
         layer5.Insert(1, (byte)(layer7Bytes.Length - 1));
         layer5.InsertRange(2, ByteCodec.UInt16ToBigEndian(sequenceNumber));
 
-        var sdmHeader = new Frame();
+        var sdmHeader = new HidPacket();
         sdmHeader.ParseFrom(layer5.ToArray(), 0);
 
         var tunnelUnwrapper = new LinkFrame();
         tunnelUnwrapper.Decode(layer7Bytes, 0);
 
-        // Non-control messages need a command tag and control messages a field payload before
-        // encoding; defaults fill any gap.
-        if (tunnelUnwrapper.Content.Body.Type != ProtocolEnums.MessageType.Control)
-        {
-            if (tunnelUnwrapper.Content.Body.Command.Tag == null)
-            {
-                tunnelUnwrapper.Content.Body.Command.Tag = new DefaultMessageContent();
-            }
-        }
-
-        if (tunnelUnwrapper.Content.Body.Type == ProtocolEnums.MessageType.Control)
-        {
-            if (tunnelUnwrapper.Content.Body.Fields.Payload == null)
-            {
-                tunnelUnwrapper.Content.Body.Fields.Payload = new DefaultFieldPayload();
-            }
-        }
+        // The link frame keeps the bytes it read, so the encoded message carries them as they are.
         return new EncodedMessage(sdmHeader, tunnelUnwrapper);
     }
 
-    private void HandleData(Frame headerMessage, byte[] data)
+    private void HandleData(HidPacket headerMessage, byte[] data)
     {
         // Payloads whose size differs from the header length are silently dropped.
         if (data.Length == headerMessage.Length)
@@ -287,7 +271,7 @@ public abstract class MqttTransport : Transport
         }
     }
 
-    public void HandleAck(Frame headerMessage)
+    public void HandleAck(HidPacket headerMessage)
     {
         RaiseStatusReceived(this, new StatusReceivedEventArgs(headerMessage.SequenceId));
         // Raises the status event first, then lets the subclass react.

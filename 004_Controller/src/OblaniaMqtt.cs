@@ -15,7 +15,7 @@ public abstract class BrokerSettings : BrokerEndpoint
     /// <summary>
     /// Gets the MQTT endpoint to be used
     /// </summary>
-    public abstract MqttEndpoint Endpoint { get; }
+    public abstract override MqttEndpoint Endpoint { get; }
     /// <summary>
     /// Gets and sets the name of the settings
     /// </summary>
@@ -348,26 +348,16 @@ public abstract class MqttChannel : CommandChannel
         var tcpHeader = new HidPacket();
         tcpHeader.ImportBinary(command.ToArray(), 0);
 
-        var keraPacket = new Envelope();
+        var keraPacket = new LinkFrame();
         keraPacket.ImportBinary(data, 0);
 
         // Non-Set messages get an empty request body and Set messages a default response status,
         // so that the envelope always has these parts present.
-        if (keraPacket.Message.Header.MessageType != ProtocolEnums.MessageType.Set
-            && keraPacket.Message.Header.Request.Body == null)
-        {
-            keraPacket.Message.Header.Request.Body = new EmptyPayload();
-        }
-        if (keraPacket.Message.Header.MessageType == ProtocolEnums.MessageType.Set
-            && keraPacket.Message.Header.Response.Status == null)
-        {
-            keraPacket.Message.Header.Response.Status = new DefaultStatusBody();
-        }
-
+        // The link frame keeps the bytes it read, so the packet carries them as they are.
         return new FramedPacket(tcpHeader, keraPacket);
     }
 
-    protected abstract OutgoingMessage CreateCommandMessage(HidPacket header, Envelope envelope, byte[] securityKey);
+    protected abstract OutgoingMessage CreateCommandMessage(HidPacket header, LinkFrame envelope, byte[] securityKey);
 
     protected abstract OutgoingMessage CreateBatchMessage(int packetCount, int payloadLength, byte[] securityKey);
 
@@ -404,15 +394,15 @@ public class RemoteUsbChannel : MqttChannel
 
     protected override string TopicRoot => "/remoteUSB";
 
-    protected override OutgoingMessage CreateCommandMessage(HidPacket header, Envelope envelope, byte[] securityKey)
+    protected override OutgoingMessage CreateCommandMessage(HidPacket header, LinkFrame envelope, byte[] securityKey)
     {
-        return new OutgoingMessage(ProtocolEnums.TcpOpcode.RemoteUsbCommand, securityKey, new RemoteUsbPayload(header, envelope));
+        return new OutgoingMessage(ProtocolEnums.TcpOpcode.kTcpOpcode_RemoteUsb, securityKey, new RemoteUsbPayload(header, envelope));
     }
 
     protected override OutgoingMessage CreateBatchMessage(int packetCount, int payloadLength, byte[] securityKey)
     {
         OutgoingMessage header = new OutgoingMessage(
-                        ProtocolEnums.TcpOpcode.CombinedPackets,
+                        ProtocolEnums.TcpOpcode.kTcpOpcode_MultiRemoteUsb,
                         securityKey,
                         new PacketCountPayload((UInt16)packetCount, (UInt16)payloadLength));
         return header;
@@ -437,15 +427,15 @@ public class CloudChannel : MqttChannel
 
     protected override string TopicRoot => "/Ketranet";
 
-    protected override OutgoingMessage CreateCommandMessage(HidPacket header, Envelope envelope, byte[] securityKey)
+    protected override OutgoingMessage CreateCommandMessage(HidPacket header, LinkFrame envelope, byte[] securityKey)
     {
-        return new OutgoingMessage(ProtocolEnums.TcpOpcode.KetranetCommand, securityKey, new FramedPacket(header, envelope));
+        return new OutgoingMessage(ProtocolEnums.TcpOpcode.kTcpOpcode_Ketranet, securityKey, new FramedPacket(header, envelope));
     }
 
     protected override OutgoingMessage CreateBatchMessage(int packetCount, int payloadLength, byte[] securityKey)
     {
         OutgoingMessage header = new OutgoingMessage(
-                        ProtocolEnums.TcpOpcode.Ketranet,
+                        ProtocolEnums.TcpOpcode.kTcpOpcode_MultiKetranet,
                         securityKey,
                         new PacketCountPayload((UInt16)packetCount, (UInt16)payloadLength));
         return header;
@@ -464,9 +454,9 @@ public class CloudChannel : MqttChannel
         responsePayload.RequestStatus.innerStatus = 0;
         responsePayload.RequestStatus.oblaniaStatus = ProtocolEnums.OblaniaStatusCode.Success;
 
-        Envelope responseHeader = new Envelope
+        LinkFrame responseHeader = new LinkFrame
         {
-            Opcode = ProtocolEnums.LinkOpcode.LinkResponse,
+            Opcode = ProtocolEnums.LinkOpcode.kLinkOpcode_PacketStatus,
             Payload = responsePayload
         };
 

@@ -158,10 +158,11 @@ public class LocalControllerConfig : HubLinkConfig
 /// when connected. A hub on the local network is reached over TCP (the plain link on port 8125
 /// through SocketChannel and the TransactionManager; the TLS link on 8124 is ConnectionFactory's
 /// SecuredConnection over Tcp.cs's DeviceSocketClient, whose pinned certificates and TLS name are
-/// hidden behind StringTable, so here it fails to open). A hub reached through the cloud (RemoteControllerConfig/LocalControllerConfig)
-/// needs OblaniaMqtt's MQTT channels, which are not in the build either. A controller without a
-/// link (ControllerType.Simulated, or a link that can't be opened here) stays unconnected, and
-/// its requests end at once with a failed send.
+/// hidden behind StringTable, so here it fails to open). A hub reached through the cloud goes over
+/// OblaniaMqtt's channels (RemoteControllerConfig: RemoteUsbChannel, LocalControllerConfig:
+/// CloudChannel) through MqttClientManager, whose broker certificates are hidden the same way. A
+/// controller without a link (ControllerType.Simulated, or a link that can't be opened here) stays
+/// unconnected, and its requests end at once with a failed send.
 /// </summary>
 public class PanController : DeviceController
 {
@@ -229,7 +230,22 @@ public class PanController : DeviceController
             return new SocketChannel(settings.Host, settings.Port);
         if (settings != null)
             return ConnectionFactory.Create(TcpConnectionType.Secured, settings.Host, settings.Key);
-        Logger.Instance.Write("PanController " + Name + ": the MQTT link is not in the build", new object[0]);
-        return null;
+        if (config == null)
+            return null;
+        // A hub reached through the cloud: its serial number is the base of its topics, the
+        // access token the name its MQTT client connects under.
+        MqttEndpointSettings broker = BrokerFor(config.Transport);
+        if (config is RemoteControllerConfig)
+            return new RemoteUsbChannel(config.LocationId, config.SerialNumber, config.Key, config.AccessToken, broker);
+        return new CloudChannel(config.LocationId, config.SerialNumber, config.Key, config.AccessToken, broker);
+    }
+
+    private static MqttEndpointSettings BrokerFor(IRemoteTransport transport)
+    {
+        if (transport is DefaultTransport)
+            return new ProductionBrokerSettings();
+        if (transport is TestTransport)
+            return new TestBrokerSettings();
+        return new CustomBrokerSettings { Host = transport.Host, Port = transport.Port, UseSsl = transport.UseTls };
     }
 }

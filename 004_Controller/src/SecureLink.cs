@@ -29,6 +29,16 @@ public class EncodedMessage : IRowSerializer
 
     public LinkFrame Link { get; private set; }
 
+    /// <summary>The frame header and link frame under the MQTT channels' names.</summary>
+    public HidPacket Header { get { return Frame; } }
+
+    public LinkFrame Body { get { return Link; } }
+
+    public byte[] GetBytes()
+    {
+        return ToBytes();
+    }
+
     public byte[] ToBytes()
     {
         byte[] bytes = new byte[RowLength()];

@@ -15,9 +15,9 @@ public class SinglePacketMqttTransport : MqttTransport
         get { return StringTable.Resolve(17876); }
     }
 
-    protected override OutboundPacket BuildRequest(Frame header, LinkFrame c, byte[] sk)
+    protected override OutboundPacket BuildRequest(HidPacket header, LinkFrame c, byte[] sk)
     {
-        return new OutboundPacket(ProtocolEnums.TcpOpcode.TxSinglePacket, sk, new CommandPayload(header, c));
+        return new OutboundPacket(ProtocolEnums.TcpOpcode.kTcpOpcode_RemoteUsb, sk, new CommandPayload(header, c));
     }
 
     /// <summary>
@@ -27,7 +27,7 @@ public class SinglePacketMqttTransport : MqttTransport
     {
         var chunkTxList = new BatchPayload((ushort)gatewaysToUpdate, (ushort)totalChunkBytestoSend);
 
-        var chunkPayload = new OutboundPacket(ProtocolEnums.TcpOpcode.StartChunkTxCmd, sk, chunkTxList);
+        var chunkPayload = new OutboundPacket(ProtocolEnums.TcpOpcode.kTcpOpcode_MultiRemoteUsb, sk, chunkTxList);
 
         return chunkPayload;
     }

@@ -18,16 +18,16 @@ public class TunnelMqttTransport : MqttTransport
         get { return StringTable.Resolve(17953); }
     }
 
-    protected override OutboundPacket BuildRequest(Frame header, LinkFrame c, byte[] sk)
+    protected override OutboundPacket BuildRequest(HidPacket header, LinkFrame c, byte[] sk)
     {
-        return new OutboundPacket(ProtocolEnums.TcpOpcode.TxTp, sk, new EncodedMessage(header, c));
+        return new OutboundPacket(ProtocolEnums.TcpOpcode.kTcpOpcode_Ketranet, sk, new EncodedMessage(header, c));
     }
 
     protected override OutboundPacket BuildBatchRequest(int gatewaysToUpdate, int totalChunkBytestoSend, byte[] sk)
     {
         var chunkTxList = new BatchPayload((ushort)gatewaysToUpdate, (ushort)totalChunkBytestoSend);
 
-        var chunkPayload = new OutboundPacket(ProtocolEnums.TcpOpcode.StartChunkTxTp, sk, chunkTxList);
+        var chunkPayload = new OutboundPacket(ProtocolEnums.TcpOpcode.kTcpOpcode_MultiKetranet, sk, chunkTxList);
 
         return chunkPayload;
     }
@@ -38,7 +38,7 @@ public class TunnelMqttTransport : MqttTransport
         // from the hub.
         var nrbStatus = new AckBody { Status = { oblaniaStatus = 0x0, innerStatus = 0 }, SequenceId = nsid };
 
-        var returnUnwrapper = new LinkFrame { Opcode = ProtocolEnums.LinkOpcode.CloseTpTransxn, Payload = nrbStatus };
+        var returnUnwrapper = new LinkFrame { Opcode = ProtocolEnums.LinkOpcode.kLinkOpcode_PacketStatus, Payload = nrbStatus };
 
         // Delivered as a normal received message so listeners handle the close like any hub reply.
         RaiseMessageReceived(this, new FrameReceivedEventArgs(nsid, returnUnwrapper.Encode()));
