@@ -62,6 +62,17 @@ public class DeviceAddress2
 
     public ushort Profile { get; set; }
 
+    /// <summary>
+    /// The kind of device at the address, as a discovery reply names it; not part of the address's
+    /// equality.
+    /// </summary>
+    public ProtocolEnums.DeviceType DeviceType { get; private set; }
+
+    public void SetDeviceType(ProtocolEnums.DeviceType deviceType)
+    {
+        DeviceType = deviceType;
+    }
+
     public override bool Equals(object obj)
     {
         DeviceAddress2 other = obj as DeviceAddress2;
