@@ -351,8 +351,6 @@ public abstract class MqttChannel : CommandChannel
         var keraPacket = new LinkFrame();
         keraPacket.ImportBinary(data, 0);
 
-        // Non-Set messages get an empty request body and Set messages a default response status,
-        // so that the envelope always has these parts present.
         // The link frame keeps the bytes it read, so the packet carries them as they are.
         return new FramedPacket(tcpHeader, keraPacket);
     }
