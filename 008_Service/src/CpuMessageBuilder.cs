@@ -12,7 +12,7 @@ using PublishOptions = EnumCodec.PublishOptions;
 /// the power state), the tables the setting runs (PublishInfo's rule: a dim curve or the factory
 /// dim, a dim-to-warm curve with brightness and white level, or Vls) and the target's address mode.
 /// </summary>
-public static class CpuMessageBuilder
+public static partial class CpuMessageBuilder
 {
     /// <summary>
     /// One batch a target: its default setting, indexed by the target.

@@ -1,10 +1,47 @@
+using System.Collections.Generic;
+using Oblania.Data.Entities;
+
 /// <summary>
-/// 007's names for building and merging publish units (DeviceSet is CommandPublisher).
+/// 007's names for building and merging publish units (DeviceSet is CommandPublisher). Each builder
+/// is the PublishingExtensions unit of that job.
 /// </summary>
 internal static partial class DeviceSetFactory
 {
     public static void Merge(this DeviceSet set, DeviceSet other)
     {
         set.MergeFrom(other);
+    }
+
+    /// <summary>
+    /// A group's default state (the lamp control's publish of the selected group).
+    /// </summary>
+    public static DeviceSet Create(Group group)
+    {
+        return group.CreateGroupDefaultStateMessages();
+    }
+
+    /// <summary>
+    /// The devices' restore (power-up) setting: lamps their own, hubs always on.
+    /// </summary>
+    public static DeviceSet Convert(IEnumerable<Device> devices)
+    {
+        return devices.CreateHubMessages();
+    }
+
+    /// <summary>
+    /// The lamps' and satellites' triac dimmer mode.
+    /// </summary>
+    public static DeviceSet ConvertLamps(IEnumerable<Device> devices)
+    {
+        return devices.CreateZigbeeDeviceMessages();
+    }
+
+    /// <summary>
+    /// The lamps' emergency setting, with their emitters' default states when the lamps are
+    /// emergency lamps and publishEmitters is set.
+    /// </summary>
+    public static DeviceSet LightCommand(IEnumerable<Device> devices, bool publishEmitters)
+    {
+        return devices.CreateLampMessages(publishEmitters);
     }
 }

@@ -55,6 +55,9 @@ namespace Oblania.Controller.Controller
 		KeypadDevice = Keypad,
 		ControlKeypad = DistributedController,
 		Unallocated = Unknown,
+		// 008's DeviceActionPlanner picks lamps and satellites by these names.
+		LAMP = Lamp,
+		SATELLITE = Satellite,
 	}
 
 	/// <summary>
