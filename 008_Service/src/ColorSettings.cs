@@ -14,4 +14,11 @@ public class ColorSettings
     }
 
     public ChromaticityPoint DefaultColor { get; }
+
+    /// <summary>
+    /// The publish's name for the default white point (a device's configuration light state).
+    /// </summary>
+    public static ColorSettings PointDefaults { get { return Default; } }
+
+    public ChromaticityPoint SpatialCoordinates { get { return DefaultColor; } }
 }

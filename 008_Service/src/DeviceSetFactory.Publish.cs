@@ -44,4 +44,21 @@ internal static partial class DeviceSetFactory
     {
         return devices.CreateLampMessages(publishEmitters);
     }
+
+    /// <summary>
+    /// The communication check: each device set to its configuration light state (full brightness
+    /// at the default white).
+    /// </summary>
+    public static DeviceSet FromDevices(IEnumerable<Device> devices)
+    {
+        return devices.CreateDeviceConfigMessageList();
+    }
+
+    /// <summary>
+    /// The communication check of the installation's supported lamps (as FromDevices).
+    /// </summary>
+    public static DeviceSet CreateForPublish(IEnumerable<Device> devices)
+    {
+        return devices.CreateDeviceConfigMessageList();
+    }
 }

@@ -223,28 +223,6 @@ public static partial class PublishingExtensions
         return publisher;
     }
 
-    public static CommandPublisher CreateDeviceConfigMessages(this Device device)
-    {
-        var publisher = new CommandPublisher();
-        // Builds a fixed config state: transition 30, default chromaticity, intensity 100, white
-        // spectrum 75, power on.
-        var commands = new List<CommandItem>
-        {
-            MessageInterface.CreateLightStateMessage(30, true, true,
-                DeviceExtensions.CreateChromaticity(ColorSettings.PointDefaults.SpatialCoordinates.X, ColorSettings.PointDefaults.SpatialCoordinates.Y),
-                DeviceExtensions.ToIntensity(100d),
-                DeviceExtensions.ToWhiteSpectrumFromInt(75),
-                DeviceExtensions.CreatePowerState(true)).Command
-        };
-        var action = new ActionItem
-        {
-            Targets = new HashSet<ControlTarget> { DeviceExtensions.DeviceControlTarget(device) },
-            Commands = commands
-        };
-        publisher.Queue(device, new List<ActionItem> { action });
-        return publisher;
-    }
-
     public static CommandPublisher CreateNonCloudDeviceMessages(this Device device)
     {
         var publisher = new CommandPublisher();
@@ -258,16 +236,6 @@ public static partial class PublishingExtensions
                 Commands = commands
             };
             publisher.Queue(device, new List<ActionItem> { action });
-        }
-        return publisher;
-    }
-
-    public static CommandPublisher CreateDeviceConfigMessageList(this IEnumerable<Device> devices)
-    {
-        var publisher = new CommandPublisher();
-        foreach (Device device in devices)
-        {
-            publisher.MergeFrom(CreateDeviceConfigMessages(device));
         }
         return publisher;
     }

@@ -6,7 +6,7 @@ using System.Linq;
 /// is addressed, and which part of a device a channel address names. They sort targets and pick
 /// the emitters a target reaches; the requests carry the device, channel and sub-channel.
 /// </summary>
-public static class ServiceInterface
+public static partial class ServiceInterface
 {
     public enum AddressMode
     {

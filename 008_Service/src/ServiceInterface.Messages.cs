@@ -1,0 +1,35 @@
+using Opcode = EnumCodec.OpcodeType;
+
+/// <summary>
+/// A built message of the service layer (Command: as the link sends it).
+/// </summary>
+public class ServiceMessage
+{
+    public ServiceMessage(CommandMessage message)
+    {
+        Command = new CommandItem(message);
+    }
+
+    public CommandItem Command { get; private set; }
+}
+
+public static partial class ServiceInterface
+{
+    /// <summary>
+    /// A whole device's light state as 010's lamp request (ControlSetLampState: the state block of
+    /// brightness level, every sub-channel, white level and power, with the options of the parts it
+    /// sets). The block holds no chromaticity and no transition, so the colour point and the
+    /// transition time are not sent; setBrightness/setWhite pick the brightness and white parts.
+    /// </summary>
+    public static ServiceMessage CreateLightStateMessage(ushort transition, bool setBrightness, bool setWhite, Coordinates chromaticity,
+        Brightness intensity, ShortValue whiteSpectrum, PowerStateRecord powerState)
+    {
+        EnumCodec.SetLampStateOptions options = EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetOnOff;
+        if (setBrightness)
+            options |= EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetBrightness;
+        if (setWhite)
+            options |= EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetWhiteLevel;
+        var state = new CodecBlock(new Range(intensity.Level, intensity.Level), new ShortId(0xffff), new Counter(whiteSpectrum.Value), new PowerStatus(powerState.State));
+        return new ServiceMessage(MessageFactory.CreateCommandRequest(null, Opcode.kOpcodeType_ControlSetLampState, new LampStateRequest(state, options).ToByteArray(), 0));
+    }
+}

@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Oblania.Data.Entities;
+using Xunit;
+
+namespace Oblania.Tests.Service
+{
+    /// <summary>
+    /// 007's publish units (DeviceSetFactory, internal to the program) published to the device stand-in.
+    /// </summary>
+    public class DeviceSetFactoryTests
+    {
+        private static async Task<List<KeyValuePair<string, byte[]>>> PublishAsync(string builder, HashSet<Device> devices)
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
+                await controller.ConnectAsync();
+                var factory = typeof(CommandPublisher).Assembly.GetType("DeviceSetFactory");
+                var set = (CommandPublisher)factory.GetMethod(builder).Invoke(null, new object[] { devices });
+                set.FlushQueued();
+                var failures = await set.DoPublishAsync(controller, devices);
+                Assert.Empty(failures);
+                controller.Dispose();
+                return standIn.Received;
+            }
+        }
+
+        [Fact]
+        public async Task A_lamps_restore_setting_reaches_it_as_its_startup_configuration_and_a_hub_always_restores()
+        {
+            var location = new Location();
+            var lamp = new Lamp(location) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5, RestoreState = false };
+            var hub = new SatelliteCloud(location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 6 };
+
+            var received = await PublishAsync("Convert", new HashSet<Device> { lamp, hub });
+
+            var configs = received.Where(c => c.Key == "kOpcodeType_ConfigStartup").Select(c => StartupRecord2.FromBytes(c.Value).Config).ToList();
+            Assert.Equal(new[] { EnumCodec.TStartupConfig.kStartupConfig_off, EnumCodec.TStartupConfig.kStartupConfig_on }, configs.OrderBy(c => c).ToArray());
+        }
+
+        [Fact]
+        public async Task The_communication_check_sets_each_lamp_on_at_full_brightness()
+        {
+            var location = new Location();
+            var lamp = new Lamp(location) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5 };
+
+            var received = await PublishAsync("FromDevices", new HashSet<Device> { lamp });
+
+            LampStateRequest state = LampStateRequest.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
+            Assert.Equal(ushort.MaxValue, state.Target.Header.Maximum);
+            Assert.Equal(EnumCodec.PowerState.kPowerStateType_PowerOn, state.Target.Checksum.State);
+        }
+    }
+}
