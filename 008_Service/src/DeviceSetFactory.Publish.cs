@@ -61,4 +61,12 @@ internal static partial class DeviceSetFactory
     {
         return devices.CreateDeviceConfigMessageList();
     }
+
+    /// <summary>
+    /// The devices leaving the installation: each but a hub reset to its defaults.
+    /// </summary>
+    public static DeviceSet CreateForDeprovision(IEnumerable<Device> devices)
+    {
+        return devices.CreateNonCloudDeviceMessageList();
+    }
 }

@@ -117,4 +117,31 @@ public static partial class PublishingExtensions
         }
         return publisher;
     }
+
+    public static CommandPublisher CreateNonCloudDeviceMessages(this Device device)
+    {
+        var publisher = new CommandPublisher();
+        // Cloud satellites get no default message; an empty publisher is returned for them.
+        if (!(device is SatelliteCloud))
+        {
+            var commands = new List<CommandItem> { MessageInterface.CreateDefaultMessage().Command };
+            var action = new ActionItem
+            {
+                Targets = new HashSet<ControlTarget> { DeviceExtensions.DeviceControlTarget(device) },
+                Commands = commands
+            };
+            publisher.Queue(device, new List<ActionItem> { action });
+        }
+        return publisher;
+    }
+
+    public static CommandPublisher CreateNonCloudDeviceMessageList(this IEnumerable<Device> devices)
+    {
+        var publisher = new CommandPublisher();
+        foreach (Device device in devices)
+        {
+            publisher.MergeFrom(CreateNonCloudDeviceMessages(device));
+        }
+        return publisher;
+    }
 }

@@ -223,33 +223,6 @@ public static partial class PublishingExtensions
         return publisher;
     }
 
-    public static CommandPublisher CreateNonCloudDeviceMessages(this Device device)
-    {
-        var publisher = new CommandPublisher();
-        // Cloud satellites get no default message; an empty publisher is returned for them.
-        if (!(device is SatelliteCloud))
-        {
-            var commands = new List<CommandItem> { MessageInterface.CreateDefaultMessage().Command };
-            var action = new ActionItem
-            {
-                Targets = new HashSet<ControlTarget> { DeviceExtensions.DeviceControlTarget(device) },
-                Commands = commands
-            };
-            publisher.Queue(device, new List<ActionItem> { action });
-        }
-        return publisher;
-    }
-
-    public static CommandPublisher CreateNonCloudDeviceMessageList(this IEnumerable<Device> devices)
-    {
-        var publisher = new CommandPublisher();
-        foreach (Device device in devices)
-        {
-            publisher.MergeFrom(CreateNonCloudDeviceMessages(device));
-        }
-        return publisher;
-    }
-
     public static CommandPublisher CreateDeviceGroupLinkMessages(this IEnumerable<Device> devices, IEnumerable<Group> groups, bool filtered)
     {
         var publisher = new CommandPublisher();

@@ -32,4 +32,13 @@ public static partial class ServiceInterface
         var state = new CodecBlock(new Range(intensity.Level, intensity.Level), new ShortId(0xffff), new Counter(whiteSpectrum.Value), new PowerStatus(powerState.State));
         return new ServiceMessage(MessageFactory.CreateCommandRequest(null, Opcode.kOpcodeType_ControlSetLampState, new LampStateRequest(state, options).ToByteArray(), 0));
     }
+
+    /// <summary>
+    /// A device's state reset to its defaults (010's ResetDeviceState, no payload): what a device
+    /// leaving the installation is sent.
+    /// </summary>
+    public static ServiceMessage CreateDefaultMessage()
+    {
+        return new ServiceMessage(MessageFactory.CreateCommandRequest(null, Opcode.kOpcodeType_ResetDeviceState, null, 0));
+    }
 }
