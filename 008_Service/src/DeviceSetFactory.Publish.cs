@@ -69,4 +69,13 @@ internal static partial class DeviceSetFactory
     {
         return devices.CreateNonCloudDeviceMessageList();
     }
+
+    /// <summary>
+    /// A device's (a lamp's or a satellite's) emitters joining (added) or leaving the groups, as
+    /// the group membership its CPU keeps.
+    /// </summary>
+    public static DeviceSet ForGroups(Device device, IEnumerable<Group> groups, bool added)
+    {
+        return device.CreateDeviceGroupLinkMessage(groups, added);
+    }
 }

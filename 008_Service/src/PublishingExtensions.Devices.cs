@@ -144,4 +144,43 @@ public static partial class PublishingExtensions
         }
         return publisher;
     }
+
+    public static CommandPublisher CreateDeviceGroupLinkMessages(this IEnumerable<Device> devices, IEnumerable<Group> groups, bool filtered)
+    {
+        var publisher = new CommandPublisher();
+        foreach (Device device in devices)
+        {
+            publisher.MergeFrom(CreateDeviceGroupLinkMessage(device, groups, filtered));
+        }
+        return publisher;
+    }
+
+    public static CommandPublisher CreateDeviceGroupLinkMessage(this Device device, IEnumerable<Group> groups, bool filtered)
+    {
+        var publisher = new CommandPublisher();
+        var emitters = new HashSet<Emitter>();
+        // Satellites contribute the emitters of all their provisioned lamps, lamps contribute
+        // their own, and any other device gives an empty set.
+        if (device is Satellite)
+        {
+            emitters.UnionWith(((Satellite)device).ProvisionedLamps.SelectMany(l => l.Emitters));
+        }
+        else if (device is Lamp)
+        {
+            emitters.UnionWith(((Lamp)device).Emitters);
+        }
+
+        foreach (Group group in groups)
+        {
+            if (filtered)
+            {
+                publisher.MergeFrom(LocalAddressPublisher.BuildFilteredGroupMap(group, emitters));
+            }
+            else
+            {
+                publisher.MergeFrom(LocalAddressPublisher.BuildUnfilteredGroupMap(group, emitters));
+            }
+        }
+        return publisher;
+    }
 }

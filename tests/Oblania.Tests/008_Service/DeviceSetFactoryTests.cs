@@ -11,7 +11,7 @@ namespace Oblania.Tests.Service
     /// </summary>
     public class DeviceSetFactoryTests
     {
-        private static async Task<List<KeyValuePair<string, byte[]>>> PublishAsync(string builder, HashSet<Device> devices)
+        private static async Task<List<KeyValuePair<string, byte[]>>> PublishAsync(string builder, HashSet<Device> devices, params object[] arguments)
         {
             using (DeviceStandIn standIn = new DeviceStandIn(0))
             {
@@ -19,7 +19,7 @@ namespace Oblania.Tests.Service
                 var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
                 await controller.ConnectAsync();
                 var factory = typeof(CommandPublisher).Assembly.GetType("DeviceSetFactory");
-                var set = (CommandPublisher)factory.GetMethod(builder).Invoke(null, new object[] { devices });
+                var set = (CommandPublisher)factory.GetMethod(builder).Invoke(null, arguments.Length == 0 ? new object[] { devices } : arguments);
                 set.FlushQueued();
                 var failures = await set.DoPublishAsync(controller, devices);
                 Assert.Empty(failures);
@@ -52,6 +52,23 @@ namespace Oblania.Tests.Service
             LampStateRequest state = LampStateRequest.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
             Assert.Equal(ushort.MaxValue, state.Target.Header.Maximum);
             Assert.Equal(EnumCodec.PowerState.kPowerStateType_PowerOn, state.Target.Checksum.State);
+        }
+
+        [Fact]
+        public async Task A_satellite_lamp_joining_a_group_reaches_its_satellite_as_the_groups_local_addresses()
+        {
+            var location = new Location();
+            var satellite = new Satellite(location) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5 };
+            var lamp = new Lamp(location) { LampType = LampType.Satellite, Satellite = satellite, Channel = 3 };
+            var emitters = new[] { 0, 1 }.Select(sub => new Emitter(location) { SubChannel = sub }).ToList();
+            emitters.ForEach(lamp.AddEmitter);
+            var group = new Group(location) { LogicalAddress = 0x4002 };
+
+            var received = await PublishAsync("ForGroups", new HashSet<Device> { satellite }, lamp, new[] { group }, true);
+
+            TriggerGroupSet membership = TriggerGroupSet.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_AddLocalAddressesToGroup").Value);
+            Assert.Equal(0x4002, membership.ActiveMask);
+            Assert.Equal(new[] { 0, 1 }, membership.Groups.Take(membership.GroupCount).Select(r => (int)r.Channel).OrderBy(c => c).ToArray());
         }
     }
 }
