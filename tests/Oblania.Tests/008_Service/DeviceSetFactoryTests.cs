@@ -70,5 +70,43 @@ namespace Oblania.Tests.Service
             Assert.Equal(0x4002, membership.ActiveMask);
             Assert.Equal(new[] { 0, 1 }, membership.Groups.Take(membership.GroupCount).Select(r => (int)r.Channel).OrderBy(c => c).ToArray());
         }
+
+        [Fact]
+        public async Task Triac_modes_reach_a_lamp_as_its_own_and_a_satellite_for_its_lamps_channel()
+        {
+            var location = new Location();
+            var lamp = new Lamp(location) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5, TriacSetting = TriacType.ReversePhase };
+            var satellite = new Satellite(location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 6 };
+            var satelliteLamp = new Lamp(location) { LampType = LampType.Satellite, Satellite = satellite, Channel = 2, TriacSetting = TriacType.ForwardPhase };
+
+            var received = await PublishAsync("ConvertLamps", new HashSet<Device> { lamp, satellite });
+
+            var modes = received.Where(c => c.Key == "kOpcodeType_SetTriacControl").Select(c => (TriacType)Uint32Value.FromBytes(c.Value).Value).ToList();
+            Assert.Equal(new[] { TriacType.ForwardPhase, TriacType.ReversePhase }, modes.OrderBy(m => m).ToArray());
+        }
+
+        [Fact]
+        public async Task An_emergency_lamp_is_configured_for_the_emergency_broadcast()
+        {
+            var location = new Location();
+            var lamp = new Lamp(location) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5, EmergencyLamp = true };
+
+            var received = await PublishAsync("LightCommand", new HashSet<Device> { lamp }, new HashSet<Device> { lamp }, false);
+
+            EmergencyConfigRecord config = EmergencyConfigRecord.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_SetEmergencyMode").Value);
+            Assert.Equal(EnumCodec.TEmergencyCfg.kEmergencyCfg_broadcast, config.Config);
+        }
+
+        [Fact]
+        public async Task Deprovisioning_resets_each_device_but_a_hub()
+        {
+            var location = new Location();
+            var lamp = new Lamp(location) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5 };
+            var hub = new SatelliteCloud(location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 6 };
+
+            var received = await PublishAsync("CreateForDeprovision", new HashSet<Device> { lamp, hub });
+
+            Assert.Single(received, c => c.Key == "kOpcodeType_ResetDeviceState");
+        }
     }
 }
