@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Oblania.Controller.Response;
+using Oblania.Generated;
 using Opcode = EnumCodec.OpcodeType;
 
 /// <summary>
@@ -61,6 +63,86 @@ public partial class DeviceController
         return Request<GroupLogicalsResponse>(device, Opcode.kOpcodeType_GetLogicalsFromGroup, new GroupWords(group, null));
     }
 
+    /// <summary>
+    /// Clears every group the target's device belongs to (ResetGroups; the byte is the record's).
+    /// </summary>
+    public SatelliteResponse ResetGroups(ChannelAddress target, byte value)
+    {
+        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_ResetGroups, new ByteValue2(value));
+    }
+
+    /// <summary>
+    /// Clears the group subscriptions of a device with the 1.2 group feature (ResetAllGroupCommissioningData,
+    /// the byte as ResetGroups carries it).
+    /// </summary>
+    public SatelliteResponse ResetSubscriptions_S2D(ChannelAddress target, byte value)
+    {
+        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_ResetAllGroupCommissioningData, new ByteValue2(value));
+    }
+
+    /// <summary>
+    /// Removes every group from the target's device (a satellite's local addresses and logicals: ResetAllGroupCommissioningData).
+    /// </summary>
+    public SatelliteResponse RemoveGroup(ChannelAddress target)
+    {
+        return ResetSubscriptions_S2D(target, 0);
+    }
+
+    /// <summary>
+    /// Subscribes the target to the group (a device with the 1.2 group feature: AddToGroupMulti).
+    /// </summary>
+    public SatelliteResponse Subscribe_S2D(ChannelAddress target, ushort group)
+    {
+        return AddEndpointToGroup(target, group);
+    }
+
+    /// <summary>
+    /// Adds the target to the group (AddToGroup, the group as a 16-bit word).
+    /// </summary>
+    public SatelliteResponse AddGroup(ChannelAddress target, ushort group)
+    {
+        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_AddToGroup, new GroupWords(group, null));
+    }
+
+    /// <summary>
+    /// Has the target's device add its emitters (local addresses) to the group.
+    /// </summary>
+    public SatelliteResponse SetEmitter(ChannelAddress target, ushort group, List<InterfaceRecord> emitters)
+    {
+        return SendToHostAddEndpointsToGroup(target, group, emitters);
+    }
+
+    /// <summary>
+    /// Gives the device its logical address (setup SetLogical).
+    /// </summary>
+    public SatelliteResponse Distribute_LA(DeviceAddress device, ushort logicalAddress)
+    {
+        SatelliteResponse response = new SatelliteResponse();
+        Send(MessageFactory.CreateSetupRequest(EnumCodec.SetupCommand.kSetupCommandType_SetLogical, new ShortValue(logicalAddress)), Route(device), response);
+        return response;
+    }
+
+    /// <summary>
+    /// Stores the devices' logical-to-long address map on the target's device (StoreZBMACs, at most
+    /// five devices a record). Each record is awaited in turn; the answer is the first that failed,
+    /// else the last.
+    /// </summary>
+    public SatelliteResponse StoreZbMacs(ChannelAddress target, List<DeviceAddress> devices)
+    {
+        SatelliteResponse response = new SatelliteResponse(GenericHandler.SuccessStatus);
+        for (int start = 0; start < devices.Count; start += (int)ShortArrayBlock.ItemCapacity)
+        {
+            List<DeviceAddress> batch = devices.Skip(start).Take((int)ShortArrayBlock.ItemCapacity).ToList();
+            var record = new ShortArrayBlock((byte)batch.Count, batch.Select(d => d.LogicalAddress).ToArray(),
+                batch.Select(d => new EuiAddress(new OblaniaEUI64(Enumerable.Range(0, 8).Select(i => (byte)(d.LongAddress >> (56 - 8 * i))).ToArray()))).ToArray());
+            response = Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_StoreZBMACs, record);
+            response.WaitForComplete();
+            if (!response.WasSuccessful())
+                break;
+        }
+        return response;
+    }
+
     private T Request<T>(DeviceAddress device, Opcode opcode, IRecordSerializer record) where T : DeviceResponse, new()
     {
         T response = new T();
@@ -93,6 +175,13 @@ public partial class DeviceController
 /// </summary>
 public class SatelliteResponse : DeviceResponse
 {
+    public SatelliteResponse()
+    {
+    }
+
+    public SatelliteResponse(OblaniaStatus status) : base(status)
+    {
+    }
 }
 
 /// <summary>

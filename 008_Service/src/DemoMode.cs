@@ -1,4 +1,6 @@
 using StatusCodes = EnumCodec;
+using LampKind = Oblania.Data.Entities.LampType;
+using ActionDevice = InterfaceRecord;
 using System.Collections.Generic;
 using System.Linq;
 using Oblania.Data.Entities;
@@ -71,13 +73,13 @@ internal class DemoModeConfigurator : IAccessPolicy
         // and relies on each device's logical address; group setup is skipped if this fails.
         if (!IsDeviceInGroups(controller, bridge, groups, demoModeSatellites, demoModeKeypads))
         {
-            AppLog.instance.Log("SetupDemoMode: Failure while establishing logical addresses.");
+            AppLog.Instance.WriteLine("SetupDemoMode: Failure while establishing logical addresses.");
             return false;
         }
 
         if (!IsGroupAllowed(controller, groups, demoModeSatellites))
         {
-            AppLog.instance.Log("SetupDemoMode: Failure while establishing groups.");
+            AppLog.Instance.WriteLine("SetupDemoMode: Failure while establishing groups.");
             return false;
         }
 
@@ -121,7 +123,7 @@ internal class DemoModeConfigurator : IAccessPolicy
 
             if (resetGroupsForDeviceResponse.Status.oblaniaStatus != StatusCodes.OblaniaStatusCode.Success)
             {
-                AppLog.instance.Log("Error while resetting groups on device " + device.LongAddress + ".");
+                AppLog.Instance.WriteLine("Error while resetting groups on device " + device.LongAddress + ".");
                 success = false;
             }
         }
@@ -138,14 +140,14 @@ internal class DemoModeConfigurator : IAccessPolicy
             if (resetSatelliteGroupsResponse.Status.oblaniaStatus != StatusCodes.OblaniaStatusCode.Success)
             {
                 success = false;
-                AppLog.instance.Log("Failed to remove all groups from satellite " + satellite.Name);
+                AppLog.Instance.WriteLine("Failed to remove all groups from satellite " + satellite.Name);
             }
         }
 
         //create all groups the user supplied
         foreach (var group in demoModeGroups)
         {
-            AppLog.instance.Log("Setting up Group " + group.Name);
+            AppLog.Instance.WriteLine("Setting up Group " + group.Name);
 
             //sort the emitters by the logical address of their device, then channel, then subchannel to guarantee ordering and consistency
             List<Emitter> emitters = group.Emitters.OrderBy(emitter => emitter.GetParentDevice().LogicalAddress).ThenBy(emitter => emitter.Lamp.Channel).ThenBy(emitter => emitter.SubChannel).ToList();
@@ -161,18 +163,13 @@ internal class DemoModeConfigurator : IAccessPolicy
                     // below.
                     response = controller.SetEmitter(emitter.Lamp.Satellite.SatelliteControlTarget(false, 65535, 65535), @group.LogicalAddress, new List<ActionDevice>
                         {
-                            new ActionDevice
-                            {
-                                EmitterType = StatusCodes.InterfaceType.Cool, 
-                                ChannelNumber = (ushort) emitter.Lamp.Channel, 
-                                SubChannelNumber = (ushort) emitter.SubChannel
-                            }
+                            new ActionDevice(StatusCodes.InterfaceType.Cool, (ushort) emitter.Lamp.Channel, (ushort) emitter.SubChannel)
                         });
                     response.WaitForComplete();
 
                     if (response.Status.oblaniaStatus != StatusCodes.OblaniaStatusCode.Success)
                     {
-                        AppLog.instance.Log("Error while adding emitter on device " + emitter.Lamp.Name + " to group.");
+                        AppLog.Instance.WriteLine("Error while adding emitter on device " + emitter.Lamp.Name + " to group.");
                         success = false;
                     }
 
@@ -190,7 +187,7 @@ internal class DemoModeConfigurator : IAccessPolicy
 
                     if (response.Status.oblaniaStatus != StatusCodes.OblaniaStatusCode.Success)
                     {
-                        AppLog.instance.Log("Error while adding emitter on device " + emitter.Lamp.Name + " to group.");
+                        AppLog.Instance.WriteLine("Error while adding emitter on device " + emitter.Lamp.Name + " to group.");
                         success = false;
                     }
                 }
@@ -209,7 +206,7 @@ internal class DemoModeConfigurator : IAccessPolicy
 
                     if (response.Status.oblaniaStatus != StatusCodes.OblaniaStatusCode.Success)
                     {
-                        AppLog.instance.Log("Error while adding emitter on device " + emitter.Lamp.Name + " to group.");
+                        AppLog.Instance.WriteLine("Error while adding emitter on device " + emitter.Lamp.Name + " to group.");
                         success = false;
                     }
                 }
@@ -271,7 +268,7 @@ internal class DemoModeConfigurator : IAccessPolicy
             // are handled only after every satellite.
             if (success)
             {
-                AppLog.instance.Log("Store ZBMacs to Satellite " + satellite.Name);
+                AppLog.Instance.WriteLine("Store ZBMacs to Satellite " + satellite.Name);
                 // Every satellite and keypad gets the same full list: group devices, the bridge if
                 // given, then keypads.
                 GenericHandler storeZBMacsResult = controller.StoreZbMacs(satellite.SatelliteControlTarget(false, 65535, 65535), macs);
@@ -280,7 +277,7 @@ internal class DemoModeConfigurator : IAccessPolicy
                 if (storeZBMacsResult.Status.oblaniaStatus != StatusCodes.OblaniaStatusCode.Success)
                 {
                     success = false;
-                    AppLog.instance.Log("DoPublishLogicalAddresses: error while assigning logical address mappings.");
+                    AppLog.Instance.WriteLine("DoPublishLogicalAddresses: error while assigning logical address mappings.");
                 }
             }
         }
@@ -289,14 +286,14 @@ internal class DemoModeConfigurator : IAccessPolicy
         {
             if (success)
             {
-                AppLog.instance.Log("Store ZBMacs to Keypad " + keypad.Name);
+                AppLog.Instance.WriteLine("Store ZBMacs to Keypad " + keypad.Name);
                 GenericHandler storeZBMacsResult = controller.StoreZbMacs(keypad.KeypadControlTarget(), macs);
                 storeZBMacsResult.WaitForComplete();
 
                 if (storeZBMacsResult.Status.oblaniaStatus != StatusCodes.OblaniaStatusCode.Success)
                 {
                     success = false;
-                    AppLog.instance.Log("DoPublishLogicalAddresses: error while assigning logical address mappings.");
+                    AppLog.Instance.WriteLine("DoPublishLogicalAddresses: error while assigning logical address mappings.");
                 }
             }
 

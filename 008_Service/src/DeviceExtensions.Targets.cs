@@ -283,7 +283,7 @@ public static partial class DeviceExtensions
         throw new NotImplementedException();
     }
 
-    public static ChannelAddress LampControlTarget(Lamp lamp)
+    public static ChannelAddress LampControlTarget(this Lamp lamp)
     {
         if (lamp.LampType == LampKind.Satellite)
         {
@@ -297,7 +297,7 @@ public static partial class DeviceExtensions
     }
 
     public static ChannelAddress KeypadControlTarget(
-        Keypad keypad)
+        this Keypad keypad)
     {
         return new ChannelAddress(keypad.ToDeviceParams(),
             0xffff, 0xffff,
@@ -305,7 +305,7 @@ public static partial class DeviceExtensions
     }
 
     public static ChannelAddress SatelliteControlTarget(
-        Satellite satellite, bool isSatelliteChannel = false, 
+        this Satellite satellite, bool isSatelliteChannel = false, 
         ushort channel = 0xffff, 
         ushort subChannel = 0xffff)
     {
@@ -338,7 +338,7 @@ public static partial class DeviceExtensions
             type);
     }
 
-    public static ChannelAddress DeviceControlTarget(Device device)
+    public static ChannelAddress DeviceControlTarget(this Device device)
     {
         switch (device.DeviceType)
         {

@@ -415,7 +415,10 @@ public partial class EnumCodec {
         Ketranet = kInterfaceType_Eth,
         Bluetooth = kInterfaceType_Cloud,
         // 008's name for a satellite's own channels (its local addresses, DeviceGroupManager).
-        Native = kInterfaceType_SAT
+        Native = kInterfaceType_SAT,
+        // 008's DemoModeConfigurator: a tunable emitter's local address on its satellite (a channel
+        // of the satellite, as Native).
+        Cool = kInterfaceType_SAT
     }
 
     public enum K3150HardwareVersion : int {

@@ -89,7 +89,12 @@ namespace Oblania.Data.Entities
         Par38 = S38,
         Floor = 15,
         // 007's NetworkDeviceSynchronizer: a lamp that is the USB device itself (no discovery reset).
-        USB_DEVICE
+        USB_DEVICE,
+        // 008's DemoModeConfigurator: a tunable-white lamp (ColorTemperature), a white lamp that only
+        // dims (White), and a lamp dimming to off (no member of that meaning).
+        Tunable = ColorTemperature,
+        Dimmable = White,
+        DimTo0 = 17
     }
 
     /// <summary>State of a contact closure output.</summary>
