@@ -143,6 +143,98 @@ public partial class DeviceController
         return response;
     }
 
+    /// <summary>
+    /// Sets the lamp state of a channel target (ControlSetLampState with 010's LampStateSetting, as
+    /// 010's ControlEnvelope reads it: the state's parts as LightSettings; the options are the
+    /// caller's flags with the parts the state carries, white too with includeWhite), after the
+    /// master action, if one is given (ControlSetMasterBrightness). The keep-alive, source, context
+    /// and fade arguments go in no field of that record. A group or every device is reached through
+    /// the link's group and broadcast destinations, which the controller's connection does not
+    /// build: such a target is refused.
+    /// </summary>
+    public SatelliteResponse SetLampState(TargetAddress target, ServiceLampState state, NestedStatePayload master, EnumCodec.SetLampStateOptions options,
+        uint keepAliveMs, ushort source, ushort sourceMask, object context, bool includeWhite, ushort fadeTime)
+    {
+        ChannelAddress channel = target as ChannelAddress;
+        if (channel == null)
+            throw new System.NotSupportedException("The controller's connection sends to one device only: no " + target.AddressType + " destination.");
+        var request = new RecordBytes(new LampStateSetting(state.ToLightSettings(), options | PartsOf(state, includeWhite)).ToBytes());
+        if (master == null)
+            return Request<SatelliteResponse>(channel.Device, Opcode.kOpcodeType_ControlSetLampState, request);
+        SatelliteResponse result = new SatelliteResponse();
+        SendInTurn(result, Request<SatelliteResponse>(channel.Device, Opcode.kOpcodeType_ControlSetMasterBrightness, master),
+            () => Request<SatelliteResponse>(channel.Device, Opcode.kOpcodeType_ControlSetLampState, request));
+        return result;
+    }
+
+    /// <summary>
+    /// Shows the device is there: it is set to the given colour, intensity, white level and power
+    /// (ControlSetLampState of every part), tried up to attempts times until it answers.
+    /// </summary>
+    public SatelliteResponse PingDevice(DeviceAddress device, ushort attempts, Coordinates chromaticity, Brightness intensity, ShortValue whiteSpectrum, PowerStateRecord power)
+    {
+        var request = new RecordBytes(new LampStateSetting(new ServiceLampState(chromaticity, intensity, whiteSpectrum, power).ToLightSettings(),
+            EnumCodec.SetLampStateOptions.All).ToBytes());
+        SatelliteResponse result = new SatelliteResponse();
+        Task.Run(async () =>
+        {
+            SatelliteResponse reply = null;
+            for (int attempt = 0; attempt < System.Math.Max(1, (int)attempts); attempt++)
+            {
+                reply = Request<SatelliteResponse>(device, Opcode.kOpcodeType_ControlSetLampState, request);
+                await reply;
+                if (reply.WasSuccessful())
+                    break;
+            }
+            result.Complete2(reply.Status);
+        });
+        return result;
+    }
+
+    /// <summary>
+    /// Has the device show itself (setup Identify).
+    /// </summary>
+    public SatelliteResponse NotifyDevice(DeviceAddress device)
+    {
+        SatelliteResponse response = new SatelliteResponse();
+        Send(MessageFactory.CreateSetupRequest(EnumCodec.SetupCommand.kSetupCommandType_Identify, new LampTarget()), Route(device), response);
+        return response;
+    }
+
+    private static EnumCodec.SetLampStateOptions PartsOf(ServiceLampState state, bool includeWhite)
+    {
+        EnumCodec.SetLampStateOptions parts = 0;
+        if (state.stateChromaticity != null)
+            parts |= EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetChromaticity;
+        if (state.stateIntensity != null)
+            parts |= EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetBrightness;
+        if (state.stateWhiteSpectrum != null || includeWhite)
+            parts |= EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetWhiteLevel;
+        if (state.statePowerState != null)
+            parts |= EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetOnOff;
+        return parts;
+    }
+
+    /// <summary>
+    /// Completes result with the first request's status if it failed, else sends the next and
+    /// completes with its status.
+    /// </summary>
+    private static void SendInTurn(SatelliteResponse result, SatelliteResponse first, System.Func<SatelliteResponse> next)
+    {
+        Task.Run(async () =>
+        {
+            await first;
+            if (!first.WasSuccessful())
+            {
+                result.Complete2(first.Status);
+                return;
+            }
+            SatelliteResponse second = next();
+            await second;
+            result.Complete2(second.Status);
+        });
+    }
+
     private T Request<T>(DeviceAddress device, Opcode opcode, IRecordSerializer record) where T : DeviceResponse, new()
     {
         T response = new T();
@@ -150,6 +242,17 @@ public partial class DeviceController
         CommandMessage command = new CommandMessage { Type = address == 0 ? ProtocolEnums.MessageType.Local : ProtocolEnums.MessageType.Unicast, Payload = new OpcodePacket(opcode, record).ToBytes() };
         Send(command, address, response);
         return response;
+    }
+
+    /// <summary>
+    /// A record of another codec family (010's SerializableBase) as a command's bytes.
+    /// </summary>
+    private sealed class RecordBytes : OpaquePayload
+    {
+        public RecordBytes(byte[] data)
+        {
+            Data = data;
+        }
     }
 
     /// <summary>

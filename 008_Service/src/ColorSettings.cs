@@ -1,3 +1,4 @@
+using System.Windows;
 using Oblania.Data.Entities;
 
 /// <summary>
@@ -14,4 +15,12 @@ public class ColorSettings
     }
 
     public ChromaticityPoint DefaultColor { get; }
+}
+
+/// <summary>
+/// The colour points lamp control starts from: White is the white point new content starts from.
+/// </summary>
+public static class ColorDefaults
+{
+    public static readonly Point White = new Point(DefaultContent.DefaultWhite.X, DefaultContent.DefaultWhite.Y);
 }

@@ -1,4 +1,5 @@
 using StatusCodes = EnumCodec;
+using ActionWrapper = NestedStatePayload;
 using Oblania.Data.Entities;
 using System.Collections.Generic;
 using System.Linq;

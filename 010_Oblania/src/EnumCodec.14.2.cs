@@ -180,7 +180,14 @@ public partial class EnumCodec
         kSetLampStateOptions_SetOnOff = 8,
         kSetLampStateOptions_SetAll = 15,
         // The names the device facade (DeviceController, ControllerSession) uses.
-        All = kSetLampStateOptions_SetAll
+        All = kSetLampStateOptions_SetAll,
+        // 008's LightingService2: how the device takes the state (flags beside the parts set): it
+        // leaves an off lamp's mode, interrupts an off pulse, stores the state as the last one, and
+        // acknowledges (the behaviour flags its renamed twin LampController names).
+        OfflineState = 16,
+        OnlineState = 32,
+        MasterState = 64,
+        BacklightState = 128
     }
 
     public enum SetMasterOptions
@@ -188,7 +195,10 @@ public partial class EnumCodec
         kSetMasterOptions_Ignore,
         kSetMasterOptions_Apply,
         kSetMasterOptions_ApplyWithLampFade,
-        kSetMasterOptions_OverrideContent
+        kSetMasterOptions_OverrideContent,
+        // 008's LightingService2: the master brightness / a dimmer's level applied with the state.
+        Brightness = kSetMasterOptions_Apply,
+        Intensity = kSetMasterOptions_Apply
     }
 
     /// <summary>

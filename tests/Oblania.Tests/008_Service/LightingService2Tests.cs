@@ -1,0 +1,33 @@
+using System.Threading.Tasks;
+using Oblania.Data.Entities;
+using Xunit;
+
+namespace Oblania.Tests.Service
+{
+    public class LightingService2Tests
+    {
+        [Fact]
+        public async Task A_lamps_content_reaches_it_as_one_lamp_state_with_every_part_and_the_flags_the_service_asks()
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
+                await controller.ConnectAsync();
+                var location = new Location();
+                var lamp = new Lamp(location) { LampType = LampType.Bulb, LongAddress = 0x0102030405060708UL, LogicalAddress = 9 };
+                var content = new LightContent { XValue = 0.4, YValue = 0.35, Intensity = 50, WhiteSpectrum = 20, IsOn = true };
+                var service = new LightingService2(new LightingScope(controller, new Network(location)));
+
+                await service.SetDeviceContentAsync(lamp, content);
+
+                var setting = LampStateSetting.FromBytes(Assert.Single(standIn.Received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
+                Assert.Equal(EnumCodec.SetLampStateOptions.All | EnumCodec.SetLampStateOptions.OfflineState | EnumCodec.SetLampStateOptions.OnlineState
+                    | EnumCodec.SetLampStateOptions.MasterState | EnumCodec.SetLampStateOptions.BacklightState, setting.SetLampStateOptions);
+                Assert.Equal(DeviceExtensions.ToIntensity(50).Level, setting.VisualLampState.Brightness.Value);
+                Assert.Equal(DeviceExtensions.CreateChromaticity(0.4, 0.35).X, setting.VisualLampState.Chromaticity.X);
+                controller.Dispose();
+            }
+        }
+    }
+}
