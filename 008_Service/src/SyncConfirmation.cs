@@ -1,3 +1,5 @@
+using Oblania.Data.Entities;
+
 public class SyncConfirmation
 {
     public enum SyncConfirmationStatus
