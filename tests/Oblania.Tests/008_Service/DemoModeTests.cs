@@ -50,5 +50,34 @@ namespace Oblania.Tests.Service
                 controller.Dispose();
             }
         }
+
+        [Fact]
+        public async Task The_address_map_goes_to_a_satellite_five_devices_a_record()
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
+                await controller.ConnectAsync();
+                var location = new Location();
+                var satellite = new Satellite(location) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5 };
+                var group = new Group(location) { LogicalAddress = 0x4003 };
+                for (ushort i = 0; i < 6; i++)
+                {
+                    var lamp = new Lamp(location) { LampType = LampType.Dimmable, LongAddress = 0x100UL + i, LogicalAddress = (ushort)(10 + i) };
+                    var emitter = new Emitter(location);
+                    lamp.AddEmitter(emitter);
+                    group.AddEmitter(emitter);
+                }
+
+                var policy = (IAccessPolicy)Activator.CreateInstance(typeof(IAccessPolicy).Assembly.GetType("DemoModeConfigurator"), true);
+                Assert.True(policy.IsDeviceInGroups(controller, null, new[] { group }, new[] { satellite }, new Keypad[0]));
+
+                var records = standIn.Received.Where(c => c.Key == "kOpcodeType_StoreZBMACs").Select(c => ShortArrayBlock.FromBytes(c.Value)).ToList();
+                Assert.Equal(new[] { 5, 1 }, records.Select(r => (int)r.ItemCount).ToArray());
+                Assert.Equal(new ushort[] { 10, 11, 12, 13, 14, 15 }, records.SelectMany(r => r.ShortValues.Take(r.ItemCount)).ToArray());
+                controller.Dispose();
+            }
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Threading.Tasks;
 using Oblania.Data.Entities;
 using Xunit;
@@ -26,6 +27,31 @@ namespace Oblania.Tests.Service
                     | EnumCodec.SetLampStateOptions.MasterState | EnumCodec.SetLampStateOptions.BacklightState, setting.SetLampStateOptions);
                 Assert.Equal(DeviceExtensions.ToIntensity(50).Level, setting.VisualLampState.Brightness.Value);
                 Assert.Equal(DeviceExtensions.CreateChromaticity(0.4, 0.35).X, setting.VisualLampState.Chromaticity.X);
+                controller.Dispose();
+            }
+        }
+
+        [Fact]
+        public async Task Default_white_sets_the_master_brightness_before_the_lamp_state_and_reports_no_failure()
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
+                await controller.ConnectAsync();
+                var location = new Location();
+                var lamp = new Lamp(location) { LampType = LampType.Bulb, LongAddress = 0x0102030405060708UL, LogicalAddress = 9 };
+                var service = new LightingService2(new LightingScope(controller, new Network(location)));
+
+                var failures = await service.ApplyToLampsAsync(new[] { lamp });
+
+                Assert.Empty(failures);
+                var names = standIn.Received.Select(c => c.Key).ToList();
+                Assert.Equal(new[] { "kOpcodeType_ControlSetMasterBrightness", "kOpcodeType_ControlSetLampState" }, names);
+                var master = new NestedStatePayload();
+                master.deserialize(standIn.Received[0].Value, 0);
+                Assert.Equal(65535, master.Configuration.Identity.Id);
+                Assert.Equal(EnumCodec.SetMasterOptions.kSetMasterOptions_Apply, master.Configuration.Options);
                 controller.Dispose();
             }
         }
