@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Oblania.Controller.Response;
+using Oblania.Generated;
 using Opcode = EnumCodec.OpcodeType;
 
 /// <summary>
@@ -61,6 +63,178 @@ public partial class DeviceController
         return Request<GroupLogicalsResponse>(device, Opcode.kOpcodeType_GetLogicalsFromGroup, new GroupWords(group, null));
     }
 
+    /// <summary>
+    /// Clears every group the target's device belongs to (ResetGroups; the byte is the record's).
+    /// </summary>
+    public SatelliteResponse ResetGroups(ChannelAddress target, byte value)
+    {
+        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_ResetGroups, new ByteValue2(value));
+    }
+
+    /// <summary>
+    /// Clears the group subscriptions of a device with the 1.2 group feature (ResetAllGroupCommissioningData,
+    /// the byte as ResetGroups carries it).
+    /// </summary>
+    public SatelliteResponse ResetSubscriptions_S2D(ChannelAddress target, byte value)
+    {
+        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_ResetAllGroupCommissioningData, new ByteValue2(value));
+    }
+
+    /// <summary>
+    /// Removes every group from the target's device (a satellite's local addresses and logicals: ResetAllGroupCommissioningData).
+    /// </summary>
+    public SatelliteResponse RemoveGroup(ChannelAddress target)
+    {
+        return ResetSubscriptions_S2D(target, 0);
+    }
+
+    /// <summary>
+    /// Subscribes the target to the group (a device with the 1.2 group feature: AddToGroupMulti).
+    /// </summary>
+    public SatelliteResponse Subscribe_S2D(ChannelAddress target, ushort group)
+    {
+        return AddEndpointToGroup(target, group);
+    }
+
+    /// <summary>
+    /// Adds the target to the group (AddToGroup, the group as a 16-bit word).
+    /// </summary>
+    public SatelliteResponse AddGroup(ChannelAddress target, ushort group)
+    {
+        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_AddToGroup, new GroupWords(group, null));
+    }
+
+    /// <summary>
+    /// Has the target's device add its emitters (local addresses) to the group.
+    /// </summary>
+    public SatelliteResponse SetEmitter(ChannelAddress target, ushort group, List<InterfaceRecord> emitters)
+    {
+        return SendToHostAddEndpointsToGroup(target, group, emitters);
+    }
+
+    /// <summary>
+    /// Gives the device its logical address (setup SetLogical).
+    /// </summary>
+    public SatelliteResponse Distribute_LA(DeviceAddress device, ushort logicalAddress)
+    {
+        SatelliteResponse response = new SatelliteResponse();
+        Send(MessageFactory.CreateSetupRequest(EnumCodec.SetupCommand.kSetupCommandType_SetLogical, new ShortValue(logicalAddress)), Route(device), response);
+        return response;
+    }
+
+    /// <summary>
+    /// Stores the devices' logical-to-long address map on the target's device (StoreZBMACs, at most
+    /// five devices a record). Each record is awaited in turn; the answer is the first that failed,
+    /// else the last.
+    /// </summary>
+    public SatelliteResponse StoreZbMacs(ChannelAddress target, List<DeviceAddress> devices)
+    {
+        SatelliteResponse response = new SatelliteResponse(GenericHandler.SuccessStatus);
+        for (int start = 0; start < devices.Count; start += (int)ShortArrayBlock.ItemCapacity)
+        {
+            List<DeviceAddress> batch = devices.Skip(start).Take((int)ShortArrayBlock.ItemCapacity).ToList();
+            var record = new ShortArrayBlock((byte)batch.Count, batch.Select(d => d.LogicalAddress).ToArray(),
+                batch.Select(d => new EuiAddress(new OblaniaEUI64(Enumerable.Range(0, 8).Select(i => (byte)(d.LongAddress >> (56 - 8 * i))).ToArray()))).ToArray());
+            response = Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_StoreZBMACs, record);
+            response.WaitForComplete();
+            if (!response.WasSuccessful())
+                break;
+        }
+        return response;
+    }
+
+    /// <summary>
+    /// Sets the lamp state of a channel target (ControlSetLampState with 010's LampStateSetting, as
+    /// 010's ControlEnvelope reads it: the state's parts as LightSettings; the options are the
+    /// caller's flags with the parts the state carries, white too with includeWhite), after the
+    /// master action, if one is given (ControlSetMasterBrightness). The keep-alive, source, context
+    /// and fade arguments go in no field of that record. A group or every device is reached through
+    /// the link's group and broadcast destinations, which the controller's connection does not
+    /// build: such a target is refused.
+    /// </summary>
+    public SatelliteResponse SetLampState(TargetAddress target, ServiceLampState state, NestedStatePayload master, EnumCodec.SetLampStateOptions options,
+        uint keepAliveMs, ushort source, ushort sourceMask, object context, bool includeWhite, ushort fadeTime)
+    {
+        ChannelAddress channel = target as ChannelAddress;
+        if (channel == null)
+            throw new System.NotSupportedException("The controller's connection sends to one device only: no " + target.AddressType + " destination.");
+        var request = new RecordBytes(new LampStateSetting(state.ToLightSettings(), options | PartsOf(state, includeWhite)).ToBytes());
+        if (master == null)
+            return Request<SatelliteResponse>(channel.Device, Opcode.kOpcodeType_ControlSetLampState, request);
+        SatelliteResponse result = new SatelliteResponse();
+        SendInTurn(result, Request<SatelliteResponse>(channel.Device, Opcode.kOpcodeType_ControlSetMasterBrightness, master),
+            () => Request<SatelliteResponse>(channel.Device, Opcode.kOpcodeType_ControlSetLampState, request));
+        return result;
+    }
+
+    /// <summary>
+    /// Shows the device is there: it is set to the given colour, intensity, white level and power
+    /// (ControlSetLampState of every part), tried up to attempts times until it answers.
+    /// </summary>
+    public SatelliteResponse PingDevice(DeviceAddress device, ushort attempts, Coordinates chromaticity, Brightness intensity, ShortValue whiteSpectrum, PowerStateRecord power)
+    {
+        var request = new RecordBytes(new LampStateSetting(new ServiceLampState(chromaticity, intensity, whiteSpectrum, power).ToLightSettings(),
+            EnumCodec.SetLampStateOptions.All).ToBytes());
+        SatelliteResponse result = new SatelliteResponse();
+        Task.Run(async () =>
+        {
+            SatelliteResponse reply = null;
+            for (int attempt = 0; attempt < System.Math.Max(1, (int)attempts); attempt++)
+            {
+                reply = Request<SatelliteResponse>(device, Opcode.kOpcodeType_ControlSetLampState, request);
+                await reply;
+                if (reply.WasSuccessful())
+                    break;
+            }
+            result.Complete2(reply.Status);
+        });
+        return result;
+    }
+
+    /// <summary>
+    /// Has the device show itself (setup Identify).
+    /// </summary>
+    public SatelliteResponse NotifyDevice(DeviceAddress device)
+    {
+        SatelliteResponse response = new SatelliteResponse();
+        Send(MessageFactory.CreateSetupRequest(EnumCodec.SetupCommand.kSetupCommandType_Identify, new LampTarget()), Route(device), response);
+        return response;
+    }
+
+    private static EnumCodec.SetLampStateOptions PartsOf(ServiceLampState state, bool includeWhite)
+    {
+        EnumCodec.SetLampStateOptions parts = 0;
+        if (state.stateChromaticity != null)
+            parts |= EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetChromaticity;
+        if (state.stateIntensity != null)
+            parts |= EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetBrightness;
+        if (state.stateWhiteSpectrum != null || includeWhite)
+            parts |= EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetWhiteLevel;
+        if (state.statePowerState != null)
+            parts |= EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetOnOff;
+        return parts;
+    }
+
+    /// <summary>
+    /// Completes result with the first request's status if it failed, else sends the next and
+    /// completes with its status.
+    /// </summary>
+    private static void SendInTurn(SatelliteResponse result, SatelliteResponse first, System.Func<SatelliteResponse> next)
+    {
+        Task.Run(async () =>
+        {
+            await first;
+            if (!first.WasSuccessful())
+            {
+                result.Complete2(first.Status);
+                return;
+            }
+            SatelliteResponse second = next();
+            await second;
+            result.Complete2(second.Status);
+        });
+    }
+
     private T Request<T>(DeviceAddress device, Opcode opcode, IRecordSerializer record) where T : DeviceResponse, new()
     {
         T response = new T();
@@ -68,6 +242,17 @@ public partial class DeviceController
         CommandMessage command = new CommandMessage { Type = address == 0 ? ProtocolEnums.MessageType.Local : ProtocolEnums.MessageType.Unicast, Payload = new OpcodePacket(opcode, record).ToBytes() };
         Send(command, address, response);
         return response;
+    }
+
+    /// <summary>
+    /// A record of another codec family (010's SerializableBase) as a command's bytes.
+    /// </summary>
+    private sealed class RecordBytes : OpaquePayload
+    {
+        public RecordBytes(byte[] data)
+        {
+            Data = data;
+        }
     }
 
     /// <summary>
@@ -93,6 +278,13 @@ public partial class DeviceController
 /// </summary>
 public class SatelliteResponse : DeviceResponse
 {
+    public SatelliteResponse()
+    {
+    }
+
+    public SatelliteResponse(OblaniaStatus status) : base(status)
+    {
+    }
 }
 
 /// <summary>
