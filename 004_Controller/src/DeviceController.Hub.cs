@@ -148,6 +148,14 @@ public partial class DeviceController
     }
 
     /// <summary>
+    /// The network's coordinator (the hub), by its own address, as the mesh scan starts from it.
+    /// </summary>
+    public DeviceAddress GetCoordinatorAddress()
+    {
+        return LocalAddress ?? new DeviceAddress(0, LongAddress);
+    }
+
+    /// <summary>
     /// Runs a request on the hub's own address and waits for its reply.
     /// </summary>
     public async Task<T> SendAsync<T>(Func<DeviceAddress, T> request) where T : GenericHandler
@@ -232,6 +240,24 @@ public class VersionInfoResponse : SetupReplyResponse
     {
         get { return SetupReply != null ? SetupReply.Payload as WrapperRecord : null; }
     }
+
+    /// <summary>
+    /// The radio's hardware version, which 008's DeviceOperations reads from this reply: the reply's
+    /// record (010's WrapperRecord: a route, a device type and a port) carries none, and no other 010
+    /// record of GetVersionInfo does, so it is refused.
+    /// </summary>
+    public RadioVersion versionData
+    {
+        get { throw new NotSupportedException("GetVersionInfo's reply (010's WrapperRecord) carries no hardware version."); }
+    }
+}
+
+/// <summary>
+/// A radio's version as DeviceOperations reads it (never filled: see VersionInfoResponse.versionData).
+/// </summary>
+public class RadioVersion
+{
+    public uint comHwVersion;
 }
 
 public class SatelliteParamsResponse : SetupReplyResponse
@@ -240,6 +266,31 @@ public class SatelliteParamsResponse : SetupReplyResponse
     {
         get { return SetupReply != null ? SetupReply.Payload as SatelliteEntry : null; }
     }
+
+    /// <summary>
+    /// The reply as 008's DeviceOperations reads it (its PendingOperation): the satellite's
+    /// parameters, whose logical address is the record's id (010's SatelliteRecord: the id, the
+    /// satellite kind, nine slots).
+    /// </summary>
+    public SatelliteParamsData responseData
+    {
+        get { return new SatelliteParamsData(Params != null ? Params.Record : null); }
+    }
+}
+
+public class SatelliteParamsData
+{
+    public SatelliteParamsData(SatelliteRecord record)
+    {
+        satelliteParams = record != null ? new SatelliteIdentity { logicalAddress = record.Id } : null;
+    }
+
+    public SatelliteIdentity satelliteParams { get; private set; }
+}
+
+public class SatelliteIdentity
+{
+    public uint logicalAddress;
 }
 
 /// <summary>

@@ -201,6 +201,115 @@ public partial class DeviceController
         return response;
     }
 
+    /// <summary>
+    /// Reads one kind of the target's generic diagnostics (GetGenericDiagnosticInfo with 010's
+    /// GenericDiagnosticPayload: the kind, e.g. 1 = fault-monitor data, 0 = line-sense data, then the data).
+    /// </summary>
+    public DeviceOperations.CommandResponse GetGenericDiagnosticsInfo(ChannelAddress target, byte diagnostic, byte[] data)
+    {
+        return Request<DeviceOperations.CommandResponse>(target.Device, Opcode.kOpcodeType_GetGenericDiagnosticInfo, Diagnostic(diagnostic, data));
+    }
+
+    /// <summary>
+    /// Writes one kind of the target's generic diagnostics (SetGenericDiagnosticInfo; empty data clears it).
+    /// </summary>
+    public SatelliteResponse SetGenericDiagnosticsInfo(ChannelAddress target, byte diagnostic, byte[] data)
+    {
+        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_SetGenericDiagnosticInfo, Diagnostic(diagnostic, data));
+    }
+
+    /// <summary>
+    /// The satellite's supply reading (GetSatelliteACMagnitude, no payload).
+    /// </summary>
+    public DeviceOperations.AcMagnitudeResponse GetSatelliteACMagnitude(ChannelAddress target)
+    {
+        return Request<DeviceOperations.AcMagnitudeResponse>(target.Device, Opcode.kOpcodeType_GetSatelliteACMagnitude, null);
+    }
+
+    /// <summary>
+    /// Reads length bytes of the device's memory at the address (ReadWriteMemory with 010's
+    /// RamBlockRecord; a read's data bytes are the caller's, padded with zeros to the length).
+    /// </summary>
+    public RamWriteResponse ReadRam(ChannelAddress target, uint address, ushort length, byte[] data, EnumCodec.ERamAction action)
+    {
+        byte[] block = new byte[System.Math.Min((int)length, (int)RamBlockRecord.MaxDataLength)];
+        System.Array.Copy(data ?? new byte[0], block, System.Math.Min(block.Length, data == null ? 0 : data.Length));
+        return Request<RamWriteResponse>(target.Device, Opcode.kOpcodeType_ReadWriteMemory, new RamBlockRecord(address, length, block, action));
+    }
+
+    /// <summary>
+    /// The lamp's emergency state (GetEmergencyMode, no payload).
+    /// </summary>
+    public EmergencyStatusResponse GetEmergencyStatus(ChannelAddress target)
+    {
+        return Request<EmergencyStatusResponse>(target.Device, Opcode.kOpcodeType_GetEmergencyMode, null);
+    }
+
+    /// <summary>
+    /// The emitters' forward-voltage check (setup GetVfCheckStatus).
+    /// </summary>
+    public VfStatusResponse GetVfCheck(DeviceAddress device)
+    {
+        VfStatusResponse response = new VfStatusResponse();
+        Send(MessageFactory.CreateSetupQuery(EnumCodec.SetupCommand.kSetupCommandType_GetVfCheckStatus), Route(device), response);
+        return response;
+    }
+
+    /// <summary>
+    /// Has the target's device send to the group and report who acknowledged (BroadcastAckTest, the
+    /// group as 010's UShortValueMessage).
+    /// </summary>
+    public BroadcastResponse SetTestBroadcastAck(ChannelAddress target, ushort group)
+    {
+        return Request<BroadcastResponse>(target.Device, Opcode.kOpcodeType_BroadcastAckTest, new UShortValueMessage(group));
+    }
+
+    /// <summary>
+    /// The logical-to-long address map the target's device holds (GetZBMACs; its request carries no
+    /// record, so the devices argument selects nothing).
+    /// </summary>
+    public SatelliteResponse GetZbMacs(ChannelAddress target, List<DeviceAddress> devices)
+    {
+        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_GetZBMACs, null);
+    }
+
+    /// <summary>
+    /// Gives the device its logical address (setup SetLogical, as Distribute_LA).
+    /// </summary>
+    public SatelliteResponse SetLogicalAddress(DeviceAddress device, ushort logicalAddress)
+    {
+        return Distribute_LA(device, logicalAddress);
+    }
+
+    /// <summary>
+    /// A lamp's triac mode as DeviceOperations.IsLampOn asks for it (two arguments, a mode array):
+    /// 010's GetTriacControl takes no argument and answers one 32-bit value, so the request is refused.
+    /// </summary>
+    public TriacModeResponse GetTriacMode(ChannelAddress target, int register, int count)
+    {
+        throw new System.NotSupportedException("No 010 opcode reads a triac mode by register and count.");
+    }
+
+    /// <summary>
+    /// A device's CPU status (DeviceOperations.ResetDeviceState): no 010 opcode or setup command
+    /// carries it, so the request is refused.
+    /// </summary>
+    public SatelliteResponse GetCpuStatus(ChannelAddress target)
+    {
+        throw new System.NotSupportedException("No 010 opcode or setup command reads a CPU status.");
+    }
+
+    public SatelliteResponse GetCpuStatus(DeviceAddress device)
+    {
+        return GetCpuStatus(new ChannelAddress(device));
+    }
+
+    private static GenericDiagnosticPayload Diagnostic(byte diagnostic, byte[] data)
+    {
+        data = data ?? new byte[0];
+        return new GenericDiagnosticPayload((EnumCodec.TGenericDiagnosticOpcode)diagnostic, (byte)data.Length, data);
+    }
+
     private static EnumCodec.SetLampStateOptions PartsOf(ServiceLampState state, bool includeWhite)
     {
         EnumCodec.SetLampStateOptions parts = 0;
@@ -310,4 +419,91 @@ public class GroupLogicalsResponse : DeviceResponse
             return new[] { new GroupLogicals { addressesCount = words.Count, addresses = words.Words } };
         }
     }
+}
+
+/// <summary>
+/// The memory a ReadWriteMemory read returned (010's CountedBytesRecord: a count, then the bytes).
+/// </summary>
+public class RamWriteResponse : DeviceResponse
+{
+    public RamReadBuffer readBuffer
+    {
+        get
+        {
+            CountedBytesRecord record = ReplyPacket != null ? ReplyPacket.Payload as CountedBytesRecord : null;
+            return record != null ? new RamReadBuffer { buffer = record.Data.Take(record.Count).ToArray() } : null;
+        }
+    }
+}
+
+public class RamReadBuffer
+{
+    public byte[] buffer;
+}
+
+/// <summary>
+/// The devices that acknowledged a broadcast test (010's OblaniaDataMessage: the count, then each
+/// device's network id as a word and its acknowledgement as a byte).
+/// </summary>
+public class BroadcastResponse : DeviceResponse
+{
+    public BroadcastAckResult responseData
+    {
+        get
+        {
+            OblaniaDataMessage record = ReplyPacket != null ? ReplyPacket.Payload as OblaniaDataMessage : null;
+            return record != null ? new BroadcastAckResult { numDevices = record.Length, NetworkIds = record.Words, AcknowledgeRssi = record.Bytes } : null;
+        }
+    }
+}
+
+public class BroadcastAckResult
+{
+    public int numDevices;
+    public ushort[] NetworkIds;
+    public byte[] AcknowledgeRssi;
+}
+
+/// <summary>
+/// A lamp's emergency state (010's EmergencyStatusRecord: its state flags, kEmergencyState_active = 2).
+/// </summary>
+public class EmergencyStatusResponse : DeviceResponse
+{
+    public EmergencyStatus emergencyStatus
+    {
+        get
+        {
+            EmergencyStatusRecord record = ReplyPacket != null ? ReplyPacket.Payload as EmergencyStatusRecord : null;
+            return record != null ? new EmergencyStatus { statusFlags = record.State } : null;
+        }
+    }
+}
+
+public class EmergencyStatus
+{
+    public EnumCodec.EEmergencyState statusFlags;
+}
+
+/// <summary>
+/// The emitters' forward-voltage error flags (setup GetVfCheckStatusResponse: 010's UIntMeasure).
+/// </summary>
+public class VfStatusResponse : SetupReplyResponse
+{
+    public uint vfErrorStatus
+    {
+        get { return SetupReply != null && SetupReply.AsVfCheckStatus != null ? SetupReply.AsVfCheckStatus.Measure : 0u; }
+    }
+}
+
+/// <summary>
+/// A triac mode as DeviceOperations.IsLampOn reads it (never filled: DeviceController.GetTriacMode is refused).
+/// </summary>
+public class TriacModeResponse : DeviceResponse
+{
+    public TriacModeData responseData { get; private set; }
+}
+
+public class TriacModeData
+{
+    public byte[] mode;
 }

@@ -23,4 +23,12 @@ public static class RetryRunner
         }
         return response;
     }
+
+    /// <summary>
+    /// The same retry under the name DeviceOperations calls it by.
+    /// </summary>
+    public static Task<T> Run<T>(DeviceController controller, Func<T> request, int attempts = 3, int delayMs = 0) where T : GenericHandler
+    {
+        return RunAsync(controller, request, attempts, delayMs);
+    }
 }

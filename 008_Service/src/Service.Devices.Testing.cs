@@ -12,8 +12,10 @@ using DiagAlerts = Oblania.Controller.Controller.DiagAlerts;
 using NetworkConnectivity = Oblania.Controller.Controller.NetworkConnectivity;
 using DeviceTypes = Oblania.Controller.Controller.DeviceTypes;
 using MessageInterface = ServiceInterface;
+using PendingOperation = SatelliteParamsResponse;
+using DimmerTypes = Oblania.Controller.Controller.DimmerTypes;
 
-public class DeviceOperations : IEnablementService
+public partial class DeviceOperations : IEnablementService
 {
   private IDeviceRegistry Workspace;
 
@@ -117,13 +119,13 @@ public class DeviceOperations : IEnablementService
 
       // Reads only the first byte of the diagnostics payload as the fault code; a response with an
       // empty informationType would throw here rather than report a fault.
-      device.Diagnostics.DimmerFaultCode = (StatusCodes.DimmerFaultCodes)response.responseData.informationType[0];
+      device.Diagnostics.DimmerFaultCode = (DimmerTypes.DimmerFaultCode)response.responseData.informationType[0];
 
       SatelliteResponse setResponse = Workspace[device].SetGenericDiagnosticsInfo(DeviceExtensions.DeviceControlTarget(device), 1, new byte[] {});
       await setResponse.Task;
       // The thermal cutoff check comes before the set-status check, so a temperature fault read in
       // the first pass is reported even when the clear request also failed.
-      if(device.Diagnostics.DimmerFaultCode == StatusCodes.DimmerFaultCodes.DimTempCheckFailure)
+      if(device.Diagnostics.DimmerFaultCode == DimmerTypes.DimmerFaultCode.DimTempCheckFailure)
         throw new ProvisioningException(new DimmerThermalCutoff<Device>(device, ""));
       if(setResponse.WasNotSuccessful())
         throw new ProvisioningException(new MessageFailure<Device>(device, "SetGenericDiagnosticsInfo", setResponse.Status.ToString()));
@@ -135,14 +137,14 @@ public class DeviceOperations : IEnablementService
       if(response.WasNotSuccessful())
         throw new ProvisioningException(new MessageFailure<Device>(device, "GetGenericDiagnosticsInfo", response.Status.ToString()));
 
-      device.Diagnostics.DimmerFaultCode = (StatusCodes.DimmerFaultCodes)response.responseData.informationType[0];
-      if(device.Diagnostics.DimmerFaultCode == StatusCodes.DimmerFaultCodes.DimTempCheckFailure)
+      device.Diagnostics.DimmerFaultCode = (DimmerTypes.DimmerFaultCode)response.responseData.informationType[0];
+      if(device.Diagnostics.DimmerFaultCode == DimmerTypes.DimmerFaultCode.DimTempCheckFailure)
         throw new ProvisioningException(new DimmerThermalCutoff<Device>(device, ""));
-      if(device.Diagnostics.DimmerFaultCode == StatusCodes.DimmerFaultCodes.DimLockFailure || device.Diagnostics.DimmerFaultCode == StatusCodes.DimmerFaultCodes.DimLockLost)
+      if(device.Diagnostics.DimmerFaultCode == DimmerTypes.DimmerFaultCode.DimLockFailure || device.Diagnostics.DimmerFaultCode == DimmerTypes.DimmerFaultCode.DimLockLost)
         throw new ProvisioningException(new DimmerLockError<Device>(device, ""));
       // Any code other than NoFault that is not a thermal or lock fault still fails the device,
       // with a generic result and no specific cause.
-      if(device.Diagnostics.DimmerFaultCode != StatusCodes.DimmerFaultCodes.NoFault)
+      if(device.Diagnostics.DimmerFaultCode != DimmerTypes.DimmerFaultCode.NoFault)
         throw new ProvisioningException(new FailureResult<Device>(device));
     }
   }
@@ -160,11 +162,11 @@ public class DeviceOperations : IEnablementService
       if(response.WasNotSuccessful())
         throw new ProvisioningException(new MessageFailure<Device>(keypad, "GetGenericDiagnosticsInfo", response.Status.ToString()));
 
-      keypad.Diagnostics.DimmerFaultCode = (StatusCodes.DimmerFaultCodes)response.responseData.informationType[0];
+      keypad.Diagnostics.DimmerFaultCode = (DimmerTypes.DimmerFaultCode)response.responseData.informationType[0];
 
       SatelliteResponse setResponse = Workspace[keypad].SetGenericDiagnosticsInfo(DeviceExtensions.KeypadControlTarget(keypad), 1, new byte[] {});
       await setResponse.Task;
-      if(keypad.Diagnostics.DimmerFaultCode == StatusCodes.DimmerFaultCodes.DimTempCheckFailure)
+      if(keypad.Diagnostics.DimmerFaultCode == DimmerTypes.DimmerFaultCode.DimTempCheckFailure)
         throw new ProvisioningException(new DimmerThermalCutoff<Device>(keypad, ""));
       if(setResponse.WasNotSuccessful())
         throw new ProvisioningException(new MessageFailure<Device>(keypad, "SetGenericDiagnosticsInfo", setResponse.Status.ToString()));
@@ -178,12 +180,12 @@ public class DeviceOperations : IEnablementService
       if(response.WasNotSuccessful())
         throw new ProvisioningException(new MessageFailure<Device>(keypad, "GetGenericDiagnosticsInfo", response.Status.ToString()));
 
-      keypad.Diagnostics.DimmerFaultCode = (StatusCodes.DimmerFaultCodes)response.responseData.informationType[0];
-      if(keypad.Diagnostics.DimmerFaultCode == StatusCodes.DimmerFaultCodes.DimTempCheckFailure)
+      keypad.Diagnostics.DimmerFaultCode = (DimmerTypes.DimmerFaultCode)response.responseData.informationType[0];
+      if(keypad.Diagnostics.DimmerFaultCode == DimmerTypes.DimmerFaultCode.DimTempCheckFailure)
         throw new ProvisioningException(new DimmerThermalCutoff<Device>(keypad, ""));
-      if(keypad.Diagnostics.DimmerFaultCode == StatusCodes.DimmerFaultCodes.DimLockFailure || keypad.Diagnostics.DimmerFaultCode == StatusCodes.DimmerFaultCodes.DimLockLost)
+      if(keypad.Diagnostics.DimmerFaultCode == DimmerTypes.DimmerFaultCode.DimLockFailure || keypad.Diagnostics.DimmerFaultCode == DimmerTypes.DimmerFaultCode.DimLockLost)
         throw new ProvisioningException(new DimmerLockError<Device>(keypad, ""));
-      if(keypad.Diagnostics.DimmerFaultCode != StatusCodes.DimmerFaultCodes.NoFault)
+      if(keypad.Diagnostics.DimmerFaultCode != DimmerTypes.DimmerFaultCode.NoFault)
         throw new ProvisioningException(new FailureResult<Device>(keypad));
     }
   }
@@ -422,7 +424,7 @@ public class DeviceOperations : IEnablementService
     //First, ask the coordinator which devices it can reach.
     if(!network.Location.IsMultipanCapable)
     {
-      await topology.ScanFromCoordinatorAsync(Workspace[network].GetCoordinatorAddress());
+      await topology.AddDeviceAsync(Workspace[network].GetCoordinatorAddress());
     }
 
     //Second, talk directly to each provisioned device on the network.

@@ -26,7 +26,9 @@ public partial class EnumCodec {
 		kACMeanStatus_OK =	0,
 		kACMeanStatus_NotReady =	1,
 		kACMeanStatus_UnsupportedK3150 =	2,
-		kACMeanStatus_ReadError =	3
+		kACMeanStatus_ReadError =	3,
+		// 008's DeviceOperations: a normal reading.
+		ACMS_normal = kACMeanStatus_OK
 	}
 
     public enum AcdcLifetimecountStatus : int {
@@ -47,7 +49,9 @@ public partial class EnumCodec {
     public enum BrownoutStatus : int {
 		kBrownoutStatus_OK =	0,
 		kBrownoutStatus_InBrownout =	1,
-		kBrownoutStatus_Surge =	2
+		kBrownoutStatus_Surge =	2,
+		// 008's DeviceOperations: the satellite reports a brownout.
+		BROWNOUT_detected = kBrownoutStatus_InBrownout
 	}
 
     /// <summary>
@@ -286,7 +290,9 @@ public partial class EnumCodec {
 
     public enum ERamAction : int {
 		kRam_Read =	1,
-		kRam_Write =	2
+		kRam_Write =	2,
+		// 008's DeviceOperations: its reads of a lamp's line-sense words.
+		ERA_READ_BUILDTIME = kRam_Read
 	}
 
     public enum EShowAction : int {

@@ -58,6 +58,8 @@ namespace Oblania.Controller.Controller
 		// 008's DeviceActionPlanner picks lamps and satellites by these names.
 		LAMP = Lamp,
 		SATELLITE = Satellite,
+		// 008's DeviceOperations: a white LED lamp (the emitters' forward-voltage check).
+		LampLedWhite = Lamp,
 	}
 
 	/// <summary>
@@ -138,6 +140,13 @@ namespace Oblania.Controller.Controller
 		LinearAcLineVoltageImpossibleValue,
 		LinearAcLineVoltageFailure,
 		ContactFailure = CantCommunicate,
+		// 008's DeviceOperations: a brownout is the low supply alert (the diagnostics screen shows a satellite's
+		// invalid line conditions as LowVoltageDetected); a request that fails, the device can't be reached;
+		// a device that fails the broadcast test, poor connectivity.
+		Brownout = LowVoltageDetected,
+		CommunicationFailure = CantCommunicate,
+		MessageFailure = CantCommunicate,
+		ConnectivityFailure = PoorConnectivity,
 	}
 
 	/// <summary>
@@ -164,5 +173,7 @@ namespace Oblania.Controller.Controller
 		Disconnected,
 		Perfect = -1,
 		Firewall = Poor,
+		// 008's DeviceOperations: a device that answered the broadcast test.
+		Connected = Good,
 	}
 }

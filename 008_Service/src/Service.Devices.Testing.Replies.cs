@@ -1,0 +1,79 @@
+using System;
+using System.Linq;
+
+/// <summary>
+/// The replies DeviceOperations reads under its own names (CommandResponse, AcMagnitudeResponse),
+/// which 010's records of those names (global) would otherwise take: nested here, they are the ones
+/// its checks see. DeviceController's GetGenericDiagnosticsInfo and GetSatelliteACMagnitude answer them.
+/// </summary>
+public partial class DeviceOperations
+{
+    /// <summary>
+    /// A GetGenericDiagnosticInfo reply (010's GenericDiagnosticPayload: the kind, a length, the data).
+    /// </summary>
+    public class CommandResponse : DeviceResponse
+    {
+        /// <summary>The reply's data bytes (for fault-monitor data, the dimmer's fault code first).</summary>
+        public GenericDiagnosticsData responseData
+        {
+            get
+            {
+                GenericDiagnosticPayload record = ReplyPacket != null ? ReplyPacket.Payload as GenericDiagnosticPayload : null;
+                return record != null ? new GenericDiagnosticsData { informationType = record.Payload.Take(record.PayloadLength).ToArray() } : null;
+            }
+        }
+
+        /// <summary>
+        /// A lamp's line-sense data (kind 0, LsnsDetectData) read as fields: no file or record of the
+        /// tree gives that data's layout, so it is refused.
+        /// </summary>
+        public LineSenseReport giaResponse
+        {
+            get { throw new NotSupportedException("No 010 record gives the layout of the line-sense data (LsnsDetectData)."); }
+        }
+    }
+
+    public class GenericDiagnosticsData
+    {
+        public byte[] informationType;
+    }
+
+    /// <summary>The line-sense fields the lamp check reads (never filled: see CommandResponse.giaResponse).</summary>
+    public class LineSenseReport
+    {
+        public ushort linearLineSense;
+        public LineSenseValues lineSense;
+        public bool linearBrownoutDetected;
+    }
+
+    public class LineSenseValues
+    {
+        public ushort thmstr;
+        public byte ctrlstr;
+        public ushort vmstr;
+        public byte hstr;
+    }
+
+    /// <summary>
+    /// A GetSatelliteACMagnitude reply: 010 decodes it as PowerStatusMessage, whose leading 32-bit
+    /// value 010's AcMagnitudeResponse record (the same three fields) names the magnitude.
+    /// </summary>
+    public class AcMagnitudeResponse : DeviceResponse
+    {
+        public AcMagnitudeReading acMagnitudeStatus
+        {
+            get
+            {
+                PowerStatusMessage record = ReplyPacket != null ? ReplyPacket.Payload as PowerStatusMessage : null;
+                return record != null ? new AcMagnitudeReading { acMagnitude = record.Timestamp, acMagStatus = record.AcMagnitude, brownoutStatus = record.Brownout } : null;
+            }
+        }
+    }
+
+    public class AcMagnitudeReading
+    {
+        public uint acMagnitude;
+        public EnumCodec.AcMagnitudeStatus acMagStatus;
+        public EnumCodec.BrownoutStatus brownoutStatus;
+    }
+}

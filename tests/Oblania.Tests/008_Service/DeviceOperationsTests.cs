@@ -1,0 +1,42 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Oblania.Controller.Controller;
+using Oblania.Data.Entities;
+using Oblania.UI.Reporting;
+using Xunit;
+
+namespace Oblania.Tests.Service
+{
+    public class DeviceOperationsTests
+    {
+        [Fact]
+        public async Task The_dimmer_check_reads_the_fault_monitor_data_clears_it_and_reports_a_thermal_cutoff()
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
+                await controller.ConnectAsync();
+                var location = new Location();
+                var dimmer = new DistributedController(location, 1) { LongAddress = 0x0011223344556677UL, LogicalAddress = 9 };
+                dimmer.AddDimmer(new Dimmer(location));
+                dimmer.InitializeDiagnostics(false);
+                // The device holds a thermal fault in its fault-monitor data (diagnostic kind 1).
+                await controller.SetGenericDiagnosticsInfo(new ChannelAddress(dimmer.ToDeviceParams()), 1, new[] { (byte)DimmerTypes.DimmerFaultCode.DimTempCheckFailure });
+
+                // The diagnostics screen's dimmer check (UpdateDimmerFaultCodeAsync) through the service's interface.
+                IEnablementService checks = new DeviceOperations(new LightingScope(controller));
+                var e = await Assert.ThrowsAsync<ProvisioningException>(() => checks.UpdateSatelliteTransmitPower(dimmer));
+
+                Assert.IsType<DimmerThermalCutoff<Device>>(Assert.Single(e.Errors));
+                Assert.Equal(DimmerTypes.DimmerFaultCode.DimTempCheckFailure, dimmer.Diagnostics.DimmerFaultCode);
+                var received = standIn.Received.Skip(1).ToList();
+                Assert.Equal(new[] { "kOpcodeType_GetGenericDiagnosticInfo", "kOpcodeType_SetGenericDiagnosticInfo" }, received.Select(c => c.Key).ToArray());
+                var clear = GenericDiagnosticPayload.FromBytes(received[1].Value);
+                Assert.Equal(EnumCodec.TGenericDiagnosticOpcode.kGenericDiagnosticOpcode_FaultMonitorData, clear.Opcode);
+                Assert.Equal(0, clear.PayloadLength);
+                controller.Dispose();
+            }
+        }
+    }
+}
