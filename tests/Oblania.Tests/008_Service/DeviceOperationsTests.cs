@@ -38,5 +38,25 @@ namespace Oblania.Tests.Service
                 controller.Dispose();
             }
         }
+        [Fact]
+        public async Task The_cpu_check_gives_a_satellite_reporting_another_logical_address_its_own_then_reads_its_address_map()
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
+                await controller.ConnectAsync();
+                var satellite = new Satellite(new Location()) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5 };
+
+                // The diagnostics screen's CPU check (UpdateCpuStatusAsync); the stand-in reports logical address 0.
+                IEnablementService checks = new DeviceOperations(new LightingScope(controller));
+                await checks.EnableDevice(satellite);
+
+                Assert.Equal(new[] { "kSetupCommandType_GetSatelliteParams", "kSetupCommandType_SetLogical", "kOpcodeType_GetZBMACs" },
+                    standIn.Received.Select(c => c.Key).ToArray());
+                Assert.Equal(new byte[] { 0, 5 }, standIn.Received[1].Value.Take(2).ToArray());
+                controller.Dispose();
+            }
+        }
     }
 }
