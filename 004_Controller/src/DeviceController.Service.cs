@@ -149,21 +149,17 @@ public partial class DeviceController
     /// caller's flags with the parts the state carries, white too with includeWhite), after the
     /// master action, if one is given (ControlSetMasterBrightness). The keep-alive, source, context
     /// and fade arguments go in no field of that record. A group or every device is reached through
-    /// the link's group and broadcast destinations, which the controller's connection does not
-    /// build: such a target is refused.
+    /// the link's group and broadcast destinations.
     /// </summary>
     public SatelliteResponse SetLampState(TargetAddress target, ServiceLampState state, NestedStatePayload master, EnumCodec.SetLampStateOptions options,
         uint keepAliveMs, ushort source, ushort sourceMask, object context, bool includeWhite, ushort fadeTime)
     {
-        ChannelAddress channel = target as ChannelAddress;
-        if (channel == null)
-            throw new System.NotSupportedException("The controller's connection sends to one device only: no " + target.AddressType + " destination.");
         var request = new RecordBytes(new LampStateSetting(state.ToLightSettings(), options | PartsOf(state, includeWhite)).ToBytes());
         if (master == null)
-            return Request<SatelliteResponse>(channel.Device, Opcode.kOpcodeType_ControlSetLampState, request);
+            return Request<SatelliteResponse>(target, Opcode.kOpcodeType_ControlSetLampState, request);
         SatelliteResponse result = new SatelliteResponse();
-        SendInTurn(result, Request<SatelliteResponse>(channel.Device, Opcode.kOpcodeType_ControlSetMasterBrightness, master),
-            () => Request<SatelliteResponse>(channel.Device, Opcode.kOpcodeType_ControlSetLampState, request));
+        SendInTurn(result, Request<SatelliteResponse>(target, Opcode.kOpcodeType_ControlSetMasterBrightness, master),
+            () => Request<SatelliteResponse>(target, Opcode.kOpcodeType_ControlSetLampState, request));
         return result;
     }
 
@@ -241,6 +237,24 @@ public partial class DeviceController
         ulong address = Route(device);
         CommandMessage command = new CommandMessage { Type = address == 0 ? ProtocolEnums.MessageType.Local : ProtocolEnums.MessageType.Unicast, Payload = new OpcodePacket(opcode, record).ToBytes() };
         Send(command, address, response);
+        return response;
+    }
+
+    /// <summary>
+    /// A request to a service-layer target: a channel address goes to its device, a group to the
+    /// group's devices and a broadcast address to every device.
+    /// </summary>
+    private T Request<T>(TargetAddress target, Opcode opcode, IRecordSerializer record) where T : DeviceResponse, new()
+    {
+        ChannelAddress channel = target as ChannelAddress;
+        if (channel != null)
+            return Request<T>(channel.Device, opcode, record);
+        T response = new T();
+        CommandMessage command = new CommandMessage { Payload = new OpcodePacket(opcode, record).ToBytes() };
+        if (target.AddressType == ServiceInterface.AddressMode.Group)
+            SendGroup(command, target.LogicalAddress, response);
+        else
+            SendBroadcast(command, response);
         return response;
     }
 

@@ -17,7 +17,8 @@ public class LinkSettings
 /// <summary>
 /// A controller's link to its hub: the channel, the TransactionManager that gives each request its
 /// transaction id, and the routing of a request by its target (address 0 is the controller itself,
-/// any other address a unicast to that EUI-64 over the mesh, a batch goes to the controller).
+/// any other address a unicast to that EUI-64 over the mesh, a batch goes to the controller; a
+/// group or every device goes out as a mesh broadcast whose message names the group or the pan).
 /// While suspended (during a long logic update) the connection reports itself not connected.
 /// </summary>
 public class DeviceConnection : IDisposable
@@ -76,6 +77,54 @@ public class DeviceConnection : IDisposable
                 mac[i] = (byte)(address >> (56 - 8 * i));
             destination.ZigbeeRoutingInformation.InterPanInitiatorOrUnknownEntry.MacAddress = new OblaniaEUI64(mac);
         }
+        handler.SentPacket = message;
+        transactions.SendMessage(destination, message, handler);
+    }
+
+    /// <summary>
+    /// The pan a group or broadcast message names: 0xFFFF, any pan (the broadcast pan of 004's
+    /// NetworkSettings and ZigbeeAddress), so the hub's own network takes it.
+    /// </summary>
+    public const ushort BroadcastPanId = 0xFFFF;
+
+    /// <summary>
+    /// The source endpoint a mesh broadcast goes out from (BaseController's SendBroadcast).
+    /// </summary>
+    public const byte BroadcastSource = 12;
+
+    /// <summary>
+    /// Sends to the devices of a group: a groupcast message with the pan and the group (010's
+    /// DataPacket2 groupcast header, DualWordPayload), on the mesh broadcast.
+    /// </summary>
+    public void SendGroup(ushort group, CommandMessage message, GenericHandler handler)
+    {
+        message.Type = ProtocolEnums.MessageType.kMessageType_Groupcast;
+        message.Header = new DualWordPayload(BroadcastPanId, group).ToBytes();
+        SendOnBroadcast(message, handler);
+    }
+
+    /// <summary>
+    /// Sends to every device: a broadcast message with the pan (010's DataPacket2 broadcast header,
+    /// WordPayload), on the mesh broadcast.
+    /// </summary>
+    public void SendBroadcast(CommandMessage message, GenericHandler handler)
+    {
+        message.Type = ProtocolEnums.MessageType.kMessageType_Broadcast;
+        message.Header = new WordPayload(BroadcastPanId).ToBytes();
+        SendOnBroadcast(message, handler);
+    }
+
+    /// <summary>
+    /// The mesh broadcast destination (010's ZigbeeAddress NetworkedBroadcast: the source endpoint
+    /// byte); the transaction waits as a broadcast does.
+    /// </summary>
+    private void SendOnBroadcast(CommandMessage message, GenericHandler handler)
+    {
+        handler.MessageType = GenericHandler.TransactionType.Broadcast;
+        Destination destination = new Destination();
+        destination.InterfaceType = ProtocolEnums.InterfaceType.HttpConnectionToOblania;
+        destination.ZigbeeRoutingInformation.AddressType = ProtocolEnums.ZigbeeAddressType.kZigbeeAddressType_NetworkedBroadcast;
+        destination.ZigbeeRoutingInformation.LocalEndpoint.Source = BroadcastSource;
         handler.SentPacket = message;
         transactions.SendMessage(destination, message, handler);
     }
@@ -151,6 +200,28 @@ public partial class DeviceControllerBase : IDisposable
             handler.HandleMessageSentStatus(GenericHandler.ErrorStatus);
         else
             connection.Send(address, request, handler);
+    }
+
+    /// <summary>
+    /// Sends to the devices of the group; a controller without a link fails the request at once.
+    /// </summary>
+    public void SendGroup(Packet2 request, ushort group, GenericHandler handler)
+    {
+        if (connection == null)
+            handler.HandleMessageSentStatus(GenericHandler.ErrorStatus);
+        else
+            connection.SendGroup(group, request, handler);
+    }
+
+    /// <summary>
+    /// Sends to every device; a controller without a link fails the request at once.
+    /// </summary>
+    public void SendBroadcast(Packet2 request, GenericHandler handler)
+    {
+        if (connection == null)
+            handler.HandleMessageSentStatus(GenericHandler.ErrorStatus);
+        else
+            connection.SendBroadcast(request, handler);
     }
 
     /// <summary>

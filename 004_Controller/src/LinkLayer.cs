@@ -250,7 +250,8 @@ public class LinkFrame
 }
 
 /// <summary>
-/// Body of a request: transaction id (big-endian), destination, command bytes.
+/// Body of a request: transaction id (big-endian), destination, message type, the header that type
+/// carries (a group's or a broadcast's, CommandMessage.Header), command bytes.
 /// </summary>
 public class RequestPayload
 {
@@ -274,6 +275,7 @@ public class RequestPayload
         bytes.Add((byte)TransactionId);
         bytes.AddRange(Destination.GetBytes());
         bytes.Add((byte)Message.Type);
+        bytes.AddRange(Message.Header);
         bytes.AddRange(Message.Payload);
         return bytes.ToArray();
     }

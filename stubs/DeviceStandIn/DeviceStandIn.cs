@@ -2,11 +2,11 @@
 // (004's SocketChannel, TransactionManager, GenericHandler) runs on this machine: no device is rebuilt
 // here. It listens on TCP 127.0.0.1 (the plain port 8125 path) and answers 006's discovery probe on
 // UDP 4934. Each 0xCF frame (length, sequence, payload) is acked (0xAB); its link envelope (request
-// opcode, transaction id, destination, message type, command) is unwrapped, the command is read with
-// 010's codecs (SetupMessage for the Setup message type, else OpcodePacket), and the answer goes back
+// opcode, transaction id, destination, message type, a group's or broadcast's header, command) is
+// unwrapped, the command is read with 010's codecs (SetupMessage for the Setup message type, else OpcodePacket), and the answer goes back
 // as a received packet and a packet status with the same transaction id and a success status. It keeps what a set-request (Set*/ControlSet*/Store*) sets
 // and returns it on the matching query (Get*/Query* answered by its *Response command). It records every command
-// it receives (Received), the way a test sees what reached the device.
+// it receives (Received) and how it was addressed (Routes), the way a test sees what reached the device.
 // Start: mono DeviceStandIn.exe [--port 8125] [--serial 2A]
 using System;
 using System.Collections.Generic;
@@ -32,6 +32,7 @@ public class DeviceStandIn : IDisposable
     readonly Dictionary<string, byte[]> state = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
     readonly List<TcpClient> clients = new List<TcpClient>();
     readonly List<KeyValuePair<string, byte[]>> received = new List<KeyValuePair<string, byte[]>>();
+    readonly List<KeyValuePair<EnumCodec.MessageType, byte[]>> routes = new List<KeyValuePair<EnumCodec.MessageType, byte[]>>();
     volatile bool stopped;
 
     public DeviceStandIn(int port = 8125, string serial = "2A")
@@ -47,6 +48,12 @@ public class DeviceStandIn : IDisposable
     /// The commands received so far, in order: the protocol's name of each and its body.
     /// </summary>
     public List<KeyValuePair<string, byte[]>> Received { get { lock (sync) return received.ToList(); } }
+
+    /// <summary>
+    /// How each received command was addressed, in the order of Received: its message type and the
+    /// header that type carries (a group's pan and group, a broadcast's pan; empty for the others).
+    /// </summary>
+    public List<KeyValuePair<EnumCodec.MessageType, byte[]>> Routes { get { lock (sync) return routes.ToList(); } }
 
     public static void Main(string[] args)
     {
@@ -167,8 +174,10 @@ public class DeviceStandIn : IDisposable
         if (offset < payload.Length)
         {
             type = payload[offset];
-            byte[] command = payload.Skip(offset + 1).ToArray();
-            try { reply = Reply(command, type == (byte)EnumCodec.MessageType.kMessageType_Setup); }
+            int header = HeaderLength((EnumCodec.MessageType)type);
+            byte[] route = payload.Skip(offset + 1).Take(header).ToArray();
+            byte[] command = payload.Skip(offset + 1 + header).ToArray();
+            try { reply = Reply(command, type == (byte)EnumCodec.MessageType.kMessageType_Setup, new KeyValuePair<EnumCodec.MessageType, byte[]>((EnumCodec.MessageType)type, route)); }
             catch (IndexOutOfRangeException) { }
             catch (ArgumentException) { }
         }
@@ -197,6 +206,23 @@ public class DeviceStandIn : IDisposable
                 return 10;
             case EnumCodec.ZigbeeAddressType.kZigbeeAddressType_NetworkedBroadcast:
                 return 1;
+            default:
+                return 0;
+        }
+    }
+
+    /// <summary>
+    /// The header a message type carries before the command (010's DataPacket2: a groupcast's pan and
+    /// group, a broadcast's pan); the link's other types carry none.
+    /// </summary>
+    static int HeaderLength(EnumCodec.MessageType type)
+    {
+        switch (type)
+        {
+            case EnumCodec.MessageType.kMessageType_Groupcast:
+                return new DualWordPayload().ColumnLength();
+            case EnumCodec.MessageType.kMessageType_Broadcast:
+                return new WordPayload().ColumnLength();
             default:
                 return 0;
         }
@@ -262,12 +288,16 @@ public class DeviceStandIn : IDisposable
     /// same name (the record's zero state before any set); a set-request keeps its record and, like
     /// any other command, gets a success OblaniaStatusResponse.
     /// </summary>
-    byte[] Reply(byte[] command, bool setup)
+    byte[] Reply(byte[] command, bool setup, KeyValuePair<EnumCodec.MessageType, byte[]> route)
     {
         Codec codec = setup ? SetupCommands : Opcodes;
         int code = codec.Read(command);
         byte[] body = command.Skip(codec.Length(code)).ToArray();
-        lock (sync) received.Add(new KeyValuePair<string, byte[]>(Enum.GetName(codec.Names, code), body));
+        lock (sync)
+        {
+            received.Add(new KeyValuePair<string, byte[]>(Enum.GetName(codec.Names, code), body));
+            routes.Add(route);
+        }
         foreach (string name in Enum.GetNames(codec.Names).Where(n => Convert.ToInt32(Enum.Parse(codec.Names, n)) == code))
         {
             string bare = name.Substring(codec.Prefix.Length);

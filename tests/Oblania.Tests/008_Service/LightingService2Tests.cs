@@ -55,5 +55,52 @@ namespace Oblania.Tests.Service
                 controller.Dispose();
             }
         }
+    
+
+        [Fact]
+        public async Task A_groups_content_reaches_the_device_as_a_groupcast_lamp_state_naming_the_group()
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
+                await controller.ConnectAsync();
+                var location = new Location();
+                var group = new Group(location) { Name = "Lobby", LogicalAddress = 0x0123 };
+                var service = new LightingService2(new LightingScope(controller, new Network(location)));
+
+                await service.SetGroupContentAsync(group, new LightContent { XValue = 0.4, YValue = 0.35, Intensity = 50, IsOn = false });
+
+                var setting = LampStateSetting.FromBytes(Assert.Single(standIn.Received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
+                Assert.Equal(DeviceExtensions.ToIntensity(0).Level, setting.VisualLampState.Brightness.Value);
+                var route = Assert.Single(standIn.Routes);
+                Assert.Equal(EnumCodec.MessageType.kMessageType_Groupcast, route.Key);
+                var header = DualWordPayload.Parse(route.Value);
+                Assert.Equal(0xFFFF, header.FirstWord);
+                Assert.Equal(0x0123, header.SecondWord);
+                controller.Dispose();
+            }
+        }
+
+        [Fact]
+        public async Task Light_content_for_every_device_goes_out_as_one_broadcast_lamp_state()
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
+                await controller.ConnectAsync();
+                var service = new LightingService2(new LightingScope(controller, new Network(new Location())));
+
+                await service.SetLightContentAsync(new LightContent { XValue = 0.4, YValue = 0.35, Intensity = 80, IsOn = true }, enableBacklight: false);
+
+                var setting = LampStateSetting.FromBytes(Assert.Single(standIn.Received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
+                Assert.False(setting.SetLampStateOptions.HasFlag(EnumCodec.SetLampStateOptions.BacklightState));
+                var route = Assert.Single(standIn.Routes);
+                Assert.Equal(EnumCodec.MessageType.kMessageType_Broadcast, route.Key);
+                Assert.Equal(0xFFFF, WordPayload.Parse(route.Value).Word);
+                controller.Dispose();
+            }
+        }
     }
 }
