@@ -84,7 +84,7 @@ public class NetworkTopology
 
         this.nodes.Add(node);
         // Dictionary.Add throws if a node with the same address is added twice.
-        this.nodeMap.Add(node.Address.ToString(), node);
+        this.nodeMap.Add(FormatAddress(node.Address), node);
 
         // Routers become contact nodes automatically. The fallback choice in UpdateConnectivity is
         // used only when there are none.
@@ -103,14 +103,14 @@ public class NetworkTopology
     {
         OblaniaEUI64 dev = new OblaniaEUI64(BitConverter.GetBytes(device.ParentZigBeeDevice.LongAddress));
 
-        if (!this.nodeMap.ContainsKey(dev.ToString())) // The device is not part of the mesh.
+        if (!this.nodeMap.ContainsKey(FormatAddress(dev))) // The device is not part of the mesh.
         {
             device.Diagnostics.Alert = DiagAlerts.ContactFailure;
             return NetworkConnectivity.Unknown;
         }
         else
         {
-            NetworkNode node = this.nodeMap[dev.ToString()]; // Get the node object from the map
+            NetworkNode node = this.nodeMap[FormatAddress(dev)]; // Get the node object from the map
             if (node.HasFailed)
             {
                 device.Diagnostics.Alert = DiagAlerts.ContactFailure;
@@ -126,13 +126,13 @@ public class NetworkTopology
     /// <returns>Connectivity ability of the node</returns>
     public NetworkConnectivity GetConnectivityByAddress(OblaniaEUI64 node)
     {
-        if (!this.nodeMap.ContainsKey(node.ToString())) // The node is not part of the mesh.
+        if (!this.nodeMap.ContainsKey(FormatAddress(node))) // The node is not part of the mesh.
         {
             return NetworkConnectivity.Unknown;
         }
         else
         {
-            return nodeMap[node.ToString()].Connectivity; // return the combined result
+            return nodeMap[FormatAddress(node)].Connectivity; // return the combined result
         }
     }
 
@@ -320,11 +320,11 @@ public class NetworkTopology
                         // Perfect.
                         node.Connectivity = combineResults(
                             node.Connectivity,
-                            this.getPINGSearch(node.Address.ToString(), contact.Address.ToString(), RouteSearchMode.Reachability)
+                            this.getPINGSearch(FormatAddress(node.Address), FormatAddress(contact.Address), RouteSearchMode.Reachability)
                         );
 
                         // Record the paths between the node and the contact
-                        this.getPINGHelper(node.Address.ToString(), contact.Address.ToString(), 150, RouteSearchMode.RecordPaths);
+                        this.getPINGHelper(FormatAddress(node.Address), FormatAddress(contact.Address), 150, RouteSearchMode.RecordPaths);
                     }
                 }
             }
@@ -338,7 +338,7 @@ public class NetworkTopology
             int count = 0;
             foreach (NetworkNode one in this.nodes)
             {
-                if (one.RelayRoutes.ContainsKey(contact.Address.ToString()))
+                if (one.RelayRoutes.ContainsKey(FormatAddress(contact.Address)))
                 {
                     count++;
                 }
@@ -403,9 +403,9 @@ public class NetworkTopology
         {
             foreach (DiagnosticReadNeighborTableEntryResponsePayload neighbor in currentNode.NeighborEntries)
             {
-                if (this.nodeMap.ContainsKey(neighbor.mac.ToString()))
+                if (this.nodeMap.ContainsKey(FormatAddress(neighbor.mac)))
                 {
-                    NetworkNode neighborNode = this.nodeMap[neighbor.mac.ToString()];
+                    NetworkNode neighborNode = this.nodeMap[FormatAddress(neighbor.mac)];
                     // Dongles are never entered, so no path passes through a dongle.
                     if (!visited.Contains(neighborNode) && !neighborNode.IsDongle)
                     {
@@ -428,7 +428,7 @@ public class NetworkTopology
 
                             foreach (DiagnosticReadNeighborTableEntryResponsePayload value in neighborNode.NeighborEntries) // Loop through the neighbor's neighbor table
                             {
-                                if (value.mac.ToString().Equals(current) && value.age <= 6) // The current node has to have been seen recently by its neighbor.
+                                if (FormatAddress(value.mac).Equals(current) && value.age <= 6) // The current node has to have been seen recently by its neighbor.
                                 {
                                     if (value.outCost != 0) // If the neighbor has some cost for transmitting back to this device, then assume that the link is symmetric.
                                     {
@@ -450,13 +450,13 @@ public class NetworkTopology
                             uint count = hopCounts[current] + 1;
                             // Using <= rather than < records every predecessor at an equal
                             // distance, not only the first one found.
-                            if (count <= hopCounts[neighbor.mac.ToString()])
+                            if (count <= hopCounts[FormatAddress(neighbor.mac)])
                             {
                                 if (mode == RouteSearchMode.RecordPaths)
                                 {
                                     neighborNode.addDownstreamNode(current, count);
                                 }
-                                hopCounts[neighbor.mac.ToString()] = count;
+                                hopCounts[FormatAddress(neighbor.mac)] = count;
                             }
                         }
                     }
@@ -548,10 +548,10 @@ public class NetworkTopology
             foreach (NetworkNode node in this.nodeMap.Values)
             {
 
-                string testKey = node.Address.ToString();
+                string testKey = FormatAddress(node.Address);
 
                 // Only nodes on a recorded path, other than the source
-                if (node.Visited != true || hopCounts.ContainsKey(node.Address.ToString()) != true || testKey == srcMAC)
+                if (node.Visited != true || hopCounts.ContainsKey(FormatAddress(node.Address)) != true || testKey == srcMAC)
                 {
                     continue;
                 }
@@ -561,10 +561,10 @@ public class NetworkTopology
                     {
                         if (!this.nodeMap[srcMAC].RelayRoutes.ContainsKey(dstMAC))
                         {
-                            this.nodeMap[srcMAC].RelayRoutes.Add(dstMAC, node.Address.ToString());
+                            this.nodeMap[srcMAC].RelayRoutes.Add(dstMAC, FormatAddress(node.Address));
                         } else
                         {
-                            this.nodeMap[srcMAC].RelayRoutes[dstMAC] = node.Address.ToString();
+                            this.nodeMap[srcMAC].RelayRoutes[dstMAC] = FormatAddress(node.Address);
                         }
 
                         maxDescendentsFound = hopCounts[testKey];
