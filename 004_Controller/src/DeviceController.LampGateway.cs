@@ -1,0 +1,90 @@
+using System;
+
+/// <summary>
+/// The controller as the screens hold it (007's ILampGateway) when its link is the ZigBee USB dongle: a session on
+/// the dongle (a DeviceConnection over 004's HidCommandChannel, the USB HID-to-UART bridge) that takes over from the
+/// link the controller had, and the events the screens follow while it opens, fails or ends.
+/// </summary>
+public partial class DeviceController : ILampGateway
+{
+    /// <summary>The link the controller had before the dongle's session; it gets it back on ShutDown.</summary>
+    private DeviceConnection suspendedConnection;
+
+    /// <summary>The session on the dongle, while one is open.</summary>
+    private DeviceConnection dongleConnection;
+
+    public event EventHandler<DongleEventArgs> DriverError;
+
+    public event EventHandler<DongleEventArgs> DeviceReset;
+
+    public event EventHandler<DongleEventArgs> DongleRemoved;
+
+    public event EventHandler<DongleEventArgs> DongleDisconnected;
+
+    public event EventHandler Connecting;
+
+    /// <summary>
+    /// Suspends the controller's current link and keeps it for ShutDown; until a dongle's session opens the
+    /// controller has no link (IsConnected is false, requests fail at once).
+    /// </summary>
+    public void SuspendMultipan()
+    {
+        if (connection == null || connection == dongleConnection)
+            return;
+        connection.SuspendAsync();
+        suspendedConnection = connection;
+        connection = null;
+    }
+
+    /// <summary>
+    /// Opens a session on the first dongle attached and sends the controller's requests over it. On success the
+    /// dongle has (re)started (DeviceReset); when it can't be opened the session is over (DongleDisconnected,
+    /// DriverError), and when no dongle is attached at all it was removed (DongleRemoved).
+    /// </summary>
+    public void StartSession(DongleSession session)
+    {
+        Connecting?.Invoke(this, EventArgs.Empty);
+        CloseDongleSession();
+        DeviceConnection opening = new DeviceConnection(new HidCommandChannel());
+        try
+        {
+            opening.OpenAsync().GetAwaiter().GetResult();
+        }
+        catch (Exception ex)
+        {
+            opening.Dispose();
+            DongleDisconnected?.Invoke(this, new DongleEventArgs());
+            DriverError?.Invoke(this, new DongleEventArgs());
+            // HidCommandChannel throws a DeviceException when a dongle is attached but won't open.
+            if (!(ex is DeviceException))
+                DongleRemoved?.Invoke(this, new DongleEventArgs());
+            return;
+        }
+        dongleConnection = connection = opening;
+        DeviceReset?.Invoke(this, new DongleEventArgs());
+    }
+
+    /// <summary>
+    /// Ends the dongle's session, if one is open, and resumes the link SuspendMultipan kept.
+    /// </summary>
+    public void ShutDown()
+    {
+        CloseDongleSession();
+        if (suspendedConnection != null)
+        {
+            connection = suspendedConnection;
+            suspendedConnection = null;
+            connection.ResumeAsync();
+        }
+    }
+
+    private void CloseDongleSession()
+    {
+        if (dongleConnection == null)
+            return;
+        if (connection == dongleConnection)
+            connection = null;
+        dongleConnection.Dispose();
+        dongleConnection = null;
+    }
+}
