@@ -19,8 +19,8 @@ public class DeviceViewModelFactory : DeviceFactoryBase {
     m_canUpdate = canUpdate;
   }
 
-  public LampItem CreateLamp(Lamp l) { return new LampItem(l, m_canUpdate, m_appContext); }
-  public KeypadItem CreateKeypad(Keypad k) { return new KeypadItem(k, m_canUpdate, m_appContext); }
-  public SatelliteItem CreateSatellite(Satellite s) { return new SatelliteItem(s, m_canUpdate, m_appContext); }
-  public SatelliteCloudItem2 CreateSatelliteCloud(SatelliteCloud s) { return new SatelliteCloudItem2(s, m_canUpdate, m_appContext); }
+  public override LampItem CreateLamp(Lamp l) { return new LampItem(l, m_canUpdate, m_appContext); }
+  public override KeypadItem CreateKeypad(Keypad k) { return new KeypadItem(k, m_canUpdate, m_appContext); }
+  public override SatelliteItem CreateSatellite(Satellite s) { return new SatelliteItem(s, m_canUpdate, m_appContext); }
+  public override SatelliteCloudItem2 CreateSatelliteCloud(SatelliteCloud s) { return new SatelliteCloudItem2(s, m_canUpdate, m_appContext); }
 }

@@ -267,8 +267,7 @@ public partial class HubIpSettingsViewModel : ViewModelBase, IOptionViewModel
             }
             else if (useStatic)
             {
-                bool useDHCPFlip = !useStatic;
-                await persistenceService.SetIPAddressSettings(theDevices, FormatIpAddresses(), FormatGwAddress(), FormatSubnetMask(), "0", useDHCPFlip, true);
+                await persistenceService.SetIPAddressSettings(theDevices, FormatIpAddresses(), FormatGwAddress(), FormatSubnetMask(), "0", useStatic, true);
             }
         }
         catch (Exception e)

@@ -1,3 +1,4 @@
+using System.Linq;
 using Oblania.Data.Entities;
 
 /// <summary>
@@ -37,5 +38,25 @@ public static partial class LocationRules
     public static bool IsLampTechToolPropertySupported(Lamp lamp)
     {
         return lamp.TriacSetting != TriacType.NotSupported;
+    }
+    /// <summary>
+    /// Emergency mode is set on an N3 (satellite) analog port: the location holds a provisioned satellite, and each
+    /// provisioned satellite runs the location's required satellite firmware and its lamps the linear firmware (else
+    /// the option asks for a firmware update).
+    /// </summary>
+    public static bool IsN3OrPlusLocation(Location location)
+    {
+        var satellites = location.Satellites.Where(s => s.IsProvisioned).ToList();
+        return satellites.Any() && satellites.All(s => s.SatelliteRequiredFirmwareAndLinearFirmware());
+    }
+
+    /// <summary>
+    /// The location's provisioned hubs take the broadcast ack setting (008's feature version for it, the one
+    /// LocationBroadcastAckEnabled checks); a location without a provisioned hub has none to take it.
+    /// </summary>
+    public static bool DoesHubSupportBroadcastAckSetting(Location location)
+    {
+        var hubs = location.ProvisionedHubs.ToList();
+        return hubs.Any() && hubs.All(h => h.SatelliteCloudEmberAndControllerAtLeast1_7E());
     }
 }

@@ -89,7 +89,19 @@ namespace Oblania.Data.Entities
         Par38 = S38,
         Floor = 15,
         // 007's NetworkDeviceSynchronizer: a lamp that is the USB device itself (no discovery reset).
-        USB_DEVICE
+        USB_DEVICE,
+        // 007's device settings: the restore state option sets a relay or a dimming lamp one by one, and a lamp on a
+        // satellite's power port (a G2, its comment says) with all the satellite's lamps; emergency mode sets an A19
+        // or A21 bulb one by one, and a lamp on a satellite's channel with all the satellite's lamps; DALI lamps are
+        // listed one by one.
+        Relay,
+        Dimming,
+        A19,
+        A21,
+        DALI,
+        DALILegacy,
+        SatellitePowerPort = G2,
+        Oblania = Satellite
     }
 
     /// <summary>State of a contact closure output.</summary>
