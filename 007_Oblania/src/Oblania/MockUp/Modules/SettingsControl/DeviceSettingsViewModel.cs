@@ -7,6 +7,7 @@ using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
 using Oblania.MockUp.Enums;
+using LampKind = Oblania.Data.Entities.LampType;
 
 namespace Oblania.MockUp.Modules.SettingsControl
 {
