@@ -40,6 +40,9 @@ public partial interface IDialogService2
     Task<Oblania.MockUp.Modules.Publish.PublishViewModel> CreatePublishViewModelAsync(Location location, AppContext appContext, Oblania.Data.Services.IPersistenceService persistenceService);
 
     Task<GeneralErrorViewModel> CreateGeneralErrorAsync(string title, string contextLine1, string contextLine2, System.Action action);
+
+    /// <summary>The device settings screen the detail screen's GoToDeviceSettings opens.</summary>
+    Task<Oblania.MockUp.Modules.SettingsControl.DeviceSettingsViewModel> CreateDeviceSettingsAsync(Location location, IInstallationDetailCommands detailCommands, AppContext appContext);
 }
 
 /// <summary>

@@ -106,8 +106,10 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         private async Task ShowDeviceSettingsAsync()
         {
+            if (deviceSettings == null)
+                deviceSettings = await navigationService.CreateDeviceSettingsAsync(location, this, hubConnection);
             ActivateChildViewModels();
-            await deviceSettings.LoadAsync();
+            await deviceSettings.ApplySelectedModeAsync();
 
             ContentViewModel = deviceSettings;
             IsReplacingRemote = false;

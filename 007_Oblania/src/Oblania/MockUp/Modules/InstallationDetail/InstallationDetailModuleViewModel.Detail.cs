@@ -14,6 +14,11 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         private AppContext hubConnection;
 
+        /// <summary>
+        /// The ZigBee USB dongle, through which an installation whose hub can't carry several PANs is reached.
+        /// </summary>
+        private ILampGateway multipanSupport;
+
         private Organization.OrganizationViewModel _organizationViewModel;
 
         /// <summary>
