@@ -131,3 +131,29 @@ public static class DetailDialogNames
         return factory.CreateDestructiveConfirmationAsync(title, message, confirmText, cancelText, isDestructive);
     }
 }
+
+/// <summary>
+/// The location screen's tree makers: the section rows and the satellite and distributed controller rows (the
+/// factory's), and its names for the tree and the keypad row.
+/// </summary>
+public partial interface IDialogService2
+{
+    Task<TypeTreeItem> CreateTypeTreeItemAsync(string name, FilterableTreeItem parent);
+
+    Task<SatelliteTreeItem> CreateSatelliteTreeItemAsync(Satellite satellite, AppContext appContext, FilterableTreeItem parent, bool registerForUpdates = true, ushort rebootDelay = 30);
+
+    Task<DistributedControllerTreeItem> CreateDistributedControllerTreeItemAsync(DistributedController controller, AppContext appContext, FilterableTreeItem parent, bool registerForUpdates = true);
+}
+
+public static class LocationTreeNames
+{
+    public static Task<FilterableTreeViewModel> CreateTreeViewModelAsync(this IDialogService2 factory)
+    {
+        return factory.CreateFilterableTreeViewAsync();
+    }
+
+    public static Task<KeypadTreeItem> CreateKeypadTreeItemAsync(this IDialogService2 factory, Keypad keypad, AppContext appContext, FilterableTreeItem parent, bool registerForUpdates, ushort rebootDelay)
+    {
+        return factory.BuildKeypadItemAsync(keypad, appContext, parent, registerForUpdates, rebootDelay);
+    }
+}

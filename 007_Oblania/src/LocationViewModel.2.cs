@@ -97,7 +97,7 @@ public partial class LocationViewModel : ViewModelBase, IViewModel
 					Mouse.OverrideCursor = Cursors.Wait;
 
 					PublishViewModel publishViewModel = await dialogService.CreatePublishViewModelAsync(location, services, persistenceService);
-					publishViewModel.StatusChanged += status => OnDeprovisionStatusChanged(status, devices);
+					publishViewModel.StatusChanged += status => DeprovisionDevicesAsync(status, devices);
 					messenger.Send(new MessageDefinitions.ViewModelMessage { ViewModel = publishViewModel });
 					Mouse.OverrideCursor = null;
 

@@ -1013,13 +1013,13 @@ public partial class LocationViewModel : ViewModelBase, IViewModel
     /// </summary>
     private async Task DeprovisionSatelliteAsync(Satellite satellite)
     {
-        await DeprovisionSatelliteDevicesAsync(satellite);
+        await AddSatelliteAsync(satellite);
         RefreshGroups(satellite.AllEmitterGroups, true);
     }
 
     private async Task<HashSet<Group>> GetSatelliteGroupsAsync(Satellite satellite)
     {
-        await DeprovisionSatelliteDevicesAsync(satellite);
+        await AddSatelliteAsync(satellite);
         return new HashSet<Group>(satellite.AllEmitterGroups);
     }
 
@@ -1127,7 +1127,7 @@ public partial class LocationViewModel : ViewModelBase, IViewModel
 
     private async Task RefreshDevicesAsync()
     {
-        await ClearGroupsAsync();
+        await LoadTreeAsync();
     }
 
     #region Commands
@@ -1147,7 +1147,7 @@ public partial class LocationViewModel : ViewModelBase, IViewModel
 
     private void PasteSelectedHandler(object parameter)
     {
-        PasteSelectedAsync();
+        PasteAsync();
     }
 
     private void RemoveSelectedHandler(object parameter)
@@ -1157,7 +1157,7 @@ public partial class LocationViewModel : ViewModelBase, IViewModel
 
     private void DeprovisionSelectedHandler(object parameter)
     {
-        DeprovisionSelectedAsync();
+        ProcessDeprovision();
     }
 
     #endregion

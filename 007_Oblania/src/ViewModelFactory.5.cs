@@ -167,6 +167,21 @@ public partial class ViewModelFactory : IDialogService2
         return item;
     }
 
+    /// <summary>The location screen's satellite and distributed controller rows (made as the keypad's above).</summary>
+    public async Task<SatelliteTreeItem> CreateSatelliteTreeItemAsync(Satellite satellite, AppContext appContext, FilterableTreeItem parent, bool registerForUpdates = true, ushort rebootDelay = 30)
+    {
+        var item = new SatelliteTreeItem(messenger, satellite, appContext, parent, registerForUpdates, rebootDelay);
+        await item.RefreshAsync();
+        return item;
+    }
+
+    public async Task<DistributedControllerTreeItem> CreateDistributedControllerTreeItemAsync(DistributedController controller, AppContext appContext, FilterableTreeItem parent, bool registerForUpdates = true)
+    {
+        var item = new DistributedControllerTreeItem(messenger, controller, appContext, parent, registerForUpdates);
+        await item.RefreshAsync();
+        return item;
+    }
+
     public async Task<AnalogOutputTreeItem> BuildAnalogIoItemAsync(AnalogIoConfiguration adevice, AppContext aLocation, FilterableTreeItem aParent, bool aSwitchToSettings = true, ushort aTimeout = 30)
     {
         var item = new AnalogOutputTreeItem(messenger, adevice, aLocation, aParent, aSwitchToSettings, aTimeout);

@@ -613,7 +613,11 @@ namespace Oblania.Data.Entities
             [System.ComponentModel.Description("Oblania with Quantum")]
             OblaniaWithQuantum,
             [System.ComponentModel.Description("Oblania with Global Cache")]
-            GlobalCache
+            GlobalCache,
+            // 007's location screen: a DALI integration, in which devices may be pasted into a group that has
+            // subgroups (the installation list offers it nowhere).
+            [System.ComponentModel.Description("Rise DALI")]
+            RiseDali
         };
 
         #endregion Enums
