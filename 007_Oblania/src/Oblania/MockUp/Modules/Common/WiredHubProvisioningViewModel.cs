@@ -36,6 +36,7 @@ namespace Oblania.MockUp.Modules.Common
         private bool showProvisionError;
         private ApplicationService applicationService;
         private AppContext networkProv;
+        private readonly ProvisioningSettings provisioningSettings = new ProvisioningSettings();
 
         /// <summary>The hub connection ProvisionHubAsync(viewModel, location) is handed (networkProv).</summary>
         private AppContext provisioningService => networkProv;
