@@ -32,6 +32,15 @@ public interface IHubProvisioning
     Task<IEnumerable<E.SatelliteCloud>> GetUnprovisionedSatelliteCloudsAsync();
 
     Task ProvisionSatelliteCloudAsync(E.SatelliteCloud satelliteCloud, E.Network network, bool useDebugKeepApiAuthDisabled);
+
+    /// <summary>A discovered device joined to the installation's network (a logical address, attached to the location).</summary>
+    Task AssignDeviceToNetwork(E.Device device, E.Network network);
+
+    /// <summary>A discovered satellite given its address on the network before it joins.</summary>
+    Task AssignSatelliteToNetworkAsync(E.Satellite satellite, E.Network network);
+
+    /// <summary>A provisioned device put into its groups on the device (lamp groups, keypad and controller bindings).</summary>
+    Task AddDeviceToGroupsAsync(E.Device device, IEnumerable<E.Group> groups);
 }
 
 /// <summary>Partial: other callers add the setup calls they make under this hidden name.</summary>

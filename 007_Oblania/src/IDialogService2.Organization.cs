@@ -31,3 +31,21 @@ public partial interface IDialogService2
     /// <summary>The general error dialog with its default texts (the organization screen's unexpected failure).</summary>
     Task<Oblania.MockUp.Common.GeneralErrorViewModel> CreateGeneralErrorAsync();
 }
+
+public static class OrganizationDialogs
+{
+    /// <summary>
+    /// The hubs' status after the organization screen checked their connection: a success when every provisioned hub
+    /// answered, else an error naming the hubs of the installation the check covered.
+    /// </summary>
+    public static async Task<GalaSoft.MvvmLight.ViewModelBase> ShowDeviceStatusAsync(this IDialogService2 factory, bool allAvailable, Location location, System.Collections.Generic.IEnumerable<SatelliteCloud> hubs)
+    {
+        if (allAvailable)
+        {
+            return await factory.CreateGeneralSuccessAsync("Hubs Connected", "Every hub in this installation is connected.", "", null);
+        }
+
+        var names = string.Join(", ", System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(hubs, h => h.IsProvisioned), h => h.Name));
+        return await factory.CreateGeneralErrorAsync("Hubs Unavailable", "One or more of these hubs could not be reached: " + names + ".", "Confirm the hubs are powered on and on the same network as this PC.", null);
+    }
+}

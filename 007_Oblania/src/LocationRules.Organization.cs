@@ -18,4 +18,19 @@ public static partial class LocationRules
     {
         return location.SatelliteClouds.Where(c => c.IsProvisioned).All(c => c.SatelliteCloudControllerAtLeast1_14C());
     }
+
+    /// <summary>Every provisioned device runs the firmware its installation requires (else it is updated with the Tech Tool).</summary>
+    public static bool IsFirmwareCurrent(Location location)
+    {
+        return location.ProvisionedDevices.All(d => d.DeviceSupportsRequiredFirmware());
+    }
+
+    /// <summary>
+    /// This program (Design Studio) can configure the installation: every provisioned device fits it (the
+    /// organization screen asks again when its devices change).
+    /// </summary>
+    public static bool SupportsDS(Location location)
+    {
+        return location.ProvisionedDevices.All(d => CompatibilityChecker.IsCompatibleDevice(d, location));
+    }
 }

@@ -165,7 +165,7 @@ namespace Oblania.MockUp.Modules.Common
 			return hub.SerialNumber;
 		}
 
-		private async Task ProvisionHubAsync(NetworkProvisionViewModel viewModel, Location location)
+		internal async Task ProvisionHubAsync(NetworkProvisionViewModel viewModel, Location location)
 		{
 			UpdateButtonStates();
 			RaisePropertyChanged(() => ProvisionedHubCount);

@@ -152,6 +152,17 @@ namespace Oblania.MockUp.Modules.Common
         }
 
         /// <summary>
+        /// The organization screen's hub tab: the same screen, for the open installation and its connection (the hub
+        /// list loads when the tab opens, ProvisionHubAsync(appContext, location)).
+        /// </summary>
+        public WiredHubProvisioningViewModel(IMessenger messageBus, IDialogService2 treeLoader, Location location, AppContext appContext, IPersistenceService persistence)
+            : this(treeLoader, persistence, messageBus, null)
+        {
+            this.location = location;
+            networkProv = appContext;
+        }
+
+        /// <summary>
         /// The selection handler and the device-removed registration are added on every call, so
         /// calling this twice subscribes twice.
         /// </summary>

@@ -16,9 +16,9 @@ namespace Oblania.MockUp.Modules.Organization
     {
         private async Task AddSatelliteToController(DeviceTreeItem deviceItem) {
             var device = deviceItem.Device;
-            await DeviceProvisioningService.ProvisionAsync(device, provisioningOptions);
+            await _appContext.NetworkService.AssignDeviceToNetwork(device, targetNetwork);
             _persistenceService.CreateEvent(Event.EventTypes.DeviceProvisioning, "Device Provisioned", _location, device);
-            AssignedDevices.Add(device);
+            provisionedDevices.Add(device);
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace Oblania.MockUp.Modules.Organization
             OperationErrorViewModel opError = null;
             try
             {
-                await DeviceProvisioningService.PostProvisioning(device, groupSet);
+                await _appContext.NetworkService.AddDeviceToGroupsAsync(device, groupSet);
                 AddDeviceToGroups(deviceItem, groups);
             }
             catch (ProvisioningException e) {
@@ -53,13 +53,13 @@ namespace Oblania.MockUp.Modules.Organization
                 if (e.Errors.Count() != 1)
                     throw new Exception("There should only be 1 error from the post provisioning process.");
                 var err = e.Errors.First();
-                _persistenceService.CreateEvent(Event.EventTypes.ErrorCondition, err.ExceptionMessage, _location, null);
+                _persistenceService.CreateEvent(Event.EventTypes.ErrorCondition, err.EventMessage, _location, null);
                 // These are exact type matches, so a subclass of any listed error type falls
                 // through to the generic error branch.
                 if (err.GetType() == typeof(InvalidLineConditions<Satellite>) || err.GetType() == typeof(InvalidLineConditions<Lamp>))
                 {
                     invalidPowerLineConditions = true;
-                    errorMessage = err.MessageDetail + " " + err.MessageDetail2;
+                    errorMessage = err.UserLongMessageHeader + " " + err.UserLongMessage;
                 }
                 else if (err.GetType() == typeof(KeypadFaceplateMissing))
                 {
@@ -74,7 +74,7 @@ namespace Oblania.MockUp.Modules.Organization
                 {
                     deviceItem.Remarks = "Error! Try again.";
                     errors = true;
-                    errorMessage = err.MessageDetail + " " + err.MessageDetail2;
+                    errorMessage = err.UserLongMessageHeader + " " + err.UserLongMessage;
                 }
                    
             }

@@ -1,20 +1,17 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Input;
 using Oblania.Data.Entities;
+using Oblania.Data.Services.Helpers;
+using Oblania.MockUp.Common;
 using Oblania.MockUp.Modules.Common;
 
 namespace Oblania.MockUp.Modules.Organization
 {
     public partial class OrganizationViewModel : PublishLocationViewModel, IViewModel
     {
-        private void UpdateTreeState()
-        {
-            IEnumerable<FilterableTreeItem> selectedItems = _groupSelection.GetItems();
-            IEnumerable<FilterableTreeItem> enabledItems = _groupTree.GetItems();
-
-            UpdateAddGroupState(selectedItems, enabledItems);
-        }
-
         private void UpdateAddGroupState(IEnumerable<FilterableTreeItem> selectedItems, IEnumerable<FilterableTreeItem> enabledItems)
         {
             bool belridorNetwork        = _location.CompatibilityType == LocationMetaData.CompatibilityTypes.OblaniaOnly;
@@ -41,30 +38,6 @@ namespace Oblania.MockUp.Modules.Organization
             }
         }
 
-        private void UpdateCanAddVirtualDevice()
-        {
-            CanAddVirtualDevice = _checkedDevices.GetItems().Any();
-        }
-
-        private void UpdateReachedLimitState(IEnumerable<FilterableTreeItem> treeItems)
-        {
-            // Save state is recomputed only for a non-default compatibility mode with a Zigbee
-            // network. In any other case _canSave keeps whatever value it already had.
-            if (_location.CompatibilityType != default(LocationMetaData.CompatibilityTypes) && _hasZigbeeNetwork)
-            {
-                // _canSave is set to true first so an earlier block does not persist.
-                // CheckZigbeeDeviceLimit may then clear it, and the group-children test below may
-                // clear it too.
-                _canSave = true;
-
-                CheckZigbeeDeviceLimit();
-
-                // Save stays enabled only if the limit check left _canSave true and no top-level
-                // tree item has a group among its children.
-                _canSave = _canSave && !treeItems.Any(HasGroupChildren);
-            }
-        }
-
         private void UpdateAddVirtualDeviceButton(IEnumerable<FilterableTreeItem> loopItems)
         {
             // The button targets a group only when there is exactly one loop item and it is a
@@ -76,7 +49,7 @@ namespace Oblania.MockUp.Modules.Organization
 
                 // Even with a valid target, the button stays disabled until at least one device is
                 // checked.
-                CanAddVirtualDevice = _checkedDevices.GetItems().Any();
+                CanAddVirtualDevice = VirtualDeviceListVM.GetSelectedItems().Any();
 
                 AddVirtualDeviceButtonName = "Add to " + loopItem.Group.Name;
             }
@@ -92,7 +65,7 @@ namespace Oblania.MockUp.Modules.Organization
         {
             // The device leaves the available-device tree before the added message is sent. The
             // count is then re-read from the network.
-            _deviceTree.Remove(deviceItem);
+            DiscoveryListVM.RemoveNode(deviceItem);
 
             _messenger.Send(new MessageDefinitions.DeviceAddedMessage()
             {
@@ -112,7 +85,7 @@ namespace Oblania.MockUp.Modules.Organization
 
         private void UpdateZigbeeDeviceCount()
         {
-            AddedDeviceCount = _zigbeeNetwork.ProvisionedZigbeeDevices.Count();
+            AddedDeviceCount = _location.ProvisionedZigbeeDevices.Count();
         }
 
         private void CheckZigbeeDeviceLimit()
@@ -120,7 +93,7 @@ namespace Oblania.MockUp.Modules.Organization
             // The limit is inclusive. At 50 provisioned devices, refresh and save are both
             // blocked, while 49 leaves every flag untouched. Nothing here sets
             // ReachedZigbeeDeviceLimit back to false.
-            if (_zigbeeNetwork.ProvisionedZigbeeDevices.Count() >= 50)
+            if (_location.ProvisionedZigbeeDevices.Count() >= 50)
             {
                 this.ReachedZigbeeDeviceLimit = true;
 
@@ -186,157 +159,6 @@ namespace Oblania.MockUp.Modules.Organization
             RaisePropertyChanged(() => SupportsDS);
         }
 
-        private void OnGroupMessage(MessageDefinitions.GroupRemovedMessage m)
-        {
-            FindSelectedGroupFilter filter = new FindSelectedGroupFilter();
-            filter.Message = m;
-
-            // A refresh happens only when the removed-group message matches an item in the group
-            // tree, so unrelated messages cost nothing.
-            if (_groupTree.GetItems().Any(filter.MatchesSelectedGroup))
-            {
-                RefreshAsync();
-            }
-        }
-
-        private void OnDeviceMessage(MessageDefinitions.GroupChangedMessage m)
-        {
-            DeviceMessageHandler filter = new DeviceMessageHandler();
-            filter.Message = m;
-
-            if (_groupTree.GetItems().Any(filter.MatchesGroupTreeItem))
-            {
-                RefreshAsync();
-            }
-        }
-
-        private void OnLocationMessage(MessageDefinitions.AnalogIoConfigurationMessage m)
-        {
-            LocationMessageHandler filter = new LocationMessageHandler();
-            filter.Message = m;
-
-            if (_groupTree.GetItems().Any(filter.MatchesMode))
-            {
-                RefreshAsync();
-            }
-        }
-
-        private void OnKeypadMessage(MessageDefinitions.DimmerMessage m)
-        {
-            DimmerTreeItemFilter filter = new DimmerTreeItemFilter();
-            filter.Message = m;
-
-            if (_groupTree.GetItems().Any(filter.MatchesDimmerLevel))
-            {
-                RefreshAsync();
-            }
-        }
-
-        private void OnControllerMessage(MessageDefinitions.DmxOutFixtureMessage m)
-        {
-            ControlTreeItemFilter filter = new ControlTreeItemFilter();
-            filter.Message = m;
-
-            if (_groupTree.GetItems().Any(filter.MatchesControl))
-            {
-                RefreshAsync();
-            }
-        }
-
-        private void ResetAddDevicesState()
-        {
-            // The refresh is started before CanAddDevices is recomputed. The decision below reads
-            // the current group tree, not the refreshed one.
-            RefreshAsync();
-
-            // In a non-default compatibility mode, any root group item in the tree blocks adding
-            // devices.
-            if (_location.CompatibilityType != default(LocationMetaData.CompatibilityTypes) && _groupTree.GetItems().Any(IsRootGroupItem))
-            {
-                CanAddDevices = false;
-                return;
-            }
-
-            CanAddDevices = true;
-        }
-
-        public override void Cleanup()
-        {
-            // Each registration is undone with the same message type and handler. Otherwise the
-            // messenger could keep calling into this disposed view model.
-            _messenger.Unregister<MessageDefinitions.GroupRemovedMessage>(this, OnGroupMessage);
-            _messenger.Unregister<MessageDefinitions.GroupChangedMessage>(this, OnDeviceMessage);
-            _messenger.Unregister<MessageDefinitions.AnalogIoConfigurationMessage>(this, OnLocationMessage);
-            _messenger.Unregister<MessageDefinitions.DimmerMessage>(this, OnKeypadMessage);
-            _messenger.Unregister<MessageDefinitions.DmxOutFixtureMessage>(this, OnControllerMessage);
-            _messenger.Unregister<MessageDefinitions.DeviceRemovedMessage>(this, OnSupportsDSChanged);
-            _groupTree.Cleanup();
-            _deviceSelection.Cleanup();
-            _virtualDeviceSelection.Cleanup();
-            // Child trees and selections are cleaned up before the base class.
-            base.Cleanup();
-        }
-
-        private void ExecuteCancelProvisioning(object n)
-        {
-            StopProvisioning(false);
-        }
-
-        private void ExecuteRefresh(object n)
-        {
-            Refresh();
-        }
-
-        private bool CanExecuteRefresh(object f)
-        {
-            return _canRefresh;
-        }
-
-        private void ExecuteSave(object n)
-        {
-            Save();
-        }
-
-        private bool CanExecuteSave(object f)
-        {
-            return _canSave;
-        }
-
-        private void ExecuteClose(object n)
-        {
-            Close();
-        }
-
-        private void ExecuteReset(object n)
-        {
-            Reset();
-        }
-
-        private void ExecuteDiagnostics(object n)
-        {
-            ExecuteDiagnosticsCommand();
-        }
-
-        private void ExecuteAddGroup(object n)
-        {
-            AddGroup();
-        }
-
-        private void ExecuteAddVirtualDevice(object n)
-        {
-            AddVirtualDevice();
-        }
-
-        private void ExecuteRemoveDevice(object n)
-        {
-            RemoveDevice();
-        }
-
-        private void ExecuteAddDevice(object n)
-        {
-            AddDevice();
-        }
-
         private static string GetGroupName(Group it)
         {
             return it.Name;
@@ -345,11 +167,6 @@ namespace Oblania.MockUp.Modules.Organization
         private static bool IsGroupItem(FilterableTreeItem f)
         {
             return f is GroupTreeItem;
-        }
-
-        private static bool IsNoneButton(KeypadButton kb)
-        {
-            return kb.ButtonType == KeypadButtonType.None;
         }
 
         private static bool IsCheckedDevice(FilterableTreeItem f)
@@ -373,14 +190,6 @@ namespace Oblania.MockUp.Modules.Organization
             // provisioning as finished.
             IsProvisioning = false;
             _messenger.Send(new MessageDefinitions.FlagMessage());
-        }
-
-        private void FinishAndRefresh()
-        {
-            // Unlike CompleteProvisioning, this leaves IsProvisioning unchanged and reloads the
-            // tree after notifying.
-            _messenger.Send(new MessageDefinitions.FlagMessage());
-            ReloadTree();
         }
 
         private static bool HasCheckedDevice(FilterableTreeItem f)
@@ -533,5 +342,131 @@ namespace Oblania.MockUp.Modules.Organization
         {
             return it.SerialNumber;
         }
+    
+
+	    private static bool IsN4Device(Device d)
+	    {
+		    return d.DeviceType == Oblania.Controller.Controller.DeviceTypes.N4;
+	    }
+	    private static bool IsNotN4Device(Device d)
+	    {
+		    return !(d.DeviceType == Oblania.Controller.Controller.DeviceTypes.N4);
+	    }
+	    
+	    private bool IsRootGroupItem(FilterableTreeItem item)
+	    {
+		    return item is GroupTreeItem && ((item as GroupTreeItem).Group == Location.RootGroup);
+	    }
+	    
+    
+
+        private async Task DisplayDiagnosticsAsync()
+        {
+            var messageNavigate = new MessageDefinitions.ViewModelMessage
+            {
+                ViewModel = await _dialogService.CreateDiagnosticsAsync(_location, _messenger, _appContext, _persistenceService)
+            };
+
+            _messenger.Send<MessageDefinitions.ViewModelMessage>(messageNavigate);
+        }
+
+    
+
+        private async void CheckHubConnection()
+        {
+            Mouse.OverrideCursor = Cursors.Wait;
+
+            var message = await _dialogService.CreateWaitMessageAsync("Please wait...", "Checking the connection to your hubs.");
+            _messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage { ViewModel = message });
+
+            try
+            {
+                await _appContext.UpdateStatusAsync(true);
+            }
+            catch (ProvisioningException pe)
+            {
+                foreach (var error in pe.Errors)
+                    _persistenceService.CreateEvent(Event.EventTypes.HubCommunicationFailure, error.EventMessage, Location, null);
+            }
+            catch (Exception e)
+            {
+                _messenger.Send<MessageDefinitions.ExceptionMessage>(new MessageDefinitions.ExceptionMessage { Error = e });
+            }
+
+            UpdateHubsUnavailable();
+
+            await ReloadDevicesAsync();
+
+            _messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
+
+            Mouse.OverrideCursor = null;
+
+            // This must come after UpdateHubsUnavailable, because the status dialog reads
+            // HubsUnavailable as it stands after this check.
+            _messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage { ViewModel = await _dialogService.ShowDeviceStatusAsync(!HubsUnavailable, Location, Location.SatelliteClouds) });
+        }
+
+    
+
+	    private async Task AddNewSubGroup()
+	    {
+		    // An empty template selection passes the checks below and adds nothing.
+		    var templates = NewGroupSuggestionsListVM.GetSelectedItems();
+		    var targets = MyDevicesVM.GetSelectedTreeItems();
+		    if (targets.Count() != 1 || !(targets.First() is GroupTreeItem))
+		    {
+			    return;
+		    }
+
+		    // Reads the selection a second time; this relies on it still being the single group
+		    // the check above accepted.
+		    var treeView = MyDevicesVM.GetSelectedTreeItems().First() as GroupTreeItem;
+		    // A target at depth 50 or more gets no sub-groups, so nesting never goes past that
+		    // level.
+		    if (treeView.Depth >= 50)
+		    {
+			    return;
+		    }
+
+		    var group = treeView.Group;
+		    foreach (var template in templates)
+		    {
+			    var newGroup = _location.CreateNewGroup();
+			    // Each template must be a GroupTreeItem; any other selected item makes this cast
+			    // null and the dereference throws.
+			    newGroup.Descriptors = (template as GroupTreeItem).Group.Descriptors;
+			    group.AddSubGroup(newGroup);
+			    // The new group is excluded from the name set so its own placeholder name does not
+			    // count as a clash; every other group in the location does.
+			    newGroup.Name = StringHelpers.CreateAllowedNameFromTemplate((template as GroupTreeItem).Group.Name,
+					    newGroup.Location.Groups.Where(x => x != newGroup)
+							    .Select(GetGroupName), true);
+			    newGroup.AddDescriptor(newGroup.Name);
+			    var message = new MessageDefinitions.GroupSelectedMessage();
+			    message.Group2 = newGroup;
+			    message.Tag = this;
+			    _messenger.Send(message);
+			    // Children are rebuilt after every template so the tree shows each new group
+			    // before the next one is made.
+			    await treeView.ReloadChildrenAsync();
+			    treeView.IsExpanded = true;
+			    treeView.IsSelected = false;
+			    // Only the first group child of the target ends up selected, not necessarily the
+			    // group just created.
+			    var selected  = treeView.Children.FirstOrDefault(IsGroupItem);
+			    if (selected != null)
+			    {
+				    selected.IsSelected = true;
+			    }
+		    }
+	    }
+    
+    
+
+        private void UpdateCanAddVirtualDevice()
+        {
+            CanAddVirtualDevice = VirtualDeviceListVM.GetSelectedItems().Any();
+        }
+
     }
 }

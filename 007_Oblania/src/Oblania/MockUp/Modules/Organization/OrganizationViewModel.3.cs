@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -12,20 +13,6 @@ namespace Oblania.MockUp.Modules.Organization
 {
     public partial class OrganizationViewModel : PublishLocationViewModel, IViewModel
     {
-	    private static bool IsN4Device(Device d)
-	    {
-		    return d.DeviceType == Oblania.Controller.Controller.DeviceTypes.N4;
-	    }
-	    private static bool IsNotN4Device(Device d)
-	    {
-		    return !(d.DeviceType == Oblania.Controller.Controller.DeviceTypes.N4);
-	    }
-	    
-	    private bool IsRootGroupItem(FilterableTreeItem item)
-	    {
-		    return item is GroupTreeItem && ((item as GroupTreeItem).Group == Location.RootGroup);
-	    }
-	    
 	    public async void Load()
 	    {
 		    _locationViewModel = await _viewModelFactory.CreateLocationViewModelAsync(_context, _location);
@@ -100,57 +87,192 @@ namespace Oblania.MockUp.Modules.Organization
 		    await CreateNewGroupAsync();
 	    }
 
-	    private async Task AddNewSubGroup()
-	    {
-		    // An empty template selection passes the checks below and adds nothing.
-		    var templates = _templateTreeViewModel.GetSelectedItems();
-		    var targets = _locationViewModel.GetSelectedTreeItems();
-		    if (targets.Count() != 1 || !(targets.First() is GroupTreeItem))
-		    {
-			    return;
-		    }
 
-		    // Reads the selection a second time; this relies on it still being the single group
-		    // the check above accepted.
-		    var treeView = _locationViewModel.GetSelectedTreeItems().First() as GroupTreeItem;
-		    // A target at depth 50 or more gets no sub-groups, so nesting never goes past that
-		    // level.
-		    if (treeView.Depth >= 50)
-		    {
-			    return;
-		    }
+        private void UpdateTreeState()
+        {
+            IEnumerable<FilterableTreeItem> selectedItems = _groupSelection.GetItems();
+            IEnumerable<FilterableTreeItem> enabledItems = _groupTree.GetItems();
 
-		    var group = treeView.Group;
-		    foreach (var template in templates)
-		    {
-			    var newGroup = _location.CreateNewGroup();
-			    // Each template must be a GroupTreeItem; any other selected item makes this cast
-			    // null and the dereference throws.
-			    newGroup.Descriptors = (template as GroupTreeItem).Group.Descriptors;
-			    group.AddSubGroup(newGroup);
-			    // The new group is excluded from the name set so its own placeholder name does not
-			    // count as a clash; every other group in the location does.
-			    newGroup.Name = StringHelpers.CreateAllowedNameFromTemplate((template as GroupTreeItem).Group.Name,
-					    newGroup.Location.Groups.Where(x => x != newGroup)
-							    .Select(GetGroupName), true);
-			    newGroup.AddDescriptor(newGroup.Name);
-			    var message = new MessageDefinitions.GroupSelectedMessage();
-			    message.Group2 = newGroup;
-			    message.Tag = this;
-			    _messenger.Send(message);
-			    // Children are rebuilt after every template so the tree shows each new group
-			    // before the next one is made.
-			    await treeView.ReloadChildrenAsync();
-			    treeView.IsExpanded = true;
-			    treeView.IsSelected = false;
-			    // Only the first group child of the target ends up selected, not necessarily the
-			    // group just created.
-			    var selected  = treeView.Children.FirstOrDefault(IsGroupItem);
-			    if (selected != null)
-			    {
-				    selected.IsSelected = true;
-			    }
-		    }
-	    }
+            UpdateAddGroupState(selectedItems, enabledItems);
+        }
+
+        private void UpdateReachedLimitState(IEnumerable<FilterableTreeItem> treeItems)
+        {
+            // Save state is recomputed only for a non-default compatibility mode with a Zigbee
+            // network. In any other case _canSave keeps whatever value it already had.
+            if (_location.CompatibilityType != default(LocationMetaData.CompatibilityTypes) && _hasZigbeeNetwork)
+            {
+                // _canSave is set to true first so an earlier block does not persist.
+                // CheckZigbeeDeviceLimit may then clear it, and the group-children test below may
+                // clear it too.
+                _canSave = true;
+
+                CheckZigbeeDeviceLimit();
+
+                // Save stays enabled only if the limit check left _canSave true and no top-level
+                // tree item has a group among its children.
+                _canSave = _canSave && !treeItems.Any(HasGroupChildren);
+            }
+        }
+
+        private void OnGroupMessage(MessageDefinitions.GroupRemovedMessage m)
+        {
+            FindSelectedGroupFilter filter = new FindSelectedGroupFilter();
+            filter.Message = m;
+
+            // A refresh happens only when the removed-group message matches an item in the group
+            // tree, so unrelated messages cost nothing.
+            if (_groupTree.GetItems().Any(filter.MatchesSelectedGroup))
+            {
+                RefreshAsync();
+            }
+        }
+
+        private void OnDeviceMessage(MessageDefinitions.GroupChangedMessage m)
+        {
+            DeviceMessageHandler filter = new DeviceMessageHandler();
+            filter.Message = m;
+
+            if (_groupTree.GetItems().Any(filter.MatchesGroupTreeItem))
+            {
+                RefreshAsync();
+            }
+        }
+
+        private void OnLocationMessage(MessageDefinitions.AnalogIoConfigurationMessage m)
+        {
+            LocationMessageHandler filter = new LocationMessageHandler();
+            filter.Message = m;
+
+            if (_groupTree.GetItems().Any(filter.MatchesMode))
+            {
+                RefreshAsync();
+            }
+        }
+
+        private void OnKeypadMessage(MessageDefinitions.DimmerMessage m)
+        {
+            DimmerTreeItemFilter filter = new DimmerTreeItemFilter();
+            filter.Message = m;
+
+            if (_groupTree.GetItems().Any(filter.MatchesDimmerLevel))
+            {
+                RefreshAsync();
+            }
+        }
+
+        private void OnControllerMessage(MessageDefinitions.DmxOutFixtureMessage m)
+        {
+            ControlTreeItemFilter filter = new ControlTreeItemFilter();
+            filter.Message = m;
+
+            if (_groupTree.GetItems().Any(filter.MatchesControl))
+            {
+                RefreshAsync();
+            }
+        }
+
+        private void ResetAddDevicesState()
+        {
+            // The refresh is started before CanAddDevices is recomputed. The decision below reads
+            // the current group tree, not the refreshed one.
+            RefreshAsync();
+
+            // In a non-default compatibility mode, any root group item in the tree blocks adding
+            // devices.
+            if (_location.CompatibilityType != default(LocationMetaData.CompatibilityTypes) && _groupTree.GetItems().Any(IsRootGroupItem))
+            {
+                CanAddDevices = false;
+                return;
+            }
+
+            CanAddDevices = true;
+        }
+
+        public override void Cleanup()
+        {
+            // Each registration is undone with the same message type and handler. Otherwise the
+            // messenger could keep calling into this disposed view model.
+            _messenger.Unregister<MessageDefinitions.GroupRemovedMessage>(this, OnGroupMessage);
+            _messenger.Unregister<MessageDefinitions.GroupChangedMessage>(this, OnDeviceMessage);
+            _messenger.Unregister<MessageDefinitions.AnalogIoConfigurationMessage>(this, OnLocationMessage);
+            _messenger.Unregister<MessageDefinitions.DimmerMessage>(this, OnKeypadMessage);
+            _messenger.Unregister<MessageDefinitions.DmxOutFixtureMessage>(this, OnControllerMessage);
+            _messenger.Unregister<MessageDefinitions.DeviceRemovedMessage>(this, OnSupportsDSChanged);
+            _groupTree.Cleanup();
+            _deviceSelection.Cleanup();
+            _virtualDeviceSelection.Cleanup();
+            // Child trees and selections are cleaned up before the base class.
+            base.Cleanup();
+        }
+
+        private void ExecuteCancelProvisioning(object n)
+        {
+            StopProvisioning(false);
+        }
+
+        private void ExecuteRefresh(object n)
+        {
+            Refresh();
+        }
+
+        private bool CanExecuteRefresh(object f)
+        {
+            return _canRefresh;
+        }
+
+        private void ExecuteSave(object n)
+        {
+            Save();
+        }
+
+        private bool CanExecuteSave(object f)
+        {
+            return _canSave;
+        }
+
+        private void ExecuteClose(object n)
+        {
+            Close();
+        }
+
+        private void ExecuteReset(object n)
+        {
+            Reset();
+        }
+
+        private void ExecuteDiagnostics(object n)
+        {
+            ExecuteDiagnosticsCommand();
+        }
+
+        private void ExecuteAddGroup(object n)
+        {
+            AddGroup();
+        }
+
+        private void ExecuteAddVirtualDevice(object n)
+        {
+            AddVirtualDevice();
+        }
+
+        private void ExecuteRemoveDevice(object n)
+        {
+            RemoveDevice();
+        }
+
+        private void ExecuteAddDevice(object n)
+        {
+            AddDevice();
+        }
+
+        private void FinishAndRefresh()
+        {
+            // Unlike CompleteProvisioning, this leaves IsProvisioning unchanged and reloads the
+            // tree after notifying.
+            _messenger.Send(new MessageDefinitions.FlagMessage());
+            ReloadTree();
+        }
+
     }
 }

@@ -66,40 +66,6 @@ namespace Oblania.MockUp.Modules.Organization
             }
         }
 
-        private async void CheckHubConnection()
-        {
-            Mouse.OverrideCursor = Cursors.Wait;
-
-            var message = await _dialogService.CreateWaitMessageAsync("Please wait...", "Checking the connection to your hubs.");
-            _messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage { ViewModel = message });
-
-            try
-            {
-                await Organization.CheckHubConnectionAsync(true);
-            }
-            catch (ProvisioningException pe)
-            {
-                foreach (var error in pe.Errors)
-                    _persistenceService.CreateEvent(Event.EventTypes.HubCommunicationFailure, error.HubName, Location, null);
-            }
-            catch (Exception e)
-            {
-                _messenger.Send<MessageDefinitions.ExceptionMessage>(new MessageDefinitions.ExceptionMessage { Error = e });
-            }
-
-            UpdateHubsUnavailable();
-
-            RefreshAsync();
-
-            _messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
-
-            Mouse.OverrideCursor = null;
-
-            // This must come after UpdateHubsUnavailable, because the status dialog reads
-            // HubsUnavailable as it stands after this check.
-            _messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage { ViewModel = await _dialogService.ShowDeviceStatusAsync(!HubsUnavailable, Location, Organization.Hubs) });
-        }
-
         async void AddHubs()
         {
             // The flag is raised before the search opens and is not cleared here.
@@ -154,5 +120,12 @@ namespace Oblania.MockUp.Modules.Organization
                 await DiscoverNewDevicesOnNetworkAsync();
             }
         }
+    
+
+        private static bool IsNoneButton(KeypadButton kb)
+        {
+            return kb.ButtonType == KeypadButtonType.None;
+        }
+
     }
 }

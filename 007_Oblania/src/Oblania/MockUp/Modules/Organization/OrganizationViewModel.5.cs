@@ -39,7 +39,7 @@ namespace Oblania.MockUp.Modules.Organization
 				await this._appContext.ProvisioningService.OpenNetworkAsync(this.targetNetwork);
 				IEnumerable<Device> devicesToAdd = await this._appContext.ProvisioningService.DiscoverDevicesAsync(this.targetNetwork, true, this.GetMaximumDevicesFor(this.discoveryRange), false);
 				this.discoveredDevices = devicesToAdd;
-				await this.ProvisionDevicesAsync(this.discoveredDevices);
+				await this.UpdateDiscoveryListAsync(this.discoveredDevices);
 				this._messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
 				this.ShowFinishProvisioningPopup = true;
 				this.ShowFinishProvisioningPopup = false;

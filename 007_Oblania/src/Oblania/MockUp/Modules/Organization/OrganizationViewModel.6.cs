@@ -29,8 +29,8 @@ namespace Oblania.MockUp.Modules.Organization
             Mouse.OverrideCursor = Cursors.Wait;
 
             //Step 1: Find the selected group(s).
-            List<FilterableTreeItem> selectedDevices = _device.RootNode.Children.Where(HasCheckedDevice).ToList();
-            IEnumerable<GroupTreeItem> selectedGroups = _organization.constructEnumerablefromGroupsTreeItem().Where(IsGroupFilterItem).Select(AsGroupItem);
+            List<FilterableTreeItem> selectedDevices = DiscoveryListVM.RootNode.Children.Where(HasCheckedDevice).ToList();
+            IEnumerable<GroupTreeItem> selectedGroups = MyDevicesVM.ListVM.RootNode.GetSelfAndDescendants().Where(IsGroupFilterItem).Select(AsGroupItem);
             GeneralErrorViewModel feedbackError;
             //check to see if keypads have been selected into more than one group.
             if (selectedDevices.Any(IsZoneItem) && selectedGroups.Count() > 1)
@@ -62,7 +62,7 @@ namespace Oblania.MockUp.Modules.Organization
                 // without a group.
                 if (!selectedGroups.Any() && selectedDevices.Any(IsDimmableItem))
                 {
-                    _organization.GetDefaultGroupItem().IsSelected = true;
+                    MyDevicesVM.GetRootGroupItem().IsSelected = true;
                 }
             }
             catch (Exception ex)
@@ -79,12 +79,12 @@ namespace Oblania.MockUp.Modules.Organization
             // Recomputed after the default group may have been selected above, so that selection
             // is included. It is still a lazy query until GetTargetGroups and the loop enumerate
             // it.
-            selectedGroups = _organization.constructEnumerablefromGroupsTreeItem().Where(IsGroupNode).Select(AsGroupNode);
+            selectedGroups = MyDevicesVM.ListVM.RootNode.GetSelfAndDescendants().Where(IsGroupNode).Select(AsGroupNode);
             foreach (FilterableTreeItem device in selectedDevices)
             {
                 device.Remarks = "Processing...";
             }
-            selectedGroups = GetTargetGroups(selectedGroups);
+            selectedGroups = FilterForExistingGroups(selectedGroups);
 
             bool cannotProvisionKeypad = false;
 
@@ -103,7 +103,7 @@ namespace Oblania.MockUp.Modules.Organization
                     try
                     {
                         //Step 2: Check that all attached Linears are compatible
-                        await _deviceService.LinearService.CheckAttachedLinears(satellite, false);
+                        await _appContext.Devices.UpdateDeviceLinearCountAsync(satellite, false);
 
                         // A satellite that drives linears needs at least one target group. When
                         // none is selected, the first child of the group list root is used and
@@ -111,7 +111,7 @@ namespace Oblania.MockUp.Modules.Organization
                         if (satellite.NumLinearOnNetwork > 0 && selectedGroups.Count() < 1)
                         {
                             var defaultGroups = new HashSet<GroupTreeItem>();
-                            defaultGroups.Add(_organization.ListVM.RootNode.Children.First() as GroupTreeItem);
+                            defaultGroups.Add(MyDevicesVM.ListVM.RootNode.Children.First() as GroupTreeItem);
                             selectedGroups = defaultGroups;
                         }
                     }
@@ -120,11 +120,11 @@ namespace Oblania.MockUp.Modules.Organization
                         // CheckAttachedLinears is expected to report exactly one error. Any other
                         // count escapes this method as a plain Exception, because the catch below
                         // only covers the try block.
-                        if (exHard.AllErrorsInException.Count() != 1)
+                        if (exHard.Errors.Count() != 1)
                             throw new Exception("only 1 error should be thrown from CheckAttachedLinears");
 
-                        var error = exHard.AllErrorsInException.First();
-                        _persistenceService.CreateEvent(Oblania.Data.Entities.Event.EventTypes.ErrorCondition, error.Reason, _location, null);
+                        var error = exHard.Errors.First();
+                        _persistenceService.CreateEvent(Oblania.Data.Entities.Event.EventTypes.ErrorCondition, error.EventMessage, _location, null);
                         singleIncompatibleDevice = error;
                     }
                     catch (Exception ex)
@@ -141,15 +141,15 @@ namespace Oblania.MockUp.Modules.Organization
                         //Step 4: Check all Satellites for Compatibility
                         if (singleIncompatibleDevice is DongleCommunicationError<SatelliteCloud> || singleIncompatibleDevice is LongLinearRun)
                         {
-                            GeneralErrorViewModel feedbackError2 = await _dialogService.CreateGeneralErrorAsync(singleIncompatibleDevice.AdditionalReason, singleIncompatibleDevice.DetailedExplanation, singleIncompatibleDevice.HowToModeErrorInfo);
+                            GeneralErrorViewModel feedbackError2 = await _dialogService.CreateGeneralErrorAsync(singleIncompatibleDevice.UserShortMessage, singleIncompatibleDevice.UserLongMessageHeader, singleIncompatibleDevice.UserLongMessage);
                             await feedbackError2.ConfirmAsync();
                             _messenger.Send(new MessageDefinitions.FlagMessage());
-                            deviceTreeItem.Remarks = singleIncompatibleDevice.AdditionalReason;
+                            deviceTreeItem.Remarks = singleIncompatibleDevice.UserShortMessage;
                             continue;
                         }
                         else
                         {
-                            OperationErrorViewModel feedbackError2 = await _dialogService.CreateOperationErrorAsync(singleIncompatibleDevice.AdditionalReason, singleIncompatibleDevice.DetailedExplanation, singleIncompatibleDevice.HowToModeErrorInfo, "CONTINUE", "CANCEL");
+                            OperationErrorViewModel feedbackError2 = await _dialogService.CreateOperationErrorAsync(singleIncompatibleDevice.UserShortMessage, singleIncompatibleDevice.UserLongMessageHeader, singleIncompatibleDevice.UserLongMessage, "CONTINUE", "CANCEL");
                             ConfirmationResult operationChoice = await feedbackError2.AwaitOperationAsync();
 
                             switch (operationChoice)
@@ -162,7 +162,7 @@ namespace Oblania.MockUp.Modules.Organization
                                     break;
                                 default:
                                     _messenger.Send(new MessageDefinitions.FlagMessage());
-                                    deviceTreeItem.Remarks = singleIncompatibleDevice.AdditionalReason;
+                                    deviceTreeItem.Remarks = singleIncompatibleDevice.UserShortMessage;
                                     continue;
                             }
                         }
@@ -184,7 +184,7 @@ namespace Oblania.MockUp.Modules.Organization
                 {
                     // A false result means the move was refused without an exception. It only sets
                     // the summary flag and does not stop the loop.
-                    var success = await CanMoveDeviceAsync(deviceTreeItem, selectedGroups);
+                    var success = await TryMoveDeviceAsync(deviceTreeItem, selectedGroups);
 
                     if (success)
                     {
@@ -206,14 +206,14 @@ namespace Oblania.MockUp.Modules.Organization
                 }
                 catch (ProvisioningException exDevice)
                 {
-                    var eroObject = exDevice.AllErrorsInException.FirstOrDefault();
+                    var eroObject = exDevice.Errors.FirstOrDefault();
                     // Only an IncompatibleDevice error is kept, and the loop goes on. If several
                     // devices fail this way, the last error is the one shown. Any other
                     // provisioning error is rethrown and ends the method with the cursor and
                     // IsProcessing still set.
                     if (eroObject is IncompatibleDevice<Device>)
                     {
-                        incompatibleDeviceError = exDevice.AllErrorsInException.FirstOrDefault();
+                        incompatibleDeviceError = exDevice.Errors.FirstOrDefault();
                         hasReachedCompatibleDeviceLimit = true;
                     }
                     else
@@ -266,7 +266,7 @@ namespace Oblania.MockUp.Modules.Organization
                         fti.Remarks = "Incompatible Device";
                     }
                 }
-                GeneralErrorViewModel feedbackError2 = await _dialogService.CreateGeneralErrorAsync("Incompatible Device", "One or more selected devices are not compatible with this type of installation.", incompatibleDeviceError.DetailedExplanation);
+                GeneralErrorViewModel feedbackError2 = await _dialogService.CreateGeneralErrorAsync("Incompatible Device", "One or more selected devices are not compatible with this type of installation.", incompatibleDeviceError.UserLongMessageHeader);
                 _messenger.Send(new MessageDefinitions.ViewModelMessage { ViewModel = feedbackError2 });
                 await feedbackError2.ConfirmAsync();
                 _messenger.Send(new MessageDefinitions.FlagMessage());
@@ -280,10 +280,10 @@ namespace Oblania.MockUp.Modules.Organization
                 _messenger.Send(new MessageDefinitions.FlagMessage());
             }
 
-            _device.TitleText = DeviceCountSummary;
+            DiscoveryListVM.TitleText = DeviceCountSummary;
 
             //this is to handle the case in which the user adds all devices.
-            if (_organization.GetProvisionedDevicesCount() > 0 && _device.RootNode.SubItemsCount == 0)
+            if (MyDevicesVM.CountDevicesInGroups() > 0 && DiscoveryListVM.RootNode.SubItemsCount == 0)
             {
                 Mouse.OverrideCursor = null;
                 OperationErrorViewModel deviceServicePopUp = await _dialogService.CreateOperationErrorAsync("No Devices Left", "You have added all devices from the list", "Would you like to refresh the list to try find more devices to add, or proceed to the next step?", "Refresh", "Proceed");
@@ -296,10 +296,10 @@ namespace Oblania.MockUp.Modules.Organization
                 switch (popUpChoice)
                 {
                     case ConfirmationResult.Acknowledged:
-                        RefreshDeviceList();
+                        AddDevices(true);
                         break;
                     default:
-                        await ProceedToNextStepAsync();
+                        CompleteProvisioning();
                         break;
                 }
             }

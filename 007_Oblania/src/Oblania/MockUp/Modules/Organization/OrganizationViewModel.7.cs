@@ -201,16 +201,6 @@ namespace Oblania.MockUp.Modules.Organization
         {
         }
 
-        async Task DisplayDiagnosticsAsync()
-        {
-            var messageNavigate = new MessageDefinitions.ViewModelMessage
-            {
-                ViewModel = await _dialogService.CreateDiagnosticsAsync(_location, _messenger, _appContext, _persistenceService)
-            };
-
-            _messenger.Send<MessageDefinitions.ViewModelMessage>(messageNavigate);
-        }
-
         async Task RefreshDevicesAsync()
         {
             // The error dialog is shown after the catch so the await on it runs outside the catch

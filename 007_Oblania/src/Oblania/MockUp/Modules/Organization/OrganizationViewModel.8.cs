@@ -21,7 +21,7 @@ namespace Oblania.MockUp.Modules.Organization
                 virtualDeviceKeypad.IsVirtual = true;
                 virtualDeviceKeypad.Name = "Virtual Keypad";
 
-                KeypadTreeItem newDevice = await _treeItemFactory.CreateKeypadItem(virtualDeviceKeypad, _messenger, VirtualDeviceListVM.RootNode, false, 30);
+                KeypadTreeItem newDevice = await _dialogService.BuildKeypadItemAsync(virtualDeviceKeypad, _appContext, VirtualDeviceListVM.RootNode, false, 30);
                 newDevice.IsEditable = false;
 
                 VirtualDeviceListVM.AddNode(newDevice);
@@ -40,7 +40,7 @@ namespace Oblania.MockUp.Modules.Organization
 			{
 				GroupTreeItem currentItem = selectedItems.First() as GroupTreeItem;
 
-				_groupTree.CollapseAll();
+				NewGroupSuggestionsListVM.CollapseAll();
 				AddGroupButtonName = "Add Group to " + currentItem.Group.Name;
 				if (_location.Template != null)
 				{
@@ -52,18 +52,18 @@ namespace Oblania.MockUp.Modules.Organization
 					var existingSubgroups = currTemplate.Groups.Where(group => group.AncestorDescriptors.Any(descriptor => currentItem.Group.Descriptors.Contains(descriptor))).Where(group => group.Descriptors.Except(currentItem.Group.Descriptors).Any()).OrderBy(group => group.Name).OrderBy(group => group.Descriptors.Count());
 					foreach (Group currGroup in existingSubgroups)
 					{
-						GroupTreeItem newGroupItem = await _treeItemFactory.CreateGroupItem(currGroup, _messenger, _groupTree.RootNode, false, false);
+						GroupTreeItem newGroupItem = await _dialogService.CreateGroupTreeItemAsync(currGroup, _appContext, NewGroupSuggestionsListVM.RootNode, false, false);
 						newGroupItem.IsEditable = false;
-						_groupTree.AddNode(newGroupItem);
+						NewGroupSuggestionsListVM.AddNode(newGroupItem);
 					}
 				}
 				// The custom group is appended after the existing subgroups, so it always lands
 				// last.
-				GroupTreeItem newItem = await _treeItemFactory.CreateGroupItem(new Group("Custom Group", new string[] { "custom" }), _messenger, _groupTree.RootNode, false, false);
+				GroupTreeItem newItem = await _dialogService.CreateGroupTreeItemAsync(new Group("Custom Group", new string[] { "custom" }), _appContext, NewGroupSuggestionsListVM.RootNode, false, false);
 				newItem.IsEditable = false;
-				_groupTree.AddNode(newItem);
+				NewGroupSuggestionsListVM.AddNode(newItem);
 
-				UpdateAddGroupState(_groupTree.GetSelectedItems(), selectedItems);
+				UpdateAddGroupState(NewGroupSuggestionsListVM.GetSelectedItems(), selectedItems);
 			}
 			else
 			{
@@ -71,7 +71,7 @@ namespace Oblania.MockUp.Modules.Organization
 				CanAddNewGroup = false;
 
 				CannotAddNewGroupHoverMessage = "Please select one group on the left where you want to add the new group.";
-				_groupTree.CollapseAll();
+				NewGroupSuggestionsListVM.CollapseAll();
 			}
 		}
 	}

@@ -20,7 +20,7 @@ namespace Oblania.MockUp.Modules.Organization
             DiscoveredSatellitesCount = 0;
             DiscoveredHubsCount = 0;
 
-            DiscoveryListVM = await TreeItemFactory.CreateDiscoveryTreeAsync();
+            DiscoveryListVM = await _dialogService.CreateFilterableTreeViewAsync();
 
             var rootNode = DiscoveryListVM.RootNode;
             DiscoveryListVM.TitleImage = Location.IsMultipanCapable
@@ -79,7 +79,7 @@ namespace Oblania.MockUp.Modules.Organization
                 var keypad = device as Keypad;
                 keypad.SetDefaultName((index++).ToString());
 
-                var keypadItem = await TreeItemFactory.CreateKeypadItemAsync(keypad, SyncController, rootNode, true, 600);
+                var keypadItem = await _dialogService.BuildKeypadItemAsync(keypad, _appContext, rootNode, true, 600);
                 keypadItem.ShowCheckBox = true;
                 keypadItem.UpdateRemarks(_location);
                 DiscoveryListVM.AddNode(keypadItem);
@@ -96,7 +96,8 @@ namespace Oblania.MockUp.Modules.Organization
                 var distributedController = device as DistributedController;
                 distributedController.SetDefaultName((index++).ToString());
 
-                var controllerItem = await TreeItemFactory.CreateDistributedControllerItemAsync(distributedController, SyncController, rootNode, true);
+                var controllerItem = new DistributedControllerTreeItem(_messenger, distributedController, _appContext, rootNode, true);
+                await controllerItem.RefreshAsync();
                 controllerItem.ShowCheckBox = true;
                 controllerItem.UpdateRemarks(_location);
                 DiscoveryListVM.AddNode(controllerItem);
@@ -112,7 +113,8 @@ namespace Oblania.MockUp.Modules.Organization
                 var satellite = device as Satellite;
                 satellite.SetDefaultName((index++).ToString());
 
-                var satelliteItem = await TreeItemFactory.CreateSatelliteItemAsync(satellite, SyncController, rootNode, true, 600);
+                var satelliteItem = new SatelliteTreeItem(_messenger, satellite, _appContext, rootNode, true, 600);
+                await satelliteItem.RefreshAsync();
                 satelliteItem.ShowCheckBox = true;
                 DiscoveryListVM.AddNode(satelliteItem);
                 DiscoveredSatellitesCount += 1;
@@ -121,7 +123,7 @@ namespace Oblania.MockUp.Modules.Organization
                 // error as its remark, and the other satellites are still processed.
                 try
                 {
-                    await SyncController.SatelliteManager.CheckAttachedLinearsAsync(satellite, false);
+                    await _appContext.Devices.UpdateDeviceLinearCountAsync(satellite, false);
                     satelliteItem.UpdateRemarks(_location);
                 }
                 catch (ProvisioningException ex)
@@ -132,8 +134,8 @@ namespace Oblania.MockUp.Modules.Organization
                         throw new Exception("only one error should be thrown from CheckAttachedLinears.");
 
                     var error = ex.Errors.First();
-                    _persistenceService.CreateEvent(Event.EventTypes.ErrorCondition, error.LogMessage, (LocationMetaData)_location, (Device)null);
-                    satelliteItem.Remarks = error.DisplayMessage;
+                    _persistenceService.CreateEvent(Event.EventTypes.ErrorCondition, error.EventMessage, (LocationMetaData)_location, (Device)null);
+                    satelliteItem.Remarks = error.UserShortMessage;
                 }
                 catch (Exception ex)
                 {
@@ -150,7 +152,7 @@ namespace Oblania.MockUp.Modules.Organization
         /// Provisions the device if needed, moves it and assigns it to the given groups.
         /// </summary>
         /// <returns>True when the device could be moved.</returns>
-        public async Task<bool> TryMoveDeviceAsync(DeviceTreeItem item, IEnumerable<Group> groups)
+        public async Task<bool> TryMoveDeviceAsync(DeviceTreeItem item, IEnumerable<GroupTreeItem> groups)
         {
             // Any failure in provisioning, moving or the first save clears this flag, and group
             // assignment is then skipped.
@@ -162,11 +164,11 @@ namespace Oblania.MockUp.Modules.Organization
                 // types are moved directly.
                 if (item is SatelliteTreeItem)
                 {
-                    await SyncController.SatelliteManager.ProvisionDeviceAsync(item.Device as Satellite, ProvisioningContext);
-                    await SyncController.ConnectionManager.ConfirmDeviceAsync(item.Device as Satellite);
+                    await _appContext.NetworkService.AssignSatelliteToNetworkAsync(item.Device as Satellite, targetNetwork);
+                    await _appContext.Devices.UpdateDeviceLinearCountAsync(item.Device as Satellite, false);
                 }
 
-                await MoveDeviceAsync(item, groups);
+                await _appContext.NetworkService.AssignDeviceToNetwork(item.Device, targetNetwork);
                 // The location is saved after the move and saved again after group assignment, so
                 // the move is kept even if assigning groups fails.
                 await _persistenceService.SaveLocationAsync(_location, true);
@@ -181,8 +183,8 @@ namespace Oblania.MockUp.Modules.Organization
                     throw new Exception("there should only be 1 error from ProvisionDeviceAsync.");
 
                 var error = ex.Errors.First();
-                item.Remarks = error.DisplayMessage;
-                _persistenceService.CreateEvent(Event.EventTypes.ErrorCondition, error.LogMessage, (LocationMetaData)_location, (Device)null);
+                item.Remarks = error.UserShortMessage;
+                _persistenceService.CreateEvent(Event.EventTypes.ErrorCondition, error.EventMessage, (LocationMetaData)_location, (Device)null);
 
                 // An incompatible device error is recorded and shown, then rethrown to the caller
                 // instead of returning false.

@@ -53,6 +53,11 @@ namespace Oblania.MockUp.Modules.Organization
 
         private bool hasPendingDiscovery;
 
+        // Refreshing the discovered list and adding its devices stop at the ZigBee device limit.
+        private bool _canRefresh = true;
+
+        private bool _canSave = true;
+
         #endregion
 
         #region Constructors
@@ -83,31 +88,43 @@ namespace Oblania.MockUp.Modules.Organization
             AddHubsVM = new WiredHubProvisioningViewModel(_messenger, _dialogService, _location, _appContext, _persistenceService);
             await AddHubsVM.LoadTreeViewModelAsync();
 
-            MyDevicesVM = new LocationViewModel(_messenger, _dialogService, _location, _persistenceService, this);
-            DiscoveryListVM = new FilterableTreeViewModel(_messenger, _dialogService, _location, FilterableTreeViewModelType.OrganizationDiscovered, false);
+            MyDevicesVM = new LocationViewModel(_messenger, _dialogService, _appContext, _location);
+            MyDevicesVM.SetPersistenceService(_persistenceService);
+            await MyDevicesVM.InitializeAsync();
+            // The lists are the factory's tree views (the organization's discovered, group
+            // suggestion and virtual device lists).
+            DiscoveryListVM = await _dialogService.CreateFilterableTreeViewAsync();
             // Two PropertyChanged handlers are attached to DiscoveryListVM. One tracks changes to
             // its children and the other filter changes. Neither is detached in the code shown.
             DiscoveryListVM.PropertyChanged += DiscoveryTreeItem_ChildrenChanged;
-            // The sort comparer is set before the searches are enabled.
-            DiscoveryListVM.SetSortComparer(BaseFilterableTreeItem.DiscoveredListComparer);
-            DiscoveryListVM.EnableBluetoothSearch();
-            DiscoveryListVM.EnableTerminus3Search();
-            DiscoveryListVM.EnableDaliSearch();
-            DetailsVM = new DetailsViewModel(_messenger, _dialogService, _location, _persistenceService);
-            NewGroupSuggestionsListVM = new FilterableTreeViewModel(_messenger, _dialogService, _location, FilterableTreeViewModelType.NewGroupSuggestions);
-            // Sorting and filtering are turned off for the group suggestion list, and checkboxes
-            // are shown, so items can be picked in their given order.
-            NewGroupSuggestionsListVM.SortingAndFilteringEnabled = false;
-            NewGroupSuggestionsListVM.ShowCheckboxes = true;
-            NewGroupSuggestionsListVM.DisableHeader();
+            DetailsVM = new DetailsViewModel(_messenger, _appContext, _dialogService);
+            NewGroupSuggestionsListVM = await _dialogService.CreateFilterableTreeViewAsync();
+            // The group suggestion list shows no header.
+            NewGroupSuggestionsListVM.ShowTitle = false;
 
-            VirtualDeviceListVM = new FilterableTreeViewModel(_messenger, _dialogService, _location, FilterableTreeViewModelType.OrganizationVirtual);
-            togglePowerMessages = new List<TogglePowerRequest>();
+            VirtualDeviceListVM = await _dialogService.CreateFilterableTreeViewAsync();
             // Listen for Filter Changes
             DiscoveryListVM.PropertyChanged += DiscoveryListVM_PropertyChanged;
             // The virtual device list shares the discovery filter handler, so filter changes in
             // either list go through the same path.
             VirtualDeviceListVM.PropertyChanged += DiscoveryListVM_PropertyChanged;
+            VirtualDeviceListVM.SelectionChanged += UpdateCanAddVirtualDevice;
+            _messenger.Register<MessageDefinitions.DeviceRemovedMessage>(this, OnSupportsDSChanged);
+
+            StartNewDiscoveryCommand = new RelayCommand(() => AddDevices(false), () => CanAddDevices);
+            RefreshDiscoveryCommand = new RelayCommand(() => AddDevices(true), () => IsProvisioning && _canRefresh);
+            ProvisionDevicesCommand = new RelayCommand(ProvisionDevicesAsync, () => IsProvisioning && _canSave);
+            FinishDiscoveryCommand = new RelayCommand(CompleteProvisioning, () => IsProvisioning);
+            AddNewGroupCommand = new RelayCommand(async () => await AddNewSubGroup(), () => CanAddNewGroup);
+            AddVirtualDeviceCommand = new RelayCommand(async () => await OnAddVirtualDevice());
+            ManageHubsCommand = new RelayCommand(() => AddToInstallPanelSelectedTab = HubsTab, () => CanAddRemoveHubs);
+            VerifyHubsCommand = new RelayCommand(CheckHubConnection);
+            DiagnosticsCommand = new RelayCommand(async () => await DisplayDiagnosticsAsync());
+            PublishCommand = new RelayCommand(async () => await PublishLocationAsync());
+
+            ShowAddVirtualDevicesTab = _location.CompatibilityType != LocationMetaData.CompatibilityTypes.OblaniaWithHomeworksQS;
+            UpdateShowAddDevicesPopup();
+            CanAddDevices = true;
         }
 
         #endregion
@@ -325,7 +342,7 @@ namespace Oblania.MockUp.Modules.Organization
             {
                 // Processing and the Belridor compatibility type both select the provisioning
                 // message. All other cases get the Belridor grouping text.
-                if (IsProcessing || _location.CompatibilityType == CompatibilityType.Belridor)
+                if (IsProcessing || _location.CompatibilityType == LocationMetaData.CompatibilityTypes.OblaniaOnly)
                 {
                     return "Adding additional devices disabled until the current selection is finished provisioning.";
                 }
@@ -634,6 +651,70 @@ namespace Oblania.MockUp.Modules.Organization
         }
 
         #endregion 
+
+        #region Tabs and Lists
+
+        // The add-to-installation panel's tabs, in the view's order.
+        private const int DiscoveredTab = 0;
+
+        private const int GroupsTab = 1;
+
+        private const int VirtualDevicesTab = 2;
+
+        private const int HubsTab = 3;
+
+        /// <summary>
+        /// What the selected tab shows is loaded when it opens: the group suggestions and the
+        /// virtual device button for the group selected in the installation, the hub list for
+        /// the hubs tab, the add-devices prompt for the discovered tab.
+        /// </summary>
+        private async Task RunStartupAsync()
+        {
+            switch (AddToInstallPanelSelectedTab)
+            {
+                case DiscoveredTab:
+                    UpdateShowAddDevicesPopup();
+                    break;
+                case GroupsTab:
+                    AddNewGroup(MyDevicesVM.GetSelectedTreeItems());
+                    break;
+                case VirtualDevicesTab:
+                    UpdateAddVirtualDeviceButton(MyDevicesVM.GetSelectedTreeItems());
+                    break;
+                case HubsTab:
+                    IsAddingHubs = true;
+                    await AddHubsVM.ProvisionHubAsync(_appContext, _location);
+                    break;
+            }
+        }
+
+        /// <summary>The last discovery run's devices listed again, without a new search (those the installation doesn't hold yet).</summary>
+        private Task ReloadDevicesAsync()
+        {
+            var devices = (discoveredDevices ?? Enumerable.Empty<Device>()).Where(d => _location.GetExisitingDeviceFromMAC(d.LongAddress) == null).ToList();
+            return UpdateDiscoveryListAsync(devices);
+        }
+
+        /// <summary>The discovered list was replaced or refilled: its title counts the devices again.</summary>
+        private void DiscoveryTreeItem_ChildrenChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == nameof(FilterableTreeViewModel.RootNode))
+            {
+                DiscoveryListVM.TitleText = DeviceCountSummary;
+            }
+        }
+
+        /// <summary>A list's filter changed: what it hides is no longer selected, so no hidden device is added.</summary>
+        private void DiscoveryListVM_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == nameof(FilterableTreeViewModel.SearchText))
+            {
+                (sender as FilterableTreeViewModel).ClearSelections();
+                UpdateCanAddVirtualDevice();
+            }
+        }
+
+        #endregion
 
         #region Helper Methods
 
