@@ -39,6 +39,12 @@ public interface IHubProvisioning
     /// <summary>A discovered satellite given its address on the network before it joins.</summary>
     Task AssignSatelliteToNetworkAsync(E.Satellite satellite, E.Network network);
 
+    /// <summary>
+    /// Finishes a provisioning run on the network: the discovered list flushed (unless forceRejoin), the network
+    /// checked, the added lamps and satellites given their settings and placed.
+    /// </summary>
+    Task RefreshDiscovery(IEnumerable<E.Device> devices, E.Network network, bool forceRejoin);
+
     /// <summary>A provisioned device put into its groups on the device (lamp groups, keypad and controller bindings).</summary>
     Task AddDeviceToGroupsAsync(E.Device device, IEnumerable<E.Group> groups);
 }

@@ -127,5 +127,39 @@ namespace Oblania.MockUp.Modules.Organization
             return kb.ButtonType == KeypadButtonType.None;
         }
 
+    
+
+        async Task ProvisioningHelpPopupClosed()
+        {
+        }
+
+        async Task RefreshDevicesAsync()
+        {
+            // The error dialog is shown after the catch so the await on it runs outside the catch
+            // block.
+            bool refreshFailed = false;
+
+            try
+            {
+                var devices = _deviceRepository.GetDevices();
+                _deviceList.Refresh(devices);
+                // The steps use one device snapshot taken at the start, so the selection, the
+                // add-virtual-device button and the limit state all agree with the refreshed list.
+                await UpdateSelectionAsync(devices);
+                UpdateAddVirtualDeviceButton(devices);
+                UpdateReachedLimitState(devices);
+            }
+            catch (Exception e)
+            {
+                _persistenceService.CreateExceptionEvent(e, _location, "", null);
+                refreshFailed = true;
+            }
+
+            if (refreshFailed)
+            {
+                GeneralErrorViewModel error = await _dialogService.CreateGeneralErrorAsync();
+                _messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage { ViewModel = error });
+            }
+        }
     }
 }

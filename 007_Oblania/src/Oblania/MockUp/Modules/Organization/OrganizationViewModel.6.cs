@@ -299,7 +299,7 @@ namespace Oblania.MockUp.Modules.Organization
                         AddDevices(true);
                         break;
                     default:
-                        CompleteProvisioning();
+                        await CloseProvisioningPopup();
                         break;
                 }
             }

@@ -44,7 +44,7 @@ namespace Oblania.MockUp.Modules.Organization
 
             try
             {
-                await _service.Provisioning.FinishProvisioningAsync(_selectedProvisioningDevices, _controller, false);
+                await _appContext.NetworkService.RefreshDiscovery(provisionedDevices, targetNetwork, false);
                 IsProvisioning = false;
                 _messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
             }
@@ -62,13 +62,13 @@ namespace Oblania.MockUp.Modules.Organization
                 var err = pee.Errors.First();
                 _persistenceService.CreateEvent(
                     Event.EventTypes.ErrorCondition,
-                    err.ErrorType,
+                    err.EventMessage,
                     _location,
                     null
                     );
                 // The text shown in the failure dialog is the action followed by the error
                 // description, joined by one space.
-                provisioningHelpErrorMessage = err.ActionDescription + " " + err.ErrorDescription;
+                provisioningHelpErrorMessage = err.UserLongMessageHeader + " " + err.UserLongMessage;
             }
             catch (Exception e)
             {
@@ -108,7 +108,7 @@ namespace Oblania.MockUp.Modules.Organization
                 else
                 {
                     _persistenceService.CreateEvent(Event.EventTypes.DeviceProvisioning, "User retried the finish provisioning process.", _location, null);
-                    RetryProvisioning();
+                    BeginDeviceDiscoveryAsync();
                 }
             }
             else
@@ -121,7 +121,7 @@ namespace Oblania.MockUp.Modules.Organization
                 {
                     // A version string that cannot be parsed counts as outdated, and so does
                     // anything below 1.9. One such device is enough to show the warning once.
-                    if (!EmberVersionHelper.IsValidVersion(addedDevice.EmberVersion) || addedDevice.GetEmberVersion() < new Version(1, 9))
+                    if (!EmberVersionHelper.IsValidVersion(addedDevice.EmberVersion) || addedDevice.GetEmberVersion() < new System.Version(1, 9))
                     {
                         emberVersionLowerThanRecommended = true;
                     }
@@ -154,7 +154,7 @@ namespace Oblania.MockUp.Modules.Organization
             // on a multipan location reloads the devices instead.
             if (_location.IsMultipanCapable && increaseUseCount)
             {
-                BindZigbeeScan(true);
+                AddDevices(true);
             }
             else
             {
@@ -170,7 +170,7 @@ namespace Oblania.MockUp.Modules.Organization
         public async Task<bool> ValidateSetupAsync()
         {
             // Only direct children of the root node are inspected, not deeper descendants.
-            List<FilterableTreeItem> addedLights = _organizationTree.RootNode.Children.Where(IsCheckedDeviceNode).ToList();
+            List<FilterableTreeItem> addedLights = DiscoveryListVM.RootNode.Children.Where(IsCheckedDeviceNode).ToList();
 
             if (addedLights.Any())
             {
@@ -197,37 +197,5 @@ namespace Oblania.MockUp.Modules.Organization
             return false;
         }
 
-        async Task ProvisioningHelpPopupClosed()
-        {
-        }
-
-        async Task RefreshDevicesAsync()
-        {
-            // The error dialog is shown after the catch so the await on it runs outside the catch
-            // block.
-            bool refreshFailed = false;
-
-            try
-            {
-                var devices = _deviceRepository.GetDevices();
-                _deviceList.Refresh(devices);
-                // The steps use one device snapshot taken at the start, so the selection, the
-                // add-virtual-device button and the limit state all agree with the refreshed list.
-                await UpdateSelectionAsync(devices);
-                UpdateAddVirtualDeviceButton(devices);
-                UpdateReachedLimitState(devices);
-            }
-            catch (Exception e)
-            {
-                _persistenceService.CreateExceptionEvent(e, _location, "", null);
-                refreshFailed = true;
-            }
-
-            if (refreshFailed)
-            {
-                GeneralErrorViewModel error = await _dialogService.CreateGeneralErrorAsync();
-                _messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage { ViewModel = error });
-            }
-        }
     }
 }

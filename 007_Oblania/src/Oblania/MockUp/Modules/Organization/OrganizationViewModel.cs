@@ -101,6 +101,8 @@ namespace Oblania.MockUp.Modules.Organization
             NewGroupSuggestionsListVM = await _dialogService.CreateFilterableTreeViewAsync();
             // The group suggestion list shows no header.
             NewGroupSuggestionsListVM.ShowTitle = false;
+            // Checking a suggestion decides whether the group selected in the installation can take it.
+            NewGroupSuggestionsListVM.SelectionChanged += () => UpdateAddGroupState(NewGroupSuggestionsListVM.GetSelectedItems(), MyDevicesVM.GetSelectedTreeItems());
 
             VirtualDeviceListVM = await _dialogService.CreateFilterableTreeViewAsync();
             // Listen for Filter Changes
@@ -114,7 +116,7 @@ namespace Oblania.MockUp.Modules.Organization
             StartNewDiscoveryCommand = new RelayCommand(() => AddDevices(false), () => CanAddDevices);
             RefreshDiscoveryCommand = new RelayCommand(() => AddDevices(true), () => IsProvisioning && _canRefresh);
             ProvisionDevicesCommand = new RelayCommand(ProvisionDevicesAsync, () => IsProvisioning && _canSave);
-            FinishDiscoveryCommand = new RelayCommand(CompleteProvisioning, () => IsProvisioning);
+            FinishDiscoveryCommand = new RelayCommand(async () => await CloseProvisioningPopup(), () => IsProvisioning);
             AddNewGroupCommand = new RelayCommand(async () => await AddNewSubGroup(), () => CanAddNewGroup);
             AddVirtualDeviceCommand = new RelayCommand(async () => await OnAddVirtualDevice());
             ManageHubsCommand = new RelayCommand(() => AddToInstallPanelSelectedTab = HubsTab, () => CanAddRemoveHubs);
