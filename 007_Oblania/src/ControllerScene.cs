@@ -126,4 +126,28 @@ public class ControllerScene : ViewModelBase
 
         return null;
     }
+
+    /// <summary>The wrapped scene, under the name the scene editors read its Id by.</summary>
+    public Scene mfpodjstbq
+    {
+        get { return CurrentScene; }
+    }
+
+    /// <summary>The scene's state wrappers, under the name the scene editors add to and remove from.</summary>
+    public ObservableCollection<SceneStateWrapper> fkdqoabens
+    {
+        get { return SceneStates; }
+    }
+
+    /// <summary>The wrapped scene with the wrappers' states applied (ApplySceneStates), as the editors store it.</summary>
+    public Scene lccahofhnz()
+    {
+        return ApplySceneStates();
+    }
+
+    /// <summary>The wrapper of the group's state (FindSceneStateForGroup), as the scene tree shows it.</summary>
+    public SceneStateWrapper lccahofhoa(Group g)
+    {
+        return FindSceneStateForGroup(g);
+    }
 }

@@ -206,7 +206,7 @@ public partial class ViewModelFactory : IDialogService2
 
     public async Task<ZigbeePromptViewModel> CreateZigbeePromptAsync(ILampGateway lampGateway)
     {
-        var masterDetailViewModel = (await ExecuteAsync(new ZigbeePromptViewModel(lampGateway)));
+        var masterDetailViewModel = (await ExecuteAsync(new ZigbeePromptViewModel(lampGateway, messenger, persistenceService)));
 
         return masterDetailViewModel;
     }
