@@ -282,7 +282,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
             // This uses _timezoneId, so CurrentTimeZone has to be set before this runs, as
             // UpdateDetails does.
             var dtz = DateTimeZoneProviders.Tzdb[_timezoneId];
-            var now = SystemClock.Instance.Now;
+            var now = SystemClock.Instance.GetCurrentInstant();
             var zonedNow = now.InZone(dtz);
 
             return zonedNow.TimeOfDay.ToString("hh:mm tt", null);
@@ -301,7 +301,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
             // canonical id equals the given one, so a Windows mapping that lists any of them will
             // match.
             var canonicalLocations = source.CanonicalIdMap.Where(x => x.Value.Equals(locTimeZoneId, StringComparison.OrdinalIgnoreCase)).Select(x => x.Key);
-            var winMapZone = source.WindowsMapping.MapZones.FirstOrDefault(x => x.TypeOrTerritory.Any(y => canonicalLocations.Contains(y)));
+            var winMapZone = source.WindowsMapping.MapZones.FirstOrDefault(x => x.TzdbIds.Any(y => canonicalLocations.Contains(y)));
 
             if (winMapZone == null)
             {
@@ -318,7 +318,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
         private string GetCurrentTimeZone(string standardTime, string locTimeZoneId)
         {
             var timeZone = standardTime;
-            var now = SystemClock.Instance.Now;
+            var now = SystemClock.Instance.GetCurrentInstant();
 
             // The Tzdb indexer throws for an id it does not know, so Location.TimeZone must hold a
             // valid tz id.
