@@ -90,6 +90,11 @@ namespace Oblania.Data.Entities
         Floor = 15,
         // 007's NetworkDeviceSynchronizer: a lamp that is the USB device itself (no discovery reset).
         USB_DEVICE,
+        // 008's DemoModeConfigurator: a tunable-white lamp (ColorTemperature), a white lamp that only
+        // dims (White), and a lamp dimming to off (no member of that meaning).
+        Tunable = ColorTemperature,
+        Dimmable = White,
+        DimTo0 = 17,
         // 007's device settings: the restore state option sets a relay or a dimming lamp one by one, and a lamp on a
         // satellite's power port (a G2, its comment says) with all the satellite's lamps; emergency mode sets an A19
         // or A21 bulb one by one, and a lamp on a satellite's channel with all the satellite's lamps; DALI lamps are

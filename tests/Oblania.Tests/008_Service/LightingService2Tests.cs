@@ -1,0 +1,106 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Oblania.Data.Entities;
+using Xunit;
+
+namespace Oblania.Tests.Service
+{
+    public class LightingService2Tests
+    {
+        [Fact]
+        public async Task A_lamps_content_reaches_it_as_one_lamp_state_with_every_part_and_the_flags_the_service_asks()
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
+                await controller.ConnectAsync();
+                var location = new Location();
+                var lamp = new Lamp(location) { LampType = LampType.Bulb, LongAddress = 0x0102030405060708UL, LogicalAddress = 9 };
+                var content = new LightContent { XValue = 0.4, YValue = 0.35, Intensity = 50, WhiteSpectrum = 20, IsOn = true };
+                var service = new LightingService2(new LightingScope(controller, new Network(location)));
+
+                await service.SetDeviceContentAsync(lamp, content);
+
+                var setting = LampStateSetting.FromBytes(Assert.Single(standIn.Received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
+                Assert.Equal(EnumCodec.SetLampStateOptions.All | EnumCodec.SetLampStateOptions.OfflineState | EnumCodec.SetLampStateOptions.OnlineState
+                    | EnumCodec.SetLampStateOptions.MasterState | EnumCodec.SetLampStateOptions.BacklightState, setting.SetLampStateOptions);
+                Assert.Equal(DeviceExtensions.ToIntensity(50).Level, setting.VisualLampState.Brightness.Value);
+                Assert.Equal(DeviceExtensions.CreateChromaticity(0.4, 0.35).X, setting.VisualLampState.Chromaticity.X);
+                controller.Dispose();
+            }
+        }
+
+        [Fact]
+        public async Task Default_white_sets_the_master_brightness_before_the_lamp_state_and_reports_no_failure()
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
+                await controller.ConnectAsync();
+                var location = new Location();
+                var lamp = new Lamp(location) { LampType = LampType.Bulb, LongAddress = 0x0102030405060708UL, LogicalAddress = 9 };
+                var service = new LightingService2(new LightingScope(controller, new Network(location)));
+
+                var failures = await service.ApplyToLampsAsync(new[] { lamp });
+
+                Assert.Empty(failures);
+                var names = standIn.Received.Select(c => c.Key).ToList();
+                Assert.Equal(new[] { "kOpcodeType_ControlSetMasterBrightness", "kOpcodeType_ControlSetLampState" }, names);
+                var master = new NestedStatePayload();
+                master.deserialize(standIn.Received[0].Value, 0);
+                Assert.Equal(65535, master.Configuration.Identity.Id);
+                Assert.Equal(EnumCodec.SetMasterOptions.kSetMasterOptions_Apply, master.Configuration.Options);
+                controller.Dispose();
+            }
+        }
+    
+
+        [Fact]
+        public async Task A_groups_content_reaches_the_device_as_a_groupcast_lamp_state_naming_the_group()
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
+                await controller.ConnectAsync();
+                var location = new Location();
+                var group = new Group(location) { Name = "Lobby", LogicalAddress = 0x0123 };
+                var service = new LightingService2(new LightingScope(controller, new Network(location)));
+
+                await service.SetGroupContentAsync(group, new LightContent { XValue = 0.4, YValue = 0.35, Intensity = 50, IsOn = false });
+
+                var setting = LampStateSetting.FromBytes(Assert.Single(standIn.Received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
+                Assert.Equal(DeviceExtensions.ToIntensity(0).Level, setting.VisualLampState.Brightness.Value);
+                var route = Assert.Single(standIn.Routes);
+                Assert.Equal(EnumCodec.MessageType.kMessageType_Groupcast, route.Key);
+                var header = DualWordPayload.Parse(route.Value);
+                Assert.Equal(0xFFFF, header.FirstWord);
+                Assert.Equal(0x0123, header.SecondWord);
+                controller.Dispose();
+            }
+        }
+
+        [Fact]
+        public async Task Light_content_for_every_device_goes_out_as_one_broadcast_lamp_state()
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
+                await controller.ConnectAsync();
+                var service = new LightingService2(new LightingScope(controller, new Network(new Location())));
+
+                await service.SetLightContentAsync(new LightContent { XValue = 0.4, YValue = 0.35, Intensity = 80, IsOn = true }, enableBacklight: false);
+
+                var setting = LampStateSetting.FromBytes(Assert.Single(standIn.Received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
+                Assert.False(setting.SetLampStateOptions.HasFlag(EnumCodec.SetLampStateOptions.BacklightState));
+                var route = Assert.Single(standIn.Routes);
+                Assert.Equal(EnumCodec.MessageType.kMessageType_Broadcast, route.Key);
+                Assert.Equal(0xFFFF, WordPayload.Parse(route.Value).Word);
+                controller.Dispose();
+            }
+        }
+    }
+}
