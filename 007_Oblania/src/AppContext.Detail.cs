@@ -25,6 +25,33 @@ public partial interface AppContext
 
     /// <summary>Hub removal, as the detail screen's installation delete calls it.</summary>
     IHubDeprovisioning SatelliteCloudService { get; }
+
+    /// <summary>Discovery and provisioning of a replacement device, as the detail screen's device replacement calls it.</summary>
+    IDeviceReplacement SystemController { get; }
+}
+
+public interface IDeviceReplacement
+{
+    /// <summary>The hubs the last discovery found.</summary>
+    Task<IEnumerable<E.SatelliteCloud>> GetDiscoveredClouds();
+
+    /// <summary>Runs a discovery on the network.</summary>
+    Task FakeNetworkDiscovery(E.Network network);
+
+    /// <summary>The discovered device of that serial number on the network, or null.</summary>
+    Task<E.Device> FakeDeviceDiscovery(string serialNumber, E.Network network);
+
+    /// <summary>Provisions the satellite's lamps again (a color lamp's replacement).</summary>
+    Task ProvisionFakeDevice(E.Satellite satellite);
+
+    /// <summary>Provisions the replacement in the replaced device's place.</summary>
+    Task ProvisionFakeDevice(E.Device replaced, E.Device replacement);
+
+    /// <summary>Stores a new sync timestamp on the installation's timestamp device (force: even when the check failed).</summary>
+    Task ManualSyncService(Oblania.Data.Services.IPersistenceService persistenceService, bool force);
+
+    /// <summary>Takes every device but the given ones (none: all) off the network's discovery list, so it rejoins.</summary>
+    Task ClearAllButDevicesInNetwork(IEnumerable<E.Device> devices, E.Network network);
 }
 
 public interface IInstallationSyncCheck

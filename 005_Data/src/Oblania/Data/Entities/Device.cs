@@ -137,6 +137,10 @@ namespace Oblania.Data.Entities
             set => _serialNumber = value;
         }
 
+        /// <summary>The serial number, as 007's device replacement looks a device up by it.</summary>
+        [JsonIgnore]
+        public virtual string Uri => SerialNumber;
+
         [JsonProperty("com_hw_version", NullValueHandling = NullValueHandling.Ignore)]
         public virtual string ComHwVersion
         {

@@ -101,7 +101,9 @@ namespace Oblania.Data.Entities
         DALI,
         DALILegacy,
         SatellitePowerPort = G2,
-        Oblania = Satellite
+        Oblania = Satellite,
+        // 007's device replacement: a color lamp is provisioned through its satellite (a lamp on a satellite's channel).
+        Color = Satellite
     }
 
     /// <summary>State of a contact closure output.</summary>
