@@ -36,6 +36,7 @@ namespace Oblania.MockUp.Modules.Common
         private bool showProvisionError;
         private ApplicationService applicationService;
         private AppContext networkProv;
+        private readonly ProvisioningSettings provisioningSettings = new ProvisioningSettings();
 
         /// <summary>The hub connection ProvisionHubAsync(viewModel, location) is handed (networkProv).</summary>
         private AppContext provisioningService => networkProv;
@@ -148,6 +149,17 @@ namespace Oblania.MockUp.Modules.Common
             hubTreeLoader = treeLoader;
             persistenceService = persistence;
             messenger = messageBus;
+        }
+
+        /// <summary>
+        /// The organization screen's hub tab: the same screen, for the open installation and its connection (the hub
+        /// list loads when the tab opens, ProvisionHubAsync(appContext, location)).
+        /// </summary>
+        public WiredHubProvisioningViewModel(IMessenger messageBus, IDialogService2 treeLoader, Location location, AppContext appContext, IPersistenceService persistence)
+            : this(treeLoader, persistence, messageBus, null)
+        {
+            this.location = location;
+            networkProv = appContext;
         }
 
         /// <summary>
