@@ -59,4 +59,12 @@ public static partial class LocationRules
         var hubs = location.ProvisionedHubs.ToList();
         return hubs.Any() && hubs.All(h => h.SatelliteCloudEmberAndControllerAtLeast1_7E());
     }
+    /// <summary>
+    /// Every provisioned hub runs the location's required hub firmware (remote access asks for a hub firmware update
+    /// otherwise).
+    /// </summary>
+    public static bool IsFirmwareUpToDate(Location location)
+    {
+        return location.ProvisionedHubs.All(CanConfigureHubOAuth);
+    }
 }

@@ -343,12 +343,12 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         private bool IsLocationReady()
         {
-            return LocationRules.MeetsFirmwareRequirements(location);
+            return LocationRules.IsFirmwareCurrent(location);
         }
 
         private bool EvaluateDeviceControlAccess()
         {
-            if (!LocationRules.MeetsFirmwareRequirements(location))
+            if (!LocationRules.IsFirmwareCurrent(location))
             {
                 // The flag and the reason text are both set before returning false, so the screen
                 // can show why access is blocked.

@@ -93,7 +93,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 			RequireReplaceRetry = false;
 			// The DMX republish flag is only raised when the location is neither multipan-capable
 			// nor in need of a firmware upgrade.
-			if (location.IsMultipanCapable || LocationRules.NeedsFirmwareUpgrade(location))
+			if (location.IsMultipanCapable || !LocationRules.IsFirmwareCurrent(location))
 			{
 				ReplacementDeviceNeedsDMXPublish = false;
 			}

@@ -37,7 +37,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             }
 
             // API Authentication is required
-            else if (this.location.ProvisionedHubs.Any(h => !h.ApiAuthenticationEnabled))
+            else if (this.location.ProvisionedHubs.Any(h => !h.APIAuthEnabled))
             {
                 log = await this.navigationService.NotifyGeneralError("Operation Not Allowed", "API Authencation Required",
                     "You must enable API Authentication on the Device Settings tab for all hubs before enabling Remote Access.");
@@ -81,9 +81,9 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                     catch (ProvisioningException ex)
                     {
                         // One or more hubs failed to connect, but some may have updated
-                        var realities = ex.UserDevices.OfType<FailedItem<Device>>();
+                        var realities = ex.Errors.OfType<DeviceResult<Device>>();
 
-                        var failed = realities.Select(r => r.State).ToArray();
+                        var failed = realities.Select(r => r.Value).ToArray();
 
                         if (failed.Any())
                         {
