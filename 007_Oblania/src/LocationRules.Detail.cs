@@ -67,4 +67,12 @@ public static partial class LocationRules
     {
         return location.ProvisionedHubs.All(CanConfigureHubOAuth);
     }
+    /// <summary>
+    /// The installation's devices take satellite control (008's satellite feature version), so its satellites'
+    /// content can be controlled.
+    /// </summary>
+    public static bool SupportsSatelliteControl(Location location)
+    {
+        return location.LocationAllDevicesSupportSatelliteFeature();
+    }
 }

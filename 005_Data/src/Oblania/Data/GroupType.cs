@@ -13,7 +13,9 @@ namespace Oblania.Data
         DMXOut, // DMX Out channel
         Dimmer, // 0-10V
         Control,
-        
+        // 007's detail screen: a standard group is a user's control group (only those are taken out of the
+        // satellites' analog I/O targets when removed).
+        Standard = Control
     }
 
     /// <summary>

@@ -37,7 +37,9 @@ namespace Oblania.Data.Entities
     {
         N1Installation,
         SatelliteCloudInstallation,
-        Commercial = SatelliteCloudInstallation
+        Commercial = SatelliteCloudInstallation,
+        // 007's channel list: the installation without a hub network (channel 15 first), the other kind of the two.
+        Edge = N1Installation
     }
 
     public enum InstallationPermissionLevel

@@ -333,7 +333,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         private bool CanToggleRemoteAccess()
         {
             // Remote access cannot be toggled while converting to secure or while provisioning.
-            return !isConvertingToSecure && !provisioningController.IsProvisioning;
+            return !isConvertingToSecure && !_organizationViewModel.IsProvisioning;
         }
 
         private bool CanExecuteAlways()
@@ -391,7 +391,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             // While provisioning runs, CanGoToDeviceControl has already been set true, yet this
             // still returns false and hides settings. Callers must rely on the return value, not
             // the property alone.
-            if (provisioningController.IsProvisioning)
+            if (_organizationViewModel.IsProvisioning)
             {
                 IsShowingSettings = false;
                 return false;
@@ -403,7 +403,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                 // absent. That means no groups, no DMX fixtures on provisioned satellites, no
                 // ready satellites (or satellite control unsupported), and no keypads provisioned
                 // with third-party IO.
-                if (!DmxFixtureFinder.FindFixtures(location.Satellites.Where(IsSatelliteProvisioned).ToList()).Any())
+                if (!DmxFixtureFinder.FlattenFixtures(location.Satellites.Where(IsSatelliteProvisioned).ToList()).Any())
                 {
                     if (!location.Satellites.Where(IsSatelliteReady).Any() || !LocationRules.SupportsSatelliteControl(location))
                     {

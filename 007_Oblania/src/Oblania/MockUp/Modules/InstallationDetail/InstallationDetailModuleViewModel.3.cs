@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows.Data;
+using GroupTypes = Oblania.Data.GroupType;
 
 namespace Oblania.MockUp.Modules.InstallationDetail
 {

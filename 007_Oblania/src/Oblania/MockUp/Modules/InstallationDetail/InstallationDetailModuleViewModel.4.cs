@@ -128,7 +128,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         private static Device GetDongleDevice(DongleCommunicationError<Device> message)
         {
-            return message.Data;
+            return message.Device;
         }
 
         private static bool IsApiAuthDisabled(SatelliteCloud device)

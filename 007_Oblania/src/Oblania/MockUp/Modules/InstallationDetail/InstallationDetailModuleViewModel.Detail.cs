@@ -21,6 +21,9 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         private Organization.OrganizationViewModel _organizationViewModel;
 
+        /// <summary>The cached hub filter of .5's hub lookup (a compiler's lambda cache, kept as written).</summary>
+        private static System.Func<Oblania.Data.Entities.Device, bool> deviceFilterTwo;
+
         /// <summary>
         /// Shows a tab's screen: the organization, the device settings, or the two steps of a device replacement
         /// (the overview's remote, then its replacement), as the partials' Show* methods load them.
