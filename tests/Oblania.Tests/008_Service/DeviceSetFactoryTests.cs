@@ -11,7 +11,7 @@ namespace Oblania.Tests.Service
     /// </summary>
     public class DeviceSetFactoryTests
     {
-        private static async Task<List<KeyValuePair<string, byte[]>>> PublishAsync(string builder, HashSet<Device> devices)
+        private static async Task<List<KeyValuePair<string, byte[]>>> PublishAsync(string builder, HashSet<Device> devices, params object[] arguments)
         {
             using (DeviceStandIn standIn = new DeviceStandIn(0))
             {
@@ -19,7 +19,7 @@ namespace Oblania.Tests.Service
                 var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
                 await controller.ConnectAsync();
                 var factory = typeof(CommandPublisher).Assembly.GetType("DeviceSetFactory");
-                var set = (CommandPublisher)factory.GetMethod(builder).Invoke(null, new object[] { devices });
+                var set = (CommandPublisher)factory.GetMethod(builder).Invoke(null, arguments.Length == 0 ? new object[] { devices } : arguments);
                 set.FlushQueued();
                 var failures = await set.DoPublishAsync(controller, devices);
                 Assert.Empty(failures);
@@ -52,6 +52,61 @@ namespace Oblania.Tests.Service
             LampStateRequest state = LampStateRequest.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
             Assert.Equal(ushort.MaxValue, state.Target.Header.Maximum);
             Assert.Equal(EnumCodec.PowerState.kPowerStateType_PowerOn, state.Target.Checksum.State);
+        }
+
+        [Fact]
+        public async Task A_satellite_lamp_joining_a_group_reaches_its_satellite_as_the_groups_local_addresses()
+        {
+            var location = new Location();
+            var satellite = new Satellite(location) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5 };
+            var lamp = new Lamp(location) { LampType = LampType.Satellite, Satellite = satellite, Channel = 3 };
+            var emitters = new[] { 0, 1 }.Select(sub => new Emitter(location) { SubChannel = sub }).ToList();
+            emitters.ForEach(lamp.AddEmitter);
+            var group = new Group(location) { LogicalAddress = 0x4002 };
+
+            var received = await PublishAsync("ForGroups", new HashSet<Device> { satellite }, lamp, new[] { group }, true);
+
+            TriggerGroupSet membership = TriggerGroupSet.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_AddLocalAddressesToGroup").Value);
+            Assert.Equal(0x4002, membership.ActiveMask);
+            Assert.Equal(new[] { 0, 1 }, membership.Groups.Take(membership.GroupCount).Select(r => (int)r.Channel).OrderBy(c => c).ToArray());
+        }
+
+        [Fact]
+        public async Task Triac_modes_reach_a_lamp_as_its_own_and_a_satellite_for_its_lamps_channel()
+        {
+            var location = new Location();
+            var lamp = new Lamp(location) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5, TriacSetting = TriacType.ReversePhase };
+            var satellite = new Satellite(location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 6 };
+            var satelliteLamp = new Lamp(location) { LampType = LampType.Satellite, Satellite = satellite, Channel = 2, TriacSetting = TriacType.ForwardPhase };
+
+            var received = await PublishAsync("ConvertLamps", new HashSet<Device> { lamp, satellite });
+
+            var modes = received.Where(c => c.Key == "kOpcodeType_SetTriacControl").Select(c => (TriacType)Uint32Value.FromBytes(c.Value).Value).ToList();
+            Assert.Equal(new[] { TriacType.ForwardPhase, TriacType.ReversePhase }, modes.OrderBy(m => m).ToArray());
+        }
+
+        [Fact]
+        public async Task An_emergency_lamp_is_configured_for_the_emergency_broadcast()
+        {
+            var location = new Location();
+            var lamp = new Lamp(location) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5, EmergencyLamp = true };
+
+            var received = await PublishAsync("LightCommand", new HashSet<Device> { lamp }, new HashSet<Device> { lamp }, false);
+
+            EmergencyConfigRecord config = EmergencyConfigRecord.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_SetEmergencyMode").Value);
+            Assert.Equal(EnumCodec.TEmergencyCfg.kEmergencyCfg_broadcast, config.Config);
+        }
+
+        [Fact]
+        public async Task Deprovisioning_resets_each_device_but_a_hub()
+        {
+            var location = new Location();
+            var lamp = new Lamp(location) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5 };
+            var hub = new SatelliteCloud(location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 6 };
+
+            var received = await PublishAsync("CreateForDeprovision", new HashSet<Device> { lamp, hub });
+
+            Assert.Single(received, c => c.Key == "kOpcodeType_ResetDeviceState");
         }
     }
 }
