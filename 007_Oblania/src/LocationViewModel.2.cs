@@ -17,7 +17,7 @@ public partial class LocationViewModel : ViewModelBase, IViewModel
 	/// Pastes every item flagged for copy or move into the group under the selection, republishes
 	/// group membership, then clears per-device caches and all selection flags.
 	/// </summary>
-	async Task PasteAsync()
+	public virtual async Task PasteSelectedAsync()
 	{
 		if (!CanExecutePasteCommand)
 			return;
@@ -67,7 +67,7 @@ public partial class LocationViewModel : ViewModelBase, IViewModel
 		ClearSelectionFlags();
 	}
 
-	async Task ProcessDeprovision()
+	async Task DeprovisionSelectedAsync()
 	{
 		// Pending copy or move flags are dropped before deprovisioning starts.
 		ClearSelectionFlags();

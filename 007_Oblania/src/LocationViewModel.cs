@@ -1147,7 +1147,7 @@ public partial class LocationViewModel : ViewModelBase, IViewModel
 
     private void PasteSelectedHandler(object parameter)
     {
-        PasteAsync();
+        PasteSelectedAsync();
     }
 
     private void RemoveSelectedHandler(object parameter)
@@ -1157,7 +1157,7 @@ public partial class LocationViewModel : ViewModelBase, IViewModel
 
     private void DeprovisionSelectedHandler(object parameter)
     {
-        ProcessDeprovision();
+        DeprovisionSelectedAsync();
     }
 
     #endregion
