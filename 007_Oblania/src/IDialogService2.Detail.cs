@@ -134,11 +134,11 @@ public static class DetailDialogNames
 
 /// <summary>
 /// The location screen's tree makers: the section rows and the satellite and distributed controller rows (the
-/// factory's), and its names for the tree and the keypad row.
+/// factory's), and its names for the tree, the section and the keypad row.
 /// </summary>
 public partial interface IDialogService2
 {
-    Task<TypeTreeItem> CreateTypeTreeItemAsync(string name, FilterableTreeItem parent);
+    Task<TypeTreeItem> GetTypeTreeItemAsync(string name, FilterableTreeItem parent);
 
     Task<SatelliteTreeItem> CreateSatelliteTreeItemAsync(Satellite satellite, AppContext appContext, FilterableTreeItem parent, bool registerForUpdates = true, ushort rebootDelay = 30);
 
@@ -150,6 +150,12 @@ public static class LocationTreeNames
     public static Task<FilterableTreeViewModel> CreateTreeViewModelAsync(this IDialogService2 factory)
     {
         return factory.CreateFilterableTreeViewAsync();
+    }
+
+    /// <summary>A section row: the factory's GetTypeTreeItemAsync (ViewModelFactory.7, over TypeTreeItem's constructor).</summary>
+    public static Task<TypeTreeItem> CreateTypeTreeItemAsync(this IDialogService2 factory, string name, FilterableTreeItem parent)
+    {
+        return factory.GetTypeTreeItemAsync(name, parent);
     }
 
     public static Task<KeypadTreeItem> CreateKeypadTreeItemAsync(this IDialogService2 factory, Keypad keypad, AppContext appContext, FilterableTreeItem parent, bool registerForUpdates, ushort rebootDelay)
