@@ -59,4 +59,20 @@ public static partial class LocationRules
         var hubs = location.ProvisionedHubs.ToList();
         return hubs.Any() && hubs.All(h => h.SatelliteCloudEmberAndControllerAtLeast1_7E());
     }
+    /// <summary>
+    /// Every provisioned hub runs the location's required hub firmware (remote access asks for a hub firmware update
+    /// otherwise).
+    /// </summary>
+    public static bool IsFirmwareUpToDate(Location location)
+    {
+        return location.ProvisionedHubs.All(CanConfigureHubOAuth);
+    }
+    /// <summary>
+    /// The installation's devices take satellite control (008's satellite feature version), so its satellites'
+    /// content can be controlled.
+    /// </summary>
+    public static bool SupportsSatelliteControl(Location location)
+    {
+        return location.LocationAllDevicesSupportSatelliteFeature();
+    }
 }
