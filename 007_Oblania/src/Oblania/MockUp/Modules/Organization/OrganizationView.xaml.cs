@@ -164,7 +164,7 @@ namespace Oblania.MockUp.Modules.Organization
                 switch (e.Key)
                 {
                     case Key.V:
-                        await viewModel.PasteSelectedAsync();
+                        viewModel.PasteCommand.Execute(null);
                         break;
                     case Key.X:
                         await viewModel.MoveSelectedAsync();
