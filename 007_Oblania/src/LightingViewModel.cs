@@ -10,7 +10,7 @@ using Oblania.MockUp.Modules.InstallationDetail;
 using Oblania.Utils.ColorUtility;
 using GalaSoft.MvvmLight.Messaging;
 
-public class LightingViewModel : ControlContext, ContentTargetProvider, DimmingCurveManager, IKeypadLighting
+public partial class LightingViewModel : ControlContext, ContentTargetProvider, DimmingCurveManager, IKeypadLighting
 {
     private readonly IPersistenceService persistenceService;
     private readonly IMessenger messenger;
@@ -580,6 +580,15 @@ public class LightingViewModel : ControlContext, ContentTargetProvider, DimmingC
     #endregion Control Methods
 
     #region Load/Parse Functions
+
+    /// <summary>
+    /// The curve the content stands for, as the time trigger editor asks for it (DimmingCurveManager):
+    /// GetOrCreateDimmingCurve's.
+    /// </summary>
+    public DimmingCurve uehofvemtr(LightContent content)
+    {
+        return GetOrCreateDimmingCurve(content);
+    }
 
     // determine the DimmingCurve object stored for a given LightContent object, creating if necessary
     public DimmingCurve GetOrCreateDimmingCurve(LightContent content)
