@@ -94,7 +94,21 @@ namespace Oblania.Data.Entities
         // dims (White), and a lamp dimming to off (no member of that meaning).
         Tunable = ColorTemperature,
         Dimmable = White,
-        DimTo0 = 17
+        DimTo0 = 17,
+        // 007's device settings: the restore state option sets a relay or a dimming lamp one by one, and a lamp on a
+        // satellite's power port (a G2, its comment says) with all the satellite's lamps; emergency mode sets an A19
+        // or A21 bulb one by one, and a lamp on a satellite's channel with all the satellite's lamps; DALI lamps are
+        // listed one by one.
+        Relay,
+        Dimming,
+        A19,
+        A21,
+        DALI,
+        DALILegacy,
+        SatellitePowerPort = G2,
+        Oblania = Satellite,
+        // 007's device replacement: a color lamp is provisioned through its satellite (a lamp on a satellite's channel).
+        Color = Satellite
     }
 
     /// <summary>State of a contact closure output.</summary>
