@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
 using Oblania.Data.Entities;
 
 /// <summary>
@@ -77,5 +80,82 @@ internal static partial class DeviceSetFactory
     public static DeviceSet ForGroups(Device device, IEnumerable<Group> groups, bool added)
     {
         return device.CreateDeviceGroupLinkMessage(groups, added);
+    }
+
+    /// <summary>
+    /// The whole location's publish. It stands for PublishingExtensions.CreateLocationPublisher
+    /// until the builders it also needs are in the build (DeviceMessageBuilder, LocalAddressPublisher's
+    /// tables, KeypadLogicBuilder, TimeTriggerCommandBuilder, AnalogCommandBuilder, SatelliteDmxMessages,
+    /// DimmerCurveBuilder): the steps those take are checked first, in CreateLocationPublisher's order,
+    /// and a location holding their content is refused (no 010 record carries their messages), so a
+    /// refused location builds nothing; the other steps run as CreateLocationPublisher runs them.
+    /// </summary>
+    public static DeviceSet Create(Location location)
+    {
+        var provisioned = location.ProvisionedDevices;
+        Refuse(provisioned.OfType<Satellite>().Any(), "the satellites' DMX and analog I/O", "AnalogCommandBuilder, SatelliteDmxMessages");
+        Refuse(provisioned.OfType<Keypad>().Any(), "the keypad setup", "KeypadLogicBuilder");
+        Refuse(location.TimeTriggerEntries.Any(), "the time triggers", "TimeTriggerCommandBuilder");
+        Refuse(location.MasterGroups.Any(), "the master group addresses", "ReassignMasterGroupAddresses, LocalAddressPublisher's master group tables");
+        // DeviceMessageBuilder.BuildZigBeeMessages sends its content message to each of these devices.
+        Refuse(provisioned.Any(d => d.DeviceType == Oblania.Controller.Controller.DeviceTypes.Lamp || d.DeviceType == Oblania.Controller.Controller.DeviceTypes.Satellite ||
+                                    d.DeviceType == Oblania.Controller.Controller.DeviceTypes.Keypad),
+               "the location metadata and ZigBee content messages", "DeviceMessageBuilder");
+        Refuse(provisioned.Any(), "the device address and input address tables", "LocalAddressPublisher.BuildLocationPublication");
+        Refuse(location.Scenes.Any(), "the scenes", "DeviceMessageBuilder");
+        Refuse(location.Dimmers.Any(x => x.Device != null && x.Device.IsProvisioned), "the switch dimmer curves", "DimmerCurveBuilder");
+        Refuse(location.AnalogIoConfigurations.Any(), "the location's analog I/O", "AnalogCommandBuilder");
+
+        AppLog.Instance.Info("Creating Location publisher");
+        var sw = Stopwatch.StartNew();
+        location.ActivatePhotosensorControlCache();
+
+        var publisher = new CommandPublisher();
+        // LocalAddressPublisher's map of each group's devices, as the group membership each CPU keeps.
+        foreach (Group group in location.Groups)
+        {
+            publisher.MergeFrom(LocalAddressPublisher.BuildFilteredGroupMap(group, new HashSet<Emitter>(group.Emitters)));
+        }
+        publisher.FlushQueued();
+
+        publisher.MergeFrom(location.Groups.SelectMany(g => g.Emitters).CreateEmitterMessages());
+        IEnumerable<Lamp> zigbeedevices = provisioned.OfType<Lamp>();
+        publisher.MergeFrom(zigbeedevices.CreateLampMessages(false));
+        if (DeviceRequirementExtensions.LocationAllDevicesSupportLampFeature(location))
+        {
+            publisher.MergeFrom(zigbeedevices.CreateHubMessages());
+            publisher.MergeFrom(location.ProvisionedHubs.CreateHubMessages());
+        }
+        publisher.MergeFrom(location.ProvisionedHubs.CreateCloudHubMessages());
+        publisher.FlushQueued();
+        location.DeactivatePhotoseonsorControlCache();
+
+        AppLog.Instance.Info($"Creating Location publisher done in {sw.ElapsedMilliseconds} ms");
+        sw.Stop();
+        return publisher;
+    }
+
+    /// <summary>
+    /// The whole location's publish (Create).
+    /// </summary>
+    public static DeviceSet CreateLocationDeviceSet(Location location)
+    {
+        return Create(location);
+    }
+
+    /// <summary>
+    /// The whole location's publish (Create).
+    /// </summary>
+    public static DeviceSet fgofhjucxi(Location location)
+    {
+        return Create(location);
+    }
+
+    private static void Refuse(bool holds, string step, string builders)
+    {
+        if (holds)
+        {
+            throw new NotSupportedException("The location publish can't build " + step + ": its builders (" + builders + ") are out of the build, as no 010 record carries their messages.");
+        }
     }
 }

@@ -19,7 +19,8 @@ namespace Oblania.Tests.Service
                 var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
                 await controller.ConnectAsync();
                 var factory = typeof(CommandPublisher).Assembly.GetType("DeviceSetFactory");
-                var set = (CommandPublisher)factory.GetMethod(builder).Invoke(null, arguments.Length == 0 ? new object[] { devices } : arguments);
+                object[] args = arguments.Length == 0 ? new object[] { devices } : arguments;
+                var set = (CommandPublisher)factory.GetMethod(builder, args.Select(a => a.GetType()).ToArray()).Invoke(null, args);
                 set.FlushQueued();
                 var failures = await set.DoPublishAsync(controller, devices);
                 Assert.Empty(failures);
@@ -107,6 +108,27 @@ namespace Oblania.Tests.Service
             var received = await PublishAsync("CreateForDeprovision", new HashSet<Device> { lamp, hub });
 
             Assert.Single(received, c => c.Key == "kOpcodeType_ResetDeviceState");
+        }
+
+        [Fact]
+        public async Task A_location_publishes_its_groups_membership_and_default_states_and_one_with_a_scene_is_refused_naming_the_step()
+        {
+            var location = new Location();
+            var satellite = new Satellite(location) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5 };
+            var lamp = new Lamp(location) { LampType = LampType.Satellite, Satellite = satellite, Channel = 3 };
+            var emitter = new Emitter(location) { SubChannel = 0, DefaultIntensity = 40 };
+            lamp.AddEmitter(emitter);
+            var group = new Group(location) { LogicalAddress = 0x4003 };
+            group.AddEmitters(new[] { emitter });
+
+            var received = await PublishAsync("Create", new HashSet<Device> { satellite }, location);
+
+            Assert.Equal(0x4003, TriggerGroupSet.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_AddLocalAddressesToGroup").Value).ActiveMask);
+            Assert.Contains(received, c => c.Key == "kOpcodeType_SetDefaultSettingsOpts");
+
+            new Scene(location);
+            var refused = Assert.Throws<System.Reflection.TargetInvocationException>(() => typeof(CommandPublisher).Assembly.GetType("DeviceSetFactory").GetMethod("Create", new[] { typeof(Location) }).Invoke(null, new object[] { location }));
+            Assert.Contains("the scenes", Assert.IsType<System.NotSupportedException>(refused.InnerException).Message);
         }
     }
 }
