@@ -78,6 +78,27 @@ public partial class DeviceController : ILampGateway
         }
     }
 
+    /// <summary>Started with the controller; ResetElapsedTimer reads and restarts it.</summary>
+    private readonly System.Diagnostics.Stopwatch elapsedTimer = System.Diagnostics.Stopwatch.StartNew();
+
+    public void ResetElapsedTimer(ref ulong elapsedMilliseconds)
+    {
+        elapsedMilliseconds = (ulong)elapsedTimer.ElapsedMilliseconds;
+        elapsedTimer.Restart();
+    }
+
+    /// <summary>
+    /// Refuses: with no link there is no dongle to update (DeviceException); with one, the image transfer (004's
+    /// FirmwareUpdater/DeviceFirmwareUpdater, 008's FirmwareUpgrader) is not in the build (NotSupportedException).
+    /// The ZigBee prompt shows either as a failed update.
+    /// </summary>
+    public FirmwareUpgradeStatus UpgradeDeviceFirmware(DongleSession device, string imagePath, int timeoutSeconds, int imageOffset, int progressIntervalSeconds)
+    {
+        if (!IsConnected)
+            throw new DeviceException("No ZigBee USB dongle is connected: " + imagePath + " can't be sent.");
+        throw new NotSupportedException("The firmware image transfer (FirmwareUpdater, DeviceFirmwareUpdater, FirmwareUpgrader) is not in the build: " + imagePath + " can't be sent.");
+    }
+
     private void CloseDongleSession()
     {
         if (dongleConnection == null)

@@ -3,11 +3,14 @@ using Oblania.MockUp.Common;
 using Oblania.MockUp.Modules.Common;
 
 /// <summary>
-/// The control screens' makers: a scene's row in a tree (the factory's).
+/// The control screens' makers: a scene's row in a tree (the factory's); the ZigBee prompt the installation screen
+/// starts, following the dongle.
 /// </summary>
 public partial interface IDialogService2
 {
     Task<SceneTreeItem> GetSceneTreeItemAsync(ControllerScene scene, FilterableTreeItem parent);
+
+    Task<Oblania.MockUp.Modules.ZigbeePrompt.ZigbeePromptViewModel> StartZigbeeAsync(ILampGateway lampGateway);
 }
 
 /// <summary>

@@ -37,4 +37,28 @@ public interface ILampGateway
 
     /// <summary>The status of the device's last message.</summary>
     StatusResponseHandler3 RequestStatus(DeviceAddress device);
+
+    /// <summary>Hands back the time (ms) since the gateway's elapsed timer last started, and starts it again.</summary>
+    void ResetElapsedTimer(ref ulong elapsedMilliseconds);
+
+    /// <summary>
+    /// Starts sending the firmware image at imagePath to the device (address 0: the dongle itself), within
+    /// timeoutSeconds, reporting progress every progressIntervalSeconds; the status completes with the transfer.
+    /// </summary>
+    FirmwareUpgradeStatus UpgradeDeviceFirmware(DongleSession device, string imagePath, int timeoutSeconds, int imageOffset, int progressIntervalSeconds);
+}
+
+/// <summary>A firmware transfer through the gateway: complete when it ends, with how far it got.</summary>
+public class FirmwareUpgradeStatus : Oblania.Controller.Response.GenericHandler
+{
+    public int ProgressPercentage { get; set; }
+
+    /// <summary>Complete because its time ran out.</summary>
+    public bool IsCompleteWithTimeout => IsComplete && TimeoutExpired;
+}
+
+/// <summary>The ZigBee prompt's device: its 64-bit address (0: the dongle), or the elapsed time handed back into it.</summary>
+public partial class DongleSession
+{
+    public ulong UInt64;
 }

@@ -211,6 +211,14 @@ public partial class ViewModelFactory : IDialogService2
         return masterDetailViewModel;
     }
 
+    /// <summary>The installation screen's ZigBee prompt, monitoring the dongle's gateway.</summary>
+    public async Task<ZigbeePromptViewModel> StartZigbeeAsync(ILampGateway lampGateway)
+    {
+        var prompt = await CreateZigbeePromptAsync(lampGateway);
+        await prompt.StartMonitoringAsync();
+        return prompt;
+    }
+
     public async Task<CategoryOverviewViewModel> CreateCategoryOverviewAsync(ControlContext des)
     {
         return (await ExecuteAsync(new CategoryOverviewViewModel(des)));

@@ -1,5 +1,16 @@
+using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Windows.Threading;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Messaging;
+using Oblania.Data.Entities;
+using Oblania.Data.Services;
+using Oblania.MockUp.Modules.ZigbeePrompt;
 using Oblania.Tests.Controller;
 using Xunit;
 
@@ -42,6 +53,77 @@ namespace Oblania.Tests.ControlScreens
                     StatusResponseHandler3 status = await DeviceFacadeTests.Within(gateway.RequestStatus(new DeviceAddress(0, 0UL)), 3000);
                     Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_Success, status.Status.oblaniaStatus);
                 }
+            }
+        }
+
+        // The ZigBee prompt the installation screen starts (the factory's StartZigbeeAsync: made, then monitoring the
+        // gateway): with the controller's link open it finds the dongle and ends its polling, so the installation
+        // screen goes on; its Retry with no link (hub suspended, no dongle attached) fails the update and logs why.
+        [Fact]
+        public async Task The_ZigBee_prompt_ends_its_polling_on_a_linked_gateway_and_its_Retry_with_no_dongle_fails_the_update()
+        {
+            using (DeviceStandIn hub = new DeviceStandIn(0))
+            {
+                hub.Start();
+                using (DeviceController controller = new DeviceController())
+                {
+                    controller.Connection = new DeviceConnection(new SocketChannel("127.0.0.1", hub.Port));
+                    await controller.ConnectAsync();
+                    var events = new List<string>();
+                    var persistence = new Proxy<IPersistenceService>(call =>
+                    {
+                        if (call.MethodName == "CreateEvent") lock (events) events.Add((string)call.Args[1]);
+                        return call.MethodName == "get_FirmwarePath" ? "firmware" : null;
+                    }).Make();
+                    // Its constructor's Retry command is WPF's (no WPF here): its fields are set as the constructor sets
+                    // them, and Retry is the command's handler.
+                    var prompt = (ZigbeePromptViewModel)FormatterServices.GetUninitializedObject(typeof(ZigbeePromptViewModel));
+                    Set(prompt, "persistenceService", persistence);
+                    Set(prompt, "m_controller", controller);
+                    Set(prompt, "connectionTimer", new DispatcherTimer());
+                    Set(prompt, "_doFirmwareUpgrade", new BackgroundWorker { WorkerReportsProgress = true });
+                    Set(prompt, "keepPolling", true);
+
+                    await prompt.StartMonitoringAsync();
+                    Task polling = prompt.PollDongleAsync();
+                    Assert.Same(polling, await Task.WhenAny(polling, Task.Delay(3000)));
+
+                    controller.SuspendMultipan();
+                    prompt.SelectedDevice = new ZigbeePromptViewModel.FirmwareTarget(60, new FirmwareRelease { Id = Guid.NewGuid(), FirmwareInfo = new Oblania.Data.Entities.FirmwareInfo { Url = "http://host/dongle.bin" } });
+                    typeof(ZigbeePromptViewModel).GetMethod("OnStartFirmwareUpdateRequested", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(prompt, new object[] { null });
+                    for (int i = 0; i < 50 && !prompt.HadFirmwareUpgradeFailure; i++)
+                        await Task.Delay(100);
+
+                    Assert.True(prompt.HadFirmwareUpgradeFailure);
+                    Assert.True(prompt.IsUpdatingFirmware);
+                    lock (events) Assert.Contains(events, e => e.Contains("No ZigBee USB dongle is connected"));
+                }
+            }
+        }
+
+        static void Set(object target, string field, object value)
+        {
+            typeof(ZigbeePromptViewModel).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
+        }
+
+        class Proxy<T> : RealProxy
+        {
+            readonly Func<IMethodCallMessage, object> answer;
+
+            public Proxy(Func<IMethodCallMessage, object> answer) : base(typeof(T))
+            {
+                this.answer = answer;
+            }
+
+            public T Make()
+            {
+                return (T)GetTransparentProxy();
+            }
+
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                return new ReturnMessage(answer(call), null, 0, call.LogicalCallContext, call);
             }
         }
     }
