@@ -678,6 +678,8 @@ public class CloudHub : IDeviceRegistry, IEnumerable<DeviceController>, IDisposa
         return Entries.FirstOrDefault(e => e.Key.Id == network.ParentDeviceId);
     }
 
+    IEnumerable<DeviceController> ILightingService.wuaeashjmn(Group group) => FindForGroup(group);
+
     public IEnumerable<DeviceController> FindForGroup(Group group)
     {
         // A hub serves the group if any device on its network lists the group in AllEmitterGroups.

@@ -7,7 +7,7 @@ using Oblania.Data.Entities;
 /// Resolves the controller for a device, network or group and runs power and reset commands across
 /// them.
 /// </summary>
-public interface IDeviceRegistry : IEnumerable<DeviceController>, IDisposable
+public interface IDeviceRegistry : IEnumerable<DeviceController>, ILightingService, IDisposable
 {
     bool IsActive { get; }
     DeviceController FindForDevice(Device dev);

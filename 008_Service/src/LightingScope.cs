@@ -89,6 +89,8 @@ public class LightingScope : IDeviceRegistry, IEnumerable<DeviceController>, IDi
         return controller;
     }
 
+    IEnumerable<DeviceController> ILightingService.wuaeashjmn(Group group) => FindForGroup(group);
+
     public IEnumerable<DeviceController> FindForGroup(Group group)
     {
         return controllers;

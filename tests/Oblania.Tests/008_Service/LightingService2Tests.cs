@@ -102,5 +102,36 @@ namespace Oblania.Tests.Service
                 controller.Dispose();
             }
         }
+        [Fact]
+        public async Task The_lamp_control_reaches_a_group_through_the_hubs_whose_network_holds_its_lamps_only()
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                var location = new Location();
+                var hall = new SatelliteCloud { Name = "Hall", SerialNumber = "2A", IsProvisioned = true };
+                var roof = new SatelliteCloud { Name = "Roof", SerialNumber = "2B", IsProvisioned = true };
+                Oblania.Data.Services.DeviceEntityHelper.AttachNewDevice(location, hall, new Network(location) { ParentDevice = hall });
+                Oblania.Data.Services.DeviceEntityHelper.AttachNewDevice(location, roof, new Network(location) { ParentDevice = roof });
+                var lamp = new Lamp(location) { LampType = LampType.Bulb, LongAddress = 0x0102030405060708UL, LogicalAddress = 9, IsProvisioned = true };
+                var emitter = new Emitter(location);
+                lamp.AddEmitter(emitter);
+                Oblania.Data.Services.DeviceEntityHelper.AttachNewDevice(location, lamp, hall.Network);
+                var group = new Group(location) { LogicalAddress = 0x4002 };
+                group.AddEmitters(new[] { emitter });
+
+                // The registry the installation opens is the lamp control's ILightingService.
+                using (IDeviceRegistry registry = await SatelliteCloudService.LoadSatelliteBatchAsync(new ControllerSession { DiscoveryAddress = "127.0.0.1" }, location))
+                {
+                    ILightingService lighting = registry;
+
+                    Assert.Equal(2, lighting.Count());
+                    var gateway = Assert.Single(lighting.wuaeashjmn(group));
+                    Assert.Same(lighting[lamp], gateway);
+                    Assert.Equal(new[] { gateway }, lighting[group]);
+                    Assert.Empty(lighting.wuaeashjmn(new Group(location) { LogicalAddress = 0x4003 }));
+                }
+            }
+        }
     }
 }
