@@ -14,7 +14,7 @@ using Oblania.MockUp.UI;
 /// Wraps a Scene for editing and holds one SceneStateWrapper per state of that scene. Equality and
 /// hash code both come from the wrapped Scene, so the two stay consistent.
 /// </summary>
-public class ControllerScene : ViewModelBase
+public partial class ControllerScene : ViewModelBase
 {
     public Scene CurrentScene;
 

@@ -25,4 +25,10 @@ public static partial class LocationRules
     {
         return location != null && location.Lamps.Where(l => l.IsProvisioned).All(l => l.LampHasRequiredFirmware());
     }
+
+    /// <summary>The scene editor shows the location's scenes read-only when this program can't configure it (SupportsDS).</summary>
+    public static bool IsReadOnly(Location location)
+    {
+        return !SupportsDS(location);
+    }
 }

@@ -26,4 +26,10 @@ public class NoOpTaskProvider : ContentTargetProvider
         Task task = new Task(() => { });
         return task;
     }
+
+    /// <summary>Fades nothing: the returned task is already complete.</summary>
+    public Task FadeGroupToSceneStateAsync(SceneState sceneState, Group group)
+    {
+        return Task.FromResult(0);
+    }
 }

@@ -110,7 +110,7 @@ public abstract partial class SceneEditorViewModel : GalaSoft.MvvmLight.ViewMode
         {
             // In tree mode the new state takes the descriptors of the first item in the state
             // list, so it targets the same groups.
-            descriptors = (StateListViewModelBacking.RootNode.Children.FirstOrDefault() as SceneStateTreeItem).Group.Descriptors;
+            descriptors = (StateListViewModelBacking.RootNode.Children.FirstOrDefault() as SceneStateTreeItem).Group.Descriptors.ToList();
         }
         else
         {

@@ -320,7 +320,7 @@ public partial class SceneEditorViewModel2 : SceneEditorViewModel, IViewModel
             else
             {
                 var scenesSource = allScenes
-                    .Where(x => x.SceneType == Scene.SceneTypes.Normal);
+                    .Where(x => x.SceneType == Oblania.Data.Entities.Scene.SceneTypes.Normal);
                 return new ObservableCollection<Scene>(scenesSource);
             }
         }
@@ -459,7 +459,7 @@ public partial class SceneEditorViewModel2 : SceneEditorViewModel, IViewModel
 
         if (InShowBuilder)
         {
-            newScene.SceneType = Scene.SceneTypes.ShowOnly;
+            newScene.SceneType = Oblania.Data.Entities.Scene.SceneTypes.ShowOnly;
         }
         var newSceneWrapper = new ControllerScene(Messenger, newScene, RefreshInterval, StateFactory);
 
@@ -535,7 +535,7 @@ public partial class SceneEditorViewModel2 : SceneEditorViewModel, IViewModel
     {
         // ShowEnable scenes and a null backing skip loading entirely. Only the tree properties are
         // raised.
-        if (SceneBacking != null && SceneBacking.GetScene().SceneType != Scene.SceneTypes.ShowEnable)
+        if (SceneBacking != null && SceneBacking.GetScene().SceneType != Oblania.Data.Entities.Scene.SceneTypes.ShowEnable)
         {
             // Handlers are hooked only while ApplyOnSelect is false, and the flag is then set
             // true. Repeated calls therefore never subscribe the same handlers twice. Disconnect
@@ -798,7 +798,7 @@ public partial class SceneEditorViewModel2 : SceneEditorViewModel, IViewModel
         var newScene = new Scene(Location);
         // A copy made in the show builder is ShowOnly. Anywhere else it is Normal, even when the
         // source scene was ShowOnly.
-        newScene.SceneType = InShowBuilder ? Scene.SceneTypes.ShowOnly : Scene.SceneTypes.Normal;
+        newScene.SceneType = InShowBuilder ? Oblania.Data.Entities.Scene.SceneTypes.ShowOnly : Oblania.Data.Entities.Scene.SceneTypes.Normal;
         newScene.Name = StringHelpers.CreateAllowedNameFromTemplate(sceneName, Location.Scenes
             .Where(x => !x.Equals(newScene))
             .Select(x => x.Name), true);
@@ -902,9 +902,9 @@ public partial class SceneEditorViewModel2 : SceneEditorViewModel, IViewModel
         // The show builder lists every scene except ShowEnable ones. Everywhere else only Normal
         // scenes are listed.
         if (InShowBuilder)
-            AvailableScenes = new ObservableCollection<Scene>(scenes.Where(x => x.SceneType != Scene.SceneTypes.ShowEnable));
+            AvailableScenes = new ObservableCollection<Scene>(scenes.Where(x => x.SceneType != Oblania.Data.Entities.Scene.SceneTypes.ShowEnable));
         else
-            AvailableScenes = new ObservableCollection<Scene>(scenes.Where(x => x.SceneType == Scene.SceneTypes.Normal));
+            AvailableScenes = new ObservableCollection<Scene>(scenes.Where(x => x.SceneType == Oblania.Data.Entities.Scene.SceneTypes.Normal));
     }
 
     internal void Refresh()

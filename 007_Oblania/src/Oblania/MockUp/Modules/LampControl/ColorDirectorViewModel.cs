@@ -126,6 +126,12 @@ namespace Oblania.MockUp.Modules.LampControl
             }
         }
 
+        /// <summary>The last light content set, as the scene editor reads it (CurrentContent).</summary>
+        public LightContent CurrentLightContent
+        {
+            get { return CurrentContent; }
+        }
+
         /// <summary>
         /// 
         /// This holds the last LightContent that was set, and used to determine which parts of a new LightContent

@@ -1,0 +1,28 @@
+using System.Threading.Tasks;
+using Oblania.Data.Entities;
+
+/// <summary>The scene editor's fade of a group to a scene state.</summary>
+public partial interface ContentTargetProvider
+{
+    /// <summary>Fades the group's lamps to the scene state (LightingViewModel's).</summary>
+    Task FadeGroupToSceneStateAsync(SceneState sceneState, Group group);
+}
+
+/// <summary>The names the scene editors call the fade by (hidden names kept).</summary>
+public static class ContentTargetProviderNames
+{
+    public static Task qjkmoiqwil(this ContentTargetProvider provider, SceneState sceneState, Group group)
+    {
+        return provider.FadeGroupToSceneStateAsync(sceneState, group);
+    }
+
+    public static Task qjkmoiqwim(this ContentTargetProvider provider, SceneState sceneState, Group group)
+    {
+        return provider.FadeGroupToSceneStateAsync(sceneState, group);
+    }
+
+    public static Task saveStagedSceneState(this ContentTargetProvider provider, SceneState sceneState, Group group)
+    {
+        return provider.FadeGroupToSceneStateAsync(sceneState, group);
+    }
+}

@@ -1,0 +1,21 @@
+/// <summary>The calls the scene editor makes on the scene it edits.</summary>
+public partial class ControllerScene
+{
+    /// <summary>The wrapped scene entity.</summary>
+    public Oblania.Data.Entities.Scene GetScene()
+    {
+        return CurrentScene;
+    }
+
+    /// <summary>Starts an edit of the scene: its states take the editor's fade time limit (SetFadeTime).</summary>
+    public void Edit(uint fadeTimeLimit)
+    {
+        SetFadeTime(fadeTimeLimit);
+    }
+
+    /// <summary>Tells the bindings that a state was added to SceneStates.</summary>
+    public void OnSceneStateAdded()
+    {
+        RaisePropertyChanged(() => SceneStates);
+    }
+}
