@@ -54,6 +54,12 @@ public static class TimeTriggerSettingsNames
         return factory.CreateSceneStateTreeItemAsync(group, appContext, parent, sceneState, showChildren, isSelectable);
     }
 
+    /// <summary>The analog output's group tree branch, checkable (CreateEnhancedGroupTreeItemAsync).</summary>
+    public static Task<EnhancedGroupTreeItem> InitializeContentGroupChildren(this IDialogService2 factory, Oblania.Data.Entities.Group group, FilterableTreeItem parent, bool showChildren, bool isSelectable)
+    {
+        return factory.CreateEnhancedGroupTreeItemAsync(group, parent, showChildren, isSelectable);
+    }
+
     /// <summary>The scene editor's tag row of a scene state (CreateTagTreeItemAsync).</summary>
     public static Task<TagTreeItem> InitializeTagTreeChildren(this IDialogService2 factory, AppContext appContext, FilterableTreeItem parent, Oblania.MockUp.UI.SceneStateWrapper sceneState, bool isSelectable)
     {

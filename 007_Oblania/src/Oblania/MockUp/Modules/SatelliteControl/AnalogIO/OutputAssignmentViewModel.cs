@@ -390,6 +390,12 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
       trigger = t;
     }
 
+    /// <summary>Builds the output's group tree (the .2 file's Initialize).</summary>
+    public Task RefreshAsync()
+    {
+        return Initialize();
+    }
+
     public async Task InitializeAsync()
     {
       // The state is reset to content assignment first; ApplyTriggerState at the end then moves it
