@@ -41,6 +41,9 @@ public partial interface IDialogService2
 
     Task<GeneralErrorViewModel> CreateGeneralErrorAsync(string title, string contextLine1, string contextLine2, System.Action action);
 
+    /// <summary>The organization screen the detail screen's GoToOrganization opens.</summary>
+    Task<Oblania.MockUp.Modules.Organization.OrganizationViewModel> CreateOrganizationAsync(Location location, AppContext appContext, Oblania.Data.Services.IPersistenceService persistenceService, IInstallationDetailCommands detailCommands);
+
     /// <summary>The device settings screen the detail screen's GoToDeviceSettings opens.</summary>
     Task<Oblania.MockUp.Modules.SettingsControl.DeviceSettingsViewModel> CreateDeviceSettingsAsync(Location location, IInstallationDetailCommands detailCommands, AppContext appContext);
 }

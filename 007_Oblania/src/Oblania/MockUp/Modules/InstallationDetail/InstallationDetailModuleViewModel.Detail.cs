@@ -25,8 +25,9 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         private static System.Func<Oblania.Data.Entities.Device, bool> deviceFilterTwo;
 
         /// <summary>
-        /// Shows a tab's screen: the organization, the device settings, or the two steps of a device replacement
-        /// (the overview's remote, then its replacement), as the partials' Show* methods load them.
+        /// Shows a tab's screen: the organization (made through the factory the first time GoToOrganization opens it),
+        /// the device settings, or the two steps of a device replacement (the overview's remote, then its
+        /// replacement), as the partials' Show* methods load them.
         /// </summary>
         private async Task HandleStepAsync(DetailTab tab)
         {
@@ -34,6 +35,8 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             switch (tab)
             {
                 case DetailTab.Organization:
+                    if (OrganizationViewModel == null)
+                        OrganizationViewModel = await navigationService.CreateOrganizationAsync(location, hubConnection, persistenceService, this);
                     ContentViewModel = OrganizationViewModel;
                     IsReplacingRemote = false;
                     break;
