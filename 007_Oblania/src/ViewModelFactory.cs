@@ -153,7 +153,9 @@ public partial class ViewModelFactory : IDialogService2
 
     public async Task<InstallationDetailModuleViewModel> CreateInstallationDetailAsync(Location location, IPersistenceService persistenceService, int installationId, User user)
     {
-        return (await ExecuteAsync(new InstallationDetailModuleViewModel(applicationService, messenger, this, navigator, location, persistenceService, installationId, user)));
+        InstallationDetailModuleViewModel detail = new InstallationDetailModuleViewModel(applicationService, messenger, this, navigator, location, persistenceService, installationId, user);
+        detail.Connection = CreateConnection(user);
+        return (await ExecuteAsync(detail));
     }
 
     public async Task<CreateAccountViewModel> CreateNewAccountAsync()

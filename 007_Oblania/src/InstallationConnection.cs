@@ -1,0 +1,300 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Oblania.Data.Entities;
+using Oblania.Controller.Response;
+using Oblania.UI.Reporting;
+
+/// <summary>
+/// An open installation's connection to its hubs (the screens' AppContext). ConnectAsync builds the registry of the
+/// location's provisioned hubs (008's CloudHub: each hub's local and remote controller, found by discovery through
+/// the ControllerSession); the hub checks, the identify light, the lamp levels and the publish go through the
+/// hub each device's network belongs to. The factory creates one for each installation it opens.
+/// The services that 008 runs over the open registry (provisioning, diagnostics, the hub settings and the timestamp
+/// check) are handed out as OpenServices sets them; each stays null until its 008 class is built.
+/// </summary>
+public partial class InstallationConnection : AppContext, IHubAddressFormatter, IIdentityOperations, IIdentifyLight,
+    ILampOperations, IDimmerOperations, IPublishOperations, IPublishHandler
+{
+    private readonly ControllerSession session;
+
+    private CloudHub registry;
+
+    private bool opening;
+
+    private ILightControl lighting;
+
+    private readonly List<Task> transitions = new List<Task>();
+
+    private IProvisioningOperations provisioning;
+    private IDataSyncOperations dataSync;
+    private IDiagnosticsOperations diagnostics;
+    private IBroadcastOperations broadcast;
+    private IDeviceStatusOperations deviceStatus;
+    private IHubNetworkSettings hubSettings;
+    private IInstallationSyncCheck syncCheck;
+    private IHubDeprovisioning deprovisioning;
+    private IHubProvisioning hubProvisioning;
+    private IPanSetup panSetup;
+
+    /// <summary>The session discovers the hubs (its DiscoveryAddress) and opens their cloud sessions.</summary>
+    public InstallationConnection(ControllerSession session, ILightControl lighting)
+    {
+        this.session = session;
+        this.lighting = lighting;
+        registry = new CloudHub(session);
+    }
+
+    /// <summary>The installation opened last (null before ConnectAsync).</summary>
+    public Location Location { get; private set; }
+
+    /// <summary>The hubs' registry: one entry for each provisioned hub of the location.</summary>
+    public CloudHub Registry { get { return registry; } }
+
+    /// <summary>
+    /// Opens the location's provisioned hubs: each is discovered and its links opened; a hub that can't be reached
+    /// stays in the registry with its failure status and is listed in the ProvisioningException this throws.
+    /// force also checks the local link of hubs that answer. The index (the list's channel) is not read: each
+    /// network keeps its own channel.
+    /// </summary>
+    public async Task ConnectAsync(Location location, int index, bool force)
+    {
+        Location = location;
+        CloudHub hubs = new CloudHub(session);
+        foreach (SatelliteCloud cloud in location.SatelliteClouds.Where(c => c.IsProvisioned))
+        {
+            hubs.AddFakeController(cloud, LinkStateCodes.N4StatusCode.NotApplicable);
+        }
+        CloudHub previous = registry;
+        registry = hubs;
+        previous.Dispose();
+        OpenServices(hubs);
+        await VerifyAsync(() => hubs.ResetAllAsync(true, true, false, 2, force));
+    }
+
+    /// <summary>Sets the services 008 runs over the registry of the opened hubs.</summary>
+    partial void OpenServices(CloudHub hubs);
+
+    private async Task VerifyAsync(Func<Task> verify)
+    {
+        opening = true;
+        try
+        {
+            await verify();
+        }
+        finally
+        {
+            opening = false;
+        }
+    }
+
+    /// <summary>The hubs are reached through the cloud's broker rather than on the local network.</summary>
+    public bool IsRemoteConnection { get { return registry.IsActive; } }
+
+    /// <summary>True while the hubs are being opened or checked again: hubs can't be added or removed meanwhile.</summary>
+    public bool IsLocked { get { return opening; } }
+
+    /// <summary>The devices of the hub's network can be reached (through its remote controller).</summary>
+    public bool IsPartitionConnected(SatelliteCloud satelliteCloud)
+    {
+        return satelliteCloud.Network != null && registry.FindForNetwork(satelliteCloud.Network).IsConnected;
+    }
+
+    /// <summary>The hub itself answers on its local link.</summary>
+    public bool IsHubConnected(SatelliteCloud satelliteCloud)
+    {
+        return registry.ConnectedClouds.Contains(satelliteCloud);
+    }
+
+    /// <summary>The hub stands in the registry without a failure: it is shown available.</summary>
+    public bool ShowAlcyone(SatelliteCloud satelliteCloud)
+    {
+        return registry.GetStatus(satelliteCloud) == LinkStateCodes.N4StatusCode.Ok;
+    }
+
+    public bool xshowalcyw(SatelliteCloud satelliteCloud)
+    {
+        return ShowAlcyone(satelliteCloud);
+    }
+
+    /// <summary>Checks every hub again and reconnects the ones that dropped; force reports those still down.</summary>
+    public Task UpdateStatusAsync(bool force)
+    {
+        return VerifyAsync(() => registry.ResetAllAsync(force, true, false, 2, force));
+    }
+
+    /// <summary>Checks the hubs of these networks; force reports those that can't be reached.</summary>
+    public Task UpdateNetworksAsync(HashSet<Network> networks, bool force)
+    {
+        return VerifyAsync(() => registry.SetPowerAsync(networks, force));
+    }
+
+    public IHubAddressFormatter AddressFormatter { get { return this; } }
+
+    /// <summary>The hub's static address when it has one, else the address it answered discovery from.</summary>
+    public string GetIpAddress(SatelliteCloud satelliteCloud)
+    {
+        if (satelliteCloud.StaticIpEnabled && !string.IsNullOrEmpty(satelliteCloud.StaticIp))
+        {
+            return satelliteCloud.StaticIp;
+        }
+        DiscoveredSatelliteCloud found = satelliteCloud.ProvisioningInfo as DiscoveredSatelliteCloud;
+        return registry.GetKey(satelliteCloud) ?? (found != null ? found.Address : null);
+    }
+
+    public IIdentityOperations Api { get { return this; } }
+
+    public IIdentifyLight qukqbvbler { get { return this; } }
+
+    public IIdentifyLight ConjureManager { get { return this; } }
+
+    /// <summary>
+    /// Starts the device's identify light; once (ytwvjtnfhu) stops it after the timeout (seconds), continuously
+    /// (ytwvjtnfhv) leaves it on until ufjgldqpcv. True when the device answered.
+    /// </summary>
+    public async Task<bool> ufjgldqpcu(Device device, ushort timeout, IdentifyOptions options)
+    {
+        return await SetIdentityLightAsync(device, options == IdentifyOptions.ytwvjtnfhv ? 0 : timeout, null);
+    }
+
+    public Task ufjgldqpcv(Device device)
+    {
+        return ResetIdentityLightAsync(device);
+    }
+
+    /// <summary>
+    /// Starts the device's identify light; with seconds above 0 it is stopped after them and finished is called.
+    /// </summary>
+    public async Task<bool> SetIdentityLightAsync(Device device, int seconds, Action finished)
+    {
+        bool started = await SendIdentifyAsync(device, 0xFF);
+        if (started && seconds > 0)
+        {
+            StopIdentifyLater(device, seconds, finished);
+        }
+        return started;
+    }
+
+    public async Task ResetIdentityLightAsync(Device device)
+    {
+        await SendIdentifyAsync(device, 0);
+    }
+
+    private async void StopIdentifyLater(Device device, int seconds, Action finished)
+    {
+        await Task.Delay(TimeSpan.FromSeconds(seconds));
+        await ResetIdentityLightAsync(device);
+        finished?.Invoke();
+    }
+
+    /// <summary>Identify through the device's hub: a mask of set bits lights the device's LEDs, 0 stops them.</summary>
+    private async Task<bool> SendIdentifyAsync(Device device, byte enableMask)
+    {
+        DeviceController controller = registry.FindForDevice(device);
+        DeviceAddress2 address = new DeviceAddress2(device.ParentZigBeeDevice.LongAddress);
+        FrameResponse response = new FrameResponse();
+        controller.Send(MessageFactory.identifyRQ(address, enableMask, controller.Config), address.Address, response);
+        return await response.SucceededAsync();
+    }
+
+    public ILampOperations LampOperations { get { return this; } }
+
+    /// <summary>The lamp service the level changes go through (the detail screen's, local or remote).</summary>
+    public void SetLightingService(ILightControl lightingService)
+    {
+        lighting = lightingService;
+    }
+
+    /// <summary>
+    /// Sets the group's level and power through the lamp service (its arguments in its order: the sense-colour flag,
+    /// the fade time and the last number, which its callers pass as 3). Stays a pending transition until done.
+    /// </summary>
+    public Task UpdateLampAsync(Group group, double intensity, bool power, bool fade, int delay, int attempts)
+    {
+        Task update = lighting.SetGroupLevelAsync(group, intensity, power, fade, (ushort)delay, (uint)attempts);
+        lock (transitions)
+        {
+            transitions.RemoveAll(t => t.IsCompleted);
+            transitions.Add(update);
+        }
+        return update;
+    }
+
+    /// <summary>The lamp service itself, for the screens that send light content (the colour director's preview).</summary>
+    public ILightControl CommandService { get { return lighting; } }
+
+    public IDimmerOperations Controller { get { return this; } }
+
+    /// <summary>Sets the dimmer's output through the lamp service, its arguments in the service's order.</summary>
+    public Task SetAbsoluteIntensity(Dimmer dimmer, uint intensity, bool fade, ushort option, uint delay)
+    {
+        return lighting.SetDimmerLevelAsync(dimmer, intensity, fade, option, delay);
+    }
+
+    public IPublishHandler PublishHandler { get { return this; } }
+
+    /// <summary>Waits for the lamp level changes still going out.</summary>
+    public async Task FlushPendingTransitions()
+    {
+        Task[] pending;
+        lock (transitions)
+        {
+            pending = transitions.ToArray();
+            transitions.Clear();
+        }
+        await Task.WhenAll(pending);
+    }
+
+    public IPublishOperations Synchronizer { get { return this; } }
+
+    /// <summary>
+    /// Sends the device set's commands to the devices through the hub of each one's network; each device whose
+    /// hub can't be reached fails as a whole, each device that refused or missed a command once.
+    /// skipVerify leaves out the message status polling after the commands.
+    /// </summary>
+    public async Task<IEnumerable<DeviceResult<Device>>> PublishAsync(Location location, ISet<Device> devices, DeviceSet deviceSet, IProgress<int> progress,
+        bool forceFullPublish, bool resendUnchanged, bool skipVerify, bool extraFlag1, bool? extraFlag2)
+    {
+        List<DeviceResult<Device>> failures = new List<DeviceResult<Device>>();
+        foreach (IGrouping<DeviceController, Device> hubDevices in devices.GroupBy(d => registry.FindForDevice(d)))
+        {
+            if (!hubDevices.Key.IsConnected)
+            {
+                failures.AddRange(hubDevices.Select(d => new FailureResult<Device>(d, Oblania.Utils.Reporting.ErrorCondition.CommunicationLost, hubDevices.Key.Name)));
+                continue;
+            }
+            IEnumerable<DeviceResult<DmxMsgIndex>> refused = await deviceSet.DoPublishAsync(hubDevices.Key, new HashSet<Device>(hubDevices), progress, skipVerify);
+            foreach (Device device in hubDevices)
+            {
+                DeviceAddress address = device.ToDeviceParams();
+                DeviceResult<DmxMsgIndex> failure = refused.FirstOrDefault(r => r.Value.Device != null && r.Value.Device.LogicalAddress == address.LogicalAddress);
+                if (failure != null)
+                {
+                    failures.Add(new FailureResult<Device>(device, failure.ErrorString, failure.Status));
+                }
+            }
+        }
+        return failures;
+    }
+
+    public IProvisioningOperations ProvisioningService { get { return provisioning; } }
+
+    public IDataSyncOperations Sync { get { return dataSync; } }
+
+    public IDiagnosticsOperations Diagnostics { get { return diagnostics; } }
+
+    public IBroadcastOperations Broadcast { get { return broadcast; } }
+
+    public IDeviceStatusOperations Devices { get { return deviceStatus; } }
+
+    public IHubNetworkSettings _Network { get { return hubSettings; } }
+
+    public IInstallationSyncCheck SyncManager { get { return syncCheck; } }
+
+    public IHubDeprovisioning SatelliteCloudService { get { return deprovisioning; } }
+
+    public IHubProvisioning NetworkService { get { return hubProvisioning; } }
+
+    public IPanSetup qukqbvblev { get { return panSetup; } }
+}

@@ -1,0 +1,47 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Oblania.Data.Entities;
+using Oblania.Data.Services;
+using Oblania.UI.Reporting;
+using Xunit;
+
+namespace Oblania.Tests.Start
+{
+    /// <summary>
+    /// The open installation's connection (AppContext) against the device stand-in, which answers discovery as
+    /// hub "2A" on 127.0.0.1.
+    /// </summary>
+    public class InstallationConnectionTests
+    {
+        [Fact]
+        public async Task Connecting_opens_the_locations_hubs_and_reports_each_one_it_cannot_reach()
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                Location location = new Location();
+                SatelliteCloud found = new SatelliteCloud { Name = "Hall", SerialNumber = "2A", IsProvisioned = true };
+                SatelliteCloud missing = new SatelliteCloud { Name = "Roof", SerialNumber = "2B", IsProvisioned = true };
+                SatelliteCloud unprovisioned = new SatelliteCloud { Name = "Shed", SerialNumber = "2C", IsProvisioned = false };
+                DeviceEntityHelper.AttachNewDevice(location, found);
+                DeviceEntityHelper.AttachNewDevice(location, missing);
+                DeviceEntityHelper.AttachNewDevice(location, unprovisioned);
+                AppContext connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" }, new LightingService());
+
+                // The stand-in's hub answers discovery, but its keyed TLS link (8124) can't be opened here, so
+                // both provisioned hubs are reported unreachable; the unprovisioned one is not opened.
+                ProvisioningException error = await Assert.ThrowsAsync<ProvisioningException>(() => connection.ConnectAsync(location, 15, false));
+                Assert.Equal(new[] { "2A", "2B" }, error.Errors.OfType<DongleCommunicationError<SatelliteCloud>>()
+                    .Select(e => e.Device.SerialNumber).OrderBy(s => s));
+
+                // The discovered hub is shown at the address it answered from, and neither is available.
+                Assert.Equal("127.0.0.1", connection.AddressFormatter.GetIpAddress(found));
+                Assert.Null(connection.AddressFormatter.GetIpAddress(missing));
+                Assert.False(connection.ShowAlcyone(found));
+                Assert.False(connection.IsHubConnected(found));
+                Assert.False(connection.IsLocked);
+                Assert.Equal(2, ((InstallationConnection)connection).Registry.DisconnectedClouds.Count());
+            }
+        }
+    }
+}
