@@ -10,7 +10,7 @@ public partial class ViewModelFactory
     /// user's token in the program's environment (the endpoint Program.Main set); hubs are found by broadcast on
     /// the local networks. Level changes go through 008's lamp service.
     /// </summary>
-    public static AppContext CreateConnection(User user)
+    public AppContext CreateConnection(User user)
     {
         ControllerSession session = new ControllerSession();
         session.Settings.Account.Token = user != null ? user.AccessToken : null;

@@ -1,8 +1,17 @@
+using System.Threading.Tasks;
+using Oblania.Data.Entities;
+
 namespace Oblania.MockUp.Modules.Common
 {
     /// <summary>The installation list's resets of its hub step, once a secure installation is finished.</summary>
     public partial class WiredHubProvisioningViewModel
     {
+        /// <summary>The hub step starts on the pending secure installation: its hubs are found through the connection.</summary>
+        internal Task StartAsync(AppContext connection, Location pending)
+        {
+            return ProvisionHubAsync(connection, pending);
+        }
+
         /// <summary>The hubs found for the finished installation are cleared, so the next one lists its own.</summary>
         internal void ResetDiscovery()
         {

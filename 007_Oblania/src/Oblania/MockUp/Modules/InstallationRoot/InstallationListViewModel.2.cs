@@ -48,12 +48,14 @@ namespace Oblania.MockUp.Modules.InstallationRoot
 
         /// <summary>
         /// The secure installation's hub step (after the city): the installation is created secure and kept pending
-        /// (CompleteInstallationAsync adds it to the list), and the hub step loads its list of hubs.
+        /// (CompleteInstallationAsync adds it to the list), and the hub step loads its list of hubs through a new connection
+        /// for it.
         /// </summary>
         private async Task ShowProvisioningStepAsync()
         {
             pendingLocation = await CreateInstallationAsync(true, new Location());
             await WiredHubProvisioningVM.LoadTreeViewModelAsync();
+            await WiredHubProvisioningVM.StartAsync(provisioningDialogService.CreateConnection(CurrentUser), pendingLocation);
         }
 
         // The hub step finds the hubs and provisions them: it is the list's discovery and commissioning service,
