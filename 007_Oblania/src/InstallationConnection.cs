@@ -23,7 +23,7 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
 
     private bool opening;
 
-    private ILightControl lighting;
+    private ILightControl lightingService;
 
     private readonly List<Task> transitions = new List<Task>();
 
@@ -39,11 +39,16 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
     private IPanSetup panSetup;
 
     /// <summary>The session discovers the hubs (its DiscoveryAddress) and opens their cloud sessions.</summary>
-    public InstallationConnection(ControllerSession session, ILightControl lighting)
+    public InstallationConnection(ControllerSession session)
     {
         this.session = session;
-        this.lighting = lighting;
         registry = new CloudHub(session);
+    }
+
+    /// <summary>The lamp service the level changes go through: the one set, else 008's over the open hubs.</summary>
+    private ILightControl lighting
+    {
+        get { return lightingService ?? new LightingService2(registry); }
     }
 
     /// <summary>The installation opened last (null before ConnectAsync).</summary>
@@ -200,10 +205,10 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
 
     public ILampOperations LampOperations { get { return this; } }
 
-    /// <summary>The lamp service the level changes go through (the detail screen's, local or remote).</summary>
+    /// <summary>Another lamp service for the level changes (the detail screen's remote one).</summary>
     public void SetLightingService(ILightControl lightingService)
     {
-        lighting = lightingService;
+        this.lightingService = lightingService;
     }
 
     /// <summary>

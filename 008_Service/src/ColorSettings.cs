@@ -1,3 +1,4 @@
+using System.Windows;
 using Oblania.Data.Entities;
 
 /// <summary>
@@ -21,4 +22,12 @@ public class ColorSettings
     public static ColorSettings PointDefaults { get { return Default; } }
 
     public ChromaticityPoint SpatialCoordinates { get { return DefaultColor; } }
+}
+
+/// <summary>
+/// The colour points lamp control starts from: White is the white point new content starts from.
+/// </summary>
+public static class ColorDefaults
+{
+    public static readonly Point White = new Point(DefaultContent.DefaultWhite.X, DefaultContent.DefaultWhite.Y);
 }

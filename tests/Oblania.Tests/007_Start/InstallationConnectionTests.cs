@@ -26,7 +26,7 @@ namespace Oblania.Tests.Start
                 DeviceEntityHelper.AttachNewDevice(location, found);
                 DeviceEntityHelper.AttachNewDevice(location, missing);
                 DeviceEntityHelper.AttachNewDevice(location, unprovisioned);
-                AppContext connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" }, new LightingService());
+                AppContext connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
 
                 // The stand-in's hub answers discovery, but its keyed TLS link (8124) can't be opened here, so
                 // both provisioned hubs are reported unreachable; the unprovisioned one is not opened.

@@ -101,7 +101,12 @@ namespace Oblania.Data.Entities
         DALI,
         DALILegacy,
         SatellitePowerPort = G2,
-        Oblania = Satellite
+        Oblania = Satellite,
+        // 008's DemoModeConfigurator: a tunable-white lamp (ColorTemperature), a white lamp that only
+        // dims (White), and a lamp dimming to off (no member of that meaning).
+        Tunable = ColorTemperature,
+        Dimmable = White,
+        DimTo0 = DALILegacy + 1
     }
 
     /// <summary>State of a contact closure output.</summary>
