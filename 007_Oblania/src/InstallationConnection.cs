@@ -173,7 +173,7 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
     /// </summary>
     public async Task<bool> SetIdentityLightAsync(Device device, int seconds, Action finished)
     {
-        bool started = await SendIdentifyAsync(device, 0xFF);
+        bool started = await SendIdentifyAsync(device, true);
         if (started && seconds > 0)
         {
             StopIdentifyLater(device, seconds, finished);
@@ -183,7 +183,7 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
 
     public async Task ResetIdentityLightAsync(Device device)
     {
-        await SendIdentifyAsync(device, 0);
+        await SendIdentifyAsync(device, false);
     }
 
     private async void StopIdentifyLater(Device device, int seconds, Action finished)
@@ -193,13 +193,21 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
         finished?.Invoke();
     }
 
-    /// <summary>Identify through the device's hub: a mask of set bits lights the device's LEDs, 0 stops them.</summary>
-    private async Task<bool> SendIdentifyAsync(Device device, byte enableMask)
+    /// <summary>
+    /// The identify through the device's hub: on is its setup Identify (the controller's NotifyDevice), off the
+    /// Unidentify, sent the same way (to the device's long address, the hub itself when it has none).
+    /// </summary>
+    private async Task<bool> SendIdentifyAsync(Device device, bool on)
     {
         DeviceController controller = registry.FindForDevice(device);
-        DeviceAddress2 address = new DeviceAddress2(device.ParentZigBeeDevice.LongAddress);
+        DeviceAddress address = device.ToDeviceParams();
+        if (on)
+        {
+            return await controller.NotifyDevice(address).SucceededAsync();
+        }
+        ulong target = address.LongAddress != 0 ? address.LongAddress : controller.LongAddress;
         FrameResponse response = new FrameResponse();
-        controller.Send(MessageFactory.identifyRQ(address, enableMask, controller.Config), address.Address, response);
+        controller.Send(MessageFactory.identifyRQ(new DeviceAddress2(target), 0, controller.Config), target, response);
         return await response.SucceededAsync();
     }
 
