@@ -15,7 +15,7 @@ using Oblania.UI.Reporting;
 /// check) are handed out as OpenServices sets them; each stays null until its 008 class is built.
 /// </summary>
 public partial class InstallationConnection : AppContext, IHubAddressFormatter, IIdentityOperations, IIdentifyLight,
-    ILampOperations, IDimmerOperations, IPublishOperations, IPublishHandler
+    ILampOperations, IDimmerOperations, IPublishOperations, IPublishHandler, IDisposable
 {
     private readonly ControllerSession session;
 
@@ -289,6 +289,12 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
             }
         }
         return failures;
+    }
+
+    /// <summary>Closes the links to the hubs (the installation is closed).</summary>
+    public void Dispose()
+    {
+        registry.Dispose();
     }
 
     public IProvisioningOperations ProvisioningService { get { return provisioning; } }

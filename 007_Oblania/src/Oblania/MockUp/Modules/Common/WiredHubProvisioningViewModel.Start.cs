@@ -23,6 +23,7 @@ namespace Oblania.MockUp.Modules.Common
         internal void ResetCommissioning()
         {
             location = null;
+            (networkProv as System.IDisposable)?.Dispose();
             networkProv = null;
             ShowHubProvisioningError = false;
         }

@@ -245,6 +245,7 @@ namespace Oblania.MockUp.Modules.InstallationRoot
                     rInstallationDeatilsViewModel.LocationCallback -= CloseInstallation;
                     rInstallationDeatilsViewModel.CompletedCallback -= ReturnMainWindow;
                     rInstallationDeatilsViewModel.Cleanup();
+                    (rInstallationDeatilsViewModel.Connection as IDisposable)?.Dispose();
                 }
 
                 // The event is raised after the detail view is cleaned up, so handlers receive a
@@ -264,6 +265,7 @@ namespace Oblania.MockUp.Modules.InstallationRoot
                 rInstallationDeatilsViewModel.LocationCallback -= CloseInstallation;
                 rInstallationDeatilsViewModel.CompletedCallback -= ReturnMainWindow;
                 rInstallationDeatilsViewModel.Cleanup();
+                (rInstallationDeatilsViewModel.Connection as IDisposable)?.Dispose();
             }
 
             await ShowInstallationListAsync();
