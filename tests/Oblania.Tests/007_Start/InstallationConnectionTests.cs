@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Oblania.Data.Entities;
@@ -41,6 +42,12 @@ namespace Oblania.Tests.Start
                 Assert.False(connection.IsHubConnected(found));
                 Assert.False(connection.IsLocked);
                 Assert.Equal(2, ((InstallationConnection)connection).Registry.DisconnectedClouds.Count());
+
+                // A publish to the unreachable hub fails it as a whole, before any command is sent.
+                IEnumerable<DeviceResult<Device>> failures = await connection.Synchronizer.PublishAsync(location, new HashSet<Device> { found },
+                    new CommandPublisher(), null, false, false, false, false, null);
+                Assert.Same(found, Assert.Single(failures).Value);
+                Assert.Empty(standIn.Received);
             }
         }
     }
