@@ -12,7 +12,7 @@ using Oblania.UI.Reporting;
 /// the ControllerSession); the hub checks, the identify light, the lamp levels and the publish go through the
 /// hub each device's network belongs to. The factory creates one for each installation it opens.
 /// The services that 008 runs over the open registry (provisioning, diagnostics, the hub settings and the timestamp
-/// check) are handed out as OpenServices sets them; each stays null until its 008 class is built.
+/// check) are set by OpenServices (InstallationConnection.Service.cs) once their 008 classes build.
 /// </summary>
 public partial class InstallationConnection : AppContext, IHubAddressFormatter, IIdentityOperations, IIdentifyLight,
     ILampOperations, IDimmerOperations, IPublishOperations, IPublishHandler, IDisposable
@@ -27,15 +27,9 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
 
     private readonly List<Task> transitions = new List<Task>();
 
-    private IProvisioningOperations provisioning;
     private IDataSyncOperations dataSync;
-    private IDiagnosticsOperations diagnostics;
     private IBroadcastOperations broadcast;
     private IDeviceStatusOperations deviceStatus;
-    private IHubNetworkSettings hubSettings;
-    private IInstallationSyncCheck syncCheck;
-    private IHubDeprovisioning deprovisioning;
-    private IHubProvisioning hubProvisioning;
     private IPanSetup panSetup;
 
     /// <summary>The session discovers the hubs (its DiscoveryAddress) and opens their cloud sessions.</summary>
@@ -297,23 +291,11 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
         registry.Dispose();
     }
 
-    public IProvisioningOperations ProvisioningService { get { return provisioning; } }
-
     public IDataSyncOperations Sync { get { return dataSync; } }
-
-    public IDiagnosticsOperations Diagnostics { get { return diagnostics; } }
 
     public IBroadcastOperations Broadcast { get { return broadcast; } }
 
     public IDeviceStatusOperations Devices { get { return deviceStatus; } }
-
-    public IHubNetworkSettings _Network { get { return hubSettings; } }
-
-    public IInstallationSyncCheck SyncManager { get { return syncCheck; } }
-
-    public IHubDeprovisioning SatelliteCloudService { get { return deprovisioning; } }
-
-    public IHubProvisioning NetworkService { get { return hubProvisioning; } }
 
     public IPanSetup qukqbvblev { get { return panSetup; } }
 }
