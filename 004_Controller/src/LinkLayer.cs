@@ -106,6 +106,33 @@ public partial class HidPacket
             SequenceNumber = (ushort)((header[2] << 8) | header[3])
         };
     }
+
+    /// <summary>
+    /// Reads the four header bytes at offset into this header; returns the offset after them.
+    /// </summary>
+    public int Read(byte[] data, int offset)
+    {
+        TcpCommandByte = data[offset];
+        PacketSize = data[offset + 1];
+        SequenceNumber = (ushort)((data[offset + 2] << 8) | data[offset + 3]);
+        return offset + 4;
+    }
+
+    public byte[] GetBytes()
+    {
+        return new byte[] { TcpCommandByte, PacketSize, (byte)(SequenceNumber >> 8), (byte)SequenceNumber };
+    }
+
+    /// <summary>Read under the names the MQTT channels call it by.</summary>
+    public int ImportBinary(byte[] data, int offset)
+    {
+        return Read(data, offset);
+    }
+
+    public int ParseFrom(byte[] data, int offset)
+    {
+        return Read(data, offset);
+    }
 }
 
 /// <summary>
@@ -131,11 +158,16 @@ public class LinkFrame
         Request = request;
     }
 
-    private LinkFrame()
+    /// <summary>
+    /// An empty frame for Read to fill (the TLS link reads each queued frame back before wrapping it).
+    /// </summary>
+    public LinkFrame()
     {
     }
 
-    public ProtocolEnums.LinkOpcode Opcode { get; private set; }
+    private byte[] raw;
+
+    public ProtocolEnums.LinkOpcode Opcode { get; set; }
 
     public RequestPayload Request { get; private set; }
 
@@ -143,10 +175,26 @@ public class LinkFrame
 
     public SendConfirmation Confirmation { get; private set; }
 
+    /// <summary>
+    /// The body of a packet status frame a channel raises itself (the cloud channel's local ack).
+    /// </summary>
+    public SendConfirmation Payload
+    {
+        get { return Confirmation; }
+        set { Confirmation = value; }
+    }
+
     public byte[] GetBytes()
     {
+        if (Request == null && raw != null)
+            return (byte[])raw.Clone();
         List<byte> bytes = new List<byte>();
         bytes.Add((byte)Opcode);
+        if (Request == null && Confirmation != null)
+        {
+            bytes.AddRange(Confirmation.GetBytes());
+            return bytes.ToArray();
+        }
         bytes.AddRange(Request.GetBytes());
         return bytes.ToArray();
     }
@@ -164,6 +212,40 @@ public class LinkFrame
             frame.Confirmation = SendConfirmation.Parse(data, 1);
         }
         return frame;
+    }
+
+    /// <summary>
+    /// Reads the frame from offset to the end of data, keeping its bytes as they stand (GetBytes
+    /// returns them); a received packet or packet status is parsed as Parse does.
+    /// </summary>
+    public int Read(byte[] data, int offset)
+    {
+        raw = new byte[Math.Max(0, data.Length - offset)];
+        Buffer.BlockCopy(data, offset, raw, 0, raw.Length);
+        if (raw.Length > 0)
+        {
+            LinkFrame parsed = Parse(raw);
+            Opcode = parsed.Opcode;
+            Response = parsed.Response;
+            Confirmation = parsed.Confirmation;
+        }
+        return data.Length;
+    }
+
+    /// <summary>Read under the names the MQTT channels call it by.</summary>
+    public int ImportBinary(byte[] data, int offset)
+    {
+        return Read(data, offset);
+    }
+
+    public int Decode(byte[] data, int offset)
+    {
+        return Read(data, offset);
+    }
+
+    public byte[] Encode()
+    {
+        return GetBytes();
     }
 }
 
@@ -204,7 +286,35 @@ public class SendConfirmation
 {
     public ushort TransactionId { get; set; }
 
-    public OblaniaStatus Status { get; set; }
+    public OblaniaStatus Status { get; set; } = new OblaniaStatus();
+
+    /// <summary>The transaction id and status under the cloud channel's names (AckFramePayload).</summary>
+    public ushort ResponseSeqNum
+    {
+        get { return TransactionId; }
+        set { TransactionId = value; }
+    }
+
+    public OblaniaStatus RequestStatus
+    {
+        get { return Status; }
+        set { Status = value; }
+    }
+
+    public ushort SequenceId
+    {
+        get { return TransactionId; }
+        set { TransactionId = value; }
+    }
+
+    public byte[] GetBytes()
+    {
+        List<byte> bytes = new List<byte>();
+        bytes.Add((byte)(TransactionId >> 8));
+        bytes.Add((byte)TransactionId);
+        bytes.AddRange(Status.serialize());
+        return bytes.ToArray();
+    }
 
     public static SendConfirmation Parse(byte[] data, int offset)
     {

@@ -157,11 +157,12 @@ public class LocalControllerConfig : HubLinkConfig
 /// The controller the service layer (008) creates for a hub: it opens its link from its settings
 /// when connected. A hub on the local network is reached over TCP (the plain link on port 8125
 /// through SocketChannel and the TransactionManager; the TLS link on 8124 is ConnectionFactory's
-/// SecuredConnection, which is not in the build: its certificates and TLS name are hidden behind
-/// StringTable). A hub reached through the cloud (RemoteControllerConfig/LocalControllerConfig)
-/// needs OblaniaMqtt's MQTT channels, which are not in the build either. A controller without a
-/// link (ControllerType.Simulated, or a link that can't be opened here) stays unconnected, and
-/// its requests end at once with a failed send.
+/// SecuredConnection over Tcp.cs's DeviceSocketClient, whose pinned certificates and TLS name are
+/// hidden behind StringTable, so here it fails to open). A hub reached through the cloud goes over
+/// OblaniaMqtt's channels (RemoteControllerConfig: RemoteUsbChannel, LocalControllerConfig:
+/// CloudChannel) through MqttClientManager, whose broker certificates are hidden the same way. A
+/// controller without a link (ControllerType.Simulated, or a link that can't be opened here) stays
+/// unconnected, and its requests end at once with a failed send.
 /// </summary>
 public class PanController : DeviceController
 {
@@ -201,21 +202,22 @@ public class PanController : DeviceController
     /// </summary>
     public override async Task ConnectAsync()
     {
-        if (connection == null)
-        {
-            CommandChannel channel = CreateChannel();
-            if (channel == null)
-                return;
-            connection = new DeviceConnection(channel);
-        }
         try
         {
+            if (connection == null)
+            {
+                CommandChannel channel = CreateChannel();
+                if (channel == null)
+                    return;
+                connection = new DeviceConnection(channel);
+            }
             await connection.OpenAsync();
         }
         catch (Exception e)
         {
             Logger.Instance.Write("PanController " + Name + ": unable to connect: " + e.Message, new object[0]);
-            connection.Dispose();
+            if (connection != null)
+                connection.Dispose();
             connection = null;
         }
     }
@@ -226,8 +228,24 @@ public class PanController : DeviceController
             return null;
         if (settings != null && !settings.IsSecured)
             return new SocketChannel(settings.Host, settings.Port);
-        string link = settings != null ? "TLS (port " + settings.Port + ")" : "MQTT";
-        Logger.Instance.Write("PanController " + Name + ": the " + link + " link is not in the build", new object[0]);
-        return null;
+        if (settings != null)
+            return ConnectionFactory.Create(TcpConnectionType.Secured, settings.Host, settings.Key);
+        if (config == null)
+            return null;
+        // A hub reached through the cloud: its serial number is the base of its topics, the
+        // access token the name its MQTT client connects under.
+        MqttEndpointSettings broker = BrokerFor(config.Transport);
+        if (config is RemoteControllerConfig)
+            return new RemoteUsbChannel(config.LocationId, config.SerialNumber, config.Key, config.AccessToken, broker);
+        return new CloudChannel(config.LocationId, config.SerialNumber, config.Key, config.AccessToken, broker);
+    }
+
+    private static MqttEndpointSettings BrokerFor(IRemoteTransport transport)
+    {
+        if (transport is DefaultTransport)
+            return new ProductionBrokerSettings();
+        if (transport is TestTransport)
+            return new TestBrokerSettings();
+        return new CustomBrokerSettings { Host = transport.Host, Port = transport.Port, UseSsl = transport.UseTls };
     }
 }
