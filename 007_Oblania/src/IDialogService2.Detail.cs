@@ -40,6 +40,9 @@ public partial interface IDialogService2
     Task<Oblania.MockUp.Modules.Publish.PublishViewModel> CreatePublishViewModelAsync(Location location, AppContext appContext, Oblania.Data.Services.IPersistenceService persistenceService);
 
     Task<GeneralErrorViewModel> CreateGeneralErrorAsync(string title, string contextLine1, string contextLine2, System.Action action);
+
+    /// <summary>The device settings screen the detail screen's GoToDeviceSettings opens.</summary>
+    Task<Oblania.MockUp.Modules.SettingsControl.DeviceSettingsViewModel> CreateDeviceSettingsAsync(Location location, IInstallationDetailCommands detailCommands, AppContext appContext);
 }
 
 /// <summary>
@@ -126,5 +129,37 @@ public static class DetailDialogNames
     public static Task<DestructiveConfirmationViewModel> NotifyDestructiveConfirmation(this IDialogService2 factory, string title, string message, string cancelText, string confirmText, bool isDestructive)
     {
         return factory.CreateDestructiveConfirmationAsync(title, message, confirmText, cancelText, isDestructive);
+    }
+}
+
+/// <summary>
+/// The location screen's tree makers: the section rows and the satellite and distributed controller rows (the
+/// factory's), and its names for the tree, the section and the keypad row.
+/// </summary>
+public partial interface IDialogService2
+{
+    Task<TypeTreeItem> GetTypeTreeItemAsync(string name, FilterableTreeItem parent);
+
+    Task<SatelliteTreeItem> CreateSatelliteTreeItemAsync(Satellite satellite, AppContext appContext, FilterableTreeItem parent, bool registerForUpdates = true, ushort rebootDelay = 30);
+
+    Task<DistributedControllerTreeItem> CreateDistributedControllerTreeItemAsync(DistributedController controller, AppContext appContext, FilterableTreeItem parent, bool registerForUpdates = true);
+}
+
+public static class LocationTreeNames
+{
+    public static Task<FilterableTreeViewModel> CreateTreeViewModelAsync(this IDialogService2 factory)
+    {
+        return factory.CreateFilterableTreeViewAsync();
+    }
+
+    /// <summary>A section row: the factory's GetTypeTreeItemAsync (ViewModelFactory.7, over TypeTreeItem's constructor).</summary>
+    public static Task<TypeTreeItem> CreateTypeTreeItemAsync(this IDialogService2 factory, string name, FilterableTreeItem parent)
+    {
+        return factory.GetTypeTreeItemAsync(name, parent);
+    }
+
+    public static Task<KeypadTreeItem> CreateKeypadTreeItemAsync(this IDialogService2 factory, Keypad keypad, AppContext appContext, FilterableTreeItem parent, bool registerForUpdates, ushort rebootDelay)
+    {
+        return factory.BuildKeypadItemAsync(keypad, appContext, parent, registerForUpdates, rebootDelay);
     }
 }

@@ -106,7 +106,9 @@ namespace Oblania.Data.Entities
         // dims (White), and a lamp dimming to off (no member of that meaning).
         Tunable = ColorTemperature,
         Dimmable = White,
-        DimTo0 = DALILegacy + 1
+        DimTo0 = DALILegacy + 1,
+        // 007's device replacement: a color lamp is provisioned through its satellite (a lamp on a satellite's channel).
+        Color = Satellite
     }
 
     /// <summary>State of a contact closure output.</summary>

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows.Data;
+using GroupTypes = Oblania.Data.GroupType;
 
 namespace Oblania.MockUp.Modules.InstallationDetail
 {
@@ -93,7 +94,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 			RequireReplaceRetry = false;
 			// The DMX republish flag is only raised when the location is neither multipan-capable
 			// nor in need of a firmware upgrade.
-			if (location.IsMultipanCapable || LocationRules.NeedsFirmwareUpgrade(location))
+			if (location.IsMultipanCapable || !LocationRules.IsFirmwareCurrent(location))
 			{
 				ReplacementDeviceNeedsDMXPublish = false;
 			}

@@ -14,7 +14,15 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         private AppContext hubConnection;
 
+        /// <summary>
+        /// The ZigBee USB dongle, through which an installation whose hub can't carry several PANs is reached.
+        /// </summary>
+        private ILampGateway multipanSupport;
+
         private Organization.OrganizationViewModel _organizationViewModel;
+
+        /// <summary>The cached hub filter of .5's hub lookup (a compiler's lambda cache, kept as written).</summary>
+        private static System.Func<Oblania.Data.Entities.Device, bool> deviceFilterTwo;
 
         /// <summary>
         /// Shows a tab's screen: the organization, the device settings, or the two steps of a device replacement
