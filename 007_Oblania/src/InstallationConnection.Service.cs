@@ -7,17 +7,23 @@ using Oblania.Data.Services;
 /// The services the screens call on the open installation, under their names, over 008's service contracts: the
 /// hub and network provisioning over ISatelliteProvisioning (008's NetworkProvisioner), the device checks of the
 /// diagnostics over IEnablementService (008's DeviceOperations) and the hubs' settings over ICloudManager (008's
-/// SatelliteCloudPublisher), all run over the open hubs. OpenServices sets them when the hubs are opened, once those
-/// 008 classes build.
+/// SatelliteCloudPublisher), all run over the open hubs. OpenServices sets them when the hubs are opened: the device
+/// checks now; the provisioning and the hub settings once NetworkProvisioner and SatelliteCloudPublisher build.
 /// </summary>
 public partial class InstallationConnection : IProvisioningOperations, IHubProvisioning, IInstallationSyncCheck, IHubDeprovisioning,
-    IDiagnosticsOperations, IHubNetworkSettings
+    IDiagnosticsOperations, IHubNetworkSettings, IDeviceReplacement
 {
     private ISatelliteProvisioning provisioner;
 
     private IEnablementService deviceChecks;
 
     private ICloudManager hubSettings;
+
+    /// <summary>The device checks run over the opened hubs (008's DeviceOperations).</summary>
+    partial void OpenServices(CloudHub hubs)
+    {
+        deviceChecks = new DeviceOperations(hubs);
+    }
 
     public IProvisioningOperations ProvisioningService { get { return this; } }
 
@@ -69,6 +75,11 @@ public partial class InstallationConnection : IProvisioningOperations, IHubProvi
         return provisioner.UnjoinSatellite(satellite, network);
     }
 
+    public Task RefreshDiscovery(IEnumerable<Device> devices, Network network, bool forceRejoin)
+    {
+        return provisioner.ReassignDevices(devices, network, forceRejoin);
+    }
+
     public Task AddDeviceToGroupsAsync(Device device, IEnumerable<Group> groups)
     {
         return provisioner.AssignDeviceGroups(device, groups);
@@ -92,6 +103,44 @@ public partial class InstallationConnection : IProvisioningOperations, IHubProvi
     public Task<bool> ConfirmSyncAsync(IPersistenceService persistenceService, bool force)
     {
         return provisioner.CheckPersistence(persistenceService, force);
+    }
+
+    /// <summary>The device replacement's discovery and provisioning, over the provisioner's members of the same jobs.</summary>
+    public IDeviceReplacement SystemController { get { return this; } }
+
+    public Task<IEnumerable<SatelliteCloud>> GetDiscoveredClouds()
+    {
+        return provisioner.GetClouds();
+    }
+
+    public Task FakeNetworkDiscovery(Network network)
+    {
+        return provisioner.GetNetworkDevices(network);
+    }
+
+    public Task<Device> FakeDeviceDiscovery(string serialNumber, Network network)
+    {
+        return provisioner.FindDeviceByName(serialNumber, network);
+    }
+
+    public Task ProvisionFakeDevice(Satellite satellite)
+    {
+        return provisioner.ResetSatellite(satellite);
+    }
+
+    public Task ProvisionFakeDevice(Device replaced, Device replacement)
+    {
+        return provisioner.SwapDevices(replaced, replacement);
+    }
+
+    public Task ManualSyncService(IPersistenceService persistenceService, bool force)
+    {
+        return provisioner.CheckPersistence(persistenceService, force);
+    }
+
+    public Task ClearAllButDevicesInNetwork(IEnumerable<Device> devices, Network network)
+    {
+        return provisioner.UnjoinDevices(devices, network);
     }
 
     public IHubDeprovisioning SatelliteCloudService { get { return this; } }
