@@ -243,6 +243,17 @@ public partial class ViewModelFactory : IDialogService2
     #endregion
     #region Filterable Tree ViewModels
 
+    public async Task<TypeTreeItem> GetTypeTreeItemAsync(string name, FilterableTreeItem parent)
+    {
+        return await ExecuteAsync(new TypeTreeItem(name, parent));
+    }
+
+    public async Task<SceneTreeItem> GetSceneTreeItemAsync(ControllerScene scene, FilterableTreeItem parent)
+    {
+        // Scene items also get this factory so they can build further view models themselves.
+        return await ExecuteAsync(new SceneTreeItem(scene, parent, this));
+    }
+
     public async Task<SatelliteCloudTreeItem> CreateSatelliteCloudTreeItemAsync(SatelliteCloud satelliteCloud, AppContext appContext, FilterableTreeItem parent, bool addToParent = true, bool showChannelSelection = false, bool showSubItemsCount = true, bool showRemarks = true)
     {
         var satelliteCloudTreeItem = new SatelliteCloudTreeItem(messenger, this, satelliteCloud, appContext, parent, addToParent, showChannelSelection, showSubItemsCount, showRemarks);

@@ -19,19 +19,8 @@ public partial class ViewModelFactory : IDialogService2
         return await ExecuteAsync(new FilterableTreeItem(item, false));
     }
 
-    public async Task<TypeTreeItem> GetTypeTreeItemAsync(string name, FilterableTreeItem parent)
-    {
-        return await ExecuteAsync(new TypeTreeItem(name, parent));
-    }
-
     public async Task<TimeTriggerEntryTreeItem> GetTimeTriggerEntryTreeItemAsync(TimeTriggerEntry entry, FilterableTreeItem parent)
     {
         return await ExecuteAsync(new TimeTriggerEntryTreeItem(entry, parent));
-    }
-
-    public async Task<SceneTreeItem> GetSceneTreeItemAsync(ControllerScene scene, FilterableTreeItem parent)
-    {
-        // Scene items also get this factory so they can build further view models themselves.
-        return await ExecuteAsync(new SceneTreeItem(scene, parent, this));
     }
 }
