@@ -245,13 +245,17 @@ public partial class ViewModelFactory : IDialogService2
 
     public async Task<TypeTreeItem> GetTypeTreeItemAsync(string name, FilterableTreeItem parent)
     {
-        return await ExecuteAsync(new TypeTreeItem(name, parent));
+        var item = new TypeTreeItem(name, parent);
+        await item.RefreshAsync();
+        return item;
     }
 
     public async Task<SceneTreeItem> GetSceneTreeItemAsync(ControllerScene scene, FilterableTreeItem parent)
     {
         // Scene items also get this factory so they can build further view models themselves.
-        return await ExecuteAsync(new SceneTreeItem(scene, parent, this));
+        var item = new SceneTreeItem(scene, parent, this);
+        await item.RefreshAsync();
+        return item;
     }
 
     public async Task<SatelliteCloudTreeItem> CreateSatelliteCloudTreeItemAsync(SatelliteCloud satelliteCloud, AppContext appContext, FilterableTreeItem parent, bool addToParent = true, bool showChannelSelection = false, bool showSubItemsCount = true, bool showRemarks = true)
