@@ -13,6 +13,7 @@ using Oblania.MockUp.Modules.MasterGroupControl;
 using Oblania.MockUp.Modules.Organization;
 using Oblania.MockUp.Modules.SceneBuilderControl;
 using Oblania.MockUp.UI;
+using Oblania.MockUp.Modules.ZigbeePrompt;
 
 public partial class ViewModelFactory : IDialogService2
 {
@@ -241,6 +242,21 @@ public partial class ViewModelFactory : IDialogService2
         return await ExecuteAsync(new DiscoveryRangeSelectorViewModel(messenger, selection));
     }
     #endregion
+    public async Task<ZigbeePromptViewModel> CreateZigbeePromptAsync(ILampGateway lampGateway)
+    {
+        var masterDetailViewModel = (await ExecuteAsync(new ZigbeePromptViewModel(lampGateway, messenger, persistenceService)));
+
+        return masterDetailViewModel;
+    }
+
+    /// <summary>The installation screen's ZigBee prompt, monitoring the dongle's gateway.</summary>
+    public async Task<ZigbeePromptViewModel> StartZigbeeAsync(ILampGateway lampGateway)
+    {
+        var prompt = await CreateZigbeePromptAsync(lampGateway);
+        await prompt.StartMonitoringAsync();
+        return prompt;
+    }
+
     #region Filterable Tree ViewModels
 
     public async Task<TypeTreeItem> GetTypeTreeItemAsync(string name, FilterableTreeItem parent)

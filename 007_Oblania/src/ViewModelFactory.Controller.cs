@@ -204,21 +204,6 @@ public partial class ViewModelFactory : IDialogService2
         return (await ExecuteAsync(new CategoryDetailViewModel(category, des, colorToolsMode)));
     }
 
-    public async Task<ZigbeePromptViewModel> CreateZigbeePromptAsync(ILampGateway lampGateway)
-    {
-        var masterDetailViewModel = (await ExecuteAsync(new ZigbeePromptViewModel(lampGateway, messenger, persistenceService)));
-
-        return masterDetailViewModel;
-    }
-
-    /// <summary>The installation screen's ZigBee prompt, monitoring the dongle's gateway.</summary>
-    public async Task<ZigbeePromptViewModel> StartZigbeeAsync(ILampGateway lampGateway)
-    {
-        var prompt = await CreateZigbeePromptAsync(lampGateway);
-        await prompt.StartMonitoringAsync();
-        return prompt;
-    }
-
     public async Task<CategoryOverviewViewModel> CreateCategoryOverviewAsync(ControlContext des)
     {
         return (await ExecuteAsync(new CategoryOverviewViewModel(des)));
