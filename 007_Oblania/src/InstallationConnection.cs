@@ -228,6 +228,12 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
         return update;
     }
 
+    /// <summary>The scene editor's group level under the light calls' hidden name: the same level change.</summary>
+    public Task ufjgldqpcs(Group group, double intensity, bool isOn, bool acknowledge, int fadeTime, uint retries)
+    {
+        return UpdateLampAsync(group, intensity, isOn, acknowledge, fadeTime, (int)retries);
+    }
+
     /// <summary>The lamp service itself, for the screens that send light content (the colour director's preview).</summary>
     public ILightControl CommandService { get { return lighting; } }
 
