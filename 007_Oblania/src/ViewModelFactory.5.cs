@@ -274,6 +274,17 @@ public partial class ViewModelFactory : IDialogService2
         return item;
     }
 
+    /// <summary>
+    /// A tag item has no showChildren flag; only whether it can be selected is configurable.
+    /// </summary>
+    public async Task<TagTreeItem> CreateTagTreeItemAsync(AppContext appContext, FilterableTreeItem parent, SceneStateWrapper sceneState, bool isSelectable = true)
+    {
+        var tagTreeItem = new TagTreeItem(messenger, this, appContext, parent, sceneState, isSelectable);
+        await tagTreeItem.RefreshAsync();
+
+        return tagTreeItem;
+    }
+
     public async Task<SatelliteCloudTreeItem> CreateSatelliteCloudTreeItemAsync(SatelliteCloud satelliteCloud, AppContext appContext, FilterableTreeItem parent, bool addToParent = true, bool showChannelSelection = false, bool showSubItemsCount = true, bool showRemarks = true)
     {
         var satelliteCloudTreeItem = new SatelliteCloudTreeItem(messenger, this, satelliteCloud, appContext, parent, addToParent, showChannelSelection, showSubItemsCount, showRemarks);

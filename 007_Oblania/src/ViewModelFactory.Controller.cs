@@ -155,17 +155,6 @@ public partial class ViewModelFactory : IDialogService2
         return typeTreeItem;
     }
 
-    /// <summary>
-    /// A tag item has no showChildren flag; only whether it can be selected is configurable.
-    /// </summary>
-    public async Task<TagTreeItem> CreateTagTreeItemAsync(AppContext appContext, FilterableTreeItem parent, SceneStateWrapper sceneState, bool isSelectable = true)
-    {
-        var tagTreeItem = new TagTreeItem(this, appContext, parent, sceneState, isSelectable);
-        await tagTreeItem.RefreshViewAsync();
-
-        return tagTreeItem;
-    }
-
     #endregion
 
     #region Lamp, keypad, satellite, scene, time trigger and light content screens
