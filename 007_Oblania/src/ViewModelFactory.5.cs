@@ -13,6 +13,7 @@ using Oblania.MockUp.Modules.MasterGroupControl;
 using Oblania.MockUp.Modules.Organization;
 using Oblania.MockUp.Modules.SceneBuilderControl;
 using Oblania.MockUp.UI;
+using Oblania.MockUp.Modules.ZigbeePrompt;
 
 public partial class ViewModelFactory : IDialogService2
 {
@@ -241,7 +242,48 @@ public partial class ViewModelFactory : IDialogService2
         return await ExecuteAsync(new DiscoveryRangeSelectorViewModel(messenger, selection));
     }
     #endregion
+    public async Task<ZigbeePromptViewModel> CreateZigbeePromptAsync(ILampGateway lampGateway)
+    {
+        var masterDetailViewModel = (await ExecuteAsync(new ZigbeePromptViewModel(lampGateway, messenger, persistenceService)));
+
+        return masterDetailViewModel;
+    }
+
+    /// <summary>The installation screen's ZigBee prompt, monitoring the dongle's gateway.</summary>
+    public async Task<ZigbeePromptViewModel> StartZigbeeAsync(ILampGateway lampGateway)
+    {
+        var prompt = await CreateZigbeePromptAsync(lampGateway);
+        await prompt.StartMonitoringAsync();
+        return prompt;
+    }
+
     #region Filterable Tree ViewModels
+
+    public async Task<TypeTreeItem> GetTypeTreeItemAsync(string name, FilterableTreeItem parent)
+    {
+        var item = new TypeTreeItem(name, parent);
+        await item.RefreshAsync();
+        return item;
+    }
+
+    public async Task<SceneTreeItem> GetSceneTreeItemAsync(ControllerScene scene, FilterableTreeItem parent)
+    {
+        // Scene items also get this factory so they can build further view models themselves.
+        var item = new SceneTreeItem(scene, parent, this);
+        await item.RefreshAsync();
+        return item;
+    }
+
+    /// <summary>
+    /// A tag item has no showChildren flag; only whether it can be selected is configurable.
+    /// </summary>
+    public async Task<TagTreeItem> CreateTagTreeItemAsync(AppContext appContext, FilterableTreeItem parent, SceneStateWrapper sceneState, bool isSelectable = true)
+    {
+        var tagTreeItem = new TagTreeItem(messenger, this, appContext, parent, sceneState, isSelectable);
+        await tagTreeItem.RefreshAsync();
+
+        return tagTreeItem;
+    }
 
     public async Task<SatelliteCloudTreeItem> CreateSatelliteCloudTreeItemAsync(SatelliteCloud satelliteCloud, AppContext appContext, FilterableTreeItem parent, bool addToParent = true, bool showChannelSelection = false, bool showSubItemsCount = true, bool showRemarks = true)
     {

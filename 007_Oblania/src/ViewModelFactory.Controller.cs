@@ -155,17 +155,6 @@ public partial class ViewModelFactory : IDialogService2
         return typeTreeItem;
     }
 
-    /// <summary>
-    /// A tag item has no showChildren flag; only whether it can be selected is configurable.
-    /// </summary>
-    public async Task<TagTreeItem> CreateTagTreeItemAsync(AppContext appContext, FilterableTreeItem parent, SceneStateWrapper sceneState, bool isSelectable = true)
-    {
-        var tagTreeItem = new TagTreeItem(this, appContext, parent, sceneState, isSelectable);
-        await tagTreeItem.RefreshViewAsync();
-
-        return tagTreeItem;
-    }
-
     #endregion
 
     #region Lamp, keypad, satellite, scene, time trigger and light content screens
@@ -202,21 +191,6 @@ public partial class ViewModelFactory : IDialogService2
     public async Task<CategoryDetailViewModel> CreateCategoryDetailAsync(LightContentCategory category, ControlContext des, ColorDirectorViewModel.ColorDirectorModes colorToolsMode)
     {
         return (await ExecuteAsync(new CategoryDetailViewModel(category, des, colorToolsMode)));
-    }
-
-    public async Task<ZigbeePromptViewModel> CreateZigbeePromptAsync(ILampGateway lampGateway)
-    {
-        var masterDetailViewModel = (await ExecuteAsync(new ZigbeePromptViewModel(lampGateway, messenger, persistenceService)));
-
-        return masterDetailViewModel;
-    }
-
-    /// <summary>The installation screen's ZigBee prompt, monitoring the dongle's gateway.</summary>
-    public async Task<ZigbeePromptViewModel> StartZigbeeAsync(ILampGateway lampGateway)
-    {
-        var prompt = await CreateZigbeePromptAsync(lampGateway);
-        await prompt.StartMonitoringAsync();
-        return prompt;
     }
 
     public async Task<CategoryOverviewViewModel> CreateCategoryOverviewAsync(ControlContext des)
