@@ -28,6 +28,24 @@ public partial interface AppContext
 
     /// <summary>Discovery and provisioning of a replacement device, as the detail screen's device replacement calls it.</summary>
     IDeviceReplacement SystemController { get; }
+
+    /// <summary>Hands the level changes another lamp service (the detail screen's remote one).</summary>
+    void SetLightingService(ILightControl lightingService);
+}
+
+public partial interface IHubProvisioning
+{
+    /// <summary>
+    /// The devices (null: none kept) reassigned to the network, as a replacement joins it or the network is rejoined
+    /// after a cancelled one (008's ReassignDevices; refresh keeps the discovered list).
+    /// </summary>
+    Task SetNetworkForDevicesAsync(IEnumerable<E.Device> devices, E.Network network, bool refresh);
+}
+
+public partial interface IDimmerOperations
+{
+    /// <summary>Ends a deprovisioning publish: the hubs' device tables synchronized with the devices left.</summary>
+    Task FinalizeAsync();
 }
 
 public interface IDeviceReplacement

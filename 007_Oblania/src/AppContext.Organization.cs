@@ -27,7 +27,7 @@ public static class IdentifyLightExtensions
     }
 }
 
-public interface IHubProvisioning
+public partial interface IHubProvisioning
 {
     Task<IEnumerable<E.SatelliteCloud>> GetUnprovisionedSatelliteCloudsAsync();
 

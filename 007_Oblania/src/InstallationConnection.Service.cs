@@ -80,6 +80,16 @@ public partial class InstallationConnection : IProvisioningOperations, IHubProvi
         return provisioner.ReassignDevices(devices, network, forceRejoin);
     }
 
+    public Task SetNetworkForDevicesAsync(IEnumerable<Device> devices, Network network, bool refresh)
+    {
+        return provisioner.ReassignDevices(devices, network, refresh);
+    }
+
+    public Task FinalizeAsync()
+    {
+        return SynchronizeAsync();
+    }
+
     public Task AddDeviceToGroupsAsync(Device device, IEnumerable<Group> groups)
     {
         return provisioner.AssignDeviceGroups(device, groups);

@@ -75,4 +75,28 @@ public static partial class LocationRules
     {
         return location.LocationAllDevicesSupportSatelliteFeature();
     }
+
+    /// <summary>
+    /// A channel change can be offered: every provisioned device runs its installation's required firmware (else the
+    /// screen offers the firmware upgrade instead).
+    /// </summary>
+    public static bool SupportsChannelChange(Location location)
+    {
+        return IsFirmwareCurrent(location);
+    }
+
+    /// <summary>The replacement runs older firmware than the device it replaced (their Ember versions).</summary>
+    public static bool WasOlderReplacementPerformed(Device replacement, Device replaced)
+    {
+        return replacement.GetEmberVersion() < replaced.GetEmberVersion();
+    }
+
+    /// <summary>
+    /// After a replacement with older firmware, the broadcast ack option stays checked only while every provisioned
+    /// device still takes it (008's LocationBroadcastAckEnabled).
+    /// </summary>
+    public static bool ReplacementFirmwareMenuOptionShouldBeChecked(Location location)
+    {
+        return location.LocationBroadcastAckEnabled();
+    }
 }

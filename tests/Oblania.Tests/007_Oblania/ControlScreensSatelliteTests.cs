@@ -98,6 +98,12 @@ namespace Oblania.Tests.ControlScreens
                 Sent.Add(intensity);
                 return Task.FromResult(0);
             }
+
+            // The detail screen's deprovision call; the dimmer setup never makes it.
+            public Task FinalizeAsync()
+            {
+                throw new System.NotSupportedException();
+            }
         }
 
         // An AppContext that answers only Controller, the one member the dimmer setup reads.

@@ -34,7 +34,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             location.FlushDiscoveredDevices();
             // If several provisioned devices share this serial, the most recently created one is
             // taken.
-            var parentDevice = location.ProvisionedDevices.Where(a => a.Uri == deviceSerial).OrderByDescending(b => b.CreatedOn).FirstOrDefault();
+            var parentDevice = location.ProvisionedDevices.Where(a => a.Uri == deviceSerial).OrderByDescending(GetDeviceCreatedAt).FirstOrDefault();
             if (parentDevice == null)
             {
                 // The busy flag is cleared before the dialog is awaited, so the view is not left

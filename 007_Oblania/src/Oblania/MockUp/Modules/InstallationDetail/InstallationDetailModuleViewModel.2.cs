@@ -193,7 +193,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                 // If we are not a multipan installation, unsubscribe from our error and disconnected events
                 if (!location.IsMultipanCapable)
                 {
-                    multipanSupport.DongleRemoved -= OnDongleDisconnectedAsync;
+                    multipanSupport.DongleRemoved -= OnDongleDisconnected;
                     multipanSupport.DongleDisconnected -= OnDongleDisconnected;
                     multipanSupport.Connecting -= OnConnecting;
                 }

@@ -48,7 +48,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         private void OnRebootRequested(object item)
         {
-            this.ProvisionAsync();
+            this.SetupDemoModeAsync();
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         private void OnUpdateFirmwareRequested(object item)
         {
-            this.RetryConnectionAsync();
+            this.CheckCommunicationAsync(true);
         }
 
         private bool CanExecuteUpdateFirmware(object item)
@@ -72,7 +72,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         private void OnEnableCloudRequested(object item)
         {
-            this.ResetReplaceStateAsync();
+            this.ProcessReplaceRetry();
         }
 
         private bool CanExecuteEnableCloud(object item)
@@ -332,7 +332,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                 this.messenger.Send(new MessageDefinitions.FlagMessage());
 
                 // add event handler here
-                this.multipanSupport.DongleRemoved += this.OnDongleDisconnectedAsync;
+                this.multipanSupport.DongleRemoved += this.OnDongleDisconnected;
                 this.multipanSupport.DongleDisconnected += this.OnDongleDisconnected;
                 this.multipanSupport.Connecting += this.OnConnecting;
             }

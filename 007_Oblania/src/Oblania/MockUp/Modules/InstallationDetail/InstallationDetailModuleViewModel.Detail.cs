@@ -1,4 +1,9 @@
+using System.Collections.Generic;
 using System.Threading.Tasks;
+using GalaSoft.MvvmLight;
+using Oblania.Data.Entities;
+using Oblania.MockUp.Enums;
+using Oblania.MockUp.Modules.Publish;
 
 namespace Oblania.MockUp.Modules.InstallationDetail
 {
@@ -23,6 +28,71 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         /// <summary>The cached hub filter of .5's hub lookup (a compiler's lambda cache, kept as written).</summary>
         private static System.Func<Oblania.Data.Entities.Device, bool> deviceFilterTwo;
+
+        /// <summary>
+        /// The lamp service the remote switch makes and hands the connection and the sidebar (until then the
+        /// connection's own), and the remote link settings it is made with (004's RemoteSettings).
+        /// </summary>
+        private ILightControl lightingService;
+
+        private RemoteSettings remoteSettings;
+
+        /// <summary>
+        /// The services the remote access switch, the channel change and the connect step call, declared from their
+        /// calls: no class of 007/008 holds them, so nothing sets them yet.
+        /// </summary>
+        private IRemoteAccessSettings _networkingService;
+
+        private INetworkStatus networkService;
+
+        private IMultipanHubs multipanService;
+
+        /// <summary>
+        /// The overview's child screens (the remote, its replacement step, the point consumer and analog IO settings),
+        /// declared from their calls: no screen of 007 is any of them, so nothing makes them yet.
+        /// </summary>
+        private DetailRemoteScreen remoteViewModel;
+
+        private DetailReplacementScreen remoteReplacementViewModel;
+
+        private IActivatedSettings pointConsumerSettings;
+
+        private IInitializedSettings analogIoSettings;
+
+        /// <summary>
+        /// A publish's result (the publish screen's ReplaceCompleted): the publish ended, the result handed on, and a
+        /// running replacement marked done or its republish failed.
+        /// </summary>
+        private void HandleDeviceReplaceResult(DeviceBinding result)
+        {
+            EndPublish();
+            bool succeeded = result.Status == PublishStatus.Success;
+            messenger.Send(new MessageDefinitions.FlagMessage());
+            NotifyResult(succeeded);
+            if (IsReplacingDevice)
+            {
+                if (succeeded)
+                    MarkReplaceSuccessful();
+                else
+                    MarkRepublishFailed();
+            }
+        }
+
+        /// <summary>A stop message stops the dongle's polling.</summary>
+        private void HandleFirmwareEvent(MessageDefinitions.StopMessage message)
+        {
+            StopPolling();
+        }
+
+        /// <summary>
+        /// The replacement, joined in the replaced device's place, is sent its settings: its publish, whose result
+        /// HandleDeviceReplaceResult marks.
+        /// </summary>
+        private Task StartDeviceReplaceAsync(Device newDevice)
+        {
+            var devices = new HashSet<Device> { newDevice };
+            return PublishAsync(DeviceSetFactory.FromDevices(devices), devices, false, false, false, false);
+        }
 
         /// <summary>
         /// Shows a tab's screen: the organization (made through the factory the first time GoToOrganization opens it),
@@ -51,5 +121,52 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                     break;
             }
         }
+    }
+
+    /// <summary>The hubs' remote access, saved on them (declared from the remote access switch's calls).</summary>
+    public interface IRemoteAccessSettings
+    {
+        IHubRemoteAccess HubService { get; }
+
+        Task SaveChanges(bool published);
+    }
+
+    public interface IHubRemoteAccess
+    {
+        Task SaveRemoteAccessStatus(IEnumerable<SatelliteCloud> hubs, bool enabled);
+    }
+
+    public interface INetworkStatus
+    {
+        void Refresh();
+    }
+
+    public interface IMultipanHubs
+    {
+        void RefreshHubs();
+    }
+
+    public abstract class DetailRemoteScreen : ViewModelBase
+    {
+        public abstract Task LoadAsync(SidebarMode mode);
+    }
+
+    public abstract class DetailReplacementScreen : ViewModelBase
+    {
+        public abstract Task LoadAsync();
+    }
+
+    public interface IActivatedSettings
+    {
+        void Activate();
+
+        void Cleanup();
+    }
+
+    public interface IInitializedSettings
+    {
+        void Initialize();
+
+        void Cleanup();
     }
 }

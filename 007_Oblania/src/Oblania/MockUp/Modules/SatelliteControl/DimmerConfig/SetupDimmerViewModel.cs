@@ -229,7 +229,7 @@ public partial interface AppContext
     IDimmerOperations Controller { get; }
 }
 
-public interface IDimmerOperations
+public partial interface IDimmerOperations
 {
     System.Threading.Tasks.Task SetAbsoluteIntensity(Dimmer dimmer, uint intensity, bool fade, ushort option, uint delay);
 }
