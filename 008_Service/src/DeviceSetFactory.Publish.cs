@@ -89,6 +89,8 @@ internal static partial class DeviceSetFactory
     /// DimmerCurveBuilder): the steps those take are checked first, in CreateLocationPublisher's order,
     /// and a location holding their content is refused (no 010 record carries their messages), so a
     /// refused location builds nothing; the other steps run as CreateLocationPublisher runs them.
+    /// The address tables step refuses any provisioned device, so CreateLocationPublisher's lamp, restore and
+    /// cloud hub steps (which publish provisioned devices alone) have nothing to send here and are left out.
     /// </summary>
     public static DeviceSet Create(Location location)
     {
@@ -119,14 +121,6 @@ internal static partial class DeviceSetFactory
         publisher.FlushQueued();
 
         publisher.MergeFrom(location.Groups.SelectMany(g => g.Emitters).CreateEmitterMessages());
-        IEnumerable<Lamp> zigbeedevices = provisioned.OfType<Lamp>();
-        publisher.MergeFrom(zigbeedevices.CreateLampMessages(false));
-        if (DeviceRequirementExtensions.LocationAllDevicesSupportLampFeature(location))
-        {
-            publisher.MergeFrom(zigbeedevices.CreateHubMessages());
-            publisher.MergeFrom(location.ProvisionedHubs.CreateHubMessages());
-        }
-        publisher.MergeFrom(location.ProvisionedHubs.CreateCloudHubMessages());
         publisher.FlushQueued();
         location.DeactivatePhotoseonsorControlCache();
 
