@@ -31,6 +31,9 @@ public partial interface AppContext
 
     /// <summary>Hands the level changes another lamp service (the detail screen's remote one).</summary>
     void SetLightingService(ILightControl lightingService);
+
+    /// <summary>The lamp service over the installation's hubs reached remotely (the remote switch's SyncStatusService).</summary>
+    Task<ILightControl> CreateRemoteAsync(RemoteSettings settings, E.Location location);
 }
 
 public partial interface IHubProvisioning

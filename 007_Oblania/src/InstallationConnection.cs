@@ -59,8 +59,14 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
     /// </summary>
     public async Task ConnectAsync(Location location, int index, bool force)
     {
+        CloudHub hubs = IsRemoteConnection && location == Location ? registry : Open(new CloudHub(session), location);
+        await VerifyAsync(() => hubs.ResetAllAsync(true, true, false, 2, force));
+    }
+
+    /// <summary>The registry of the location's provisioned hubs, to be opened, in place of the last one.</summary>
+    private CloudHub Open(CloudHub hubs, Location location)
+    {
         Location = location;
-        CloudHub hubs = new CloudHub(session);
         foreach (SatelliteCloud cloud in location.SatelliteClouds.Where(c => c.IsProvisioned))
         {
             hubs.AddFakeController(cloud, LinkStateCodes.N4StatusCode.NotApplicable);
@@ -69,7 +75,18 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
         registry = hubs;
         previous.Dispose();
         OpenServices(hubs);
-        await VerifyAsync(() => hubs.ResetAllAsync(true, true, false, 2, force));
+        return hubs;
+    }
+
+    /// <summary>
+    /// The detail screen's switch to a remote connection when no hub answers on the local network: the location's hubs
+    /// are reached through the cloud's broker from now on (008's HubControllerService, opened by the next ConnectAsync,
+    /// which keeps it for this location), and the lamp service goes over them. The settings (the screen's, which it
+    /// never sets) aren't read: the broker is the session's environment's.
+    /// </summary>
+    public Task<ILightControl> CreateRemoteAsync(RemoteSettings settings, Location location)
+    {
+        return Task.FromResult<ILightControl>(new LightingService2(Open(new HubControllerService(session), location)));
     }
 
     /// <summary>Sets the services 008 runs over the registry of the opened hubs.</summary>

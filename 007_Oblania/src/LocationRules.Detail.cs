@@ -99,4 +99,26 @@ public static partial class LocationRules
     {
         return location.LocationBroadcastAckEnabled();
     }
+
+    /// <summary>
+    /// The location's settings brought in line with its devices on activation: the required firmware versions raised
+    /// once every provisioned device supports them (008's LocationUpdateRequiredFirmwareVersions, as a new location
+    /// gets them).
+    /// </summary>
+    public static bool ValidateSettings(Location location)
+    {
+        return location.LocationUpdateRequiredFirmwareVersions();
+    }
+
+    /// <summary>A changed location lets go of the devices discovered but not provisioned (Location.FlushDiscoveredDevices).</summary>
+    public static void ReleaseDevices(Location location)
+    {
+        location.FlushDiscoveredDevices();
+    }
+
+    /// <summary>The installation reaches its devices through hubs, the bridges its connect step checks.</summary>
+    public static bool RequiresSecureBridge(Location location)
+    {
+        return location.IsMultipanCapable && location.ProvisionedDevices.OfType<SatelliteCloud>().Any();
+    }
 }

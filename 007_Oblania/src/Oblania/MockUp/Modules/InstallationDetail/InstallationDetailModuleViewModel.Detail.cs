@@ -37,6 +37,9 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         private RemoteSettings remoteSettings;
 
+        /// <summary>The remote switch's SyncStatusService makes the remote lamp service: the installation's connection.</summary>
+        private AppContext SyncStatusService { get { return hubConnection; } }
+
         /// <summary>
         /// The services the remote access switch, the channel change and the connect step call, declared from their
         /// calls: no class of 007/008 holds them, so nothing sets them yet.
