@@ -32,8 +32,20 @@ public partial interface AppContext
     /// <summary>Hands the level changes another lamp service (the detail screen's remote one).</summary>
     void SetLightingService(ILightControl lightingService);
 
+    /// <summary>The hubs' remote access (the detail screen's remote access switch).</summary>
+    IHubRemoteAccess HubService { get; }
+
+    /// <summary>Before the remote access is tried again: the hubs checked again (failures thrown when asked).</summary>
+    Task SaveChanges(bool published);
+
     /// <summary>The lamp service over the installation's hubs reached remotely (the remote switch's SyncStatusService).</summary>
     Task<ILightControl> CreateRemoteAsync(RemoteSettings settings, E.Location location);
+}
+
+public interface IHubRemoteAccess
+{
+    /// <summary>Remote access turned on or off on each hub (008's ICloudManager.SetCloudStates).</summary>
+    Task SaveRemoteAccessStatus(IEnumerable<E.SatelliteCloud> hubs, bool enabled);
 }
 
 public partial interface IHubProvisioning

@@ -11,7 +11,7 @@ using Oblania.Data.Services;
 /// checks now; the provisioning and the hub settings once NetworkProvisioner and SatelliteCloudPublisher build.
 /// </summary>
 public partial class InstallationConnection : IProvisioningOperations, IHubProvisioning, IInstallationSyncCheck, IHubDeprovisioning,
-    IDiagnosticsOperations, IHubNetworkSettings, IDeviceReplacement
+    IDiagnosticsOperations, IHubNetworkSettings, IDeviceReplacement, IHubRemoteAccess
 {
     private ISatelliteProvisioning provisioner;
 
@@ -51,6 +51,18 @@ public partial class InstallationConnection : IProvisioningOperations, IHubProvi
     public Task UpdateTelnetSettings(SatelliteCloud satelliteCloud, bool publish)
     {
         return hubSettings.SetCloudState(satelliteCloud, publish);
+    }
+
+    public IHubRemoteAccess HubService { get { return this; } }
+
+    public Task SaveRemoteAccessStatus(IEnumerable<SatelliteCloud> hubs, bool enabled)
+    {
+        return hubSettings.SetCloudStates(hubs, enabled);
+    }
+
+    public Task SaveChanges(bool published)
+    {
+        return UpdateStatusAsync(published);
     }
 
     public IHubProvisioning NetworkService { get { return this; } }

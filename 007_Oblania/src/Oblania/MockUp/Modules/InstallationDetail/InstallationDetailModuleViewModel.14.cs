@@ -132,7 +132,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             // Hubs are refreshed whether or not the connection succeeded.
             if (this.location.IsMultipanCapable)
             {
-                this.multipanService.RefreshHubs();
+                this.multipanService.RefreshSatelliteClouds();
             }
 
             if (succeeded)

@@ -40,15 +40,18 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         /// <summary>The remote switch's SyncStatusService makes the remote lamp service: the installation's connection.</summary>
         private AppContext SyncStatusService { get { return hubConnection; } }
 
+        /// <summary>The remote access switch's _networkingService: the connection (the hubs' remote access through it).</summary>
+        private AppContext _networkingService { get { return hubConnection; } }
+
+        /// <summary>The channel change's networkService: the sidebar, refreshed once the network changed.</summary>
+        private ControlContext networkService { get { return sidebarService; } }
+
         /// <summary>
-        /// The services the remote access switch, the channel change and the connect step call, declared from their
-        /// calls: no class of 007/008 holds them, so nothing sets them yet.
+        /// The connect step's multipanService: the organization's device tree, whose hub rows show each hub's connection
+        /// (LocationViewModel.RefreshSatelliteClouds, which the step calls as RefreshHubs). The factory makes the
+        /// organization screen with the detail screen, so the tree is there for the first connect.
         /// </summary>
-        private IRemoteAccessSettings _networkingService;
-
-        private INetworkStatus networkService;
-
-        private IMultipanHubs multipanService;
+        private LocationViewModel multipanService { get { return OrganizationViewModel.MyDevicesVM; } }
 
         /// <summary>
         /// The overview's child screens (the remote, its replacement step, the point consumer and analog IO settings),
@@ -124,29 +127,6 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                     break;
             }
         }
-    }
-
-    /// <summary>The hubs' remote access, saved on them (declared from the remote access switch's calls).</summary>
-    public interface IRemoteAccessSettings
-    {
-        IHubRemoteAccess HubService { get; }
-
-        Task SaveChanges(bool published);
-    }
-
-    public interface IHubRemoteAccess
-    {
-        Task SaveRemoteAccessStatus(IEnumerable<SatelliteCloud> hubs, bool enabled);
-    }
-
-    public interface INetworkStatus
-    {
-        void Refresh();
-    }
-
-    public interface IMultipanHubs
-    {
-        void RefreshHubs();
     }
 
     public abstract class DetailRemoteScreen : ViewModelBase

@@ -1,12 +1,24 @@
 namespace Oblania.MockUp.Modules.InstallationDetail
 {
-    /// <summary>The factory hands the screen the installation's connection when it opens the installation.</summary>
+    /// <summary>The factory hands the screen the installation's connection, the dongle and its publish screen when it opens the installation.</summary>
     public partial class InstallationDetailModuleViewModel
     {
         internal AppContext Connection
         {
             get { return hubConnection; }
             set { hubConnection = value; }
+        }
+
+        /// <summary>The ZigBee USB dongle's controller (004's DeviceController), which the factory makes with the screen.</summary>
+        internal ILampGateway Gateway
+        {
+            set { multipanSupport = value; }
+        }
+
+        /// <summary>The screen's own publish screen (its publishes and a replacement's result), made with it.</summary>
+        internal Publish.PublishViewModel PublishScreen
+        {
+            set { publishViewModel = value; }
         }
     }
 }
