@@ -8,7 +8,7 @@ using AnalogProfile = Oblania.Controller.Controller.AnalogProfile;
 using OblaniaAddress = System.Tuple<byte, StatusCodes.TAIOChannelDirection, StatusCodes.TAIOChannelInterface>;
 
 #pragma warning disable 1591
-public static class AnalogCommandBuilder
+public static partial class AnalogCommandBuilder
 {
     private const ushort FADE_LOCKOUT_TIMEOUT = 30;
 
@@ -124,33 +124,6 @@ public static class AnalogCommandBuilder
         }
     }
 
-    /// <summary>
-    /// Output configs are never targetable. Among inputs, the level-style profiles listed here are
-    /// excluded, and every other profile counts as targetable.
-    /// </summary>
-    public static bool IsTargetableProfile(IoDirection ioDir, AnalogProfile profile)
-    {
-        if (ioDir == IoDirection.OUTPUT) return false;
-        switch (profile)
-        {
-            case AnalogProfile.LevitonDimmingPhotocell:
-            case AnalogProfile.DimmingPhotocell:
-            case AnalogProfile.AreaController:
-            case AnalogProfile.DaylightHarvest:
-            case AnalogProfile.DaylightHarvestNoSchedule:
-            case AnalogProfile.ExternalOLCTTrigger:
-            case AnalogProfile.ThreeEightyToTwelveVolt:
-            case AnalogProfile.MasterBrightnessControlCAM:
-            case AnalogProfile.AnalogPowerStatus:
-            case AnalogProfile.EmergencyModeMonitor:
-            case AnalogProfile.EmergencyLightCAMFloorPlan:
-            case AnalogProfile.MasterBrightnessControl:
-                return false;
-            default:
-                return true;
-        }
-    }
-
     public static bool IsContactInputProfile(IoDirection ioDir, AnalogProfile profile)
     {
         if (ioDir == IoDirection.OUTPUT) return false;
@@ -173,23 +146,6 @@ public static class AnalogCommandBuilder
             case AnalogProfile.TriacDim:
             case AnalogProfile.DimmerControl:
             case AnalogProfile.DimmerControlLevName:
-                return true;
-            default:
-                return false;
-        }
-    }
-
-    public static bool IsDimmingProfile(IoDirection ioDir, AnalogProfile profile)
-    {
-        if (ioDir == IoDirection.OUTPUT) return false;
-        switch (profile)
-        {
-            case AnalogProfile.LevitonDimmingPhotocell:
-            case AnalogProfile.DimmingPhotocell:
-            case AnalogProfile.AreaController:
-            case AnalogProfile.DaylightHarvest:
-            case AnalogProfile.DaylightHarvestNoSchedule:
-            case AnalogProfile.ExternalOLCTTrigger:
                 return true;
             default:
                 return false;

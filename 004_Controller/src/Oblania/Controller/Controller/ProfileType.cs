@@ -107,6 +107,19 @@ namespace Oblania.Controller.Controller
         // The analog IO screens' names for the dimming photocell profiles.
         LevitonDimmingPhotocell = ObvavanDimmingPhotocell,
         LevitonDimmingPhotocellMasterIntensity = ObvavanDimmingPhotocellMasterIntensity,
+        // The service layer's analog profile classes (008 AnalogCommandBuilder) name these too;
+        // none has a member of that meaning above.
+        DimmingPhotocell = ButtonLEDFeedbackLogicTrigger + 1,
+        AreaController,
+        DaylightHarvest,
+        DaylightHarvestNoSchedule,
+        ExternalOLCTTrigger,
+        ThreeEightyToTwelveVolt,
+        MasterBrightnessControlCAM,
+        AnalogPowerStatus,
+        EmergencyModeMonitor,
+        EmergencyLightCAMFloorPlan,
+        MasterBrightnessControl,
     }
 
 	/// <summary>

@@ -487,7 +487,9 @@ namespace Oblania.Data.Entities {
       Normal,
       ShowEnable,
       ShowOnly,
-      System
+      System,
+      // The CSV export leaves these out (008 LocationValidator); no member above has that meaning.
+      Streaming
     }
 
     #endregion
