@@ -37,9 +37,9 @@ namespace Oblania.Tests.Service
                 Assert.DoesNotContain(lines, l => l.Contains("Spare"));
                 Assert.StartsWith("\"Kitchen\",", lines[lines.IndexOf("\"Groups\",") + 3]);
                 Assert.StartsWith("\"Evening\",\"Installation\",", lines[lines.IndexOf("\"Scenes\",") + 2]);
-                // The analog port's row: its two ports, its profile's text and the group it targets.
-                Assert.StartsWith("\"Sat A\",\"SAT42\",\"\",\"2, 3\",", lines[lines.IndexOf("\"Satellites AIO\",") + 2]);
-                Assert.Contains("\"Occupancy Mode (Configure 2 scenes)\",\"Kitchen\",", lines[lines.IndexOf("\"Satellites AIO\",") + 2]);
+                // The analog port's row: its two ports, its hardware and direction (by their own names,
+                // not their aliases), its profile's text and the group it targets.
+                Assert.StartsWith("\"Sat A\",\"SAT42\",\"\",\"2, 3\",\"ContactClosure Input\",\" \",\"Occupancy Mode (Configure 2 scenes)\",\"Kitchen\",", lines[lines.IndexOf("\"Satellites AIO\",") + 2]);
             }
             finally
             {
