@@ -129,8 +129,18 @@ public class StringResponse : OpaquePayload { }
 public class SummaryData : OpaquePayload { }
 public class TargetReply : OpaquePayload { }
 public class TargetResponse : OpaquePayload { }
-public class TextPayload : OpaquePayload { }
-public class TextResponse : OpaquePayload { }
+// A text reply's record is the text's bytes as they stand (TextHandler decodes them as ASCII), so
+// its Bytes are the record's Data.
+public class TextPayload : OpaquePayload
+{
+    public byte[] Bytes { get { return Data; } set { Data = value; } }
+}
+public class TextResponse : OpaquePayload
+{
+    public TextResponse() { }
+    public TextResponse(byte[] bytes) { Data = bytes; }
+    public byte[] Bytes { get { return Data; } set { Data = value; } }
+}
 public class ThresholdData : OpaquePayload { }
 public class TimestampData : OpaquePayload { }
 public class TimingData : OpaquePayload { }
