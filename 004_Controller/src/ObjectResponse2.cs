@@ -28,6 +28,6 @@ public class ObjectResponse2 : ResponseHandler
         // Replaces the placeholder payload; the status is updated only after it, so a reader of
         // the new status finds this response.
         Payload = response;
-        UpdateStatus(OblaniaStatus.Success);
+        UpdateStatus(SuccessStatus);
     }
 }

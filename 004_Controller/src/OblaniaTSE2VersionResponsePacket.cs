@@ -18,6 +18,6 @@ public class OblaniaTSE2VersionResponsePacket : ResponseHandler
         // Stores the payload before completing, so anything reacting to completion already sees
         // the version in Response.
         Response = response;
-        Complete2(OblaniaStatus.Success);
+        Complete2(SuccessStatus);
     }
 }
