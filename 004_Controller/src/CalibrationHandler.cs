@@ -6,7 +6,7 @@ public class CalibrationHandler : ResponseHandler {
     private CalibrationResponse calibration;
 
     public CalibrationHandler() {
-        Stage = ProtocolEnums.CalStage.CalStageDone;
+        Stage = ProtocolEnums.CalStage.kCalStage_CalibrationComplete;
         Calibration = new CalibrationResponse();
     }
 

@@ -6,7 +6,7 @@ public class PeripheralStateHandler : ResponseHandler {
     private PeripheralStateResponse status;
 
     public PeripheralStateHandler() {
-        State2 = ProtocolEnums.OblaniaPeripheralState.OblaniaPeripheralStateUnknown;
+        State2 = ProtocolEnums.OblaniaPeripheralState.kPeripheralState_Unknown;
     }
 
     public ProtocolEnums.OblaniaPeripheralState State2 {

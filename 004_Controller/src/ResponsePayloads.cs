@@ -1,3 +1,9 @@
+// The peripheral-state and calibration-stage replies are 010's records that OpcodePacket yields for
+// GetLinearPeripheralStateResponse (PeripheralReport: the peripheral State) and GetLinearCalStageResponse
+// (CalStageReport: the calibration Stage), the fields PeripheralStateHandler and CalibrationHandler read.
+global using PeripheralStateResponse = PeripheralReport;
+global using CalibrationResponse = CalStageReport;
+
 /// <summary>
 /// The reply payloads that ResponseHandler's typed HandleResponse overloads (ResponseHandler.cs and
 /// ResponseHandler.N.cs) take. No file of the first commit declares them, and no built file reads a
@@ -16,7 +22,6 @@ public class BufferData : OpaquePayload { }
 public class ByteResponse : OpaquePayload { }
 public class ByteResponse2 : OpaquePayload { }
 public class CalibrationData : OpaquePayload { }
-public class CalibrationResponse : OpaquePayload { }
 public class CodeResponse : OpaquePayload { }
 public class ColorPrimaries : OpaquePayload { }
 public class CommandTag : OpaquePayload { }
@@ -89,7 +94,6 @@ public class PayloadData : OpaquePayload { }
 public class PayloadReply : OpaquePayload { }
 public class PayloadResponse : OpaquePayload { }
 public class PayloadResponse2 : OpaquePayload { }
-public class PeripheralStateResponse : OpaquePayload { }
 public class ProfileData : OpaquePayload { }
 public class ProfileData2 : OpaquePayload { }
 public class ProfileResponse : OpaquePayload { }
