@@ -36,4 +36,40 @@ public static class AddressConverter
         string hex = (text ?? "").Replace("-", "");
         return Enumerable.Range(0, hex.Length / 2).Select(i => Convert.ToByte(hex.Substring(i * 2, 2), 16)).ToArray();
     }
+    /// <summary>
+    /// The header of the firmware file at this path (the firmware catalog's key of a release), or
+    /// null when the file holds none.
+    /// </summary>
+    public static HardwareDescriptor htmfgbqlpv(string path)
+    {
+        return HardwareDescriptor.ReadFile(path);
+    }
+
+    /// <summary>
+    /// The device type a firmware header names for a device of the data model: a lamp by its kind
+    /// (a linear or a bulb), the others by their device type.
+    /// </summary>
+    public static EnumCodec.DeviceType htmfgbqlqb(Oblania.Controller.Controller.DeviceTypes deviceType, Oblania.Data.Entities.LampType lampKind)
+    {
+        switch (deviceType)
+        {
+            case Oblania.Controller.Controller.DeviceTypes.Lamp:
+                return lampKind == Oblania.Data.Entities.LampType.Linear ? EnumCodec.DeviceType.kDeviceType_Linear : EnumCodec.DeviceType.kDeviceType_Bulb;
+            case Oblania.Controller.Controller.DeviceTypes.Satellite:
+                return EnumCodec.DeviceType.kDeviceType_Satellite;
+            case Oblania.Controller.Controller.DeviceTypes.Keypad:
+                return EnumCodec.DeviceType.kDeviceType_Keypad;
+            case Oblania.Controller.Controller.DeviceTypes.DistributedController:
+                return EnumCodec.DeviceType.kDeviceType_DistributedController;
+            case Oblania.Controller.Controller.DeviceTypes.UsbDevice:
+                return EnumCodec.DeviceType.kDeviceType_USBStick;
+            case Oblania.Controller.Controller.DeviceTypes.N4:
+                return EnumCodec.DeviceType.kDeviceType_Repeater;
+            case Oblania.Controller.Controller.DeviceTypes.Controller:
+            case Oblania.Controller.Controller.DeviceTypes.SatelliteCloud:
+                return EnumCodec.DeviceType.kDeviceType_N4;
+            default:
+                return EnumCodec.DeviceType.kDeviceType_Unknown;
+        }
+    }
 }

@@ -1,4 +1,8 @@
 using StatusCodes = EnumCodec;
+using FirmwareSpec = HardwareDescriptor;
+using DeviceKey = SupportedDevice;
+using LampKind = Oblania.Data.Entities.LampType;
+using Controller = Oblania.Controller.Controller;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,7 +27,7 @@ public class FirmwareCatalog
     private readonly IPersistenceService _persistenceService;
 
     public FirmwareCatalog(IEnumerable<FirmwareRelease> releases, IPersistenceService persistenceService,
-        Version manufacturingSWversion = null)
+        System.Version manufacturingSWversion = null)
     {
         _persistenceService = persistenceService;
         _releaseLookup = new Dictionary<StatusCodes.HardwareType, FirmwareBucket>();
@@ -47,7 +51,7 @@ public class FirmwareCatalog
         }
     }
 
-    private bool IsAppRequired(FirmwareRelease release, Version manufacturingSWversion)
+    private bool IsAppRequired(FirmwareRelease release, System.Version manufacturingSWversion)
     {
         // With no minimum or no version to compare against, every release is kept.
         if (string.IsNullOrEmpty(release.MinSwVersionRequired) || manufacturingSWversion == null)

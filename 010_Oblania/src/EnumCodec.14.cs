@@ -343,7 +343,12 @@ public partial class EnumCodec {
 		kHardwareType_Unknown =	10,
         // The names the controller, service and UI code use for members above.
         AUXBOARD = kHardwareType_AuxBoard,
-        SATELLITE = kHardwareType_Satellite
+        SATELLITE = kHardwareType_Satellite,
+        // 008's firmware catalog: a hub's image (the K3150, whose version a hub's device info
+        // reports beside its MAC address), and the controller (CPU) image of a device whose
+        // controller hardware revision IImxDevice gives (a satellite's).
+        CLOUD = kHardwareType_K3150,
+        CONTROLLER = kHardwareType_Satellite
     }
 
     public enum InterfaceType : int {

@@ -4,7 +4,7 @@ using System;
 /// Variable-length record: hardware type, a count byte, that many device entries (at most 50),
 /// version, 32-bit hash and 16-bit magic number.
 /// </summary>
-public class HardwareDescriptor
+public partial class HardwareDescriptor
 {
     public const uint MaxSupportedDevices = 50;
     

@@ -1,7 +1,7 @@
 /// <summary>
 /// Device type as written by EnumCodec, then one build_config byte.
 /// </summary>
-public class SupportedDevice
+public partial class SupportedDevice
 {
     private EnumCodec.DeviceType deviceType;
     private byte buildConfig;

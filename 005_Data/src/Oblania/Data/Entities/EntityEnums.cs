@@ -108,7 +108,11 @@ namespace Oblania.Data.Entities
         SatellitePowerPort = G2,
         Oblania = Satellite,
         // 007's device replacement: a color lamp is provisioned through its satellite (a lamp on a satellite's channel).
-        Color = Satellite
+        Color = Satellite,
+        // 008's firmware catalog: the lamp kind a hub's (cloud hardware's) image is looked up with, and the one
+        // a device that is no lamp takes (its device type alone picks the image); explicit, as DALILegacy is 23.
+        MASTER = 24,
+        CCT = ColorTemperature
     }
 
     /// <summary>State of a contact closure output.</summary>

@@ -58,7 +58,9 @@ LocationShared,
             HubInfo,
             HubWarning,
             HubError, 
-            LampPatch
+            LampPatch,
+            // 008's firmware catalog: a firmware set it refuses (two images of one version for one device).
+            ERROR = FirmwareUpgradeError
         };
         
         /// <summary>

@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+/// <summary>
+/// A firmware file's header (010's record): the hardware its image is for, the device types and
+/// hardware revisions it fits, and its version. The firmware catalog (FirmwareLookup.cs) names it
+/// `FirmwareSpec` and reads its parts under these names.
+/// </summary>
+public partial class HardwareDescriptor
+{
+    public EnumCodec.HardwareType vtbeatwhys { get { return HardwareType; } }
+
+    public byte vtbeatwhyt { get { return SupportedDeviceCount; } }
+
+    public IEnumerable<SupportedDevice> vtbeatwhyu { get { return SupportedDevices; } }
+
+    /// <summary>
+    /// The image's version with its build text, as the version checks compare them.
+    /// </summary>
+    public FirmwareVersion vtbeatwhyv
+    {
+        get
+        {
+            var version = new FirmwareVersion(Version.Major, Version.Minor, Version.Patch);
+            version.SetBuild(Version.Build);
+            return version;
+        }
+    }
+
+    /// <summary>
+    /// The header at the start of a firmware file; null when the file is missing, too short or
+    /// doesn't begin with a header (no known magic number at its end).
+    /// </summary>
+    public static HardwareDescriptor ReadFile(string path)
+    {
+        if (!File.Exists(path))
+            return null;
+        byte[] data = File.ReadAllBytes(path);
+        var header = new HardwareDescriptor();
+        try
+        {
+            header.Read(data, 0);
+        }
+        catch (System.IndexOutOfRangeException)
+        {
+            return null;
+        }
+        var magic = (EnumCodec.FirmwareHeaderMagicNumber)header.MagicNumber;
+        return (magic == EnumCodec.FirmwareHeaderMagicNumber.NormalHeader || magic == EnumCodec.FirmwareHeaderMagicNumber.SecureHeader) ? header : null;
+    }
+}
+
+/// <summary>
+/// One device type and hardware revision a firmware image fits (010's record); the catalog names
+/// it `DeviceKey`.
+/// </summary>
+public partial class SupportedDevice
+{
+    public EnumCodec.DeviceType muybmaqtet { get { return DeviceType; } }
+
+    public byte muybmaqteu { get { return BuildConfig; } }
+
+    public byte[] xgjtebkeeb()
+    {
+        return ToBytes();
+    }
+}
