@@ -10,4 +10,10 @@ public partial class DeviceAddress
     public DeviceTypes DeviceType { get; set; }
 
     public LampKind LampType { get; set; }
+
+    /// <summary>
+    /// The address's 16-bit (logical) part, which the firmware checks compare with a device's
+    /// logical address (DeviceHardwareHelper: the controller's own device flashes its CPU first).
+    /// </summary>
+    public ushort nCoreVoltageShort { get { return LogicalAddress; } }
 }

@@ -1,4 +1,5 @@
 using StatusCodes = EnumCodec;
+using LampKind = Oblania.Data.Entities.LampType;
 using System.Collections.Generic;
 using Oblania.Data;
 using Oblania.Data.Entities;

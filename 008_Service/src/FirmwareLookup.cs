@@ -190,7 +190,7 @@ public class FirmwareCatalog
     }
 }
 
-public class FirmwareEntry
+public partial class FirmwareEntry
 {
     public FirmwareSpec Info;
     public FirmwareRelease Release;

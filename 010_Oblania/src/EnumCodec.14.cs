@@ -348,7 +348,12 @@ public partial class EnumCodec {
         // reports beside its MAC address), and the controller (CPU) image of a device whose
         // controller hardware revision IImxDevice gives (a satellite's).
         CLOUD = kHardwareType_K3150,
-        CONTROLLER = kHardwareType_Satellite
+        CONTROLLER = kHardwareType_Satellite,
+        // 008's DeviceHardwareHelper: a device's radio (ZigBee) image, its CPU (controller) image,
+        // and the image of a satellite's linear lamps.
+        Ember = kHardwareType_ZigBee,
+        CPU = kHardwareType_Satellite,
+        Lamp = kHardwareType_Linear
     }
 
     public enum InterfaceType : int {

@@ -45,10 +45,37 @@ namespace Oblania.Tests.Service
             }
         }
 
-        static byte[] Header(SupportedDevice device, ushort major, ushort minor)
+        // A satellite's chips that need the catalog's images, in flashing order: its radio alone when its CPU runs
+        // the image's version; the CPU first when the satellite is the controller's own device.
+        [Fact]
+        public void A_satellite_needs_the_images_of_its_older_chips_with_the_controllers_own_CPU_first()
         {
-            return new HardwareDescriptor(EnumCodec.HardwareType.kHardwareType_ZigBee, 1, new[] { device },
-                new FirmwareVersion2(major, minor, 0, new byte[11]), 0, (ushort)EnumCodec.FirmwareHeaderMagicNumber.NormalHeader).ToBytes();
+            string folder = Path.Combine(Path.GetTempPath(), "fwcatalog-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                var satellite = new SupportedDevice(EnumCodec.DeviceType.kDeviceType_Satellite, 1);
+                var catalog = new FirmwareCatalog(new[]
+                {
+                    Release(folder, "radio.bin", Header(satellite, 1, 5)),
+                    Release(folder, "cpu.bin", Header(satellite, 2, 1, EnumCodec.HardwareType.CPU)),
+                }, new Persistence(folder).Make());
+                var device = new Satellite { LogicalAddress = 7, ComHwVersion = "1", ControllerHwVersion = "1", EmberVersion = "1.4.0+0", ImxVersion = "2.1.0+0" };
+
+                Assert.Equal(new System.Collections.Generic.List<EnumCodec.HardwareType> { EnumCodec.HardwareType.Ember }, DeviceHardwareHelper.GetHardwareTypes(device, catalog, new DeviceAddress(3), false));
+                device.ImxVersion = "2.0.9+0";
+                Assert.Equal(new System.Collections.Generic.List<EnumCodec.HardwareType> { EnumCodec.HardwareType.CPU, EnumCodec.HardwareType.Ember }, DeviceHardwareHelper.GetHardwareTypes(device, catalog, new DeviceAddress(7), false));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        static byte[] Header(SupportedDevice device, ushort major, ushort minor, EnumCodec.HardwareType hardware = EnumCodec.HardwareType.kHardwareType_ZigBee)
+        {
+            return new HardwareDescriptor(hardware, 1, new[] { device },
+                new FirmwareVersion2(major, minor, 0, new byte[] { (byte)'0', 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 }), 0, (ushort)EnumCodec.FirmwareHeaderMagicNumber.NormalHeader).ToBytes();
         }
 
         static FirmwareRelease Release(string folder, string name, byte[] content)
