@@ -45,6 +45,32 @@ namespace Oblania.Tests.Service
             }
         }
 
+        // The catalog's release rules: a release needing a newer program than the one given is left out, and a set
+        // holding two images of one version for the same device is refused.
+        [Fact]
+        public void Releases_for_a_newer_program_are_left_out_and_two_images_of_one_version_are_refused()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "fwcatalog-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                var bulb = new SupportedDevice(EnumCodec.DeviceType.kDeviceType_Bulb, 2);
+                var current = Release(folder, "bulb-1.3.bin", Header(bulb, 1, 3));
+                var newer = Release(folder, "bulb-1.4.bin", Header(bulb, 1, 4));
+                newer.MinSwVersionRequired = "5.1.0";
+
+                var catalog = new FirmwareCatalog(new[] { current, newer }, new Persistence(folder).Make(), new System.Version(5, 0, 9));
+                Assert.Equal(new[] { current }, catalog.AllReleases());
+
+                var again = Release(folder, "bulb-1.3-copy.bin", Header(bulb, 1, 3));
+                Assert.Throws<Exception>(() => new FirmwareCatalog(new[] { current, again }, new Persistence(folder).Make()));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
         // A satellite's chips that need the catalog's images, in flashing order: its radio alone when its CPU runs
         // the image's version; the CPU first when the satellite is the controller's own device.
         [Fact]
