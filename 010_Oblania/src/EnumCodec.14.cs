@@ -344,8 +344,8 @@ public partial class EnumCodec {
         // The names the controller, service and UI code use for members above.
         AUXBOARD = kHardwareType_AuxBoard,
         SATELLITE = kHardwareType_Satellite,
-        // 008's firmware catalog: a hub's image (the K3150, whose version a hub's device info
-        // reports beside its MAC address), and the controller (CPU) image of a device whose
+        // 008's firmware catalog: a hub's image (the K3150, as read: 004's DeviceInfo reports a
+        // K3150 version beside a MAC address), and the controller (CPU) image of a device whose
         // controller hardware revision IImxDevice gives (a satellite's).
         CLOUD = kHardwareType_K3150,
         CONTROLLER = kHardwareType_Satellite,
