@@ -343,7 +343,17 @@ public partial class EnumCodec {
 		kHardwareType_Unknown =	10,
         // The names the controller, service and UI code use for members above.
         AUXBOARD = kHardwareType_AuxBoard,
-        SATELLITE = kHardwareType_Satellite
+        SATELLITE = kHardwareType_Satellite,
+        // 008's firmware catalog: a hub's image (the K3150, as read: 004's DeviceInfo reports a
+        // K3150 version beside a MAC address), and the controller (CPU) image of a device whose
+        // controller hardware revision IImxDevice gives (a satellite's).
+        CLOUD = kHardwareType_K3150,
+        CONTROLLER = kHardwareType_Satellite,
+        // 008's DeviceHardwareHelper: a device's radio (ZigBee) image, its CPU (controller) image,
+        // and the image of a satellite's linear lamps.
+        Ember = kHardwareType_ZigBee,
+        CPU = kHardwareType_Satellite,
+        Lamp = kHardwareType_Linear
     }
 
     public enum InterfaceType : int {
