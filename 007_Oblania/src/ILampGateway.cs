@@ -46,6 +46,13 @@ public interface ILampGateway
     /// timeoutSeconds, reporting progress every progressIntervalSeconds; the status completes with the transfer.
     /// </summary>
     FirmwareUpgradeStatus UpgradeDeviceFirmware(DongleSession device, string imagePath, int timeoutSeconds, int imageOffset, int progressIntervalSeconds);
+
+    /// <summary>
+    /// The lighting screen's lamp state (hidden name kept): the target set to the state, after the master setting
+    /// when one is given, in the argument order of DeviceController.SetLampState, which it is.
+    /// </summary>
+    SatelliteResponse fvsyrjowxy(TargetAddress target, ServiceLampState state, NestedStatePayload master, EnumCodec.SetLampStateOptions options,
+        uint keepAliveMs, uint source, ushort sourceMask, object context, bool includeWhite, ushort fadeTime);
 }
 
 /// <summary>A firmware transfer through the gateway: complete when it ends, with how far it got.</summary>

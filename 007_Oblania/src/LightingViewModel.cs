@@ -9,6 +9,9 @@ using Oblania.Data.Services;
 using Oblania.MockUp.Modules.InstallationDetail;
 using Oblania.Utils.ColorUtility;
 using GalaSoft.MvvmLight.Messaging;
+// The lamp state and the master setting the group commands carry (008's and 010's records).
+using LampCommandCallback = ServiceLampState;
+using LampCommand = NestedStatePayload;
 
 public partial class LightingViewModel : ControlContext, ContentTargetProvider, DimmingCurveManager, IKeypadLighting
 {
@@ -164,7 +167,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
                 // When several results succeed, the last successful one wins.
                 foreach (var result in results)
                 {
-                    if (result.Status == PersistenceResult.OperationStatus.Success)
+                    if (result.Status == PersistenceStatus.Successful)
                         contentCategory = result.Item;
                 }
 
@@ -174,7 +177,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
 
                 foreach (var result in results2)
                 {
-                    if (result.Status == PersistenceResult.OperationStatus.Success)
+                    if (result.Status == PersistenceStatus.Successful)
                         categoryList.Add(result.Item);
                 }
 
@@ -268,7 +271,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
                 contentCategory.LightContent.Add(copy);
                 PersistenceResult<LightContentCategory> result =
                     await persistenceService.SavePrivateContentAsync(contentCategory);
-                if (result.Status == PersistenceResult.OperationStatus.Success)
+                if (result.Status == PersistenceStatus.Successful)
                 {
                     res = copy;
                     changed = true;
@@ -282,7 +285,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
                 PersistenceResult<LightContentCategory> result =
                     await persistenceService.SavePrivateContentAsync(contentCategory);
 
-                if (result.Status == PersistenceResult.OperationStatus.Success)
+                if (result.Status == PersistenceStatus.Successful)
                 {
                     changed = true;
                 }
@@ -309,7 +312,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
 
             PersistenceResult<LightContentCategory> result =
                 await persistenceService.SavePrivateContentAsync(contentCategory);
-            if (result.Status == PersistenceResult.OperationStatus.Success)
+            if (result.Status == PersistenceStatus.Successful)
             {
                 RaiseContentDeleted(content);
             }

@@ -187,7 +187,10 @@ public partial class EnumCodec
         OfflineState = 16,
         OnlineState = 32,
         MasterState = 64,
-        BacklightState = 128
+        BacklightState = 128,
+        // 007's lighting screen: no part set, and the brightness alone (a group's intensity).
+        None = 0,
+        Intensity = kSetLampStateOptions_SetBrightness
     }
 
     public enum SetMasterOptions
@@ -198,7 +201,9 @@ public partial class EnumCodec
         kSetMasterOptions_OverrideContent,
         // 008's LightingService2: the master brightness / a dimmer's level applied with the state.
         Brightness = kSetMasterOptions_Apply,
-        Intensity = kSetMasterOptions_Apply
+        Intensity = kSetMasterOptions_Apply,
+        // 007's lighting screen: the master setting its group commands carry, applied.
+        Enable = kSetMasterOptions_Apply
     }
 
     /// <summary>

@@ -11,7 +11,7 @@ namespace Oblania.Utils.ColorUtility
     /// The colour conversions as the app's screens and data call them, on WPF points. Each hands on
     /// to the colour maths of com.oblania.API.Utilities.ColorUtility.LuminanceConverter.
     /// </summary>
-    public static class LuminanceConverter
+    public static partial class LuminanceConverter
     {
         /// <summary>The lowest colour temperature of the Planckian locus table.</summary>
         public const int MinimumCct = 1000;

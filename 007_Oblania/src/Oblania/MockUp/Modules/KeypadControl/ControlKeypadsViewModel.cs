@@ -11,6 +11,7 @@ using Oblania.Data.Services;
 using Oblania.MockUp.Common;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.LampControl;
+using KeypadLockRadioEnum = Oblania.Data.Entities.Keypad.KeypadLockStyle;
 
 namespace Oblania.MockUp.Modules.KeypadControl
 {

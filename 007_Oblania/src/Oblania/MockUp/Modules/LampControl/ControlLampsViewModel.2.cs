@@ -24,7 +24,7 @@ namespace Oblania.MockUp.Modules.LampControl
             var rootNode = listViewModel.RootNode;
             // The group item is built under the list's root node before being added, so parent and
             // list agree.
-            var lampGroupList = await lampViewModelFactory.CreateGroupTreeItemAsync(group, appContext, rootNode, false, true);
+            var lampGroupList = await lampViewModelFactory.CreateGroupTreeItemAsync(group, deviceControl, rootNode, false, true);
 
             listViewModel.AddNode(lampGroupList);
         }

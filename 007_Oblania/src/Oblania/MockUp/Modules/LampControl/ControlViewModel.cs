@@ -67,7 +67,7 @@ namespace Oblania.MockUp.Modules.LampControl
             GoToSceneBuilderCommand = new RelayCommand(obj => { GoToSceneBuilderAsync(); }, obj => DoGroupsExist());
             GoToControlGroupsCommand = new RelayCommand(obj => { GoToControlGroupsAsync(); });
             DiagnosticsCommand = new RelayCommand(obj => ExecuteDiagnosticsCommand());
-            GlobalPublishCommand = new RelayCommand(obj => ExecuteGlobalPublishCommand());
+            GlobalPublishCommand = new RelayCommand(obj => PublishLocationAsync());
             VerifyHubsCommand = new RelayCommand(obj => UpdateConnectionState());
             // Setting the lamp module as current here means a first GoToLampControlAsync returns
             // early through its guard. RefreshCurrentModeAsync is what activates the lamp module.
@@ -195,11 +195,11 @@ namespace Oblania.MockUp.Modules.LampControl
 
         private void Cleanup_Modules()
         {
-            // The lamp module reports its state through IsActivated, while the others use
-            // IsActive.
+            // The lamp and keypad modules report their state through IsActivated, while the
+            // others use IsActive.
             if (m_lampControlViewModel.IsActivated)
                 m_lampControlViewModel.Deactivate();
-            if (m_keyPadControlViewModel.IsActive)
+            if (m_keyPadControlViewModel.IsActivated)
                 m_keyPadControlViewModel.Deactivate();
             if (m_satellitesControlViewModel.IsActive)
                 m_satellitesControlViewModel.Deactivate();
@@ -461,7 +461,7 @@ namespace Oblania.MockUp.Modules.LampControl
             // The wait cursor and wait message stay up until the status check and event handling
             // are done. The cursor is restored only after FlagMessage is sent.
             Mouse.OverrideCursor = Cursors.Wait;
-            WaitMessageViewModel wait = await m_installationsManager.ShowWaitMessageAsync("Please wait...", "Checking the connection to your hubs.");
+            WaitMessageViewModel wait = await m_installationsManager.CreateWaitMessageAsync("Please wait...", "Checking the connection to your hubs.");
             m_messenger.Send(new MessageDefinitions.ViewModelMessage() { ViewModel = wait });
             try
             {
@@ -471,9 +471,9 @@ namespace Oblania.MockUp.Modules.LampControl
             {
                 // Each failed hub is recorded as a separate communication-failure event, keyed by
                 // its telnet address.
-                foreach (ProvisioningError exce in exc.AllExceptions)
+                foreach (ProvisioningError exce in exc.Errors)
                 {
-                    m_persistenceService.CreateEvent(Oblania.Data.Entities.Event.EventTypes.HubCommunicationFailure, exce.TelnetAddress, m_location, null);
+                    m_persistenceService.CreateEvent(Oblania.Data.Entities.Event.EventTypes.HubCommunicationFailure, exce.EventMessage, m_location, null);
                 }
             }
             catch (System.Exception e)
@@ -514,7 +514,7 @@ namespace Oblania.MockUp.Modules.LampControl
         {
             // The diagnostics module is shown by sending it as a view model message for display.
             MessageDefinitions.ViewModelMessage filterDisplay = new MessageDefinitions.ViewModelMessage();
-            DiagnosticsViewModel diagnosticsView = await m_installationsManager.CreateDiagnosticsModuleAsync(m_location, m_messenger, m_wrapperService, m_persistenceService);
+            DiagnosticsViewModel diagnosticsView = await m_installationsManager.CreateDiagnosticsAsync(m_location, m_messenger, m_wrapperService, m_persistenceService);
             filterDisplay.ViewModel = diagnosticsView;
             m_messenger.Send(filterDisplay);
         }
@@ -542,4 +542,18 @@ namespace Oblania.MockUp.Modules.LampControl
         private SceneBuilderControlViewModel m_sceneViewModel;
         private MasterGroupControlViewModel m_masterGroupViewModel;
     }
+}
+
+/// <summary>The control screen's modules, each made and loaded by the factory (ControlViewModel.InitializeAsync).</summary>
+public partial interface IDialogService2
+{
+    Task<Oblania.MockUp.Modules.LampControl.ControlLampsViewModel> CreateLampControlViewModel(Location location, AppContext appContext, ControlContext controlContext, InstallationDetailModuleViewModel installationDetail);
+
+    Task<ControlKeypadsViewModel> CreateKeypadsViewModel(Location location, ControlContext controlContext, InstallationDetailModuleViewModel installationDetail, AppContext appContext);
+
+    Task<ControlSatellitesViewModel> CreateSatellitesViewModel(Location location, ControlContext controlContext, InstallationDetailModuleViewModel installationDetail, AppContext appContext);
+
+    Task<TimeTriggerViewModel> CreateTimeTriggerModuleViewModel(Location location, ControlContext controlContext, Oblania.MockUp.Modules.LampControl.ControlViewModel controlViewModel, InstallationDetailModuleViewModel installationDetail, AppContext appContext, IPersistenceService persistenceService);
+
+    Task<SceneBuilderControlViewModel> CreateSceneBuilderControlViewModel(Location location, AppContext appContext, ControlContext controlContext, InstallationDetailModuleViewModel installationDetail);
 }
