@@ -18,4 +18,20 @@ public partial class ControllerScene
     {
         RaisePropertyChanged(() => SceneStates);
     }
+
+    /// <summary>The wrapped scene entity (the scene builder's name for ToEntity).</summary>
+    public Oblania.Data.Entities.Scene ToScene()
+    {
+        return ToEntity();
+    }
+
+    /// <summary>
+    /// The scene builder's save: the states take the given fade time limit (SetFadeTime) and are written into the
+    /// scene (ApplySceneStates).
+    /// </summary>
+    public void Apply(uint fadeTimeLimit)
+    {
+        SetFadeTime(fadeTimeLimit);
+        ApplySceneStates();
+    }
 }

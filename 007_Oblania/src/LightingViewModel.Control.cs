@@ -116,6 +116,9 @@ public partial class LightingViewModel
 
     public void yumwihiabe(Group group) => SetCurrentGroup(group);
 
+    /// <summary>The scene builder's activation: no group selected.</summary>
+    public void ClearSelection() => SetCurrentGroup(null);
+
     public void SetLocationGroupMembership(Group group) => SetCurrentGroup(group);
 
     public void Refresh() => RefreshInstallation();

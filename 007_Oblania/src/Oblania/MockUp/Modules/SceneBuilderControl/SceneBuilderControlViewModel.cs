@@ -15,7 +15,7 @@ using System.Threading.Tasks;
 
 namespace Oblania.MockUp.Modules.SceneBuilderControl
 {
-    public class SceneBuilderControlViewModel : SceneEditorViewModel, IViewModel
+    public partial class SceneBuilderControlViewModel : SceneEditorViewModel, IViewModel
     {
         #region Events
         public event Action<bool> SelectionChanged;
@@ -180,7 +180,7 @@ namespace Oblania.MockUp.Modules.SceneBuilderControl
             _installationDetailViewModel = installationDetailViewModel;
 
             RefreshInterval = 6000;
-            StateFactory = GroupSelection.StateFactory;
+            StateFactory = GroupSelection.TheOpenSessionAPI;
 
             ShowTreeBacking = true;
             initialized = false;
@@ -598,7 +598,7 @@ namespace Oblania.MockUp.Modules.SceneBuilderControl
 
             if (sceneState != null && sceneState.Content != null && sceneState.Content.ContentType == LightContent.ContentTypes.DimmingCurve)
             {
-                GroupSelection.ContentEditor.ShowDimmingCurve(sceneState.Content);
+                GroupSelection.tpyhovgdpx.uehofvemtr(sceneState.Content);
             }
         }
 
@@ -839,8 +839,8 @@ namespace Oblania.MockUp.Modules.SceneBuilderControl
             BuildContentTargets();
             // The publish result handler is attached only while this view is active.
             _installationDetailViewModel.OnResult += OnPublishResult;
-            GroupSelection.LightContentApplied += ApplyLightContent;
-            GroupSelection.EditRequested += EditSelectedSceneStateAsync;
+            GroupSelection.LightContentPatternApplied += ApplyLightContent;
+            GroupSelection.LightContentSceneApplied += EditSelectedSceneStateAsync;
             ColorDirector.StateChanged += EditSelectedSceneStateAsync;
             ColorDirector.Activate();
             ShowTreeBacking = true;
@@ -856,8 +856,8 @@ namespace Oblania.MockUp.Modules.SceneBuilderControl
                 return;
 
             _installationDetailViewModel.OnResult -= OnPublishResult;
-            GroupSelection.LightContentApplied -= ApplyLightContent;
-            GroupSelection.EditRequested -= EditSelectedSceneStateAsync;
+            GroupSelection.LightContentPatternApplied -= ApplyLightContent;
+            GroupSelection.LightContentSceneApplied -= EditSelectedSceneStateAsync;
             ColorDirector.StateChanged -= EditSelectedSceneStateAsync;
             ColorDirector.Deactivate();
             ApplyOnSelect = false;
@@ -910,7 +910,7 @@ namespace Oblania.MockUp.Modules.SceneBuilderControl
 
                 await _installationDetailViewModel.PublishAsync(deviceSet, false, true);
             }
-            catch (LinkedKeypadLimitException linkedKeypadException)
+            catch (TooManyLinkedKeypadsException linkedKeypadException)
             {
                 Messenger.Send(new MessageDefinitions.ViewModelMessage()
                 {
