@@ -32,7 +32,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl
             {
                 var kt = await this.setupViewModelFactory.CreateKeypadTreeItemAsync(
                         item as Keypad,
-                        this.dataContext,
+                        this.appContext,
                         home,
                         false,
                         30);
@@ -42,7 +42,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl
             {
                 var st = await this.setupViewModelFactory.CreateSatelliteTreeItemAsync(
                         item as Satellite,
-                        this.dataContext,
+                        this.appContext,
                         home,
                         false,
                         30);
@@ -52,7 +52,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl
             {
                 var dct = await this.setupViewModelFactory.CreateDistributedControllerTreeItemAsync(
                         item as DistributedController,
-                        this.dataContext,
+                        this.appContext,
                         home,
                         false);
                 result = dct;
@@ -63,7 +63,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl
                 // trailing 30.
                 var sct = await this.setupViewModelFactory.CreateSatelliteCloudTreeItemAsync(
                         item as SatelliteCloud,
-                        this.dataContext,
+                        this.appContext,
                         home,
                         false,
                         false,

@@ -1263,3 +1263,37 @@ namespace Oblania.MockUp.Modules.SatelliteControl
 		}
 	}
 }
+
+/// <summary>The satellite screen's setup pages, as the factory makes them.</summary>
+public partial interface IDialogService2
+{
+    Task<Oblania.MockUp.Modules.SatelliteControl.DmxInput.SetupDmxInputViewModel> CreateSetupDmxInputAsync(ControlContext context, IDialogService2 loader, Oblania.MockUp.Modules.SatelliteControl.ControlSatellitesViewModel satellitesViewModel, Location location);
+
+    Task<Oblania.MockUp.Modules.SatelliteControl.AnalogIO.SetupAnalogIoViewModel> CreateSetupAnalogIoAsync(ControlContext context, IDialogService2 loader, Oblania.MockUp.Modules.SatelliteControl.ControlSatellitesViewModel satellitesViewModel, Location location, ColorDirectorViewModel colorDirector);
+
+    /// <summary>The telnet page over the installation's connection and the location (with the factory's storage).</summary>
+    Task<Oblania.MockUp.Modules.SatelliteControl.Telnet.SetupTelnetViewModel> CreateSetupTelnetAsync(AppContext appContext, Location location);
+}
+
+/// <summary>The satellite screen's names for the factory's makers (the factory's own messenger is the one passed).</summary>
+public static class ControlSatellitesFactoryNames
+{
+    public static Task<Oblania.MockUp.Modules.SatelliteControl.DmxInput.SetupDmxInputViewModel> CreateSetupDmxInputView(this IDialogService2 factory, IMessenger messenger, ControlContext context, IDialogService2 loader, Oblania.MockUp.Modules.SatelliteControl.ControlSatellitesViewModel satellitesViewModel, Location location)
+        => factory.CreateSetupDmxInputAsync(context, loader, satellitesViewModel, location);
+
+    public static Task<Oblania.MockUp.Modules.SatelliteControl.AnalogIO.SetupAnalogIoViewModel> CreateSetupAnalogIoView(this IDialogService2 factory, IMessenger messenger, ControlContext context, IDialogService2 loader, Oblania.MockUp.Modules.SatelliteControl.ControlSatellitesViewModel satellitesViewModel, Location location, ColorDirectorViewModel colorDirector)
+        => factory.CreateSetupAnalogIoAsync(context, loader, satellitesViewModel, location, colorDirector);
+
+    public static Task<Oblania.MockUp.Modules.SatelliteControl.Telnet.SetupTelnetViewModel> CreateSetupTelnetView(this IDialogService2 factory, IMessenger messenger, IDialogService2 loader, AppContext appContext, Location location)
+        => factory.CreateSetupTelnetAsync(appContext, location);
+
+    /// <summary>The dimmer page, made with the arguments its constructor takes and loaded as the factory loads its screens.</summary>
+    public static async Task<Oblania.MockUp.Modules.SatelliteControl.DimmerConfig.SetupDimmerViewModel> CreateSetupDimmerView(this IDialogService2 factory, IMessenger messenger, IDialogService2 loader, AppContext appContext)
+    {
+        var dimmer = new Oblania.MockUp.Modules.SatelliteControl.DimmerConfig.SetupDimmerViewModel(messenger, loader, appContext);
+        await dimmer.Load();
+        return dimmer;
+    }
+
+    public static Task<FilterableTreeViewModel> CreateDeviceListViewModel(this IDialogService2 factory) => factory.CreateFilterableTreeViewAsync();
+}

@@ -1547,3 +1547,21 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
         }
     }
 }
+
+/// <summary>The analog IO fixture's trigger selectors and port summary, as the factory makes them.</summary>
+public partial interface IDialogService2
+{
+    System.Threading.Tasks.Task<Oblania.MockUp.Modules.SatelliteControl.AnalogIO.AnalogIoTriggerSelectorViewModel> CreateAnalogIoTriggerSelectorAsync(GalaSoft.MvvmLight.Messaging.IMessenger messenger, Oblania.Data.Entities.Satellite satellite, int channel, string name, ControlContext selection, IDialogService2 parent, KeypadButtonContext options);
+
+    System.Threading.Tasks.Task<Oblania.MockUp.Modules.SatelliteControl.AnalogIO.PortSummaryViewModel> CreatePortSummaryViewModelAsync();
+}
+
+/// <summary>The analog IO fixture's names for the factory's makers.</summary>
+public static class AIOFixtureFactoryNames
+{
+    public static System.Threading.Tasks.Task<Oblania.MockUp.Modules.SatelliteControl.AnalogIO.AnalogIoTriggerSelectorViewModel> CreateTriggerSelectorAsync(this IDialogService2 factory, GalaSoft.MvvmLight.Messaging.IMessenger messenger, Oblania.Data.Entities.Satellite satellite, int channel, string name, ControlContext selection, IDialogService2 parent, KeypadButtonContext options)
+        => factory.CreateAnalogIoTriggerSelectorAsync(messenger, satellite, channel, name, selection, parent, options);
+
+    public static System.Threading.Tasks.Task<Oblania.MockUp.Modules.SatelliteControl.AnalogIO.PortSummaryViewModel> CreatePortSummaryAsync(this IDialogService2 factory)
+        => factory.CreatePortSummaryViewModelAsync();
+}

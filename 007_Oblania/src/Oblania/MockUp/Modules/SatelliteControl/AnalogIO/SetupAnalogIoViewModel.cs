@@ -1674,3 +1674,24 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
         }
     }
 }
+
+/// <summary>The analog IO setup's fixtures and port configurations, as the factory makes them.</summary>
+public partial interface IDialogService2
+{
+    System.Threading.Tasks.Task<Oblania.MockUp.Modules.SatelliteControl.AnalogIO.AIOFixtureViewModel> CreateAioFixtureViewModelAsync(ControlContext context, Oblania.Data.Entities.Satellite satellite, KeypadButtonContext channelContext, Oblania.MockUp.Modules.SatelliteControl.AnalogIO.PortConfigurationViewModel portConfigurationModel);
+
+    System.Threading.Tasks.Task<Oblania.MockUp.Modules.SatelliteControl.AnalogIO.PortConfigurationViewModel> CreatePortConfigurationAsync(IDialogService2 loader, Oblania.MockUp.Modules.SatelliteControl.AnalogIO.PortViewModel port, Oblania.Data.Entities.Satellite satellite);
+}
+
+/// <summary>The analog IO setup's names for the factory's makers.</summary>
+public static class SetupAnalogIoFactoryNames
+{
+    public static System.Threading.Tasks.Task<Oblania.MockUp.Modules.SatelliteControl.AnalogIO.AIOFixtureViewModel> CreateAIOFixtureViewModelAsync(this IDialogService2 factory, ControlContext context, Oblania.Data.Entities.Satellite satellite, KeypadButtonContext channelContext, Oblania.MockUp.Modules.SatelliteControl.AnalogIO.PortConfigurationViewModel portConfigurationModel)
+        => factory.CreateAioFixtureViewModelAsync(context, satellite, channelContext, portConfigurationModel);
+
+    public static System.Threading.Tasks.Task<Oblania.MockUp.Modules.SatelliteControl.AnalogIO.PortConfigurationViewModel> CreatePortConfigurationViewModelAsync(this IDialogService2 factory, IDialogService2 loader, Oblania.MockUp.Modules.SatelliteControl.AnalogIO.PortViewModel port, Oblania.Data.Entities.Satellite satellite)
+        => factory.CreatePortConfigurationAsync(loader, port, satellite);
+
+    public static System.Threading.Tasks.Task<Oblania.MockUp.Modules.Common.FilterableTreeViewModel> CreateFilterableTreeViewModelAsync(this IDialogService2 factory)
+        => factory.CreateFilterableTreeViewAsync();
+}

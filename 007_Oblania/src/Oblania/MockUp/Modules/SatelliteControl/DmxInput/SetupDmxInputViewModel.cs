@@ -351,3 +351,20 @@ namespace Oblania.MockUp.Modules.SatelliteControl.DmxInput
 	}
 }
 #pragma warning restore 1591, 108, 472, 162
+
+/// <summary>The DMX input setup's profiles and its confirmation, as the factory makes them.</summary>
+public partial interface IDialogService2
+{
+    Task<Oblania.MockUp.Modules.SatelliteControl.DmxInput.DmxProfileViewModel> CreateDmxProfileAsync(Oblania.Controller.Helpers.DmxFixtureTypes fixtureType, string profileName, string profileManufacturer, string profileModel);
+}
+
+/// <summary>The DMX input setup's names for the factory's makers.</summary>
+public static class SetupDmxInputFactoryNames
+{
+    public static Task<Oblania.MockUp.Modules.SatelliteControl.DmxInput.DmxProfileViewModel> GetDmxProfileAsync(this IDialogService2 factory, Oblania.Controller.Helpers.DmxFixtureTypes fixtureType, string profileName, string profileManufacturer, string profileModel)
+        => factory.CreateDmxProfileAsync(fixtureType, profileName, profileManufacturer, profileModel);
+
+    /// <summary>The destructive confirmation, its cancel button named first.</summary>
+    public static Task<Oblania.MockUp.Common.DestructiveConfirmationViewModel> GetUserConfirmation(this IDialogService2 factory, string title, string message, string cancelText, string confirmText, bool isDestructive)
+        => factory.CreateDestructiveConfirmationAsync(title, message, confirmText, cancelText, isDestructive);
+}
