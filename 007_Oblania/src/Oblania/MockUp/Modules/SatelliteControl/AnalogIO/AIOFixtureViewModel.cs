@@ -403,7 +403,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
                 {
                     return "Vacancy Sensor";
                 }
-                return EnumDisplayHelper.GetDescription(Voltage);
+                return EnumDescriptionConverter.GetDescription(Voltage);
             }
         }
 
@@ -788,18 +788,18 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
         private string GetHeader(AnalogVoltage voltage, AnalogIoDirection ioDirection,
             OpenClosedMode openClosedMode, SinkOrSourceMode sinkOrSourceMode)
         {
-            var voltageText = EnumDisplayHelper.GetDescription(voltage);
-            var ioDirectionText = EnumDisplayHelper.GetDescription(ioDirection);
+            var voltageText = EnumDescriptionConverter.GetDescription(voltage);
+            var ioDirectionText = EnumDescriptionConverter.GetDescription(ioDirection);
             var portTypeString = "";
             // Only contact closure and 0-10V input add a port-type part. For other voltages the
             // header ends with trailing spaces.
             switch (voltage)
             {
                 case AnalogVoltage.ContactClosure:
-                    portTypeString = EnumDisplayHelper.GetDescription(openClosedMode);
+                    portTypeString = EnumDescriptionConverter.GetDescription(openClosedMode);
                     break;
                 case AnalogVoltage.ZeroToTenInput:
-                    portTypeString = EnumDisplayHelper.GetDescription(sinkOrSourceMode);
+                    portTypeString = EnumDescriptionConverter.GetDescription(sinkOrSourceMode);
                     break;
             }
 

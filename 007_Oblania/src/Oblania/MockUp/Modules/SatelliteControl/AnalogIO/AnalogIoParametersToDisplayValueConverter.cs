@@ -15,7 +15,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
             {
                 // The cast assumes the bound value is an enum; any other non-empty value throws an
                 // InvalidCastException.
-                return EnumDisplayHelper.GetDescription((Enum)value);
+                return EnumDescriptionConverter.GetDescription((Enum)value);
             }
             return String.Empty;
         }
