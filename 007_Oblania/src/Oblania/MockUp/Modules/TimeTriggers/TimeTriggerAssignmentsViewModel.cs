@@ -588,7 +588,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
                 if (_selectedAssignment != null)
                 {
                     if (this.SceneBuilderVM.TreeViewModel != null)
-                        this.SceneBuilderVM.TreeViewModel.ClearSelection();
+                        this.SceneBuilderVM.TreeViewModel.ClearSelections();
                     _selectedAssignment.ReleaseDisplays();
                     this.SceneBuilderVM.ColorDirectorDisplay.AllowLampUpdates = false;
                 }
@@ -1071,7 +1071,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
                 if (atvm.SceneBuilderVM != null)
                 {
                     atvm.SceneBuilderVM.ResetTreeView();
-                    atvm.SceneBuilderVM.CreateTreeMenuData();
+                    atvm.SceneBuilderVM.RefreshTreeState();
                 }
             }
             foreach (AstronomicalAssignmentViewModel atvm in AstronomicalAssignments)
@@ -1079,7 +1079,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
                 if (atvm.SceneBuilderVM != null)
                 {
                     atvm.SceneBuilderVM.ResetTreeView();
-                    atvm.SceneBuilderVM.CreateTreeMenuData();
+                    atvm.SceneBuilderVM.RefreshTreeState();
                 }
             }
 
@@ -1088,7 +1088,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
                 if (atvm.SceneBuilderVM != null)
                 {
                     atvm.SceneBuilderVM.ResetTreeView();
-                    atvm.SceneBuilderVM.CreateTreeMenuData();
+                    atvm.SceneBuilderVM.RefreshTreeState();
                 }
             }
         }
@@ -2011,4 +2011,26 @@ namespace Oblania.MockUp.Modules.TimeTriggers
 
         #endregion
     }
+}
+
+/// <summary>The assignment page's tabs and show options, as the factory makes them.</summary>
+public partial interface IDialogService2
+{
+    System.Threading.Tasks.Task<Oblania.MockUp.Modules.TimeTriggers.ManualAssignmentViewModel> CreateManualAssignmentAsync(Oblania.Data.Entities.Location location, ControlContext selection, KeypadButtonContext assignmentContext, Oblania.Data.Entities.TimeTrigger timeTrigger);
+
+    System.Threading.Tasks.Task<Oblania.MockUp.Modules.TimeTriggers.AstronomicalAssignmentViewModel> CreateAstronomicalAssignmentAsync(Oblania.Data.Entities.Location location, ControlContext selection, KeypadButtonContext options, Oblania.Data.Entities.TimeTrigger timeTrigger);
+
+    System.Threading.Tasks.Task<Oblania.MockUp.Modules.TimeTriggers.LoopsAssignmentViewModel> CreateLoopsAssignmentAsync(Oblania.Data.Entities.Location location, ControlContext selection, KeypadButtonContext options, Oblania.Data.Entities.TimeTrigger timeTrigger);
+
+    System.Threading.Tasks.Task<Oblania.MockUp.Modules.TimeTriggers.TimeTriggerOptionsViewModel> CreateTimeTriggerOptionsAsync(Oblania.Data.Entities.TimeTriggerEntry entry, EmptyViewModel assignmentViewModel);
+}
+
+/// <summary>The assignment page's names for the factory's makers.</summary>
+public static class TimeTriggerAssignmentsFactoryNames
+{
+    public static System.Threading.Tasks.Task<Oblania.MockUp.Modules.TimeTriggers.TimeTriggerOptionsViewModel> ShowTimeTriggerOptionsAsync(this IDialogService2 factory, Oblania.Data.Entities.TimeTriggerEntry entry, EmptyViewModel assignmentViewModel)
+        => factory.CreateTimeTriggerOptionsAsync(entry, assignmentViewModel);
+
+    public static System.Threading.Tasks.Task<Oblania.MockUp.Common.GeneralErrorViewModel> ShowErrorDialogAsync(this IDialogService2 factory, string title, string line1, string line2)
+        => factory.CreateGeneralErrorAsync(title, line1, line2);
 }

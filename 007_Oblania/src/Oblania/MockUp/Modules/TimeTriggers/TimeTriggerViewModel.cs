@@ -269,7 +269,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
             }
             else
             {
-                this.mAssignViewModel.Setup();
+                this.mAssignViewModel.PrepareToShow();
                 this.CurrentControlViewModel = this.mAssignViewModel;
                 this.IsSettingUp = false;
                 this.IsListVisible = true;
@@ -284,7 +284,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
             this.mMessenger.Unregister<MessageDefinitions.TimeTriggerEntryMessage>(this);
 
             this.mSetupViewModel.OnSetupCancelled();
-            this.mAssignViewModel.Devolve();
+            this.mAssignViewModel.PrepareToClose();
             this.mSettingsViewModel.Reset();
             this.mImportExportViewModel.OnExportClosed();
 
@@ -310,7 +310,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
         /// </summary>
         public void ShowSetup()
         {
-            this.mAssignViewModel.Devolve();
+            this.mAssignViewModel.PrepareToClose();
             this.mSettingsViewModel.Reset();
             this.mImportExportViewModel.OnExportClosed();
             this.mSetupViewModel.OnSettingsSaved();
@@ -371,7 +371,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
         private void OnFinishedSetup()
         {
             this.mSetupViewModel.OnSetupCancelled();
-            this.mAssignViewModel.Setup();
+            this.mAssignViewModel.PrepareToShow();
             this.mSettingsViewModel.Reset();
             this.mImportExportViewModel.OnExportClosed();
             this.CurrentControlViewModel = this.mAssignViewModel;
@@ -471,7 +471,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
         private void OnSwitchToAssignment()
         {
             this.mSetupViewModel.OnSetupCancelled();
-            this.mAssignViewModel.Setup();
+            this.mAssignViewModel.PrepareToShow();
             this.mSettingsViewModel.Reset();
             this.mImportExportViewModel.OnExportClosed();
 
@@ -489,7 +489,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
         private async Task OnSwitchToSettings()
         {
             this.mSetupViewModel.OnSetupCancelled();
-            this.mAssignViewModel.Devolve();
+            this.mAssignViewModel.PrepareToClose();
             this.mImportExportViewModel.OnExportClosed();
             await this.mSettingsViewModel.RefreshScenesAsync();
             this.CurrentControlViewModel = this.mSettingsViewModel;
@@ -499,7 +499,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
         private void OnSwitchToImportExport()
         {
             this.mSetupViewModel.OnSetupCancelled();
-            this.mAssignViewModel.Devolve();
+            this.mAssignViewModel.PrepareToClose();
             this.mSettingsViewModel.Reset();
             this.mImportExportViewModel.HideExportConfirmationText();
             this.CurrentControlViewModel = this.mImportExportViewModel;
