@@ -17,4 +17,10 @@ public static class EmberVersionHelper
         int number;
         return parts.Length == 3 && Array.TrueForAll(parts, p => int.TryParse(p, out number));
     }
+
+    /// <summary>A reported version parsed, as the lighting screen compares a faceplate's (012's VersionComparer's).</summary>
+    public static FirmwareVersion njcmljwwjm(string version) => VersionComparer.njcmljwwjm(version);
+
+    /// <summary>The first version is before the second (012's VersionComparer's).</summary>
+    public static bool njcmljwwjk(FirmwareVersion a, FirmwareVersion b) => VersionComparer.njcmljwwjk(a, b);
 }

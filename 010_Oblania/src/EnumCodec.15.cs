@@ -30,7 +30,10 @@ public partial class EnumCodec
         kFaceplateStorageHeader_factory = 5, kFaceplateStorageHeader_button = 6, kFaceplateStorageHeader_faceplate = 7, kFaceplateStorageHeader_x2Factory = 8, 
         kFaceplateStorageHeader_x2FactoryButtonNames = 9,
         // The names the controller, service and UI code use for members above.
-        Factory = kFaceplateStorageHeader_factory
+        Factory = kFaceplateStorageHeader_factory,
+        // 007's lighting screen: an X2 faceplate's factory settings and its button names.
+        CHUNKID_X2INIT = kFaceplateStorageHeader_x2Factory,
+        CHUNKID_STRLST = kFaceplateStorageHeader_x2FactoryButtonNames
     }
 
     public enum TFactoryTestModeStatus
