@@ -544,9 +544,14 @@ namespace Oblania.MockUp.Modules.LampControl
     }
 }
 
-/// <summary>The control screen's modules, each made and loaded by the factory (ControlViewModel.InitializeAsync).</summary>
+/// <summary>
+/// The control screen (the installation detail's GoToLampControl) and its modules, each made and loaded by the factory
+/// (ControlViewModel.InitializeAsync makes the modules).
+/// </summary>
 public partial interface IDialogService2
 {
+    Task<Oblania.MockUp.Modules.LampControl.ControlViewModel> CreateControlViewModelAsync(Location location, AppContext appContext, ControlContext controlContext, InstallationDetailModuleViewModel installationDetail);
+
     Task<Oblania.MockUp.Modules.LampControl.ControlLampsViewModel> CreateLampControlViewModel(Location location, AppContext appContext, ControlContext controlContext, InstallationDetailModuleViewModel installationDetail);
 
     Task<ControlKeypadsViewModel> CreateKeypadsViewModel(Location location, ControlContext controlContext, InstallationDetailModuleViewModel installationDetail, AppContext appContext);
