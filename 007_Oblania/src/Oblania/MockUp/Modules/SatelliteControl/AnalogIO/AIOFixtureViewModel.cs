@@ -403,7 +403,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
                 {
                     return "Vacancy Sensor";
                 }
-                return EnumDisplayHelper.GetDescription(Voltage);
+                return EnumDescriptionConverter.GetDescription(Voltage);
             }
         }
 
@@ -788,18 +788,18 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
         private string GetHeader(AnalogVoltage voltage, AnalogIoDirection ioDirection,
             OpenClosedMode openClosedMode, SinkOrSourceMode sinkOrSourceMode)
         {
-            var voltageText = EnumDisplayHelper.GetDescription(voltage);
-            var ioDirectionText = EnumDisplayHelper.GetDescription(ioDirection);
+            var voltageText = EnumDescriptionConverter.GetDescription(voltage);
+            var ioDirectionText = EnumDescriptionConverter.GetDescription(ioDirection);
             var portTypeString = "";
             // Only contact closure and 0-10V input add a port-type part. For other voltages the
             // header ends with trailing spaces.
             switch (voltage)
             {
                 case AnalogVoltage.ContactClosure:
-                    portTypeString = EnumDisplayHelper.GetDescription(openClosedMode);
+                    portTypeString = EnumDescriptionConverter.GetDescription(openClosedMode);
                     break;
                 case AnalogVoltage.ZeroToTenInput:
-                    portTypeString = EnumDisplayHelper.GetDescription(sinkOrSourceMode);
+                    portTypeString = EnumDescriptionConverter.GetDescription(sinkOrSourceMode);
                     break;
             }
 
@@ -1546,4 +1546,22 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
             return portNumbers;
         }
     }
+}
+
+/// <summary>The analog IO fixture's trigger selectors and port summary, as the factory makes them.</summary>
+public partial interface IDialogService2
+{
+    System.Threading.Tasks.Task<Oblania.MockUp.Modules.SatelliteControl.AnalogIO.AnalogIoTriggerSelectorViewModel> CreateAnalogIoTriggerSelectorAsync(GalaSoft.MvvmLight.Messaging.IMessenger messenger, Oblania.Data.Entities.Satellite satellite, int channel, string name, ControlContext selection, IDialogService2 parent, KeypadButtonContext options);
+
+    System.Threading.Tasks.Task<Oblania.MockUp.Modules.SatelliteControl.AnalogIO.PortSummaryViewModel> CreatePortSummaryViewModelAsync();
+}
+
+/// <summary>The analog IO fixture's names for the factory's makers.</summary>
+public static class AIOFixtureFactoryNames
+{
+    public static System.Threading.Tasks.Task<Oblania.MockUp.Modules.SatelliteControl.AnalogIO.AnalogIoTriggerSelectorViewModel> CreateTriggerSelectorAsync(this IDialogService2 factory, GalaSoft.MvvmLight.Messaging.IMessenger messenger, Oblania.Data.Entities.Satellite satellite, int channel, string name, ControlContext selection, IDialogService2 parent, KeypadButtonContext options)
+        => factory.CreateAnalogIoTriggerSelectorAsync(messenger, satellite, channel, name, selection, parent, options);
+
+    public static System.Threading.Tasks.Task<Oblania.MockUp.Modules.SatelliteControl.AnalogIO.PortSummaryViewModel> CreatePortSummaryAsync(this IDialogService2 factory)
+        => factory.CreatePortSummaryViewModelAsync();
 }
