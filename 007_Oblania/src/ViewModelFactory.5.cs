@@ -140,6 +140,15 @@ public partial class ViewModelFactory : IDialogService2
         return await ExecuteAsync(new LightContentModuleViewModel(this, lightContentService, colorDirector));
     }
 
+    /// <summary>The colour director over the shared lighting and the installation's connection, in the given mode, its content loaded.</summary>
+    public async Task<ColorDirectorViewModel> GetColorDirectorViewModelAsync(Location location, ControlContext controlContext,
+        ColorDirectorViewModel.ColorDirectorModes mode, AppContext appContext, bool thirdPartyOutputsEnabled)
+    {
+        var colorDirector = new ColorDirectorViewModel(messenger, this, location, controlContext, appContext, mode, thirdPartyOutputsEnabled);
+        await colorDirector.LoadContentAsync();
+        return colorDirector;
+    }
+
     public async Task<ContentViewModel> CreateContentViewModel()
     {
         return await ExecuteAsync(new ContentViewModel(messenger));
