@@ -44,6 +44,8 @@ public static partial class CommandFactory
         // The names 008's hub registry and DeviceExtensions use: the hub's network interface
         // parameters, and the hub device itself (its device info).
         NETWORK_PARAMS = ETHERNET,
-        D_GET_DEVICE_INFO = SATELLITE
+        D_GET_DEVICE_INFO = SATELLITE,
+        // 008's NetworkProvisioner: a hub's ZigBee (RF4CE) unicast channel.
+        OBLANIA_INTERFACE_ZBEE_PRO_RF4CE_UNICAST = ZIGBEE
     }
 }

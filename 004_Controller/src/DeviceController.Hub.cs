@@ -209,7 +209,7 @@ public partial class ChannelAddress
 /// <summary>
 /// The reply to a heartbeat.
 /// </summary>
-public class FrameResponse : DeviceResponse
+public partial class FrameResponse : DeviceResponse
 {
 }
 

@@ -22,6 +22,20 @@ public class ColorSettings
     public static ColorSettings PointDefaults { get { return Default; } }
 
     public ChromaticityPoint SpatialCoordinates { get { return DefaultColor; } }
+
+    /// <summary>
+    /// NetworkProvisioner's names for the white point: the colour a provisioned device starts in, the one devices
+    /// found by route discovery are set to, and a lamp's known state before its triac mode changes.
+    /// </summary>
+    public static ColorSettings ProvisionDefaults { get { return Default; } }
+
+    public static ColorSettings RouteDefaults { get { return Default; } }
+
+    public static ColorSettings ytwvjtnfht { get { return Default; } }
+
+    public ChromaticityPoint Origin { get { return DefaultColor; } }
+
+    public Point ytwvjtnfic { get { return new Point(DefaultColor.X, DefaultColor.Y); } }
 }
 
 /// <summary>

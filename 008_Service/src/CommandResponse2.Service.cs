@@ -1,3 +1,4 @@
+using Oblania.Generated;
 using System.Collections.Generic;
 
 /// <summary>
@@ -18,4 +19,35 @@ public partial class CommandResponse2
     public List<DeviceAddress> Devices { get { return devices; } }
 
     public Dictionary<DeviceAddress, DeviceEntry> DeviceInfo { get { return deviceInfo; } }
+}
+
+/// <summary>
+/// A network summary as a reply NetworkProvisioner waits on: its status once complete, and the devices found
+/// (Result) with their records (DevicesState).
+/// </summary>
+public partial class CommandResponse2
+{
+    private readonly System.Threading.Tasks.TaskCompletionSource<CommandResponse2> completion = new System.Threading.Tasks.TaskCompletionSource<CommandResponse2>();
+
+    public OblaniaStatus Status { get; private set; }
+
+    public System.Threading.Tasks.Task Task { get { return completion.Task; } }
+
+    public List<DeviceAddress> Result { get { return Devices; } }
+
+    public Dictionary<DeviceAddress, DeviceEntry> DevicesState { get { return DeviceInfo; } }
+
+    public void SignalComplete(OblaniaStatus status)
+    {
+        Status = status;
+        completion.TrySetResult(this);
+    }
+}
+
+public static class CommandResponse2Extensions
+{
+    public static bool WasNotSuccessful(this CommandResponse2 response)
+    {
+        return response.Status == null || response.Status.oblaniaStatus != EnumCodec.OblaniaStatusCode.kStatus_Success;
+    }
 }

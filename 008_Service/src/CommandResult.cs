@@ -3,7 +3,7 @@
 /// controllers (ControllerSession.OpenSessionAsync opens it). It names the hub it was opened for
 /// and the account token it was opened under.
 /// </summary>
-public class CommandResult
+public partial class CommandResult
 {
     public CommandResult(DiscoveredSatelliteCloud hub, string accessToken)
     {

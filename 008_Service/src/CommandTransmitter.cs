@@ -44,7 +44,7 @@ public class MessageEncoder
 /// Sends a publish's packets to a device through its controller, and collects the message indices
 /// that did not go through (the device's failing status, or none in time).
 /// </summary>
-public class CommandTransmitter
+public partial class CommandTransmitter
 {
     private readonly DeviceController controller;
     private readonly Dictionary<ActionItem, List<Tuple<DmxMsgIndex, AckResponse>>> sent = new Dictionary<ActionItem, List<Tuple<DmxMsgIndex, AckResponse>>>();

@@ -10,4 +10,16 @@ public partial class DeviceAddress
     public DeviceTypes DeviceType { get; set; }
 
     public LampKind LampType { get; set; }
+
+    /// <summary>
+    /// NetworkProvisioner's names: the device's unique (long, MAC) address, its kind, and the endpoint on its
+    /// channel (the sub-channel).
+    /// </summary>
+    public ulong uniqueAddress { get { return LongAddress; } set { LongAddress = value; } }
+
+    public ulong Address { get { return LongAddress; } set { LongAddress = value; } }
+
+    public DeviceTypes provisionedDeviceType { get { return DeviceType; } set { DeviceType = value; } }
+
+    public ushort Endpoint { get { return SubChannel; } set { SubChannel = value; } }
 }

@@ -1,3 +1,4 @@
+using LampKind = Oblania.Data.Entities.LampType;
 using StatusCodes = EnumCodec;
 using System;
 
@@ -10,7 +11,7 @@ public static class DeviceCompatibility
 {
     #region Static Variables
 
-    private static Version VERSION_IN_USE = new Version(1, 16, 0);
+    private static System.Version VERSION_IN_USE = new System.Version(1, 16, 0);
 
     #endregion
 

@@ -1,3 +1,4 @@
+using NodeDevice = NetworkNode;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
@@ -48,4 +49,37 @@ public interface ISatelliteService
     Endpoint ServiceEndpoint { get; }
 
     bool IsConnected { get; }
+
+    /// <summary>
+    /// The services above under the hidden names NetworkProvisioner calls them by (in their order: the device
+    /// checks, the lamps' groups, the location collector, the enablement checks).
+    /// </summary>
+    IDeviceDiagnostics qukqbvbleq { get; }
+
+    ILampService qukqbvbles { get; }
+
+    ILocationCollector qukqbvblet { get; }
+
+    IEnablementService qukqbvbleu { get; }
+
+    /// <summary>The keypads a hub reports (read when the hub is provisioned).</summary>
+    IHubKeypads KeypadService { get; }
+
+    /// <summary>Where a device's unjoin is reported.</summary>
+    IDeviceEvents DeviceEvents { get; }
+
+    /// <summary>The account's API key the hub is provisioned with, and its kind.</summary>
+    string ApiKey { get; }
+
+    string ApiType { get; }
+}
+
+public interface IHubKeypads
+{
+    Task GetNumKeypadsAsync(SatelliteCloud satelliteCloud);
+}
+
+public interface IDeviceEvents
+{
+    void NotifyDeviceUnjoined(Device device);
 }

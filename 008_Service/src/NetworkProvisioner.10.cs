@@ -178,14 +178,14 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
             persistenceService.CreateEvent(
                 Event.EventTypes.CloudHubSync,
                 comment,
-                locationMetadata: this.location);
+                location: this.location);
             return true;
         }
 
         persistenceService.CreateEvent(
                 Event.EventTypes.CloudHubSync,
                 badComment,
-                locationMetadata: this.location);
+                location: this.location);
         return false;
     }
 
@@ -220,7 +220,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
     private async Task UpdateLampStates(Satellite keypad)
     {
         var devicePort = this.gateway[keypad];
-        var groupIdToLampIds = new HashSet<Address>();
+        var groupIdToLampIds = new HashSet<TargetAddress>();
         foreach (var lamp in keypad.ProvisionedLamps)
         {
             // Only lamps meeting this requirement are included; if none do, no command is sent to

@@ -1,3 +1,4 @@
+using CommandHandle = Oblania.Controller.Response.GenericHandler;
 using StatusCodes = EnumCodec;
 using Oblania.Controller.Response;
 using Oblania.Data.Entities;

@@ -1,3 +1,7 @@
+using AddressFilterA = Coordinates;
+using AddressFilterC = ShortValue;
+using AddressFilterD = PowerStateRecord;
+using TriacMode = Oblania.Data.Entities.TriacType;
 using StatusCodes = EnumCodec;
 using System;
 using System.Collections.Generic;
@@ -116,7 +120,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
                 // a defined colour point, brightness and power state.
                 Point survey = ColorSettings.ytwvjtnfht.ytwvjtnfic;
                 var position = new AddressFilterA((ushort)survey.X, (ushort)survey.Y);
-                var state = new LampStateCommand(position, new Brightness(50), new AddressFilterC(75), new AddressFilterD(StatusCodes.PowerState.On));
+                var state = new ServiceLampState(position, new Brightness(50), new AddressFilterC(75), new AddressFilterD(StatusCodes.PowerState.On));
                 var respond = gateway[lamp].fvsyrjowxy(
                     DeviceExtensions.LampControlTarget(lamp),
                     state,

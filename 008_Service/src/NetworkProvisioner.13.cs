@@ -1,3 +1,5 @@
+using FaceplateType = Oblania.Data.Entities.eBeastKeyPadtype;
+using LampKind = Oblania.Data.Entities.LampType;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
 using Oblania.UI.Reporting;

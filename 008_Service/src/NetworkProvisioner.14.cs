@@ -1,3 +1,5 @@
+using DimCurveKind = DimCurveKinds;
+using FaceplateType = Oblania.Data.Entities.eBeastKeyPadtype;
 using StatusCodes = EnumCodec;
 using System;
 using System.Linq;

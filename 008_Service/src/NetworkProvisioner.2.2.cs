@@ -87,7 +87,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
                 break;
             }
 
-            AppLog.Instance.Trace("Pinger Ping @ " + stopWatch.Elapsed.TotalMinutes + "! ");
+            AppLog.Instance.WriteDebug("Pinger Ping @ " + stopWatch.Elapsed.TotalMinutes + "! ");
 
             // A failed ping is only logged; the loop keeps going.
             GenericHandler response = await gateway.GetControllerForNetwork(network, ReadMode.Cached).Ping();

@@ -1,3 +1,5 @@
+using DimCurveKind = DimCurveKinds;
+using TriacMode = Oblania.Data.Entities.TriacType;
 using Oblania.Controller.Response;
 using Oblania.Data.Entities;
 using System;

@@ -1,3 +1,4 @@
+using MessageInterface = CommandFactory;
 using StatusCodes = EnumCodec;
 using Oblania.Controller.Response;
 using Oblania.Data.Entities;
@@ -176,7 +177,7 @@ partial class NetworkProvisioner : ISatelliteProvisioning
             {
                 if (targetSatelliteCloud.SatelliteCloudControllerAtLeast1_14C())
                 {
-                    await cloudClient.SyncManager.SetCloudStates(new SatelliteCloud[] { targetSatelliteCloud }, true);
+                    await cloudClient.Clouds.SetCloudStates(new SatelliteCloud[] { targetSatelliteCloud }, true);
                 }
                 else
                 {

@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using com.oblania.API.Interfaces.Extensions;
-using com.oblania.API.Interfaces.Helper;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
 using Oblania.UI.Reporting;
@@ -49,7 +47,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         // With a null or empty device list, the network is still refreshed and summarized, but no
         // settings are pushed and no devices are placed.
         if (devices == null || devices.Count() <= 0) return;
-        var p = cloudClient.ProductTypeProtocolContext;
+        var p = cloudClient.Groups;
 
         // Only lamps and satellites that belong to this network receive settings; devices on other
         // networks in the list are skipped.
@@ -89,7 +87,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 
     public async Task RefreshAllNetworks()
     {
-        await Task.WhenAll(gateway.Networks.Select(GetNetworkDevicesAsync));
+        await Task.WhenAll(gateway.AllNetworks.Select(GetNetworkDevicesAsync));
     }
 
     #endregion LocationDiscoveryFunctions

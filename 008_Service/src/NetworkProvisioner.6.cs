@@ -1,3 +1,5 @@
+using Controller = Oblania.Controller.Controller;
+using LampKind = Oblania.Data.Entities.LampType;
 using System;
 using System.Collections.Generic;
 using System.Linq;

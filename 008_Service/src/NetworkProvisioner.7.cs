@@ -1,3 +1,5 @@
+using CommandHandle = Oblania.Controller.Response.GenericHandler;
+using Controller = Oblania.Controller.Controller;
 using Oblania.Data.Entities;
 using System;
 using System.Collections.Generic;
@@ -18,7 +20,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
     private async Task UnjoinLostDevicesFromNetworks(IEnumerable<Device> lostDevices)
     {
         Dictionary<Network, DeviceController> networkStatuses = new Dictionary<Network, DeviceController>();
-        List<DeviceResult<Device>> errorResults = new List<DeviceResult<Device>>();
+        List<ProvisioningError> errorResults = new List<ProvisioningError>();
 
         foreach (var lostDevice in lostDevices)
         {
@@ -34,7 +36,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
                 continue;
             }
 
-            DeviceResult<Device> unjoinHandler = null;
+            ProvisioningError unjoinHandler = null;
         
             var oblaniaInterface = gateway[lostDevice];
 
@@ -52,7 +54,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
             
             if (unjoinResult.WasSuccessful())
             {
-                AppLog.Instance.Write(String.Format("SUCCESS:  device ({0}) {1} {2}", lostDevice.Name, unjoinResult.Status.oblaniaStatus, unjoinResult.Status.innerStatus));
+                AppLog.Instance.WriteLine(String.Format("SUCCESS:  device ({0}) {1} {2}", lostDevice.Name, unjoinResult.Status.oblaniaStatus, unjoinResult.Status.innerStatus));
                 
                 lostDevice.Status = Device.DeviceStatus.Provisioned;
 
@@ -70,7 +72,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
             }
             else
             {
-                AppLog.Instance.Write(String.Format("ERROR:  device ({0}) {1} {2}", lostDevice.Name, unjoinResult.Status.oblaniaStatus, unjoinResult.Status.innerStatus));
+                AppLog.Instance.WriteLine(String.Format("ERROR:  device ({0}) {1} {2}", lostDevice.Name, unjoinResult.Status.oblaniaStatus, unjoinResult.Status.innerStatus));
                 
                 unjoinHandler = new MessageFailure<Device>(lostDevice, "ProvisioningUnjoinDeviceFromNetwork", unjoinResult.Status.ToString());
                 errorResults.Add(unjoinHandler);

@@ -1,3 +1,4 @@
+using LampKind = Oblania.Data.Entities.LampType;
 using StatusCodes = EnumCodec;
 using System;
 using System.Collections.Generic;

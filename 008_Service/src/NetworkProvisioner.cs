@@ -31,8 +31,8 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
     // we're pinging. The value for each key is the cancelation token source used to stop its ping loop
     private ConcurrentDictionary<Network, CancellationTokenSource> activeSyncs;
 
-    private Version minimumFirmwareVersion = new Version(1, 6, 0);
-    private Version legacyFirmwareVersion = new Version(1, 3, 0);
+    private System.Version minimumFirmwareVersion = new System.Version(1, 6, 0);
+    private System.Version legacyFirmwareVersion = new System.Version(1, 3, 0);
     #region Instance
 
     public NetworkProvisioner(ISatelliteService cloudClient, LightingScope gateway, Location location)
@@ -87,7 +87,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
     /// </summary>
     public void ResetProvisioning()
     {
-        AppLog.Log.WriteInfo("Cancel all pingers!");
+        AppLog.Instance.Info("Cancel all pingers!");
 
         // ConcurrentDictionary.Keys is a snapshot, so networks added while the loop runs are not
         // cancelled by this call.

@@ -1,3 +1,6 @@
+using FaceplateType = Oblania.Data.Entities.eBeastKeyPadtype;
+using LampKind = Oblania.Data.Entities.LampType;
+using TriacMode = Oblania.Data.Entities.TriacType;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

@@ -7,7 +7,7 @@ using Oblania.Controller.Response;
 /// retries, which stays out with IDeviceController): the request is sent again until it succeeds,
 /// at most attempts times, waiting delayMs after each failure; the last reply is returned.
 /// </summary>
-public static class RetryRunner
+public static partial class RetryRunner
 {
     public static async Task<T> RunAsync<T>(DeviceController controller, Func<T> request, int attempts = 3, int delayMs = 0) where T : GenericHandler
     {

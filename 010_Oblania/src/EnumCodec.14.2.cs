@@ -50,7 +50,9 @@ public partial class EnumCodec
     public enum PowerState
     {
         kPowerStateType_PowerOff,
-        kPowerStateType_PowerOn
+        kPowerStateType_PowerOn,
+        // 008's NetworkProvisioner.
+        On = kPowerStateType_PowerOn
     }
 
     /// <summary>
@@ -187,7 +189,14 @@ public partial class EnumCodec
         OfflineState = 16,
         OnlineState = 32,
         MasterState = 64,
-        BacklightState = 128
+        BacklightState = 128,
+        // 008's NetworkProvisioner (a lamp's triac change): the on/off part, the brightness part (its target
+        // lumen level); resetting the on/off state and setting the reporting bindings have no bit in the
+        // one-byte option field (all eight are taken), so they select none.
+        SetOnOffState = kSetLampStateOptions_SetOnOff,
+        SetTargetLumen = kSetLampStateOptions_SetBrightness,
+        ResetOnOffState = 0,
+        SetReportingBindings = 0
     }
 
     public enum SetMasterOptions

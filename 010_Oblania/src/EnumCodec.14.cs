@@ -132,7 +132,10 @@ public partial class EnumCodec {
 		kDeviceFamilyType_CommQuantum =	2,
 		kDeviceFamilyType_Unknown =	255,
         // The names the controller, service and UI code use for members above.
-        Unknown = kDeviceFamilyType_Unknown
+        Unknown = kDeviceFamilyType_Unknown,
+        // 008's DeviceCompatibility: the residential (HomeWorks QS) and commercial (Quantum) families.
+        Consumer = kDeviceFamilyType_ResiHwqs,
+        Professional = kDeviceFamilyType_CommQuantum
     }
 
     /// <summary>
@@ -424,7 +427,9 @@ public partial class EnumCodec {
         Native = kInterfaceType_SAT,
         // 008's DemoModeConfigurator: a tunable emitter's local address on its satellite (a channel
         // of the satellite, as Native).
-        Cool = kInterfaceType_SAT
+        Cool = kInterfaceType_SAT,
+        // 008's NetworkProvisioner: a hub's local controller on its ZigBee (RF4CE) radio.
+        RF4CE = kInterfaceType_ZigBee
     }
 
     public enum K3150HardwareVersion : int {

@@ -30,7 +30,9 @@ public partial class EnumCodec
         kFaceplateStorageHeader_factory = 5, kFaceplateStorageHeader_button = 6, kFaceplateStorageHeader_faceplate = 7, kFaceplateStorageHeader_x2Factory = 8, 
         kFaceplateStorageHeader_x2FactoryButtonNames = 9,
         // The names the controller, service and UI code use for members above.
-        Factory = kFaceplateStorageHeader_factory
+        Factory = kFaceplateStorageHeader_factory,
+        // 008's NetworkProvisioner: an X2 keypad's button names.
+        ButtonNames = kFaceplateStorageHeader_x2FactoryButtonNames
     }
 
     public enum TFactoryTestModeStatus

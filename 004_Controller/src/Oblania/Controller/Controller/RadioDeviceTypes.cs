@@ -60,6 +60,14 @@ namespace Oblania.Controller.Controller
 		SATELLITE = Satellite,
 		// 008's DeviceOperations: a white LED lamp (the emitters' forward-voltage check).
 		LampLedWhite = Lamp,
+		// 008's NetworkProvisioner: keypads and buttons discovery answers for, a repeater lamp (the 1st gen N4),
+		// a dimmer switch (a lamp), the USB dongle, the hub; a button has no member of that meaning.
+		KEYPAD = Keypad,
+		REPEATER = N4,
+		DimmerSwitch = Lamp,
+		addressableDongle = UsbDevice,
+		Hub = Controller,
+		BUTTON = 14,
 	}
 
 	/// <summary>

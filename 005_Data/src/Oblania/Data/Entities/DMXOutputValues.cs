@@ -617,7 +617,15 @@ namespace Oblania.Data.Entities
             // 007's location screen: a DALI integration, in which devices may be pasted into a group that has
             // subgroups (the installation list offers it nowhere).
             [System.ComponentModel.Description("Rise DALI")]
-            RiseDali
+            RiseDali,
+            // 008's NetworkProvisioner: no integration (Oblania only).
+            None = OblaniaOnly,
+            // 008's DeviceCompatibility grades devices by another version's policy names: no checks without an
+            // integration (Ignored), a commercial (Quantum) site refuses the residential family (Strict), a
+            // residential (HomeWorks QS) one the commercial family (FutureStrict: not graded yet).
+            Ignored = OblaniaOnly,
+            Strict = OblaniaWithQuantum,
+            FutureStrict = OblaniaWithHomeworksQS
         };
 
         #endregion Enums

@@ -48,7 +48,15 @@ namespace Oblania.Data.Entities
             // A satellite whose lamps could not be added to their groups (008's DeviceGroupManager).
             AddLampFailed = 4,
             // A satellite channel's lamp that the satellite reports (008's DeviceExtensions).
-            Active = Provisioned
+            Active = Provisioned,
+            // 008's NetworkProvisioner: a device joined and answering, one found (the sync timestamp's provisioned
+            // device), a replaced device kept for history, and a satellite's lamp it no longer reaches (no member of
+            // that meaning).
+            ONLINE = Provisioned,
+            Online = Provisioned,
+            Found = Provisioned,
+            DecommissionedHistoric = Deprovisioned,
+            OFFLINE = 5
         }
         #endregion
 

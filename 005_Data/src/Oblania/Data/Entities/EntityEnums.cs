@@ -56,7 +56,15 @@ namespace Oblania.Data.Entities
         AutoDetect,
         ForwardPhase,
         ReversePhase,
-        NoDimmer
+        NoDimmer,
+        // 008's NetworkProvisioner (TriacMode): no triac bits (None, Normal), a leading-edge (forward phase)
+        // dimmer, and three levels of its state's triac bits (no member of that meaning).
+        None = NotSupported,
+        Normal = AutoDetect,
+        LeadingEdge = ForwardPhase,
+        Low = 5,
+        Medium = 6,
+        High = 7
     }
 
     /// <summary>Kind of a lamp: its form and how it is driven.</summary>
@@ -108,7 +116,15 @@ namespace Oblania.Data.Entities
         SatellitePowerPort = G2,
         Oblania = Satellite,
         // 007's device replacement: a color lamp is provisioned through its satellite (a lamp on a satellite's channel).
-        Color = Satellite
+        Color = Satellite,
+        // 008's NetworkProvisioner: a mini dimmer switch, and the PAR30/BR30 and 6-inch downlight models its device
+        // replacement refuses (no member of that meaning).
+        Mini = 24,
+        PAR30BR30 = 25,
+        DL6 = 26,
+        // 008's DeviceCompatibility: two lamp models it checks the connector hardware of (no member of that meaning).
+        CB = 27,
+        DL = 28
     }
 
     /// <summary>State of a contact closure output.</summary>
@@ -155,7 +171,12 @@ namespace Oblania.Data.Entities
         Simple3,
         Simple4,
         // The faceplate 008's DeviceExtensions compares a keypad of the default type as.
-        LK8
+        LK8,
+        // 008's NetworkProvisioner: a four-button X2 faceplate, and a keypad whose faceplate is not yet read or is
+        // missing (no member of that meaning).
+        X2FourButton = Simple4,
+        Unknown = 14,
+        None = 15
     }
 
     /// <summary>How a time trigger entry enables its shows.</summary>

@@ -58,7 +58,9 @@ LocationShared,
             HubInfo,
             HubWarning,
             HubError, 
-            LampPatch
+            LampPatch,
+            // 008's NetworkProvisioner: the hub's stored sync timestamp.
+            CloudHubSync = TimeStamp
         };
         
         /// <summary>

@@ -1,0 +1,610 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using Oblania.Controller.Response;
+using Oblania.Generated;
+using Faceplates = Oblania.Data.Entities.ImxTargetedBudDataContainer;
+using Opcode = EnumCodec.OpcodeType;
+using SetupCommand = EnumCodec.SetupCommand;
+
+/// <summary>
+/// The provisioning requests 008's NetworkProvisioner sends through a controller, under the names it calls them
+/// by (hidden ones among them): each is the 010 opcode or setup command of its job. A request whose message no 010
+/// opcode or record carries is refused (NotSupportedException naming it).
+/// </summary>
+public partial class DeviceController
+{
+    /// <summary>The hub whose MAC address master key requests go to (set when a hub is provisioned).</summary>
+    public ulong masterKeyRequestDevice { get; set; }
+
+    public void setDeviceLongAddress(DeviceAddress target)
+    {
+        SetAddress(target);
+    }
+
+    public void setDeviceLongAddress(DeviceAddress target, ushort logicalAddress, ProtocolEnums.InterfaceType networkInterface)
+    {
+        SetAddress(target, logicalAddress, networkInterface);
+    }
+
+    /// <summary>The controller's own address (the first of the address map StoreZBMACs sends).</summary>
+    public DeviceAddress ConvertToZigbeeMac()
+    {
+        return GetCoordinatorAddress();
+    }
+
+    public SatelliteResponse SetLogical(DeviceAddress device, ushort logicalAddress)
+    {
+        return Distribute_LA(device, logicalAddress);
+    }
+
+    public SatelliteResponse setLogicalAddressAsync(DeviceAddress device, ushort logicalAddress)
+    {
+        return Distribute_LA(device, logicalAddress);
+    }
+
+    public SatelliteResponse StoreZigbeeMacs(ChannelAddress target, List<DeviceAddress> devices)
+    {
+        return StoreZbMacs(target, devices);
+    }
+
+    /// <summary>The address map stored on the target (StoreZBMACs); a control device's own map names no list.</summary>
+    public SatelliteResponse fvsyrjoxaz(ChannelAddress target, List<DeviceAddress> devices)
+    {
+        if (devices == null)
+            throw new NotSupportedException("StoreZBMACs of a control device with no device list: no 010 record names the devices it stores then.");
+        return StoreZbMacs(target, devices);
+    }
+
+    /// <summary>Erases every event rule on the target's device (EventRuleEraseAll).</summary>
+    public SatelliteResponse fvsyrjoxcd(ChannelAddress target)
+    {
+        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_EventRuleEraseAll, null);
+    }
+
+    /// <summary>The lamp's triac control value (GetTriacControl: one 32-bit value).</summary>
+    public TriacControlResponse fvsyrjowws(ChannelAddress target)
+    {
+        return Request<TriacControlResponse>(target.Device, Opcode.kOpcodeType_GetTriacControl, null);
+    }
+
+    /// <summary>Sets the lamp's triac control value (SetTriacControl).</summary>
+    public SatelliteResponse fvsyrjowxk(ChannelAddress target, uint value)
+    {
+        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_SetTriacControl, new Uint32Value(value));
+    }
+
+    /// <summary>
+    /// A lamp state (ControlSetLampState, as SetLampState sends it).
+    /// </summary>
+    public SatelliteResponse fvsyrjowxy(TargetAddress target, ServiceLampState state, NestedStatePayload master, EnumCodec.SetLampStateOptions options,
+        uint keepAliveMs, ushort source, ushort sourceMask, object context, bool includeWhite, ushort fadeTime)
+    {
+        return SetLampState(target, state, master, options, keepAliveMs, source, sourceMask, context, includeWhite, fadeTime);
+    }
+
+    /// <summary>The sync timestamp the device holds (GetTimestamp: its reply's segment block).</summary>
+    public StoredTimestampResponse GetStoredTimestamp(ChannelAddress target)
+    {
+        return Request<StoredTimestampResponse>(target.Device, Opcode.kOpcodeType_GetTimestamp, null);
+    }
+
+    /// <summary>
+    /// Stores a new sync timestamp on the device (StoreTimestamp: the new value, then the one it replaces; with
+    /// none to replace, a forced store).
+    /// </summary>
+    public StoredTimestampResponse StoreCurrentTimestamp(ChannelAddress target, string timestamp, string lastTimestamp)
+    {
+        var options = string.IsNullOrEmpty(lastTimestamp)
+            ? EnumCodec.StoreTimestampOptions.kStoreTimestampResponse_ForceNewTimestamp
+            : EnumCodec.StoreTimestampOptions.kStoreTimestampResponse_NoOptions;
+        var record = new TimestampRecord { Options = options, Hash = Segment(timestamp), Seal = Segment(lastTimestamp) };
+        return Request<StoredTimestampResponse>(target.Device, Opcode.kOpcodeType_StoreTimestamp, record);
+    }
+
+    private static SegmentBlock Segment(string text)
+    {
+        byte[] bytes = Encoding.UTF8.GetBytes(text ?? "").Take((int)SegmentBlock.MaxSegmentLength).ToArray();
+        return new SegmentBlock((byte)bytes.Length, bytes);
+    }
+
+    /// <summary>The device's GreenPHY MAC address (GetGreenPHYMAC).</summary>
+    public GreenPhyResponse GetGlh(ChannelAddress target)
+    {
+        return Request<GreenPhyResponse>(target.Device, Opcode.kOpcodeType_GetGreenPHYMAC, null);
+    }
+
+    /// <summary>The network the device is on now (setup GetNetworkParams).</summary>
+    public NetworkResult RequestProtocolConversion(DeviceAddress device)
+    {
+        NetworkResult response = new NetworkResult();
+        Send(MessageFactory.CreateSetupRequest(SetupCommand.kSetupCommandType_GetNetworkParams, null), Route(device), response);
+        return response;
+    }
+
+    /// <summary>The routes the network's coordinator keeps cleared (setup EraseAddressTable).</summary>
+    public async Task<GenericHandler> ResetRoutes(int attempts)
+    {
+        SatelliteResponse response = new SatelliteResponse();
+        Send(MessageFactory.CreateSetupRequest(SetupCommand.kSetupCommandType_EraseAddressTable, null), Route(null), response);
+        await response;
+        return response;
+    }
+
+    /// <summary>
+    /// The devices on the network (setup GetDevicesOnCurrentNetwork). The lamp state, route and retry arguments go
+    /// in no field of its 010 record, which is sent as it stands.
+    /// </summary>
+    public CommandResponse2 ReestablishRoutes(byte attempts, ushort secureQuiet, Coordinates chromaticity, Brightness intensity, ShortValue white,
+        PowerStateRecord power, int timeoutMs, object context)
+    {
+        return QueryNetworkDevices();
+    }
+
+    public Task<CommandResponse2> Discover(byte retries, ushort channel, object cache, object routeOptions, object action, object schedule,
+        int timeoutMs, Action<DeviceAddress> onFound, int delayMs)
+    {
+        return Completed(QueryNetworkDevices());
+    }
+
+    /// <summary>The devices the network lost (the same device query as Discover).</summary>
+    public Task<CommandResponse2> fvsyrjowta(byte retries, ushort channel, object cache, object routeOptions, object action, object schedule,
+        int timeoutMs, Action<DeviceAddress> onFound, int delayMs)
+    {
+        return Completed(QueryNetworkDevices());
+    }
+
+    private static async Task<CommandResponse2> Completed(CommandResponse2 response)
+    {
+        await response.Task;
+        return response;
+    }
+
+    private CommandResponse2 QueryNetworkDevices()
+    {
+        CommandResponse2 result = new CommandResponse2();
+        SetupReplyResponse reply = new SetupReplyResponse();
+        Send(MessageFactory.CreateSetupRequest(SetupCommand.kSetupCommandType_GetDevicesOnCurrentNetwork, new LampStateMessage2()), Route(null), reply);
+        Task.Run(async () =>
+        {
+            await reply;
+            DeviceRecord2 record = reply.SetupReply != null ? reply.SetupReply.Payload as DeviceRecord2 : null;
+            if (reply.WasSuccessful() && record != null)
+                result.Devices.Add(ToDeviceAddress(record));
+            result.SignalComplete(reply.Status);
+        });
+        return result;
+    }
+
+    /// <summary>A device record's address and kind (010's device types as the service layer names them).</summary>
+    private static DeviceAddress ToDeviceAddress(DeviceRecord2 record)
+    {
+        byte[] eui = record.Address != null && record.Address.Value != null ? record.Address.Value : new byte[8];
+        ulong longAddress = 0;
+        foreach (byte b in eui)
+            longAddress = (longAddress << 8) | b;
+        var address = new DeviceAddress(0, longAddress);
+        address.DeviceType = ToDeviceType(record.Type);
+        return address;
+    }
+
+    private static Oblania.Controller.Controller.DeviceTypes ToDeviceType(EnumCodec.DeviceType type)
+    {
+        switch (type)
+        {
+            case EnumCodec.DeviceType.kDeviceType_Bulb:
+            case EnumCodec.DeviceType.kDeviceType_Linear:
+            case EnumCodec.DeviceType.kDeviceType_ModularBulb:
+                return Oblania.Controller.Controller.DeviceTypes.Lamp;
+            case EnumCodec.DeviceType.kDeviceType_USBStick:
+                return Oblania.Controller.Controller.DeviceTypes.UsbDevice;
+            case EnumCodec.DeviceType.kDeviceType_Keypad:
+                return Oblania.Controller.Controller.DeviceTypes.Keypad;
+            case EnumCodec.DeviceType.kDeviceType_Satellite:
+                return Oblania.Controller.Controller.DeviceTypes.Satellite;
+            case EnumCodec.DeviceType.kDeviceType_N4:
+            case EnumCodec.DeviceType.kDeviceType_Repeater:
+                return Oblania.Controller.Controller.DeviceTypes.N4;
+            case EnumCodec.DeviceType.kDeviceType_DistributedController:
+                return Oblania.Controller.Controller.DeviceTypes.DistributedController;
+            default:
+                return Oblania.Controller.Controller.DeviceTypes.Unknown;
+        }
+    }
+
+    /// <summary>
+    /// Every device of the network temporarily unjoined (setup TemporaryUnjoinDeviceFromNetwork, its reserved record).
+    /// </summary>
+    public SatelliteResponse UnjoinAllDevices()
+    {
+        SatelliteResponse response = new SatelliteResponse();
+        Send(MessageFactory.CreateSetupRequest(SetupCommand.kSetupCommandType_TemporaryUnjoinDeviceFromNetwork, new ReservedRecord()), Route(null), response);
+        return response;
+    }
+
+    #region Refused: no 010 opcode or record carries these messages
+
+    public GenericHandler ResetNetwork()
+    {
+        throw Refused("ResetNetwork (a network reset after its devices are unjoined)");
+    }
+
+    private static NotSupportedException Refused(string message)
+    {
+        return new NotSupportedException(message + ": no 010 opcode or record carries this message.");
+    }
+
+    public GenericHandler SecureProvision(DeviceAddress device, NetworkParameters network, ushort logicalAddress, int group, ushort mask,
+        Coordinates chromaticity, Brightness intensity, ShortValue white, PowerStateRecord power, bool stage, bool verify)
+    {
+        throw Refused("SecureProvision (a secure join with network parameters and a lamp state; JoinDeviceToNetwork's LampStateRecord3 holds neither)");
+    }
+
+    public GenericHandler ProvisionDevice(DeviceAddress device, ushort logicalAddress)
+    {
+        throw Refused("ProvisionDevice");
+    }
+
+    public Task<GenericHandler> JoinNetwork(DeviceAddress device, NetworkParameters network, ushort panId, ushort address, ushort group,
+        object level, object fade, object attenuation, object color, bool force, bool verify)
+    {
+        throw Refused("JoinNetwork (a hub's join with network parameters)");
+    }
+
+    public GenericHandler Start(DeviceAddress device, bool stage, ushort group, object level, object fade, object attenuation, object color, bool verify)
+    {
+        throw Refused("Start (an insecure network's start)");
+    }
+
+    public GenericHandler Ping()
+    {
+        throw Refused("Ping (the network's keep-alive)");
+    }
+
+    public DefaultNetworkResponse fvsyrjowti()
+    {
+        throw Refused("GetDefaultNetwork's reply");
+    }
+
+    public Task<GenericHandler> getSerialAsync(DeviceAddress device)
+    {
+        throw Refused("A hub's unique address from GetSerialNumber (010's reply is a 10-byte serial)");
+    }
+
+    public Task<GenericHandler> getMacAsync(DeviceAddress device)
+    {
+        throw Refused("getMac (AttachLinearResponse)");
+    }
+
+    public GenericHandler setDeviceKetranetKeyAsync(DeviceAddress device, NetworkParameters network, ushort logicalAddress, ushort group, ushort mask,
+        object level, object fade, object attenuation, object color, bool stage, bool verify)
+    {
+        throw Refused("The hub's network key (setDeviceKetranetKey)");
+    }
+
+    public GenericHandler clearDeviceKetranetKeyAsync(DeviceAddress device, bool stage, ushort group, object level, object fade, object attenuation, object color, bool verify)
+    {
+        throw Refused("clearDeviceKetranetKey");
+    }
+
+    public GenericHandler SetInterfaceMixingAsync(ChannelAddress source, object mix)
+    {
+        throw Refused("SetInterfaceMixing");
+    }
+
+    public GenericHandler SetDefaultDestinationAsync(ChannelAddress destination)
+    {
+        throw Refused("SetDefaultDestination (a hub's default destination)");
+    }
+
+    public GenericHandler SetDefaultSourceAsync(ChannelAddress source)
+    {
+        throw Refused("SetDefaultSource");
+    }
+
+    public Task<GenericHandler> SendCommand(byte command, ushort group, object cache, object routeOptions, object action, object schedule,
+        int timeoutMs, object context, int delayMs, bool verify)
+    {
+        throw Refused("Command " + command + " to the network");
+    }
+
+    public Task<GenericHandler> BroadcastCommandAsync(byte command, ushort group, object cache, object routeOptions, object action, object schedule,
+        int timeoutMs, object context, int delayMs, bool verify)
+    {
+        throw Refused("Broadcast command " + command);
+    }
+
+    public GenericHandler GetGatewayMessages()
+    {
+        throw Refused("GetGatewayMessages");
+    }
+
+    public AddressRequest RequestAddress(DeviceAddress device)
+    {
+        throw Refused("RequestAddress (a satellite's short address)");
+    }
+
+    public Task<GenericHandler> AssignNetworkAsync(ChannelAddress target, List<DeviceAddress> devices)
+    {
+        throw Refused("AssignNetwork");
+    }
+
+    public Task<GenericHandler> SendDeviceCommand(DeviceAddress device, bool unjoin, ushort group, object level, object fade, object attenuation, object color, bool verify)
+    {
+        throw Refused("The provisioning unjoin (UnjoinDeviceFromNetwork's LampStateEntry2 names no device)");
+    }
+
+    public Task<GenericHandler> fvsyrjowto(DeviceAddress device, bool unjoin, ushort group, object level, object fade, object attenuation, object color, bool verify)
+    {
+        return SendDeviceCommand(device, unjoin, group, level, fade, attenuation, color, verify);
+    }
+
+    public GenericHandler UnprovisionDeviceFromNetwork()
+    {
+        throw Refused("UnprovisionDeviceFromNetwork");
+    }
+
+    public GenericHandler SetNetworkParameters(NetworkParameters network)
+    {
+        throw Refused("SetNetworkParameters");
+    }
+
+    public GenericHandler CommitNetworkParameters(NetworkParameters network)
+    {
+        throw Refused("CommitNetworkParameters");
+    }
+
+    public GenericHandler fvsyrjoxhl(ChannelAddress satellite)
+    {
+        throw Refused("A satellite's linear rescan");
+    }
+
+    public GenericHandler fvsyrjowtd(DeviceAddress device)
+    {
+        throw Refused("A joining device's route parameters");
+    }
+
+    public ControlDeviceInfo fvsyrjowsn()
+    {
+        throw Refused("The control device's address");
+    }
+
+    public GenericHandler fvsyrjowyo(ChannelAddress target, ushort fadeTime, ushort delay, ServiceLampState state, ushort group, bool store)
+    {
+        throw Refused("A lamp's state published again after its triac change");
+    }
+
+    public ChipInfo fvsyrjoxdv(DeviceAddress satellite)
+    {
+        throw Refused("A satellite's attached linears by port (GetAttachedDevices' InterfaceBlock names no port's sender)");
+    }
+
+    public AttachedLinearsResponse GetAttachedLinears(DeviceAddress satellite)
+    {
+        throw Refused("The attached linears summary (detected, provisioning runs, GPHY error)");
+    }
+
+    public FaceplateResponse fvsyrjoxee(DeviceAddress keypad)
+    {
+        throw Refused("The X1 faceplate factory settings as the provisioner reads them (GetFaceplateFactorySettings' FaceplateEntry)");
+    }
+
+    public HardwareInterfaceResponse fvsyrjoxgu(ChannelAddress keypad)
+    {
+        throw Refused("GetHardwareInterfaceConfiguration");
+    }
+
+    public X2FactoryResponse fvsyrjoxgy(DeviceAddress keypad, EnumCodec.TFaceplateStorageHeaderChunk chunk)
+    {
+        throw Refused("The X2 faceplate factory settings as the provisioner reads them (GetX2FaceplateFactorySettings' ObjectChunk)");
+    }
+
+    #endregion
+}
+
+public class TriacControlResponse : DeviceResponse
+{
+    public uint dmhxbncngt
+    {
+        get
+        {
+            Uint32Value record = ReplyPacket != null ? ReplyPacket.Payload as Uint32Value : null;
+            return record != null ? record.Value : 0u;
+        }
+    }
+}
+
+/// <summary>
+/// A timestamp request's reply: the stored timestamp (GetStoredTimestampResponse's segment block), or the store's
+/// status (StoreStoredTimestampResponse; a device answering with its status alone stored it).
+/// </summary>
+public class StoredTimestampResponse : DeviceResponse
+{
+    public string StoredTimestamp
+    {
+        get
+        {
+            NestedStatusMessage record = ReplyPacket != null ? ReplyPacket.Payload as NestedStatusMessage : null;
+            if (record == null || record.Payload == null)
+                return null;
+            return Encoding.UTF8.GetString(record.Payload.Segments, 0, Math.Min(record.Payload.Count, record.Payload.Segments.Length));
+        }
+    }
+
+    public EnumCodec.StoreTimestampResponseStatus status
+    {
+        get
+        {
+            TimestampStatusMessage record = ReplyPacket != null ? ReplyPacket.Payload as TimestampStatusMessage : null;
+            return record != null ? record.Status : EnumCodec.StoreTimestampResponseStatus.Success;
+        }
+    }
+}
+
+public class GreenPhyResponse : DeviceResponse
+{
+    public string MacAddr
+    {
+        get
+        {
+            WrappedStatusMessage record = ReplyPacket != null ? ReplyPacket.Payload as WrappedStatusMessage : null;
+            return record != null && record.Nested != null ? string.Join(":", record.Nested.Address.Select(b => b.ToString("X2"))) : null;
+        }
+    }
+}
+
+/// <summary>
+/// The network a device reports (GetNetworkParamsResponse: 010's TaggedRecord3, the channel, the pan and the
+/// extended pan id).
+/// </summary>
+public class NetworkResult : SetupReplyResponse
+{
+    public NetworkParameters rvyhmbbopy
+    {
+        get
+        {
+            TaggedRecord3 record = SetupReply != null ? SetupReply.Payload as TaggedRecord3 : null;
+            if (record == null)
+                return null;
+            var key = new Key8();
+            key.Bytes = record.Detail.Bytes;
+            return new NetworkParameters(record.Value, key, new Key16(), new OblaniaEUI64(), record.Kind);
+        }
+    }
+}
+
+/// <summary>A hub's unique (MAC) address from its serial reply (never filled: getSerialAsync is refused).</summary>
+public partial class FrameResponse
+{
+    public ulong UniqueAddress
+    {
+        get { throw new NotSupportedException("GetSerialNumber's reply (010's FixedByteArray) carries no 64-bit address."); }
+    }
+}
+
+/// <summary>The replies of refused requests (never filled: see the refused requests).</summary>
+public class AddressRequest : GenericHandler
+{
+    public AddressReply Response;
+}
+
+public class AddressReply
+{
+    public AddressRequestPayload Payload;
+}
+
+public class AddressRequestPayload
+{
+    public uint ShortAddress;
+}
+
+public class DefaultNetworkResponse : SetupReplyResponse
+{
+    public NetworkParameters lwibwgospv;
+}
+
+public class AttachLinearResponse : DeviceResponse
+{
+}
+
+public class ControlDeviceInfo
+{
+    public ulong tvtiittqqf;
+}
+
+public class ChipInfo : DeviceResponse
+{
+    public IEnumerable<GroupItem> sbmthutydp;
+}
+
+public class AttachedLinearsResponse : DeviceResponse
+{
+    public List<GroupItem> Linears;
+    public bool IsSummary;
+    public uint NumDetected;
+    public uint NumProvisioningRuns;
+    public uint LastDiscovered;
+    public bool GphyError;
+}
+
+public class FaceplateResponse : DeviceResponse
+{
+    public Faceplates.TX1FaceplateButtonConfiguration dwldyiwvnv;
+    public FaceplateNames nircmvawrk;
+}
+
+public class FaceplateNames
+{
+    public FaceplateNameList upvwmmkokf;
+}
+
+public class FaceplateNameList
+{
+    public int qdjmuohuay;
+    public FaceplateName[] qdjmuohuaz;
+}
+
+public class FaceplateName
+{
+    public byte[] nmownmanel;
+}
+
+public class HardwareInterfaceResponse : DeviceResponse
+{
+    public HardwareInterfaceOptions dhimfhsqlh;
+    public HardwareInterfaceHeader Header;
+}
+
+public class HardwareInterfaceOptions
+{
+    public uint fsjigvaaan;
+}
+
+public class HardwareInterfaceHeader
+{
+    public uint X10forCh1;
+}
+
+public class X2FactoryResponse : DeviceResponse
+{
+    public X2FactoryStorage pscdpxeyrq;
+}
+
+public class X2FactoryStorage
+{
+    public X2FactoryChunks picoxyeiwv;
+}
+
+public class X2FactoryChunks
+{
+    public X2Factory pmtuyvcvek;
+    public X2ButtonNames pmtuyvcvel;
+}
+
+public class X2Factory
+{
+    public Faceplates.TX2FaceplateButtonConfiguration rxtblmlkwc;
+    public ushort rxtblmlkwd;
+    public ushort rxtblmlkwe;
+    public X2Button[] rxtblmlkwf;
+}
+
+public class X2Button
+{
+    public uint leihbvydfd;
+    public uint leihbvydfe;
+}
+
+public class X2ButtonNames
+{
+    public ushort rhrpfygxtm;
+    public X2ButtonName[] rhrpfygxtn;
+}
+
+public class X2ButtonName
+{
+    public byte[] okvwkxaavd;
+    public int okvwkxaavc;
+}

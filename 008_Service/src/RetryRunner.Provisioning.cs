@@ -1,0 +1,29 @@
+using System;
+using System.Threading.Tasks;
+using Oblania.Controller.Response;
+
+/// <summary>
+/// The retry under the names NetworkProvisioner calls it by (also on the controller itself).
+/// </summary>
+public static partial class RetryRunner
+{
+    public static Task<T> itmjewykpj<T>(this DeviceController controller, Func<T> request, int attempts = 3, int delayMs = 0) where T : GenericHandler
+    {
+        return RunAsync(controller, request, attempts, delayMs);
+    }
+
+    public static Task<T> LiftAsync<T>(DeviceController controller, Func<T> request, int attempts = 3, int delayMs = 0) where T : GenericHandler
+    {
+        return RunAsync(controller, request, attempts, delayMs);
+    }
+
+    public static Task<T> RunWithRetriesAsync<T>(DeviceController controller, Func<T> request, int attempts = 3, int delayMs = 0) where T : GenericHandler
+    {
+        return RunAsync(controller, request, attempts, delayMs);
+    }
+
+    public static Task<T> Retry<T>(DeviceController controller, Func<T> request, int attempts = 3, int delayMs = 0) where T : GenericHandler
+    {
+        return RunAsync(controller, request, attempts, delayMs);
+    }
+}
