@@ -120,7 +120,7 @@ public partial class DeviceController
     public NetworkResult RequestProtocolConversion(DeviceAddress device)
     {
         NetworkResult response = new NetworkResult();
-        Send(MessageFactory.CreateSetupRequest(SetupCommand.kSetupCommandType_GetNetworkParams, null), Route(device), response);
+        Send(MessageFactory.CreateSetupQuery(SetupCommand.kSetupCommandType_GetNetworkParams), Route(device), response);
         return response;
     }
 
@@ -128,7 +128,7 @@ public partial class DeviceController
     public async Task<GenericHandler> ResetRoutes(int attempts)
     {
         SatelliteResponse response = new SatelliteResponse();
-        Send(MessageFactory.CreateSetupRequest(SetupCommand.kSetupCommandType_EraseAddressTable, null), Route(null), response);
+        Send(MessageFactory.CreateSetupQuery(SetupCommand.kSetupCommandType_EraseAddressTable), Route(Target), response);
         await response;
         return response;
     }
@@ -166,7 +166,7 @@ public partial class DeviceController
     {
         CommandResponse2 result = new CommandResponse2();
         SetupReplyResponse reply = new SetupReplyResponse();
-        Send(MessageFactory.CreateSetupRequest(SetupCommand.kSetupCommandType_GetDevicesOnCurrentNetwork, new LampStateMessage2()), Route(null), reply);
+        Send(MessageFactory.CreateSetupRequest(SetupCommand.kSetupCommandType_GetDevicesOnCurrentNetwork, new LampStateMessage2()), Route(Target), reply);
         Task.Run(async () =>
         {
             await reply;
@@ -187,6 +187,12 @@ public partial class DeviceController
             longAddress = (longAddress << 8) | b;
         var address = new DeviceAddress(0, longAddress);
         address.DeviceType = ToDeviceType(record.Type);
+        // A bulb record is a whole-device bulb (the PAR38 lamp the service layer builds from an address);
+        // a linear is a lamp on a satellite's channel.
+        if (record.Type == EnumCodec.DeviceType.kDeviceType_Linear)
+            address.LampType = Oblania.Data.Entities.LampType.Satellite;
+        else if (address.DeviceType == Oblania.Controller.Controller.DeviceTypes.Lamp)
+            address.LampType = Oblania.Data.Entities.LampType.Par38;
         return address;
     }
 
@@ -220,7 +226,7 @@ public partial class DeviceController
     public SatelliteResponse UnjoinAllDevices()
     {
         SatelliteResponse response = new SatelliteResponse();
-        Send(MessageFactory.CreateSetupRequest(SetupCommand.kSetupCommandType_TemporaryUnjoinDeviceFromNetwork, new ReservedRecord()), Route(null), response);
+        Send(MessageFactory.CreateSetupRequest(SetupCommand.kSetupCommandType_TemporaryUnjoinDeviceFromNetwork, new ReservedRecord()), Route(Target), response);
         return response;
     }
 
