@@ -182,10 +182,7 @@ public partial class DeviceController
     private static DeviceAddress ToDeviceAddress(DeviceRecord2 record)
     {
         byte[] eui = record.Address != null && record.Address.Value != null ? record.Address.Value : new byte[8];
-        ulong longAddress = 0;
-        foreach (byte b in eui)
-            longAddress = (longAddress << 8) | b;
-        var address = new DeviceAddress(0, longAddress);
+        var address = new DeviceAddress(0, AddressConverter.ToLongAddress(eui));
         address.DeviceType = ToDeviceType(record.Type);
         // A bulb record is a whole-device bulb (the PAR38 lamp the service layer builds from an address);
         // a linear is a lamp on a satellite's channel.
