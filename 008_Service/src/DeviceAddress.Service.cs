@@ -16,4 +16,16 @@ public partial class DeviceAddress
     /// logical address (DeviceHardwareHelper: the controller's own device flashes its CPU first).
     /// </summary>
     public ushort nCoreVoltageShort { get { return LogicalAddress; } }
+
+    /// <summary>
+    /// NetworkProvisioner's names: the device's unique (long, MAC) address, its kind, and the endpoint on its
+    /// channel (the sub-channel).
+    /// </summary>
+    public ulong uniqueAddress { get { return LongAddress; } set { LongAddress = value; } }
+
+    public ulong Address { get { return LongAddress; } set { LongAddress = value; } }
+
+    public DeviceTypes provisionedDeviceType { get { return DeviceType; } set { DeviceType = value; } }
+
+    public ushort Endpoint { get { return SubChannel; } set { SubChannel = value; } }
 }

@@ -50,7 +50,9 @@ public partial class EnumCodec
     public enum PowerState
     {
         kPowerStateType_PowerOff,
-        kPowerStateType_PowerOn
+        kPowerStateType_PowerOn,
+        // 008's NetworkProvisioner.
+        On = kPowerStateType_PowerOn
     }
 
     /// <summary>
@@ -190,7 +192,14 @@ public partial class EnumCodec
         BacklightState = 128,
         // 007's lighting screen: no part set, and the brightness alone (a group's intensity).
         None = 0,
-        Intensity = kSetLampStateOptions_SetBrightness
+        Intensity = kSetLampStateOptions_SetBrightness,
+        // 008's NetworkProvisioner (a lamp's triac change): the on/off part, the brightness part (its target
+        // lumen level); resetting the on/off state and setting the reporting bindings have no bit in the
+        // one-byte option field (all eight are taken), so they select none.
+        SetOnOffState = kSetLampStateOptions_SetOnOff,
+        SetTargetLumen = kSetLampStateOptions_SetBrightness,
+        ResetOnOffState = 0,
+        SetReportingBindings = 0
     }
 
     public enum SetMasterOptions

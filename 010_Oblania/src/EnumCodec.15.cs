@@ -33,7 +33,9 @@ public partial class EnumCodec
         Factory = kFaceplateStorageHeader_factory,
         // 007's lighting screen: an X2 faceplate's factory settings and its button names.
         CHUNKID_X2INIT = kFaceplateStorageHeader_x2Factory,
-        CHUNKID_STRLST = kFaceplateStorageHeader_x2FactoryButtonNames
+        CHUNKID_STRLST = kFaceplateStorageHeader_x2FactoryButtonNames,
+        // 008's NetworkProvisioner: an X2 keypad's button names.
+        ButtonNames = kFaceplateStorageHeader_x2FactoryButtonNames
     }
 
     public enum TFactoryTestModeStatus

@@ -60,7 +60,9 @@ LocationShared,
             HubError, 
             LampPatch,
             // 008's firmware catalog: a firmware set it refuses (two images of one version for one device).
-            ERROR = FirmwareUpgradeError
+            ERROR = FirmwareUpgradeError,
+            // 008's NetworkProvisioner: the hub's stored sync timestamp.
+            CloudHubSync = TimeStamp
         };
         
         /// <summary>
