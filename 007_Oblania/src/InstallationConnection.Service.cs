@@ -8,7 +8,7 @@ using Oblania.Data.Services;
 /// hub and network provisioning over ISatelliteProvisioning (008's NetworkProvisioner), the device checks of the
 /// diagnostics over IEnablementService (008's DeviceOperations) and the hubs' settings over ICloudManager (008's
 /// SatelliteCloudPublisher), all run over the open hubs. OpenServices sets them when the hubs are opened: the device
-/// checks now; the provisioning and the hub settings once NetworkProvisioner and SatelliteCloudPublisher build.
+/// checks and the provisioning now; the hub settings once SatelliteCloudPublisher builds.
 /// </summary>
 public partial class InstallationConnection : IProvisioningOperations, IHubProvisioning, IInstallationSyncCheck, IHubDeprovisioning,
     IDiagnosticsOperations, IHubNetworkSettings, IDeviceReplacement, IHubRemoteAccess
@@ -19,10 +19,15 @@ public partial class InstallationConnection : IProvisioningOperations, IHubProvi
 
     private ICloudManager hubSettings;
 
-    /// <summary>The device checks run over the opened hubs (008's DeviceOperations).</summary>
+    /// <summary>
+    /// The device checks (008's DeviceOperations) and the provisioning (008's NetworkProvisioner) run over the opened
+    /// hubs; the provisioner's hub service (ISatelliteService, whose implementer CloudController is out) isn't given,
+    /// so its discovery and sync run and the steps through that service don't.
+    /// </summary>
     partial void OpenServices(CloudHub hubs)
     {
         deviceChecks = new DeviceOperations(hubs);
+        provisioner = new NetworkProvisioner(null, hubs, Location, session);
     }
 
     public IProvisioningOperations ProvisioningService { get { return this; } }
