@@ -53,6 +53,10 @@ public interface ILampGateway
     /// </summary>
     SatelliteResponse fvsyrjowxy(TargetAddress target, ServiceLampState state, NestedStatePayload master, EnumCodec.SetLampStateOptions options,
         uint keepAliveMs, uint source, ushort sourceMask, object context, bool includeWhite, ushort fadeTime);
+
+    /// <summary>The lighting screen's content played by its id (hidden name kept): DeviceController's PlayContent.</summary>
+    SatelliteResponse fvsyrjoxao(TargetAddress target, ushort contentId, Oblania.Types.Handle hash, uint useHash, ushort compression,
+        Oblania.Types.MasterSettings master, EnumCodec.SetLampStateOptions options);
 }
 
 /// <summary>A firmware transfer through the gateway: complete when it ends, with how far it got.</summary>

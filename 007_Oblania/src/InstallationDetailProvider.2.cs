@@ -21,7 +21,7 @@ public partial class InstallationDetailProvider : ConnectionOpenerBase
     /// <summary>
     /// This unwraps the holder from LoadDetailAsync and returns its item as the control context.
     /// </summary>
-    public async Task<ControlContext> OpenAsync(Location location, InstallationDetailModuleViewModel viewModel, AppContext options)
+    public override async Task<ControlContext> OpenAsync(Location location, InstallationDetailModuleViewModel viewModel, AppContext options)
     {
         var holder = await LoadDetailAsync(location, viewModel, options);
         return holder.Item;

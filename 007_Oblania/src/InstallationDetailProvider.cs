@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Services;
 
@@ -29,4 +30,7 @@ public partial class InstallationDetailProvider : ConnectionOpenerBase
 /// </summary>
 public abstract class ConnectionOpenerBase
 {
+    /// <summary>The control screens' shared lighting state (ControlContext) for the installation its detail screen opened.</summary>
+    public abstract Task<ControlContext> OpenAsync(Oblania.Data.Entities.Location location,
+        Oblania.MockUp.Modules.InstallationDetail.InstallationDetailModuleViewModel viewModel, AppContext options);
 }

@@ -24,6 +24,9 @@ public partial class LightingViewModel
 
     public Location tpyhovgdpv => location;
 
+    /// <summary>The lamp service the detail screen's remote switch hands the control screens.</summary>
+    public ILightControl LightingService { get; set; }
+
     public Group SelectedGroup => selectedGroup;
 
     /// <summary>The group the keypad screen loads pushed content into: the current group.</summary>

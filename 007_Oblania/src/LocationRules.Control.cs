@@ -31,4 +31,16 @@ public static partial class LocationRules
     {
         return !SupportsDS(location);
     }
+
+    /// <summary>
+    /// The lamp control sends a colour as it is, unclamped to the standard picker's triangle (hidden name kept): the
+    /// location's white point (its first group's default chromaticity, the colour director's while no group is
+    /// selected) allows the expanded gamut, as the colour director offers its expanded picker.
+    /// </summary>
+    public static bool ndpsgpfvdh(Location location)
+    {
+        var group = location.OrgGroups.FirstOrDefault();
+        return group != null && Oblania.MockUp.Modules.LampControl.GamutHelper.AllowsExpandedGamut(
+            new System.Windows.Point(group.DefaultChromaticityX, group.DefaultChromaticityY));
+    }
 }

@@ -156,6 +156,7 @@ public partial class ViewModelFactory : IDialogService2
         InstallationDetailModuleViewModel detail = new InstallationDetailModuleViewModel(applicationService, messenger, this, navigator, location, persistenceService, installationId, user);
         detail.Connection = CreateConnection(user);
         detail.Gateway = new DeviceController();
+        detail.Sidebar = await navigator.OpenAsync(location, detail, detail.Connection);
         detail.PublishScreen = await CreatePublishViewModelAsync(location, detail.Connection, persistenceService);
         detail.OrganizationViewModel = await CreateOrganizationAsync(location, detail.Connection, persistenceService, detail);
         return (await ExecuteAsync(detail));

@@ -1,6 +1,6 @@
 namespace Oblania.MockUp.Modules.InstallationDetail
 {
-    /// <summary>The factory hands the screen the installation's connection, the dongle and its publish screen when it opens the installation.</summary>
+    /// <summary>The factory hands the screen the installation's connection, the dongle, the control screens' lighting state and its publish screen when it opens the installation.</summary>
     public partial class InstallationDetailModuleViewModel
     {
         internal AppContext Connection
@@ -13,6 +13,12 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         internal ILampGateway Gateway
         {
             set { multipanSupport = value; }
+        }
+
+        /// <summary>The control screens' shared lighting state (the LightingViewModel the Bootstrapper's opener makes).</summary>
+        internal ControlContext Sidebar
+        {
+            set { sidebarService = value; }
         }
 
         /// <summary>The screen's own publish screen (its publishes and a replacement's result), made with it.</summary>

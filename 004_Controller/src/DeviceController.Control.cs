@@ -1,0 +1,34 @@
+using System;
+using Oblania.Types;
+using Opcode = EnumCodec.OpcodeType;
+
+/// <summary>
+/// The lighting screen's calls through a controller (007's LightingViewModel; hidden names kept): content stored on
+/// the devices played by its id, and a group's devices switched on or off.
+/// </summary>
+public partial class DeviceController
+{
+    /// <summary>
+    /// Plays the content (a scene or a dimming curve) stored under the id on the target's devices: PlayContent with
+    /// 010's record as ControlEnvelope reads it (a LampCommand: the id and its hash, the hash flag, the master
+    /// setting, the lamp options, the compression of the content's fade, 65535 as stored).
+    /// </summary>
+    public SatelliteResponse fvsyrjoxao(TargetAddress target, ushort contentId, Handle hash, uint useHash, ushort compression,
+        MasterSettings master, EnumCodec.SetLampStateOptions options)
+    {
+        var command = new LampCommand(new IdentifiedHandle(contentId, hash ?? new Handle()), useHash, master ?? new MasterSettings(), options, 0u, compression);
+        return Request<SatelliteResponse>(target, Opcode.kOpcodeType_PlayContent, new RecordBytes(new CommandMessage(command).ToBytes()));
+    }
+
+    /// <summary>The colour director's power off for a group's devices: no 010 opcode or record carries it.</summary>
+    public SatelliteResponse fvsyrjowyc(TargetAddress target)
+    {
+        throw new NotSupportedException("The group devices' deactivate message (fvsyrjowyc) is carried by no 010 record");
+    }
+
+    /// <summary>The colour director's power on for a group's devices: no 010 opcode or record carries it.</summary>
+    public SatelliteResponse fvsyrjowyd(TargetAddress target)
+    {
+        throw new NotSupportedException("The group devices' activate message (fvsyrjowyd) is carried by no 010 record");
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The lamp control's controllers (LightingViewModel.Controller, an ILightingService) are the open installation's: the
+/// connection hands on those of the hubs it opened last.
+/// </summary>
+public partial interface AppContext : ILightingService
+{
+}

@@ -1,0 +1,26 @@
+using System.Collections;
+using System.Collections.Generic;
+using Oblania.Data.Entities;
+
+/// <summary>The lamp control's controllers (ILightingService): those of the hubs' registry opened last.</summary>
+public partial class InstallationConnection
+{
+    public DeviceController this[Device device] { get { return registry[device]; } }
+
+    public IEnumerable<DeviceController> this[Group group] { get { return registry[group]; } }
+
+    public IEnumerable<DeviceController> wuaeashjmn(Group group)
+    {
+        return registry.FindForGroup(group);
+    }
+
+    public IEnumerator<DeviceController> GetEnumerator()
+    {
+        return registry.GetEnumerator();
+    }
+
+    IEnumerator IEnumerable.GetEnumerator()
+    {
+        return GetEnumerator();
+    }
+}

@@ -1,0 +1,211 @@
+using System;
+using System.Linq;
+using Oblania.Data.Entities;
+
+/// <summary>
+/// LightingViewModel's keypad faceplate upgrade (moved here whole from LightingViewModel.cs; called by nothing). Held
+/// out of the build: its reads (fvsyrjoxee/fvsyrjoxgu/fvsyrjoxgy and their response records, FaceplateKind.DoubleClick,
+/// CurveType.ADAPTIVE) are those 008's NetworkProvisioner.14 makes, written with that file.
+/// </summary>
+public partial class LightingViewModel
+{
+    // re-initialize provisioned double-click keypads depending on their faceplate version
+    public void UpgradeKeypadFaceplates()
+    {
+        // Only provisioned double-click keypads below the version parsed from "1.3.3+0" are
+        // initialized again.
+        foreach (var keypad in location.Keypads.Where(p => p.IsProvisioned))
+        {
+            var version = EmberVersionHelper.njcmljwwjm(keypad.ImxVersion);
+            if (keypad.FaceplateType == FaceplateKind.DoubleClick &&
+                !EmberVersionHelper.njcmljwwjk(version, EmberVersionHelper.njcmljwwjm("1.3.3+0")))
+                TryInitializeKeypad(keypad);
+        }
+    }
+
+    private bool TryInitializeKeypad(Keypad device)
+    {
+        try
+        {
+            CreateMasterGroup(device);
+            var worked = LoadKeypadButtons(device);
+            if (!worked)
+                return false;
+            device.InitializeFaceplate();
+        }
+        catch (Exception e)
+        {
+            ReportException("InitializeTouchpad", e);
+            // Failures are reported and turned into false; UpgradeKeypadFaceplates ignores the
+            // result.
+            return false;
+        }
+
+        return true;
+    }
+
+    /// <summary>
+    /// Any failure while allocating a group address is rethrown as the device-limit message, losing
+    /// the original exception.
+    /// </summary>
+    private void CreateMasterGroup(Keypad device)
+    {
+        try
+        {
+            var mg = new MasterGroup(location.GetNextGroupLogicalAddress(), location);
+            device.MasterGroup = mg;
+        }
+        catch (Exception)
+        {
+            throw new Exception("Cannot Initialize Group: Device limit 1024 reached on location");
+        }
+    }
+
+    private bool LoadKeypadButtons(Keypad keypad)
+    {
+        // Each device call blocks with WaitForComplete, so this method blocks its calling thread
+        // for the whole exchange.
+        keypad.Location = location;
+
+        if (!keypad.IsX2)
+        {
+            //call device api to fetch X1 member state and set ui correspondigly
+            var memberstate = Controller[keypad].fvsyrjoxee(AddressFactory.sngqfuocev(keypad));
+
+            memberstate.WaitForComplete();
+
+            if (memberstate.Status.oblaniaStatus != DmxDefinitions.OblaniaStatusCode.Success)
+                return false;
+
+            keypad.FaceplateType = keypad.ToFaceplateType(memberstate.dwldyiwvnv);
+            // Checked once before the loop so that buttons created in this pass do not count as
+            // previously configured.
+            var isAnyButtonConfigured = keypad.Buttons.Count() > 0;
+
+            // X1 faceplates always get 12 buttons; names beyond the reported count stay empty, and
+            // only the first five get a Scene default name.
+            for (var i = 0; i < 12; i++)
+            {
+                var name = "";
+                if (i < memberstate.nircmvawrk.upvwmmkokf.qdjmuohuay)
+                    name = System.Text.Encoding.UTF8.GetString(
+                        memberstate.nircmvawrk.upvwmmkokf.qdjmuohuaz[i].nmownmanel).Replace("\0", String.Empty);
+
+                //give it a default name if it has not gotten one yet, but don't do so if not possible
+                if (i < 5 && name == "")
+                    name = "Scene " + (i + 1);
+
+                KeypadButton btn = null;
+
+                //search for existing buttons with the right name by number
+                if (isAnyButtonConfigured)
+                {
+                    btn = keypad.Buttons.Where(p => p.BtnNum == i).FirstOrDefault();
+                }
+
+                if (btn == null)
+                {
+                    // buttonIdCounter is shared across all keypads and keeps growing, so button
+                    // ids stay unique within this view model; ushort wraps after 65535.
+                    btn = new KeypadButton(name, i, buttonIdCounter++, keypad, location);
+                    keypad.AddButton(btn);
+                }
+                else
+                {
+                    btn.Name = name;
+                    // Existing buttons keep their trigger but receive a fresh id and the hardware
+                    // name.
+                    btn.BtnId = buttonIdCounter++;
+
+
+                    if (btn.Trigger != null && btn.Trigger.Scene != null)
+                    {
+                        foreach (var ss in btn.Trigger.Scene.SceneStates)
+                        {
+                            //we also need to recover the master group here...
+                            if (ss.Target != null && !keypad.MasterGroup.Groups.Contains(ss.Target))
+                                keypad.MasterGroup.AddTarget(ss.Target);
+                        }
+                    }
+                }
+            }
+        }
+        else
+        {
+            //call device api to fetch X2 member state and set ui correspondigly
+            var x2mapinit = Controller[keypad].fvsyrjoxgu(AddressFactory.sngqfuocfc(keypad));
+            x2mapinit.WaitForComplete();
+
+            if (x2mapinit.Status.oblaniaStatus != DmxDefinitions.OblaniaStatusCode.Success)
+                return false;
+
+            var xinit = Controller[keypad]
+                .fvsyrjoxgy(AddressFactory.sngqfuocev(keypad), DmxDefinitions.TFaceplateStorageHeaderChunk.CHUNKID_X2INIT);
+
+
+            xinit.WaitForComplete();
+
+            if (xinit.Status.oblaniaStatus != DmxDefinitions.OblaniaStatusCode.Success)
+                return false;
+
+            var strlst = Controller[keypad]
+                .fvsyrjoxgy(AddressFactory.sngqfuocev(keypad), DmxDefinitions.TFaceplateStorageHeaderChunk.CHUNKID_STRLST);
+
+
+            strlst.WaitForComplete();
+
+            if (strlst.Status.oblaniaStatus != DmxDefinitions.OblaniaStatusCode.Success)
+                return false;
+
+
+            keypad.FaceplateType = keypad.ToFaceplateType(xinit.pscdpxeyrq.picoxyeiwv.pmtuyvcvek.rxtblmlkwc);
+            keypad.X2Color = xinit.pscdpxeyrq.picoxyeiwv.pmtuyvcvek.rxtblmlkwd;
+
+            var numButtons = xinit.pscdpxeyrq.picoxyeiwv.pmtuyvcvek.rxtblmlkwe;
+            // X2 buttons are always newly added, even if the keypad already has buttons with the
+            // same numbers.
+            for (UInt16 i = 0; i < numButtons; i++)
+            {
+                var name = "";
+                var btn = new KeypadButton(name, i, buttonIdCounter++, keypad, location);
+                keypad.AddButton(btn);
+
+                btn.ButtonMask = xinit.pscdpxeyrq.picoxyeiwv.pmtuyvcvek.rxtblmlkwf[i].leihbvydfd;
+                btn.LedMask = xinit.pscdpxeyrq.picoxyeiwv.pmtuyvcvek.rxtblmlkwf[i].leihbvydfe;
+            }
+
+            //^then comes... string and name info
+            for (var i = 0; i < strlst.pscdpxeyrq.picoxyeiwv.pmtuyvcvel.rhrpfygxtm; i++)
+            {
+                // Names are matched by button number; string entries without a matching button are
+                // ignored.
+                var btn = keypad.Buttons.Where(p => p.BtnNum == i).FirstOrDefault();
+                if (btn != null)
+                {
+                    // Only the stated byte length is decoded, so no NUL stripping is needed here.
+                    btn.Name = System.Text.Encoding.UTF8.GetString(strlst.pscdpxeyrq.picoxyeiwv.pmtuyvcvel.rhrpfygxtn[i].okvwkxaavd,
+                        0, strlst.pscdpxeyrq.picoxyeiwv.pmtuyvcvel.rhrpfygxtn[i].okvwkxaavc);
+                }
+            }
+
+            //also add a dimmer button if device member has a 7 bit mask with bit 0 is dim mask..
+            var mask = x2mapinit.dhimfhsqlh.fsjigvaaan;
+            // Bit 0 of the member mask adds one adaptive dimmer, which also becomes a master group
+            // target.
+            if ((mask & (1u)) != 0)
+            {
+                var dimname = "Dimmer on " + keypad.Name;
+
+                var dimmer = new Dimmer(location, dimname, 0);
+                dimmer.DimCurve = CurveType.ADAPTIVE;
+                keypad.AddDimmer(dimmer);
+
+                var mg = keypad.MasterGroup;
+
+                mg.AddTarget(dimmer);
+            }
+        }
+
+        return true;
+    }
+}

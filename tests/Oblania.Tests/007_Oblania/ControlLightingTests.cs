@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Messaging;
+using Oblania.Data.Entities;
+using Oblania.Data.Services;
+using Xunit;
+
+namespace Oblania.Tests.ControlScreens
+{
+    public class ControlLightingTests
+    {
+        // The control screens' lighting state (LightingViewModel, the ControlContext the detail screen's opener makes
+        // over the installation's connection): content applied to the current group goes to the group's controllers as
+        // the master setting, then the lamp state; a scene faded is played by its id on every controller (PlayContent).
+        // The connection's controllers are one controller on the device stand-in's plain link.
+        [Fact]
+        public async Task Content_applied_to_a_group_is_sent_as_its_lamp_state_and_a_scene_is_played_by_its_id()
+        {
+            using (DeviceStandIn hub = new DeviceStandIn(0))
+            {
+                hub.Start();
+                using (DeviceController controller = new DeviceController())
+                {
+                    controller.Connection = new DeviceConnection(new SocketChannel("127.0.0.1", hub.Port));
+                    await controller.ConnectAsync();
+                    var controllers = new List<DeviceController> { controller };
+                    AppContext connection = new Proxy<AppContext>(call =>
+                        call.MethodName == "GetEnumerator" ? controllers.GetEnumerator() : (object)controllers).Make();
+                    var errors = new List<Exception>();
+                    IPersistenceService persistence = new Proxy<IPersistenceService>(call =>
+                    {
+                        if (call.MethodName == "CreateExceptionEvent") errors.Add((Exception)call.Args[0]);
+                        return null;
+                    }).Make();
+                    Location location = new Location();
+                    Group group = new Group(location) { LogicalAddress = 12 };
+                    var lighting = new LightingViewModel(location, connection, null, null, new Messenger(), persistence);
+                    var applied = new List<LightContent>();
+                    lighting.ContentApplied += applied.Add;
+
+                    lighting.SetCurrentGroup(group);
+                    var content = new LightContent { Title = "Warm", XValue = 0.45, YValue = 0.41, Intensity = 60, WhiteSpectrum = 75, ContentType = LightContent.ContentTypes.Scene };
+                    lighting.ApplyLightContent(content);
+                    await lighting.FadeSceneAsync(new Scene(location) { LogicalIdentifier = 7 }, 1000);
+
+                    Assert.Empty(errors);
+                    Assert.Same(content, Assert.Single(applied));
+                    Assert.Equal(60, group.CurrentIntensity);
+                    for (int i = 0; i < 50 && hub.Received.Count < 3; i++)
+                        await Task.Delay(100);
+                    // The lamp state goes once the master setting is answered; the fade goes meanwhile.
+                    var sent = hub.Received.Select(r => r.Key).ToList();
+                    Assert.Equal(3, sent.Count);
+                    Assert.True(sent.IndexOf("kOpcodeType_ControlSetMasterBrightness") < sent.IndexOf("kOpcodeType_ControlSetLampState"));
+                    // The content's id leads the played record.
+                    Assert.Equal(new byte[] { 0, 7 }, hub.Received.Single(r => r.Key == "kOpcodeType_PlayContent").Value.Take(2));
+                }
+            }
+        }
+
+        class Proxy<T> : RealProxy
+        {
+            readonly Func<IMethodCallMessage, object> answer;
+
+            public Proxy(Func<IMethodCallMessage, object> answer) : base(typeof(T))
+            {
+                this.answer = answer;
+            }
+
+            public T Make()
+            {
+                return (T)GetTransparentProxy();
+            }
+
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                return new ReturnMessage(answer(call), null, 0, call.LogicalCallContext, call);
+            }
+        }
+    }
+}
