@@ -4,4 +4,6 @@
 /// </summary>
 public partial interface AppContext : ILightingService
 {
+    /// <summary>The hubs of the installation opened last (the control screen's hub check names them).</summary>
+    System.Collections.Generic.IEnumerable<Oblania.Data.Entities.SatelliteCloud> DBRod { get; }
 }

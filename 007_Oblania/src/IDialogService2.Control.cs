@@ -78,3 +78,17 @@ public static class TimeTriggerSettingsNames
         return factory.OperationError(title, line1, line2, first, second);
     }
 }
+
+/// <summary>The control screen's names for the factory's dialogs.</summary>
+public static class ControlScreenDialogs
+{
+    /// <summary>
+    /// The hubs' status after the control screen's hub check (VerifyHubs): Organization's twin check shows the same
+    /// dialog (ShowDeviceStatusAsync) over the installation's hubs.
+    /// </summary>
+    public static Task<GalaSoft.MvvmLight.ViewModelBase> FilterEventsAsync(this IDialogService2 factory, bool allAvailable,
+        Oblania.Data.Entities.Location location, System.Collections.Generic.IEnumerable<Oblania.Data.Entities.SatelliteCloud> hubs)
+    {
+        return factory.ShowDeviceStatusAsync(allAvailable, location, hubs);
+    }
+}

@@ -35,7 +35,7 @@ public class TimeTriggerEntryViewModel : BaseEntryViewModel, IViewModel
     }
 			
 	public TimeTriggerEntryViewModel (TimeTriggerEntry timeTriggerEntry)
-		: base(canBeRenamed: true)
+		: base(true)
 	{
 		_timeTriggerEntry = timeTriggerEntry;
 		displayLabel = timeTriggerEntry.Name;

@@ -16,11 +16,16 @@ public partial class ViewModelFactory : IDialogService2
 
     public async Task<FilterableTreeItem> GetFilterableTreeItemAsync(FilterableTreeItem item)
     {
-        return await ExecuteAsync(new FilterableTreeItem(item, false));
+        // A tree item is refreshed before it is handed out, as the core's tree makers do.
+        var treeItem = new FilterableTreeItem(item, false);
+        await treeItem.RefreshAsync();
+        return treeItem;
     }
 
     public async Task<TimeTriggerEntryTreeItem> GetTimeTriggerEntryTreeItemAsync(TimeTriggerEntry entry, FilterableTreeItem parent)
     {
-        return await ExecuteAsync(new TimeTriggerEntryTreeItem(entry, parent));
+        var treeItem = new TimeTriggerEntryTreeItem(entry, parent);
+        await treeItem.RefreshAsync();
+        return treeItem;
     }
 }

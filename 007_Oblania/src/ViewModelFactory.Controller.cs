@@ -28,15 +28,15 @@ public partial class ViewModelFactory : IDialogService2
     {
         // The assignments screen gets both the control view model and the installation detail
         // commands. Its refresh therefore runs only after all shared context has been attached.
-        TimeTriggerAssignmentsViewModel timeTriggerAssignmentsViewModel = new TimeTriggerAssignmentsViewModel(location, controlContext, controlViewModel, installationDetailCommands, appContext, this);
-        await timeTriggerAssignmentsViewModel.RefreshViewAsync();
+        TimeTriggerAssignmentsViewModel timeTriggerAssignmentsViewModel = new TimeTriggerAssignmentsViewModel(messenger, this, location, controlContext, controlViewModel, installationDetailCommands, appContext, persistenceService);
+        await timeTriggerAssignmentsViewModel.Load();
         return timeTriggerAssignmentsViewModel;
     }
 
     public async Task<TimeTriggerImportExportViewModel> CreateTimeTriggerImportExportAsync(Location location, ControlContext context, ControlViewModel controlViewModel)
     {
-        TimeTriggerImportExportViewModel timeTriggerImportExportViewModel = new TimeTriggerImportExportViewModel(location, context, controlViewModel);
-        await timeTriggerImportExportViewModel.RefreshViewAsync();
+        TimeTriggerImportExportViewModel timeTriggerImportExportViewModel = new TimeTriggerImportExportViewModel(messenger, this, location, context, controlViewModel);
+        await timeTriggerImportExportViewModel.Load();
         return timeTriggerImportExportViewModel;
     }
 
@@ -52,7 +52,7 @@ public partial class ViewModelFactory : IDialogService2
         // The parent dialog service comes from the caller rather than this factory. Dialogs opened
         // by the editor are then routed through the caller's service.
         var sceneEditorViewModel = new SceneEditorViewModel2(messenger, parent, selection, entityId, location, colorDirector, group, masterGroup);
-        await sceneEditorViewModel.RefreshViewAsync();
+        await sceneEditorViewModel.Load();
         return sceneEditorViewModel;
     }
     #endregion
@@ -60,8 +60,8 @@ public partial class ViewModelFactory : IDialogService2
 
     public async Task<SceneBuilderControlViewModel> CreateSceneBuilderControlAsync(Location location, AppContext appContext, ControlContext context, InstallationDetailModuleViewModel installationDetail)
     {
-        var sceneBuilderControlViewModel = new SceneBuilderControlViewModel(location, appContext, context, installationDetail);
-        return sceneBuilderControlViewModel;
+        var sceneBuilderControlViewModel = new SceneBuilderControlViewModel(messenger, this, location, appContext, context, persistenceService, installationDetail);
+        return await ExecuteAsync(sceneBuilderControlViewModel);
     }
 
     #endregion
@@ -70,8 +70,8 @@ public partial class ViewModelFactory : IDialogService2
 
     public async Task<TimeTriggerOptionsViewModel> CreateTimeTriggerOptionsAsync(TimeTriggerEntry entry, EmptyViewModel AssignmentViewModel)
     {
-        TimeTriggerOptionsViewModel timeTriggerOptionsViewModel = new TimeTriggerOptionsViewModel(entry, AssignmentViewModel);
-        await timeTriggerOptionsViewModel.RefreshViewAsync();
+        TimeTriggerOptionsViewModel timeTriggerOptionsViewModel = new TimeTriggerOptionsViewModel(entry, AssignmentViewModel, messenger);
+        await timeTriggerOptionsViewModel.Load();
         return timeTriggerOptionsViewModel;
     }
     #endregion
@@ -85,7 +85,7 @@ public partial class ViewModelFactory : IDialogService2
     public async Task<AnalogIoTriggerSelectorViewModel> CreateAnalogIoTriggerSelectorAsync(IMessenger messenger, Satellite satellite, int channel, string name, ControlContext selection, IDialogService2 parent, KeypadButtonContext options)
     {
         var analogIoTriggerSelectorViewModel = new AnalogIoTriggerSelectorViewModel(messenger, satellite, channel, name, selection, parent, options);
-        await analogIoTriggerSelectorViewModel.RefreshViewAsync();
+        await analogIoTriggerSelectorViewModel.Load();
 
         return analogIoTriggerSelectorViewModel;
     }
@@ -100,22 +100,22 @@ public partial class ViewModelFactory : IDialogService2
     /// </summary>
     public async Task<AstronomicalAssignmentViewModel> CreateAstronomicalAssignmentAsync(Location location, ControlContext selection, KeypadButtonContext options, TimeTrigger timeTrigger)
     {
-        var astronomicalAssignmentViewModel = new AstronomicalAssignmentViewModel(location, selection, options, timeTrigger, this);
-        await astronomicalAssignmentViewModel.RefreshViewAsync();
+        var astronomicalAssignmentViewModel = new AstronomicalAssignmentViewModel(messenger, this, location, selection, options, timeTrigger);
+        await astronomicalAssignmentViewModel.Load();
         return astronomicalAssignmentViewModel;
     }
 
     public async Task<LoopsAssignmentViewModel> CreateLoopsAssignmentAsync(Location location, ControlContext selection, KeypadButtonContext options, TimeTrigger timeTrigger)
     {
-        var loopsAssignmentViewModel = new LoopsAssignmentViewModel(location, selection, options, timeTrigger, this);
-        await loopsAssignmentViewModel.RefreshViewAsync();
+        var loopsAssignmentViewModel = new LoopsAssignmentViewModel(messenger, this, location, selection, options, timeTrigger);
+        await loopsAssignmentViewModel.Load();
         return loopsAssignmentViewModel;
     }
 
     public async Task<ManualAssignmentViewModel> CreateManualAssignmentAsync(Location location, ControlContext selection, KeypadButtonContext assignmentContext, TimeTrigger timeTrigger)
     {
-        var manualAssignmentViewModel = new ManualAssignmentViewModel(location, selection, assignmentContext, timeTrigger, this);
-        await manualAssignmentViewModel.RefreshViewAsync();
+        var manualAssignmentViewModel = new ManualAssignmentViewModel(messenger, this, location, selection, assignmentContext, timeTrigger);
+        await manualAssignmentViewModel.Load();
         return manualAssignmentViewModel;
     }
     #endregion
@@ -123,8 +123,8 @@ public partial class ViewModelFactory : IDialogService2
 
     public async Task<LocationViewModel> CreateLocationItemAsync(AppContext appContext, Location location)
     {
-        var locationViewModel = new LocationViewModel(this, appContext, location);
-        await locationViewModel.RefreshViewAsync();
+        var locationViewModel = new LocationViewModel(messenger, this, appContext, location);
+        await locationViewModel.Load();
 
         return locationViewModel;
     }
@@ -137,8 +137,8 @@ public partial class ViewModelFactory : IDialogService2
     /// </summary>
     public async Task<FilterableTreeItem> CreateFilterableTreeItemAsync(FilterableTreeItem item)
     {
-        var filterableTreeItem = new FilterableTreeItem(this, item);
-        await filterableTreeItem.RefreshViewAsync();
+        var filterableTreeItem = new FilterableTreeItem(item, false);
+        await filterableTreeItem.RefreshAsync();
 
         return filterableTreeItem;
     }
@@ -149,8 +149,8 @@ public partial class ViewModelFactory : IDialogService2
     /// </summary>
     public async Task<TypeTreeItem> CreateTypeTreeItemAsync(string name, FilterableTreeItem parent)
     {
-        var typeTreeItem = new TypeTreeItem(name, this, parent);
-        await typeTreeItem.RefreshViewAsync();
+        var typeTreeItem = new TypeTreeItem(name, parent);
+        await typeTreeItem.RefreshAsync();
 
         return typeTreeItem;
     }
@@ -161,10 +161,8 @@ public partial class ViewModelFactory : IDialogService2
 
     public async Task<NaturalShowWizardViewModel> CreateNaturalShowWizardAsync(ControlContext workingType, Location location)
     {
-        var nswVm = (await ExecuteAsync(new NaturalShowWizardViewModel(workingType, location)));
-        // The wizard's action requests go to the messenger as well as its navigation requests.
-        nswVm.RequestAction += this.messenger.Send;
-        return nswVm;
+        // The wizard sends its requests on the messenger it is given.
+        return await ExecuteAsync(new NaturalShowWizardViewModel(this, messenger, persistenceService, workingType, location));
     }
 
     public async Task<AIOFixtureViewModel> CreateAioFixtureViewModelAsync(
@@ -173,7 +171,7 @@ public partial class ViewModelFactory : IDialogService2
       KeypadButtonContext channelContext,
       PortConfigurationViewModel portConfigurationModel)
     {
-        return (await ExecuteAsync(new AIOFixtureViewModel(context, satellite, channelContext, portConfigurationModel)));
+        return (await ExecuteAsync(new AIOFixtureViewModel(messenger, context, this, satellite, channelContext, portConfigurationModel)));
     }
 
     public async Task<PortSummaryViewModel> CreatePortSummaryViewModelAsync()
@@ -183,19 +181,17 @@ public partial class ViewModelFactory : IDialogService2
 
     public async Task<VirtualKeypadOptionsViewModel> CreateVirtualKeypadOptionsAsync(Keypad keypad, bool enableButtons = true)
     {
-        // Only the keypad's satellite is passed on, so a null keypad throws here before any screen
-        // is built.
-        return (await ExecuteAsync(new VirtualKeypadOptionsViewModel(keypad.Satellite, enableButtons)));
+        return (await ExecuteAsync(new VirtualKeypadOptionsViewModel(keypad, enableButtons)));
     }
 
     public async Task<CategoryDetailViewModel> CreateCategoryDetailAsync(LightContentCategory category, ControlContext des, ColorDirectorViewModel.ColorDirectorModes colorToolsMode)
     {
-        return (await ExecuteAsync(new CategoryDetailViewModel(category, des, colorToolsMode)));
+        return (await ExecuteAsync(new CategoryDetailViewModel(messenger, this, category, des, colorToolsMode)));
     }
 
     public async Task<CategoryOverviewViewModel> CreateCategoryOverviewAsync(ControlContext des)
     {
-        return (await ExecuteAsync(new CategoryOverviewViewModel(des)));
+        return (await ExecuteAsync(new CategoryOverviewViewModel(this, des)));
     }
 
     public async Task<GroupEntryViewModel> CreateGroupEntryAsync(Group group, bool isSelected)
@@ -223,6 +219,37 @@ public partial class ViewModelFactory : IDialogService2
     public async Task<TimeTriggerEntryViewModel> CreateTimeTriggerEntryAsync(TimeTriggerEntry timeTrigger)
     {
         return await ExecuteAsync(new TimeTriggerEntryViewModel(timeTrigger));
+    }
+
+    /// <summary>The control screen (the installation detail's GoToLampControl); loading it makes its modules.</summary>
+    public async Task<ControlViewModel> CreateControlViewModelAsync(Location location, AppContext appContext, ControlContext controlContext, InstallationDetailModuleViewModel installationDetail)
+    {
+        return await ExecuteAsync(new ControlViewModel(messenger, this, location, appContext, controlContext, installationDetail, persistenceService));
+    }
+
+    public async Task<ControlLampsViewModel> CreateLampControlViewModel(Location location, AppContext appContext, ControlContext controlContext, InstallationDetailModuleViewModel installationDetail)
+    {
+        return await ExecuteAsync(new ControlLampsViewModel(messenger, this, location, appContext, controlContext, persistenceService, installationDetail));
+    }
+
+    public async Task<ControlKeypadsViewModel> CreateKeypadsViewModel(Location location, ControlContext controlContext, InstallationDetailModuleViewModel installationDetail, AppContext appContext)
+    {
+        return await ExecuteAsync(new ControlKeypadsViewModel(messenger, this, location, controlContext, installationDetail, appContext, persistenceService));
+    }
+
+    public async Task<ControlSatellitesViewModel> CreateSatellitesViewModel(Location location, ControlContext controlContext, InstallationDetailModuleViewModel installationDetail, AppContext appContext)
+    {
+        return await ExecuteAsync(new ControlSatellitesViewModel(messenger, this, location, controlContext, installationDetail, appContext, persistenceService));
+    }
+
+    public async Task<TimeTriggerViewModel> CreateTimeTriggerModuleViewModel(Location location, ControlContext controlContext, ControlViewModel controlViewModel, InstallationDetailModuleViewModel installationDetail, AppContext appContext, IPersistenceService persistenceService)
+    {
+        return await ExecuteAsync(new TimeTriggerViewModel(messenger, this, location, controlContext, controlViewModel, installationDetail, appContext, persistenceService));
+    }
+
+    public async Task<Oblania.MockUp.Modules.SatelliteControl.Telnet.SetupTelnetViewModel> CreateSetupTelnetAsync(AppContext appContext, Location location)
+    {
+        return await ExecuteAsync(new Oblania.MockUp.Modules.SatelliteControl.Telnet.SetupTelnetViewModel(messenger, this, appContext, location, persistenceService));
     }
     #endregion
 }

@@ -56,7 +56,7 @@ namespace Oblania.MockUp.Modules.LampControl
             m_satellitesControlViewModel.PublishTextChanged += SyncIntegrationEnabled;
             m_timeTriggerViewModel = await m_installationsManager.CreateTimeTriggerModuleViewModel(m_location, m_compatibilityFactory, this, m_installationDetailModuleViewModel, m_wrapperService, m_persistenceService);
             m_timeTriggerViewModel.EditingEnabledChanged += VisibilityToggle;
-            m_sceneViewModel = await m_installationsManager.CreateSceneBuilderControlViewModel(m_location, m_wrapperService, m_compatibilityFactory, m_installationDetailModuleViewModel);
+            m_sceneViewModel = await m_installationsManager.CreateSceneBuilderControlAsync(m_location, m_wrapperService, m_compatibilityFactory, m_installationDetailModuleViewModel);
             m_sceneViewModel.SelectionChanged += VisibilityToggle;
             m_masterGroupViewModel = await m_installationsManager.CreateMasterGroupControlViewModel(m_location, m_wrapperService);
 
@@ -560,5 +560,5 @@ public partial interface IDialogService2
 
     Task<TimeTriggerViewModel> CreateTimeTriggerModuleViewModel(Location location, ControlContext controlContext, Oblania.MockUp.Modules.LampControl.ControlViewModel controlViewModel, InstallationDetailModuleViewModel installationDetail, AppContext appContext, IPersistenceService persistenceService);
 
-    Task<SceneBuilderControlViewModel> CreateSceneBuilderControlViewModel(Location location, AppContext appContext, ControlContext controlContext, InstallationDetailModuleViewModel installationDetail);
+    Task<SceneBuilderControlViewModel> CreateSceneBuilderControlAsync(Location location, AppContext appContext, ControlContext controlContext, InstallationDetailModuleViewModel installationDetail);
 }
