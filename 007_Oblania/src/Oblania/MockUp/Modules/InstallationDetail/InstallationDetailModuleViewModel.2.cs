@@ -170,6 +170,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             proceedWithIntegrationCommand = new RelayCommand(OnUnassignRequested);
             GoToOrganizationCommand = new RelayCommand(o => ShowOrganization());
             GoToDeviceSettingsCommand = new RelayCommand(o => ShowSettings());
+            GoToLampControlCommand = new RelayCommand(o => ShowLampControl());
 
             #endregion Command Creation
 

@@ -21,6 +21,12 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             set { sidebarService = value; }
         }
 
+        /// <summary>
+        /// GoToLampControl's handler (InstallationDetailModuleViewModel.Control.cs, which comes in with ControlViewModel;
+        /// until then the command does nothing).
+        /// </summary>
+        partial void ShowLampControl();
+
         /// <summary>The screen's own publish screen (its publishes and a replacement's result), made with it.</summary>
         internal Publish.PublishViewModel PublishScreen
         {

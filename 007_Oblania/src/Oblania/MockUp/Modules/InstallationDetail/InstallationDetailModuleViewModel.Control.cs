@@ -1,0 +1,23 @@
+using Oblania.MockUp.Modules.LampControl;
+
+namespace Oblania.MockUp.Modules.InstallationDetail
+{
+    /// <summary>
+    /// GoToLampControl: the control screen (ControlViewModel), made once through the factory over the installation's
+    /// connection and the control screens' lighting state, its current tab activated, shown as the content.
+    /// </summary>
+    public partial class InstallationDetailModuleViewModel
+    {
+        private ControlViewModel controlViewModel;
+
+        async partial void ShowLampControl()
+        {
+            IsShowingSettings = false;
+            if (controlViewModel == null)
+                controlViewModel = await navigationService.CreateControlViewModelAsync(location, hubConnection, sidebarService, this);
+            await controlViewModel.RefreshCurrentModeAsync();
+            ContentViewModel = controlViewModel;
+            IsReplacingRemote = false;
+        }
+    }
+}
