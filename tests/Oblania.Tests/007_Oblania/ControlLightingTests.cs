@@ -62,6 +62,30 @@ namespace Oblania.Tests.ControlScreens
             }
         }
 
+        // A colour outside the standard picker's triangle is clamped into it, on the content itself, unless the
+        // location's white point allows the expanded gamut (LocationRules.ndpsgpfvdh).
+        [Fact]
+        public void A_colour_outside_the_standard_gamut_is_clamped_unless_the_locations_white_point_allows_the_expanded_one()
+        {
+            var none = new List<DeviceController>();
+            AppContext connection = new Proxy<AppContext>(call =>
+                call.MethodName == "GetEnumerator" ? none.GetEnumerator() : (object)none).Make();
+            foreach (var white in new[] { new { X = 0.4476, Y = 0.4074, Clamped = true }, new { X = 0.58, Y = 0.39, Clamped = false } })
+            {
+                Location location = new Location();
+                Group group = new Group(location) { LogicalAddress = 3, DefaultChromaticityX = white.X, DefaultChromaticityY = white.Y };
+                var lighting = new LightingViewModel(location, connection, null, null, new Messenger(), null);
+                lighting.SetCurrentGroup(group);
+                var content = new LightContent { Title = "Deep red", XValue = 0.72, YValue = 0.27, Intensity = 80, ContentType = LightContent.ContentTypes.Scene };
+
+                lighting.ApplyLightContent(content);
+
+                // The nearest point of the triangle is its red corner.
+                Assert.Equal(white.Clamped ? 0.6811 : 0.72, content.XValue, 4);
+                Assert.Equal(content.XValue, group.CurrentChromaticityX);
+            }
+        }
+
         class Proxy<T> : RealProxy
         {
             readonly Func<IMethodCallMessage, object> answer;
