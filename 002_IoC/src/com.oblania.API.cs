@@ -143,6 +143,11 @@ public class ProvisioningException : Exception
         get { return errors; }
     }
 
+    public IEnumerable<ProvisioningError> FailInfo
+    {
+        get { return errors; }
+    }
+
     public IEnumerable<ProvisioningError> UnProcessedParameters
     {
         get { return errors; }

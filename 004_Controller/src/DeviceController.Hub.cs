@@ -234,7 +234,7 @@ public class SetupReplyResponse : DeviceResponse
     }
 }
 
-public class VersionInfoResponse : SetupReplyResponse
+public partial class VersionInfoResponse : SetupReplyResponse
 {
     public WrapperRecord Version
     {

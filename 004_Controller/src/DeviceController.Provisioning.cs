@@ -512,7 +512,7 @@ public class AttachLinearResponse : DeviceResponse
 {
 }
 
-public class ControlDeviceInfo
+public partial class ControlDeviceInfo
 {
     public ulong tvtiittqqf;
 }

@@ -1,3 +1,4 @@
+using NodeDevice = NetworkNode;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
@@ -6,7 +7,7 @@ using Oblania.Controller.Response;
 using Oblania.Data.Entities;
 using Oblania.UI.Reporting;
 
-public class CloudController : ISatelliteService
+public partial class CloudController : ISatelliteService
 {
     #region Private Fields
 
@@ -260,7 +261,7 @@ public class CloudController : ISatelliteService
             // The name embeds the logical address, so logical address 5 gives "N1 - 5".
             newDevice.Name = "N1 - " + newDevice.LogicalAddress;
             newDevice.Status = Device.DeviceStatus.BeingImported;
-            newDevice.Level = location.Levels.FirstOrDefault<Level>();
+            newDevice.Level = location.Levels.FirstOrDefault<Oblania.Data.Entities.Level>();
             newDevice.Network = network;
             newDevice.EmberVersion = emberVersion;
             newDevice.DeviceType = Oblania.Controller.Controller.DeviceTypes.UsbStation;

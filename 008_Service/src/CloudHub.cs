@@ -17,7 +17,7 @@ using Oblania.UI.Reporting;
 
 using Oblania.Controller.Response;
 
-public class CloudHub : IDeviceRegistry, IEnumerable<DeviceController>, IDisposable
+public partial class CloudHub : IDeviceRegistry, IEnumerable<DeviceController>, IDisposable
 {
     /// <summary>
     /// Stores each controller that we know about, indexed by

@@ -28,4 +28,7 @@ public partial class DeviceAddress
     public DeviceTypes provisionedDeviceType { get { return DeviceType; } set { DeviceType = value; } }
 
     public ushort Endpoint { get { return SubChannel; } set { SubChannel = value; } }
+
+    /// <summary>The long address under the name CloudController sets it by (0: the controller itself).</summary>
+    public ulong tvtiittqqf { get { return LongAddress; } set { LongAddress = value; } }
 }

@@ -22,6 +22,11 @@ public static partial class RetryRunner
         return RunAsync(controller, request, attempts, delayMs);
     }
 
+    public static Task<T> RetryAsync<T>(DeviceController controller, Func<T> request, int attempts = 3, int delayMs = 0) where T : GenericHandler
+    {
+        return RunAsync(controller, request, attempts, delayMs);
+    }
+
     public static Task<T> Retry<T>(DeviceController controller, Func<T> request, int attempts = 3, int delayMs = 0) where T : GenericHandler
     {
         return RunAsync(controller, request, attempts, delayMs);

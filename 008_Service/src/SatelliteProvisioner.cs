@@ -1,4 +1,7 @@
 using StatusCodes = EnumCodec;
+using IMessageTarget = TargetAddress;
+using LampKind = Oblania.Data.Entities.LampType;
+using MessageInterface = ServiceInterface;
 using Oblania.Controller.Response;
 using Oblania.Data;
 using Oblania.Data.Entities;
@@ -342,7 +345,7 @@ public class SatelliteProvisioner : IDeviceDiagnostics
     {
         // Controllers at 1.6.0 or later report all channels at once; older controllers are queried
         // lamp by lamp with a forced refresh.
-        if (satellite.GetControllerVersion() >= new Version(1, 6, 0))
+        if (satellite.GetControllerVersion() >= new System.Version(1, 6, 0))
         {
             return await GetMultiLumberYardVersionAsync(satellite);
         }
@@ -518,7 +521,7 @@ public class SatelliteProvisioner : IDeviceDiagnostics
     {
         // Only controllers at 1.6.0 or later are checked; older ones return false without any
         // query.
-        if (satellite.GetControllerVersion() >= new Version(1, 6, 0))
+        if (satellite.GetControllerVersion() >= new System.Version(1, 6, 0))
         {
             return await CreateLampsAsync(satellite);
         }

@@ -37,8 +37,22 @@ public static partial class ServiceInterface
     /// A device's state reset to its defaults (010's ResetDeviceState, no payload): what a device
     /// leaving the installation is sent.
     /// </summary>
+    /// <summary>
+    /// The request that starts a satellite's report of its linears (answered by START_PROP_RESPONSE fragments):
+    /// an EmptyRequest names no opcode, and no 010 opcode carries it, so it is refused.
+    /// </summary>
+    public static ServiceMessage CreateMessage(ChannelAddress target, EmptyRequest request)
+    {
+        throw new System.NotSupportedException("The linear info request (EmptyRequest, answered by START_PROP_RESPONSE): no 010 opcode or record carries this message.");
+    }
+
     public static ServiceMessage CreateDefaultMessage()
     {
         return new ServiceMessage(MessageFactory.CreateCommandRequest(null, Opcode.kOpcodeType_ResetDeviceState, null, 0));
     }
+}
+
+/// <summary>A request with no record (SatelliteProvisioner's linear info request).</summary>
+public class EmptyRequest
+{
 }

@@ -20,6 +20,8 @@ public static partial class ServiceInterface
         D_GET_DEVICE_INFO,
         D_GET_COLOR_STATE,
         D_ADDRESS_KET_CHANNEL,
+        // 008's SatelliteProvisioner: a linear on a satellite's channel (addressed as the channel).
+        LINEAR = D_ADDRESS_KET_CHANNEL,
         // The part a publish packet of CommandPublisher is encoded for (its data transmit).
         OBLANIA_MESSAGE_InterFace_Data_Xmit,
         D_SET_ANALOG_IO,

@@ -31,6 +31,14 @@ public class FirmwareVersion : IFrameCodec
 		m_patch = replaceme_this_patch;
 	}
 
+	/// <summary>
+	/// A version with its build text (kept as VersionTools keeps a parsed version's build).
+	/// </summary>
+	public FirmwareVersion(UInt16 major, UInt16 minor, UInt16 patch, byte[] build) : this(major, minor, patch)
+	{
+		this.SetBuild(build);
+	}
+
 	public byte[] ToBytes()
 	{
 		byte[] arrayout = new byte[SerialLength()];

@@ -825,6 +825,11 @@ public partial class EnumCodec
         /// file can produce a duplicate.
         /// </summary>
         kOpcodeType_SatelliteSPIDebugCommand                        = 828,
+        /// <summary>
+        /// 008's SatelliteProvisioner: the publishing propagator's answer to its Start, read there as a
+        /// satellite's linear info, which this opcode's record (PublishingPropagatorResponse) does not carry.
+        /// </summary>
+        START_PROP_RESPONSE                                         = kOpcodeType_PublishingPropagatorCommandResponse,
 
 	};
 }

@@ -68,6 +68,8 @@ namespace Oblania.Controller.Controller
 		addressableDongle = UsbDevice,
 		Hub = Controller,
 		BUTTON = 14,
+		// 008's CloudController: the USB station it provisions a location through.
+		UsbStation = UsbDevice,
 	}
 
 	/// <summary>

@@ -56,7 +56,11 @@ namespace Oblania.Data.Entities
             Online = Provisioned,
             Found = Provisioned,
             DecommissionedHistoric = Deprovisioned,
-            OFFLINE = 5
+            OFFLINE = 5,
+            // 008's CloudController: a USB station record made when the station is first found.
+            BeingImported = Discovered,
+            // 008's SatelliteProvisioner: a linear lamp record replaced by another module.
+            Unprovisioned = Deprovisioned
         }
         #endregion
 

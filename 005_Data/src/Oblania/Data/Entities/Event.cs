@@ -62,7 +62,9 @@ LocationShared,
             // 008's firmware catalog: a firmware set it refuses (two images of one version for one device).
             ERROR = FirmwareUpgradeError,
             // 008's NetworkProvisioner: the hub's stored sync timestamp.
-            CloudHubSync = TimeStamp
+            CloudHubSync = TimeStamp,
+            // 008's SatelliteProvisioner: a satellite's linear replaced by another module.
+            Lamp_Replace_Linear = DeviceReplacement
         };
         
         /// <summary>

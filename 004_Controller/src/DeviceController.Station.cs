@@ -1,0 +1,156 @@
+using System.Collections.Generic;
+using System.Linq;
+using Oblania.Controller.Response;
+using Oblania.Generated;
+using SetupCommand = EnumCodec.SetupCommand;
+
+/// <summary>
+/// The requests 008's CloudController sends through a controller (the USB station's steps and the nodes a
+/// controller reaches), under the names it calls them by: each the 010 setup command of its job.
+/// </summary>
+public partial class DeviceController
+{
+    /// <summary>Whether the controller's link is up (its hub counts as active).</summary>
+    public bool vmwdketheb
+    {
+        get { return IsConnected; }
+    }
+
+    /// <summary>The nodes of the controller's network (setup GetDevicesOnCurrentNetwork, read to its end).</summary>
+    public IEnumerable<NetworkNode> vmwdkethea
+    {
+        get
+        {
+            CommandResponse2 response = QueryNetworkDevices();
+            response.Task.GetAwaiter().GetResult();
+            return response.Devices.Select(device => new NetworkNode(device, this)).ToList();
+        }
+    }
+
+    /// <summary>The controller's link closed.</summary>
+    public void fvsyrjowsk()
+    {
+        Disconnect();
+    }
+
+    /// <summary>The device the controller's own requests go to.</summary>
+    public void fvsyrjowsm(DeviceAddress target)
+    {
+        SetAddress(target);
+    }
+
+    /// <summary>The station answers with its own addresses (setup TestTxRx).</summary>
+    public FrameResponse fvsyrjowzk(DeviceAddress target)
+    {
+        TestTxRxResponse response = new TestTxRxResponse();
+        Send(MessageFactory.CreateSetupQuery(SetupCommand.kSetupCommandType_TestTxRx), Route(target), response);
+        return response;
+    }
+
+    /// <summary>The controller's own version record (setup GetVersionInfo).</summary>
+    public VersionInfoResponse fvsyrjowvc()
+    {
+        return GetVersionInfo(Target);
+    }
+
+    /// <summary>The channel a new network starts on (setup GetDefaultChannel).</summary>
+    public ebeasttkug fvsyrjowtg(DeviceAddress target)
+    {
+        ebeasttkug response = new ebeasttkug();
+        Send(MessageFactory.CreateSetupQuery(SetupCommand.kSetupCommandType_GetDefaultChannel), Route(target), response);
+        return response;
+    }
+
+    /// <summary>Sets the channel a new network starts on (setup SetDefaultChannel).</summary>
+    public GenericHandler fvsyrjowtf(DeviceAddress target, byte channel)
+    {
+        SatelliteResponse response = new SatelliteResponse();
+        ControlByteMessage record = new ControlByteMessage();
+        record.ControlValue = channel;
+        Send(MessageFactory.CreateSetupRequest(SetupCommand.kSetupCommandType_SetDefaultChannel, record), Route(target), response);
+        return response;
+    }
+}
+
+/// <summary>
+/// The reply to TestTxRx: 010's ExtendedAddressMessage (the station's short address and EUI-64).
+/// </summary>
+public class TestTxRxResponse : FrameResponse
+{
+    public override void HandleResponse(ResponseHeader response)
+    {
+        try
+        {
+            SetupMessage reply = SetupMessage.Deserialize(Reply.Reply.Payload);
+            Addresses = reply != null ? reply.AsTestTxRxResponse : null;
+        }
+        catch (System.Exception)
+        {
+            Addresses = null;
+        }
+        base.HandleResponse(response);
+    }
+}
+
+public partial class FrameResponse
+{
+    /// <summary>The addresses a TestTxRx reply carries (null for any other reply).</summary>
+    public ExtendedAddressMessage Addresses { get; protected set; }
+
+    /// <summary>The station's long address (its EUI-64; 0 when the reply held no address record).</summary>
+    public ulong qapsuajcuu
+    {
+        get
+        {
+            OblaniaEUI64 eui = Addresses != null ? Addresses.ExtendedAddress : null;
+            return eui != null && eui.Value != null ? AddressConverter.ToLongAddress(eui.Value) : 0UL;
+        }
+    }
+}
+
+/// <summary>
+/// The reply to GetDefaultChannel: 010's ByteMessage2, the channel.
+/// </summary>
+public class ebeasttkug : SetupReplyResponse
+{
+    public byte yrffuucrrf
+    {
+        get
+        {
+            ByteMessage2 record = SetupReply != null ? SetupReply.AsDefaultChannelResponse : null;
+            return record != null ? record.ByteValue : (byte)0;
+        }
+    }
+}
+
+public partial class VersionInfoResponse
+{
+    /// <summary>
+    /// The version record as 008's CloudController and provisioners read it (the stack's version, the custom
+    /// hardware version): GetVersionInfo's reply (010's WrapperRecord: a route, a device type and a port)
+    /// carries neither, and no other 010 record of GetVersionInfo does, so it is refused.
+    /// </summary>
+    public VersionRecord jfvmalmvbm
+    {
+        get { throw new System.NotSupportedException("GetVersionInfo's reply (010's WrapperRecord) carries no version record."); }
+    }
+
+    public VersionRecord VersionData
+    {
+        get { return jfvmalmvbm; }
+    }
+}
+
+/// <summary>
+/// A device's version as the service layer reads it: the stack's version (FirmwareRecord's) and the custom
+/// hardware version (never filled from GetVersionInfo: see VersionInfoResponse.jfvmalmvbm).
+/// </summary>
+public class VersionRecord : FirmwareRecord
+{
+    public FirmwareVersion shqmbhinhz
+    {
+        get { return Version; }
+    }
+
+    public uint VersionCustom;
+}

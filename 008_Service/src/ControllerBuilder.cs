@@ -1,0 +1,88 @@
+using Oblania.Data.Entities;
+
+/// <summary>
+/// Builds a CloudController's services over its registry (its renamed twin is ProtocolSessionFactory, which
+/// DeviceHub builds its services with): the simulated pieces for a controller whose clouds all count as active
+/// (a sync's), else the real ones; the lamps' groups and the enablement checks are always the real ones, and
+/// the cloud manager is built for a hub registry only.
+/// </summary>
+public class ControllerBuilder
+{
+    private readonly ISatelliteService service;
+    private readonly IDeviceRegistry registry;
+    private readonly Location location;
+    private readonly bool simulate;
+
+    public ControllerBuilder(ISatelliteService service, IDeviceRegistry registry, Location location, bool simulate)
+    {
+        this.service = service;
+        this.registry = registry;
+        this.location = location;
+        this.simulate = simulate;
+    }
+
+    /// <summary>The provisioning over the registry's hubs (a hub registry with its cloud session).</summary>
+    public ISatelliteProvisioning clidaqilvj(ControllerSession session)
+    {
+        if (simulate)
+        {
+            // SimulatedDeviceNetwork(session, location) is out of the build (005's FakeEntityFactory).
+            throw new System.NotSupportedException("The simulated provisioning (SimulatedDeviceNetwork) is out of the build.");
+        }
+        if (registry is CloudHub)
+        {
+            return new NetworkProvisioner(service, registry as CloudHub, location, session);
+        }
+        return new NetworkProvisioner(service, registry as LightingScope, location);
+    }
+
+    /// <summary>The device checks (versions, serials, a satellite's linears).</summary>
+    public IDeviceDiagnostics clidaqilvk()
+    {
+        return new SatelliteProvisioner(service, registry);
+    }
+
+    /// <summary>
+    /// The location collector: the real one, DevicePublisher(service, registry), is out of the build (it waits
+    /// on the publish builders), so a real controller has none yet.
+    /// </summary>
+    public ILocationCollector clidaqilvl()
+    {
+        if (simulate)
+        {
+            return new DeviceQueryService();
+        }
+        return null;
+    }
+
+    /// <summary>The light control.</summary>
+    public ILightControl clidaqilvm()
+    {
+        if (simulate)
+        {
+            return new LightingService();
+        }
+        return new LightingService2(registry);
+    }
+
+    /// <summary>The lamps' groups.</summary>
+    public ILampService clidaqilvn()
+    {
+        return new DeviceGroupManager(registry);
+    }
+
+    /// <summary>The enablement checks.</summary>
+    public IEnablementService clidaqilvo()
+    {
+        return new DeviceOperations(registry);
+    }
+
+    /// <summary>
+    /// The cloud manager of a hub registry: SatelliteCloudPublisher(hub) is out of the build (README), so the
+    /// controller has none yet, as for any registry that isn't a hub's.
+    /// </summary>
+    public ICloudManager clidaqilvp()
+    {
+        return null;
+    }
+}
