@@ -22,9 +22,15 @@ public partial class DeviceController
         return Request<UniqueIdResponse>(device, Opcode.kOpcodeType_GetSerialNumber, null);
     }
 
+    /// <summary>
+    /// A whole device's serial number; a channel's (a linear on a satellite) is refused: GetSerialNumber has no
+    /// record to name the channel in.
+    /// </summary>
     public UniqueIdResponse GetUniqueId(ChannelAddress target)
     {
-        return Request<UniqueIdResponse>(target, Opcode.kOpcodeType_GetSerialNumber, null);
+        if (target.Channel != 0xffff)
+            throw Refused("A linear's serial number on its satellite's channel");
+        return GetUniqueId(target.Device);
     }
 
     /// <summary>A satellite's parameters (setup GetSatelliteParams).</summary>
