@@ -20,14 +20,14 @@ public partial class InstallationConnection : IProvisioningOperations, IHubProvi
     private ICloudManager hubSettings;
 
     /// <summary>
-    /// The device checks (008's DeviceOperations) and the provisioning (008's NetworkProvisioner) run over the opened
-    /// hubs; the provisioner's hub service (ISatelliteService, whose implementer CloudController is out) isn't given,
-    /// so its discovery and sync run and the steps through that service don't.
+    /// The hub services over the opened hubs are 008's CloudController's: the provisioning (its NetworkProvisioner,
+    /// whose hub service it is) and the device checks (its DeviceOperations).
     /// </summary>
     partial void OpenServices(CloudHub hubs)
     {
-        deviceChecks = new DeviceOperations(hubs);
-        provisioner = new NetworkProvisioner(null, hubs, Location, session);
+        CloudController controller = new CloudController(hubs, Location, endpoint);
+        provisioner = controller.Provisioning;
+        deviceChecks = controller.Enablement;
     }
 
     public IProvisioningOperations ProvisioningService { get { return this; } }

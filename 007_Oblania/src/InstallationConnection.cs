@@ -19,6 +19,8 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
 {
     private readonly ControllerSession session;
 
+    private readonly Oblania.Data.Endpoint endpoint;
+
     private CloudHub registry;
 
     private bool opening;
@@ -32,10 +34,14 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
     private IDeviceStatusOperations deviceStatus;
     private IPanSetup panSetup;
 
-    /// <summary>The session discovers the hubs (its DiscoveryAddress) and opens their cloud sessions.</summary>
-    public InstallationConnection(ControllerSession session)
+    /// <summary>
+    /// The session discovers the hubs (its DiscoveryAddress) and opens their cloud sessions; the endpoint is the
+    /// program's data store, where the hub services record their events.
+    /// </summary>
+    public InstallationConnection(ControllerSession session, Oblania.Data.Endpoint endpoint = Oblania.Data.Endpoint.Production)
     {
         this.session = session;
+        this.endpoint = endpoint;
         registry = new CloudHub(session);
     }
 

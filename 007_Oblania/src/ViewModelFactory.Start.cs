@@ -15,6 +15,6 @@ public partial class ViewModelFactory
         ControllerSession session = new ControllerSession();
         session.Settings.Account.Token = user != null ? user.AccessToken : null;
         session.Settings.Environment = com.oblania.API.Implementation.DependencyFactory.Endpoint.ToString();
-        return new InstallationConnection(session);
+        return new InstallationConnection(session, persistenceService.ApiEndpoint);
     }
 }
