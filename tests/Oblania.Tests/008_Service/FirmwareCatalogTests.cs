@@ -106,7 +106,7 @@ namespace Oblania.Tests.Service
 
         static FirmwareRelease Release(string folder, string name, byte[] content)
         {
-            var release = new FirmwareRelease { Id = Guid.NewGuid(), Title = name, FirmwareInfo = new Oblania.Data.Entities.FirmwareInfo { Url = "https://127.0.0.1/fw/" + name } };
+            var release = new FirmwareRelease { Id = Guid.NewGuid(), Title = name, FirmwareInfo = new Oblania.Data.Entities.FirmwareInfo { Url = "https://firmware.example/fw/" + name } };
             File.WriteAllBytes(Path.Combine(folder, release.FirmwareFileName), content);
             return release;
         }

@@ -48,7 +48,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         /// <summary>
         /// The connect step's multipanService: the organization's device tree, whose hub rows show each hub's connection
-        /// (LocationViewModel.RefreshSatelliteClouds, which the step calls as RefreshHubs). The factory makes the
+        /// (LocationViewModel.RefreshSatelliteClouds, the step's call, first written as RefreshHubs). The factory makes the
         /// organization screen with the detail screen, so the tree is there for the first connect.
         /// </summary>
         private LocationViewModel multipanService { get { return OrganizationViewModel.MyDevicesVM; } }
