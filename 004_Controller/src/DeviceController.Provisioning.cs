@@ -124,6 +124,15 @@ public partial class DeviceController
         return response;
     }
 
+    /// <summary>
+    /// The parameter call before a device's join (NetworkProvisioner awaits it and reads nothing back): the network
+    /// the device reports (setup GetNetworkParams, as RequestProtocolConversion).
+    /// </summary>
+    public GenericHandler fvsyrjowtd(DeviceAddress device)
+    {
+        return RequestProtocolConversion(device);
+    }
+
     /// <summary>The routes the network's coordinator keeps cleared (setup EraseAddressTable).</summary>
     public async Task<GenericHandler> ResetRoutes(int attempts)
     {
@@ -239,26 +248,66 @@ public partial class DeviceController
         return new NotSupportedException(message + ": no 010 opcode or record carries this message.");
     }
 
+    /// <summary>
+    /// A secure join: the device joins the network with its logical address and takes the lamp state given (setup
+    /// JoinDeviceToNetwork, see Join).
+    /// </summary>
     public GenericHandler SecureProvision(DeviceAddress device, NetworkParameters network, ushort logicalAddress, int group, ushort mask,
         Coordinates chromaticity, Brightness intensity, ShortValue white, PowerStateRecord power, bool stage, bool verify)
     {
-        throw Refused("SecureProvision (a secure join with network parameters and a lamp state; JoinDeviceToNetwork's LampStateRecord3 holds neither)");
+        return Join(device, network, logicalAddress, (ushort)group, mask, intensity, white, power);
     }
 
+    /// <summary>An insecure installation's join: the device's logical address alone (setup JoinDeviceToNetwork, no network).</summary>
     public GenericHandler ProvisionDevice(DeviceAddress device, ushort logicalAddress)
     {
-        throw Refused("ProvisionDevice");
+        return Join(device, null, logicalAddress, 0, 0, null, null, null);
     }
 
-    public Task<GenericHandler> JoinNetwork(DeviceAddress device, NetworkParameters network, ushort panId, ushort address, ushort group,
+    /// <summary>A hub's join to the network (setup JoinDeviceToNetwork with the network's parameters).</summary>
+    public Task<GenericHandler> JoinNetwork(DeviceAddress device, NetworkParameters network, ushort logicalAddress, ushort group, ushort mask,
         object level, object fade, object attenuation, object color, bool force, bool verify)
     {
-        throw Refused("JoinNetwork (a hub's join with network parameters)");
+        return Completed(Join(device, network, logicalAddress, group, mask, null, null, null));
     }
 
+    /// <summary>An insecure network's start on its controller (setup JoinDeviceToNetwork, no network).</summary>
     public GenericHandler Start(DeviceAddress device, bool stage, ushort group, object level, object fade, object attenuation, object color, bool verify)
     {
-        throw Refused("Start (an insecure network's start)");
+        return Join(device, null, 0, group, 0, null, null, null);
+    }
+
+    private static async Task<GenericHandler> Completed(GenericHandler response)
+    {
+        await response.Task;
+        return response;
+    }
+
+    /// <summary>
+    /// The join (setup JoinDeviceToNetwork, 010's LampStateRecord3), sent to the device: its header is the
+    /// network's parameters (Record3: pan id, extended pan id, network key, trust centre and channel, in
+    /// NetworkParameters' order; zero with none), its three words the caller's in order, its block the lamp state the
+    /// device takes (the lamp request's block: brightness level, every sub-channel, white level, power) with the
+    /// options of the parts given. The trailing flags name no field: the mode byte stays 0.
+    /// </summary>
+    private SatelliteResponse Join(DeviceAddress device, NetworkParameters network, ushort first, ushort second, ushort third,
+        Brightness intensity, ShortValue white, PowerStateRecord power)
+    {
+        var record = new LampStateRecord3 { FirstValue = first, SecondValue = second, ThirdValue = third };
+        if (network != null)
+            record.Header = new Record3(network.PanId, new FixedBlock8(network.ExtendedPanId.Bytes), new FixedBlock16(network.NetworkKey.Bytes),
+                network.TrustCenterEui64, network.Channel);
+        var options = (EnumCodec.SetLampStateOptions)0;
+        ushort level = 0, whiteLevel = 0;
+        var state = EnumCodec.PowerState.kPowerStateType_PowerOff;
+        if (intensity != null) { level = intensity.Level; options |= EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetBrightness; }
+        if (white != null) { whiteLevel = white.Value; options |= EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetWhiteLevel; }
+        if (power != null) { state = power.State; options |= EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetOnOff; }
+        record.Position = new CodecBlock(new Range(level, level), new ShortId(0xffff), new Counter(whiteLevel), new PowerStatus(state));
+        record.Options = options;
+        SatelliteResponse response = new SatelliteResponse();
+        Send(MessageFactory.CreateSetupRequest(SetupCommand.kSetupCommandType_JoinDeviceToNetwork, record), Route(device), response);
+        return response;
     }
 
     public GenericHandler Ping()
@@ -362,11 +411,6 @@ public partial class DeviceController
     public GenericHandler fvsyrjoxhl(ChannelAddress satellite)
     {
         throw Refused("A satellite's linear rescan");
-    }
-
-    public GenericHandler fvsyrjowtd(DeviceAddress device)
-    {
-        throw Refused("A joining device's route parameters");
     }
 
     public ControlDeviceInfo fvsyrjowsn()
