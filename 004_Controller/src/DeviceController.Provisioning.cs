@@ -236,17 +236,7 @@ public partial class DeviceController
         return response;
     }
 
-    #region Refused: no 010 opcode or record carries these messages
-
-    public GenericHandler ResetNetwork()
-    {
-        throw Refused("ResetNetwork (a network reset after its devices are unjoined)");
-    }
-
-    private static NotSupportedException Refused(string message)
-    {
-        return new NotSupportedException(message + ": no 010 opcode or record carries this message.");
-    }
+    #region Joins and unjoins (setup JoinDeviceToNetwork / UnjoinDeviceFromNetwork), the keep-alive
 
     /// <summary>
     /// A secure join: the device joins the network with its logical address and takes the lamp state given (setup
@@ -310,11 +300,66 @@ public partial class DeviceController
         return response;
     }
 
+    /// <summary>The network's keep-alive: its controller's device answers a NoOp (Heartbeat).</summary>
     public GenericHandler Ping()
     {
-        throw Refused("Ping (the network's keep-alive)");
+        return Heartbeat(Target);
     }
 
+    /// <summary>
+    /// The provisioning unjoin sent to the device (setup UnjoinDeviceFromNetwork, see Unjoin); a join without
+    /// one (setup JoinDeviceToNetwork, no network, as Start).
+    /// </summary>
+    public Task<GenericHandler> SendDeviceCommand(DeviceAddress device, bool unjoin, ushort group, object level, object fade, object attenuation, object color, bool verify)
+    {
+        return Completed(unjoin ? Unjoin(Route(device)) : Join(device, null, 0, group, 0, null, null, null));
+    }
+
+    public Task<GenericHandler> fvsyrjowto(DeviceAddress device, bool unjoin, ushort group, object level, object fade, object attenuation, object color, bool verify)
+    {
+        return SendDeviceCommand(device, unjoin, group, level, fade, attenuation, color, verify);
+    }
+
+    /// <summary>The controller's device unjoined from its network (setup UnjoinDeviceFromNetwork).</summary>
+    public GenericHandler UnprovisionDeviceFromNetwork()
+    {
+        return Unjoin(Route(Target));
+    }
+
+    /// <summary>
+    /// The unjoin (setup UnjoinDeviceFromNetwork, 010's LampStateEntry2), sent to the device: the record's channel,
+    /// level, lamp state and intensity take none of the callers' arguments (a group of 0 and no state from each), so
+    /// it goes as it stands.
+    /// </summary>
+    private SatelliteResponse Unjoin(ulong route)
+    {
+        SatelliteResponse response = new SatelliteResponse();
+        Send(MessageFactory.CreateSetupRequest(SetupCommand.kSetupCommandType_UnjoinDeviceFromNetwork, new LampStateEntry2()), route, response);
+        return response;
+    }
+
+    #endregion
+
+    #region Refused: no 010 opcode or record carries these messages
+
+    /// <summary>
+    /// 010's setup Reset resets the device and GenerateNewNetwork makes a new network; neither is said to clear the
+    /// network the devices were unjoined from.
+    /// </summary>
+    public GenericHandler ResetNetwork()
+    {
+        throw Refused("ResetNetwork (a network reset after its devices are unjoined)");
+    }
+
+    private static NotSupportedException Refused(string message)
+    {
+        return new NotSupportedException(message + ": no 010 opcode or record carries this message.");
+    }
+
+    /// <summary>
+    /// GetDefaultNetwork is a setup command of 010, but no reply command or record is given for it (SetupMessage maps
+    /// none), and the network parameters its caller reads (lwibwgospv) would have no source.
+    /// </summary>
     public DefaultNetworkResponse fvsyrjowti()
     {
         throw Refused("GetDefaultNetwork's reply");
@@ -381,21 +426,6 @@ public partial class DeviceController
     public Task<GenericHandler> AssignNetworkAsync(ChannelAddress target, List<DeviceAddress> devices)
     {
         throw Refused("AssignNetwork");
-    }
-
-    public Task<GenericHandler> SendDeviceCommand(DeviceAddress device, bool unjoin, ushort group, object level, object fade, object attenuation, object color, bool verify)
-    {
-        throw Refused("The provisioning unjoin (UnjoinDeviceFromNetwork's LampStateEntry2 names no device)");
-    }
-
-    public Task<GenericHandler> fvsyrjowto(DeviceAddress device, bool unjoin, ushort group, object level, object fade, object attenuation, object color, bool verify)
-    {
-        return SendDeviceCommand(device, unjoin, group, level, fade, attenuation, color, verify);
-    }
-
-    public GenericHandler UnprovisionDeviceFromNetwork()
-    {
-        throw Refused("UnprovisionDeviceFromNetwork");
     }
 
     public GenericHandler SetNetworkParameters(NetworkParameters network)

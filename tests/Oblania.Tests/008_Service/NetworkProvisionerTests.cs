@@ -36,7 +36,7 @@ namespace Oblania.Tests.Service
         }
 
         [Fact]
-        public async Task A_discovered_device_joins_the_secure_network_with_its_logical_address()
+        public async Task A_discovered_device_joins_the_secure_network_with_its_logical_address_and_unjoins_when_lost()
         {
             using (DeviceStandIn standIn = new DeviceStandIn(0))
             {
@@ -59,6 +59,11 @@ namespace Oblania.Tests.Service
                 Assert.Equal(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 }, join.Header.Origin.Bytes);
                 Assert.Equal(lamp.LogicalAddress, join.FirstValue);
                 Assert.Equal(EnumCodec.PowerState.kPowerStateType_PowerOn, join.Position.Checksum.State);
+
+                // The lamp lost from the network unjoined through the controller that reaches it.
+                await provisioning.LinkDevices(lamp, lamp);
+                Assert.Equal("kSetupCommandType_UnjoinDeviceFromNetwork", standIn.Received.Last().Key);
+                Assert.Equal(Device.DeviceStatus.Deprovisioned, lamp.Status);
                 controller.Dispose();
             }
         }
