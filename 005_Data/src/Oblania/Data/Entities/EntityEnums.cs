@@ -156,7 +156,25 @@ namespace Oblania.Data.Entities
         Slider,
         VirtualSlider,
         LOAD,
-        PUT_IN_SATELLITE
+        PUT_IN_SATELLITE,
+        // The 007 control screens' names for two of these: the scene buttons (their count is the keypad's number of
+        // scene buttons, they get its default content) and a published power button.
+        NormalSimple = Scene,
+        PowerButton = Power,
+        // The 007 control screens' other button kinds (no member of that meaning above):
+        // a new virtual keypad's buttons, before the keypad screen gives them a kind;
+        None = 12,
+        // the analog IO input's keypad buttons that press and that switch on;
+        Push = 13,
+        On = 14,
+        // the building-code keypad's button the time trigger options look for;
+        Door = 15,
+        // a scene button place with no content, which the keypad screen still counts among the scene buttons;
+        Blank = 16,
+        // the paddle that hides the scene buttons, assigned groups as the scene buttons are;
+        DimmerPaddle = 17,
+        // a published intensity button, shown as such on the keypad screen.
+        IntensityButton = 18
     }
 
     /// <summary>Faceplate layout of a keypad.</summary>

@@ -12,6 +12,7 @@ using Oblania.MockUp.Common;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.LampControl;
 using KeypadLockRadioEnum = Oblania.Data.Entities.Keypad.KeypadLockStyle;
+using KeypadButtonType = Oblania.Data.Entities.EnumKeypadButtonType;
 
 namespace Oblania.MockUp.Modules.KeypadControl
 {

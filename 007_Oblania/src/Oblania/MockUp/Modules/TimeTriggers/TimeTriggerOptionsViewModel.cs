@@ -6,6 +6,7 @@ using System.Windows.Input;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
+using KeypadButtonType = Oblania.Data.Entities.EnumKeypadButtonType;
 
 namespace Oblania.MockUp.Modules.TimeTriggers
 {

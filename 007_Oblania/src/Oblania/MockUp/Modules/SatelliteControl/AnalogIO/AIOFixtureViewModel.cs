@@ -10,6 +10,7 @@ using Oblania.Data;
 using Oblania.Data.Entities;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.UI;
+using KeypadButtonType = Oblania.Data.Entities.EnumKeypadButtonType;
 
 namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
 {
