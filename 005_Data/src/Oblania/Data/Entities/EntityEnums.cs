@@ -198,7 +198,10 @@ namespace Oblania.Data.Entities
         // missing (no member of that meaning).
         X2FourButton = Simple4,
         Unknown = 14,
-        None = 15
+        None = 15,
+        // 007's keypad button screen: an X2 faceplate whose intensity buttons are one part of a cascaded set of buttons
+        // across linked keypads (no member of that meaning above).
+        Cascaded = 16
     }
 
     /// <summary>How a time trigger entry enables its shows.</summary>

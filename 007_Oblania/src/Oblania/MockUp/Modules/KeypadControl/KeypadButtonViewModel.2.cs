@@ -27,7 +27,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
                 true, LocationRules.GetCoordinates(keypad.Location));
             // Subscribing before AddChild and the reload means status changes raised while
             // children load are handled.
-            satelliteCloudGroup.StatusChanged += OnTreeStatusChanged;
+            satelliteCloudGroup.StatusChanged += UpdateMasterGroupTargets;
             rootNode.AddChild(satelliteCloudGroup);
 
             // Children must be loaded before the search below, or no assigned descendants would be
@@ -39,7 +39,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
             {
                 // Each assigned group is checked with its descendants and its ancestors are
                 // expanded, so it is visible in the tree.
-                foreach (var child in satelliteCloudGroup.GetSelfAndDescendants().Where(IsAssignedGroup))
+                foreach (var child in satelliteCloudGroup.GetSelfAndDescendants().Where(IsGroupSelected))
                 {
                     (child as EnhancedGroupTreeItem).SetCheckedRecursive(true);
                     child.ExpandAncestors();

@@ -11,6 +11,7 @@ using Oblania.Data.Entities;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.UI;
 using KeypadButtonType = Oblania.Data.Entities.EnumKeypadButtonType;
+using FaceplateKind = Oblania.Data.Entities.eBeastKeyPadtype;
 
 namespace Oblania.MockUp.Modules.KeypadControl
 {
@@ -671,7 +672,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
 			// it chooses depends on button.Trigger and can overwrite selectedShowGroup.
 			InitializeButtonState();
 
-			DrawTreeView();
+			await CreateKeypadTreeAsync();
 
 			// The value depends on EditingTrigger.Location, so it is raised only after the trigger
 			// is set. Reading it earlier would dereference a null trigger.
@@ -1183,4 +1184,17 @@ namespace Oblania.MockUp.Modules.KeypadControl
 			ParentScene = 6,
 		}
 	}
+}
+
+/// <summary>The keypad button's scene builder, as the factory makes it.</summary>
+public partial interface IDialogService2
+{
+    System.Threading.Tasks.Task<SceneEditorViewModel2> CreateColorDirectorAsync(GalaSoft.MvvmLight.Messaging.IMessenger messenger, IDialogService2 parent, ControlContext selection, uint entityId, Oblania.Data.Entities.Location location, Oblania.MockUp.Modules.LampControl.ColorDirectorViewModel colorDirector, Oblania.Data.Entities.Group group = null, Oblania.Data.Entities.MasterGroup masterGroup = null);
+}
+
+/// <summary>The keypad button's name for the factory's scene builder maker (hidden name kept).</summary>
+public static class KeypadButtonFactoryNames
+{
+    public static System.Threading.Tasks.Task<SceneEditorViewModel2> qjryummqwo(this IDialogService2 factory, GalaSoft.MvvmLight.Messaging.IMessenger messenger, IDialogService2 parent, ControlContext selection, uint entityId, Oblania.Data.Entities.Location location, Oblania.MockUp.Modules.LampControl.ColorDirectorViewModel colorDirector, Oblania.Data.Entities.Group group, Oblania.Data.Entities.MasterGroup masterGroup)
+        => factory.CreateColorDirectorAsync(messenger, parent, selection, entityId, location, colorDirector, group, masterGroup);
 }
