@@ -43,4 +43,16 @@ public static partial class LocationRules
         return group != null && Oblania.MockUp.Modules.LampControl.GamutHelper.AllowsExpandedGamut(
             new System.Windows.Point(group.DefaultChromaticityX, group.DefaultChromaticityY));
     }
+
+    /// <summary>The satellite screen fills the location's analog scaling cache (008's <c>LocationSupportsAICached</c>) before it sets <c>AnalogScalingCached</c>.</summary>
+    public static void CacheAnalogScalingStatus(Location location)
+    {
+        location.LocationSupportsAICached();
+    }
+
+    /// <summary>The satellite screen fills the location's remote show cache (008's <c>LocationSupportsRemoteShowCached</c>).</summary>
+    public static void CacheRemoteShowSupport(Location location)
+    {
+        location.LocationSupportsRemoteShowCached();
+    }
 }
