@@ -15,7 +15,10 @@ namespace Oblania.Data
         Control,
         // 007's detail screen: a standard group is a user's control group (only those are taken out of the
         // satellites' analog I/O targets when removed).
-        Standard = Control
+        Standard = Control,
+        // 007's keypad screen: a group of no known kind, taken off the screen's list with the DMX, port and dimmer
+        // groups (no member of that meaning above).
+        Unknown = 5
     }
 
     /// <summary>

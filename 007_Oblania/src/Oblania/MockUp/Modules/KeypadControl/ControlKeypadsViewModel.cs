@@ -11,8 +11,10 @@ using Oblania.Data.Services;
 using Oblania.MockUp.Common;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.LampControl;
+using Oblania.MockUp.Modules.KeypadControl;
 using KeypadLockRadioEnum = Oblania.Data.Entities.Keypad.KeypadLockStyle;
 using KeypadButtonType = Oblania.Data.Entities.EnumKeypadButtonType;
+using ebeasttkis = TooManyLinkedKeypadsException;
 
 namespace Oblania.MockUp.Modules.KeypadControl
 {
@@ -1001,7 +1003,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
         {
             // The colour director must exist before ActivateAsync, Deactivate or AllowLampUpdates
             // run, because all three use it without a null check.
-            colorDirector = await dialogService.qjryummqvq(location, keypadContext, ColorDirectorViewModel.gingiccawz.Group, appContext, true);
+            colorDirector = await dialogService.qjryummqvq(location, keypadContext, ColorDirectorViewModel.ColorDirectorModes.Group, appContext, true);
             isActivated = false;
             copyButtonContentCommand = new RelayCommand(param => CopyButtonContent());
             copyKeypadContentCommand = new RelayCommand(param => CopyKeypadContent());
@@ -2047,5 +2049,59 @@ namespace Oblania.MockUp.Modules.KeypadControl
         }
 
         #endregion
+    }
+}
+
+/// <summary>The keypad screen's options dialog, buttons and linked keypad rows, as the factory makes them.</summary>
+public partial interface IDialogService2
+{
+    Task<VirtualKeypadOptionsViewModel> CreateVirtualKeypadOptionsAsync(Keypad keypad, bool enableButtons = true);
+
+    Task<KeypadButtonViewModel> CreateKeypadButtonAsync(KeypadButton button, ControlContext colors, KeypadButtonContext context);
+
+    Task<LinkedKeypadTreeItem> CreateLinkedKeypadTreeItemAsync(Keypad keypad, Keypad parentKeypad);
+}
+
+/// <summary>The keypad screen's names (hidden names kept) for the factory's makers and the button's and scene builder's own methods.</summary>
+public static class ControlKeypadsNames
+{
+    public static Task<DestructiveConfirmationViewModel> qjryummqwc(this IDialogService2 factory, string title, string message, string confirmText, string cancelText, bool isDestructive)
+        => factory.CreateDestructiveConfirmationAsync(title, message, confirmText, cancelText, isDestructive);
+
+    public static Task<VirtualKeypadOptionsViewModel> qjryummquh(this IDialogService2 factory, Keypad keypad, bool enableButtons)
+        => factory.CreateVirtualKeypadOptionsAsync(keypad, enableButtons);
+
+    public static Task<KeypadButtonViewModel> qjryummqvt(this IDialogService2 factory, KeypadButton button, ControlContext colors, KeypadButtonContext context)
+        => factory.CreateKeypadButtonAsync(button, colors, context);
+
+    public static Task<LinkedKeypadTreeItem> qjryummqvv(this IDialogService2 factory, Keypad keypad, Keypad parentKeypad)
+        => factory.CreateLinkedKeypadTreeItemAsync(keypad, parentKeypad);
+
+    /// <summary>The targets the button's scene states configure.</summary>
+    public static HashSet<ContentTarget> dlnlnmuwqt(this KeypadButtonViewModel button) => button.UniqueTargetStatesConfigured();
+
+    /// <summary>The button's trigger takes its scene builder's scene, after its groups are applied.</summary>
+    public static void dlnlnmuwqu(this KeypadButtonViewModel button) => button.SetTriggerScene();
+
+    /// <summary>Erase: the button's trigger deleted (or unlinked from its ancestor's).</summary>
+    public static void dlnlnmuwqr(this KeypadButtonViewModel button) => button.DeleteTriggerInfo();
+
+    /// <summary>The location's scenes, sorted by name, handed to the button's scene builder.</summary>
+    public static void xghikobodi(this SceneEditorViewModel2 sceneBuilder, List<Scene> scenes) => sceneBuilder.FilterAvailableScenes(scenes);
+}
+
+namespace Oblania.MockUp.Modules.KeypadControl
+{
+    public partial class ControlKeypadsViewModel
+    {
+        /// <summary>
+        /// A provisioned keypad's row in the screen's keypad list (at its start and when a keypad is added), made as the
+        /// other version's fragment makes it (firgwbuMYTAoirbW__.cs's LoadKeypads, which takes a group).
+        /// </summary>
+        private async void AddLinkedKeypad(Keypad keypad)
+        {
+            var keypadNode = await dialogService.CreateKeypadTreeItemAsync(keypad, appContext, deviceTree.RootNode, false, 30);
+            deviceTree.AddNode(keypadNode);
+        }
     }
 }
