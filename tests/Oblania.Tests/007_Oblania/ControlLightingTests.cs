@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
@@ -83,27 +82,6 @@ namespace Oblania.Tests.ControlScreens
                 // The nearest point of the triangle is its red corner.
                 Assert.Equal(white.Clamped ? 0.6811 : 0.72, content.XValue, 4);
                 Assert.Equal(content.XValue, group.CurrentChromaticityX);
-            }
-        }
-
-        class Proxy<T> : RealProxy
-        {
-            readonly Func<IMethodCallMessage, object> answer;
-
-            public Proxy(Func<IMethodCallMessage, object> answer) : base(typeof(T))
-            {
-                this.answer = answer;
-            }
-
-            public T Make()
-            {
-                return (T)GetTransparentProxy();
-            }
-
-            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
-            {
-                var call = (IMethodCallMessage)msg;
-                return new ReturnMessage(answer(call), null, 0, call.LogicalCallContext, call);
             }
         }
     }

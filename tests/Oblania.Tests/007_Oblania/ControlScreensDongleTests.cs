@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Threading;
 using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
@@ -104,27 +103,6 @@ namespace Oblania.Tests.ControlScreens
         static void Set(object target, string field, object value)
         {
             typeof(ZigbeePromptViewModel).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
-        }
-
-        class Proxy<T> : RealProxy
-        {
-            readonly Func<IMethodCallMessage, object> answer;
-
-            public Proxy(Func<IMethodCallMessage, object> answer) : base(typeof(T))
-            {
-                this.answer = answer;
-            }
-
-            public T Make()
-            {
-                return (T)GetTransparentProxy();
-            }
-
-            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
-            {
-                var call = (IMethodCallMessage)msg;
-                return new ReturnMessage(answer(call), null, 0, call.LogicalCallContext, call);
-            }
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Runtime.Serialization;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
@@ -106,27 +105,6 @@ namespace Oblania.Tests.Screens
             {
                 Flushes++;
                 return Task.FromResult(0);
-            }
-        }
-
-        class Proxy<T> : RealProxy
-        {
-            readonly Func<IMethodCallMessage, object> answer;
-
-            public Proxy(Func<IMethodCallMessage, object> answer) : base(typeof(T))
-            {
-                this.answer = answer;
-            }
-
-            public T Make()
-            {
-                return (T)GetTransparentProxy();
-            }
-
-            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
-            {
-                var call = (IMethodCallMessage)msg;
-                return new ReturnMessage(answer(call), null, 0, call.LogicalCallContext, call);
             }
         }
     }
