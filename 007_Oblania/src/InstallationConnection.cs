@@ -73,7 +73,7 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
     private CloudHub Open(CloudHub hubs, Location location)
     {
         Location = location;
-        foreach (SatelliteCloud cloud in location.SatelliteClouds.Where(c => c.IsProvisioned))
+        foreach (SatelliteCloud cloud in location.ProvisionedHubs)
         {
             hubs.AddFakeController(cloud, LinkStateCodes.N4StatusCode.NotApplicable);
         }

@@ -119,6 +119,6 @@ public static partial class LocationRules
     /// <summary>The installation reaches its devices through hubs, the bridges its connect step checks.</summary>
     public static bool RequiresSecureBridge(Location location)
     {
-        return location.IsMultipanCapable && location.ProvisionedDevices.OfType<SatelliteCloud>().Any();
+        return location.IsMultipanCapable && location.ProvisionedHubs.Any();
     }
 }
