@@ -8,7 +8,7 @@ public class ChecksumSetupHandler : SetupStatusHandler
     private byte[] missingDataLedger;
 
     /// <summary>
-    /// The missing block ledger.
+    /// The block ledger: a set bit for each block of the page the device holds.
     /// </summary>
     public byte[] Payload2
     {
@@ -16,31 +16,33 @@ public class ChecksumSetupHandler : SetupStatusHandler
     }
 
     /// <summary>
-    /// The bit sum (integer representation 0-255) of all of the missing data blocks
+    /// The bit sum (integer representation 0-255) of the blocks the device holds
     /// </summary>
     public byte Checksum2 { get; set; }
 
     /// <summary>
-    /// A page end reply records which blocks are missing; each set bit in the ledger stands for one
-    /// missing block.
+    /// A page end reply records which blocks arrived; each set bit in the ledger stands for one block
+    /// the device holds (FirmwareUpdater ends the page once the sum covers every block).
     /// </summary>
-    internal override void HandleResponse(MessageHeader header, TransferFirmwarePageEnd response)
+    protected override void ReadStatus(SetupMessage reply)
     {
-        this.Command = ProtocolEnums.SetupCommand.FIRMWARE_TRANSFER_PAGE_END;
-        this.Status7 = (STATUS_CODE) response.status;
+        // The page end reply is 010's KeyedPacket: the status, then the 16-byte ledger.
+        KeyedPacket response = reply.Payload as KeyedPacket;
+        if (response == null)
+            return;
+        this.Command = reply.Command;
+        this.Status7 = (STATUS_CODE) response.Index;
         // A null ledger would make the loop below throw.
-        this.missingDataLedger = response.missingDataLedger;
-        this.Checksum2 = 0; // Bit sum is a sum of all blocks not found
+        this.missingDataLedger = response.Key;
+        this.Checksum2 = 0; // Bit sum is a sum of all blocks held
 
-        // Loop through the ledger and see what blocks aren't there...
+        // Loop through the ledger and count the blocks that are there...
         foreach (var chunk in this.missingDataLedger)
         {
             // The sum is a byte, so more than 255 missing blocks wraps around; for example, a
             // ledger of 0xFF and 0x01 gives 9.
             this.Checksum2 += BitsInByte(chunk);
         }
-
-        SignalComplete(SuccessStatus);
     }
 
     /// <summary>

@@ -222,6 +222,12 @@ public class SetupReplyResponse : DeviceResponse
 
     public override void HandleResponse(ResponseHeader response)
     {
+        ReadSetupReply();
+        Complete2(response.Status);
+    }
+
+    protected void ReadSetupReply()
+    {
         try
         {
             SetupReply = SetupMessage.Deserialize(Reply.Reply.Payload);
@@ -230,7 +236,6 @@ public class SetupReplyResponse : DeviceResponse
         {
             SetupReply = null;
         }
-        Complete2(response.Status);
     }
 }
 

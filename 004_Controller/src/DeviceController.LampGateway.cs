@@ -88,15 +88,37 @@ public partial class DeviceController : ILampGateway
     }
 
     /// <summary>
-    /// Refuses: with no link there is no dongle to update (DeviceException); with one, the image transfer (004's
-    /// FirmwareUpdater/DeviceFirmwareUpdater, 008's FirmwareUpgrader) is not in the build (NotSupportedException).
-    /// The ZigBee prompt shows either as a failed update.
+    /// Sends the radio image at imagePath to the device (address 0: the dongle itself, the controller's
+    /// own link) as UpgradeRadio does, hardware revision 0 as for the controller's local radio. The
+    /// status takes the transfer's percent every progressIntervalSeconds and completes with it; past
+    /// timeoutSeconds the transfer is cancelled and the status ends on its timeout. What imageOffset
+    /// would shift no record of the transfer says: it is not sent. With no link there is no dongle to
+    /// update (DeviceException).
     /// </summary>
     public FirmwareUpgradeStatus UpgradeDeviceFirmware(DongleSession device, string imagePath, int timeoutSeconds, int imageOffset, int progressIntervalSeconds)
     {
         if (!IsConnected)
             throw new DeviceException("No ZigBee USB dongle is connected: " + imagePath + " can't be sent.");
-        throw new NotSupportedException("The firmware image transfer (FirmwareUpdater, DeviceFirmwareUpdater, FirmwareUpgrader) is not in the build: " + imagePath + " can't be sent.");
+        UpgradeOperation operation = UpgradeRadio(new DeviceAddress(0, device.UInt64), imagePath, 0);
+        FirmwareUpgradeStatus status = new FirmwareUpgradeStatus();
+        System.Threading.Timer progress = new System.Threading.Timer(_ => status.ProgressPercentage = operation.Progress,
+            null, 0, Math.Max(1, progressIntervalSeconds) * 1000);
+        status.ResponseComplete += (sender, e) =>
+        {
+            progress.Dispose();
+            operation.Cancel();
+        };
+        if (timeoutSeconds > 0)
+        {
+            status.SetCustomTimeout(timeoutSeconds * 1000);
+            status.Start();
+        }
+        operation.Task.ContinueWith(done =>
+        {
+            status.ProgressPercentage = operation.Progress;
+            status.SignalComplete(operation.Status);
+        });
+        return status;
     }
 
     private void CloseDongleSession()

@@ -21,7 +21,7 @@ public class LinkSettings
 /// group or every device goes out as a mesh broadcast whose message names the group or the pan).
 /// While suspended (during a long logic update) the connection reports itself not connected.
 /// </summary>
-public class DeviceConnection : IDisposable
+public partial class DeviceConnection : IDisposable
 {
     private readonly TransactionManager transactions;
 

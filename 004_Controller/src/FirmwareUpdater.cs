@@ -11,7 +11,7 @@ using Oblania.Generated;
 /// <summary>
 /// Transfers a firmware image to a device page by page and commits it once the transfer succeeded.
 /// </summary>
-public class FirmwareUpdater : GenericHandler
+public partial class FirmwareUpdater : GenericHandler
 {
     #region ConstValues
     private const int HW_OTA_TRANSFER_LIMIT = 2 * 856 * 1024;
@@ -31,7 +31,7 @@ public class FirmwareUpdater : GenericHandler
     /// </summary>
     private int numPagesCompleted;
 
-    protected IDeviceController Transport;
+    protected DeviceController Transport;
     /// <summary>
     /// Holds the necessary parameters in order to begin the transfer.
     /// </summary>
@@ -136,7 +136,7 @@ public class FirmwareUpdater : GenericHandler
 
     public FirmwareUpdater() { }
 
-    public FirmwareUpdater(IDeviceController comPort, string filePath, ConfigData2 newVersionNumberContainer,
+    public FirmwareUpdater(DeviceController comPort, string filePath, ConfigData2 newVersionNumberContainer,
         ProtocolEnums.HardwareType hwType, byte hwRevision, int numBytesPerBlock,
         bool useLegacyZigbee, bool spooferSpecificImage, bool sendDelayBetweenTrials)
         : this(comPort, File.ReadAllBytes(filePath), newVersionNumberContainer, hwType, hwRevision, numBytesPerBlock,
@@ -153,7 +153,7 @@ public class FirmwareUpdater : GenericHandler
         }
     }
 
-    public FirmwareUpdater(IDeviceController comPort, byte[] fileContent, ConfigData2 newVersionNumberContainer,
+    public FirmwareUpdater(DeviceController comPort, byte[] fileContent, ConfigData2 newVersionNumberContainer,
         ProtocolEnums.HardwareType hwType, byte hwRevision, int numBytesPerBlock,
         bool useLegacyZigbee, bool spooferSpecificImage, bool sendDelayBetweenTrials)
     {
@@ -235,6 +235,7 @@ public class FirmwareUpdater : GenericHandler
         // Any exception, or a false result, ends in Abort. The task itself therefore completes
         // without faulting. DenyChildAttach keeps tasks started inside from attaching to this one.
         return Task.Factory.StartNew( () => {
+            IsRunning = true;
             try
             {
                 if (!BeginSendHardwareTestImages(transmitDevice))
@@ -244,6 +245,7 @@ public class FirmwareUpdater : GenericHandler
             {
                 Abort();
             }
+            IsRunning = false;
 
         }, CancellationToken.None, TaskCreationOptions.DenyChildAttach, TaskScheduler.Default);
     }
@@ -306,7 +308,7 @@ public class FirmwareUpdater : GenericHandler
                 // With the delay flag set, this command is sent and awaited between failed trials,
                 // before the next attempt.
                 var sleepCommand = Transport.Discover( 25, 0, null, null, null, null, 200, null, 0 );
-                sleepCommand.WaitForComplete();
+                sleepCommand.Wait();
             }
         }
 
@@ -393,7 +395,7 @@ public class FirmwareUpdater : GenericHandler
         // Main loop, loop through each page to transfer.
         for(int iPage=0; iPage<fileInfo.mxmdgwlmsr.Length; ++iPage)
         {
-            cjbpgdocit.ohkirrxktq();
+            // (cjbpgdocit.ohkirrxktq(), called here before each page, is defined by no file: README, 004.)
 
             var currPage = fileInfo.mxmdgwlmsr[iPage];
 
@@ -590,6 +592,7 @@ public class FirmwareUpdater : GenericHandler
                     // still to resend are taken back off. They are counted again when they go out
                     // on the next pass.
                     numPagesCompleted -= pageBlocks.Count;
+                    Retries += pageBlocks.Count;
 
                     continue;
                 }
@@ -658,11 +661,6 @@ public class FirmwareUpdater : GenericHandler
         Log( StatusMessage );
 
         return false;
-    }
-
-    private void RunClient()
-    {
-        (Transport as OblaniaClient).RunAsync2().Wait();
     }
 
     protected virtual void OnTransferComplete(Oblania.Generated.OblaniaStatus status)

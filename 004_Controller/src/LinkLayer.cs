@@ -33,6 +33,12 @@ namespace Diagnostics2
         {
             System.Diagnostics.Trace.WriteLine(message);
         }
+
+        /// <summary>An information line (hidden name kept, as 007's AppLog names its own).</summary>
+        public static void pfdoviqjrw(string format, params object[] args)
+        {
+            LogDebug(format, args);
+        }
     }
 }
 

@@ -48,7 +48,7 @@ public class DetailResponse : OpaquePayload { }
 public class DetailResponse2 : OpaquePayload { }
 public class DetailsPayload : OpaquePayload { }
 public class DeviceInfoData : OpaquePayload { }
-public class DeviceInfoResponse : OpaquePayload { }
+public partial class DeviceInfoResponse : OpaquePayload { }
 public class EntryData : OpaquePayload { }
 public class EntryListResponse : OpaquePayload { }
 public class ErrorData : OpaquePayload { }

@@ -8,7 +8,7 @@ using Oblania.Generated;
 /// The bytes of one publish packet: every command of each batch once for each of its message
 /// indices (the form the size check of CommandPublisher measures).
 /// </summary>
-public class MessageEncoder
+public partial class MessageEncoder
 {
     private readonly List<Tuple<DmxMsgIndex, CommandItem>> messages = new List<Tuple<DmxMsgIndex, CommandItem>>();
 

@@ -15,6 +15,13 @@ public partial class HardwareDescriptor
 
     public IEnumerable<SupportedDevice> vtbeatwhyu { get { return SupportedDevices; } }
 
+    /// <summary>FirmwareUpgrader's names: the image's hardware, and the device types and revisions it fits.</summary>
+    public EnumCodec.HardwareType ImageType { get { return HardwareType; } }
+
+    public IEnumerable<SupportedDevice> DeviceKeys { get { return SupportedDevices; } }
+
+    public byte DeviceKeyCount { get { return SupportedDeviceCount; } }
+
     /// <summary>
     /// The image's version with its build text, as the version checks compare them.
     /// </summary>
@@ -61,8 +68,21 @@ public partial class SupportedDevice
 
     public byte muybmaqteu { get { return BuildConfig; } }
 
+    public byte HardwareVersion { get { return BuildConfig; } }
+
     public byte[] xgjtebkeeb()
     {
         return ToBytes();
+    }
+}
+
+/// <summary>A firmware header's version as text (the version with its build, as VersionTools writes it).</summary>
+public static class FirmwareVersion2Text
+{
+    public static string ToVersionString(this FirmwareVersion2 version)
+    {
+        var full = new FirmwareVersion(version.Major, version.Minor, version.Patch);
+        full.SetBuild(version.Build);
+        return full.ToVersionString();
     }
 }

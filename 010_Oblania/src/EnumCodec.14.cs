@@ -158,7 +158,11 @@ public partial class EnumCodec {
         N4 = kDeviceType_N4,
         SATELLITE = kDeviceType_Satellite,
         Satellite = kDeviceType_Satellite,
-        Unknown = kDeviceType_Unknown
+        Unknown = kDeviceType_Unknown,
+        // 008's FirmwareUpgrader (hidden name kept): the device type of the controller's own radio, upgraded
+        // through the controller's link at address 0 (the ZigBee USB stick, as ILampGateway's dongle is);
+        // written from its callers' use, a guess to recheck.
+        Lkndtnmo = kDeviceType_USBStick
     }
 
     public enum DiagnosticTestName : int {
@@ -356,7 +360,17 @@ public partial class EnumCodec {
         // and the image of a satellite's linear lamps.
         Ember = kHardwareType_ZigBee,
         CPU = kHardwareType_Satellite,
-        Lamp = kHardwareType_Linear
+        Lamp = kHardwareType_Linear,
+        // 008's FirmwareUpgrader: its radio, satellite and linear chips are the ones above; the images it
+        // sends for propagation are stored on the target (a guess to recheck); its progress reports' own
+        // marker (no chip) and 004 FirmwareUpdater's EXTENTED_BLE / IXLV_SK name no hardware of this protocol.
+        Rcu = kHardwareType_ZigBee,
+        SatelliteEmberComprehensive = kHardwareType_Satellite,
+        LinearComprehensive = kHardwareType_Linear,
+        EmberEeprom = kHardwareType_StoreOnTargetController,
+        FirmwareUpgradeServiceInternal = kHardwareType_Unknown,
+        EXTENTED_BLE = kHardwareType_Unknown,
+        IXLV_SK = kHardwareType_Unknown
     }
 
     public enum InterfaceType : int {

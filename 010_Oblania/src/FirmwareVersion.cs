@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// Three 16-bit fields sent in the order major, minor, patch, six bytes in all.
 /// </summary>
-public class FirmwareVersion : IFrameCodec
+public partial class FirmwareVersion : IFrameCodec
 {
 	// The structure definition (member fields) are listed below.
 	private UInt16 m_major;

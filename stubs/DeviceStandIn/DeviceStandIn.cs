@@ -7,6 +7,9 @@
 // as a received packet and a packet status with the same transaction id and a success status. It keeps what a set-request (Set*/ControlSet*/Store*) sets
 // and returns it on the matching query (Get*/Query* answered by its *Response command). It records every command
 // it receives (Received) and how it was addressed (Routes), the way a test sees what reached the device.
+// It takes firmware images as a device does (the setup commands of a firmware file transfer: see
+// FirmwareStep): it stores the blocks it is sent, answers each step with the transfer's status, checks
+// the whole image's CRC-32 and commits it to the hardware named.
 // Start: mono DeviceStandIn.exe [--port 8125] [--serial 2A]
 using System;
 using System.Collections.Generic;
@@ -297,6 +300,8 @@ public class DeviceStandIn : IDisposable
         {
             received.Add(new KeyValuePair<string, byte[]>(Enum.GetName(codec.Names, code), body));
             routes.Add(route);
+            if (setup && FirmwareCommands.Contains((EnumCodec.SetupCommand)code))
+                return FirmwareStep(SetupMessage.Deserialize(command));
         }
         foreach (string name in Enum.GetNames(codec.Names).Where(n => Convert.ToInt32(Enum.Parse(codec.Names, n)) == code))
         {
@@ -318,6 +323,163 @@ public class DeviceStandIn : IDisposable
         var status = new OblaniaStatusResponsePayload(new OblaniaStatus(EnumCodec.OblaniaStatusCode.kStatus_Success, 0),
             EnumCodec.OblaniaStatusPayloadType.oblaniaStatusPayloadType_none, new UpgradeTargetFirmwareStatusPayload());
         return new OpcodePacket(Opcode.kOpcodeType_OblaniaStatusResponse, status).ToBytes();
+    }
+
+    static byte[] StatusReply(EnumCodec.OblaniaStatusCode code)
+    {
+        var status = new OblaniaStatusResponsePayload(new OblaniaStatus(code, 0),
+            EnumCodec.OblaniaStatusPayloadType.oblaniaStatusPayloadType_none, new UpgradeTargetFirmwareStatusPayload());
+        return new OpcodePacket(Opcode.kOpcodeType_OblaniaStatusResponse, status).ToBytes();
+    }
+
+    // The device's side of a firmware image transfer, in 010's setup records: the transfer's begin
+    // (FirmwareInfo: hardware type, device number, revision, version, length, CRC-32, page count), each
+    // page's begin (PageHeader), its blocks (DataBlock3: stored at their offset), its end (the status
+    // and a ledger with a bit for each block held), the transfer's end (the image checked against
+    // its length, pages and CRC-32) and the commit. Statuses are the transfer's setup status codes.
+    static readonly EnumCodec.SetupCommand[] FirmwareCommands =
+    {
+        EnumCodec.SetupCommand.kSetupCommandType_BeginFirmwareFileTransfer,
+        EnumCodec.SetupCommand.kSetupCommandType_BeginFirmwareFileTransferPage,
+        EnumCodec.SetupCommand.kSetupCommandType_FirmwareFileTransferBlock,
+        EnumCodec.SetupCommand.kSetupCommandType_EndFirmwareFileTransferPage,
+        EnumCodec.SetupCommand.kSetupCommandType_EndFirmwareFileTransfer,
+        EnumCodec.SetupCommand.kSetupCommandType_CommitFirmwareUpdate
+    };
+
+    sealed class ImageTransfer
+    {
+        public byte Hardware;
+        public byte[] Data;
+        public uint Crc;
+        public int Pages;
+        public int NextPage;
+        public int Page = -1;
+        public int BlocksInPage;
+        public byte[] Ledger = new byte[KeyedPacket.KeyLength];
+    }
+
+    readonly HashSet<EnumCodec.HardwareType> chips = new HashSet<EnumCodec.HardwareType>(
+        ((EnumCodec.HardwareType[])Enum.GetValues(typeof(EnumCodec.HardwareType))).Where(h => h != EnumCodec.HardwareType.kHardwareType_Unknown));
+    readonly Dictionary<byte, byte[]> images = new Dictionary<byte, byte[]>();
+    readonly Dictionary<byte, byte[]> committed = new Dictionary<byte, byte[]>();
+    ImageTransfer transfer;
+
+    /// <summary>
+    /// The hardware this device holds (every type of the protocol's but Unknown); an image for
+    /// other hardware is refused at its begin (INVALID_TARGET_HARDWARE).
+    /// </summary>
+    public ICollection<EnumCodec.HardwareType> Chips { get { return chips; } }
+
+    /// <summary>The image received whole (its CRC-32 checked) for the hardware, or null.</summary>
+    public byte[] ReceivedImage(EnumCodec.HardwareType hardware)
+    {
+        byte[] image;
+        lock (sync) return images.TryGetValue((byte)hardware, out image) ? image : null;
+    }
+
+    /// <summary>The image the hardware was last committed to, or null.</summary>
+    public byte[] CommittedImage(EnumCodec.HardwareType hardware)
+    {
+        byte[] image;
+        lock (sync) return committed.TryGetValue((byte)hardware, out image) ? image : null;
+    }
+
+    byte[] FirmwareStep(SetupMessage request)
+    {
+        switch (request.Command)
+        {
+            case EnumCodec.SetupCommand.kSetupCommandType_BeginFirmwareFileTransfer:
+                return SetupReply(EnumCodec.SetupCommand.kSetupCommandType_BeginFirmwareFileTransferResponse,
+                    new ModeByteMessage(BeginTransfer((DeviceDescriptorMessage)request.Payload)));
+            case EnumCodec.SetupCommand.kSetupCommandType_BeginFirmwareFileTransferPage:
+                return SetupReply(EnumCodec.SetupCommand.kSetupCommandType_BeginFirmwareFileTransferPageResponse,
+                    new StatusPacket(BeginPage((PacketHeader3)request.Payload)));
+            case EnumCodec.SetupCommand.kSetupCommandType_FirmwareFileTransferBlock:
+                return StatusReply(StoreBlock((DataPacket3)request.Payload) ? EnumCodec.OblaniaStatusCode.kStatus_Success : EnumCodec.OblaniaStatusCode.kStatus_Error);
+            case EnumCodec.SetupCommand.kSetupCommandType_EndFirmwareFileTransferPage:
+                return SetupReply(EnumCodec.SetupCommand.kSetupCommandType_EndFirmwareFileTransferPageResponse,
+                    EndPage((ControlPacket)request.Payload));
+            case EnumCodec.SetupCommand.kSetupCommandType_EndFirmwareFileTransfer:
+                return SetupReply(EnumCodec.SetupCommand.kSetupCommandType_EndFirmwareFileTransferResponse,
+                    EndTransfer((VersionPacket)request.Payload));
+            default:
+                return StatusReply(Commit((RangePacket)request.Payload) ? EnumCodec.OblaniaStatusCode.kStatus_Success : EnumCodec.OblaniaStatusCode.kStatus_Error);
+        }
+    }
+
+    static byte[] SetupReply(EnumCodec.SetupCommand command, IMatrixSerializer record)
+    {
+        return new SetupMessage(command, record).Serialize();
+    }
+
+    byte BeginTransfer(DeviceDescriptorMessage info)
+    {
+        if (!chips.Contains((EnumCodec.HardwareType)info.FirstByte))
+            return (byte)SetupStatusHandler.STATUS_CODE.INVALID_TARGET_HARDWARE;
+        transfer = new ImageTransfer { Hardware = info.FirstByte, Data = new byte[info.FirstWord], Crc = info.SecondWord, Pages = info.ShortValue };
+        return (byte)SetupStatusHandler.STATUS_CODE.SUCCESS;
+    }
+
+    byte BeginPage(PacketHeader3 page)
+    {
+        if (transfer == null || transfer.Hardware != page.Channel)
+            return (byte)SetupStatusHandler.STATUS_CODE.NO_TRANSFER;
+        if (page.Sequence > transfer.NextPage || page.Sequence >= transfer.Pages || page.Flags > KeyedPacket.KeyLength * 8)
+            return (byte)SetupStatusHandler.STATUS_CODE.UNEXPECTED_PAGE;
+        transfer.Page = page.Sequence;
+        transfer.BlocksInPage = page.Flags;
+        transfer.Ledger = new byte[KeyedPacket.KeyLength];
+        return (byte)SetupStatusHandler.STATUS_CODE.SUCCESS;
+    }
+
+    /// <summary>A block of the page begun, inside the image: stored, and marked in the page's ledger.</summary>
+    bool StoreBlock(DataPacket3 block)
+    {
+        int length = Math.Min(block.DataLength, block.Data.Length);
+        if (transfer == null || block.Command != transfer.Hardware || block.Id != transfer.Page || block.Mode >= transfer.BlocksInPage
+            || block.Timestamp + (long)length > transfer.Data.Length)
+            return false;
+        Array.Copy(block.Data, 0, transfer.Data, block.Timestamp, length);
+        transfer.Ledger[block.Mode / 8] |= (byte)(1 << (block.Mode % 8));
+        return true;
+    }
+
+    KeyedPacket EndPage(ControlPacket page)
+    {
+        if (transfer == null || transfer.Hardware != page.Type)
+            return new KeyedPacket((byte)SetupStatusHandler.STATUS_CODE.NO_TRANSFER, new byte[KeyedPacket.KeyLength]);
+        if (page.Length != transfer.Page)
+            return new KeyedPacket((byte)SetupStatusHandler.STATUS_CODE.UNEXPECTED_PAGE, (byte[])transfer.Ledger.Clone());
+        int held = Enumerable.Range(0, transfer.BlocksInPage).Count(b => (transfer.Ledger[b / 8] & (1 << (b % 8))) != 0);
+        if (held < transfer.BlocksInPage)
+            return new KeyedPacket((byte)SetupStatusHandler.STATUS_CODE.MISSING_BLOCKS, (byte[])transfer.Ledger.Clone());
+        transfer.NextPage = Math.Max(transfer.NextPage, transfer.Page + 1);
+        return new KeyedPacket((byte)SetupStatusHandler.STATUS_CODE.SUCCESS, (byte[])transfer.Ledger.Clone());
+    }
+
+    TaggedPacket EndTransfer(VersionPacket end)
+    {
+        if (transfer == null || transfer.Hardware != end.Major)
+            return new TaggedPacket((byte)SetupStatusHandler.STATUS_CODE.NO_TRANSFER, 0);
+        ushort pages = (ushort)transfer.NextPage;
+        if (transfer.NextPage < transfer.Pages)
+            return new TaggedPacket((byte)SetupStatusHandler.STATUS_CODE.MISSING_PAGE, pages);
+        if (FirmwareChecksums.Crc32(transfer.Data, 0, transfer.Data.Length) != transfer.Crc)
+            return new TaggedPacket((byte)SetupStatusHandler.STATUS_CODE.CRC_MISMATCH, pages);
+        images[transfer.Hardware] = transfer.Data;
+        transfer = null;
+        return new TaggedPacket((byte)SetupStatusHandler.STATUS_CODE.SUCCESS, pages);
+    }
+
+    /// <summary>The hardware's received image becomes the one it runs; without one the commit is refused.</summary>
+    bool Commit(RangePacket commit)
+    {
+        byte[] image;
+        if (!images.TryGetValue(commit.Low, out image))
+            return false;
+        committed[commit.Low] = image;
+        return true;
     }
 
     static string Topic(string name, string[] prefixes)

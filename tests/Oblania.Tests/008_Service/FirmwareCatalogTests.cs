@@ -104,14 +104,14 @@ namespace Oblania.Tests.Service
                 new FirmwareVersion2(major, minor, 0, new byte[] { (byte)'0', 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 }), 0, (ushort)EnumCodec.FirmwareHeaderMagicNumber.NormalHeader).ToBytes();
         }
 
-        static FirmwareRelease Release(string folder, string name, byte[] content)
+        internal static FirmwareRelease Release(string folder, string name, byte[] content)
         {
             var release = new FirmwareRelease { Id = Guid.NewGuid(), Title = name, FirmwareInfo = new Oblania.Data.Entities.FirmwareInfo { Url = "https://firmware.example/fw/" + name } };
             File.WriteAllBytes(Path.Combine(folder, release.FirmwareFileName), content);
             return release;
         }
 
-        class Persistence : RealProxy
+        internal class Persistence : RealProxy
         {
             readonly string folder;
 

@@ -1,4 +1,5 @@
 using StatusCodes = EnumCodec;
+using DeviceKey = SupportedDevice;
 using Oblania.Data;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
@@ -52,7 +53,7 @@ namespace Oblania.Service
                 if (token.IsCancellationRequested)
                 {
                     progress.Report(new HardwareRecord(device.LogicalAddress, HardwareType.FirmwareUpgradeServiceInternal, 0, ModeKind.Mode2));
-                    catalog.PersistenceService.CreateEvent(Event.EventTypes.FIRMWARE_UPGRADE, "Upgrade device " + device.LogicalAddress + " cancelled.", location, device);
+                    catalog.PersistenceService.CreateEvent(Event.EventTypes.FirmwareUpgrade, "Upgrade device " + device.LogicalAddress + " cancelled.", location, device);
 
                     return false;
                 }
@@ -81,7 +82,7 @@ namespace Oblania.Service
                             else 
                             {
                                 var candidate = catalog.FindCandidate(HardwareType.Rcu, StatusCodes.DeviceType.Lkndtnmo, 0);
-                                catalog.PersistenceService.CreateEvent(Event.EventTypes.FIRMWARE_UPGRADE, "Upgrading radio on device " + device.LogicalAddress + " from " + device.EmberVersion + " to " + candidate.Info.Version.ToVersionString(), location, device);
+                                catalog.PersistenceService.CreateEvent(Event.EventTypes.FirmwareUpgrade, "Upgrading radio on device " + device.LogicalAddress + " from " + device.EmberVersion + " to " + candidate.Info.Version.ToVersionString(), location, device);
                                 operation = controller.UpgradeLocalRadio(new MessageEncoder(controller),
                                 catalog.ResolveFirmwarePath(candidate.Release));
                             }
@@ -114,14 +115,14 @@ namespace Oblania.Service
                     return false;
                 }
 
-                catalog.PersistenceService.CreateEvent(Event.EventTypes.FIRMWARE_UPGRADE, "FirmwareUpgradeService - Chip " + currentHardwareType + " on logical " + targetAddress.LogicalAddress + " updated successfully", location, device);
+                catalog.PersistenceService.CreateEvent(Event.EventTypes.FirmwareUpgrade, "FirmwareUpgradeService - Chip " + currentHardwareType + " on logical " + targetAddress.LogicalAddress + " updated successfully", location, device);
             }
 
             // Mode0 with the internal hardware type marks the end of the whole device upgrade.
             HardwareRecord progressReport = new HardwareRecord(targetAddress.LogicalAddress, HardwareType.FirmwareUpgradeServiceInternal, 0, ModeKind.Mode0);
             progress.Report(progressReport);
 
-            catalog.PersistenceService.CreateEvent(Event.EventTypes.FIRMWARE_UPGRADE, "FirmwareUpgradeService - Device fully upgraded! (Logical: " + targetAddress.LogicalAddress + ")", location, device);
+            catalog.PersistenceService.CreateEvent(Event.EventTypes.FirmwareUpgrade, "FirmwareUpgradeService - Device fully upgraded! (Logical: " + targetAddress.LogicalAddress + ")", location, device);
             return true;
         }
 
@@ -186,14 +187,14 @@ namespace Oblania.Service
             }
 
             // The whole image list is logged as a single event before any transfer starts.
-            catalog.PersistenceService.CreateEvent(Event.EventTypes.FIRMWARE_UPGRADE, summary, location);
+            catalog.PersistenceService.CreateEvent(Event.EventTypes.FirmwareUpgrade, summary, location);
 
             foreach (var image in images)
             {
                 if (token.IsCancellationRequested)
                 {
                     progress.Report(new HardwareRecord(target.LogicalAddress, HardwareType.FirmwareUpgradeServiceInternal, 0, ModeKind.Mode2));
-                    catalog.PersistenceService.CreateEvent(Event.EventTypes.FIRMWARE_UPGRADE, "Sending of propagatable images to " + target.LogicalAddress + " cancelled.", location);
+                    catalog.PersistenceService.CreateEvent(Event.EventTypes.FirmwareUpgrade, "Sending of propagatable images to " + target.LogicalAddress + " cancelled.", location);
 
                     return false;
                 }
@@ -212,7 +213,7 @@ namespace Oblania.Service
 
             // A final 100% report after every image has been sent.
             progress.Report(new HardwareRecord(target.LogicalAddress, HardwareType.EmberEeprom, 100, ModeKind.Mode0));
-            catalog.PersistenceService.CreateEvent(Event.EventTypes.FIRMWARE_UPGRADE, "Sending of propagatable images to " + target.LogicalAddress + " succeeded.", location);
+            catalog.PersistenceService.CreateEvent(Event.EventTypes.FirmwareUpgrade, "Sending of propagatable images to " + target.LogicalAddress + " succeeded.", location);
 
             return true;
         }
@@ -225,7 +226,7 @@ namespace Oblania.Service
         {
             var candidate = catalog.FindCandidate(HardwareType.Rcu, device);
 
-            catalog.PersistenceService.CreateEvent(Event.EventTypes.FIRMWARE_UPGRADE, "Upgrading radio on device " + device.LogicalAddress + " from " + device.EmberVersion + " to " + candidate.Info.Version.ToVersionString(), location, device);
+            catalog.PersistenceService.CreateEvent(Event.EventTypes.FirmwareUpgrade, "Upgrading radio on device " + device.LogicalAddress + " from " + device.EmberVersion + " to " + candidate.Info.Version.ToVersionString(), location, device);
 
             return transport.UpgradeRadio(
                 GetTargetAddress(device,useLogicalAddress),
@@ -242,7 +243,7 @@ namespace Oblania.Service
         {
             var candidate = catalog.FindCandidate(HardwareType.SatelliteEmberComprehensive, device);
 
-            catalog.PersistenceService.CreateEvent(Event.EventTypes.FIRMWARE_UPGRADE, "Upgrading satellite on device " + device.LogicalAddress + " from " + ((IImxDevice)device).ImxVersion + " to " + candidate.Info.Version.ToVersionString(), location, device);
+            catalog.PersistenceService.CreateEvent(Event.EventTypes.FirmwareUpgrade, "Upgrading satellite on device " + device.LogicalAddress + " from " + ((IImxDevice)device).ImxVersion + " to " + candidate.Info.Version.ToVersionString(), location, device);
 
             return controller.UpgradeSatellite(
                 GetTargetAddress(device, useLogicalAddress),
@@ -279,7 +280,7 @@ namespace Oblania.Service
             }
 
             // The target version shown is that of the first linear candidate.
-            catalog.PersistenceService.CreateEvent(Event.EventTypes.FIRMWARE_UPGRADE, "Upgrading linear on device " + device.LogicalAddress + " from " + versions + " to " + catalog.GetCandidates(HardwareType.LinearComprehensive).First().Info.Version.ToVersionString(), location, device);
+            catalog.PersistenceService.CreateEvent(Event.EventTypes.FirmwareUpgrade, "Upgrading linear on device " + device.LogicalAddress + " from " + versions + " to " + catalog.GetCandidates(HardwareType.LinearComprehensive).First().Info.Version.ToVersionString(), location, device);
         }
 
         /// <summary>
@@ -333,11 +334,11 @@ namespace Oblania.Service
             }
 
             // Success is judged only after the operation completes, from its status code. A
-            // failure is reported as Mode1 and logged as FIRMWARE_UPGRADE_FAILED.
+            // failure is reported as Mode1 and logged as FirmwareUpgradeError.
             if (operation.Status.oblaniaStatus != OblaniaStatusCode.SUCCESS)
             {
                 progress.Report(new HardwareRecord((ushort)logicalAddress, hardwareType, 0, ModeKind.Mode1, operation.Status, operation.ErrorCode));
-                catalog.PersistenceService.CreateEvent(Event.EventTypes.FIRMWARE_UPGRADE_FAILED, "Image transfer of type " + hardwareType + " to " + logicalAddress + " failed for reason: " + operation.FailureReason + " KS: " + operation.Status + ".", location);
+                catalog.PersistenceService.CreateEvent(Event.EventTypes.FirmwareUpgradeError, "Image transfer of type " + hardwareType + " to " + logicalAddress + " failed for reason: " + operation.FailureReason + " KS: " + operation.Status + ".", location);
                 return false;
             }
 

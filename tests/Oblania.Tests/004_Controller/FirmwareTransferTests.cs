@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Oblania.Generated;
+using Xunit;
+
+namespace Oblania.Tests.Controller
+{
+    /// <summary>
+    /// A firmware image through the controller as the ZigBee prompt sends it (ILampGateway.UpgradeDeviceFirmware):
+    /// 004's FirmwareUpdater over 010's setup records, against the device stand-in on loopback.
+    /// </summary>
+    public class FirmwareTransferTests
+    {
+        // An image of two pages goes out block by block: the stand-in holds it whole (its CRC-32 checked), it is
+        // committed to the radio, the status reads 100 percent and ends as a success.
+        [Fact]
+        public async Task A_radio_image_sent_through_the_gateway_arrives_whole_and_is_committed()
+        {
+            string path = Path.GetTempFileName();
+            byte[] image = Image(EnumCodec.HardwareType.kHardwareType_ZigBee, 7000);
+            File.WriteAllBytes(path, image);
+            try
+            {
+                using (DeviceStandIn standIn = new DeviceStandIn(0))
+                {
+                    standIn.Start();
+                    using (DeviceController controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) })
+                    {
+                        await controller.ConnectAsync();
+                        ILampGateway gateway = controller;
+
+                        FirmwareUpgradeStatus status = gateway.UpgradeDeviceFirmware(new DongleSession { UInt64 = 0 }, path, 60, 0, 1);
+                        await DeviceFacadeTests.Within(status, 30000);
+
+                        Assert.Equal(EnumCodec.OblaniaStatusCode.kStatus_Success, status.Status.oblaniaStatus);
+                        Assert.Equal(100, status.ProgressPercentage);
+                        Assert.Equal(image, standIn.ReceivedImage(EnumCodec.HardwareType.kHardwareType_ZigBee));
+                        Assert.Equal(image, standIn.CommittedImage(EnumCodec.HardwareType.kHardwareType_ZigBee));
+                        Assert.Equal(2, standIn.Received.Count(r => r.Key == "kSetupCommandType_EndFirmwareFileTransferPage"));
+                    }
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>A firmware file: its header (the hardware, a satellite of revision 1, version 1.5) and then bytes up to size.</summary>
+        internal static byte[] Image(EnumCodec.HardwareType hardware, int size, ushort major = 1, ushort minor = 5)
+        {
+            byte[] header = new HardwareDescriptor(hardware, 1, new[] { new SupportedDevice(EnumCodec.DeviceType.kDeviceType_Satellite, 1) },
+                new FirmwareVersion2(major, minor, 0, new byte[] { (byte)'0', 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 }), 0,
+                (ushort)EnumCodec.FirmwareHeaderMagicNumber.NormalHeader).ToBytes();
+            byte[] image = new byte[size];
+            new Random(size).NextBytes(image);
+            Array.Copy(header, image, header.Length);
+            return image;
+        }
+    }
+}
