@@ -371,6 +371,12 @@ public class DeviceStandIn : IDisposable
     /// </summary>
     public ICollection<EnumCodec.HardwareType> Chips { get { return chips; } }
 
+    /// <summary>
+    /// Blocks the mesh loses on their way to the device: the next that many blocks are reported sent
+    /// but never reach the image, so the page's end reports them missing.
+    /// </summary>
+    public int LostBlocks { get; set; }
+
     /// <summary>The image received whole (its CRC-32 checked) for the hardware, or null.</summary>
     public byte[] ReceivedImage(EnumCodec.HardwareType hardware)
     {
@@ -396,6 +402,8 @@ public class DeviceStandIn : IDisposable
                 return SetupReply(EnumCodec.SetupCommand.kSetupCommandType_BeginFirmwareFileTransferPageResponse,
                     new StatusPacket(BeginPage((PacketHeader3)request.Payload)));
             case EnumCodec.SetupCommand.kSetupCommandType_FirmwareFileTransferBlock:
+                if (LostBlocks > 0 && LostBlocks-- > 0)
+                    return StatusReply(EnumCodec.OblaniaStatusCode.kStatus_Success);
                 return StatusReply(StoreBlock((DataPacket3)request.Payload) ? EnumCodec.OblaniaStatusCode.kStatus_Success : EnumCodec.OblaniaStatusCode.kStatus_Error);
             case EnumCodec.SetupCommand.kSetupCommandType_EndFirmwareFileTransferPage:
                 return SetupReply(EnumCodec.SetupCommand.kSetupCommandType_EndFirmwareFileTransferPageResponse,
