@@ -159,6 +159,7 @@ public partial class ViewModelFactory : IDialogService2
         detail.Sidebar = await navigator.OpenAsync(location, detail, detail.Connection);
         detail.PublishScreen = await CreatePublishViewModelAsync(location, detail.Connection, persistenceService);
         detail.OrganizationViewModel = await CreateOrganizationAsync(location, detail.Connection, persistenceService, detail);
+        detail.CreateChildScreens(await CreateDeviceSettingsAsync(location, detail, detail.Connection));
         return (await ExecuteAsync(detail));
     }
 

@@ -618,13 +618,18 @@ namespace Oblania.Data.Entities
             // subgroups (the installation list offers it nowhere).
             [System.ComponentModel.Description("Rise DALI")]
             RiseDali,
-            // 008's NetworkProvisioner: no integration (Oblania only).
+            // 008's NetworkProvisioner: no integration (Oblania only). Each alias carries its value's description: the
+            // name a value shows may be the alias's (CompatibilityDescriptor, the detail screen read it).
+            [System.ComponentModel.Description("Oblania Only")]
             None = OblaniaOnly,
             // 008's DeviceCompatibility grades devices by another version's policy names: no checks without an
             // integration (Ignored), a commercial (Quantum) site refuses the residential family (Strict), a
             // residential (HomeWorks QS) one the commercial family (FutureStrict: not graded yet).
+            [System.ComponentModel.Description("Oblania Only")]
             Ignored = OblaniaOnly,
+            [System.ComponentModel.Description("Oblania with Quantum")]
             Strict = OblaniaWithQuantum,
+            [System.ComponentModel.Description("Oblania with HomeWorks QS")]
             FutureStrict = OblaniaWithHomeworksQS
         };
 

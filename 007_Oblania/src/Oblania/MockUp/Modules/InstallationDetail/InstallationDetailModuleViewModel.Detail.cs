@@ -4,6 +4,7 @@ using GalaSoft.MvvmLight;
 using Oblania.Data.Entities;
 using Oblania.MockUp.Enums;
 using Oblania.MockUp.Modules.Publish;
+using Oblania.MockUp.Modules.SettingsControl;
 
 namespace Oblania.MockUp.Modules.InstallationDetail
 {
@@ -54,16 +55,26 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         private LocationViewModel multipanService { get { return OrganizationViewModel.MyDevicesVM; } }
 
         /// <summary>
-        /// The overview's child screens (the remote, its replacement step, the point consumer and analog IO settings),
-        /// declared from their calls: no screen of 007 is any of them, so nothing makes them yet.
+        /// The overview's child screens: the two replacement steps (the devices to pick the replaced one from), the DMX
+        /// fixture and analog IO settings. No screen of 007 is any of them: written from their calls
+        /// (ReplaceableDevicesViewModel, SatelliteInterfaceSettings.cs) and made with the device settings by the factory.
         /// </summary>
-        private DetailRemoteScreen remoteViewModel;
+        private ReplaceableDevicesViewModel remoteViewModel;
 
-        private DetailReplacementScreen remoteReplacementViewModel;
+        private ReplaceableDevicesViewModel remoteReplacementViewModel;
 
-        private IActivatedSettings pointConsumerSettings;
+        private PointConsumerSettings pointConsumerSettings;
 
-        private IInitializedSettings analogIoSettings;
+        private AnalogIoSettings analogIoSettings;
+
+        internal void CreateChildScreens(DeviceSettingsViewModel settings)
+        {
+            deviceSettings = settings;
+            remoteViewModel = new ReplaceableDevicesViewModel(location, serial => DeviceToReplace = serial);
+            remoteReplacementViewModel = new ReplaceableDevicesViewModel(location, serial => DeviceToReplace = serial);
+            pointConsumerSettings = new PointConsumerSettings(location);
+            analogIoSettings = new AnalogIoSettings(location);
+        }
 
         /// <summary>
         /// A publish's result (the publish screen's ReplaceCompleted): the publish ended, the result handed on, and a
@@ -127,29 +138,5 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                     break;
             }
         }
-    }
-
-    public abstract class DetailRemoteScreen : ViewModelBase
-    {
-        public abstract Task LoadAsync(SidebarMode mode);
-    }
-
-    public abstract class DetailReplacementScreen : ViewModelBase
-    {
-        public abstract Task LoadAsync();
-    }
-
-    public interface IActivatedSettings
-    {
-        void Activate();
-
-        void Cleanup();
-    }
-
-    public interface IInitializedSettings
-    {
-        void Initialize();
-
-        void Cleanup();
     }
 }

@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading;
+using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Messaging;
+using Newtonsoft.Json.Linq;
+using Oblania.Data;
+using Oblania.Data.Entities;
+using Oblania.Data.Services;
+using Oblania.MockUp.Modules.Common;
+using Oblania.MockUp.Modules.InstallationRoot;
+using Oblania.MockUp.Modules.Syncing;
+using Oblania.Sync;
+using Oblania.Tests.Sync;
+using Xunit;
+using Endpoint = Oblania.Sync.Endpoint;
+
+namespace Oblania.Tests.Screens
+{
+    /// <summary>
+    /// The installation list's create-a-location and Sync All, against the cloud server replacement. The list's channel
+    /// view and the commands' application are the tests' PresentationFramework stand-in; the main and sync screens'
+    /// constructors start WPF timers and schedulers, so those two are made without them (their services set).
+    /// Sync All goes the program's way: the list's LocationItemListChanged to the root's handler, the root's
+    /// TreeViewRefreshed to the main screen's, which runs the sync screen over the list's items.
+    /// </summary>
+    [Collection("CloudServer")]
+    public class InstallationListScreenTests
+    {
+        private readonly CloudServerFixture fixture;
+
+        public InstallationListScreenTests(CloudServerFixture fixture)
+        {
+            this.fixture = fixture;
+            Oblania.Tests.Start.ProgramSettings.Set("LocalCloudUrl", fixture.Server.BaseUrl);
+        }
+
+        static T Make<T>(params object[] fields)
+        {
+            var screen = (T)FormatterServices.GetUninitializedObject(typeof(T));
+            for (int i = 0; i < fields.Length; i += 2)
+                typeof(T).GetField((string)fields[i], BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(screen, fields[i + 1]);
+            return screen;
+        }
+
+        static TDelegate Handler<TDelegate>(object screen, string method)
+        {
+            return (TDelegate)(object)Delegate.CreateDelegate(typeof(TDelegate), screen, method);
+        }
+
+        [Fact]
+        public void A_created_location_joins_the_list_and_Sync_All_brings_the_others_up_to_date()
+        {
+            string root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Oblania", "Local");
+            if (Directory.Exists(root)) Directory.Delete(root, true);
+            var store = new PersistenceService(Oblania.Data.Endpoint.Local);
+            var sync = new DesktopSyncService(store, Endpoint.Local);
+            string email = Guid.NewGuid().ToString("N") + "@example.test";
+            Assert.Equal(PersistenceStatus.Successful, sync.RegisterDevice("Installer", email, "secret").Result.Status);
+            Assert.Equal(PersistenceStatus.Successful, sync.SignIn(email, "secret", "PC-1").Result.Status);
+            var service = new ApplicationService(sync);
+
+            // An installation already synced, then renamed on another desktop of the account.
+            var shop = new Location { Title = "Shop", IsActive = true };
+            Assert.True(sync.UploadLocation(shop).Result);
+            using (var web = new WebClient())
+                web.UploadValues(fixture.Server.BaseUrl + "api/v4/locations.json?access_token=" + sync.CurrentUser.AccessToken,
+                    new NameValueCollection { { "content", new JArray(new JObject { ["id"] = shop.Id, ["title"] = "Shop upstairs",
+                        ["is_active"] = true, ["updated_at"] = ServerTime.Now.AddMinutes(1) }).ToString() } });
+
+            var messenger = new Messenger();
+            // As the factory makes it (the Bootstrapper's IDataService); its InitializeAsync's channels and hub step aren't reached.
+            var list = new InstallationListViewModel(new InstallationTreeItemFactory(), messenger, store, service, null);
+            Task.Run(() => list.RefreshCurrentUserAsync()).Wait();
+            Assert.True(list.HasInternetAccess);
+
+            // GotoLocationCreate, then the open installation's last step.
+            list.GotoLocationCreateCommand.Execute(null);
+            Assert.True(list.IsShowingInstallationCreate);
+            InstallationTreeItem selected = null;
+            list.InstallationSelected += item => selected = item;
+            list.InstallationName = "Warehouse";
+            Task.Run(() => list.AddInstallationAsync()).Wait();
+
+            Assert.Equal("Warehouse", selected.Location.Title);
+            var created = store.LoadFullLocationAsync(selected.Location.Id).Result.Item;
+            Assert.Equal(LocationSyncStatus.SyncUpNeeded, created.SyncStatus);
+            Assert.Single(created.Levels.Single().Rooms);
+            Assert.Equal(2, list.LocationItemList.RootNode.Children.Count);
+
+            // GotoSyncAllLocations, joined as the program joins the list, the root module and the main screen.
+            var syncScreen = Make<OblaniaSyncViewModel>("_SyncService", service, "_PersistenceService", store, "_uiThreadScheduler", TaskScheduler.Default);
+            var main = Make<InstallationSyncViewModel>("applicationService", service, "syncModule", syncScreen);
+            var rootModule = new InstallationRootModuleViewModel(null, messenger, store);
+            list.LocationItemListChanged += Handler<Action<FilterableTreeViewModel>>(rootModule, "OnTreeModuleRemoved");
+            rootModule.TreeViewRefreshed += Handler<Action<FilterableTreeViewModel>>(main, "OnSyncTreeRequested");
+            var synced = new ManualResetEventSlim();
+            syncScreen.LocationsSynced += synced.Set;
+
+            list.GotoSyncAllLocations.Execute(null);
+
+            Assert.True(synced.Wait(60000), syncScreen.ErrorText);
+            Assert.Same(syncScreen, main.CurrentViewModel);
+            var shopNow = store.LoadFullLocationAsync(shop.Id).Result.Item;
+            Assert.Equal("Shop upstairs", shopNow.Title);
+            Assert.Equal(LocationSyncStatus.Synced, shopNow.SyncStatus);
+            Assert.Equal("Warehouse", store.LoadFullLocationAsync(created.Id).Result.Item.Title);
+        }
+    }
+}
