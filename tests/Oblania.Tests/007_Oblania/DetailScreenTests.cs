@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.MockUp.Modules.InstallationDetail;
@@ -10,16 +11,21 @@ namespace Oblania.Tests.Screens
 {
     /// <summary>
     /// The installation detail screen's jobs, made as the factory makes it (its child screens with the device
-    /// settings, whose options aren't loaded: they take the Bootstrapper's registrations), on the tests'
-    /// PresentationFramework stand-in (its channel view's type).
+    /// settings), on the tests' PresentationFramework stand-in (its channel view's type).
     /// </summary>
     public class DetailScreenTests
     {
-        static InstallationDetailModuleViewModel Open(Location location)
+        static InstallationDetailModuleViewModel Open(Location location, bool loadSettings = false)
         {
             var messenger = new Messenger();
             var detail = new InstallationDetailModuleViewModel(null, messenger, null, null, location, null, 0, null);
             var settings = new DeviceSettingsViewModel(messenger, null, location, detail, null, null);
+            if (loadSettings)
+            {
+                // The options take the Bootstrapper's registrations (App.OnStartup runs it first).
+                RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+                settings.InitializeAsync().Wait();
+            }
             typeof(InstallationDetailModuleViewModel).GetMethod("CreateChildScreens", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(detail, new object[] { settings });
             return detail;
         }
@@ -48,6 +54,44 @@ namespace Oblania.Tests.Screens
             detail.ReplaceDeviceCommand.Execute(null);
             Assert.Equal("Please enter valid serial numbers", detail.ErrorText);
             Assert.False(detail.IsReplacingDevice);
+        }
+
+        [Fact]
+        public void The_device_settings_tab_shows_the_lamp_settings_with_a_row_per_satellite_of_lamps()
+        {
+            var location = new Location { Title = "Shop" };
+            var satellite = new Satellite(location) { Name = "Hall", IsProvisioned = true };
+            new Lamp(location) { LampType = LampType.Oblania, Satellite = satellite, IsProvisioned = true };
+            var detail = Open(location, true);
+
+            detail.GoToDeviceSettingsCommand.Execute(null);
+
+            Assert.True(detail.IsShowingSettings);
+            Assert.False(detail.IsReplacingRemote);
+            var settings = Assert.IsType<DeviceSettingsViewModel>(detail.ContentViewModel);
+            Assert.Equal("Modify Lamp Settings", settings.SettingsTitle);
+            Assert.Equal("G2s on Hall", Assert.Single(settings.Devices).Name);
+        }
+
+        [Fact]
+        public void Change_channel_and_convert_to_secure_prompt_for_the_channel_only_where_the_firmware_is_current()
+        {
+            var location = new Location { Title = "Shop", RequiredLampFwVersion = "1.12.0" };
+            var lamp = new Lamp(location) { SerialNumber = "1234567890", EmberVersion = "1.12.0", IsProvisioned = true };
+            lamp.Location = location;
+            var detail = Open(location);
+
+            detail.PromptChangeChannelCommand.Execute(null);
+            Assert.True(detail.PromptChangeChannel);
+            Assert.True(detail.EnableChangeChannel);
+            Assert.False(detail.PromptChangeChannelFirmwareUpgrade);
+
+            detail.CancelChangeChannelCommand.Execute(null);
+            Assert.False(detail.PromptChangeChannel);
+            lamp.EmberVersion = "1.11.3";
+            detail.PromptConvertToSecureCommand.Execute(null);
+            Assert.False(detail.PromptChangeChannel);
+            Assert.True(detail.PromptChangeChannelFirmwareUpgrade);
         }
     }
 }
