@@ -12,6 +12,7 @@ using Newtonsoft.Json.Linq;
 using Oblania.Data;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
+using Oblania.MockUp.Common;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.InstallationRoot;
 using Oblania.MockUp.Modules.Syncing;
@@ -110,6 +111,31 @@ namespace Oblania.Tests.Screens
             Assert.Equal("Shop upstairs", shopNow.Title);
             Assert.Equal(LocationSyncStatus.Synced, shopNow.SyncStatus);
             Assert.Equal("Warehouse", store.LoadFullLocationAsync(created.Id).Result.Item.Title);
+        }
+
+        [Fact]
+        public void An_open_installation_is_chosen_only_once_its_warning_is_passed()
+        {
+            var messenger = new Messenger();
+            var factory = new ViewModelFactory(null, null, messenger, null, null, null, null);
+            var list = new InstallationListViewModel(new InstallationTreeItemFactory(), messenger, null, null, factory);
+            OperationErrorViewModel warning = null;
+            messenger.Register<ConfirmationMessages.ShowDialogMessage>(this, m => warning = (OperationErrorViewModel)m.ViewModel);
+
+            list.SetInstallationTypeCommand.Execute(true);
+            Assert.True(list.IsSecureInstallation);
+            Assert.True(list.EnableInstallationModesNext);
+
+            // The warning's first button is No.
+            Task.Run(() => list.SetInstallationTypeCommand.Execute(false)).Wait();
+            warning.CancelCommand.Execute(null);
+            Assert.True(SpinWait.SpinUntil(() => !list.EnableInstallationModesNext, 10000));
+            Assert.True(list.IsSecureInstallation);
+
+            Task.Run(() => list.SetInstallationTypeCommand.Execute(false)).Wait();
+            warning.RetryCommand.Execute(null);
+            Assert.True(SpinWait.SpinUntil(() => !list.IsSecureInstallation, 10000));
+            Assert.True(list.EnableInstallationModesNext);
         }
     }
 }
