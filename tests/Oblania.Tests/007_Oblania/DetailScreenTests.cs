@@ -1,7 +1,12 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
+using Oblania.Data.Services;
+using Oblania.MockUp.Common;
 using Oblania.Data.Entities;
 using Oblania.MockUp.Modules.InstallationDetail;
 using Oblania.MockUp.Modules.SettingsControl;
@@ -92,6 +97,37 @@ namespace Oblania.Tests.Screens
             detail.PromptConvertToSecureCommand.Execute(null);
             Assert.False(detail.PromptChangeChannel);
             Assert.True(detail.PromptChangeChannelFirmwareUpgrade);
+        }
+
+        [Fact]
+        public void Delete_installation_deprovisions_past_its_warning_and_marks_the_installation_deleted()
+        {
+            var location = new Location { Title = "Shop", Type = InstallationTypes.N1Installation, IsActive = true };
+            var messenger = new Messenger();
+            var events = new List<string>();
+            var store = new Proxy<IPersistenceService>(call =>
+            {
+                if (call.MethodName == "CreateEvent") events.Add((string)call.Args[1]);
+                return call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null) : null;
+            }).Make();
+            var detail = new InstallationDetailModuleViewModel(null, messenger, new ViewModelFactory(null, null, messenger, null, null, null, store),
+                null, location, store, 0, null);
+            // The installation's connection, as the factory sets it (its hubs: none).
+            typeof(InstallationDetailModuleViewModel).GetProperty("Connection", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(detail, new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" }));
+            OperationErrorViewModel warning = null;
+            messenger.Register<ConfirmationMessages.ShowDialogMessage>(this, m => warning = (OperationErrorViewModel)m.ViewModel);
+            GeneralSuccessViewModel done = null;
+            messenger.Register<MessageDefinitions.ViewModelMessage>(this, m => done = m.ViewModel as GeneralSuccessViewModel ?? done);
+
+            Task.Run(() => detail.PromptInstallationDeleteCommand.Execute(null));
+            Assert.True(SpinWait.SpinUntil(() => warning != null, 10000));
+            Assert.Equal("DELETE", warning.CancelButtonName);
+            warning.CancelCommand.Execute(null);
+
+            Assert.True(SpinWait.SpinUntil(() => done != null, 30000));
+            Assert.False(location.IsActive);
+            Assert.Equal(new[] { "User started the deletion process.", "Installation Deleted" }, events.Where(e => e.Contains("delet") || e.Contains("Delet")));
         }
     }
 }

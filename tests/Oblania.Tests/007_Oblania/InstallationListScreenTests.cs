@@ -80,14 +80,16 @@ namespace Oblania.Tests.Screens
             Task.Run(() => list.RefreshCurrentUserAsync()).Wait();
             Assert.True(list.HasInternetAccess);
 
-            // GotoLocationCreate, then the open installation's last step.
+            // GotoLocationCreate, named, an open connection (no hub to ask the city for) chosen.
             list.GotoLocationCreateCommand.Execute(null);
             Assert.True(list.IsShowingInstallationCreate);
             InstallationTreeItem selected = null;
             list.InstallationSelected += item => selected = item;
             list.InstallationName = "Warehouse";
-            Task.Run(() => list.AddInstallationAsync()).Wait();
+            list.SetConnectionTypeCommand.Execute(false);
+            Task.Run(() => list.SelectConnectionTypeCommand.Execute(null));
 
+            Assert.True(SpinWait.SpinUntil(() => selected != null, 30000));
             Assert.Equal("Warehouse", selected.Location.Title);
             var created = store.LoadFullLocationAsync(selected.Location.Id).Result.Item;
             Assert.Equal(LocationSyncStatus.SyncUpNeeded, created.SyncStatus);
@@ -113,6 +115,13 @@ namespace Oblania.Tests.Screens
             Assert.Equal("Warehouse", store.LoadFullLocationAsync(created.Id).Result.Item.Title);
         }
 
+        static void Answer(InstallationListViewModel list, Func<OperationErrorViewModel> shown, Func<OperationErrorViewModel, System.Windows.Input.ICommand> button)
+        {
+            Task.Run(() => list.SetInstallationTypeCommand.Execute(false));
+            Assert.True(SpinWait.SpinUntil(() => shown() != null, 10000));
+            button(shown()).Execute(null);
+        }
+
         [Fact]
         public void An_open_installation_is_chosen_only_once_its_warning_is_passed()
         {
@@ -127,15 +136,13 @@ namespace Oblania.Tests.Screens
             Assert.True(list.EnableInstallationModesNext);
 
             // The warning's first button is No.
-            Task.Run(() => list.SetInstallationTypeCommand.Execute(false)).Wait();
-            warning.CancelCommand.Execute(null);
+            Answer(list, () => warning, w => w.CancelCommand);
             Assert.True(SpinWait.SpinUntil(() => !list.EnableInstallationModesNext, 10000));
             Assert.True(list.IsSecureInstallation);
 
-            Task.Run(() => list.SetInstallationTypeCommand.Execute(false)).Wait();
-            warning.RetryCommand.Execute(null);
-            Assert.True(SpinWait.SpinUntil(() => !list.IsSecureInstallation, 10000));
-            Assert.True(list.EnableInstallationModesNext);
+            warning = null;
+            Answer(list, () => warning, w => w.RetryCommand);
+            Assert.True(SpinWait.SpinUntil(() => !list.IsSecureInstallation && list.EnableInstallationModesNext, 10000));
         }
     }
 }
