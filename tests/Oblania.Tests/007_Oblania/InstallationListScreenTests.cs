@@ -55,7 +55,7 @@ namespace Oblania.Tests.Screens
         }
 
         [Fact]
-        public void A_created_location_joins_the_list_and_Sync_All_brings_the_others_up_to_date()
+        public void A_created_location_joins_the_list_Sync_All_brings_the_others_up_to_date_and_Logout_warns_of_it()
         {
             string root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Oblania", "Local");
             if (Directory.Exists(root)) Directory.Delete(root, true);
@@ -113,6 +113,13 @@ namespace Oblania.Tests.Screens
             Assert.Equal("Shop upstairs", shopNow.Title);
             Assert.Equal(LocationSyncStatus.Synced, shopNow.SyncStatus);
             Assert.Equal("Warehouse", store.LoadFullLocationAsync(created.Id).Result.Item.Title);
+
+            // Logout tells the main screen an installation still waits to go up.
+            bool? unsynced = null;
+            messenger.Register<MessageDefinitions.ActiveChangedMessage>(this, m => unsynced = m.Active);
+            Assert.True(list.LogoutCommand.CanExecute(null));
+            list.LogoutCommand.Execute(null);
+            Assert.True(unsynced);
         }
 
         static void Answer(InstallationListViewModel list, Func<OperationErrorViewModel> shown, Func<OperationErrorViewModel, System.Windows.Input.ICommand> button)
