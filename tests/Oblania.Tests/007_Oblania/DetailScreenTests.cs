@@ -129,5 +129,31 @@ namespace Oblania.Tests.Screens
             Assert.False(location.IsActive);
             Assert.Equal(new[] { "User started the deletion process.", "Installation Deleted" }, events.Where(e => e.Contains("delet") || e.Contains("Delet")));
         }
+
+        [Fact]
+        public void GoToOrganization_opens_the_organization_screen_once_over_the_installation()
+        {
+            var location = new Location { Title = "Shop", Type = InstallationTypes.N1Installation };
+            var messenger = new Messenger();
+            var store = new Proxy<IPersistenceService>(call => call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null) : null).Make();
+            var detail = new InstallationDetailModuleViewModel(null, messenger, new ViewModelFactory(null, null, messenger, null, null, null, store),
+                null, location, store, 0, null);
+            typeof(InstallationDetailModuleViewModel).GetProperty("Connection", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(detail, new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" }));
+
+            // The screen's options take the Bootstrapper's registrations (App.OnStartup runs it first).
+            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+
+            Task.Run(() => detail.GoToOrganizationCommand.Execute(null));
+            Assert.True(SpinWait.SpinUntil(() => detail.ContentViewModel != null, 30000));
+            var organization = Assert.IsType<Oblania.MockUp.Modules.Organization.OrganizationViewModel>(detail.ContentViewModel);
+            Assert.False(detail.IsReplacingRemote);
+            Assert.NotNull(organization.MyDevicesVM);
+
+            // Shown again, it is the screen made the first time.
+            detail.ContentViewModel = null;
+            detail.GoToOrganizationCommand.Execute(null);
+            Assert.Same(organization, detail.ContentViewModel);
+        }
     }
 }
