@@ -15,22 +15,22 @@ using Xunit;
 namespace Oblania.Tests.Screens
 {
     /// <summary>
-    /// The installation detail screen's jobs, made as the factory makes it (its child screens with the device
-    /// settings), on the tests' PresentationFramework stand-in (its channel view's type).
+    /// The installation detail screen's jobs, the screen made as the factory's CreateInstallationDetailAsync makes it
+    /// (the factory, the installation's connection, its child screens with the device settings; not the dongle and
+    /// the sidebar, which these jobs don't reach), on the tests' PresentationFramework stand-in (its channel view's
+    /// type). The screens' options take the Bootstrapper's registrations, which App.OnStartup runs first.
     /// </summary>
     public class DetailScreenTests
     {
-        static InstallationDetailModuleViewModel Open(Location location, bool loadSettings = false)
+        static InstallationDetailModuleViewModel Open(Location location, Messenger messenger, IPersistenceService store = null)
         {
-            var messenger = new Messenger();
-            var detail = new InstallationDetailModuleViewModel(null, messenger, null, null, location, null, 0, null);
-            var settings = new DeviceSettingsViewModel(messenger, null, location, detail, null, null);
-            if (loadSettings)
-            {
-                // The options take the Bootstrapper's registrations (App.OnStartup runs it first).
-                RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
-                settings.InitializeAsync().Wait();
-            }
+            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+            store = store ?? new Proxy<IPersistenceService>(call => call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null) : null).Make();
+            var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
+            var detail = new InstallationDetailModuleViewModel(null, messenger, factory, null, location, store, 0, null);
+            var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
+            typeof(InstallationDetailModuleViewModel).GetProperty("Connection", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(detail, connection);
+            var settings = factory.CreateDeviceSettingsAsync(location, detail, connection).Result;
             typeof(InstallationDetailModuleViewModel).GetMethod("CreateChildScreens", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(detail, new object[] { settings });
             return detail;
         }
@@ -41,8 +41,8 @@ namespace Oblania.Tests.Screens
             var location = new Location { Title = "Shop" };
             var lamp = new Lamp(location) { Name = "Lobby lamp", SerialNumber = "1234567890", IsProvisioned = true };
             new Lamp(location) { Name = "Found lamp", SerialNumber = "1234567891" };
-            var keypad = new Keypad(location) { Name = "Door keypad", SerialNumber = "2234567890", IsProvisioned = true };
-            var detail = Open(location);
+            new Keypad(location) { Name = "Door keypad", SerialNumber = "2234567890", IsProvisioned = true };
+            var detail = Open(location, new Messenger());
 
             detail.PromptReplaceDeviceCommand.Execute(null);
             Assert.True(detail.PromptReplaceDevice);
@@ -67,7 +67,7 @@ namespace Oblania.Tests.Screens
             var location = new Location { Title = "Shop" };
             var satellite = new Satellite(location) { Name = "Hall", IsProvisioned = true };
             new Lamp(location) { LampType = LampType.Oblania, Satellite = satellite, IsProvisioned = true };
-            var detail = Open(location, true);
+            var detail = Open(location, new Messenger());
 
             detail.GoToDeviceSettingsCommand.Execute(null);
 
@@ -84,7 +84,7 @@ namespace Oblania.Tests.Screens
             var location = new Location { Title = "Shop", RequiredLampFwVersion = "1.12.0" };
             var lamp = new Lamp(location) { SerialNumber = "1234567890", EmberVersion = "1.12.0", IsProvisioned = true };
             lamp.Location = location;
-            var detail = Open(location);
+            var detail = Open(location, new Messenger());
 
             detail.PromptChangeChannelCommand.Execute(null);
             Assert.True(detail.PromptChangeChannel);
@@ -110,11 +110,7 @@ namespace Oblania.Tests.Screens
                 if (call.MethodName == "CreateEvent") events.Add((string)call.Args[1]);
                 return call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null) : null;
             }).Make();
-            var detail = new InstallationDetailModuleViewModel(null, messenger, new ViewModelFactory(null, null, messenger, null, null, null, store),
-                null, location, store, 0, null);
-            // The installation's connection, as the factory sets it (its hubs: none).
-            typeof(InstallationDetailModuleViewModel).GetProperty("Connection", BindingFlags.NonPublic | BindingFlags.Instance)
-                .SetValue(detail, new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" }));
+            var detail = Open(location, messenger, store);
             OperationErrorViewModel warning = null;
             messenger.Register<ConfirmationMessages.ShowDialogMessage>(this, m => warning = (OperationErrorViewModel)m.ViewModel);
             GeneralSuccessViewModel done = null;
@@ -134,15 +130,7 @@ namespace Oblania.Tests.Screens
         public void GoToOrganization_opens_the_organization_screen_once_over_the_installation()
         {
             var location = new Location { Title = "Shop", Type = InstallationTypes.N1Installation };
-            var messenger = new Messenger();
-            var store = new Proxy<IPersistenceService>(call => call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null) : null).Make();
-            var detail = new InstallationDetailModuleViewModel(null, messenger, new ViewModelFactory(null, null, messenger, null, null, null, store),
-                null, location, store, 0, null);
-            typeof(InstallationDetailModuleViewModel).GetProperty("Connection", BindingFlags.NonPublic | BindingFlags.Instance)
-                .SetValue(detail, new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" }));
-
-            // The screen's options take the Bootstrapper's registrations (App.OnStartup runs it first).
-            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+            var detail = Open(location, new Messenger());
 
             Task.Run(() => detail.GoToOrganizationCommand.Execute(null));
             Assert.True(SpinWait.SpinUntil(() => detail.ContentViewModel != null, 30000));
