@@ -7,8 +7,7 @@ using Oblania.Data.Services;
 /// The services the screens call on the open installation, under their names, over 008's service contracts: the
 /// hub and network provisioning over ISatelliteProvisioning (008's NetworkProvisioner), the device checks of the
 /// diagnostics over IEnablementService (008's DeviceOperations) and the hubs' settings over ICloudManager (008's
-/// SatelliteCloudPublisher), all run over the open hubs. OpenServices sets them when the hubs are opened: the device
-/// checks and the provisioning now; the hub settings once SatelliteCloudPublisher builds.
+/// SatelliteCloudPublisher), all run over the open hubs. OpenServices sets them when the hubs are opened.
 /// </summary>
 public partial class InstallationConnection : IProvisioningOperations, IHubProvisioning, IInstallationSyncCheck, IHubDeprovisioning,
     IDiagnosticsOperations, IHubNetworkSettings, IDeviceReplacement, IHubRemoteAccess
@@ -21,13 +20,15 @@ public partial class InstallationConnection : IProvisioningOperations, IHubProvi
 
     /// <summary>
     /// The hub services over the opened hubs are 008's CloudController's: the provisioning (its NetworkProvisioner,
-    /// whose hub service it is) and the device checks (its DeviceOperations).
+    /// whose hub service it is), the device checks (its DeviceOperations) and the hubs' settings (its
+    /// SatelliteCloudPublisher).
     /// </summary>
     partial void OpenServices(CloudHub hubs)
     {
         CloudController controller = new CloudController(hubs, Location, endpoint);
         provisioner = controller.Provisioning;
         deviceChecks = controller.Enablement;
+        hubSettings = controller.Clouds;
     }
 
     public IProvisioningOperations ProvisioningService { get { return this; } }

@@ -4,7 +4,7 @@ using Oblania.Data.Entities;
 /// Builds a CloudController's services over its registry (its renamed twin is ProtocolSessionFactory, which
 /// DeviceHub builds its services with): the simulated pieces for a controller whose clouds all count as active
 /// (a sync's), else the real ones; the lamps' groups and the enablement checks are always the real ones, and
-/// the cloud manager is built for a hub registry only.
+/// the cloud manager (SatelliteCloudPublisher) is built for a hub registry only.
 /// </summary>
 public class ControllerBuilder
 {
@@ -77,12 +77,9 @@ public class ControllerBuilder
         return new DeviceOperations(registry);
     }
 
-    /// <summary>
-    /// The cloud manager of a hub registry: SatelliteCloudPublisher(hub) is out of the build (README), so the
-    /// controller has none yet, as for any registry that isn't a hub's.
-    /// </summary>
+    /// <summary>The cloud manager of a hub registry (CloudController asks for it only for a CloudHub).</summary>
     public ICloudManager clidaqilvp()
     {
-        return null;
+        return new SatelliteCloudPublisher(registry as CloudHub);
     }
 }

@@ -99,20 +99,6 @@ public partial class SatelliteCloudPublisher : ICloudManager
         return (ushort)group.LogicalAddress;
     }
 
-    private static bool IsCloudSyncFault(Task task)
-    {
-        // Only provisioning faults count as sync faults; any other exception, and tasks that
-        // succeeded or were cancelled, are excluded.
-        return task.IsFaulted && task.Exception.InnerException is ProvisioningException;
-    }
-
-    private static IEnumerable<IFailureInfo> GetFaultDevices(Task task)
-    {
-        // Call only on tasks that passed IsCloudSyncFault, otherwise the cast yields null and this
-        // throws.
-        return (task.Exception.InnerException as ProvisioningException).tdpicwwrse;
-    }
-
     private async Task StateSyncAllSatellitesAsync()
     {
         // Deferred query: snapshots are taken only as the tasks below are enumerated by WhenAll.
@@ -182,30 +168,6 @@ public partial class SatelliteCloudPublisher : ICloudManager
         {
             get { return networkIds; }
             set { networkIds = value; }
-        }
-    }
-
-    private class CloudSyncException : Exception
-    {
-        private SatelliteCloud cloud;
-        private ProvisioningException fault;
-
-        public CloudSyncException(SatelliteCloud cloud, ProvisioningException fault)
-        {
-            Cloud = cloud;
-            Fault = fault;
-        }
-
-        public SatelliteCloud Cloud
-        {
-            get { return cloud; }
-            set { cloud = value; }
-        }
-
-        public ProvisioningException Fault
-        {
-            get { return fault; }
-            set { fault = value; }
         }
     }
 

@@ -1,4 +1,5 @@
 using StatusCodes = EnumCodec;
+using MessageInterface = ServiceInterface;
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -137,9 +138,9 @@ public partial class SatelliteCloudPublisher : ICloudManager
 			commandService,
 			StatusCodes.TNetworkInterfaceType.Ethernet,
 			!isStatic,
-			BitConverter.ToUInt32(ip.GetAddressBytes().Reverse().ToArray(), 0),						// ip_address
-			BitConverter.ToUInt32(mask.GetAddressBytes().Reverse().ToArray(), 0),						// ip_subnet_mask
-			BitConverter.ToUInt32(gate.GetAddressBytes().Reverse().ToArray(), 0));					// ip_default_gateway
+			BitConverter.ToUInt32(Enumerable.Reverse(ip.GetAddressBytes()).ToArray(), 0),						// ip_address
+			BitConverter.ToUInt32(Enumerable.Reverse(mask.GetAddressBytes()).ToArray(), 0),						// ip_subnet_mask
+			BitConverter.ToUInt32(Enumerable.Reverse(gate.GetAddressBytes()).ToArray(), 0));					// ip_default_gateway
 
 		await response;
 		// A completed request can still carry a failure status, so the status is checked and

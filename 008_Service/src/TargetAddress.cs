@@ -18,6 +18,8 @@ public static partial class ServiceInterface
     public enum OBLANIA_MESSAGE_INTERFACE
     {
         D_GET_DEVICE_INFO,
+        // SatelliteCloudPublisher's requests to the hub itself on its local link (the hub device, as D_GET_DEVICE_INFO).
+        OBLANIA_MESSAGE_INTERFACE_LOCAL = D_GET_DEVICE_INFO,
         D_GET_COLOR_STATE,
         D_ADDRESS_KET_CHANNEL,
         // 008's SatelliteProvisioner: a linear on a satellite's channel (addressed as the channel).

@@ -205,7 +205,9 @@ public partial class EnumCodec
     {
         kNetworkInterfaceType_Eth0 = 0, kNetworkInterfaceType_Eth1 = 1, kNetworkInterfaceType_WiFi0 = 2,
         // The hub's first interface, as the hub registry (008's CloudHub) reads it.
-        Default = kNetworkInterfaceType_Eth0
+        Default = kNetworkInterfaceType_Eth0,
+        // SatelliteCloudPublisher's name for the hub's Ethernet interface (its static or DHCP addressing).
+        Ethernet = kNetworkInterfaceType_Eth0
     }
 
     public enum TPCALCommand

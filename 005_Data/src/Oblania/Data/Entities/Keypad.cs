@@ -1749,6 +1749,12 @@ namespace Oblania.Data.Entities
             Mirrored = 1,
             Cascaded = 2,
             Primary = 3,
+            // SatelliteCloudPublisher's names (another version's link states): a keypad not linked, the primary
+            // of a link, a keypad linked to a primary, and a link not yet confirmed (no state of this enum).
+            Unlinked = None,
+            Master = Primary,
+            Linked = Mirrored,
+            LinkPending = 4,
         }
 
         public enum KeypadLockStyle

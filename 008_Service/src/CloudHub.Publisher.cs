@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Oblania.Data.Entities;
+
+/// <summary>
+/// The registry's members under the names SatelliteCloudPublisher reads them by (README: written from its
+/// callers' use, guesses to recheck): a hub's key (the address it answered discovery from), whether the hubs are
+/// reached through the cloud's broker (the publisher then lets fewer model updates run at once), a hub's or a
+/// network's cloud session, a hub's link opened or closed, and the session's
+/// settings (its environment is the cloud's server mode).
+/// </summary>
+public partial class CloudHub
+{
+    public string wuaeashjkr(SatelliteCloud cloud)
+    {
+        return GetKey(cloud);
+    }
+
+    public bool xpmgdksggz
+    {
+        get { return IsActive; }
+    }
+
+    public CommandResult wuaeashjna(SatelliteCloud cloud)
+    {
+        return GetHubSession(cloud);
+    }
+
+    public CommandResult wuaeashjlb(Network network)
+    {
+        return GetSessionForNetwork(network);
+    }
+
+    /// <summary>
+    /// The hub's links: connected (checked, and opened again where they are down; a failure throws), or closed so
+    /// nothing uses them until the next check opens them again.
+    /// </summary>
+    public async Task SetConnectionAsync(SatelliteCloud cloud, bool connect, bool checkLocal)
+    {
+        if (connect)
+        {
+            await SetPowerAsync(cloud, true, checkLocal);
+        }
+        else
+        {
+            DisposeEntry(cloud);
+        }
+    }
+
+    public HubSettings Settings
+    {
+        get
+        {
+            string environment = Hub2 != null && Hub2.Settings != null ? Hub2.Settings.Environment : null;
+            return new HubSettings { ServerSettings = new ServerSettings { ServerMode = environment } };
+        }
+    }
+
+    public class HubSettings
+    {
+        public ServerSettings ServerSettings { get; set; }
+    }
+
+    public class ServerSettings
+    {
+        /// <summary>The cloud's environment ("Production", "Test", "Local").</summary>
+        public string ServerMode { get; set; }
+    }
+}
