@@ -1,9 +1,14 @@
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
+using Oblania.MockUp.Common;
+using Oblania.MockUp.Modules.InstallationDetail;
 using Oblania.UI.Reporting;
 using Xunit;
 
@@ -17,25 +22,30 @@ namespace Oblania.Tests.Service
     public class SatelliteCloudPublisherTests
     {
         [Fact]
-        public async Task Remote_access_switched_on_through_the_connection_binds_the_hub_to_the_clouds_broker()
+        public async Task Remote_access_switched_on_in_the_detail_screen_binds_the_hub_to_the_clouds_broker_and_is_kept()
         {
             using (DeviceStandIn standIn = new DeviceStandIn(0))
             {
                 standIn.Start();
-                Location location = new Location();
-                SatelliteCloud hub = new SatelliteCloud { Name = "Hall", SerialNumber = "2A", IsProvisioned = true, LongAddress = 0x0011223344556677UL };
+                Location location = new Location { Title = "Shop", Type = InstallationTypes.SatelliteCloudInstallation };
+                SatelliteCloud hub = new SatelliteCloud { Name = "Hall", SerialNumber = "2A", IsProvisioned = true, LongAddress = 0x0011223344556677UL, EmberVersion = "1.16.0", ImxVersion = "1.16.0" };
                 DeviceEntityHelper.AttachNewDevice(location, hub);
                 InstallationConnection connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
                 await Assert.ThrowsAsync<ProvisioningException>(() => connection.ConnectAsync(location, 15, false));
-                PanController remote = await Link(standIn, "Remote for 2A");
-                PanController local = await Link(standIn, "Local for 2A");
                 typeof(CloudHub).GetMethod("AddOrUpdateEntry", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(connection.Registry, new object[] { hub, remote, local, null });
+                    .Invoke(connection.Registry, new object[] { hub, await Link(standIn, "Remote for 2A"), await Link(standIn, "Local for 2A"), null });
+                var messenger = new Messenger();
+                DestructiveConfirmationViewModel confirm = null;
+                messenger.Register<ConfirmationMessages.ShowDialogMessage>(this, m => confirm = m.ViewModel as DestructiveConfirmationViewModel ?? confirm);
+                InstallationDetailModuleViewModel detail = Detail(location, messenger, connection);
 
-                // As the detail screen's ChangeRemoteAccess calls it.
-                await ((AppContext)connection).HubService.SaveRemoteAccessStatus(location.ProvisionedDevices.OfType<SatelliteCloud>(), true);
+                Task.Run(() => detail.ChangeRemoteAccessCommand.Execute(null));
+                Assert.True(SpinWait.SpinUntil(() => confirm != null, 10000));
+                typeof(DestructiveConfirmationViewModel).GetMethod("FireCancelConfirmationActionCallback", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(confirm, null);
 
-                // The hub keeps the broker it is bound to: the session names no environment, so the internal one.
+                // The installation keeps remote access on once the hub took it; the hub was sent the broker it is
+                // bound to (the session names no environment, so the internal one).
+                Assert.True(SpinWait.SpinUntil(() => location.RemoteAccessEnabled, 10000));
                 var bind = Assert.Single(standIn.Received, c => c.Key == "kOpcodeType_SetMessageBrokerClientConfiguration");
                 ExtendedPayloadBlock broker = ExtendedPayloadBlock.FromBytes(bind.Value);
                 Assert.Equal(1, broker.Flags);
@@ -43,6 +53,16 @@ namespace Oblania.Tests.Service
                 Assert.Equal(8883, broker.Code);
                 connection.Registry.Dispose();
             }
+        }
+
+        /// <summary>The detail screen as the factory makes it over the installation's connection.</summary>
+        private static InstallationDetailModuleViewModel Detail(Location location, Messenger messenger, InstallationConnection connection)
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+            var store = new Proxy<IPersistenceService>(call => call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null) : null).Make();
+            var detail = new InstallationDetailModuleViewModel(null, messenger, new ViewModelFactory(null, null, messenger, null, null, null, store), null, location, store, 0, null);
+            typeof(InstallationDetailModuleViewModel).GetProperty("Connection", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(detail, connection);
+            return detail;
         }
 
         private static async Task<PanController> Link(DeviceStandIn standIn, string name)
