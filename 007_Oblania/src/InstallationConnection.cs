@@ -12,7 +12,7 @@ using Oblania.UI.Reporting;
 /// the ControllerSession); the hub checks, the identify light, the lamp levels and the publish go through the
 /// hub each device's network belongs to. The factory creates one for each installation it opens.
 /// The services that 008 runs over the open registry (provisioning, diagnostics, the hub settings and the timestamp
-/// check) are set by OpenServices (InstallationConnection.Service.cs) once their 008 classes build.
+/// check) are set by OpenServices (InstallationConnection.Service.cs).
 /// </summary>
 public partial class InstallationConnection : AppContext, IHubAddressFormatter, IIdentityOperations, IIdentifyLight,
     ILampOperations, IDimmerOperations, IPublishOperations, IPublishHandler, IDisposable
