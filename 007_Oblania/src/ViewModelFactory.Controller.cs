@@ -194,11 +194,6 @@ public partial class ViewModelFactory : IDialogService2
         return (await ExecuteAsync(new CategoryOverviewViewModel(this, des)));
     }
 
-    public async Task<GroupEntryViewModel> CreateGroupEntryAsync(Group group, bool isSelected)
-    {
-        return await ExecuteAsync(new GroupEntryViewModel(group, isSelected));
-    }
-
     public async Task<KeypadButtonViewModel> CreateKeypadButtonAsync(KeypadButton button, ControlContext colors, KeypadButtonContext context)
     {
         // The factory passes itself to the button view model, so the button can request further

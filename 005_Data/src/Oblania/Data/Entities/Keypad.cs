@@ -1749,6 +1749,7 @@ namespace Oblania.Data.Entities
             Mirrored = 1,
             Cascaded = 2,
             Primary = 3,
+            Independent = None,
         }
 
         public enum KeypadLockStyle

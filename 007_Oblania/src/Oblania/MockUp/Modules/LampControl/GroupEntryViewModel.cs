@@ -195,3 +195,12 @@ namespace Oblania.MockUp.Modules.LampControl
         }
     }
 }
+
+/// <summary>The group entry's maker (the installation home's group list), moved here from .Controller to build with it.</summary>
+public partial class ViewModelFactory
+{
+    public async Task<Oblania.MockUp.Modules.LampControl.GroupEntryViewModel> CreateGroupEntryAsync(Group group, bool isSelected)
+    {
+        return await ExecuteAsync(new Oblania.MockUp.Modules.LampControl.GroupEntryViewModel(group, isSelected));
+    }
+}
