@@ -1,12 +1,13 @@
 /// <summary>
-/// How a dialog was closed: its main button (Acknowledged), its confirm button (Confirmed), or
-/// dismissed (Cancelled).
+/// How a dialog was closed: its first button (Acknowledged) or its second (Confirmed). The dialogs
+/// name their first button's answer Cancelled (OperationError, DestructiveConfirmation, GeneralError)
+/// while their callers read it as Acknowledged: one answer under two names.
 /// </summary>
 public enum ConfirmationResult
 {
     Acknowledged,
     Confirmed,
-    Cancelled
+    Cancelled = Acknowledged
 }
 
 /// <summary>

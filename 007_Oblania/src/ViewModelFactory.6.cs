@@ -13,16 +13,6 @@ using Oblania.MockUp.Modules.TimeTriggers;
 
 public partial class ViewModelFactory : IDialogService2
 {
-    /// <summary>
-    /// Builds a keypad node for the linked-keypad tree; like every factory method here, the view
-    /// model is constructed synchronously and then handed to ExecuteAsync, so callers only receive
-    /// it after the shared preparation step has completed.
-    /// </summary>
-    public async Task<LinkedKeypadTreeItem> CreateLinkedKeypadTreeItemAsync(Keypad keypad, Keypad parentKeypad)
-    {
-        return await ExecuteAsync<LinkedKeypadTreeItem>(new LinkedKeypadTreeItem(messenger, keypad, parentKeypad));
-    }
-
     public async Task<PortConfigurationViewModel> CreatePortConfigurationAsync(IDialogService2 loader, PortViewModel port, Satellite satellite)
     {
         return await ExecuteAsync<PortConfigurationViewModel>(new PortConfigurationViewModel(messenger, loader, port, satellite));

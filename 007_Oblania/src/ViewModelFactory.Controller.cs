@@ -43,18 +43,6 @@ public partial class ViewModelFactory : IDialogService2
     #endregion Time Trigger ViewModels
     #region Color Director ViewModels
 
-    /// <summary>
-    /// Group and masterGroup default to null, so the editor can be opened for a plain entity id.
-    /// The caller passes at most the containers that apply to the entity being edited.
-    /// </summary>
-    public async Task<SceneEditorViewModel2> CreateColorDirectorAsync(IMessenger messenger, IDialogService2 parent, ControlContext selection, uint entityId, Location location, ColorDirectorViewModel colorDirector, Group group = null, MasterGroup masterGroup = null)
-    {
-        // The parent dialog service comes from the caller rather than this factory. Dialogs opened
-        // by the editor are then routed through the caller's service.
-        var sceneEditorViewModel = new SceneEditorViewModel2(messenger, parent, selection, entityId, location, colorDirector, group, masterGroup);
-        await sceneEditorViewModel.Load();
-        return sceneEditorViewModel;
-    }
     #endregion
     #region Scene Builder Control ViewModels
 
@@ -179,11 +167,6 @@ public partial class ViewModelFactory : IDialogService2
         return (await ExecuteAsync(new PortSummaryViewModel()));
     }
 
-    public async Task<VirtualKeypadOptionsViewModel> CreateVirtualKeypadOptionsAsync(Keypad keypad, bool enableButtons = true)
-    {
-        return (await ExecuteAsync(new VirtualKeypadOptionsViewModel(keypad, enableButtons)));
-    }
-
     public async Task<CategoryDetailViewModel> CreateCategoryDetailAsync(LightContentCategory category, ControlContext des, ColorDirectorViewModel.ColorDirectorModes colorToolsMode)
     {
         return (await ExecuteAsync(new CategoryDetailViewModel(messenger, this, category, des, colorToolsMode)));
@@ -197,13 +180,6 @@ public partial class ViewModelFactory : IDialogService2
     public async Task<GroupEntryViewModel> CreateGroupEntryAsync(Group group, bool isSelected)
     {
         return await ExecuteAsync(new GroupEntryViewModel(group, isSelected));
-    }
-
-    public async Task<KeypadButtonViewModel> CreateKeypadButtonAsync(KeypadButton button, ControlContext colors, KeypadButtonContext context)
-    {
-        // The factory passes itself to the button view model, so the button can request further
-        // view models or dialogs through this same instance.
-        return await ExecuteAsync(new KeypadButtonViewModel(messenger, button, colors, this, context));
     }
 
     public async Task<SatelliteViewModel> CreateSatelliteAsync(Satellite satellite)

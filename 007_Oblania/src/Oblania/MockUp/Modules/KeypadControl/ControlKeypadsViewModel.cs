@@ -2088,6 +2088,22 @@ public static class ControlKeypadsNames
 
     /// <summary>The location's scenes, sorted by name, handed to the button's scene builder.</summary>
     public static void xghikobodi(this SceneEditorViewModel2 sceneBuilder, List<Scene> scenes) => sceneBuilder.FilterAvailableScenes(scenes);
+
+    /// <summary>The erase confirmation is the factory's main window operation error (its first button, Clear, answers Acknowledged).</summary>
+    public static Task<OperationErrorViewModelMainWindow> qjryummquo(this IDialogService2 factory, string title, string contextLine1, string contextLine2, string cancelContent, string againContent)
+        => factory.CreateOperationErrorWindowAsync(title, contextLine1, contextLine2, cancelContent, againContent);
+
+    /// <summary>The confirmation shown and awaited (AwaitOperationAsync).</summary>
+    public static Task<ConfirmationResult> yuebbgmiwr(this OperationErrorViewModel dialog) => dialog.AwaitOperationAsync();
+
+    /// <summary>A selected button's scene builder takes up its editing again (CompleteSceneEdit, the twin of Disconnect).</summary>
+    public static void xghikobocs(this SceneEditorViewModel2 sceneBuilder) => sceneBuilder.CompleteSceneEdit();
+
+    /// <summary>After the master group changes, the scene builder's tree ticks the master group's groups (UpdateGroupTargets).</summary>
+    public static void xghikobodb(this SceneEditorViewModel2 sceneBuilder) => sceneBuilder.UpdateGroupTargets();
+
+    /// <summary>A selected button reloads the location's shows and its state (RefreshAvailableShows).</summary>
+    public static void dlnlnmuwqp(this KeypadButtonViewModel button) => button.RefreshAvailableShows();
 }
 
 namespace Oblania.MockUp.Modules.KeypadControl
