@@ -246,10 +246,5 @@ public partial class ViewModelFactory : IDialogService2
     {
         return await ExecuteAsync(new TimeTriggerViewModel(messenger, this, location, controlContext, controlViewModel, installationDetail, appContext, persistenceService));
     }
-
-    public async Task<Oblania.MockUp.Modules.SatelliteControl.Telnet.SetupTelnetViewModel> CreateSetupTelnetAsync(AppContext appContext, Location location)
-    {
-        return await ExecuteAsync(new Oblania.MockUp.Modules.SatelliteControl.Telnet.SetupTelnetViewModel(messenger, this, appContext, location, persistenceService));
-    }
     #endregion
 }

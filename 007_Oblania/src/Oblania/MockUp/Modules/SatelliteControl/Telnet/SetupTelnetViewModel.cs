@@ -63,9 +63,9 @@ namespace Oblania.MockUp.Modules.SatelliteControl.Telnet
             // Maps DMX intensity opcodes to the labels used in command names.
             _OpcodeParsingDictionary = new Dictionary<DmxDefinitions.OpcodeType, string>()
             {
-                { DmxDefinitions.OpcodeType.IntensityUp, OpcodeShow },
-                { DmxDefinitions.OpcodeType.IntensityDown, OpcodeHide },
-                { DmxDefinitions.OpcodeType.IntensityStop, OpcodeStop }
+                { DmxDefinitions.OpcodeType.kOpcodeType_IncreaseMb, OpcodeShow },
+                { DmxDefinitions.OpcodeType.kOpcodeType_DecreaseMb, OpcodeHide },
+                { DmxDefinitions.OpcodeType.kOpcodeType_StopMb, OpcodeStop }
             };
 
 
@@ -587,7 +587,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.Telnet
                     var trailingStateOff = scene.SceneStates.Count();
                     // A normal scene with no states has nothing to trigger and is skipped;
                     // show-only scenes are always skipped.
-                    if (scene.SceneType == Scene.SceneTypes.NormalScene && trailingStateOff == 0)
+                    if (scene.SceneType == Scene.SceneTypes.Normal && trailingStateOff == 0)
                     {
                         continue;
                     }
@@ -732,7 +732,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.Telnet
                     return returnValue;
                 }
             }
-            else if (iScene.SceneType == Scene.SceneTypes.NormalScene)
+            else if (iScene.SceneType == Scene.SceneTypes.Normal)
             {
                 listOfTT.UnionWith(iScene.ApplicableGroups());
                 sceneName = iScene.Name;

@@ -1,0 +1,111 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Messaging;
+using Oblania.Data.Entities;
+using Oblania.MockUp.Modules.SatelliteControl.Telnet;
+using Xunit;
+
+namespace Oblania.Tests.ControlScreens
+{
+    public class ControlScreensTelnetTests
+    {
+        const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        // The satellite screen's SwitchToTelnet opens SetupTelnetViewModel on a hub; ExportTelnetCommandList writes the
+        // command list to the file the save dialog names: each group's three levels and three ramps, a scene's line for
+        // each group it sets, names sorted in each file between its header and end lines, the lines over the file's
+        // limit continued in "name(1).csv". Its prompts, save dialog, wait overlay and the screen's commands are WPF,
+        // which Mono can't load: the screen's constructor runs up to its first command, and the export's steps under
+        // the overlay (Task_PerformExport's) run as it runs them.
+        [Fact]
+        public async Task The_telnet_command_list_is_exported_for_the_groups_and_scenes()
+        {
+            var location = new Location { Title = "Shop" };
+            location.CreateNewGroup();
+            var hall = new Group(location) { Name = "Hall", LogicalAddress = 0x0102 };
+            location.RootGroup.AddSubGroup(hall);
+            var evening = new Scene(location) { Name = "Evening", LogicalIdentifier = 7 };
+            evening.AddSceneState(new SceneState(location) { Target = hall, IsOn = true, IsEnabled = true, Intensity = 80 });
+            var empty = new Scene(location) { Name = "Unused", LogicalIdentifier = 8 };
+
+            var telnet = (SetupTelnetViewModel)FormatterServices.GetUninitializedObject(typeof(SetupTelnetViewModel));
+            try
+            {
+                typeof(SetupTelnetViewModel).GetConstructors().Single().Invoke(telnet, new object[] { new Messenger(), null, null, location, null });
+            }
+            catch (TargetInvocationException e) when (e.InnerException is FileNotFoundException || e.InnerException is TypeLoadException)
+            {
+            }
+            telnet.CurrentExportFormat = "Telnet";
+            telnet.ExportFileMaxLines = "12";
+            var folder = Path.Combine(Path.GetTempPath(), "telnet-export-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                typeof(SetupTelnetViewModel).GetField("_SaveToSelectedFile", Private).SetValue(telnet, Path.Combine(folder, "Shop_Telnet.csv"));
+                await Export(telnet, location);
+
+                var first = File.ReadAllLines(Path.Combine(folder, "Shop_Telnet.csv"));
+                var second = File.ReadAllLines(Path.Combine(folder, "Shop_Telnet(1).csv"));
+                Assert.False(File.Exists(Path.Combine(folder, "Shop_Telnet(2).csv")));
+                Assert.Equal("Command Name,Command Data", first[0]);
+                Assert.Equal("---End of Command List---", first.Last());
+                Assert.Equal(12, first.Length);
+                var lines = first.Skip(1).Take(10).Concat(second.Skip(1).Take(second.Length - 2)).ToList();
+                Assert.Equal(14, lines.Count);
+                // The group's level: its groupcast address, the master brightness opcode (340), the level.
+                Assert.Contains("\"Hall-Max Intensity\",01 01 02 01 54 FF FF", lines);
+                Assert.Contains("\"Hall-Min Intensity\",01 01 02 01 54 02 8F", lines);
+                Assert.Contains("\"Hall-Intensity Up\",01 01 02 03 03", lines);
+                Assert.Contains("\"Hall-Intensity Stop\",01 01 02 03 05", lines);
+                Assert.Single(lines, l => l.StartsWith("\"Installation-Off\","));
+                // The scene on each group it sets: the opcode that plays content (364), the scene's id; a scene setting
+                // no group writes no line.
+                Assert.Contains("\"Hall-Evening\",01 01 02 01 6C 00 07", lines);
+                Assert.Contains("\"Installation-Evening\",01 00 00 01 6C 00 07", lines);
+                Assert.DoesNotContain(lines, l => l.Contains("Unused"));
+                var names = first.Skip(1).Take(10).Select(l => l.Split(',')[0]).ToList();
+                Assert.Equal(names.OrderBy(n => n).ToList(), names);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        // Task_PerformExport beneath its overlay: the groups' lines, then each scene's (a normal scene without states
+        // and a show-only scene skipped), then what is left.
+        static async Task Export(SetupTelnetViewModel telnet, Location location)
+        {
+            typeof(SetupTelnetViewModel).GetField("_REDCommandsCount", Private).SetValue(telnet, 2);
+            var entries = (IEnumerable)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(
+                typeof(SetupTelnetViewModel).GetNestedType("CommandEntry", BindingFlags.NonPublic)));
+            foreach (var group in new[] { location.RootGroup }.Concat(location.RootGroup.Descendants))
+            {
+                foreach (var entry in (IEnumerable)Call(telnet, "WriteOutCommand", group.Name, group.LogicalAddress))
+                {
+                    ((IList)entries).Add(entry);
+                }
+            }
+            Assert.True(await (Task<bool>)Call(telnet, "ProcessWritingChunk", entries, false));
+            foreach (var scene in location.Scenes.Where(s => s.SceneStates.Any() && s.SceneType != Scene.SceneTypes.ShowOnly))
+            {
+                Assert.True(await (Task<bool>)Call(telnet, "ProcessWritingChunk", Call(telnet, "ReferrentialTransparency", scene), false));
+            }
+            Assert.True(await (Task<bool>)Call(telnet, "ProcessWritingChunk", null, true));
+        }
+
+        static object Call(object target, string method, params object[] arguments)
+        {
+            var candidates = target.GetType().GetMethods(Private).Where(m => m.Name == method && m.GetParameters().Length == arguments.Length);
+            var chosen = candidates.First(m => m.GetParameters().Select(p => p.ParameterType).Zip(arguments,
+                (type, argument) => argument == null || type.IsInstanceOfType(argument)).All(fits => fits));
+            return chosen.Invoke(target, arguments);
+        }
+    }
+}
