@@ -23,33 +23,6 @@ public partial class ViewModelFactory : IDialogService2
         return await ExecuteAsync<LinkedKeypadTreeItem>(new LinkedKeypadTreeItem(messenger, keypad, parentKeypad));
     }
 
-    public async Task<PortConfigurationViewModel> CreatePortConfigurationAsync(IDialogService2 loader, PortViewModel port, Satellite satellite)
-    {
-        return await ExecuteAsync<PortConfigurationViewModel>(new PortConfigurationViewModel(messenger, loader, port, satellite));
-    }
-
-    public async Task<SetupAnalogIoViewModel> CreateSetupAnalogIoAsync(ControlContext context, IDialogService2 loader,
-        ControlSatellitesViewModel satellitesViewModel, Location location, ColorDirectorViewModel colorDirector)
-    {
-        // Unlike the DMX input setup, this screen also receives persistenceService and a color
-        // director, so the two satellite setup pages are not interchangeable.
-        return await ExecuteAsync<SetupAnalogIoViewModel>(new SetupAnalogIoViewModel(messenger, context, loader, satellitesViewModel, location, colorDirector, persistenceService));
-    }
-
-    public async Task<SetupDmxInputViewModel> CreateSetupDmxInputAsync(ControlContext context, IDialogService2 loader,
-        ControlSatellitesViewModel satellitesViewModel, Location location)
-    {
-        return await ExecuteAsync<SetupDmxInputViewModel>(new SetupDmxInputViewModel(messenger, context, loader, satellitesViewModel, location));
-    }
-
-    public async Task<DmxProfileViewModel> CreateDmxProfileAsync(DmxFixtureTypes fixtureType, string profileName,
-        string profileManufacturer, string profileModel)
-    {
-        // DmxProfileViewModel is the only screen built without the messenger; it cannot send or
-        // receive messages through it.
-        return await ExecuteAsync<DmxProfileViewModel>(new DmxProfileViewModel(fixtureType, profileName, profileManufacturer, profileModel));
-    }
-
     public async Task<TimeTriggerSetupViewModel> CreateTimeTriggerSetupAsync(Location location)
     {
         // Passing this lets the time-trigger pages open further screens through the same factory

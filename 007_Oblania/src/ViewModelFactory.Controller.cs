@@ -78,18 +78,6 @@ public partial class ViewModelFactory : IDialogService2
 
     #region Analog I/O ViewModels
 
-    /// <summary>
-    /// Channel and name identify the analog input on the given satellite. They are passed through
-    /// unchanged, and the shown code does no range check on the channel.
-    /// </summary>
-    public async Task<AnalogIoTriggerSelectorViewModel> CreateAnalogIoTriggerSelectorAsync(IMessenger messenger, Satellite satellite, int channel, string name, ControlContext selection, IDialogService2 parent, KeypadButtonContext options)
-    {
-        var analogIoTriggerSelectorViewModel = new AnalogIoTriggerSelectorViewModel(messenger, satellite, channel, name, selection, parent, options);
-        await analogIoTriggerSelectorViewModel.Load();
-
-        return analogIoTriggerSelectorViewModel;
-    }
-
     #endregion
 
     #region Time Trigger ViewModels
@@ -163,20 +151,6 @@ public partial class ViewModelFactory : IDialogService2
     {
         // The wizard sends its requests on the messenger it is given.
         return await ExecuteAsync(new NaturalShowWizardViewModel(this, messenger, persistenceService, workingType, location));
-    }
-
-    public async Task<AIOFixtureViewModel> CreateAioFixtureViewModelAsync(
-      ControlContext context,
-      Satellite satellite,
-      KeypadButtonContext channelContext,
-      PortConfigurationViewModel portConfigurationModel)
-    {
-        return (await ExecuteAsync(new AIOFixtureViewModel(messenger, context, this, satellite, channelContext, portConfigurationModel)));
-    }
-
-    public async Task<PortSummaryViewModel> CreatePortSummaryViewModelAsync()
-    {
-        return (await ExecuteAsync(new PortSummaryViewModel()));
     }
 
     public async Task<VirtualKeypadOptionsViewModel> CreateVirtualKeypadOptionsAsync(Keypad keypad, bool enableButtons = true)

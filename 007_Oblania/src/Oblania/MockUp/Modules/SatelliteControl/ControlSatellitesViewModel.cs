@@ -132,10 +132,10 @@ namespace Oblania.MockUp.Modules.SatelliteControl
 
 			listViewModel = await setupViewModelFactory.CreateDeviceListViewModel();
 
-			// Triggers are applied in a fire-and-forget way for each third-party IO device; the
+			// Each third-party IO device's node is added to the list in a fire-and-forget way; the
 			// loop does not wait for them to finish.
 			foreach (var d in location.ProvisionedDevices.Where(thirdPartyIoFilter))
-				ApplyThirdPartyTriggersAsync(d);
+				AddDeviceNodeAsync(d);
 
 			listViewModel.SelectionChanged += RefreshSelectionAsync;
 
@@ -380,24 +380,6 @@ namespace Oblania.MockUp.Modules.SatelliteControl
 
 		public void HandleSatelliteSelected(Satellite satellite)
 		{
-		}
-
-		/// <summary>
-		/// Checks whether another provisioned satellite holds a DMX input master group it does not own
-		/// </summary>
-		public bool IsAnotherSatelliteControllingGroup(Satellite satellite)
-		{
-			// Only provisioned satellites other than the given one count. A satellite counts when
-			// it has a DMX input master group that MasterGroupRules says it does not own.
-			foreach (var other in location.Satellites.Where(s => s.IsProvisioned))
-			{
-				if (other != satellite && other.DMXInputMasterGroup != null && !MasterGroupRules.IsOwnedBy(other, other.DMXInputMasterGroup))
-				{
-					return true;
-				}
-			}
-
-			return false;
 		}
 
 		public ICommand SwitchToAnalogIoCommand
@@ -1075,7 +1057,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl
 				var device = message.Device;
 				if (device != null && device.HasThirdPartyIO)
 				{
-					ApplyThirdPartyTriggersAsync(device);
+					AddDeviceNodeAsync(device);
 				}
 			}
 		}
@@ -1116,7 +1098,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl
 			{
 				try
 				{
-					long newMasterLogicalAddress = location.GetNextGroupLogicalAddress();
+					ushort newMasterLogicalAddress = location.GetNextGroupLogicalAddress();
 					SelectedSatellite.DMXInputMasterGroup = new MasterGroup(newMasterLogicalAddress, location);
 				}
 				catch (Exception)

@@ -18,6 +18,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
     using AnalogIoDirection = Oblania.Data.Entities.eIoDirection;
     using SinkOrSourceMode = Oblania.Data.Entities.eSinkOrSourceMode;
     using OpenClosedMode = Oblania.Data.Entities.eOpenOrClosedMode;
+    using Utilities = Oblania.Data.Utilities;
     public class AIOFixtureViewModel : ViewModelBase, IViewModel
     {
         private const int PUSH_BUTTON_WAIT_TIME_MAX = 300;
@@ -249,7 +250,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
                 SetSceneBuilderState(true);
                 if (_selectedTrigger != null)
                 {
-                    _selectedTrigger.OutputAssignmentViewModel.SortByTrigger();
+                    _selectedTrigger.OutputAssignmentViewModel.SyncTreeSelection();
                 }
                 RaisePropertyChanged(() => SelectedTrigger);
             }
@@ -670,12 +671,12 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
                 switch (AnalogProfile)
                 {
                     case AnalogProfile.Intensity:
-                        directions = Voltage == AnalogVoltage.ZeroToTwenetyFourInput
+                        directions = Voltage == AnalogVoltage.ZeroToTwentyFour
                           ? "0-24V input controls the intensity of the selected groups"
                           : "0-10V input controls the intensity of the selected groups";
                         break;
                     case AnalogProfile.MasterI:
-                        directions = Voltage == AnalogVoltage.ZeroToTwenetyFourInput
+                        directions = Voltage == AnalogVoltage.ZeroToTwentyFour
                           ? "0-24V input controls the master intensity of the selected groups"
                           : "0-10V input controls the master intensity of the selected groups";
                         break;
@@ -799,7 +800,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
                 case AnalogVoltage.ContactClosure:
                     portTypeString = EnumDescriptionConverter.GetDescription(openClosedMode);
                     break;
-                case AnalogVoltage.ZeroToTenInput:
+                case AnalogVoltage.ZeroToTen:
                     portTypeString = EnumDescriptionConverter.GetDescription(sinkOrSourceMode);
                     break;
             }
@@ -900,7 +901,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
                 else
                 {
                     summary.PrimaryHeader = GetHeader();
-                    summary.SummaryText = Voltage == AnalogVoltage.ZeroToTenInput
+                    summary.SummaryText = Voltage == AnalogVoltage.ZeroToTen
                         ? "Oblania Photocell 0-10V Input Port"
                         : "Oblania Photocell 0-24V Input Port";
                 }
@@ -1152,8 +1153,8 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
 
             switch (Voltage)
             {
-                case AnalogVoltage.ZeroToTenInput:
-                case AnalogVoltage.ZeroToTwenetyFourInput:
+                case AnalogVoltage.ZeroToTen:
+                case AnalogVoltage.ZeroToTwentyFour:
                     await Summary_SetAnalogMode();
                     break;
                 case AnalogVoltage.ContactClosure:
@@ -1513,16 +1514,16 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
             {
                 if (shouldShow)
                 {
-                    _selectedTrigger.SceneBuilder.NotifyThatWeAreBuildingScene();
+                    _selectedTrigger.SceneBuilder.CompleteSceneEdit();
                     // The scene list is rebuilt from the location each time a trigger is selected,
                     // sorted by name.
                     var sceneList = _bucket.Location.Scenes.OrderBy(scene => scene.Name).ToList();
-                    _selectedTrigger.SceneBuilder.PopulateSceneListWith(sceneList);
+                    _selectedTrigger.SceneBuilder.FilterAvailableScenes(sceneList);
                     _selectedTrigger.SceneBuilder.Refresh();
                 }
                 else
                 {
-                    _selectedTrigger.SceneBuilder.NotifyThatWeAreDoneBuildingScene();
+                    _selectedTrigger.SceneBuilder.Disconnect();
                 }
             }
         }

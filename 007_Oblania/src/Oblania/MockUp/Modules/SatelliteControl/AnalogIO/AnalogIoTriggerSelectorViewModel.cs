@@ -202,9 +202,9 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
         {
             if (this.sceneBuilder.Scene != null)
             {
-                // Stores a copy, so later edits in the editor do not change the trigger until the
-                // next save.
-                Scene localScene = this.sceneBuilder.Scene.copyApproperiately();
+                // Stores the editor's scene with its states applied, as the keypad and time trigger
+                // editors store theirs.
+                Scene localScene = this.sceneBuilder.Scene.ApplySceneStates();
                 this.Trigger.Scene = localScene;
                 this.Trigger.ContentType = AnalogIoTrigger.TriggerContentType.Scene;
             }

@@ -518,11 +518,11 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
             {
                 fixtureVM.PortViewModels.Add(port);
             }
-            fixtureVM.Voltage = portConfiguration.SelectedVoltage;
-            fixtureVM.IoDirection = portConfiguration.SelectedIo;
+            fixtureVM.Voltage = portConfiguration.Voltage;
+            fixtureVM.IODirection = portConfiguration.SelectedIo;
             fixtureVM.AnalogProfile = portConfiguration.SelectedAnalogProfile;
-            fixtureVM.SinkOrSource = portConfiguration.SelectedSinkOrSource;
-            fixtureVM.OpenOrClosed = portConfiguration.SelectedOpenOrClosed;
+            fixtureVM.SinkOrSourceMode = portConfiguration.SelectedSinkOrSource;
+            fixtureVM.OpenOrClosedMode = portConfiguration.SelectedOpenOrClosed;
 
             // Any existing fixture that shares a port index with the new one is dropped, so each
             // port belongs to at most one fixture. Building a new collection replaces the bound
@@ -565,7 +565,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
                     break;
             }
 
-            if (portConfiguration.SelectedVoltage != AnalogVoltage.ContactClosure)
+            if (portConfiguration.Voltage != AnalogVoltage.ContactClosure)
             {
                 portConfiguration.SinkOrSourceIsEnabled = true;
             }
@@ -642,7 +642,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
                         candidate.PortViewModel.PortIndex == portConfiguration.PortViewModel.PortIndex + offset);
                     if (pcvm != null)
                     {
-                        ConfigureLinkedPort(pcvm, portConfiguration.SelectedVoltage, portConfiguration.SelectedAnalogProfile, portConfiguration.SelectedIo,
+                        ConfigureLinkedPort(pcvm, portConfiguration.Voltage, portConfiguration.SelectedAnalogProfile, portConfiguration.SelectedIo,
                             portConfiguration.SelectedOpenOrClosed, portConfiguration.SelectedSinkOrSource);
                         ports.Add(pcvm.PortViewModel);
                     }
@@ -679,13 +679,13 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
             var fixture = FindFixtureForPort(portConfiguration);
             if (fixture != null)
             {
-                fixture.SinkOrSource = portConfiguration.SelectedSinkOrSource;
+                fixture.SinkOrSourceMode = portConfiguration.SelectedSinkOrSource;
 
                 foreach (PortConfigurationViewModel pcvw in PortConfigurationViewModels)
                 {
                     if (fixture.PortViewModels.Contains(pcvw.PortViewModel))
                     {
-                        pcvw.SelectedSinkOrSource = fixture.SinkOrSource;
+                        pcvw.SelectedSinkOrSource = fixture.SinkOrSourceMode;
                     }
                 }
             }
@@ -699,13 +699,13 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
             var fixture = FindFixtureForPort(portConfiguration);
             if (fixture != null)
             {
-                fixture.OpenOrClosed = portConfiguration.SelectedOpenOrClosed;
+                fixture.OpenOrClosedMode = portConfiguration.SelectedOpenOrClosed;
 
                 foreach (PortConfigurationViewModel pcvw in PortConfigurationViewModels)
                 {
                     if (fixture.PortViewModels.Contains(pcvw.PortViewModel))
                     {
-                        pcvw.SelectedOpenOrClosed = fixture.OpenOrClosed;
+                        pcvw.SelectedOpenOrClosed = fixture.OpenOrClosedMode;
                     }
                 }
             }
@@ -732,7 +732,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
             {
                 foreach (PortViewModel pvm in fixture.PortViewModels)
                 {
-                    pvm.Voltage = portConfiguration.SelectedVoltage;
+                    pvm.Voltage = portConfiguration.Voltage;
                 }
             }
         }
@@ -889,8 +889,8 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
                         {
                             portConfiguration.SelectedAnalogProfile = AnalogProfile.Intensity;
                         }
-                        fixture.GangedOutput.CcOffVoltage = configuration.GangedOutputOffVoltage;
-                        fixture.GangedOutput.CcOnVoltage = configuration.GangedOutputOnVoltage;
+                        fixture._gangedOutputVM.CcOffVoltage = configuration.GangedOutputOffVoltage;
+                        fixture._gangedOutputVM.CcOnVoltage = configuration.GangedOutputOnVoltage;
                     }
                 }
 
@@ -1493,7 +1493,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
             }
             TreeViewModel = CurrentFixture.FilterTree;
             GroupAdders = CurrentFixture.GroupAdders;
-            CurrentGangedOutputVM = CurrentFixture.GangedOutput;
+            CurrentGangedOutputVM = CurrentFixture._gangedOutputVM;
             IsColorTrimVisible = AnalogProfileRules.SupportsColorTrim(CurrentFixture.AnalogProfile);
         }
 
@@ -1614,7 +1614,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
                         UpdateFixtureName(portConfiguration);
                     }
                     break;
-                case "SelectedVoltage":
+                case "Voltage":
                     {
                         UpdatePortVoltages(portConfiguration);
                     }

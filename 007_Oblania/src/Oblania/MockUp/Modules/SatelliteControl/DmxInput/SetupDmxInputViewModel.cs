@@ -341,7 +341,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.DmxInput
 			{
 				// Acts on whichever satellite is selected when the user confirms, which may differ
 				// from the one selected when the dialog opened.
-				this.controlSatellitesViewModelField.DisableDmxForSelectedSatellite();
+				this.controlSatellitesViewModelField.EraseButtons();
 			}
 
 			// Sent whatever the user chose, so any listener waiting for the dialog flow to end is
