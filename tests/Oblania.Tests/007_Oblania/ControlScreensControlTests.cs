@@ -1,0 +1,176 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Messaging;
+using Oblania.Data.Entities;
+using Oblania.Data.Services;
+using Oblania.MockUp.Common;
+using Oblania.MockUp.Modules.Common;
+using Oblania.MockUp.Modules.KeypadControl;
+using Oblania.MockUp.Modules.LampControl;
+using Oblania.MockUp.Modules.MasterGroupControl;
+using Oblania.MockUp.Modules.SatelliteControl;
+using Oblania.MockUp.Modules.SceneBuilderControl;
+using Oblania.MockUp.Modules.TimeTriggers;
+using Xunit;
+
+namespace Oblania.Tests.ControlScreens
+{
+    // The control screen (ControlViewModel, the installation detail's GoToLampControl) and its time trigger tab; a show's
+    // "More Options" dialog (TimeTriggerOptionsViewModel, made by the assignments page): the keypads whose door button
+    // can end an auto-off show, and the astronomical clamps and photosensor options as the location's firmware allows.
+    public class ControlScreensControlTests
+    {
+        // GoToTimeTriggerControl: the other tabs' modules are let go, the tab's screen is activated and shown, and the
+        // hub check runs again. The screen asks for the installation's city first while it has no time zone. The
+        // modules are made as InitializeAsync makes them but for their commands (WPF dispatcher commands Mono can't
+        // load): the other modules stand unloaded and inactive.
+        [Fact]
+        public async Task The_time_trigger_tab_opens_the_show_screen_at_its_setup_while_the_installation_has_no_time_zone()
+        {
+            var location = new Location();
+            var hub = new SatelliteCloud(location) { IsProvisioned = true };
+            var messenger = new Messenger();
+            var connection = new Proxy<AppContext>(call => call.MethodName == "IsHubConnected" ? (object)false : null).Make();
+            var control = new ControlViewModel(messenger, null, location, connection, null, null, null);
+            var shows = new TimeTriggerViewModel(messenger, null, location, null, control, null, connection, null);
+            Set(shows, "mSetupViewModel", Unloaded<TimeTriggerSetupViewModel>());
+            Set(control, "m_lampControlViewModel", Unloaded<ControlLampsViewModel>());
+            Set(control, "m_keyPadControlViewModel", Unloaded<ControlKeypadsViewModel>());
+            Set(control, "m_satellitesControlViewModel", Unloaded<ControlSatellitesViewModel>());
+            Set(control, "m_sceneViewModel", Unloaded<SceneBuilderControlViewModel>());
+            Set(control, "m_masterGroupViewModel", Unloaded<MasterGroupControlViewModel>());
+            Set(control, "m_timeTriggerViewModel", shows);
+
+            await (Task)typeof(ControlViewModel).GetMethod("GoToTimeTriggerAsync", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, null);
+
+            Assert.Equal(ControlMode.TimeTriggerControl, control.CurrentMode);
+            Assert.Same(shows, control.CurrentDeviceControlViewModel);
+            Assert.True(control.IsActive && shows.IsActive);
+            Assert.True(shows.IsSettingUp);
+            Assert.IsType<TimeTriggerSetupViewModel>(shows.CurrentControlViewModel);
+            Assert.True(control.HubsUnavailable);
+        }
+
+        // DeleteShow (its WPF-dispatched command made by InitializeAsync aside): refused while the installation has no city (its default show stays); else, once confirmed, the
+        // selected show leaves the control screens' shows, the location (with its scenes) and the list, and editing
+        // stops with nothing selected. Shows join the list as the screen adds them (AddEntry, each selected alone).
+        [Fact]
+        public void Deleting_the_selected_show_needs_a_city_then_a_confirmation()
+        {
+            var location = new Location();
+            var messenger = new Messenger();
+            var kept = new TimeTriggerEntry(location) { Name = "Morning" };
+            var deleted = new TimeTriggerEntry(location) { Name = "Evening" };
+            var scene = new Scene(location) { Name = "Dusk", LogicalIdentifier = location.GetNextSceneId() };
+            deleted.AddTrigger(new TimeTrigger(location) { TimeTriggerEntry = deleted, Scene = scene, Location = location });
+            var shows = new HashSet<TimeTriggerEntry> { kept, deleted };
+            var context = new Proxy<ControlContext>(call => shows).Make();
+            var errors = new List<object>();
+            var factory = new Proxy<IDialogService2>(call =>
+            {
+                switch (call.MethodName)
+                {
+                    case "GetTimeTriggerEntryTreeItemAsync":
+                        return Task.FromResult(new TimeTriggerEntryTreeItem((TimeTriggerEntry)call.Args[0], (FilterableTreeItem)call.Args[1]));
+                    case "CreateGeneralErrorAsync":
+                        errors.Add(call.Args[2]);
+                        return Task.FromResult(Unloaded<GeneralErrorViewModel>());
+                    default:
+                        Assert.Equal("CreateDestructiveConfirmationAsync", call.MethodName);
+                        return Task.FromResult(new DestructiveConfirmationViewModel(messenger, (string)call.Args[0], (string)call.Args[1], (string)call.Args[2], (string)call.Args[3], (bool)call.Args[4]));
+                }
+            }).Make();
+            messenger.Register<ConfirmationMessages.ShowDialogMessage>(this, m => Call(m.ViewModel, "FireCancelConfirmationActionCallback"));
+            var persistence = new Proxy<IPersistenceService>(call => null).Make();
+            var screen = new TimeTriggerViewModel(messenger, factory, location, context, null, null, null, persistence);
+            var list = new FilterableTreeViewModel();
+            Set(screen, "mShowListViewModel", list);
+            Call(screen, "AddEntry", kept);
+            Call(screen, "AddEntry", deleted);
+            Assert.Equal(new[] { deleted }, list.GetSelectedItems().Cast<TimeTriggerEntryTreeItem>().Select(i => i.TimeTriggerEntry));
+
+            Call(screen, "OnDeleteTimeTrigger");
+            Assert.Equal(new object[] { "Cannot delete default show unless you enter a city" }, errors);
+            Assert.Equal(2, list.Count());
+
+            location.City = "Springfield";
+            Call(screen, "OnDeleteTimeTrigger");
+
+            Assert.Equal(new[] { kept }, shows);
+            Assert.Equal(new[] { kept }, location.TimeTriggerEntries);
+            Assert.DoesNotContain(scene, location.Scenes);
+            Assert.Equal(new[] { kept }, list.RootNode.Children.Cast<TimeTriggerEntryTreeItem>().Select(i => i.TimeTriggerEntry));
+            Assert.False(screen.EditingEnabled || screen.IsListVisible);
+        }
+
+        [Fact]
+        public void The_options_list_the_physical_unlinked_or_primary_keypads_with_a_door_button_and_keep_the_clamps()
+        {
+            var location = new Location();
+            Hub(location, "1.15.0+0");
+            Keypad unlinked = DoorKeypad(location, Keypad.KeypadLinkState.None);
+            Keypad primary = DoorKeypad(location, Keypad.KeypadLinkState.Primary);
+            DoorKeypad(location, Keypad.KeypadLinkState.Mirrored);
+            DoorKeypad(location, Keypad.KeypadLinkState.None).IsProvisioned = false;
+            new Keypad(location, true);
+            var entry = new TimeTriggerEntry(location) { ClampSunriseEnable = true, ClampSunsetEnable = true };
+            entry.BuildingCodeLinkedKeypad = primary;
+
+            var options = new TimeTriggerOptionsViewModel(entry, null, new Messenger());
+
+            Assert.Equal(new[] { unlinked, primary }.OrderBy(k => k.Id), options.AvailableKeypads.OrderBy(k => k.Id));
+            Assert.Same(primary, options.SelectedKeypad);
+            // The runner (the hub) takes clamps and every device plays shows on its own: no photosensor is asked for.
+            Assert.True(options.AstroClampsAreVisible);
+            Assert.True(entry.ClampSunriseEnable && entry.ClampSunsetEnable);
+            Assert.True(options.SupportsPlayContentOptions);
+            Assert.False(options.ShowPhotosensorDialog);
+        }
+
+        [Fact]
+        public void Older_hub_firmware_clears_the_clamps_and_asks_for_the_photosensor_and_a_linked_keypad()
+        {
+            var location = new Location();
+            Hub(location, "1.10.0+0");
+            var entry = new TimeTriggerEntry(location) { ClampSunriseEnable = true, ClampSunsetEnable = true };
+
+            var options = new TimeTriggerOptionsViewModel(entry, null, new Messenger());
+
+            Assert.False(options.AstroClampsAreVisible);
+            Assert.False(entry.ClampSunriseEnable || entry.ClampSunsetEnable);
+            Assert.True(options.ShowPhotosensorDialog);
+            Assert.True(options.ShowKeypadList);
+            Assert.Equal("A firmware update is required to use this feature.", options.ToolTipMessage);
+        }
+
+        static T Unloaded<T>()
+        {
+            return (T)FormatterServices.GetUninitializedObject(typeof(T));
+        }
+
+        static void Call(object target, string method, params object[] args)
+        {
+            target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
+        }
+
+        static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+        }
+
+        static void Hub(Location location, string version)
+        {
+            new SatelliteCloud(location) { IsProvisioned = true, EmberVersion = version, ImxVersion = version };
+        }
+
+        static Keypad DoorKeypad(Location location, Keypad.KeypadLinkState state)
+        {
+            var keypad = new Keypad(location) { IsProvisioned = true, LinkState = state, EmberVersion = "1.15.0+0", ImxVersion = "1.15.0+0" };
+            new KeypadButton("Door", 4, location.GetNextLogical(), keypad, location) { ButtonType = EnumKeypadButtonType.Door };
+            return keypad;
+        }
+    }
+}
