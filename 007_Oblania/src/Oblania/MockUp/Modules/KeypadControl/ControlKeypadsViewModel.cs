@@ -2110,6 +2110,12 @@ namespace Oblania.MockUp.Modules.KeypadControl
 {
     public partial class ControlKeypadsViewModel
     {
+        /// <summary>The factory's Load runs a screen's InitializeAsync: this screen's own load is its LoadAsync.</summary>
+        public Task InitializeAsync()
+        {
+            return LoadAsync();
+        }
+
         /// <summary>
         /// A provisioned keypad's row in the screen's keypad list (at its start and when a keypad is added), made as the
         /// other version's fragment makes it (firgwbuMYTAoirbW__.cs's LoadKeypads, which takes a group).
