@@ -7,12 +7,14 @@ using System.Runtime.Serialization;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
+using Oblania.MockUp.Modules.Common;
+using Oblania.MockUp.Modules.SatelliteControl;
 using Oblania.MockUp.Modules.SatelliteControl.Telnet;
 using Xunit;
 
 namespace Oblania.Tests.ControlScreens
 {
-    public class ControlScreensTelnetTests
+    public class ControlScreensSatelliteSetupTests
     {
         const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
 
@@ -76,6 +78,38 @@ namespace Oblania.Tests.ControlScreens
             {
                 Directory.Delete(folder, true);
             }
+        }
+
+        // The satellite screen lists the installation's devices with third-party IO (its setups' devices): a device
+        // added gets its row from the factory, one without third-party IO none, and a device removed leaves the list.
+        // InitializeAsync, which lists the provisioned ones the same way, builds WPF-dispatched commands first.
+        [Fact]
+        public async Task The_satellite_screen_lists_the_devices_with_third_party_IO()
+        {
+            var location = new Location();
+            var satellite = new Satellite(location) { Name = "Sat", IsProvisioned = true };
+            var lamp = new Lamp(location) { Name = "Lamp", IsProvisioned = true };
+            var messenger = new Messenger();
+            var made = new TaskCompletionSource<bool>();
+            var factory = new Proxy<IDialogService2>(call =>
+            {
+                Assert.Equal("CreateSatelliteTreeItemAsync", call.MethodName);
+                var row = new SatelliteTreeItem(messenger, (Satellite)call.Args[0], null, (FilterableTreeItem)call.Args[2], false, 30);
+                made.SetResult(true);
+                return Task.FromResult(row);
+            }).Make();
+            var screen = new ControlSatellitesViewModel(messenger, factory, location, null, null, null, null);
+            var list = new FilterableTreeViewModel();
+            typeof(ControlSatellitesViewModel).GetField("listViewModel", Private).SetValue(screen, list);
+
+            Call(screen, "OnDeviceChanged", new MessageDefinitions.DeviceAddedMessage { Device = lamp });
+            Call(screen, "OnDeviceChanged", new MessageDefinitions.DeviceAddedMessage { Device = satellite });
+            await made.Task;
+            await Task.Yield();
+            Assert.Same(satellite, ((DeviceTreeItem)list.RootNode.Children.Single()).Device);
+
+            Call(screen, "OnDeviceAdded", new MessageDefinitions.DeviceRemovedMessage { Device = satellite });
+            Assert.Empty(list.RootNode.Children);
         }
 
         // Task_PerformExport beneath its overlay: the groups' lines, then each scene's (a normal scene without states
