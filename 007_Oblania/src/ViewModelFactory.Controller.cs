@@ -59,7 +59,8 @@ public partial class ViewModelFactory : IDialogService2
     public async Task<TimeTriggerOptionsViewModel> CreateTimeTriggerOptionsAsync(TimeTriggerEntry entry, EmptyViewModel AssignmentViewModel)
     {
         TimeTriggerOptionsViewModel timeTriggerOptionsViewModel = new TimeTriggerOptionsViewModel(entry, AssignmentViewModel, messenger);
-        await timeTriggerOptionsViewModel.Load();
+        // The dialog's preparation before it first shows is its OK command (it has no InitializeAsync to Load).
+        await timeTriggerOptionsViewModel.InitializeOkCommandAsync();
         return timeTriggerOptionsViewModel;
     }
     #endregion

@@ -4,7 +4,8 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 {
     /// <summary>
     /// GoToLampControl: the control screen (ControlViewModel), made once through the factory over the installation's
-    /// connection and the control screens' lighting state, its current tab activated, shown as the content.
+    /// connection and the control screens' lighting state, its current tab activated, shown as the content. When
+    /// another screen takes the content, the control screen lets its modules go (Unsubscribe).
     /// </summary>
     public partial class InstallationDetailModuleViewModel
     {
@@ -14,7 +15,14 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         {
             IsShowingSettings = false;
             if (controlViewModel == null)
+            {
                 controlViewModel = await navigationService.CreateControlViewModelAsync(location, hubConnection, sidebarService, this);
+                PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == nameof(ContentViewModel) && ContentViewModel != controlViewModel && controlViewModel.IsActive)
+                        controlViewModel.Unsubscribe();
+                };
+            }
             await controlViewModel.RefreshCurrentModeAsync();
             ContentViewModel = controlViewModel;
             IsReplacingRemote = false;
