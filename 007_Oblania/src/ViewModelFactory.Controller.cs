@@ -74,25 +74,27 @@ public partial class ViewModelFactory : IDialogService2
     /// <summary>
     /// The astronomical, loops and manual assignment screens take the same four inputs. Each is
     /// bound to one existing TimeTrigger and receives this factory for nested dialogs.
+    /// Their preparation (the first commit's RefreshViewAsync) is the base's RunSceneBuilderAsync: the trigger's scene
+    /// editor, which the page shows, saves and releases for the selected assignment.
     /// </summary>
     public async Task<AstronomicalAssignmentViewModel> CreateAstronomicalAssignmentAsync(Location location, ControlContext selection, KeypadButtonContext options, TimeTrigger timeTrigger)
     {
         var astronomicalAssignmentViewModel = new AstronomicalAssignmentViewModel(messenger, this, location, selection, options, timeTrigger);
-        await astronomicalAssignmentViewModel.Load();
+        await astronomicalAssignmentViewModel.RunSceneBuilderAsync();
         return astronomicalAssignmentViewModel;
     }
 
     public async Task<LoopsAssignmentViewModel> CreateLoopsAssignmentAsync(Location location, ControlContext selection, KeypadButtonContext options, TimeTrigger timeTrigger)
     {
         var loopsAssignmentViewModel = new LoopsAssignmentViewModel(messenger, this, location, selection, options, timeTrigger);
-        await loopsAssignmentViewModel.Load();
+        await loopsAssignmentViewModel.RunSceneBuilderAsync();
         return loopsAssignmentViewModel;
     }
 
     public async Task<ManualAssignmentViewModel> CreateManualAssignmentAsync(Location location, ControlContext selection, KeypadButtonContext assignmentContext, TimeTrigger timeTrigger)
     {
         var manualAssignmentViewModel = new ManualAssignmentViewModel(messenger, this, location, selection, assignmentContext, timeTrigger);
-        await manualAssignmentViewModel.Load();
+        await manualAssignmentViewModel.RunSceneBuilderAsync();
         return manualAssignmentViewModel;
     }
     #endregion

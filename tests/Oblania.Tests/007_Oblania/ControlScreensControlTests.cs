@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
@@ -104,6 +106,42 @@ namespace Oblania.Tests.ControlScreens
             Assert.DoesNotContain(scene, location.Scenes);
             Assert.Equal(new[] { kept }, list.RootNode.Children.Cast<TimeTriggerEntryTreeItem>().Select(i => i.TimeTriggerEntry));
             Assert.False(screen.EditingEnabled || screen.IsListVisible);
+        }
+
+        // The assignments page's Add (AddAssignmentCommand) on its open tab, the manual one: a manual trigger (noon until
+        // the user sets it) joins the selected show, its tab is made through the factory and selected. The page is made
+        // as the factory makes it but for InitializeAsync's WPF-dispatched commands and colour director; the tab stands
+        // without its scene editor (RunSceneBuilderAsync, WPF's cursors).
+        [Fact]
+        public void Add_on_the_manual_tab_puts_a_manual_trigger_on_the_selected_show_and_selects_it()
+        {
+            var location = new Location();
+            var show = new TimeTriggerEntry(location) { TimeTriggerEnableMode = TimeTriggerEnableMode.RUN_ALWAYS };
+            var context = new Proxy<ControlContext>(call => call.MethodName == "get_TimeTriggerEntries" ? new HashSet<TimeTriggerEntry> { show } : null).Make();
+            TimeTriggerAssignmentsViewModel page = null;
+            IDialogService2 factory = null;
+            factory = new Proxy<IDialogService2>(call =>
+            {
+                Assert.Equal("CreateManualAssignmentAsync", call.MethodName);
+                return Task.FromResult(new ManualAssignmentViewModel(null, factory, location, context, page, (TimeTrigger)call.Args[3]));
+            }).Make();
+            // The page's overlay service takes the messenger and factory the Bootstrapper registers, as the program runs it.
+            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+            page = new TimeTriggerAssignmentsViewModel(new Messenger(), factory, location, context, null, null, null, null);
+            Set(page, "_ManualAssignments", new ObservableCollection<ManualAssignmentViewModel>());
+            Set(page, "_ActiveAssignments", new ObservableCollection<TimeTriggerViewModelBase>());
+            page.IsShowingManual = true;
+            page.SelectedTriggerEntry = show;
+
+            Call(page, "AddAssignment");
+
+            TimeTrigger trigger = Assert.Single(show.TimeTriggers);
+            Assert.Equal(TimeTriggerType.Manual, trigger.TimeTriggerType);
+            Assert.Equal("0 12", trigger.ManualTime);
+            var tab = Assert.IsType<ManualAssignmentViewModel>(page.SelectedAssignment);
+            Assert.Same(trigger, tab.Trigger);
+            Assert.Equal(new object[] { tab }, page.ActiveAssignments);
+            Assert.True(page.HasAssignments);
         }
 
         [Fact]
