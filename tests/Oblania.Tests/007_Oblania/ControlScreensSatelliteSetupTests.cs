@@ -34,6 +34,10 @@ namespace Oblania.Tests.ControlScreens
             var evening = new Scene(location) { Name = "Evening", LogicalIdentifier = 7 };
             evening.AddSceneState(new SceneState(location) { Target = hall, IsOn = true, IsEnabled = true, Intensity = 80 });
             var empty = new Scene(location) { Name = "Unused", LogicalIdentifier = 8 };
+            // A show-enable scene: its show's trigger scene sets the hall.
+            var showEnable = new Scene(location) { Name = "Shows", LogicalIdentifier = 9, SceneType = Scene.SceneTypes.ShowEnable };
+            var show = new TimeTriggerEntry(location) { Name = "Night", Scene = showEnable };
+            show.AddTrigger(new TimeTrigger(location) { TimeTriggerEntry = show, Scene = evening, Location = location });
 
             var telnet = (SetupTelnetViewModel)FormatterServices.GetUninitializedObject(typeof(SetupTelnetViewModel));
             try
@@ -71,6 +75,12 @@ namespace Oblania.Tests.ControlScreens
                 Assert.Contains("\"Hall-Evening\",01 01 02 01 6C 00 07", lines);
                 Assert.Contains("\"Installation-Evening\",01 00 00 01 6C 00 07", lines);
                 Assert.DoesNotContain(lines, l => l.Contains("Unused"));
+                // A show-enable scene gives lines only where a hub runs the shows: named by its shows, on their groups.
+                Assert.DoesNotContain(lines, l => l.Contains("Night"));
+                new SatelliteCloud(location) { IsProvisioned = true };
+                var showLines = ((IEnumerable)Call(telnet, "ReferrentialTransparency", showEnable)).Cast<object>()
+                    .Select(e => e.ToString()).OrderBy(l => l).ToList();
+                Assert.Equal(new[] { "Hall-Night,01 01 02 01 6C 00 09", "Installation-Night,01 00 00 01 6C 00 09" }, showLines);
                 var names = first.Skip(1).Take(10).Select(l => l.Split(',')[0]).ToList();
                 Assert.Equal(names.OrderBy(n => n).ToList(), names);
             }
@@ -127,7 +137,7 @@ namespace Oblania.Tests.ControlScreens
                 }
             }
             Assert.True(await (Task<bool>)Call(telnet, "ProcessWritingChunk", entries, false));
-            foreach (var scene in location.Scenes.Where(s => s.SceneStates.Any() && s.SceneType != Scene.SceneTypes.ShowOnly))
+            foreach (var scene in location.Scenes.Where(s => !(s.SceneType == Scene.SceneTypes.Normal && !s.SceneStates.Any()) && s.SceneType != Scene.SceneTypes.ShowOnly))
             {
                 Assert.True(await (Task<bool>)Call(telnet, "ProcessWritingChunk", Call(telnet, "ReferrentialTransparency", scene), false));
             }
