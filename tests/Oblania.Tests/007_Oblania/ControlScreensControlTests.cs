@@ -108,6 +108,33 @@ namespace Oblania.Tests.ControlScreens
             Assert.False(screen.EditingEnabled || screen.IsListVisible);
         }
 
+        // CreateNaturalShow: the factory's wizard is shown, and the show it builds (its TimeTriggerChanged, which the
+        // existing wizard test follows from BuildShowCommand) joins the screen's list, selected alone. The wizard's own
+        // WPF-dispatched commands aside, it stands unloaded.
+        [Fact]
+        public void A_show_built_by_the_natural_show_wizard_joins_the_list_selected()
+        {
+            var location = new Location();
+            var messenger = new Messenger();
+            var wizard = Unloaded<NaturalShowWizardViewModel>();
+            var factory = new Proxy<IDialogService2>(call => call.MethodName == "CreateNaturalShowWizardAsync" ? (object)Task.FromResult(wizard)
+                : Task.FromResult(new TimeTriggerEntryTreeItem((TimeTriggerEntry)call.Args[0], (FilterableTreeItem)call.Args[1]))).Make();
+            var shown = new List<object>();
+            messenger.Register<MessageDefinitions.ViewModelMessage>(this, m => shown.Add(m.ViewModel));
+            var screen = new TimeTriggerViewModel(messenger, factory, location, null, null, null, null, null);
+            var list = new FilterableTreeViewModel();
+            Set(screen, "mShowListViewModel", list);
+            Call(screen, "AddEntry", new TimeTriggerEntry(location) { Name = "Morning" });
+
+            Call(screen, "OnCreateNaturalShowCommand");
+            Assert.Equal(new object[] { wizard }, shown);
+            var built = new TimeTriggerEntry(location) { Name = "Daylight" };
+            Call(wizard, "OnTimeTriggerChanged", built);
+
+            Assert.Equal(2, list.Count());
+            Assert.Equal(new[] { built }, list.GetSelectedItems().Cast<TimeTriggerEntryTreeItem>().Select(i => i.TimeTriggerEntry));
+        }
+
         // The assignments page's Add (AddAssignmentCommand) on its open tab, the manual one: a manual trigger (noon until
         // the user sets it) joins the selected show, its tab is made through the factory and selected. The page is made
         // as the factory makes it but for InitializeAsync's WPF-dispatched commands and colour director; the tab stands
