@@ -20,9 +20,10 @@ using Xunit;
 
 namespace Oblania.Tests.ControlScreens
 {
-    // The control screen (ControlViewModel, the installation detail's GoToLampControl) and its time trigger tab; a show's
-    // "More Options" dialog (TimeTriggerOptionsViewModel, made by the assignments page): the keypads whose door button
-    // can end an auto-off show, and the astronomical clamps and photosensor options as the location's firmware allows.
+    // The control screen (ControlViewModel, the installation detail's GoToLampControl) and its time trigger tab; the time
+    // trigger screen's DeleteShow and CreateNaturalShow; the assignments page's Add; a show's "More Options" dialog
+    // (TimeTriggerOptionsViewModel, made by the assignments page): the keypads whose door button can end an auto-off
+    // show, and the astronomical clamps and photosensor options as the location's firmware allows.
     public class ControlScreensControlTests
     {
         // GoToTimeTriggerControl: the other tabs' modules are let go, the tab's screen is activated and shown, and the
@@ -33,7 +34,7 @@ namespace Oblania.Tests.ControlScreens
         public async Task The_time_trigger_tab_opens_the_show_screen_at_its_setup_while_the_installation_has_no_time_zone()
         {
             var location = new Location();
-            var hub = new SatelliteCloud(location) { IsProvisioned = true };
+            new SatelliteCloud(location) { IsProvisioned = true };
             var messenger = new Messenger();
             var connection = new Proxy<AppContext>(call => call.MethodName == "IsHubConnected" ? (object)false : null).Make();
             var control = new ControlViewModel(messenger, null, location, connection, null, null, null);
