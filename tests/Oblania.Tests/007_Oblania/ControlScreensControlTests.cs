@@ -21,7 +21,7 @@ using Xunit;
 namespace Oblania.Tests.ControlScreens
 {
     // The control screen (ControlViewModel, the installation detail's GoToLampControl) and its time trigger tab; the time
-    // trigger screen's DeleteShow and CreateNaturalShow; the assignments page's Add; a show's "More Options" dialog
+    // trigger screen's AddTimeTrigger, DeleteShow and CreateNaturalShow; the assignments page's Add; a show's "More Options" dialog
     // (TimeTriggerOptionsViewModel, made by the assignments page): the keypads whose door button can end an auto-off
     // show, and the astronomical clamps and photosensor options as the location's firmware allows.
     public class ControlScreensControlTests
@@ -107,6 +107,40 @@ namespace Oblania.Tests.ControlScreens
             Assert.DoesNotContain(scene, location.Scenes);
             Assert.Equal(new[] { kept }, list.RootNode.Children.Cast<TimeTriggerEntryTreeItem>().Select(i => i.TimeTriggerEntry));
             Assert.False(screen.EditingEnabled || screen.IsListVisible);
+        }
+
+        // AddTimeTrigger (its command's CanClick, then OnAddShowCommand): refused until the installation has a time zone and
+        // at the N4 memory limit of 10 shows; a new show joins the location, the control screens' shows and the list,
+        // selected alone (under WPF's wait cursor, which the tests' cursor stand-in keeps).
+        [Fact]
+        public void AddTimeTrigger_adds_a_new_show_selected_once_the_installation_has_a_time_zone()
+        {
+            var location = new Location();
+            var shows = new HashSet<TimeTriggerEntry>();
+            var context = new Proxy<ControlContext>(call => shows).Make();
+            var factory = new Proxy<IDialogService2>(call => Task.FromResult(new TimeTriggerEntryTreeItem((TimeTriggerEntry)call.Args[0], (FilterableTreeItem)call.Args[1]))).Make();
+            var screen = new TimeTriggerViewModel(new Messenger(), factory, location, context, null, null, null, null);
+            var list = new FilterableTreeViewModel();
+            Set(screen, "mShowListViewModel", list);
+            Call(screen, "AddEntry", new TimeTriggerEntry(location) { Name = "Morning" });
+            Assert.False(CanClick(screen));
+
+            location.TimeZone = "America/Chicago";
+            Assert.True(CanClick(screen));
+            Call(screen, "OnAddShowCommand");
+
+            TimeTriggerEntry added = Assert.Single(shows);
+            Assert.Contains(added, location.TimeTriggerEntries);
+            Assert.Equal(new[] { added }, list.GetSelectedItems().Cast<TimeTriggerEntryTreeItem>().Select(i => i.TimeTriggerEntry));
+
+            for (int i = list.Count(); i < 10; i++)
+                Call(screen, "AddEntry", new TimeTriggerEntry(location));
+            Assert.False(CanClick(screen));   // the location's N4 memory limits are on by default
+        }
+
+        static bool CanClick(TimeTriggerViewModel screen)
+        {
+            return (bool)typeof(TimeTriggerViewModel).GetMethod("CanClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, null);
         }
 
         // CreateNaturalShow: the factory's wizard is shown, and the show it builds (its TimeTriggerChanged, which the
