@@ -26,28 +26,40 @@ namespace Oblania.Tests.ControlScreens
     // show, and the astronomical clamps and photosensor options as the location's firmware allows.
     public class ControlScreensControlTests
     {
-        // GoToTimeTriggerControl: the other tabs' modules are let go, the tab's screen is activated and shown, and the
-        // hub check runs again. The screen asks for the installation's city first while it has no time zone. The
-        // modules are made as InitializeAsync makes them but for their commands (WPF dispatcher commands Mono can't
-        // load): the other modules stand unloaded and inactive.
+        // GoToTimeTriggerControl, once InitializeAsync (the factory's Load) has made the modules through the factory: the
+        // tab's command is open where a device has a CPU; the other tabs' modules are let go, the show screen is activated
+        // and shown, and the hub check runs again. The show screen asks for the installation's city first while it has
+        // no time zone. The other modules stand unloaded and inactive.
         [Fact]
         public async Task The_time_trigger_tab_opens_the_show_screen_at_its_setup_while_the_installation_has_no_time_zone()
         {
             var location = new Location();
-            new SatelliteCloud(location) { IsProvisioned = true };
             var messenger = new Messenger();
             var connection = new Proxy<AppContext>(call => call.MethodName == "IsHubConnected" ? (object)false : null).Make();
-            var control = new ControlViewModel(messenger, null, location, connection, null, null, null);
-            var shows = new TimeTriggerViewModel(messenger, null, location, null, control, null, connection, null);
-            Set(shows, "mSetupViewModel", Unloaded<TimeTriggerSetupViewModel>());
-            Set(control, "m_lampControlViewModel", Unloaded<ControlLampsViewModel>());
-            Set(control, "m_keyPadControlViewModel", Unloaded<ControlKeypadsViewModel>());
-            Set(control, "m_satellitesControlViewModel", Unloaded<ControlSatellitesViewModel>());
-            Set(control, "m_sceneViewModel", Unloaded<SceneBuilderControlViewModel>());
-            Set(control, "m_masterGroupViewModel", Unloaded<MasterGroupControlViewModel>());
-            Set(control, "m_timeTriggerViewModel", shows);
+            TimeTriggerViewModel shows = null;
+            var factory = new Proxy<IDialogService2>(call =>
+            {
+                switch (call.MethodName)
+                {
+                    case "CreateLampControlViewModel": return Task.FromResult(Unloaded<ControlLampsViewModel>());
+                    case "CreateKeypadsViewModel": return Task.FromResult(Unloaded<ControlKeypadsViewModel>());
+                    case "CreateSatellitesViewModel": return Task.FromResult(Unloaded<ControlSatellitesViewModel>());
+                    case "CreateSceneBuilderControlAsync": return Task.FromResult(Unloaded<SceneBuilderControlViewModel>());
+                    case "CreateMasterGroupControlViewModel": return Task.FromResult(Unloaded<MasterGroupControlViewModel>());
+                    default:
+                        Assert.Equal("CreateTimeTriggerModuleViewModel", call.MethodName);
+                        shows = new TimeTriggerViewModel(messenger, null, location, null, (ControlViewModel)call.Args[2], null, connection, null);
+                        Set(shows, "mSetupViewModel", Unloaded<TimeTriggerSetupViewModel>());
+                        return Task.FromResult(shows);
+                }
+            }).Make();
+            var control = new ControlViewModel(messenger, factory, location, connection, null, null, null);
+            await control.InitializeAsync();
+            Assert.False(control.GoToTimeTriggerControlCommand.CanExecute(null));
+            new SatelliteCloud(location) { IsProvisioned = true };
 
-            await (Task)typeof(ControlViewModel).GetMethod("GoToTimeTriggerAsync", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, null);
+            Assert.True(control.GoToTimeTriggerControlCommand.CanExecute(null));
+            control.GoToTimeTriggerControlCommand.Execute(null);
 
             Assert.Equal(ControlMode.TimeTriggerControl, control.CurrentMode);
             Assert.Same(shows, control.CurrentDeviceControlViewModel);
@@ -57,7 +69,8 @@ namespace Oblania.Tests.ControlScreens
             Assert.True(control.HubsUnavailable);
         }
 
-        // DeleteShow (its WPF-dispatched command made by InitializeAsync aside): refused while the installation has no city (its default show stays); else, once confirmed, the
+        // DeleteShow (the handler its command runs; the screen stands without InitializeAsync, whose selection handling
+        // loads the assignments page): refused while the installation has no city (its default show stays); else, once confirmed, the
         // selected show leaves the control screens' shows, the location (with its scenes) and the list, and editing
         // stops with nothing selected. Shows join the list as the screen adds them (AddEntry, each selected alone).
         [Fact]
@@ -109,7 +122,7 @@ namespace Oblania.Tests.ControlScreens
             Assert.False(screen.EditingEnabled || screen.IsListVisible);
         }
 
-        // AddTimeTrigger (its command's CanClick, then OnAddShowCommand): refused until the installation has a time zone and
+        // AddTimeTrigger (its command's CanClick, then the handler it runs, as for DeleteShow): refused until the installation has a time zone and
         // at the N4 memory limit of 10 shows; a new show joins the location, the control screens' shows and the list,
         // selected alone (under WPF's wait cursor, which the tests' cursor stand-in keeps).
         [Fact]
@@ -144,8 +157,8 @@ namespace Oblania.Tests.ControlScreens
         }
 
         // CreateNaturalShow: the factory's wizard is shown, and the show it builds (its TimeTriggerChanged, which the
-        // existing wizard test follows from BuildShowCommand) joins the screen's list, selected alone. The wizard's own
-        // WPF-dispatched commands aside, it stands unloaded.
+        // existing wizard test follows from BuildShowCommand) joins the screen's list, selected alone. The wizard stands
+        // unloaded.
         [Fact]
         public void A_show_built_by_the_natural_show_wizard_joins_the_list_selected()
         {
@@ -172,8 +185,8 @@ namespace Oblania.Tests.ControlScreens
 
         // The assignments page's Add (AddAssignmentCommand) on its open tab, the manual one: a manual trigger (noon until
         // the user sets it) joins the selected show, its tab is made through the factory and selected. The page is made
-        // as the factory makes it but for InitializeAsync's WPF-dispatched commands and colour director; the tab stands
-        // without its scene editor (RunSceneBuilderAsync, WPF's cursors).
+        // as the factory makes it but for InitializeAsync (its colour director); the tab stands without its scene editor
+        // (RunSceneBuilderAsync).
         [Fact]
         public void Add_on_the_manual_tab_puts_a_manual_trigger_on_the_selected_show_and_selects_it()
         {
