@@ -151,6 +151,32 @@ namespace Oblania.Tests.ControlScreens
             Assert.False(CanClick(screen));   // the location's N4 memory limits are on by default
         }
 
+        // The options dialog as the assignments page opens it (ShowMoreOptions, through the program's factory, here on a
+        // messenger of its own): shown on the messenger, OK stores the clamp windows on the show and ends the page's wait.
+        [Fact]
+        public async Task OK_on_the_show_options_stores_the_clamp_windows_and_ends_the_wait()
+        {
+            var messenger = new Messenger();
+            IDialogService2 factory = new ViewModelFactory(null, null, messenger, null, null, null, null);
+            var location = new Location();
+            Hub(location, "1.15.0+0");
+            var entry = new TimeTriggerEntry(location) { ClampSunriseEnable = true };
+            var shown = new List<object>();
+            messenger.Register<MessageDefinitions.ViewModelMessage>(this, m => shown.Add(m.ViewModel));
+
+            TimeTriggerOptionsViewModel options = await factory.ShowTimeTriggerOptionsAsync(entry, null);
+            Task<ConfirmationResult> wait = options.WaitForSaveAsync();
+            Assert.Equal(new object[] { options }, shown);
+            Assert.False(wait.IsCompleted);
+            options.AstroClampSunriseVM.TimePickerLate = new System.DateTime(2026, 1, 1, 7, 30, 0);
+            options.AstroClampSunriseVM.TimePickerEarly = new System.DateTime(2026, 1, 1, 6, 15, 0);
+            options.OkCommand.Execute(null);
+
+            Assert.Equal(ConfirmationResult.Acknowledged, await wait);
+            Assert.Equal(new MinutesOfDay(6, 15), entry.AstroClampData.SunriseClampMin);
+            Assert.Equal(new MinutesOfDay(7, 30), entry.AstroClampData.SunriseClampMax);
+        }
+
         static bool CanClick(TimeTriggerViewModel screen)
         {
             return (bool)typeof(TimeTriggerViewModel).GetMethod("CanClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, null);
