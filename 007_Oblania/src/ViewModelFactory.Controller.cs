@@ -43,18 +43,6 @@ public partial class ViewModelFactory : IDialogService2
     #endregion Time Trigger ViewModels
     #region Color Director ViewModels
 
-    /// <summary>
-    /// Group and masterGroup default to null, so the editor can be opened for a plain entity id.
-    /// The caller passes at most the containers that apply to the entity being edited.
-    /// </summary>
-    public async Task<SceneEditorViewModel2> CreateColorDirectorAsync(IMessenger messenger, IDialogService2 parent, ControlContext selection, uint entityId, Location location, ColorDirectorViewModel colorDirector, Group group = null, MasterGroup masterGroup = null)
-    {
-        // The parent dialog service comes from the caller rather than this factory. Dialogs opened
-        // by the editor are then routed through the caller's service.
-        var sceneEditorViewModel = new SceneEditorViewModel2(messenger, parent, selection, entityId, location, colorDirector, group, masterGroup);
-        await sceneEditorViewModel.Load();
-        return sceneEditorViewModel;
-    }
     #endregion
     #region Scene Builder Control ViewModels
 
@@ -71,24 +59,13 @@ public partial class ViewModelFactory : IDialogService2
     public async Task<TimeTriggerOptionsViewModel> CreateTimeTriggerOptionsAsync(TimeTriggerEntry entry, EmptyViewModel AssignmentViewModel)
     {
         TimeTriggerOptionsViewModel timeTriggerOptionsViewModel = new TimeTriggerOptionsViewModel(entry, AssignmentViewModel, messenger);
-        await timeTriggerOptionsViewModel.Load();
+        // The dialog's preparation before it first shows is its OK command (it has no InitializeAsync to Load).
+        await timeTriggerOptionsViewModel.InitializeOkCommandAsync();
         return timeTriggerOptionsViewModel;
     }
     #endregion
 
     #region Analog I/O ViewModels
-
-    /// <summary>
-    /// Channel and name identify the analog input on the given satellite. They are passed through
-    /// unchanged, and the shown code does no range check on the channel.
-    /// </summary>
-    public async Task<AnalogIoTriggerSelectorViewModel> CreateAnalogIoTriggerSelectorAsync(IMessenger messenger, Satellite satellite, int channel, string name, ControlContext selection, IDialogService2 parent, KeypadButtonContext options)
-    {
-        var analogIoTriggerSelectorViewModel = new AnalogIoTriggerSelectorViewModel(messenger, satellite, channel, name, selection, parent, options);
-        await analogIoTriggerSelectorViewModel.Load();
-
-        return analogIoTriggerSelectorViewModel;
-    }
 
     #endregion
 
@@ -97,25 +74,27 @@ public partial class ViewModelFactory : IDialogService2
     /// <summary>
     /// The astronomical, loops and manual assignment screens take the same four inputs. Each is
     /// bound to one existing TimeTrigger and receives this factory for nested dialogs.
+    /// Their preparation (the first commit's RefreshViewAsync) is the base's RunSceneBuilderAsync: the trigger's scene
+    /// editor, which the page shows, saves and releases for the selected assignment.
     /// </summary>
     public async Task<AstronomicalAssignmentViewModel> CreateAstronomicalAssignmentAsync(Location location, ControlContext selection, KeypadButtonContext options, TimeTrigger timeTrigger)
     {
         var astronomicalAssignmentViewModel = new AstronomicalAssignmentViewModel(messenger, this, location, selection, options, timeTrigger);
-        await astronomicalAssignmentViewModel.Load();
+        await astronomicalAssignmentViewModel.RunSceneBuilderAsync();
         return astronomicalAssignmentViewModel;
     }
 
     public async Task<LoopsAssignmentViewModel> CreateLoopsAssignmentAsync(Location location, ControlContext selection, KeypadButtonContext options, TimeTrigger timeTrigger)
     {
         var loopsAssignmentViewModel = new LoopsAssignmentViewModel(messenger, this, location, selection, options, timeTrigger);
-        await loopsAssignmentViewModel.Load();
+        await loopsAssignmentViewModel.RunSceneBuilderAsync();
         return loopsAssignmentViewModel;
     }
 
     public async Task<ManualAssignmentViewModel> CreateManualAssignmentAsync(Location location, ControlContext selection, KeypadButtonContext assignmentContext, TimeTrigger timeTrigger)
     {
         var manualAssignmentViewModel = new ManualAssignmentViewModel(messenger, this, location, selection, assignmentContext, timeTrigger);
-        await manualAssignmentViewModel.Load();
+        await manualAssignmentViewModel.RunSceneBuilderAsync();
         return manualAssignmentViewModel;
     }
     #endregion
@@ -165,25 +144,6 @@ public partial class ViewModelFactory : IDialogService2
         return await ExecuteAsync(new NaturalShowWizardViewModel(this, messenger, persistenceService, workingType, location));
     }
 
-    public async Task<AIOFixtureViewModel> CreateAioFixtureViewModelAsync(
-      ControlContext context,
-      Satellite satellite,
-      KeypadButtonContext channelContext,
-      PortConfigurationViewModel portConfigurationModel)
-    {
-        return (await ExecuteAsync(new AIOFixtureViewModel(messenger, context, this, satellite, channelContext, portConfigurationModel)));
-    }
-
-    public async Task<PortSummaryViewModel> CreatePortSummaryViewModelAsync()
-    {
-        return (await ExecuteAsync(new PortSummaryViewModel()));
-    }
-
-    public async Task<VirtualKeypadOptionsViewModel> CreateVirtualKeypadOptionsAsync(Keypad keypad, bool enableButtons = true)
-    {
-        return (await ExecuteAsync(new VirtualKeypadOptionsViewModel(keypad, enableButtons)));
-    }
-
     public async Task<CategoryDetailViewModel> CreateCategoryDetailAsync(LightContentCategory category, ControlContext des, ColorDirectorViewModel.ColorDirectorModes colorToolsMode)
     {
         return (await ExecuteAsync(new CategoryDetailViewModel(messenger, this, category, des, colorToolsMode)));
@@ -192,18 +152,6 @@ public partial class ViewModelFactory : IDialogService2
     public async Task<CategoryOverviewViewModel> CreateCategoryOverviewAsync(ControlContext des)
     {
         return (await ExecuteAsync(new CategoryOverviewViewModel(this, des)));
-    }
-
-    public async Task<GroupEntryViewModel> CreateGroupEntryAsync(Group group, bool isSelected)
-    {
-        return await ExecuteAsync(new GroupEntryViewModel(group, isSelected));
-    }
-
-    public async Task<KeypadButtonViewModel> CreateKeypadButtonAsync(KeypadButton button, ControlContext colors, KeypadButtonContext context)
-    {
-        // The factory passes itself to the button view model, so the button can request further
-        // view models or dialogs through this same instance.
-        return await ExecuteAsync(new KeypadButtonViewModel(messenger, button, colors, this, context));
     }
 
     public async Task<SatelliteViewModel> CreateSatelliteAsync(Satellite satellite)
@@ -245,11 +193,6 @@ public partial class ViewModelFactory : IDialogService2
     public async Task<TimeTriggerViewModel> CreateTimeTriggerModuleViewModel(Location location, ControlContext controlContext, ControlViewModel controlViewModel, InstallationDetailModuleViewModel installationDetail, AppContext appContext, IPersistenceService persistenceService)
     {
         return await ExecuteAsync(new TimeTriggerViewModel(messenger, this, location, controlContext, controlViewModel, installationDetail, appContext, persistenceService));
-    }
-
-    public async Task<Oblania.MockUp.Modules.SatelliteControl.Telnet.SetupTelnetViewModel> CreateSetupTelnetAsync(AppContext appContext, Location location)
-    {
-        return await ExecuteAsync(new Oblania.MockUp.Modules.SatelliteControl.Telnet.SetupTelnetViewModel(messenger, this, appContext, location, persistenceService));
     }
     #endregion
 }

@@ -1755,6 +1755,8 @@ namespace Oblania.Data.Entities
             Master = Primary,
             Linked = Mirrored,
             LinkPending = 4,
+            // TimeTriggerOptionsViewModel's name: a keypad linked to no other.
+            Independent = None,
         }
 
         public enum KeypadLockStyle
