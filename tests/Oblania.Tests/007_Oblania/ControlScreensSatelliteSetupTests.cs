@@ -6,9 +6,13 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
+using Oblania.Controller.Helpers;
 using Oblania.Data.Entities;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.SatelliteControl;
+using Oblania.MockUp.Modules.SatelliteControl.AnalogIO;
+using Oblania.MockUp.Modules.SatelliteControl.DimmerConfig;
+using Oblania.MockUp.Modules.SatelliteControl.DmxInput;
 using Oblania.MockUp.Modules.SatelliteControl.Telnet;
 using Xunit;
 
@@ -39,14 +43,7 @@ namespace Oblania.Tests.ControlScreens
             var show = new TimeTriggerEntry(location) { Name = "Night", Scene = showEnable };
             show.AddTrigger(new TimeTrigger(location) { TimeTriggerEntry = show, Scene = evening, Location = location });
 
-            var telnet = (SetupTelnetViewModel)FormatterServices.GetUninitializedObject(typeof(SetupTelnetViewModel));
-            try
-            {
-                typeof(SetupTelnetViewModel).GetConstructors().Single().Invoke(telnet, new object[] { new Messenger(), null, null, location, null });
-            }
-            catch (TargetInvocationException e) when (e.InnerException is FileNotFoundException || e.InnerException is TypeLoadException)
-            {
-            }
+            var telnet = Telnet(location);
             telnet.CurrentExportFormat = "Telnet";
             telnet.ExportFileMaxLines = "12";
             var folder = Path.Combine(Path.GetTempPath(), "telnet-export-" + Guid.NewGuid().ToString("N"));
@@ -120,6 +117,81 @@ namespace Oblania.Tests.ControlScreens
 
             Call(screen, "OnDeviceAdded", new MessageDefinitions.DeviceRemovedMessage { Device = satellite });
             Assert.Empty(list.RootNode.Children);
+        }
+
+        // Selecting a device picks the setup it runs, DMX input before analog IO before the dimmer before telnet: a
+        // satellite at the installation's satellite firmware the DMX input page, a keypad with a dimmer the dimmer page, a
+        // hub at the installation's hub firmware the telnet page loaded with its settings, an older hub none (no publish).
+        [Fact]
+        public async Task The_satellite_screen_offers_the_setup_its_selected_device_runs()
+        {
+            var location = new Location { RequiredSatelliteFwVersion = "1.4.0", RequiredHubFwVersion = "1.4.0" };
+            var satellite = new Satellite(location) { ImxVersion = "1.4.0+0", IsProvisioned = true };
+            var keypad = new Keypad(location) { IsProvisioned = true };
+            new Dimmer(location, "Porch", 1) { DeviceId = keypad.Id };
+            var hub = new SatelliteCloud(location) { EmberVersion = "1.4.0+0", ImxVersion = "1.4.0+0", IsProvisioned = true, TelnetPort = 4023 };
+            var messenger = new Messenger();
+            var factory = new Proxy<IDialogService2>(call =>
+            {
+                Assert.Equal("CreateDmxProfileAsync", call.MethodName);
+                return Task.FromResult(new DmxProfileViewModel((DmxFixtureTypes)call.Args[0], (string)call.Args[1], (string)call.Args[2], (string)call.Args[3]));
+            }).Make();
+            var context = new Proxy<ControlContext>(call => call.MethodName == "get_Controller" ? location : null).Make();
+            var screen = new ControlSatellitesViewModel(messenger, factory, location, context, null, null, null);
+            var dmx = (SetupDmxInputViewModel)FormatterServices.GetUninitializedObject(typeof(SetupDmxInputViewModel));
+            Set(dmx, "dialogServiceField", factory);
+            Set(dmx, "locationField", location);
+            Set(dmx, "messengerField", messenger);
+            Set(dmx, "controlSatellitesViewModelField", screen);
+            var dimmer = new SetupDimmerViewModel(messenger, null, null);
+            await dimmer.PopulateDimCurvesAsync();
+            var telnet = Telnet(location);
+            Set(screen, "dmxInputViewModel", dmx);
+            Set(screen, "analogIoViewModel", FormatterServices.GetUninitializedObject(typeof(SetupAnalogIoViewModel)));
+            Set(screen, "dimmerViewModel", dimmer);
+            Set(screen, "telnetViewModel", telnet);
+            Set(screen, "colorDirector", FormatterServices.GetUninitializedObject(typeof(Oblania.MockUp.Modules.LampControl.ColorDirectorViewModel)));
+
+            Select(screen, satellite);
+            Assert.True(screen.DmxInputIsSelected);
+            Assert.Same(dmx, screen.CurrentViewModel);
+            Select(screen, keypad);
+            Assert.True(screen.DimmerIsSelected);
+            Assert.Same(dimmer, screen.CurrentViewModel);
+            Select(screen, hub);
+            Assert.True(screen.TelnetIsSelected);
+            Assert.Same(telnet, screen.CurrentViewModel);
+            Assert.Equal("4023", telnet.Port);
+            hub.ImxVersion = "1.3.0+0";
+            Select(screen, hub);
+            Assert.False(screen.TelnetIsAvailable);
+            Assert.Null(screen.CurrentViewModel);
+            Assert.False(screen.CanPublish);
+        }
+
+        static void Select(ControlSatellitesViewModel screen, Device device)
+        {
+            screen.SelectedDevice = device;
+            Call(screen, "ConfigureAvailableModes");
+        }
+
+        static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, Private).SetValue(target, value);
+        }
+
+        // The telnet page, its constructor run up to its first command (WPF-dispatched, which Mono can't load).
+        static SetupTelnetViewModel Telnet(Location location)
+        {
+            var telnet = (SetupTelnetViewModel)FormatterServices.GetUninitializedObject(typeof(SetupTelnetViewModel));
+            try
+            {
+                typeof(SetupTelnetViewModel).GetConstructors().Single().Invoke(telnet, new object[] { new Messenger(), null, null, location, null });
+            }
+            catch (TargetInvocationException e) when (e.InnerException is FileNotFoundException || e.InnerException is TypeLoadException)
+            {
+            }
+            return telnet;
         }
 
         // Task_PerformExport beneath its overlay: the groups' lines, then each scene's (a normal scene without states
