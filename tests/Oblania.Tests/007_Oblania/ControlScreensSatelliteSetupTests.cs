@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
@@ -183,6 +184,8 @@ namespace Oblania.Tests.ControlScreens
         // The telnet page, its constructor run up to its first command (WPF-dispatched, which Mono can't load).
         static SetupTelnetViewModel Telnet(Location location)
         {
+            // Its overlay service takes the messenger the Bootstrapper registers, as the program runs it.
+            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
             var telnet = (SetupTelnetViewModel)FormatterServices.GetUninitializedObject(typeof(SetupTelnetViewModel));
             try
             {
