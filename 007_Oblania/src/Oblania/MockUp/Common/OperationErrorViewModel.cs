@@ -187,10 +187,9 @@ namespace Oblania.MockUp.Common
             cancelAction = () =>
                 {
                     // The check keeps a second tap, or Cancel after Retry, from calling SetResult
-                    // twice, which would throw; the first answer wins. The first button answers
-                    // Acknowledged, the name every caller reads it under.
+                    // twice, which would throw; the first answer wins.
                     if (!tskSource.Task.IsCompleted)
-                        tskSource.SetResult(ConfirmationResult.Acknowledged);
+                        tskSource.SetResult(ConfirmationResult.Cancelled);
                     // The close message is sent on every tap, even when the result was already
                     // set.
                     messenger.Send(new ConfirmationMessages.CloseDialogMessage());
