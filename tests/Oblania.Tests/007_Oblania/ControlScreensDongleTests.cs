@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
-using System.Runtime.Serialization;
-using System.Windows.Threading;
+using System.IO;
 using System.Runtime.Remoting.Messaging;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
@@ -11,6 +10,7 @@ using Oblania.Data.Entities;
 using Oblania.Data.Services;
 using Oblania.MockUp.Modules.ZigbeePrompt;
 using Oblania.Tests.Controller;
+using Oblania.Tests.Service;
 using Xunit;
 
 namespace Oblania.Tests.ControlScreens
@@ -56,53 +56,73 @@ namespace Oblania.Tests.ControlScreens
         }
 
         // The ZigBee prompt the installation screen starts (the factory's StartZigbeeAsync: made, then monitoring the
-        // gateway): with the controller's link open it finds the dongle and ends its polling, so the installation
-        // screen goes on; its Retry with no link (hub suspended, no dongle attached) fails the update and logs why.
+        // gateway): with the controller's link open it picks the dongle's image from the firmware catalog and ends its
+        // polling, so the installation screen goes on. Retry with no link (hub suspended, no dongle attached) fails the
+        // update and logs why; with the link back, Retry sends the image, the stand-in commits it, and the prompt
+        // reports no failure.
         [Fact]
-        public async Task The_ZigBee_prompt_ends_its_polling_on_a_linked_gateway_and_its_Retry_with_no_dongle_fails_the_update()
+        public async Task The_ZigBee_prompt_picks_the_dongles_image_and_Retry_updates_it_once_the_dongle_is_linked()
         {
-            using (DeviceStandIn hub = new DeviceStandIn(0))
+            string folder = Path.Combine(Path.GetTempPath(), "zigbee-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
             {
-                hub.Start();
-                using (DeviceController controller = new DeviceController())
+                byte[] image = new byte[3000];
+                new Random(3).NextBytes(image);
+                byte[] header = new HardwareDescriptor(EnumCodec.HardwareType.Rcu, 1, new[] { new SupportedDevice(EnumCodec.DeviceType.Lkndtnmo, 0) },
+                    new FirmwareVersion2(1, 5, 0, new byte[11]), 0, (ushort)EnumCodec.FirmwareHeaderMagicNumber.NormalHeader).ToBytes();
+                Array.Copy(header, image, header.Length);
+                FirmwareRelease release = FirmwareCatalogTests.Release(folder, "dongle.bin", image);
+                var events = new List<string>();
+                var persistence = new Proxy<IPersistenceService>(call =>
                 {
-                    controller.Connection = new DeviceConnection(new SocketChannel("127.0.0.1", hub.Port));
-                    await controller.ConnectAsync();
-                    var events = new List<string>();
-                    var persistence = new Proxy<IPersistenceService>(call =>
+                    if (call.MethodName == "CreateEvent") lock (events) events.Add((string)call.Args[1]);
+                    if (call.MethodName == "LoadFirmwareReleasesAsync")
+                        return Task.FromResult(new PersistenceResult<IEnumerable<FirmwareRelease>>(new[] { release }, PersistenceStatus.Successful, PersistenceAction.Query));
+                    return call.MethodName == "get_FirmwarePath" ? folder : null;
+                }).Make();
+                using (DeviceStandIn hub = new DeviceStandIn(0))
+                {
+                    hub.Start();
+                    using (DeviceController controller = new DeviceController())
                     {
-                        if (call.MethodName == "CreateEvent") lock (events) events.Add((string)call.Args[1]);
-                        return call.MethodName == "get_FirmwarePath" ? "firmware" : null;
-                    }).Make();
-                    // Its constructor's Retry command is WPF's (no WPF here): its fields are set as the constructor sets
-                    // them, and Retry is the command's handler.
-                    var prompt = (ZigbeePromptViewModel)FormatterServices.GetUninitializedObject(typeof(ZigbeePromptViewModel));
-                    Set(prompt, "persistenceService", persistence);
-                    Set(prompt, "m_controller", controller);
-                    Set(prompt, "connectionTimer", new DispatcherTimer());
-                    Set(prompt, "_doFirmwareUpgrade", new BackgroundWorker { WorkerReportsProgress = true });
-                    Set(prompt, "keepPolling", true);
+                        controller.Connection = new DeviceConnection(new SocketChannel("127.0.0.1", hub.Port));
+                        await controller.ConnectAsync();
+                        IDialogService2 factory = new ViewModelFactory(null, null, new Messenger(), null, null, null, persistence);
 
-                    await prompt.StartMonitoringAsync();
-                    Task polling = prompt.PollDongleAsync();
-                    Assert.Same(polling, await Task.WhenAny(polling, Task.Delay(3000)));
+                        ZigbeePromptViewModel prompt = await factory.StartZigbeeAsync(controller);
+                        Task polling = prompt.PollDongleAsync();
+                        Assert.Same(polling, await Task.WhenAny(polling, Task.Delay(3000)));
+                        Assert.Same(release, prompt.SelectedDevice.Hardware);
 
-                    controller.SuspendMultipan();
-                    prompt.SelectedDevice = new ZigbeePromptViewModel.FirmwareTarget(60, new FirmwareRelease { Id = Guid.NewGuid(), FirmwareInfo = new Oblania.Data.Entities.FirmwareInfo { Url = "http://host/dongle.bin" } });
-                    typeof(ZigbeePromptViewModel).GetMethod("OnStartFirmwareUpdateRequested", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(prompt, new object[] { null });
-                    for (int i = 0; i < 50 && !prompt.HadFirmwareUpgradeFailure; i++)
-                        await Task.Delay(100);
+                        controller.SuspendMultipan();
+                        await Retry(prompt);
+                        Assert.True(prompt.HadFirmwareUpgradeFailure);
+                        lock (events) Assert.Contains(events, e => e.Contains("No ZigBee USB dongle is connected"));
 
-                    Assert.True(prompt.HadFirmwareUpgradeFailure);
-                    Assert.True(prompt.IsUpdatingFirmware);
-                    lock (events) Assert.Contains(events, e => e.Contains("No ZigBee USB dongle is connected"));
+                        controller.ShutDown();
+                        await Retry(prompt);
+                        Assert.False(prompt.HadFirmwareUpgradeFailure);
+                        Assert.Equal(image, hub.CommittedImage(EnumCodec.HardwareType.kHardwareType_ZigBee));
+                    }
                 }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
             }
         }
 
-        static void Set(object target, string field, object value)
+        /// <summary>Runs the prompt's Retry command and waits for its firmware worker to end.</summary>
+        static async Task Retry(ZigbeePromptViewModel prompt)
         {
-            typeof(ZigbeePromptViewModel).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
+            var worker = (BackgroundWorker)typeof(ZigbeePromptViewModel).GetField("_doFirmwareUpgrade", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(prompt);
+            var done = new TaskCompletionSource<bool>();
+            RunWorkerCompletedEventHandler ended = (s, e) => done.TrySetResult(true);
+            worker.RunWorkerCompleted += ended;
+            prompt.RetryCommand.Execute(null);
+            Assert.Same(done.Task, await Task.WhenAny(done.Task, Task.Delay(30000)));
+            worker.RunWorkerCompleted -= ended;
         }
     }
 }

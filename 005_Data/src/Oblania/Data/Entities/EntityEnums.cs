@@ -128,7 +128,10 @@ namespace Oblania.Data.Entities
         DL6 = 27,
         // 008's DeviceCompatibility: two lamp models it checks the connector hardware of (no member of that meaning).
         CB = 28,
-        DL = 29
+        DL = 29,
+        // 007's group entry (another version's lamp kinds; a guess to recheck): a whole-device lamp of the first and
+        // second generation (the S38 the service layer builds from a bulb's address, the G2), and a lamp on a satellite.
+        eGen1Lamp = S38, eGen2Lamp = G2, eGen2Satellite = Satellite
     }
 
     /// <summary>State of a contact closure output.</summary>

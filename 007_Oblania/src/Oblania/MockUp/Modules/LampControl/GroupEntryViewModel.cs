@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
+using LampKind = Oblania.Data.Entities.LampType;
+using DelegateCommand = GalaSoft.MvvmLight.Command.RelayCommand<object>;
 
 namespace Oblania.MockUp.Modules.LampControl
 {
@@ -12,7 +14,7 @@ namespace Oblania.MockUp.Modules.LampControl
     /// List entry for one lamp group; all default light settings read and write straight through to
     /// the wrapped group entity.
     /// </summary>
-    public sealed class GroupEntryViewModel : BaseEntryViewModel, IColorDirectorViewModel
+    public sealed class GroupEntryViewModel : BaseEntryViewModel, IColorDirectorViewModel, IViewModel
     {
         public event Action<GroupEntryViewModel> Changed;
         public event EventHandler Updated;
@@ -193,14 +195,5 @@ namespace Oblania.MockUp.Modules.LampControl
         {
             return (this.IsOKToProceed());
         }
-    }
-}
-
-/// <summary>The group entry's maker (the installation home's group list), moved here from .Controller to build with it.</summary>
-public partial class ViewModelFactory
-{
-    public async Task<Oblania.MockUp.Modules.LampControl.GroupEntryViewModel> CreateGroupEntryAsync(Group group, bool isSelected)
-    {
-        return await ExecuteAsync(new Oblania.MockUp.Modules.LampControl.GroupEntryViewModel(group, isSelected));
     }
 }

@@ -15,13 +15,13 @@ namespace Oblania.MockUp.Modules.ZigbeePrompt
 
         private readonly BackgroundWorker _doFirmwareUpgrade;
 
-        /// <summary>The device whose firmware Retry sends; null until one is chosen (Retry then fails).</summary>
+        /// <summary>The device whose firmware Retry sends: the dongle's image, chosen once its link is open; null while none
+        /// is (Retry then fails).</summary>
         public FirmwareTarget SelectedDevice { get; set; }
 
         /// <summary>
-        /// Waits while the prompt monitors until the gateway's link to the dongle is open, then ends PollDongleAsync
-        /// (the keypad firmware check that would follow, CheckFirmwareAsync in the .2 file, is out of the build, so
-        /// no image is pending).
+        /// Waits while the prompt monitors until the gateway's link to the dongle is open, then picks the dongle's image
+        /// for Retry (as the .2 file's CheckFirmwareAsync, out of the build, picks a keypad's) and ends PollDongleAsync.
         /// </summary>
         private async Task WaitForDongleAsync()
         {
@@ -33,7 +33,27 @@ namespace Oblania.MockUp.Modules.ZigbeePrompt
             this.IsConnectingToDongle = false;
             if (this.m_controller.IsConnected)
             {
+                await this.SelectDongleFirmwareAsync();
                 this.keepPolling = false;
+            }
+        }
+
+        /// <summary>
+        /// The dongle's image in the firmware catalog: its radio (ZigBee hardware, the USB stick's device type, revision
+        /// 0, as the gateway's transfer addresses it), with the prompt's own limit (maxPollCount one-second passes) as
+        /// the transfer's. As in CheckFirmwareAsync, a catalog with no such image (or none loaded) leaves none.
+        /// </summary>
+        private async Task SelectDongleFirmwareAsync()
+        {
+            var releases = await this.persistenceService.LoadFirmwareReleasesAsync().ConfigureAwait(true);
+            try
+            {
+                var catalog = new FirmwareCatalog(releases.Item, this.persistenceService);
+                this.SelectedDevice = new FirmwareTarget(maxPollCount, catalog.FindRelease(EnumCodec.HardwareType.Rcu, EnumCodec.DeviceType.Lkndtnmo, 0));
+            }
+            catch
+            {
+                this.SelectedDevice = null;
             }
         }
 
