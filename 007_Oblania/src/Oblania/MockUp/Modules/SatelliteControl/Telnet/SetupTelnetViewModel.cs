@@ -484,7 +484,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.Telnet
                 // answer.
                 var answerEnabled = await rspEnabled.AwaitOperationAsync();
 
-                if (answerEnabled != ConfirmationResult.Confirmed)
+                if (answerEnabled != ConfirmationResult.Acknowledged)
                 {
                     // Cancelling at either prompt sends a FlagMessage and ends before the save
                     // dialog opens.
@@ -497,7 +497,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.Telnet
             var rspYN = await tkYN;
             var answerYN = await rspYN.AwaitOperationAsync();
 
-            if (answerYN != ConfirmationResult.Confirmed)
+            if (answerYN != ConfirmationResult.Acknowledged)
             {
                 _Messenger.Send(new MessageDefinitions.FlagMessage());
                 return;
