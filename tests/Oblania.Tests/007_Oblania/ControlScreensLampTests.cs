@@ -1,0 +1,120 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Messaging;
+using Oblania.Data.Entities;
+using Oblania.Data.Services;
+using Oblania.MockUp.Modules.InstallationDetail;
+using Oblania.MockUp.Modules.LampControl;
+using Oblania.UI.Reporting;
+using Xunit;
+
+namespace Oblania.Tests.ControlScreens
+{
+    /// <summary>
+    /// The lamp screen (ControlLampsViewModel) as the factory's CreateLampControlViewModel makes it, over the
+    /// installation's connection, the detail screen (with its publish screen) and the lighting state (LightingViewModel,
+    /// loaded) that the detail screen's opener makes. One group of a satellite's lamp on the hub's network. The
+    /// stand-in's hub answers discovery, but its keyed TLS link can't be opened here, so after the connection opens
+    /// the installation its registry entry is given links on the stand-in's plain port.
+    /// </summary>
+    public class ControlScreensLampTests
+    {
+        // Publish: the selected group's default state (DeviceSetFactory.Create(group)) goes out through the detail
+        // screen's publish to the hub of the group's satellite, as its default settings.
+        [Fact]
+        public Task Publish_sends_the_selected_groups_default_state_to_its_devices_hub()
+        {
+            return WithLampScreen(async (lamps, group, standIn) =>
+            {
+                lamps.PublishCommand.Execute(null);
+
+                Assert.True(SpinWait.SpinUntil(() => standIn.Received.Any(c => c.Key == "kOpcodeType_SetDefaultSettingsOpts"), 20000));
+                await Task.FromResult(0);
+            });
+        }
+
+        // PushStagedContent sends the staged content to the selected group's lamps (it becomes the group's current
+        // state); RevertToLastPublishedState brings the group back to its default state and stages that.
+        [Fact]
+        public Task Push_sends_the_staged_content_to_the_group_and_Revert_brings_back_its_default()
+        {
+            return WithLampScreen(async (lamps, group, standIn) =>
+            {
+                lamps.StagedLightContentViewModel.LightContent = new LightContent { Title = "Warm", XValue = 0.45, YValue = 0.41, Intensity = 60, WhiteSpectrum = 75, ContentType = LightContent.ContentTypes.Scene };
+
+                lamps.PushStagedContentCommand.Execute(null);
+                Assert.Equal(60, group.CurrentIntensity);
+                Assert.True(SpinWait.SpinUntil(() => standIn.Received.Any(c => c.Key == "kOpcodeType_ControlSetLampState"), 10000));
+
+                lamps.RevertToLastPublishedStateCommand.Execute(null);
+                Assert.Equal(40, group.CurrentIntensity);
+                Assert.Equal(0.3, group.CurrentChromaticityX);
+                Assert.Equal(40, lamps.StagedLightContentViewModel.LightContent.Intensity);
+                await Task.FromResult(0);
+            });
+        }
+
+        static async Task WithLampScreen(Func<ControlLampsViewModel, Group, DeviceStandIn, Task> job)
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                var location = new Location { Title = "Shop", Type = InstallationTypes.SatelliteCloudInstallation };
+                var hub = new SatelliteCloud { Name = "Hall", SerialNumber = "2A", IsProvisioned = true, LongAddress = 0x0011223344556677UL };
+                DeviceEntityHelper.AttachNewDevice(location, hub);
+                var network = new Network(location) { ParentDeviceId = hub.Id };
+                hub.Network = network;
+                var satellite = new Satellite(location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 5, IsProvisioned = true, Network = network };
+                var lamp = new Lamp(location) { LampType = LampType.Satellite, Satellite = satellite, Channel = 3 };
+                var emitter = new Emitter(location) { SubChannel = 0, DefaultIntensity = 40 };
+                lamp.AddEmitter(emitter);
+                var group = new Group(location) { Name = "Front", LogicalAddress = 0x4003, DefaultIntensity = 40, DefaultChromaticityX = 0.3, DefaultChromaticityY = 0.3 };
+                group.AddEmitters(new[] { emitter });
+                var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
+                await Assert.ThrowsAsync<ProvisioningException>(() => connection.ConnectAsync(location, 15, false));
+                typeof(CloudHub).GetMethod("AddOrUpdateEntry", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(connection.Registry, new object[] { hub, await Link(standIn, "Remote for 2A"), await Link(standIn, "Local for 2A"), null });
+                try
+                {
+                    ControlLampsViewModel lamps = await Open(location, new Messenger(), connection);
+                    lamps.SetCurrentGroup(group);
+                    await job(lamps, group, standIn);
+                }
+                finally
+                {
+                    connection.Registry.Dispose();
+                }
+            }
+        }
+
+        static async Task<ControlLampsViewModel> Open(Location location, Messenger messenger, AppContext connection)
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+            // The program runs inside its Application (the colour director's busy timer takes its dispatcher).
+            Type application = Type.GetType("System.Windows.Application, PresentationFramework", true);
+            if (application.GetProperty("Current").GetValue(null) == null)
+                Activator.CreateInstance(application);
+            var store = new Proxy<IPersistenceService>(call => call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null)
+                : call.MethodName.EndsWith("ContentAsync") ? Task.FromResult(Enumerable.Empty<PersistenceResult<LightContentCategory>>()) : (object)null).Make();
+            var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
+            var detail = new InstallationDetailModuleViewModel(null, messenger, factory, null, location, store, 0, null);
+            typeof(InstallationDetailModuleViewModel).GetProperty("Connection", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(detail, connection);
+            typeof(InstallationDetailModuleViewModel).GetProperty("PublishScreen", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(detail, await factory.CreatePublishViewModelAsync(location, connection, store));
+            var lighting = new LightingViewModel(location, connection, null, detail, messenger, store);
+            await lighting.InitializeAsync();
+            return await factory.CreateLampControlViewModel(location, connection, lighting, detail);
+        }
+
+        static async Task<PanController> Link(DeviceStandIn standIn, string name)
+        {
+            var controller = new PanController(new LocalSettings("127.0.0.1", new byte[16]) { Port = standIn.Port, IsReachable = true }) { Name = name };
+            await controller.ConnectAsync();
+            return controller;
+        }
+    }
+}
