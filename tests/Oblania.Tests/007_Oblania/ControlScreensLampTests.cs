@@ -32,8 +32,7 @@ namespace Oblania.Tests.ControlScreens
             {
                 lamps.PublishCommand.Execute(null);
 
-                Assert.True(SpinWait.SpinUntil(() => standIn.Received.Any(c => c.Key == "kOpcodeType_SetDefaultSettingsOpts"), 20000));
-                await Task.FromResult(0);
+                Assert.True(await Eventually(() => standIn.Received.Any(c => c.Key == "kOpcodeType_SetDefaultSettingsOpts")));
             });
         }
 
@@ -44,17 +43,19 @@ namespace Oblania.Tests.ControlScreens
         {
             return WithLampScreen(async (lamps, group, standIn) =>
             {
+                // The colour director stands busy: going busy starts WPF's busy cursor timer, which needs the UI
+                // thread's dispatcher (no Application runs here).
+                lamps.ColorDirectorDisplay.IsBusy = true;
                 lamps.StagedLightContentViewModel.LightContent = new LightContent { Title = "Warm", XValue = 0.45, YValue = 0.41, Intensity = 60, WhiteSpectrum = 75, ContentType = LightContent.ContentTypes.Scene };
 
                 lamps.PushStagedContentCommand.Execute(null);
                 Assert.Equal(60, group.CurrentIntensity);
-                Assert.True(SpinWait.SpinUntil(() => standIn.Received.Any(c => c.Key == "kOpcodeType_ControlSetLampState"), 10000));
+                Assert.True(await Eventually(() => standIn.Received.Any(c => c.Key == "kOpcodeType_ControlSetLampState")));
 
                 lamps.RevertToLastPublishedStateCommand.Execute(null);
                 Assert.Equal(40, group.CurrentIntensity);
                 Assert.Equal(0.3, group.CurrentChromaticityX);
                 Assert.Equal(40, lamps.StagedLightContentViewModel.LightContent.Intensity);
-                await Task.FromResult(0);
             });
         }
 
@@ -94,10 +95,6 @@ namespace Oblania.Tests.ControlScreens
         static async Task<ControlLampsViewModel> Open(Location location, Messenger messenger, AppContext connection)
         {
             RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
-            // The program runs inside its Application (the colour director's busy timer takes its dispatcher).
-            Type application = Type.GetType("System.Windows.Application, PresentationFramework", true);
-            if (application.GetProperty("Current").GetValue(null) == null)
-                Activator.CreateInstance(application);
             var store = new Proxy<IPersistenceService>(call => call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null)
                 : call.MethodName.EndsWith("ContentAsync") ? Task.FromResult(Enumerable.Empty<PersistenceResult<LightContentCategory>>()) : (object)null).Make();
             var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
@@ -108,6 +105,14 @@ namespace Oblania.Tests.ControlScreens
             var lighting = new LightingViewModel(location, connection, null, detail, messenger, store);
             await lighting.InitializeAsync();
             return await factory.CreateLampControlViewModel(location, connection, lighting, detail);
+        }
+
+        /// <summary>Waits (without holding the test's thread, where the screens' continuations run) up to ten seconds.</summary>
+        internal static async Task<bool> Eventually(Func<bool> condition)
+        {
+            for (int i = 0; i < 100 && !condition(); i++)
+                await Task.Delay(100);
+            return condition();
         }
 
         static async Task<PanController> Link(DeviceStandIn standIn, string name)
