@@ -24,7 +24,7 @@ namespace Oblania.Tests.ControlScreens
     public class ControlScreensLampTests
     {
         // Publish: the selected group's default state (DeviceSetFactory.Create(group)) goes out through the detail
-        // screen's publish to the hub of the group's satellite, as its default settings.
+        // screen's publish to the hub of the group's satellite, as the group's default setting.
         [Fact]
         public Task Publish_sends_the_selected_groups_default_state_to_its_devices_hub()
         {
@@ -33,6 +33,10 @@ namespace Oblania.Tests.ControlScreens
                 lamps.PublishCommand.Execute(null);
 
                 Assert.True(await Eventually(() => standIn.Received.Any(c => c.Key == "kOpcodeType_SetDefaultSettingsOpts")));
+                // The group's default intensity, set on the lamp's satellite channel (3; the group holds all its emitters).
+                PublishHeader setting = PublishHeader.FromBytes(standIn.Received.First(c => c.Key == "kOpcodeType_SetDefaultSettingsOpts").Value);
+                Assert.Equal(3, setting.Identifier);
+                Assert.Equal(DeviceExtensions.ToIntensity(40).Level, setting.Details.Header.Maximum);
             });
         }
 
