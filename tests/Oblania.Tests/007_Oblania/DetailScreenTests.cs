@@ -22,13 +22,14 @@ namespace Oblania.Tests.Screens
     /// </summary>
     public class DetailScreenTests
     {
-        static InstallationDetailModuleViewModel Open(Location location, Messenger messenger, IPersistenceService store = null)
+        /// <summary>The detail screen as the factory makes it, over the given connection or a new one.</summary>
+        internal static InstallationDetailModuleViewModel Open(Location location, Messenger messenger, IPersistenceService store = null, InstallationConnection connection = null)
         {
             RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
             store = store ?? new Proxy<IPersistenceService>(call => call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null) : null).Make();
             var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
             var detail = new InstallationDetailModuleViewModel(null, messenger, factory, null, location, store, 0, null);
-            var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
+            connection = connection ?? new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
             typeof(InstallationDetailModuleViewModel).GetProperty("Connection", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(detail, connection);
             var settings = factory.CreateDeviceSettingsAsync(location, detail, connection).Result;
             typeof(InstallationDetailModuleViewModel).GetMethod("CreateChildScreens", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(detail, new object[] { settings });

@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -37,7 +36,7 @@ namespace Oblania.Tests.Service
                 var messenger = new Messenger();
                 DestructiveConfirmationViewModel confirm = null;
                 messenger.Register<ConfirmationMessages.ShowDialogMessage>(this, m => confirm = m.ViewModel as DestructiveConfirmationViewModel ?? confirm);
-                InstallationDetailModuleViewModel detail = Detail(location, messenger, connection);
+                InstallationDetailModuleViewModel detail = Oblania.Tests.Screens.DetailScreenTests.Open(location, messenger, null, connection);
 
                 Task.Run(() => detail.ChangeRemoteAccessCommand.Execute(null));
                 Assert.True(SpinWait.SpinUntil(() => confirm != null, 10000));
@@ -53,16 +52,6 @@ namespace Oblania.Tests.Service
                 Assert.Equal(8883, broker.Code);
                 connection.Registry.Dispose();
             }
-        }
-
-        /// <summary>The detail screen as the factory makes it over the installation's connection.</summary>
-        private static InstallationDetailModuleViewModel Detail(Location location, Messenger messenger, InstallationConnection connection)
-        {
-            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
-            var store = new Proxy<IPersistenceService>(call => call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null) : null).Make();
-            var detail = new InstallationDetailModuleViewModel(null, messenger, new ViewModelFactory(null, null, messenger, null, null, null, store), null, location, store, 0, null);
-            typeof(InstallationDetailModuleViewModel).GetProperty("Connection", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(detail, connection);
-            return detail;
         }
 
         private static async Task<PanController> Link(DeviceStandIn standIn, string name)
