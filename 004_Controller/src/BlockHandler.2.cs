@@ -1,11 +1,11 @@
 using Oblania.Controller.Response;
 
-public class BlockHandler : GenericHandlerWithResponse
+public class BlockHandler2 : GenericHandlerWithResponse
 {
     public AttributeValue Blocks { get; private set; }
     public BlockResponse BlockInfo { get; private set; }
 
-    public BlockHandler()
+    public BlockHandler2()
     {
         this.Blocks = new AttributeValue();
     }

@@ -5,7 +5,7 @@ using Oblania.Types;
 /// <summary>
 /// Keeps the last block reply; Block stays null until one arrives.
 /// </summary>
-public class BlockHandler : GenericHandlerWithResponse
+public class BlockHandler3 : GenericHandlerWithResponse
 {
     private BlockInfo block;
     public BlockInfo Block

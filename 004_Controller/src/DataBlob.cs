@@ -1,6 +1,5 @@
 using Oblania.Types;
 using Oblania.Utils;
-using Oblania.Utils.Restun;
 
 
 using static Oblania.Types.dnjtzmvurv;

@@ -1,16 +1,10 @@
 using Oblania.Controller.Response;
 
-public class DataHandler : GenericHandlerWithResponse
+public partial class DataHandler : GenericHandlerWithResponse
 {
     public ushort DataLength { get; private set; }
     public byte DataFlag { get; private set; }
     public byte[] DataBytes { get; private set; }
-
-    public DataHandler()
-    {
-        this.DataFlag = 0;
-        this.DataLength = 0;
-    }
 
     internal override void HandleResponse(MessageHeader header, DataResponse response)
     {

@@ -5,7 +5,7 @@ using Oblania.Types;
 /// <summary>
 /// Keeps the last device data reply; Data starts as an empty DeviceData, so it is never null.
 /// </summary>
-public class DataHandler : GenericHandlerWithResponse
+public partial class DataHandler : GenericHandlerWithResponse
 {
     private DeviceData data;
     public DeviceData Data
@@ -23,6 +23,8 @@ public class DataHandler : GenericHandlerWithResponse
     public DataHandler()
     {
         Data = new DeviceData();
+        this.DataFlag = 0;
+        this.DataLength = 0;
     }
 
     internal override void HandleResponse(MessageHeader header, DeviceData response)

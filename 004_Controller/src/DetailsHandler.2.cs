@@ -3,13 +3,13 @@ using Oblania.Controller.Response;
   /// <summary>
   /// Starts with an empty response so Details is never null before a reply.
   /// </summary>
-  public class DetailsHandler : GenericHandlerWithResponse {
+  public class DetailsHandler5 : GenericHandlerWithResponse {
     private DetailsResp _DetailsResp;
     public DetailsResp Details {
       get { return _DetailsResp; }
       private set { _DetailsResp = value; }
     }
-    public DetailsHandler() {
+    public DetailsHandler5() {
       Details = new DetailsResp();
     }
 

@@ -6,7 +6,7 @@ using Oblania.Types;
 /// Holds the last device status reply; before any reply arrives, Status3 is an empty DeviceStatus
 /// rather than null.
 /// </summary>
-public class DeviceStatusHandler : GenericHandlerWithResponse
+public class DeviceStatusHandler2 : GenericHandlerWithResponse
 {
     private DeviceStatus status;
 
@@ -23,7 +23,7 @@ public class DeviceStatusHandler : GenericHandlerWithResponse
         }
     }
 
-    public DeviceStatusHandler()
+    public DeviceStatusHandler2()
     {
         Status3 = new DeviceStatus();
     }

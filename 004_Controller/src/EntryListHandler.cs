@@ -38,10 +38,10 @@ public class EntryListHandler : GenericMultiPartResponseHandler
         if (response.mtgtqqoqgx < Entries.Length)
         {
             Entries[response.mtgtqqoqgx] = response.mtgtqqoqgy;
-            Flags[response.mtgtqqoqgx] = Entries[response.mtgtqqoqgx].ygllqrmdkk.prrfulpuav;
-            Families[response.mtgtqqoqgx] = Entries[response.mtgtqqoqgx].ygllqrmdkk.prrfulpuaw;
+            Flags[response.mtgtqqoqgx] = Entries[response.mtgtqqoqgx].ygllqrmdkk.Selector;
+            Families[response.mtgtqqoqgx] = Entries[response.mtgtqqoqgx].ygllqrmdkk.Family;
             // The flag byte is moved into Flags and cleared in the stored entry.
-            Entries[response.mtgtqqoqgx].ygllqrmdkk.prrfulpuav = 0;
+            Entries[response.mtgtqqoqgx].ygllqrmdkk.Selector = 0;
             receivedCount++;
         }
         // A total of zero completes on the first reply, which leaves the arrays empty.

@@ -24,7 +24,7 @@ public class FirmwareStatusHandler : GenericHandlerWithResponse
 
     internal override void HandleResponse(MessageHeader header, FirmwareStatusMessage response)
     {
-        FirmwareStatus = response.pjjdxodjxq;
+        FirmwareStatus = response.Firmware;
         SignalComplete(SuccessStatus);
     }
 }

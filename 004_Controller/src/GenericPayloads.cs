@@ -5,9 +5,7 @@
 /// carries its bytes as they stand; the handler picks the overload by the payload's runtime type.
 /// </summary>
 public class AccountEnvelope : OpaquePayload { }
-public class AckPart : OpaquePayload { }
 public class ActionReply : OpaquePayload { }
-public class ActiveInfo : OpaquePayload { }
 public class AddressEnvelope : OpaquePayload { }
 public class AddressWrapperPayload : OpaquePayload { }
 public class AltPayloadMessage : OpaquePayload { }
@@ -35,21 +33,16 @@ public class ClockReport : OpaquePayload { }
 public class ClockResult : OpaquePayload { }
 public class ClockUpdate : OpaquePayload { }
 public class CodeData : OpaquePayload { }
-public class CodeInfo : OpaquePayload { }
 public class ConfigPayload : OpaquePayload { }
-public class ConfigResponse : OpaquePayload { }
 public class ContainerResponse : OpaquePayload { }
 public class ContentDataPart : OpaquePayload { }
 public class ContentSummaryPart : OpaquePayload { }
-public class CounterInfo : OpaquePayload { }
 public class CredentialsData : OpaquePayload { }
-public class DataResponse : OpaquePayload { }
 public class DataResponse2 : OpaquePayload { }
 public class DefaultStatusBody : OpaquePayload { }
 public class DescriptorData : OpaquePayload { }
 public class DescriptorInfo : OpaquePayload { }
 public class DestinationPayload : OpaquePayload { }
-public class DetailInfo : OpaquePayload { }
 public class DetailsMessage : OpaquePayload { }
 public class DeviceConfig : OpaquePayload { }
 public class DeviceData : OpaquePayload { }
@@ -57,12 +50,9 @@ public class DeviceReport : OpaquePayload { }
 public class DeviceSetting : OpaquePayload { }
 public class DeviceStatus2 : OpaquePayload { }
 public class EnableOrDisableResponse : OpaquePayload { }
-public class EnablePayload : OpaquePayload { }
 public class EndpointMessage : OpaquePayload { }
-public class EntryListMessage : OpaquePayload { }
 public class EnvelopeData : OpaquePayload { }
 public class EuiPayload : OpaquePayload { }
-public class ExtendedInfo : OpaquePayload { }
 public class ExtendedInfoMessage : OpaquePayload { }
 public class ExtendedResponse : OpaquePayload { }
 public class FaceplateBlock : OpaquePayload { }
@@ -71,18 +61,14 @@ public class FilterEnvelope : OpaquePayload { }
 public class FingerprintMessage : OpaquePayload { }
 public class FlagsPayload : OpaquePayload { }
 public class FrameData : OpaquePayload { }
-public class FrameInfo : OpaquePayload { }
 public class GenericPayload : OpaquePayload { }
 public class GreenPhyMessage : OpaquePayload { }
 public class GroupBitmapMessage : OpaquePayload { }
 public class GuidPartResponse : OpaquePayload { }
 public class HeartbeatBlock : OpaquePayload { }
 public class I2cReadReplyMessage : OpaquePayload { }
-public class IdResponse : OpaquePayload { }
-public class IdentifierInfo : OpaquePayload { }
 public class IndexedResponse : OpaquePayload { }
 public class InfoData : OpaquePayload { }
-public class InputBufferPart : OpaquePayload { }
 public class ItemData : OpaquePayload { }
 public class KeyBlock : OpaquePayload { }
 public class LevelBlock : OpaquePayload { }
@@ -97,7 +83,6 @@ public class LinkUpdate : OpaquePayload { }
 public class ListResponse : OpaquePayload { }
 public class LogicPart : OpaquePayload { }
 public class ManifestData : OpaquePayload { }
-public class MappingPart : OpaquePayload { }
 public class MeshEntry : OpaquePayload { }
 public class MeshNotice : OpaquePayload { }
 public class MeshPayload : OpaquePayload { }
@@ -110,7 +95,6 @@ public class MeshUpdate : OpaquePayload { }
 public class ModeBlock : OpaquePayload { }
 public class MultiPartChunk : OpaquePayload { }
 public class MultiPartResponse : OpaquePayload { }
-public class NestedUIntResponse : OpaquePayload { }
 public class NodeEntry : OpaquePayload { }
 public class NodeNotice : OpaquePayload { }
 public class NodePayload : OpaquePayload { }
@@ -122,8 +106,6 @@ public class NodeResult : OpaquePayload { }
 public class NodeSummary : OpaquePayload { }
 public class NodeUpdate : OpaquePayload { }
 public class NoticeData : OpaquePayload { }
-public class OffsetResponse : OpaquePayload { }
-public class OptionsMessage : OpaquePayload { }
 public class PartResponse : OpaquePayload { }
 public class PartialResponse : OpaquePayload { }
 public class PayloadInfo : OpaquePayload { }
@@ -141,9 +123,7 @@ public class QueueReply : OpaquePayload { }
 public class QueueReport : OpaquePayload { }
 public class QueueResult : OpaquePayload { }
 public class QueueUpdate : OpaquePayload { }
-public class RangeResponse : OpaquePayload { }
 public class ReadinessBlock : OpaquePayload { }
-public class RecordInfo : OpaquePayload { }
 public class RecordResponse : OpaquePayload { }
 public class RegionResponse : OpaquePayload { }
 public class RequestData : OpaquePayload { }
@@ -194,7 +174,6 @@ public class SlotReply : OpaquePayload { }
 public class SlotReport : OpaquePayload { }
 public class SlotResult : OpaquePayload { }
 public class SlotUpdate : OpaquePayload { }
-public class SnapshotMessage : OpaquePayload { }
 public class SourceResponse : OpaquePayload { }
 public class StateBlock : OpaquePayload { }
 public class StatusBlock : OpaquePayload { }
@@ -215,7 +194,6 @@ public class TokenData : OpaquePayload { }
 public class TransmitPowerCommand : OpaquePayload { }
 public class TristimulusData : OpaquePayload { }
 public class UShortResponse : OpaquePayload { }
-public class WrappedResponse : OpaquePayload { }
 public class WrapperData : OpaquePayload { }
 public class WrapperResponse : OpaquePayload { }
 public class ZoneEntry : OpaquePayload { }

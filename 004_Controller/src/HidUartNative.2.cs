@@ -6,7 +6,7 @@ using System.Text;
 /// P/Invoke declarations for the Silicon Labs HID-to-UART library. Every function returns a status
 /// code, where 0 means success.
 /// </summary>
-public class HidUartNative
+public partial class HidUartNative
 {
     /// <summary>
     /// Numeric option codes passed to the native calls. Several groups reuse the same values, so a

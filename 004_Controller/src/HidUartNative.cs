@@ -2,16 +2,11 @@ using System;
 using System.Runtime.InteropServices;
 
 
-using PcapDotNet.Packets.IpV4;
-using PcapDotNet.Core;
-using PcapDotNet.Packets;
-
-
 /// <summary>
 /// Declares native HID-to-UART pin configuration calls and the pin indexes and bit masks used with
 /// them.
 /// </summary>
-public class HidUartNative
+public partial class HidUartNative
 {
     #region DLL Methods
     /// <summary>

@@ -1,4 +1,4 @@
-public class InfoHandler : ResponseHandler {
+public class InfoHandler6 : ResponseHandler {
 
     public InfoData Info { get; private set; }
 

@@ -5,7 +5,7 @@ using Oblania.Types;
 /// <summary>
 /// Keeps the last DeviceInfo2 reply; Info stays null until a reply arrives.
 /// </summary>
-public class InfoHandler2 : GenericHandlerWithResponse
+public class InfoHandler5 : GenericHandlerWithResponse
 {
     private DeviceInfo2 info;
 

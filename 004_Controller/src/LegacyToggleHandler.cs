@@ -10,7 +10,7 @@ public class LegacyToggleHandler : ResponseHandler {
     /// This override is protected; it copies the reply's mode value before reporting success.
     /// </summary>
     protected override void HandleResponse(ResponseHeader header, LegacyResponse response) {
-        LegacyMode = response.lucmcskjkv;
+        LegacyMode = response.EnableState;
         UpdateStatus(SuccessStatus);
     }
 }

@@ -1,7 +1,7 @@
 /// <summary>
 /// Keeps the motion sensor criteria from the last reply, starting from an empty value.
 /// </summary>
-public class OptionsHandler : ResponseHandler
+public class OptionsHandler3 : ResponseHandler
 {
     private Criteria options;
     public Criteria Options
@@ -20,7 +20,7 @@ public class OptionsHandler : ResponseHandler
     /// <summary>
     /// The public setter lets callers replace the stored criteria too.
     /// </summary>
-    public OptionsHandler() : base()
+    public OptionsHandler3() : base()
     {
         this.Options = new Criteria();
     }

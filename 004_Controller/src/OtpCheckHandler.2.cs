@@ -4,7 +4,7 @@ using Oblania.Controller.Response;
   /// Until a reply arrives, HasResult is false, the status is Unknown and OtpResponse is null,
   /// unlike handlers that start with empty objects.
   /// </summary>
-  public class OtpCheckHandler : GenericHandlerWithResponse {
+  public class OtpCheckHandler2 : GenericHandlerWithResponse {
     private bool _Checked;
     private ProtocolEnums.OtpCheckStatus _OtpChecksumStatus;
     private OtpChecksumStatusResponse _OtpChecksumStatusResponse;
@@ -20,7 +20,7 @@ using Oblania.Controller.Response;
       get { return _OtpChecksumStatusResponse; }
       private set { _OtpChecksumStatusResponse = value; }
     }
-    public OtpCheckHandler() {
+    public OtpCheckHandler2() {
       HasResult = false;
       OtpStatus = ProtocolEnums.OtpCheckStatus.Unknown;
       OtpResponse = null;

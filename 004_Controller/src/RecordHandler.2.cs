@@ -5,7 +5,7 @@ using Oblania.Types;
 /// <summary>
 /// Accepts two reply kinds; both set Timestamp, but only a full record reply also replaces Record.
 /// </summary>
-public class RecordHandler : GenericHandlerWithResponse
+public class RecordHandler4 : GenericHandlerWithResponse
 {
     private uint timestamp;
     private RecordInfo record;

@@ -1,4 +1,4 @@
-public class ReferencePair
+public partial class ReferencePair
 {
     /// <summary>
     /// Parameterless constructor lets callers create it first, then set both fields.

@@ -1,7 +1,7 @@
 /// <summary>
 /// Keeps the start-with-ID reply; it is null until one arrives because no constructor sets it.
 /// </summary>
-public class ReportHandler : ResponseHandler
+public class ReportHandler2 : ResponseHandler
 {
     private TStartFpMqttStackWithIdResponse startFpMqttStackWithIdResponse;
     public TStartFpMqttStackWithIdResponse Report

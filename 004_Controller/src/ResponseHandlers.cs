@@ -22,7 +22,7 @@ public class DeviceInfoResponseHandler : ResponseHandler
     protected override void HandleResponse(ResponseHeader header, DeviceInfoResponse response)
     {
         ResponseBody = response;
-        UpdateStatus(Controller.Success);
+        UpdateStatus(SuccessStatus);
     }
 }
 
@@ -52,7 +52,7 @@ public class DeviceInfoHandler : ResponseHandler
     internal override void HandleResponse(ResponseHeader header, DeviceInfo response)
     {
         DeviceInfo = response;
-        UpdateStatus(Controller.Success);
+        UpdateStatus(SuccessStatus);
     }
 }
 
@@ -76,7 +76,7 @@ public class DeviceFamilyHandler : ResponseHandler
     internal override void HandleResponse(ResponseHeader header, FamilyResponse response)
     {
         DeviceFamily = response.DeviceFamily;
-        UpdateStatus(Controller.Success);
+        UpdateStatus(SuccessStatus);
     }
 
     /// <summary>
@@ -86,7 +86,7 @@ public class DeviceFamilyHandler : ResponseHandler
     internal override void HandleResponse(ResponseHeader header, WrappedFamilyResponse response)
     {
         DeviceFamily = response.Family.DeviceFamily;
-        UpdateStatus(Controller.Success);
+        UpdateStatus(SuccessStatus);
     }
 }
 
@@ -110,6 +110,6 @@ public class ConfigurationHandler : ResponseHandler
     internal override void HandleResponse(ResponseHeader header, ConfigurationResponse response)
     {
         Configuration = response;
-        UpdateStatus(Controller.Success);
+        UpdateStatus(SuccessStatus);
     }
 }

@@ -10,19 +10,13 @@ global using CalibrationResponse = CalStageReport;
 /// field of theirs, so their layout is not known here: like 010's OpaquePayload records, each
 /// carries its bytes as they stand. ResponseHandler picks the overload by the payload's runtime type.
 /// </summary>
-public class ActiveFlagData : OpaquePayload { }
 public class AddressIndexPayload : OpaquePayload { }
 public class AddressResponse : OpaquePayload { }
 public class AmplifierStatusData : OpaquePayload { }
 public class BlockData : OpaquePayload { }
 public class BlockData2 : OpaquePayload { }
-public class BlockResponse : OpaquePayload { }
 public class BodyData : OpaquePayload { }
-public class BufferData : OpaquePayload { }
-public class ByteResponse : OpaquePayload { }
-public class ByteResponse2 : OpaquePayload { }
 public class CalibrationData : OpaquePayload { }
-public class CodeResponse : OpaquePayload { }
 public class ColorPrimaries : OpaquePayload { }
 public class CommandTag : OpaquePayload { }
 public class ConfigData : OpaquePayload { }
@@ -37,14 +31,11 @@ public class DefaultFieldPayload : OpaquePayload { }
 public class DefaultMessageContent : OpaquePayload { }
 public class DescriptorData2 : OpaquePayload { }
 public class DescriptorData3 : OpaquePayload { }
-public class DescriptorPayload : OpaquePayload { }
-public class DescriptorResponse : OpaquePayload { }
 public class DescriptorResponse2 : OpaquePayload { }
 public class DescriptorResponseData : OpaquePayload { }
 public class DescriptorValue : OpaquePayload { }
 public class DetailData : OpaquePayload { }
 public class DetailReply : OpaquePayload { }
-public class DetailResponse : OpaquePayload { }
 public class DetailResponse2 : OpaquePayload { }
 public class DetailsPayload : OpaquePayload { }
 public class DeviceInfoData : OpaquePayload { }
@@ -53,31 +44,22 @@ public class EntryData : OpaquePayload { }
 public class EntryListResponse : OpaquePayload { }
 public class ErrorData : OpaquePayload { }
 public class ErrorData2 : OpaquePayload { }
-public class EuiAddressResponse : OpaquePayload { }
 public class ExistsResponse : OpaquePayload { }
 public class ExtendedStatusReport : OpaquePayload { }
 public class FaceplateState : OpaquePayload { }
-public class FamilyResponse : OpaquePayload { }
-public class FilterResponse : OpaquePayload { }
 public class FirmwareStatusData : OpaquePayload { }
 public class FlagReply : OpaquePayload { }
 public class FlagResponse : OpaquePayload { }
-public class FlagsData : OpaquePayload { }
-public class FragmentResponse : OpaquePayload { }
 public class FragmentResponse2 : OpaquePayload { }
 public class GuidResponse : OpaquePayload { }
 public class IdListResponse : OpaquePayload { }
 public class ImageChunkResponse : OpaquePayload { }
 public class IndexReply : OpaquePayload { }
-public class InfoResponse : OpaquePayload { }
 public class InterfaceHeader : OpaquePayload { }
 public class InterfaceResponse : OpaquePayload { }
 public class ItemReply : OpaquePayload { }
-public class ItemResponse : OpaquePayload { }
 public class KeyChallenge : OpaquePayload { }
-public class LegacyResponse : OpaquePayload { }
 public class LimitsData : OpaquePayload { }
-public class LinkData : OpaquePayload { }
 public class LinkLayer : OpaquePayload { }
 public class MeasurementData : OpaquePayload { }
 public class MetadataData : OpaquePayload { }
@@ -85,7 +67,6 @@ public class ModeData : OpaquePayload { }
 public class ModeData2 : OpaquePayload { }
 public class ModelData : OpaquePayload { }
 public class NotifyResponse : OpaquePayload { }
-public class ObjectResponse : OpaquePayload { }
 public class OptionData : OpaquePayload { }
 public class OptionsData : OpaquePayload { }
 public class PageResponse : OpaquePayload { }
@@ -96,10 +77,8 @@ public class PayloadResponse : OpaquePayload { }
 public class PayloadResponse2 : OpaquePayload { }
 public class ProfileData : OpaquePayload { }
 public class ProfileData2 : OpaquePayload { }
-public class ProfileResponse : OpaquePayload { }
 public class PropagatorAck : OpaquePayload { }
 public class PropagatorPayload : OpaquePayload { }
-public class ProvisioningStateResponse : OpaquePayload { }
 public class RangeData : OpaquePayload { }
 public class RawData : OpaquePayload { }
 public class RawPayloadResponse : OpaquePayload { }
@@ -117,14 +96,9 @@ public class SampleData : OpaquePayload { }
 public class ScheduleData : OpaquePayload { }
 public class SecurePayload : OpaquePayload { }
 public class SequenceNumberData : OpaquePayload { }
-public class SequenceResponse : OpaquePayload { }
-public class SessionResponse : OpaquePayload { }
 public class ShortIdResponse : OpaquePayload { }
-public class ShortResponse : OpaquePayload { }
 public class ShortResponse2 : OpaquePayload { }
 public class SignatureData : OpaquePayload { }
-public class SignedByteResponse : OpaquePayload { }
-public class SizeData : OpaquePayload { }
 public class StatusData : OpaquePayload { }
 public class StatusData2 : OpaquePayload { }
 public class StatusReply : OpaquePayload { }
@@ -139,7 +113,7 @@ public class TextPayload : OpaquePayload
 {
     public byte[] Bytes { get { return Data; } set { Data = value; } }
 }
-public class TextResponse : OpaquePayload
+public partial class TextResponse : OpaquePayload
 {
     public TextResponse() { }
     public TextResponse(byte[] bytes) { Data = bytes; }
@@ -148,16 +122,12 @@ public class TextResponse : OpaquePayload
 public class ThresholdData : OpaquePayload { }
 public class TimestampData : OpaquePayload { }
 public class TimingData : OpaquePayload { }
-public class ToggleData : OpaquePayload { }
-public class TokenResponse : OpaquePayload { }
 public class ValueResponse : OpaquePayload { }
 public class VersionData : OpaquePayload { }
 public class WrappedDeviceResponse : OpaquePayload { }
-public class WrappedFamilyResponse : OpaquePayload { }
 public class WrappedTargetResponse : OpaquePayload { }
 public class XmlSubtreeResponse : OpaquePayload { }
 public class mnpsnfkbuz : OpaquePayload { }
-public class mnpsnfkbvb : OpaquePayload { }
 public class mnpsnfkbvj : OpaquePayload { }
 public class mnpsnfkbvk : OpaquePayload { }
 public class mnpsnfkbvs : OpaquePayload { }
@@ -190,7 +160,6 @@ public class mnpsnfkbza : OpaquePayload { }
 public class mnpsnfkbzi : OpaquePayload { }
 public class mnpsnfkbzn : OpaquePayload { }
 public class mnpsnfkbzy : OpaquePayload { }
-public class mnpsnfkcas : OpaquePayload { }
 public class mnpsnfkcau : OpaquePayload { }
 public class mnpsnfkcaw : OpaquePayload { }
 public class mnpsnfkcaz : OpaquePayload { }
@@ -213,7 +182,6 @@ public class mnpsnfkcfp : OpaquePayload { }
 public class mnpsnfkcfq : OpaquePayload { }
 public class mnpsnfkcfs : OpaquePayload { }
 public class mnpsnfkcft : OpaquePayload { }
-public class mnpsnfkcgo : OpaquePayload { }
 public class mnpsnfkchb : OpaquePayload { }
 public class mnpsnfkchh : OpaquePayload { }
 public class mnpsnfkchm : OpaquePayload { }
@@ -223,7 +191,6 @@ public class mnpsnfkchq : OpaquePayload { }
 public class mnpsnfkchr : OpaquePayload { }
 public class mnpsnfkchu : OpaquePayload { }
 public class mnpsnfkchx : OpaquePayload { }
-public class mnpsnfkcie : OpaquePayload { }
 public class mnpsnfkcif : OpaquePayload { }
 public class mnpsnfkcig : OpaquePayload { }
 public class mnpsnfkcim : OpaquePayload { }
@@ -238,7 +205,6 @@ public class mnpsnfkcvj : OpaquePayload { }
 public class mnpsnfkcvm : OpaquePayload { }
 public class mnpsnfkcvr : OpaquePayload { }
 public class mnpsnfkcvu : OpaquePayload { }
-public class mnpsnfkcvx : OpaquePayload { }
 public class mnpsnfkcvz : OpaquePayload { }
 public class mnpsnfkcwb : OpaquePayload { }
 public class mnpsnfkcwc : OpaquePayload { }
@@ -258,9 +224,7 @@ public class mnpsnfkcwu : OpaquePayload { }
 public class mnpsnfkcwv : OpaquePayload { }
 public class mnpsnfkcwy : OpaquePayload { }
 public class mnpsnfkcxb : OpaquePayload { }
-public class mnpsnfkcxd : OpaquePayload { }
 public class mnpsnfkcxe : OpaquePayload { }
-public class mnpsnfkcxf : OpaquePayload { }
 public class mnpsnfkcxj : OpaquePayload { }
 public class mnpsnfkcxk : OpaquePayload { }
 public class mnpsnfkcxl : OpaquePayload { }

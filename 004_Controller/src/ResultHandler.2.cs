@@ -5,7 +5,7 @@ using Oblania.Types;
 /// <summary>
 /// Result starts as an empty ResultInfo and is replaced by the reply.
 /// </summary>
-public class ResultHandler : GenericHandlerWithResponse
+public class ResultHandler3 : GenericHandlerWithResponse
 {
     public ResultInfo Result;
     internal override void HandleResponse(MessageHeader header, ResultInfo response)
@@ -14,7 +14,7 @@ public class ResultHandler : GenericHandlerWithResponse
         MarkResponseReceived(SuccessStatus);
     }
 
-    public ResultHandler()
+    public ResultHandler3()
     {
         Result = new ResultInfo();
     }

@@ -3,14 +3,9 @@ using static Oblania.Types.dnjtzmvurv;
 /// <summary>
 /// Holds default settings until the first reply replaces them.
 /// </summary>
-public class SettingsHandler : ResponseHandler
+public partial class SettingsHandler : ResponseHandler
 {
     public mnpsnfkchx Settings { get; private set; }
-
-    public SettingsHandler()
-    {
-        Settings = new mnpsnfkchx();
-    }
 
     internal override void HandleResponse(ResponseHeader header, mnpsnfkchx response)
     {

@@ -1,4 +1,4 @@
-public class TokenHandler : ResponseHandler {
+public class TokenHandler2 : ResponseHandler {
 
     public TokenData Token { get; private set; }
 

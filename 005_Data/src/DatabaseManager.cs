@@ -7,6 +7,8 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Xml.Linq;
+using Oblania.Data;
+using Oblania.Data.Entities;
 
 public static class DatabaseManager
 {
@@ -429,9 +431,9 @@ public static class DatabaseManager
     /// <returns>The version of the given database.</returns>
     /// <exception cref="ArgumentNullException">Connection string was <c>null</c></exception>
     /// <exception cref="InvalidOperationException">Connection string was not entered correctly.</exception>
-    public static Version GetDatabaseVersion(string connectionString, string databaseName)
+    public static System.Version GetDatabaseVersion(string connectionString, string databaseName)
     {
-        Version version = null;
+        System.Version version = null;
         SqlConnection sqlConnection = CreateConnection(connectionString);
         string sqlCommand = String.Format(StringTable.gifyteowuf(10407), databaseName);
 
@@ -451,7 +453,7 @@ public static class DatabaseManager
 
                         // The first three columns must be int and become major, minor and build.
                         // Example: 1, 4, 2 gives version 1.4.2.
-                        version = new Version(reader.GetInt32(0), reader.GetInt32(1), reader.GetInt32(2));
+                        version = new System.Version(reader.GetInt32(0), reader.GetInt32(1), reader.GetInt32(2));
                     }
                 }
             }
@@ -734,7 +736,7 @@ public static class DatabaseManager
                 RunSetupScripts(StringTable.gifyteowuf(13253), CurrentDatabaseName);
             }
 
-            DatabaseConfig.Instance.ConnectionString = CurrentDatabaseName;
+            SessionSourceProvider.Instance.DatabaseName = CurrentDatabaseName;
         }
         catch (Exception)
         {
@@ -755,8 +757,8 @@ public static class DatabaseManager
     public static bool IsDatabaseUpToDate()
     {
         bool success = true;
-        Version bootstrapVersion = GetDatabaseVersion(StringTable.gifyteowuf(13253), CurrentDatabaseName);
-        Version applicationVersion = Version.Parse(Oblania.Data.Properties.Settings.Default.DatabaseVersion);
+        System.Version bootstrapVersion = GetDatabaseVersion(StringTable.gifyteowuf(13253), CurrentDatabaseName);
+        System.Version applicationVersion = System.Version.Parse(Oblania.Data.Properties.Settings.Default.DatabaseVersion);
         //if the database is outdated (database is less than application) we return the status of operation as false
         if (bootstrapVersion < applicationVersion)
         {
@@ -775,14 +777,14 @@ public static class DatabaseManager
         IEnumerable<XElement> versions = dataDatabase2012.Descendants(StringTable.gifyteowuf(13301));
         // Each step pairs its version attribute with its statement elements, in document order. A
         // missing or unparsable attribute throws here, before any database work.
-        List<Pair<Version, IEnumerable<XElement>>> entities = versions.Select((XElement element) =>
+        List<Pair<System.Version, IEnumerable<XElement>>> entities = versions.Select((XElement element) =>
         {
-            return new Pair<Version, IEnumerable<XElement>>(Version.Parse(element.Attribute(StringTable.gifyteowuf(12610)).Value), element.Descendants(StringTable.gifyteowuf(12666)));
+            return new Pair<System.Version, IEnumerable<XElement>>(System.Version.Parse(element.Attribute(StringTable.gifyteowuf(12610)).Value), element.Descendants(StringTable.gifyteowuf(12666)));
         }).ToList();
 
         //we get the database version
-        Version databaseVersion = GetDatabaseVersion(StringTable.gifyteowuf(13253), CurrentDatabaseName);
-        Version applicationVersion = Version.Parse(Oblania.Data.Properties.Settings.Default.DatabaseVersion);
+        System.Version databaseVersion = GetDatabaseVersion(StringTable.gifyteowuf(13253), CurrentDatabaseName);
+        System.Version applicationVersion = System.Version.Parse(Oblania.Data.Properties.Settings.Default.DatabaseVersion);
 
         try
         {
@@ -790,7 +792,7 @@ public static class DatabaseManager
             // and 1.4 run. A two-part version such as 1.2 counts as lower than 1.2.0.
             if (databaseVersion < applicationVersion)
             {
-                foreach (Pair<Version, IEnumerable<XElement>> element in entities)
+                foreach (Pair<System.Version, IEnumerable<XElement>> element in entities)
                 {//elements are stored as pairs
                     if (databaseVersion < element.First && element.First <= applicationVersion)
                     {//only the steps above the database version and up to the application version are run
@@ -821,7 +823,7 @@ public static class DatabaseManager
             throw new Exception(StringTable.gifyteowuf(13243), migrationException);
         }
 
-        DatabaseConfig.Instance.ConnectionString = CurrentDatabaseName;
+        SessionSourceProvider.Instance.DatabaseName = CurrentDatabaseName;
         InsertMissingEventTypes(CurrentDatabaseName);
         EncryptStoredEntries(CurrentDatabaseName, CreateConnection(StringTable.gifyteowuf(13253)));
     }
@@ -962,7 +964,7 @@ public static class DatabaseManager
         }
 
         string script = string.Empty;
-        foreach (DeviceEvent.EventTypes eventType in Enum.GetValues(typeof(DeviceEvent.EventTypes)))
+        foreach (Event.EventTypes eventType in Enum.GetValues(typeof(Event.EventTypes)))
         {
             // Only the integer key is compared, so an existing row whose title differs from the
             // enum name is left as it is.

@@ -32,6 +32,14 @@ public class ChannelTable : IRecordSerializer
     }
 
     /// <summary>
+    /// The names the DMX input-mapping handler reads: this part's index (Mode), the number of parts
+    /// (Level) and its 25 entries (Channels).
+    /// </summary>
+    public byte ydmijontwl { get { return m_Mode; } set { m_Mode = value; } }
+    public byte ydmijontwm { get { return m_Level; } set { m_Level = value; } }
+    public TwoByteRecord[] ydmijontwn { get { return m_Channels; } set { m_Channels = value; } }
+
+    /// <summary>
     /// Value 25
     /// uint8_t.
     /// uint8_t.

@@ -3,6 +3,15 @@ public class DeviceInfo : SerializableBase
     /** Configuration mode as selected in Enumeration.h */
     private EnumCodec.DeviceType deviceType;
 
+    // The device's family and its selector byte, after the type (a device list entry, EntryListHandler).
+    private DeviceFamilySetting ygllqrmdkk_ = new DeviceFamilySetting();
+
+    public DeviceFamilySetting ygllqrmdkk
+    {
+        get { return ygllqrmdkk_; }
+        set { ygllqrmdkk_ = value; }
+    }
+
     public EnumCodec.DeviceType DeviceType
     {
         get
@@ -37,6 +46,7 @@ public class DeviceInfo : SerializableBase
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
         _cgen_offset = EnumCodec.WriteDeviceType(_cgen_dest, _cgen_offset, this.DeviceType);
+        _cgen_offset = this.ygllqrmdkk.Serialize(_cgen_dest, _cgen_offset);
         return _cgen_offset;
     }
 
@@ -58,6 +68,7 @@ public class DeviceInfo : SerializableBase
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
         _cgen_offset = EnumCodec.ReadDeviceType(_cgen_src, _cgen_offset, out this.deviceType);
+        _cgen_offset = this.ygllqrmdkk.Deserialize(_cgen_src, _cgen_offset);
         return _cgen_offset;
     }
 
@@ -69,6 +80,7 @@ public class DeviceInfo : SerializableBase
     {
         int length = 0;
         length = length + EnumCodec.GetDeviceTypeSize(this.DeviceType);
+        length = length + this.ygllqrmdkk.SerialLength();
         return length;
     }
 

@@ -11,7 +11,10 @@ public partial class EnumCodec
     {
         kOtpCheck_BadHWType,
         kOtpCheck_NoImage,
-        kOtpCheck_Started
+        kOtpCheck_Started,
+        // The state of the OTP check handlers before a reply arrives.
+        Unknown = 255,
+        NotChecked = Unknown
     }
 
     /// <summary>
@@ -38,7 +41,9 @@ public partial class EnumCodec
         setAntennaAction_PA,
         setAntennaAction_NoPA,
         setAntennaAction_PA_ExternalAntenna,
-        setAntennaAction_UseCEPowerLevels = 128
+        setAntennaAction_UseCEPowerLevels = 128,
+        // The locked bit FrameHandler2 reads inside a mode.
+        PAMODE_LOCKED = 128
     }
 
     public enum PacketHasSource

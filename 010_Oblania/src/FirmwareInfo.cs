@@ -62,6 +62,14 @@ get { return numPages; }
 set { numPages = value; }
 }
 
+/// <summary>
+/// The firmware version as one number, as the version handler reads it: major, minor and build,
+/// most significant first (1.4.2 is 0x010402).
+/// </summary>
+public uint xqupylajqg {
+get { return (uint)((fwVersionMajor << 16) | (fwVersionMinor << 8) | fwVersionBuild); }
+}
+
 public FirmwareInfo() {}
 
 public FirmwareInfo(

@@ -29,6 +29,14 @@ public class FixedBuffer : IRecordSerializer
   }
 
   /// <summary>
+  /// The names the DMX output-buffer handler reads: this part's number (Mode), the number of parts
+  /// (Flags) and its 50 output bytes (Data).
+  /// </summary>
+  public byte number { get { return _mode; } set { _mode = value; } }
+  public byte total { get { return _flags; } set { _flags = value; } }
+  public byte[] output { get { return _data; } set { _data = value; } }
+
+  /// <summary>
   /// Allocates the 50-byte array that deserialize fills in place.
   /// </summary>
   public FixedBuffer()

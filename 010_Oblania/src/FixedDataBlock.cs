@@ -32,6 +32,14 @@ public class FixedDataBlock : IRecordSerializer
     }
 
     /// <summary>
+    /// The names the DMX input-buffer handler reads: this part's index (Kind), the number of parts
+    /// (Version) and its 50 bytes (Payload).
+    /// </summary>
+    public byte lgsuuybatl { get { return m_Kind; } set { m_Kind = value; } }
+    public byte lgsuuybatm { get { return m_Version; } set { m_Version = value; } }
+    public byte[] lgsuuybatn { get { return m_Payload; } set { m_Payload = value; } }
+
+    /// <summary>
     /// Value 50
     /// uint8_t.
     /// uint8_t.

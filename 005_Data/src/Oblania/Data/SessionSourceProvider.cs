@@ -1,6 +1,4 @@
 using System;
-using System.Data;
-using System.Data.SqlClient;
 using System.IO;
 using FluentNHibernate;
 using FluentNHibernate.Cfg;
@@ -108,68 +106,38 @@ namespace Oblania.Data
 
     /// <summary>
     /// The legacy SQL Server (LocalDB) database as PersistenceService.Migrate sees it: where its file
-    /// is, attaching it and pointing SessionSourceProvider at it, and detaching it once its data has
-    /// moved to the file store.
+    /// is, attaching it (and upgrading its schema) with SessionSourceProvider pointed at it, and
+    /// moving it aside once its data has moved to the file store. The work is DatabaseManager's.
     /// </summary>
     public static class DbHelper
     {
-        private const string MasterConnectionString = @"Server=(LocalDb)\V11.0;Integrated Security=true;Connection Timeout=60;initial Catalog=master";
-
-        private static string _attachedDatabase;
-
         /// <summary>
-        /// Full path of the endpoint's legacy database file under the user's profile (the path
-        /// DatabaseManager.GetDatabaseFilePath gives).
+        /// Full path of the endpoint's legacy database file under the user's profile.
         /// </summary>
         public static string GetDatabaseName(Endpoint endpoint)
         {
-            string dbName = string.Empty;
-            switch (endpoint)
-            {
-                case Endpoint.Local:
-                    dbName = StringTable.gifyteowuf(13216);
-                    break;
-                case Endpoint.Production:
-                    dbName = StringTable.gifyteowuf(13140);
-                    break;
-                case Endpoint.Test:
-                    dbName = StringTable.gifyteowuf(13127);
-                    break;
-            }
-
-            return Path.Combine(
-                System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile),
-                StringTable.gifyteowuf(9784),
-                dbName + StringTable.gifyteowuf(13248));
+            return DatabaseManager.GetDatabaseFilePath(endpoint);
         }
 
         /// <summary>
-        /// Attaches the endpoint's legacy database file to LocalDB (unless it is attached already)
-        /// and points SessionSourceProvider at it. False when the file is missing or the database
-        /// can't be opened.
+        /// Attaches the endpoint's legacy database, which points SessionSourceProvider at it, and
+        /// brings its schema up to the application's version. False when the file is missing or
+        /// the database can't be opened or upgraded.
         /// </summary>
         public static bool InitDatabase(Endpoint endpoint)
         {
-            string path = GetDatabaseName(endpoint);
-            if (!File.Exists(path))
-            {
-                return false;
-            }
-
-            string name = Path.GetFileNameWithoutExtension(path);
             try
             {
-                using (var connection = new SqlConnection(MasterConnectionString))
-                using (var command = new SqlCommand("IF DB_ID(@name) IS NULL EXEC sp_attach_db @dbname = @name, @filename1 = @path", connection))
+                if (!File.Exists(GetDatabaseName(endpoint)) || !DatabaseManager.AttachDatabase(endpoint))
                 {
-                    command.Parameters.Add("@name", SqlDbType.NVarChar, 128).Value = name;
-                    command.Parameters.Add("@path", SqlDbType.NVarChar, 260).Value = path;
-                    connection.Open();
-                    command.ExecuteNonQuery();
+                    return false;
                 }
 
-                _attachedDatabase = name;
-                SessionSourceProvider.Instance.DatabaseName = name;
+                if (!DatabaseManager.IsDatabaseUpToDate())
+                {
+                    DatabaseManager.UpgradeDatabase();
+                }
+
                 return SessionSourceProvider.Instance.SessionSource != null;
             }
             catch (Exception)
@@ -179,33 +147,12 @@ namespace Oblania.Data
         }
 
         /// <summary>
-        /// Detaches the database InitDatabase attached, so its file can be read by other tools.
-        /// 1 on success, 0 on failure.
+        /// Moves the legacy database's files aside so other tools can read them. 1 on success, 0 on
+        /// failure.
         /// </summary>
         public static int DetachDatabaseSimple()
         {
-            if (string.IsNullOrEmpty(_attachedDatabase))
-            {
-                return 0;
-            }
-
-            try
-            {
-                using (var connection = new SqlConnection(MasterConnectionString))
-                using (var command = new SqlCommand("EXEC sp_detach_db @dbname = @name", connection))
-                {
-                    command.Parameters.Add("@name", SqlDbType.NVarChar, 128).Value = _attachedDatabase;
-                    connection.Open();
-                    command.ExecuteNonQuery();
-                }
-
-                _attachedDatabase = null;
-                return 1;
-            }
-            catch (Exception)
-            {
-                return 0;
-            }
+            return DatabaseManager.SwapDatabaseFiles();
         }
     }
 }

@@ -23,7 +23,7 @@ namespace Oblania.Data.Services
         {
             // Deserialization failures are returned unchanged, so their action is not
             // CopyFromTemplate.
-            var result = await LocationSerializer.DeserializeAsync<Location>(pathToDatFile, encryptionEnabled);
+            var result = await PersistenceHelpers.Query<Location>(pathToDatFile, encryptionEnabled);
 
             if(result.Status != PersistenceStatus.Successful)
             {
@@ -61,9 +61,9 @@ namespace Oblania.Data.Services
         {
             var evt = new Event();
             evt.EventType = Event.EventTypes.Exception;
-            evt.EventData = CommunicationHelper.ExceptionEmailBody(ex);
+            evt.EventData = PersistenceHelpers.GetExceptionDetails(ex);
 
-            await CommunicationHelper.CreateEventAndEmailAsync(evt, m_sApplicationDataPath).ConfigureAwait(false);
+            await PersistenceHelpers.WriteToLogAsync(evt, m_sApplicationDataPath).ConfigureAwait(false);
         }
 
         public async Task LoadTemplates()
@@ -73,7 +73,7 @@ namespace Oblania.Data.Services
 
             // Relative path, so it resolves against the process working directory; read without
             // encryption.
-            var residentialTemplate = await LocationSerializer.DeserializeAsync<Location>("residential_template.dat", false);
+            var residentialTemplate = await PersistenceHelpers.Query<Location>("residential_template.dat", false);
 
             if (residentialTemplate.Status == PersistenceStatus.Successful)
             {

@@ -1,0 +1,1102 @@
+// The reply records of the multi-part DMX handlers are 010's records that OpcodePacket yields for
+// their opcodes: an input-buffer part (QueryDMXInputBufferResponse) is FixedDataBlock, an
+// input-mapping part (QueryDMXInputMappingResponse) is ChannelTable with its TwoByteRecord entries,
+// and an output-buffer part (QueryDMXOutputBufferResponse) is FixedBuffer.
+global using InputBufferPart = FixedDataBlock;
+global using MappingPart = ChannelTable;
+global using MappingEntry = TwoByteRecord;
+global using ReportDMXOutputBufferResponse = FixedBuffer;
+
+using System;
+
+// The reply records whose fields the handlers on GenericHandlerWithResponse read. No file of the
+// first commit declares their layout; each holds the fields its handlers read, typed as they read
+// them, in 010's record form. A part whose own fields nobody reads (EndpointMode, ProfileInfo...)
+// is carried as it stands, last in its record.
+
+/// <summary>
+/// A 32-bit value, read as a count, a timer value or a timestamp (qnklymadvc).
+/// </summary>
+public class RecordInfo : IRecordSerializer
+{
+    private uint _count;
+
+    public uint count { get { return _count; } set { _count = value; } }
+    public uint qnklymadvc { get { return _count; } set { _count = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _count);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _count);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// An enable flag (nonzero: enabled), read as value or kedordbibd.
+/// </summary>
+public class EnablePayload : IRecordSerializer
+{
+    private byte _value;
+
+    public byte value { get { return _value; } set { _value = value; } }
+    public byte kedordbibd { get { return _value; } set { _value = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _value);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _value);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The attribute values of a block.
+/// </summary>
+public class BlockResponse : IRecordSerializer
+{
+    private AttributeValue _attribute;
+
+    public AttributeValue attribute { get { return _attribute; } set { _attribute = value; } }
+
+    public BlockResponse()
+    {
+        _attribute = new AttributeValue();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _attribute.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _attribute.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _attribute.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A count of attribute values, then the values. A new one has room for the most values a count
+/// can announce (255), so any reply's values can be copied into it.
+/// </summary>
+public class AttributeValue : IRecordSerializer
+{
+    private byte[] _values;
+
+    public byte[] values { get { return _values; } set { _values = value; } }
+
+    public AttributeValue()
+    {
+        _values = new byte[byte.MaxValue];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_values.Length);
+        for (int _cgen_i = 0; _cgen_i < _values.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _values[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        byte _cgen_valuesCount;
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_valuesCount);
+        _values = new byte[_cgen_valuesCount];
+        for (int _cgen_i = 0; _cgen_i < _values.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _values[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 1 * _values.Length;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A data reply: the data length, a flag, then the data.
+/// </summary>
+public class DataResponse : IRecordSerializer
+{
+    private ushort _length;
+    private byte _flag;
+    private byte[] _data;
+
+    public ushort length { get { return _length; } set { _length = value; } }
+    public byte flag { get { return _flag; } set { _flag = value; } }
+    public byte[] data { get { return _data; } set { _data = value; } }
+
+    public DataResponse()
+    {
+        _data = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _length);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _flag);
+        for (int _cgen_i = 0; _cgen_i < _data.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _data[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _length);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _flag);
+        _data = new byte[_length];
+        for (int _cgen_i = 0; _cgen_i < _data.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _data[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        _cgen_length += 1;
+        _cgen_length += 1 * _data.Length;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One acknowledgement reply: its own count, then the number of ids it carries and those ids.
+/// </summary>
+public class AckPart : IRecordSerializer
+{
+    private uint _gwcnvsmaas;
+    private byte _gwcnvsmaau;
+    private ushort[] _gwcnvsmaav;
+
+    public uint gwcnvsmaas { get { return _gwcnvsmaas; } set { _gwcnvsmaas = value; } }
+    public byte gwcnvsmaau { get { return _gwcnvsmaau; } set { _gwcnvsmaau = value; } }
+    public ushort[] gwcnvsmaav { get { return _gwcnvsmaav; } set { _gwcnvsmaav = value; } }
+
+    public AckPart()
+    {
+        _gwcnvsmaav = new ushort[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _gwcnvsmaas);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _gwcnvsmaau);
+        for (int _cgen_i = 0; _cgen_i < _gwcnvsmaav.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _gwcnvsmaav[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _gwcnvsmaas);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _gwcnvsmaau);
+        _gwcnvsmaav = new ushort[_gwcnvsmaau];
+        for (int _cgen_i = 0; _cgen_i < _gwcnvsmaav.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _gwcnvsmaav[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        _cgen_length += 1;
+        _cgen_length += 2 * _gwcnvsmaav.Length;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The active flag (nonzero: active).
+/// </summary>
+public class ActiveInfo : IRecordSerializer
+{
+    private byte _yhdldjyngg;
+
+    public byte yhdldjyngg { get { return _yhdldjyngg; } set { _yhdldjyngg = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _yhdldjyngg);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _yhdldjyngg);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A 16-bit code.
+/// </summary>
+public class CodeInfo : IRecordSerializer
+{
+    private ushort _wamixhisip;
+
+    public ushort wamixhisip { get { return _wamixhisip; } set { _wamixhisip = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _wamixhisip);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _wamixhisip);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A 32-bit counter.
+/// </summary>
+public class CounterInfo : IRecordSerializer
+{
+    private uint _stcqnapsch;
+
+    public uint stcqnapsch { get { return _stcqnapsch; } set { _stcqnapsch = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _stcqnapsch);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _stcqnapsch);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A reply wrapping one RecordInfo (its 32-bit value).
+/// </summary>
+public class NestedUIntResponse : IRecordSerializer
+{
+    private RecordInfo _aljilkdehh;
+
+    public RecordInfo aljilkdehh { get { return _aljilkdehh; } set { _aljilkdehh = value; } }
+
+    public NestedUIntResponse()
+    {
+        _aljilkdehh = new RecordInfo();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _aljilkdehh.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _aljilkdehh.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _aljilkdehh.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A 16-bit id.
+/// </summary>
+public class IdResponse : IRecordSerializer
+{
+    private ushort _id;
+
+    public ushort id { get { return _id; } set { _id = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _id);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _id);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The network inventory (010's NetworkInfo).
+/// </summary>
+public class ExtendedInfo : IRecordSerializer
+{
+    private NetworkInfo _inventory;
+
+    public NetworkInfo inventory { get { return _inventory; } set { _inventory = value; } }
+
+    public ExtendedInfo()
+    {
+        _inventory = new NetworkInfo();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _inventory.WriteTo(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _inventory.ReadFrom(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _inventory.GetSerializedSize();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A 16-bit offset.
+/// </summary>
+public class OffsetResponse : IRecordSerializer
+{
+    private ushort _mfwsskocmv;
+
+    public ushort mfwsskocmv { get { return _mfwsskocmv; } set { _mfwsskocmv = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _mfwsskocmv);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _mfwsskocmv);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A 6-byte hardware address (010's MacAddress).
+/// </summary>
+public class OptionsMessage : IRecordSerializer
+{
+    private MacAddress _lbtolhemvj;
+
+    public MacAddress lbtolhemvj { get { return _lbtolhemvj; } set { _lbtolhemvj = value; } }
+
+    public OptionsMessage()
+    {
+        _lbtolhemvj = new MacAddress();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _lbtolhemvj.SerializeTo(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _lbtolhemvj.DeserializeFrom(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _lbtolhemvj.GetSerializedLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The endpoint mode, as it stands.
+/// </summary>
+public class ConfigResponse : IRecordSerializer
+{
+    private EndpointMode _mode;
+
+    public EndpointMode mode { get { return _mode; } set { _mode = value; } }
+
+    public ConfigResponse()
+    {
+        _mode = new EndpointMode();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _mode.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _mode.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _mode.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A ConfigResponse wrapped in a reply of its own.
+/// </summary>
+public class WrappedResponse : IRecordSerializer
+{
+    private ConfigResponse _config;
+
+    public ConfigResponse config { get { return _config; } set { _config = value; } }
+
+    public WrappedResponse()
+    {
+        _config = new ConfigResponse();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _config.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _config.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _config.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The profile a detail reply carries, as it stands.
+/// </summary>
+public class DetailInfo : IRecordSerializer
+{
+    private ProfileInfo _evvflhnaoz;
+
+    public ProfileInfo evvflhnaoz { get { return _evvflhnaoz; } set { _evvflhnaoz = value; } }
+
+    public DetailInfo()
+    {
+        _evvflhnaoz = new ProfileInfo();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _evvflhnaoz.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _evvflhnaoz.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _evvflhnaoz.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The range a reply carries, as it stands.
+/// </summary>
+public class RangeResponse : IRecordSerializer
+{
+    private RangeInfo _tsvvdskmkk;
+
+    public RangeInfo tsvvdskmkk { get { return _tsvvdskmkk; } set { _tsvvdskmkk = value; } }
+
+    public RangeResponse()
+    {
+        _tsvvdskmkk = new RangeInfo();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _tsvvdskmkk.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _tsvvdskmkk.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _tsvvdskmkk.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The snapshot a reply carries, as it stands.
+/// </summary>
+public class SnapshotMessage : IRecordSerializer
+{
+    private SnapshotInfo _oaxyafxtpv;
+
+    public SnapshotInfo oaxyafxtpv { get { return _oaxyafxtpv; } set { _oaxyafxtpv = value; } }
+
+    public SnapshotMessage()
+    {
+        _oaxyafxtpv = new SnapshotInfo();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _oaxyafxtpv.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _oaxyafxtpv.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _oaxyafxtpv.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The label a reply carries, as it stands.
+/// </summary>
+public class pjtbkeyfjl : IRecordSerializer
+{
+    private LabelInfo _kiwrriuybg;
+
+    public LabelInfo kiwrriuybg { get { return _kiwrriuybg; } set { _kiwrriuybg = value; } }
+
+    public pjtbkeyfjl()
+    {
+        _kiwrriuybg = new LabelInfo();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _kiwrriuybg.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _kiwrriuybg.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _kiwrriuybg.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The configuration value a reply carries, as it stands.
+/// </summary>
+public class pjtbkeyfju : IRecordSerializer
+{
+    private ConfigValue _lulwnjgecq;
+
+    public ConfigValue lulwnjgecq { get { return _lulwnjgecq; } set { _lulwnjgecq = value; } }
+
+    public pjtbkeyfju()
+    {
+        _lulwnjgecq = new ConfigValue();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _lulwnjgecq.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _lulwnjgecq.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _lulwnjgecq.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One entry of a device list: the total number of entries, this entry's index, then the entry.
+/// </summary>
+public class EntryListMessage : IRecordSerializer
+{
+    private ushort _mtgtqqoqgw;
+    private ushort _mtgtqqoqgx;
+    private DeviceInfo _mtgtqqoqgy;
+
+    public ushort mtgtqqoqgw { get { return _mtgtqqoqgw; } set { _mtgtqqoqgw = value; } }
+    public ushort mtgtqqoqgx { get { return _mtgtqqoqgx; } set { _mtgtqqoqgx = value; } }
+    public DeviceInfo mtgtqqoqgy { get { return _mtgtqqoqgy; } set { _mtgtqqoqgy = value; } }
+
+    public EntryListMessage()
+    {
+        _mtgtqqoqgy = new DeviceInfo();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _mtgtqqoqgw);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _mtgtqqoqgx);
+        _cgen_offset = _mtgtqqoqgy.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _mtgtqqoqgw);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _mtgtqqoqgx);
+        _cgen_offset = _mtgtqqoqgy.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        _cgen_length += 2;
+        _cgen_length += _mtgtqqoqgy.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The power-amplifier mode; its PAMODE_LOCKED bit travels inside it.
+/// </summary>
+public class FrameInfo : IRecordSerializer
+{
+    private EnumCodec.PAMode _dbrotmmetj;
+
+    public EnumCodec.PAMode dbrotmmetj { get { return _dbrotmmetj; } set { _dbrotmmetj = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.WritePAMode(_cgen_dest, _cgen_offset, _dbrotmmetj);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.ReadPAMode(_cgen_src, _cgen_offset, out _dbrotmmetj);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += EnumCodec.GetPAModeSize(_dbrotmmetj);
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The OTP checksum check status.
+/// </summary>
+public class OtpChecksumStatusResponse : IRecordSerializer
+{
+    private EnumCodec.OtpCheckStatus _checkStatus;
+
+    public EnumCodec.OtpCheckStatus checkStatus { get { return _checkStatus; } set { _checkStatus = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.WriteOtpCheckStatus(_cgen_dest, _cgen_offset, _checkStatus);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.ReadOtpCheckStatus(_cgen_src, _cgen_offset, out _checkStatus);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += EnumCodec.GetOtpCheckStatusSize(_checkStatus);
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A 16-bit identifier.
+/// </summary>
+public class IdentifierInfo : IRecordSerializer
+{
+    private ushort _oqesxlhsip;
+
+    public ushort oqesxlhsip { get { return _oqesxlhsip; } set { _oqesxlhsip = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _oqesxlhsip);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _oqesxlhsip);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One active-fault block: its index and the number of blocks in all.
+/// </summary>
+public class ReportActiveFaultBlockResponse : IRecordSerializer
+{
+    private byte _blockIndex;
+    private byte _totalFaultBlocks;
+
+    public byte blockIndex { get { return _blockIndex; } set { _blockIndex = value; } }
+    public byte totalFaultBlocks { get { return _totalFaultBlocks; } set { _totalFaultBlocks = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _blockIndex);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _totalFaultBlocks);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _blockIndex);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _totalFaultBlocks);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One part of the active-fault query reply: the number of parts in all.
+/// </summary>
+public class QueryActiveFaultBlockResponse : IRecordSerializer
+{
+    private ushort _totalCount;
+
+    public ushort totalCount { get { return _totalCount; } set { _totalCount = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _totalCount);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _totalCount);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One part of the event-queue reply: the number of parts in all.
+/// </summary>
+public class QueryEventQueueResponse : IRecordSerializer
+{
+    private ushort _totalCount;
+
+    public ushort totalCount { get { return _totalCount; } set { _totalCount = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _totalCount);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _totalCount);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// Whether the OTP image is loaded (1: loaded).
+/// </summary>
+public class IsOtpLoadedResp : IRecordSerializer
+{
+    private byte _loaded;
+
+    public byte loaded { get { return _loaded; } set { _loaded = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _loaded);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _loaded);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The device's status for the session-count request.
+/// </summary>
+public class GetCurrentSessionCountResponse : IRecordSerializer
+{
+    private Oblania.Generated.OblaniaStatus _status;
+
+    public Oblania.Generated.OblaniaStatus status { get { return _status; } set { _status = value; } }
+
+    public GetCurrentSessionCountResponse()
+    {
+        _status = new Oblania.Generated.OblaniaStatus();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _status.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _status.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _status.serialLength();
+        return _cgen_length;
+    }
+}
+
+
+/// <summary>
+/// Parts of replies whose own fields no file reads: each carries its bytes as they stand.
+/// </summary>
+public class EndpointMode : OpaquePayload { }
+public class ProfileInfo : OpaquePayload { }
+public class RangeInfo : OpaquePayload { }
+public class SnapshotInfo : OpaquePayload { }
+public class LabelInfo : OpaquePayload { }
+public class ConfigValue : OpaquePayload { }
+public class DetailsResp : OpaquePayload { }
+
+/// <summary>
+/// A text reply read as an endpoint mode (EndpointModeHandler): the mode is the reply's bytes as they
+/// stand.
+/// </summary>
+public partial class TextResponse
+{
+    public EndpointMode mode
+    {
+        get { return new EndpointMode { Data = Data }; }
+    }
+}
+
+namespace Oblania.Controller.Response
+{
+    /// <summary>
+    /// The overloads for the records above that GenericHandlerWithResponse did not name: as there, a
+    /// payload a handler does not override is ignored.
+    /// </summary>
+    public partial class GenericHandlerWithResponse
+    {
+        internal virtual void HandleResponse(MessageHeader data, pjtbkeyfjl response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader data, pjtbkeyfju response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader data, OtpChecksumStatusResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader data, DetailsResp response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader data, ReportDMXOutputBufferResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader data, ReportActiveFaultBlockResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader data, QueryActiveFaultBlockResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader data, QueryEventQueueResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader data, IsOtpLoadedResp response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader data, GetCurrentSessionCountResponse response)
+        {
+        }
+    }
+}

@@ -1,0 +1,1800 @@
+// The reply of the legacy-controls query (EnableOrDisableLegacyControlsQueryResponse) is 010's
+// LegacyEnableStateSecond, the record OpcodePacket yields for it.
+global using LegacyResponse = LegacyEnableStateSecond;
+
+using System;
+
+// The reply records whose fields the handlers on ResponseHandler read, and the records of another
+// generator (T*) that its handlers read. No file of the first commit declares their layout; each holds
+// the fields its handlers read, typed as they read them, in 010's record form. A part whose own fields
+// nobody reads (DetailData3, LinkTarget...) is carried as it stands, last in its record.
+
+/// <summary>
+/// The active flag, read as Active or activeFlag.
+/// </summary>
+public class ActiveFlagData : IRecordSerializer
+{
+    private byte _Active;
+
+    public byte Active { get { return _Active; } set { _Active = value; } }
+    public byte activeFlag { get { return _Active; } set { _Active = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Active);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Active);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The OTP check status.
+/// </summary>
+public class mnpsnfkcxf : IRecordSerializer
+{
+    private EnumCodec.OtpCheckStatus _vbeuntcwwl;
+
+    public EnumCodec.OtpCheckStatus vbeuntcwwl { get { return _vbeuntcwwl; } set { _vbeuntcwwl = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.WriteOtpCheckStatus(_cgen_dest, _cgen_offset, _vbeuntcwwl);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.ReadOtpCheckStatus(_cgen_src, _cgen_offset, out _vbeuntcwwl);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += EnumCodec.GetOtpCheckStatusSize(_vbeuntcwwl);
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A 512-bit map: its page (1024 indexes each), its half (512 indexes each) and 64 bytes of bits.
+/// </summary>
+public class mnpsnfkbvb : IRecordSerializer
+{
+    private byte _vvomxgrqdg;
+    private byte _vvomxgrqdh;
+    private byte[] _vvomxgrqdi;
+
+    public byte vvomxgrqdg { get { return _vvomxgrqdg; } set { _vvomxgrqdg = value; } }
+    public byte vvomxgrqdh { get { return _vvomxgrqdh; } set { _vvomxgrqdh = value; } }
+    public byte[] vvomxgrqdi { get { return _vvomxgrqdi; } set { _vvomxgrqdi = value; } }
+
+    public mnpsnfkbvb()
+    {
+        _vvomxgrqdi = new byte[64];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _vvomxgrqdg);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _vvomxgrqdh);
+        Buffer.BlockCopy(_vvomxgrqdi, 0, _cgen_dest, _cgen_offset, 64);
+        _cgen_offset += 64;
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _vvomxgrqdg);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _vvomxgrqdh);
+        Buffer.BlockCopy(_cgen_src, _cgen_offset, _vvomxgrqdi, 0, 64);
+        _cgen_offset += 64;
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 1;
+        _cgen_length += 64;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A buffer reply: its bytes as they stand.
+/// </summary>
+public class BufferData : IRecordSerializer
+{
+    private byte[] _uvngotkkdh;
+
+    public byte[] uvngotkkdh { get { return _uvngotkkdh; } set { _uvngotkkdh = value; } }
+
+    public BufferData()
+    {
+        _uvngotkkdh = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        Buffer.BlockCopy(_uvngotkkdh, 0, _cgen_dest, _cgen_offset, _uvngotkkdh.Length);
+        _cgen_offset += _uvngotkkdh.Length;
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _uvngotkkdh = new byte[Math.Max(0, _cgen_src.Length - _cgen_offset)];
+        Buffer.BlockCopy(_cgen_src, _cgen_offset, _uvngotkkdh, 0, _uvngotkkdh.Length);
+        _cgen_offset += _uvngotkkdh.Length;
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _uvngotkkdh.Length;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One byte value.
+/// </summary>
+public class ByteResponse2 : IRecordSerializer
+{
+    private byte _Value;
+
+    public byte Value { get { return _Value; } set { _Value = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Value);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Value);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A code (32-bit on the wire).
+/// </summary>
+public class CodeResponse : IRecordSerializer
+{
+    private uint _tiigovetlk;
+
+    public uint tiigovetlk { get { return _tiigovetlk; } set { _tiigovetlk = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _tiigovetlk);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _tiigovetlk);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One part of a keyed reply: the number of parts in all, then its key.
+/// </summary>
+public class mnpsnfkcas : IRecordSerializer
+{
+    private byte _hhkwihvary;
+    private byte _hhkwihvarz;
+
+    public byte hhkwihvary { get { return _hhkwihvary; } set { _hhkwihvary = value; } }
+    public byte hhkwihvarz { get { return _hhkwihvarz; } set { _hhkwihvarz = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _hhkwihvary);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _hhkwihvarz);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _hhkwihvary);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _hhkwihvarz);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One entry of a multi-part reply: the number of entries in all.
+/// </summary>
+public class mnpsnfkcie : IRecordSerializer
+{
+    private byte _uqmxhcdatg;
+
+    public byte uqmxhcdatg { get { return _uqmxhcdatg; } set { _uqmxhcdatg = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _uqmxhcdatg);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _uqmxhcdatg);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The show filter mode.
+/// </summary>
+public class FilterResponse : IRecordSerializer
+{
+    private EnumCodec.TShowFilterMode _iuufuvxdsj;
+
+    public EnumCodec.TShowFilterMode iuufuvxdsj { get { return _iuufuvxdsj; } set { _iuufuvxdsj = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_iuufuvxdsj);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        byte _cgen_iuufuvxdsj;
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_iuufuvxdsj);
+        _iuufuvxdsj = (EnumCodec.TShowFilterMode)_cgen_iuufuvxdsj;
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One fragment of a reply: the total length and this fragment's length.
+/// </summary>
+public class FragmentResponse : IRecordSerializer
+{
+    private ushort _TotalLength;
+    private ushort _Length;
+
+    public ushort TotalLength { get { return _TotalLength; } set { _TotalLength = value; } }
+    public ushort Length { get { return _Length; } set { _Length = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _TotalLength);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Length);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _TotalLength);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Length);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// Groups of toggle entries, each a count and that many entries.
+/// </summary>
+public class ToggleData : IRecordSerializer
+{
+    private ToggleGroup[] _gakijgwfej;
+
+    public ToggleGroup[] gakijgwfej { get { return _gakijgwfej; } set { _gakijgwfej = value; } }
+
+    public ToggleData()
+    {
+        _gakijgwfej = new ToggleGroup[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_gakijgwfej.Length);
+        for (int _cgen_i = 0; _cgen_i < _gakijgwfej.Length; _cgen_i++)
+        {
+            _cgen_offset = _gakijgwfej[_cgen_i].serialize(_cgen_dest, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        byte _cgen_gakijgwfejCount;
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_gakijgwfejCount);
+        _gakijgwfej = new ToggleGroup[_cgen_gakijgwfejCount];
+        for (int _cgen_i = 0; _cgen_i < _gakijgwfej.Length; _cgen_i++)
+        {
+            _gakijgwfej[_cgen_i] = new ToggleGroup();
+            _cgen_offset = _gakijgwfej[_cgen_i].deserialize(_cgen_src, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        foreach (ToggleGroup _cgen_item in _gakijgwfej)
+        {
+            _cgen_length += _cgen_item.serialLength();
+        }
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A count and that many toggle entries.
+/// </summary>
+public class ToggleGroup : IRecordSerializer
+{
+    private ToggleEntry[] _hppupglrsc;
+
+    public ToggleEntry[] hppupglrsc { get { return _hppupglrsc; } set { _hppupglrsc = value; } }
+
+    public ToggleGroup()
+    {
+        _hppupglrsc = new ToggleEntry[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_hppupglrsc.Length);
+        for (int _cgen_i = 0; _cgen_i < _hppupglrsc.Length; _cgen_i++)
+        {
+            _cgen_offset = _hppupglrsc[_cgen_i].serialize(_cgen_dest, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        byte _cgen_hppupglrscCount;
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_hppupglrscCount);
+        _hppupglrsc = new ToggleEntry[_cgen_hppupglrscCount];
+        for (int _cgen_i = 0; _cgen_i < _hppupglrsc.Length; _cgen_i++)
+        {
+            _hppupglrsc[_cgen_i] = new ToggleEntry();
+            _cgen_offset = _hppupglrsc[_cgen_i].deserialize(_cgen_src, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        foreach (ToggleEntry _cgen_item in _hppupglrsc)
+        {
+            _cgen_length += _cgen_item.serialLength();
+        }
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A count and that many toggle bytes (1: on).
+/// </summary>
+public class ToggleEntry : IRecordSerializer
+{
+    private byte[] _oobnqyqqtq;
+
+    public byte[] oobnqyqqtq { get { return _oobnqyqqtq; } set { _oobnqyqqtq = value; } }
+
+    public ToggleEntry()
+    {
+        _oobnqyqqtq = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_oobnqyqqtq.Length);
+        for (int _cgen_i = 0; _cgen_i < _oobnqyqqtq.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _oobnqyqqtq[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        byte _cgen_oobnqyqqtqCount;
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_oobnqyqqtqCount);
+        _oobnqyqqtq = new byte[_cgen_oobnqyqqtqCount];
+        for (int _cgen_i = 0; _cgen_i < _oobnqyqqtq.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _oobnqyqqtq[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 1 * _oobnqyqqtq.Length;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The session data a reply carries, as it stands.
+/// </summary>
+public class SessionResponse : IRecordSerializer
+{
+    private SessionData _gwivoqpbic;
+
+    public SessionData gwivoqpbic { get { return _gwivoqpbic; } set { _gwivoqpbic = value; } }
+
+    public SessionResponse()
+    {
+        _gwivoqpbic = new SessionData();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _gwivoqpbic.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _gwivoqpbic.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _gwivoqpbic.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One byte value.
+/// </summary>
+public class ByteResponse : IRecordSerializer
+{
+    private byte _crwnywdwdp;
+
+    public byte crwnywdwdp { get { return _crwnywdwdp; } set { _crwnywdwdp = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _crwnywdwdp);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _crwnywdwdp);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One item of a multi-part reply: the number of items in all, then the item as it stands.
+/// </summary>
+public class ItemResponse : IRecordSerializer
+{
+    private byte _kpubvgfhtc;
+    private ItemData _kpubvgfhtd;
+
+    public byte kpubvgfhtc { get { return _kpubvgfhtc; } set { _kpubvgfhtc = value; } }
+    public ItemData kpubvgfhtd { get { return _kpubvgfhtd; } set { _kpubvgfhtd = value; } }
+
+    public ItemResponse()
+    {
+        _kpubvgfhtd = new ItemData();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _kpubvgfhtc);
+        _cgen_offset = _kpubvgfhtd.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _kpubvgfhtc);
+        _cgen_offset = _kpubvgfhtd.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += _kpubvgfhtd.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One part of a multi-part reply: the number of parts in all.
+/// </summary>
+public class mnpsnfkcgo : IRecordSerializer
+{
+    private byte _ritbipjwpy;
+
+    public byte ritbipjwpy { get { return _ritbipjwpy; } set { _ritbipjwpy = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _ritbipjwpy);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _ritbipjwpy);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The device's status, passed on as it is.
+/// </summary>
+public class mnpsnfkcvx : IRecordSerializer
+{
+    private Oblania.Generated.OblaniaStatus _grycfoohtq;
+
+    public Oblania.Generated.OblaniaStatus grycfoohtq { get { return _grycfoohtq; } set { _grycfoohtq = value; } }
+
+    public mnpsnfkcvx()
+    {
+        _grycfoohtq = new Oblania.Generated.OblaniaStatus();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _grycfoohtq.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _grycfoohtq.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _grycfoohtq.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The provisioning state.
+/// </summary>
+public class ProvisioningStateResponse : IRecordSerializer
+{
+    private EnumCodec.ProvisioningStateType _State;
+
+    public EnumCodec.ProvisioningStateType State { get { return _State; } set { _State = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.WriteProvisioningStateType(_cgen_dest, _cgen_offset, _State);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.ReadProvisioningStateType(_cgen_src, _cgen_offset, out _State);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += EnumCodec.GetProvisioningStateTypeSize(_State);
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A 32-bit sequence number.
+/// </summary>
+public class SequenceResponse : IRecordSerializer
+{
+    private uint _Sequence;
+
+    public uint Sequence { get { return _Sequence; } set { _Sequence = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Sequence);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Sequence);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A 16-bit value.
+/// </summary>
+public class ShortResponse : IRecordSerializer
+{
+    private ushort _Value;
+
+    public ushort Value { get { return _Value; } set { _Value = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Value);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Value);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A signed byte value.
+/// </summary>
+public class SignedByteResponse : IRecordSerializer
+{
+    private sbyte _Value;
+
+    public sbyte Value { get { return _Value; } set { _Value = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteSByte(_cgen_dest, _cgen_offset, _Value);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadSByte(_cgen_src, _cgen_offset, out _Value);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A 32-bit size.
+/// </summary>
+public class SizeData : IRecordSerializer
+{
+    private uint _nlsxctiexw;
+
+    public uint nlsxctiexw { get { return _nlsxctiexw; } set { _nlsxctiexw = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _nlsxctiexw);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _nlsxctiexw);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One packet of a chunked reply: the message size, the packet count, where this packet lies
+/// in the message (offset, length) and its data as it stands.
+/// </summary>
+public class DescriptorPayload : IRecordSerializer
+{
+    private uint _TotalSize;
+    private ushort _PacketCount;
+    private int _Offset;
+    private int _Length;
+    private byte[] _Data;
+
+    public uint TotalSize { get { return _TotalSize; } set { _TotalSize = value; } }
+    public ushort PacketCount { get { return _PacketCount; } set { _PacketCount = value; } }
+    public int Offset { get { return _Offset; } set { _Offset = value; } }
+    public int Length { get { return _Length; } set { _Length = value; } }
+    public byte[] Data { get { return _Data; } set { _Data = value; } }
+
+    public DescriptorPayload()
+    {
+        _Data = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _TotalSize);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _PacketCount);
+        _cgen_offset = BigEndianCodec.WriteInt32(_cgen_dest, _cgen_offset, _Offset);
+        _cgen_offset = BigEndianCodec.WriteInt32(_cgen_dest, _cgen_offset, _Length);
+        Buffer.BlockCopy(_Data, 0, _cgen_dest, _cgen_offset, _Data.Length);
+        _cgen_offset += _Data.Length;
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _TotalSize);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _PacketCount);
+        _cgen_offset = BigEndianCodec.ReadInt32(_cgen_src, _cgen_offset, out _Offset);
+        _cgen_offset = BigEndianCodec.ReadInt32(_cgen_src, _cgen_offset, out _Length);
+        _Data = new byte[Math.Max(0, _cgen_src.Length - _cgen_offset)];
+        Buffer.BlockCopy(_cgen_src, _cgen_offset, _Data, 0, _Data.Length);
+        _cgen_offset += _Data.Length;
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        _cgen_length += 2;
+        _cgen_length += 4;
+        _cgen_length += 4;
+        _cgen_length += _Data.Length;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The last error: a flag, the length of its text, its index, offset and length, then the text
+/// bytes as they stand.
+/// </summary>
+public class DescriptorResponse : IRecordSerializer
+{
+    private byte _utpsmkldmg;
+    private uint _utpsmkldmh;
+    private ushort _utpsmkldmj;
+    private uint _utpsmkldmk;
+    private uint _utpsmkldml;
+    private byte[] _utpsmkldmi;
+
+    public byte utpsmkldmg { get { return _utpsmkldmg; } set { _utpsmkldmg = value; } }
+    public uint utpsmkldmh { get { return _utpsmkldmh; } set { _utpsmkldmh = value; } }
+    public ushort utpsmkldmj { get { return _utpsmkldmj; } set { _utpsmkldmj = value; } }
+    public uint utpsmkldmk { get { return _utpsmkldmk; } set { _utpsmkldmk = value; } }
+    public uint utpsmkldml { get { return _utpsmkldml; } set { _utpsmkldml = value; } }
+    public byte[] utpsmkldmi { get { return _utpsmkldmi; } set { _utpsmkldmi = value; } }
+
+    public DescriptorResponse()
+    {
+        _utpsmkldmi = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _utpsmkldmg);
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _utpsmkldmh);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _utpsmkldmj);
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _utpsmkldmk);
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _utpsmkldml);
+        Buffer.BlockCopy(_utpsmkldmi, 0, _cgen_dest, _cgen_offset, _utpsmkldmi.Length);
+        _cgen_offset += _utpsmkldmi.Length;
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _utpsmkldmg);
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _utpsmkldmh);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _utpsmkldmj);
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _utpsmkldmk);
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _utpsmkldml);
+        _utpsmkldmi = new byte[Math.Max(0, _cgen_src.Length - _cgen_offset)];
+        Buffer.BlockCopy(_cgen_src, _cgen_offset, _utpsmkldmi, 0, _utpsmkldmi.Length);
+        _cgen_offset += _utpsmkldmi.Length;
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 4;
+        _cgen_length += 2;
+        _cgen_length += 4;
+        _cgen_length += 4;
+        _cgen_length += _utpsmkldmi.Length;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The communication settings a reply carries, as they stand.
+/// </summary>
+public class DetailResponse : IRecordSerializer
+{
+    private DetailData3 _dydgvapsaq;
+
+    public DetailData3 dydgvapsaq { get { return _dydgvapsaq; } set { _dydgvapsaq = value; } }
+
+    public DetailResponse()
+    {
+        _dydgvapsaq = new DetailData3();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _dydgvapsaq.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _dydgvapsaq.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _dydgvapsaq.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The device status profile a reply carries, as it stands.
+/// </summary>
+public class ProfileResponse : IRecordSerializer
+{
+    private ProfileData3 _wsuvriaojr;
+
+    public ProfileData3 wsuvriaojr { get { return _wsuvriaojr; } set { _wsuvriaojr = value; } }
+
+    public ProfileResponse()
+    {
+        _wsuvriaojr = new ProfileData3();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _wsuvriaojr.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _wsuvriaojr.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _wsuvriaojr.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A link: its revision, then its target as it stands.
+/// </summary>
+public class LinkData : IRecordSerializer
+{
+    private uint _fvpswovxyc;
+    private LinkTarget _fvpswovxyb;
+
+    public uint fvpswovxyc { get { return _fvpswovxyc; } set { _fvpswovxyc = value; } }
+    public LinkTarget fvpswovxyb { get { return _fvpswovxyb; } set { _fvpswovxyb = value; } }
+
+    public LinkData()
+    {
+        _fvpswovxyb = new LinkTarget();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _fvpswovxyc);
+        _cgen_offset = _fvpswovxyb.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _fvpswovxyc);
+        _cgen_offset = _fvpswovxyb.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        _cgen_length += _fvpswovxyb.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The info a reply carries, as it stands.
+/// </summary>
+public class InfoResponse : IRecordSerializer
+{
+    private InfoData _ustftivaat;
+
+    public InfoData ustftivaat { get { return _ustftivaat; } set { _ustftivaat = value; } }
+
+    public InfoResponse()
+    {
+        _ustftivaat = new InfoData();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _ustftivaat.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _ustftivaat.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _ustftivaat.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The token a reply carries, as it stands.
+/// </summary>
+public class TokenResponse : IRecordSerializer
+{
+    private TokenData _vlipoerepm;
+
+    public TokenData vlipoerepm { get { return _vlipoerepm; } set { _vlipoerepm = value; } }
+
+    public TokenResponse()
+    {
+        _vlipoerepm = new TokenData();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _vlipoerepm.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _vlipoerepm.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _vlipoerepm.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The configuration data an object reply carries (ConfigData2, which is FirmwareVersion).
+/// </summary>
+public class ObjectResponse : IRecordSerializer
+{
+    private ConfigData2 _Data;
+
+    public ConfigData2 Data { get { return _Data; } set { _Data = value; } }
+
+    public ObjectResponse()
+    {
+        _Data = new ConfigData2();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Data.Serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Data.Deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _Data.SerialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One byte packing two values: the fade mode in bits 0 to 4, the curve mode above.
+/// </summary>
+public class FlagsData : IRecordSerializer
+{
+    private byte _akhjjlooun;
+
+    public byte akhjjlooun { get { return _akhjjlooun; } set { _akhjjlooun = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _akhjjlooun);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _akhjjlooun);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The ready flag (1: ready).
+/// </summary>
+public class mnpsnfkcxd : IRecordSerializer
+{
+    private byte _jvyqidsrmy;
+
+    public byte jvyqidsrmy { get { return _jvyqidsrmy; } set { _jvyqidsrmy = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _jvyqidsrmy);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _jvyqidsrmy);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The address criteria a reply carries, as they stand.
+/// </summary>
+public class EuiAddressResponse : IRecordSerializer
+{
+    private Criteria _Address;
+
+    public Criteria Address { get { return _Address; } set { _Address = value; } }
+
+    public EuiAddressResponse()
+    {
+        _Address = new Criteria();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Address.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Address.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _Address.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The device family.
+/// </summary>
+public class FamilyResponse : IRecordSerializer
+{
+    private EnumCodec.DeviceFamilyType _DeviceFamily;
+
+    public EnumCodec.DeviceFamilyType DeviceFamily { get { return _DeviceFamily; } set { _DeviceFamily = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.WriteDeviceFamilyType(_cgen_dest, _cgen_offset, _DeviceFamily);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.ReadDeviceFamilyType(_cgen_src, _cgen_offset, out _DeviceFamily);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += EnumCodec.GetDeviceFamilyTypeSize(_DeviceFamily);
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A FamilyResponse wrapped in a reply of its own.
+/// </summary>
+public class WrappedFamilyResponse : IRecordSerializer
+{
+    private FamilyResponse _Family;
+
+    public FamilyResponse Family { get { return _Family; } set { _Family = value; } }
+
+    public WrappedFamilyResponse()
+    {
+        _Family = new FamilyResponse();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Family.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Family.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _Family.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A data record of a firmware image: its address and its length.
+/// </summary>
+public class mnpsnfkdax : IRecordSerializer
+{
+    private uint _ararbpdsai;
+    private uint _ararbpdsaj;
+
+    public uint ararbpdsai { get { return _ararbpdsai; } set { _ararbpdsai = value; } }
+    public uint ararbpdsaj { get { return _ararbpdsaj; } set { _ararbpdsaj = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _ararbpdsai);
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _ararbpdsaj);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _ararbpdsai);
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _ararbpdsaj);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        _cgen_length += 4;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The device's 16-byte unique id.
+/// </summary>
+public class TQueryResponse : IRecordSerializer
+{
+    private byte[] _uniqueId;
+
+    public byte[] uniqueId { get { return _uniqueId; } set { _uniqueId = value; } }
+
+    public TQueryResponse()
+    {
+        _uniqueId = new byte[16];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        Buffer.BlockCopy(_uniqueId, 0, _cgen_dest, _cgen_offset, 16);
+        _cgen_offset += 16;
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        Buffer.BlockCopy(_cgen_src, _cgen_offset, _uniqueId, 0, 16);
+        _cgen_offset += 16;
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 16;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The LED calibration block count, then the block.
+/// </summary>
+public class TKETRAPacketGetLedCalibrationDataResponse : IRecordSerializer
+{
+    private ushort _size;
+    private LampState _data;
+
+    public ushort size { get { return _size; } set { _size = value; } }
+    public LampState data { get { return _data; } set { _data = value; } }
+
+    public TKETRAPacketGetLedCalibrationDataResponse()
+    {
+        _data = new LampState();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _size);
+        _cgen_offset = _data.Write(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _size);
+        _cgen_offset = _data.ReadFrom(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        _cgen_length += _data.GetSize();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// Light table headers: the number of tables in all, the number in this message, then those tables.
+/// </summary>
+public class TLightTableHeader : IRecordSerializer
+{
+    private byte _nrOfTablesAvailableInTotal;
+    private byte _nrOfTablesInThisMsg;
+    private ChannelAddress[] _tables;
+
+    public byte nrOfTablesAvailableInTotal { get { return _nrOfTablesAvailableInTotal; } set { _nrOfTablesAvailableInTotal = value; } }
+    public byte nrOfTablesInThisMsg { get { return _nrOfTablesInThisMsg; } set { _nrOfTablesInThisMsg = value; } }
+    public ChannelAddress[] tables { get { return _tables; } set { _tables = value; } }
+
+    public TLightTableHeader()
+    {
+        _tables = new ChannelAddress[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _nrOfTablesAvailableInTotal);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _nrOfTablesInThisMsg);
+        for (int _cgen_i = 0; _cgen_i < _tables.Length; _cgen_i++)
+        {
+            _cgen_offset = _tables[_cgen_i].serialize(_cgen_dest, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _nrOfTablesAvailableInTotal);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _nrOfTablesInThisMsg);
+        _tables = new ChannelAddress[_nrOfTablesInThisMsg];
+        for (int _cgen_i = 0; _cgen_i < _tables.Length; _cgen_i++)
+        {
+            _tables[_cgen_i] = new ChannelAddress();
+            _cgen_offset = _tables[_cgen_i].deserialize(_cgen_src, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 1;
+        foreach (ChannelAddress _cgen_item in _tables)
+        {
+            _cgen_length += _cgen_item.serialLength();
+        }
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One segment of the local device list: the number of devices in all and in this segment.
+/// </summary>
+public class TDeviceInfo : IRecordSerializer
+{
+    private ushort _totalNrOfDevices;
+    private byte _infoCount;
+
+    public ushort totalNrOfDevices { get { return _totalNrOfDevices; } set { _totalNrOfDevices = value; } }
+    public byte infoCount { get { return _infoCount; } set { _infoCount = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _totalNrOfDevices);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _infoCount);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _totalNrOfDevices);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _infoCount);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The maximum number of LEDs.
+/// </summary>
+public class TMaxLeds : IRecordSerializer
+{
+    private ushort _maxLeds;
+
+    public ushort maxLeds { get { return _maxLeds; } set { _maxLeds = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _maxLeds);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _maxLeds);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The min/max result bytes as they stand.
+/// </summary>
+public class TTotalMsgOff : IRecordSerializer
+{
+    private byte[] _result;
+
+    public byte[] result { get { return _result; } set { _result = value; } }
+
+    public TTotalMsgOff()
+    {
+        _result = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        Buffer.BlockCopy(_result, 0, _cgen_dest, _cgen_offset, _result.Length);
+        _cgen_offset += _result.Length;
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _result = new byte[Math.Max(0, _cgen_src.Length - _cgen_offset)];
+        Buffer.BlockCopy(_cgen_src, _cgen_offset, _result, 0, _result.Length);
+        _cgen_offset += _result.Length;
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _result.Length;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The stack start reply: its data refresh period in milliseconds.
+/// </summary>
+public class TStartFpStackWithIdResponse : IRecordSerializer
+{
+    private uint _startDataRefreshMs;
+
+    public uint startDataRefreshMs { get { return _startDataRefreshMs; } set { _startDataRefreshMs = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _startDataRefreshMs);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _startDataRefreshMs);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One joined device: the number joined in all, then the device as it stands.
+/// </summary>
+public class TJoin : IRecordSerializer
+{
+    private byte _nrOfDevicesJoined;
+    private ConfigurationBlock _device;
+
+    public byte nrOfDevicesJoined { get { return _nrOfDevicesJoined; } set { _nrOfDevicesJoined = value; } }
+    public ConfigurationBlock device { get { return _device; } set { _device = value; } }
+
+    public TJoin()
+    {
+        _device = new ConfigurationBlock();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _nrOfDevicesJoined);
+        _cgen_offset = _device.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _nrOfDevicesJoined);
+        _cgen_offset = _device.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += _device.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A descriptor as it stands.
+/// </summary>
+public class TDescriptorResp : IRecordSerializer
+{
+    private AttributeSet _descriptor;
+
+    public AttributeSet descriptor { get { return _descriptor; } set { _descriptor = value; } }
+
+    public TDescriptorResp()
+    {
+        _descriptor = new AttributeSet();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _descriptor.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _descriptor.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _descriptor.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A descriptor read at an offset: the offset, whether more follows (nonzero), then the
+/// descriptor as it stands.
+/// </summary>
+public class TDescriptorOffsetResp : IRecordSerializer
+{
+    private uint _offset;
+    private byte _extension;
+    private AttributeSet _descriptor;
+
+    public uint offset { get { return _offset; } set { _offset = value; } }
+    public byte extension { get { return _extension; } set { _extension = value; } }
+    public AttributeSet descriptor { get { return _descriptor; } set { _descriptor = value; } }
+
+    public TDescriptorOffsetResp()
+    {
+        _descriptor = new AttributeSet();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _offset);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _extension);
+        _cgen_offset = _descriptor.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _offset);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _extension);
+        _cgen_offset = _descriptor.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        _cgen_length += 1;
+        _cgen_length += _descriptor.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The motion sensor criteria as they stand.
+/// </summary>
+public class TMotionSensorPersistence : IRecordSerializer
+{
+    private Criteria _criteria;
+
+    public Criteria criteria { get { return _criteria; } set { _criteria = value; } }
+
+    public TMotionSensorPersistence()
+    {
+        _criteria = new Criteria();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _criteria.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _criteria.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _criteria.serialLength();
+        return _cgen_length;
+    }
+}
+
+
+/// <summary>
+/// Parts of replies whose own fields no file reads, and the T* reply whose fields no handler reads:
+/// each carries its bytes as they stand.
+/// </summary>
+public class DetailData3 : OpaquePayload { }
+public class ProfileData3 : OpaquePayload { }
+public class LinkTarget : OpaquePayload { }
+public class ConfigurationBlock : OpaquePayload { }
+public class AttributeSet : OpaquePayload { }
+public class Criteria : OpaquePayload { }
+public class TStartFpMqttStackWithIdResponse : OpaquePayload { }
+
+/// <summary>
+/// ResponseHandler's overloads for the T* records: as in ResponseHandler.N.cs, a record of that kind
+/// is ignored unless a handler overrides its overload.
+/// </summary>
+public partial class ResponseHandler
+{
+    internal virtual void HandleResponse(ResponseHeader header, TQueryResponse response)
+    {
+    }
+
+    internal virtual void HandleResponse(ResponseHeader header, TKETRAPacketGetLedCalibrationDataResponse response)
+    {
+    }
+
+    internal virtual void HandleResponse(ResponseHeader header, TLightTableHeader response)
+    {
+    }
+
+    internal virtual void HandleResponse(ResponseHeader header, TDeviceInfo response)
+    {
+    }
+
+    internal virtual void HandleResponse(ResponseHeader header, TMaxLeds response)
+    {
+    }
+
+    internal virtual void HandleResponse(ResponseHeader header, TTotalMsgOff response)
+    {
+    }
+
+    internal virtual void HandleResponse(ResponseHeader header, TStartFpStackWithIdResponse response)
+    {
+    }
+
+    internal virtual void HandleResponse(ResponseHeader header, TStartFpMqttStackWithIdResponse response)
+    {
+    }
+
+    internal virtual void HandleResponse(ResponseHeader header, TJoin response)
+    {
+    }
+
+    internal virtual void HandleResponse(ResponseHeader header, TDescriptorResp response)
+    {
+    }
+
+    internal virtual void HandleResponse(ResponseHeader header, TDescriptorOffsetResp response)
+    {
+    }
+
+    internal virtual void HandleResponse(ResponseHeader header, TMotionSensorPersistence response)
+    {
+    }
+}
+
+public partial class ProtocolEnums
+{
+    /// <summary>
+    /// The two values FlagsHandler unpacks from FlagsData's byte: the fade mode (bits 0 to 4) and
+    /// the curve mode (the bits above). No file names their values.
+    /// </summary>
+    public enum TStartStopFade { }
+
+    public enum TCurveModeType { }
+}
