@@ -5,7 +5,15 @@ using System.Collections.Generic;
 using System.Linq;
 
 using AnalogProfile = Oblania.Controller.Controller.AnalogProfile;
-using OblaniaAddress = System.Tuple<byte, StatusCodes.TAIOChannelDirection, StatusCodes.TAIOChannelInterface>;
+using OblaniaAddress = System.Tuple<byte, EnumCodec.TAIOChannelDirection, EnumCodec.TAIOChannelInterface>;
+using MessageInterface = ServiceInterface;
+using MessageAddress = TargetAddress;
+using ActionWrapper = NestedStatePayload;
+using AddressFilterD = PowerStateRecord;
+using ActionDevice = InterfaceRecord;
+using AioHardwareType = Oblania.Data.Entities.eAioHardwareConfiguration;
+using SinkOrSourceMode = Oblania.Data.Entities.eSinkOrSourceMode;
+using OpenClosedMode = Oblania.Data.Entities.eOpenOrClosedMode;
 
 #pragma warning disable 1591
 public static partial class AnalogCommandBuilder
@@ -74,7 +82,7 @@ public static partial class AnalogCommandBuilder
             .Where(d => d is Lamp)
             .Select(d => DeviceExtensions.LampControlTarget(d as Lamp)));
         targets.AddRange(location.AnalogIoConfigurations
-            .Where(c => c.IoDirection == IoDirection.OUTPUT && c.AnalogProfile == AnalogProfile.TriacDim)
+            .Where(c => c.IoDirection == eIoDirection.Output && c.AnalogProfile == AnalogProfile.TriacDim)
             .SelectMany(c => DeviceExtensions.AnalogIoControlTargets(c)));
         targets.AddRange(location.DmxOutFixtures.Select(f => DeviceExtensions.DmxFixtureControlTarget(f)));
         targets.AddRange(location.Dimmers
@@ -124,9 +132,9 @@ public static partial class AnalogCommandBuilder
         }
     }
 
-    public static bool IsContactInputProfile(IoDirection ioDir, AnalogProfile profile)
+    public static bool IsContactInputProfile(eIoDirection ioDir, AnalogProfile profile)
     {
-        if (ioDir == IoDirection.OUTPUT) return false;
+        if (ioDir == eIoDirection.Output) return false;
         switch (profile)
         {
             case AnalogProfile.Dim:
@@ -158,7 +166,7 @@ public static partial class AnalogCommandBuilder
     /// </summary>
     public static bool IsDimmerWithoutOverride(AnalogIoConfiguration config)
     {
-        if (config.IoDirection == IoDirection.OUTPUT)
+        if (config.IoDirection == eIoDirection.Output)
         {
             return false;
         }
@@ -303,7 +311,7 @@ public static partial class AnalogCommandBuilder
             // Output configs take their dimmer level from a targetable input on another satellite
             // in the location that reaches them. Only the first matching input on each of those
             // satellites is used.
-            if (config.IoDirection == IoDirection.OUTPUT)
+            if (config.IoDirection == eIoDirection.Output)
             {
                 var satellites = satellite.Location.Satellites.Where(s => s != satellite);
                 foreach (var satellite_ in satellites)
@@ -523,7 +531,7 @@ public static partial class AnalogCommandBuilder
                     }
                 }
             }
-            else if (configuration.IoDirection == IoDirection.OUTPUT)
+            else if (configuration.IoDirection == eIoDirection.Output)
             {
                 foreach (var satellite_ in satellite.Location.Satellites.Where(s => s != satellite))
                 {
@@ -1120,7 +1128,7 @@ public static partial class AnalogCommandBuilder
 
     private static StatusCodes.TAIOChannelDirection GetIODirection(AnalogIoConfiguration config)
     {
-        if (config.IoDirection == IoDirection.INPUT)
+        if (config.IoDirection == eIoDirection.Input)
         {
             return StatusCodes.TAIOChannelDirection.eAIO_Input;
         }
@@ -1196,9 +1204,9 @@ public static partial class AnalogCommandBuilder
         var ts = GetTriggerState(config, n);
 
         var trigger = new ActionDevice();
-        trigger.Channel = port;
+        trigger.Port = port;
         trigger.Interface = StatusCodes.InterfaceType.AnalogIo;
-        trigger.State = ts;
+        trigger.Channel = ts;
         return trigger;
     }
 

@@ -85,17 +85,16 @@ internal static partial class DeviceSetFactory
     /// <summary>
     /// The whole location's publish. It stands for PublishingExtensions.CreateLocationPublisher
     /// until the builders it also needs are in the build (DeviceMessageBuilder, LocalAddressPublisher's
-    /// tables, KeypadLogicBuilder, TimeTriggerCommandBuilder, AnalogCommandBuilder, SatelliteDmxMessages,
-    /// DimmerCurveBuilder): the steps those take are checked first, in CreateLocationPublisher's order,
-    /// and a location holding their content is refused (no 010 record carries their messages), so a
-    /// refused location builds nothing; the other steps run as CreateLocationPublisher runs them.
+    /// tables, KeypadLogicBuilder, TimeTriggerCommandBuilder): the steps those take are checked first, in
+    /// CreateLocationPublisher's order, and a location holding their content is refused (no 010 record
+    /// carries their messages), so a refused location builds nothing; the other steps run as
+    /// CreateLocationPublisher runs them, the satellite steps (ForSatellites) after the emitters.
     /// The address tables step refuses any provisioned device, so CreateLocationPublisher's lamp, restore and
     /// cloud hub steps (which publish provisioned devices alone) have nothing to send here and are left out.
     /// </summary>
     public static DeviceSet Create(Location location)
     {
         var provisioned = location.ProvisionedDevices;
-        Refuse(provisioned.OfType<Satellite>().Any(), "the satellites' DMX and analog I/O", "AnalogCommandBuilder, SatelliteDmxMessages");
         Refuse(provisioned.OfType<Keypad>().Any(), "the keypad setup", "KeypadLogicBuilder");
         Refuse(location.TimeTriggerEntries.Any(), "the time triggers", "TimeTriggerCommandBuilder");
         Refuse(location.MasterGroups.Any(), "the master group addresses", "ReassignMasterGroupAddresses, LocalAddressPublisher's master group tables");
@@ -105,8 +104,6 @@ internal static partial class DeviceSetFactory
                "the location metadata and ZigBee content messages", "DeviceMessageBuilder");
         Refuse(provisioned.Any(), "the device address and input address tables", "LocalAddressPublisher.BuildLocationPublication");
         Refuse(location.Scenes.Any(), "the scenes", "DeviceMessageBuilder");
-        Refuse(location.Dimmers.Any(x => x.Device != null && x.Device.IsProvisioned), "the switch dimmer curves", "DimmerCurveBuilder");
-        Refuse(location.AnalogIoConfigurations.Any(), "the location's analog I/O", "AnalogCommandBuilder");
 
         AppLog.Instance.Info("Creating Location publisher");
         var sw = Stopwatch.StartNew();
@@ -121,11 +118,48 @@ internal static partial class DeviceSetFactory
         publisher.FlushQueued();
 
         publisher.MergeFrom(location.Groups.SelectMany(g => g.Emitters).CreateEmitterMessages());
+        publisher.MergeFrom(ForSatellites(location));
         publisher.FlushQueued();
         location.DeactivatePhotoseonsorControlCache();
 
         AppLog.Instance.Info($"Creating Location publisher done in {sw.ElapsedMilliseconds} ms");
         sw.Stop();
+        return publisher;
+    }
+
+    /// <summary>
+    /// The location publish's satellite steps, as CreateLocationPublisher takes them: each provisioned
+    /// satellite's analog input master group and DMX input master group get their targets again
+    /// (PrepareLocationForPublish), then each satellite's analog I/O (AnalogCommandBuilder), flushed ahead
+    /// of its DMX input and output messages (CreateSatelliteMessages), the installed switch dimmers'
+    /// curves (CreateDimmerMessages) and the location's master brightness default
+    /// (AnalogCommandBuilder.BuildLocationCommands).
+    /// </summary>
+    public static DeviceSet ForSatellites(Location location)
+    {
+        List<Satellite> satellites = location.ProvisionedDevices.OfType<Satellite>().ToList();
+        foreach (Satellite satellite in satellites)
+        {
+            AnalogCommandBuilder.RefreshMasterGroupTargets(satellite);
+            SatelliteDmxMessages.SyncDmxTargets(satellite);
+        }
+
+        var publisher = new CommandPublisher();
+        foreach (Satellite satellite in satellites)
+        {
+            publisher.MergeFrom(AnalogCommandBuilder.BuildSatelliteCommands(satellite, true, true));
+        }
+        publisher.FlushQueued();
+        foreach (Satellite satellite in satellites)
+        {
+            publisher.MergeFrom(SatelliteDmxMessages.BuildSatelliteMessages(satellite, true));
+            publisher.MergeFrom(SatelliteOutputMessages.BuildFixtureMessages(satellite));
+        }
+        foreach (Dimmer dimmer in location.Dimmers.Where(x => x.Device != null && x.Device.Status == Device.DeviceStatus.Installed))
+        {
+            publisher.MergeFrom(DimmerCurveBuilder.BuildCurves(dimmer));
+        }
+        publisher.MergeFrom(AnalogCommandBuilder.BuildLocationCommands(location));
         return publisher;
     }
 

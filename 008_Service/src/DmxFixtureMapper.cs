@@ -67,7 +67,7 @@ public class DmxFixtureMapper
         {
             string result = "";
             result = result + "--------Fixture: "
-                + ControllerAPIExtensions.FormatFixtureName(m_fixture.ManufacturerID, m_fixture.ModelID, m_fixture.LocalFixtureID)
+                + ControllerAPIExtensions.FormatFixtureName(m_fixture.BitSize, m_fixture.FixtureType, m_fixture.Options)
                 + " Slot: " + m_dmxSlot + "--------\r\n";
             result = result + m_address.GetFixture().ToString() + lineEnd;
             result = result + m_setupCommand.ToString() + lineEnd;

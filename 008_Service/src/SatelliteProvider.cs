@@ -6,6 +6,8 @@ using System.Linq;
 using Oblania.Controller.Helpers;
 using Oblania.Data;
 using Oblania.Data.Entities;
+using MessageInterface = ServiceInterface;
+using MessageAddress = TargetAddress;
 
 /// <summary>
 ///     Utility class that builds the messages configuring the DMX input of a satellite.
@@ -370,7 +372,7 @@ public static class SatelliteOutputMessages
 
             // dmxSlot is passed by ref and may be changed by the call; only the returned masks are
             // used here.
-            DmxSceneData options = LampDefinitions.GetCommandOffsets(profile, ref dmxSlot,
+            var options = LampDefinitions.GetCommandOffsets(profile, ref dmxSlot,
                 StatusCodes.SetLampStateOptions.All);
 
             if (null != options)

@@ -29,7 +29,11 @@ public static partial class ServiceInterface
         D_SET_ANALOG_IO,
         D_SET_DMX_OUT,
         D_SET_DIM_0_10,
-        KMI_BROADCAST
+        KMI_BROADCAST,
+        // SatelliteDmxMessages: the satellite's I/O as a whole (its DMX input), as a group's listener.
+        SATELLITE_IO,
+        // AnalogCommandBuilder's unit-wide analog I/O commands (the satellite's analog ports as a whole).
+        AnalogIo = D_SET_ANALOG_IO
     }
 }
 

@@ -52,7 +52,9 @@ public partial class EnumCodec
         kPowerStateType_PowerOff,
         kPowerStateType_PowerOn,
         // 008's NetworkProvisioner.
-        On = kPowerStateType_PowerOn
+        On = kPowerStateType_PowerOn,
+        // 008's AnalogCommandBuilder (a linked keypad's off state).
+        Off = kPowerStateType_PowerOff
     }
 
     /// <summary>
@@ -212,7 +214,12 @@ public partial class EnumCodec
         Brightness = kSetMasterOptions_Apply,
         Intensity = kSetMasterOptions_Apply,
         // 007's lighting screen: the master setting its group commands carry, applied.
-        Enable = kSetMasterOptions_Apply
+        Enable = kSetMasterOptions_Apply,
+        // 008's AnalogCommandBuilder: an analog trigger's master action, ignored, applied as a level,
+        // or applied fading as the lamp fades.
+        None = kSetMasterOptions_Ignore,
+        ApplyLevel = kSetMasterOptions_Apply,
+        ApplyLevelAndFade = kSetMasterOptions_ApplyWithLampFade
     }
 
     /// <summary>
@@ -555,7 +562,10 @@ public partial class EnumCodec
     public enum TAIOChannelDirection
     {
         kAIOChannelDirection_input,
-        kAIOChannelDirection_output
+        kAIOChannelDirection_output,
+        // 008's AnalogCommandBuilder.
+        eAIO_Input = kAIOChannelDirection_input,
+        eAIO_Output = kAIOChannelDirection_output
     }
 
     /// <summary>
@@ -579,7 +589,22 @@ public partial class EnumCodec
         kAIOChannelFixture_masterIntensity,
         kAIOChannelFixture_x,
         kAIOChannelFixture_y,
-        kAIOChannelFixture_vibrancy
+        kAIOChannelFixture_vibrancy,
+        // 008's AnalogCommandBuilder: what a channel of an analog profile is. A port of a trigger-style
+        // input is one binary digit of its trigger (its first channel and its place, the port offset);
+        // a photocell's and an emergency light's input resets on a timer; the others carry no payload.
+        eAIO_Unconfigured = kAIOChannelFixture_none,
+        eAIO_Dim = kAIOChannelFixture_i,
+        eAIO_Trigger = kAIOChannelFixture_i,
+        eAIO_Channel1 = kAIOChannelFixture_r,
+        eAIO_Channel2 = kAIOChannelFixture_g,
+        eAIO_Channel3 = kAIOChannelFixture_b,
+        eAIO_Channel4 = kAIOChannelFixture_w,
+        eAIO_Switch = kAIOChannelFixture_masterIntensity,
+        eAIO_Scene = kAIOChannelFixture_masterIntensity,
+        eAIO_Level = kAIOChannelFixture_binaryDigit,
+        eAIO_Photocell = kAIOChannelFixture_resetTimer,
+        eAIO_Emergency = kAIOChannelFixture_resetTimer
     }
 
     public enum TAIOChannelInterface
@@ -589,7 +614,16 @@ public partial class EnumCodec
         kAIOChannelInterface_024V,
         kAIOChannelInterface_contactClosure,
         kAIOChannelInterface_contactClosure020V,
-        kAIOChannelInterface_momentaryOutput
+        kAIOChannelInterface_momentaryOutput,
+        // 008's AnalogCommandBuilder, by the attributes each interface's channel carries: a 0-10 V
+        // channel sinking (ballast) or sourcing (console) its current and a contact-closure input (on
+        // the 0-24 V interface) carry none; a DALI channel and a trigger input carry their thresholds
+        // (a ganged output's on and off voltages).
+        eAIO_Sink = kAIOChannelInterface_010VBallastMode,
+        eAIO_Source = kAIOChannelInterface_010VConsoleMode,
+        eAIO_ContactClosure = kAIOChannelInterface_024V,
+        eAIO_DALI = kAIOChannelInterface_contactClosure,
+        eAIO_Trigger = kAIOChannelInterface_contactClosure020V
     }
 
     /// <summary>
@@ -621,7 +655,9 @@ public partial class EnumCodec
     public enum TAIOResetValue
     {
         kAIOResetValue_low,
-        kAIOResetValue_high
+        kAIOResetValue_high,
+        // 008's AnalogCommandBuilder: a photocell's input resets to its high value.
+        SequenceValue = kAIOResetValue_high
     }
 
     public enum TAnalogSettingsCommand
@@ -823,7 +859,11 @@ public partial class EnumCodec
         kEmergencyState_enterLamp,
         kEmergencyState_beacon,
         kEmergencyState_exitSat,
-        kEmergencyState_enterSat
+        kEmergencyState_enterSat,
+        // 008's AnalogCommandBuilder: a satellite's emergency input opening enters the emergency
+        // state, closing leaves it.
+        Open = kEmergencyState_enterSat,
+        Closed = kEmergencyState_exitSat
     }
 
     public enum TEnableOrDisableConfigFile

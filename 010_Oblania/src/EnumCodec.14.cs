@@ -235,7 +235,25 @@ public partial class EnumCodec {
         rgbi = kDMX_rgbi,
         rgbw = kDMX_rgbw,
         rgbwi = kDMX_rgbwi,
-        scaledI = kDMX_scaledI
+        scaledI = kDMX_scaledI,
+        // 008's AnalogCommandBuilder: the driver an analog input's level drives its targets as (an
+        // output following the input takes it as a fixture of this type): a ballast or driver dimmed
+        // by the level, a relay (contact closure), a potentiometer's level, the master intensity.
+        FLUORESCENT_DRIVER = kDMX_scaledI,
+        ECOSYSTEM_DRIVER = kDMX_scaledI,
+        ZERO_TO_TEN_DRIVER = kDMX_scaledI,
+        FOUR_TO_TWENTY_MILLAMP_DRIVER = kDMX_scaledI,
+        METAL_HALIDE_DRIVER = kDMX_scaledI,
+        CCT_DAMP_RH_DRIVER = kDMX_scaledI,
+        HALOGEN_DRIVER = kDMX_scaledI,
+        CONT_CLOSURE_DRIVER = kDMX_Relay,
+        EXT_OLCT_RLY_DRIVER = kDMX_Relay,
+        POT_MASTER_CONTROL = kDMX_masterI,
+        POT_4_20MA_DRIVER = kDMX_I,
+        POT_FLUORESCENT_DRIVER = kDMX_I,
+        POT_0_10V_ECOSYSTEM_DRIVER = kDMX_I,
+        POT_METAL_HALIDE_DRIVER = kDMX_I,
+        POT_HALOGEN_DRIVER = kDMX_I
     }
 
     /// <summary>
@@ -251,7 +269,11 @@ public partial class EnumCodec {
 		kDMX_applyPower =	16,
         // The names the controller, service and UI code use for members above.
         AlwaysApply = kDMX_alwaysApply,
-        None = kDMX_none
+        None = kDMX_none,
+        // 008's SatelliteDmxMessages: a DMX input trigger's brightness override (it sets the master
+        // brightness), and the six-channel mode of firmware at 1.7D and later (the power channel applied).
+        BrightnessOverride = kDMX_setMasterBrightness,
+        SixChannelModeOn = kDMX_applyPower
     }
 
     /// <summary>
@@ -453,7 +475,9 @@ public partial class EnumCodec {
         // of the satellite, as Native).
         Cool = kInterfaceType_SAT,
         // 008's NetworkProvisioner: a hub's local controller on its ZigBee (RF4CE) radio.
-        RF4CE = kInterfaceType_ZigBee
+        RF4CE = kInterfaceType_ZigBee,
+        // 008's AnalogCommandBuilder: a satellite's analog inputs (the source of its analog triggers).
+        AnalogIo = kInterfaceType_AnalogInput
     }
 
     public enum K3150HardwareVersion : int {

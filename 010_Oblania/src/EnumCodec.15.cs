@@ -152,7 +152,9 @@ public partial class EnumCodec
         kKeypadCommand_gotoDisconnectedState = 0, kKeypadCommand_identify = 1, kKeypadCommand_unidentify = 2, kKeypadCommand_buttonPushed = 3, 
         kKeypadCommand_touchTimeout = 4, kKeypadCommand_proximitySensorDetected = 5, kKeypadCommand_faceplateConnected = 6, kKeypadCommand_lock = 7, 
         kKeypadCommand_unlock = 8, kKeypadCommand_setTriggerPage = 9, kKeypadCommand_selectButton = 11, kKeypadCommand_buttonReleased = 12, 
-        kKeypadCommand_multiPush = 13, kKeypadCommand_multiRelease = 14, kKeypadCommand_doubleTap = 15, kKeypadCommand_singleTap = 16
+        kKeypadCommand_multiPush = 13, kKeypadCommand_multiRelease = 14, kKeypadCommand_doubleTap = 15, kKeypadCommand_singleTap = 16,
+        // 008's AnalogCommandBuilder: an analog input pressing a linked keypad's button.
+        eConfigurationButtonPress = kKeypadCommand_buttonPushed
     }
 
     public enum TKimgFirmwareImageFormat
@@ -251,7 +253,9 @@ public partial class EnumCodec
 
     public enum TSetupDMXForLampOpcode
     {
-        kSetupDMXForLampOpcode_add = 0, kSetupDMXForLampOpcode_remove = 1
+        kSetupDMXForLampOpcode_add = 0, kSetupDMXForLampOpcode_remove = 1,
+        // 008's DmxFixtureMapper: a fixture's setup (its DMX slots' places in the packets).
+        OP_SETUP_DMX_FOR_FIXTURE = kSetupDMXForLampOpcode_add
     }
 
     public enum TShowFadeTimeCmd

@@ -173,7 +173,7 @@ public class HostConfig : SerializableBase {
 /// One fragment of a DMX frame carrying a fixed 50 data bytes, numbered by PacketNumber out of
 /// TotalPackets. The encoded size is always 52 bytes.
 /// </summary>
-public class DmxPacket : SerializableBase {
+public partial class DmxPacket : SerializableBase {
     public const uint DmxBufferLength = 50;
     private byte packetNumber;
     private byte totalPackets;

@@ -427,6 +427,12 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
     public Oblania.Types.Packet2 BurnInEEpromTokensPayload { get { return payload as Oblania.Types.Packet2; } }
     public Frame BurnInEEpromTokensResponsePayload { get { return payload as Frame; } }
     public I2cLogActionMessage BurnInEEpromLogPayload { get { return payload as I2cLogActionMessage; } }
+    public UShortValueMessage SetEmergencyMasterAddressPayload { get { return payload as UShortValueMessage; } }
+    public IntensityTrims SetIntensityTrimsPayload { get { return payload as IntensityTrims; } }
+    public WordQuad SetAnalogInputConfidencePayload { get { return payload as WordQuad; } }
+    public ChannelFlag SetResetDimmerOnEmergencyPayload { get { return payload as ChannelFlag; } }
+    public NullPayloadMessage ResetAnalogPortsPayload { get { return payload as NullPayloadMessage; } }
+    public NullPayloadMessage EraseAllTriggersPayload { get { return payload as NullPayloadMessage; } }
     #endregion Typed payload accessors
 
     #region Constructors
@@ -1616,6 +1622,22 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_BurnInEEpromLog:
                 payload = new I2cLogActionMessage();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetEmergencyMasterAddress:
+                payload = new UShortValueMessage();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetIntensityTrims:
+                payload = new IntensityTrims();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetAnalogInputConfidence:
+                payload = new WordQuad();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetResetDimmerOnEmergency:
+                payload = new ChannelFlag();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_ResetAnalogPorts:
+            case EnumCodec.OpcodeType.kOpcodeType_EraseAllTriggers:
+                payload = new NullPayloadMessage();
                 break;
             default:
                 return offset;

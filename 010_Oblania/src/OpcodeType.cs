@@ -830,6 +830,15 @@ public partial class EnumCodec
         /// satellite's linear info, which this opcode's record (PublishingPropagatorResponse) does not carry.
         /// </summary>
         START_PROP_RESPONSE                                         = kOpcodeType_PublishingPropagatorCommandResponse,
+        /// <summary>
+        /// 008's satellite analog I/O publish (AnalogCommandBuilder, TrimMessageFactory): the group a
+        /// satellite's analog emergency input reports to, an output's intensity trims, the analog inputs'
+        /// confidence (one word a channel), and whether a dimmer output resets on an emergency.
+        /// </summary>
+        kOpcodeType_SetEmergencyMasterAddress                       = 910,
+        kOpcodeType_SetIntensityTrims                               = 911,
+        kOpcodeType_SetAnalogInputConfidence                        = 912,
+        kOpcodeType_SetResetDimmerOnEmergency                       = 913,
 
 	};
 }

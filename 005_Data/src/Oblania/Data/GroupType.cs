@@ -18,7 +18,16 @@ namespace Oblania.Data
         Standard = Control,
         // 007's keypad screen: a group of no known kind, taken off the screen's list with the DMX, port and dimmer
         // groups (no member of that meaning above).
-        Unknown = 5
+        Unknown = 5,
+        // 008's satellite publish: a DMX input's or an analog input's target, a group (of emitters) or
+        // an analog output (a port), and a DMX input whose light target is an analog output; a master
+        // group's members (LocalAddressPublisher): a group of outputs, an analog output, a DMX fixture.
+        Group = Emitter,
+        AnalogIoConfiguration = Port,
+        Light = Port,
+        OutputGroup = Emitter,
+        AnalogIoGroup = Port,
+        DmxFixtureGroup = DMXOut
     }
 
     /// <summary>

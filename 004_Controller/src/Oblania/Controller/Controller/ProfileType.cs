@@ -120,6 +120,27 @@ namespace Oblania.Controller.Controller
         EmergencyModeMonitor,
         EmergencyLightCAMFloorPlan,
         MasterBrightnessControl,
+        // The rest of the analog profiles AnalogCommandBuilder names (its inputs' channel fixtures and
+        // drivers, its outputs' interfaces); none has a member of that meaning above.
+        Dim,
+        TriacDim,
+        DimmerControl,
+        DimmerControlLevName,
+        CCToBinOutC,
+        CCToBinOutO,
+        CCToBinOutE,
+        CCToBinOutV,
+        BinaryInSwitch,
+        BinaryInScene,
+        EmergencyLight,
+        RawInput,
+        AnalogSensorInput,
+        TriacDimNew,
+        ColorchangeDemo,
+        McohmEmulatorCCTRH,
+        McohmEmulatorExternalOLCT,
+        Dali,
+        TriacDimGangedDALI,
     }
 
 	/// <summary>

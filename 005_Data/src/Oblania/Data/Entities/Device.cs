@@ -60,7 +60,9 @@ namespace Oblania.Data.Entities
             // 008's CloudController: a USB station record made when the station is first found.
             BeingImported = Discovered,
             // 008's SatelliteProvisioner: a linear lamp record replaced by another module.
-            Unprovisioned = Deprovisioned
+            Unprovisioned = Deprovisioned,
+            // 008's location publish: a switch dimmer's device in the installation.
+            Installed = Provisioned
         }
         #endregion
 

@@ -22,14 +22,20 @@ namespace Oblania.Data.Entities
         Voltage0to10 = _0_10V,
         VoltageConstantCurrent = ContactClosure,
         ZeroToTwentyFour = SeriesPullup,
-        VoltageNoControl = SeriesPullup
+        VoltageNoControl = SeriesPullup,
+        // 008's AnalogCommandBuilder: the driver each mode drives a channel with.
+        ContactClosureDriver = ContactClosure,
+        ZeroToTenDriver = _0_10V,
+        FourToTwentyMillampDriver = SeriesPullup
     }
 
     /// <summary>Whether an analog port sinks or sources current.</summary>
     public enum eSinkOrSourceMode
     {
         Sink,
-        Source
+        Source,
+        // 008's AnalogCommandBuilder.
+        SINK = Sink
     }
 
     /// <summary>Resting state of a contact closure.</summary>
@@ -38,7 +44,9 @@ namespace Oblania.Data.Entities
         Open,
         Closed,
         // The analog IO setup's name for a contact that rests open.
-        NormallyOpen = Open
+        NormallyOpen = Open,
+        // 008's AnalogCommandBuilder.
+        CLOSED = Closed
     }
 
     /// <summary>Dimming curve of a dimmer output.</summary>
@@ -117,6 +125,8 @@ namespace Oblania.Data.Entities
         Oblania = Satellite,
         // 007's device replacement: a color lamp is provisioned through its satellite (a lamp on a satellite's channel).
         Color = Satellite,
+        // 008's LocalAddressPublisher: a lamp on a satellite's channel (the satellite's own white interface).
+        ZigBeeWhiteInterfaceLamp = Satellite,
         // 008's firmware catalog: the lamp kind a hub's (cloud hardware's) image is looked up with, and the one
         // a device that is no lamp takes (its device type alone picks the image); explicit, as DALILegacy is 23.
         MASTER = 24,

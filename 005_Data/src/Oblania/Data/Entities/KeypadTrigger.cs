@@ -18,7 +18,10 @@ namespace Oblania.Data.Entities
         {
             Empty,
             Scene,
-            TimeTriggerEntry
+            TimeTriggerEntry,
+            // 008's AnalogCommandBuilder: no content, and a show (its collection of scenes).
+            None = Empty,
+            SceneCollection = TimeTriggerEntry
         }
 
         public const string Identifier = "KeypadTrigger";
