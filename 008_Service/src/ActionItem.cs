@@ -76,6 +76,15 @@ public class DmxMsgIndex
     {
         return Device == null || device.LongAddress == Device.LongAddress && device.Channel == Device.Channel;
     }
+
+    /// <summary>
+    /// A device as a whole (channel 0xffff) takes the indices of its outputs' channels too (a switch
+    /// dimmer's port, a DMX output fixture's channel, whose addresses carry the channel).
+    /// </summary>
+    public bool IsOn(DeviceAddress device)
+    {
+        return Device != null && device.Channel == 0xffff && device.LongAddress == Device.LongAddress;
+    }
 }
 
 /// <summary>
@@ -164,7 +173,7 @@ public class ActionItem
     {
         return new ActionItem
         {
-            IndexingList = new HashSet<DmxMsgIndex>(IndexingList.Where(index => devices.Any(index.IsFor))),
+            IndexingList = new HashSet<DmxMsgIndex>(IndexingList.Where(index => devices.Any(device => index.IsFor(device) || index.IsOn(device)))),
             Targets = Targets
         };
     }
