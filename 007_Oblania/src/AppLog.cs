@@ -42,6 +42,7 @@ public sealed class AppLog
     public void WriteDebug(string text) { Write("DEBUG", text); }
     public void WriteLine(string format, params object[] args) { Write("INFO", Format(format, args)); }
     public void Debug(string format, params object[] args) { Write("DEBUG", Format(format, args)); }
+    public void Verbose(string format, params object[] args) { Write("VERBOSE", Format(format, args)); }
     public void Info(string format, params object[] args) { Write("INFO", Format(format, args)); }
     public void pfdoviqjrw(string format, params object[] args) { Write("INFO", Format(format, args)); }
     public void Warning(string format, params object[] args) { Write("WARN", Format(format, args)); }

@@ -1,4 +1,6 @@
 using StatusCodes = EnumCodec;
+using MessageInterface = ServiceInterface;
+using DeviceTypes = Oblania.Controller.Controller.DeviceTypes;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -139,7 +141,7 @@ internal static partial class DeviceMessageBuilder
             members.UnionWith(l.ProvisionedDevices.OfType<Lamp>().SelectMany(member => member.Emitters));
             // Only analog configurations set as outputs receive scene content. Inputs are left
             // out.
-            members.UnionWith(l.AnalogIoConfigurations.Where(t => t.IoDirection == IoDirection.Output));
+            members.UnionWith(l.AnalogIoConfigurations.Where(t => t.IoDirection == eIoDirection.Output));
             members.UnionWith(l.DmxOutFixtures);
             members.UnionWith(l.Dimmers);
         }
@@ -332,8 +334,8 @@ internal static partial class DeviceMessageBuilder
 
     private static ISet<Device> getDevicesSendingContent(Location loc)
     {
-        return new HashSet<Device>(loc.ProvisionedDevices.Where(d => d.DeviceType == Controller.DeviceTypes.Lamp || d.DeviceType == Controller.DeviceTypes.Satellite
-            || d.DeviceType == Controller.DeviceTypes.DuetDimmer || d.DeviceType == Controller.DeviceTypes.LinearFixture || d.DeviceType == Controller.DeviceTypes.Keypad));
+        return new HashSet<Device>(loc.ProvisionedDevices.Where(d => d.DeviceType == DeviceTypes.Lamp || d.DeviceType == DeviceTypes.Satellite
+            || d.DeviceType == DeviceTypes.DuetDimmer || d.DeviceType == DeviceTypes.LinearFixture || d.DeviceType == DeviceTypes.Keypad));
     }
 
     private static void addMessageToContainerWithCheckOnLocationType(ISet<DeviceMessage> message, Location loc, Dictionary<Device, HashSet<DeviceMessage>> toReturn)

@@ -1,4 +1,9 @@
 using StatusCodes = EnumCodec;
+using MessageInterface = ServiceInterface;
+using ActionDevice = InterfaceRecord;
+using MessageTarget = ebeasttkpr;
+using ButtonType = Oblania.Data.Entities.EnumKeypadButtonType;
+using LampKind = Oblania.Data.Entities.LampType;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -252,13 +257,13 @@ public static partial class LocalAddressPublisher
 
 				// The analog input master group is added only if the satellite has at least one
 				// analog input.
-				var anyProvisionedAnalogInputLATOs = satellite.AnalogIoConfigurations.Any(x => x.IoDirection == IoDirection.Input);
+				var anyProvisionedAnalogInputLATOs = satellite.AnalogIoConfigurations.Any(x => x.IoDirection == eIoDirection.Input);
 				if (anyProvisionedAnalogInputLATOs && satellite.AnalogInputMasterGroup != null && satellite.AnalogInputMasterGroup.LogicalAddress != LOCAL_ONLY_MG_ADDRESS)
 				{
 					inputLogicalAddresses.Add((ushort)satellite.AnalogInputMasterGroup.LogicalAddress);
 				}
 
-				foreach(var io in satellite.AnalogIoConfigurations.Where(x=>x.IoDirection == IoDirection.Input && x.MasterGroup != null && x.MasterGroup.LogicalAddress != LOCAL_ONLY_MG_ADDRESS))
+				foreach(var io in satellite.AnalogIoConfigurations.Where(x=>x.IoDirection == eIoDirection.Input && x.MasterGroup != null && x.MasterGroup.LogicalAddress != LOCAL_ONLY_MG_ADDRESS))
 				{
 					inputLogicalAddresses.Add(io.MasterGroup.LogicalAddress);
 				}
@@ -517,7 +522,7 @@ public static partial class LocalAddressPublisher
 		HashSet<ushort> seenProcessors = new HashSet<ushort>();
 		foreach( ChannelAddress msg in orig )
 		{
-			if( msg.Interface != MessageInterface.OBLANIA_MESSAGE_INTERFACE.OBLANIA_MESSAGE_INTERFACE_ZIGBEE )
+			if( msg.ServicePart != MessageInterface.OBLANIA_MESSAGE_INTERFACE.OBLANIA_MESSAGE_INTERFACE_ZIGBEE )
 			{
 				res.Add( msg );
 			}
@@ -558,7 +563,7 @@ public static partial class LocalAddressPublisher
 		// to 5. Any gap returns false, so a partial set is published channel by channel.
 		for( ushort channel = 0; channel < 6; channel++ )
 		{
-			if( ! orig.Any( x => x.Interface == MessageInterface.OBLANIA_MESSAGE_INTERFACE.OBLANIA_MESSAGE_INTERFACE_ZIGBEE &&
+			if( ! orig.Any( x => x.ServicePart == MessageInterface.OBLANIA_MESSAGE_INTERFACE.OBLANIA_MESSAGE_INTERFACE_ZIGBEE &&
 				x.LogicalAddress == logicalAddress && x.Channel == channel ) )
 			{
 				return false;

@@ -29,7 +29,16 @@ public static partial class ServiceInterface
         D_SET_ANALOG_IO,
         D_SET_DMX_OUT,
         D_SET_DIM_0_10,
-        KMI_BROADCAST
+        KMI_BROADCAST,
+        // LocalAddressPublisher's and DeviceMessageBuilder's names: a ZigBee lamp's emitter (as
+        // EmitterControlTarget addresses it), a keypad's own Ethernet endpoint, a satellite's analog
+        // output and DMX fixture channels, a dimmer's port, and a device as a whole.
+        OBLANIA_MESSAGE_INTERFACE_ETHERNET,
+        OBLANIA_MESSAGE_INTERFACE_ZIGBEE = D_GET_COLOR_STATE,
+        SatelliteIOAddress = D_SET_ANALOG_IO,
+        SatDmxOutEndpoint = D_SET_DMX_OUT,
+        DuetDimmerChannel = D_SET_DIM_0_10,
+        NoInterface = D_GET_DEVICE_INFO
     }
 }
 
@@ -73,7 +82,7 @@ public partial class ChannelAddress : TargetAddress
     }
 }
 
-public class GroupAddress : TargetAddress
+public class GroupAddress : ebeasttkpr, TargetAddress
 {
     public GroupAddress(ushort logicalAddress)
     {

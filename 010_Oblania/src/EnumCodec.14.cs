@@ -453,7 +453,11 @@ public partial class EnumCodec {
         // of the satellite, as Native).
         Cool = kInterfaceType_SAT,
         // 008's NetworkProvisioner: a hub's local controller on its ZigBee (RF4CE) radio.
-        RF4CE = kInterfaceType_ZigBee
+        RF4CE = kInterfaceType_ZigBee,
+        // 008's LocalAddressPublisher: where a device forwards a group's requests (the time trigger
+        // runner's timer, the Ethernet link to the keypads).
+        TIME = kInterfaceType_Timer,
+        ETHERNET = kInterfaceType_Eth
     }
 
     public enum K3150HardwareVersion : int {

@@ -2,7 +2,7 @@
 /// Lamp-state command: network parameters, timeout, group, logical address, lamp state, options and
 /// a staging byte, in that order.
 /// </summary>
-public class LampStateCommand : IGroupCodec
+public partial class LampStateCommand : IGroupCodec
     {
         // Fields
         private NetworkParameters _networkParams;

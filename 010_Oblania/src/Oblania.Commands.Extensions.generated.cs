@@ -427,6 +427,17 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
     public Oblania.Types.Packet2 BurnInEEpromTokensPayload { get { return payload as Oblania.Types.Packet2; } }
     public Frame BurnInEEpromTokensResponsePayload { get { return payload as Frame; } }
     public I2cLogActionMessage BurnInEEpromLogPayload { get { return payload as I2cLogActionMessage; } }
+    public DeviceSelfAddress SetDeviceSelfAddressPayload { get { return payload as DeviceSelfAddress; } }
+    public ComponentAddressTable SetLampComponentAddressesPayload { get { return payload as ComponentAddressTable; } }
+    public ConnectedPanIds SetConnectedPanIdsPayload { get { return payload as ConnectedPanIds; } }
+    public GroupHierarchyRecord SetGroupHierarchyPayload { get { return payload as GroupHierarchyRecord; } }
+    public SceneLampStep StoreSceneLampStepPayload { get { return payload as SceneLampStep; } }
+    public SceneLampStep StoreSceneAnalogStepPayload { get { return payload as SceneLampStep; } }
+    public SceneLampStep StoreSceneDimmerStepPayload { get { return payload as SceneLampStep; } }
+    public SceneDmxStep StoreSceneDmxStepPayload { get { return payload as SceneDmxStep; } }
+    public SceneCurveStep StoreSceneCurveStepPayload { get { return payload as SceneCurveStep; } }
+    public SceneTrigger StoreSceneTriggerPayload { get { return payload as SceneTrigger; } }
+    public OutputAddress SetContentTriggerPayload { get { return payload as OutputAddress; } }
     #endregion Typed payload accessors
 
     #region Constructors
@@ -1616,6 +1627,35 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_BurnInEEpromLog:
                 payload = new I2cLogActionMessage();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetDeviceSelfAddress:
+                payload = new DeviceSelfAddress();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetLampComponentAddresses:
+                payload = new ComponentAddressTable();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetConnectedPanIds:
+                payload = new ConnectedPanIds();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetGroupHierarchy:
+                payload = new GroupHierarchyRecord();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_StoreSceneLampStep:
+            case EnumCodec.OpcodeType.kOpcodeType_StoreSceneAnalogStep:
+            case EnumCodec.OpcodeType.kOpcodeType_StoreSceneDimmerStep:
+                payload = new SceneLampStep();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_StoreSceneDmxStep:
+                payload = new SceneDmxStep();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_StoreSceneCurveStep:
+                payload = new SceneCurveStep();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_StoreSceneTrigger:
+                payload = new SceneTrigger();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetContentTrigger:
+                payload = new OutputAddress();
                 break;
             default:
                 return offset;

@@ -830,6 +830,26 @@ public partial class EnumCodec
         /// satellite's linear info, which this opcode's record (PublishingPropagatorResponse) does not carry.
         /// </summary>
         START_PROP_RESPONSE                                         = kOpcodeType_PublishingPropagatorCommandResponse,
+        /// <summary>
+        /// The location publish (008's LocalAddressPublisher and DeviceMessageBuilder): a device's own
+        /// address, the lamp addresses its CPU serves, the other networks' PAN ids and its Ethernet
+        /// gateway announcement (no body); a group's place among the location's groups; a scene's
+        /// steps on its outputs (lamps and groups, analog outputs, dimmers, DMX fixtures, dimming
+        /// curve content) and the trigger that recalls them, stored under the scene's id; and the
+        /// content trigger of an output.
+        /// </summary>
+        kOpcodeType_SetDeviceSelfAddress                            = 829,
+        kOpcodeType_SetLampComponentAddresses                       = 830,
+        kOpcodeType_SetConnectedPanIds                              = 831,
+        kOpcodeType_PublishEthernetGatewayAddress                   = 832,
+        kOpcodeType_SetGroupHierarchy                               = 833,
+        kOpcodeType_StoreSceneLampStep                              = 834,
+        kOpcodeType_StoreSceneAnalogStep                            = 835,
+        kOpcodeType_StoreSceneDimmerStep                            = 836,
+        kOpcodeType_StoreSceneDmxStep                               = 837,
+        kOpcodeType_StoreSceneCurveStep                             = 838,
+        kOpcodeType_StoreSceneTrigger                               = 839,
+        kOpcodeType_SetContentTrigger                               = 840,
 
 	};
 }

@@ -18,7 +18,12 @@ namespace Oblania.Data
         Standard = Control,
         // 007's keypad screen: a group of no known kind, taken off the screen's list with the DMX, port and dimmer
         // groups (no member of that meaning above).
-        Unknown = 5
+        Unknown = 5,
+        // LocalAddressPublisher's names for a master group's members: a group of outputs, an analog I/O
+        // configuration, a DMX fixture.
+        OutputGroup = Emitter,
+        AnalogIoGroup = Port,
+        DmxFixtureGroup = DMXOut
     }
 
     /// <summary>

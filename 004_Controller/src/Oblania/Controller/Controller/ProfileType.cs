@@ -120,6 +120,10 @@ namespace Oblania.Controller.Controller
         EmergencyModeMonitor,
         EmergencyLightCAMFloorPlan,
         MasterBrightnessControl,
+        // LocalAddressPublisher's names for the momentary button inputs linked to a keypad (the satellite
+        // listens on the keypad's master group): a toggling one with LED feedback, an instant one.
+        MomentaryToggleButton = ButtonLEDFeedbackLogicTrigger,
+        MomentaryInstantButton = KeypadLightLinked,
     }
 
 	/// <summary>

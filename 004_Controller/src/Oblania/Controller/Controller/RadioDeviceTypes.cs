@@ -70,6 +70,10 @@ namespace Oblania.Controller.Controller
 		BUTTON = 14,
 		// 008's CloudController: the USB station it provisions a location through.
 		UsbStation = UsbDevice,
+		// 008's DeviceMessageBuilder: the devices that keep scene content: a dimmer switch (a lamp), a
+		// 0-10V ganged lighting fixture.
+		DuetDimmer = DimmerSwitch,
+		LinearFixture = N2AIO,
 	}
 
 	/// <summary>

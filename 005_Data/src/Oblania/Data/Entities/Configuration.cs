@@ -39,7 +39,9 @@ namespace Oblania.Data.Entities
         SatelliteCloudInstallation,
         Commercial = SatelliteCloudInstallation,
         // 007's channel list: the installation without a hub network (channel 15 first), the other kind of the two.
-        Edge = N1Installation
+        Edge = N1Installation,
+        // 008's DeviceMessageBuilder: an installation of hubs, whose every hub runs a show's hub trigger.
+        Main = SatelliteCloudInstallation
     }
 
     public enum InstallationPermissionLevel

@@ -630,7 +630,13 @@ namespace Oblania.Data.Entities
             [System.ComponentModel.Description("Oblania with Quantum")]
             Strict = OblaniaWithQuantum,
             [System.ComponentModel.Description("Oblania with HomeWorks QS")]
-            FutureStrict = OblaniaWithHomeworksQS
+            FutureStrict = OblaniaWithHomeworksQS,
+            // 008's publish builders: the integration (telnet) installation, whose hubs count as telnet hubs
+            // (Legacy) and whose scenes turn off the lamps left on when they come on.
+            [System.ComponentModel.Description("Oblania with HomeWorks QS")]
+            Legacy = OblaniaWithHomeworksQS,
+            [System.ComponentModel.Description("Oblania with HomeWorks QS")]
+            DisableLightsOnWhenSceneChanges = OblaniaWithHomeworksQS
         };
 
         #endregion Enums

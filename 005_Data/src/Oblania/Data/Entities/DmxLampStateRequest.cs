@@ -52,5 +52,21 @@ namespace Oblania.Data.Entities
         public DmxOutputValues DmxOutputVals { get; private set; }
         public uint TransitionTimeMs { get; private set; }
         public byte BitField { get; private set; }
+
+        /// <summary>
+        /// The message as 010's DmxSceneData (a scene step's DMX state): the fixture configuration,
+        /// the channel values, the transition time and the option bit field.
+        /// </summary>
+        public static implicit operator DmxSceneData(SetLampStateRequest request)
+        {
+            if (request == null)
+            {
+                return null;
+            }
+            DmxOutputValues v = request.DmxOutputVals;
+            return new DmxSceneData(new DmxFixtureConfig(request.DmxParams.FixtureType, request.DmxParams.BitSize, request.DmxParams.Options),
+                new ColorValues(v.hue, v.saturation, v.brightness, v.warm, v.cool, v.intensity, v.cct, v.duv, v.transition_time, v.x_coord, v.y_coord, v.vibrancy),
+                request.TransitionTimeMs, request.BitField);
+        }
     }
 }

@@ -131,7 +131,13 @@ namespace Oblania.Data.Entities
         DL = 29,
         // 007's group entry (another version's lamp kinds; a guess to recheck): a whole-device lamp of the first and
         // second generation (the S38 the service layer builds from a bulb's address, the G2), and a lamp on a satellite.
-        eGen1Lamp = S38, eGen2Lamp = G2, eGen2Satellite = Satellite
+        eGen1Lamp = S38, eGen2Lamp = G2, eGen2Satellite = Satellite,
+        // LocalAddressPublisher's: a lamp on a satellite's channel (no ZigBee node of its own: its satellite
+        // serves it), and the white and C-Bus interface lamps that keep their own component address (no
+        // member of that meaning).
+        ZigBeeWhiteInterfaceLamp = Satellite,
+        WhiteInterfaceLamp = 30,
+        CbusInterfaceLamp = 31
     }
 
     /// <summary>State of a contact closure output.</summary>
@@ -177,7 +183,11 @@ namespace Oblania.Data.Entities
         // the paddle that hides the scene buttons, assigned groups as the scene buttons are;
         DimmerPaddle = 17,
         // a published intensity button, shown as such on the keypad screen.
-        IntensityButton = 18
+        IntensityButton = 18,
+        // LocalAddressPublisher's: a button toggling its master group on and off (the power button), and
+        // one toggling a show's schedule (no member of that meaning above).
+        ToggleButton = Power,
+        ScheduleToggleButton = 19
     }
 
     /// <summary>Faceplate layout of a keypad.</summary>

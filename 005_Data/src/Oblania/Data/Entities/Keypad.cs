@@ -1757,6 +1757,8 @@ namespace Oblania.Data.Entities
             LinkPending = 4,
             // TimeTriggerOptionsViewModel's name: a keypad linked to no other.
             Independent = None,
+            // LocalAddressPublisher's name: a keypad linked to no other (it answers for itself, as a primary).
+            NotApplicable = None,
         }
 
         public enum KeypadLockStyle

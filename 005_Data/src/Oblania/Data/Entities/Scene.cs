@@ -489,7 +489,15 @@ namespace Oblania.Data.Entities {
       ShowOnly,
       System,
       // The CSV export leaves these out (008 LocationValidator); no member above has that meaning.
-      Streaming
+      Streaming,
+      // 008's publish builders (PublishingExtensions, DeviceMessageBuilder): a plain scene, a show's scene
+      // (the scene a time trigger runs: its shows, trigger group and fade-in), the scenes a show builder
+      // keeps for its shows alone (left out of the location's scenes); and a scene the keypads' and
+      // analog inputs' triggers execute on their master groups' outputs (no member above has that meaning).
+      Static = Normal,
+      Show = ShowEnable,
+      Package = ShowOnly,
+      ExecScene = Streaming + 1
     }
 
     #endregion
