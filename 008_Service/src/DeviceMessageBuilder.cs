@@ -35,7 +35,7 @@ internal static partial class DeviceMessageBuilder
     /// device whose long address matches the channel target. If any provisioned device is below the
     /// required CPU firmware, the result is an empty publisher rather than a partial one.
     /// </summary>
-    public static CommandPublisher CreateContentMessages(Location loc)
+    public static CommandPublisher BuildLocationMetadataMessages(Location loc)
     {
         CommandPublisher toReturn = new CommandPublisher();
 

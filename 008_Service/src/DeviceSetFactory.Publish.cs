@@ -84,13 +84,11 @@ internal static partial class DeviceSetFactory
 
     /// <summary>
     /// The whole location's publish. It stands for PublishingExtensions.CreateLocationPublisher
-    /// until the builders it also needs are in the build (DeviceMessageBuilder, LocalAddressPublisher's
-    /// tables, KeypadLogicBuilder, TimeTriggerCommandBuilder, AnalogCommandBuilder, SatelliteDmxMessages,
-    /// DimmerCurveBuilder): the steps those take are checked first, in CreateLocationPublisher's order,
-    /// and a location holding their content is refused (no 010 record carries their messages), so a
-    /// refused location builds nothing; the other steps run as CreateLocationPublisher runs them.
-    /// The address tables step refuses any provisioned device, so CreateLocationPublisher's lamp, restore and
-    /// cloud hub steps (which publish provisioned devices alone) have nothing to send here and are left out.
+    /// until the builders it also needs are in the build (KeypadLogicBuilder, TimeTriggerCommandBuilder,
+    /// AnalogCommandBuilder, SatelliteDmxMessages, DimmerCurveBuilder): the steps those take are checked
+    /// first, in CreateLocationPublisher's order, and a location holding their content is refused (no 010
+    /// record carries their messages), so a refused location builds nothing; the other steps run as
+    /// CreateLocationPublisher runs them (of its preparation, the master groups' addresses).
     /// </summary>
     public static DeviceSet Create(Location location)
     {
@@ -98,29 +96,30 @@ internal static partial class DeviceSetFactory
         Refuse(provisioned.OfType<Satellite>().Any(), "the satellites' DMX and analog I/O", "AnalogCommandBuilder, SatelliteDmxMessages");
         Refuse(provisioned.OfType<Keypad>().Any(), "the keypad setup", "KeypadLogicBuilder");
         Refuse(location.TimeTriggerEntries.Any(), "the time triggers", "TimeTriggerCommandBuilder");
-        Refuse(location.MasterGroups.Any(), "the master group addresses", "ReassignMasterGroupAddresses, LocalAddressPublisher's master group tables");
-        // DeviceMessageBuilder.BuildZigBeeMessages sends its content message to each of these devices.
-        Refuse(provisioned.Any(d => d.DeviceType == Oblania.Controller.Controller.DeviceTypes.Lamp || d.DeviceType == Oblania.Controller.Controller.DeviceTypes.Satellite ||
-                                    d.DeviceType == Oblania.Controller.Controller.DeviceTypes.Keypad),
-               "the location metadata and ZigBee content messages", "DeviceMessageBuilder");
-        Refuse(provisioned.Any(), "the device address and input address tables", "LocalAddressPublisher.BuildLocationPublication");
-        Refuse(location.Scenes.Any(), "the scenes", "DeviceMessageBuilder");
         Refuse(location.Dimmers.Any(x => x.Device != null && x.Device.IsProvisioned), "the switch dimmer curves", "DimmerCurveBuilder");
         Refuse(location.AnalogIoConfigurations.Any(), "the location's analog I/O", "AnalogCommandBuilder");
 
         AppLog.Instance.Info("Creating Location publisher");
         var sw = Stopwatch.StartNew();
+        location.ReassignMasterGroupAddresses();
         location.ActivatePhotosensorControlCache();
 
         var publisher = new CommandPublisher();
-        // LocalAddressPublisher's map of each group's devices, as the group membership each CPU keeps.
-        foreach (Group group in location.Groups)
-        {
-            publisher.MergeFrom(LocalAddressPublisher.BuildFilteredGroupMap(group, new HashSet<Emitter>(group.Emitters)));
-        }
+        publisher.MergeFrom(DeviceMessageBuilder.BuildZigBeeMessages(location));
+        publisher.MergeFrom(DeviceMessageBuilder.BuildLocationMetadataMessages(location));
+        publisher.MergeFrom(LocalAddressPublisher.BuildLocationPublication(location));
         publisher.FlushQueued();
 
         publisher.MergeFrom(location.Groups.SelectMany(g => g.Emitters).CreateEmitterMessages());
+        publisher.MergeFrom(location.Scenes.Where(x => x.SceneType != Scene.SceneTypes.Package).CreateSceneMessages(true));
+        IEnumerable<Lamp> lamps = provisioned.OfType<Lamp>();
+        publisher.MergeFrom(lamps.CreateLampMessages(false));
+        if (DeviceRequirementExtensions.LocationAllDevicesSupportLampFeature(location))
+        {
+            publisher.MergeFrom(lamps.CreateHubMessages());
+            publisher.MergeFrom(location.ProvisionedHubs.CreateHubMessages());
+        }
+        publisher.MergeFrom(location.ProvisionedHubs.CreateCloudHubMessages());
         publisher.FlushQueued();
         location.DeactivatePhotoseonsorControlCache();
 

@@ -119,7 +119,7 @@ namespace Oblania.Tests.ControlScreens
             return condition();
         }
 
-        static async Task<PanController> Link(DeviceStandIn standIn, string name)
+        internal static async Task<PanController> Link(DeviceStandIn standIn, string name)
         {
             var controller = new PanController(new LocalSettings("127.0.0.1", new byte[16]) { Port = standIn.Port, IsReachable = true }) { Name = name };
             await controller.ConnectAsync();

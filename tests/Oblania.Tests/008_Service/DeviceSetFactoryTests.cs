@@ -110,25 +110,25 @@ namespace Oblania.Tests.Service
             Assert.Single(received, c => c.Key == "kOpcodeType_ResetDeviceState");
         }
 
+        // The location publish first gives the master groups their addresses: master groups of the same groups share
+        // one (in either order), a master group of fewer groups gets its own, one of no groups keeps the local-only 1024.
         [Fact]
-        public async Task A_location_publishes_its_groups_membership_and_default_states_and_one_with_a_scene_is_refused_naming_the_step()
+        public void A_location_publish_gives_master_groups_of_the_same_groups_one_address()
         {
             var location = new Location();
-            var satellite = new Satellite(location) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5 };
-            var lamp = new Lamp(location) { LampType = LampType.Satellite, Satellite = satellite, Channel = 3 };
-            var emitter = new Emitter(location) { SubChannel = 0, DefaultIntensity = 40 };
-            lamp.AddEmitter(emitter);
-            var group = new Group(location) { LogicalAddress = 0x4003 };
-            group.AddEmitters(new[] { emitter });
+            location.CreateNewGroup();
+            Group[] groups = { location.CreateNewGroup(), location.CreateNewGroup() };
+            MasterGroup both = new MasterGroup(location), reversed = new MasterGroup(location), one = new MasterGroup(location), none = new MasterGroup(location);
+            both.AddTargets(groups);
+            reversed.AddTargets(groups.Reverse());
+            one.AddTarget(groups[0]);
 
-            var received = await PublishAsync("Create", new HashSet<Device> { satellite }, location);
+            typeof(CommandPublisher).Assembly.GetType("DeviceSetFactory").GetMethod("Create", new[] { typeof(Location) }).Invoke(null, new object[] { location });
 
-            Assert.Equal(0x4003, TriggerGroupSet.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_AddLocalAddressesToGroup").Value).ActiveMask);
-            Assert.Contains(received, c => c.Key == "kOpcodeType_SetDefaultSettingsOpts");
-
-            new Scene(location);
-            var refused = Assert.Throws<System.Reflection.TargetInvocationException>(() => typeof(CommandPublisher).Assembly.GetType("DeviceSetFactory").GetMethod("Create", new[] { typeof(Location) }).Invoke(null, new object[] { location }));
-            Assert.Contains("the scenes", Assert.IsType<System.NotSupportedException>(refused.InnerException).Message);
+            Assert.Equal(both.LogicalAddress, reversed.LogicalAddress);
+            Assert.NotEqual(both.LogicalAddress, one.LogicalAddress);
+            Assert.Equal(1024, none.LogicalAddress);
+            Assert.Equal(5, location.Groups.Select(g => (int)g.LogicalAddress).Concat(new[] { both, one }.Select(m => (int)m.LogicalAddress)).Distinct().Count());
         }
     }
 }

@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
+using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Messaging;
+using Oblania.Data.Entities;
+using Oblania.Data.Services;
+using Oblania.MockUp.Common;
+using Oblania.MockUp.Modules.InstallationDetail;
+using Oblania.MockUp.Modules.LampControl;
+using Oblania.MockUp.Modules.SceneBuilderControl;
+using Xunit;
+
+namespace Oblania.Tests.ControlScreens
+{
+    /// <summary>
+    /// The location publish (DeviceSetFactory.Create(Location)) from the control screen's Global Publish and the scene
+    /// builder's Publish, as the factory makes those screens, over the installation's connection and the detail screen
+    /// with its publish screen (as the lamp screen's tests link the hub to the device stand-in). The installation: a
+    /// provisioned hub and two lamps on its network, two groups (one lamp each) under the root group, a master group of
+    /// both and a scene. A refused or failed publish shows an error dialog through the messenger.
+    /// </summary>
+    public class ControlScreensLocationPublishTests
+    {
+        // Global Publish: the hub holds its own address, the tables of where each group's requests go (its lamps'
+        // logical addresses, the group's listeners) and the groups' hierarchy (the master group over both groups);
+        // each lamp holds its group's membership; the scene's steps are stored under its id on the lamps.
+        [Fact]
+        public Task Global_publish_sends_the_address_tables_and_the_scenes_steps()
+        {
+            return WithInstallation(async (installation, factory, connection, detail, lighting) =>
+            {
+                // The control screen's modules stand unloaded (its time trigger tab would add a show, whose publish is
+                // its own job), as the control screen's tests make it.
+                var modules = new Proxy<IDialogService2>(call => typeof(Task).GetMethod("FromResult").MakeGenericMethod(((MethodInfo)call.MethodBase).ReturnType.GetGenericArguments()[0])
+                    .Invoke(null, new[] { FormatterServices.GetUninitializedObject(((MethodInfo)call.MethodBase).ReturnType.GetGenericArguments()[0]) })).Make();
+                var control = new ControlViewModel(new Messenger(), modules, installation.Location, connection, lighting, detail, installation.Store);
+                await control.InitializeAsync();
+
+                control.GlobalPublishCommand.Execute(null);
+
+                var received = await Published(installation);
+                Assert.Equal(installation.Hub.LongAddress, DeviceSelfAddress.FromBytes(Single(received, "SetDeviceSelfAddress").Value).LongAddress);
+                var logicals = received.Where(c => c.Key == "kOpcodeType_AddLogicalsToGroup").Select(c => c.Value).ToList();
+                for (int i = 0; i < 2; i++)
+                {
+                    byte[] table = logicals.Single(t => (t[0] << 8 | t[1]) == installation.Groups[i].LogicalAddress);
+                    Assert.Equal(installation.Lamps[i].LogicalAddress, CountedWords.FromBytesAt(table, 2).Words[0]);
+                }
+                var memberships = received.Where(c => c.Key == "kOpcodeType_AddLocalAddressesToGroup").Select(c => TriggerGroupSet.FromBytes(c.Value).ActiveMask).ToList();
+                Assert.Contains(installation.Groups[0].LogicalAddress, memberships);
+                Assert.Contains(installation.MasterGroup.LogicalAddress, memberships);
+                var hierarchy = received.Where(c => c.Key == "kOpcodeType_SetGroupHierarchy").Select(c => GroupHierarchyRecord.FromBytes(c.Value))
+                    .Single(h => h.Group == installation.MasterGroup.LogicalAddress);
+                Assert.Equal(installation.Groups.Select(g => g.LogicalAddress).OrderBy(a => a), hierarchy.Subgroups.Where(a => a != installation.Location.RootGroup.LogicalAddress).OrderBy(a => a));
+                Assert.Contains(received, c => c.Key == "kOpcodeType_RemoveAllContent");
+            });
+        }
+
+        // Publish on the scene builder: the same location publish; the scene's step reaches the lamps as its state.
+        [Fact]
+        public Task Scene_builder_publish_stores_the_scenes_steps()
+        {
+            return WithInstallation(async (installation, factory, connection, detail, lighting) =>
+            {
+                SceneBuilderControlViewModel builder = await factory.CreateSceneBuilderControlAsync(installation.Location, connection, lighting, detail);
+
+                builder.PublishCommand.Execute(null);
+
+                var received = await Published(installation);
+                SceneLampStep step = SceneLampStep.FromBytes(received.First(c => c.Key == "kOpcodeType_StoreSceneLampStep").Value);
+                Assert.Equal(DeviceExtensions.ToIntensity(70).Level, step.Transition.LampState.VlsPayload.Brightness.Value);
+                Assert.Equal(EnumCodec.SetLampStateOptions.OnOffValid | EnumCodec.SetLampStateOptions.IntensityPercentageAbsolute | EnumCodec.SetLampStateOptions.PhotosensorIntensityRelative,
+                    step.Options);
+            });
+        }
+
+        // Waits for the publish screen's outcome: no error is shown and the publish succeeds; the scene's steps are
+        // stored under its id for its groups.
+        static async Task<List<KeyValuePair<string, byte[]>>> Published(Installation installation)
+        {
+            Assert.True(await ControlScreensLampTests.Eventually(() => installation.EventsNow().Any(e => e.EndsWith("Publish Succeeded") || e.StartsWith("PublishFailure")) || installation.Errors.Any()), "nothing published");
+            Assert.Empty(installation.Errors);
+            Assert.Contains("DevicePublish: Publish Succeeded", installation.EventsNow());
+            var received = installation.StandIn.Received;
+            var steps = received.Where(c => c.Key == "kOpcodeType_StoreSceneLampStep").Select(c => SceneLampStep.FromBytes(c.Value)).ToList();
+            Assert.All(steps, s => Assert.Equal(installation.Scene.LogicalIdentifier, s.SceneId));
+            Assert.Equal(installation.Groups.Select(g => (int)g.LogicalAddress).Concat(new[] { 0 }).OrderBy(a => a), steps.Where(st => st.Output.Mode == 1).Select(st => (int)st.Output.LogicalAddress).Distinct().OrderBy(a => a));
+            return received;
+        }
+
+        static KeyValuePair<string, byte[]> Single(List<KeyValuePair<string, byte[]>> received, string name)
+        {
+            return Assert.Single(received, c => c.Key == "kOpcodeType_" + name);
+        }
+
+        class Installation
+        {
+            public DeviceStandIn StandIn;
+            public Location Location;
+            public SatelliteCloud Hub;
+            public Lamp[] Lamps;
+            public Group[] Groups;
+            public MasterGroup MasterGroup;
+            public Scene Scene;
+            public readonly List<Exception> Errors = new List<Exception>();
+            public readonly List<string> Events = new List<string>();
+            public IPersistenceService Store;
+
+            public string[] EventsNow()
+            {
+                lock (Events) return Events.ToArray();
+            }
+
+            public void Failed(MessageDefinitions.ExceptionMessage message)
+            {
+                Errors.Add(message.Error);
+            }
+        }
+
+        static async Task WithInstallation(Func<Installation, ViewModelFactory, InstallationConnection, InstallationDetailModuleViewModel, LightingViewModel, Task> job)
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                var location = new Location { Title = "Gallery", Type = InstallationTypes.SatelliteCloudInstallation };
+                location.CreateNewGroup();
+                var hub = new SatelliteCloud { Name = "Hall", SerialNumber = "2A", IsProvisioned = true, LongAddress = 0x0011223344556677UL };
+                DeviceEntityHelper.AttachNewDevice(location, hub);
+                var network = new Network(location) { ParentDeviceId = hub.Id };
+                hub.Network = network;
+                var installation = new Installation { StandIn = standIn, Location = location, Hub = hub };
+                installation.Lamps = new[] { 5, 6 }.Select(a => new Lamp(location) { LongAddress = 0x0011223344556680UL + (ulong)a, LogicalAddress = (ushort)a, IsProvisioned = true, Network = network }).ToArray();
+                installation.Groups = installation.Lamps.Select((lamp, i) =>
+                {
+                    var emitter = new Emitter(location) { SubChannel = 0 };
+                    lamp.AddEmitter(emitter);
+                    Group group = location.CreateNewGroup();
+                    location.RootGroup.AddSubGroup(group);
+                    group.AddEmitters(new[] { emitter });
+                    return group;
+                }).ToArray();
+                installation.MasterGroup = new MasterGroup(location);
+                installation.MasterGroup.AddTargets(installation.Groups);
+                installation.Scene = new Scene(location) { Name = "Evening", LogicalIdentifier = location.GetNextSceneId() };
+                installation.Scene.AddSceneState(new SceneState(location) { Intensity = 70, ChromaticityX = 0.4, ChromaticityY = 0.4, IsOn = true });
+                var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
+                await Assert.ThrowsAsync<ProvisioningException>(() => connection.ConnectAsync(location, 15, false));
+                typeof(CloudHub).GetMethod("AddOrUpdateEntry", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(connection.Registry, new object[] { hub, await ControlScreensLampTests.Link(standIn, "Remote for 2A"), await ControlScreensLampTests.Link(standIn, "Local for 2A"), null });
+                try
+                {
+                    RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+                    var messenger = new Messenger();
+                    messenger.Register<MessageDefinitions.ExceptionMessage>(installation, installation.Failed);
+                    IPersistenceService store = installation.Store = new Proxy<IPersistenceService>(call =>
+                    {
+                        if (call.MethodName == "CreateEvent") lock (installation.Events) installation.Events.Add((Event.EventTypes)call.Args[0] + ": " + call.Args[1]);
+                        return call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null)
+                            : call.MethodName.EndsWith("ContentAsync") ? Task.FromResult(Enumerable.Empty<PersistenceResult<LightContentCategory>>()) : (object)null;
+                    }).Make();
+                    var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
+                    var detail = new InstallationDetailModuleViewModel(null, messenger, factory, null, location, store, 0, null);
+                    typeof(InstallationDetailModuleViewModel).GetProperty("Connection", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(detail, connection);
+                    typeof(InstallationDetailModuleViewModel).GetProperty("PublishScreen", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .SetValue(detail, await factory.CreatePublishViewModelAsync(location, connection, store));
+                    var lighting = new LightingViewModel(location, connection, null, detail, messenger, store);
+                    await lighting.InitializeAsync();
+                    await job(installation, factory, connection, detail, lighting);
+                }
+                finally
+                {
+                    connection.Registry.Dispose();
+                }
+            }
+        }
+    }
+}
