@@ -51,7 +51,7 @@ public static partial class ActionFactory
         LampStateCommand initState, Brightness master, uint transitionTimeMs)
     {
         return new DeviceMessage(Opcode.kOpcodeType_StoreSceneLampStep,
-            new SceneLampStep(sceneId, Output(output), Transition(state, initState, master, transitionTimeMs), options).ToBytes());
+            new SceneLampStep(sceneId, Output(output), Transition(state, initState, options, master, transitionTimeMs)).ToBytes());
     }
 
     public static DeviceMessage ionbhfmxel(ushort channel, ushort logicalAddress, ushort fadeSeconds, ushort sceneId, DmxSceneData scene, DmxSceneData initScene,
@@ -66,14 +66,14 @@ public static partial class ActionFactory
         EnumCodec.SetLampStateOptions options, LightSettings initState)
     {
         return new DeviceMessage(Opcode.kOpcodeType_StoreSceneAnalogStep, new SceneLampStep(sceneId, new OutputAddress(0, satellite.LogicalAddress, channel, 0),
-            Transition(state, initState, null, fadeSeconds * 1000), options).ToBytes());
+            Transition(state, initState, options, null, fadeSeconds * 1000)).ToBytes());
     }
 
     public static DeviceMessage ionbhfmxen(DeviceAddress device, ushort port, ushort sceneId, LightSettings state, uint fadeSeconds,
         EnumCodec.SetLampStateOptions options, LightSettings initState)
     {
         return new DeviceMessage(Opcode.kOpcodeType_StoreSceneDimmerStep, new SceneLampStep(sceneId, new OutputAddress(0, device.LogicalAddress, port, 0),
-            Transition(state, initState, null, fadeSeconds * 1000), options).ToBytes());
+            Transition(state, initState, options, null, fadeSeconds * 1000)).ToBytes());
     }
 
     /// <summary>
@@ -106,13 +106,13 @@ public static partial class ActionFactory
         return new OutputAddress((byte)(address.AddressType == ServiceInterface.AddressMode.Group ? 1 : 0), address.LogicalAddress, address.Channel, address.SubChannel);
     }
 
-    private static LampStateTransition Transition(LightSettings state, LightSettings initState, Brightness master, uint transitionTimeMs)
+    private static LampStateTransition Transition(LightSettings state, LightSettings initState, EnumCodec.SetLampStateOptions options, Brightness master, uint transitionTimeMs)
     {
         MasterSettings masterSettings = master == null
             ? new MasterSettings(new ShortData(), EnumCodec.SetMasterOptions.kSetMasterOptions_Ignore, 0, 0)
             : new MasterSettings(new ShortData(master.Level), EnumCodec.SetMasterOptions.kSetMasterOptions_Apply, transitionTimeMs, 0);
         return new LampStateTransition(new global::LampState(EnumCodec.LampStateType.kLampStateType_VLS, state), (byte)(initState != null ? 1 : 0),
-            new global::LampState(EnumCodec.LampStateType.kLampStateType_VLS, initState ?? new LightSettings()), 0, transitionTimeMs,
+            new global::LampState(EnumCodec.LampStateType.kLampStateType_VLS, initState ?? new LightSettings()), options, transitionTimeMs,
             EnumCodec.FadeType.kFadeType_Linear, masterSettings, 0, 0, 0);
     }
 

@@ -200,16 +200,15 @@ public partial class EnumCodec
         SetTargetLumen = kSetLampStateOptions_SetBrightness,
         ResetOnOffState = 0,
         SetReportingBindings = 0,
-        // 008's DeviceMessageBuilder (a scene's steps): no part changed, the on/off part, the
-        // brightness part; the step follows the photosensor's intensity, and lamps left on are turned
-        // off when the scene comes on: these two have no bit in the one-byte field, so the scene step
-        // records (SceneLampStep's step flags, SceneDmxStep's and SceneCurveStep's 16-bit options)
-        // carry them above it.
+        // 008's DeviceMessageBuilder (a scene's steps, stored with these options): no part changed,
+        // the on/off part, the brightness part; the step follows the photosensor's intensity (bit 0:
+        // 005's DMXOutputValues.GetGeneratedDMXScene reads that bit as its fade bit), and lamps left
+        // on are turned off when the scene comes on (bit 2, the remaining one of the low four).
         NoChangeState = 0,
         OnOffValid = kSetLampStateOptions_SetOnOff,
         IntensityPercentageAbsolute = kSetLampStateOptions_SetBrightness,
-        PhotosensorIntensityRelative = 0x100,
-        DisableLampsWhenTurnedOn = 0x200
+        PhotosensorIntensityRelative = kSetLampStateOptions_SetChromaticity,
+        DisableLampsWhenTurnedOn = kSetLampStateOptions_SetWhiteLevel
     }
 
     public enum SetMasterOptions

@@ -74,7 +74,7 @@ namespace Oblania.Tests.ControlScreens
                 SceneLampStep step = SceneLampStep.FromBytes(received.First(c => c.Key == "kOpcodeType_StoreSceneLampStep").Value);
                 Assert.Equal(DeviceExtensions.ToIntensity(70).Level, step.Transition.LampState.VlsPayload.Brightness.Value);
                 Assert.Equal(EnumCodec.SetLampStateOptions.OnOffValid | EnumCodec.SetLampStateOptions.IntensityPercentageAbsolute | EnumCodec.SetLampStateOptions.PhotosensorIntensityRelative,
-                    step.Options);
+                    step.Transition.LampOptions);
             });
         }
 
