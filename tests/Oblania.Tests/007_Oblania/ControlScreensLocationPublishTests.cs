@@ -43,7 +43,7 @@ namespace Oblania.Tests.ControlScreens
                 control.GlobalPublishCommand.Execute(null);
 
                 var received = await Published(installation);
-                Assert.Equal(installation.Hub.LongAddress, DeviceSelfAddress.FromBytes(Single(received, "SetDeviceSelfAddress").Value).LongAddress);
+                Assert.Equal(installation.Hub.LongAddress, DeviceSelfAddress.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_SetDeviceSelfAddress").Value).LongAddress);
                 var logicals = received.Where(c => c.Key == "kOpcodeType_AddLogicalsToGroup").Select(c => c.Value).ToList();
                 for (int i = 0; i < 2; i++)
                 {
@@ -55,7 +55,7 @@ namespace Oblania.Tests.ControlScreens
                 Assert.Contains(installation.MasterGroup.LogicalAddress, memberships);
                 var hierarchy = received.Where(c => c.Key == "kOpcodeType_SetGroupHierarchy").Select(c => GroupHierarchyRecord.FromBytes(c.Value))
                     .Single(h => h.Group == installation.MasterGroup.LogicalAddress);
-                Assert.Equal(installation.Groups.Select(g => g.LogicalAddress).OrderBy(a => a), hierarchy.Subgroups.Where(a => a != installation.Location.RootGroup.LogicalAddress).OrderBy(a => a));
+                Assert.Equal(installation.Groups.Select(g => g.LogicalAddress).OrderBy(a => a), hierarchy.Subgroups.OrderBy(a => a));
                 Assert.Contains(received, c => c.Key == "kOpcodeType_RemoveAllContent");
             });
         }
@@ -88,13 +88,8 @@ namespace Oblania.Tests.ControlScreens
             var received = installation.StandIn.Received;
             var steps = received.Where(c => c.Key == "kOpcodeType_StoreSceneLampStep").Select(c => SceneLampStep.FromBytes(c.Value)).ToList();
             Assert.All(steps, s => Assert.Equal(installation.Scene.LogicalIdentifier, s.SceneId));
-            Assert.Equal(installation.Groups.Select(g => (int)g.LogicalAddress).Concat(new[] { 0 }).OrderBy(a => a), steps.Where(st => st.Output.Mode == 1).Select(st => (int)st.Output.LogicalAddress).Distinct().OrderBy(a => a));
+            Assert.Equal(installation.Groups.Select(g => (int)g.LogicalAddress).Concat(new[] { (int)installation.Location.RootGroup.LogicalAddress }).OrderBy(a => a), steps.Where(st => st.Output.Mode == 1).Select(st => (int)st.Output.LogicalAddress).Distinct().OrderBy(a => a));
             return received;
-        }
-
-        static KeyValuePair<string, byte[]> Single(List<KeyValuePair<string, byte[]>> received, string name)
-        {
-            return Assert.Single(received, c => c.Key == "kOpcodeType_" + name);
         }
 
         class Installation
