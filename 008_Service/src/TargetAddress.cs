@@ -32,6 +32,15 @@ public static partial class ServiceInterface
         KMI_BROADCAST,
         // SatelliteDmxMessages: the satellite's I/O as a whole (its DMX input), as a group's listener.
         SATELLITE_IO,
+        // LocalAddressPublisher's and DeviceMessageBuilder's names: a ZigBee lamp's emitter (as
+        // EmitterControlTarget addresses it), a keypad's own Ethernet endpoint, a satellite's analog
+        // output and DMX fixture channels, a dimmer's port, and a device as a whole.
+        OBLANIA_MESSAGE_INTERFACE_ETHERNET,
+        OBLANIA_MESSAGE_INTERFACE_ZIGBEE = D_GET_COLOR_STATE,
+        SatelliteIOAddress = D_SET_ANALOG_IO,
+        SatDmxOutEndpoint = D_SET_DMX_OUT,
+        DuetDimmerChannel = D_SET_DIM_0_10,
+        NoInterface = D_GET_DEVICE_INFO,
         // AnalogCommandBuilder's unit-wide analog I/O commands (the satellite's analog ports as a whole).
         AnalogIo = D_SET_ANALOG_IO
     }
@@ -77,7 +86,7 @@ public partial class ChannelAddress : TargetAddress
     }
 }
 
-public class GroupAddress : TargetAddress
+public class GroupAddress : ebeasttkpr, TargetAddress
 {
     public GroupAddress(ushort logicalAddress)
     {

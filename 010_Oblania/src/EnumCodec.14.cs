@@ -477,7 +477,11 @@ public partial class EnumCodec {
         // 008's NetworkProvisioner: a hub's local controller on its ZigBee (RF4CE) radio.
         RF4CE = kInterfaceType_ZigBee,
         // 008's AnalogCommandBuilder: a satellite's analog inputs (the source of its analog triggers).
-        AnalogIo = kInterfaceType_AnalogInput
+        AnalogIo = kInterfaceType_AnalogInput,
+        // 008's LocalAddressPublisher: where a device forwards a group's requests (the time trigger
+        // runner's timer, the Ethernet link to the keypads).
+        TIME = kInterfaceType_Timer,
+        ETHERNET = kInterfaceType_Eth
     }
 
     public enum K3150HardwareVersion : int {

@@ -433,6 +433,17 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
     public ChannelFlag SetResetDimmerOnEmergencyPayload { get { return payload as ChannelFlag; } }
     public NullPayloadMessage ResetAnalogPortsPayload { get { return payload as NullPayloadMessage; } }
     public NullPayloadMessage EraseAllTriggersPayload { get { return payload as NullPayloadMessage; } }
+    public DeviceSelfAddress SetDeviceSelfAddressPayload { get { return payload as DeviceSelfAddress; } }
+    public ComponentAddressTable SetLampComponentAddressesPayload { get { return payload as ComponentAddressTable; } }
+    public ConnectedPanIds SetConnectedPanIdsPayload { get { return payload as ConnectedPanIds; } }
+    public GroupHierarchyRecord SetGroupHierarchyPayload { get { return payload as GroupHierarchyRecord; } }
+    public SceneLampStep StoreSceneLampStepPayload { get { return payload as SceneLampStep; } }
+    public SceneLampStep StoreSceneAnalogStepPayload { get { return payload as SceneLampStep; } }
+    public SceneLampStep StoreSceneDimmerStepPayload { get { return payload as SceneLampStep; } }
+    public SceneDmxStep StoreSceneDmxStepPayload { get { return payload as SceneDmxStep; } }
+    public SceneCurveStep StoreSceneCurveStepPayload { get { return payload as SceneCurveStep; } }
+    public SceneTrigger StoreSceneTriggerPayload { get { return payload as SceneTrigger; } }
+    public OutputAddress SetContentTriggerPayload { get { return payload as OutputAddress; } }
     #endregion Typed payload accessors
 
     #region Constructors
@@ -1638,6 +1649,35 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
             case EnumCodec.OpcodeType.kOpcodeType_ResetAnalogPorts:
             case EnumCodec.OpcodeType.kOpcodeType_EraseAllTriggers:
                 payload = new NullPayloadMessage();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetDeviceSelfAddress:
+                payload = new DeviceSelfAddress();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetLampComponentAddresses:
+                payload = new ComponentAddressTable();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetConnectedPanIds:
+                payload = new ConnectedPanIds();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetGroupHierarchy:
+                payload = new GroupHierarchyRecord();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_StoreSceneLampStep:
+            case EnumCodec.OpcodeType.kOpcodeType_StoreSceneAnalogStep:
+            case EnumCodec.OpcodeType.kOpcodeType_StoreSceneDimmerStep:
+                payload = new SceneLampStep();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_StoreSceneDmxStep:
+                payload = new SceneDmxStep();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_StoreSceneCurveStep:
+                payload = new SceneCurveStep();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_StoreSceneTrigger:
+                payload = new SceneTrigger();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetContentTrigger:
+                payload = new OutputAddress();
                 break;
             default:
                 return offset;
