@@ -1,10 +1,11 @@
 using System;
 
+namespace Oblania.Generated {
 	/// <summary>
 	/// Wire layout: status, device class, version length, then VerLength version bytes, then ident,
 	/// stepping number, cookie and six reserved words, all multi-byte fields little endian.
 	/// </summary>
-	public class VersionInfo : IPacketSerializer
+	public class VersionInfo
 {
     public const UInt32 MaxVersionLength = 254u;
     public const UInt32 RsvdCount = 6u;
@@ -212,11 +213,7 @@ using System;
 			return res;
 		}
 
-	
-    // IPacketSerializer's names for the same write, length and read.
-    public int WritePacket(byte[] buffer, int offset) { return WriteTo(buffer, offset); }
-    public int PacketLength() { return GetSerializedSize(); }
-    public int ReadPacket(byte[] buffer, int offset) { return ReadFrom(buffer, offset); }
+	}
 }
 
 	/// <summary>

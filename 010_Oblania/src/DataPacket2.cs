@@ -393,6 +393,7 @@ public class DataPacket2 : IRecordSerializer {
         return text;
     }
 }
+namespace Oblania.Types {
 /// <summary>
 /// A keypad button event made of the button type, a 32-bit press count, a 16-bit duration, and a
 /// length-prefixed data block of at most 128 bytes.
@@ -602,6 +603,7 @@ public class KeypadMessage : IRecordSerializer, SerializableBase {
         text = cssaa;
         return text;
     }
+}
 }
 /// <summary>
 /// An address record made of a message kind, then a group, local or unicast address chosen by that

@@ -637,7 +637,8 @@ public partial class NameField
         return result;
     }
 }
-public partial class DataBlock2 : SerializableBase, IMatrixSerializer
+namespace Oblania.Types {
+public partial class DataBlock2 : SerializableBase
 {
     public const uint MaxBlockLength = 192;
     private ushort startByte;
@@ -738,19 +739,15 @@ public partial class DataBlock2 : SerializableBase, IMatrixSerializer
         result += "}\n";
         return result;
     }
-
-    // IMatrixSerializer's names for the same write, length and read.
-    public int WriteMatrix(byte[] buffer, int offset) { return serialize(buffer, offset); }
-    public int MatrixLength() { return serialLength(); }
-    public int ReadMatrix(byte[] buffer, int offset) { return deserialize(buffer, offset); }
+}
 }
 public partial class XmlSubtree : SerializableBase
 {
     private uint totalLength;
-    private DataBlock2 subtreeBytes;
+    private Oblania.Types.DataBlock2 subtreeBytes;
 
     public uint TotalLength { get { return totalLength; } set { totalLength = value; } }
-    public DataBlock2 SubtreeBytes { get { return subtreeBytes; } set { subtreeBytes = value; } }
+    public Oblania.Types.DataBlock2 SubtreeBytes { get { return subtreeBytes; } set { subtreeBytes = value; } }
 
     /// <summary>
     /// The inner block must exist because deserialize() delegates to it rather than creating a new
@@ -758,12 +755,12 @@ public partial class XmlSubtree : SerializableBase
     /// </summary>
     public XmlSubtree()
     {
-    SubtreeBytes = new DataBlock2();
+    SubtreeBytes = new Oblania.Types.DataBlock2();
     }
 
     public XmlSubtree(
         uint total_length,
-        DataBlock2 xmlSubtreeBytes)
+        Oblania.Types.DataBlock2 xmlSubtreeBytes)
     {
         TotalLength = total_length;
         SubtreeBytes = xmlSubtreeBytes;

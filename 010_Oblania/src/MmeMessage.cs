@@ -24,7 +24,7 @@ public class MmeMessage
 	private byte[] oui = new byte[3];
 	// vendor specific
 	private CookieMessage vs_sw_ver = new CookieMessage ();
-	private VersionInfo vs_sw_ver_cnf = new VersionInfo ();
+	private Oblania.Generated.VersionInfo vs_sw_ver_cnf = new Oblania.Generated.VersionInfo ();
 	private SetKeyRequest vs_set_key = new SetKeyRequest ();
 	private SetKeyResponse vs_set_key_cnf = new SetKeyResponse ();
 	private NetworkInfo vs_nw_info_cnf = new NetworkInfo ();
@@ -85,7 +85,7 @@ public class MmeMessage
 		set { vs_sw_ver = value; }
 	}
 
-	public VersionInfo SwVerCnfBody
+	public Oblania.Generated.VersionInfo SwVerCnfBody
 	{
 		get { return vs_sw_ver_cnf; }
 		set { vs_sw_ver_cnf = value; }
@@ -178,7 +178,7 @@ public class MmeMessage
 		this.vs_sw_ver = body;
 	}
 
-	public MmeMessage (byte mmv, MmeCodec.MmeType mmtype, ushort fmi1, VersionInfo body) : this()
+	public MmeMessage (byte mmv, MmeCodec.MmeType mmtype, ushort fmi1, Oblania.Generated.VersionInfo body) : this()
 	{
 		this.mmv = mmv;
 		this.mmtype = mmtype;
@@ -286,7 +286,7 @@ public class MmeMessage
 		this.vs_sw_ver = body;
 	}
 
-	public MmeMessage (byte mmv, MmeCodec.MmeType mmtype, byte[] oui, VersionInfo body) : this()
+	public MmeMessage (byte mmv, MmeCodec.MmeType mmtype, byte[] oui, Oblania.Generated.VersionInfo body) : this()
 	{
 		this.mmv = mmv;
 		this.mmtype = mmtype;

@@ -1,3 +1,5 @@
+namespace Oblania.Types;
+
 /// <summary>
 /// A single status byte; the encoding is always 1 byte.
 /// </summary>
