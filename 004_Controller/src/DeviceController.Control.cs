@@ -20,15 +20,19 @@ public partial class DeviceController
         return Request<SatelliteResponse>(target, Opcode.kOpcodeType_PlayContent, new RecordBytes(new CommandMessage(command).ToBytes()));
     }
 
-    /// <summary>The colour director's power off for a group's devices: no 010 opcode or record carries it.</summary>
+    /// <summary>
+    /// The colour director's power off for a group's devices: SetGroupDevicesActive with 0 (010's ByteValue3).
+    /// </summary>
     public SatelliteResponse fvsyrjowyc(TargetAddress target)
     {
-        throw new NotSupportedException("The group devices' deactivate message (fvsyrjowyc) is carried by no 010 record");
+        return Request<SatelliteResponse>(target, Opcode.kOpcodeType_SetGroupDevicesActive, new ByteValue3(0));
     }
 
-    /// <summary>The colour director's power on for a group's devices: no 010 opcode or record carries it.</summary>
+    /// <summary>
+    /// The colour director's power on for a group's devices: SetGroupDevicesActive with 1 (010's ByteValue3).
+    /// </summary>
     public SatelliteResponse fvsyrjowyd(TargetAddress target)
     {
-        throw new NotSupportedException("The group devices' activate message (fvsyrjowyd) is carried by no 010 record");
+        return Request<SatelliteResponse>(target, Opcode.kOpcodeType_SetGroupDevicesActive, new ByteValue3(1));
     }
 }

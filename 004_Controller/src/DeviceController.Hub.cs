@@ -248,17 +248,18 @@ public partial class VersionInfoResponse : SetupReplyResponse
 
     /// <summary>
     /// The radio's hardware version, which 008's DeviceOperations reads from this reply: the reply's
-    /// record (010's WrapperRecord: a route, a device type and a port) carries none, and no other 010
-    /// record of GetVersionInfo does, so it is refused.
+    /// record (010's WrapperRecord over DeviceEntry2) is 010's DeviceInfo3 under other names (the
+    /// version as FirmwareVersion2 lays it out, the device type, the build configuration), and the
+    /// build configuration (DeviceEntry2.Port) is the hardware version read.
     /// </summary>
     public RadioVersion versionData
     {
-        get { throw new NotSupportedException("GetVersionInfo's reply (010's WrapperRecord) carries no hardware version."); }
+        get { return Version != null ? new RadioVersion { comHwVersion = Version.Body.Port } : null; }
     }
 }
 
 /// <summary>
-/// A radio's version as DeviceOperations reads it (never filled: see VersionInfoResponse.versionData).
+/// A radio's version as DeviceOperations reads it (see VersionInfoResponse.versionData).
 /// </summary>
 public class RadioVersion
 {

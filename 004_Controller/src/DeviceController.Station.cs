@@ -127,12 +127,19 @@ public partial class VersionInfoResponse
 {
     /// <summary>
     /// The version record as 008's CloudController and provisioners read it (the stack's version, the custom
-    /// hardware version): GetVersionInfo's reply (010's WrapperRecord: a route, a device type and a port)
-    /// carries neither, and no other 010 record of GetVersionInfo does, so it is refused.
+    /// hardware version): GetVersionInfo's reply (010's WrapperRecord over DeviceEntry2, DeviceInfo3 under
+    /// other names) holds the version (its PacketHeader2, FirmwareVersion2's layout: major, minor, patch,
+    /// build) and the build configuration (its Port), the hardware version (see versionData).
     /// </summary>
     public VersionRecord jfvmalmvbm
     {
-        get { throw new System.NotSupportedException("GetVersionInfo's reply (010's WrapperRecord) carries no version record."); }
+        get
+        {
+            if (Version == null)
+                return null;
+            PacketHeader2 version = Version.Body.Route;
+            return new VersionRecord { Version = new FirmwareVersion(version.TypeCode, version.FlagBits, version.Checksum, version.Payload), VersionCustom = Version.Body.Port };
+        }
     }
 
     public VersionRecord VersionData
@@ -143,7 +150,7 @@ public partial class VersionInfoResponse
 
 /// <summary>
 /// A device's version as the service layer reads it: the stack's version (FirmwareRecord's) and the custom
-/// hardware version (never filled from GetVersionInfo: see VersionInfoResponse.jfvmalmvbm).
+/// hardware version (from GetVersionInfo: see VersionInfoResponse.jfvmalmvbm).
 /// </summary>
 public class VersionRecord : FirmwareRecord
 {

@@ -427,6 +427,7 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
     public Oblania.Types.Packet2 BurnInEEpromTokensPayload { get { return payload as Oblania.Types.Packet2; } }
     public Frame BurnInEEpromTokensResponsePayload { get { return payload as Frame; } }
     public I2cLogActionMessage BurnInEEpromLogPayload { get { return payload as I2cLogActionMessage; } }
+    public ByteValue3 SetGroupDevicesActivePayload { get { return payload as ByteValue3; } }
     #endregion Typed payload accessors
 
     #region Constructors
@@ -1616,6 +1617,9 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_BurnInEEpromLog:
                 payload = new I2cLogActionMessage();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetGroupDevicesActive:
+                payload = new ByteValue3();
                 break;
             default:
                 return offset;

@@ -830,6 +830,11 @@ public partial class EnumCodec
         /// satellite's linear info, which this opcode's record (PublishingPropagatorResponse) does not carry.
         /// </summary>
         START_PROP_RESPONSE                                         = kOpcodeType_PublishingPropagatorCommandResponse,
+        /// <summary>
+        /// The colour director's power for a group's devices (007's LightingViewModel: ActivateGroupDevices and
+        /// DeactivateGroupDevices): a ByteValue3, 1 on and 0 off.
+        /// </summary>
+        kOpcodeType_SetGroupDevicesActive                           = 1010,
 
 	};
 }

@@ -63,6 +63,28 @@ namespace Oblania.Tests.ControlScreens
             });
         }
 
+        // The colour director's power (TogglePowerCommand): the selected group's devices go off, then on again, each
+        // by a message to the group.
+        [Fact]
+        public Task Power_turns_the_selected_groups_devices_off_and_on()
+        {
+            return WithLampScreen(async (lamps, group, standIn) =>
+            {
+                var director = lamps.ColorDirectorDisplay;
+                director.IsBusy = true;
+
+                director.TogglePowerCommand.Execute(null);
+                Assert.False(director.IsEnabled);
+                director.TogglePowerCommand.Execute(null);
+                Assert.True(director.IsEnabled);
+
+                Assert.True(await Eventually(() => standIn.Received.Count(c => c.Key == "kOpcodeType_SetGroupDevicesActive") == 2));
+                var sent = standIn.Received.Select((c, i) => new { c, route = standIn.Routes[i] }).Where(x => x.c.Key == "kOpcodeType_SetGroupDevicesActive").ToList();
+                Assert.Equal(new byte[] { 0, 1 }, sent.Select(x => x.c.Value[0]));
+                Assert.All(sent, x => Assert.Equal(EnumCodec.MessageType.kMessageType_Groupcast, x.route.Key));
+            });
+        }
+
         static async Task WithLampScreen(Func<ControlLampsViewModel, Group, DeviceStandIn, Task> job)
         {
             using (DeviceStandIn standIn = new DeviceStandIn(0))
