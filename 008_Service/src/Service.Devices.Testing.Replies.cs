@@ -23,13 +23,22 @@ public partial class DeviceOperations
             }
         }
 
-        /// <summary>
-        /// A lamp's line-sense data (kind 0, LsnsDetectData) read as fields: no file or record of the
-        /// tree gives that data's layout, so it is refused.
-        /// </summary>
+        /// <summary>A lamp's line-sense data (kind 0, LsnsDetectData) read as fields: 010's LineSenseData.</summary>
         public LineSenseReport giaResponse
         {
-            get { throw new NotSupportedException("No 010 record gives the layout of the line-sense data (LsnsDetectData)."); }
+            get
+            {
+                GenericDiagnosticPayload record = ReplyPacket != null ? ReplyPacket.Payload as GenericDiagnosticPayload : null;
+                if (record == null)
+                    return null;
+                LineSenseData data = LineSenseData.FromBytes(record.Payload);
+                return new LineSenseReport
+                {
+                    linearLineSense = data.RawValue,
+                    lineSense = new LineSenseValues { thmstr = data.Thermistor, ctrlstr = data.Control, vmstr = data.Measured, hstr = data.Hysteresis },
+                    linearBrownoutDetected = data.BrownoutDetected != 0
+                };
+            }
         }
     }
 
@@ -38,7 +47,7 @@ public partial class DeviceOperations
         public byte[] informationType;
     }
 
-    /// <summary>The line-sense fields the lamp check reads (never filled: see CommandResponse.giaResponse).</summary>
+    /// <summary>The line-sense fields the lamp check reads (see CommandResponse.giaResponse).</summary>
     public class LineSenseReport
     {
         public ushort linearLineSense;

@@ -101,10 +101,7 @@ namespace Oblania.Tests.ControlScreens
                 lamp.AddEmitter(emitter);
                 var group = new Group(location) { Name = "Front", LogicalAddress = 0x4003, DefaultIntensity = 40, DefaultChromaticityX = 0.3, DefaultChromaticityY = 0.3 };
                 group.AddEmitters(new[] { emitter });
-                var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
-                await Assert.ThrowsAsync<ProvisioningException>(() => connection.ConnectAsync(location, 15, false));
-                typeof(CloudHub).GetMethod("AddOrUpdateEntry", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(connection.Registry, new object[] { hub, await Link(standIn, "Remote for 2A"), await Link(standIn, "Local for 2A"), null });
+                var connection = await Connect(standIn, location, hub);
                 try
                 {
                     ControlLampsViewModel lamps = await Open(location, new Messenger(), connection);
@@ -116,6 +113,16 @@ namespace Oblania.Tests.ControlScreens
                     connection.Registry.Dispose();
                 }
             }
+        }
+
+        /// <summary>The installation's connection, its hub's registry entry given links on the stand-in's plain port.</summary>
+        internal static async Task<InstallationConnection> Connect(DeviceStandIn standIn, Location location, SatelliteCloud hub)
+        {
+            var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
+            await Assert.ThrowsAsync<ProvisioningException>(() => connection.ConnectAsync(location, 15, false));
+            typeof(CloudHub).GetMethod("AddOrUpdateEntry", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(connection.Registry, new object[] { hub, await Link(standIn, "Remote for 2A"), await Link(standIn, "Local for 2A"), null });
+            return connection;
         }
 
         static async Task<ControlLampsViewModel> Open(Location location, Messenger messenger, AppContext connection)
