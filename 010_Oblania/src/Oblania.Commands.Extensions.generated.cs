@@ -444,6 +444,7 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
     public SceneCurveStep StoreSceneCurveStepPayload { get { return payload as SceneCurveStep; } }
     public SceneTrigger StoreSceneTriggerPayload { get { return payload as SceneTrigger; } }
     public OutputAddress SetContentTriggerPayload { get { return payload as OutputAddress; } }
+    public ByteValue3 SetGroupDevicesActivePayload { get { return payload as ByteValue3; } }
     #endregion Typed payload accessors
 
     #region Constructors
@@ -1678,6 +1679,9 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_SetContentTrigger:
                 payload = new OutputAddress();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetGroupDevicesActive:
+                payload = new ByteValue3();
                 break;
             default:
                 return offset;

@@ -859,6 +859,11 @@ public partial class EnumCodec
         kOpcodeType_SetIntensityTrims                               = 911,
         kOpcodeType_SetAnalogInputConfidence                        = 912,
         kOpcodeType_SetResetDimmerOnEmergency                       = 913,
+        /// <summary>
+        /// The colour director's power for a group's devices (007's LightingViewModel: ActivateGroupDevices and
+        /// DeactivateGroupDevices): a ByteValue3, 1 on and 0 off.
+        /// </summary>
+        kOpcodeType_SetGroupDevicesActive                           = 1010,
 
 	};
 }

@@ -63,6 +63,28 @@ namespace Oblania.Tests.ControlScreens
             });
         }
 
+        // The colour director's power (TogglePowerCommand): the selected group's devices go off, then on again, each
+        // by a message to the group.
+        [Fact]
+        public Task Power_turns_the_selected_groups_devices_off_and_on()
+        {
+            return WithLampScreen(async (lamps, group, standIn) =>
+            {
+                var director = lamps.ColorDirectorDisplay;
+                director.IsBusy = true;
+
+                director.TogglePowerCommand.Execute(null);
+                Assert.False(director.IsEnabled);
+                director.TogglePowerCommand.Execute(null);
+                Assert.True(director.IsEnabled);
+
+                Assert.True(await Eventually(() => standIn.Received.Count(c => c.Key == "kOpcodeType_SetGroupDevicesActive") == 2));
+                var sent = standIn.Received.Select((c, i) => new { c, route = standIn.Routes[i] }).Where(x => x.c.Key == "kOpcodeType_SetGroupDevicesActive").ToList();
+                Assert.Equal(new byte[] { 0, 1 }, sent.Select(x => x.c.Value[0]));
+                Assert.All(sent, x => Assert.Equal(EnumCodec.MessageType.kMessageType_Groupcast, x.route.Key));
+            });
+        }
+
         static async Task WithLampScreen(Func<ControlLampsViewModel, Group, DeviceStandIn, Task> job)
         {
             using (DeviceStandIn standIn = new DeviceStandIn(0))
@@ -79,10 +101,7 @@ namespace Oblania.Tests.ControlScreens
                 lamp.AddEmitter(emitter);
                 var group = new Group(location) { Name = "Front", LogicalAddress = 0x4003, DefaultIntensity = 40, DefaultChromaticityX = 0.3, DefaultChromaticityY = 0.3 };
                 group.AddEmitters(new[] { emitter });
-                var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
-                await Assert.ThrowsAsync<ProvisioningException>(() => connection.ConnectAsync(location, 15, false));
-                typeof(CloudHub).GetMethod("AddOrUpdateEntry", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(connection.Registry, new object[] { hub, await Link(standIn, "Remote for 2A"), await Link(standIn, "Local for 2A"), null });
+                var connection = await Connect(standIn, location, hub);
                 try
                 {
                     ControlLampsViewModel lamps = await Open(location, new Messenger(), connection);
@@ -94,6 +113,16 @@ namespace Oblania.Tests.ControlScreens
                     connection.Registry.Dispose();
                 }
             }
+        }
+
+        /// <summary>The installation's connection, its hub's registry entry given links on the stand-in's plain port.</summary>
+        internal static async Task<InstallationConnection> Connect(DeviceStandIn standIn, Location location, SatelliteCloud hub)
+        {
+            var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
+            await Assert.ThrowsAsync<ProvisioningException>(() => connection.ConnectAsync(location, 15, false));
+            typeof(CloudHub).GetMethod("AddOrUpdateEntry", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(connection.Registry, new object[] { hub, await Link(standIn, "Remote for 2A"), await Link(standIn, "Local for 2A"), null });
+            return connection;
         }
 
         static async Task<ControlLampsViewModel> Open(Location location, Messenger messenger, AppContext connection)
