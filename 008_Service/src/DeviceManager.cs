@@ -205,7 +205,7 @@ public class DeviceManager : IMembershipService
                     group.Trace.PowerLevel = power.Power.Level;
                     if (power.Power.Brownout == LampProtocol.BrownoutStatus.EBrownoutStatusBrownoutDetected)
                     {
-                        group.Trace.DiagAlert = DiagAlerts.Brownout;
+                        group.Trace.DiagAlert = DiagAlerts.LowVoltageDetected;
                         group.HasException = true;
                         // A brownout on the group throws at once with a null child set, so the
                         // children are not checked.
@@ -239,7 +239,7 @@ public class DeviceManager : IMembershipService
             else
             {
                 child.LastStatus = info.Status;
-                child.Trace.DiagAlert = DiagAlerts.MessageFailure;
+                child.Trace.DiagAlert = DiagAlerts.CantCommunicate;
                 throw new DeviceException(new CommandFailedError<Device>(child, ResourceStrings.GetString(24631), info.Status.ToString()));
             }
 
@@ -296,7 +296,7 @@ public class DeviceManager : IMembershipService
                     // every faulty child is collected before a single error is thrown.
                     if (faultFlags != 0u)
                     {
-                        child.Trace.DiagAlert = DiagAlerts.Brownout;
+                        child.Trace.DiagAlert = DiagAlerts.LowVoltageDetected;
                         child.HasException = true;
                         faulted.Add(child);
                     }
@@ -320,7 +320,7 @@ public class DeviceManager : IMembershipService
                     failedStatus = faultRead.Status;
                 }
                 child.LastStatus = failedStatus;
-                child.Trace.DiagAlert = DiagAlerts.MessageFailure;
+                child.Trace.DiagAlert = DiagAlerts.CantCommunicate;
                 throw new DeviceException(new CommandFailedError<Device>(child, ResourceStrings.GetString(27037), failedStatus.ToString()));
             }
             else if (DeviceVersionExtensions.HubMeetsV1_9E(child))
@@ -340,7 +340,7 @@ public class DeviceManager : IMembershipService
                     child.Trace.DiagnosticLog += faultDetected.ToString() + ',' + errorCount.ToString() + ',' + errorCode.ToString() + ',' + errorModule.ToString() + ',' + errorLine.ToString() + ',' + errorSeverity.ToString() + ',';
                     if (faultDetected)
                     {
-                        child.Trace.DiagAlert = DiagAlerts.Brownout;
+                        child.Trace.DiagAlert = DiagAlerts.LowVoltageDetected;
                         child.HasException = true;
                         faulted.Add(child);
                     }
@@ -352,7 +352,7 @@ public class DeviceManager : IMembershipService
                 else
                 {
                     child.LastStatus = hub.Status;
-                    child.Trace.DiagAlert = DiagAlerts.MessageFailure;
+                    child.Trace.DiagAlert = DiagAlerts.CantCommunicate;
                     throw new DeviceException(new CommandFailedError<Device>(child, ResourceStrings.GetString(27118), hub.Status.ToString()));
                 }
             }

@@ -105,7 +105,7 @@ public class NetworkTopology
 
         if (!this.nodeMap.ContainsKey(FormatAddress(dev))) // The device is not part of the mesh.
         {
-            device.Diagnostics.Alert = DiagAlerts.ContactFailure;
+            device.Diagnostics.Alert = DiagAlerts.CantCommunicate;
             return NetworkConnectivity.Unknown;
         }
         else
@@ -113,7 +113,7 @@ public class NetworkTopology
             NetworkNode node = this.nodeMap[FormatAddress(dev)]; // Get the node object from the map
             if (node.HasFailed)
             {
-                device.Diagnostics.Alert = DiagAlerts.ContactFailure;
+                device.Diagnostics.Alert = DiagAlerts.CantCommunicate;
             }
             return node.Connectivity; // return the combined result
         }

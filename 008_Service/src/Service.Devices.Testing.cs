@@ -216,7 +216,7 @@ public partial class DeviceOperations : IEnablementService
           device.Diagnostics.ACMagnitude = response.acMagnitudeStatus.acMagnitude; 
           if(response.acMagnitudeStatus.brownoutStatus == StatusCodes.BrownoutStatus.BROWNOUT_detected)
           {
-            device.Diagnostics.Alert = DiagAlerts.Brownout;
+            device.Diagnostics.Alert = DiagAlerts.LowVoltageDetected;
             device.BrownoutState = true;
             throw new ProvisioningException(new InvalidLineConditions<Satellite>(device, "", null));
           }
@@ -228,7 +228,7 @@ public partial class DeviceOperations : IEnablementService
       }
       else
       {
-        device.Diagnostics.Alert = DiagAlerts.CommunicationFailure;
+        device.Diagnostics.Alert = DiagAlerts.CantCommunicate;
         throw new ProvisioningException(new MessageFailure<Device>(device, "GetSatelliteACMagnitude", response.Status.ToString()));
       }
     }
@@ -253,7 +253,7 @@ public partial class DeviceOperations : IEnablementService
       else
       {
         lamp.LastFailureStatus = versionResponse.Status;
-        lamp.Diagnostics.Alert = DiagAlerts.MessageFailure;
+        lamp.Diagnostics.Alert = DiagAlerts.CantCommunicate;
         throw new ProvisioningException(new MessageFailure<Device>(lamp, "GetVersionInfo", versionResponse.Status.ToString()));
       }
 
@@ -322,7 +322,7 @@ public partial class DeviceOperations : IEnablementService
           // back to false, unlike the other path below.
           if(gp1Decision != 0)
           {
-            lamp.Diagnostics.Alert = DiagAlerts.Brownout;
+            lamp.Diagnostics.Alert = DiagAlerts.LowVoltageDetected;
             lamp.BrownoutState = true;
             lampsWithBrownouts.Add(lamp);
           }
@@ -337,7 +337,7 @@ public partial class DeviceOperations : IEnablementService
           else
             failure = gp1DecisionResponse.Status;
           lamp.LastFailureStatus = failure;
-          lamp.Diagnostics.Alert = DiagAlerts.MessageFailure;
+          lamp.Diagnostics.Alert = DiagAlerts.CantCommunicate;
           throw new ProvisioningException(new MessageFailure<Device>(lamp, "LSNSReadMemory", failure.ToString()));
         }
       }
@@ -365,7 +365,7 @@ public partial class DeviceOperations : IEnablementService
 
           if(brownoutRecord)
           {
-            lamp.Diagnostics.Alert = DiagAlerts.Brownout;
+            lamp.Diagnostics.Alert = DiagAlerts.LowVoltageDetected;
             lamp.BrownoutState = true;
             lampsWithBrownouts.Add(lamp);
           }
@@ -377,7 +377,7 @@ public partial class DeviceOperations : IEnablementService
         else
         {
           lamp.LastFailureStatus = gia.Status; 
-          lamp.Diagnostics.Alert = DiagAlerts.MessageFailure;
+          lamp.Diagnostics.Alert = DiagAlerts.CantCommunicate;
           throw new ProvisioningException(new MessageFailure<Device>(lamp, "GetGenericDiagnosticInfo", gia.Status.ToString()));
         }
       }
@@ -445,7 +445,7 @@ public partial class DeviceOperations : IEnablementService
       // Only Disconnected raises an alert; other states are stored without one.
       if(connectivityState == NetworkConnectivity.Disconnected)
       {
-        device.Diagnostics.Alert = DiagAlerts.ConnectivityFailure;
+        device.Diagnostics.Alert = DiagAlerts.PoorConnectivity;
       }
     }
   }
@@ -481,7 +481,7 @@ public partial class DeviceOperations : IEnablementService
           if(response.responseData.AcknowledgeRssi[i] >= 2)
           {
             device.Diagnostics.Connectivity = NetworkConnectivity.Disconnected;
-            device.Diagnostics.Alert = DiagAlerts.ConnectivityFailure;
+            device.Diagnostics.Alert = DiagAlerts.PoorConnectivity;
           }
           else if(response.responseData.AcknowledgeRssi[i] > 0 && device.Diagnostics.Connectivity != NetworkConnectivity.Disconnected)
           {

@@ -21,7 +21,7 @@ namespace Oblania.Tests.Service
             await topology.AddDeviceAsync(lamp);
 
             Assert.Equal(NetworkConnectivity.Unknown, topology.GetConnectivity(lamp));
-            Assert.Equal(DiagAlerts.ContactFailure, lamp.Diagnostics.Alert);
+            Assert.Equal(DiagAlerts.CantCommunicate, lamp.Diagnostics.Alert);
         }
         [Fact]
         public void Each_node_of_the_mesh_is_kept_and_found_by_its_own_address()

@@ -153,14 +153,6 @@ namespace Oblania.Controller.Controller
 		LinearBadPhaseDetected,
 		LinearAcLineVoltageImpossibleValue,
 		LinearAcLineVoltageFailure,
-		ContactFailure = CantCommunicate,
-		// 008's DeviceOperations: a brownout is the low supply alert (the diagnostics screen shows a satellite's
-		// invalid line conditions as LowVoltageDetected); a request that fails, the device can't be reached;
-		// a device that fails the broadcast test, poor connectivity.
-		Brownout = LowVoltageDetected,
-		CommunicationFailure = CantCommunicate,
-		MessageFailure = CantCommunicate,
-		ConnectivityFailure = PoorConnectivity,
 	}
 
 	/// <summary>

@@ -495,6 +495,19 @@ namespace Oblania.MockUp.Modules.Organization
                 DiagAlerts.CantCommunicateWithCpu,
                 DiagAlerts.LinearCantCommunicate,
                 DiagAlerts.WrongNumberOfLinears,
+                // The satellite and linear codes 005's Diagnostics reads (DB_NULL: its cleared value), most severe
+                // first as its TopAlert packs them.
+                DiagAlerts.SatelliteOffline,
+                DiagAlerts.SatelliteUnknown,
+                DiagAlerts.LinearAcLineVoltageFailure,
+                DiagAlerts.LinearAcLineVoltageImpossibleValue,
+                DiagAlerts.LinearBadPhaseDetected,
+                DiagAlerts.LinearLineSenseFailure,
+                DiagAlerts.LinearNoLoad,
+                DiagAlerts.LinearNotApplied,
+                DiagAlerts.UpdateTransferFailure,
+                DiagAlerts.NetworkLost,
+                DiagAlerts.LinearNoDriver,
                 DiagAlerts.LowVoltageDetected,
                 DiagAlerts.SatelliteGphyHWError,
                 DiagAlerts.DimmerThermalCutoff,
@@ -502,7 +515,8 @@ namespace Oblania.MockUp.Modules.Organization
                 DiagAlerts.FWUpdateNeeded,
                 DiagAlerts.PoorConnectivity,
                 DiagAlerts.NeedsPublish,
-                DiagAlerts.None
+                DiagAlerts.None,
+                DiagAlerts.DB_NULL
             };
             // Every DiagAlerts member must appear in the list above. Adding an enum value without
             // listing it makes every run throw here, and RunDiagnosticsAsync then reports
