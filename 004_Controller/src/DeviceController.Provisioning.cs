@@ -342,15 +342,6 @@ public partial class DeviceController
 
     #region Refused: no 010 opcode or record carries these messages
 
-    /// <summary>
-    /// 010's setup Reset resets the device and GenerateNewNetwork makes a new network; neither is said to clear the
-    /// network the devices were unjoined from.
-    /// </summary>
-    public GenericHandler ResetNetwork()
-    {
-        throw Refused("ResetNetwork (a network reset after its devices are unjoined)");
-    }
-
     private static NotSupportedException Refused(string message)
     {
         return new NotSupportedException(message + ": no 010 opcode or record carries this message.");
@@ -363,69 +354,6 @@ public partial class DeviceController
     public DefaultNetworkResponse fvsyrjowti()
     {
         throw Refused("GetDefaultNetwork's reply");
-    }
-
-    public Task<GenericHandler> getSerialAsync(DeviceAddress device)
-    {
-        throw Refused("A hub's unique address from GetSerialNumber (010's reply is a 10-byte serial)");
-    }
-
-    public Task<GenericHandler> getMacAsync(DeviceAddress device)
-    {
-        throw Refused("getMac (AttachLinearResponse)");
-    }
-
-    public GenericHandler setDeviceKetranetKeyAsync(DeviceAddress device, NetworkParameters network, ushort logicalAddress, ushort group, ushort mask,
-        object level, object fade, object attenuation, object color, bool stage, bool verify)
-    {
-        throw Refused("The hub's network key (setDeviceKetranetKey)");
-    }
-
-    public GenericHandler clearDeviceKetranetKeyAsync(DeviceAddress device, bool stage, ushort group, object level, object fade, object attenuation, object color, bool verify)
-    {
-        throw Refused("clearDeviceKetranetKey");
-    }
-
-    public GenericHandler SetInterfaceMixingAsync(ChannelAddress source, object mix)
-    {
-        throw Refused("SetInterfaceMixing");
-    }
-
-    public GenericHandler SetDefaultDestinationAsync(ChannelAddress destination)
-    {
-        throw Refused("SetDefaultDestination (a hub's default destination)");
-    }
-
-    public GenericHandler SetDefaultSourceAsync(ChannelAddress source)
-    {
-        throw Refused("SetDefaultSource");
-    }
-
-    public Task<GenericHandler> SendCommand(byte command, ushort group, object cache, object routeOptions, object action, object schedule,
-        int timeoutMs, object context, int delayMs, bool verify)
-    {
-        throw Refused("Command " + command + " to the network");
-    }
-
-    public Task<GenericHandler> BroadcastCommandAsync(byte command, ushort group, object cache, object routeOptions, object action, object schedule,
-        int timeoutMs, object context, int delayMs, bool verify)
-    {
-        throw Refused("Broadcast command " + command);
-    }
-
-    public GenericHandler GetGatewayMessages()
-    {
-        throw Refused("GetGatewayMessages");
-    }
-
-    public AddressRequest RequestAddress(DeviceAddress device)
-    {
-        throw Refused("RequestAddress (a satellite's short address)");
-    }
-
-    public Task<GenericHandler> AssignNetworkAsync(ChannelAddress target, List<DeviceAddress> devices)
-    {
-        throw Refused("AssignNetwork");
     }
 
     public GenericHandler SetNetworkParameters(NetworkParameters network)
@@ -552,21 +480,6 @@ public class NetworkResult : SetupReplyResponse
     }
 }
 
-/// <summary>A hub's unique (MAC) address from its serial reply (never filled: getSerialAsync is refused).</summary>
-public partial class FrameResponse
-{
-    public ulong UniqueAddress
-    {
-        get { throw new NotSupportedException("GetSerialNumber's reply (010's FixedByteArray) carries no 64-bit address."); }
-    }
-}
-
-/// <summary>The replies of refused requests (never filled: see the refused requests).</summary>
-public class AddressRequest : GenericHandler
-{
-    public AddressReply Response;
-}
-
 public class AddressReply
 {
     public AddressRequestPayload Payload;
@@ -582,7 +495,7 @@ public class DefaultNetworkResponse : SetupReplyResponse
     public NetworkParameters lwibwgospv;
 }
 
-public class AttachLinearResponse : DeviceResponse
+public class AttachLinearResponse : SetupReplyResponse
 {
 }
 

@@ -29,6 +29,13 @@ public partial class InstallationConnection : IProvisioningOperations, IHubProvi
         provisioner = controller.Provisioning;
         deviceChecks = controller.Enablement;
         hubSettings = controller.Clouds;
+        // The screens' other services are the same 008 classes' under 007's names: the PAN setup is the hub
+        // settings' (SatelliteCloudPublisher), the device data read the device checks' (SatelliteProvisioner), the
+        // broadcast check the lamp groups' (DeviceGroupManager), the device status reads the provisioning's.
+        panSetup = controller.Clouds as IPanSetup;
+        dataSync = controller.Devices as IDataSyncOperations;
+        broadcast = controller.Lamps as IBroadcastOperations;
+        deviceStatus = controller.Provisioning as IDeviceStatusOperations;
     }
 
     public IProvisioningOperations ProvisioningService { get { return this; } }

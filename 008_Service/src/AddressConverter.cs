@@ -6,7 +6,7 @@ using Oblania.Generated;
 /// The service layer's conversions between a network's stored texts (hex bytes, as 005's Network
 /// keeps its keys and addresses, with or without dashes) and the device protocol's records (010).
 /// </summary>
-public static class AddressConverter
+public static partial class AddressConverter
 {
     /// <summary>
     /// An EUI-64 as a long address, its first byte the highest (as 004's DeviceConverter reads one).

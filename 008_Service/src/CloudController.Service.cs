@@ -73,12 +73,14 @@ public partial class CloudController : IHubKeypads, IDeviceEvents
     }
 
     /// <summary>
-    /// The number of keypads a hub holds: no 010 opcode or record carries it (010's keypad messages address one
-    /// keypad), so it is refused.
+    /// The number of keypads a hub holds (GetNumKeypads, asked through the hub's controller); a hub that doesn't
+    /// answer fails its provisioning.
     /// </summary>
-    public Task GetNumKeypadsAsync(SatelliteCloud satelliteCloud)
+    public async Task GetNumKeypadsAsync(SatelliteCloud satelliteCloud)
     {
-        throw new System.NotSupportedException("GetNumKeypads: no 010 record carries a hub's keypad count.");
+        DeviceController controller = Transport.FindForDevice(satelliteCloud, ReadMode.Cached);
+        SatelliteResponse response = controller.RequestHub<SatelliteResponse>(EnumCodec.OpcodeType.kOpcodeType_GetNumKeypads, null);
+        await ResponseVerificationExtensions.VerifyDeviceAsync(response, satelliteCloud);
     }
 
     /// <summary>A device's unjoin, kept as the location's event (as the provisioners keep a replaced lamp).</summary>

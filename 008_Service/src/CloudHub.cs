@@ -869,6 +869,11 @@ public partial class CloudHub : IDeviceRegistry, IEnumerable<DeviceController>, 
             LocalController = local;
             Session = session;
             Status = status;
+            // The session's requests on the hub's data model go over the hub's own link.
+            if (session != null)
+            {
+                session.Controller = local;
+            }
         }
 
         public void Dispose()

@@ -1,39 +1,124 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
+using Oblania.Controller.Response;
+using Oblania.UI.Reporting;
+using Opcode = EnumCodec.OpcodeType;
 
 /// <summary>
-/// The hub's N4 data model as SatelliteCloudPublisher reads and fills it: the hub's cloud session (CommandResult)
-/// holds the hub's networks (DeviceGateway: a PAN with the objects it holds and its telnet settings). No message or
-/// record in the tree (004, 010) carries this model or its requests, so each request on it is refused by name
-/// (NotSupportedException). The members carry the names the publisher calls them by, their types taken from that use
-/// (README: written from their callers' use, guesses to recheck).
+/// The hub's N4 data model as SatelliteCloudPublisher and NetworkProvisioner read and fill it: the hub's session
+/// (CommandResult) holds the hub's networks (DeviceGateway: a PAN, the ids of the objects published to it, its telnet
+/// settings). Each request on the model is a 010 message to the hub over its own link (the session's Controller):
+/// a PAN stored (StoreHubPan) and read back (GetHubPan), its telnet settings (StorePanTelnet), its objects
+/// (StorePanObjects, GetPanObjects), the model saved on the hub (SetGenericDiagnosticInfo's SaveObjectDatabase).
 /// </summary>
 public class DeviceGroupCollection
 {
-    /// <summary>The hub's networks (PANs) in its data model; the publisher takes the first.</summary>
+    protected readonly List<DeviceGateway> pans = new List<DeviceGateway>();
+
+    /// <summary>The hub's networks (PANs) in its data model, as last read or created; the publisher takes the first.</summary>
     public IEnumerable<DeviceGateway> mnxgwystlh
     {
-        get { throw DeviceGateway.Refused("The hub's networks in its N4 data model"); }
+        get { lock (pans) return pans.ToArray(); }
     }
 }
 
 public partial class CommandResult : DeviceGroupCollection
 {
+    /// <summary>The hub's own link (its local controller), set when the registry pairs the session with the hub's controllers.</summary>
+    public DeviceController Controller { get; set; }
+
     /// <summary>The session read again from the hub (its refresh).</summary>
     public Task Refresh()
     {
         return RefreshAsync();
     }
+
+    /// <summary>A new PAN of the network in the model (a new id), stored on the hub.</summary>
+    public async Task<DeviceGateway> ucleymbaxm(string name, byte channel, ushort panId, byte[] extendedPanId, Guid networkId, CancellationToken token)
+    {
+        DeviceGateway pan = new DeviceGateway(this)
+        {
+            ctkepcnlcg = Guid.NewGuid(),
+            Name = name,
+            Channel = channel,
+            PanId = panId,
+            ExtendedPanId = extendedPanId,
+            ctkepcnlch = networkId
+        };
+        await pan.wxtcphcuxf(token);
+        lock (pans) pans.Add(pan);
+        return pan;
+    }
+
+    /// <summary>The model saved on the hub (SetGenericDiagnosticInfo: SaveObjectDatabase).</summary>
+    public Task yixdiybcwu(CancellationToken token = default(CancellationToken))
+    {
+        return Verify("SaveObjectDatabase", Controller.CreateCmdRequest(new ChannelAddress(Controller.Target ?? new DeviceAddress(0, 0UL)),
+            (byte)EnumCodec.TGenericDiagnosticOpcode.kGenericDiagnosticOpcode_SaveObjectDatabase, new byte[0]));
+    }
+
+    /// <summary>A request to the hub, its reply read as T.</summary>
+    internal T Request<T>(Opcode opcode, IRecordSerializer record) where T : DeviceResponse, new()
+    {
+        return Controller.RequestHub<T>(opcode, record);
+    }
+
+    /// <summary>The request's reply awaited: a failure is the hub's (ProvisioningException naming the request).</summary>
+    internal static async Task Verify(string request, GenericHandler response)
+    {
+        await response;
+        if (!response.WasSuccessful())
+        {
+            throw new ProvisioningException(new MessageFailure(request, response.Status.ToString()));
+        }
+    }
+
+    internal static FixedBlock16 Block(Guid id)
+    {
+        return new FixedBlock16(id.ToByteArray());
+    }
+
+    internal static SegmentBlock Text(string text)
+    {
+        byte[] bytes = Encoding.UTF8.GetBytes(text ?? "").Take((int)SegmentBlock.MaxSegmentLength).ToArray();
+        return new SegmentBlock((byte)bytes.Length, bytes);
+    }
 }
 
-/// <summary>A network (PAN) of the hub's N4 data model.</summary>
+/// <summary>A network (PAN) of the hub's data model.</summary>
 public class DeviceGateway
 {
-    /// <summary>The ids of the objects the PAN holds (checked after a publish).</summary>
+    private readonly CommandResult session;
+
+    private readonly List<Guid> objectIds = new List<Guid>();
+
+    public DeviceGateway(CommandResult session)
+    {
+        this.session = session;
+    }
+
+    /// <summary>The PAN's own id in the model (the hub entity keeps it as its PanId).</summary>
+    public Guid ctkepcnlcg { get; set; }
+
+    /// <summary>The id of the network the PAN serves.</summary>
+    public Guid ctkepcnlch { get; set; }
+
+    public string Name { get; set; }
+
+    public byte Channel { get; set; }
+
+    public ushort PanId { get; set; }
+
+    public byte[] ExtendedPanId { get; set; }
+
+    /// <summary>The ids of the objects the PAN holds, as last published or read from the hub (checked after a publish).</summary>
     public IEnumerable<Guid> jsbbpbjlwb
     {
-        get { throw Refused("The objects a PAN holds in the hub's N4 data model"); }
+        get { lock (objectIds) return objectIds.ToArray(); }
     }
 
     public bool TelnetEnabled { get; set; }
@@ -44,14 +129,125 @@ public class DeviceGateway
 
     public int TelnetPort { get; set; }
 
-    /// <summary>The PAN's telnet settings written to the hub.</summary>
-    public Task Configure()
+    /// <summary>Whether the hub may write the model to its flash while the PAN is synced.</summary>
+    public bool FlashWriteAllowed { get; set; } = true;
+
+    /// <summary>The PAN stored on the hub (StoreHubPan).</summary>
+    public Task wxtcphcuxf(CancellationToken token = default(CancellationToken))
     {
-        throw Refused("A PAN's telnet settings written to the hub's N4 data model");
+        HubPanRecord record = new HubPanRecord
+        {
+            Id = CommandResult.Block(ctkepcnlcg),
+            NetworkId = CommandResult.Block(ctkepcnlch),
+            PanId = PanId,
+            Channel = Channel,
+            ExtendedPanId = new FixedBlock8(ExtendedPanId ?? new byte[8]),
+            Name = CommandResult.Text(Name)
+        };
+        return CommandResult.Verify("StoreHubPan", session.Request<SatelliteResponse>(Opcode.kOpcodeType_StoreHubPan, record));
     }
 
-    internal static NotSupportedException Refused(string request)
+    /// <summary>The PAN as the hub reports it.</summary>
+    internal static DeviceGateway FromRecord(CommandResult session, HubPanRecord record)
     {
-        return new NotSupportedException(request + ": no message or record in the tree carries the hub's N4 data model.");
+        return new DeviceGateway(session)
+        {
+            ctkepcnlcg = new Guid(record.Id.Bytes),
+            ctkepcnlch = new Guid(record.NetworkId.Bytes),
+            PanId = record.PanId,
+            Channel = record.Channel,
+            ExtendedPanId = record.ExtendedPanId.Bytes,
+            Name = Encoding.UTF8.GetString(record.Name.Segments, 0, Math.Min(record.Name.Count, record.Name.Segments.Length))
+        };
     }
+
+    /// <summary>The PAN's telnet settings written to the hub (StorePanTelnet).</summary>
+    public Task Configure()
+    {
+        TelnetSettingsRecord record = new TelnetSettingsRecord
+        {
+            Pan = CommandResult.Block(ctkepcnlcg),
+            Enabled = (byte)(TelnetEnabled ? 1 : 0),
+            Port = (ushort)TelnetPort,
+            Username = CommandResult.Text(TelnetUsername),
+            Password = CommandResult.Text(TelnetPassword)
+        };
+        return CommandResult.Verify("StorePanTelnet", session.Request<SatelliteResponse>(Opcode.kOpcodeType_StorePanTelnet, record));
+    }
+
+    /// <summary>
+    /// The objects the PAN holds, replaced by these (StorePanObjects, ObjectIdsRecord.ItemCapacity ids a message; an
+    /// empty list clears them).
+    /// </summary>
+    public async Task PublishObjectsAsync(IEnumerable<Guid> ids)
+    {
+        Guid[] all = ids.ToArray();
+        int batch = (int)ObjectIdsRecord.ItemCapacity;
+        for (int start = 0; start == 0 || start < all.Length; start += batch)
+        {
+            Guid[] part = all.Skip(start).Take(batch).ToArray();
+            ObjectIdsRecord record = new ObjectIdsRecord { Pan = CommandResult.Block(ctkepcnlcg), Count = (byte)part.Length };
+            for (int i = 0; i < part.Length; i++)
+            {
+                record.Ids[i] = CommandResult.Block(part[i]);
+            }
+            await CommandResult.Verify("StorePanObjects", session.Request<SatelliteResponse>(Opcode.kOpcodeType_StorePanObjects, record));
+        }
+        lock (objectIds)
+        {
+            objectIds.Clear();
+            objectIds.AddRange(all);
+        }
+    }
+
+    /// <summary>The objects the PAN holds read from the hub (GetPanObjects); their count is the PAN's.</summary>
+    public async Task QueryCloudCXCountAsync()
+    {
+        PanObjectsResponse response = session.Request<PanObjectsResponse>(Opcode.kOpcodeType_GetPanObjects, null);
+        await CommandResult.Verify("GetPanObjects", response);
+        lock (objectIds)
+        {
+            objectIds.Clear();
+            objectIds.AddRange(response.Ids);
+        }
+    }
+
+    /// <summary>The PAN synced with the hub: stored, then its objects read back.</summary>
+    public async Task SyncAsync(CancellationToken token)
+    {
+        await wxtcphcuxf(token);
+        await QueryCloudCXCountAsync();
+    }
+}
+
+/// <summary>The reply to GetHubPan: the PAN the hub holds (none when its id is zero).</summary>
+public class HubPanResponse : DeviceResponse
+{
+    public HubPanRecord Pan
+    {
+        get
+        {
+            HubPanRecord record = ReplyPacket != null ? ReplyPacket.Payload as HubPanRecord : null;
+            return record != null && record.Id.Bytes.Any(b => b != 0) ? record : null;
+        }
+    }
+}
+
+/// <summary>The reply to GetPanObjects: the ids of the objects the PAN holds.</summary>
+public class PanObjectsResponse : DeviceResponse
+{
+    public IEnumerable<Guid> Ids
+    {
+        get
+        {
+            ObjectIdsRecord record = ReplyPacket != null ? ReplyPacket.Payload as ObjectIdsRecord : null;
+            return record == null ? new Guid[0] : record.Ids.Take(Math.Min((int)record.Count, (int)ObjectIdsRecord.ItemCapacity)).Select(b => new Guid(b.Bytes)).ToArray();
+        }
+    }
+}
+
+/// <summary>A controller (a keypad's master group) of the hub's data model: its logical address.</summary>
+public class ControllerRecord
+{
+    public int imdfrjnghf { get; set; }
 }

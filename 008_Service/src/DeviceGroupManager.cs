@@ -10,7 +10,7 @@ using Oblania.UI.Reporting;
 using ActionDevice = InterfaceRecord;
 using LampKind = Oblania.Data.Entities.LampType;
 
-public class DeviceGroupManager : ILampService
+public partial class DeviceGroupManager : ILampService
 {
     private IDeviceRegistry _deviceRegistry;
 

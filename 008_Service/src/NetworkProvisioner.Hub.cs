@@ -7,24 +7,45 @@ using Oblania.Data.Entities;
 
 /// <summary>
 /// What NetworkProvisioner's hub provisioning asks of the hub's cloud session, the hub registry and the
-/// controller session, under its names. The hub's cloud provisioning and its network key have no message or
-/// record in the tree: those steps are refused (NotSupportedException naming them).
+/// controller session, under its names: the hub's gateways are its PANs, read again from the hub by a refresh
+/// (GetHubPan); its cloud provisioning is stored on the hub (StoreHubProvisioning). Its security setting has no
+/// message or record in the tree: refused (NotSupportedException naming it).
 /// </summary>
 public partial class CommandResult
 {
-    public IEnumerable<CloudGateway> Gateways
+    public IEnumerable<DeviceGateway> Gateways
     {
-        get { throw Refused("The hub's cloud gateways (its CX count)"); }
+        get { return mnxgwystlh; }
     }
 
-    public Task RefreshAsync()
+    /// <summary>The hub's PAN read again (GetHubPan): the session then holds the one the hub reports, or none.</summary>
+    public async Task RefreshAsync()
     {
-        throw Refused("The hub's cloud session refresh");
+        HubPanResponse response = Request<HubPanResponse>(EnumCodec.OpcodeType.kOpcodeType_GetHubPan, null);
+        await Verify("GetHubPan", response);
+        HubPanRecord record = response.Pan;
+        lock (pans)
+        {
+            pans.Clear();
+            if (record != null)
+                pans.Add(DeviceGateway.FromRecord(this, record));
+        }
     }
 
+    /// <summary>The hub provisioned for the account, location and network (StoreHubProvisioning).</summary>
     public Task ProvisionAsync(string accountId, Guid locationId, Guid networkId, byte[] networkKey, bool apiAuthentication, string apiKey, bool insecure)
     {
-        throw Refused("The hub's cloud provisioning (account, location, network, key, API authentication)");
+        HubProvisioningRecord record = new HubProvisioningRecord
+        {
+            AccountId = Text(accountId),
+            LocationId = Block(locationId),
+            NetworkId = Block(networkId),
+            NetworkKey = new FixedBlock16(networkKey ?? new byte[16]),
+            ApiAuthentication = (byte)(apiAuthentication ? 1 : 0),
+            ApiKey = Text(apiKey),
+            Insecure = (byte)(insecure ? 1 : 0)
+        };
+        return Verify("StoreHubProvisioning", Request<SatelliteResponse>(EnumCodec.OpcodeType.kOpcodeType_StoreHubProvisioning, record));
     }
 
     public Task SetSecurityAsync(string preSharedLinkKey, Guid locationId, Guid networkId, byte[] networkKey, bool secure, bool legacyLowSecurity, bool insecure)
@@ -38,20 +59,12 @@ public partial class CommandResult
     }
 }
 
-public class CloudGateway
-{
-    public Task QueryCloudCXCountAsync()
-    {
-        throw new NotSupportedException("A hub gateway's CX count: no message or record in the tree carries it.");
-    }
-}
-
-/// <summary>The hub's account key as the hub takes it (no format is given anywhere in the tree: refused).</summary>
+/// <summary>The hub's account key as the hub takes it: the key as it stands (none, empty).</summary>
 public static class KetranetKeyFormatter
 {
     public static string FormatKey(string apiKey)
     {
-        throw new NotSupportedException("The hub's API key format: no message or record in the tree gives it.");
+        return apiKey ?? "";
     }
 
     public static bool IsLegacyLowSecurity(string apiType)
@@ -92,7 +105,7 @@ public static class HubProvisioning
 /// ("SetLinearProvisionedTokens") has no opcode or record in 010 (its only trace is an error indicator,
 /// setProvisionedToken): refused.
 /// </summary>
-public class DeviceCache
+public partial class DeviceCache
 {
     public LampStateProviders SetLampStateStorageProviders(DeviceController controller, HashSet<TargetAddress> lamps)
     {

@@ -5,15 +5,14 @@ using Oblania.Data.Entities;
 /// <summary>
 /// ICloudManager's members are the publisher's methods of the same job (README): a hub's network interface set
 /// (SetNetworkInterfaceParameters), its telnet settings sent (SetTelnetState), remote access (the hubs bound to the
-/// cloud's message broker, ConnectToMqttBrokerAsync). The hubs' networks synced (StateSyncAllSatellitesAsync) and the
-/// publish of the hubs' data model (PublishDataToSatelliteClouds) are in files out of the build, and both work on
-/// the hub's N4 data model, which no message or record in the tree carries: refused by name.
+/// cloud's message broker, ConnectToMqttBrokerAsync), the hubs' networks synced (StateSyncAllSatellitesAsync, .2.cs).
+/// The publish of the hubs' data model (PublishDataToSatelliteClouds) is in a file out of the build: refused by name.
 /// </summary>
 public partial class SatelliteCloudPublisher
 {
     Task ICloudManager.SyncClouds()
     {
-        throw new System.NotSupportedException("StateSyncAllSatellitesAsync (each network's PAN created or kept in the hub's N4 data model, then synced): no message or record in the tree carries that model.");
+        return StateSyncAllSatellitesAsync();
     }
 
     Task ICloudManager.SyncCloudList(IEnumerable<SatelliteCloud> satelliteClouds)
@@ -36,15 +35,19 @@ public partial class SatelliteCloudPublisher
         return ConnectToMqttBrokerAsync(satelliteClouds, enabled);
     }
 
-    /// <summary>PublishData's step: the hub's network (its PAN in the N4 data model) filled with the devices' objects.</summary>
-    private Task PublishNetworkAsync(DeviceGateway gateway, CommandResult session, List<System.Guid> deviceIds)
+    /// <summary>
+    /// PublishData's step: the hub's network (its PAN in the N4 data model) given the devices' objects, then the model
+    /// saved on the hub.
+    /// </summary>
+    private async Task PublishNetworkAsync(DeviceGateway gateway, CommandResult session, List<System.Guid> deviceIds)
     {
-        throw DeviceGateway.Refused("PublishNetworkAsync (the devices' objects published to the hub's PAN)");
+        await gateway.PublishObjectsAsync(deviceIds);
+        await session.yixdiybcwu();
     }
 
-    /// <summary>PublishData's last step on hubs from 1.16.1: what the publish left on the hub's data model cleared.</summary>
+    /// <summary>PublishData's last step on hubs from 1.16.1: the objects the publish left in the hub's PAN cleared.</summary>
     private Task ClearPublishedAsync(SatelliteCloud satelliteCloud)
     {
-        throw DeviceGateway.Refused("ClearPublishedAsync (the hub's published objects cleared)");
+        return GetPrimaryNetwork(satelliteCloud).PublishObjectsAsync(new System.Guid[0]);
     }
 }

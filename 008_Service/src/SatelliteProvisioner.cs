@@ -16,7 +16,7 @@ using System.Threading.Tasks;
 /// <summary>
 /// Business logic for device adoption during provisioning.
 /// </summary>
-public class SatelliteProvisioner : IDeviceDiagnostics
+public partial class SatelliteProvisioner : IDeviceDiagnostics
 {
     private readonly ISatelliteService _satelliteService;
     private readonly IDeviceRegistry _service;

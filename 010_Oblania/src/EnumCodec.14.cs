@@ -438,6 +438,8 @@ public partial class EnumCodec {
         USB = kInterfaceType_Usb,
         WIFI = kInterfaceType_Wifi,
         ZIGBEE = kInterfaceType_ZigBee,
+        // 008's SatelliteCloudPublisher: a keypad's state reported to the cloud.
+        OBLANIA = kInterfaceType_Cloud,
         Zigbee = kInterfaceType_ZigBee,
         // The names the device facade (DeviceController, ControllerSession) uses.
         Local = kInterfaceType_None,

@@ -178,7 +178,9 @@ public partial class EnumCodec
         kLogicAction_removeAll = 1, kLogicAction_removeAddr = 2, kLogicAction_normal = 3, kLogicAction_add = 4, 
         kLogicAction_rem = 5, kLogicAction_removeAllForLogical = 6, kLogicAction_save = 7, kLogicAction_saveAll = 8,
         // The names the device facade (DeviceController, ControllerSession) uses.
-        DeleteAllLogicGroups = kLogicAction_removeAll
+        DeleteAllLogicGroups = kLogicAction_removeAll,
+        // A keypad's state reported to the cloud's message broker (008's SatelliteCloudPublisher).
+        MQTT_STATE = 9
     }
 
     public enum TLogicType

@@ -427,6 +427,19 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
     public Oblania.Types.Packet2 BurnInEEpromTokensPayload { get { return payload as Oblania.Types.Packet2; } }
     public Frame BurnInEEpromTokensResponsePayload { get { return payload as Frame; } }
     public I2cLogActionMessage BurnInEEpromLogPayload { get { return payload as I2cLogActionMessage; } }
+    public MessageEnvelope StoreSourceAddressPayload { get { return payload as MessageEnvelope; } }
+    public MessageEnvelope SetInterfaceMixingPayload { get { return payload as MessageEnvelope; } }
+    public NetworkCommandRecord SetNetworkCommandPayload { get { return payload as NetworkCommandRecord; } }
+    public UInt32Message GetNumKeypadsResponsePayload { get { return payload as UInt32Message; } }
+    public HubProvisioningRecord StoreHubProvisioningPayload { get { return payload as HubProvisioningRecord; } }
+    public HubPanRecord StoreHubPanPayload { get { return payload as HubPanRecord; } }
+    public HubPanRecord GetHubPanResponsePayload { get { return payload as HubPanRecord; } }
+    public TelnetSettingsRecord StorePanTelnetPayload { get { return payload as TelnetSettingsRecord; } }
+    public ObjectIdsRecord StorePanObjectsPayload { get { return payload as ObjectIdsRecord; } }
+    public ObjectIdsRecord GetPanObjectsResponsePayload { get { return payload as ObjectIdsRecord; } }
+    public Eui64Message GetShortAddressPayload { get { return payload as Eui64Message; } }
+    public UInt32Message GetShortAddressResponsePayload { get { return payload as UInt32Message; } }
+    public ShortArrayBlock SetAssignedNetworkPayload { get { return payload as ShortArrayBlock; } }
     #endregion Typed payload accessors
 
     #region Constructors
@@ -1616,6 +1629,37 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_BurnInEEpromLog:
                 payload = new I2cLogActionMessage();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_StoreSourceAddress:
+            case EnumCodec.OpcodeType.kOpcodeType_SetInterfaceMixing:
+                payload = new MessageEnvelope();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetNetworkCommand:
+                payload = new NetworkCommandRecord();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_GetNumKeypadsResponse:
+            case EnumCodec.OpcodeType.kOpcodeType_GetShortAddressResponse:
+                payload = new UInt32Message();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_StoreHubProvisioning:
+                payload = new HubProvisioningRecord();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_StoreHubPan:
+            case EnumCodec.OpcodeType.kOpcodeType_GetHubPanResponse:
+                payload = new HubPanRecord();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_StorePanTelnet:
+                payload = new TelnetSettingsRecord();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_StorePanObjects:
+            case EnumCodec.OpcodeType.kOpcodeType_GetPanObjectsResponse:
+                payload = new ObjectIdsRecord();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_GetShortAddress:
+                payload = new Eui64Message();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetAssignedNetwork:
+                payload = new ShortArrayBlock();
                 break;
             default:
                 return offset;

@@ -830,6 +830,27 @@ public partial class EnumCodec
         /// satellite's linear info, which this opcode's record (PublishingPropagatorResponse) does not carry.
         /// </summary>
         START_PROP_RESPONSE                                         = kOpcodeType_PublishingPropagatorCommandResponse,
+        /// <summary>
+        /// A hub's provisioning (008's NetworkProvisioner, CloudController) and its data model of networks (PANs),
+        /// their telnet settings and published objects (008's CommandResult / DeviceGateway), the network commands and
+        /// a satellite's move to a network.
+        /// </summary>
+        kOpcodeType_StoreSourceAddress                              = 950,
+        kOpcodeType_SetInterfaceMixing                              = 951,
+        kOpcodeType_SetNetworkCommand                               = 952,
+        kOpcodeType_GetNumKeypads                                   = 953,
+        kOpcodeType_GetNumKeypadsResponse                           = 954,
+        kOpcodeType_StoreHubProvisioning                            = 955,
+        kOpcodeType_StoreHubPan                                     = 956,
+        kOpcodeType_GetHubPan                                       = 957,
+        kOpcodeType_GetHubPanResponse                               = 958,
+        kOpcodeType_StorePanTelnet                                  = 959,
+        kOpcodeType_StorePanObjects                                 = 960,
+        kOpcodeType_GetPanObjects                                   = 961,
+        kOpcodeType_GetPanObjectsResponse                           = 962,
+        kOpcodeType_GetShortAddress                                 = 963,
+        kOpcodeType_GetShortAddressResponse                         = 964,
+        kOpcodeType_SetAssignedNetwork                              = 965,
 
 	};
 }

@@ -652,6 +652,10 @@ public class SetupMessage : IMessageSerializer, IChunkCodec
 				return new PrimaryLink();
 			case SetupCommand.kSetupCommandType_GetColortuneDataResponse:
 				return new SecondaryLink();
+			// A hub's network key: the network's parameters as Record3 carries them (pan id, extended
+			// pan id, the 16-byte key, trust centre, channel), as for TemporaryUnjoinDeviceToArbitraryNetwork.
+			case SetupCommand.kSetupCommandType_AddToKeyTable:
+				return new HeaderRecord4();
 
 			// Unlisted commands, including ones that carry no payload, come back as null;
 			// ReadMessage then skips the payload read.
