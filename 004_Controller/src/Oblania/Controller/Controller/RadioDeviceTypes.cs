@@ -70,6 +70,8 @@ namespace Oblania.Controller.Controller
 		BUTTON = 14,
 		// 008's CloudController: the USB station it provisions a location through.
 		UsbStation = UsbDevice,
+		// 008's PublishingExtensions (the channel change): a pendant, which no device of this version is.
+		Pendant = 15,
 	}
 
 	/// <summary>
