@@ -47,6 +47,12 @@ public partial class ControllerSession
             }
         }
         string accessToken = Settings != null && Settings.Account != null ? Settings.Account.Token : null;
-        return new CommandResult(hub, accessToken);
+        CommandResult session = new CommandResult(hub, accessToken);
+        // A hub reached on its own link is read for the networks (PANs) its data model holds.
+        if (session.Link != null)
+        {
+            await session.RefreshAsync();
+        }
+        return session;
     }
 }

@@ -16,13 +16,13 @@ public partial class DeviceController
     /// <summary>The hub's radio MAC (GetRadioMAC), which the provisioner keeps as the hub's unique (long) address.</summary>
     public Task<GenericHandler> getSerialAsync(DeviceAddress device)
     {
-        return Completed(Request<FrameResponse>(device, Opcode.kOpcodeType_GetRadioMAC, null));
+        return Completed(Query<FrameResponse>(device, Opcode.kOpcodeType_GetRadioMAC, null));
     }
 
     /// <summary>The MAC of the hub's own radio (setup GetLocalRadioMAC), read to check the hub answers its setup commands.</summary>
     public Task<GenericHandler> getMacAsync(DeviceAddress device)
     {
-        AttachLinearResponse response = new AttachLinearResponse();
+        AttachLinearResponse response = new AttachLinearResponse { AwaitsReply = true };
         Send(MessageFactory.CreateSetupQuery(SetupCommand.kSetupCommandType_GetLocalRadioMAC), Route(device), response);
         return Completed(response);
     }
@@ -117,7 +117,7 @@ public partial class DeviceController
     public AddressRequest RequestAddress(DeviceAddress device)
     {
         byte[] eui = Enumerable.Range(0, 8).Select(i => (byte)(device.LongAddress >> (56 - 8 * i))).ToArray();
-        return Request<AddressRequest>(Target, Opcode.kOpcodeType_GetShortAddress, new Eui64Message(new OblaniaEUI64(eui)));
+        return Query<AddressRequest>(Target, Opcode.kOpcodeType_GetShortAddress, new Eui64Message(new OblaniaEUI64(eui)));
     }
 
     /// <summary>
@@ -135,7 +135,17 @@ public partial class DeviceController
     /// <summary>A request to the controller's own device (the hub), its reply read as T.</summary>
     public T RequestHub<T>(Opcode opcode, IRecordSerializer record) where T : DeviceResponse, new()
     {
-        return Request<T>(Target, opcode, record);
+        return Query<T>(Target, opcode, record);
+    }
+
+    /// <summary>A query of the device, its reply awaited even when the device is the link's own (AwaitsReply).</summary>
+    private T Query<T>(DeviceAddress device, Opcode opcode, IRecordSerializer record) where T : DeviceResponse, new()
+    {
+        T response = new T { AwaitsReply = true };
+        ulong address = Route(device);
+        CommandMessage command = new CommandMessage { Type = address == 0 ? ProtocolEnums.MessageType.Local : ProtocolEnums.MessageType.Unicast, Payload = new OpcodePacket(opcode, record).ToBytes() };
+        Send(command, address, response);
+        return response;
     }
 }
 

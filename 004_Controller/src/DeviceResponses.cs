@@ -34,6 +34,22 @@ public class DeviceResponse : unnshajbiv
         }
     }
 
+    /// <summary>
+    /// A query of the link's own device (the hub itself, a local transaction) waits for the device's reply as a
+    /// unicast does, rather than ending on the link's ack.
+    /// </summary>
+    public bool AwaitsReply { get; set; }
+
+    public override void SetReady(bool ready)
+    {
+        if (ready && AwaitsReply && MessageType == TransactionType.Local)
+        {
+            IsReady2 = true;
+            return;
+        }
+        base.SetReady(ready);
+    }
+
     public override void HandleResponse(ResponseHeader response)
     {
         OblaniaStatusResponsePayload statusRecord = ReplyPacket != null ? ReplyPacket.Payload as OblaniaStatusResponsePayload : null;

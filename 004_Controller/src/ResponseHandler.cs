@@ -186,6 +186,10 @@ public partial class ResponseHandler : unnshajbiv
 	{
 	}
 
+	internal virtual void HandleResponse(ResponseHeader data, StatusListMessage response)
+	{
+	}
+
 	internal virtual void HandleResponse(ResponseHeader data, mnpsnfkcca response)
 	{
 	}

@@ -16,4 +16,13 @@ public class StatusHandler : ResponseHandler
         this.Status = response.status;
         this.UpdateStatus(response.status);
     }
+
+    /// <summary>
+    /// GetMessageStatus's reply (010's StatusListMessage): the hub answered, with the status its reply came with.
+    /// </summary>
+    internal override void HandleResponse(ResponseHeader data, StatusListMessage response)
+    {
+        this.Status = data.Status;
+        this.UpdateStatus(data.Status);
+    }
 }

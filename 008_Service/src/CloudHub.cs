@@ -869,11 +869,6 @@ public partial class CloudHub : IDeviceRegistry, IEnumerable<DeviceController>, 
             LocalController = local;
             Session = session;
             Status = status;
-            // The session's requests on the hub's data model go over the hub's own link.
-            if (session != null)
-            {
-                session.Controller = local;
-            }
         }
 
         public void Dispose()
@@ -885,6 +880,11 @@ public partial class CloudHub : IDeviceRegistry, IEnumerable<DeviceController>, 
                 RemoteController.Close();
             }
             LocalController.Close();
+            // The session's own link to the hub is closed with them (it opens again at its next request).
+            if (Session != null)
+            {
+                Session.Close();
+            }
         }
     }
     // LCOV_EXCL_STOP

@@ -9,6 +9,11 @@ public partial class CommandResult
     {
         Hub = hub;
         AccessToken = accessToken;
+        // The session's requests go over the hub's plain link, at the address it answered discovery from.
+        if (hub != null && hub.Address != null)
+        {
+            Link = new LocalSettings(hub.Address, new byte[16]) { SerialNumber = hub.SerialNumber, IsReachable = true };
+        }
     }
 
     public DiscoveredSatelliteCloud Hub { get; private set; }

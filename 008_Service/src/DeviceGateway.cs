@@ -11,7 +11,7 @@ using Opcode = EnumCodec.OpcodeType;
 /// <summary>
 /// The hub's N4 data model as SatelliteCloudPublisher and NetworkProvisioner read and fill it: the hub's session
 /// (CommandResult) holds the hub's networks (DeviceGateway: a PAN, the ids of the objects published to it, its telnet
-/// settings). Each request on the model is a 010 message to the hub over its own link (the session's Controller):
+/// settings). Each request on the model is a 010 message to the hub over the session's own link (Link):
 /// a PAN stored (StoreHubPan) and read back (GetHubPan), its telnet settings (StorePanTelnet), its objects
 /// (StorePanObjects, GetPanObjects), the model saved on the hub (SetGenericDiagnosticInfo's SaveObjectDatabase).
 /// </summary>
@@ -28,8 +28,37 @@ public class DeviceGroupCollection
 
 public partial class CommandResult : DeviceGroupCollection
 {
-    /// <summary>The hub's own link (its local controller), set when the registry pairs the session with the hub's controllers.</summary>
-    public DeviceController Controller { get; set; }
+    private DeviceController controller;
+
+    /// <summary>
+    /// The hub's own plain link the session's requests go over (set when the session opens: the address the hub
+    /// answered discovery from); it is opened at the first request and again after the session is closed.
+    /// </summary>
+    public ControllerSettings Link { get; set; }
+
+    /// <summary>The session's link closed (with the hub's controllers).</summary>
+    public void Close()
+    {
+        DeviceController open = controller;
+        controller = null;
+        if (open != null)
+        {
+            open.Close();
+        }
+    }
+
+    private async Task<DeviceController> OpenAsync()
+    {
+        if (controller == null || !controller.IsConnected)
+        {
+            Close();
+            PanController link = Link != null ? new PanController(Link) : new PanController(PanController.ControllerType.Simulated, false, null);
+            link.Name = "Session for " + (Hub != null ? Hub.SerialNumber : "");
+            await link.ConnectAsync();
+            controller = link;
+        }
+        return controller;
+    }
 
     /// <summary>The session read again from the hub (its refresh).</summary>
     public Task Refresh()
@@ -55,16 +84,20 @@ public partial class CommandResult : DeviceGroupCollection
     }
 
     /// <summary>The model saved on the hub (SetGenericDiagnosticInfo: SaveObjectDatabase).</summary>
-    public Task yixdiybcwu(CancellationToken token = default(CancellationToken))
+    public async Task yixdiybcwu(CancellationToken token = default(CancellationToken))
     {
-        return Verify("SaveObjectDatabase", Controller.CreateCmdRequest(new ChannelAddress(Controller.Target ?? new DeviceAddress(0, 0UL)),
+        DeviceController link = await OpenAsync();
+        await Verify("SaveObjectDatabase", link.CreateCmdRequest(new ChannelAddress(new DeviceAddress(0, 0UL)),
             (byte)EnumCodec.TGenericDiagnosticOpcode.kGenericDiagnosticOpcode_SaveObjectDatabase, new byte[0]));
     }
 
-    /// <summary>A request to the hub, its reply read as T.</summary>
-    internal T Request<T>(Opcode opcode, IRecordSerializer record) where T : DeviceResponse, new()
+    /// <summary>A request to the hub over the session's link, its reply awaited and checked (named by the request).</summary>
+    internal async Task<T> RequestAsync<T>(string name, Opcode opcode, IRecordSerializer record) where T : DeviceResponse, new()
     {
-        return Controller.RequestHub<T>(opcode, record);
+        DeviceController link = await OpenAsync();
+        T response = link.RequestHub<T>(opcode, record);
+        await Verify(name, response);
+        return response;
     }
 
     /// <summary>The request's reply awaited: a failure is the hub's (ProvisioningException naming the request).</summary>
@@ -144,7 +177,7 @@ public class DeviceGateway
             ExtendedPanId = new FixedBlock8(ExtendedPanId ?? new byte[8]),
             Name = CommandResult.Text(Name)
         };
-        return CommandResult.Verify("StoreHubPan", session.Request<SatelliteResponse>(Opcode.kOpcodeType_StoreHubPan, record));
+        return session.RequestAsync<SatelliteResponse>("StoreHubPan", Opcode.kOpcodeType_StoreHubPan, record);
     }
 
     /// <summary>The PAN as the hub reports it.</summary>
@@ -172,7 +205,7 @@ public class DeviceGateway
             Username = CommandResult.Text(TelnetUsername),
             Password = CommandResult.Text(TelnetPassword)
         };
-        return CommandResult.Verify("StorePanTelnet", session.Request<SatelliteResponse>(Opcode.kOpcodeType_StorePanTelnet, record));
+        return session.RequestAsync<SatelliteResponse>("StorePanTelnet", Opcode.kOpcodeType_StorePanTelnet, record);
     }
 
     /// <summary>
@@ -191,7 +224,7 @@ public class DeviceGateway
             {
                 record.Ids[i] = CommandResult.Block(part[i]);
             }
-            await CommandResult.Verify("StorePanObjects", session.Request<SatelliteResponse>(Opcode.kOpcodeType_StorePanObjects, record));
+            await session.RequestAsync<SatelliteResponse>("StorePanObjects", Opcode.kOpcodeType_StorePanObjects, record);
         }
         lock (objectIds)
         {
@@ -203,8 +236,7 @@ public class DeviceGateway
     /// <summary>The objects the PAN holds read from the hub (GetPanObjects); their count is the PAN's.</summary>
     public async Task QueryCloudCXCountAsync()
     {
-        PanObjectsResponse response = session.Request<PanObjectsResponse>(Opcode.kOpcodeType_GetPanObjects, null);
-        await CommandResult.Verify("GetPanObjects", response);
+        PanObjectsResponse response = await session.RequestAsync<PanObjectsResponse>("GetPanObjects", Opcode.kOpcodeType_GetPanObjects, null);
         lock (objectIds)
         {
             objectIds.Clear();

@@ -21,8 +21,7 @@ public partial class CommandResult
     /// <summary>The hub's PAN read again (GetHubPan): the session then holds the one the hub reports, or none.</summary>
     public async Task RefreshAsync()
     {
-        HubPanResponse response = Request<HubPanResponse>(EnumCodec.OpcodeType.kOpcodeType_GetHubPan, null);
-        await Verify("GetHubPan", response);
+        HubPanResponse response = await RequestAsync<HubPanResponse>("GetHubPan", EnumCodec.OpcodeType.kOpcodeType_GetHubPan, null);
         HubPanRecord record = response.Pan;
         lock (pans)
         {
@@ -45,7 +44,7 @@ public partial class CommandResult
             ApiKey = Text(apiKey),
             Insecure = (byte)(insecure ? 1 : 0)
         };
-        return Verify("StoreHubProvisioning", Request<SatelliteResponse>(EnumCodec.OpcodeType.kOpcodeType_StoreHubProvisioning, record));
+        return RequestAsync<SatelliteResponse>("StoreHubProvisioning", EnumCodec.OpcodeType.kOpcodeType_StoreHubProvisioning, record);
     }
 
     public Task SetSecurityAsync(string preSharedLinkKey, Guid locationId, Guid networkId, byte[] networkKey, bool secure, bool legacyLowSecurity, bool insecure)

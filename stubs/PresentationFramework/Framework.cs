@@ -1,6 +1,5 @@
-// Stand-in for the two WPF framework types that the installation list's screen and the program's commands name where
-// a test reaches them: the list's channel view (a field type, so the screen's class can't load without it) and the
-// running application, whose dispatcher the commands take (DispatcherCommand). Mono has no WPF; only the tests'
+// Stand-in for the WPF framework types that the screens and the program's commands name where a test reaches them: the
+// hub lists' channel view (a list's view, grouped by a property through a converter) and the running application, whose dispatcher the commands take (DispatcherCommand). Mono has no WPF; only the tests'
 // output holds this assembly. No application runs in a test, so Current stays null and the commands take the
 // calling thread's dispatcher, as they do in the program before its application starts.
 namespace System.Windows
@@ -21,8 +20,53 @@ namespace System.Windows
 
 namespace System.Windows.Data
 {
-    /// <summary>The installation list's channel view; no test loads the channels, so it holds nothing.</summary>
-    public class ListCollectionView
+    /// <summary>Converts a bound value for the view (the hub lists' channel grouping).</summary>
+    public interface IValueConverter
     {
+        object Convert(object value, Type targetType, object parameter, Globalization.CultureInfo culture);
+
+        object ConvertBack(object value, Type targetType, object parameter, Globalization.CultureInfo culture);
+    }
+
+    /// <summary>A view of a collection, with the descriptions its items are grouped by.</summary>
+    public class CollectionView
+    {
+        public CollectionView(Collections.IEnumerable collection)
+        {
+            SourceCollection = collection;
+        }
+
+        public Collections.IEnumerable SourceCollection { get; }
+
+        public virtual Collections.ObjectModel.ObservableCollection<ComponentModel.GroupDescription> GroupDescriptions { get; } =
+            new Collections.ObjectModel.ObservableCollection<ComponentModel.GroupDescription>();
+    }
+
+    /// <summary>A view of a list (the hub lists' channels).</summary>
+    public class ListCollectionView : CollectionView
+    {
+        public ListCollectionView(Collections.IList list) : base(list)
+        {
+        }
+    }
+
+    /// <summary>Groups items by a property's value, converted by the converter given.</summary>
+    public class PropertyGroupDescription : ComponentModel.GroupDescription
+    {
+        public PropertyGroupDescription(string propertyName, IValueConverter converter)
+        {
+            PropertyName = propertyName;
+            Converter = converter;
+        }
+
+        public string PropertyName { get; }
+
+        public IValueConverter Converter { get; }
+
+        public override object GroupNameFromItem(object item, int level, Globalization.CultureInfo culture)
+        {
+            object value = item.GetType().GetProperty(PropertyName).GetValue(item);
+            return Converter != null ? Converter.Convert(value, typeof(object), null, culture) : value;
+        }
     }
 }

@@ -1,0 +1,263 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Messaging;
+using Oblania.Data.Entities;
+using Oblania.Data.Services;
+using Oblania.MockUp.Modules.Common;
+using Oblania.MockUp.Modules.InstallationDetail;
+using Xunit;
+
+namespace Oblania.Tests.Service
+{
+    /// <summary>
+    /// A hub's provisioning through the installation's connection against the device stand-in on the hub's plain port
+    /// (8125, where the hub's session reaches it). The stand-in answers discovery as hub "2A", but its keyed TLS link
+    /// (8124) can't be opened here, so the connection's registry (PlainLinkHubs) links a discovered hub on the plain
+    /// port for both its links, with the session the program opens for it.
+    /// </summary>
+    public class HubProvisioningTests
+    {
+        const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        // The hub provisioning screen: the discovered hub selected, ProvisionHub joins it to a new secure network
+        // (its MAC read, its logical address and the network's key set, its cloud provisioning stored), then sets up
+        // the hubs' PANs (SetupPANs: the network's PAN created in the hub's data model, which is saved).
+        [Fact]
+        public async Task Provision_hub_joins_the_discovered_hub_to_the_secure_network_and_sets_up_its_PAN()
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn())
+            {
+                standIn.Start();
+                var location = new Location { Title = "Shop", Type = InstallationTypes.SatelliteCloudInstallation, IsSecureInstallation = true,
+                    CompatibilityType = LocationMetaData.CompatibilityTypes.Ignored };
+                var connection = await Connect(location);
+                RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+                var store = Store();
+                var messenger = new Messenger();
+                var screen = new WiredHubProvisioningViewModel(messenger, new ViewModelFactory(null, null, messenger, null, null, null, store), location, connection, store);
+                await screen.LoadTreeViewModelAsync();
+                await (Task)typeof(WiredHubProvisioningViewModel).GetMethod("StartAsync", Private).Invoke(screen, new object[] { connection, location });
+                Assert.Null(screen.ShowTextMessage);
+                var item = Assert.IsType<SatelliteCloudTreeItem>(Assert.Single(screen.N4ListVM.RootNode.Children));
+                item.IsSelected = true;
+                bool done = false;
+                messenger.Register<MessageDefinitions.ProvisioningStateMessage>(this, m => done = !m.IsProvisioning);
+
+                screen.ProvisionHubCommand.Execute(null);
+
+                Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => done));
+                Assert.Null(screen.ShowTextMessage);
+                Assert.False(screen.ShowHubProvisioningError);
+                SatelliteCloud hub = item.Cloud;
+                Assert.True(hub.IsProvisioned);
+                Network network = hub.Network;
+                Assert.NotNull(network);
+                // The hub's key table holds the network: its channel, PAN id and key.
+                var key = HeaderRecord4.FromBytes(standIn.Received.Last(c => c.Key == "kSetupCommandType_AddToKeyTable").Value).Header;
+                Assert.Equal(byte.Parse(network.Channel), key.Flags);
+                Assert.Equal(ushort.Parse(network.PanId), key.Id);
+                Assert.Equal(AddressConverter.ToNetworkKey(network.NetworkKey).Bytes, key.Destination.Bytes);
+                var provisioning = HubProvisioningRecord.FromBytes(standIn.Received.Single(c => c.Key == "kOpcodeType_StoreHubProvisioning").Value);
+                Assert.Equal(location.Id, new Guid(provisioning.LocationId.Bytes));
+                Assert.Equal(network.Id, new Guid(provisioning.NetworkId.Bytes));
+                // The network's PAN, kept in the hub's data model under the id the hub entity keeps.
+                var pan = HubPanRecord.FromBytes(standIn.Received.Last(c => c.Key == "kOpcodeType_StoreHubPan").Value);
+                Assert.Equal(hub.PanId, new Guid(pan.Id.Bytes));
+                Assert.NotEqual(Guid.Empty, hub.PanId);
+                Assert.Equal(network.Id, new Guid(pan.NetworkId.Bytes));
+                Assert.Equal(byte.Parse(network.Channel), pan.Channel);
+                Assert.Equal("kOpcodeType_SetGenericDiagnosticInfo", standIn.Received.Last().Key);
+                connection.Dispose();
+            }
+        }
+
+        // The telnet page's switch on a hub from firmware 1.14A: the hub's PAN takes the telnet settings, the hub is
+        // read again and told to switch telnet on.
+        [Fact]
+        public async Task Telnet_settings_reach_the_hubs_PAN_and_switch_it_on()
+        {
+            await WithHub(async (connection, hub, standIn) =>
+            {
+                await connection.qukqbvblev.mxnvbojkkj();
+                hub.TelnetEnabled = true;
+                hub.TelnetUsername = "installer";
+                hub.TelnetPassword = "secret";
+                hub.TelnetPort = 2323;
+
+                await connection._Network.UpdateTelnetSettings(hub, true);
+
+                var telnet = TelnetSettingsRecord.FromBytes(standIn.Received.Single(c => c.Key == "kOpcodeType_StorePanTelnet").Value);
+                Assert.Equal(hub.PanId, new Guid(telnet.Pan.Bytes));
+                Assert.Equal(1, telnet.Enabled);
+                Assert.Equal(2323, telnet.Port);
+                Assert.Equal("installer", System.Text.Encoding.UTF8.GetString(telnet.Username.Segments, 0, telnet.Username.Count));
+                Assert.Equal("kOpcodeType_SetGenericDiagnosticInfo", standIn.Received.Last().Key);
+            });
+        }
+
+        // The installation's deletion removes an empty hub: its network is told to let go (network command 12 on the
+        // broadcast), the hub unjoined, and dropped from the connection.
+        [Fact]
+        public async Task Deprovisioning_a_hub_broadcasts_the_release_unjoins_it_and_drops_its_links()
+        {
+            await WithHub(async (connection, hub, standIn) =>
+            {
+                await connection.SatelliteCloudService.DeprovisionAsync(hub);
+
+                int broadcast = standIn.Received.FindIndex(c => c.Key == "kOpcodeType_SetNetworkCommand");
+                Assert.Equal(EnumCodec.MessageType.kMessageType_Broadcast, standIn.Routes[broadcast].Key);
+                Assert.Equal(12, NetworkCommandRecord.FromBytes(standIn.Received[broadcast].Value).Command);
+                Assert.Equal("kSetupCommandType_UnjoinDeviceFromNetwork", standIn.Received.Last().Key);
+                Assert.False(hub.IsProvisioned);
+                Assert.DoesNotContain(hub, connection.Registry.ConnectedClouds);
+            });
+        }
+
+        // The organization screen's discovery on a secure installation opens the network: a network the hub already
+        // runs is cleared (its devices unjoined, the coordinator leaving it) before devices are searched for. The
+        // stand-in reports its zero network as the one it runs, which is the installation's here.
+        [Fact]
+        public async Task Opening_a_provisioned_secure_network_unjoins_its_devices_and_resets_it()
+        {
+            await WithHub(async (connection, hub, standIn) =>
+            {
+                await connection.ProvisioningService.OpenNetworkAsync(hub.Network);
+
+                var sent = standIn.Received.Select(c => c.Key).ToList();
+                int unjoin = sent.IndexOf("kSetupCommandType_TemporaryUnjoinDeviceFromNetwork");
+                Assert.True(unjoin >= 0);
+                Assert.Equal(unjoin + 1, sent.IndexOf("kSetupCommandType_LocalLeaveNetwork"));
+            }, secure: true);
+        }
+
+        // The organization screen's FinishDiscovery on a network holding a provisioned lamp: the network is checked
+        // and the messages its hub holds for it read.
+        [Fact]
+        public async Task Finishing_discovery_reads_the_messages_the_hub_holds_for_the_network()
+        {
+            await WithHub(async (connection, hub, standIn) =>
+            {
+                var lamp = new Lamp(hub.Location) { LongAddress = 0x0011223344556699UL, LogicalAddress = 9, IsProvisioned = true, Network = hub.Network, Status = Device.DeviceStatus.Provisioned };
+
+                await connection.NetworkService.RefreshDiscovery(new Device[0], hub.Network, false);
+
+                Assert.Contains(standIn.Received, c => c.Key == "kOpcodeType_GetQueueHighWatermark");
+            });
+        }
+
+        // The organization screen's move of a discovered satellite to the network: the hub grants it a short
+        // address, then it is assigned to the network there.
+        [Fact]
+        public async Task A_satellite_moved_to_the_network_gets_its_address_from_the_hub_and_is_assigned_there()
+        {
+            await WithHub(async (connection, hub, standIn) =>
+            {
+                var satellite = new Satellite(hub.Location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 5 };
+
+                await connection.NetworkService.AssignSatelliteToNetworkAsync(satellite, hub.Network);
+
+                var request = Eui64Message.FromBytes(standIn.Received.Single(c => c.Key == "kOpcodeType_GetShortAddress").Value);
+                Assert.Equal(0x0011223344556688UL, AddressConverter.ToLongAddress(request.Eui64.Value));
+                Assert.Equal("kOpcodeType_SetAssignedNetwork", standIn.Received.Last().Key);
+            });
+        }
+
+        // The detail screen's channel change: each device of the hub's network is sent the pending network (its new
+        // channel and PAN) to move to.
+        [Fact]
+        public async Task A_channel_change_sends_the_pending_network_to_the_networks_devices()
+        {
+            await WithHub(async (connection, hub, standIn) =>
+            {
+                var satellite = new Satellite(hub.Location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 5, IsProvisioned = true, Network = hub.Network };
+                var store = Store();
+                var detail = Screens.DetailScreenTests.Open(hub.Location, new Messenger(), store, connection);
+                var factory = new ViewModelFactory(null, null, new Messenger(), null, null, null, store);
+                typeof(InstallationDetailModuleViewModel).GetProperty("PublishScreen", Private)
+                    .SetValue(detail, await factory.CreatePublishViewModelAsync(hub.Location, connection, store));
+                detail.SelectedSatelliteCloud = hub;
+                detail.SelectedChannel = 20;
+
+                await (Task)typeof(InstallationDetailModuleViewModel).GetMethod("ChangeChannelAsync", Private).Invoke(detail, null);
+
+                Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => standIn.Received.Any(c => c.Key == "kSetupCommandType_TemporaryUnjoinDeviceToArbitraryNetwork")));
+                var pending = HeaderRecord4.FromBytes(standIn.Received.First(c => c.Key == "kSetupCommandType_TemporaryUnjoinDeviceToArbitraryNetwork").Value).Header;
+                Assert.Equal(20, pending.Flags);
+                Assert.NotEqual(ushort.Parse(hub.Network.PanId), pending.Id);
+                Assert.Equal(Network.NetworkStatus.FailedChangeChannel, hub.Network.Status);
+            });
+        }
+
+        /// <summary>A provisioned hub with its network, linked through the connection (the stand-in on its plain port).</summary>
+        static async Task WithHub(Func<InstallationConnection, SatelliteCloud, DeviceStandIn, Task> job, bool secure = false)
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn())
+            {
+                standIn.Start();
+                var location = new Location { Title = "Shop", Type = InstallationTypes.SatelliteCloudInstallation, IsSecureInstallation = secure };
+                var hub = new SatelliteCloud { Name = "Hall", SerialNumber = "2A", IsProvisioned = true, Status = Device.DeviceStatus.Provisioned,
+                    LogicalAddress = 1, LongAddress = 0x0011223344556677UL, EmberVersion = "1.16.0", ImxVersion = "1.16.0" };
+                DeviceEntityHelper.AttachNewDevice(location, hub);
+                // The stand-in's zero network (channel, PAN and extended PAN id 0) for a secure installation, as it
+                // reports it; else a network of its own.
+                var network = new Network(location) { ParentDeviceId = hub.Id, Channel = secure ? "0" : "15", PanId = secure ? "0" : "4660",
+                    ExtendedPanId = secure ? "0000000000000000" : "0102030405060708" };
+                hub.Network = network;
+                var connection = await Connect(location);
+                try
+                {
+                    await job(connection, hub, standIn);
+                }
+                finally
+                {
+                    connection.Dispose();
+                }
+            }
+        }
+
+        /// <summary>The installation's connection over PlainLinkHubs, its provisioned hubs linked.</summary>
+        static async Task<InstallationConnection> Connect(Location location)
+        {
+            var session = new ControllerSession { DiscoveryAddress = "127.0.0.1" };
+            var connection = new InstallationConnection(session);
+            typeof(InstallationConnection).GetMethod("Open", Private).Invoke(connection, new object[] { new PlainLinkHubs(session), location });
+            await connection.UpdateStatusAsync(true);
+            return connection;
+        }
+
+        static IPersistenceService Store()
+        {
+            return new Proxy<IPersistenceService>(call => call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null) : null).Make();
+        }
+
+        /// <summary>The hub registry, a discovered hub's links opened on its plain port (8125) with its session.</summary>
+        sealed class PlainLinkHubs : CloudHub
+        {
+            public PlainLinkHubs(ControllerSession session) : base(session)
+            {
+            }
+
+            public override async Task AddControllerAsync(SatelliteCloud cloud, DiscoveredSatelliteCloud hub, bool rethrow)
+            {
+                cloud.ProvisioningInfo = hub;
+                var remote = new PanController(new LocalSettings(hub.Address, new byte[16]) { IsReachable = true }) { Name = "Remote for " + cloud.SerialNumber };
+                await remote.ConnectAsync();
+                remote.SetAddress(DeviceExtensions.ToDeviceParams(cloud));
+                remote.LongAddress = cloud.LongAddress;
+                var local = new PanController(new LocalSettings(hub.Address, new byte[16]) { IsReachable = true }) { Name = "Local for " + cloud.SerialNumber };
+                await local.ConnectAsync();
+                local.SetAddress(new DeviceAddress(cloud.LogicalAddress, 0UL), cloud.LogicalAddress, EnumCodec.InterfaceType.Ketranet);
+                local.LongAddress = cloud.LongAddress;
+                var entry = new ControllerEntry(remote, local, await GetHubSessionAsync(hub), LinkStateCodes.N4StatusCode.Ok);
+                Entries.AddOrUpdate(cloud, entry, (key, existing) =>
+                {
+                    existing.Dispose();
+                    return entry;
+                });
+            }
+        }
+    }
+}
