@@ -6,7 +6,8 @@ using Oblania.Data.Entities;
 /// ICloudManager's members are the publisher's methods of the same job (README): a hub's network interface set
 /// (SetNetworkInterfaceParameters), its telnet settings sent (SetTelnetState), remote access (the hubs bound to the
 /// cloud's message broker, ConnectToMqttBrokerAsync), the hubs' networks synced (StateSyncAllSatellitesAsync, .2.cs).
-/// The publish of the hubs' data model (PublishDataToSatelliteClouds) is in a file out of the build: refused by name.
+/// The publish of the hubs' data model (PublishDataToSatelliteClouds) is in a file out of the build (its steps are
+/// defined nowhere): refused by name.
 /// </summary>
 public partial class SatelliteCloudPublisher
 {
@@ -17,7 +18,7 @@ public partial class SatelliteCloudPublisher
 
     Task ICloudManager.SyncCloudList(IEnumerable<SatelliteCloud> satelliteClouds)
     {
-        throw new System.NotSupportedException("PublishDataToSatelliteClouds (the hubs' N4 data model published): no message or record in the tree carries that model.");
+        throw new System.NotSupportedException("PublishDataToSatelliteClouds (the hubs' N4 data model published) is out of the build: its steps PublishLocationAsync, PublishKeypadsAsync, UnpublishNetworkAsync and PostPublishData are defined nowhere.");
     }
 
     public Task ActivateCloud(SatelliteCloud satelliteCloud, bool save = false)
