@@ -880,6 +880,11 @@ public partial class CloudHub : IDeviceRegistry, IEnumerable<DeviceController>, 
                 RemoteController.Close();
             }
             LocalController.Close();
+            // The session's own link to the hub is closed with them (it opens again at its next request).
+            if (Session != null)
+            {
+                Session.Close();
+            }
         }
     }
     // LCOV_EXCL_STOP

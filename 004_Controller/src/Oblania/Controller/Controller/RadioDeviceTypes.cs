@@ -74,6 +74,8 @@ namespace Oblania.Controller.Controller
 		// 0-10V ganged lighting fixture.
 		DuetDimmer = DimmerSwitch,
 		LinearFixture = N2AIO,
+		// 008's PublishingExtensions (the channel change): a pendant, which no device of this version is.
+		Pendant = 15,
 	}
 
 	/// <summary>
