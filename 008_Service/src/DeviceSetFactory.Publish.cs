@@ -96,8 +96,6 @@ internal static partial class DeviceSetFactory
     {
         var provisioned = location.ProvisionedDevices;
         Refuse(provisioned.OfType<Satellite>().Any(), "the satellites' DMX and analog I/O", "AnalogCommandBuilder, SatelliteDmxMessages");
-        Refuse(provisioned.OfType<Keypad>().Any(), "the keypad setup", "KeypadLogicBuilder");
-        Refuse(location.TimeTriggerEntries.Any(), "the time triggers", "TimeTriggerCommandBuilder");
         Refuse(location.MasterGroups.Any(), "the master group addresses", "ReassignMasterGroupAddresses, LocalAddressPublisher's master group tables");
         // DeviceMessageBuilder.BuildZigBeeMessages sends its content message to each of these devices.
         Refuse(provisioned.Any(d => d.DeviceType == Oblania.Controller.Controller.DeviceTypes.Lamp || d.DeviceType == Oblania.Controller.Controller.DeviceTypes.Satellite ||
@@ -121,6 +119,11 @@ internal static partial class DeviceSetFactory
         publisher.FlushQueued();
 
         publisher.MergeFrom(location.Groups.SelectMany(g => g.Emitters).CreateEmitterMessages());
+        if (location.GetTimeTriggerRunner() != null)
+        {
+            publisher.MergeFrom(CreateTimeTriggerDeviceSet(location.TimeTriggerEntries, location, true, true));
+        }
+        publisher.MergeFrom(CreateKeypadSetupDeviceSet(location.ProvisionedDevices.OfType<Keypad>(), true));
         publisher.FlushQueued();
         location.DeactivatePhotoseonsorControlCache();
 

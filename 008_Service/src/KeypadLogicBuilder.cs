@@ -7,6 +7,10 @@ using System.Linq;
 using com.oblania.API.Interfaces;
 using Oblania.Data.Entities;
 using Tuple = System.Tuple;
+using ActionDevice = InterfaceRecord;
+using ActionWrapper = NestedStatePayload;
+using ButtonType = Oblania.Data.Entities.EnumKeypadButtonType;
+using FaceplateType = Oblania.Data.Entities.eBeastKeyPadtype;
 
 static class KeypadLogicBuilder
 {

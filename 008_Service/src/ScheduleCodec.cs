@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Oblania.Service.Utilities;
+using Oblania.Data.Entities;
 
 public static class ScheduleCodec
 {
@@ -165,15 +166,15 @@ public static class ScheduleCodec
         return BitConverter.GetBytes(timesField);
     }
 
-    public static byte RepeatIntervalByteFromUiStrings(BlockMode timeType, string scheduleRepeatString)
+    public static byte RepeatIntervalByteFromUiStrings(AstronomicalSettingType timeType, string scheduleRepeatString)
     {
         var isAfter = IsTimeOffsetPositive(scheduleRepeatString);
         var repeatByte = byte.MinValue;
         // The code maps the astro event and direction to a mode value: sunrise-before 1,
         // sunrise-after 2, sunset-before 4, sunset-after 8.
-        if (timeType == BlockMode.Sunrise)
+        if (timeType == AstronomicalSettingType.Sunrise)
             repeatByte = isAfter ? (byte) 2 : (byte) 1;
-        else if (timeType == BlockMode.Sunset)
+        else if (timeType == AstronomicalSettingType.Sunset)
             repeatByte = isAfter ? (byte) 8 : (byte) 4;
         else
             throw new InvalidOperationException("Unsupported Time Trigger Entry Type");
@@ -204,28 +205,28 @@ public static class ScheduleCodec
         return repeatInterval;
     }
 
-    public static DateRecord ToDateStamp(DateTime dateTime)
+    public static CalendarDate ToDateStamp(DateTime dateTime)
     {
-        var ret = new DateRecord();
-        ret.year = (byte) (dateTime.Year -2000);
-        ret.month = (byte) dateTime.Month;
+        var ret = new CalendarDate();
+        ret.Year = (byte) (dateTime.Year -2000);
+        ret.Month = (byte) dateTime.Month;
         // Day-of-month and month keep their calendar ranges (1–31, 1–12), while the year is stored
         // as an offset from 2000. For example, 2024-03-15 becomes year 24, month 3, day 15. Years
         // before 2000 or after 2255 wrap when cast to byte.
-        ret.dayOfMonth = (byte) dateTime.Day;
+        ret.Day = (byte) dateTime.Day;
         return ret;
     }
 
-    public static DateRecord StructCurrentDateFromTimeTrigger(Alias item)
+    public static CalendarDate StructCurrentDateFromTimeTrigger(TimeTriggerEntry item)
     {
-        if (item.TriggerType == Oblania.Controller.Controller.TimeTriggerEntryType.Invalid)
+        if (item.TimeTriggerEntryType == Oblania.Controller.Controller.TimeTriggerEntryType.Continuous)
             return ToDateStamp(new DateTime(2000, 1, 1, 1, 1, 1));
 
-        if (item.TriggerType == Oblania.Controller.Controller.TimeTriggerEntryType.IntervalAfter)
-            return ToDateStamp(item.IntervalAfter);
+        if (item.TimeTriggerEntryType == Oblania.Controller.Controller.TimeTriggerEntryType.DateRange)
+            return ToDateStamp(item.StartDate);
 
-        if (item.TriggerType == Oblania.Controller.Controller.TimeTriggerEntryType.Astro ||
-            item.TriggerType == Oblania.Controller.Controller.TimeTriggerEntryType.Clock)
+        if (item.TimeTriggerEntryType == Oblania.Controller.Controller.TimeTriggerEntryType.Monthly ||
+            item.TimeTriggerEntryType == Oblania.Controller.Controller.TimeTriggerEntryType.Holiday)
             return ToDateStamp(DateTime.Now);
 
         return null;
@@ -243,36 +244,36 @@ public static class ScheduleCodec
         throw new InvalidOperationException("DayOfWeekBitmaskStringtoDayOfWeekEnum Invalid bitmask");
     }
 
-    public static DateRecord StructNextDateFromTimeTrigger(Alias item)
+    public static CalendarDate StructNextDateFromTimeTrigger(TimeTriggerEntry item)
     {
-        if (item.TriggerType == Oblania.Controller.Controller.TimeTriggerEntryType.Invalid ||
-            item.TriggerType == Oblania.Controller.Controller.TimeTriggerEntryType.Astro)
+        if (item.TimeTriggerEntryType == Oblania.Controller.Controller.TimeTriggerEntryType.Continuous ||
+            item.TimeTriggerEntryType == Oblania.Controller.Controller.TimeTriggerEntryType.Monthly)
         {
-            var nextTime = new DateRecord();
+            var nextTime = new CalendarDate();
             // A year of 99, which is 2099, acts as a far-future next date.
-            nextTime.year = 99;
-            nextTime.month = 1;
-            nextTime.dayOfMonth = 1;
+            nextTime.Year = 99;
+            nextTime.Month = 1;
+            nextTime.Day = 1;
             return nextTime;
         }
 
-        if (item.TriggerType == Oblania.Controller.Controller.TimeTriggerEntryType.IntervalAfter)
+        if (item.TimeTriggerEntryType == Oblania.Controller.Controller.TimeTriggerEntryType.DateRange)
         {
-            return ToDateStamp(item.IntervalOn);
+            return ToDateStamp(item.EndDate);
         }
 
         return null;
     }
 
-    public static RuleEntry StructActionFromTimeTrigger(Alias item)
+    public static CronDate StructActionFromTimeTrigger(TimeTriggerEntry item)
     {
-        var action = new RuleEntry();
+        var action = new CronDate();
         // Indices 0..11 select all twelve months.
-        action.monthMask = ToMonthMask("0,1,2,3,4,5,6,7,8,9,10,11");
-        action.dayMask = DayFieldByteFromCommaSeperatedString(item.ScheduleDayOfWeek);
+        action.Month = ToMonthMask("0,1,2,3,4,5,6,7,8,9,10,11");
+        action.DayOfWeek = DayFieldByteFromCommaSeperatedString(item.RunTime);
 
-        if (item.TriggerType == Oblania.Controller.Controller.TimeTriggerEntryType.Astro)
-            action.astroEvents = DayOfWeekBitmaskStringtoDayOfWeekEnum(item.AstroEvent);
+        if (item.TimeTriggerEntryType == Oblania.Controller.Controller.TimeTriggerEntryType.Monthly)
+            action.CronDateOptions = DayOfWeekBitmaskStringtoDayOfWeekEnum(item.Monthly);
         return action;
     }
 
@@ -340,59 +341,59 @@ public static class ScheduleCodec
         return false;
     }
 
-    public static RuleEntry[] BuildScheduleSegments(Alias item)
+    public static CronDate[] BuildScheduleSegments(TimeTriggerEntry item)
     {
-        var actionsToReturn = new List<RuleEntry>();
+        var actionsToReturn = new List<CronDate>();
 
-        if (item.TriggerType == Oblania.Controller.Controller.TimeTriggerEntryType.IntervalAfter)
+        if (item.TimeTriggerEntryType == Oblania.Controller.Controller.TimeTriggerEntryType.DateRange)
         {
-            var currentIntervalTime = item.IntervalAfter;
+            var currentIntervalTime = item.StartDate;
             // The end date is exclusive, so it is moved back one day before being compared with
             // the start.
-            var newIntervalTime = item.IntervalOn.AddDays(-1);
+            var newIntervalTime = item.EndDate.AddDays(-1);
 
-            // An empty range yields a single default RuleEntry.
+            // An empty range yields a single default CronDate.
             if (newIntervalTime < currentIntervalTime)
             {
-                actionsToReturn.Add(new RuleEntry());
+                actionsToReturn.Add(new CronDate());
             }
             else
             {
                 // Same month and year: one rule covers day start..end of that month.
                 if (IsEqualDateButPassTime(currentIntervalTime, newIntervalTime))
                 {
-                    var singleDay = new RuleEntry();
+                    var singleDay = new CronDate();
                     var intervalDays = new List<int>();
                     for (var i = currentIntervalTime.Day; i <= newIntervalTime.Day; i++)
                     {
                         intervalDays.Add(i);
                     }
-                    singleDay.monthMask = ToMonthMask((currentIntervalTime.Month - 1).ToString());
-                    singleDay.dayOfMonthMask = ToXBitmask(intervalDays.ToArray());
+                    singleDay.Month = ToMonthMask((currentIntervalTime.Month - 1).ToString());
+                    singleDay.Day = ToXBitmask(intervalDays.ToArray());
                     actionsToReturn.Add(singleDay);
                 }
                 else if (IsEqualDateButFutureTime(currentIntervalTime, newIntervalTime))
                 {
-                    var firstMonth = new RuleEntry();
-                    firstMonth.monthMask = ToMonthMask((currentIntervalTime.Month - 1).ToString());
+                    var firstMonth = new CronDate();
+                    firstMonth.Month = ToMonthMask((currentIntervalTime.Month - 1).ToString());
                     var intervalDays = new List<int>();
                     for (var i = currentIntervalTime.Day; i <= 31; i++)
                     {
                         intervalDays.Add(i);
                     }
-                    firstMonth.dayOfMonthMask = ToXBitmask(intervalDays.ToArray());
+                    firstMonth.Day = ToXBitmask(intervalDays.ToArray());
 
                     actionsToReturn.Add(firstMonth);
 
-                    var secondMonth = new RuleEntry();
-                    secondMonth.monthMask = ToMonthMask((newIntervalTime.Month - 1).ToString());
+                    var secondMonth = new CronDate();
+                    secondMonth.Month = ToMonthMask((newIntervalTime.Month - 1).ToString());
                     intervalDays.Clear();
 
                     for (var i = 1; i <= newIntervalTime.Day; i++)
                     {
                         intervalDays.Add(i);
                     }
-                    secondMonth.dayOfMonthMask = ToXBitmask(intervalDays.ToArray());
+                    secondMonth.Day = ToXBitmask(intervalDays.ToArray());
 
                     actionsToReturn.Add(secondMonth);
                 }
@@ -402,25 +403,25 @@ public static class ScheduleCodec
                 }
                 else
                 {
-                    var firstMonth = new RuleEntry();
-                    firstMonth.monthMask = ToMonthMask((currentIntervalTime.Month - 1).ToString());
+                    var firstMonth = new CronDate();
+                    firstMonth.Month = ToMonthMask((currentIntervalTime.Month - 1).ToString());
                     var intervalDays = new List<int>();
                     for (var i = currentIntervalTime.Day; i <= 31; i++)
                     {
                         intervalDays.Add(i);
                     }
-                    firstMonth.dayOfMonthMask = ToXBitmask(intervalDays.ToArray());
+                    firstMonth.Day = ToXBitmask(intervalDays.ToArray());
 
                     actionsToReturn.Add(firstMonth);
 
-                    var secondMonth = new RuleEntry();
-                    secondMonth.monthMask = ToMonthMask((newIntervalTime.Month - 1).ToString());
+                    var secondMonth = new CronDate();
+                    secondMonth.Month = ToMonthMask((newIntervalTime.Month - 1).ToString());
                     intervalDays.Clear();
                     for (var i = 1; i <= newIntervalTime.Day; i++)
                     {
                         intervalDays.Add(i);
                     }
-                    secondMonth.dayOfMonthMask = ToXBitmask(intervalDays.ToArray());
+                    secondMonth.Day = ToXBitmask(intervalDays.ToArray());
 
                     actionsToReturn.Add(secondMonth);
 
@@ -442,9 +443,9 @@ public static class ScheduleCodec
                     monthsToEstimateString = monthsToEstimateString.TrimEnd(',');
 
 
-                    var estimatingAction = new RuleEntry();
-                    estimatingAction.monthMask = ToMonthMask(monthsToEstimateString);
-                    estimatingAction.dayMask = 127;
+                    var estimatingAction = new CronDate();
+                    estimatingAction.Month = ToMonthMask(monthsToEstimateString);
+                    estimatingAction.DayOfWeek = 127;
                     actionsToReturn.Add(estimatingAction);
                 }
             }
@@ -493,34 +494,34 @@ public static class ScheduleCodec
         return ToXBitmask(values);
     }
 
-    public static ScheduleRecord BuildScheduleRecord(ChannelEntry item, byte[] block)
+    public static CronGroupEntry BuildScheduleRecord(TimeTrigger item, byte[] block)
     {
-        var timeMask = StructActionFromTimeTrigger(item.Owner);
-        var ruleSet = new RuleSet();
-        ruleSet.Rule = timeMask;
-        var returnFrame = new ScheduleRecord();
-        returnFrame.Rules = ruleSet;
+        var timeMask = StructActionFromTimeTrigger(item.TimeTriggerEntry);
+        var ruleSet = new CronDateTime();
+        ruleSet.Date = timeMask;
+        var returnFrame = new CronGroupEntry();
+        returnFrame.Timestamp = ruleSet;
         if (block.Length > 0)
-            returnFrame.MaskBytes = PackByteValuesToBits(block);
+            returnFrame.BlackoutCronDates = PackByteValuesToBits(block);
 
-        if (item.Kind == ConditionKind.Clock)
+        if (item.TimeTriggerType == TimeTriggerType.Manual)
         {
-            var fields = item.ScheduleTime.Split(' ');
+            var fields = item.ManualTime.Split(' ');
             var minutesString = fields[0];
             var hoursString = fields[1];
-            ruleSet.HourMask = DaysFieldByteFromCommaSeperatedString(hoursString);
-            ruleSet.MinuteMask = ToDayMask64(minutesString);
+            ruleSet.Hour = DaysFieldByteFromCommaSeperatedString(hoursString);
+            ruleSet.Minute = ToDayMask64(minutesString);
         }
-        else if (item.Kind == ConditionKind.Astro)
+        else if (item.TimeTriggerType == TimeTriggerType.Astronomical)
         {
-            returnFrame.OffsetMode = RepeatIntervalByteFromUiStrings(item.Mode, item.Offset);
-            returnFrame.OffsetMinutes = RepeatIntervalUshortFromUiStrings(item.Offset);
-            returnFrame.Latitude = GeoMath.EncodeLatitude(90.8333);
+            returnFrame.Options = RepeatIntervalByteFromUiStrings(item.AstronomicalSetting, item.AstronomicalOffset);
+            returnFrame.Offset = RepeatIntervalUshortFromUiStrings(item.AstronomicalOffset);
+            returnFrame.Zenith = GeoMath.EncodeLatitude(90.8333);
         }
-        else if (item.Kind == ConditionKind.Interval)
+        else if (item.TimeTriggerType == TimeTriggerType.Loops)
         {
             var hoursString = "";
-            if (item.StartHour == item.EndHour)
+            if (item.LoopStart == item.LoopEnd)
             {
                 hoursString = ResourceStrings.Get(16738);
             }
@@ -528,11 +529,11 @@ public static class ScheduleCodec
             {
                 // The hours run from StartHour up to but excluding EndHour, wrapping through
                 // midnight. For example, 22 to 2 gives 22, 23, 0, 1.
-                for (var hour = item.StartHour; hour != item.EndHour; hour++)
+                for (var hour = item.LoopStart; hour != item.LoopEnd; hour++)
                 {
                     if (hour == 24)
                         hour = 0;
-                    if (hour == item.EndHour)
+                    if (hour == item.LoopEnd)
                         break;
                     if (hoursString == "")
                         hoursString = string.Format(ResourceStrings.Get(16548), hour);
@@ -544,15 +545,15 @@ public static class ScheduleCodec
             var minutesString = "";
             // This lists minutes from StartMinute in IntervalMinutes steps within the hour. An
             // interval of 0 or less would never end the loop.
-            for (var minute = item.StartMinute; minute < 60; minute += item.IntervalMinutes)
+            for (var minute = item.LoopOffset; minute < 60; minute += item.LoopTime)
             {
                 if (minutesString == "")
                     minutesString = string.Format(ResourceStrings.Get(16548), minute);
                 else
                     minutesString = string.Format(ResourceStrings.Get(16544), minutesString, minute);
             }
-            ruleSet.HourMask = DaysFieldByteFromCommaSeperatedString(hoursString);
-            ruleSet.MinuteMask = ToDayMask64(minutesString);
+            ruleSet.Hour = DaysFieldByteFromCommaSeperatedString(hoursString);
+            ruleSet.Minute = ToDayMask64(minutesString);
         }
         else
         {
@@ -561,7 +562,7 @@ public static class ScheduleCodec
         return returnFrame;
     }
 
-    public static List<ChannelEntry> SortEntries(IEnumerable<ChannelEntry> items)
+    public static List<TimeTrigger> SortEntries(IEnumerable<TimeTrigger> items)
     {
         var listToSort = items.ToList();
 
@@ -578,35 +579,35 @@ public static class ScheduleCodec
         return listToSort;
     }
 
-    public static List<ChannelEntry> FilterEntriesByWindow(IEnumerable<ChannelEntry> items, TimeWindow update)
+    public static List<TimeTrigger> FilterEntriesByWindow(IEnumerable<TimeTrigger> items, DaylightClampTimes update)
     {
-        var listOfItems = (items as IList<ChannelEntry> ?? items.ToList());
+        var listOfItems = (items as IList<TimeTrigger> ?? items.ToList());
 
         if (!listOfItems.Any())
             return listOfItems.ToList();
 
-        var owner = listOfItems.First().Owner;
+        var owner = listOfItems.First().TimeTriggerEntry;
 
-        TimeWindow newUpdate = null;
+        DaylightClampTimes newUpdate = null;
         if (update != null)
         {
-            var before = new TimeOfDay(update.SunriseBefore.Hour, update.SunriseBefore.Minute);
-            var after = new TimeOfDay(update.SunriseAfter.Hour, update.SunriseAfter.Minute);
-            var beforenight = new TimeOfDay(update.SunsetBefore.Hour, update.SunsetBefore.Minute);
-            var afternight = new TimeOfDay(update.SunsetAfter.Hour, update.SunsetAfter.Minute);
-            newUpdate = new TimeWindow(before, after, beforenight, afternight);
+            var before = new TimeOfDay(update.SunriseEarlyClamp.Hour, update.SunriseEarlyClamp.Minute);
+            var after = new TimeOfDay(update.SunriseLateClamp.Hour, update.SunriseLateClamp.Minute);
+            var beforenight = new TimeOfDay(update.SunsetEarlyClamp.Hour, update.SunsetEarlyClamp.Minute);
+            var afternight = new TimeOfDay(update.SunsetLateClamp.Hour, update.SunsetLateClamp.Minute);
+            newUpdate = new DaylightClampTimes(before, after, beforenight, afternight);
         }
         newUpdate = newUpdate != null ? ResolveTimeOfDayToTimespan(newUpdate, owner) : null;
 
         if (newUpdate != null)
         {
-            newUpdate.SunriseBefore = GetTimeOfDayOffset(newUpdate.SunriseBefore, owner, BlockMode.Sunrise, false);
-            newUpdate.SunriseAfter = GetTimeOfDayOffset(newUpdate.SunriseAfter, owner, BlockMode.Sunrise, true);
-            newUpdate.SunsetBefore = GetTimeOfDayOffset(newUpdate.SunsetBefore, owner, BlockMode.Sunset, false);
-            newUpdate.SunsetAfter = GetTimeOfDayOffset(newUpdate.SunsetAfter, owner, BlockMode.Sunset, true);
+            newUpdate.SunriseEarlyClamp = GetTimeOfDayOffset(newUpdate.SunriseEarlyClamp, owner, AstronomicalSettingType.Sunrise, false);
+            newUpdate.SunriseLateClamp = GetTimeOfDayOffset(newUpdate.SunriseLateClamp, owner, AstronomicalSettingType.Sunrise, true);
+            newUpdate.SunsetEarlyClamp = GetTimeOfDayOffset(newUpdate.SunsetEarlyClamp, owner, AstronomicalSettingType.Sunset, false);
+            newUpdate.SunsetLateClamp = GetTimeOfDayOffset(newUpdate.SunsetLateClamp, owner, AstronomicalSettingType.Sunset, true);
         }
 
-        var returns = new List<ChannelEntry>();
+        var returns = new List<TimeTrigger>();
 
         // Any interval entry, or a list lacking either astro or clock entries, is rejected here.
         if (!listOfItems.HasDateAndWeekdayEntries())
@@ -634,34 +635,34 @@ public static class ScheduleCodec
         // that kind of astro entry is absent. Otherwise the order around the astro events would be
         // ambiguous.
         if (newUpdate == null
-            || !(astroAndClock.AllEntriesHaveSecondMode() || HasNoClockEntryInRange(listOfItems, newUpdate.SunriseBefore, newUpdate.SunriseAfter))
-            || !(astroAndClock.AllEntriesHaveFirstMode() || HasNoClockEntryInRange(listOfItems, newUpdate.SunsetBefore, newUpdate.SunsetAfter)))
+            || !(astroAndClock.AllEntriesHaveSecondMode() || HasNoClockEntryInRange(listOfItems, newUpdate.SunriseEarlyClamp, newUpdate.SunriseLateClamp))
+            || !(astroAndClock.AllEntriesHaveFirstMode() || HasNoClockEntryInRange(listOfItems, newUpdate.SunsetEarlyClamp, newUpdate.SunsetLateClamp)))
             throw new InvalidOperationException("Cant schedule either no change of timerange or some items clash");
 
         // Clock entries are placed into three bands: before sunrise, between sunrise and sunset,
         // and after sunset. The band edges are inclusive, so an entry exactly on an edge can land
         // in two bands. An entry strictly inside the sunrise or sunset span is in none.
-        returns.AddRange(SortEntries(clockAlone.Where(c => IsInTimeRange(c.ScheduleTime, new TimeOfDay(0, 0),
-                newUpdate.SunriseBefore))));
+        returns.AddRange(SortEntries(clockAlone.Where(c => IsInTimeRange(c.ManualTime, new TimeOfDay(0, 0),
+                newUpdate.SunriseEarlyClamp))));
 
-        returns.AddRange(SortEntries(astroAndClock.Where(c => c.Mode == BlockMode.Sunrise)));
+        returns.AddRange(SortEntries(astroAndClock.Where(c => c.AstronomicalSetting == AstronomicalSettingType.Sunrise)));
 
-        returns.AddRange(SortEntries(clockAlone.Where(c => IsInTimeRange(c.ScheduleTime, newUpdate.SunriseAfter,
-                newUpdate.SunsetBefore))));
+        returns.AddRange(SortEntries(clockAlone.Where(c => IsInTimeRange(c.ManualTime, newUpdate.SunriseLateClamp,
+                newUpdate.SunsetEarlyClamp))));
 
-        returns.AddRange(SortEntries(astroAndClock.Where(c => c.Mode == BlockMode.Sunset)));
+        returns.AddRange(SortEntries(astroAndClock.Where(c => c.AstronomicalSetting == AstronomicalSettingType.Sunset)));
 
-        returns.AddRange(SortEntries(clockAlone.Where(c => IsInTimeRange(c.ScheduleTime, newUpdate.SunsetAfter,
+        returns.AddRange(SortEntries(clockAlone.Where(c => IsInTimeRange(c.ManualTime, newUpdate.SunsetLateClamp,
                 new TimeOfDay(23, 59)))));
 
         return returns;
     }
 
-    private static TimeOfDay GetTimeOfDayOffset(TimeOfDay inTimeOfDay, Alias owner, BlockMode mode, bool useLatest)
+    private static TimeOfDay GetTimeOfDayOffset(TimeOfDay inTimeOfDay, TimeTriggerEntry owner, AstronomicalSettingType mode, bool useLatest)
     {
-        var offsets = owner.Entries
-            .Where(e => e.Kind == ConditionKind.Astro && e.Mode == mode)
-            .Select(e => RepeatIntervalMinutesFromUiStrings(e.Offset));
+        var offsets = owner.TimeTriggers
+            .Where(e => e.TimeTriggerType == TimeTriggerType.Astronomical && e.AstronomicalSetting == mode)
+            .Select(e => RepeatIntervalMinutesFromUiStrings(e.AstronomicalOffset));
         if (offsets.Any())
         {
             // The "after" bound takes the largest offset and the "before" bound takes the
@@ -685,26 +686,26 @@ public static class ScheduleCodec
         return new TimeOfDay((byte) (minutes/60), (byte) (minutes%60));
     }
 
-    private static TimeWindow ResolveTimeOfDayToTimespan(TimeWindow timeOfDayUpdate, Alias owner)
+    private static DaylightClampTimes ResolveTimeOfDayToTimespan(DaylightClampTimes timeOfDayUpdate, TimeTriggerEntry owner)
     {
         // This is the same instance as the argument, so the caller's window is changed in place.
         var newUpdate = timeOfDayUpdate;
 
-        if (owner.HasSunrise)
+        if (owner.ClampSunriseEnable)
         {
             // The window is only ever widened: the "before" bound moves to the owner's earlier
             // start, and the "after" bound moves to the owner's later end.
-            if (IsEarlier(timeOfDayUpdate.SunriseBefore, ToTimeOfDay(owner.SunriseStart)))
-                newUpdate.SunriseBefore = ToTimeOfDay(owner.SunriseStart);
-            if (IsEarlier(ToTimeOfDay(owner.SunriseEnd), timeOfDayUpdate.SunriseAfter))
-                newUpdate.SunriseAfter = ToTimeOfDay(owner.SunriseEnd);
+            if (IsEarlier(timeOfDayUpdate.SunriseEarlyClamp, ToTimeOfDay(owner.ClampSunriseMin)))
+                newUpdate.SunriseEarlyClamp = ToTimeOfDay(owner.ClampSunriseMin);
+            if (IsEarlier(ToTimeOfDay(owner.ClampSunriseMax), timeOfDayUpdate.SunriseLateClamp))
+                newUpdate.SunriseLateClamp = ToTimeOfDay(owner.ClampSunriseMax);
         }
-        if (owner.HasSunset)
+        if (owner.ClampSunsetEnable)
         {
-            if (IsEarlier(timeOfDayUpdate.SunsetBefore, ToTimeOfDay(owner.SunsetStart)))
-                newUpdate.SunsetBefore = ToTimeOfDay(owner.SunsetStart);
-            if (IsEarlier(ToTimeOfDay(owner.SunsetEnd), timeOfDayUpdate.SunsetAfter))
-                newUpdate.SunsetAfter = ToTimeOfDay(owner.SunsetEnd);
+            if (IsEarlier(timeOfDayUpdate.SunsetEarlyClamp, ToTimeOfDay(owner.ClampSunsetMin)))
+                newUpdate.SunsetEarlyClamp = ToTimeOfDay(owner.ClampSunsetMin);
+            if (IsEarlier(ToTimeOfDay(owner.ClampSunsetMax), timeOfDayUpdate.SunsetLateClamp))
+                newUpdate.SunsetLateClamp = ToTimeOfDay(owner.ClampSunsetMax);
         }
 
         return newUpdate;
@@ -722,13 +723,13 @@ public static class ScheduleCodec
         return firstMinutes < secondMinutes;
     }
 
-    private static bool HasNoClockEntryInRange(IEnumerable<ChannelEntry> items, TimeOfDay begin, TimeOfDay end)
+    private static bool HasNoClockEntryInRange(IEnumerable<TimeTrigger> items, TimeOfDay begin, TimeOfDay end)
     {
         var startMinute = begin.Hour*60 + begin.Minute;
         var endMinute = end.Hour*60 + end.Minute;
         var minutes = items
-            .Where(c => c.Kind == ConditionKind.Clock)
-            .Select(c => RepeatIntervalMinutesFromUiStrings(c.ScheduleTime));
+            .Where(c => c.TimeTriggerType == TimeTriggerType.Manual)
+            .Select(c => RepeatIntervalMinutesFromUiStrings(c.ManualTime));
         // The bounds are exclusive, so entries exactly on a window edge do not count as clashes.
         return !minutes.Any(m => m > startMinute && m < endMinute);
     }
@@ -742,28 +743,28 @@ public static class ScheduleCodec
         return beginMinutes <= actual && actual <= endMinutes;
     }
 
-    public static bool IsNeverMatched(List<ChannelEntry> items)
+    public static bool IsNeverMatched(List<TimeTrigger> items)
     {
         return false;
     }
 
-    public static int CompareEntries(ChannelEntry x, ChannelEntry y)
+    public static int CompareEntries(TimeTrigger x, TimeTrigger y)
     {
         // Sorting needs one kind per call. The callers filter by kind before sorting.
-        if (x.Kind != y.Kind)
+        if (x.TimeTriggerType != y.TimeTriggerType)
             throw new InvalidOperationException("cannot compare different trigger types");
 
-        if (x.Kind == ConditionKind.Clock)
+        if (x.TimeTriggerType == TimeTriggerType.Manual)
         {
             return CompareClockTriggers(x, y);
         }
 
-        if (x.Kind == ConditionKind.Astro)
+        if (x.TimeTriggerType == TimeTriggerType.Astronomical)
         {
             return CompareAstroTriggers(x, y);
         }
 
-        if (x.Kind == ConditionKind.Interval)
+        if (x.TimeTriggerType == TimeTriggerType.Loops)
         {
             return CompareIntervalTriggers(x, y);
         }
@@ -771,20 +772,20 @@ public static class ScheduleCodec
         throw new InvalidOperationException("TimeTriggerController is null or not supported type");
     }
 
-    public static IEnumerable<ChannelEntry> SelectDateEntries(this IEnumerable<ChannelEntry> items)
+    public static IEnumerable<TimeTrigger> SelectDateEntries(this IEnumerable<TimeTrigger> items)
     {
-        return items.Where(item => item.Kind == ConditionKind.Astro);
+        return items.Where(item => item.TimeTriggerType == TimeTriggerType.Astronomical);
     }
 
-    public static IEnumerable<ChannelEntry> SelectWeekdayEntries(this IEnumerable<ChannelEntry> items)
+    public static IEnumerable<TimeTrigger> SelectWeekdayEntries(this IEnumerable<TimeTrigger> items)
     {
-        return items.Where(item => item.Kind == ConditionKind.Clock);
+        return items.Where(item => item.TimeTriggerType == TimeTriggerType.Manual);
     }
 
-    public static bool HasDateAndWeekdayEntries(this IEnumerable<ChannelEntry> items)
+    public static bool HasDateAndWeekdayEntries(this IEnumerable<TimeTrigger> items)
     {
-        var listOfItems = items as ChannelEntry[] ?? items.ToArray();
-        if (listOfItems.Any(c => c.Kind == ConditionKind.Interval))
+        var listOfItems = items as TimeTrigger[] ?? items.ToArray();
+        if (listOfItems.Any(c => c.TimeTriggerType == TimeTriggerType.Loops))
             return false;
 
         if (listOfItems.SelectDateEntries().Any() && listOfItems.SelectWeekdayEntries().Any())
@@ -793,100 +794,100 @@ public static class ScheduleCodec
         return false;
     }
 
-    public static bool AllEntriesHaveFirstMode(this IEnumerable<ChannelEntry> items)
+    public static bool AllEntriesHaveFirstMode(this IEnumerable<TimeTrigger> items)
     {
-        var _items = items as ChannelEntry[] ?? items.ToArray();
+        var _items = items as TimeTrigger[] ?? items.ToArray();
         if (_items.Count() != _items.SelectDateEntries().Count())
             return false;
 
-        if (_items.Count() == _items.Count(c => c.Mode == BlockMode.Sunrise))
+        if (_items.Count() == _items.Count(c => c.AstronomicalSetting == AstronomicalSettingType.Sunrise))
             return true;
 
         return false;
     }
 
-    public static bool AllEntriesHaveSecondMode(this IEnumerable<ChannelEntry> items)
+    public static bool AllEntriesHaveSecondMode(this IEnumerable<TimeTrigger> items)
     {
-        var _items = items as ChannelEntry[] ?? items.ToArray();
+        var _items = items as TimeTrigger[] ?? items.ToArray();
         if (_items.Count() != _items.SelectDateEntries().Count())
             return false;
 
-        if (_items.Count() == _items.Count(c => c.Mode == BlockMode.Sunset))
+        if (_items.Count() == _items.Count(c => c.AstronomicalSetting == AstronomicalSettingType.Sunset))
             return true;
 
         return false;
     }
 
-    public static bool AllWeekdayEntriesHaveFirstMarker(this IEnumerable<ChannelEntry> items)
+    public static bool AllWeekdayEntriesHaveFirstMarker(this IEnumerable<TimeTrigger> items)
     {
-        var _items = items as ChannelEntry[] ?? items.ToArray();
+        var _items = items as TimeTrigger[] ?? items.ToArray();
         if (_items.Count() != _items.SelectWeekdayEntries().Count())
             return false;
 
         // The check runs on the formatted "HH:mm" text, not on the raw schedule string.
-        if (_items.Count() == _items.Count(c => c.ScheduleTime != null && FormatHourMinuteText(c.ScheduleTime).Contains(ResourceStrings.Get(16480))))
+        if (_items.Count() == _items.Count(c => c.ManualTime != null && FormatHourMinuteText(c.ManualTime).Contains(ResourceStrings.Get(16480))))
             return true;
 
         return false;
     }
 
-    public static bool AllWeekdayEntriesHaveSecondMarker(this IEnumerable<ChannelEntry> items)
+    public static bool AllWeekdayEntriesHaveSecondMarker(this IEnumerable<TimeTrigger> items)
     {
-        var _items = items as ChannelEntry[] ?? items.ToArray();
+        var _items = items as TimeTrigger[] ?? items.ToArray();
         if (_items.Count() != _items.SelectWeekdayEntries().Count())
             return false;
 
-        if (_items.Count() == _items.Count(c => c.ScheduleTime != null && FormatHourMinuteText(c.ScheduleTime).Contains(ResourceStrings.Get(16509))))
+        if (_items.Count() == _items.Count(c => c.ManualTime != null && FormatHourMinuteText(c.ManualTime).Contains(ResourceStrings.Get(16509))))
             return true;
 
         return false;
     }
 
-    static int CompareClockTriggers(ChannelEntry x, ChannelEntry y)
+    static int CompareClockTriggers(TimeTrigger x, TimeTrigger y)
     {
-        if (x.Kind != ConditionKind.Clock || y.Kind != ConditionKind.Clock)
+        if (x.TimeTriggerType != TimeTriggerType.Manual || y.TimeTriggerType != TimeTriggerType.Manual)
             return 0;
 
-        if (x.ScheduleTime == null || y.ScheduleTime == null)
+        if (x.ManualTime == null || y.ManualTime == null)
             return 0;
 
         try
         {
-            return StringTimeCompare(x.ScheduleTime, y.ScheduleTime);
+            return StringTimeCompare(x.ManualTime, y.ManualTime);
         }
         catch (Exception) { }
         return 0;
     }
 
-    static int CompareIntervalTriggers(ChannelEntry x, ChannelEntry y)
+    static int CompareIntervalTriggers(TimeTrigger x, TimeTrigger y)
     {
-        if (x.Kind != ConditionKind.Interval || y.Kind != ConditionKind.Interval)
+        if (x.TimeTriggerType != TimeTriggerType.Loops || y.TimeTriggerType != TimeTriggerType.Loops)
         {
-            throw new Exception("Sorting trigger " + x.Kind + " against " + y.Kind);
+            throw new Exception("Sorting trigger " + x.TimeTriggerType + " against " + y.TimeTriggerType);
         }
 
-        if (x.StartHour == y.StartHour)
+        if (x.LoopStart == y.LoopStart)
         {
-            if (x.StartMinute == y.StartMinute)
+            if (x.LoopOffset == y.LoopOffset)
                 return 0;
-            if (x.StartMinute < y.StartMinute)
+            if (x.LoopOffset < y.LoopOffset)
                 return -1;
             return 1;
         }
-        if (x.StartHour < y.StartHour)
+        if (x.LoopStart < y.LoopStart)
             return -1;
         return 1;
     }
 
-    static int CompareAstroTriggers(ChannelEntry x, ChannelEntry y)
+    static int CompareAstroTriggers(TimeTrigger x, TimeTrigger y)
     {
-        if (x.Mode == y.Mode)
+        if (x.AstronomicalSetting == y.AstronomicalSetting)
         {
-            return StringTimeCompare(x.Offset, y.Offset);
+            return StringTimeCompare(x.AstronomicalOffset, y.AstronomicalOffset);
         }
 
         // Sunrise sorts before any other mode.
-        if (x.Mode == BlockMode.Sunrise)
+        if (x.AstronomicalSetting == AstronomicalSettingType.Sunrise)
             return -1;
 
         return 1;
@@ -925,7 +926,7 @@ public static class ScheduleCodec
         }
         catch (Exception ex)
         {
-            LogManager.Logger.Trace(ex.Message);
+            AppLog.Logger.WriteDebug(ex.Message);
         }
 
         return 0;

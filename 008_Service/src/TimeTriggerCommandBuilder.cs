@@ -29,7 +29,7 @@ internal static class TimeTriggerCommandBuilder {
 
         // Stays null if the calculation throws; astronomical ordering then fails below and falls
         // back to the unordered list.
-        AstroTimes astroTimes = null;
+        DaylightClampTimes astroTimes = null;
         try {
             Location location = device.Location;
             // The 90.833 degree zenith is the usual sunrise/sunset definition that allows for
@@ -57,10 +57,10 @@ internal static class TimeTriggerCommandBuilder {
         // of the override steps its entry owns.
         foreach (TimeTriggerEntry entry in entries) {
             if (IsRunnable(entry) && entry.TriggerOverride != null) {
-                OverrideStep[] steps = TimeTriggerHelper.GetOverrideSteps(entry);
-                List<Tuple<byte, OverrideStep>> numberedSteps = new List<Tuple<byte, OverrideStep>>();
-                foreach (OverrideStep step in steps) {
-                    numberedSteps.Add(new Tuple<byte, OverrideStep>(stepIndex++, step));
+                CronDate[] steps = ScheduleCodec.BuildScheduleSegments(entry);
+                List<Tuple<byte, CronDate>> numberedSteps = new List<Tuple<byte, CronDate>>();
+                foreach (CronDate step in steps) {
+                    numberedSteps.Add(new Tuple<byte, CronDate>(stepIndex++, step));
                 }
                 publisher.MergeFrom(StoreOverrideSteps(device, entry, overrideStepIds, numberedSteps));
             }
@@ -80,7 +80,7 @@ internal static class TimeTriggerCommandBuilder {
             // with ordered false.
             if (entry.TimeTriggerEnableMode != EnableMode.Always) {
                 try {
-                    triggers = TimeTriggerHelper.OrderTriggers(entry.TimeTriggers);
+                    triggers = ScheduleCodec.SortEntries(entry.TimeTriggers);
                     ordered = true;
                 } catch (InvalidOperationException) {
                     triggers = entry.TimeTriggers.ToList();
@@ -88,7 +88,7 @@ internal static class TimeTriggerCommandBuilder {
                 }
                 if (!ordered) {
                     try {
-                        triggers = TimeTriggerHelper.OrderTriggersByAstroTimes(entry.TimeTriggers, astroTimes);
+                        triggers = ScheduleCodec.FilterEntriesByWindow(entry.TimeTriggers, astroTimes);
                         ordered = true;
                     } catch (Exception) {
                         ordered = false;
@@ -169,6 +169,17 @@ internal static class TimeTriggerCommandBuilder {
         return publisher;
     }
 
+    /// <summary>
+    /// A device's setup before the runner's triggers are stored: its clock and daylight saving, then
+    /// its trigger overrides, time triggers and override steps cleared.
+    /// </summary>
+    public static CommandPublisher BuildDeviceSetup(Device device) {
+        CommandPublisher publisher = new CommandPublisher();
+        publisher.MergeFrom(BuildClockSync(device));
+        publisher.MergeFrom(BuildTimeTriggerReset(device));
+        return publisher;
+    }
+
     public static CommandPublisher RefreshTimeTriggers(Device device) {
         CommandPublisher publisher = new CommandPublisher();
         publisher.Queue(device, CommandFactory.CreateRefreshTimeTriggers(DeviceExtensions.DeviceControlTarget(device)));
@@ -219,7 +230,7 @@ internal static class TimeTriggerCommandBuilder {
             if (trigger.AstronomicalOffset == null) {
                 return false;
             }
-        } else if (trigger.TimeTriggerType == TimeTriggerType.Loop && trigger.LoopTime == 0) {
+        } else if (trigger.TimeTriggerType == TimeTriggerType.Loops && trigger.LoopTime == 0) {
             return false;
         }
         return true;
@@ -281,7 +292,7 @@ internal static class TimeTriggerCommandBuilder {
     private static CommandPublisher StoreTimeTrigger(Device device, TimeTriggerEntry entry, TimeTrigger trigger, Scene scene, ushort index, byte[] overrideStepIds) {
         CommandPublisher publisher = new CommandPublisher();
         bool enabled = true;
-        TriggerPayload payload = TimeTriggerHelper.CreatePayload(trigger, overrideStepIds);
+        CronGroupEntry payload = ScheduleCodec.BuildScheduleRecord(trigger, overrideStepIds);
         bool cachedBuildingCode = entry.BuildingCodeEnable && DeviceRequirementExtensions.LocationSupportsRemoteShowCached(entry.Location) && entry.BuildingCodeLinkedKeypad == null;
         bool keypadBuildingCode = entry.BuildingCodeEnable && entry.BuildingCodeLinkedKeypad != null;
         bool firmwareBuildingCode = entry.BuildingCodeEnable && DeviceRequirementExtensions.LocationUpdateRequiredFirmwareVersions(entry.Location) && entry.BuildingCodeLinkedKeypad == null;
@@ -305,7 +316,7 @@ internal static class TimeTriggerCommandBuilder {
         }
 
         int buttonFlags = 0;
-        Address targetAddress;
+        TargetAddress targetAddress;
         if (keypadBuildingCode) {
             // Takes the id of button 4 and sets bits 16 and 17 (65536 and 131072). First throws if
             // the keypad has no button 4.
@@ -320,7 +331,7 @@ internal static class TimeTriggerCommandBuilder {
         // Photosensor control is only flagged on the trigger at locations without cached remote
         // show support.
         bool photosensorControlled = entry.PhotosensorControlled && !DeviceRequirementExtensions.LocationSupportsRemoteShowCached(entry.Location);
-        publisher.Queue(device, CommandFactory.CreateStoreTimeTrigger(DeviceExtensions.DeviceControlTarget(device), index, payload, TimeTriggerHelper.GetRunDays(entry), TimeTriggerHelper.GetRunTime(entry), targetAddress, (ushort)sceneId, enabled, entry.EnableMBOverride, photosensorControlled, keypadBuildingCode, buttonFlags, firmwareBuildingCode));
+        publisher.Queue(device, CommandFactory.CreateStoreTimeTrigger(DeviceExtensions.DeviceControlTarget(device), index, payload, ScheduleCodec.StructCurrentDateFromTimeTrigger(entry), ScheduleCodec.StructNextDateFromTimeTrigger(entry), targetAddress, (ushort)sceneId, enabled, entry.EnableMBOverride, photosensorControlled, keypadBuildingCode, buttonFlags, firmwareBuildingCode));
         return publisher;
     }
 
@@ -330,9 +341,9 @@ internal static class TimeTriggerCommandBuilder {
         return publisher;
     }
 
-    private static CommandPublisher StoreOverrideSteps(Device device, TimeTriggerEntry entry, Dictionary<TimeTriggerEntry, List<byte>> overrideStepIds, IEnumerable<Tuple<byte, OverrideStep>> steps) {
+    private static CommandPublisher StoreOverrideSteps(Device device, TimeTriggerEntry entry, Dictionary<TimeTriggerEntry, List<byte>> overrideStepIds, IEnumerable<Tuple<byte, CronDate>> steps) {
         CommandPublisher publisher = new CommandPublisher();
-        foreach (Tuple<byte, OverrideStep> step in steps) {
+        foreach (Tuple<byte, CronDate> step in steps) {
             if (!overrideStepIds.ContainsKey(entry.TriggerOverride)) {
                 overrideStepIds[entry.TriggerOverride] = new List<byte>();
             }

@@ -39,7 +39,7 @@ public class TimeZoneHelper
     public static TimeSpan GetCurrentUtcOffset(string id)
     {
         DateTimeZone dateTimeZone = TzdbDateTimeZoneSource.Default.ForId(id);
-        return dateTimeZone.GetUtcOffset(SystemClock.Instance.Now).ToTimeSpan();
+        return dateTimeZone.GetUtcOffset(NodaTime.SystemClock.Instance.GetCurrentInstant()).ToTimeSpan();
     }
 
     /// <summary>
@@ -49,7 +49,7 @@ public class TimeZoneHelper
     public static TimeSpan GetEpochUtcOffset(string id)
     {
         DateTimeZone dateTimeZone = TzdbDateTimeZoneSource.Default.ForId(id);
-        return dateTimeZone.GetUtcOffset(Instant.FromSecondsSinceUnixEpoch(0)).ToTimeSpan();
+        return dateTimeZone.GetUtcOffset(Instant.FromUnixTimeSeconds(0)).ToTimeSpan();
     }
 
     /// <summary>
@@ -62,10 +62,10 @@ public class TimeZoneHelper
             return 0;
 
         DateTimeZone zone = TzdbDateTimeZoneSource.Default.ForId(timezoneID);
-        Offset utcNoDSTOffset = zone.GetUtcOffset(Instant.FromSecondsSinceUnixEpoch(0));
+        Offset utcNoDSTOffset = zone.GetUtcOffset(Instant.FromUnixTimeSeconds(0));
         // About 180 days after the epoch falls in mid-summer for the northern hemisphere; a
         // southern zone gives the opposite sign.
-        Offset utcDSTOffset = zone.GetUtcOffset(Instant.FromSecondsSinceUnixEpoch(6 * 30 * 24 * 60 * 60));
+        Offset utcDSTOffset = zone.GetUtcOffset(Instant.FromUnixTimeSeconds(6 * 30 * 24 * 60 * 60));
 
         return ToDecimalHours((utcDSTOffset - utcNoDSTOffset).ToTimeSpan());
     }
@@ -83,23 +83,23 @@ public class TimeZoneHelper
         return zoneIntervals.Select(zoneInterval => zoneInterval.IsoLocalEnd).Where(localEnd => localEnd.Year == year);
     }
 
-    public static GammaTimeIntervalSpecSimple BuildPrimaryDefinition()
+    public static CronDateTime BuildPrimaryDefinition()
     {
-        OverrideStep dst = new OverrideStep() { hour = TimeTriggerHelper.ParseHour("0"), minute = TimeTriggerHelper.ParseMinute("2"), zoneCode = 4 };
-        GammaTimeIntervalSpecSimple newTimeSched = new GammaTimeIntervalSpecSimple();
-        newTimeSched.start = dst;
-        newTimeSched.stop = TimeTriggerHelper.ParseStop("2");
-        newTimeSched.rest = TimeTriggerHelper.ParseRest("0");
+        CronDate dst = new CronDate() { DayOfWeek = ScheduleCodec.DayFieldByteFromCommaSeperatedString("0"), Month = ScheduleCodec.ToMonthMask("2"), CronDateOptions = 4 };
+        CronDateTime newTimeSched = new CronDateTime();
+        newTimeSched.Date = dst;
+        newTimeSched.Hour = ScheduleCodec.DaysFieldByteFromCommaSeperatedString("2");
+        newTimeSched.Minute = ScheduleCodec.ToDayMask64("0");
         return newTimeSched;
     }
 
-    public static GammaTimeIntervalSpecSimple BuildSecondaryDefinition()
+    public static CronDateTime BuildSecondaryDefinition()
     {
-        OverrideStep dst = new OverrideStep() { hour = TimeTriggerHelper.ParseHour("0"), minute = TimeTriggerHelper.ParseMinute("10"), zoneCode = 2 };
-        GammaTimeIntervalSpecSimple newTimeSched = new GammaTimeIntervalSpecSimple();
-        newTimeSched.start = dst;
-        newTimeSched.stop = TimeTriggerHelper.ParseStop("2");
-        newTimeSched.rest = TimeTriggerHelper.ParseRest("0");
+        CronDate dst = new CronDate() { DayOfWeek = ScheduleCodec.DayFieldByteFromCommaSeperatedString("0"), Month = ScheduleCodec.ToMonthMask("10"), CronDateOptions = 2 };
+        CronDateTime newTimeSched = new CronDateTime();
+        newTimeSched.Date = dst;
+        newTimeSched.Hour = ScheduleCodec.DaysFieldByteFromCommaSeperatedString("2");
+        newTimeSched.Minute = ScheduleCodec.ToDayMask64("0");
         return newTimeSched;
     }
 

@@ -183,6 +183,10 @@ public partial class EnumCodec
         kSetLampStateOptions_SetAll = 15,
         // The names the device facade (DeviceController, ControllerSession) uses.
         All = kSetLampStateOptions_SetAll,
+        // 008's KeypadLogicBuilder: the part a photosensor sets (the brightness), and the parts a
+        // button or scene sets beside a photosensor (all but the brightness).
+        Photosensor = kSetLampStateOptions_SetBrightness,
+        Sensor = kSetLampStateOptions_SetChromaticity | kSetLampStateOptions_SetWhiteLevel | kSetLampStateOptions_SetOnOff,
         // 008's LightingService2: how the device takes the state (flags beside the parts set): it
         // leaves an off lamp's mode, interrupts an off pulse, stores the state as the last one, and
         // acknowledges (the behaviour flags its renamed twin LampController names).
@@ -210,6 +214,9 @@ public partial class EnumCodec
         kSetMasterOptions_OverrideContent,
         // 008's LightingService2: the master brightness / a dimmer's level applied with the state.
         Brightness = kSetMasterOptions_Apply,
+        // 008's KeypadLogicBuilder: a scene trigger's master brightness, set at once or faded.
+        SetBrightness = kSetMasterOptions_Apply,
+        FadeBrightness = kSetMasterOptions_ApplyWithLampFade,
         Intensity = kSetMasterOptions_Apply,
         // 007's lighting screen: the master setting its group commands carry, applied.
         Enable = kSetMasterOptions_Apply

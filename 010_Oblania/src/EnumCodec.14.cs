@@ -427,6 +427,8 @@ public partial class EnumCodec {
         DMX_INPUT = kInterfaceType_DMXInput,
         KEYPAD = kInterfaceType_Keypad,
         Keypad = kInterfaceType_Keypad,
+        // 008's KeypadLogicBuilder: a keypad's button (its number as the port).
+        keyed = kInterfaceType_Button,
         MEMORY = kInterfaceType_Memory,
         Memory = kInterfaceType_Memory,
         NONE = kInterfaceType_None,

@@ -8,7 +8,11 @@ public partial class EnumCodec
     {
         kFaceplateCfg_useTriggerBrightness = 1, kFaceplateCfg_allowPowerDown = 2, kFaceplateCfg_allowLock = 4, kFaceplateCfg_allPower = 8, 
         kFaceplateCfg_useGlobalMaster = 16, kFaceplateCfg_globalSlider = 32, kFaceplateCfg_haveDoubleTap = 64, kFaceplateCfg_havePressAndHold = 128, 
-        kFaceplateCfg_dimOnTrigger = 256, kFaceplateCfg_cascaded = 512, kFaceplateCfg_disableFader = 1024, kFaceplateCfg_onToLocal = 2048
+        kFaceplateCfg_dimOnTrigger = 256, kFaceplateCfg_cascaded = 512, kFaceplateCfg_disableFader = 1024, kFaceplateCfg_onToLocal = 2048,
+        // 008's KeypadLogicBuilder (an Ember keypad's faceplate): the lock button may lock, the
+        // faceplate starts in programming mode, a power action is added to its buttons, and the
+        // location's firmware needs the update.
+        kFaceplateCfg_canLock = 4096, kFaceplateCfg_programmingMode = 8192, kFaceplateCfg_addPower = 16384, kFaceplateCfg_updateRequired = 32768
     }
 
     public enum TFaceplateStatus
@@ -177,6 +181,11 @@ public partial class EnumCodec
         /// </summary>
         kLogicAction_removeAll = 1, kLogicAction_removeAddr = 2, kLogicAction_normal = 3, kLogicAction_add = 4, 
         kLogicAction_rem = 5, kLogicAction_removeAllForLogical = 6, kLogicAction_save = 7, kLogicAction_saveAll = 8,
+        // 008's KeypadLogicBuilder: all of a keypad's logic cleared, a button's logic replaced by the
+        // entries given, and the keypad's logic saved for it to take up.
+        ClearAllLogicActions = kLogicAction_removeAll,
+        ClearLogicByActionProfile = kLogicAction_removeAllForLogical,
+        ParseListFromLogicFile = kLogicAction_save,
         // The names the device facade (DeviceController, ControllerSession) uses.
         DeleteAllLogicGroups = kLogicAction_removeAll
     }
@@ -263,7 +272,11 @@ public partial class EnumCodec
     {
         kShowFilterMode_off = 0, kShowFilterMode_colorOnly = 1, kShowFilterMode_any = 2,
         // The names the controller, service and UI code use for members above.
-        Off = kShowFilterMode_off
+        Off = kShowFilterMode_off,
+        // 008's TimeTriggerCommandBuilder: a classic-compatibility location's filter (colour only) and
+        // any other's (any content).
+        Legacy = kShowFilterMode_colorOnly,
+        Standard = kShowFilterMode_any
     }
 
     public enum TSigWireSubType

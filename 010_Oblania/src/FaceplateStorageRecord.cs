@@ -1,7 +1,7 @@
 /// <summary>
 /// Tagged record: a header value selects which chunk type follows it.
 /// </summary>
-public class FaceplateStorageRecord {
+public class FaceplateStorageRecord : IRecordSerializer {
 /// file: ket_structs.h v60
 /// TFaceplateStorageHeaderChunk headerChunk; = TFaceplateStorageHeaderChunk (enum)
 private EnumCodec.TFaceplateStorageHeaderChunk header;
@@ -155,6 +155,18 @@ private ICursorCodec chunk;
         sizeNeeded += EnumCodec.FaceplateStorageHeaderChunkSize (Header);
         sizeNeeded += Chunk.SerialLength ();
         return sizeNeeded;
+    }
+    /// <summary>
+    /// As the payload of SetFaceplateConfig / SetButtonConfig and their replies (OpcodePacket).
+    /// </summary>
+    public int serialize (byte [] _cgen_dest, int _cgen_offset) {
+        return Write (_cgen_dest, _cgen_offset);
+    }
+    public int serialLength () {
+        return GetSize ();
+    }
+    public int deserialize (byte [] _cgen_src, int _cgen_offset) {
+        return Read (_cgen_src, _cgen_offset);
     }
     /// file: ket_structs.h v60
     /// struct TFaceplateStorage {

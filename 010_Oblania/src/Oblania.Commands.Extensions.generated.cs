@@ -285,11 +285,11 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
     public TimerRecord GetLocalAddressesFromGroupPayload { get { return payload as TimerRecord; } }
     public FlaggedGroups GetLocalAddressesFromGroupResponsePayload { get { return payload as FlaggedGroups; } }
     public StatusRecord3 KeypadSetMasterGroupPayload { get { return payload as StatusRecord3; } }
-    public ContainerRecord SetFaceplateConfigPayload { get { return payload as ContainerRecord; } }
-    public ContainerRecord SetButtonConfigPayload { get { return payload as ContainerRecord; } }
-    public ContainerRecord SetFaceplateFactorySettingsPayload { get { return payload as ContainerRecord; } }
-    public ContainerRecord GetFaceplateConfigResponsePayload { get { return payload as ContainerRecord; } }
-    public ContainerRecord GetButtonConfigResponsePayload { get { return payload as ContainerRecord; } }
+    public FaceplateStorageRecord SetFaceplateConfigPayload { get { return payload as FaceplateStorageRecord; } }
+    public FaceplateStorageRecord SetButtonConfigPayload { get { return payload as FaceplateStorageRecord; } }
+    public FaceplateStorageRecord SetFaceplateFactorySettingsPayload { get { return payload as FaceplateStorageRecord; } }
+    public FaceplateStorageRecord GetFaceplateConfigResponsePayload { get { return payload as FaceplateStorageRecord; } }
+    public FaceplateStorageRecord GetButtonConfigResponsePayload { get { return payload as FaceplateStorageRecord; } }
     public FaceplateStatusRecord SetFaceplateConfigResponsePayload { get { return payload as FaceplateStatusRecord; } }
     public FaceplateStatusRecord SetButtonConfigResponsePayload { get { return payload as FaceplateStatusRecord; } }
     public FaceplateStatusRecord SetFaceplateFactorySettingsResponsePayload { get { return payload as FaceplateStatusRecord; } }
@@ -427,6 +427,12 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
     public Oblania.Types.Packet2 BurnInEEpromTokensPayload { get { return payload as Oblania.Types.Packet2; } }
     public Frame BurnInEEpromTokensResponsePayload { get { return payload as Frame; } }
     public I2cLogActionMessage BurnInEEpromLogPayload { get { return payload as I2cLogActionMessage; } }
+    public StoredTimeTrigger StoreTimeTriggerPayload { get { return payload as StoredTimeTrigger; } }
+    public StoredOverrideStep StoreOverrideStepPayload { get { return payload as StoredOverrideStep; } }
+    public BitMask128 SetShowMaskPayload { get { return payload as BitMask128; } }
+    public Uint32Value SetShowValuePayload { get { return payload as Uint32Value; } }
+    public ButtonSubscriptions SetButtonSubscriptionsPayload { get { return payload as ButtonSubscriptions; } }
+    public KeypadTimeTriggers SetKeypadTimeTriggersPayload { get { return payload as KeypadTimeTriggers; } }
     #endregion Typed payload accessors
 
     #region Constructors
@@ -1230,7 +1236,7 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
             case EnumCodec.OpcodeType.kOpcodeType_SetFaceplateFactorySettings:
             case EnumCodec.OpcodeType.kOpcodeType_GetFaceplateConfigResponse:
             case EnumCodec.OpcodeType.kOpcodeType_GetButtonConfigResponse:
-                payload = new ContainerRecord();
+                payload = new FaceplateStorageRecord();
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_SetFaceplateConfigResponse:
             case EnumCodec.OpcodeType.kOpcodeType_SetButtonConfigResponse:
@@ -1616,6 +1622,24 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_BurnInEEpromLog:
                 payload = new I2cLogActionMessage();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_StoreTimeTrigger:
+                payload = new StoredTimeTrigger();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_StoreOverrideStep:
+                payload = new StoredOverrideStep();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetShowMask:
+                payload = new BitMask128();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetShowValue:
+                payload = new Uint32Value();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetButtonSubscriptions:
+                payload = new ButtonSubscriptions();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetKeypadTimeTriggers:
+                payload = new KeypadTimeTriggers();
                 break;
             default:
                 return offset;

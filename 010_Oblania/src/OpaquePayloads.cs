@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// The payload records that OpcodePacket builds for the group-membership, keypad master-group and
-/// faceplate/button configuration opcodes. No file declares them and no caller reads a field of
+/// The payload records that OpcodePacket builds for the group-membership and keypad master-group
+/// opcodes. No file declares them and no caller reads a field of
 /// theirs, so their layout is not known here: each carries its bytes as they stand. The payload is
 /// the last part of an OpcodePacket, so reading takes every byte from the offset to the end.
 /// </summary>
@@ -49,4 +49,3 @@ public class FlaggedSamples : OpaquePayload { }
 public class TimerRecord : OpaquePayload { }
 public class FlaggedGroups : OpaquePayload { }
 public class StatusRecord3 : OpaquePayload { }
-public class ContainerRecord : OpaquePayload { }

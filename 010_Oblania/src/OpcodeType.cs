@@ -830,6 +830,25 @@ public partial class EnumCodec
         /// satellite's linear info, which this opcode's record (PublishingPropagatorResponse) does not carry.
         /// </summary>
         START_PROP_RESPONSE                                         = kOpcodeType_PublishingPropagatorCommandResponse,
+        /// <summary>
+        /// 008's TimeTriggerCommandBuilder: a time trigger stored on the trigger runner at its index
+        /// (StoredTimeTrigger), an override step stored at its id (StoredOverrideStep), the clearing of
+        /// all override steps and of all trigger overrides, a device's show mask (BitMask128) and show
+        /// value (Uint32Value), and the runner's refresh of its stored triggers.
+        /// </summary>
+        kOpcodeType_StoreTimeTrigger                                = 870,
+        kOpcodeType_StoreOverrideStep                               = 871,
+        kOpcodeType_ClearOverrideSteps                              = 872,
+        kOpcodeType_ClearTriggerOverrides                           = 873,
+        kOpcodeType_SetShowMask                                     = 874,
+        kOpcodeType_SetShowValue                                    = 875,
+        kOpcodeType_RefreshTimeTriggers                             = 876,
+        /// <summary>
+        /// 008's KeypadLogicBuilder: the buttons whose presses a keypad reports (ButtonSubscriptions)
+        /// and its timer buttons' show groups (KeypadTimeTriggers).
+        /// </summary>
+        kOpcodeType_SetButtonSubscriptions                          = 877,
+        kOpcodeType_SetKeypadTimeTriggers                           = 878,
 
 	};
 }

@@ -630,7 +630,11 @@ namespace Oblania.Data.Entities
             [System.ComponentModel.Description("Oblania with Quantum")]
             Strict = OblaniaWithQuantum,
             [System.ComponentModel.Description("Oblania with HomeWorks QS")]
-            FutureStrict = OblaniaWithHomeworksQS
+            FutureStrict = OblaniaWithHomeworksQS,
+            // 008's TimeTriggerCommandBuilder: a location integrated with the classic (HomeWorks QS) system,
+            // whose devices' show filter passes colour only (that system sets the intensity).
+            [System.ComponentModel.Description("Oblania with HomeWorks QS")]
+            Classic = OblaniaWithHomeworksQS
         };
 
         #endregion Enums

@@ -160,6 +160,10 @@ namespace Oblania.Data.Entities
         VirtualSlider,
         LOAD,
         PUT_IN_SATELLITE,
+        // KeypadLogicBuilder's names for the buttons that are pressed and that switch (their presses
+        // are subscribed): the scene and power buttons.
+        Press = Scene,
+        Switch = Power,
         // The 007 control screens' names for two of these: the scene buttons (their count is the keypad's number of
         // scene buttons, they get its default content) and a published power button.
         NormalSimple = Scene,
@@ -204,7 +208,10 @@ namespace Oblania.Data.Entities
         None = 15,
         // 007's keypad button screen: an X2 faceplate whose intensity buttons are one part of a cascaded set of buttons
         // across linked keypads (no member of that meaning above).
-        Cascaded = 16
+        Cascaded = 16,
+        // KeypadLogicBuilder: the Tangent V2 faceplate, which is configured in programming mode, never
+        // powers down and gets no added power action.
+        KI_BUTTON_TANGENT_V2 = 17
     }
 
     /// <summary>How a time trigger entry enables its shows.</summary>

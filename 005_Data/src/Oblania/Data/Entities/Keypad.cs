@@ -592,9 +592,9 @@ namespace Oblania.Data.Entities
         /// Will return a list of logic entries that should be added to children. If the list is empty, the keypad is not in any hierarchies.
         /// </summary>
         /// <returns>A list of logic entries that should be added to children</returns>
-        public List<TLogicEntry> GetChildKeypadLogicEntries()
+        public List<LogicEntry> GetChildKeypadLogicEntries()
         {
-            var logicEntries = new List<TLogicEntry>();
+            var logicEntries = new List<LogicEntry>();
 
             bool shouldCreateShowByKeypadLogic = false;
 
@@ -1755,6 +1755,10 @@ namespace Oblania.Data.Entities
             Master = Primary,
             Linked = Mirrored,
             LinkPending = 4,
+            // KeypadLogicBuilder's names: a keypad that is linked to no other, and one that follows its
+            // primary (its buttons publish the primary's master group).
+            Standalone = None,
+            Secondary = Mirrored,
             // TimeTriggerOptionsViewModel's name: a keypad linked to no other.
             Independent = None,
         }
@@ -1762,6 +1766,8 @@ namespace Oblania.Data.Entities
         public enum KeypadLockStyle
         {
             StepButton = 0,
+            // KeypadLogicBuilder's name: the step button toggles the lock.
+            Toggle = StepButton,
             SceneButton = 1,
         }
 	}

@@ -8,19 +8,21 @@ namespace Oblania.Data.Entities
     /// </summary>
     public static class ImxTargetedBudDataContainer
     {
+        // A child keypad's entry: its buttons (the device protocol's button interface), a rule-engine
+        // entry beside the sync (1) and exclusive (2) ones, applied as an entry in force.
         public enum InterfaceType
         {
-            skLogicTypeBtnKey
+            skLogicTypeBtnKey = (int)EnumCodec.InterfaceType.kInterfaceType_Button
         }
 
         public enum TLogicType
         {
-            LogicTypeRuleEngine
+            LogicTypeRuleEngine = 3
         }
 
         public enum TLogicAction
         {
-            LogicActionSetupNames
+            LogicActionSetupNames = (int)EnumCodec.TLogicAction.kLogicAction_normal
         }
 
         public enum TX1FaceplateButtonConfiguration
@@ -42,37 +44,24 @@ namespace Oblania.Data.Entities
         }
     }
 
-    /// <summary>Address of a rule-engine logic entry: network, device, interface, primary and master.</summary>
-    public class TLogicId
+    /// <summary>
+    /// Address of a rule-engine logic entry: network, device, interface, primary and master (the
+    /// device protocol's ExtendedAddress: PAN, logical address, interface, channel, sub-channel).
+    /// </summary>
+    public class TLogicId : ExtendedAddress
     {
         public TLogicId(ushort networkAddress, ushort deviceAddress, ImxTargetedBudDataContainer.InterfaceType interfaceType, ushort primaryId, ushort masterId)
+            : base(networkAddress, deviceAddress, (EnumCodec.InterfaceType)interfaceType, primaryId, masterId)
         {
-            NetworkAddress = networkAddress;
-            DeviceAddress = deviceAddress;
-            InterfaceType = interfaceType;
-            PrimaryId = primaryId;
-            MasterId = masterId;
         }
-
-        public ushort NetworkAddress { get; private set; }
-        public ushort DeviceAddress { get; private set; }
-        public ImxTargetedBudDataContainer.InterfaceType InterfaceType { get; private set; }
-        public ushort PrimaryId { get; private set; }
-        public ushort MasterId { get; private set; }
     }
 
-    /// <summary>One rule-engine logic entry that a keypad hands to its child keypads.</summary>
-    public class TLogicEntry
+    /// <summary>One rule-engine logic entry that a keypad hands to its child keypads (a LogicEntry).</summary>
+    public class TLogicEntry : LogicEntry
     {
         public TLogicEntry(TLogicId id, ImxTargetedBudDataContainer.TLogicType type, ImxTargetedBudDataContainer.TLogicAction action)
+            : base(id, (EnumCodec.TLogicType)type, (EnumCodec.TLogicAction)action)
         {
-            Id = id;
-            Type = type;
-            Action = action;
         }
-
-        public TLogicId Id { get; private set; }
-        public ImxTargetedBudDataContainer.TLogicType Type { get; private set; }
-        public ImxTargetedBudDataContainer.TLogicAction Action { get; private set; }
     }
 }

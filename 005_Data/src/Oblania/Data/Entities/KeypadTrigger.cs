@@ -18,7 +18,10 @@ namespace Oblania.Data.Entities
         {
             Empty,
             Scene,
-            TimeTriggerEntry
+            TimeTriggerEntry,
+            // KeypadLogicBuilder's names: no content, and a show (a timer button).
+            None = Empty,
+            Timer = TimeTriggerEntry
         }
 
         public const string Identifier = "KeypadTrigger";
