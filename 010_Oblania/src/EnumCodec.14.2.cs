@@ -203,7 +203,16 @@ public partial class EnumCodec
         SetOnOffState = kSetLampStateOptions_SetOnOff,
         SetTargetLumen = kSetLampStateOptions_SetBrightness,
         ResetOnOffState = 0,
-        SetReportingBindings = 0
+        SetReportingBindings = 0,
+        // 008's DeviceMessageBuilder (a scene's steps, stored with these options): no part changed,
+        // the on/off part, the brightness part; the step follows the photosensor's intensity (bit 0:
+        // 005's DMXOutputValues.GetGeneratedDMXScene reads that bit as its fade bit), and lamps left
+        // on are turned off when the scene comes on (bit 2, the remaining one of the low four).
+        NoChangeState = 0,
+        OnOffValid = kSetLampStateOptions_SetOnOff,
+        IntensityPercentageAbsolute = kSetLampStateOptions_SetBrightness,
+        PhotosensorIntensityRelative = kSetLampStateOptions_SetChromaticity,
+        DisableLampsWhenTurnedOn = kSetLampStateOptions_SetWhiteLevel
     }
 
     public enum SetMasterOptions

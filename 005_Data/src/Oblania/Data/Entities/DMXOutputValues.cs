@@ -634,7 +634,13 @@ namespace Oblania.Data.Entities
             // 008's TimeTriggerCommandBuilder: a location integrated with the classic (HomeWorks QS) system,
             // whose devices' show filter passes colour only (that system sets the intensity).
             [System.ComponentModel.Description("Oblania with HomeWorks QS")]
-            Classic = OblaniaWithHomeworksQS
+            Classic = OblaniaWithHomeworksQS,
+            // 008's publish builders: the integration (telnet) installation, whose hubs count as telnet hubs
+            // (Legacy) and whose scenes turn off the lamps left on when they come on.
+            [System.ComponentModel.Description("Oblania with HomeWorks QS")]
+            Legacy = OblaniaWithHomeworksQS,
+            [System.ComponentModel.Description("Oblania with HomeWorks QS")]
+            DisableLightsOnWhenSceneChanges = OblaniaWithHomeworksQS
         };
 
         #endregion Enums

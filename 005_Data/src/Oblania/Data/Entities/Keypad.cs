@@ -1761,6 +1761,8 @@ namespace Oblania.Data.Entities
             Secondary = Mirrored,
             // TimeTriggerOptionsViewModel's name: a keypad linked to no other.
             Independent = None,
+            // LocalAddressPublisher's name: a keypad linked to no other (it answers for itself, as a primary).
+            NotApplicable = None,
         }
 
         public enum KeypadLockStyle
