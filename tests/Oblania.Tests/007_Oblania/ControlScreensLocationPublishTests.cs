@@ -80,7 +80,7 @@ namespace Oblania.Tests.ControlScreens
 
         // Waits for the publish screen's outcome: no error is shown and the publish succeeds; the scene's steps are
         // stored under its id for its groups.
-        static async Task<List<KeyValuePair<string, byte[]>>> Published(Installation installation)
+        internal static async Task<List<KeyValuePair<string, byte[]>>> Published(Installation installation)
         {
             Assert.True(await ControlScreensLampTests.Eventually(() => installation.EventsNow().Any(e => e.EndsWith("Publish Succeeded") || e.StartsWith("PublishFailure")) || installation.Errors.Any()), "nothing published");
             Assert.Empty(installation.Errors);
@@ -92,7 +92,7 @@ namespace Oblania.Tests.ControlScreens
             return received;
         }
 
-        class Installation
+        internal class Installation
         {
             public DeviceStandIn StandIn;
             public Location Location;
@@ -116,7 +116,7 @@ namespace Oblania.Tests.ControlScreens
             }
         }
 
-        static async Task WithInstallation(Func<Installation, ViewModelFactory, InstallationConnection, InstallationDetailModuleViewModel, LightingViewModel, Task> job)
+        internal static async Task WithInstallation(Func<Installation, ViewModelFactory, InstallationConnection, InstallationDetailModuleViewModel, LightingViewModel, Task> job)
         {
             using (DeviceStandIn standIn = new DeviceStandIn(0))
             {

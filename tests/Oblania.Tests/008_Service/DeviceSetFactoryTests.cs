@@ -11,7 +11,7 @@ namespace Oblania.Tests.Service
     /// </summary>
     public class DeviceSetFactoryTests
     {
-        private static async Task<List<KeyValuePair<string, byte[]>>> PublishAsync(string builder, HashSet<Device> devices, params object[] arguments)
+        internal static async Task<List<KeyValuePair<string, byte[]>>> PublishAsync(string builder, HashSet<Device> devices, params object[] arguments)
         {
             using (DeviceStandIn standIn = new DeviceStandIn(0))
             {
