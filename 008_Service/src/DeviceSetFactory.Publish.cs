@@ -84,18 +84,12 @@ internal static partial class DeviceSetFactory
 
     /// <summary>
     /// The whole location's publish. It stands for PublishingExtensions.CreateLocationPublisher
-    /// until the builders it also needs are in the build (AnalogCommandBuilder, SatelliteDmxMessages,
-    /// DimmerCurveBuilder): the steps those take are checked
-    /// first, in CreateLocationPublisher's order, and a location holding their content is refused (no 010
-    /// record carries their messages), so a refused location builds nothing; the other steps run as
-    /// CreateLocationPublisher runs them (of its preparation, the master groups' addresses).
+    /// with all its steps: they run as CreateLocationPublisher runs them (of its preparation, the master
+    /// groups' addresses), the satellite steps (ForSatellites) after the scenes.
     /// </summary>
     public static DeviceSet Create(Location location)
     {
         var provisioned = location.ProvisionedDevices;
-        Refuse(provisioned.OfType<Satellite>().Any(), "the satellites' DMX and analog I/O", "AnalogCommandBuilder, SatelliteDmxMessages");
-        Refuse(location.Dimmers.Any(x => x.Device != null && x.Device.IsProvisioned), "the switch dimmer curves", "DimmerCurveBuilder");
-        Refuse(location.AnalogIoConfigurations.Any(), "the location's analog I/O", "AnalogCommandBuilder");
 
         AppLog.Instance.Info("Creating Location publisher");
         var sw = Stopwatch.StartNew();
@@ -115,6 +109,7 @@ internal static partial class DeviceSetFactory
         }
         publisher.MergeFrom(CreateKeypadSetupDeviceSet(location.ProvisionedDevices.OfType<Keypad>(), true));
         publisher.MergeFrom(location.Scenes.Where(x => x.SceneType != Scene.SceneTypes.Package).CreateSceneMessages(true));
+        publisher.MergeFrom(ForSatellites(location));
         IEnumerable<Lamp> lamps = provisioned.OfType<Lamp>();
         publisher.MergeFrom(lamps.CreateLampMessages(false));
         if (DeviceRequirementExtensions.LocationAllDevicesSupportLampFeature(location))
@@ -132,6 +127,42 @@ internal static partial class DeviceSetFactory
     }
 
     /// <summary>
+    /// The location publish's satellite steps, as CreateLocationPublisher takes them: each provisioned
+    /// satellite's analog input master group and DMX input master group get their targets again
+    /// (PrepareLocationForPublish), then each satellite's analog I/O (AnalogCommandBuilder), flushed ahead
+    /// of its DMX input and output messages (CreateSatelliteMessages), the installed switch dimmers'
+    /// curves (CreateDimmerMessages) and the location's master brightness default
+    /// (AnalogCommandBuilder.BuildLocationCommands).
+    /// </summary>
+    public static DeviceSet ForSatellites(Location location)
+    {
+        List<Satellite> satellites = location.ProvisionedDevices.OfType<Satellite>().ToList();
+        foreach (Satellite satellite in satellites)
+        {
+            AnalogCommandBuilder.RefreshMasterGroupTargets(satellite);
+            SatelliteDmxMessages.SyncDmxTargets(satellite);
+        }
+
+        var publisher = new CommandPublisher();
+        foreach (Satellite satellite in satellites)
+        {
+            publisher.MergeFrom(AnalogCommandBuilder.BuildSatelliteCommands(satellite, true, true));
+        }
+        publisher.FlushQueued();
+        foreach (Satellite satellite in satellites)
+        {
+            publisher.MergeFrom(SatelliteDmxMessages.BuildSatelliteMessages(satellite, true));
+            publisher.MergeFrom(SatelliteOutputMessages.BuildFixtureMessages(satellite));
+        }
+        foreach (Dimmer dimmer in location.Dimmers.Where(x => x.Device != null && x.Device.Status == Device.DeviceStatus.Installed))
+        {
+            publisher.MergeFrom(DimmerCurveBuilder.BuildCurves(dimmer));
+        }
+        publisher.MergeFrom(AnalogCommandBuilder.BuildLocationCommands(location));
+        return publisher;
+    }
+
+    /// <summary>
     /// The whole location's publish (Create).
     /// </summary>
     public static DeviceSet CreateLocationDeviceSet(Location location)
@@ -145,13 +176,5 @@ internal static partial class DeviceSetFactory
     public static DeviceSet fgofhjucxi(Location location)
     {
         return Create(location);
-    }
-
-    private static void Refuse(bool holds, string step, string builders)
-    {
-        if (holds)
-        {
-            throw new NotSupportedException("The location publish can't build " + step + ": its builders (" + builders + ") are out of the build, as no 010 record carries their messages.");
-        }
     }
 }

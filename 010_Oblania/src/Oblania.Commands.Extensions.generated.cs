@@ -427,6 +427,12 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
     public Oblania.Types.Packet2 BurnInEEpromTokensPayload { get { return payload as Oblania.Types.Packet2; } }
     public Frame BurnInEEpromTokensResponsePayload { get { return payload as Frame; } }
     public I2cLogActionMessage BurnInEEpromLogPayload { get { return payload as I2cLogActionMessage; } }
+    public UShortValueMessage SetEmergencyMasterAddressPayload { get { return payload as UShortValueMessage; } }
+    public IntensityTrims SetIntensityTrimsPayload { get { return payload as IntensityTrims; } }
+    public WordQuad SetAnalogInputConfidencePayload { get { return payload as WordQuad; } }
+    public ChannelFlag SetResetDimmerOnEmergencyPayload { get { return payload as ChannelFlag; } }
+    public NullPayloadMessage ResetAnalogPortsPayload { get { return payload as NullPayloadMessage; } }
+    public NullPayloadMessage EraseAllTriggersPayload { get { return payload as NullPayloadMessage; } }
     public DeviceSelfAddress SetDeviceSelfAddressPayload { get { return payload as DeviceSelfAddress; } }
     public ComponentAddressTable SetLampComponentAddressesPayload { get { return payload as ComponentAddressTable; } }
     public ConnectedPanIds SetConnectedPanIdsPayload { get { return payload as ConnectedPanIds; } }
@@ -438,6 +444,7 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
     public SceneCurveStep StoreSceneCurveStepPayload { get { return payload as SceneCurveStep; } }
     public SceneTrigger StoreSceneTriggerPayload { get { return payload as SceneTrigger; } }
     public OutputAddress SetContentTriggerPayload { get { return payload as OutputAddress; } }
+    public ByteValue3 SetGroupDevicesActivePayload { get { return payload as ByteValue3; } }
     public StoredTimeTrigger StoreTimeTriggerPayload { get { return payload as StoredTimeTrigger; } }
     public StoredOverrideStep StoreOverrideStepPayload { get { return payload as StoredOverrideStep; } }
     public BitMask128 SetShowMaskPayload { get { return payload as BitMask128; } }
@@ -1634,6 +1641,22 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
             case EnumCodec.OpcodeType.kOpcodeType_BurnInEEpromLog:
                 payload = new I2cLogActionMessage();
                 break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetEmergencyMasterAddress:
+                payload = new UShortValueMessage();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetIntensityTrims:
+                payload = new IntensityTrims();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetAnalogInputConfidence:
+                payload = new WordQuad();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetResetDimmerOnEmergency:
+                payload = new ChannelFlag();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_ResetAnalogPorts:
+            case EnumCodec.OpcodeType.kOpcodeType_EraseAllTriggers:
+                payload = new NullPayloadMessage();
+                break;
             case EnumCodec.OpcodeType.kOpcodeType_SetDeviceSelfAddress:
                 payload = new DeviceSelfAddress();
                 break;
@@ -1662,6 +1685,9 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_SetContentTrigger:
                 payload = new OutputAddress();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetGroupDevicesActive:
+                payload = new ByteValue3();
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_StoreTimeTrigger:
                 payload = new StoredTimeTrigger();

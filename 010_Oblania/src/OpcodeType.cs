@@ -851,6 +851,20 @@ public partial class EnumCodec
         kOpcodeType_StoreSceneTrigger                               = 839,
         kOpcodeType_SetContentTrigger                               = 840,
         /// <summary>
+        /// 008's satellite analog I/O publish (AnalogCommandBuilder, TrimMessageFactory): the group a
+        /// satellite's analog emergency input reports to, an output's intensity trims, the analog inputs'
+        /// confidence (one word a channel), and whether a dimmer output resets on an emergency.
+        /// </summary>
+        kOpcodeType_SetEmergencyMasterAddress                       = 910,
+        kOpcodeType_SetIntensityTrims                               = 911,
+        kOpcodeType_SetAnalogInputConfidence                        = 912,
+        kOpcodeType_SetResetDimmerOnEmergency                       = 913,
+        /// <summary>
+        /// The colour director's power for a group's devices (007's LightingViewModel: ActivateGroupDevices and
+        /// DeactivateGroupDevices): a ByteValue3, 1 on and 0 off.
+        /// </summary>
+        kOpcodeType_SetGroupDevicesActive                           = 1010,
+        /// <summary>
         /// 008's TimeTriggerCommandBuilder: a time trigger stored on the trigger runner at its index
         /// (StoredTimeTrigger), an override step stored at its id (StoredOverrideStep), the clearing of
         /// all override steps and of all trigger overrides, a device's show mask (BitMask128) and show

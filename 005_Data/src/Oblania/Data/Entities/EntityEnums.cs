@@ -22,14 +22,20 @@ namespace Oblania.Data.Entities
         Voltage0to10 = _0_10V,
         VoltageConstantCurrent = ContactClosure,
         ZeroToTwentyFour = SeriesPullup,
-        VoltageNoControl = SeriesPullup
+        VoltageNoControl = SeriesPullup,
+        // 008's AnalogCommandBuilder: the driver each mode drives a channel with.
+        ContactClosureDriver = ContactClosure,
+        ZeroToTenDriver = _0_10V,
+        FourToTwentyMillampDriver = SeriesPullup
     }
 
     /// <summary>Whether an analog port sinks or sources current.</summary>
     public enum eSinkOrSourceMode
     {
         Sink,
-        Source
+        Source,
+        // 008's AnalogCommandBuilder.
+        SINK = Sink
     }
 
     /// <summary>Resting state of a contact closure.</summary>
@@ -38,7 +44,9 @@ namespace Oblania.Data.Entities
         Open,
         Closed,
         // The analog IO setup's name for a contact that rests open.
-        NormallyOpen = Open
+        NormallyOpen = Open,
+        // 008's AnalogCommandBuilder.
+        CLOSED = Closed
     }
 
     /// <summary>Dimming curve of a dimmer output.</summary>

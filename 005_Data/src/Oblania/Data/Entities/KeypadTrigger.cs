@@ -19,8 +19,10 @@ namespace Oblania.Data.Entities
             Empty,
             Scene,
             TimeTriggerEntry,
-            // KeypadLogicBuilder's names: no content, and a show (a timer button).
+            // 008's AnalogCommandBuilder and KeypadLogicBuilder: no content, and a show (its collection of
+            // scenes; a keypad's timer button).
             None = Empty,
+            SceneCollection = TimeTriggerEntry,
             Timer = TimeTriggerEntry
         }
 
