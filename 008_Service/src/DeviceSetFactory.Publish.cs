@@ -84,16 +84,12 @@ internal static partial class DeviceSetFactory
 
     /// <summary>
     /// The whole location's publish. It stands for PublishingExtensions.CreateLocationPublisher
-    /// until the builders it also needs are in the build (KeypadLogicBuilder, TimeTriggerCommandBuilder):
-    /// the steps those take are checked first, and a location holding their content is refused, so a
-    /// refused location builds nothing; the other steps run as CreateLocationPublisher runs them (of its
-    /// preparation, the master groups' addresses), the satellite steps (ForSatellites) after the scenes.
+    /// with all its steps: they run as CreateLocationPublisher runs them (of its preparation, the master
+    /// groups' addresses), the satellite steps (ForSatellites) after the scenes.
     /// </summary>
     public static DeviceSet Create(Location location)
     {
         var provisioned = location.ProvisionedDevices;
-        Refuse(provisioned.OfType<Keypad>().Any(), "the keypad setup", "KeypadLogicBuilder");
-        Refuse(location.TimeTriggerEntries.Any(), "the time triggers", "TimeTriggerCommandBuilder");
 
         AppLog.Instance.Info("Creating Location publisher");
         var sw = Stopwatch.StartNew();
@@ -107,6 +103,11 @@ internal static partial class DeviceSetFactory
         publisher.FlushQueued();
 
         publisher.MergeFrom(location.Groups.SelectMany(g => g.Emitters).CreateEmitterMessages());
+        if (location.GetTimeTriggerRunner() != null)
+        {
+            publisher.MergeFrom(CreateTimeTriggerDeviceSet(location.TimeTriggerEntries, location, true, true));
+        }
+        publisher.MergeFrom(CreateKeypadSetupDeviceSet(location.ProvisionedDevices.OfType<Keypad>(), true));
         publisher.MergeFrom(location.Scenes.Where(x => x.SceneType != Scene.SceneTypes.Package).CreateSceneMessages(true));
         publisher.MergeFrom(ForSatellites(location));
         IEnumerable<Lamp> lamps = provisioned.OfType<Lamp>();
@@ -175,13 +176,5 @@ internal static partial class DeviceSetFactory
     public static DeviceSet fgofhjucxi(Location location)
     {
         return Create(location);
-    }
-
-    private static void Refuse(bool holds, string step, string builders)
-    {
-        if (holds)
-        {
-            throw new NotSupportedException("The location publish can't build " + step + ": its builders (" + builders + ") are out of the build, as no 010 record carries their messages.");
-        }
     }
 }

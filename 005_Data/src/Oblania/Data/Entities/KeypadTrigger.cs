@@ -19,9 +19,11 @@ namespace Oblania.Data.Entities
             Empty,
             Scene,
             TimeTriggerEntry,
-            // 008's AnalogCommandBuilder: no content, and a show (its collection of scenes).
+            // 008's AnalogCommandBuilder and KeypadLogicBuilder: no content, and a show (its collection of
+            // scenes; a keypad's timer button).
             None = Empty,
-            SceneCollection = TimeTriggerEntry
+            SceneCollection = TimeTriggerEntry,
+            Timer = TimeTriggerEntry
         }
 
         public const string Identifier = "KeypadTrigger";
