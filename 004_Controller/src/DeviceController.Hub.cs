@@ -245,16 +245,6 @@ public partial class VersionInfoResponse : SetupReplyResponse
     {
         get { return SetupReply != null ? SetupReply.Payload as WrapperRecord : null; }
     }
-
-    /// <summary>
-    /// The radio's hardware version, which 008's DeviceOperations reads from this reply: the reply's
-    /// record (010's WrapperRecord: a route, a device type and a port) carries none, and no other 010
-    /// record of GetVersionInfo does, so it is refused.
-    /// </summary>
-    public RadioVersion versionData
-    {
-        get { throw new NotSupportedException("GetVersionInfo's reply (010's WrapperRecord) carries no hardware version."); }
-    }
 }
 
 /// <summary>

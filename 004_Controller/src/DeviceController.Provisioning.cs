@@ -50,14 +50,6 @@ public partial class DeviceController
         return StoreZbMacs(target, devices);
     }
 
-    /// <summary>The address map stored on the target (StoreZBMACs); a control device's own map names no list.</summary>
-    public SatelliteResponse fvsyrjoxaz(ChannelAddress target, List<DeviceAddress> devices)
-    {
-        if (devices == null)
-            throw new NotSupportedException("StoreZBMACs of a control device with no device list: no 010 record names the devices it stores then.");
-        return StoreZbMacs(target, devices);
-    }
-
     /// <summary>Erases every event rule on the target's device (EventRuleEraseAll).</summary>
     public SatelliteResponse fvsyrjoxcd(ChannelAddress target)
     {
@@ -438,46 +430,6 @@ public partial class DeviceController
         throw Refused("CommitNetworkParameters");
     }
 
-    public GenericHandler fvsyrjoxhl(ChannelAddress satellite)
-    {
-        throw Refused("A satellite's linear rescan");
-    }
-
-    public ControlDeviceInfo fvsyrjowsn()
-    {
-        throw Refused("The control device's address");
-    }
-
-    public GenericHandler fvsyrjowyo(ChannelAddress target, ushort fadeTime, ushort delay, ServiceLampState state, ushort group, bool store)
-    {
-        throw Refused("A lamp's state published again after its triac change");
-    }
-
-    public ChipInfo fvsyrjoxdv(DeviceAddress satellite)
-    {
-        throw Refused("A satellite's attached linears by port (GetAttachedDevices' InterfaceBlock names no port's sender)");
-    }
-
-    public AttachedLinearsResponse GetAttachedLinears(DeviceAddress satellite)
-    {
-        throw Refused("The attached linears summary (detected, provisioning runs, GPHY error)");
-    }
-
-    public FaceplateResponse fvsyrjoxee(DeviceAddress keypad)
-    {
-        throw Refused("The X1 faceplate factory settings as the provisioner reads them (GetFaceplateFactorySettings' FaceplateEntry)");
-    }
-
-    public HardwareInterfaceResponse fvsyrjoxgu(ChannelAddress keypad)
-    {
-        throw Refused("GetHardwareInterfaceConfiguration");
-    }
-
-    public X2FactoryResponse fvsyrjoxgy(DeviceAddress keypad, EnumCodec.TFaceplateStorageHeaderChunk chunk)
-    {
-        throw Refused("The X2 faceplate factory settings as the provisioner reads them (GetX2FaceplateFactorySettings' ObjectChunk)");
-    }
-
     #endregion
 }
 
@@ -591,25 +543,89 @@ public partial class ControlDeviceInfo
     public ulong tvtiittqqf;
 }
 
-public class ChipInfo : DeviceResponse
+/// <summary>
+/// The linears on a satellite's powerline ports (setup GetAttachedDevicesResponse: 010's InterfaceBlock), each
+/// port's linear named by the address its endpoint carries.
+/// </summary>
+public class ChipInfo : SetupReplyResponse
 {
-    public IEnumerable<GroupItem> sbmthutydp;
+    public IEnumerable<GroupItem> sbmthutydp
+    {
+        get { return AttachedPorts.Read(SetupReply); }
+    }
 }
 
-public class AttachedLinearsResponse : DeviceResponse
+/// <summary>
+/// The attached linears of a satellite (GetAttachedDevicesResponse). The interface block lists the linears
+/// alone: it carries no provisioning summary, so the reply is never a summary.
+/// </summary>
+public class AttachedLinearsResponse : SetupReplyResponse
 {
-    public List<GroupItem> Linears;
-    public bool IsSummary;
+    public List<GroupItem> Linears
+    {
+        get { return AttachedPorts.Read(SetupReply); }
+    }
+
+    public bool IsSummary
+    {
+        get { return false; }
+    }
+
     public uint NumDetected;
     public uint NumProvisioningRuns;
     public uint LastDiscovered;
     public bool GphyError;
 }
 
+internal static class AttachedPorts
+{
+    /// <summary>Each endpoint of the block's count, as the port whose linear its ZigBee long address names.</summary>
+    public static List<GroupItem> Read(SetupMessage reply)
+    {
+        InterfaceBlock block = reply != null ? reply.AsAttachedDevicesResponse : null;
+        if (block == null)
+            return new List<GroupItem>();
+        return block.Endpoints.Take(Math.Min((int)block.EndpointCount, block.Endpoints.Length)).Select(endpoint => new GroupItem
+        {
+            Envelope = new GroupItem.Packet { Header = new GroupItem.PacketHeader { SourceAddress = endpoint.Address.ZigBeePayload.NetworkLong.Eui64 } }
+        }).ToList();
+    }
+}
+
+/// <summary>An X1 keypad's faceplate factory settings (GetFaceplateFactorySettingsResponse: 010's FaceplateEntry).</summary>
 public class FaceplateResponse : DeviceResponse
 {
-    public Faceplates.TX1FaceplateButtonConfiguration dwldyiwvnv;
-    public FaceplateNames nircmvawrk;
+    private DeviceProfile Profile
+    {
+        get
+        {
+            FaceplateEntry entry = ReplyPacket != null ? ReplyPacket.Payload as FaceplateEntry : null;
+            return entry != null ? entry.Profile : new DeviceProfile();
+        }
+    }
+
+    /// <summary>The faceplate's button configuration (the profile's identifier).</summary>
+    public Faceplates.TX1FaceplateButtonConfiguration dwldyiwvnv
+    {
+        get { return (Faceplates.TX1FaceplateButtonConfiguration)Profile.Identifier; }
+    }
+
+    /// <summary>The button names (the profile's slots, each its counted bytes).</summary>
+    public FaceplateNames nircmvawrk
+    {
+        get
+        {
+            DeviceProfile profile = Profile;
+            return new FaceplateNames
+            {
+                upvwmmkokf = new FaceplateNameList
+                {
+                    qdjmuohuay = Math.Min((int)profile.SlotCount, profile.Slots.Length),
+                    qdjmuohuaz = profile.Slots.Select(slot => new FaceplateName { nmownmanel = slot.Data.Take(Math.Min((int)slot.Count, slot.Data.Length)).ToArray() }).ToArray()
+                }
+            };
+        }
+    }
 }
 
 public class FaceplateNames
@@ -628,10 +644,27 @@ public class FaceplateName
     public byte[] nmownmanel;
 }
 
+/// <summary>A keypad's hardware interface configuration (GetHardwareInterfaceConfigurationResponse).</summary>
 public class HardwareInterfaceResponse : DeviceResponse
 {
-    public HardwareInterfaceOptions dhimfhsqlh;
-    public HardwareInterfaceHeader Header;
+    private HardwareInterfaceConfiguration Configuration
+    {
+        get
+        {
+            HardwareInterfaceConfiguration record = ReplyPacket != null ? ReplyPacket.Payload as HardwareInterfaceConfiguration : null;
+            return record ?? new HardwareInterfaceConfiguration();
+        }
+    }
+
+    public HardwareInterfaceOptions dhimfhsqlh
+    {
+        get { return new HardwareInterfaceOptions { fsjigvaaan = Configuration.Options }; }
+    }
+
+    public HardwareInterfaceHeader Header
+    {
+        get { return new HardwareInterfaceHeader { X10forCh1 = Configuration.ChannelCode }; }
+    }
 }
 
 public class HardwareInterfaceOptions
@@ -644,9 +677,21 @@ public class HardwareInterfaceHeader
     public uint X10forCh1;
 }
 
+/// <summary>
+/// One chunk of an X2 keypad's faceplate factory settings (GetX2FaceplateFactorySettingsResponse: 010's
+/// ObjectChunk): the X2 factory chunk (button configuration, colour, buttons and their masks) or the button names.
+/// </summary>
 public class X2FactoryResponse : DeviceResponse
 {
-    public X2FactoryStorage pscdpxeyrq;
+    public X2FactoryStorage pscdpxeyrq
+    {
+        get
+        {
+            ObjectChunk record = ReplyPacket != null ? ReplyPacket.Payload as ObjectChunk : null;
+            StorageChunk chunk = record != null ? record.Payload : new StorageChunk();
+            return new X2FactoryStorage { picoxyeiwv = new X2FactoryChunks { pmtuyvcvek = X2Factory.From(chunk.AsX2Factory), pmtuyvcvel = X2ButtonNames.From(chunk.AsX2FactoryButtonNames) } };
+        }
+    }
 }
 
 public class X2FactoryStorage
@@ -666,6 +711,20 @@ public class X2Factory
     public ushort rxtblmlkwd;
     public ushort rxtblmlkwe;
     public X2Button[] rxtblmlkwf;
+
+    /// <summary>The configuration, the colour (the setting flags), the button count and each button's masks.</summary>
+    public static X2Factory From(ButtonBlock block)
+    {
+        if (block == null)
+            return null;
+        return new X2Factory
+        {
+            rxtblmlkwc = (Faceplates.TX2FaceplateButtonConfiguration)block.Configuration,
+            rxtblmlkwd = block.SettingFlags,
+            rxtblmlkwe = (ushort)Math.Min((int)block.ButtonCount, block.Buttons.Length),
+            rxtblmlkwf = block.Buttons.Select(button => new X2Button { leihbvydfd = button.Start, leihbvydfe = button.End }).ToArray()
+        };
+    }
 }
 
 public class X2Button
@@ -678,6 +737,17 @@ public class X2ButtonNames
 {
     public ushort rhrpfygxtm;
     public X2ButtonName[] rhrpfygxtn;
+
+    public static X2ButtonNames From(LabelGroup group)
+    {
+        if (group == null)
+            return null;
+        return new X2ButtonNames
+        {
+            rhrpfygxtm = (ushort)Math.Min((int)group.EntryCount, group.Entries.Length),
+            rhrpfygxtn = group.Entries.Select(entry => new X2ButtonName { okvwkxaavd = entry.Data, okvwkxaavc = Math.Min((int)entry.DataLength, entry.Data.Length) }).ToArray()
+        };
+    }
 }
 
 public class X2ButtonName

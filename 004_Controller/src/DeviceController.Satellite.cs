@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text;
 using Oblania.Controller.Response;
 using Oblania.Generated;
@@ -5,12 +6,12 @@ using Opcode = EnumCodec.OpcodeType;
 
 /// <summary>
 /// The requests 008's SatelliteProvisioner sends through a controller (a device's identity, versions and a
-/// satellite's linears), under the names it calls them by: each the 010 opcode or setup command of its job; a
-/// request whose message no 010 opcode or record carries is refused (NotSupportedException naming it).
+/// satellite's linears), under the names it calls them by: each the 010 opcode or setup command of its job (the
+/// provisioning's own in DeviceController.DeviceProvisioning.cs).
 /// </summary>
 public partial class DeviceController
 {
-    /// <summary>The controller's own connection (the control device's address, refused: see fvsyrjowsn).</summary>
+    /// <summary>The controller's own connection (the control device's address: see fvsyrjowsn).</summary>
     public ControlDeviceInfo GetConnectionInfo()
     {
         return fvsyrjowsn();
@@ -23,13 +24,13 @@ public partial class DeviceController
     }
 
     /// <summary>
-    /// A whole device's serial number; a channel's (a linear on a satellite) is refused: GetSerialNumber has no
-    /// record to name the channel in.
+    /// A whole device's serial number; a channel's (a linear on a satellite) is asked of the satellite with the
+    /// channel named (GetLinearSerialNumber, answered as GetSerialNumber is).
     /// </summary>
     public UniqueIdResponse GetUniqueId(ChannelAddress target)
     {
         if (target.Channel != 0xffff)
-            throw Refused("A linear's serial number on its satellite's channel");
+            return Request<UniqueIdResponse>(target.Device, Opcode.kOpcodeType_GetLinearSerialNumber, new PortNumber(target.Channel));
         return GetUniqueId(target.Device);
     }
 
@@ -37,26 +38,6 @@ public partial class DeviceController
     public SatelliteParamsResponse GetSatelliteInfo(ChannelAddress target, object context)
     {
         return GetSatelliteParams(target.Device);
-    }
-
-    public GenericHandler GetImxInfo(DeviceAddress device, ushort logicalAddress)
-    {
-        throw Refused("A device's CPU (IMX) info");
-    }
-
-    public ChipInfoResponse GetChipInfo(ChannelAddress target, Oblania.Data.Entities.LampType lampType)
-    {
-        throw Refused("A lamp's chip info (its firmware bytes)");
-    }
-
-    public SatelliteResponse SetProvisionedToken(ChannelAddress target, bool provisioned)
-    {
-        throw Refused("A linear's provisioned token (SetLinearProvisionedTokens)");
-    }
-
-    public LongAddressesResponse GetProviderLongAddresses(DeviceAddress satellite)
-    {
-        throw Refused("A satellite's linears' long addresses");
     }
 
     /// <summary>The messages a satellite's publishing run answered (GetPublishingPropResponses).</summary>
@@ -89,15 +70,27 @@ public class UniqueIdResponse : DeviceResponse
     }
 }
 
-/// <summary>The replies of refused requests (never filled: see the refused requests).</summary>
+/// <summary>A chip's identity and firmware (GetChipInfoResponse: 010's ChipInfoMessage).</summary>
 public class ChipInfoResponse : DeviceResponse
 {
-    public ChipInfoData Data;
+    public ChipInfoData Data
+    {
+        get
+        {
+            ChipInfoMessage record = ReplyPacket != null ? ReplyPacket.Payload as ChipInfoMessage : null;
+            return record != null ? ChipInfoData.From(record.Eui64, new[] { record.Chip.Major, record.Chip.Minor, record.Chip.Build }) : null;
+        }
+    }
 }
 
 public class ChipInfoData
 {
     public ChipInfoRecord ChipInfo;
+
+    public static ChipInfoData From(OblaniaEUI64 eui64, byte[] firmware)
+    {
+        return new ChipInfoData { ChipInfo = new ChipInfoRecord { FirmwareBytes = firmware, Identity = new ChipIdentity { Eui64 = eui64 } } };
+    }
 }
 
 public class ChipInfoRecord
@@ -112,7 +105,17 @@ public class ChipIdentity
     public OblaniaEUI64 Eui64;
 }
 
+/// <summary>The EUI-64s of a satellite's linears by channel (GetProviderLongAddressesResponse: 010's LinearAddressList).</summary>
 public class LongAddressesResponse : DeviceResponse
 {
-    public ChipInfoData[] ProviderLongAddressDataArray;
+    public ChipInfoData[] ProviderLongAddressDataArray
+    {
+        get
+        {
+            LinearAddressList record = ReplyPacket != null ? ReplyPacket.Payload as LinearAddressList : null;
+            if (record == null)
+                return new ChipInfoData[0];
+            return record.Addresses.Take(System.Math.Min((int)record.Count, record.Addresses.Length)).Select(eui => ChipInfoData.From(eui, null)).ToArray();
+        }
+    }
 }

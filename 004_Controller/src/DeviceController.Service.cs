@@ -124,23 +124,28 @@ public partial class DeviceController
 
     /// <summary>
     /// Stores the devices' logical-to-long address map on the target's device (StoreZBMACs, at most
-    /// five devices a record). Each record is awaited in turn; the answer is the first that failed,
-    /// else the last.
+    /// five devices a record). Each record is awaited in turn, off the caller's thread (which may be the
+    /// link's own, where the replies arrive); the answer is the first that failed, else the last.
     /// </summary>
     public SatelliteResponse StoreZbMacs(ChannelAddress target, List<DeviceAddress> devices)
     {
-        SatelliteResponse response = new SatelliteResponse(GenericHandler.SuccessStatus);
-        for (int start = 0; start < devices.Count; start += (int)ShortArrayBlock.ItemCapacity)
+        SatelliteResponse result = new SatelliteResponse();
+        Task.Run(async () =>
         {
-            List<DeviceAddress> batch = devices.Skip(start).Take((int)ShortArrayBlock.ItemCapacity).ToList();
-            var record = new ShortArrayBlock((byte)batch.Count, batch.Select(d => d.LogicalAddress).ToArray(),
-                batch.Select(d => new EuiAddress(new OblaniaEUI64(Enumerable.Range(0, 8).Select(i => (byte)(d.LongAddress >> (56 - 8 * i))).ToArray()))).ToArray());
-            response = Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_StoreZBMACs, record);
-            response.WaitForComplete();
-            if (!response.WasSuccessful())
-                break;
-        }
-        return response;
+            SatelliteResponse response = new SatelliteResponse(GenericHandler.SuccessStatus);
+            for (int start = 0; start < devices.Count; start += (int)ShortArrayBlock.ItemCapacity)
+            {
+                List<DeviceAddress> batch = devices.Skip(start).Take((int)ShortArrayBlock.ItemCapacity).ToList();
+                var record = new ShortArrayBlock((byte)batch.Count, batch.Select(d => d.LogicalAddress).ToArray(),
+                    batch.Select(d => new EuiAddress(new OblaniaEUI64(Enumerable.Range(0, 8).Select(i => (byte)(d.LongAddress >> (56 - 8 * i))).ToArray()))).ToArray());
+                response = Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_StoreZBMACs, record);
+                await response;
+                if (!response.WasSuccessful())
+                    break;
+            }
+            result.Complete2(response.Status);
+        });
+        return result;
     }
 
     /// <summary>

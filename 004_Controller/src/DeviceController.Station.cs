@@ -123,27 +123,9 @@ public class ebeasttkug : SetupReplyResponse
     }
 }
 
-public partial class VersionInfoResponse
-{
-    /// <summary>
-    /// The version record as 008's CloudController and provisioners read it (the stack's version, the custom
-    /// hardware version): GetVersionInfo's reply (010's WrapperRecord: a route, a device type and a port)
-    /// carries neither, and no other 010 record of GetVersionInfo does, so it is refused.
-    /// </summary>
-    public VersionRecord jfvmalmvbm
-    {
-        get { throw new System.NotSupportedException("GetVersionInfo's reply (010's WrapperRecord) carries no version record."); }
-    }
-
-    public VersionRecord VersionData
-    {
-        get { return jfvmalmvbm; }
-    }
-}
-
 /// <summary>
 /// A device's version as the service layer reads it: the stack's version (FirmwareRecord's) and the custom
-/// hardware version (never filled from GetVersionInfo: see VersionInfoResponse.jfvmalmvbm).
+/// hardware version (GetVersionInfo's reply: see VersionInfoResponse.jfvmalmvbm).
 /// </summary>
 public class VersionRecord : FirmwareRecord
 {

@@ -6,10 +6,7 @@ using Oblania.Generated;
 /// <summary>
 /// A satellite's linear info as its controller reports it in START_PROP_RESPONSE fragments (each fragment one
 /// of these, with the count of fragments the info takes): each linear on it, and per channel its device family
-/// and bootloader version. No 010 record carries it: the propagator's Start answer (PublishingPropagatorCommand-
-/// Response) holds a status, a progress and an error only, and GetPublishingPropResponses' reply is 010's
-/// LongDataBlock, a counted data block whose layout nothing gives, so the reply's messages are refused
-/// (PublishingPropResponses.Messages) and this is never filled from a device.
+/// and bootloader version.
 /// </summary>
 public class DeviceMetadata
 {
@@ -25,6 +22,32 @@ public class DeviceMetadata
     public List<EnumCodec.DeviceFamilyType> DeviceFamilyTypes { get; } = new List<EnumCodec.DeviceFamilyType>();
 
     public List<FirmwareVersion> BootloaderVersions { get; } = new List<FirmwareVersion>();
+
+    /// <summary>
+    /// One fragment (010's LinearInfoFragment): its channel's linear (its device info's EUI-64, serial number,
+    /// radio version and build configuration, and its bulb chip version), the channel's family and bootloader.
+    /// </summary>
+    public static DeviceMetadata From(LinearInfoFragment fragment)
+    {
+        DeviceInfo4 info = fragment.Info.Payload;
+        DeviceHardwareVersion chip = info.BulbInfo.ChipVersion;
+        var metadata = new DeviceMetadata { TotalFragments = fragment.FragmentCount };
+        metadata.linears.Add(new LinearMetadata
+        {
+            EmitterId = fragment.Channel,
+            VersionData = new VersionRecord
+            {
+                Version = new FirmwareVersion(info.RadioVersion.Major, info.RadioVersion.Minor, info.RadioVersion.Patch, info.RadioVersion.Build),
+                VersionCustom = info.BuildConfig
+            },
+            ChipVersion = new oblania_version_t { major = chip.Major, minor = chip.Minor, patch = chip.Build },
+            UniqueIdBytes = info.SerialNumber,
+            Eui64 = info.Eui64
+        });
+        metadata.DeviceFamilyTypes.Add(fragment.Info.DeviceFamilyType);
+        metadata.BootloaderVersions.Add(fragment.Bootloader);
+        return metadata;
+    }
 
     /// <summary>One fragment's linears and channels, after those of the fragments before it.</summary>
     public void HandleResponse(DeviceMetadata fragment)
@@ -56,12 +79,25 @@ public class PublishingPropResponses : DeviceResponse
     }
 
     /// <summary>
-    /// The messages the block holds (START_PROP_RESPONSE fragments): 010 gives no layout for them, so they are
-    /// refused.
+    /// The messages the block holds, back to back within its count of bytes (START_PROP_RESPONSE fragments among
+    /// them).
     /// </summary>
     public PublishingPropMessages Messages
     {
-        get { throw new System.NotSupportedException("START_PROP_RESPONSE: no 010 opcode or record carries a satellite's linear info (GetPublishingPropResponsesResp is a LongDataBlock of no given layout)."); }
+        get
+        {
+            var messages = new PublishingPropMessages();
+            LongDataBlock block = Data;
+            int end = block != null ? System.Math.Min((int)block.Count, block.Data.Length) : 0;
+            for (int offset = 0; offset < end; )
+            {
+                var packet = new OpcodePacket();
+                offset = packet.ReadMessage(block.Data, offset);
+                LinearInfoFragment fragment = packet.StartPropResponsePayload;
+                messages.Items.Add(new PublishingPropMessage { Opcode = packet.Opcode, StartPropResponse = fragment != null ? DeviceMetadata.From(fragment) : null });
+            }
+            return messages;
+        }
     }
 }
 

@@ -44,10 +44,10 @@ internal partial class NetworkProvisioner
         public Keypad primaryKeypad;
         public Keypad targetKeypad;
 
-        /// <summary>The new keypad's faceplate status (no 010 record carries it: refused).</summary>
+        /// <summary>The new keypad's faceplate status (the button configuration its faceplate runs).</summary>
         public KeypadStatusResult QueryPrimaryStatus()
         {
-            throw new System.NotSupportedException("An X2 keypad's faceplate status (its KTD9 mode): no 010 opcode or record carries this message.");
+            return owner.gateway[targetKeypad].GetFaceplateStatus(DeviceExtensions.ToDeviceParams(targetKeypad));
         }
 
         public HardwareInterfaceResponse QueryNetworkStatus()
@@ -92,10 +92,22 @@ internal static class DeviceCommunication
     }
 }
 
-/// <summary>An X2 keypad's faceplate status (never filled: KeypadReplaceClosure.QueryPrimaryStatus is refused).</summary>
+/// <summary>
+/// An X2 keypad's faceplate status (GetX2FaceplateFactorySettingsResponse of its X2 factory chunk): the button
+/// configuration (KTD9 mode) its faceplate runs.
+/// </summary>
 public class KeypadStatusResult : DeviceResponse
 {
-    public KeypadStatusHeader Header;
+    public KeypadStatusHeader Header
+    {
+        get
+        {
+            ObjectChunk record = ReplyPacket != null ? ReplyPacket.Payload as ObjectChunk : null;
+            ButtonBlock factory = record != null && record.Payload != null ? record.Payload.AsX2Factory : null;
+            var mode = factory != null ? (ImxTargetedBudDataContainer.TX2FaceplateButtonConfiguration)factory.Configuration : default(ImxTargetedBudDataContainer.TX2FaceplateButtonConfiguration);
+            return new KeypadStatusHeader { Settings = new KeypadStatusSettings { KtpSettings = new KeypadKtpSettings { Ktd9Mode = mode } } };
+        }
+    }
 }
 
 public class KeypadStatusHeader

@@ -86,37 +86,3 @@ public static class HubProvisioning
         hub.AddFakeController(cloud, status);
     }
 }
-
-/// <summary>
-/// The service layer's cache of a satellite's lamp states. Storing its linear lamps' provisioned states
-/// ("SetLinearProvisionedTokens") has no opcode or record in 010 (its only trace is an error indicator,
-/// setProvisionedToken): refused.
-/// </summary>
-public class DeviceCache
-{
-    public LampStateProviders SetLampStateStorageProviders(DeviceController controller, HashSet<TargetAddress> lamps)
-    {
-        throw new NotSupportedException("SetLinearProvisionedTokens (a satellite's linear lamps' stored states): no 010 opcode or record carries this message.");
-    }
-}
-
-/// <summary>A satellite's stored lamp states (never built: DeviceCache.SetLampStateStorageProviders is refused).</summary>
-public class LampStateProviders
-{
-    public HashSet<TargetAddress> Lamps;
-}
-
-public partial class CommandTransmitter
-{
-    public Task<List<ProvisioningError>> SetLampStates(DeviceAddress device, LampStateProviders providers, HashSet<DeviceAddress> targets,
-        bool store, bool activate, bool broadcast, int delayMs, object context, bool verify, bool retry, bool force)
-    {
-        throw new NotSupportedException("SetLinearProvisionedTokens: no 010 opcode or record carries this message.");
-    }
-
-    public Task<List<ProvisioningError>> DeactivateStoredLampStateProvider(DeviceAddress device, LampStateProviders providers, HashSet<DeviceAddress> targets,
-        bool verify, object context)
-    {
-        throw new NotSupportedException("SetLinearProvisionedTokens: no 010 opcode or record carries this message.");
-    }
-}

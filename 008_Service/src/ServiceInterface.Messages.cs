@@ -38,12 +38,12 @@ public static partial class ServiceInterface
     /// leaving the installation is sent.
     /// </summary>
     /// <summary>
-    /// The request that starts a satellite's report of its linears (answered by START_PROP_RESPONSE fragments):
-    /// an EmptyRequest names no opcode, and no 010 opcode carries it, so it is refused.
+    /// The request that starts a satellite's report of its linears (StartProp, no record; its linears answer in
+    /// START_PROP_RESPONSE fragments).
     /// </summary>
     public static ServiceMessage CreateMessage(ChannelAddress target, EmptyRequest request)
     {
-        throw new System.NotSupportedException("The linear info request (EmptyRequest, answered by START_PROP_RESPONSE): no 010 opcode or record carries this message.");
+        return new ServiceMessage(MessageFactory.CreateCommandRequest(null, Opcode.kOpcodeType_StartProp, null, 0));
     }
 
     public static ServiceMessage CreateDefaultMessage()

@@ -29,8 +29,9 @@ public partial class EnumCodec
         kFaceplateStorageHeader_schema = 0, kFaceplateStorageHeader_endOfFile = 1, kFaceplateStorageHeader_faceplate_ver1 = 2, kFaceplateStorageHeader_button_ver1 = 4, 
         kFaceplateStorageHeader_factory = 5, kFaceplateStorageHeader_button = 6, kFaceplateStorageHeader_faceplate = 7, kFaceplateStorageHeader_x2Factory = 8, 
         kFaceplateStorageHeader_x2FactoryButtonNames = 9,
-        // The names the controller, service and UI code use for members above.
-        Factory = kFaceplateStorageHeader_factory,
+        // The names the controller, service and UI code use for members above. 008's NetworkProvisioner
+        // reads an X2 keypad's factory settings (model, colour, buttons) under Factory.
+        Factory = kFaceplateStorageHeader_x2Factory,
         // 007's lighting screen: an X2 faceplate's factory settings and its button names.
         CHUNKID_X2INIT = kFaceplateStorageHeader_x2Factory,
         CHUNKID_STRLST = kFaceplateStorageHeader_x2FactoryButtonNames,

@@ -388,6 +388,14 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
     public UShortValueMessage BroadcastAckTestPayload { get { return payload as UShortValueMessage; } }
     public OblaniaDataMessage BroadcastAckTestResponsePayload { get { return payload as OblaniaDataMessage; } }
     public WrappedStatusMessage GetGreenPHYMACResponsePayload { get { return payload as WrappedStatusMessage; } }
+    public PortNumber GetChipInfoPayload { get { return payload as PortNumber; } }
+    public ChipInfoMessage GetChipInfoResponsePayload { get { return payload as ChipInfoMessage; } }
+    public LinearAddressList GetProviderLongAddressesResponsePayload { get { return payload as LinearAddressList; } }
+    public SingleByteValue SetLinearProvisionedTokenPayload { get { return payload as SingleByteValue; } }
+    public HardwareInterfaceConfiguration GetHardwareInterfaceConfigurationResponsePayload { get { return payload as HardwareInterfaceConfiguration; } }
+    public LinearInfoFragment StartPropResponsePayload { get { return payload as LinearInfoFragment; } }
+    public PortNumber GetLinearSerialNumberPayload { get { return payload as PortNumber; } }
+    public FixedByteBlock GetLinearSerialNumberResponsePayload { get { return payload as FixedByteBlock; } }
     public BlockMessage SetGreenPHYNMKOverridePayload { get { return payload as BlockMessage; } }
     public ReferenceMessage SetSatelliteACMagTokenPayload { get { return payload as ReferenceMessage; } }
     public ArtNetPacket GetSatelliteACMagTokenResponsePayload { get { return payload as ArtNetPacket; } }
@@ -1616,6 +1624,28 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_BurnInEEpromLog:
                 payload = new I2cLogActionMessage();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_GetChipInfo:
+            case EnumCodec.OpcodeType.kOpcodeType_GetLinearSerialNumber:
+                payload = new PortNumber();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_GetChipInfoResponse:
+                payload = new ChipInfoMessage();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_GetProviderLongAddressesResponse:
+                payload = new LinearAddressList();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetLinearProvisionedToken:
+                payload = new SingleByteValue();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_GetHardwareInterfaceConfigurationResponse:
+                payload = new HardwareInterfaceConfiguration();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_StartPropResponse:
+                payload = new LinearInfoFragment();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_GetLinearSerialNumberResponse:
+                payload = new FixedByteBlock();
                 break;
             default:
                 return offset;

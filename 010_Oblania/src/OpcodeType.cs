@@ -826,10 +826,28 @@ public partial class EnumCodec
         /// </summary>
         kOpcodeType_SatelliteSPIDebugCommand                        = 828,
         /// <summary>
-        /// 008's SatelliteProvisioner: the publishing propagator's answer to its Start, read there as a
-        /// satellite's linear info, which this opcode's record (PublishingPropagatorResponse) does not carry.
+        /// 008's SatelliteProvisioner: the fragments of a satellite's report of its linears, as its
+        /// publishing propagator recorded them.
         /// </summary>
-        START_PROP_RESPONSE                                         = kOpcodeType_PublishingPropagatorCommandResponse,
+        START_PROP_RESPONSE                                         = kOpcodeType_StartPropResponse,
+        /// <summary>
+        /// 008's provisioning of lamps, keypads and satellites: a chip's identity and firmware (a lamp's, or a
+        /// linear's on its satellite channel), the EUI-64s of a satellite's linears, a linear's provisioned
+        /// token, a keypad's hardware interface configuration, a satellite's report of its linears
+        /// (StartProp: each linear answers in a StartPropResponse fragment the propagator records) and the
+        /// serial number of the linear on a satellite's channel.
+        /// </summary>
+        kOpcodeType_GetChipInfo                                     = 980,
+        kOpcodeType_GetChipInfoResponse                             = 981,
+        kOpcodeType_GetProviderLongAddresses                        = 982,
+        kOpcodeType_GetProviderLongAddressesResponse                = 983,
+        kOpcodeType_SetLinearProvisionedToken                       = 984,
+        kOpcodeType_GetHardwareInterfaceConfiguration               = 985,
+        kOpcodeType_GetHardwareInterfaceConfigurationResponse       = 986,
+        kOpcodeType_StartProp                                       = 987,
+        kOpcodeType_StartPropResponse                               = 988,
+        kOpcodeType_GetLinearSerialNumber                           = 989,
+        kOpcodeType_GetLinearSerialNumberResponse                   = 990,
 
 	};
 }

@@ -5,7 +5,8 @@
 // opcode, transaction id, destination, message type, a group's or broadcast's header, command) is
 // unwrapped, the command is read with 010's codecs (SetupMessage for the Setup message type, else OpcodePacket), and the answer goes back
 // as a received packet and a packet status with the same transaction id and a success status. It keeps what a set-request (Set*/ControlSet*/Store*) sets
-// and returns it on the matching query (Get*/Query* answered by its *Response command). It records every command
+// and returns it on the matching query (Get*/Query* answered by its *Response or *Resp command), or what it holds from its
+// making (Hold: its versions, chips, a keypad's factory faceplate). It records every command
 // it receives (Received) and how it was addressed (Routes), the way a test sees what reached the device.
 // It takes firmware images as a device does (the setup commands of a firmware file transfer: see
 // FirmwareStep): it stores the blocks it is sent, answers each step with the transfer's status, checks
@@ -57,6 +58,19 @@ public class DeviceStandIn : IDisposable
     /// header that type carries (a group's pan and group, a broadcast's pan; empty for the others).
     /// </summary>
     public List<KeyValuePair<EnumCodec.MessageType, byte[]>> Routes { get { lock (sync) return routes.ToList(); } }
+
+    /// <summary>
+    /// What the device holds from its making, which no command of the link sets (its versions, its chips, a
+    /// keypad's faceplate factory settings, its memory): the record a query or read (named as Received names it) is
+    /// answered with, for the query's own record given, else for any.
+    /// </summary>
+    public void Hold(string query, byte[] response, byte[] request = null)
+    {
+        string prefix = query.StartsWith(SetupCommands.Prefix) ? SetupCommands.Prefix : Opcodes.Prefix;
+        string bare = query.Substring(prefix.Length);
+        string key = prefix + (Topic(bare, QueryPrefixes) ?? bare) + (request != null ? "/" + BitConverter.ToString(request) : "");
+        lock (sync) state[key] = response;
+    }
 
     public static void Main(string[] args)
     {
@@ -307,13 +321,20 @@ public class DeviceStandIn : IDisposable
         {
             string bare = name.Substring(codec.Prefix.Length);
             string topic = Topic(bare, QueryPrefixes);
+            // A read of what the device holds from its making (Hold) named as no query is (a memory read) is one too.
+            lock (sync)
+                if (topic == null && state.Keys.Any(k => k == codec.Prefix + bare || k.StartsWith(codec.Prefix + bare + "/")))
+                    topic = bare;
             string response = topic == null ? null : new[] { bare }.Concat(QueryPrefixes.Select(p => p + topic))
-                .Select(n => Enum.GetNames(codec.Names).FirstOrDefault(m => m.Equals(codec.Prefix + n + "Response", StringComparison.OrdinalIgnoreCase)))
+                .Select(n => Enum.GetNames(codec.Names).FirstOrDefault(m => m.Equals(codec.Prefix + n + "Response", StringComparison.OrdinalIgnoreCase)
+                    || m.Equals(codec.Prefix + n + "Resp", StringComparison.OrdinalIgnoreCase)))
                 .FirstOrDefault(m => m != null);
             if (response != null)
             {
                 byte[] kept;
-                lock (sync) state.TryGetValue(codec.Prefix + topic, out kept);
+                lock (sync)
+                    if (!state.TryGetValue(codec.Prefix + topic + "/" + BitConverter.ToString(body), out kept))
+                        state.TryGetValue(codec.Prefix + topic, out kept);
                 return codec.Write(Convert.ToInt32(Enum.Parse(codec.Names, response)), kept ?? new byte[0]);
             }
             topic = Topic(bare, SetPrefixes);

@@ -57,12 +57,12 @@ namespace Oblania.Data.Entities
         ForwardPhase,
         ReversePhase,
         NoDimmer,
-        // 008's NetworkProvisioner (TriacMode): no triac bits (None, Normal), a leading-edge (forward phase)
-        // dimmer, and three levels of its state's triac bits (no member of that meaning).
+        // 008's NetworkProvisioner (TriacMode): no triac bits (None, Normal) and three levels of its state's triac
+        // bits, the first a leading-edge (forward phase) dimmer's, the others of no member of that meaning.
         None = NotSupported,
         Normal = AutoDetect,
         LeadingEdge = ForwardPhase,
-        Low = 5,
+        Low = LeadingEdge,
         Medium = 6,
         High = 7
     }

@@ -315,7 +315,7 @@ namespace Oblania.MockUp.Modules.Organization
 
         private static bool IsControllerDevice(Device d)
         {
-            return d.DeviceType == Oblania.Controller.Controller.DeviceTypes.Controller;
+            return d.DeviceType == Oblania.Controller.Controller.DeviceTypes.Keypad;
         }
 
         private static string GetControllerSerial(Device it)

@@ -38,7 +38,7 @@ namespace Oblania.MockUp.Modules.Organization
                 if (device.DeviceType == Oblania.Controller.Controller.DeviceTypes.Lamp
                     || device.DeviceType == Oblania.Controller.Controller.DeviceTypes.Satellite
                     || device.DeviceType == Oblania.Controller.Controller.DeviceTypes.DistributedController
-                    || device.DeviceType == Oblania.Controller.Controller.DeviceTypes.Controller)
+                    || device.DeviceType == Oblania.Controller.Controller.DeviceTypes.Keypad)
                 {
                     // Only lamps, satellites, distributed controllers and controllers reach this
                     // lookup, matched by long address against devices already in the location.

@@ -1,0 +1,308 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Messaging;
+using Oblania.Data.Entities;
+using Oblania.Data.Services;
+using Oblania.MockUp.Modules.Common;
+using Oblania.MockUp.Modules.Organization;
+using Oblania.UI.Reporting;
+using Xunit;
+
+namespace Oblania.Tests.Screens
+{
+    /// <summary>
+    /// A device's provisioning into its groups (the organization screen's ProvisionDevices, as the detail screen's
+    /// GoToOrganization makes the screen) and a device's replacement (the detail screen's SystemController), over the
+    /// installation's connection to one hub on the device stand-in. The stand-in's hub answers discovery, but its
+    /// keyed TLS link can't be opened here, so after the connection opens the installation its registry entry is given
+    /// links on the stand-in's plain port, addressed as the hub's own connect addresses them.
+    /// </summary>
+    public class DeviceProvisioningTests
+    {
+        // ProvisionDevices: a discovered lamp checked into a selected group joins the hub's network and, once its versions
+        // and chip are read, joins the group and has its triac set with its state stored again.
+        [Fact]
+        public Task A_lamp_provisioned_into_a_group_joins_it_and_has_its_triac_set()
+        {
+            return WithInstallation(async (location, network, connection, standIn) =>
+            {
+                var group = AddGroup(location, "Front", 0x4003);
+                var lamp = NewLamp(location, 0x0011223344556699UL, "1234567890");
+                HoldLampVersions(standIn);
+
+                Assert.True(await Provision(location, network, connection, lamp, group));
+
+                Assert.Contains(lamp, group.Lamps);
+                Assert.Equal(Device.DeviceStatus.Provisioned, lamp.Status);
+                Assert.Equal("1.8.0+", lamp.EmberVersion);
+                Assert.Equal("2.7.0+0", lamp.ChipFirmwareVersion);
+                Assert.Equal(TriacType.LeadingEdge, lamp.TriacSetting);
+                Assert.Contains(standIn.Received, c => c.Key == "kOpcodeType_AddLocalAddressesToGroup");
+                Assert.Equal(0xF0000000u, Uint32Value.FromBytes(standIn.Received.Single(c => c.Key == "kOpcodeType_SetTriacControl").Value).Value);
+                Assert.Equal(2, standIn.Received.Count(c => c.Key == "kOpcodeType_ControlSetLampState"));
+            });
+        }
+
+        // An X1 keypad takes its button names from its faceplate's factory settings, joins the group as its
+        // organizational group and stores its controller's address.
+        [Fact]
+        public Task An_X1_keypad_provisioned_into_a_group_names_its_buttons_from_its_faceplate()
+        {
+            return WithInstallation(async (location, network, connection, standIn) =>
+            {
+                var group = AddGroup(location, "Front", 0x4003);
+                var keypad = new Keypad(location) { LongAddress = 0x00112233445566AAUL, SerialNumber = "2234567890" };
+                standIn.Hold("kSetupCommandType_GetVersionInfo", Version(1, 8, 0));
+                var names = new[] { "Open", "Close" }.Select(n => new ShortBlock2((byte)n.Length, Padded(n, 16))).ToArray();
+                var profile = new DeviceProfile(0, new byte[10], 2, names.Concat(Enumerable.Range(0, 10).Select(i => new ShortBlock2(0, new byte[16]))).ToArray());
+                standIn.Hold("kOpcodeType_GetFaceplateFactorySettings", new FaceplateEntry(0, profile).ToBytes());
+
+                Assert.True(await Provision(location, network, connection, keypad, group));
+
+                Assert.Same(group, keypad.OrganizationalGroup);
+                Assert.Equal(new[] { "Open", "Close", "Scene 3", "Scene 4", "Scene 5" }, keypad.Buttons.OrderBy(b => b.BtnNum).Take(5).Select(b => b.Name));
+                Assert.Contains(standIn.Received, c => c.Key == "kOpcodeType_EventRuleEraseAll");
+                var map = ShortArrayBlock.FromBytes(standIn.Received.Last(c => c.Key == "kOpcodeType_StoreZBMACs").Value);
+                Assert.Equal(0x0011223344556677UL, AddressConverter.ToLongAddress(map.Records[0].Address.Value));
+            });
+        }
+
+        // An X2 keypad takes its faceplate type, colour, buttons and their masks and names from its X2 factory settings;
+        // its hardware interface's option bit gives it a dimmer in the group.
+        [Fact]
+        public Task An_X2_keypad_provisioned_into_a_group_takes_its_factory_faceplate_and_a_dimmer()
+        {
+            return WithInstallation(async (location, network, connection, standIn) =>
+            {
+                var group = AddGroup(location, "Front", 0x4003);
+                var keypad = new Keypad(location) { IsX2 = true, LongAddress = 0x00112233445566ABUL, SerialNumber = "3234567890" };
+                standIn.Hold("kSetupCommandType_GetVersionInfo", Version(1, 8, 0));
+                HoldX2Faceplate(standIn, 2, 6);
+                standIn.Hold("kOpcodeType_GetHardwareInterfaceConfiguration", new HardwareInterfaceConfiguration(1, 1).ToBytes());
+
+                Assert.True(await Provision(location, network, connection, keypad, group));
+
+                Assert.Equal(eBeastKeyPadtype.Simple1, keypad.FaceplateType);
+                Assert.Equal(7, keypad.X2Color);
+                Assert.Equal(new[] { "Up", "Down" }, keypad.Buttons.OrderBy(b => b.BtnNum).Take(2).Select(b => b.Name));
+                Assert.Equal(new uint[] { 0x10, 0x11, 0x12, 0x13, 0x14, 0x15 }, keypad.Buttons.OrderBy(b => b.BtnNum).Select(b => b.ButtonMask));
+                Assert.NotNull(keypad.Dimmer);
+                Assert.Contains(keypad.Dimmer, group.Dimmers);
+            });
+        }
+
+        // A satellite's attached linears become its lamps, read from its linear report (the first) and channel by channel
+        // (the second), and join the group.
+        [Fact]
+        public Task A_satellite_provisioned_into_a_group_takes_its_linears_into_it()
+        {
+            return WithInstallation(async (location, network, connection, standIn) =>
+            {
+                var group = AddGroup(location, "Front", 0x4003);
+                var satellite = new Satellite(location) { LongAddress = 0x00112233445566ACUL, SerialNumber = "4234567890", LogicalAddress = 9, Network = network, IsProvisioned = true };
+                // The satellite and its linears run 1.7.0+rc34-b400f: its line check reads their line sense from RAM.
+                standIn.Hold("kSetupCommandType_GetVersionInfo", Version(1, 7, 0, "rc34-b400f"));
+                var ports = new InterfaceBlock { EndpointCount = 2 };
+                for (int i = 0; i < 2; i++)
+                    ports.Endpoints[i] = new DeviceDescriptor3(new InterfacePayload(EnumCodec.InterfaceType.kInterfaceType_ZigBee,
+                        new ZigbeeAddress(EnumCodec.ZigbeeAddressType.kZigbeeAddressType_NetworkedLong, new Eui64Value(Eui(0xB0UL + (ulong)i)))), EnumCodec.DeviceType.kDeviceType_Linear);
+                standIn.Hold("kSetupCommandType_GetAttachedDevices", ports.ToBytes());
+                var first = new DeviceInfo4(EnumCodec.DeviceType.kDeviceType_Bulb, Eui(0xB0), Padded("5234567890", 10), new FirmwareVersion2(1, 7, 0, Padded("rc34-b400f", 11)), 3,
+                    new ChipVersionReport(new DeviceHardwareVersion(2, 5, 1, 0)));
+                var report = new OpcodePacket(EnumCodec.OpcodeType.kOpcodeType_StartPropResponse,
+                    new LinearInfoFragment(0, 1, new FirmwareVersion(1, 0, 0), new DeviceFamilyInfo(EnumCodec.DeviceFamilyType.kDeviceFamilyType_OblaniaStandAlone, first))).ToBytes();
+                standIn.Hold("kOpcodeType_GetPublishingPropResponses", new LongDataBlock(0, 0, 0, 0, (ushort)report.Length, report.Concat(new byte[64 - report.Length]).ToArray()).ToBytes());
+                standIn.Hold("kOpcodeType_ReadWriteMemory", new CountedBytesRecord(8, new byte[CountedBytesRecord.MaxDataLength]).ToBytes());
+                standIn.Hold("kOpcodeType_GetLinearSerialNumber", new FixedByteBlock(Padded("6234567890", 10)).ToBytes(), new PortNumber(1).ToBytes());
+
+                await Task.Run(() => connection.NetworkService.AddDeviceToGroupsAsync(satellite, new[] { group }));
+
+                var linears = satellite.ProvisionedLamps.OrderBy(l => l.Channel).ToList();
+                Assert.Equal(new[] { "5234567890", "6234567890" }, linears.Select(l => l.SerialNumber));
+                Assert.Equal(new[] { 0x00000000000000B0UL, 0x00000000000000B1UL }, linears.Select(l => l.LongAddress));
+                Assert.Equal("1.7.0+rc34-b400f", linears[0].EmberVersion);
+                Assert.Equal("2.5.1+", linears[0].ChipFirmwareVersion);
+                Assert.Equal(new[] { 0, 1 }, linears.Select(l => l.Channel));
+                Assert.Contains(standIn.Received, c => c.Key == "kOpcodeType_AddLocalAddressesToGroup" && GroupOf(c.Value) == 0x4003);
+                Assert.Contains(standIn.Received, c => c.Key == "kOpcodeType_StartProp");
+            });
+        }
+
+        // The detail screen's replacement of a lamp (SystemController.ProvisionFakeDevice): the new lamp, its versions read,
+        // takes the old lamp's triac, joins the old lamp's network and takes its emitters; the old lamp is retired.
+        [Fact]
+        public Task A_replaced_lamp_hands_its_triac_network_and_groups_to_its_replacement()
+        {
+            return WithInstallation(async (location, network, connection, standIn) =>
+            {
+                var group = AddGroup(location, "Front", 0x4003);
+                var old = NewLamp(location, 0x0011223344556699UL, "1234567890");
+                old.Network = network;
+                old.IsProvisioned = true;
+                old.TriacSetting = TriacType.LeadingEdge;
+                group.AddEmitters(old.Emitters);
+                var replacement = new Lamp(location) { LampType = LampType.Par38, LongAddress = 0x001122334455669AUL, SerialNumber = "1234567899" };
+                HoldLampVersions(standIn);
+
+                await Task.Run(() => connection.SystemController.ProvisionFakeDevice(old, replacement));
+
+                Assert.Equal(Device.DeviceStatus.DecommissionedHistoric, old.Status);
+                Assert.Equal(Device.DeviceStatus.Provisioned, replacement.Status);
+                Assert.Same(network, replacement.Network);
+                Assert.Equal(TriacType.LeadingEdge, replacement.TriacSetting);
+                Assert.Equal(new[] { replacement }, group.Lamps);
+                Assert.Equal(0xF0000000u, Uint32Value.FromBytes(standIn.Received.Single(c => c.Key == "kOpcodeType_SetTriacControl").Value).Value);
+                Assert.Contains(standIn.Received, c => c.Key == "kSetupCommandType_JoinDeviceToNetwork");
+            });
+        }
+
+        // An X2 keypad's replacement whose faceplate runs the old keypad's configuration joins its network and takes its
+        // buttons, group and links.
+        [Fact]
+        public Task A_replaced_X2_keypad_hands_its_buttons_and_links_to_a_replacement_with_the_same_faceplate()
+        {
+            return WithInstallation(async (location, network, connection, standIn) =>
+            {
+                var group = AddGroup(location, "Front", 0x4003);
+                var old = new Keypad(location) { IsX2 = true, LongAddress = 0x00112233445566ABUL, SerialNumber = "3234567890", IsProvisioned = true, FaceplateType = eBeastKeyPadtype.Simple1 };
+                DeviceEntityHelper.AttachNewDevice(location, old, network);
+                old.MasterGroup = new MasterGroup(0, location);
+                old.OrganizationalGroup = group;
+                var linked = new Keypad(location) { IsX2 = true, PrimaryKeypadId = old.Id };
+                var replacement = new Keypad(location) { IsX2 = true, LongAddress = 0x00112233445566BBUL, SerialNumber = "3234567899" };
+                standIn.Hold("kSetupCommandType_GetVersionInfo", Version(1, 8, 0));
+                HoldX2Faceplate(standIn, 2, 6);
+                standIn.Hold("kOpcodeType_GetHardwareInterfaceConfiguration", new HardwareInterfaceConfiguration(1, 0).ToBytes());
+
+                await Task.Run(() => connection.SystemController.ProvisionFakeDevice(old, replacement));
+
+                Assert.Equal(Device.DeviceStatus.DecommissionedHistoric, old.Status);
+                Assert.Same(network, replacement.Network);
+                Assert.Same(group, replacement.OrganizationalGroup);
+                Assert.Null(old.OrganizationalGroup);
+                Assert.Equal(replacement.Id, linked.PrimaryKeypadId);
+                Assert.Equal(eBeastKeyPadtype.Simple1, replacement.FaceplateType);
+                Assert.Equal(6, replacement.Buttons.Count());
+            });
+        }
+
+        static Group AddGroup(Location location, string name, ushort address)
+        {
+            var group = new Group(location) { Name = name, LogicalAddress = address };
+            location.RootGroup.AddSubGroup(group);
+            return group;
+        }
+
+        static int GroupOf(byte[] body)
+        {
+            var set = new TriggerGroupSet();
+            set.deserialize(body, 0);
+            return set.ActiveMask;
+        }
+
+        static Lamp NewLamp(Location location, ulong address, string serial)
+        {
+            var lamp = new Lamp(location) { LampType = LampType.Par38, LongAddress = address, SerialNumber = serial };
+            lamp.AddEmitter(new Emitter(location) { SubChannel = 0 });
+            return lamp;
+        }
+
+        /// <summary>A lamp's stack version (1.8.0) and chip version (2.7.0): the lamp takes a leading-edge triac then.</summary>
+        static void HoldLampVersions(DeviceStandIn standIn)
+        {
+            standIn.Hold("kSetupCommandType_GetVersionInfo", Version(1, 8, 0));
+            standIn.Hold("kOpcodeType_GetChipInfo", new ChipInfoMessage(new Oblania.Generated.OblaniaEUI64(new byte[8]), new HardwareInfo(2, 7, 0, 0)).ToBytes());
+        }
+
+        /// <summary>An X2 faceplate's factory chunk (configuration 3, colour 7, two buttons) and its button names.</summary>
+        static void HoldX2Faceplate(DeviceStandIn standIn, int configuration, ushort buttonCount)
+        {
+            var buttons = new ButtonBlock((EnumCodec.TX2FaceplateButtonConfiguration)configuration, 7, buttonCount,
+                Enumerable.Range(0, (int)ButtonBlock.MaxButtons).Select(i => new RangeEntry((uint)(0x10 + i), (uint)(0x20 + i))).ToArray());
+            var names = new LabelGroup(2, new[] { "Up", "Down", "", "", "" }.Select(n => new LabelEntry(0, (byte)n.Length, Padded(n, 32))).ToArray());
+            foreach (var chunk in new[] { new StorageChunk(EnumCodec.TFaceplateStorageHeaderChunk.kFaceplateStorageHeader_x2Factory, buttons),
+                new StorageChunk(EnumCodec.TFaceplateStorageHeaderChunk.kFaceplateStorageHeader_x2FactoryButtonNames, names) })
+                standIn.Hold("kOpcodeType_GetX2FaceplateFactorySettings", new ObjectChunk(chunk).ToBytes(), new FaceplateHeader(chunk.Chunk).ToBytes());
+        }
+
+        static byte[] Padded(string text, int length)
+        {
+            return System.Text.Encoding.ASCII.GetBytes(text).Concat(new byte[length]).Take(length).ToArray();
+        }
+
+        static Oblania.Generated.OblaniaEUI64 Eui(ulong address)
+        {
+            return new Oblania.Generated.OblaniaEUI64(Enumerable.Range(0, 8).Select(i => (byte)(address >> (56 - 8 * i))).ToArray());
+        }
+
+        /// <summary>A GetVersionInfo reply (010's WrapperRecord) naming the stack's version.</summary>
+        static byte[] Version(ushort major, ushort minor, ushort patch, string build = "")
+        {
+            return new WrapperRecord(new DeviceEntry2(new PacketHeader2(major, minor, patch, Padded(build, 11)), 0, 0)).ToBytes();
+        }
+
+        /// <summary>
+        /// The organization screen's ProvisionDevices step for one device (TryMoveDeviceAsync: its join to the target
+        /// network, then its groups), the device listed as discovered and the group as the installation's tree lists
+        /// it. The screen is made as the factory makes it, without its InitializeAsync (which lists the hubs in WPF's
+        /// channel views, which Mono can't load).
+        /// </summary>
+        static async Task<bool> Provision(Location location, Network network, InstallationConnection connection, Device device, Group group)
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+            var messenger = new Messenger();
+            var store = new Proxy<IPersistenceService>(call => call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null) : null).Make();
+            var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
+            var organization = new OrganizationViewModel(messenger, factory, location, connection, store, null);
+            typeof(OrganizationViewModel).GetField("targetNetwork", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(organization, network);
+            await organization.UpdateDiscoveryListAsync(new[] { device });
+            var item = organization.DiscoveryListVM.RootNode.Children.OfType<DeviceTreeItem>().Single(i => i.Device == device);
+            var tree = new FilterableTreeViewModel();
+            var groupItem = new GroupTreeItem(messenger, null, group, null, tree.RootNode);
+            tree.RootNode.AddChild(groupItem);
+
+            return await Task.Run(() => organization.TryMoveDeviceAsync(item, new[] { groupItem }));
+        }
+
+        static async Task WithInstallation(Func<Location, Network, InstallationConnection, DeviceStandIn, Task> job)
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                var location = new Location { Title = "Shop", Type = InstallationTypes.SatelliteCloudInstallation };
+                location.CreateNewGroup();
+                var hub = new SatelliteCloud { Name = "Hall", SerialNumber = "2A", IsProvisioned = true, LongAddress = 0x0011223344556677UL };
+                DeviceEntityHelper.AttachNewDevice(location, hub);
+                var network = new Network(location) { ParentDeviceId = hub.Id };
+                hub.Network = network;
+                var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
+                await Assert.ThrowsAsync<ProvisioningException>(() => connection.ConnectAsync(location, 15, false));
+                typeof(CloudHub).GetMethod("AddOrUpdateEntry", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(connection.Registry, new object[] { hub, await Link(standIn, hub, false), await Link(standIn, hub, true), null });
+                try
+                {
+                    await job(location, network, connection, standIn);
+                }
+                finally
+                {
+                    connection.Registry.Dispose();
+                }
+            }
+        }
+
+        static async Task<PanController> Link(DeviceStandIn standIn, SatelliteCloud hub, bool local)
+        {
+            var controller = new PanController(new LocalSettings("127.0.0.1", new byte[16]) { Port = standIn.Port, IsReachable = true }) { Name = (local ? "Local for " : "Remote for ") + hub.SerialNumber };
+            await controller.ConnectAsync();
+            controller.LongAddress = hub.LongAddress;
+            if (local)
+                controller.SetAddress(new DeviceAddress(hub.LogicalAddress, 0UL), hub.LogicalAddress, EnumCodec.InterfaceType.Ketranet);
+            else
+                controller.SetAddress(DeviceExtensions.ToDeviceParams(hub));
+            return controller;
+        }
+    }
+}
