@@ -173,10 +173,38 @@ public partial class DeviceController
             await reply;
             DeviceRecord2 record = reply.SetupReply != null ? reply.SetupReply.Payload as DeviceRecord2 : null;
             if (reply.WasSuccessful() && record != null)
-                result.Devices.Add(ToDeviceAddress(record));
+            {
+                DeviceAddress address = ToDeviceAddress(record);
+                result.Devices.Add(address);
+                result.DeviceInfo[address] = new CommandResponse2.DeviceEntry { Record = ToDeviceRecord(record) };
+            }
             result.SignalComplete(reply.Status);
         });
         return result;
+    }
+
+    /// <summary>
+    /// What the service layer reads of a device record (DeviceExtensions.CreateDevice): its serial (the 10-byte
+    /// key), its stack version (Status, FirmwareVersion2's layout: major, minor, patch, build), its image's version
+    /// (a bulb's chip, a keypad's or satellite's header) and a controller's flags.
+    /// </summary>
+    private static DeviceRecord ToDeviceRecord(DeviceRecord2 record)
+    {
+        HardwareInfo chip = record.BulbData != null ? record.BulbData.Address : null;
+        return new DeviceRecord
+        {
+            Eui64 = record.Key,
+            NodeVersion = ToFirmwareRecord(record.Status),
+            ChipFirmware = chip != null ? new FirmwareRecord { Version = new FirmwareVersion(chip.Major, chip.Minor, chip.Build) } : null,
+            KeypadImage = record.KeypadData != null ? ToFirmwareRecord(record.KeypadData.Header) : null,
+            SatelliteImage = record.SatelliteData != null ? ToFirmwareRecord(record.SatelliteData.Header) : null,
+            ControlInfo = record.ControllerData != null ? new DeviceRecord.ControlRecord { Flags = record.ControllerData.Ticks } : null
+        };
+    }
+
+    private static FirmwareRecord ToFirmwareRecord(PacketHeader2 version)
+    {
+        return version != null ? new FirmwareRecord { Version = new FirmwareVersion(version.TypeCode, version.FlagBits, version.Checksum, version.Payload) } : null;
     }
 
     /// <summary>A device record's address and kind (010's device types as the service layer names them).</summary>

@@ -2,11 +2,13 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
 using Oblania.MockUp.Modules.Common;
+using Oblania.MockUp.Modules.InstallationDetail;
 using Oblania.MockUp.Modules.Organization;
 using Oblania.UI.Reporting;
 using Xunit;
@@ -15,7 +17,7 @@ namespace Oblania.Tests.Screens
 {
     /// <summary>
     /// A device's provisioning into its groups (the organization screen's ProvisionDevices, as the detail screen's
-    /// GoToOrganization makes the screen) and a device's replacement (the detail screen's SystemController), over the
+    /// GoToOrganization makes the screen) and a device's replacement (the detail screen's ReplaceDeviceCommand), over the
     /// installation's connection to one hub on the device stand-in. The stand-in's hub answers discovery, but its
     /// keyed TLS link can't be opened here, so after the connection opens the installation its registry entry is given
     /// links on the stand-in's plain port, addressed as the hub's own connect addresses them.
@@ -94,15 +96,16 @@ namespace Oblania.Tests.Screens
             });
         }
 
-        // A satellite's attached linears become its lamps, read from its linear report (the first) and channel by channel
-        // (the second), and join the group.
+        // A discovered satellite is moved onto the network (its address requested, its network assigned); its attached
+        // linears become its lamps, read from its linear report (the first) and channel by channel (the second), and join
+        // the group.
         [Fact]
         public Task A_satellite_provisioned_into_a_group_takes_its_linears_into_it()
         {
             return WithInstallation(async (location, network, connection, standIn) =>
             {
                 var group = AddGroup(location, "Front", 0x4003);
-                var satellite = new Satellite(location) { LongAddress = 0x00112233445566ACUL, SerialNumber = "4234567890", LogicalAddress = 9, Network = network, IsProvisioned = true };
+                var satellite = new Satellite(location) { LongAddress = 0x00112233445566ACUL, SerialNumber = "4234567890", LogicalAddress = 9, Network = network };
                 // The satellite and its linears run 1.7.0+rc34-b400f: its line check reads their line sense from RAM.
                 standIn.Hold("kSetupCommandType_GetVersionInfo", Version(1, 7, 0, "rc34-b400f"));
                 var ports = new InterfaceBlock { EndpointCount = 2 };
@@ -118,7 +121,7 @@ namespace Oblania.Tests.Screens
                 standIn.Hold("kOpcodeType_ReadWriteMemory", new CountedBytesRecord(8, new byte[CountedBytesRecord.MaxDataLength]).ToBytes());
                 standIn.Hold("kOpcodeType_GetLinearSerialNumber", new FixedByteBlock(Padded("6234567890", 10)).ToBytes(), new PortNumber(1).ToBytes());
 
-                await Task.Run(() => connection.NetworkService.AddDeviceToGroupsAsync(satellite, new[] { group }));
+                Assert.True(await Provision(location, network, connection, satellite, group));
 
                 var linears = satellite.ProvisionedLamps.OrderBy(l => l.Channel).ToList();
                 Assert.Equal(new[] { "5234567890", "6234567890" }, linears.Select(l => l.SerialNumber));
@@ -128,10 +131,12 @@ namespace Oblania.Tests.Screens
                 Assert.Equal(new[] { 0, 1 }, linears.Select(l => l.Channel));
                 Assert.Contains(standIn.Received, c => c.Key == "kOpcodeType_AddLocalAddressesToGroup" && GroupOf(c.Value) == 0x4003);
                 Assert.Contains(standIn.Received, c => c.Key == "kOpcodeType_StartProp");
+                Assert.Contains(standIn.Received, c => c.Key == "kOpcodeType_SetAssignedNetwork");
+                Assert.Equal(Device.DeviceStatus.Provisioned, satellite.Status);
             });
         }
 
-        // The detail screen's replacement of a lamp (SystemController.ProvisionFakeDevice): the new lamp, its versions read,
+        // The detail screen's replacement of a lamp: the new lamp, found by its serial on the network, its versions read,
         // takes the old lamp's triac, joins the old lamp's network and takes its emitters; the old lamp is retired.
         [Fact]
         public Task A_replaced_lamp_hands_its_triac_network_and_groups_to_its_replacement()
@@ -144,10 +149,11 @@ namespace Oblania.Tests.Screens
                 old.IsProvisioned = true;
                 old.TriacSetting = TriacType.LeadingEdge;
                 group.AddEmitters(old.Emitters);
-                var replacement = new Lamp(location) { LampType = LampType.Par38, LongAddress = 0x001122334455669AUL, SerialNumber = "1234567899" };
                 HoldLampVersions(standIn);
+                standIn.Hold("kSetupCommandType_GetDevicesOnCurrentNetwork", new DeviceRecord2(EnumCodec.DeviceType.kDeviceType_Bulb, Eui(0x001122334455669AUL),
+                    Padded("1234567899", 10), new PacketHeader2(1, 8, 0, new byte[11]), 0, new AddressWrapper(new HardwareInfo(2, 7, 0, 0))).ToBytes());
 
-                await Task.Run(() => connection.SystemController.ProvisionFakeDevice(old, replacement));
+                var replacement = (Lamp)Replace(location, connection, "1234567890", "1234567899");
 
                 Assert.Equal(Device.DeviceStatus.DecommissionedHistoric, old.Status);
                 Assert.Equal(Device.DeviceStatus.Provisioned, replacement.Status);
@@ -171,14 +177,17 @@ namespace Oblania.Tests.Screens
                 DeviceEntityHelper.AttachNewDevice(location, old, network);
                 old.MasterGroup = new MasterGroup(0, location);
                 old.OrganizationalGroup = group;
-                var linked = new Keypad(location) { IsX2 = true, PrimaryKeypadId = old.Id };
-                var replacement = new Keypad(location) { IsX2 = true, LongAddress = 0x00112233445566BBUL, SerialNumber = "3234567899" };
+                var linked = new Keypad(location) { IsX2 = true, IsProvisioned = true, PrimaryKeypadId = old.Id };
                 standIn.Hold("kSetupCommandType_GetVersionInfo", Version(1, 8, 0));
                 HoldX2Faceplate(standIn, 2, 6);
                 standIn.Hold("kOpcodeType_GetHardwareInterfaceConfiguration", new HardwareInterfaceConfiguration(1, 0).ToBytes());
+                // Discovery reports an X2 keypad as a control keypad whose flags mark it X2.
+                standIn.Hold("kSetupCommandType_GetDevicesOnCurrentNetwork", new DeviceRecord2(EnumCodec.DeviceType.kDeviceType_DistributedController, Eui(0x00112233445566BBUL),
+                    Padded("3234567899", 10), new PacketHeader2(1, 8, 0, new byte[11]), 0, new DurationRecord(0x40, 0)).ToBytes());
 
-                await Task.Run(() => connection.SystemController.ProvisionFakeDevice(old, replacement));
+                var replacement = (Keypad)Replace(location, connection, "3234567890", "3234567899");
 
+                Assert.True(replacement.IsX2);
                 Assert.Equal(Device.DeviceStatus.DecommissionedHistoric, old.Status);
                 Assert.Same(network, replacement.Network);
                 Assert.Same(group, replacement.OrganizationalGroup);
@@ -265,6 +274,28 @@ namespace Oblania.Tests.Screens
             tree.RootNode.AddChild(groupItem);
 
             return await Task.Run(() => organization.TryMoveDeviceAsync(item, new[] { groupItem }));
+        }
+
+        /// <summary>
+        /// The detail screen's replacement of one serial by another (ReplaceDeviceCommand, with the replaced device picked
+        /// and the replacement's serial entered), to its end; the replacement as the installation then holds it.
+        /// </summary>
+        static Device Replace(Location location, InstallationConnection connection, string replaced, string replacement)
+        {
+            var messenger = new Messenger();
+            var store = new Proxy<IPersistenceService>(call => call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null) : null).Make();
+            var detail = DetailScreenTests.Open(location, messenger, store, connection);
+            // Its publish screen, whose result the screen's activation (RefreshAsync) has it wait on.
+            var publish = new ViewModelFactory(null, null, messenger, null, null, null, store).CreatePublishViewModelAsync(location, connection, store).Result;
+            typeof(InstallationDetailModuleViewModel).GetProperty("PublishScreen", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(detail, publish);
+            publish.ReplaceCompleted += (Action<DeviceBinding>)Delegate.CreateDelegate(typeof(Action<DeviceBinding>), detail, "HandleDeviceReplaceResult");
+            detail.DeviceToReplace = replaced;
+            detail.ReplacementDevice = replacement;
+
+            detail.ReplaceDeviceCommand.Execute(null);
+
+            Assert.True(SpinWait.SpinUntil(() => detail.IsReplaceSuccessful, 60000));
+            return location.ProvisionedDevices.Single(d => d.SerialNumber == replacement);
         }
 
         static async Task WithInstallation(Func<Location, Network, InstallationConnection, DeviceStandIn, Task> job)
