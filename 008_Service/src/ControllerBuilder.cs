@@ -42,17 +42,14 @@ public class ControllerBuilder
         return new SatelliteProvisioner(service, registry);
     }
 
-    /// <summary>
-    /// The location collector: the real one, DevicePublisher(service, registry), is out of the build (it waits
-    /// on the publish builders), so a real controller has none yet.
-    /// </summary>
+    /// <summary>The location collector (the publish of a location's devices).</summary>
     public ILocationCollector clidaqilvl()
     {
         if (simulate)
         {
             return new DeviceQueryService();
         }
-        return null;
+        return new DevicePublisher(service, registry);
     }
 
     /// <summary>The light control.</summary>

@@ -1,4 +1,5 @@
 using StatusCodes = EnumCodec;
+using LampKind = Oblania.Data.Entities.LampType;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -38,7 +39,7 @@ internal class DevicePublisher : ILocationCollector
     public async Task<IEnumerable<DeviceResult<Device>>> CollectLocationDevices(Location location, ISet<Device> eligibleDevices, CommandPublisher batch, IProgress<string> progress = null, bool forceRefresh = false, bool skipDevicePublish = false, bool retryOnError = false, bool skipCloudPublish = false, IEnumerable<Group> referenceGroups = null)
     {
         //All publishes call through this method so profile from here to see time used for publishing
-        Logger2 profiler = Diagnostics2.imgimikssu;
+        Logger2 profiler = Logger2.Logger;
         profiler.ypkaqqqyut("PublishAsync");
 
         var allDevices = new List<Device>();

@@ -1,12 +1,14 @@
 using Oblania.Generated;
+using Oblania.UI.Reporting;
 using Oblania.Utils.Reporting;
 
 /// <summary>
 /// The outcome for one target of a device command (a device, an emitter, an address, a message
-/// index) that did not go through. It is a report like the others, so a ProvisioningException
-/// carries it among its errors and the publishing code picks it out by its target.
+/// index) that did not go through. It is a report like the others (a device's reports are device
+/// results too), so a ProvisioningException carries it among its errors and the publishing code
+/// picks it out by its target.
 /// </summary>
-public class DeviceResult<T> : ProvisioningError
+public class DeviceResult<T> : FileLogReport
 {
     public DeviceResult(T value, string message = "") : base(message)
     {
@@ -28,13 +30,6 @@ public class DeviceResult<T> : ProvisioningError
     public string ActionMessage { get; set; }
     public string Report { get; set; }
 
-    public override string UserShortMessage { get { return FirstText(LocalizedMessage, Description); } }
-    public override string UserLongMessageHeader { get { return FirstText(LongMessage, ErrorString); } }
-    public override string UserLongMessage { get { return ActionMessage ?? ""; } }
-    public override string InstallerShortMessage { get { return FirstText(ErrorString, Description); } }
-    public override string InstallerLongMessageHeader { get { return FirstText(LongMessage, LocalizedMessage); } }
-    public override string InstallerLongMessage { get { return FirstText(ActionMessage, Report); } }
-    public override string EventMessage { get { return FirstText(Report, ErrorString + (Status != null ? " " + Status : "")); } }
 }
 
 /// <summary>
@@ -71,4 +66,12 @@ public class FailureResult<T> : DeviceResult<T>
     {
         Status = status;
     }
+
+    public override string UserShortMessage { get { return FirstText(LocalizedMessage, Description); } }
+    public override string UserLongMessageHeader { get { return FirstText(LongMessage, ErrorString); } }
+    public override string UserLongMessage { get { return ActionMessage ?? ""; } }
+    public override string InstallerShortMessage { get { return FirstText(ErrorString, Description); } }
+    public override string InstallerLongMessageHeader { get { return FirstText(LongMessage, LocalizedMessage); } }
+    public override string InstallerLongMessage { get { return FirstText(ActionMessage, Report); } }
+    public override string EventMessage { get { return FirstText(Report, ErrorString + (Status != null ? " " + Status : "")); } }
 }

@@ -67,19 +67,12 @@ internal partial class NetworkProvisioner
     }
 
     /// <summary>
-    /// A device the network reports that its location doesn't hold yet is placed in it (attached to the location
-    /// and network), unless the devices given leave it out.
+    /// A device of the location told the ZigBee MACs of the devices it reaches (StoreZBMACs): all its network's, or
+    /// the devices given (a publish's pre-publish step; a discovery refresh's devices).
     /// </summary>
     public System.Threading.Tasks.Task PlaceLocationDevice(Location cloudLocation, Device device, IEnumerable<Device> lamps = null)
     {
-        if (lamps == null || lamps.Contains(device))
-        {
-            if (device is Lamp)
-                DeviceEntityHelper.AttachNewLamp(cloudLocation, device as Lamp, device.Network);
-            else
-                DeviceEntityHelper.AttachNewDevice(cloudLocation, device, device.Network);
-        }
-        return System.Threading.Tasks.Task.CompletedTask;
+        return StoreZBMACs(device, lamps);
     }
 }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Oblania.Data.Entities;
 
@@ -7,7 +8,7 @@ using Oblania.Data.Entities;
 /// (SetNetworkInterfaceParameters), its telnet settings sent (SetTelnetState), remote access (the hubs bound to the
 /// cloud's message broker, ConnectToMqttBrokerAsync), the hubs' networks synced (StateSyncAllSatellitesAsync, .2.cs).
 /// The publish of the hubs' data model (PublishDataToSatelliteClouds) is in a file out of the build (its steps are
-/// defined nowhere): refused by name.
+/// defined nowhere): refused by name for any hub given.
 /// </summary>
 public partial class SatelliteCloudPublisher
 {
@@ -18,6 +19,9 @@ public partial class SatelliteCloudPublisher
 
     Task ICloudManager.SyncCloudList(IEnumerable<SatelliteCloud> satelliteClouds)
     {
+        // With no hub given (a publish of lamps alone) there is no hub data to publish.
+        if (!satelliteClouds.Any())
+            return Task.CompletedTask;
         throw new System.NotSupportedException("PublishDataToSatelliteClouds (the hubs' N4 data model published) is out of the build: its steps PublishLocationAsync, PublishKeypadsAsync, UnpublishNetworkAsync and PostPublishData are defined nowhere.");
     }
 

@@ -9,7 +9,7 @@ using Oblania.Data.Entities;
 /// Assembles ordered controller command batches for time triggers, clock and daylight-saving
 /// settings, show filters and keypad setup.
 /// </summary>
-internal static class TimeTriggerCommandBuilder {
+internal static partial class TimeTriggerCommandBuilder {
     /// <summary>
     /// Emits override steps first, then per-trigger scene removal and content messages with the
     /// trigger store, then location-wide show settings and keypad setup, all inside begin/end

@@ -198,6 +198,32 @@ namespace Oblania.Tests.Screens
             });
         }
 
+        // A colour lamp's replacement (the detail screen's for a lamp on a satellite's channel: ProvisionFakeDevice of its
+        // satellite, ResetSatellite): the satellite's lamps published again through the location collector.
+        [Fact]
+        public Task A_colour_lamp_replaced_through_its_satellite_has_the_satellites_lamps_published_again()
+        {
+            // The hub with its session (its data model's PAN, which the publish's hub sync keeps).
+            return Oblania.Tests.Service.HubProvisioningTests.WithHub(async (connection, hub, standIn) =>
+            {
+                var location = hub.Location;
+                location.CreateNewGroup();
+                var group = AddGroup(location, "Front", 0x4003);
+                var satellite = new Satellite(location) { LongAddress = 0x00112233445566ACUL, SerialNumber = "4234567890", IsProvisioned = true };
+                DeviceEntityHelper.AttachNewDevice(location, satellite, hub.Network);
+                var lamp = new Lamp(location) { LampType = LampType.Color, Satellite = satellite, Channel = 0, IsProvisioned = true, SerialNumber = "5234567890" };
+                lamp.AddEmitter(new Emitter(location) { SubChannel = 0 });
+                group.AddEmitters(lamp.Emitters);
+
+                await Task.Run(() => connection.SystemController.ProvisionFakeDevice(satellite));
+
+                // The lamp's settings, then the hubs' networks synced (the hub's PAN stored, its data model saved).
+                var keys = standIn.Received.Select(c => c.Key).ToList();
+                Assert.True(keys.IndexOf("kOpcodeType_SetEmergencyMode") >= 0 && keys.IndexOf("kOpcodeType_SetEmergencyMode") < keys.LastIndexOf("kOpcodeType_StoreHubPan"));
+                Assert.Equal("kOpcodeType_SetGenericDiagnosticInfo", keys.Last());
+            });
+        }
+
         static Group AddGroup(Location location, string name, ushort address)
         {
             var group = new Group(location) { Name = name, LogicalAddress = address };

@@ -192,7 +192,7 @@ namespace Oblania.Tests.Service
         }
 
         /// <summary>A provisioned hub with its network, linked through the connection (the stand-in on its plain port).</summary>
-        static async Task WithHub(Func<InstallationConnection, SatelliteCloud, DeviceStandIn, Task> job, bool secure = false)
+        internal static async Task WithHub(Func<InstallationConnection, SatelliteCloud, DeviceStandIn, Task> job, bool secure = false)
         {
             using (DeviceStandIn standIn = new DeviceStandIn())
             {

@@ -147,14 +147,13 @@ namespace Oblania.UI.Reporting
     /// <summary>
     /// A report about one device, worded for the provisioning panels and the diagnostics screen.
     /// </summary>
-    public class SerializableReport<T> : FileLogReport where T : Device
+    public class SerializableReport<T> : DeviceResult<T> where T : Device
     {
-        public SerializableReport(T target, string message = "") : base(message)
+        public SerializableReport(T target, string message = "") : base(target, message)
         {
-            Device = target;
         }
 
-        public Device Device { get; private set; }
+        public Device Device { get { return Value; } }
 
         protected override string TargetOfReport()
         {

@@ -76,6 +76,9 @@ namespace Oblania.Controller.Controller
 		LinearFixture = N2AIO,
 		// 008's PublishingExtensions (the channel change): a pendant, which no device of this version is.
 		Pendant = 15,
+		// 008's DevicePublisher: a gateway, and a video sensor, which no device of this version is.
+		GATEWAY = Gateway,
+		VIDEO_SENSOR = 16,
 	}
 
 	/// <summary>

@@ -145,7 +145,9 @@ namespace Oblania.Data.Entities
         // member of that meaning).
         ZigBeeWhiteInterfaceLamp = Satellite,
         WhiteInterfaceLamp = 30,
-        CbusInterfaceLamp = 31
+        CbusInterfaceLamp = 31,
+        // 008's DevicePublisher: a lamp model whose logical address a publish doesn't check (no member of that meaning).
+        XN100_48 = 32
     }
 
     /// <summary>State of a contact closure output.</summary>
