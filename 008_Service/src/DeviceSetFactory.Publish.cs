@@ -83,83 +83,11 @@ internal static partial class DeviceSetFactory
     }
 
     /// <summary>
-    /// The whole location's publish. It stands for PublishingExtensions.CreateLocationPublisher
-    /// with all its steps: they run as CreateLocationPublisher runs them (of its preparation, the master
-    /// groups' addresses), the satellite steps (ForSatellites) after the scenes.
+    /// The whole location's publish (PublishingExtensions.CreateLocationPublisher).
     /// </summary>
     public static DeviceSet Create(Location location)
     {
-        var provisioned = location.ProvisionedDevices;
-
-        AppLog.Instance.Info("Creating Location publisher");
-        var sw = Stopwatch.StartNew();
-        location.ReassignMasterGroupAddresses();
-        location.ActivatePhotosensorControlCache();
-
-        var publisher = new CommandPublisher();
-        publisher.MergeFrom(DeviceMessageBuilder.BuildZigBeeMessages(location));
-        publisher.MergeFrom(DeviceMessageBuilder.BuildLocationMetadataMessages(location));
-        publisher.MergeFrom(LocalAddressPublisher.BuildLocationPublication(location));
-        publisher.FlushQueued();
-
-        publisher.MergeFrom(location.Groups.SelectMany(g => g.Emitters).CreateEmitterMessages());
-        if (location.GetTimeTriggerRunner() != null)
-        {
-            publisher.MergeFrom(CreateTimeTriggerDeviceSet(location.TimeTriggerEntries, location, true, true));
-        }
-        publisher.MergeFrom(CreateKeypadSetupDeviceSet(location.ProvisionedDevices.OfType<Keypad>(), true));
-        publisher.MergeFrom(location.Scenes.Where(x => x.SceneType != Scene.SceneTypes.Package).CreateSceneMessages(true));
-        publisher.MergeFrom(ForSatellites(location));
-        IEnumerable<Lamp> lamps = provisioned.OfType<Lamp>();
-        publisher.MergeFrom(lamps.CreateLampMessages(false));
-        if (DeviceRequirementExtensions.LocationAllDevicesSupportLampFeature(location))
-        {
-            publisher.MergeFrom(lamps.CreateHubMessages());
-            publisher.MergeFrom(location.ProvisionedHubs.CreateHubMessages());
-        }
-        publisher.MergeFrom(location.ProvisionedHubs.CreateCloudHubMessages());
-        publisher.FlushQueued();
-        location.DeactivatePhotoseonsorControlCache();
-
-        AppLog.Instance.Info($"Creating Location publisher done in {sw.ElapsedMilliseconds} ms");
-        sw.Stop();
-        return publisher;
-    }
-
-    /// <summary>
-    /// The location publish's satellite steps, as CreateLocationPublisher takes them: each provisioned
-    /// satellite's analog input master group and DMX input master group get their targets again
-    /// (PrepareLocationForPublish), then each satellite's analog I/O (AnalogCommandBuilder), flushed ahead
-    /// of its DMX input and output messages (CreateSatelliteMessages), the installed switch dimmers'
-    /// curves (CreateDimmerMessages) and the location's master brightness default
-    /// (AnalogCommandBuilder.BuildLocationCommands).
-    /// </summary>
-    public static DeviceSet ForSatellites(Location location)
-    {
-        List<Satellite> satellites = location.ProvisionedDevices.OfType<Satellite>().ToList();
-        foreach (Satellite satellite in satellites)
-        {
-            AnalogCommandBuilder.RefreshMasterGroupTargets(satellite);
-            SatelliteDmxMessages.SyncDmxTargets(satellite);
-        }
-
-        var publisher = new CommandPublisher();
-        foreach (Satellite satellite in satellites)
-        {
-            publisher.MergeFrom(AnalogCommandBuilder.BuildSatelliteCommands(satellite, true, true));
-        }
-        publisher.FlushQueued();
-        foreach (Satellite satellite in satellites)
-        {
-            publisher.MergeFrom(SatelliteDmxMessages.BuildSatelliteMessages(satellite, true));
-            publisher.MergeFrom(SatelliteOutputMessages.BuildFixtureMessages(satellite));
-        }
-        foreach (Dimmer dimmer in location.Dimmers.Where(x => x.Device != null && x.Device.Status == Device.DeviceStatus.Installed))
-        {
-            publisher.MergeFrom(DimmerCurveBuilder.BuildCurves(dimmer));
-        }
-        publisher.MergeFrom(AnalogCommandBuilder.BuildLocationCommands(location));
-        return publisher;
+        return location.CreateLocationPublisher();
     }
 
     /// <summary>

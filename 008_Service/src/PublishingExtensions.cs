@@ -1,3 +1,4 @@
+using ButtonType = Oblania.Data.Entities.EnumKeypadButtonType;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

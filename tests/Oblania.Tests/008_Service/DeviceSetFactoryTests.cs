@@ -133,7 +133,7 @@ namespace Oblania.Tests.Service
             var controller = new DistributedController(location, 1) { LongAddress = 0x0011223344556688UL, LogicalAddress = 6, IsProvisioned = true };
             var dimmer = new Dimmer(location, "Porch", 2) { Device = controller, DimCurve = DimCurveType.Linear, LowTrim = 10, HighTrim = 90 };
 
-            var received = await PublishAsync("ForSatellites", new HashSet<Device> { satellite, controller }, location);
+            var received = await PublishAsync("Create", new HashSet<Device> { satellite, controller }, location);
 
             var triggers = received.Where(c => c.Key == "kOpcodeType_StoreTrigger").Select(c => OpcodeMessage.FromBytes(c.Value)).ToList();
             OpcodeMessage trigger = Assert.Single(triggers, t => t.Opcode == EnumCodec.OpcodeType.kOpcodeType_PlayContent);
@@ -174,7 +174,7 @@ namespace Oblania.Tests.Service
             new DmxTrigger(location) { Satellite = satellite, Target = group, StartChannel = 10, Profile = (int)Oblania.Controller.Helpers.DmxFixtureTypes.rgb16bit };
             new DmxTrigger(location) { Satellite = satellite, Target = group, StartChannel = 1, Profile = (int)Oblania.Controller.Helpers.DmxFixtureTypes.rgb8bit };
 
-            var received = await PublishAsync("ForSatellites", new HashSet<Device> { satellite, lamp }, location);
+            var received = await PublishAsync("Create", new HashSet<Device> { satellite, lamp }, location);
 
             var streams = received.Where(c => c.Key == "kOpcodeType_SetupDMXForController").Select(c => ChannelTable2.FromBytes(c.Value)).ToList();
             Assert.Equal(new ushort[] { 1, 2, 3 }, streams[0].Routes.Take(streams[0].Count).ToArray());
