@@ -27,12 +27,22 @@ namespace Oblania.Tests.ControlScreens
     {
         // Global Publish: the hub holds its own address, the tables of where each group's requests go (its lamps'
         // logical addresses, the group's listeners) and the groups' hierarchy (the master group over both groups);
-        // each lamp holds its group's membership; the scene's steps are stored under its id on the lamps.
+        // each lamp holds its group's membership; the scene's steps are stored under its id on the lamps. With a
+        // satellite, a keypad whose button recalls the scene and a show of it on the hub's network, the keypad's and the
+        // show's steps run in the same publish.
         [Fact]
         public Task Global_publish_sends_the_address_tables_and_the_scenes_steps()
         {
             return WithInstallation(async (installation, factory, connection, detail, lighting) =>
             {
+                Location location = installation.Location;
+                new Satellite(location) { LongAddress = 0x00112233445566B0UL, LogicalAddress = 10, IsProvisioned = true, Network = installation.Hub.Network };
+                var keypad = new Keypad(location) { LongAddress = 0x00112233445566A0UL, LogicalAddress = 9, IsProvisioned = true, Network = installation.Hub.Network };
+                keypad.MasterGroup = new MasterGroup(location);
+                new KeypadButton("Evening", 0, location.GetNextLogical(), keypad, location) { ButtonType = EnumKeypadButtonType.Scene,
+                    Trigger = new KeypadTrigger(location) { Scene = installation.Scene, ContentType = KeypadTrigger.TriggerContentType.Scene } };
+                var show = new TimeTriggerEntry(location) { TimeTriggerEnableMode = TimeTriggerEnableMode.RUN_ALWAYS };
+                show.AddTrigger(new TimeTrigger(location) { TimeTriggerEntry = show, TimeTriggerType = TimeTriggerType.Manual, ManualTime = "30 19", Scene = installation.Scene, Location = location });
                 // The control screen's modules stand unloaded (its time trigger tab would add a show, whose publish is
                 // its own job), as the control screen's tests make it.
                 var modules = new Proxy<IDialogService2>(call => typeof(Task).GetMethod("FromResult").MakeGenericMethod(((MethodInfo)call.MethodBase).ReturnType.GetGenericArguments()[0])
@@ -43,7 +53,7 @@ namespace Oblania.Tests.ControlScreens
                 control.GlobalPublishCommand.Execute(null);
 
                 var received = await Published(installation);
-                Assert.Equal(installation.Hub.LongAddress, DeviceSelfAddress.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_SetDeviceSelfAddress").Value).LongAddress);
+                Assert.Contains(installation.Hub.LongAddress, received.Where(c => c.Key == "kOpcodeType_SetDeviceSelfAddress").Select(c => DeviceSelfAddress.FromBytes(c.Value).LongAddress));
                 var logicals = received.Where(c => c.Key == "kOpcodeType_AddLogicalsToGroup").Select(c => c.Value).ToList();
                 for (int i = 0; i < 2; i++)
                 {
@@ -57,6 +67,8 @@ namespace Oblania.Tests.ControlScreens
                     .Single(h => h.Group == installation.MasterGroup.LogicalAddress);
                 Assert.Equal(installation.Groups.Select(g => g.LogicalAddress).OrderBy(a => a), hierarchy.Subgroups.OrderBy(a => a));
                 Assert.Contains(received, c => c.Key == "kOpcodeType_RemoveAllContent");
+                Assert.Single(received, c => c.Key == "kOpcodeType_SetFaceplateConfig");
+                Assert.Single(received, c => c.Key == "kOpcodeType_StoreTimeTrigger");
             });
         }
 

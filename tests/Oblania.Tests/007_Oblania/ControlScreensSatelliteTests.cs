@@ -5,6 +5,7 @@ using System.Runtime.Remoting.Proxies;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
+using Oblania.MockUp.Modules.SatelliteControl;
 using Oblania.MockUp.Modules.SatelliteControl.AnalogIO;
 using Oblania.MockUp.Modules.SatelliteControl.DimmerConfig;
 using AnalogProfile = Oblania.Controller.Controller.AnalogProfile;
@@ -87,6 +88,75 @@ namespace Oblania.Tests.ControlScreens
             port.RefreshProfileOptions();
             Assert.Contains(AnalogProfile.GangedOutputPlusOblaniaPowerPack, port.AnalogProfileCollection);
             Assert.Equal("0-10V Output Port 1", port.OutputName);
+        }
+
+        // Publish All on the satellite screen (made as the factory makes it) publishes the whole location, here the
+        // location publish tests' installation with, on the hub's network, a satellite whose analog input plays the
+        // scene on its master group, whose second input sets the master brightness and whose DMX input is mapped in 8
+        // and in 16 bit, and a switch dimmer: the satellite holds the scene trigger, its ports and each DMX mapping, the
+        // dimmer its curve and the master brightness input's default intensity.
+        [Fact]
+        public Task Publish_all_sends_the_satellites_analog_scene_trigger_DMX_inputs_and_the_switch_dimmers_curve()
+        {
+            return ControlScreensLocationPublishTests.WithInstallation(async (installation, factory, connection, detail, lighting) =>
+            {
+                Location location = installation.Location;
+                var satellite = new Satellite(location) { LongAddress = 0x00112233445566B0UL, LogicalAddress = 10, IsProvisioned = true, Network = installation.Hub.Network, EmberVersion = "2.0.0+0", ImxVersion = "2.0.0+0" };
+                satellite.AnalogInputMasterGroup = new MasterGroup(location.GetNextGroupLogicalAddress(), location);
+                var input = new AnalogIoConfiguration(location) { Satellite = satellite, FirstPortNumber = 1, NumberOfPorts = 1, AnalogProfile = AnalogProfile.AreaController,
+                    MasterGroup = new MasterGroup(location.GetNextGroupLogicalAddress(), location) };
+                input.MasterGroup.AddTarget(installation.Groups[0]);
+                input.AddTrigger(new AnalogIoTrigger(location) { Scene = installation.Scene, TriggerNumber = 1 });
+                new AnalogIoConfiguration(location) { Satellite = satellite, FirstPortNumber = 2, NumberOfPorts = 1, OnIntensity = 60, AnalogProfile = AnalogProfile.MasterBrightnessControl };
+                satellite.DMXInputMasterGroup = new MasterGroup(location.GetNextGroupLogicalAddress(), location);
+                new DmxTrigger(location) { Satellite = satellite, Target = installation.Groups[0], StartChannel = 1, Profile = (int)Oblania.Controller.Helpers.DmxFixtureTypes.rgb8bit };
+                new DmxTrigger(location) { Satellite = satellite, Target = installation.Groups[1], StartChannel = 10, Profile = (int)Oblania.Controller.Helpers.DmxFixtureTypes.rgb16bit };
+                var controller = new DistributedController(location, 1) { LongAddress = 0x00112233445566B1UL, LogicalAddress = 11, IsProvisioned = true, Network = installation.Hub.Network };
+                var dimmer = new Dimmer(location, "Porch", 2) { Device = controller, DimCurve = DimCurveType.Linear, LowTrim = 10, HighTrim = 90 };
+                ControlSatellitesViewModel screen = await factory.CreateSatellitesViewModel(location, lighting, detail, connection);
+
+                screen.PublishAllCommand.Execute(null);
+
+                var received = await ControlScreensLocationPublishTests.Published(installation);
+                OpcodeMessage trigger = Assert.Single(received.Where(c => c.Key == "kOpcodeType_StoreTrigger").Select(c => OpcodeMessage.FromBytes(c.Value)),
+                    t => t.Opcode == EnumCodec.OpcodeType.kOpcodeType_PlayContent);
+                Assert.Equal(EnumCodec.InterfaceType.AnalogIo, trigger.Header.Interface);
+                Assert.Equal(input.MasterGroup.LogicalAddress, trigger.Address.AsGroupcast.SecondWord);
+                Assert.Equal(installation.Scene.LogicalIdentifier, ((ContentWrapper)trigger.Body).Content.Header.Tag);
+                Assert.Equal(EnumCodec.TAIOChannelFixture.eAIO_Level, ItemList.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_SetupAnalogIOPorts").Value).Items[0].FixtureType);
+                var inputs = received.Where(c => c.Key == "kOpcodeType_SetupDMXFixture").Select(c => Message.FromBytes(c.Value)).ToList();
+                Assert.Equal(new[] { EnumCodec.DmxBitSize.kDMX_8bit, EnumCodec.DmxBitSize.kDMX_16bit }, inputs.Select(m => m.Header.BitSize).ToArray());
+                Assert.Equal(new ushort[] { 10, 11, 12, 13, 14, 15 }, inputs[1].Words.Take(6).ToArray());
+                Assert.Equal(installation.Groups[1].LogicalAddress, inputs[1].GroupcastAddress.SecondWord);
+                Assert.Contains(received, c => c.Key == "kOpcodeType_SetDefaultSettingsOpts" && PublishHeader.FromBytes(c.Value).Identifier == 2);
+                TriacChannelConfig triac = ReferenceRecord.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_SetDistributedControllerConfig").Value).Payload.TriacConfig;
+                Assert.Equal(2, triac.Channel);
+                Assert.Equal(dimmer.GetSplineDimCurve().Y, triac.Config.Ramp.SecondLookup);
+            });
+        }
+
+        // The satellite screen's own Publish sends the shown setup alone: with a switch dimmer's controller selected
+        // ("Publish Dimmer"), its curve reaches the controller and no scene is stored.
+        [Fact]
+        public Task Publish_on_the_dimmer_page_sends_the_dimmers_curve()
+        {
+            return ControlScreensLocationPublishTests.WithInstallation(async (installation, factory, connection, detail, lighting) =>
+            {
+                var controller = new DistributedController(installation.Location, 1) { LongAddress = 0x00112233445566B1UL, LogicalAddress = 11, IsProvisioned = true, Network = installation.Hub.Network };
+                var dimmer = new Dimmer(installation.Location, "Porch", 2) { Device = controller, DimCurve = DimCurveType.Linear, LowTrim = 10, HighTrim = 90 };
+                ControlSatellitesViewModel screen = await factory.CreateSatellitesViewModel(installation.Location, lighting, detail, connection);
+                screen.SelectedDevice = controller;
+                typeof(ControlSatellitesViewModel).GetMethod("ConfigureAvailableModes", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(screen, null);
+                Assert.Equal("Publish Dimmer", screen.PublishButtonText);
+
+                screen.PublishCommand.Execute(null);
+
+                Assert.True(await ControlScreensLampTests.Eventually(() => installation.EventsNow().Any(e => e.EndsWith("Publish Succeeded")) || installation.Errors.Any()), "nothing published");
+                Assert.Empty(installation.Errors);
+                var received = installation.StandIn.Received;
+                Assert.Equal(dimmer.GetSplineDimCurve().Y, ReferenceRecord.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_SetDistributedControllerConfig").Value).Payload.TriacConfig.Config.Ramp.SecondLookup);
+                Assert.DoesNotContain(received, c => c.Key == "kOpcodeType_StoreSceneLampStep");
+            });
         }
 
         class HubRecorder : IDimmerOperations

@@ -110,67 +110,24 @@ namespace Oblania.Tests.Service
             Assert.Single(received, c => c.Key == "kOpcodeType_ResetDeviceState");
         }
 
-        // The location publish's satellite steps (ForSatellites, as Create(Location) takes them): a satellite's analog
-        // input storing its scene trigger, its master brightness input setting the outputs' default intensity, its DMX input mapped in 8 and in 16 bit (the satellite handles it: the
-        // controller's firmware streams no DMX), and a switch dimmer's curve.
-        [Fact]
-        public async Task A_satellites_analog_scene_trigger_DMX_inputs_and_a_switch_dimmers_curve_reach_their_devices()
-        {
-            var location = new Location();
-            var satellite = new Satellite(location) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5, IsProvisioned = true, EmberVersion = "2.0.0+0", ImxVersion = "2.0.0+0" };
-            var scene = new Scene(location) { LogicalIdentifier = 7 };
-            satellite.AnalogInputMasterGroup = new MasterGroup(0x4010, location);
-            var input = new AnalogIoConfiguration(location) { Satellite = satellite, FirstPortNumber = 1, NumberOfPorts = 1,
-                AnalogProfile = Oblania.Controller.Controller.AnalogProfile.AreaController, MasterGroup = new MasterGroup(0x4011, location) };
-            input.AddTrigger(new AnalogIoTrigger(location) { Scene = scene, TriggerNumber = 1 });
-            new AnalogIoConfiguration(location) { Satellite = satellite, FirstPortNumber = 2, NumberOfPorts = 1, OnIntensity = 60,
-                AnalogProfile = Oblania.Controller.Controller.AnalogProfile.MasterBrightnessControl };
-            satellite.DMXInputMasterGroup = new MasterGroup(0x4012, location);
-            new DmxTrigger(location) { Satellite = satellite, Target = new Group(location) { LogicalAddress = 0x4002 }, StartChannel = 1,
-                Profile = (int)Oblania.Controller.Helpers.DmxFixtureTypes.rgb8bit };
-            new DmxTrigger(location) { Satellite = satellite, Target = new Group(location) { LogicalAddress = 0x4003 }, StartChannel = 10,
-                Profile = (int)Oblania.Controller.Helpers.DmxFixtureTypes.rgb16bit };
-            var controller = new DistributedController(location, 1) { LongAddress = 0x0011223344556688UL, LogicalAddress = 6, IsProvisioned = true };
-            var dimmer = new Dimmer(location, "Porch", 2) { Device = controller, DimCurve = DimCurveType.Linear, LowTrim = 10, HighTrim = 90 };
-
-            var received = await PublishAsync("Create", new HashSet<Device> { satellite, controller }, location);
-
-            var triggers = received.Where(c => c.Key == "kOpcodeType_StoreTrigger").Select(c => OpcodeMessage.FromBytes(c.Value)).ToList();
-            OpcodeMessage trigger = Assert.Single(triggers, t => t.Opcode == EnumCodec.OpcodeType.kOpcodeType_PlayContent);
-            Assert.Equal(EnumCodec.InterfaceType.AnalogIo, trigger.Header.Interface);
-            Assert.Equal(0x4011, trigger.Address.AsGroupcast.SecondWord);
-            Assert.Equal(7, ((ContentWrapper)trigger.Body).Content.Header.Tag);
-            Assert.Equal(EnumCodec.TAIOChannelFixture.eAIO_Level, ItemList.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_SetupAnalogIOPorts").Value).Items[0].FixtureType);
-            // The master brightness input stores its two triggers; the satellite's firmware takes each channel's four functions.
-            Assert.Equal(2, triggers.Count(t => t.Opcode == EnumCodec.OpcodeType.kOpcodeType_ControlSetMasterBrightness));
-            Assert.Equal(8, received.Count(c => c.Key == "kOpcodeType_HalAnalogCommand"));
-
-            var inputs = received.Where(c => c.Key == "kOpcodeType_SetupDMXFixture").Select(c => Message.FromBytes(c.Value)).ToList();
-            Assert.Equal(new[] { EnumCodec.DmxBitSize.kDMX_8bit, EnumCodec.DmxBitSize.kDMX_16bit }, inputs.Select(m => m.Header.BitSize).ToArray());
-            Assert.Equal(new ushort[] { 10, 11, 12, 13, 14, 15 }, inputs[1].Words.Take(6).ToArray());
-            Assert.Equal(0x4003, inputs[1].GroupcastAddress.SecondWord);
-
-            // The master brightness input sets the location's outputs' default intensity: the dimmer's.
-            Assert.Equal(2, PublishHeader.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_SetDefaultSettingsOpts").Value).Identifier);
-            TriacChannelConfig triac = ReferenceRecord.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_SetDistributedControllerConfig").Value).Payload.TriacConfig;
-            Assert.Equal(2, triac.Channel);
-            Assert.Equal(dimmer.GetSplineDimCurve().Y, triac.Config.Ramp.SecondLookup);
-        }
-
         // Where every device streams DMX (firmware 1.10A on), the satellite streams its input to the targets: its mapper
         // places each new DMX slot in the next byte of the 55-byte packets (8 bit one slot a channel, 16 bit two), the
         // satellite gets each fixture's slots and places, each target lamp the places it reads.
         [Fact]
         public async Task A_satellite_streaming_its_DMX_input_places_each_fixtures_slots_in_the_packets()
         {
+            // The location, its network, its group and the satellite's DMX input master group made as the program makes them.
             var location = new Location();
-            var satellite = new Satellite(location) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5, IsProvisioned = true, EmberVersion = "2.0.0+0", ImxVersion = "2.0.0+0" };
-            var lamp = new Lamp(location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 6, IsProvisioned = true, EmberVersion = "2.0.0+0" };
+            location.CreateNewGroup();
+            var network = new Network(location);
+            var satellite = new Satellite(location) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5, IsProvisioned = true, Network = network, EmberVersion = "2.0.0+0", ImxVersion = "2.0.0+0" };
+            var lamp = new Lamp(location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 6, IsProvisioned = true, Network = network, EmberVersion = "2.0.0+0" };
             var emitter = new Emitter(location) { SubChannel = 0 };
             lamp.AddEmitter(emitter);
-            var group = new Group(location) { LogicalAddress = 0x4002 };
+            Group group = location.CreateNewGroup();
+            location.RootGroup.AddSubGroup(group);
             group.AddEmitters(new[] { emitter });
-            satellite.DMXInputMasterGroup = new MasterGroup(0x4012, location);
+            satellite.DMXInputMasterGroup = new MasterGroup(location.GetNextGroupLogicalAddress(), location);
             new DmxTrigger(location) { Satellite = satellite, Target = group, StartChannel = 10, Profile = (int)Oblania.Controller.Helpers.DmxFixtureTypes.rgb16bit };
             new DmxTrigger(location) { Satellite = satellite, Target = group, StartChannel = 1, Profile = (int)Oblania.Controller.Helpers.DmxFixtureTypes.rgb8bit };
 

@@ -124,6 +124,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl
 			telnetViewModel = await setupViewModelFactory.CreateSetupTelnetView(messenger, setupViewModelFactory, appContext, location);
 
 			eraseButtonCommand = new RelayCommand(ExecuteEraseButtons);
+			publishCommand = new RelayCommand(ExecutePublish);
 			publishAllCommand = new RelayCommand(ExecutePublishAll);
 			switchToDmxInputCommand = new RelayCommand(ExecuteSwitchToDmxInput);
 			switchToAnalogIoCommand = new RelayCommand(ExecuteSwitchToAnalogIo);
@@ -1212,7 +1213,32 @@ namespace Oblania.MockUp.Modules.SatelliteControl
 				messenger.Send(new MessageDefinitions.ExceptionMessage() { Error = ex });
 			}
 		}
+
+		/// <summary>
+		/// Publishes the shown setup of the selected device, as its button names it: the satellite's DMX inputs
+		/// (CreateSatelliteDmxMessages) or analog IO (CreateSatelliteMessage), or the dimmer's curve (CreateDimmerMessages).
+		/// </summary>
+		private async void Publish()
+		{
+			try
+			{
+				DeviceSet deviceSet = CurrentViewModel == dmxInputViewModel ? SelectedSatellite.CreateSatelliteDmxMessages()
+					: CurrentViewModel == analogIoViewModel ? SelectedSatellite.CreateSatelliteMessage()
+					: new[] { SelectedDevice is Keypad ? ((Keypad)SelectedDevice).Dimmer : ((DistributedController)SelectedDevice).Dimmer }.CreateDimmerMessages();
+				await publishingService.PublishAsync(deviceSet, false, true);
+			}
+			catch (Exception ex)
+			{
+				messenger.Send(new MessageDefinitions.ViewModelMessage() { ViewModel = new GeneralErrorViewModel(messenger) });
+				messenger.Send(new MessageDefinitions.ExceptionMessage() { Error = ex });
+			}
+		}
 		#endregion
+
+		private void ExecutePublish(object obj)
+		{
+			Publish();
+		}
 
 		private void ExecuteEraseButtons(object obj)
 		{
@@ -1269,11 +1295,11 @@ public static class ControlSatellitesFactoryNames
     public static Task<Oblania.MockUp.Modules.SatelliteControl.Telnet.SetupTelnetViewModel> CreateSetupTelnetView(this IDialogService2 factory, IMessenger messenger, IDialogService2 loader, AppContext appContext, Location location)
         => factory.CreateSetupTelnetAsync(appContext, location);
 
-    /// <summary>The dimmer page, made with the arguments its constructor takes and loaded as the factory loads its screens.</summary>
+    /// <summary>The dimmer page, made with the arguments its constructor takes and loaded with its curves (LoadDimmer selects one).</summary>
     public static async Task<Oblania.MockUp.Modules.SatelliteControl.DimmerConfig.SetupDimmerViewModel> CreateSetupDimmerView(this IDialogService2 factory, IMessenger messenger, IDialogService2 loader, AppContext appContext)
     {
         var dimmer = new Oblania.MockUp.Modules.SatelliteControl.DimmerConfig.SetupDimmerViewModel(messenger, loader, appContext);
-        await dimmer.Load();
+        await dimmer.PopulateDimCurvesAsync();
         return dimmer;
     }
 
