@@ -38,11 +38,14 @@ public partial class DeviceController
     }
 
     /// <summary>
-    /// Removes every logical address from the group on the target's device.
+    /// Removes every logical address from the group on the target's device (RemoveAllLogicalsFromGroup: 010's
+    /// OffsetRecord, the group in its leading word).
     /// </summary>
     public SatelliteResponse SendToHostGroupClear(ChannelAddress target, ushort group)
     {
-        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_RemoveAllLogicalsFromGroup, new GroupWords(group, null));
+        var record = new OffsetRecord();
+        record.Offset.Sites[0].Levels[0] = (short)group;
+        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_RemoveAllLogicalsFromGroup, record);
     }
 
     /// <summary>

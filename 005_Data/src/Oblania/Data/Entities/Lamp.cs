@@ -190,9 +190,9 @@ namespace Oblania.Data.Entities
         [Newtonsoft.Json.JsonIgnore]
         public override Device ParentZigBeeDevice
         {
-            // A satellite-type lamp has no radio of its own, so the satellite stands in as its
-            // parent device. Every other type is its own parent.
-            get { return this.LampType == LampType.Satellite ? Satellite : this; }
+            // A satellite-type lamp or a linear on a satellite's port has no radio of its own, so the
+            // satellite stands in as its parent device. Every other type is its own parent.
+            get { return this.LampType == LampType.Satellite || this.LampType == LampType.Linear ? Satellite : this; }
         }
 
         [Newtonsoft.Json.JsonIgnore]
