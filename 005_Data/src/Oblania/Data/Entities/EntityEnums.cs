@@ -65,12 +65,12 @@ namespace Oblania.Data.Entities
         ForwardPhase,
         ReversePhase,
         NoDimmer,
-        // 008's NetworkProvisioner (TriacMode): no triac bits (None, Normal), a leading-edge (forward phase)
-        // dimmer, and three levels of its state's triac bits (no member of that meaning).
+        // 008's NetworkProvisioner (TriacMode): no triac bits (None, Normal) and three levels of its state's triac
+        // bits, the first a leading-edge (forward phase) dimmer's, the others of no member of that meaning.
         None = NotSupported,
         Normal = AutoDetect,
         LeadingEdge = ForwardPhase,
-        Low = 5,
+        Low = LeadingEdge,
         Medium = 6,
         High = 7
     }
@@ -199,7 +199,11 @@ namespace Oblania.Data.Entities
         // LocalAddressPublisher's: a button toggling its master group on and off (the power button), and
         // one toggling a show's schedule (no member of that meaning above).
         ToggleButton = Power,
-        ScheduleToggleButton = 19
+        ScheduleToggleButton = 19,
+        // PublishingExtensions' names for the buttons whose scene's groups join the keypad's master group: the
+        // scene (style) button and the one that toggles (as KeypadLogicBuilder's Press and Switch).
+        Style = Scene,
+        StyleToggle = Power
     }
 
     /// <summary>Faceplate layout of a keypad.</summary>
