@@ -295,12 +295,12 @@ public partial class DeviceController
     }
 
     /// <summary>
-    /// A device's CPU status (DeviceOperations.ResetDeviceState): no 010 opcode or setup command
-    /// carries it, so the request is refused.
+    /// A device's CPU status (DeviceOperations.ResetDeviceState: GetCpuStatus, no record; its caller reads the
+    /// answer's status alone).
     /// </summary>
     public SatelliteResponse GetCpuStatus(ChannelAddress target)
     {
-        throw new System.NotSupportedException("No 010 opcode or setup command reads a CPU status.");
+        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_GetCpuStatus, null);
     }
 
     public SatelliteResponse GetCpuStatus(DeviceAddress device)

@@ -922,6 +922,11 @@ public partial class EnumCodec
         kOpcodeType_StartPropResponse                               = 988,
         kOpcodeType_GetLinearSerialNumber                           = 989,
         kOpcodeType_GetLinearSerialNumberResponse                   = 990,
+        /// <summary>
+        /// 008's enablement checks (DeviceOperations.ResetDeviceState, the diagnostics' health check): a device's
+        /// CPU status, asked with no record and answered with its status.
+        /// </summary>
+        kOpcodeType_GetCpuStatus                                    = 1090,
 
 	};
 }

@@ -233,13 +233,13 @@ namespace Oblania.Tests.Screens
             return System.Text.Encoding.ASCII.GetBytes(text).Concat(new byte[length]).Take(length).ToArray();
         }
 
-        static Oblania.Generated.OblaniaEUI64 Eui(ulong address)
+        internal static Oblania.Generated.OblaniaEUI64 Eui(ulong address)
         {
             return new Oblania.Generated.OblaniaEUI64(Enumerable.Range(0, 8).Select(i => (byte)(address >> (56 - 8 * i))).ToArray());
         }
 
         /// <summary>A GetVersionInfo reply (010's WrapperRecord) naming the stack's version.</summary>
-        static byte[] Version(ushort major, ushort minor, ushort patch, string build = "")
+        internal static byte[] Version(ushort major, ushort minor, ushort patch, string build = "")
         {
             return new WrapperRecord(new DeviceEntry2(new PacketHeader2(major, minor, patch, Padded(build, 11)), 0, 0)).ToBytes();
         }
@@ -267,7 +267,7 @@ namespace Oblania.Tests.Screens
             return await Task.Run(() => organization.TryMoveDeviceAsync(item, new[] { groupItem }));
         }
 
-        static async Task WithInstallation(Func<Location, Network, InstallationConnection, DeviceStandIn, Task> job)
+        internal static async Task WithInstallation(Func<Location, Network, InstallationConnection, DeviceStandIn, Task> job)
         {
             using (DeviceStandIn standIn = new DeviceStandIn(0))
             {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
@@ -15,63 +14,54 @@ namespace Oblania.Tests.Screens
 {
     /// <summary>
     /// The diagnostics screen (DiagnosticsViewModel) as the factory's CreateDiagnosticsAsync makes it over the
-    /// installation's connection, a check of its run (ExecuteDiagnosticsCommand's) against the device stand-in's
-    /// hub: one satellite with a lamp on its channel, on the hub's network.
+    /// installation's connection, its run (ExecuteDiagnosticsCommand) against the device stand-in's hub: one
+    /// satellite with a lamp on its channel, on the hub's network.
     /// </summary>
     public class DiagnosticsScreenTests
     {
-        // The satellite's brownout check (CheckBrownoutAsync): its supply (GetSatelliteACMagnitude), then each lamp's
-        // version (GetVersionInfo, whose hardware version the lamp keeps) and line sense (GetGenericDiagnosticInfo); a
-        // lamp's brownout shows on the satellite as low voltage.
+        // The whole run: the network's mesh, each device's metadata, CPU, linears, the satellite's brownout check (its
+        // supply, then each lamp's version and line sense), its broadcast test; a lamp's brownout shows on the satellite.
         [Fact]
-        public async Task The_brownout_check_reads_the_satellites_lamps_and_shows_a_brownout_as_low_voltage()
+        public Task A_diagnostics_run_shows_a_lamps_brownout_on_its_satellite()
         {
-            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            return DeviceProvisioningTests.WithInstallation(async (location, network, connection, standIn) =>
             {
-                standIn.Start();
-                var location = new Location { Title = "Shop", Type = InstallationTypes.SatelliteCloudInstallation };
-                var hub = new SatelliteCloud { Name = "Hall", SerialNumber = "2A", IsProvisioned = true, LongAddress = 0x0011223344556677UL };
-                DeviceEntityHelper.AttachNewDevice(location, hub);
-                var network = new Network(location) { ParentDeviceId = hub.Id };
-                hub.Network = network;
-                var satellite = new Satellite(location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 5, IsProvisioned = true, Network = network, ImxVersion = "1.9.0+0", EmberVersion = "1.9.0+0" };
-                var lamp = new Lamp(location) { LampType = LampType.Satellite, Satellite = satellite, Channel = 3, IsProvisioned = true, EmberVersion = "1.9.0+0", ComHwVersion = "7" };
+                var satellite = new Satellite(location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 5, IsProvisioned = true, Network = network, SerialNumber = "4234567890" };
+                var lamp = new Lamp(location) { LampType = LampType.Linear, Satellite = satellite, Channel = 3, LongAddress = 0x00112233445566B0UL, SerialNumber = "5234567890", IsProvisioned = true, EmberVersion = "1.9.0+0" };
                 var events = new List<string>();
                 var store = new Proxy<IPersistenceService>(call =>
                 {
-                    if (call.MethodName == "CreateExceptionEvent") events.Add(call.Args[0].ToString());
+                    if (call.MethodName.StartsWith("Create")) events.Add(call.MethodName + " " + call.Args[0]);
                     return call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null) : null;
                 }).Make();
-                var connection = await ControlScreensLampTests.Connect(standIn, location, hub);
-                try
-                {
-                    RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
-                    var messenger = new Messenger();
-                    var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
-                    DiagnosticsViewModel diagnostics = await factory.CreateDiagnosticsAsync(location, messenger, connection, store);
+                // What the devices hold: their stack's version and their neighbour table (the satellite, heard well).
+                standIn.Hold("kSetupCommandType_GetVersionInfo", DeviceProvisioningTests.Version(1, 9, 0));
+                standIn.Hold("kOpcodeType_DiagnosticReadNeighborTableEntry", new Oblania.Generated.DiagnosticReadNeighborTableEntryResponsePayload(
+                    1, 5, 255, 1, 1, 0, DeviceProvisioningTests.Eui(satellite.LongAddress)).serialize());
+                // The satellite's linear on its port, and the hub's broadcast test heard by the satellite.
+                var ports = new InterfaceBlock { EndpointCount = 1 };
+                ports.Endpoints[0] = new DeviceDescriptor3(new InterfacePayload(EnumCodec.InterfaceType.kInterfaceType_ZigBee, new ZigbeeAddress(
+                    EnumCodec.ZigbeeAddressType.kZigbeeAddressType_NetworkedLong, new Eui64Value(DeviceProvisioningTests.Eui(lamp.LongAddress)))), EnumCodec.DeviceType.kDeviceType_Linear);
+                standIn.Hold("kSetupCommandType_GetAttachedDevices", ports.ToBytes());
+                var heard = new OblaniaDataMessage { Length = 1 };
+                heard.Words[0] = satellite.LogicalAddress;
+                standIn.Hold("kOpcodeType_BroadcastAckTest", heard.ToBytes());
+                // The lamp reports a brownout in its line-sense data (the stand-in answers with what it was set).
+                await connection.Registry[satellite].SetGenericDiagnosticsInfo(DeviceExtensions.LampControlTarget(lamp), 0, new LineSenseData(812, 300, 2, 4100, 5, 1).ToBytes()).Task;
+                RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+                var messenger = new Messenger();
+                DiagnosticsViewModel diagnostics = await new ViewModelFactory(null, null, messenger, null, null, null, store).CreateDiagnosticsAsync(location, messenger, connection, store);
 
-                    // The lamp reports a brownout in its line-sense data (the stand-in answers with what it was set).
-                    var lineSense = new LineSenseData(812, 300, 2, 4100, 5, 1).ToBytes();
-                    await connection.Registry[satellite].SetGenericDiagnosticsInfo(DeviceExtensions.LampControlTarget(lamp), 0, lineSense).Task;
+                diagnostics.ExecuteDiagnosticsCommand.Execute(null);
 
-                    await (Task)typeof(DiagnosticsViewModel).GetMethod("CheckBrownoutAsync", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(diagnostics, new object[] { satellite });
-
-                    Assert.True(events.Count == 0, string.Join("\n----\n", events));
-                    Assert.Equal(new[] { "kOpcodeType_GetSatelliteACMagnitude", "kSetupCommandType_GetVersionInfo", "kOpcodeType_GetGenericDiagnosticInfo" },
-                        standIn.Received.Select(c => c.Key).SkipWhile(k => k != "kOpcodeType_GetSatelliteACMagnitude"));
-                    // The lamp keeps the hardware version its version reply holds (the stand-in's zero state) and its
-                    // line sense; the satellite shows the low voltage its lamp's brownout means.
-                    Assert.Equal("0", lamp.ComHwVersion);
-                    Assert.Equal("True,812,300,2,4100,5,", lamp.Diagnostics.LinearLineSense);
-                    Assert.True(lamp.BrownoutState);
-                    Assert.Equal(DiagAlerts.LowVoltageDetected, satellite.Diagnostics.Alert);
-                }
-                finally
-                {
-                    connection.Registry.Dispose();
-                }
-            }
+                Assert.True(await ControlScreensLampTests.Eventually(() => diagnostics.ShowResults));
+                Assert.False(diagnostics.SomethingWentWrong, string.Join("\n", events));
+                Assert.True(lamp.BrownoutState);
+                Assert.Equal("True,812,300,2,4100,5,", lamp.Diagnostics.LinearLineSense);
+                Assert.Equal(DiagAlerts.LowVoltageDetected, satellite.Diagnostics.Alert);
+                // The brownout is the run's one event.
+                Assert.Equal(new[] { "CreateEvent Diagnostics" }, events);
+            });
         }
     }
 }

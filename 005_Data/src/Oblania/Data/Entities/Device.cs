@@ -394,7 +394,7 @@ namespace Oblania.Data.Entities
             if (clearValues)
             {
                 Diagnostics.NeighborTable = "";
-                Diagnostics.Alert = Controller.Controller.DiagAlerts.DB_NULL;
+                Diagnostics.Alert = Controller.Controller.DiagAlerts.None;
                 Diagnostics.LongDescription = "";
                 Diagnostics.ShortDescription = "";
             }

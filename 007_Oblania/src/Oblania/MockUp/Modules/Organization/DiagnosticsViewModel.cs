@@ -495,7 +495,7 @@ namespace Oblania.MockUp.Modules.Organization
                 DiagAlerts.CantCommunicateWithCpu,
                 DiagAlerts.LinearCantCommunicate,
                 DiagAlerts.WrongNumberOfLinears,
-                // The satellite and linear codes 005's Diagnostics reads (DB_NULL: its cleared value), most severe
+                // The satellite and linear codes 005's Diagnostics reads (and DB_NULL, which no check sets), most severe
                 // first as its TopAlert packs them.
                 DiagAlerts.SatelliteOffline,
                 DiagAlerts.SatelliteUnknown,
