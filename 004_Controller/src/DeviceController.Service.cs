@@ -38,11 +38,14 @@ public partial class DeviceController
     }
 
     /// <summary>
-    /// Removes every logical address from the group on the target's device.
+    /// Removes every logical address from the group on the target's device (RemoveAllLogicalsFromGroup: 010's
+    /// OffsetRecord, the group in its leading word).
     /// </summary>
     public SatelliteResponse SendToHostGroupClear(ChannelAddress target, ushort group)
     {
-        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_RemoveAllLogicalsFromGroup, new GroupWords(group, null));
+        var record = new OffsetRecord();
+        record.Offset.Sites[0].Levels[0] = (short)group;
+        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_RemoveAllLogicalsFromGroup, record);
     }
 
     /// <summary>
@@ -292,12 +295,12 @@ public partial class DeviceController
     }
 
     /// <summary>
-    /// A device's CPU status (DeviceOperations.ResetDeviceState): no 010 opcode or setup command
-    /// carries it, so the request is refused.
+    /// A device's CPU status (DeviceOperations.ResetDeviceState: GetCpuStatus, no record; its caller reads the
+    /// answer's status alone).
     /// </summary>
     public SatelliteResponse GetCpuStatus(ChannelAddress target)
     {
-        throw new System.NotSupportedException("No 010 opcode or setup command reads a CPU status.");
+        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_GetCpuStatus, null);
     }
 
     public SatelliteResponse GetCpuStatus(DeviceAddress device)
