@@ -11,8 +11,7 @@ using SetupCommand = EnumCodec.SetupCommand;
 
 /// <summary>
 /// The provisioning requests 008's NetworkProvisioner sends through a controller, under the names it calls them
-/// by (hidden ones among them): each is the 010 opcode or setup command of its job. A request whose message no 010
-/// opcode or record carries is refused (NotSupportedException naming it).
+/// by (hidden ones among them): each is the 010 opcode or setup command of its job.
 /// </summary>
 public partial class DeviceController
 {
@@ -331,34 +330,6 @@ public partial class DeviceController
     }
 
     #endregion
-
-    #region Refused: no 010 opcode or record carries these messages
-
-    private static NotSupportedException Refused(string message)
-    {
-        return new NotSupportedException(message + ": no 010 opcode or record carries this message.");
-    }
-
-    /// <summary>
-    /// GetDefaultNetwork is a setup command of 010, but no reply command or record is given for it (SetupMessage maps
-    /// none), and the network parameters its caller reads (lwibwgospv) would have no source.
-    /// </summary>
-    public DefaultNetworkResponse fvsyrjowti()
-    {
-        throw Refused("GetDefaultNetwork's reply");
-    }
-
-    public GenericHandler SetNetworkParameters(NetworkParameters network)
-    {
-        throw Refused("SetNetworkParameters");
-    }
-
-    public GenericHandler CommitNetworkParameters(NetworkParameters network)
-    {
-        throw Refused("CommitNetworkParameters");
-    }
-
-    #endregion
 }
 
 public class TriacControlResponse : DeviceResponse
@@ -442,9 +413,15 @@ public class AddressRequestPayload
     public uint ShortAddress;
 }
 
-public class DefaultNetworkResponse : SetupReplyResponse
+/// <summary>
+/// The network a device falls back to (GetDefaultNetworkResponse, laid out as GetNetworkParamsResponse).
+/// </summary>
+public class DefaultNetworkResponse : NetworkResult
 {
-    public NetworkParameters lwibwgospv;
+    public NetworkParameters lwibwgospv
+    {
+        get { return rvyhmbbopy; }
+    }
 }
 
 public class AttachLinearResponse : SetupReplyResponse

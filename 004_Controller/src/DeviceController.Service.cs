@@ -283,21 +283,20 @@ public partial class DeviceController
     }
 
     /// <summary>
-    /// A lamp's triac mode as DeviceOperations.IsLampOn asks for it (two arguments, a mode array):
-    /// 010's GetTriacControl takes no argument and answers one 32-bit value, so the request is refused.
+    /// A lamp's triac modes, count of them from the register on (GetTriacMode: register and count as
+    /// 010's BytePairMessage3; the reply a counted mode list).
     /// </summary>
     public TriacModeResponse GetTriacMode(ChannelAddress target, int register, int count)
     {
-        throw new System.NotSupportedException("No 010 opcode reads a triac mode by register and count.");
+        return Request<TriacModeResponse>(target.Device, Opcode.kOpcodeType_GetTriacMode, new BytePairMessage3((byte)register, (byte)count));
     }
 
     /// <summary>
-    /// A device's CPU status (DeviceOperations.ResetDeviceState): no 010 opcode or setup command
-    /// carries it, so the request is refused.
+    /// A device's CPU status (GetCpuStatus, no record): its caller awaits the reply's status alone.
     /// </summary>
     public SatelliteResponse GetCpuStatus(ChannelAddress target)
     {
-        throw new System.NotSupportedException("No 010 opcode or setup command reads a CPU status.");
+        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_GetCpuStatus, null);
     }
 
     public SatelliteResponse GetCpuStatus(DeviceAddress device)
@@ -515,11 +514,19 @@ public class VfStatusResponse : SetupReplyResponse
 }
 
 /// <summary>
-/// A triac mode as DeviceOperations.IsLampOn reads it (never filled: DeviceController.GetTriacMode is refused).
+/// A lamp's triac modes as DeviceOperations.IsLampOn reads them (GetTriacModeResponse: 010's
+/// ByteCountedBlock, its items the modes from the register asked on).
 /// </summary>
 public class TriacModeResponse : DeviceResponse
 {
-    public TriacModeData responseData { get; private set; }
+    public TriacModeData responseData
+    {
+        get
+        {
+            ByteCountedBlock record = ReplyPacket != null ? ReplyPacket.Payload as ByteCountedBlock : null;
+            return new TriacModeData { mode = (record ?? new ByteCountedBlock()).Items };
+        }
+    }
 }
 
 public class TriacModeData

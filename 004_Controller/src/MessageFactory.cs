@@ -11,8 +11,6 @@ using SetupCommand = EnumCodec.SetupCommand;
 /// protocol's message (010): an OpcodePacket (opcode, then its record) or, for the setup commands,
 /// a SetupMessage. <paramref name="config"/> is the session the request belongs to; the protocol's
 /// records carry no field for it.
-/// A request that no opcode or setup command of the protocol carries throws NotSupportedException
-/// naming it.
 /// </summary>
 public static partial class MessageFactory
 {
@@ -61,11 +59,6 @@ public static partial class MessageFactory
     {
         ProtocolEnums.MessageType type = target == null ? ProtocolEnums.MessageType.Local : target.GetMessageKind();
         return new CommandMessage { Type = type, Payload = bytes };
-    }
-
-    private static NotSupportedException Unsupported(string request)
-    {
-        return new NotSupportedException("No opcode or setup command of the device protocol carries the " + request + " request.");
     }
 
     #region Lamp, keypad, logic, content
@@ -284,36 +277,59 @@ public static partial class MessageFactory
 
     #endregion
 
-    #region Requests the protocol has no command for
+    #region Session invocations, window and id batches
 
+    /// <summary>
+    /// The session's long-running invocation (InvokeLongRunning, no record).
+    /// </summary>
     public static Packet2 CreateLongRunningRequest(IMessage target, uint config)
     {
-        throw Unsupported("long-running invocation");
+        return Request(target, Opcode.kOpcodeType_InvokeLongRunning, (IRecordSerializer)null);
     }
 
+    /// <summary>
+    /// An invocation on the channel (InvokeWithArgs: the channel's interface record).
+    /// </summary>
     public static Packet2 CreateArgsRequest(IMessage target, ChannelAddress address, uint config)
     {
-        throw Unsupported("invocation with channel arguments");
+        return Request(target, Opcode.kOpcodeType_InvokeWithArgs, new HeaderRecord2(address.ToInterfaceRecord()));
     }
 
+    /// <summary>
+    /// The session's query (InvokeQuery, no record).
+    /// </summary>
     public static Packet2 CreateQueryRequest(IMessage target, uint config)
     {
-        throw Unsupported("session query");
+        return Request(target, Opcode.kOpcodeType_InvokeQuery, (IRecordSerializer)null);
     }
 
+    /// <summary>
+    /// The window sent after a lamp state or keypad command (SetTargetWindow): the target's id, the area and
+    /// the two ranges.
+    /// </summary>
     public static Packet2 CreateWindowRequest(IMessage target, ushort targetId, Window lampArea, Range firstBlock, Range secondBlock, uint config)
     {
-        throw Unsupported("lamp window");
+        return Request(target, Opcode.kOpcodeType_SetTargetWindow, new TargetWindowRecord
+        {
+            TargetId = targetId, Left = lampArea.Left, Top = lampArea.Top, Right = lampArea.Right, Bottom = lampArea.Bottom,
+            First = firstBlock, Second = secondBlock
+        });
     }
 
+    /// <summary>
+    /// One batch of ids (StoreGuidBatch: a count, then the ids, 16 bytes each).
+    /// </summary>
     public static Packet2 CreateGuidBatchRequest(IMessage target, List<Guid> ids, uint config)
     {
-        throw Unsupported("GUID batch");
+        return Request(target, Opcode.kOpcodeType_StoreGuidBatch, new ConnectedPanIds((byte)ids.Count, ids.ToArray()));
     }
 
+    /// <summary>
+    /// An invocation with three byte arguments (InvokeWithBytes: 010's ByteTriple).
+    /// </summary>
     public static Packet2 CreateBytesRequest(IMessage target, uint config, byte first, byte second, byte third)
     {
-        throw Unsupported("three-byte invocation");
+        return Request(target, Opcode.kOpcodeType_InvokeWithBytes, new ByteTriple(first, second, third));
     }
 
     #endregion

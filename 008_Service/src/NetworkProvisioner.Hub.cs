@@ -8,8 +8,8 @@ using Oblania.Data.Entities;
 /// <summary>
 /// What NetworkProvisioner's hub provisioning asks of the hub's cloud session, the hub registry and the
 /// controller session, under its names: the hub's gateways are its PANs, read again from the hub by a refresh
-/// (GetHubPan); its cloud provisioning is stored on the hub (StoreHubProvisioning). Its security setting has no
-/// message or record in the tree: refused (NotSupportedException naming it).
+/// (GetHubPan); its cloud provisioning is stored on the hub (StoreHubProvisioning), and so is its security setting
+/// (StoreHubSecurity).
 /// </summary>
 public partial class CommandResult
 {
@@ -47,14 +47,20 @@ public partial class CommandResult
         return RequestAsync<SatelliteResponse>("StoreHubProvisioning", EnumCodec.OpcodeType.kOpcodeType_StoreHubProvisioning, record);
     }
 
+    /// <summary>The hub's security setting: its pre-shared link key, network key and security flags (StoreHubSecurity).</summary>
     public Task SetSecurityAsync(string preSharedLinkKey, Guid locationId, Guid networkId, byte[] networkKey, bool secure, bool legacyLowSecurity, bool insecure)
     {
-        throw Refused("The hub's security setting (pre-shared link key, network key)");
-    }
-
-    private static NotSupportedException Refused(string message)
-    {
-        return new NotSupportedException(message + ": no message or record in the tree carries it.");
+        HubSecurityRecord record = new HubSecurityRecord
+        {
+            PreSharedLinkKey = Text(preSharedLinkKey),
+            LocationId = Block(locationId),
+            NetworkId = Block(networkId),
+            NetworkKey = new FixedBlock16(networkKey ?? new byte[16]),
+            Secure = (byte)(secure ? 1 : 0),
+            LegacyLowSecurity = (byte)(legacyLowSecurity ? 1 : 0),
+            Insecure = (byte)(insecure ? 1 : 0)
+        };
+        return RequestAsync<SatelliteResponse>("StoreHubSecurity", EnumCodec.OpcodeType.kOpcodeType_StoreHubSecurity, record);
     }
 }
 

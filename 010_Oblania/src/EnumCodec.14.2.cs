@@ -512,7 +512,15 @@ public partial class EnumCodec
         kSetupCommandType_SetLearnedLineSenseLevel = 101,
         kSetupCommandType_DeviceFamilyType = 102,
         kSetupCommandType_DeviceFamilyTypeResponse = 103,
-        kSetupCommandType_EmberSPIDebugCommand = 106
+        kSetupCommandType_EmberSPIDebugCommand = 106,
+        /// <summary>
+        /// The network a device falls back to (the reply to GetDefaultNetwork, laid out as
+        /// GetNetworkParamsResponse), and a device's network parameters written and then committed
+        /// (the network as AddToKeyTable carries it).
+        /// </summary>
+        kSetupCommandType_GetDefaultNetworkResponse = 107,
+        kSetupCommandType_SetNetworkParameters = 108,
+        kSetupCommandType_CommitNetworkParameters = 109
     }
 
     /// <summary>

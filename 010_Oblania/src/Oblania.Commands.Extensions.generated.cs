@@ -396,6 +396,13 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
     public LinearInfoFragment StartPropResponsePayload { get { return payload as LinearInfoFragment; } }
     public PortNumber GetLinearSerialNumberPayload { get { return payload as PortNumber; } }
     public FixedByteBlock GetLinearSerialNumberResponsePayload { get { return payload as FixedByteBlock; } }
+    public BytePairMessage3 GetTriacModePayload { get { return payload as BytePairMessage3; } }
+    public ByteCountedBlock GetTriacModeResponsePayload { get { return payload as ByteCountedBlock; } }
+    public HeaderRecord2 InvokeWithArgsPayload { get { return payload as HeaderRecord2; } }
+    public TargetWindowRecord SetTargetWindowPayload { get { return payload as TargetWindowRecord; } }
+    public ConnectedPanIds StoreGuidBatchPayload { get { return payload as ConnectedPanIds; } }
+    public ByteTriple InvokeWithBytesPayload { get { return payload as ByteTriple; } }
+    public HubSecurityRecord StoreHubSecurityPayload { get { return payload as HubSecurityRecord; } }
     public BlockMessage SetGreenPHYNMKOverridePayload { get { return payload as BlockMessage; } }
     public ReferenceMessage SetSatelliteACMagTokenPayload { get { return payload as ReferenceMessage; } }
     public ArtNetPacket GetSatelliteACMagTokenResponsePayload { get { return payload as ArtNetPacket; } }
@@ -1780,6 +1787,27 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_GetLinearSerialNumberResponse:
                 payload = new FixedByteBlock();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_GetTriacMode:
+                payload = new BytePairMessage3();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_GetTriacModeResponse:
+                payload = new ByteCountedBlock();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_InvokeWithArgs:
+                payload = new HeaderRecord2();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_SetTargetWindow:
+                payload = new TargetWindowRecord();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_StoreGuidBatch:
+                payload = new ConnectedPanIds();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_InvokeWithBytes:
+                payload = new ByteTriple();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_StoreHubSecurity:
+                payload = new HubSecurityRecord();
                 break;
             default:
                 return offset;

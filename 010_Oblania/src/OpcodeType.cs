@@ -922,6 +922,24 @@ public partial class EnumCodec
         kOpcodeType_StartPropResponse                               = 988,
         kOpcodeType_GetLinearSerialNumber                           = 989,
         kOpcodeType_GetLinearSerialNumberResponse                   = 990,
+        /// <summary>
+        /// 004's device facade and session: a lamp's triac mode registers read from the register on, count
+        /// of them (register and count; the reply a counted mode list), a device's CPU status, the session's
+        /// long-running, channel-argument, query and three-byte invocations, the window (target id, its
+        /// area and two ranges) sent after a lamp state or keypad command, a batch of up to three ids
+        /// (16 bytes each), and a hub's security setting (its pre-shared link key, location and network
+        /// ids, network key and security flags).
+        /// </summary>
+        kOpcodeType_GetTriacMode                                    = 1130,
+        kOpcodeType_GetTriacModeResponse                            = 1131,
+        kOpcodeType_GetCpuStatus                                    = 1132,
+        kOpcodeType_InvokeLongRunning                               = 1133,
+        kOpcodeType_InvokeWithArgs                                  = 1134,
+        kOpcodeType_InvokeQuery                                     = 1135,
+        kOpcodeType_SetTargetWindow                                 = 1136,
+        kOpcodeType_StoreGuidBatch                                  = 1137,
+        kOpcodeType_InvokeWithBytes                                 = 1138,
+        kOpcodeType_StoreHubSecurity                                = 1139,
 
 	};
 }

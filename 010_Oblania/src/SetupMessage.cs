@@ -463,6 +463,7 @@ public class SetupMessage : IMessageSerializer, IChunkCodec
 			case SetupCommand.kSetupCommandType_SetLogical:
 				return new ShortValue();
 			case SetupCommand.kSetupCommandType_GetNetworkParamsResponse:
+			case SetupCommand.kSetupCommandType_GetDefaultNetworkResponse:
 				return new TaggedRecord3();
 
 			case SetupCommand.kSetupCommandType_JoinOrUnjoinResponse:
@@ -655,6 +656,8 @@ public class SetupMessage : IMessageSerializer, IChunkCodec
 			// A hub's network key: the network's parameters as Record3 carries them (pan id, extended
 			// pan id, the 16-byte key, trust centre, channel), as for TemporaryUnjoinDeviceToArbitraryNetwork.
 			case SetupCommand.kSetupCommandType_AddToKeyTable:
+			case SetupCommand.kSetupCommandType_SetNetworkParameters:
+			case SetupCommand.kSetupCommandType_CommitNetworkParameters:
 				return new HeaderRecord4();
 
 			// Unlisted commands, including ones that carry no payload, come back as null;

@@ -58,5 +58,25 @@ namespace Oblania.Tests.Service
                 controller.Dispose();
             }
         }
+        [Fact]
+        public async Task The_health_check_reads_a_cpu_devices_status_from_the_device_itself()
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
+                await controller.ConnectAsync();
+                var satellite = new Satellite(new Location()) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5 };
+
+                // The diagnostics screen's health check (UpdateDeviceStatusAsync: the service's ResetDeviceState).
+                IEnablementService checks = new DeviceOperations(new LightingScope(controller));
+                await checks.ResetDeviceState(satellite);
+
+                var command = Assert.Single(standIn.Received);
+                Assert.Equal("kOpcodeType_GetCpuStatus", command.Key);
+                Assert.Equal(EnumCodec.MessageType.kMessageType_Unicast, standIn.Routes[0].Key);
+                controller.Dispose();
+            }
+        }
     }
 }
