@@ -38,11 +38,14 @@ public partial class DeviceController
     }
 
     /// <summary>
-    /// Removes every logical address from the group on the target's device.
+    /// Removes every logical address from the group on the target's device (RemoveAllLogicalsFromGroup: 010's
+    /// OffsetRecord, the group in its leading word).
     /// </summary>
     public SatelliteResponse SendToHostGroupClear(ChannelAddress target, ushort group)
     {
-        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_RemoveAllLogicalsFromGroup, new GroupWords(group, null));
+        var record = new OffsetRecord();
+        record.Offset.Sites[0].Levels[0] = (short)group;
+        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_RemoveAllLogicalsFromGroup, record);
     }
 
     /// <summary>
@@ -283,21 +286,21 @@ public partial class DeviceController
     }
 
     /// <summary>
-    /// A lamp's triac mode as DeviceOperations.IsLampOn asks for it (two arguments, a mode array):
-    /// 010's GetTriacControl takes no argument and answers one 32-bit value, so the request is refused.
+    /// A lamp's triac modes, count of them from the register on (GetTriacMode: register and count as
+    /// 010's BytePairMessage3; the reply a counted mode list).
     /// </summary>
     public TriacModeResponse GetTriacMode(ChannelAddress target, int register, int count)
     {
-        throw new System.NotSupportedException("No 010 opcode reads a triac mode by register and count.");
+        return Request<TriacModeResponse>(target.Device, Opcode.kOpcodeType_GetTriacMode, new BytePairMessage3((byte)register, (byte)count));
     }
 
     /// <summary>
-    /// A device's CPU status (DeviceOperations.ResetDeviceState): no 010 opcode or setup command
-    /// carries it, so the request is refused.
+    /// A device's CPU status (DeviceOperations.ResetDeviceState: GetCpuStatus, no record; its caller reads the
+    /// answer's status alone).
     /// </summary>
     public SatelliteResponse GetCpuStatus(ChannelAddress target)
     {
-        throw new System.NotSupportedException("No 010 opcode or setup command reads a CPU status.");
+        return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_GetCpuStatus, null);
     }
 
     public SatelliteResponse GetCpuStatus(DeviceAddress device)
@@ -515,11 +518,19 @@ public class VfStatusResponse : SetupReplyResponse
 }
 
 /// <summary>
-/// A triac mode as DeviceOperations.IsLampOn reads it (never filled: DeviceController.GetTriacMode is refused).
+/// A lamp's triac modes as DeviceOperations.IsLampOn reads them (GetTriacModeResponse: 010's
+/// ByteCountedBlock, its items the modes from the register asked on).
 /// </summary>
 public class TriacModeResponse : DeviceResponse
 {
-    public TriacModeData responseData { get; private set; }
+    public TriacModeData responseData
+    {
+        get
+        {
+            ByteCountedBlock record = ReplyPacket != null ? ReplyPacket.Payload as ByteCountedBlock : null;
+            return new TriacModeData { mode = (record ?? new ByteCountedBlock()).Items };
+        }
+    }
 }
 
 public class TriacModeData
