@@ -5,7 +5,7 @@ using Oblania.Controller.Response;
   /// returns a fallback for any other.
   /// </summary>
   public class FaceplateButtonHandler : GenericHandlerWithResponse {
-    private FaceplateChunk _header = new FaceplateChunk();
+    private FaceplateStorageRecord _header = new FaceplateStorageRecord();
 
     internal override void HandleResponse(MessageHeader header, FacePlateRead response) {
         // Any other chunk type is reported as an error and keeps the previously stored header.

@@ -8,11 +8,11 @@ using Oblania.Generated;
 /// </summary>
 public class FaceplateInfoHandler : ResponseHandler
 {
-    private FaceplateChunk faceplateStorage;
+    private FaceplateStorageRecord faceplateStorage;
     
     public FaceplateInfoHandler() : base()
     {
-        faceplateStorage = new FaceplateChunk();
+        faceplateStorage = new FaceplateStorageRecord();
     }
 
     internal override void HandleResponse(ResponseHeader header, TFaceplateStorageResp response)

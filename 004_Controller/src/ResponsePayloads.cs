@@ -178,7 +178,6 @@ public class mnpsnfkcen : OpaquePayload { }
 public class mnpsnfkceu : OpaquePayload { }
 public class mnpsnfkcfl : OpaquePayload { }
 public class mnpsnfkcfn : OpaquePayload { }
-public class mnpsnfkcfp : OpaquePayload { }
 public class mnpsnfkcfq : OpaquePayload { }
 public class mnpsnfkcfs : OpaquePayload { }
 public class mnpsnfkcft : OpaquePayload { }

@@ -7,7 +7,7 @@ public class StorageHeaderHandler : ResponseHandler
 {
     public StorageHeaderHandler()
     {
-        faceplateChunk = new FaceplateChunk();
+        faceplateChunk = new FaceplateStorageRecord();
     }
 
     /// <summary>
@@ -29,7 +29,7 @@ public class StorageHeaderHandler : ResponseHandler
         }
     }
 
-    FaceplateChunk faceplateChunk;
+    FaceplateStorageRecord faceplateChunk;
     /// <summary>
     /// Each getter reads the sub-record that matches the header kind and returns 0 for any other
     /// kind.

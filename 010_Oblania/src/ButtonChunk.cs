@@ -6,7 +6,7 @@ public class ButtonChunk : ICursorCodec {
 public const uint GroupCount = 4;
 /// file: keypad_buttons.h v60
 /// R32 type; = TKeypadButtonType (enum)
-private EnumCodec.TKeypadButtonType buttonType;
+private EnumCodec.TKeypadButtonType buttonKind;
 /// file: keypad_buttons.h v60
 /// uint8_t btnNum;
 private byte buttonNumber;
@@ -24,10 +24,10 @@ private byte offOptionsInverse;
 private ushort[] masterGroup;
     public EnumCodec.TKeypadButtonType ButtonType {
         get {
-            return buttonType;
+            return buttonKind;
         }
         set {
-            buttonType = value;
+            buttonKind = value;
         }
     }
     public byte ButtonNumber {
@@ -82,7 +82,7 @@ private ushort[] masterGroup;
         byte offOptionsInverseValue, 
         ushort[] masterGroupValue
         ) {
-        buttonType = buttonTypeValue;
+        buttonKind = buttonTypeValue;
         buttonNumber = buttonNumberValue;
         buttonId = buttonIdValue;
         brightness = brightnessValue;
@@ -133,7 +133,7 @@ private ushort[] masterGroup;
     /// Reads in the same order as Serialize and returns the offset past the last group id.
     /// </summary>
     public int Deserialize (byte [] buffer, int offset) {
-        offset = EnumCodec.ReadTKeypadButtonType (buffer, offset, out buttonType);
+        offset = EnumCodec.ReadTKeypadButtonType (buffer, offset, out buttonKind);
         offset = PrimitiveCodec.ReadByte (buffer, offset, out buttonNumber);
         offset = PrimitiveCodec.ReadUInt16 (buffer, offset, out buttonId);
         offset = PrimitiveCodec.ReadInt32 (buffer, offset, out brightness);
@@ -192,4 +192,17 @@ private ushort[] masterGroup;
         s += "}\n";
         return s;
     }
+    // The names 004's faceplate handlers read (FaceplateButtonHandler's, StorageHeaderHandler's).
+    public EnumCodec.TKeypadButtonType buttonType { get { return buttonKind; } set { buttonKind = value; } }
+    public EnumCodec.TKeypadButtonType wijudrshgk { get { return buttonKind; } set { buttonKind = value; } }
+    public byte state { get { return buttonNumber; } set { buttonNumber = value; } }
+    public byte wijudrshgl { get { return buttonNumber; } set { buttonNumber = value; } }
+    public ushort capSenseMap { get { return buttonId; } set { buttonId = value; } }
+    public ushort wijudrshgm { get { return buttonId; } set { buttonId = value; } }
+    public int buttonHoldTimeMS { get { return brightness; } set { brightness = value; } }
+    public int wijudrshgn { get { return brightness; } set { brightness = value; } }
+    public byte settingsIndexActiveOptions { get { return offOptionsInverse; } set { offOptionsInverse = value; } }
+    public byte wijudrshgo { get { return offOptionsInverse; } set { offOptionsInverse = value; } }
+    public ushort[] pwmMultipliersForLighter_For_CCT { get { return masterGroup; } set { masterGroup = value; } }
+    public ushort[] wijudrshgp { get { return masterGroup; } set { masterGroup = value; } }
 }

@@ -215,7 +215,10 @@ public partial class EnumCodec
         OnOffValid = kSetLampStateOptions_SetOnOff,
         IntensityPercentageAbsolute = kSetLampStateOptions_SetBrightness,
         PhotosensorIntensityRelative = kSetLampStateOptions_SetChromaticity,
-        DisableLampsWhenTurnedOn = kSetLampStateOptions_SetWhiteLevel
+        DisableLampsWhenTurnedOn = kSetLampStateOptions_SetWhiteLevel,
+        // 004's faceplate handlers: a button's options when its chunk names none (all four parts).
+        ActiveAlways = kSetLampStateOptions_SetAll,
+        ALL_CHANNELS_ON = kSetLampStateOptions_SetAll
     }
 
     public enum SetMasterOptions

@@ -8,7 +8,13 @@ public partial class EnumCodec
     {
         kFaceplateCfg_useTriggerBrightness = 1, kFaceplateCfg_allowPowerDown = 2, kFaceplateCfg_allowLock = 4, kFaceplateCfg_allPower = 8, 
         kFaceplateCfg_useGlobalMaster = 16, kFaceplateCfg_globalSlider = 32, kFaceplateCfg_haveDoubleTap = 64, kFaceplateCfg_havePressAndHold = 128, 
-        kFaceplateCfg_dimOnTrigger = 256, kFaceplateCfg_cascaded = 512, kFaceplateCfg_disableFader = 1024, kFaceplateCfg_onToLocal = 2048
+        kFaceplateCfg_dimOnTrigger = 256, kFaceplateCfg_cascaded = 512, kFaceplateCfg_disableFader = 1024, kFaceplateCfg_onToLocal = 2048,
+        // 004's FaceplateInfoHandler: options one to six, in bit order (its file-name layout, FaceplateV1Chunk,
+        // carries the first four as the bytes useTriggerBrightness to allPower).
+        FACEPLATE_OPTION_NONE = 0, FACEPLATE_OPTION_MESH = kFaceplateCfg_useTriggerBrightness,
+        FACEPLATE_OPTION_BRIDGE = kFaceplateCfg_allowPowerDown, FACEPLATE_OPTION_IR = kFaceplateCfg_allowLock,
+        FACEPLATE_OPTION_DATA = kFaceplateCfg_allPower, FACEPLATE_OPTION_OVERRIDE_KEY = kFaceplateCfg_useGlobalMaster,
+        FACEPLATE_OPTION_OVERRIDE_IP = kFaceplateCfg_globalSlider
     }
 
     public enum TFaceplateStatus
@@ -35,7 +41,15 @@ public partial class EnumCodec
         CHUNKID_X2INIT = kFaceplateStorageHeader_x2Factory,
         CHUNKID_STRLST = kFaceplateStorageHeader_x2FactoryButtonNames,
         // 008's NetworkProvisioner: an X2 keypad's button names.
-        ButtonNames = kFaceplateStorageHeader_x2FactoryButtonNames
+        ButtonNames = kFaceplateStorageHeader_x2FactoryButtonNames,
+        // 004's faceplate handlers: the header kinds whose chunks they read (ButtonV1Chunk, ButtonChunk,
+        // FaceplateV1Chunk, FaceplateChunk, by their layouts).
+        ButtonColorChunk = kFaceplateStorageHeader_button_ver1,
+        BriefButtonConfigChunk = kFaceplateStorageHeader_button,
+        FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING = kFaceplateStorageHeader_button_ver1,
+        FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION = kFaceplateStorageHeader_button,
+        FACEPLATE_STORAGE_FILE_NAME = kFaceplateStorageHeader_faceplate_ver1,
+        FACEPLATE_STORAGE_MQTT_TOPIC = kFaceplateStorageHeader_faceplate
     }
 
     public enum TFactoryTestModeStatus
@@ -140,7 +154,9 @@ public partial class EnumCodec
         /// Value 1 is unassigned between scene and intensity.
         /// </summary>
         kKeypadButtonType_scene = 0, kKeypadButtonType_intensity = 2, kKeypadButtonType_step = 3, kKeypadButtonType_power = 4, 
-        kKeypadButtonType_lock = 5
+        kKeypadButtonType_lock = 5,
+        // 004's faceplate handlers' fallback for another chunk (StorageHeaderHandler's is 0).
+        None = kKeypadButtonType_scene
     }
 
     public enum TKeypadCommand

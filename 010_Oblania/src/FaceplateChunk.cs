@@ -179,4 +179,9 @@ private EnumCodec.TFaceplateOptions options;
         s += "}\n";
         return s;
     }
+    // The names FaceplateInfoHandler (004) reads.
+    public byte[] mqttTopic { get { return name; } set { name = value; } }
+    public byte kind { get { return buttonCount; } set { buttonCount = value; } }
+    public ushort[] version { get { return masterGroup; } set { masterGroup = value; } }
+    public EnumCodec.TFaceplateOptions faceplateOptions { get { return options; } set { options = value; } }
 }

@@ -171,4 +171,15 @@ private ICursorCodec chunk;
         s += "}\n";
         return s;
     }
+    // The names 004's faceplate handlers read this record under (as their FaceplateChunk): the
+    // header, and the chunk views their header kinds select.
+    public EnumCodec.TFaceplateStorageHeaderChunk headerChunk { get { return header; } set { header = value; } }
+    public EnumCodec.TFaceplateStorageHeaderChunk faceplateStorageType { get { return header; } set { header = value; } }
+    public EnumCodec.TFaceplateStorageHeaderChunk ndepyhfdwl { get { return header; } set { header = value; } }
+    public ButtonV1Chunk ButtonColor { get { return AsButtonV1; } }
+    public ButtonV1Chunk ndepyhfdwq { get { return AsButtonV1; } }
+    public ButtonChunk BriefButtonConfig { get { return AsButton; } }
+    public ButtonChunk ndepyhfdws { get { return AsButton; } }
+    public FaceplateV1Chunk fileStorage { get { return AsFaceplateV1; } }
+    public FaceplateChunk mqttStorage { get { return AsFaceplate; } }
 }

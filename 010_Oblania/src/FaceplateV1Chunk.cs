@@ -247,4 +247,12 @@ private byte allPower;
         s += "}\n";
         return s;
     }
+    // The names FaceplateInfoHandler (004) reads.
+    public byte[] fileName { get { return name; } set { name = value; } }
+    public byte kind { get { return buttonCount; } set { buttonCount = value; } }
+    public ushort[] version { get { return masterGroup; } set { masterGroup = value; } }
+    public byte allowList { get { return useTriggerBrightness; } set { useTriggerBrightness = value; } }
+    public byte allowArl { get { return allowPowerDown; } set { allowPowerDown = value; } }
+    public byte allowIr { get { return allowLock; } set { allowLock = value; } }
+    public byte allowData { get { return allPower; } set { allPower = value; } }
 }
