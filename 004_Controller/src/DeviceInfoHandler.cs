@@ -1,6 +1,6 @@
 using System;
 
-public class DeviceInfoHandler : ResponseHandler
+public class DeviceInfoHandler5 : ResponseHandler
 {
     private mnpsnfkcsr record;
 
@@ -32,7 +32,7 @@ public class DeviceInfoHandler : ResponseHandler
         }
     }
 
-    public DeviceInfoHandler()
+    public DeviceInfoHandler5()
     {
         Record = new mnpsnfkcsr();
     }

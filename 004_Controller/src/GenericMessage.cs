@@ -21,7 +21,7 @@ public partial class MessageHeader
 /// Setup message type, else an action message (010's OpcodePacket: opcode and its record). A
 /// message whose bytes do not decode carries no payload.
 /// </summary>
-public class GenericMessage
+public partial class GenericMessage
 {
     public GenericMessage(CommandMessage reply)
     {

@@ -19,6 +19,16 @@ namespace Diagnostics2
             System.Diagnostics.Trace.WriteLine(args == null || args.Length == 0 ? format : string.Format(format, args));
         }
 
+        public static void Debug(string message)
+        {
+            System.Diagnostics.Trace.WriteLine(message);
+        }
+
+        public static void LogInfo(string message)
+        {
+            System.Diagnostics.Trace.WriteLine(message);
+        }
+
         public static void LogError(string message)
         {
             System.Diagnostics.Trace.TraceError(message);

@@ -1,3 +1,10 @@
+// The version a device record carries (DeviceInfoHandler5 reads it as major, minor, patch and its build
+// text): 010's FirmwareVersion2.
+global using AddressValue = FirmwareVersion2;
+// The handler base under the name ObjectResponseHandler.cs's and PayloadResponseHandler.cs's handlers
+// read its statuses by, as HandlerStatus and MessageSocketStatus are.
+global using ObjectDefinition = unnshajbiv;
+
 using System;
 
 // The reply records whose fields the response handlers of FaceplateButtonHandler.cs ... callbacks.cs
@@ -107,9 +114,1131 @@ public class mnpsnfkcfp : IRecordSerializer
     }
 }
 
+/// <summary>
+/// An address reply: the group, the port, then the address info.
+/// </summary>
+public class AddressResponse : IRecordSerializer
+{
+    private byte _Group;
+    private ushort _Port;
+    private AddressInfo _Info;
+
+    public byte Group { get { return _Group; } set { _Group = value; } }
+    public ushort Port { get { return _Port; } set { _Port = value; } }
+    public AddressInfo Info { get { return _Info; } set { _Info = value; } }
+
+    public AddressResponse()
+    {
+        _Info = new AddressInfo();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Group);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Port);
+        _cgen_offset = _Info.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Group);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Port);
+        _cgen_offset = _Info.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 2;
+        _cgen_length += _Info.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A descriptor reply: the address it describes (group, port, info).
+/// </summary>
+public class DescriptorResponse2 : IRecordSerializer
+{
+    private AddressResponse _Descriptor;
+
+    public AddressResponse Descriptor { get { return _Descriptor; } set { _Descriptor = value; } }
+
+    public DescriptorResponse2()
+    {
+        _Descriptor = new AddressResponse();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Descriptor.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Descriptor.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _Descriptor.serialLength();
+        return _cgen_length;
+    }
+}
+
+public class AddressInfo : OpaquePayload { }
+public class AddressRecord : OpaquePayload { }
+/// <summary>
+/// Network criteria, their bytes as a reply carries them. AddressHandler builds them from an address
+/// reply's port and info, an address record, a 64-bit identifier and the group, laid out in that order.
+/// </summary>
+public class Criteria : OpaquePayload
+{
+    public Criteria()
+    {
+    }
+
+    public Criteria(ushort port, AddressInfo info, AddressRecord record, Oblania.Generated.OblaniaEUI64 eui, byte group)
+    {
+        byte[] bytes = new byte[2 + info.serialLength() + record.serialLength() + eui.serialLength() + 1];
+        int offset = BigEndianCodec.WriteUInt16(bytes, 0, port);
+        offset = info.serialize(bytes, offset);
+        offset = record.serialize(bytes, offset);
+        offset = eui.serialize(bytes, offset);
+        BigEndianCodec.WriteByte(bytes, offset, group);
+        Data = bytes;
+    }
+}
+
+/// <summary>
+/// A device record: its version (major, minor, patch and build text).
+/// </summary>
+public class mnpsnfkcsr : IRecordSerializer
+{
+    private FirmwareVersion2 _anfpxweryw;
+
+    public FirmwareVersion2 anfpxweryw { get { return _anfpxweryw; } set { _anfpxweryw = value; } }
+
+    public mnpsnfkcsr()
+    {
+        _anfpxweryw = new FirmwareVersion2();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _anfpxweryw.Write(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _anfpxweryw.Read(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _anfpxweryw.GetSize();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// An indexed device reply: the device record.
+/// </summary>
+public class AddressIndexPayload : IRecordSerializer
+{
+    private mnpsnfkcsr _qraduorpdm;
+
+    public mnpsnfkcsr qraduorpdm { get { return _qraduorpdm; } set { _qraduorpdm = value; } }
+
+    public AddressIndexPayload()
+    {
+        _qraduorpdm = new mnpsnfkcsr();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _qraduorpdm.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _qraduorpdm.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _qraduorpdm.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A device reply: the device record.
+/// </summary>
+public class mnpsnfkbwc : IRecordSerializer
+{
+    private mnpsnfkcsr _ecufnwrqxr;
+
+    public mnpsnfkcsr ecufnwrqxr { get { return _ecufnwrqxr; } set { _ecufnwrqxr = value; } }
+
+    public mnpsnfkbwc()
+    {
+        _ecufnwrqxr = new mnpsnfkcsr();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _ecufnwrqxr.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _ecufnwrqxr.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _ecufnwrqxr.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A device record's version as text (DeviceInfoHandler5 looks for the DFU marker in it): the version
+/// with its build, as FirmwareVersion2Text writes it.
+/// </summary>
+public static class kltrackrck
+{
+    public static string wxwowevsii(FirmwareVersion2 version)
+    {
+        return version.ToVersionString();
+    }
+}
+
+/// <summary>
+/// A stage version under the names VersionInfoHandler reads: major, minor, patch and its build text
+/// (the git tag, kept as VersionTools keeps a version's build).
+/// </summary>
+public partial class FirmwareVersion
+{
+    public ushort major { get { return Major; } set { Major = value; } }
+
+    public ushort minor { get { return Minor; } set { Minor = value; } }
+
+    public ushort patch { get { return Patch; } set { Patch = value; } }
+
+    public byte[] gitTag { get { return this.GetBuild(); } set { this.SetBuild(value); } }
+}
+
+/// <summary>
+/// A firmware stage's version: major, minor and patch, then the git tag's 11 bytes (as 010's
+/// FirmwareVersion2 carries its build).
+/// </summary>
+public class QueryFirmwareSCML1StageVersionResponsePayload : IRecordSerializer
+{
+    private FirmwareVersion _singleStageVersion;
+
+    public FirmwareVersion singleStageVersion { get { return _singleStageVersion; } set { _singleStageVersion = value; } }
+
+    public QueryFirmwareSCML1StageVersionResponsePayload()
+    {
+        _singleStageVersion = new FirmwareVersion();
+        _singleStageVersion.gitTag = new byte[FirmwareVersion2.BuildLength];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _singleStageVersion.Serialize(_cgen_dest, _cgen_offset);
+        byte[] _cgen_tag = _singleStageVersion.gitTag ?? new byte[0];
+        for (int _cgen_i = 0; _cgen_i < FirmwareVersion2.BuildLength; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _cgen_i < _cgen_tag.Length ? _cgen_tag[_cgen_i] : (byte)0);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _singleStageVersion.Deserialize(_cgen_src, _cgen_offset);
+        byte[] _cgen_tag = new byte[FirmwareVersion2.BuildLength];
+        for (int _cgen_i = 0; _cgen_i < _cgen_tag.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_tag[_cgen_i]);
+        }
+        _singleStageVersion.gitTag = _cgen_tag;
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _singleStageVersion.SerialLength();
+        _cgen_length += (int)FirmwareVersion2.BuildLength;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A version as VersionInfoHandler checks it: major.minor.patch.
+/// </summary>
+public static class VersionFormatter
+{
+    public static string Format(FirmwareVersion version)
+    {
+        return version.Major + "." + version.Minor + "." + version.Patch;
+    }
+}
+
+/// <summary>
+/// The stage version query's reply: the stage version.
+/// </summary>
+public class QueryFirmwareSCML1StageVersionResponse : IRecordSerializer
+{
+    private QueryFirmwareSCML1StageVersionResponsePayload _payload;
+
+    public QueryFirmwareSCML1StageVersionResponsePayload payload { get { return _payload; } set { _payload = value; } }
+
+    public QueryFirmwareSCML1StageVersionResponse()
+    {
+        _payload = new QueryFirmwareSCML1StageVersionResponsePayload();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _payload.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _payload.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _payload.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One stage's version: the stage version.
+/// </summary>
+public class SingleFirmwareSCML1Version : IRecordSerializer
+{
+    private QueryFirmwareSCML1StageVersionResponsePayload _payload;
+
+    public QueryFirmwareSCML1StageVersionResponsePayload payload { get { return _payload; } set { _payload = value; } }
+
+    public SingleFirmwareSCML1Version()
+    {
+        _payload = new QueryFirmwareSCML1StageVersionResponsePayload();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _payload.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _payload.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _payload.serialLength();
+        return _cgen_length;
+    }
+}
+
+public class PayloadData2 : OpaquePayload { }
+/// <summary>
+/// A payload reply: the payload data.
+/// </summary>
+public class PayloadReply : IRecordSerializer
+{
+    private PayloadData2 _gwibvmfkfq;
+
+    public PayloadData2 gwibvmfkfq { get { return _gwibvmfkfq; } set { _gwibvmfkfq = value; } }
+
+    public PayloadReply()
+    {
+        _gwibvmfkfq = new PayloadData2();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _gwibvmfkfq.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _gwibvmfkfq.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _gwibvmfkfq.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A publishing propagator reply: its opcode, then its status.
+/// </summary>
+public class PropagatorPayload : IRecordSerializer
+{
+    private EnumCodec.PublishingPropagatorResponseOpcode _Opcode;
+    private EnumCodec.PublishingPropagatorStatus _Status;
+
+    public EnumCodec.PublishingPropagatorResponseOpcode Opcode { get { return _Opcode; } set { _Opcode = value; } }
+    public EnumCodec.PublishingPropagatorStatus Status { get { return _Status; } set { _Status = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.WritePublishingPropagatorResponseOpcode(_cgen_dest, _cgen_offset, _Opcode);
+        _cgen_offset = EnumCodec.WritePublishingPropagatorStatus(_cgen_dest, _cgen_offset, _Status);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.ReadPublishingPropagatorResponseOpcode(_cgen_src, _cgen_offset, out _Opcode);
+        _cgen_offset = EnumCodec.ReadPublishingPropagatorStatus(_cgen_src, _cgen_offset, out _Status);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += EnumCodec.GetPublishingPropagatorResponseOpcodeSize(_Opcode);
+        _cgen_length += EnumCodec.GetPublishingPropagatorStatusSize(_Status);
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A publishing propagator acknowledgement: its status (1: acknowledged).
+/// </summary>
+public class PropagatorAck : IRecordSerializer
+{
+    private byte _AckStatus;
+
+    public byte AckStatus { get { return _AckStatus; } set { _AckStatus = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _AckStatus);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _AckStatus);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+public class PropagatorEntry : OpaquePayload { }
+/// <summary>
+/// A lamp state reply: the lamp state.
+/// </summary>
+public class mnpsnfkbxl : IRecordSerializer
+{
+    private LampState _nrmetqbtvw;
+
+    public LampState nrmetqbtvw { get { return _nrmetqbtvw; } set { _nrmetqbtvw = value; } }
+
+    public mnpsnfkbxl()
+    {
+        _nrmetqbtvw = new LampState();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _nrmetqbtvw.Write(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _nrmetqbtvw.ReadFrom(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _nrmetqbtvw.GetSize();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A raw reading reply: the reading.
+/// </summary>
+public class mnpsnfkbxn : IRecordSerializer
+{
+    private RawReading _yxndyyfwwq;
+
+    public RawReading yxndyyfwwq { get { return _yxndyyfwwq; } set { _yxndyyfwwq = value; } }
+
+    public mnpsnfkbxn()
+    {
+        _yxndyyfwwq = new RawReading();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _yxndyyfwwq.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _yxndyyfwwq.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _yxndyyfwwq.serialLength();
+        return _cgen_length;
+    }
+}
+
+public class RawReading : OpaquePayload { }
+/// <summary>
+/// The reading DualStateHandler derives from a raw reading: built from the reading it follows.
+/// </summary>
+public class SensorReading
+{
+    public SensorReading(RawReading reading)
+    {
+        Reading = reading;
+    }
+
+    public RawReading Reading { get; private set; }
+}
+
+/// <summary>
+/// An exists reply: the result, the message header, the opcode it answers, then its body.
+/// </summary>
+public class ExistsResponse : IRecordSerializer
+{
+    private EnumCodec.TExists _Result;
+    private ExistsHeader _Header;
+    private EnumCodec.OpcodeType _Opcode;
+    private ExistsBody _Body;
+
+    public EnumCodec.TExists Result { get { return _Result; } set { _Result = value; } }
+    public ExistsHeader Header { get { return _Header; } set { _Header = value; } }
+    public EnumCodec.OpcodeType Opcode { get { return _Opcode; } set { _Opcode = value; } }
+    public ExistsBody Body { get { return _Body; } set { _Body = value; } }
+
+    public ExistsResponse()
+    {
+        _Header = new ExistsHeader();
+        _Body = new ExistsBody();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_Result);
+        _cgen_offset = _Header.serialize(_cgen_dest, _cgen_offset);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, (ushort)_Opcode);
+        _cgen_offset = _Body.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        byte _cgen_Result;
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_Result);
+        _Result = (EnumCodec.TExists)_cgen_Result;
+        _cgen_offset = _Header.deserialize(_cgen_src, _cgen_offset);
+        ushort _cgen_Opcode;
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _cgen_Opcode);
+        _Opcode = (EnumCodec.OpcodeType)_cgen_Opcode;
+        _cgen_offset = _Body.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += _Header.serialLength();
+        _cgen_length += 2;
+        _cgen_length += _Body.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// An exists reply's header: its message type, then its status.
+/// </summary>
+public class ExistsHeader : IRecordSerializer
+{
+    private EnumCodec.MessageType _MessageType;
+    private ExistsStatus _Status;
+
+    public EnumCodec.MessageType MessageType { get { return _MessageType; } set { _MessageType = value; } }
+    public ExistsStatus Status { get { return _Status; } set { _Status = value; } }
+
+    public ExistsHeader()
+    {
+        _Status = new ExistsStatus();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.WriteMessageType(_cgen_dest, _cgen_offset, _MessageType);
+        _cgen_offset = _Status.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.ReadMessageType(_cgen_src, _cgen_offset, out _MessageType);
+        _cgen_offset = _Status.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += EnumCodec.GetMessageTypeSize(_MessageType);
+        _cgen_length += _Status.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// An exists reply's status code.
+/// </summary>
+public class ExistsStatus : IRecordSerializer
+{
+    private byte _Code;
+
+    public byte Code { get { return _Code; } set { _Code = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Code);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Code);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// An exists reply's body: the device.
+/// </summary>
+public class ExistsBody : IRecordSerializer
+{
+    private ExistsDevice _Device;
+
+    public ExistsDevice Device { get { return _Device; } set { _Device = value; } }
+
+    public ExistsBody()
+    {
+        _Device = new ExistsDevice();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Device.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Device.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _Device.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The device an exists reply names: its address.
+/// </summary>
+public class ExistsDevice : IRecordSerializer
+{
+    private ExistsAddress _Address;
+
+    public ExistsAddress Address { get { return _Address; } set { _Address = value; } }
+
+    public ExistsDevice()
+    {
+        _Address = new ExistsAddress();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Address.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Address.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _Address.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A device's address value.
+/// </summary>
+public class ExistsAddress : IRecordSerializer
+{
+    private ushort _Value;
+
+    public ushort Value { get { return _Value; } set { _Value = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Value);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Value);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The boot extend information reply: its information entries.
+/// </summary>
+public class TBootExtendInformations : IRecordSerializer
+{
+    private BootExtendInformation _extendInformation;
+
+    public BootExtendInformation extendInformation { get { return _extendInformation; } set { _extendInformation = value; } }
+
+    public TBootExtendInformations()
+    {
+        _extendInformation = new BootExtendInformation();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _extendInformation.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _extendInformation.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _extendInformation.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The count of boot information entries, then the entries.
+/// </summary>
+public class BootExtendInformation : IRecordSerializer
+{
+    private byte _count;
+    private BootInformationEntry[] _information;
+
+    public byte count { get { return _count; } set { _count = value; } }
+    public BootInformationEntry[] information { get { return _information; } set { _information = value; } }
+
+    public BootExtendInformation()
+    {
+        _information = new BootInformationEntry[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _count);
+        for (int _cgen_i = 0; _cgen_i < _information.Length; _cgen_i++)
+        {
+            _cgen_offset = _information[_cgen_i].serialize(_cgen_dest, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _count);
+        _information = new BootInformationEntry[_count];
+        for (int _cgen_i = 0; _cgen_i < _information.Length; _cgen_i++)
+        {
+            _information[_cgen_i] = new BootInformationEntry();
+            _cgen_offset = _information[_cgen_i].deserialize(_cgen_src, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        for (int _cgen_i = 0; _cgen_i < _information.Length; _cgen_i++)
+        {
+            _cgen_length += _information[_cgen_i].serialLength();
+        }
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One boot information entry: its text bytes.
+/// </summary>
+public class BootInformationEntry : IRecordSerializer
+{
+    private byte[] _data;
+
+    public byte[] data { get { return _data; } set { _data = value; } }
+
+    public BootInformationEntry()
+    {
+        _data = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_data.Length);
+        for (int _cgen_i = 0; _cgen_i < _data.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _data[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        byte _cgen_dataCount;
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_dataCount);
+        _data = new byte[_cgen_dataCount];
+        for (int _cgen_i = 0; _cgen_i < _data.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _data[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 1 * _data.Length;
+        return _cgen_length;
+    }
+}
+
+public partial class ProtocolEnums
+{
+    /// <summary>
+    /// The battery dock GetBatteryModuleTypeResponseHandler finds in the boot information's text (no
+    /// reply carries it as a value).
+    /// </summary>
+    public enum BATTERY_DOCK_TYPE
+    {
+        BATTERY_DOCK_TYPE_NONE,
+        BATTERY_DOCK_TYPE_STANDARD,
+        BATTERY_DOCK_TYPE_USB,
+        BATTERY_DOCK_TYPE_MINI
+    }
+}
+
+/// <summary>
+/// An interpan setup reply: the device's status.
+/// </summary>
+public class KBasicSetupResponse : IRecordSerializer
+{
+    private Oblania.Generated.OblaniaStatus _status;
+
+    public Oblania.Generated.OblaniaStatus status { get { return _status; } set { _status = value; } }
+
+    public KBasicSetupResponse()
+    {
+        _status = new Oblania.Generated.OblaniaStatus();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _status.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _status.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _status.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// An interpan action reply: the device's status.
+/// </summary>
+public class KBasicActionResponse : IRecordSerializer
+{
+    private Oblania.Generated.OblaniaStatus _status;
+
+    public Oblania.Generated.OblaniaStatus status { get { return _status; } set { _status = value; } }
+
+    public KBasicActionResponse()
+    {
+        _status = new Oblania.Generated.OblaniaStatus();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _status.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _status.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _status.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// An interpan acknowledgement: its ack status.
+/// </summary>
+public class InterpanAck : IRecordSerializer
+{
+    private Oblania.Generated.OblaniaStatus _ackType;
+
+    public Oblania.Generated.OblaniaStatus ackType { get { return _ackType; } set { _ackType = value; } }
+
+    public InterpanAck()
+    {
+        _ackType = new Oblania.Generated.OblaniaStatus();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _ackType.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _ackType.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _ackType.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The driver characteristics reply: the characteristics.
+/// </summary>
+public class ECC_GetDriverCharacteristics : IRecordSerializer
+{
+    private DeviceEndpoint2 _DriverCharacteristics;
+
+    public DeviceEndpoint2 DriverCharacteristics { get { return _DriverCharacteristics; } set { _DriverCharacteristics = value; } }
+
+    public ECC_GetDriverCharacteristics()
+    {
+        _DriverCharacteristics = new DeviceEndpoint2();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _DriverCharacteristics.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _DriverCharacteristics.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _DriverCharacteristics.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The fault report reply: the health log.
+/// </summary>
+public class ECCGetFaultReport : IRecordSerializer
+{
+    private ECCHealthLogStats _HealthLogReport;
+
+    public ECCHealthLogStats HealthLogReport { get { return _HealthLogReport; } set { _HealthLogReport = value; } }
+
+    public ECCGetFaultReport()
+    {
+        _HealthLogReport = new ECCHealthLogStats();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _HealthLogReport.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _HealthLogReport.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _HealthLogReport.serialLength();
+        return _cgen_length;
+    }
+}
+
+public class DeviceEndpoint2 : OpaquePayload { }
+public class ECCHealthLogStats : OpaquePayload { }
+/// <summary>
+/// The current data block of a fault report's health log (DeviceInfoHandler4's Session): built from
+/// the log it belongs to.
+/// </summary>
+public class ECCCurrentDataBlock
+{
+    public ECCCurrentDataBlock(ECCHealthLogStats healthLog)
+    {
+        HealthLog = healthLog;
+    }
+
+    public ECCHealthLogStats HealthLog { get; private set; }
+}
+
+/// <summary>
+/// The reply under the names InterpanHandlerWithResponse reads it by: the link quality, the route it
+/// came from and its message.
+/// </summary>
+public partial class MessageHeader
+{
+    public FrameHeader kLinkQuality
+    {
+        get { return connQuality; }
+    }
+
+    public Destination rspSource
+    {
+        get { return srcRoute; }
+    }
+
+    public GenericMessage netMsg
+    {
+        get { return genericMessage; }
+    }
+}
+
+public partial class GenericMessage
+{
+    public ProtocolEnums.MessageType msgType
+    {
+        get { return messageType; }
+    }
+}
+
 public partial class ResponseHandler
 {
     internal virtual void HandleResponse(ResponseHeader header, TFaceplateStorageResp response)
+    {
+    }
+
+    internal virtual void HandleResponse(ResponseHeader header, TBootExtendInformations response)
     {
     }
 }
@@ -119,6 +1248,32 @@ namespace Oblania.Controller.Response
     public partial class GenericHandlerWithResponse
     {
         internal virtual void HandleResponse(MessageHeader header, FacePlateRead response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, QueryFirmwareSCML1StageVersionResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, SingleFirmwareSCML1Version response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, ECC_GetDriverCharacteristics response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, ECCGetFaultReport response)
+        {
+        }
+    }
+}
+
+namespace Oblania.Controller.Response
+{
+    public partial class InterpanHandlerWithResponse
+    {
+        internal virtual void HandleResponse(MessageHeader header, InterpanAck response)
         {
         }
     }

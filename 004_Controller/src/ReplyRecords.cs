@@ -1730,7 +1730,6 @@ public class ProfileData3 : OpaquePayload { }
 public class LinkTarget : OpaquePayload { }
 public class ConfigurationBlock : OpaquePayload { }
 public class AttributeSet : OpaquePayload { }
-public class Criteria : OpaquePayload { }
 public class TStartFpMqttStackWithIdResponse : OpaquePayload { }
 
 /// <summary>

@@ -10,8 +10,6 @@ global using CalibrationResponse = CalStageReport;
 /// field of theirs, so their layout is not known here: like 010's OpaquePayload records, each
 /// carries its bytes as they stand. ResponseHandler picks the overload by the payload's runtime type.
 /// </summary>
-public class AddressIndexPayload : OpaquePayload { }
-public class AddressResponse : OpaquePayload { }
 public class AmplifierStatusData : OpaquePayload { }
 public class BlockData : OpaquePayload { }
 public class BlockData2 : OpaquePayload { }
@@ -31,7 +29,6 @@ public class DefaultFieldPayload : OpaquePayload { }
 public class DefaultMessageContent : OpaquePayload { }
 public class DescriptorData2 : OpaquePayload { }
 public class DescriptorData3 : OpaquePayload { }
-public class DescriptorResponse2 : OpaquePayload { }
 public class DescriptorResponseData : OpaquePayload { }
 public class DescriptorValue : OpaquePayload { }
 public class DetailData : OpaquePayload { }
@@ -44,7 +41,6 @@ public class EntryData : OpaquePayload { }
 public class EntryListResponse : OpaquePayload { }
 public class ErrorData : OpaquePayload { }
 public class ErrorData2 : OpaquePayload { }
-public class ExistsResponse : OpaquePayload { }
 public class ExtendedStatusReport : OpaquePayload { }
 public class FaceplateState : OpaquePayload { }
 public class FirmwareStatusData : OpaquePayload { }
@@ -72,13 +68,10 @@ public class OptionsData : OpaquePayload { }
 public class PageResponse : OpaquePayload { }
 public class ParameterSetData : OpaquePayload { }
 public class PayloadData : OpaquePayload { }
-public class PayloadReply : OpaquePayload { }
 public class PayloadResponse : OpaquePayload { }
 public class PayloadResponse2 : OpaquePayload { }
 public class ProfileData : OpaquePayload { }
 public class ProfileData2 : OpaquePayload { }
-public class PropagatorAck : OpaquePayload { }
-public class PropagatorPayload : OpaquePayload { }
 public class RangeData : OpaquePayload { }
 public class RawData : OpaquePayload { }
 public class RawPayloadResponse : OpaquePayload { }
@@ -132,14 +125,11 @@ public class mnpsnfkbvj : OpaquePayload { }
 public class mnpsnfkbvk : OpaquePayload { }
 public class mnpsnfkbvs : OpaquePayload { }
 public class mnpsnfkbvz : OpaquePayload { }
-public class mnpsnfkbwc : OpaquePayload { }
 public class mnpsnfkbwx : OpaquePayload { }
 public class mnpsnfkbwz : OpaquePayload { }
 public class mnpsnfkbxb : OpaquePayload { }
 public class mnpsnfkbxi : OpaquePayload { }
-public class mnpsnfkbxl : OpaquePayload { }
 public class mnpsnfkbxm : OpaquePayload { }
-public class mnpsnfkbxn : OpaquePayload { }
 public class mnpsnfkbxo : OpaquePayload { }
 public class mnpsnfkbxq : OpaquePayload { }
 public class mnpsnfkbxs : OpaquePayload { }

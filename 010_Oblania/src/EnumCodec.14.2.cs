@@ -122,7 +122,12 @@ public partial class EnumCodec
         kPublishingPropagatorResponseOpcode_NoExtraData,
         kPublishingPropagatorResponseOpcode_GetProgressResponse,
         kPublishingPropagatorResponseOpcode_GetErrorResponse,
-        kPublishingPropagatorResponseOpcode_StartStopResponse
+        kPublishingPropagatorResponseOpcode_StartStopResponse,
+        // 004's PublishingPropagatorHandler: a start accepted, a run waiting for its next sequence, a run complete
+        // (this version's replies name no such opcodes, so these take the next values).
+        PublishingPropagatorStatusAccepted = 4,
+        PublishingPropagatorStatusSequenceWaiting = 5,
+        PublishingPropagatorStatusComplete = 6
     }
 
     /// <summary>
@@ -141,7 +146,9 @@ public partial class EnumCodec
         kPublishingPropagatorStatus_NotStarted,
         kPublishingPropagatorStatus_TaskNotStartedYet,
         // The names the controller, service and UI code use for members above.
-        NotStarted = kPublishingPropagatorStatus_NotStarted
+        NotStarted = kPublishingPropagatorStatus_NotStarted,
+        // 004's PublishingPropagatorHandler: a run ended without error.
+        PublishingPropagatorStatusOK = kPublishingPropagatorStatus_CommandOK
     }
 
     public enum RadioHardwareType
@@ -943,6 +950,8 @@ public partial class EnumCodec
     public enum TExists
     {
         kExists_no,
-        kExists_yes
+        kExists_yes,
+        // 004's ExistsStatusHandler: a device that does not exist.
+        TExistsNo = kExists_no
     }
 }

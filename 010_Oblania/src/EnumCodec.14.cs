@@ -592,7 +592,15 @@ public partial class EnumCodec {
         SUCCESS = kStatus_Success,
         Success = kStatus_Success,
         ks_ok = kStatus_Success,
-        success = kStatus_Success
+        success = kStatus_Success,
+        // 004's PublishingPropagatorHandler: the publishing propagator's failure.
+        OblaniaStatusCodeFirmwareSetLedStateCorrupt = kStatus_PublishingPropagatorError,
+        // 004's handlers: a device answering from its bootloader (DeviceInfoHandler5 reports it itself, no reply
+        // carries it), a reply that fails its format check, and the interpan handlers' failed reply and transport.
+        DFU_MODE = 39,
+        PayloadFormatError = kStatus_InvalidLength,
+        StatusFail = kStatus_Error,
+        TransportFail = kStatus_SerialMessageSendFail
     }
 
     public enum OblaniaStatusPayloadType : int {
@@ -627,7 +635,9 @@ public partial class EnumCodec {
         Broadcast = kMessageType_Broadcast,
         Local = kMessageType_Local,
         Setup = kMessageType_Setup,
-        Unicast = kMessageType_Unicast
+        Unicast = kMessageType_Unicast,
+        // 004's ExistsStatusHandler: a reply message (no message of this protocol has that type).
+        MessageTypeResponse = 6
     }
 
     /// <summary>

@@ -181,4 +181,10 @@ public class FirmwareVersion2
         text += "}\n";
         return text;
     }
+
+    // The names 004's DeviceInfoHandler5 reads a device record's version by (as its AddressValue).
+    public ushort hgxnllquat { get { return Major; } set { Major = value; } }
+    public ushort hgxnllquau { get { return Minor; } set { Minor = value; } }
+    public ushort hgxnllquav { get { return Patch; } set { Patch = value; } }
+    public byte[] hgxnllquaw { get { return Build; } set { Build = value; } }
 }

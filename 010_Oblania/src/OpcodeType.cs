@@ -864,6 +864,11 @@ public partial class EnumCodec
         /// DeactivateGroupDevices): a ByteValue3, 1 on and 0 off.
         /// </summary>
         kOpcodeType_SetGroupDevicesActive                           = 1010,
+        /// <summary>
+        /// The opcode 004's ExistsStatusHandler names an exists reply's question by (a device exists); no
+        /// message of this protocol asks it.
+        /// </summary>
+        OpcodeTypeDeviceExists                                      = 1050,
 
 	};
 }

@@ -10,7 +10,7 @@ namespace Oblania.Controller.Response
     /// Handler that records the first reply or timeout and signals completion exactly once through
     /// a shared lock.
     /// </summary>
-    public class InterpanHandlerWithResponse : GenericHandler
+    public partial class InterpanHandlerWithResponse : GenericHandler
     {
         public bool ResponseReceived = false;
         private Object _SignalCompleteLock = new Object();
