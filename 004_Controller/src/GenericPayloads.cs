@@ -36,7 +36,6 @@ public class CodeData : OpaquePayload { }
 public class ConfigPayload : OpaquePayload { }
 public class ContainerResponse : OpaquePayload { }
 public class ContentDataPart : OpaquePayload { }
-public class ContentSummaryPart : OpaquePayload { }
 public class CredentialsData : OpaquePayload { }
 public class DataResponse2 : OpaquePayload { }
 public class DefaultStatusBody : OpaquePayload { }
@@ -107,7 +106,6 @@ public class NodeSummary : OpaquePayload { }
 public class NodeUpdate : OpaquePayload { }
 public class NoticeData : OpaquePayload { }
 public class PartResponse : OpaquePayload { }
-public class PartialResponse : OpaquePayload { }
 public class PayloadInfo : OpaquePayload { }
 public class PeripheralPayload : OpaquePayload { }
 public class PortData : OpaquePayload { }

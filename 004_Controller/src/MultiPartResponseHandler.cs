@@ -100,7 +100,7 @@ public class MultiPartResponseHandler : GenericMultiPartResponseHandler
 
             for (int i = 0; i < this.Entries.pingResponsesCount; i++)
             {
-                RecordEntry ping = this.Entries.pingResponseArray[i];
+                RecordEntry2 ping = this.Entries.pingResponseArray[i];
                 long key = this.getKeyFromAddress(ping.destination.address_space, ping.destination.address_universe, ping.destination.address_channel);
                 if (this.pingResponses.ContainsKey(key))
                     this.pingResponses[key].Add(ping.ins);

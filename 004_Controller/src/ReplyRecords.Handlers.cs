@@ -4,6 +4,10 @@ global using AddressValue = FirmwareVersion2;
 // The handler base under the name ObjectResponseHandler.cs's and PayloadResponseHandler.cs's handlers
 // read its statuses by, as HandlerStatus and MessageSocketStatus are.
 global using ObjectDefinition = unnshajbiv;
+// A full content summary's part (TGetFullContentSummaryResponseHandler): 010's ContentTable, the record
+// OpcodePacket yields for GetFullContentSummaryResponse, its entries 010's ContentEntry.
+global using ContentSummaryPart = ContentTable;
+global using ContentSummaryItem = ContentEntry;
 
 using System;
 
@@ -1230,6 +1234,364 @@ public partial class GenericMessage
     {
         get { return messageType; }
     }
+}
+
+/// <summary>
+/// One segment of a multi-part reply: the whole reply's length and segment count, where this segment's bytes go, the bytes, then the segment's id.
+/// </summary>
+public class PartialResponse : IRecordSerializer
+{
+    private ushort _totalLength;
+    private ushort _numSegments;
+    private ushort _variableOffset;
+    private ushort _variableLength;
+    private byte[] _variableBytes;
+    private ushort _segmentID;
+
+    public ushort totalLength { get { return _totalLength; } set { _totalLength = value; } }
+    public ushort numSegments { get { return _numSegments; } set { _numSegments = value; } }
+    public ushort variableOffset { get { return _variableOffset; } set { _variableOffset = value; } }
+    public ushort variableLength { get { return _variableLength; } set { _variableLength = value; } }
+    public byte[] variableBytes { get { return _variableBytes; } set { _variableBytes = value; } }
+    public ushort segmentID { get { return _segmentID; } set { _segmentID = value; } }
+
+    public PartialResponse()
+    {
+        _variableBytes = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _totalLength);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _numSegments);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _variableOffset);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _variableLength);
+        for (int _cgen_i = 0; _cgen_i < _variableBytes.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _variableBytes[_cgen_i]);
+        }
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _segmentID);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _totalLength);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _numSegments);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _variableOffset);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _variableLength);
+        _variableBytes = new byte[_variableLength];
+        for (int _cgen_i = 0; _cgen_i < _variableBytes.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _variableBytes[_cgen_i]);
+        }
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _segmentID);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        _cgen_length += 2;
+        _cgen_length += 2;
+        _cgen_length += 2;
+        _cgen_length += 1 * _variableBytes.Length;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The entries a multi-part reply assembles to: the count of ping replies, then the replies.
+/// </summary>
+public class EntryCollection : IRecordSerializer
+{
+    private ushort _pingResponsesCount;
+    private RecordEntry2[] _pingResponseArray;
+
+    public ushort pingResponsesCount { get { return _pingResponsesCount; } set { _pingResponsesCount = value; } }
+    public RecordEntry2[] pingResponseArray { get { return _pingResponseArray; } set { _pingResponseArray = value; } }
+
+    public EntryCollection()
+    {
+        _pingResponseArray = new RecordEntry2[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _pingResponsesCount);
+        for (int _cgen_i = 0; _cgen_i < _pingResponseArray.Length; _cgen_i++)
+        {
+            _cgen_offset = _pingResponseArray[_cgen_i].serialize(_cgen_dest, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _pingResponsesCount);
+        _pingResponseArray = new RecordEntry2[_pingResponsesCount];
+        for (int _cgen_i = 0; _cgen_i < _pingResponseArray.Length; _cgen_i++)
+        {
+            _pingResponseArray[_cgen_i] = new RecordEntry2();
+            _cgen_offset = _pingResponseArray[_cgen_i].deserialize(_cgen_src, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        for (int _cgen_i = 0; _cgen_i < _pingResponseArray.Length; _cgen_i++)
+        {
+            _cgen_length += _pingResponseArray[_cgen_i].serialLength();
+        }
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One ping reply: the fixture it came from, then the published command it carries.
+/// </summary>
+public class RecordEntry2 : IRecordSerializer
+{
+    private PingDestination _destination;
+    private PublishCommand _ins;
+
+    public PingDestination destination { get { return _destination; } set { _destination = value; } }
+    public PublishCommand ins { get { return _ins; } set { _ins = value; } }
+
+    public RecordEntry2()
+    {
+        _destination = new PingDestination();
+        _ins = new PublishCommand();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _destination.serialize(_cgen_dest, _cgen_offset);
+        _cgen_offset = _ins.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _destination.deserialize(_cgen_src, _cgen_offset);
+        _cgen_offset = _ins.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _destination.serialLength();
+        _cgen_length += _ins.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A fixture's address: its space, universe and channel.
+/// </summary>
+public class PingDestination : IRecordSerializer
+{
+    private byte _address_space;
+    private byte _address_universe;
+    private byte _address_channel;
+
+    public byte address_space { get { return _address_space; } set { _address_space = value; } }
+    public byte address_universe { get { return _address_universe; } set { _address_universe = value; } }
+    public byte address_channel { get { return _address_channel; } set { _address_channel = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _address_space);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _address_universe);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _address_channel);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _address_space);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _address_universe);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _address_channel);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 1;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A device's interface header: the interface it is reached on, then the device.
+/// </summary>
+public class InterfaceHeader : IRecordSerializer
+{
+    private EnumCodec.InterfaceType _Type;
+    private DeviceInfo2 _Device;
+
+    public EnumCodec.InterfaceType Type { get { return _Type; } set { _Type = value; } }
+    public DeviceInfo2 Device { get { return _Device; } set { _Device = value; } }
+
+    public InterfaceHeader()
+    {
+        _Device = new DeviceInfo2();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.WriteInterfaceType(_cgen_dest, _cgen_offset, _Type);
+        _cgen_offset = _Device.Serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.ReadInterfaceType(_cgen_src, _cgen_offset, out _Type);
+        _cgen_offset = _Device.Deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += EnumCodec.GetInterfaceTypeSize(_Type);
+        _cgen_length += _Device.SerialLength();
+        return _cgen_length;
+    }
+
+    public InterfaceHeader(EnumCodec.InterfaceType type, DeviceInfo2 device)
+    {
+        _Type = type;
+        _Device = device;
+    }
+}
+
+/// <summary>
+/// One entry of a device list: the device's interface header, then its type.
+/// </summary>
+public class DeviceEntry : IRecordSerializer
+{
+    private InterfaceHeader _Header;
+    private EnumCodec.DeviceType _Type;
+
+    public InterfaceHeader Header { get { return _Header; } set { _Header = value; } }
+    public EnumCodec.DeviceType Type { get { return _Type; } set { _Type = value; } }
+
+    public DeviceEntry()
+    {
+        _Header = new InterfaceHeader();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Header.serialize(_cgen_dest, _cgen_offset);
+        _cgen_offset = EnumCodec.WriteDeviceType(_cgen_dest, _cgen_offset, _Type);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Header.deserialize(_cgen_src, _cgen_offset);
+        _cgen_offset = EnumCodec.ReadDeviceType(_cgen_src, _cgen_offset, out _Type);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _Header.serialLength();
+        _cgen_length += EnumCodec.GetDeviceTypeSize(_Type);
+        return _cgen_length;
+    }
+
+    public DeviceEntry(InterfaceHeader header, EnumCodec.DeviceType type)
+    {
+        _Header = header;
+        _Type = type;
+    }
+}
+
+/// <summary>
+/// An interface's list reply: the interface, the list's total, this page's offset and count, then the page's entries.
+/// </summary>
+public class InterfaceResponse : IRecordSerializer
+{
+    private EnumCodec.InterfaceType _Interface;
+    private ushort _Total;
+    private ushort _Offset;
+    private byte _Count;
+    private DeviceEntry[] _Entries;
+
+    public EnumCodec.InterfaceType Interface { get { return _Interface; } set { _Interface = value; } }
+    public ushort Total { get { return _Total; } set { _Total = value; } }
+    public ushort Offset { get { return _Offset; } set { _Offset = value; } }
+    public byte Count { get { return _Count; } set { _Count = value; } }
+    public DeviceEntry[] Entries { get { return _Entries; } set { _Entries = value; } }
+
+    public InterfaceResponse()
+    {
+        _Entries = new DeviceEntry[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.WriteInterfaceType(_cgen_dest, _cgen_offset, _Interface);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Total);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Offset);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Count);
+        for (int _cgen_i = 0; _cgen_i < _Entries.Length; _cgen_i++)
+        {
+            _cgen_offset = _Entries[_cgen_i].serialize(_cgen_dest, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.ReadInterfaceType(_cgen_src, _cgen_offset, out _Interface);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Total);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Offset);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Count);
+        _Entries = new DeviceEntry[_Count];
+        for (int _cgen_i = 0; _cgen_i < _Entries.Length; _cgen_i++)
+        {
+            _Entries[_cgen_i] = new DeviceEntry();
+            _cgen_offset = _Entries[_cgen_i].deserialize(_cgen_src, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += EnumCodec.GetInterfaceTypeSize(_Interface);
+        _cgen_length += 2;
+        _cgen_length += 2;
+        _cgen_length += 1;
+        for (int _cgen_i = 0; _cgen_i < _Entries.Length; _cgen_i++)
+        {
+            _cgen_length += _Entries[_cgen_i].serialLength();
+        }
+        return _cgen_length;
+    }
+}
+
+public partial class ProtocolEnums
+{
+    /// <summary>
+    /// The kind DeviceListHandler reads from a WiFi state reply's total. No file names its values.
+    /// </summary>
+    public enum KindType { }
 }
 
 public partial class ResponseHandler

@@ -51,8 +51,6 @@ public class GuidResponse : OpaquePayload { }
 public class IdListResponse : OpaquePayload { }
 public class ImageChunkResponse : OpaquePayload { }
 public class IndexReply : OpaquePayload { }
-public class InterfaceHeader : OpaquePayload { }
-public class InterfaceResponse : OpaquePayload { }
 public class ItemReply : OpaquePayload { }
 public class KeyChallenge : OpaquePayload { }
 public class LimitsData : OpaquePayload { }

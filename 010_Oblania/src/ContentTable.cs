@@ -126,4 +126,11 @@ public class ContentTable : IRecordSerializer {
 
 		return sOut;
 	}
+
+	// The names 004's TGetFullContentSummaryResponseHandler reads a summary part by: its sequence
+	// number and the parts in the sequence (the two 16-bit fields beside the count), and its entries.
+	public ushort sequence { get { return version; } set { version = value; } }
+	public ushort sequenceCount { get { return flags; } set { flags = value; } }
+	public ushort linearCount { get { return entryCount; } set { entryCount = value; } }
+	public ContentEntry[] linears { get { return entries; } set { entries = value; } }
 }

@@ -843,6 +843,15 @@ public class AddressedMessage2 : IRecordSerializer {
 public class PublishCommand : IRecordSerializer {
     private EnumCodec.EPublishCmdOptions options;
     private OpcodePacket payload;
+    /// <summary>
+    /// The published message's record, as 004's MultiPartResponseHandler hands a ping reply's command
+    /// to a handler.
+    /// </summary>
+    public IRecordSerializer emberMessage {
+        get {
+            return payload.Payload;
+        }
+    }
     public EnumCodec.EPublishCmdOptions Options {
         get {
             return options;

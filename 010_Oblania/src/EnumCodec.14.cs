@@ -162,7 +162,9 @@ public partial class EnumCodec {
         // 008's FirmwareUpgrader (hidden name kept): the device type of the controller's own radio, upgraded
         // through the controller's link at address 0 (the ZigBee USB stick, as ILampGateway's dongle is);
         // written from its callers' use, a guess to recheck.
-        Lkndtnmo = kDeviceType_USBStick
+        Lkndtnmo = kDeviceType_USBStick,
+        // 004's DeviceListHandler: a lamp.
+        DeviceTypeLamp = kDeviceType_Bulb
     }
 
     public enum DiagnosticTestName : int {
@@ -481,7 +483,13 @@ public partial class EnumCodec {
         // 008's LocalAddressPublisher: where a device forwards a group's requests (the time trigger
         // runner's timer, the Ethernet link to the keypads).
         TIME = kInterfaceType_Timer,
-        ETHERNET = kInterfaceType_Eth
+        ETHERNET = kInterfaceType_Eth,
+        // 004's DeviceListHandler: a device list's pages, the serial link's state, the WiFi state, no interface (its
+        // virtual interface is none of this protocol's, so it takes the next value).
+        InterfaceTypeVirtual = 37,
+        InterfaceTypeSerial = kInterfaceType_Usb,
+        InterfaceTypeWiFi = kInterfaceType_Wifi,
+        InterfaceTypeNone = kInterfaceType_None
     }
 
     public enum K3150HardwareVersion : int {
@@ -600,7 +608,9 @@ public partial class EnumCodec {
         DFU_MODE = 39,
         PayloadFormatError = kStatus_InvalidLength,
         StatusFail = kStatus_Error,
-        TransportFail = kStatus_SerialMessageSendFail
+        TransportFail = kStatus_SerialMessageSendFail,
+        // 004's MultiPartResponseHandler: a fixture with no ping reply.
+        Failure = kStatus_Error
     }
 
     public enum OblaniaStatusPayloadType : int {

@@ -151,6 +151,13 @@ public class DeviceInfo2 : ICursorCodec {
 		set { mSerialNumber = value;}
 	}
 
+	/// <summary>
+	/// The device's identifier bytes (its serial number's), as 004's DeviceListHandler reads them.
+	/// </summary>
+	public DeviceAddress Identifier {
+		get { return new DeviceAddress(mSerialNumber); }
+	}
+
 	public UInt16 NumButtons {
 		get { return mNumButtons;}
 		set { mNumButtons = value;}
