@@ -744,7 +744,7 @@ public class pjtbkeyfju : IRecordSerializer
 /// <summary>
 /// One entry of a device list: the total number of entries, this entry's index, then the entry.
 /// </summary>
-public class EntryListMessage : IRecordSerializer
+public partial class EntryListMessage : IRecordSerializer
 {
     private ushort _mtgtqqoqgw;
     private ushort _mtgtqqoqgx;

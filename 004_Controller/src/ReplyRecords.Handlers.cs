@@ -8,6 +8,11 @@ global using ObjectDefinition = unnshajbiv;
 // OpcodePacket yields for GetFullContentSummaryResponse, its entries 010's ContentEntry.
 global using ContentSummaryPart = ContentTable;
 global using ContentSummaryItem = ContentEntry;
+// A device list entry reply on ResponseHandler (EntryListAssembler): the entry list message
+// EntryListHandler reads (total, index, 010's DeviceInfo), under the names EntryListAssembler reads.
+global using EntryListResponse = EntryListMessage;
+// A K3150 firmware status reply on ResponseHandler (FirmwareStatusHandler2): 010's FirmwareStatusMessage.
+global using FirmwareStatusData = FirmwareStatusMessage;
 
 using System;
 
@@ -1594,6 +1599,539 @@ public partial class ProtocolEnums
     public enum KindType { }
 }
 
+public partial class EntryListMessage
+{
+    public ushort Total { get { return mtgtqqoqgw; } set { mtgtqqoqgw = value; } }
+
+    public ushort Index { get { return mtgtqqoqgx; } set { mtgtqqoqgx = value; } }
+
+    public DeviceInfo Entry { get { return mtgtqqoqgy; } set { mtgtqqoqgy = value; } }
+}
+
+/// <summary>
+/// A product info reply: the product info.
+/// </summary>
+public class ProductInfoResponse : IRecordSerializer
+{
+    private ProductInfoData _ProductInfo;
+
+    public ProductInfoData ProductInfo { get { return _ProductInfo; } set { _ProductInfo = value; } }
+
+    public ProductInfoResponse()
+    {
+        _ProductInfo = new ProductInfoData();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _ProductInfo.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _ProductInfo.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _ProductInfo.serialLength();
+        return _cgen_length;
+    }
+}
+
+public class ProductInfoData : OpaquePayload { }
+/// <summary>
+/// An id list reply: how many packets the device still holds, the count of ids, then the ids.
+/// </summary>
+public class IdListResponse : IRecordSerializer
+{
+    private ushort _PendingCount;
+    private byte _Count;
+    private ushort[] _Ids;
+
+    public ushort PendingCount { get { return _PendingCount; } set { _PendingCount = value; } }
+    public byte Count { get { return _Count; } set { _Count = value; } }
+    public ushort[] Ids { get { return _Ids; } set { _Ids = value; } }
+
+    public IdListResponse()
+    {
+        _Ids = new ushort[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _PendingCount);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Count);
+        for (int _cgen_i = 0; _cgen_i < _Ids.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Ids[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _PendingCount);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Count);
+        _Ids = new ushort[_Count];
+        for (int _cgen_i = 0; _cgen_i < _Ids.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Ids[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        _cgen_length += 1;
+        _cgen_length += 2 * _Ids.Length;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A sequence number reply.
+/// </summary>
+public class SequenceNumberData : IRecordSerializer
+{
+    private ushort _Value;
+
+    public ushort Value { get { return _Value; } set { _Value = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Value);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Value);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A 32-bit value reply (a timestamp or a serial number).
+/// </summary>
+public class TimestampData : IRecordSerializer
+{
+    private uint _Value;
+
+    public uint Value { get { return _Value; } set { _Value = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Value);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Value);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A count reply.
+/// </summary>
+public class CountData : IRecordSerializer
+{
+    private ushort _Count;
+
+    public ushort Count { get { return _Count; } set { _Count = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Count);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Count);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A ready flag reply (nonzero: ready).
+/// </summary>
+public class ReadyFlagData : IRecordSerializer
+{
+    private byte _Flag;
+
+    public byte Flag { get { return _Flag; } set { _Flag = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Flag);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Flag);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A parameter set reply: the parameter set (010's ParameterSet: a block count and its block).
+/// </summary>
+public class ParameterSetData : IRecordSerializer
+{
+    private ParameterSet _Parameters;
+
+    public ParameterSet Parameters { get { return _Parameters; } set { _Parameters = value; } }
+
+    public ParameterSetData()
+    {
+        _Parameters = new ParameterSet();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Parameters.WriteTo(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Parameters.ReadFrom(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _Parameters.GetSize();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A descriptor reply: the descriptor.
+/// </summary>
+public class DescriptorData3 : IRecordSerializer
+{
+    private DescriptorInfo _Descriptor;
+
+    public DescriptorInfo Descriptor { get { return _Descriptor; } set { _Descriptor = value; } }
+
+    public DescriptorData3()
+    {
+        _Descriptor = new DescriptorInfo();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Descriptor.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Descriptor.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _Descriptor.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A version reply: the version as one number.
+/// </summary>
+public class VersionData : IRecordSerializer
+{
+    private ushort _Version;
+
+    public ushort Version { get { return _Version; } set { _Version = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Version);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Version);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The power amplifier's status: its mode (bit 0x80: bypassed).
+/// </summary>
+public class AmplifierStatusData : IRecordSerializer
+{
+    private EnumCodec.PAMode _Mode;
+
+    public EnumCodec.PAMode Mode { get { return _Mode; } set { _Mode = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.WritePAMode(_cgen_dest, _cgen_offset, _Mode);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = EnumCodec.ReadPAMode(_cgen_src, _cgen_offset, out _Mode);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += EnumCodec.GetPAModeSize(_Mode);
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A profile reply: the profile.
+/// </summary>
+public class ProfileData : IRecordSerializer
+{
+    private ProfileInfo _Profile;
+
+    public ProfileInfo Profile { get { return _Profile; } set { _Profile = value; } }
+
+    public ProfileData()
+    {
+        _Profile = new ProfileInfo();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Profile.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Profile.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _Profile.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A status flags reply: the flags.
+/// </summary>
+public class CountReply : IRecordSerializer
+{
+    private uint _Flags;
+
+    public uint Flags { get { return _Flags; } set { _Flags = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Flags);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Flags);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// An extended status reply: the status flags reply it wraps.
+/// </summary>
+public class ExtendedStatusReport : IRecordSerializer
+{
+    private CountReply _Reply;
+
+    public CountReply Reply { get { return _Reply; } set { _Reply = value; } }
+
+    public ExtendedStatusReport()
+    {
+        _Reply = new CountReply();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Reply.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Reply.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _Reply.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A timing reply: the duration.
+/// </summary>
+public class TimingData : IRecordSerializer
+{
+    private uint _Duration;
+
+    public uint Duration { get { return _Duration; } set { _Duration = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Duration);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Duration);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A measurement reply: its baseline.
+/// </summary>
+public class MeasurementData : IRecordSerializer
+{
+    private BaselineData _Baseline;
+
+    public BaselineData Baseline { get { return _Baseline; } set { _Baseline = value; } }
+
+    public MeasurementData()
+    {
+        _Baseline = new BaselineData();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Baseline.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Baseline.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _Baseline.serialLength();
+        return _cgen_length;
+    }
+}
+
+public class BaselineData : OpaquePayload { }
+/// <summary>
+/// A payload reply: the block header it carries.
+/// </summary>
+public class PayloadResponse : IRecordSerializer
+{
+    private BlockHeader _Payload;
+
+    public BlockHeader Payload { get { return _Payload; } set { _Payload = value; } }
+
+    public PayloadResponse()
+    {
+        _Payload = new BlockHeader();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Payload.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Payload.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _Payload.serialLength();
+        return _cgen_length;
+    }
+}
+
+public class BlockHeader : OpaquePayload { }
 public partial class ResponseHandler
 {
     internal virtual void HandleResponse(ResponseHeader header, TFaceplateStorageResp response)
@@ -1601,6 +2139,10 @@ public partial class ResponseHandler
     }
 
     internal virtual void HandleResponse(ResponseHeader header, TBootExtendInformations response)
+    {
+    }
+
+    internal virtual void HandleResponse(ResponseHeader header, ProductInfoResponse response)
     {
     }
 }

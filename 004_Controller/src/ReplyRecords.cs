@@ -10,7 +10,7 @@ using System;
 // nobody reads (DetailData3, LinkTarget...) is carried as it stands, last in its record.
 
 /// <summary>
-/// The active flag, read as Active or activeFlag.
+/// The active flag, read as Active, activeFlag or Flag.
 /// </summary>
 public class ActiveFlagData : IRecordSerializer
 {
@@ -18,6 +18,7 @@ public class ActiveFlagData : IRecordSerializer
 
     public byte Active { get { return _Active; } set { _Active = value; } }
     public byte activeFlag { get { return _Active; } set { _Active = value; } }
+    public byte Flag { get { return _Active; } set { _Active = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {

@@ -10,7 +10,6 @@ global using CalibrationResponse = CalStageReport;
 /// field of theirs, so their layout is not known here: like 010's OpaquePayload records, each
 /// carries its bytes as they stand. ResponseHandler picks the overload by the payload's runtime type.
 /// </summary>
-public class AmplifierStatusData : OpaquePayload { }
 public class BlockData : OpaquePayload { }
 public class BlockData2 : OpaquePayload { }
 public class BodyData : OpaquePayload { }
@@ -21,14 +20,11 @@ public class ConfigData : OpaquePayload { }
 public class ConfigurationData : OpaquePayload { }
 public class ContextData : OpaquePayload { }
 public class ContextInfo : OpaquePayload { }
-public class CountData : OpaquePayload { }
-public class CountReply : OpaquePayload { }
 public class CounterData : OpaquePayload { }
 public class DataBlockResponse : OpaquePayload { }
 public class DefaultFieldPayload : OpaquePayload { }
 public class DefaultMessageContent : OpaquePayload { }
 public class DescriptorData2 : OpaquePayload { }
-public class DescriptorData3 : OpaquePayload { }
 public class DescriptorResponseData : OpaquePayload { }
 public class DescriptorValue : OpaquePayload { }
 public class DetailData : OpaquePayload { }
@@ -38,24 +34,19 @@ public class DetailsPayload : OpaquePayload { }
 public class DeviceInfoData : OpaquePayload { }
 public partial class DeviceInfoResponse : OpaquePayload { }
 public class EntryData : OpaquePayload { }
-public class EntryListResponse : OpaquePayload { }
 public class ErrorData : OpaquePayload { }
 public class ErrorData2 : OpaquePayload { }
-public class ExtendedStatusReport : OpaquePayload { }
 public class FaceplateState : OpaquePayload { }
-public class FirmwareStatusData : OpaquePayload { }
 public class FlagReply : OpaquePayload { }
 public class FlagResponse : OpaquePayload { }
 public class FragmentResponse2 : OpaquePayload { }
 public class GuidResponse : OpaquePayload { }
-public class IdListResponse : OpaquePayload { }
 public class ImageChunkResponse : OpaquePayload { }
 public class IndexReply : OpaquePayload { }
 public class ItemReply : OpaquePayload { }
 public class KeyChallenge : OpaquePayload { }
 public class LimitsData : OpaquePayload { }
 public class LinkLayer : OpaquePayload { }
-public class MeasurementData : OpaquePayload { }
 public class MetadataData : OpaquePayload { }
 public class ModeData : OpaquePayload { }
 public class ModeData2 : OpaquePayload { }
@@ -64,17 +55,13 @@ public class NotifyResponse : OpaquePayload { }
 public class OptionData : OpaquePayload { }
 public class OptionsData : OpaquePayload { }
 public class PageResponse : OpaquePayload { }
-public class ParameterSetData : OpaquePayload { }
 public class PayloadData : OpaquePayload { }
-public class PayloadResponse : OpaquePayload { }
 public class PayloadResponse2 : OpaquePayload { }
-public class ProfileData : OpaquePayload { }
 public class ProfileData2 : OpaquePayload { }
 public class RangeData : OpaquePayload { }
 public class RawData : OpaquePayload { }
 public class RawPayloadResponse : OpaquePayload { }
 public class ReadingPayload : OpaquePayload { }
-public class ReadyFlagData : OpaquePayload { }
 public class RecordChunkResponse : OpaquePayload { }
 public class RecordData : OpaquePayload { }
 public class RecordData2 : OpaquePayload { }
@@ -86,7 +73,6 @@ public class ResultPayload : OpaquePayload { }
 public class SampleData : OpaquePayload { }
 public class ScheduleData : OpaquePayload { }
 public class SecurePayload : OpaquePayload { }
-public class SequenceNumberData : OpaquePayload { }
 public class ShortIdResponse : OpaquePayload { }
 public class ShortResponse2 : OpaquePayload { }
 public class SignatureData : OpaquePayload { }
@@ -111,10 +97,7 @@ public partial class TextResponse : OpaquePayload
     public byte[] Bytes { get { return Data; } set { Data = value; } }
 }
 public class ThresholdData : OpaquePayload { }
-public class TimestampData : OpaquePayload { }
-public class TimingData : OpaquePayload { }
 public class ValueResponse : OpaquePayload { }
-public class VersionData : OpaquePayload { }
 public class WrappedDeviceResponse : OpaquePayload { }
 public class WrappedTargetResponse : OpaquePayload { }
 public class XmlSubtreeResponse : OpaquePayload { }

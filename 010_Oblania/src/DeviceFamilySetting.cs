@@ -30,6 +30,11 @@ public class DeviceFamilySetting : IGroupCodec
         }
     }
 
+    // The names 004's EntryListAssembler reads (an entry's flag byte and its family).
+    public byte Flags { get { return Selector; } set { Selector = value; } }
+
+    public EnumCodec.DeviceFamilyType FamilyType { get { return Family; } set { Family = value; } }
+
     public DeviceFamilySetting()
     {
     }

@@ -12,6 +12,13 @@ public class DeviceInfo : SerializableBase
         set { ygllqrmdkk_ = value; }
     }
 
+    // The same setting under the name 004's EntryListAssembler reads it by.
+    public DeviceFamilySetting Header
+    {
+        get { return ygllqrmdkk_; }
+        set { ygllqrmdkk_ = value; }
+    }
+
     public EnumCodec.DeviceType DeviceType
     {
         get
