@@ -4,9 +4,7 @@
 /// them and no built file reads a field of theirs, so, like 010's OpaquePayload records, each
 /// carries its bytes as they stand; the handler picks the overload by the payload's runtime type.
 /// </summary>
-public class AccountEnvelope : OpaquePayload { }
 public class ActionReply : OpaquePayload { }
-public class AddressEnvelope : OpaquePayload { }
 public class AddressWrapperPayload : OpaquePayload { }
 public class AltPayloadMessage : OpaquePayload { }
 public class AnnouncementData : OpaquePayload { }
@@ -32,7 +30,6 @@ public class ClockReply : OpaquePayload { }
 public class ClockReport : OpaquePayload { }
 public class ClockResult : OpaquePayload { }
 public class ClockUpdate : OpaquePayload { }
-public class CodeData : OpaquePayload { }
 public class ConfigPayload : OpaquePayload { }
 public class ContainerResponse : OpaquePayload { }
 public class ContentDataPart : OpaquePayload { }
@@ -50,16 +47,12 @@ public class DeviceSetting : OpaquePayload { }
 public class DeviceStatus2 : OpaquePayload { }
 public class EnableOrDisableResponse : OpaquePayload { }
 public class EndpointMessage : OpaquePayload { }
-public class EnvelopeData : OpaquePayload { }
 public class EuiPayload : OpaquePayload { }
 public class ExtendedInfoMessage : OpaquePayload { }
 public class ExtendedResponse : OpaquePayload { }
 public class FaceplateBlock : OpaquePayload { }
 public class FamilyDeviceReport : OpaquePayload { }
-public class FilterEnvelope : OpaquePayload { }
 public class FingerprintMessage : OpaquePayload { }
-public class FlagsPayload : OpaquePayload { }
-public class FrameData : OpaquePayload { }
 public class GenericPayload : OpaquePayload { }
 public class GreenPhyMessage : OpaquePayload { }
 public class GroupBitmapMessage : OpaquePayload { }
@@ -105,11 +98,8 @@ public class NodeResult : OpaquePayload { }
 public class NodeSummary : OpaquePayload { }
 public class NodeUpdate : OpaquePayload { }
 public class NoticeData : OpaquePayload { }
-public class PartResponse : OpaquePayload { }
 public class PayloadInfo : OpaquePayload { }
 public class PeripheralPayload : OpaquePayload { }
-public class PortData : OpaquePayload { }
-public class PreferencesEnvelope : OpaquePayload { }
 public class PrimaryResult : OpaquePayload { }
 public class ProvisioningPayload : OpaquePayload { }
 public class QueueEntry : OpaquePayload { }
@@ -124,9 +114,7 @@ public class QueueUpdate : OpaquePayload { }
 public class ReadinessBlock : OpaquePayload { }
 public class RecordResponse : OpaquePayload { }
 public class RegionResponse : OpaquePayload { }
-public class RequestData : OpaquePayload { }
 public class ResponseBody : OpaquePayload { }
-public class ResponseBody2 : OpaquePayload { }
 public class ResultInfo : OpaquePayload { }
 public class RouteNotice : OpaquePayload { }
 public class RoutePayload : OpaquePayload { }
@@ -192,7 +180,6 @@ public class TokenData : OpaquePayload { }
 public class TransmitPowerCommand : OpaquePayload { }
 public class TristimulusData : OpaquePayload { }
 public class UShortResponse : OpaquePayload { }
-public class WrapperData : OpaquePayload { }
 public class WrapperResponse : OpaquePayload { }
 public class ZoneEntry : OpaquePayload { }
 public class ZoneNotice : OpaquePayload { }

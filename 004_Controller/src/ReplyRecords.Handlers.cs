@@ -13,6 +13,9 @@ global using ContentSummaryItem = ContentEntry;
 global using EntryListResponse = EntryListMessage;
 // A K3150 firmware status reply on ResponseHandler (FirmwareStatusHandler2): 010's FirmwareStatusMessage.
 global using FirmwareStatusData = FirmwareStatusMessage;
+// A filter mode reply on GenericHandlerWithResponse (FilterModeHandler2): the filter reply FilterModeHandler
+// reads (its mode, as FilterMode).
+global using FilterEnvelope = FilterResponse;
 
 using System;
 
@@ -2132,6 +2135,640 @@ public class PayloadResponse : IRecordSerializer
 }
 
 public class BlockHeader : OpaquePayload { }
+/// <summary>
+/// A details reply: the details.
+/// </summary>
+public class ResponseBody2 : IRecordSerializer
+{
+    private DetailsData _Details;
+
+    public DetailsData Details { get { return _Details; } set { _Details = value; } }
+
+    public ResponseBody2()
+    {
+        _Details = new DetailsData();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Details.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Details.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _Details.serialLength();
+        return _cgen_length;
+    }
+}
+
+public class DetailsData : OpaquePayload { }
+/// <summary>
+/// A flags reply: one byte (the category in bits 0 to 4, the kind above).
+/// </summary>
+public class FlagsPayload : IRecordSerializer
+{
+    private byte _Value;
+
+    public byte Value { get { return _Value; } set { _Value = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Value);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Value);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A body reply: the count of entries, then the entries.
+/// </summary>
+public class BodyData : IRecordSerializer
+{
+    private byte _count;
+    private BodyEntry[] _Entries;
+
+    public byte count { get { return _count; } set { _count = value; } }
+    public BodyEntry[] Entries { get { return _Entries; } set { _Entries = value; } }
+
+    public BodyData()
+    {
+        _Entries = new BodyEntry[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _count);
+        for (int _cgen_i = 0; _cgen_i < _Entries.Length; _cgen_i++)
+        {
+            _cgen_offset = _Entries[_cgen_i].serialize(_cgen_dest, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _count);
+        _Entries = new BodyEntry[_count];
+        for (int _cgen_i = 0; _cgen_i < _Entries.Length; _cgen_i++)
+        {
+            _Entries[_cgen_i] = new BodyEntry();
+            _cgen_offset = _Entries[_cgen_i].deserialize(_cgen_src, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        for (int _cgen_i = 0; _cgen_i < _Entries.Length; _cgen_i++)
+        {
+            _cgen_length += _Entries[_cgen_i].serialLength();
+        }
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One entry of a body reply: the count of items, then the items.
+/// </summary>
+public class BodyEntry : IRecordSerializer
+{
+    private byte _count;
+    private BodyItem[] _Items;
+
+    public byte count { get { return _count; } set { _count = value; } }
+    public BodyItem[] Items { get { return _Items; } set { _Items = value; } }
+
+    public BodyEntry()
+    {
+        _Items = new BodyItem[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _count);
+        for (int _cgen_i = 0; _cgen_i < _Items.Length; _cgen_i++)
+        {
+            _cgen_offset = _Items[_cgen_i].serialize(_cgen_dest, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _count);
+        _Items = new BodyItem[_count];
+        for (int _cgen_i = 0; _cgen_i < _Items.Length; _cgen_i++)
+        {
+            _Items[_cgen_i] = new BodyItem();
+            _cgen_offset = _Items[_cgen_i].deserialize(_cgen_src, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        for (int _cgen_i = 0; _cgen_i < _Items.Length; _cgen_i++)
+        {
+            _cgen_length += _Items[_cgen_i].serialLength();
+        }
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One item of a body reply entry: its bytes (the first: 0x01 enabled).
+/// </summary>
+public class BodyItem : IRecordSerializer
+{
+    private byte[] _Data;
+
+    public byte[] Data { get { return _Data; } set { _Data = value; } }
+
+    public BodyItem()
+    {
+        _Data = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_Data.Length);
+        for (int _cgen_i = 0; _cgen_i < _Data.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Data[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        byte _cgen_DataCount;
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_DataCount);
+        _Data = new byte[_cgen_DataCount];
+        for (int _cgen_i = 0; _cgen_i < _Data.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Data[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 1 * _Data.Length;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A request reply: its summary.
+/// </summary>
+public class RequestData : IRecordSerializer
+{
+    private SummaryData _Summary;
+
+    public SummaryData Summary { get { return _Summary; } set { _Summary = value; } }
+
+    public RequestData()
+    {
+        _Summary = new SummaryData();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Summary.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Summary.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _Summary.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A code reply.
+/// </summary>
+public class CodeData : IRecordSerializer
+{
+    private byte _Code;
+
+    public byte Code { get { return _Code; } set { _Code = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Code);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Code);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A preferences reply: the preferences.
+/// </summary>
+public class PreferencesEnvelope : IRecordSerializer
+{
+    private PreferencesData _Preferences;
+
+    public PreferencesData Preferences { get { return _Preferences; } set { _Preferences = value; } }
+
+    public PreferencesEnvelope()
+    {
+        _Preferences = new PreferencesData();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Preferences.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Preferences.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _Preferences.serialLength();
+        return _cgen_length;
+    }
+}
+
+public class PreferencesData : OpaquePayload { }
+/// <summary>
+/// A text reply: whether it holds data, the text's length and bytes (TextHandler reads them as Bytes), a short code, then an offset and a length.
+/// </summary>
+public class TextPayload : IRecordSerializer
+{
+    private byte _HasData;
+    private ushort _TextLength;
+    private byte[] _TextBytes;
+    private ushort _ShortCode;
+    private uint _Offset;
+    private uint _Length;
+
+    public byte HasData { get { return _HasData; } set { _HasData = value; } }
+    public ushort TextLength { get { return _TextLength; } set { _TextLength = value; } }
+    public byte[] TextBytes { get { return _TextBytes; } set { _TextBytes = value; } }
+    public byte[] Bytes { get { return _TextBytes; } set { _TextBytes = value; } }
+    public ushort ShortCode { get { return _ShortCode; } set { _ShortCode = value; } }
+    public uint Offset { get { return _Offset; } set { _Offset = value; } }
+    public uint Length { get { return _Length; } set { _Length = value; } }
+
+    public TextPayload()
+    {
+        _TextBytes = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _HasData);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _TextLength);
+        for (int _cgen_i = 0; _cgen_i < _TextBytes.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _TextBytes[_cgen_i]);
+        }
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _ShortCode);
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Offset);
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Length);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _HasData);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _TextLength);
+        _TextBytes = new byte[_TextLength];
+        for (int _cgen_i = 0; _cgen_i < _TextBytes.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _TextBytes[_cgen_i]);
+        }
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _ShortCode);
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Offset);
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Length);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 2;
+        _cgen_length += 1 * _TextBytes.Length;
+        _cgen_length += 2;
+        _cgen_length += 4;
+        _cgen_length += 4;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One part of a multi-part reply: the number of parts, then the part.
+/// </summary>
+public class PartResponse : IRecordSerializer
+{
+    private ushort _TotalParts;
+    private PartData _Part;
+
+    public ushort TotalParts { get { return _TotalParts; } set { _TotalParts = value; } }
+    public PartData Part { get { return _Part; } set { _Part = value; } }
+
+    public PartResponse()
+    {
+        _Part = new PartData();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _TotalParts);
+        _cgen_offset = _Part.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _TotalParts);
+        _cgen_offset = _Part.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        _cgen_length += _Part.serialLength();
+        return _cgen_length;
+    }
+}
+
+public class PartData : OpaquePayload { }
+/// <summary>
+/// An envelope reply: its id.
+/// </summary>
+public class EnvelopeData : IRecordSerializer
+{
+    private uint _Id;
+
+    public uint Id { get { return _Id; } set { _Id = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Id);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Id);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A frame reply: its checksum, then the range it covers (carried as it stands).
+/// </summary>
+public class FrameData : IRecordSerializer
+{
+    private uint _Checksum;
+    private RangeData _Range;
+
+    public uint Checksum { get { return _Checksum; } set { _Checksum = value; } }
+    public RangeData Range { get { return _Range; } set { _Range = value; } }
+
+    public FrameData()
+    {
+        _Range = new RangeData();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Checksum);
+        _cgen_offset = _Range.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Checksum);
+        _cgen_offset = _Range.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        _cgen_length += _Range.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A port reply.
+/// </summary>
+public class PortData : IRecordSerializer
+{
+    private uint _Port;
+
+    public uint Port { get { return _Port; } set { _Port = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Port);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Port);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// An account reply: the account.
+/// </summary>
+public class AccountEnvelope : IRecordSerializer
+{
+    private AccountData _Account;
+
+    public AccountData Account { get { return _Account; } set { _Account = value; } }
+
+    public AccountEnvelope()
+    {
+        _Account = new AccountData();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Account.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Account.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _Account.serialLength();
+        return _cgen_length;
+    }
+}
+
+public class AccountData : OpaquePayload { }
+/// <summary>
+/// An address reply: the address.
+/// </summary>
+public class AddressEnvelope : IRecordSerializer
+{
+    private AddressData _Address;
+
+    public AddressData Address { get { return _Address; } set { _Address = value; } }
+
+    public AddressEnvelope()
+    {
+        _Address = new AddressData();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Address.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Address.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _Address.serialLength();
+        return _cgen_length;
+    }
+}
+
+public class AddressData : OpaquePayload { }
+/// <summary>
+/// A wrapper reply: its payload bytes.
+/// </summary>
+public class WrapperData : IRecordSerializer
+{
+    private byte[] _Payload;
+
+    public byte[] Payload { get { return _Payload; } set { _Payload = value; } }
+
+    public WrapperData()
+    {
+        _Payload = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_Payload.Length);
+        for (int _cgen_i = 0; _cgen_i < _Payload.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Payload[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        byte _cgen_PayloadCount;
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_PayloadCount);
+        _Payload = new byte[_cgen_PayloadCount];
+        for (int _cgen_i = 0; _cgen_i < _Payload.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Payload[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 1 * _Payload.Length;
+        return _cgen_length;
+    }
+}
+
+public partial class ProtocolEnums
+{
+    /// <summary>
+    /// The category CategoryHandler reads from a flags reply's low five bits. No file names its values.
+    /// </summary>
+    public enum CategoryKind { }
+}
+
 public partial class ResponseHandler
 {
     internal virtual void HandleResponse(ResponseHeader header, TFaceplateStorageResp response)

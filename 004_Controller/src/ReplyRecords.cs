@@ -281,6 +281,7 @@ public class FilterResponse : IRecordSerializer
     private EnumCodec.TShowFilterMode _iuufuvxdsj;
 
     public EnumCodec.TShowFilterMode iuufuvxdsj { get { return _iuufuvxdsj; } set { _iuufuvxdsj = value; } }
+    public EnumCodec.TShowFilterMode FilterMode { get { return _iuufuvxdsj; } set { _iuufuvxdsj = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {

@@ -12,7 +12,6 @@ global using CalibrationResponse = CalStageReport;
 /// </summary>
 public class BlockData : OpaquePayload { }
 public class BlockData2 : OpaquePayload { }
-public class BodyData : OpaquePayload { }
 public class CalibrationData : OpaquePayload { }
 public class ColorPrimaries : OpaquePayload { }
 public class CommandTag : OpaquePayload { }
@@ -84,12 +83,6 @@ public class StringResponse : OpaquePayload { }
 public class SummaryData : OpaquePayload { }
 public class TargetReply : OpaquePayload { }
 public class TargetResponse : OpaquePayload { }
-// A text reply's record is the text's bytes as they stand (TextHandler decodes them as ASCII), so
-// its Bytes are the record's Data.
-public class TextPayload : OpaquePayload
-{
-    public byte[] Bytes { get { return Data; } set { Data = value; } }
-}
 public partial class TextResponse : OpaquePayload
 {
     public TextResponse() { }

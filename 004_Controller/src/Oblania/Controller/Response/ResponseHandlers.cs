@@ -6,22 +6,22 @@ using Oblania.Utils;
 using Oblania.Types;
 
 
-public class ConfigHandler : GenericHandlerWithResponse
+public class ConfigHandler5 : GenericHandlerWithResponse
 {
 	/// <summary>
 	/// Config starts as an empty object so it is not null before a reply arrives. The same holds
 	/// for the other handlers that create their data in the constructor.
 	/// </summary>
-	public ConfigData Config { get; private set; } public ConfigHandler() { Config = new ConfigData(); }
+	public ConfigData Config { get; private set; } public ConfigHandler5() { Config = new ConfigData(); }
 	internal override void HandleResponse(MessageHeader header, ConfigData response) {
 		Config = response;
 		MarkResponseReceived(GenericHandler.SuccessStatus);
 	}
 }
 
-public class StatusHandler : GenericHandlerWithResponse
+public class StatusHandler4 : GenericHandlerWithResponse
 {
-	public StatusData Status2 { get; private set; } public StatusHandler() { Status2 = new StatusData(); }
+	public StatusData Status2 { get; private set; } public StatusHandler4() { Status2 = new StatusData(); }
 	internal override void HandleResponse(MessageHeader header, StatusData response) {
 		Status2 = response;
 		MarkResponseReceived(GenericHandler.SuccessStatus);
@@ -38,7 +38,7 @@ public class DetailsHandler2 : GenericHandlerWithResponse
 }
 
 
-public class DescriptorHandler : GenericHandlerWithResponse
+public class DescriptorHandler5 : GenericHandlerWithResponse
 {
 	public DescriptorData Descriptor { get; private set; }
 	internal override void HandleResponse(MessageHeader header, DescriptorData response) {
@@ -48,9 +48,9 @@ public class DescriptorHandler : GenericHandlerWithResponse
 }
 
 
-public class ProfileHandler : GenericHandlerWithResponse
+public class ProfileHandler5 : GenericHandlerWithResponse
 {
-	public ProfileData Profile { get; private set; } public ProfileHandler() { Profile = new ProfileData(); }
+	public ProfileData Profile { get; private set; } public ProfileHandler5() { Profile = new ProfileData(); }
 	internal override void HandleResponse(MessageHeader header, ProfileData response) {
 		Profile = response;
 		MarkResponseReceived(GenericHandler.SuccessStatus);
@@ -98,7 +98,7 @@ public class SummaryHandler : GenericHandlerWithResponse
 	}
 }
 
-public class RecordHandler : GenericHandlerWithResponse
+public class RecordHandler5 : GenericHandlerWithResponse
 {
 	public RecordData Record { get; private set; }
 	/// <summary>
@@ -112,7 +112,7 @@ public class RecordHandler : GenericHandlerWithResponse
 	}
 }
 
-public class CodeHandler : GenericHandlerWithResponse
+public class CodeHandler3 : GenericHandlerWithResponse
 {
 	public byte Code { get; private set; }
 	internal override void HandleResponse(MessageHeader header, CodeData response) {
@@ -130,7 +130,7 @@ public class PreferencesHandler : GenericHandlerWithResponse
 	}
 }
 
-public class FilterModeHandler : GenericHandlerWithResponse
+public class FilterModeHandler2 : GenericHandlerWithResponse
 {
 	public ProtocolEnums.TShowFilterMode FilterMode { get; private set; }
 	internal override void HandleResponse(MessageHeader header, FilterEnvelope response) {
@@ -223,9 +223,9 @@ public class FrameHandler : GenericHandlerWithResponse
 }
 
 
-public class SessionHandler : GenericHandlerWithResponse
+public class SessionHandler2 : GenericHandlerWithResponse
 {
-	public SessionData Session { get; private set; } public SessionHandler() { Session = new SessionData(); }
+	public SessionData Session { get; private set; } public SessionHandler2() { Session = new SessionData(); }
 	internal override void HandleResponse(MessageHeader header, SessionData response) {
 		Session = response;
 		MarkResponseReceived(GenericHandler.SuccessStatus);
@@ -253,7 +253,7 @@ public class AccountHandler : GenericHandlerWithResponse
 }
 
 
-public class AddressHandler : GenericHandlerWithResponse
+public class AddressHandler2 : GenericHandlerWithResponse
 {
 	public AddressData Address { get; private set; }
 	internal override void HandleResponse(MessageHeader header, AddressEnvelope response) {
@@ -263,7 +263,7 @@ public class AddressHandler : GenericHandlerWithResponse
 }
 
 
-public class PayloadHandler : GenericHandlerWithResponse
+public class PayloadHandler7 : GenericHandlerWithResponse
 {
 	public byte[] Payload { get; private set; }
 	public WrapperData Wrapper { get; private set; }
