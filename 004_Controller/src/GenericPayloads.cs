@@ -20,7 +20,6 @@ public class ChannelReply : OpaquePayload { }
 public class ChannelReport : OpaquePayload { }
 public class ChannelResult : OpaquePayload { }
 public class ChannelUpdate : OpaquePayload { }
-public class ChunkResponse : OpaquePayload { }
 public class ClockEntry : OpaquePayload { }
 public class ClockNotice : OpaquePayload { }
 public class ClockPayload : OpaquePayload { }
@@ -31,10 +30,8 @@ public class ClockReport : OpaquePayload { }
 public class ClockResult : OpaquePayload { }
 public class ClockUpdate : OpaquePayload { }
 public class ConfigPayload : OpaquePayload { }
-public class ContainerResponse : OpaquePayload { }
 public class ContentDataPart : OpaquePayload { }
 public class CredentialsData : OpaquePayload { }
-public class DataResponse2 : OpaquePayload { }
 public class DefaultStatusBody : OpaquePayload { }
 public class DescriptorData : OpaquePayload { }
 public class DescriptorInfo : OpaquePayload { }
@@ -59,7 +56,6 @@ public class GroupBitmapMessage : OpaquePayload { }
 public class GuidPartResponse : OpaquePayload { }
 public class HeartbeatBlock : OpaquePayload { }
 public class I2cReadReplyMessage : OpaquePayload { }
-public class IndexedResponse : OpaquePayload { }
 public class InfoData : OpaquePayload { }
 public class ItemData : OpaquePayload { }
 public class KeyBlock : OpaquePayload { }
@@ -112,7 +108,6 @@ public class QueueReport : OpaquePayload { }
 public class QueueResult : OpaquePayload { }
 public class QueueUpdate : OpaquePayload { }
 public class ReadinessBlock : OpaquePayload { }
-public class RecordResponse : OpaquePayload { }
 public class RegionResponse : OpaquePayload { }
 public class ResponseBody : OpaquePayload { }
 public class ResultInfo : OpaquePayload { }
@@ -160,7 +155,6 @@ public class SlotReply : OpaquePayload { }
 public class SlotReport : OpaquePayload { }
 public class SlotResult : OpaquePayload { }
 public class SlotUpdate : OpaquePayload { }
-public class SourceResponse : OpaquePayload { }
 public class StateBlock : OpaquePayload { }
 public class StatusBlock : OpaquePayload { }
 public class StatusSummaryResponse : OpaquePayload { }
@@ -179,7 +173,6 @@ public class TimestampMessage : OpaquePayload { }
 public class TokenData : OpaquePayload { }
 public class TransmitPowerCommand : OpaquePayload { }
 public class TristimulusData : OpaquePayload { }
-public class UShortResponse : OpaquePayload { }
 public class WrapperResponse : OpaquePayload { }
 public class ZoneEntry : OpaquePayload { }
 public class ZoneNotice : OpaquePayload { }

@@ -23,6 +23,7 @@ public class RecordInfo : IRecordSerializer
 
     public uint count { get { return _count; } set { _count = value; } }
     public uint qnklymadvc { get { return _count; } set { _count = value; } }
+    public uint chipID { get { return _count; } set { _count = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
@@ -351,6 +352,7 @@ public class NestedUIntResponse : IRecordSerializer
     private RecordInfo _aljilkdehh;
 
     public RecordInfo aljilkdehh { get { return _aljilkdehh; } set { _aljilkdehh = value; } }
+    public RecordInfo chipID { get { return _aljilkdehh; } set { _aljilkdehh = value; } }
 
     public NestedUIntResponse()
     {

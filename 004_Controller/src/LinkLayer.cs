@@ -29,6 +29,11 @@ namespace Diagnostics2
             System.Diagnostics.Trace.WriteLine(message);
         }
 
+        public static void Verbose(string message)
+        {
+            System.Diagnostics.Trace.WriteLine(message);
+        }
+
         public static void LogError(string message)
         {
             System.Diagnostics.Trace.TraceError(message);

@@ -16,6 +16,9 @@ global using FirmwareStatusData = FirmwareStatusMessage;
 // A filter mode reply on GenericHandlerWithResponse (FilterModeHandler2): the filter reply FilterModeHandler
 // reads (its mode, as FilterMode).
 global using FilterEnvelope = FilterResponse;
+// An XML subtree reply (ConfigurationDataHandler): 010's ConfigurationResponse, the record OpcodePacket
+// yields for GetXMLSubtreeFromConfigurationResponse (status, part, part count, the data with its offset).
+global using ChunkResponse = ConfigurationResponse;
 
 using System;
 
@@ -2769,6 +2772,313 @@ public partial class ProtocolEnums
     public enum CategoryKind { }
 }
 
+/// <summary>
+/// A serial number reply: the serial number's text.
+/// </summary>
+public class StringResponse : IRecordSerializer
+{
+    private SerialText _serialNumber;
+
+    public SerialText serialNumber { get { return _serialNumber; } set { _serialNumber = value; } }
+
+    public StringResponse()
+    {
+        _serialNumber = new SerialText();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _serialNumber.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _serialNumber.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _serialNumber.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A text: its length, then its bytes.
+/// </summary>
+public class SerialText : IRecordSerializer
+{
+    private byte _length;
+    private byte[] _data;
+
+    public byte length { get { return _length; } set { _length = value; } }
+    public byte[] data { get { return _data; } set { _data = value; } }
+
+    public SerialText()
+    {
+        _data = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _length);
+        for (int _cgen_i = 0; _cgen_i < _data.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _data[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _length);
+        _data = new byte[_length];
+        for (int _cgen_i = 0; _cgen_i < _data.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _data[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 1 * _data.Length;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// An Ethernet settings reply: the settings.
+/// </summary>
+public class SourceResponse : IRecordSerializer
+{
+    private InfoData2 _settings;
+
+    public InfoData2 settings { get { return _settings; } set { _settings = value; } }
+
+    public SourceResponse()
+    {
+        _settings = new InfoData2();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _settings.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _settings.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _settings.serialLength();
+        return _cgen_length;
+    }
+}
+
+public class InfoData2 : OpaquePayload { }
+/// <summary>
+/// The number of configuration elements.
+/// </summary>
+public class UShortResponse : IRecordSerializer
+{
+    private ushort _configurationElementCount;
+
+    public ushort configurationElementCount { get { return _configurationElementCount; } set { _configurationElementCount = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _configurationElementCount);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _configurationElementCount);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A container reply: the container.
+/// </summary>
+public class ContainerResponse : IRecordSerializer
+{
+    private ContainerData _payload;
+
+    public ContainerData payload { get { return _payload; } set { _payload = value; } }
+
+    public ContainerResponse()
+    {
+        _payload = new ContainerData();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _payload.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _payload.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _payload.serialLength();
+        return _cgen_length;
+    }
+}
+
+public class ContainerData : OpaquePayload { }
+/// <summary>
+/// An index reply.
+/// </summary>
+public class IndexedResponse : IRecordSerializer
+{
+    private ushort _index;
+
+    public ushort index { get { return _index; } set { _index = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _index);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _index);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A record reply: the record.
+/// </summary>
+public class RecordResponse : IRecordSerializer
+{
+    private RecordData3 _payload;
+
+    public RecordData3 payload { get { return _payload; } set { _payload = value; } }
+
+    public RecordResponse()
+    {
+        _payload = new RecordData3();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _payload.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _payload.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _payload.serialLength();
+        return _cgen_length;
+    }
+}
+
+public class RecordData3 : OpaquePayload { }
+/// <summary>
+/// A flag reply.
+/// </summary>
+public class FlagResponse : IRecordSerializer
+{
+    private byte _flag;
+
+    public byte flag { get { return _flag; } set { _flag = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _flag);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _flag);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A data reply: the data.
+/// </summary>
+public class DataResponse2 : IRecordSerializer
+{
+    private DataBody _data;
+
+    public DataBody data { get { return _data; } set { _data = value; } }
+
+    public DataResponse2()
+    {
+        _data = new DataBody();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _data.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _data.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _data.serialLength();
+        return _cgen_length;
+    }
+}
+
+public class DataBody : OpaquePayload { }
 public partial class ResponseHandler
 {
     internal virtual void HandleResponse(ResponseHeader header, TFaceplateStorageResp response)

@@ -524,6 +524,7 @@ public class ByteResponse : IRecordSerializer
     private byte _crwnywdwdp;
 
     public byte crwnywdwdp { get { return _crwnywdwdp; } set { _crwnywdwdp = value; } }
+    public byte sunriseHour { get { return _crwnywdwdp; } set { _crwnywdwdp = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
@@ -921,6 +922,8 @@ public class DetailResponse : IRecordSerializer
     private DetailData3 _dydgvapsaq;
 
     public DetailData3 dydgvapsaq { get { return _dydgvapsaq; } set { _dydgvapsaq = value; } }
+    // The same settings as the detail data DetailedResponseHandler keeps.
+    public DetailData energyData { get { return new DetailData { Data = _dydgvapsaq.Data }; } }
 
     public DetailResponse()
     {

@@ -37,7 +37,6 @@ public class ErrorData : OpaquePayload { }
 public class ErrorData2 : OpaquePayload { }
 public class FaceplateState : OpaquePayload { }
 public class FlagReply : OpaquePayload { }
-public class FlagResponse : OpaquePayload { }
 public class FragmentResponse2 : OpaquePayload { }
 public class GuidResponse : OpaquePayload { }
 public class ImageChunkResponse : OpaquePayload { }
@@ -79,7 +78,6 @@ public class StatusData : OpaquePayload { }
 public class StatusData2 : OpaquePayload { }
 public class StatusReply : OpaquePayload { }
 public class StatusReport2 : OpaquePayload { }
-public class StringResponse : OpaquePayload { }
 public class SummaryData : OpaquePayload { }
 public class TargetReply : OpaquePayload { }
 public class TargetResponse : OpaquePayload { }

@@ -355,7 +355,10 @@ public partial class EnumCodec {
 		kGetXMLSubtreeFromConfigurationResponse_OK =	0,
 		kGetXMLSubtreeFromConfigurationResponse_TotalLengthTooBig =	1,
 		kGetXMLSubtreeFromConfigurationResponse_ParentNodeDoesNotExist =	2,
-		kGetXMLSubtreeFromConfigurationResponse_XMLParseError =	3
+		kGetXMLSubtreeFromConfigurationResponse_XMLParseError =	3,
+	    // 004's ConfigurationDataHandler: a subtree read, a path that names no node.
+	    GET_XML_SUBTREE_FROM_CONFIGURATION_RESPONSE_STATUS_SUCCESS = kGetXMLSubtreeFromConfigurationResponse_OK,
+	    GET_XML_SUBTREE_FROM_CONFIGURATION_RESPONSE_STATUS_INVALID_FROM_PATH = kGetXMLSubtreeFromConfigurationResponse_ParentNodeDoesNotExist
 	}
 
     /// <summary>
@@ -610,7 +613,9 @@ public partial class EnumCodec {
         StatusFail = kStatus_Error,
         TransportFail = kStatus_SerialMessageSendFail,
         // 004's MultiPartResponseHandler: a fixture with no ping reply.
-        Failure = kStatus_Error
+        Failure = kStatus_Error,
+        // 004's ConfigurationDataHandler: a subtree that could not be read.
+        OBLANIA_STATUS_UNKNOWN = kStatus_Error
     }
 
     public enum OblaniaStatusPayloadType : int {

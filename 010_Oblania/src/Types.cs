@@ -311,29 +311,29 @@ public class ShortBlock
 public class WideBlock : IRecordSerializer
 {
     public const uint MaxPayloadLength = 192;
-    private ushort offset;
+    private ushort offsetValue;
     public ushort Offset
     {
         get
         {
-            return offset;
+            return offsetValue;
         }
         set
         {
-            offset = value;
+            offsetValue = value;
         }
     }
     
-    private ushort length;
+    private ushort lengthValue;
     public ushort Length
     {
         get
         {
-            return length;
+            return lengthValue;
         }
         set
         {
-            length = value;
+            lengthValue = value;
         }
     }
     
@@ -361,8 +361,8 @@ public class WideBlock : IRecordSerializer
     /// </summary>
     public WideBlock(ushort offset, ushort length, byte[] payload)
     {
-        this.offset = offset;
-        this.length = length;
+        this.offsetValue = offset;
+        this.lengthValue = length;
         this.payload = payload;
     }
     
@@ -401,8 +401,8 @@ public class WideBlock : IRecordSerializer
     
     public int deserialize(byte[] _cgen_src,int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src,_cgen_offset,out offset);
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src,_cgen_offset,out length);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src,_cgen_offset,out offsetValue);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src,_cgen_offset,out lengthValue);
         // The payload array comes from the default constructor with 192 slots. The
         // MaxPayloadLength bound keeps the index inside it.
         for(int _i1=0;_i1<Length && _i1<MaxPayloadLength;_i1++)
@@ -451,6 +451,11 @@ public class WideBlock : IRecordSerializer
 
         return _cgen_str;
     }
+
+    // The names 004's ConfigurationDataHandler reads an XML subtree segment by.
+    public ushort offset { get { return offsetValue; } set { offsetValue = value; } }
+    public ushort length { get { return lengthValue; } set { lengthValue = value; } }
+    public byte[] data { get { return payload; } set { payload = value; } }
 };
 
 
@@ -560,6 +565,11 @@ public class TimedBlock : IRecordSerializer
 
         return _cgen_str;
     }
+
+    // The names 004's ConfigurationDataHandler reads an XML subtree reply's data by: the subtree's
+    // whole length (the 32-bit field) and this reply's segment.
+    public uint overallLength { get { return timestamp; } set { timestamp = value; } }
+    public WideBlock segment { get { return block; } set { block = value; } }
 };
 
 
@@ -1002,6 +1012,12 @@ public class ConfigurationResponse : IRecordSerializer
 
         return _cgen_str;
     }
+
+    // The names 004's ConfigurationDataHandler reads the GetXMLSubtreeFromConfiguration reply by (as
+    // its ChunkResponse): the status, the data with its offset and length, the number of parts.
+    public EnumCodec.GetXMLSubtreeFromConfigurationResponseStatus getXMLSubtreeFromConfigurationResponseStatus { get { return responseStatus; } set { responseStatus = value; } }
+    public TimedBlock dataWithOffsetAndLength { get { return payload; } set { payload = value; } }
+    public ushort numberOfMessages { get { return partCount; } set { partCount = value; } }
 };
 
 

@@ -434,7 +434,7 @@ public class ChipIDResponse : GenericHandlerWithResponse
     }
 }
 
-public class RecordResponseHandler : GenericHandlerWithResponse
+public class RecordResponseHandler3 : GenericHandlerWithResponse
 {
     private RecordData3 _record;
     private RecordResponse _response;
@@ -457,7 +457,7 @@ public class RecordResponseHandler : GenericHandlerWithResponse
         }
     }
 
-    public RecordResponseHandler()
+    public RecordResponseHandler3()
     {
         Record = new RecordData3();
     }
@@ -499,7 +499,7 @@ public class FlagResponseHandler : GenericHandlerWithResponse
 }
 
 
-public class DataResponseHandler : GenericHandlerWithResponse
+public class DataResponseHandler4 : GenericHandlerWithResponse
 {
     private DataBody _data;
 
