@@ -82,7 +82,6 @@ public class MeshResult : OpaquePayload { }
 public class MeshUpdate : OpaquePayload { }
 public class ModeBlock : OpaquePayload { }
 public class MultiPartChunk : OpaquePayload { }
-public class MultiPartResponse : OpaquePayload { }
 public class NodeEntry : OpaquePayload { }
 public class NodeNotice : OpaquePayload { }
 public class NodePayload : OpaquePayload { }

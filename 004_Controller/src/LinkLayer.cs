@@ -64,6 +64,11 @@ namespace Diagnostics2
 /// </summary>
 public partial class Logger
 {
+    public static void DebugLogMessage(string message)
+    {
+        Diagnostics2.Logger.Log(message);
+    }
+
     public static Logger Instance { get; } = new Logger();
 
     public static void Log(string message)

@@ -19,6 +19,11 @@ global using FilterEnvelope = FilterResponse;
 // An XML subtree reply (ConfigurationDataHandler): 010's ConfigurationResponse, the record OpcodePacket
 // yields for GetXMLSubtreeFromConfigurationResponse (status, part, part count, the data with its offset).
 global using ChunkResponse = ConfigurationResponse;
+// A pub/sub propagation reply and its acknowledgement on GenericHandlerWithResponse
+// (SubscriptionResponseHandler): the publishing propagator's reply and acknowledgement
+// PublishingPropagatorHandler reads (opcode and status; the ack status).
+global using PropagationResponse = PropagatorPayload;
+global using TxResponse = PropagatorAck;
 
 using System;
 
@@ -564,6 +569,7 @@ public class PropagatorAck : IRecordSerializer
     private byte _AckStatus;
 
     public byte AckStatus { get { return _AckStatus; } set { _AckStatus = value; } }
+    public byte OperationStatus { get { return _AckStatus; } set { _AckStatus = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
@@ -3079,6 +3085,180 @@ public class DataResponse2 : IRecordSerializer
 }
 
 public class DataBody : OpaquePayload { }
+/// <summary>
+/// One chunk of a multi-part compressed reply: the whole reply's length, this chunk's offset and length, its bytes, then the number of chunks.
+/// </summary>
+public class MultiPartResponse : IRecordSerializer
+{
+    private ushort _Length;
+    private ushort _Offset;
+    private ushort _ChunkLength;
+    private byte[] _Buffer;
+    private ushort _NumberOfChunks;
+
+    public ushort Length { get { return _Length; } set { _Length = value; } }
+    public ushort Offset { get { return _Offset; } set { _Offset = value; } }
+    public ushort ChunkLength { get { return _ChunkLength; } set { _ChunkLength = value; } }
+    public byte[] Buffer { get { return _Buffer; } set { _Buffer = value; } }
+    public ushort NumberOfChunks { get { return _NumberOfChunks; } set { _NumberOfChunks = value; } }
+
+    public MultiPartResponse()
+    {
+        _Buffer = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Length);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Offset);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _ChunkLength);
+        for (int _cgen_i = 0; _cgen_i < _Buffer.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Buffer[_cgen_i]);
+        }
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _NumberOfChunks);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Length);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Offset);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _ChunkLength);
+        _Buffer = new byte[_ChunkLength];
+        for (int _cgen_i = 0; _cgen_i < _Buffer.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Buffer[_cgen_i]);
+        }
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _NumberOfChunks);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        _cgen_length += 2;
+        _cgen_length += 2;
+        _cgen_length += 1 * _Buffer.Length;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+public class ResponseValue : OpaquePayload { }
+public class ObjectPayload : OpaquePayload { }
+public class DetailPayload : OpaquePayload { }
+public class PropagationEntry : OpaquePayload { }
+public class ConfigPayload2 : OpaquePayload { }
+public class DataPayload2 : OpaquePayload { }
+/// <summary>
+/// A device's address reply as StateResponseHandler2 reads it: the device's version.
+/// </summary>
+public class AddressResponse2 : IRecordSerializer
+{
+    private FirmwareVersion _DevEdRespPl;
+
+    public FirmwareVersion DevEdRespPl { get { return _DevEdRespPl; } set { _DevEdRespPl = value; } }
+
+    public AddressResponse2()
+    {
+        _DevEdRespPl = new FirmwareVersion();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _DevEdRespPl.Serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _DevEdRespPl.Deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _DevEdRespPl.SerialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A combined reply: the readback.
+/// </summary>
+public class CombinedResponse : IRecordSerializer
+{
+    private Readback _ReadbackPl;
+
+    public Readback ReadbackPl { get { return _ReadbackPl; } set { _ReadbackPl = value; } }
+
+    public CombinedResponse()
+    {
+        _ReadbackPl = new Readback();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _ReadbackPl.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _ReadbackPl.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _ReadbackPl.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A readback: the version, then the reference id.
+/// </summary>
+public class Readback : IRecordSerializer
+{
+    private FirmwareVersion _Values;
+    private ushort _RefId;
+
+    public FirmwareVersion Values { get { return _Values; } set { _Values = value; } }
+    public ushort RefId { get { return _RefId; } set { _RefId = value; } }
+
+    public Readback()
+    {
+        _Values = new FirmwareVersion();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Values.Serialize(_cgen_dest, _cgen_offset);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _RefId);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Values.Deserialize(_cgen_src, _cgen_offset);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _RefId);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _Values.SerialLength();
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
 public partial class ResponseHandler
 {
     internal virtual void HandleResponse(ResponseHeader header, TFaceplateStorageResp response)
@@ -3115,6 +3295,50 @@ namespace Oblania.Controller.Response
         }
 
         internal virtual void HandleResponse(MessageHeader header, ECCGetFaultReport response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, ResponseValue response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, ObjectPayload response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, DetailPayload response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, PropagatorPayload response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, PropagatorAck response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, ConfigPayload2 response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, DataPayload2 response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, AddressResponse2 response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, CombinedResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, ResultPayload response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, RecordPayload response)
         {
         }
     }

@@ -88,7 +88,7 @@ public class MultiPartXmlResponseHandler : GenericMultiPartResponseHandler
 #endregion
 
 #region response handler for a single response value
-public class PayloadResponseHandler : GenericHandlerWithResponse
+public class PayloadResponseHandler2 : GenericHandlerWithResponse
 {
 
 	internal override void HandleResponse(MessageHeader header, ResponseValue response)
@@ -116,7 +116,7 @@ public class StateResponseHandler2 : GenericHandlerWithResponse
 		IsEnabled = false;
 	}
 
-	internal override void HandleResponse(MessageHeader header, AddressResponse response)
+	internal override void HandleResponse(MessageHeader header, AddressResponse2 response)
 	{
 		Data = response.DevEdRespPl;
 
@@ -159,7 +159,7 @@ public class ValueResponseHandler2 : GenericHandlerWithResponse
 #endregion
 
 #region response handler for object payload
-public class ResultResponseHandler : GenericHandlerWithResponse
+public class ResultResponseHandler4 : GenericHandlerWithResponse
 {
 
 	internal override void HandleResponse(MessageHeader header, ObjectPayload response)

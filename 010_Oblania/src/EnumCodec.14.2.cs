@@ -127,7 +127,12 @@ public partial class EnumCodec
         // (this version's replies name no such opcodes, so these take the next values).
         PublishingPropagatorStatusAccepted = 4,
         PublishingPropagatorStatusSequenceWaiting = 5,
-        PublishingPropagatorStatusComplete = 6
+        PublishingPropagatorStatusComplete = 6,
+        // 004's SubscriptionResponseHandler: the same three under its names (a publish answered, one asking for
+        // the file selection, an edit's end).
+        PubResp = PublishingPropagatorStatusAccepted,
+        PubRespWithFileSelectionReq = PublishingPropagatorStatusSequenceWaiting,
+        EditResp = PublishingPropagatorStatusComplete
     }
 
     /// <summary>
@@ -148,7 +153,9 @@ public partial class EnumCodec
         // The names the controller, service and UI code use for members above.
         NotStarted = kPublishingPropagatorStatus_NotStarted,
         // 004's PublishingPropagatorHandler: a run ended without error.
-        PublishingPropagatorStatusOK = kPublishingPropagatorStatus_CommandOK
+        PublishingPropagatorStatusOK = kPublishingPropagatorStatus_CommandOK,
+        // 004's SubscriptionResponseHandler.
+        OK = kPublishingPropagatorStatus_CommandOK
     }
 
     public enum RadioHardwareType

@@ -615,7 +615,9 @@ public partial class EnumCodec {
         // 004's MultiPartResponseHandler: a fixture with no ping reply.
         Failure = kStatus_Error,
         // 004's ConfigurationDataHandler: a subtree that could not be read.
-        OBLANIA_STATUS_UNKNOWN = kStatus_Error
+        OBLANIA_STATUS_UNKNOWN = kStatus_Error,
+        // 004's SubscriptionResponseHandler: a publish that failed.
+        PublishFailed = kStatus_PublishingPropagatorError
     }
 
     public enum OblaniaStatusPayloadType : int {
