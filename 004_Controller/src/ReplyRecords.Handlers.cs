@@ -4,6 +4,12 @@ global using AddressValue = FirmwareVersion2;
 // The handler base under the name ObjectResponseHandler.cs's and PayloadResponseHandler.cs's handlers
 // read its statuses by, as HandlerStatus and MessageSocketStatus are.
 global using ObjectDefinition = unnshajbiv;
+// The network criteria AddressHandler builds from an address reply (port, info, record, identifier,
+// group) and the EUI and motion sensor replies carry: 010's NetworkParameters (PAN id, extended PAN id,
+// network key, trust centre EUI-64, channel), its extended PAN id and network key 010's Key8 and Key16.
+global using Criteria = NetworkParameters;
+global using AddressInfo = Key8;
+global using AddressRecord = Key16;
 // A full content summary's part (TGetFullContentSummaryResponseHandler): 010's ContentTable, the record
 // OpcodePacket yields for GetFullContentSummaryResponse, its entries 010's ContentEntry.
 global using ContentSummaryPart = ContentTable;
@@ -135,28 +141,28 @@ public class mnpsnfkcfp : IRecordSerializer
 }
 
 /// <summary>
-/// An address reply: the group, the port, then the address info.
+/// An address reply: the group (the channel), the port (the PAN id), then the address info (the extended PAN id).
 /// </summary>
 public class AddressResponse : IRecordSerializer
 {
     private byte _Group;
     private ushort _Port;
-    private AddressInfo _Info;
+    private Key8 _Info;
 
     public byte Group { get { return _Group; } set { _Group = value; } }
     public ushort Port { get { return _Port; } set { _Port = value; } }
-    public AddressInfo Info { get { return _Info; } set { _Info = value; } }
+    public Key8 Info { get { return _Info; } set { _Info = value; } }
 
     public AddressResponse()
     {
-        _Info = new AddressInfo();
+        _Info = new Key8();
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
         _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Group);
         _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Port);
-        _cgen_offset = _Info.serialize(_cgen_dest, _cgen_offset);
+        _cgen_offset = _Info.WriteTo(_cgen_dest, _cgen_offset);
         return _cgen_offset;
     }
 
@@ -164,7 +170,7 @@ public class AddressResponse : IRecordSerializer
     {
         _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Group);
         _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Port);
-        _cgen_offset = _Info.deserialize(_cgen_src, _cgen_offset);
+        _cgen_offset = _Info.ReadFrom(_cgen_src, _cgen_offset);
         return _cgen_offset;
     }
 
@@ -173,7 +179,7 @@ public class AddressResponse : IRecordSerializer
         int _cgen_length = 0;
         _cgen_length += 1;
         _cgen_length += 2;
-        _cgen_length += _Info.serialLength();
+        _cgen_length += _Info.GetSize();
         return _cgen_length;
     }
 }
@@ -209,30 +215,6 @@ public class DescriptorResponse2 : IRecordSerializer
         int _cgen_length = 0;
         _cgen_length += _Descriptor.serialLength();
         return _cgen_length;
-    }
-}
-
-public class AddressInfo : OpaquePayload { }
-public class AddressRecord : OpaquePayload { }
-/// <summary>
-/// Network criteria, their bytes as a reply carries them. AddressHandler builds them from an address
-/// reply's port and info, an address record, a 64-bit identifier and the group, laid out in that order.
-/// </summary>
-public class Criteria : OpaquePayload
-{
-    public Criteria()
-    {
-    }
-
-    public Criteria(ushort port, AddressInfo info, AddressRecord record, Oblania.Generated.OblaniaEUI64 eui, byte group)
-    {
-        byte[] bytes = new byte[2 + info.serialLength() + record.serialLength() + eui.serialLength() + 1];
-        int offset = BigEndianCodec.WriteUInt16(bytes, 0, port);
-        offset = info.serialize(bytes, offset);
-        offset = record.serialize(bytes, offset);
-        offset = eui.serialize(bytes, offset);
-        BigEndianCodec.WriteByte(bytes, offset, group);
-        Data = bytes;
     }
 }
 

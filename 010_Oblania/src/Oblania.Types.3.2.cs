@@ -784,6 +784,10 @@ override public string ToString()
 	ret += "}\n";
 	return ret;
 }
+	// The record form 004's replies carry these parameters in (as their Criteria): the same layout.
+	public int serialize(byte[] bytes, int offset) { return SerializeTo(bytes, offset); }
+	public int deserialize(byte[] bytes, int offset) { return DeserializeFrom(bytes, offset); }
+	public int serialLength() { return GetSerializedLength(); }
 }
 
 /// <summary>
