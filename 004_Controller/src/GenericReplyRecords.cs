@@ -54,6 +54,7 @@ public class EnablePayload : IRecordSerializer
 
     public byte value { get { return _value; } set { _value = value; } }
     public byte kedordbibd { get { return _value; } set { _value = value; } }
+    public byte enabled { get { return _value; } set { _value = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {

@@ -14,7 +14,7 @@ public class TFaceplateStorageHeaderResponseHandler : GenericHandlerWithResponse
     /// <summary>
     /// The information returned in the response from the TFaceplateStorageHeaderResponse message.
     /// </summary>
-    private FaceplateChunk response;
+    private FaceplateStorageRecord response;
 
     /// <summary>
     /// Starts with an empty chunk so the getters can be called before any reply arrives; its opCode
@@ -22,7 +22,7 @@ public class TFaceplateStorageHeaderResponseHandler : GenericHandlerWithResponse
     /// </summary>
     public TFaceplateStorageHeaderResponseHandler()
     {
-        response = new FaceplateChunk();
+        response = new FaceplateStorageRecord();
     }
 
     /// <summary>
@@ -353,7 +353,7 @@ public class SampleHandler : GenericHandlerWithResponse
     }
 }
 
-public class MeasurementHandler : GenericHandlerWithResponse
+public class MeasurementHandler2 : GenericHandlerWithResponse
 {
     private MeasurementResponse _response;
 
@@ -363,7 +363,7 @@ public class MeasurementHandler : GenericHandlerWithResponse
         private set { _response = value; }
     }
 
-    public MeasurementHandler()
+    public MeasurementHandler2()
     {
     }
 
@@ -470,7 +470,7 @@ public class FrameHandler3 : GenericHandlerWithResponse
     /// A plain frame reply has no offset or completion flag, so Offset and IsComplete2 keep their
     /// earlier values.
     /// </summary>
-    internal override void HandleResponse(MessageHeader header, FrameResponse response)
+    internal override void HandleResponse(MessageHeader header, FrameResponse2 response)
     {
         Frame = response.frame;
 
@@ -488,7 +488,7 @@ public class FrameHandler3 : GenericHandlerWithResponse
     }
 }
 
-public class IdentifierHandler : GenericHandlerWithResponse
+public class IdentifierHandler2 : GenericHandlerWithResponse
 {
     private Guid identifier;
 
@@ -506,7 +506,7 @@ public class IdentifierHandler : GenericHandlerWithResponse
         private set { _response = value; }
     }
 
-    public IdentifierHandler()
+    public IdentifierHandler2()
     {
 
     }
@@ -612,14 +612,14 @@ public class ChunkHandler : GenericMultiPartResponseHandler
 {
     int readSoFar;
 
-    public List<ChunkResponse> Chunks = new List<ChunkResponse>();
+    public List<ChunkResponse2> Chunks = new List<ChunkResponse2>();
 
     public ChunkHandler()
     {
         readSoFar = 0;
     }
 
-    internal override void HandleResponse(MessageHeader header, ChunkResponse response)
+    internal override void HandleResponse(MessageHeader header, ChunkResponse2 response)
     {
         Chunks.Add(response);
         // Advances by chunkCount from each reply, so one reply can cover several chunks of
@@ -654,7 +654,7 @@ public class PayloadHandler4 : GenericHandlerWithResponse
     }
 }
 
-public class ConfigurationHandler : GenericHandlerWithResponse
+public class ConfigurationHandler3 : GenericHandlerWithResponse
 {
     private NetworkParameters configuration;
 
@@ -664,12 +664,12 @@ public class ConfigurationHandler : GenericHandlerWithResponse
         set { configuration = value; }
     }
 
-    public ConfigurationHandler()
+    public ConfigurationHandler3()
     {
         Configuration = new NetworkParameters();
     }
 
-    internal override void HandleResponse(MessageHeader header, ConfigurationResponse response)
+    internal override void HandleResponse(MessageHeader header, ConfigurationResponse2 response)
     {
         Configuration = response.configuration;
 

@@ -30,6 +30,8 @@ global using ChunkResponse = ConfigurationResponse;
 // PublishingPropagatorHandler reads (opcode and status; the ack status).
 global using PropagationResponse = PropagatorPayload;
 global using TxResponse = PropagatorAck;
+// A part of a multi-part reply (PartCollectingHandler's PartData, PartsCollectHandler's DmxFixtureFrame).
+global using PartData = DmxFixtureFrame;
 
 using System;
 
@@ -2092,7 +2094,7 @@ public class MeasurementData : IRecordSerializer
 
 public class BaselineData : OpaquePayload { }
 /// <summary>
-/// A payload reply: the block header it carries.
+/// A payload reply: the block header it carries (its bytes, as PayloadHandler4 reads them).
 /// </summary>
 public class PayloadResponse : IRecordSerializer
 {
@@ -2123,6 +2125,8 @@ public class PayloadResponse : IRecordSerializer
         _cgen_length += _Payload.serialLength();
         return _cgen_length;
     }
+
+    public byte[] payload { get { return _Payload.Data; } }
 }
 
 public class BlockHeader : OpaquePayload { }
@@ -2501,19 +2505,21 @@ public class TextPayload : IRecordSerializer
 }
 
 /// <summary>
-/// One part of a multi-part reply: the number of parts, then the part.
+/// One part of a multi-part reply: the number of parts, then the part (a DMX fixture frame).
 /// </summary>
 public class PartResponse : IRecordSerializer
 {
     private ushort _TotalParts;
-    private PartData _Part;
+    private DmxFixtureFrame _Part;
 
     public ushort TotalParts { get { return _TotalParts; } set { _TotalParts = value; } }
-    public PartData Part { get { return _Part; } set { _Part = value; } }
+    public ushort total { get { return _TotalParts; } set { _TotalParts = value; } }
+    public DmxFixtureFrame Part { get { return _Part; } set { _Part = value; } }
+    public DmxFixtureFrame part { get { return _Part; } set { _Part = value; } }
 
     public PartResponse()
     {
-        _Part = new PartData();
+        _Part = new DmxFixtureFrame();
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
@@ -2539,7 +2545,7 @@ public class PartResponse : IRecordSerializer
     }
 }
 
-public class PartData : OpaquePayload { }
+public class DmxFixtureFrame : OpaquePayload { }
 /// <summary>
 /// An envelope reply: its id.
 /// </summary>
@@ -3241,6 +3247,524 @@ public class Readback : IRecordSerializer
     }
 }
 
+/// <summary>
+/// A faceplate storage header reply: the stored record (header kind and its chunk).
+/// </summary>
+public class TFaceplateStorageHeaderResponse : IRecordSerializer
+{
+    private FaceplateStorageRecord _chunk;
+
+    public FaceplateStorageRecord chunk { get { return _chunk; } set { _chunk = value; } }
+
+    public TFaceplateStorageHeaderResponse()
+    {
+        _chunk = new FaceplateStorageRecord();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _chunk.Write(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _chunk.Read(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _chunk.GetSize();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A faceplate variable's value: its name parts.
+/// </summary>
+public class TFaceplateVarValue : IRecordSerializer
+{
+    private VarNameArray _varNameArray;
+
+    public VarNameArray varNameArray { get { return _varNameArray; } set { _varNameArray = value; } }
+
+    public TFaceplateVarValue()
+    {
+        _varNameArray = new VarNameArray();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _varNameArray.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _varNameArray.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _varNameArray.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The count of a variable's name parts, then the parts.
+/// </summary>
+public class VarNameArray : IRecordSerializer
+{
+    private byte _count;
+    private VarNamePart[] _array;
+
+    public byte count { get { return _count; } set { _count = value; } }
+    public VarNamePart[] array { get { return _array; } set { _array = value; } }
+
+    public VarNameArray()
+    {
+        _array = new VarNamePart[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _count);
+        for (int _cgen_i = 0; _cgen_i < _array.Length; _cgen_i++)
+        {
+            _cgen_offset = _array[_cgen_i].serialize(_cgen_dest, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _count);
+        _array = new VarNamePart[_count];
+        for (int _cgen_i = 0; _cgen_i < _array.Length; _cgen_i++)
+        {
+            _array[_cgen_i] = new VarNamePart();
+            _cgen_offset = _array[_cgen_i].deserialize(_cgen_src, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        for (int _cgen_i = 0; _cgen_i < _array.Length; _cgen_i++)
+        {
+            _cgen_length += _array[_cgen_i].serialLength();
+        }
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One part of a variable's name: its text bytes.
+/// </summary>
+public class VarNamePart : IRecordSerializer
+{
+    private byte[] _array;
+
+    public byte[] array { get { return _array; } set { _array = value; } }
+
+    public VarNamePart()
+    {
+        _array = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_array.Length);
+        for (int _cgen_i = 0; _cgen_i < _array.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _array[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        byte _cgen_arrayCount;
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_arrayCount);
+        _array = new byte[_cgen_arrayCount];
+        for (int _cgen_i = 0; _cgen_i < _array.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _array[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 1 * _array.Length;
+        return _cgen_length;
+    }
+}
+
+public partial class ProtocolEnums
+{
+    /// <summary>
+    /// The kind DeviceKindHandler finds in a faceplate variable's name (no reply carries it as a value).
+    /// </summary>
+    public enum VarType
+    {
+        UNDEFINED,
+        INPUT_VAR_TYPE_ZONE_POWER,
+        INPUT_VAR_TYPE_POWER,
+        INPUT_VAR_TYPE_SCENE
+    }
+}
+
+/// <summary>
+/// A channel reply: the channel's id, then its endpoint (carried as it stands).
+/// </summary>
+public class ChannelResponse : IRecordSerializer
+{
+    private ushort _channelId;
+    private DeviceEndpoint2 _endpoint;
+
+    public ushort channelId { get { return _channelId; } set { _channelId = value; } }
+    public DeviceEndpoint2 endpoint { get { return _endpoint; } set { _endpoint = value; } }
+
+    public ChannelResponse()
+    {
+        _endpoint = new DeviceEndpoint2();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _channelId);
+        _cgen_offset = _endpoint.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _channelId);
+        _cgen_offset = _endpoint.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        _cgen_length += _endpoint.serialLength();
+        return _cgen_length;
+    }
+}
+
+public class SampleResponse : OpaquePayload { }
+public class MeasurementResponse : OpaquePayload { }
+public class AttributeTable : OpaquePayload { }
+/// <summary>
+/// A snapshot reply: its counter.
+/// </summary>
+public class SnapshotResponse : IRecordSerializer
+{
+    private uint _counter;
+
+    public uint counter { get { return _counter; } set { _counter = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _counter);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _counter);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A frame reply: the frame's attribute table.
+/// </summary>
+public class FrameResponse2 : IRecordSerializer
+{
+    private AttributeTable _frame;
+
+    public AttributeTable frame { get { return _frame; } set { _frame = value; } }
+
+    public FrameResponse2()
+    {
+        _frame = new AttributeTable();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _frame.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _frame.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _frame.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A frame exception reply: the offset, whether the frame is complete, then the frame's attribute table (carried as it stands).
+/// </summary>
+public class FrameExceptionResponse : IRecordSerializer
+{
+    private uint _offset;
+    private byte _completeFlag;
+    private AttributeTable _frame;
+
+    public uint offset { get { return _offset; } set { _offset = value; } }
+    public byte completeFlag { get { return _completeFlag; } set { _completeFlag = value; } }
+    public AttributeTable frame { get { return _frame; } set { _frame = value; } }
+
+    public FrameExceptionResponse()
+    {
+        _frame = new AttributeTable();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _offset);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _completeFlag);
+        _cgen_offset = _frame.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _offset);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _completeFlag);
+        _cgen_offset = _frame.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        _cgen_length += 1;
+        _cgen_length += _frame.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// An identifier reply: the 16 bytes of a GUID.
+/// </summary>
+public class IdentifierResponse : IRecordSerializer
+{
+    private byte[] _identifier;
+
+    public byte[] identifier { get { return _identifier; } set { _identifier = value; } }
+
+    public IdentifierResponse()
+    {
+        _identifier = new byte[16];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        for (int _cgen_i = 0; _cgen_i < _identifier.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _identifier[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        for (int _cgen_i = 0; _cgen_i < _identifier.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _identifier[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1 * _identifier.Length;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A batch reply: the count of command headers, the headers, then the batch's total count.
+/// </summary>
+public class BatchResponse : IRecordSerializer
+{
+    private byte _count;
+    private CommandHeader[] _items;
+    private ushort _totalCount;
+
+    public byte count { get { return _count; } set { _count = value; } }
+    public CommandHeader[] items { get { return _items; } set { _items = value; } }
+    public ushort totalCount { get { return _totalCount; } set { _totalCount = value; } }
+
+    public BatchResponse()
+    {
+        _items = new CommandHeader[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _count);
+        for (int _cgen_i = 0; _cgen_i < _items.Length; _cgen_i++)
+        {
+            _cgen_offset = _items[_cgen_i].WriteTo(_cgen_dest, _cgen_offset);
+        }
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _totalCount);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _count);
+        _items = new CommandHeader[_count];
+        for (int _cgen_i = 0; _cgen_i < _items.Length; _cgen_i++)
+        {
+            _items[_cgen_i] = new CommandHeader();
+            _cgen_offset = _items[_cgen_i].ReadFrom(_cgen_src, _cgen_offset);
+        }
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _totalCount);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        for (int _cgen_i = 0; _cgen_i < _items.Length; _cgen_i++)
+        {
+            _cgen_length += _items[_cgen_i].GetSize();
+        }
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A count reply.
+/// </summary>
+public class OblaniaCountResponse : IRecordSerializer
+{
+    private ushort _total;
+
+    public ushort total { get { return _total; } set { _total = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _total);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _total);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A chunk reply as ChunkHandler reads it: the chunks it covers, then the total.
+/// </summary>
+public class ChunkResponse2 : IRecordSerializer
+{
+    private ushort _chunkCount;
+    private ushort _totalChunks;
+
+    public ushort chunkCount { get { return _chunkCount; } set { _chunkCount = value; } }
+    public ushort totalChunks { get { return _totalChunks; } set { _totalChunks = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _chunkCount);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _totalChunks);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _chunkCount);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _totalChunks);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A network configuration reply: the network parameters.
+/// </summary>
+public class ConfigurationResponse2 : IRecordSerializer
+{
+    private NetworkParameters _configuration;
+
+    public NetworkParameters configuration { get { return _configuration; } set { _configuration = value; } }
+
+    public ConfigurationResponse2()
+    {
+        _configuration = new NetworkParameters();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _configuration.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _configuration.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _configuration.serialLength();
+        return _cgen_length;
+    }
+}
+
 public partial class ResponseHandler
 {
     internal virtual void HandleResponse(ResponseHeader header, TFaceplateStorageResp response)
@@ -3321,6 +3845,74 @@ namespace Oblania.Controller.Response
         }
 
         internal virtual void HandleResponse(MessageHeader header, RecordPayload response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, TFaceplateStorageHeaderResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, TFaceplateVarValue response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, ChannelResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, SampleResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, MeasurementResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, SnapshotResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, FrameResponse2 response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, FrameExceptionResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, IdentifierResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, BatchResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, OblaniaCountResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, ChunkResponse2 response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, ConfigurationResponse2 response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, ValueResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, DescriptorResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, ProfileResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, PayloadResponse response)
         {
         }
     }

@@ -49,7 +49,10 @@ public partial class EnumCodec
         FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING = kFaceplateStorageHeader_button_ver1,
         FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION = kFaceplateStorageHeader_button,
         FACEPLATE_STORAGE_FILE_NAME = kFaceplateStorageHeader_faceplate_ver1,
-        FACEPLATE_STORAGE_MQTT_TOPIC = kFaceplateStorageHeader_faceplate
+        FACEPLATE_STORAGE_MQTT_TOPIC = kFaceplateStorageHeader_faceplate,
+        // 004's TFaceplateStorageHeaderResponseHandler: a written faceplate (version 1 chunk), a read one.
+        WRITE = kFaceplateStorageHeader_faceplate_ver1,
+        READ = kFaceplateStorageHeader_faceplate
     }
 
     public enum TFactoryTestModeStatus

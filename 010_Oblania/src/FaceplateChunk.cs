@@ -184,4 +184,9 @@ private EnumCodec.TFaceplateOptions options;
     public byte kind { get { return buttonCount; } set { buttonCount = value; } }
     public ushort[] version { get { return masterGroup; } set { masterGroup = value; } }
     public EnumCodec.TFaceplateOptions faceplateOptions { get { return options; } set { options = value; } }
+    // The names 004's TFaceplateStorageHeaderResponseHandler reads (a read faceplate).
+    public byte[] projectName { get { return name; } set { name = value; } }
+    public byte interfaceVersion { get { return buttonCount; } set { buttonCount = value; } }
+    public ushort[] firmwareVersion { get { return masterGroup; } set { masterGroup = value; } }
+    public EnumCodec.TFaceplateOptions readOptionFlags { get { return options; } set { options = value; } }
 }

@@ -182,4 +182,9 @@ private ICursorCodec chunk;
     public ButtonChunk ndepyhfdws { get { return AsButton; } }
     public FaceplateV1Chunk fileStorage { get { return AsFaceplateV1; } }
     public FaceplateChunk mqttStorage { get { return AsFaceplate; } }
+    // TFaceplateStorageHeaderResponseHandler's names: the header, the written faceplate (version 1
+    // chunk) and the read one.
+    public EnumCodec.TFaceplateStorageHeaderChunk opCode { get { return header; } set { header = value; } }
+    public FaceplateV1Chunk writePayload { get { return AsFaceplateV1; } }
+    public FaceplateChunk readPayload { get { return AsFaceplate; } }
 }

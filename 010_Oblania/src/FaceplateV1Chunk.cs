@@ -255,4 +255,12 @@ private byte allPower;
     public byte allowArl { get { return allowPowerDown; } set { allowPowerDown = value; } }
     public byte allowIr { get { return allowLock; } set { allowLock = value; } }
     public byte allowData { get { return allPower; } set { allPower = value; } }
+    // The names 004's TFaceplateStorageHeaderResponseHandler reads (a written faceplate).
+    public byte[] projectName { get { return name; } set { name = value; } }
+    public byte interfaceVersion { get { return buttonCount; } set { buttonCount = value; } }
+    public ushort[] firmwareVersion { get { return masterGroup; } set { masterGroup = value; } }
+    public byte writeClearFlags { get { return useTriggerBrightness; } set { useTriggerBrightness = value; } }
+    public byte writeDataFlags { get { return allowPowerDown; } set { allowPowerDown = value; } }
+    public byte writeEventFlags { get { return allowLock; } set { allowLock = value; } }
+    public byte writeSignatureFlags { get { return allPower; } set { allPower = value; } }
 }
