@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 /// <summary>
 /// Object representing a response that carries a full generated-code payload
 /// </summary>
-public class ObjectResponseHandler : ResponseHandler
+public class ObjectResponseHandler3 : ResponseHandler
 {
     private PayloadResponse2 responseObject;
 
@@ -567,7 +567,7 @@ public class DetailResponseHandler : ResponseHandler
 /// Flag read
 /// </summary>
 
-public class FlagResponseHandler : ResponseHandler
+public class FlagResponseHandler2 : ResponseHandler
 {
     private byte flag;
 
@@ -580,7 +580,7 @@ public class FlagResponseHandler : ResponseHandler
         private set { flag = value; }
     }
 
-    public FlagResponseHandler()
+    public FlagResponseHandler2()
     {
         // Starts at 1 until a reply arrives, like FlagByteResponseHandler.
         Flag = 1;

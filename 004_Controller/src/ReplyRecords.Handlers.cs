@@ -1967,13 +1967,14 @@ public class ProfileData : IRecordSerializer
 }
 
 /// <summary>
-/// A status flags reply: the flags.
+/// A status flags reply: the flags (a count, as CountResponseHandler reads them).
 /// </summary>
 public class CountReply : IRecordSerializer
 {
     private uint _Flags;
 
     public uint Flags { get { return _Flags; } set { _Flags = value; } }
+    public uint jspmjuqnnd { get { return _Flags; } set { _Flags = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
@@ -2003,6 +2004,7 @@ public class ExtendedStatusReport : IRecordSerializer
     private CountReply _Reply;
 
     public CountReply Reply { get { return _Reply; } set { _Reply = value; } }
+    public CountReply adskdadtpt { get { return _Reply; } set { _Reply = value; } }
 
     public ExtendedStatusReport()
     {
@@ -2774,6 +2776,7 @@ public class StringResponse : IRecordSerializer
     private SerialText _serialNumber;
 
     public SerialText serialNumber { get { return _serialNumber; } set { _serialNumber = value; } }
+    public SerialText wvhwkrtcvp { get { return _serialNumber; } set { _serialNumber = value; } }
 
     public StringResponse()
     {
@@ -2809,7 +2812,9 @@ public class SerialText : IRecordSerializer
     private byte[] _data;
 
     public byte length { get { return _length; } set { _length = value; } }
+    public byte ybvtonkcpp { get { return _length; } set { _length = value; } }
     public byte[] data { get { return _data; } set { _data = value; } }
+    public byte[] ybvtonkcpq { get { return _data; } set { _data = value; } }
 
     public SerialText()
     {
@@ -3017,6 +3022,7 @@ public class FlagResponse : IRecordSerializer
     private byte _flag;
 
     public byte flag { get { return _flag; } set { _flag = value; } }
+    public byte aeqpjeogmy { get { return _flag; } set { _flag = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
@@ -3763,6 +3769,241 @@ public class ConfigurationResponse2 : IRecordSerializer
         _cgen_length += _configuration.serialLength();
         return _cgen_length;
     }
+}
+
+/// <summary>
+/// An entity reply: the entity.
+/// </summary>
+public class RawPayloadResponse : IRecordSerializer
+{
+    private EntityData _ijijrjkljt;
+
+    public EntityData ijijrjkljt { get { return _ijijrjkljt; } set { _ijijrjkljt = value; } }
+
+    public RawPayloadResponse()
+    {
+        _ijijrjkljt = new EntityData();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _ijijrjkljt.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _ijijrjkljt.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _ijijrjkljt.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A page reply: the page.
+/// </summary>
+public class PageResponse : IRecordSerializer
+{
+    private PageData _gvyisnledp;
+
+    public PageData gvyisnledp { get { return _gvyisnledp; } set { _gvyisnledp = value; } }
+
+    public PageResponse()
+    {
+        _gvyisnledp = new PageData();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _gvyisnledp.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _gvyisnledp.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _gvyisnledp.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A status code reply.
+/// </summary>
+public class StatusReply : IRecordSerializer
+{
+    private ushort _ydkqkweefu;
+
+    public ushort ydkqkweefu { get { return _ydkqkweefu; } set { _ydkqkweefu = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _ydkqkweefu);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _ydkqkweefu);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// An item reply: the item.
+/// </summary>
+public class ItemReply : IRecordSerializer
+{
+    private ItemData2 _geyefjhkam;
+
+    public ItemData2 geyefjhkam { get { return _geyefjhkam; } set { _geyefjhkam = value; } }
+
+    public ItemReply()
+    {
+        _geyefjhkam = new ItemData2();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _geyefjhkam.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _geyefjhkam.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _geyefjhkam.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// An index reply.
+/// </summary>
+public class IndexReply : IRecordSerializer
+{
+    private ushort _qyyjjbqrlr;
+
+    public ushort qyyjjbqrlr { get { return _qyyjjbqrlr; } set { _qyyjjbqrlr = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _qyyjjbqrlr);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _qyyjjbqrlr);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A detail reply: the detail.
+/// </summary>
+public class DetailReply : IRecordSerializer
+{
+    private DetailData2 _oygqfcegcr;
+
+    public DetailData2 oygqfcegcr { get { return _oygqfcegcr; } set { _oygqfcegcr = value; } }
+
+    public DetailReply()
+    {
+        _oygqfcegcr = new DetailData2();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _oygqfcegcr.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _oygqfcegcr.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _oygqfcegcr.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A flag reply.
+/// </summary>
+public class FlagReply : IRecordSerializer
+{
+    private byte _csgkmiwhrp;
+
+    public byte csgkmiwhrp { get { return _csgkmiwhrp; } set { _csgkmiwhrp = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _csgkmiwhrp);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _csgkmiwhrp);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+public class EntityData : OpaquePayload { }
+public class PageData : OpaquePayload { }
+public class ItemData2 : OpaquePayload { }
+public class DetailData2 : OpaquePayload { }
+/// <summary>
+/// An XML subtree reply as XmlSubtreeResponseHandler reads it: the layout of the GetXMLSubtreeFromConfiguration
+/// reply (010's ConfigurationResponse), under its own name.
+/// </summary>
+public class XmlSubtreeResponse : ConfigurationResponse
+{
 }
 
 public partial class ResponseHandler

@@ -27,7 +27,6 @@ public class DescriptorData2 : OpaquePayload { }
 public class DescriptorResponseData : OpaquePayload { }
 public class DescriptorValue : OpaquePayload { }
 public class DetailData : OpaquePayload { }
-public class DetailReply : OpaquePayload { }
 public class DetailResponse2 : OpaquePayload { }
 public class DetailsPayload : OpaquePayload { }
 public class DeviceInfoData : OpaquePayload { }
@@ -36,12 +35,9 @@ public class EntryData : OpaquePayload { }
 public class ErrorData : OpaquePayload { }
 public class ErrorData2 : OpaquePayload { }
 public class FaceplateState : OpaquePayload { }
-public class FlagReply : OpaquePayload { }
 public class FragmentResponse2 : OpaquePayload { }
 public class GuidResponse : OpaquePayload { }
 public class ImageChunkResponse : OpaquePayload { }
-public class IndexReply : OpaquePayload { }
-public class ItemReply : OpaquePayload { }
 public class KeyChallenge : OpaquePayload { }
 public class LimitsData : OpaquePayload { }
 public class LinkLayer : OpaquePayload { }
@@ -52,13 +48,11 @@ public class ModelData : OpaquePayload { }
 public class NotifyResponse : OpaquePayload { }
 public class OptionData : OpaquePayload { }
 public class OptionsData : OpaquePayload { }
-public class PageResponse : OpaquePayload { }
 public class PayloadData : OpaquePayload { }
 public class PayloadResponse2 : OpaquePayload { }
 public class ProfileData2 : OpaquePayload { }
 public class RangeData : OpaquePayload { }
 public class RawData : OpaquePayload { }
-public class RawPayloadResponse : OpaquePayload { }
 public class ReadingPayload : OpaquePayload { }
 public class RecordChunkResponse : OpaquePayload { }
 public class RecordData : OpaquePayload { }
@@ -76,7 +70,6 @@ public class ShortResponse2 : OpaquePayload { }
 public class SignatureData : OpaquePayload { }
 public class StatusData : OpaquePayload { }
 public class StatusData2 : OpaquePayload { }
-public class StatusReply : OpaquePayload { }
 public class StatusReport2 : OpaquePayload { }
 public class SummaryData : OpaquePayload { }
 public class TargetReply : OpaquePayload { }
@@ -91,7 +84,6 @@ public class ThresholdData : OpaquePayload { }
 public class ValueResponse : OpaquePayload { }
 public class WrappedDeviceResponse : OpaquePayload { }
 public class WrappedTargetResponse : OpaquePayload { }
-public class XmlSubtreeResponse : OpaquePayload { }
 public class mnpsnfkbuz : OpaquePayload { }
 public class mnpsnfkbvj : OpaquePayload { }
 public class mnpsnfkbvk : OpaquePayload { }

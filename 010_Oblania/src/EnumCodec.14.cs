@@ -358,7 +358,10 @@ public partial class EnumCodec {
 		kGetXMLSubtreeFromConfigurationResponse_XMLParseError =	3,
 	    // 004's ConfigurationDataHandler: a subtree read, a path that names no node.
 	    GET_XML_SUBTREE_FROM_CONFIGURATION_RESPONSE_STATUS_SUCCESS = kGetXMLSubtreeFromConfigurationResponse_OK,
-	    GET_XML_SUBTREE_FROM_CONFIGURATION_RESPONSE_STATUS_INVALID_FROM_PATH = kGetXMLSubtreeFromConfigurationResponse_ParentNodeDoesNotExist
+	    GET_XML_SUBTREE_FROM_CONFIGURATION_RESPONSE_STATUS_INVALID_FROM_PATH = kGetXMLSubtreeFromConfigurationResponse_ParentNodeDoesNotExist,
+	    // 004's XmlSubtreeResponseHandler: the same two under its names.
+	    success = kGetXMLSubtreeFromConfigurationResponse_OK,
+	    errorReadingFile = kGetXMLSubtreeFromConfigurationResponse_ParentNodeDoesNotExist
 	}
 
     /// <summary>
@@ -617,7 +620,9 @@ public partial class EnumCodec {
         // 004's ConfigurationDataHandler: a subtree that could not be read.
         OBLANIA_STATUS_UNKNOWN = kStatus_Error,
         // 004's SubscriptionResponseHandler: a publish that failed.
-        PublishFailed = kStatus_PublishingPropagatorError
+        PublishFailed = kStatus_PublishingPropagatorError,
+        // 004's XmlSubtreeResponseHandler: a subtree that could not be read.
+        failure = kStatus_Error
     }
 
     public enum OblaniaStatusPayloadType : int {

@@ -456,6 +456,9 @@ public class WideBlock : IRecordSerializer
     public ushort offset { get { return offsetValue; } set { offsetValue = value; } }
     public ushort length { get { return lengthValue; } set { lengthValue = value; } }
     public byte[] data { get { return payload; } set { payload = value; } }
+    public ushort rvkoagvoob { get { return offsetValue; } set { offsetValue = value; } }
+    public ushort rvkoagvooc { get { return lengthValue; } set { lengthValue = value; } }
+    public byte[] rvkoagvood { get { return payload; } set { payload = value; } }
 };
 
 
@@ -570,6 +573,8 @@ public class TimedBlock : IRecordSerializer
     // whole length (the 32-bit field) and this reply's segment.
     public uint overallLength { get { return timestamp; } set { timestamp = value; } }
     public WideBlock segment { get { return block; } set { block = value; } }
+    public uint tdsdfkkudr { get { return timestamp; } set { timestamp = value; } }
+    public WideBlock tdsdfkkuds { get { return block; } set { block = value; } }
 };
 
 
@@ -1014,10 +1019,15 @@ public class ConfigurationResponse : IRecordSerializer
     }
 
     // The names 004's ConfigurationDataHandler reads the GetXMLSubtreeFromConfiguration reply by (as
-    // its ChunkResponse): the status, the data with its offset and length, the number of parts.
+    // its ChunkResponse): the status, the data with its offset and length, the number of parts (the
+    // 16-bit field after the status, as XmlSubtreeResponseHandler's names order them).
     public EnumCodec.GetXMLSubtreeFromConfigurationResponseStatus getXMLSubtreeFromConfigurationResponseStatus { get { return responseStatus; } set { responseStatus = value; } }
     public TimedBlock dataWithOffsetAndLength { get { return payload; } set { payload = value; } }
-    public ushort numberOfMessages { get { return partCount; } set { partCount = value; } }
+    public ushort numberOfMessages { get { return partIndex; } set { partIndex = value; } }
+    // XmlSubtreeResponseHandler's names for the same: the status, the number of parts, the data.
+    public EnumCodec.GetXMLSubtreeFromConfigurationResponseStatus ngbhitekrh { get { return responseStatus; } set { responseStatus = value; } }
+    public ushort ngbhitekri { get { return partIndex; } set { partIndex = value; } }
+    public TimedBlock ngbhitekrk { get { return payload; } set { payload = value; } }
 };
 
 

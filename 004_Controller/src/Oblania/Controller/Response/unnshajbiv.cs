@@ -60,6 +60,14 @@ public class unnshajbiv : GenericHandler
         SignalComplete(status);
     }
 
+    /// <summary>
+    /// Waits for the request to complete (ObjectDefinitionExtensions' name for WaitForComplete).
+    /// </summary>
+    public void WaitForCompletion()
+    {
+        WaitForComplete();
+    }
+
     public override void HandleMessageSentStatus(OblaniaStatus status)
     {
         ApplyStatus(status);
