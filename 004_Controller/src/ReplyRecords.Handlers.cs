@@ -4,6 +4,9 @@ global using AddressValue = FirmwareVersion2;
 // The handler base under the name ObjectResponseHandler.cs's and PayloadResponseHandler.cs's handlers
 // read its statuses by, as HandlerStatus and MessageSocketStatus are.
 global using ObjectDefinition = unnshajbiv;
+// A bare payload that ResponseHandler dispatches (HandleResponse(CommandTag)) and TypedResponseHandler
+// keeps: any payload a handler takes, 010's records and the raw payload alike.
+global using CommandTag = System.Object;
 // The network criteria AddressHandler builds from an address reply (port, info, record, identifier,
 // group) and the EUI and motion sensor replies carry: 010's NetworkParameters (PAN id, extended PAN id,
 // network key, trust centre EUI-64, channel), its extended PAN id and network key 010's Key8 and Key16.
@@ -4004,6 +4007,255 @@ public class DetailData2 : OpaquePayload { }
 /// </summary>
 public class XmlSubtreeResponse : ConfigurationResponse
 {
+}
+
+/// <summary>
+/// A byte sequence reply: the count of bytes, then the bytes.
+/// </summary>
+public class mnpsnfkbvz : IRecordSerializer
+{
+    private byte _cpqicewbvz;
+    private byte[] _cpqicewbwa;
+
+    public byte cpqicewbvz { get { return _cpqicewbvz; } set { _cpqicewbvz = value; } }
+    public byte[] cpqicewbwa { get { return _cpqicewbwa; } set { _cpqicewbwa = value; } }
+
+    public mnpsnfkbvz()
+    {
+        _cpqicewbwa = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _cpqicewbvz);
+        for (int _cgen_i = 0; _cgen_i < _cpqicewbwa.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _cpqicewbwa[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cpqicewbvz);
+        _cpqicewbwa = new byte[_cpqicewbvz];
+        for (int _cgen_i = 0; _cgen_i < _cpqicewbwa.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cpqicewbwa[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 1 * _cpqicewbwa.Length;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A PCAL command reply: the command it answers.
+/// </summary>
+public class mnpsnfkbyl : IRecordSerializer
+{
+    private EnumCodec.TPCALCommand _hdfdxkuoxg;
+
+    public EnumCodec.TPCALCommand hdfdxkuoxg { get { return _hdfdxkuoxg; } set { _hdfdxkuoxg = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_hdfdxkuoxg);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        byte _cgen_hdfdxkuoxg;
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_hdfdxkuoxg);
+        _hdfdxkuoxg = (EnumCodec.TPCALCommand)_cgen_hdfdxkuoxg;
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A firmware transfer page's status.
+/// </summary>
+public class mnpsnfkcwp : IRecordSerializer
+{
+    private byte _mskrtaksrb;
+
+    public byte mskrtaksrb { get { return _mskrtaksrb; } set { _mskrtaksrb = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _mskrtaksrb);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _mskrtaksrb);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A firmware transfer status.
+/// </summary>
+public class mnpsnfkcwu : IRecordSerializer
+{
+    private byte _pdcithhjoq;
+
+    public byte pdcithhjoq { get { return _pdcithhjoq; } set { _pdcithhjoq = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _pdcithhjoq);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _pdcithhjoq);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A firmware transfer page's end: its status, then its block map (the rest of the reply).
+/// </summary>
+public class mnpsnfkcws : IRecordSerializer
+{
+    private byte _ajuctnqlmf;
+    private byte[] _ajuctnqlmg;
+
+    public byte ajuctnqlmf { get { return _ajuctnqlmf; } set { _ajuctnqlmf = value; } }
+    public byte[] ajuctnqlmg { get { return _ajuctnqlmg; } set { _ajuctnqlmg = value; } }
+
+    public mnpsnfkcws()
+    {
+        _ajuctnqlmg = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _ajuctnqlmf);
+        for (int _cgen_i = 0; _cgen_i < _ajuctnqlmg.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _ajuctnqlmg[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _ajuctnqlmf);
+        _ajuctnqlmg = new byte[(_cgen_src.Length - _cgen_offset) / 1];
+        for (int _cgen_i = 0; _cgen_i < _ajuctnqlmg.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _ajuctnqlmg[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 1 * _ajuctnqlmg.Length;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A firmware image's status.
+/// </summary>
+public class mnpsnfkcwn : IRecordSerializer
+{
+    private byte _lkpserwecd;
+
+    public byte lkpserwecd { get { return _lkpserwecd; } set { _lkpserwecd = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _lkpserwecd);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _lkpserwecd);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A firmware transfer status with a flag and an offset.
+/// </summary>
+public class mnpsnfkcxb : IRecordSerializer
+{
+    private byte _egxvgwdyfw;
+    private byte _egxvgwdyfx;
+    private ushort _egxvgwdyfy;
+
+    public byte egxvgwdyfw { get { return _egxvgwdyfw; } set { _egxvgwdyfw = value; } }
+    public byte egxvgwdyfx { get { return _egxvgwdyfx; } set { _egxvgwdyfx = value; } }
+    public ushort egxvgwdyfy { get { return _egxvgwdyfy; } set { _egxvgwdyfy = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _egxvgwdyfw);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _egxvgwdyfx);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _egxvgwdyfy);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _egxvgwdyfw);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _egxvgwdyfx);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _egxvgwdyfy);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 1;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
 }
 
 public partial class ResponseHandler

@@ -14,7 +14,6 @@ public class BlockData : OpaquePayload { }
 public class BlockData2 : OpaquePayload { }
 public class CalibrationData : OpaquePayload { }
 public class ColorPrimaries : OpaquePayload { }
-public class CommandTag : OpaquePayload { }
 public class ConfigData : OpaquePayload { }
 public class ConfigurationData : OpaquePayload { }
 public class ContextData : OpaquePayload { }
@@ -88,7 +87,6 @@ public class mnpsnfkbuz : OpaquePayload { }
 public class mnpsnfkbvj : OpaquePayload { }
 public class mnpsnfkbvk : OpaquePayload { }
 public class mnpsnfkbvs : OpaquePayload { }
-public class mnpsnfkbvz : OpaquePayload { }
 public class mnpsnfkbwx : OpaquePayload { }
 public class mnpsnfkbwz : OpaquePayload { }
 public class mnpsnfkbxb : OpaquePayload { }
@@ -104,7 +102,6 @@ public class mnpsnfkbxy : OpaquePayload { }
 public class mnpsnfkbxz : OpaquePayload { }
 public class mnpsnfkbya : OpaquePayload { }
 public class mnpsnfkbyk : OpaquePayload { }
-public class mnpsnfkbyl : OpaquePayload { }
 public class mnpsnfkbyn : OpaquePayload { }
 public class mnpsnfkbyo : OpaquePayload { }
 public class mnpsnfkbyp : OpaquePayload { }
@@ -166,17 +163,12 @@ public class mnpsnfkcwi : OpaquePayload { }
 public class mnpsnfkcwj : OpaquePayload { }
 public class mnpsnfkcwk : OpaquePayload { }
 public class mnpsnfkcwm : OpaquePayload { }
-public class mnpsnfkcwn : OpaquePayload { }
 public class mnpsnfkcwo : OpaquePayload { }
-public class mnpsnfkcwp : OpaquePayload { }
 public class mnpsnfkcwq : OpaquePayload { }
 public class mnpsnfkcwr : OpaquePayload { }
-public class mnpsnfkcws : OpaquePayload { }
 public class mnpsnfkcwt : OpaquePayload { }
-public class mnpsnfkcwu : OpaquePayload { }
 public class mnpsnfkcwv : OpaquePayload { }
 public class mnpsnfkcwy : OpaquePayload { }
-public class mnpsnfkcxb : OpaquePayload { }
 public class mnpsnfkcxe : OpaquePayload { }
 public class mnpsnfkcxj : OpaquePayload { }
 public class mnpsnfkcxk : OpaquePayload { }

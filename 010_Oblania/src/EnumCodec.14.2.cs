@@ -522,7 +522,12 @@ public partial class EnumCodec
         kSetupCommandType_SetLearnedLineSenseLevel = 101,
         kSetupCommandType_DeviceFamilyType = 102,
         kSetupCommandType_DeviceFamilyTypeResponse = 103,
-        kSetupCommandType_EmberSPIDebugCommand = 106
+        kSetupCommandType_EmberSPIDebugCommand = 106,
+        // 004's StatusResponseHandler2 and its subclasses (callbacks.cs): the firmware transfer replies they
+        // take (a page's status, a page's end with its block map, the transfer's end).
+        SetupPageStatus = kSetupCommandType_BeginFirmwareFileTransferPageResponse,
+        SetupFirmwareVersion = kSetupCommandType_EndFirmwareFileTransferPageResponse,
+        SetupAction = kSetupCommandType_EndFirmwareFileTransferResponse
     }
 
     /// <summary>
