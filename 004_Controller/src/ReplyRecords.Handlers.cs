@@ -4258,6 +4258,91 @@ public class mnpsnfkcxb : IRecordSerializer
     }
 }
 
+public class CommonACPResponsePayload : OpaquePayload { }
+public class QueryFirmwareVersionClassicConsoleResponsePayload : OpaquePayload { }
+public class QueryFirmwareVersionResponsePayload : OpaquePayload { }
+public class QueryScriptResponse : OpaquePayload { }
+public class QueryTriggerSourceResponse : OpaquePayload { }
+public class QueryI2cTriggerSourceResponse : OpaquePayload { }
+public class ExtendedResponsePayload : OpaquePayload { }
+public class QueryScriptListResponse : OpaquePayload { }
+/// <summary>
+/// A script data reply: the count of bytes, then the bytes.
+/// </summary>
+public class QueryScriptDataResponse : IRecordSerializer
+{
+    private byte _length;
+    private byte[] _data;
+
+    public byte length { get { return _length; } set { _length = value; } }
+    public byte[] data { get { return _data; } set { _data = value; } }
+
+    public QueryScriptDataResponse()
+    {
+        _data = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _length);
+        for (int _cgen_i = 0; _cgen_i < _data.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _data[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _length);
+        _data = new byte[_length];
+        for (int _cgen_i = 0; _cgen_i < _data.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _data[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 1 * _data.Length;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A PCAL reply's header: the command it answers.
+/// </summary>
+public class TPCALResponseHeader : IRecordSerializer
+{
+    private EnumCodec.TPCALCommand _command;
+
+    public EnumCodec.TPCALCommand command { get { return _command; } set { _command = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_command);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        byte _cgen_command;
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_command);
+        _command = (EnumCodec.TPCALCommand)_cgen_command;
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
 public partial class ResponseHandler
 {
     internal virtual void HandleResponse(ResponseHeader header, TFaceplateStorageResp response)
@@ -4406,6 +4491,46 @@ namespace Oblania.Controller.Response
         }
 
         internal virtual void HandleResponse(MessageHeader header, PayloadResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, CommonACPResponsePayload response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, QueryFirmwareVersionClassicConsoleResponsePayload response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, QueryFirmwareVersionResponsePayload response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, QueryScriptResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, QueryTriggerSourceResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, QueryI2cTriggerSourceResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, ExtendedResponsePayload response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, QueryScriptListResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, QueryScriptDataResponse response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, TPCALResponseHeader response)
         {
         }
     }

@@ -4,7 +4,7 @@ using Oblania.Controller.Response;
 /// <summary>
 /// Keeps a response only when it is of the expected type.
 /// </summary>
-public class TypedResponseHandler : GenericHandlerWithResponse
+public class TypedResponseHandler2 : GenericHandlerWithResponse
 {
     /// <summary>
     /// The exact runtime type a response must have before it is stored; set once in the
@@ -71,7 +71,7 @@ public class TypedResponseHandler : GenericHandlerWithResponse
     /// Creates the object we are interested in
     /// </summary>
     /// <param name="type"> The class that contains the structure for this message</param>
-    public TypedResponseHandler(Type type)
+    public TypedResponseHandler2(Type type)
     {
         this.type = type;
     }
