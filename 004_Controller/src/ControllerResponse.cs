@@ -107,7 +107,7 @@ public class PayloadHandler5 : GenericHandlerWithResponse
         Payload = new PayloadData();
     }
 
-    internal override void HandleResponse(MessageHeader header, PayloadMessage response)
+    internal override void HandleResponse(MessageHeader header, PayloadMessage3 response)
     {
         Payload = response.deviceStatus;
 
@@ -380,7 +380,7 @@ public class SignalHandler : GenericHandlerWithResponse
         LocalLqi = localLqi;
     }
 
-    internal override void HandleResponse(MessageHeader requestHeader, AddressedMessage response)
+    internal override void HandleResponse(MessageHeader requestHeader, AddressedMessage3 response)
     {
         // When filtering is off, the first addressed reply from any source is accepted.
         if (!matchAddress || ToUInt64(address) == ToUInt64(response.source))

@@ -1,5 +1,4 @@
-// Moved out of ControllerResponse.cs: its other classes do not compile (they read fields of reply
-// payloads whose layout no file holds, or override overloads of another generator).
+// Handlers of the same set as ControllerResponse.cs's.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -6,10 +6,8 @@
 /// </summary>
 public class ActionReply : OpaquePayload { }
 public class AddressWrapperPayload : OpaquePayload { }
-public class AltPayloadMessage : OpaquePayload { }
 public class AnnouncementData : OpaquePayload { }
 public class BasicInfoMessage : OpaquePayload { }
-public class BlobChunkMessage : OpaquePayload { }
 public class BytePayload : OpaquePayload { }
 public class CalibrationPayload : OpaquePayload { }
 public class ChannelEntry : OpaquePayload { }
@@ -43,16 +41,13 @@ public class DeviceReport : OpaquePayload { }
 public class DeviceSetting : OpaquePayload { }
 public class DeviceStatus2 : OpaquePayload { }
 public class EnableOrDisableResponse : OpaquePayload { }
-public class EndpointMessage : OpaquePayload { }
 public class EuiPayload : OpaquePayload { }
 public class ExtendedInfoMessage : OpaquePayload { }
 public class ExtendedResponse : OpaquePayload { }
 public class FaceplateBlock : OpaquePayload { }
 public class FamilyDeviceReport : OpaquePayload { }
-public class FingerprintMessage : OpaquePayload { }
 public class GenericPayload : OpaquePayload { }
 public class GreenPhyMessage : OpaquePayload { }
-public class GroupBitmapMessage : OpaquePayload { }
 public class GuidPartResponse : OpaquePayload { }
 public class HeartbeatBlock : OpaquePayload { }
 public class I2cReadReplyMessage : OpaquePayload { }
@@ -143,7 +138,6 @@ public class SettingsBlock : OpaquePayload { }
 public class SetupReply : OpaquePayload { }
 public class ShortPartResponse : OpaquePayload { }
 public class ShortPayload : OpaquePayload { }
-public class SignalMessage : OpaquePayload { }
 public class SignedBytePayload : OpaquePayload { }
 public class SlotEntry : OpaquePayload { }
 public class SlotNotice : OpaquePayload { }
@@ -157,7 +151,6 @@ public class SlotUpdate : OpaquePayload { }
 public class StateBlock : OpaquePayload { }
 public class StatusBlock : OpaquePayload { }
 public class StatusSummaryResponse : OpaquePayload { }
-public class SubtreeDataMessage : OpaquePayload { }
 public class TextPayload2 : OpaquePayload { }
 public class TextUpdatePayload : OpaquePayload { }
 public class TimerEntry : OpaquePayload { }
@@ -168,7 +161,6 @@ public class TimerReply : OpaquePayload { }
 public class TimerReport : OpaquePayload { }
 public class TimerResult : OpaquePayload { }
 public class TimerUpdate : OpaquePayload { }
-public class TimestampMessage : OpaquePayload { }
 public class TokenData : OpaquePayload { }
 public class TransmitPowerCommand : OpaquePayload { }
 public class TristimulusData : OpaquePayload { }

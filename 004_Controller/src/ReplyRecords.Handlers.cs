@@ -35,6 +35,11 @@ global using PropagationResponse = PropagatorPayload;
 global using TxResponse = PropagatorAck;
 // A part of a multi-part reply (PartCollectingHandler's PartData, PartsCollectHandler's DmxFixtureFrame).
 global using PartData = DmxFixtureFrame;
+// A store-timestamp reply and a store-XML-subtree reply on GenericHandlerWithResponse
+// (TimestampStatusHandler, SubtreeDataHandler): 010's TimestampStatusMessage and SubtreeDataResponse,
+// the records OpcodePacket yields for StoreTimestampResponse and StoreXMLSubtreeDataResponse.
+global using TimestampMessage = TimestampStatusMessage;
+global using SubtreeDataMessage = SubtreeDataResponse;
 
 using System;
 
@@ -4343,6 +4348,468 @@ public class TPCALResponseHeader : IRecordSerializer
     }
 }
 
+/// <summary>
+/// A group bitmap reply: 64 bytes of group bits, the 1024-group block they start in, then the 512-group half.
+/// </summary>
+public class GroupBitmapMessage : IRecordSerializer
+{
+    private byte[] _data;
+    private byte _numerationOffset;
+    private byte _highLowFlag;
+
+    public byte[] data { get { return _data; } set { _data = value; } }
+    public byte numerationOffset { get { return _numerationOffset; } set { _numerationOffset = value; } }
+    public byte highLowFlag { get { return _highLowFlag; } set { _highLowFlag = value; } }
+
+    public GroupBitmapMessage()
+    {
+        _data = new byte[64];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        for (int _cgen_i = 0; _cgen_i < _data.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _data[_cgen_i]);
+        }
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _numerationOffset);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _highLowFlag);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        for (int _cgen_i = 0; _cgen_i < _data.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _data[_cgen_i]);
+        }
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _numerationOffset);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _highLowFlag);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1 * _data.Length;
+        _cgen_length += 1;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A device status reply: the device status.
+/// </summary>
+public class PayloadMessage3 : IRecordSerializer
+{
+    private PayloadData _deviceStatus;
+
+    public PayloadData deviceStatus { get { return _deviceStatus; } set { _deviceStatus = value; } }
+
+    public PayloadMessage3()
+    {
+        _deviceStatus = new PayloadData();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _deviceStatus.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _deviceStatus.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _deviceStatus.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// Another device status reply: the device status.
+/// </summary>
+public class AltPayloadMessage : IRecordSerializer
+{
+    private PayloadData _deviceStatus;
+
+    public PayloadData deviceStatus { get { return _deviceStatus; } set { _deviceStatus = value; } }
+
+    public AltPayloadMessage()
+    {
+        _deviceStatus = new PayloadData();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _deviceStatus.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _deviceStatus.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _deviceStatus.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One segment of a file: the segment's length, the file's length, the segment's offset, then its bytes.
+/// </summary>
+public class BlobChunkMessage : IRecordSerializer
+{
+    private ushort _dataSegmentLength;
+    private uint _dataLength;
+    private uint _dataOffset;
+    private byte[] _data;
+
+    public ushort dataSegmentLength { get { return _dataSegmentLength; } set { _dataSegmentLength = value; } }
+    public uint dataLength { get { return _dataLength; } set { _dataLength = value; } }
+    public uint dataOffset { get { return _dataOffset; } set { _dataOffset = value; } }
+    public byte[] data { get { return _data; } set { _data = value; } }
+
+    public BlobChunkMessage()
+    {
+        _data = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _dataSegmentLength);
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _dataLength);
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _dataOffset);
+        for (int _cgen_i = 0; _cgen_i < _data.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _data[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _dataSegmentLength);
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _dataLength);
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _dataOffset);
+        _data = new byte[_dataSegmentLength];
+        for (int _cgen_i = 0; _cgen_i < _data.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _data[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        _cgen_length += 4;
+        _cgen_length += 4;
+        _cgen_length += 1 * _data.Length;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A configuration fingerprint reply: the signature (the rest of the reply; its first 20 bytes are the digest).
+/// </summary>
+public class FingerprintMessage : IRecordSerializer
+{
+    private byte[] _signature;
+
+    public byte[] signature { get { return _signature; } set { _signature = value; } }
+
+    public FingerprintMessage()
+    {
+        _signature = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        for (int _cgen_i = 0; _cgen_i < _signature.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _signature[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _signature = new byte[(_cgen_src.Length - _cgen_offset) / 1];
+        for (int _cgen_i = 0; _cgen_i < _signature.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _signature[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1 * _signature.Length;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// An endpoint reply: the entry.
+/// </summary>
+public class EndpointMessage : IRecordSerializer
+{
+    private EndpointEntry _entry;
+
+    public EndpointEntry entry { get { return _entry; } set { _entry = value; } }
+
+    public EndpointMessage()
+    {
+        _entry = new EndpointEntry();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _entry.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _entry.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _entry.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// An endpoint entry: the endpoint.
+/// </summary>
+public class EndpointEntry : IRecordSerializer
+{
+    private Oblania.Types.Common.EndpointData _endpoint;
+
+    public Oblania.Types.Common.EndpointData endpoint { get { return _endpoint; } set { _endpoint = value; } }
+
+    public EndpointEntry()
+    {
+        _endpoint = new Oblania.Types.Common.EndpointData();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _endpoint.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _endpoint.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _endpoint.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A signal reply: the device it came from, then the link quality it heard.
+/// </summary>
+public class AddressedMessage3 : IRecordSerializer
+{
+    private Oblania.Generated.OblaniaEUI64 _source;
+    private SignalQuality _linkQuality;
+
+    public Oblania.Generated.OblaniaEUI64 source { get { return _source; } set { _source = value; } }
+    public SignalQuality linkQuality { get { return _linkQuality; } set { _linkQuality = value; } }
+
+    public AddressedMessage3()
+    {
+        _source = new Oblania.Generated.OblaniaEUI64();
+        _linkQuality = new SignalQuality();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _source.serialize(_cgen_dest, _cgen_offset);
+        _cgen_offset = _linkQuality.serialize(_cgen_dest, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _source.deserialize(_cgen_src, _cgen_offset);
+        _cgen_offset = _linkQuality.deserialize(_cgen_src, _cgen_offset);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += _source.serialLength();
+        _cgen_length += _linkQuality.serialLength();
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A link's quality: its RSSI and LQI.
+/// </summary>
+public class SignalQuality : IRecordSerializer
+{
+    private byte _rssi;
+    private byte _lqi;
+
+    public byte rssi { get { return _rssi; } set { _rssi = value; } }
+    public byte lqi { get { return _lqi; } set { _lqi = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _rssi);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _lqi);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _rssi);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _lqi);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// A signal status reply (1: valid).
+/// </summary>
+public class SignalMessage : IRecordSerializer
+{
+    private byte _status;
+
+    public byte status { get { return _status; } set { _status = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _status);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _status);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        return _cgen_length;
+    }
+}
+
+namespace Oblania.Utils.Types
+{
+    /// <summary>
+    /// A controller configuration's signature: its 20-byte digest.
+    /// </summary>
+    public class ControllerConfigurationSignature
+    {
+        public ControllerConfigurationSignature(byte[] digest)
+        {
+            Digest = digest;
+        }
+
+        public byte[] Digest { get; private set; }
+    }
+}
+
+namespace Oblania.Types.Common
+{
+/// <summary>
+/// A distributed controller's endpoint setting: the timeout, then the endpoint.
+/// </summary>
+public class EndpointData : IRecordSerializer
+{
+    private uint _Timeout;
+    private ushort _Endpoint;
+
+    public uint Timeout { get { return _Timeout; } set { _Timeout = value; } }
+    public ushort Endpoint { get { return _Endpoint; } set { _Endpoint = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Timeout);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Endpoint);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Timeout);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Endpoint);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+
+    public EndpointData()
+    {
+    }
+
+    public EndpointData(uint timeout, ushort endpoint)
+    {
+        _Timeout = timeout;
+        _Endpoint = endpoint;
+    }
+}
+
+}
+
+/// <summary>
+/// The link quality of the hop a reply came in on, as SignalHandler reads it: the link carries the
+/// quality byte alone, so no RSSI.
+/// </summary>
+public partial class MessageHeader
+{
+    public SignalQuality linkQuality
+    {
+        get { return new SignalQuality { lqi = connQuality.LinkQuality }; }
+    }
+}
+
 public partial class ResponseHandler
 {
     internal virtual void HandleResponse(ResponseHeader header, TFaceplateStorageResp response)
@@ -4531,6 +4998,14 @@ namespace Oblania.Controller.Response
         }
 
         internal virtual void HandleResponse(MessageHeader header, TPCALResponseHeader response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, PayloadMessage3 response)
+        {
+        }
+
+        internal virtual void HandleResponse(MessageHeader header, AddressedMessage3 response)
         {
         }
     }

@@ -75,4 +75,10 @@ public class CounterMessage : SerializableBase, IRecordSerializer {
         return _cgen_retstr;
     }
 
+    // The counter as 004's CounterHandler3 reads it.
+    public uint parameter
+    {
+        get { return (uint)counterField; }
+        set { counterField = (int)value; }
+    }
 }

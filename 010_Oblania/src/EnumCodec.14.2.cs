@@ -583,7 +583,9 @@ public partial class EnumCodec
         kStoreXMLSubtreeDataResponse_OffsetError,
         kStoreXMLSubtreeDataResponse_MissingData,
         kStoreXMLSubtreeDataResponse_ConfigStorageError,
-        kStoreXMLSubtreeDataResponse_InvalidXMLFormat
+        kStoreXMLSubtreeDataResponse_InvalidXMLFormat,
+        // 004's SubtreeDataHandler: a store that failed.
+        XML_REQUEST_ERROR = kStoreXMLSubtreeDataResponse_InvalidXMLFormat
     }
 
     /// <summary>

@@ -75,4 +75,7 @@ public int deserialize(byte[] _cgen_src, int _cgen_offset) {
         return _cgen_tmp;
 
     }
+
+    // The status under the name 004's TimestampStatusHandler reads it by.
+    public EnumCodec.StoreTimestampResponseStatus status { get { return _status; } set { _status = value; } }
 }
