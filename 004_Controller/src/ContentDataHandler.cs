@@ -72,7 +72,7 @@ public class ContentDataHandler : GenericMultiPartResponseHandler
 
         var emptyFile = new ContentBlock(ProtocolEnums.ContentType.NOT_AN_IMAGE, 
                             new ContentFilter(
-                                new ContentHeader(ProtocolEnums.MessageType.IMGBLOCK_TYPE_INSTR, new DeviceEndpoint()),
+                                new Message4(ProtocolEnums.MessageType.IMGBLOCK_TYPE_INSTR, new DeviceEndpoint()),
                                 1,
                                 new ShowInstruction[]
                                 {

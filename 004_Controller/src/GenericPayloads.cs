@@ -28,7 +28,6 @@ public class ClockReport : OpaquePayload { }
 public class ClockResult : OpaquePayload { }
 public class ClockUpdate : OpaquePayload { }
 public class ConfigPayload : OpaquePayload { }
-public class ContentDataPart : OpaquePayload { }
 public class CredentialsData : OpaquePayload { }
 public class DefaultStatusBody : OpaquePayload { }
 public class DescriptorData : OpaquePayload { }

@@ -40,6 +40,10 @@ global using PartData = DmxFixtureFrame;
 // the records OpcodePacket yields for StoreTimestampResponse and StoreXMLSubtreeDataResponse.
 global using TimestampMessage = TimestampStatusMessage;
 global using SubtreeDataMessage = SubtreeDataResponse;
+// The empty content ContentDataHandler builds: 010's show instruction list, its header's no-destination
+// payload (IntCountPayload, as Message4 reads it for that type).
+global using ContentFilter = ShowInstructionList;
+global using DeviceEndpoint = IntCountPayload;
 
 using System;
 
@@ -4807,6 +4811,93 @@ public partial class MessageHeader
     public SignalQuality linkQuality
     {
         get { return new SignalQuality { lqi = connQuality.LinkQuality }; }
+    }
+}
+
+/// <summary>
+/// One part of a device file: the file's length, this part's offset and length, its bytes, the number of parts, then the file's content type.
+/// </summary>
+public class ContentDataPart : IRecordSerializer
+{
+    private uint _totalLength;
+    private ushort _offset;
+    private ushort _chunkLength;
+    private byte[] _nextChunk;
+    private ushort _totalChunks;
+    private EnumCodec.ContentType _sourceType;
+
+    public uint totalLength { get { return _totalLength; } set { _totalLength = value; } }
+    public ushort offset { get { return _offset; } set { _offset = value; } }
+    public ushort chunkLength { get { return _chunkLength; } set { _chunkLength = value; } }
+    public byte[] nextChunk { get { return _nextChunk; } set { _nextChunk = value; } }
+    public ushort totalChunks { get { return _totalChunks; } set { _totalChunks = value; } }
+    public EnumCodec.ContentType sourceType { get { return _sourceType; } set { _sourceType = value; } }
+
+    public ContentDataPart()
+    {
+        _nextChunk = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _totalLength);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _offset);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _chunkLength);
+        for (int _cgen_i = 0; _cgen_i < _nextChunk.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _nextChunk[_cgen_i]);
+        }
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _totalChunks);
+        _cgen_offset = EnumCodec.WriteContentType(_cgen_dest, _cgen_offset, _sourceType);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _totalLength);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _offset);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _chunkLength);
+        _nextChunk = new byte[_chunkLength];
+        for (int _cgen_i = 0; _cgen_i < _nextChunk.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _nextChunk[_cgen_i]);
+        }
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _totalChunks);
+        _cgen_offset = EnumCodec.ReadContentType(_cgen_src, _cgen_offset, out _sourceType);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 4;
+        _cgen_length += 2;
+        _cgen_length += 2;
+        _cgen_length += 1 * _nextChunk.Length;
+        _cgen_length += 2;
+        _cgen_length += EnumCodec.ContentTypeSize(_sourceType);
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// The command of an end-of-show instruction (ContentDataHandler's empty content): it carries none.
+/// </summary>
+public class DeviceCommandPayload : ISectionSerializer
+{
+    public int WriteSection(byte[] _cgen_dest, int _cgen_offset)
+    {
+        return _cgen_offset;
+    }
+
+    public int SectionLength()
+    {
+        return 0;
+    }
+
+    public int ReadSection(byte[] _cgen_src, int _cgen_offset)
+    {
+        return _cgen_offset;
     }
 }
 

@@ -556,7 +556,9 @@ public partial class EnumCodec
         kShowInstructionType_SceneWithMb,
         kShowInstructionType_DimmingProfileSceneWithMb,
         kShowInstructionType_RemoteShow,
-        kShowInstructionType_ContentPointer
+        kShowInstructionType_ContentPointer,
+        // 004's ContentDataHandler: the end of a show (no instruction type of this protocol is 0).
+        SHOW_END_END = 0
     }
 
     public enum StoreTimestampOptions

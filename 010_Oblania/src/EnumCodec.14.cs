@@ -123,7 +123,9 @@ public partial class EnumCodec {
         // The names the device facade (DeviceController, ControllerSession) uses.
         Instructions = kContentType_Show,
         Pairs = kContentType_ShowStep,
-        Text = kContentType_FaceplateCfg
+        Text = kContentType_FaceplateCfg,
+        // 004's ContentDataHandler: a file that holds no content (no image).
+        NOT_AN_IMAGE = kContentType_NoContent
     }
 
     public enum DeviceFamilyType : int {
@@ -659,7 +661,9 @@ public partial class EnumCodec {
         Setup = kMessageType_Setup,
         Unicast = kMessageType_Unicast,
         // 004's ExistsStatusHandler: a reply message (no message of this protocol has that type).
-        MessageTypeResponse = 6
+        MessageTypeResponse = 6,
+        // 004's ContentDataHandler: the header of a file's instruction list (no destination).
+        IMGBLOCK_TYPE_INSTR = kMessageType_NoDestination
     }
 
     /// <summary>

@@ -860,6 +860,13 @@ public class ContentRecord
         offset = Content.WriteStream(buffer, offset);
         return offset;
     }
+    /// <summary>
+    /// The same, under the name 004's ContentDataHandler calls it by.
+    /// </summary>
+    public static ContentRecord fromBytes(byte[] buffer)
+    {
+        return FromBytes(buffer);
+    }
     public static ContentRecord FromBytes(byte[] buffer)
     {
         return ReadAt(buffer, 0);
