@@ -4901,6 +4901,141 @@ public class DeviceCommandPayload : ISectionSerializer
     }
 }
 
+/// <summary>
+/// One chunk of a calibration image: its index, the number of chunks, then its bytes (the rest of the reply).
+/// </summary>
+public class ImageChunkResponse : IRecordSerializer
+{
+    private byte _Index;
+    private byte _NumPackets;
+    private byte[] _Data;
+
+    public byte Index { get { return _Index; } set { _Index = value; } }
+    public byte NumPackets { get { return _NumPackets; } set { _NumPackets = value; } }
+    public byte[] Data { get { return _Data; } set { _Data = value; } }
+
+    public ImageChunkResponse()
+    {
+        _Data = new byte[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Index);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _NumPackets);
+        for (int _cgen_i = 0; _cgen_i < _Data.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Data[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Index);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _NumPackets);
+        _Data = new byte[(_cgen_src.Length - _cgen_offset) / 1];
+        for (int _cgen_i = 0; _cgen_i < _Data.Length; _cgen_i++)
+        {
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Data[_cgen_i]);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 1;
+        _cgen_length += 1 * _Data.Length;
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One packet of calibration status entries: its index, the number of packets, then its entries (the rest of the reply).
+/// </summary>
+public class RecordChunkResponse : IRecordSerializer
+{
+    private byte _Index;
+    private byte _NumPackets;
+    private RecordEntry3[] _Entries;
+
+    public byte Index { get { return _Index; } set { _Index = value; } }
+    public byte NumPackets { get { return _NumPackets; } set { _NumPackets = value; } }
+    public RecordEntry3[] Entries { get { return _Entries; } set { _Entries = value; } }
+
+    public RecordChunkResponse()
+    {
+        _Entries = new RecordEntry3[0];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Index);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _NumPackets);
+        for (int _cgen_i = 0; _cgen_i < _Entries.Length; _cgen_i++)
+        {
+            _cgen_offset = _Entries[_cgen_i].serialize(_cgen_dest, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Index);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _NumPackets);
+        _Entries = new RecordEntry3[(_cgen_src.Length - _cgen_offset) / new RecordEntry3().serialLength()];
+        for (int _cgen_i = 0; _cgen_i < _Entries.Length; _cgen_i++)
+        {
+            _Entries[_cgen_i] = new RecordEntry3();
+            _cgen_offset = _Entries[_cgen_i].deserialize(_cgen_src, _cgen_offset);
+        }
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 1;
+        _cgen_length += 1;
+        for (int _cgen_i = 0; _cgen_i < _Entries.Length; _cgen_i++)
+        {
+            _cgen_length += _Entries[_cgen_i].serialLength();
+        }
+        return _cgen_length;
+    }
+}
+
+/// <summary>
+/// One calibration status entry: a 16-bit value (25 fill a packet's 50 bytes, as an image chunk's 50 bytes do).
+/// </summary>
+public class RecordEntry3 : IRecordSerializer
+{
+    private ushort _Value;
+
+    public ushort Value { get { return _Value; } set { _Value = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Value);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Value);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        int _cgen_length = 0;
+        _cgen_length += 2;
+        return _cgen_length;
+    }
+}
+
 public partial class ResponseHandler
 {
     internal virtual void HandleResponse(ResponseHeader header, TFaceplateStorageResp response)

@@ -36,7 +36,6 @@ public class ErrorData2 : OpaquePayload { }
 public class FaceplateState : OpaquePayload { }
 public class FragmentResponse2 : OpaquePayload { }
 public class GuidResponse : OpaquePayload { }
-public class ImageChunkResponse : OpaquePayload { }
 public class KeyChallenge : OpaquePayload { }
 public class LimitsData : OpaquePayload { }
 public class LinkLayer : OpaquePayload { }
@@ -53,7 +52,6 @@ public class ProfileData2 : OpaquePayload { }
 public class RangeData : OpaquePayload { }
 public class RawData : OpaquePayload { }
 public class ReadingPayload : OpaquePayload { }
-public class RecordChunkResponse : OpaquePayload { }
 public class RecordData : OpaquePayload { }
 public class RecordData2 : OpaquePayload { }
 public class RecordPayload : OpaquePayload { }

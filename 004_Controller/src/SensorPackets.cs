@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+// These handlers read their statuses by the handler base's name here (OblaniaStatus.Success).
+using OblaniaStatus = unnshajbiv;
 
 /// <summary>
 /// Joins up to 11 image packets of 50 bytes each into one 550-byte image, placing each packet by
@@ -126,7 +128,7 @@ public class RecordChunkAssembler : ChainedResponseHandler
     /// <summary>
     /// Assembled record data
     /// </summary>
-    public RecordEntry[] Data = new RecordEntry[ChunkCount * ChunkLength];
+    public RecordEntry3[] Data = new RecordEntry3[ChunkCount * ChunkLength];
 
     public RecordChunkAssembler()
     {
@@ -208,7 +210,7 @@ public class ResponseRecorder : ResponseHandler
     }
 }
 
-public class StatusResponseHandler : ResponseHandler
+public class StatusResponseHandler4 : ResponseHandler
 {
     /// <summary>
     /// Status response
@@ -218,7 +220,7 @@ public class StatusResponseHandler : ResponseHandler
     /// <summary>
     /// Initialize the status response
     /// </summary>
-    public StatusResponseHandler()
+    public StatusResponseHandler4()
     {
         StatusResponse = new StatusData2();
     }
