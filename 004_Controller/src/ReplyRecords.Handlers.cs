@@ -44,6 +44,8 @@ global using SubtreeDataMessage = SubtreeDataResponse;
 // payload (IntCountPayload, as Message4 reads it for that type).
 global using ContentFilter = ShowInstructionList;
 global using DeviceEndpoint = IntCountPayload;
+// The end-of-show instruction's command: the record ShowInstruction reads for a type it does not list.
+global using DeviceCommandPayload = IntRecord2;
 
 using System;
 
@@ -4877,27 +4879,6 @@ public class ContentDataPart : IRecordSerializer
         _cgen_length += 2;
         _cgen_length += EnumCodec.ContentTypeSize(_sourceType);
         return _cgen_length;
-    }
-}
-
-/// <summary>
-/// The command of an end-of-show instruction (ContentDataHandler's empty content): it carries none.
-/// </summary>
-public class DeviceCommandPayload : ISectionSerializer
-{
-    public int WriteSection(byte[] _cgen_dest, int _cgen_offset)
-    {
-        return _cgen_offset;
-    }
-
-    public int SectionLength()
-    {
-        return 0;
-    }
-
-    public int ReadSection(byte[] _cgen_src, int _cgen_offset)
-    {
-        return _cgen_offset;
     }
 }
 
