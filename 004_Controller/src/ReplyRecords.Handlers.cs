@@ -5,8 +5,9 @@ global using AddressValue = FirmwareVersion2;
 // read its statuses by, as HandlerStatus and MessageSocketStatus are.
 global using ObjectDefinition = unnshajbiv;
 // A bare payload that ResponseHandler dispatches (HandleResponse(CommandTag)) and TypedResponseHandler
-// keeps: any payload a handler takes, 010's records and the raw payload alike.
-global using CommandTag = System.Object;
+// keeps: any record of the device protocol (the raw payload among them), as CommandBody is
+// GenericHandlerWithResponse's.
+global using CommandTag = IRecordSerializer;
 // The network criteria AddressHandler builds from an address reply (port, info, record, identifier,
 // group) and the EUI and motion sensor replies carry: 010's NetworkParameters (PAN id, extended PAN id,
 // network key, trust centre EUI-64, channel), its extended PAN id and network key 010's Key8 and Key16.
