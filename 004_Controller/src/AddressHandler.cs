@@ -1,3 +1,8 @@
+// The address info and record its criteria take: 010's Key8 (the extended PAN id) and Key16 (the
+// network key), as NetworkParameters (its Criteria) holds them.
+using AddressInfo = Key8;
+using AddressRecord = Key16;
+
 /// <summary>
 /// Keeps the group, port and info of an address, built from either a plain address reply or a
 /// descriptor reply.

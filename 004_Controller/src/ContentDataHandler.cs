@@ -1,5 +1,11 @@
 using Oblania.Controller.Response;
 using Oblania.Generated;
+// The empty content: 010's show instruction list, its header's no-destination payload (IntCountPayload,
+// as Message4 reads it for that type), and the end instruction's command (IntRecord2, the record
+// ShowInstruction reads for a type it does not list).
+using ContentFilter = ShowInstructionList;
+using DeviceEndpoint = IntCountPayload;
+using DeviceCommandPayload = IntRecord2;
 
 
 /// <summary>

@@ -1,4 +1,6 @@
 using System;
+// The version a device record carries (major, minor, patch and build text): 010's FirmwareVersion2.
+using AddressValue = FirmwareVersion2;
 
 public class DeviceInfoHandler5 : ResponseHandler
 {

@@ -1,6 +1,3 @@
-// The version a device record carries (DeviceInfoHandler5 reads it as major, minor, patch and its build
-// text): 010's FirmwareVersion2.
-global using AddressValue = FirmwareVersion2;
 // The handler base under the name ObjectResponseHandler.cs's and PayloadResponseHandler.cs's handlers
 // read its statuses by, as HandlerStatus and MessageSocketStatus are.
 global using ObjectDefinition = unnshajbiv;
@@ -10,10 +7,8 @@ global using ObjectDefinition = unnshajbiv;
 global using CommandTag = IRecordSerializer;
 // The network criteria AddressHandler builds from an address reply (port, info, record, identifier,
 // group) and the EUI and motion sensor replies carry: 010's NetworkParameters (PAN id, extended PAN id,
-// network key, trust centre EUI-64, channel), its extended PAN id and network key 010's Key8 and Key16.
+// network key, trust centre EUI-64, channel).
 global using Criteria = NetworkParameters;
-global using AddressInfo = Key8;
-global using AddressRecord = Key16;
 // A full content summary's part (TGetFullContentSummaryResponseHandler): 010's ContentTable, the record
 // OpcodePacket yields for GetFullContentSummaryResponse, its entries 010's ContentEntry.
 global using ContentSummaryPart = ContentTable;
@@ -41,12 +36,6 @@ global using PartData = DmxFixtureFrame;
 // the records OpcodePacket yields for StoreTimestampResponse and StoreXMLSubtreeDataResponse.
 global using TimestampMessage = TimestampStatusMessage;
 global using SubtreeDataMessage = SubtreeDataResponse;
-// The empty content ContentDataHandler builds: 010's show instruction list, its header's no-destination
-// payload (IntCountPayload, as Message4 reads it for that type).
-global using ContentFilter = ShowInstructionList;
-global using DeviceEndpoint = IntCountPayload;
-// The end-of-show instruction's command: the record ShowInstruction reads for a type it does not list.
-global using DeviceCommandPayload = IntRecord2;
 
 using System;
 
