@@ -22,7 +22,7 @@ global using FirmwareStatusData = FirmwareStatusMessage;
 // reads (its mode, as FilterMode).
 global using FilterEnvelope = FilterResponse;
 // An XML subtree reply (ConfigurationDataHandler): 010's ConfigurationResponse, the record OpcodePacket
-// yields for GetXMLSubtreeFromConfigurationResponse (status, part, part count, the data with its offset).
+// yields for GetXMLSubtreeFromConfigurationResponse (status, the part fields, the data with its offset).
 global using ChunkResponse = ConfigurationResponse;
 // A pub/sub propagation reply and its acknowledgement on GenericHandlerWithResponse
 // (SubscriptionResponseHandler): the publishing propagator's reply and acknowledgement
@@ -39,11 +39,14 @@ global using SubtreeDataMessage = SubtreeDataResponse;
 
 using System;
 
-// The reply records whose fields the response handlers of FaceplateButtonHandler.cs ... callbacks.cs
-// read, with the overloads their bases lacked. No file of the first commit declares their layout; each
+// The reply records whose fields the response handlers of DevicePacketManagers.cs, ObjectResponseHandler.cs,
+// callbacks.cs, the Oblania/Controller/Response files and the single-handler files read, with the
+// overloads their bases lacked. No file of the first commit declares their layout; each
 // holds the fields its handlers read, typed as they read them, in 010's record form. A reply that
 // carries a record 010 holds under another name carries that record (its layout matched field by
-// field); a part whose own fields nobody reads carries its bytes as they stand (OpaquePayload).
+// field); a part whose own fields nobody reads carries its bytes as they stand (OpaquePayload), last in
+// its record. Where a handler names a reply after another record of the program, its record takes the
+// next free number (AddressResponse2, FrameResponse2...).
 /// <summary>
 /// A faceplate storage read: the stored record (header kind and its chunk).
 /// </summary>
