@@ -1,5 +1,11 @@
 using Oblania.Controller.Response;
 using Oblania.Generated;
+// The empty content: 010's show instruction list, its header's no-destination payload (IntCountPayload,
+// as Message4 reads it for that type), and the end instruction's command (IntRecord2, the record
+// ShowInstruction reads for a type it does not list).
+using ContentFilter = ShowInstructionList;
+using DeviceEndpoint = IntCountPayload;
+using DeviceCommandPayload = IntRecord2;
 
 
 /// <summary>
@@ -72,7 +78,7 @@ public class ContentDataHandler : GenericMultiPartResponseHandler
 
         var emptyFile = new ContentBlock(ProtocolEnums.ContentType.NOT_AN_IMAGE, 
                             new ContentFilter(
-                                new ContentHeader(ProtocolEnums.MessageType.IMGBLOCK_TYPE_INSTR, new DeviceEndpoint()),
+                                new Message4(ProtocolEnums.MessageType.IMGBLOCK_TYPE_INSTR, new DeviceEndpoint()),
                                 1,
                                 new ShowInstruction[]
                                 {

@@ -1,6 +1,8 @@
 using System;
+// The version a device record carries (major, minor, patch and build text): 010's FirmwareVersion2.
+using AddressValue = FirmwareVersion2;
 
-public class DeviceInfoHandler : ResponseHandler
+public class DeviceInfoHandler5 : ResponseHandler
 {
     private mnpsnfkcsr record;
 
@@ -32,7 +34,7 @@ public class DeviceInfoHandler : ResponseHandler
         }
     }
 
-    public DeviceInfoHandler()
+    public DeviceInfoHandler5()
     {
         Record = new mnpsnfkcsr();
     }

@@ -4,14 +4,10 @@
 /// them and no built file reads a field of theirs, so, like 010's OpaquePayload records, each
 /// carries its bytes as they stand; the handler picks the overload by the payload's runtime type.
 /// </summary>
-public class AccountEnvelope : OpaquePayload { }
 public class ActionReply : OpaquePayload { }
-public class AddressEnvelope : OpaquePayload { }
 public class AddressWrapperPayload : OpaquePayload { }
-public class AltPayloadMessage : OpaquePayload { }
 public class AnnouncementData : OpaquePayload { }
 public class BasicInfoMessage : OpaquePayload { }
-public class BlobChunkMessage : OpaquePayload { }
 public class BytePayload : OpaquePayload { }
 public class CalibrationPayload : OpaquePayload { }
 public class ChannelEntry : OpaquePayload { }
@@ -22,7 +18,6 @@ public class ChannelReply : OpaquePayload { }
 public class ChannelReport : OpaquePayload { }
 public class ChannelResult : OpaquePayload { }
 public class ChannelUpdate : OpaquePayload { }
-public class ChunkResponse : OpaquePayload { }
 public class ClockEntry : OpaquePayload { }
 public class ClockNotice : OpaquePayload { }
 public class ClockPayload : OpaquePayload { }
@@ -32,13 +27,8 @@ public class ClockReply : OpaquePayload { }
 public class ClockReport : OpaquePayload { }
 public class ClockResult : OpaquePayload { }
 public class ClockUpdate : OpaquePayload { }
-public class CodeData : OpaquePayload { }
 public class ConfigPayload : OpaquePayload { }
-public class ContainerResponse : OpaquePayload { }
-public class ContentDataPart : OpaquePayload { }
-public class ContentSummaryPart : OpaquePayload { }
 public class CredentialsData : OpaquePayload { }
-public class DataResponse2 : OpaquePayload { }
 public class DefaultStatusBody : OpaquePayload { }
 public class DescriptorData : OpaquePayload { }
 public class DescriptorInfo : OpaquePayload { }
@@ -50,24 +40,16 @@ public class DeviceReport : OpaquePayload { }
 public class DeviceSetting : OpaquePayload { }
 public class DeviceStatus2 : OpaquePayload { }
 public class EnableOrDisableResponse : OpaquePayload { }
-public class EndpointMessage : OpaquePayload { }
-public class EnvelopeData : OpaquePayload { }
 public class EuiPayload : OpaquePayload { }
 public class ExtendedInfoMessage : OpaquePayload { }
 public class ExtendedResponse : OpaquePayload { }
 public class FaceplateBlock : OpaquePayload { }
 public class FamilyDeviceReport : OpaquePayload { }
-public class FilterEnvelope : OpaquePayload { }
-public class FingerprintMessage : OpaquePayload { }
-public class FlagsPayload : OpaquePayload { }
-public class FrameData : OpaquePayload { }
 public class GenericPayload : OpaquePayload { }
 public class GreenPhyMessage : OpaquePayload { }
-public class GroupBitmapMessage : OpaquePayload { }
 public class GuidPartResponse : OpaquePayload { }
 public class HeartbeatBlock : OpaquePayload { }
 public class I2cReadReplyMessage : OpaquePayload { }
-public class IndexedResponse : OpaquePayload { }
 public class InfoData : OpaquePayload { }
 public class ItemData : OpaquePayload { }
 public class KeyBlock : OpaquePayload { }
@@ -94,7 +76,6 @@ public class MeshResult : OpaquePayload { }
 public class MeshUpdate : OpaquePayload { }
 public class ModeBlock : OpaquePayload { }
 public class MultiPartChunk : OpaquePayload { }
-public class MultiPartResponse : OpaquePayload { }
 public class NodeEntry : OpaquePayload { }
 public class NodeNotice : OpaquePayload { }
 public class NodePayload : OpaquePayload { }
@@ -106,12 +87,8 @@ public class NodeResult : OpaquePayload { }
 public class NodeSummary : OpaquePayload { }
 public class NodeUpdate : OpaquePayload { }
 public class NoticeData : OpaquePayload { }
-public class PartResponse : OpaquePayload { }
-public class PartialResponse : OpaquePayload { }
 public class PayloadInfo : OpaquePayload { }
 public class PeripheralPayload : OpaquePayload { }
-public class PortData : OpaquePayload { }
-public class PreferencesEnvelope : OpaquePayload { }
 public class PrimaryResult : OpaquePayload { }
 public class ProvisioningPayload : OpaquePayload { }
 public class QueueEntry : OpaquePayload { }
@@ -124,11 +101,8 @@ public class QueueReport : OpaquePayload { }
 public class QueueResult : OpaquePayload { }
 public class QueueUpdate : OpaquePayload { }
 public class ReadinessBlock : OpaquePayload { }
-public class RecordResponse : OpaquePayload { }
 public class RegionResponse : OpaquePayload { }
-public class RequestData : OpaquePayload { }
 public class ResponseBody : OpaquePayload { }
-public class ResponseBody2 : OpaquePayload { }
 public class ResultInfo : OpaquePayload { }
 public class RouteNotice : OpaquePayload { }
 public class RoutePayload : OpaquePayload { }
@@ -163,7 +137,6 @@ public class SettingsBlock : OpaquePayload { }
 public class SetupReply : OpaquePayload { }
 public class ShortPartResponse : OpaquePayload { }
 public class ShortPayload : OpaquePayload { }
-public class SignalMessage : OpaquePayload { }
 public class SignedBytePayload : OpaquePayload { }
 public class SlotEntry : OpaquePayload { }
 public class SlotNotice : OpaquePayload { }
@@ -174,11 +147,9 @@ public class SlotReply : OpaquePayload { }
 public class SlotReport : OpaquePayload { }
 public class SlotResult : OpaquePayload { }
 public class SlotUpdate : OpaquePayload { }
-public class SourceResponse : OpaquePayload { }
 public class StateBlock : OpaquePayload { }
 public class StatusBlock : OpaquePayload { }
 public class StatusSummaryResponse : OpaquePayload { }
-public class SubtreeDataMessage : OpaquePayload { }
 public class TextPayload2 : OpaquePayload { }
 public class TextUpdatePayload : OpaquePayload { }
 public class TimerEntry : OpaquePayload { }
@@ -189,12 +160,9 @@ public class TimerReply : OpaquePayload { }
 public class TimerReport : OpaquePayload { }
 public class TimerResult : OpaquePayload { }
 public class TimerUpdate : OpaquePayload { }
-public class TimestampMessage : OpaquePayload { }
 public class TokenData : OpaquePayload { }
 public class TransmitPowerCommand : OpaquePayload { }
 public class TristimulusData : OpaquePayload { }
-public class UShortResponse : OpaquePayload { }
-public class WrapperData : OpaquePayload { }
 public class WrapperResponse : OpaquePayload { }
 public class ZoneEntry : OpaquePayload { }
 public class ZoneNotice : OpaquePayload { }

@@ -23,6 +23,7 @@ public class RecordInfo : IRecordSerializer
 
     public uint count { get { return _count; } set { _count = value; } }
     public uint qnklymadvc { get { return _count; } set { _count = value; } }
+    public uint chipID { get { return _count; } set { _count = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
@@ -53,6 +54,7 @@ public class EnablePayload : IRecordSerializer
 
     public byte value { get { return _value; } set { _value = value; } }
     public byte kedordbibd { get { return _value; } set { _value = value; } }
+    public byte enabled { get { return _value; } set { _value = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
@@ -351,6 +353,7 @@ public class NestedUIntResponse : IRecordSerializer
     private RecordInfo _aljilkdehh;
 
     public RecordInfo aljilkdehh { get { return _aljilkdehh; } set { _aljilkdehh = value; } }
+    public RecordInfo chipID { get { return _aljilkdehh; } set { _aljilkdehh = value; } }
 
     public NestedUIntResponse()
     {
@@ -744,7 +747,7 @@ public class pjtbkeyfju : IRecordSerializer
 /// <summary>
 /// One entry of a device list: the total number of entries, this entry's index, then the entry.
 /// </summary>
-public class EntryListMessage : IRecordSerializer
+public partial class EntryListMessage : IRecordSerializer
 {
     private ushort _mtgtqqoqgw;
     private ushort _mtgtqqoqgx;

@@ -19,6 +19,21 @@ namespace Diagnostics2
             System.Diagnostics.Trace.WriteLine(args == null || args.Length == 0 ? format : string.Format(format, args));
         }
 
+        public static void Debug(string message)
+        {
+            System.Diagnostics.Trace.WriteLine(message);
+        }
+
+        public static void LogInfo(string message)
+        {
+            System.Diagnostics.Trace.WriteLine(message);
+        }
+
+        public static void Verbose(string message)
+        {
+            System.Diagnostics.Trace.WriteLine(message);
+        }
+
         public static void LogError(string message)
         {
             System.Diagnostics.Trace.TraceError(message);
@@ -49,6 +64,11 @@ namespace Diagnostics2
 /// </summary>
 public partial class Logger
 {
+    public static void DebugLogMessage(string message)
+    {
+        Diagnostics2.Logger.Log(message);
+    }
+
     public static Logger Instance { get; } = new Logger();
 
     public static void Log(string message)

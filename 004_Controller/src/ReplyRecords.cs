@@ -10,7 +10,7 @@ using System;
 // nobody reads (DetailData3, LinkTarget...) is carried as it stands, last in its record.
 
 /// <summary>
-/// The active flag, read as Active or activeFlag.
+/// The active flag, read as Active, activeFlag or Flag.
 /// </summary>
 public class ActiveFlagData : IRecordSerializer
 {
@@ -18,6 +18,7 @@ public class ActiveFlagData : IRecordSerializer
 
     public byte Active { get { return _Active; } set { _Active = value; } }
     public byte activeFlag { get { return _Active; } set { _Active = value; } }
+    public byte Flag { get { return _Active; } set { _Active = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
@@ -280,6 +281,7 @@ public class FilterResponse : IRecordSerializer
     private EnumCodec.TShowFilterMode _iuufuvxdsj;
 
     public EnumCodec.TShowFilterMode iuufuvxdsj { get { return _iuufuvxdsj; } set { _iuufuvxdsj = value; } }
+    public EnumCodec.TShowFilterMode FilterMode { get { return _iuufuvxdsj; } set { _iuufuvxdsj = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
@@ -522,6 +524,7 @@ public class ByteResponse : IRecordSerializer
     private byte _crwnywdwdp;
 
     public byte crwnywdwdp { get { return _crwnywdwdp; } set { _crwnywdwdp = value; } }
+    public byte sunriseHour { get { return _crwnywdwdp; } set { _crwnywdwdp = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
@@ -919,6 +922,8 @@ public class DetailResponse : IRecordSerializer
     private DetailData3 _dydgvapsaq;
 
     public DetailData3 dydgvapsaq { get { return _dydgvapsaq; } set { _dydgvapsaq = value; } }
+    // The same settings as the detail data DetailedResponseHandler keeps.
+    public DetailData energyData { get { return new DetailData { Data = _dydgvapsaq.Data }; } }
 
     public DetailResponse()
     {
@@ -1730,7 +1735,6 @@ public class ProfileData3 : OpaquePayload { }
 public class LinkTarget : OpaquePayload { }
 public class ConfigurationBlock : OpaquePayload { }
 public class AttributeSet : OpaquePayload { }
-public class Criteria : OpaquePayload { }
 public class TStartFpMqttStackWithIdResponse : OpaquePayload { }
 
 /// <summary>

@@ -10,58 +10,35 @@ global using CalibrationResponse = CalStageReport;
 /// field of theirs, so their layout is not known here: like 010's OpaquePayload records, each
 /// carries its bytes as they stand. ResponseHandler picks the overload by the payload's runtime type.
 /// </summary>
-public class AddressIndexPayload : OpaquePayload { }
-public class AddressResponse : OpaquePayload { }
-public class AmplifierStatusData : OpaquePayload { }
 public class BlockData : OpaquePayload { }
 public class BlockData2 : OpaquePayload { }
-public class BodyData : OpaquePayload { }
 public class CalibrationData : OpaquePayload { }
 public class ColorPrimaries : OpaquePayload { }
-public class CommandTag : OpaquePayload { }
 public class ConfigData : OpaquePayload { }
 public class ConfigurationData : OpaquePayload { }
 public class ContextData : OpaquePayload { }
 public class ContextInfo : OpaquePayload { }
-public class CountData : OpaquePayload { }
-public class CountReply : OpaquePayload { }
 public class CounterData : OpaquePayload { }
 public class DataBlockResponse : OpaquePayload { }
 public class DefaultFieldPayload : OpaquePayload { }
 public class DefaultMessageContent : OpaquePayload { }
 public class DescriptorData2 : OpaquePayload { }
-public class DescriptorData3 : OpaquePayload { }
-public class DescriptorResponse2 : OpaquePayload { }
 public class DescriptorResponseData : OpaquePayload { }
 public class DescriptorValue : OpaquePayload { }
 public class DetailData : OpaquePayload { }
-public class DetailReply : OpaquePayload { }
 public class DetailResponse2 : OpaquePayload { }
 public class DetailsPayload : OpaquePayload { }
 public class DeviceInfoData : OpaquePayload { }
 public partial class DeviceInfoResponse : OpaquePayload { }
 public class EntryData : OpaquePayload { }
-public class EntryListResponse : OpaquePayload { }
 public class ErrorData : OpaquePayload { }
 public class ErrorData2 : OpaquePayload { }
-public class ExistsResponse : OpaquePayload { }
-public class ExtendedStatusReport : OpaquePayload { }
 public class FaceplateState : OpaquePayload { }
-public class FirmwareStatusData : OpaquePayload { }
-public class FlagReply : OpaquePayload { }
-public class FlagResponse : OpaquePayload { }
 public class FragmentResponse2 : OpaquePayload { }
 public class GuidResponse : OpaquePayload { }
-public class IdListResponse : OpaquePayload { }
-public class ImageChunkResponse : OpaquePayload { }
-public class IndexReply : OpaquePayload { }
-public class InterfaceHeader : OpaquePayload { }
-public class InterfaceResponse : OpaquePayload { }
-public class ItemReply : OpaquePayload { }
 public class KeyChallenge : OpaquePayload { }
 public class LimitsData : OpaquePayload { }
 public class LinkLayer : OpaquePayload { }
-public class MeasurementData : OpaquePayload { }
 public class MetadataData : OpaquePayload { }
 public class ModeData : OpaquePayload { }
 public class ModeData2 : OpaquePayload { }
@@ -69,22 +46,12 @@ public class ModelData : OpaquePayload { }
 public class NotifyResponse : OpaquePayload { }
 public class OptionData : OpaquePayload { }
 public class OptionsData : OpaquePayload { }
-public class PageResponse : OpaquePayload { }
-public class ParameterSetData : OpaquePayload { }
 public class PayloadData : OpaquePayload { }
-public class PayloadReply : OpaquePayload { }
-public class PayloadResponse : OpaquePayload { }
 public class PayloadResponse2 : OpaquePayload { }
-public class ProfileData : OpaquePayload { }
 public class ProfileData2 : OpaquePayload { }
-public class PropagatorAck : OpaquePayload { }
-public class PropagatorPayload : OpaquePayload { }
 public class RangeData : OpaquePayload { }
 public class RawData : OpaquePayload { }
-public class RawPayloadResponse : OpaquePayload { }
 public class ReadingPayload : OpaquePayload { }
-public class ReadyFlagData : OpaquePayload { }
-public class RecordChunkResponse : OpaquePayload { }
 public class RecordData : OpaquePayload { }
 public class RecordData2 : OpaquePayload { }
 public class RecordPayload : OpaquePayload { }
@@ -95,24 +62,15 @@ public class ResultPayload : OpaquePayload { }
 public class SampleData : OpaquePayload { }
 public class ScheduleData : OpaquePayload { }
 public class SecurePayload : OpaquePayload { }
-public class SequenceNumberData : OpaquePayload { }
 public class ShortIdResponse : OpaquePayload { }
 public class ShortResponse2 : OpaquePayload { }
 public class SignatureData : OpaquePayload { }
 public class StatusData : OpaquePayload { }
 public class StatusData2 : OpaquePayload { }
-public class StatusReply : OpaquePayload { }
 public class StatusReport2 : OpaquePayload { }
-public class StringResponse : OpaquePayload { }
 public class SummaryData : OpaquePayload { }
 public class TargetReply : OpaquePayload { }
 public class TargetResponse : OpaquePayload { }
-// A text reply's record is the text's bytes as they stand (TextHandler decodes them as ASCII), so
-// its Bytes are the record's Data.
-public class TextPayload : OpaquePayload
-{
-    public byte[] Bytes { get { return Data; } set { Data = value; } }
-}
 public partial class TextResponse : OpaquePayload
 {
     public TextResponse() { }
@@ -120,26 +78,18 @@ public partial class TextResponse : OpaquePayload
     public byte[] Bytes { get { return Data; } set { Data = value; } }
 }
 public class ThresholdData : OpaquePayload { }
-public class TimestampData : OpaquePayload { }
-public class TimingData : OpaquePayload { }
 public class ValueResponse : OpaquePayload { }
-public class VersionData : OpaquePayload { }
 public class WrappedDeviceResponse : OpaquePayload { }
 public class WrappedTargetResponse : OpaquePayload { }
-public class XmlSubtreeResponse : OpaquePayload { }
 public class mnpsnfkbuz : OpaquePayload { }
 public class mnpsnfkbvj : OpaquePayload { }
 public class mnpsnfkbvk : OpaquePayload { }
 public class mnpsnfkbvs : OpaquePayload { }
-public class mnpsnfkbvz : OpaquePayload { }
-public class mnpsnfkbwc : OpaquePayload { }
 public class mnpsnfkbwx : OpaquePayload { }
 public class mnpsnfkbwz : OpaquePayload { }
 public class mnpsnfkbxb : OpaquePayload { }
 public class mnpsnfkbxi : OpaquePayload { }
-public class mnpsnfkbxl : OpaquePayload { }
 public class mnpsnfkbxm : OpaquePayload { }
-public class mnpsnfkbxn : OpaquePayload { }
 public class mnpsnfkbxo : OpaquePayload { }
 public class mnpsnfkbxq : OpaquePayload { }
 public class mnpsnfkbxs : OpaquePayload { }
@@ -150,7 +100,6 @@ public class mnpsnfkbxy : OpaquePayload { }
 public class mnpsnfkbxz : OpaquePayload { }
 public class mnpsnfkbya : OpaquePayload { }
 public class mnpsnfkbyk : OpaquePayload { }
-public class mnpsnfkbyl : OpaquePayload { }
 public class mnpsnfkbyn : OpaquePayload { }
 public class mnpsnfkbyo : OpaquePayload { }
 public class mnpsnfkbyp : OpaquePayload { }
@@ -178,7 +127,6 @@ public class mnpsnfkcen : OpaquePayload { }
 public class mnpsnfkceu : OpaquePayload { }
 public class mnpsnfkcfl : OpaquePayload { }
 public class mnpsnfkcfn : OpaquePayload { }
-public class mnpsnfkcfp : OpaquePayload { }
 public class mnpsnfkcfq : OpaquePayload { }
 public class mnpsnfkcfs : OpaquePayload { }
 public class mnpsnfkcft : OpaquePayload { }
@@ -213,17 +161,12 @@ public class mnpsnfkcwi : OpaquePayload { }
 public class mnpsnfkcwj : OpaquePayload { }
 public class mnpsnfkcwk : OpaquePayload { }
 public class mnpsnfkcwm : OpaquePayload { }
-public class mnpsnfkcwn : OpaquePayload { }
 public class mnpsnfkcwo : OpaquePayload { }
-public class mnpsnfkcwp : OpaquePayload { }
 public class mnpsnfkcwq : OpaquePayload { }
 public class mnpsnfkcwr : OpaquePayload { }
-public class mnpsnfkcws : OpaquePayload { }
 public class mnpsnfkcwt : OpaquePayload { }
-public class mnpsnfkcwu : OpaquePayload { }
 public class mnpsnfkcwv : OpaquePayload { }
 public class mnpsnfkcwy : OpaquePayload { }
-public class mnpsnfkcxb : OpaquePayload { }
 public class mnpsnfkcxe : OpaquePayload { }
 public class mnpsnfkcxj : OpaquePayload { }
 public class mnpsnfkcxk : OpaquePayload { }

@@ -122,7 +122,17 @@ public partial class EnumCodec
         kPublishingPropagatorResponseOpcode_NoExtraData,
         kPublishingPropagatorResponseOpcode_GetProgressResponse,
         kPublishingPropagatorResponseOpcode_GetErrorResponse,
-        kPublishingPropagatorResponseOpcode_StartStopResponse
+        kPublishingPropagatorResponseOpcode_StartStopResponse,
+        // 004's PublishingPropagatorHandler: a start accepted, a run waiting for its next sequence, a run complete
+        // (this version's replies name no such opcodes, so these take the next values).
+        PublishingPropagatorStatusAccepted = 4,
+        PublishingPropagatorStatusSequenceWaiting = 5,
+        PublishingPropagatorStatusComplete = 6,
+        // 004's SubscriptionResponseHandler: the same three under its names (a publish answered, one asking for
+        // the file selection, an edit's end).
+        PubResp = PublishingPropagatorStatusAccepted,
+        PubRespWithFileSelectionReq = PublishingPropagatorStatusSequenceWaiting,
+        EditResp = PublishingPropagatorStatusComplete
     }
 
     /// <summary>
@@ -141,7 +151,11 @@ public partial class EnumCodec
         kPublishingPropagatorStatus_NotStarted,
         kPublishingPropagatorStatus_TaskNotStartedYet,
         // The names the controller, service and UI code use for members above.
-        NotStarted = kPublishingPropagatorStatus_NotStarted
+        NotStarted = kPublishingPropagatorStatus_NotStarted,
+        // 004's PublishingPropagatorHandler: a run ended without error.
+        PublishingPropagatorStatusOK = kPublishingPropagatorStatus_CommandOK,
+        // 004's SubscriptionResponseHandler.
+        OK = kPublishingPropagatorStatus_CommandOK
     }
 
     public enum RadioHardwareType
@@ -219,7 +233,10 @@ public partial class EnumCodec
         OnOffValid = kSetLampStateOptions_SetOnOff,
         IntensityPercentageAbsolute = kSetLampStateOptions_SetBrightness,
         PhotosensorIntensityRelative = kSetLampStateOptions_SetChromaticity,
-        DisableLampsWhenTurnedOn = kSetLampStateOptions_SetWhiteLevel
+        DisableLampsWhenTurnedOn = kSetLampStateOptions_SetWhiteLevel,
+        // 004's faceplate handlers: a button's options when its chunk names none (all four parts).
+        ActiveAlways = kSetLampStateOptions_SetAll,
+        ALL_CHANNELS_ON = kSetLampStateOptions_SetAll
     }
 
     public enum SetMasterOptions
@@ -520,7 +537,12 @@ public partial class EnumCodec
         /// </summary>
         kSetupCommandType_GetDefaultNetworkResponse = 107,
         kSetupCommandType_SetNetworkParameters = 108,
-        kSetupCommandType_CommitNetworkParameters = 109
+        kSetupCommandType_CommitNetworkParameters = 109,
+        // 004's StatusResponseHandler2 and its subclasses (callbacks.cs): the firmware transfer replies they
+        // take (a page's status, a page's end with its block map, the transfer's end).
+        SetupPageStatus = kSetupCommandType_BeginFirmwareFileTransferPageResponse,
+        SetupFirmwareVersion = kSetupCommandType_EndFirmwareFileTransferPageResponse,
+        SetupAction = kSetupCommandType_EndFirmwareFileTransferResponse
     }
 
     /// <summary>
@@ -549,7 +571,9 @@ public partial class EnumCodec
         kShowInstructionType_SceneWithMb,
         kShowInstructionType_DimmingProfileSceneWithMb,
         kShowInstructionType_RemoteShow,
-        kShowInstructionType_ContentPointer
+        kShowInstructionType_ContentPointer,
+        // 004's ContentDataHandler: the end of a show (no instruction type of this protocol is 0).
+        SHOW_END_END = 0
     }
 
     public enum StoreTimestampOptions
@@ -576,7 +600,9 @@ public partial class EnumCodec
         kStoreXMLSubtreeDataResponse_OffsetError,
         kStoreXMLSubtreeDataResponse_MissingData,
         kStoreXMLSubtreeDataResponse_ConfigStorageError,
-        kStoreXMLSubtreeDataResponse_InvalidXMLFormat
+        kStoreXMLSubtreeDataResponse_InvalidXMLFormat,
+        // 004's SubtreeDataHandler: a store that failed.
+        XML_REQUEST_ERROR = kStoreXMLSubtreeDataResponse_InvalidXMLFormat
     }
 
     /// <summary>
@@ -955,6 +981,8 @@ public partial class EnumCodec
     public enum TExists
     {
         kExists_no,
-        kExists_yes
+        kExists_yes,
+        // 004's ExistsStatusHandler: a device that does not exist.
+        TExistsNo = kExists_no
     }
 }

@@ -123,7 +123,9 @@ public partial class EnumCodec {
         // The names the device facade (DeviceController, ControllerSession) uses.
         Instructions = kContentType_Show,
         Pairs = kContentType_ShowStep,
-        Text = kContentType_FaceplateCfg
+        Text = kContentType_FaceplateCfg,
+        // 004's ContentDataHandler: a file that holds no content (no image).
+        NOT_AN_IMAGE = kContentType_NoContent
     }
 
     public enum DeviceFamilyType : int {
@@ -162,7 +164,9 @@ public partial class EnumCodec {
         // 008's FirmwareUpgrader (hidden name kept): the device type of the controller's own radio, upgraded
         // through the controller's link at address 0 (the ZigBee USB stick, as ILampGateway's dongle is);
         // written from its callers' use, a guess to recheck.
-        Lkndtnmo = kDeviceType_USBStick
+        Lkndtnmo = kDeviceType_USBStick,
+        // 004's DeviceListHandler: a lamp.
+        DeviceTypeLamp = kDeviceType_Bulb
     }
 
     public enum DiagnosticTestName : int {
@@ -353,7 +357,13 @@ public partial class EnumCodec {
 		kGetXMLSubtreeFromConfigurationResponse_OK =	0,
 		kGetXMLSubtreeFromConfigurationResponse_TotalLengthTooBig =	1,
 		kGetXMLSubtreeFromConfigurationResponse_ParentNodeDoesNotExist =	2,
-		kGetXMLSubtreeFromConfigurationResponse_XMLParseError =	3
+		kGetXMLSubtreeFromConfigurationResponse_XMLParseError =	3,
+	    // 004's ConfigurationDataHandler: a subtree read, a path that names no node.
+	    GET_XML_SUBTREE_FROM_CONFIGURATION_RESPONSE_STATUS_SUCCESS = kGetXMLSubtreeFromConfigurationResponse_OK,
+	    GET_XML_SUBTREE_FROM_CONFIGURATION_RESPONSE_STATUS_INVALID_FROM_PATH = kGetXMLSubtreeFromConfigurationResponse_ParentNodeDoesNotExist,
+	    // 004's XmlSubtreeResponseHandler: the same two under its names.
+	    success = kGetXMLSubtreeFromConfigurationResponse_OK,
+	    errorReadingFile = kGetXMLSubtreeFromConfigurationResponse_ParentNodeDoesNotExist
 	}
 
     /// <summary>
@@ -485,7 +495,13 @@ public partial class EnumCodec {
         // 008's LocalAddressPublisher: where a device forwards a group's requests (the time trigger
         // runner's timer, the Ethernet link to the keypads).
         TIME = kInterfaceType_Timer,
-        ETHERNET = kInterfaceType_Eth
+        ETHERNET = kInterfaceType_Eth,
+        // 004's DeviceListHandler: a device list's pages, the serial link's state, the WiFi state, no interface (its
+        // virtual interface is none of this protocol's, so it takes the next value).
+        InterfaceTypeVirtual = 37,
+        InterfaceTypeSerial = kInterfaceType_Usb,
+        InterfaceTypeWiFi = kInterfaceType_Wifi,
+        InterfaceTypeNone = kInterfaceType_None
     }
 
     public enum K3150HardwareVersion : int {
@@ -596,7 +612,23 @@ public partial class EnumCodec {
         SUCCESS = kStatus_Success,
         Success = kStatus_Success,
         ks_ok = kStatus_Success,
-        success = kStatus_Success
+        success = kStatus_Success,
+        // 004's PublishingPropagatorHandler: the publishing propagator's failure.
+        OblaniaStatusCodeFirmwareSetLedStateCorrupt = kStatus_PublishingPropagatorError,
+        // 004's handlers: a device answering from its bootloader (DeviceInfoHandler5 reports it itself, no reply
+        // carries it), a reply that fails its format check, and the interpan handlers' failed reply and transport.
+        DFU_MODE = 39,
+        PayloadFormatError = kStatus_InvalidLength,
+        StatusFail = kStatus_Error,
+        TransportFail = kStatus_SerialMessageSendFail,
+        // 004's MultiPartResponseHandler: a fixture with no ping reply.
+        Failure = kStatus_Error,
+        // 004's ConfigurationDataHandler: a subtree that could not be read.
+        OBLANIA_STATUS_UNKNOWN = kStatus_Error,
+        // 004's SubscriptionResponseHandler: a publish that failed.
+        PublishFailed = kStatus_PublishingPropagatorError,
+        // 004's XmlSubtreeResponseHandler: a subtree that could not be read.
+        failure = kStatus_Error
     }
 
     public enum OblaniaStatusPayloadType : int {
@@ -631,7 +663,11 @@ public partial class EnumCodec {
         Broadcast = kMessageType_Broadcast,
         Local = kMessageType_Local,
         Setup = kMessageType_Setup,
-        Unicast = kMessageType_Unicast
+        Unicast = kMessageType_Unicast,
+        // 004's ExistsStatusHandler: a reply message (no message of this protocol has that type).
+        MessageTypeResponse = 6,
+        // 004's ContentDataHandler: the header of a file's instruction list (no destination).
+        IMGBLOCK_TYPE_INSTR = kMessageType_NoDestination
     }
 
     /// <summary>

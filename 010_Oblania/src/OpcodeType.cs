@@ -944,6 +944,11 @@ public partial class EnumCodec
         kOpcodeType_StoreGuidBatch                                  = 1137,
         kOpcodeType_InvokeWithBytes                                 = 1138,
         kOpcodeType_StoreHubSecurity                                = 1139,
+        /// <summary>
+        /// The opcode 004's ExistsStatusHandler names an exists reply's question by (a device exists); no
+        /// message of this protocol asks it.
+        /// </summary>
+        OpcodeTypeDeviceExists                                      = 1050,
 
 	};
 }
