@@ -1,5 +1,3 @@
-// Moved out of callbacks.cs: its other handlers read fields of reply payloads whose layout no file
-// holds.
 using System;
 using System.Linq;
 using Oblania.Generated;

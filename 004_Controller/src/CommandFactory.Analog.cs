@@ -12,7 +12,7 @@ using Opcode = EnumCodec.OpcodeType;
 /// output's polarity (SetCCOutputNormalState), the inputs' calibration (SetStartInternalCalibration),
 /// a dimmer control's second channel and the configuration value (AnalogSettingsCommand), a channel's
 /// functions (HalAnalogCommand), an output's default intensity (SetDefaultSettingsOpts, as
-/// CpuMessageBuilder writes it), and those 010 had no record for: the emergency master group, an
+/// CpuMessageBuilder writes it), and, in 010 records of their own: the emergency master group, an
 /// output's trims, the inputs' confidence and the dimmer's reset on an emergency.
 /// </summary>
 public static partial class CommandFactory

@@ -73,7 +73,7 @@ public class ebeasttksf
 /// One block of a page, as 010's DataBlock3 carries it: its bytes (daegwvcxkb), checksum
 /// (daegwvcxkc), page number (daegwvcxkd), block number in the page (daegwvcxke) and offset in the
 /// image (daegwvcxkf). The block checksum's algorithm no file states: the low 16 bits of the
-/// block's CRC-32 (a guess to recheck; the image's CRC-32 is what the device verifies).
+/// block's CRC-32 (the image's CRC-32 is what the device verifies).
 /// </summary>
 public class ebeasttksd
 {

@@ -1,5 +1,3 @@
-// Moved out of ResponseHandlers.2.cs: its other classes repeat built handlers
-// (ResultResponseHandler) or do not compile.
 using Diagnostics2;
 using Oblania.Controller.Response;
 using Oblania.Generated;

@@ -3,9 +3,8 @@ using System.Linq;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// LightingViewModel's keypad faceplate upgrade (moved here whole from LightingViewModel.cs; called by nothing). Held
-/// out of the build: its reads (fvsyrjoxee/fvsyrjoxgu/fvsyrjoxgy and their response records, FaceplateKind.DoubleClick,
-/// CurveType.ADAPTIVE) are those 008's NetworkProvisioner.14 makes, written with that file.
+/// LightingViewModel's keypad faceplate upgrade, called by nothing. Out of the build: its FaceplateKind.DoubleClick and
+/// CurveType.ADAPTIVE are in neither of 005's eBeastKeyPadtype / DimCurveType.
 /// </summary>
 public partial class LightingViewModel
 {

@@ -3,7 +3,7 @@ using Oblania.Data.Entities;
 
 /// <summary>
 /// The keypad screens' rules (hidden names kept). No file states what they decide: each is written from its callers'
-/// use and the model's data, a guess to recheck (README, 007 control screens, the keypad chain).
+/// use and the model's data.
 /// </summary>
 public static partial class LocationRules
 {

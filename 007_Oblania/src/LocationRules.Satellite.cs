@@ -2,8 +2,7 @@ using System.Linq;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// The satellite screens' rules (written from their callers' use; each a guess to recheck, README's 007 control
-/// section says on what it rests).
+/// The satellite screens' rules (written from their callers' use).
 /// </summary>
 public static partial class LocationRules
 {

@@ -40,8 +40,7 @@ public partial class ViewModelFactory : IDialogService2
         return await ExecuteAsync(new DeviceEntryViewModel(device));
     }
 
-    // The common tree's items, the common dialogs and the light content screens (moved from .Controller/.6, whose
-    // other screens are not all built yet).
+    // The common tree's items, the common dialogs and the light content screens.
 
     /// <summary>
     /// This creates the root of the tree. Child items are built through the Create*TreeItemAsync
@@ -226,8 +225,7 @@ public partial class ViewModelFactory : IDialogService2
 
     public Task<OperationErrorViewModel> qjryummqun(string title, string contextLine1, string contextLine2, string cancelContent, string againContent) => CreateOperationErrorAsync(title, contextLine1, contextLine2, cancelContent, againContent);
 
-    // Diagnostics, the device details, the pickers, the hub tree item and the control groups screen, moved from .Controller (its other screens are
-    // not all built yet).
+    // Diagnostics, the device details, the pickers, the hub tree item and the control groups screen.
     /// <summary>The control groups tab's screen (ControlViewModel's GoToControlGroups).</summary>
     public async Task<MasterGroupControlViewModel> CreateMasterGroupControlViewModel(Location location, AppContext appContext)
     {

@@ -5,8 +5,7 @@ using Oblania.MockUp.Modules.KeypadControl;
 using Oblania.MockUp.Modules.LampControl;
 
 /// <summary>
-/// The keypad screen's makers (its options dialog, buttons, their scene builders and the linked keypad rows), moved
-/// here from .Controller and .6, which wait on the control screen and the satellite setups.
+/// The keypad screen's makers (its options dialog, buttons, their scene builders and the linked keypad rows).
 /// </summary>
 public partial class ViewModelFactory : IDialogService2
 {

@@ -9,8 +9,7 @@ using Oblania.MockUp.Modules.SatelliteControl.DmxInput;
 using Oblania.MockUp.Modules.SatelliteControl.Telnet;
 
 /// <summary>
-/// The satellite screen's makers, moved here from ViewModelFactory.6 and .Controller so they build with the screens they
-/// make.
+/// The satellite screen's makers.
 /// </summary>
 public partial class ViewModelFactory : IDialogService2
 {

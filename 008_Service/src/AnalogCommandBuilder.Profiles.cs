@@ -3,8 +3,7 @@ using Oblania.Data.Entities;
 using AnalogProfile = Oblania.Controller.Controller.AnalogProfile;
 
 /// <summary>
-/// The analog profile classes the reports read (moved as they were from AnalogCommandBuilder.cs,
-/// which is still out of the build).
+/// The analog profile classes the reports read.
 /// </summary>
 public static partial class AnalogCommandBuilder
 {

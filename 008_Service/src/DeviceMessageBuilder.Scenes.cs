@@ -6,8 +6,8 @@ using System.Threading.Tasks;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// DeviceMessageBuilder's mapping of a scene's states onto the location's groups (moved here from
-/// DeviceMessageBuilder.cs as they were): the scene publish and the scene report read them.
+/// DeviceMessageBuilder's mapping of a scene's states onto the location's groups: the scene publish and the
+/// scene report read them.
 /// </summary>
 internal static partial class DeviceMessageBuilder
 {

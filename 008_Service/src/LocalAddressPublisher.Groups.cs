@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// LocalAddressPublisher's group maps of a device's emitters (moved here from
-/// LocalAddressPublisher.cs as they were): the group membership its CPU keeps.
+/// LocalAddressPublisher's group maps of a device's emitters: the group membership its CPU keeps.
 /// </summary>
 public static partial class LocalAddressPublisher
 {

@@ -6,8 +6,8 @@ using Oblania.Data.Entities;
 using LampKind = Oblania.Data.Entities.LampType;
 
 /// <summary>
-/// LocalAddressPublisher's check of a satellite's master group (moved here from
-/// LocalAddressPublisher.cs as it was): AnalogCommandBuilder's analog input confidence reads it.
+/// LocalAddressPublisher's check of a satellite's master group: AnalogCommandBuilder's analog input
+/// confidence reads it.
 /// </summary>
 public static partial class LocalAddressPublisher
 {

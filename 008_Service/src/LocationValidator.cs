@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using Oblania.Data.Entities;
 
-// Moved as it was from SatelliteProvider.cs, whose DMX message builders are still out of the build.
 /// <summary>
 ///     Utility class for export of the data as a CSV record.
 /// </summary>

@@ -3,7 +3,7 @@ using System.Linq;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// PublishingExtensions' channel change unit (moved here from PublishingExtensions.cs as it was): each device of the
+/// PublishingExtensions' channel change unit: each device of the
 /// network but the hubs is sent the pending network to join (DeviceCache.BuildZigbeeInfoActions).
 /// </summary>
 public static partial class PublishingExtensions

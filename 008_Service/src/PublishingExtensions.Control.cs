@@ -5,8 +5,8 @@ using System.Linq;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// PublishingExtensions' publish units of keypads and shows (moved here from PublishingExtensions.cs
-/// as they were): they rest on KeypadLogicBuilder and TimeTriggerCommandBuilder alone.
+/// PublishingExtensions' publish units of keypads and shows: they rest on KeypadLogicBuilder and
+/// TimeTriggerCommandBuilder alone.
 /// </summary>
 public static partial class PublishingExtensions
 {

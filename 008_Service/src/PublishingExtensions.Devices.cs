@@ -4,9 +4,8 @@ using Oblania.Data.Entities;
 using MessageInterface = ServiceInterface;
 
 /// <summary>
-/// PublishingExtensions' publish units of groups, emitters and devices' own settings (moved here
-/// from PublishingExtensions.cs as they were): they rest on EmitterGroupPlanner and
-/// DeviceActionPlanner alone.
+/// PublishingExtensions' publish units of groups, emitters and devices' own settings: they rest on
+/// EmitterGroupPlanner and DeviceActionPlanner alone.
 /// </summary>
 public static partial class PublishingExtensions
 {

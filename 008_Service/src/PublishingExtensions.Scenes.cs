@@ -7,8 +7,8 @@ using Oblania.Data;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// PublishingExtensions' scene publish and master group addressing (moved here from
-/// PublishingExtensions.cs as they were): they rest on DeviceMessageBuilder alone, and the location
+/// PublishingExtensions' scene publish and master group addressing: they rest on DeviceMessageBuilder
+/// alone, and the location
 /// publish (DeviceSetFactory.Create) runs them.
 /// </summary>
 public static partial class PublishingExtensions

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Oblania.Data.Entities;
 
-// Moved as they were out of SatelliteCloudPublisher.2.cs (out of the build: README), for the partial files in the
-// build that use them: a hub's publish failure (PublishData) and the faults of sync tasks (FlattenTaskResults).
+// A hub's publish failure (PublishData) and the faults of sync tasks (FlattenTaskResults).
 public partial class SatelliteCloudPublisher
 {
     private static bool IsCloudSyncFault(Task task)

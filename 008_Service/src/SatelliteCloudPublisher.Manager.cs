@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// ICloudManager's members are the publisher's methods of the same job (README): a hub's network interface set
+/// ICloudManager's members are the publisher's methods of the same job: a hub's network interface set
 /// (SetNetworkInterfaceParameters), its telnet settings sent (SetTelnetState), remote access (the hubs bound to the
 /// cloud's message broker, ConnectToMqttBrokerAsync), the hubs' networks synced (StateSyncAllSatellitesAsync, .2.cs).
 /// The publish of the hubs' data model (PublishDataToSatelliteClouds) is in a file out of the build (its steps are

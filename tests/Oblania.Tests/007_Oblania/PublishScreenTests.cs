@@ -20,8 +20,8 @@ namespace Oblania.Tests.Screens
     /// The publish screen (PublishViewModel): a publish in which one hub fails lists that hub alone for retry; Ignore
     /// reports the failure passed over with the listed hub; Retry All publishes the listed hub again and, once it
     /// goes through, empties the list and reports success. The installation's connection is a stand-in that fails
-    /// the hubs it is told to (nothing in the program implements AppContext yet), and the factory's two tree calls
-    /// are made as the factory makes them (ViewModelFactory is not in the build); the screen's storage calls are
+    /// the hubs it is told to, and the factory's two tree calls are made as ViewModelFactory makes them; the
+    /// screen's storage calls are
     /// recorded, so the installation stays out of the shared test store (the sync tests upload what it holds). The constructor's WPF-dispatched
     /// commands don't load under Mono, so the screen is made without it and the commands' methods are run.
     /// </summary>

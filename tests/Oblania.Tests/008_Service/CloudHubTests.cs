@@ -52,8 +52,8 @@ namespace Oblania.Tests.Service
 
             using (CloudHub registry = (CloudHub)await SatelliteCloudService.LoadSatelliteBatchNoRefreshAsync(new ControllerSession(), location))
             {
-                // HubControllerService skips discovery; the cloud broker's links are not in the build
-                // here, so the hub stands as ConnectFailed with no key.
+                // HubControllerService skips discovery; the cloud broker's host is a hidden string, so its
+                // link does not connect here and the hub stands as ConnectFailed with no key.
                 Assert.IsType<HubControllerService>(registry);
                 Assert.True(registry.IsActive);
                 Assert.Equal(LinkStateCodes.N4StatusCode.ConnectFailed, registry.GetStatus(hub));

@@ -1,5 +1,3 @@
-// Moved out of KeypadResponses.cs: its InterpanHandlerWithResponse and InterpanStatusHandler do not
-// compile (the status of a KBasicSetupResponse, whose layout no file holds).
 using System;
 using System.Collections.Generic;
 using System.Collections.Concurrent;

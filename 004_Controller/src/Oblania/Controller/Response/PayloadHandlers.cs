@@ -1,5 +1,3 @@
-// Moved out of ResponseHandlers.cs: its other classes repeat built handlers
-// (ConfigHandler, StatusHandler, DescriptorHandler, ProfileHandler, RecordHandler and SessionHandler) or do not compile.
 using System.Text;
 using System.Collections.Generic;
 using Oblania.Controller.Response;

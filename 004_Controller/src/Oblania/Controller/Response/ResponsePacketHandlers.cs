@@ -1,5 +1,3 @@
-// Moved out of Responses.cs: its other classes repeat built handlers
-// (RecordResponseHandler and DataResponseHandler) or do not compile.
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -4,8 +4,7 @@ using Oblania.Data.Entities;
 namespace Oblania.MockUp.Modules.SatelliteControl
 {
     /// <summary>
-    /// Moved whole out of ControlSatellitesViewModel.cs and held out of the build (NotBuilt.props): nothing calls it,
-    /// and it waits on MasterGroupRules.IsOwnedBy, which no file defines and whose meaning (what makes a satellite own
+    /// Out of the build (NotBuilt.props): nothing calls it, and it waits on MasterGroupRules.IsOwnedBy, which no file defines and whose meaning (what makes a satellite own
     /// its DMX input master group) no use states.
     /// </summary>
     public partial class ControlSatellitesViewModel

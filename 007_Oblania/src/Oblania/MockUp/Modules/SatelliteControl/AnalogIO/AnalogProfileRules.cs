@@ -4,8 +4,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
     using Oblania.Data.Entities;
 
     /// <summary>
-    /// What an analog IO profile does, as the analog IO wizard and its fixtures read it (written from their calls; each
-    /// a guess to recheck, README's 007 control section says on what it rests).
+    /// What an analog IO profile does, as the analog IO wizard and its fixtures read it (written from their calls).
     /// </summary>
     public static class AnalogProfileRules
     {

@@ -10,7 +10,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.Telnet
     /// A command to a group (its logical address). Stand-in for the hub's telnet command layout, which no file holds:
     /// the bytes are the command's own fields in 010's codecs, in the order the export hands them over: the
     /// destination (the groupcast message type, the group's logical address), the opcode, then its 16-bit value if
-    /// it takes one. Recheck against the hub's telnet interface.
+    /// it takes one.
     /// </summary>
     public class GroupCommand : ILightingCommand
     {
