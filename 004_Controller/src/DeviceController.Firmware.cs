@@ -14,6 +14,10 @@ using SetupCommand = EnumCodec.SetupCommand;
 /// device number, hardware revision, version, file length, CRC-32, page count), the page's begin
 /// (PageHeader), its blocks (DataBlock3), its end (PageAddress; the reply's ledger has a bit for
 /// each block the device holds), the transfer's end and CommitFirmwareUpdate (hardware type, flag).
+/// Images a device keeps rather than runs: a satellite's linear images (UpdateLinearsWithStoredImage
+/// then updates its linears), the images a target propagates (EraseFirmwareImages clears its store
+/// first), and the checks that a propagator or device stored one (CommitPublishingPropagator,
+/// CommitFirmwareUpdateStoreImage).
 /// </summary>
 public partial class DeviceController
 {
@@ -61,22 +65,35 @@ public partial class DeviceController
     }
 
     /// <summary>
-    /// Refused: a satellite's linears are updated from the images it stores (setup
-    /// UpdateLinearsWithStoredImage, 004's LinearTransferHandler), whose request record no 010 file
-    /// holds.
+    /// A satellite's linears, from the images given: the satellite stores each, then updates its
+    /// linears from them (LinearUpgradeOperation). With no image it completes at once.
     /// </summary>
     public UpgradeOperation UpgradeLinear(DeviceAddress target, List<string> imagePaths)
     {
-        throw new NotSupportedException("No setup record of the device protocol carries the linear update (UpdateLinearsWithStoredImage) request.");
+        LinearUpgradeOperation operation = new LinearUpgradeOperation(this, imagePaths);
+        operation.Start(target);
+        return operation;
     }
 
     /// <summary>
-    /// Refused: opening a device to receive the images it propagates names no 010 request (the
-    /// publishing propagator's Start carries a number no file explains).
+    /// Setup UpdateLinearsWithStoredImage (010's LinearUpdateRecord): the satellite updates its
+    /// linears from the image it stores at the index, as the opcode says.
+    /// </summary>
+    public AckResponse UpdateLinears(DeviceAddress device, EnumCodec.TUpdateLinearsWithStoredImageOpcode opcode, int index)
+    {
+        return TransferStep(new AckResponse(), device, SetupCommand.kSetupCommandType_UpdateLinearsWithStoredImage,
+            new LinearUpdateRecord(opcode, index));
+    }
+
+    /// <summary>
+    /// Readies the target for the images it is to propagate: setup EraseFirmwareImages (no record)
+    /// clears the images it stores, so the images sent next fill its slots from 0.
     /// </summary>
     public FrameResponse OpenPropagation(DeviceAddress target)
     {
-        throw new NotSupportedException("No opcode or setup command of the device protocol carries the OpenPropagation request.");
+        FrameResponse response = new FrameResponse();
+        Send(MessageFactory.CreateSetupQuery(SetupCommand.kSetupCommandType_EraseFirmwareImages), Route(target), response);
+        return response;
     }
 
     /// <summary>An image the target stores to propagate, in the slot (the device number) given.</summary>
@@ -155,21 +172,25 @@ public partial class DeviceController
     }
 
     /// <summary>
-    /// Refused: whether a propagator holds an image by its id (FirmwareUpdater.IsDeviceReady, which
-    /// only DeviceFirmwareUpdater, out, calls): no 010 request names it.
+    /// Whether the propagator holds the publishing propagator's image of the id
+    /// (FirmwareUpdater.IsDeviceReady): setup CommitPublishingPropagator (010's UIntValue2: the id);
+    /// the handler fails with the device's code when the reply's is not 0.
     /// </summary>
     public GenericHandler GetAt(DeviceAddress device, uint propagatorId)
     {
-        throw new NotSupportedException("No opcode or setup command of the device protocol carries the GetAt (propagator image check) request.");
+        return TransferStep(new PropagatorCommitResponse(), device, SetupCommand.kSetupCommandType_CommitPublishingPropagator,
+            new UIntValue2(propagatorId));
     }
 
     /// <summary>
-    /// Refused: a device's readiness for a channel update (FirmwareUpdater.IsRemoteReady, which only
-    /// DeviceFirmwareUpdater, out, calls): no 010 request names it.
+    /// Whether the device stored the image the update names (FirmwareUpdater.IsRemoteReady): setup
+    /// CommitFirmwareUpdateStoreImage (010's EnvelopePacket: the update's bytes, length first); the
+    /// reply's byte is the device info's readiness flag.
     /// </summary>
     public DeviceInfoHandler2 GetDetails(DeviceAddress device, ChannelUpdate update)
     {
-        throw new NotSupportedException("No opcode or setup command of the device protocol carries the GetDetails (channel update readiness) request.");
+        return TransferStep(new StoredImageResponse(), device, SetupCommand.kSetupCommandType_CommitFirmwareUpdateStoreImage,
+            new EnvelopePacket(new LengthPrefixedBuffer((byte)update.Data.Length, update.Data)));
     }
 
     private T TransferStep<T>(T handler, DeviceAddress device, SetupCommand command, IMatrixSerializer record) where T : GenericHandler
@@ -198,13 +219,13 @@ public partial class DeviceConnection
 }
 
 /// <summary>
-/// The readiness flag FirmwareUpdater.IsRemoteReady reads (hidden name kept): refused, as the reply's
-/// layout no file holds (see DeviceController.GetDetails).
+/// The readiness flag FirmwareUpdater.IsRemoteReady reads (hidden name kept): the reply's first byte
+/// (the store-image reply's, see DeviceController.GetDetails); 0 without a reply.
 /// </summary>
 public partial class DeviceInfoResponse
 {
     public byte agjbugywht
     {
-        get { throw new NotSupportedException("No file holds the layout of the device info reply (its readiness flag)."); }
+        get { return Data.Length > 0 ? Data[0] : (byte)0; }
     }
 }

@@ -149,11 +149,16 @@ public class UpgradeOperation : FirmwareUpdater
     {
     }
 
+    /// <summary>An upgrade of several images (LinearUpgradeOperation), each sent by a transfer of its own.</summary>
+    protected UpgradeOperation()
+    {
+    }
+
     /// <summary>
     /// The image's version, from the firmware header at the start of its file (010's
     /// HardwareDescriptor, as the firmware catalog reads it).
     /// </summary>
-    private static FirmwareVersion ImageVersion(string imagePath)
+    internal static FirmwareVersion ImageVersion(string imagePath)
     {
         HardwareDescriptor header = HardwareDescriptor.ReadFile(imagePath);
         if (header == null)

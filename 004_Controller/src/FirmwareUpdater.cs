@@ -79,7 +79,7 @@ public partial class FirmwareUpdater : GenericHandler
     public SetupStatusHandler.STATUS_CODE LastStatus
     {
         get;
-        private set;
+        protected set;
     }
 
     public int SourceEndpoint

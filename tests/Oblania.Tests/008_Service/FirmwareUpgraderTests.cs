@@ -59,6 +59,28 @@ namespace Oblania.Tests.Service
             });
         }
 
+        // The catalog's images sent to a target to propagate: its image store is cleared first, then each image
+        // arrives whole in a slot of its own and is kept, and the run ends with its done report.
+        [Fact]
+        public async Task The_catalogs_images_are_stored_on_the_target_for_propagation()
+        {
+            await WithUpgrade(async (standIn, upgrader, radio, cpu) =>
+            {
+                var reports = new Reports();
+
+                Assert.True(await upgrader.PropagateImagesAsync(DeviceExtensions.ToDeviceParams(Satellite("2.1.0+0")), reports, CancellationToken.None));
+
+                var commands = standIn.Received.Select(r => r.Key).ToList();
+                var begun = standIn.Received.Where(r => r.Key == "kSetupCommandType_BeginFirmwareFileTransfer").Select(r => r.Value).ToList();
+                Assert.True(commands.IndexOf("kSetupCommandType_EraseFirmwareImages") < commands.IndexOf("kSetupCommandType_BeginFirmwareFileTransfer"));
+                Assert.All(begun, b => Assert.Equal((byte)EnumCodec.HardwareType.kHardwareType_StoreOnTargetController, b[0]));
+                Assert.Equal(new byte[] { 0, 1 }, begun.Select(b => b[1]));
+                var stored = standIn.CommittedImage(EnumCodec.HardwareType.kHardwareType_StoreOnTargetController);
+                Assert.True(stored.SequenceEqual(radio) || stored.SequenceEqual(cpu));
+                Assert.Equal(ModeKind.Mode0, reports.Last.Mode);
+            });
+        }
+
         static Satellite Satellite(string cpuVersion)
         {
             return new Satellite { LogicalAddress = 7, LongAddress = 0x0011223344556677UL, ComHwVersion = "1", ControllerHwVersion = "1", EmberVersion = "1.4.0+0", ImxVersion = cpuVersion };
