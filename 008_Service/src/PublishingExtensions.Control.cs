@@ -40,14 +40,15 @@ public static partial class PublishingExtensions
         }
 
         // Entries with any mode other than Disabled count as enabled. Commands are built only when
-        // a runner device exists.
+        // a runner device exists. The scenes' removal is the whole location's in both publishes, as the
+        // builder removes no single scene's content.
         IEnumerable<TimeTriggerEntry> enabledEntries = entries.Where(entry => entry.TimeTriggerEnableMode != EnableMode.Disabled);
         if (enabledEntries.Any())
         {
             Device runner = location.GetTimeTriggerRunner();
             if (runner != null)
             {
-                publisher.MergeFrom(TimeTriggerCommandBuilder.BuildTimeTriggerCommands(runner, enabledEntries, shouldPublishEmitters, shouldPublishGroups));
+                publisher.MergeFrom(TimeTriggerCommandBuilder.BuildTimeTriggerCommands(runner, enabledEntries, true, shouldPublishGroups));
             }
         }
         return publisher;

@@ -63,11 +63,13 @@ namespace Oblania.Tests.ControlScreens
             });
         }
 
-        // A show with a manual and an astronomical trigger, published from the show screen with its linked show: the
-        // hub (the location's time trigger runner) gets its clock, then holds the two triggers in show order, each
-        // recalling its scene on the show's master group and always running.
-        [Fact]
-        public Task Linked_show_publish_stores_the_shows_manual_and_astronomical_triggers_on_the_hub()
+        // A show with a manual and an astronomical trigger, published from the show screen alone (Publish Show) and with
+        // its linked show (the location): the hub (the location's time trigger runner) gets its clock, then holds the
+        // two triggers in show order, each recalling its scene on the show's master group and always running.
+        [Theory]
+        [InlineData("PublishTimeTrigger")]
+        [InlineData("PublishCurrentLocation")]
+        public Task Show_publish_stores_the_shows_manual_and_astronomical_triggers_on_the_hub(string screenPublish)
         {
             return ControlScreensLocationPublishTests.WithInstallation(async (installation, factory, connection, detail, lighting) =>
             {
@@ -82,7 +84,7 @@ namespace Oblania.Tests.ControlScreens
                 Set(screen, "_InstallationCommands", detail);
                 Set(screen, "_PersistenceService", installation.Store);
 
-                typeof(TimeTriggerAssignmentsViewModel).GetMethod("PublishCurrentLocation", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, null);
+                typeof(TimeTriggerAssignmentsViewModel).GetMethod(screenPublish, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, null);
 
                 Assert.True(await ControlScreensLampTests.Eventually(() => installation.EventsNow().Any(e => e.EndsWith("Publish Succeeded")) || installation.Errors.Any()), "nothing published");
                 Assert.Empty(installation.Errors);
