@@ -15,99 +15,118 @@ using System;
 // is carried as it stands, last in its record.
 
 /// <summary>
-/// A 32-bit value, read as a count, a timer value or a timestamp (qnklymadvc).
+/// A reply of one byte: the records below that carry just that value derive from it and name it as
+/// their handlers read it (UShortReply and UIntReply likewise, big-endian).
 /// </summary>
-public class RecordInfo : IRecordSerializer
+public abstract class ByteReply : IRecordSerializer
 {
-    private uint _count;
-
-    public uint count { get { return _count; } set { _count = value; } }
-    public uint qnklymadvc { get { return _count; } set { _count = value; } }
-    public uint chipID { get { return _count; } set { _count = value; } }
+    protected byte _value;
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _count);
-        return _cgen_offset;
+        return BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _value);
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _count);
-        return _cgen_offset;
+        return BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _value);
     }
 
     public int serialLength()
     {
-        int _cgen_length = 0;
-        _cgen_length += 4;
-        return _cgen_length;
+        return 1;
     }
+}
+
+/// <summary>A reply of one 16-bit value.</summary>
+public abstract class UShortReply : IRecordSerializer
+{
+    protected ushort _value;
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        return BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _value);
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        return BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _value);
+    }
+
+    public int serialLength()
+    {
+        return 2;
+    }
+}
+
+/// <summary>A reply of one 32-bit value.</summary>
+public abstract class UIntReply : IRecordSerializer
+{
+    protected uint _value;
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        return BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _value);
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        return BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _value);
+    }
+
+    public int serialLength()
+    {
+        return 4;
+    }
+}
+
+/// <summary>A reply that is one record of its own (T), named as its handlers read it.</summary>
+public abstract class NestedReply<T> : IRecordSerializer where T : IRecordSerializer, new()
+{
+    protected T _value = new T();
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        return _value.serialize(_cgen_dest, _cgen_offset);
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        return _value.deserialize(_cgen_src, _cgen_offset);
+    }
+
+    public int serialLength()
+    {
+        return _value.serialLength();
+    }
+}
+
+/// <summary>
+/// A 32-bit value, read as a count, a timer value or a timestamp (qnklymadvc).
+/// </summary>
+public class RecordInfo : UIntReply
+{
+    public uint count { get { return _value; } set { _value = value; } }
+    public uint qnklymadvc { get { return _value; } set { _value = value; } }
+    public uint chipID { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// An enable flag (nonzero: enabled), read as value or kedordbibd.
 /// </summary>
-public class EnablePayload : IRecordSerializer
+public class EnablePayload : ByteReply
 {
-    private byte _value;
-
     public byte value { get { return _value; } set { _value = value; } }
     public byte kedordbibd { get { return _value; } set { _value = value; } }
     public byte enabled { get { return _value; } set { _value = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _value);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _value);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
 }
 
 /// <summary>
 /// The attribute values of a block.
 /// </summary>
-public class BlockResponse : IRecordSerializer
+public class BlockResponse : NestedReply<AttributeValue>
 {
-    private AttributeValue _attribute;
-
-    public AttributeValue attribute { get { return _attribute; } set { _attribute = value; } }
-
-    public BlockResponse()
-    {
-        _attribute = new AttributeValue();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _attribute.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _attribute.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _attribute.serialLength();
-        return _cgen_length;
-    }
+    public AttributeValue attribute { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -261,152 +280,42 @@ public class AckPart : IRecordSerializer
 /// <summary>
 /// The active flag (nonzero: active).
 /// </summary>
-public class ActiveInfo : IRecordSerializer
+public class ActiveInfo : ByteReply
 {
-    private byte _yhdldjyngg;
-
-    public byte yhdldjyngg { get { return _yhdldjyngg; } set { _yhdldjyngg = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _yhdldjyngg);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _yhdldjyngg);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte yhdldjyngg { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A 16-bit code.
 /// </summary>
-public class CodeInfo : IRecordSerializer
+public class CodeInfo : UShortReply
 {
-    private ushort _wamixhisip;
-
-    public ushort wamixhisip { get { return _wamixhisip; } set { _wamixhisip = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _wamixhisip);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _wamixhisip);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 2;
-        return _cgen_length;
-    }
+    public ushort wamixhisip { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A 32-bit counter.
 /// </summary>
-public class CounterInfo : IRecordSerializer
+public class CounterInfo : UIntReply
 {
-    private uint _stcqnapsch;
-
-    public uint stcqnapsch { get { return _stcqnapsch; } set { _stcqnapsch = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _stcqnapsch);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _stcqnapsch);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 4;
-        return _cgen_length;
-    }
+    public uint stcqnapsch { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A reply wrapping one RecordInfo (its 32-bit value).
 /// </summary>
-public class NestedUIntResponse : IRecordSerializer
+public class NestedUIntResponse : NestedReply<RecordInfo>
 {
-    private RecordInfo _aljilkdehh;
-
-    public RecordInfo aljilkdehh { get { return _aljilkdehh; } set { _aljilkdehh = value; } }
-    public RecordInfo chipID { get { return _aljilkdehh; } set { _aljilkdehh = value; } }
-
-    public NestedUIntResponse()
-    {
-        _aljilkdehh = new RecordInfo();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _aljilkdehh.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _aljilkdehh.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _aljilkdehh.serialLength();
-        return _cgen_length;
-    }
+    public RecordInfo aljilkdehh { get { return _value; } set { _value = value; } }
+    public RecordInfo chipID { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A 16-bit id.
 /// </summary>
-public class IdResponse : IRecordSerializer
+public class IdResponse : UShortReply
 {
-    private ushort _id;
-
-    public ushort id { get { return _id; } set { _id = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _id);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _id);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 2;
-        return _cgen_length;
-    }
+    public ushort id { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -446,30 +355,9 @@ public class ExtendedInfo : IRecordSerializer
 /// <summary>
 /// A 16-bit offset.
 /// </summary>
-public class OffsetResponse : IRecordSerializer
+public class OffsetResponse : UShortReply
 {
-    private ushort _mfwsskocmv;
-
-    public ushort mfwsskocmv { get { return _mfwsskocmv; } set { _mfwsskocmv = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _mfwsskocmv);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _mfwsskocmv);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 2;
-        return _cgen_length;
-    }
+    public ushort mfwsskocmv { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -509,239 +397,57 @@ public class OptionsMessage : IRecordSerializer
 /// <summary>
 /// The endpoint mode, as it stands.
 /// </summary>
-public class ConfigResponse : IRecordSerializer
+public class ConfigResponse : NestedReply<EndpointMode>
 {
-    private EndpointMode _mode;
-
-    public EndpointMode mode { get { return _mode; } set { _mode = value; } }
-
-    public ConfigResponse()
-    {
-        _mode = new EndpointMode();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _mode.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _mode.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _mode.serialLength();
-        return _cgen_length;
-    }
+    public EndpointMode mode { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A ConfigResponse wrapped in a reply of its own.
 /// </summary>
-public class WrappedResponse : IRecordSerializer
+public class WrappedResponse : NestedReply<ConfigResponse>
 {
-    private ConfigResponse _config;
-
-    public ConfigResponse config { get { return _config; } set { _config = value; } }
-
-    public WrappedResponse()
-    {
-        _config = new ConfigResponse();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _config.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _config.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _config.serialLength();
-        return _cgen_length;
-    }
+    public ConfigResponse config { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// The profile a detail reply carries, as it stands.
 /// </summary>
-public class DetailInfo : IRecordSerializer
+public class DetailInfo : NestedReply<ProfileInfo>
 {
-    private ProfileInfo _evvflhnaoz;
-
-    public ProfileInfo evvflhnaoz { get { return _evvflhnaoz; } set { _evvflhnaoz = value; } }
-
-    public DetailInfo()
-    {
-        _evvflhnaoz = new ProfileInfo();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _evvflhnaoz.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _evvflhnaoz.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _evvflhnaoz.serialLength();
-        return _cgen_length;
-    }
+    public ProfileInfo evvflhnaoz { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// The range a reply carries, as it stands.
 /// </summary>
-public class RangeResponse : IRecordSerializer
+public class RangeResponse : NestedReply<RangeInfo>
 {
-    private RangeInfo _tsvvdskmkk;
-
-    public RangeInfo tsvvdskmkk { get { return _tsvvdskmkk; } set { _tsvvdskmkk = value; } }
-
-    public RangeResponse()
-    {
-        _tsvvdskmkk = new RangeInfo();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _tsvvdskmkk.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _tsvvdskmkk.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _tsvvdskmkk.serialLength();
-        return _cgen_length;
-    }
+    public RangeInfo tsvvdskmkk { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// The snapshot a reply carries, as it stands.
 /// </summary>
-public class SnapshotMessage : IRecordSerializer
+public class SnapshotMessage : NestedReply<SnapshotInfo>
 {
-    private SnapshotInfo _oaxyafxtpv;
-
-    public SnapshotInfo oaxyafxtpv { get { return _oaxyafxtpv; } set { _oaxyafxtpv = value; } }
-
-    public SnapshotMessage()
-    {
-        _oaxyafxtpv = new SnapshotInfo();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _oaxyafxtpv.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _oaxyafxtpv.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _oaxyafxtpv.serialLength();
-        return _cgen_length;
-    }
+    public SnapshotInfo oaxyafxtpv { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// The label a reply carries, as it stands.
 /// </summary>
-public class pjtbkeyfjl : IRecordSerializer
+public class pjtbkeyfjl : NestedReply<LabelInfo>
 {
-    private LabelInfo _kiwrriuybg;
-
-    public LabelInfo kiwrriuybg { get { return _kiwrriuybg; } set { _kiwrriuybg = value; } }
-
-    public pjtbkeyfjl()
-    {
-        _kiwrriuybg = new LabelInfo();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _kiwrriuybg.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _kiwrriuybg.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _kiwrriuybg.serialLength();
-        return _cgen_length;
-    }
+    public LabelInfo kiwrriuybg { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// The configuration value a reply carries, as it stands.
 /// </summary>
-public class pjtbkeyfju : IRecordSerializer
+public class pjtbkeyfju : NestedReply<ConfigValue>
 {
-    private ConfigValue _lulwnjgecq;
-
-    public ConfigValue lulwnjgecq { get { return _lulwnjgecq; } set { _lulwnjgecq = value; } }
-
-    public pjtbkeyfju()
-    {
-        _lulwnjgecq = new ConfigValue();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _lulwnjgecq.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _lulwnjgecq.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _lulwnjgecq.serialLength();
-        return _cgen_length;
-    }
+    public ConfigValue lulwnjgecq { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -849,30 +555,9 @@ public class OtpChecksumStatusResponse : IRecordSerializer
 /// <summary>
 /// A 16-bit identifier.
 /// </summary>
-public class IdentifierInfo : IRecordSerializer
+public class IdentifierInfo : UShortReply
 {
-    private ushort _oqesxlhsip;
-
-    public ushort oqesxlhsip { get { return _oqesxlhsip; } set { _oqesxlhsip = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _oqesxlhsip);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _oqesxlhsip);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 2;
-        return _cgen_length;
-    }
+    public ushort oqesxlhsip { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -912,88 +597,25 @@ public class ReportActiveFaultBlockResponse : IRecordSerializer
 /// <summary>
 /// One part of the active-fault query reply: the number of parts in all.
 /// </summary>
-public class QueryActiveFaultBlockResponse : IRecordSerializer
+public class QueryActiveFaultBlockResponse : UShortReply
 {
-    private ushort _totalCount;
-
-    public ushort totalCount { get { return _totalCount; } set { _totalCount = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _totalCount);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _totalCount);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 2;
-        return _cgen_length;
-    }
+    public ushort totalCount { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// One part of the event-queue reply: the number of parts in all.
 /// </summary>
-public class QueryEventQueueResponse : IRecordSerializer
+public class QueryEventQueueResponse : UShortReply
 {
-    private ushort _totalCount;
-
-    public ushort totalCount { get { return _totalCount; } set { _totalCount = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _totalCount);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _totalCount);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 2;
-        return _cgen_length;
-    }
+    public ushort totalCount { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// Whether the OTP image is loaded (1: loaded).
 /// </summary>
-public class IsOtpLoadedResp : IRecordSerializer
+public class IsOtpLoadedResp : ByteReply
 {
-    private byte _loaded;
-
-    public byte loaded { get { return _loaded; } set { _loaded = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _loaded);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _loaded);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte loaded { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>

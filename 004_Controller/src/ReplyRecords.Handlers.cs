@@ -196,35 +196,9 @@ public class AddressResponse : IRecordSerializer
 /// <summary>
 /// A descriptor reply: the address it describes (group, port, info).
 /// </summary>
-public class DescriptorResponse2 : IRecordSerializer
+public class DescriptorResponse2 : NestedReply<AddressResponse>
 {
-    private AddressResponse _Descriptor;
-
-    public AddressResponse Descriptor { get { return _Descriptor; } set { _Descriptor = value; } }
-
-    public DescriptorResponse2()
-    {
-        _Descriptor = new AddressResponse();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _Descriptor.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _Descriptor.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _Descriptor.serialLength();
-        return _cgen_length;
-    }
+    public AddressResponse Descriptor { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -264,69 +238,17 @@ public class mnpsnfkcsr : IRecordSerializer
 /// <summary>
 /// An indexed device reply: the device record.
 /// </summary>
-public class AddressIndexPayload : IRecordSerializer
+public class AddressIndexPayload : NestedReply<mnpsnfkcsr>
 {
-    private mnpsnfkcsr _qraduorpdm;
-
-    public mnpsnfkcsr qraduorpdm { get { return _qraduorpdm; } set { _qraduorpdm = value; } }
-
-    public AddressIndexPayload()
-    {
-        _qraduorpdm = new mnpsnfkcsr();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _qraduorpdm.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _qraduorpdm.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _qraduorpdm.serialLength();
-        return _cgen_length;
-    }
+    public mnpsnfkcsr qraduorpdm { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A device reply: the device record.
 /// </summary>
-public class mnpsnfkbwc : IRecordSerializer
+public class mnpsnfkbwc : NestedReply<mnpsnfkcsr>
 {
-    private mnpsnfkcsr _ecufnwrqxr;
-
-    public mnpsnfkcsr ecufnwrqxr { get { return _ecufnwrqxr; } set { _ecufnwrqxr = value; } }
-
-    public mnpsnfkbwc()
-    {
-        _ecufnwrqxr = new mnpsnfkcsr();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _ecufnwrqxr.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _ecufnwrqxr.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _ecufnwrqxr.serialLength();
-        return _cgen_length;
-    }
+    public mnpsnfkcsr ecufnwrqxr { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -418,104 +340,26 @@ public static class VersionFormatter
 /// <summary>
 /// The stage version query's reply: the stage version.
 /// </summary>
-public class QueryFirmwareSCML1StageVersionResponse : IRecordSerializer
+public class QueryFirmwareSCML1StageVersionResponse : NestedReply<QueryFirmwareSCML1StageVersionResponsePayload>
 {
-    private QueryFirmwareSCML1StageVersionResponsePayload _payload;
-
-    public QueryFirmwareSCML1StageVersionResponsePayload payload { get { return _payload; } set { _payload = value; } }
-
-    public QueryFirmwareSCML1StageVersionResponse()
-    {
-        _payload = new QueryFirmwareSCML1StageVersionResponsePayload();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _payload.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _payload.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _payload.serialLength();
-        return _cgen_length;
-    }
+    public QueryFirmwareSCML1StageVersionResponsePayload payload { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// One stage's version: the stage version.
 /// </summary>
-public class SingleFirmwareSCML1Version : IRecordSerializer
+public class SingleFirmwareSCML1Version : NestedReply<QueryFirmwareSCML1StageVersionResponsePayload>
 {
-    private QueryFirmwareSCML1StageVersionResponsePayload _payload;
-
-    public QueryFirmwareSCML1StageVersionResponsePayload payload { get { return _payload; } set { _payload = value; } }
-
-    public SingleFirmwareSCML1Version()
-    {
-        _payload = new QueryFirmwareSCML1StageVersionResponsePayload();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _payload.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _payload.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _payload.serialLength();
-        return _cgen_length;
-    }
+    public QueryFirmwareSCML1StageVersionResponsePayload payload { get { return _value; } set { _value = value; } }
 }
 
 public class PayloadData2 : OpaquePayload { }
 /// <summary>
 /// A payload reply: the payload data.
 /// </summary>
-public class PayloadReply : IRecordSerializer
+public class PayloadReply : NestedReply<PayloadData2>
 {
-    private PayloadData2 _gwibvmfkfq;
-
-    public PayloadData2 gwibvmfkfq { get { return _gwibvmfkfq; } set { _gwibvmfkfq = value; } }
-
-    public PayloadReply()
-    {
-        _gwibvmfkfq = new PayloadData2();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _gwibvmfkfq.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _gwibvmfkfq.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _gwibvmfkfq.serialLength();
-        return _cgen_length;
-    }
+    public PayloadData2 gwibvmfkfq { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -555,31 +399,10 @@ public class PropagatorPayload : IRecordSerializer
 /// <summary>
 /// A publishing propagator acknowledgement: its status (1: acknowledged).
 /// </summary>
-public class PropagatorAck : IRecordSerializer
+public class PropagatorAck : ByteReply
 {
-    private byte _AckStatus;
-
-    public byte AckStatus { get { return _AckStatus; } set { _AckStatus = value; } }
-    public byte OperationStatus { get { return _AckStatus; } set { _AckStatus = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _AckStatus);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _AckStatus);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte AckStatus { get { return _value; } set { _value = value; } }
+    public byte OperationStatus { get { return _value; } set { _value = value; } }
 }
 
 public class PropagatorEntry : OpaquePayload { }
@@ -620,35 +443,9 @@ public class mnpsnfkbxl : IRecordSerializer
 /// <summary>
 /// A raw reading reply: the reading.
 /// </summary>
-public class mnpsnfkbxn : IRecordSerializer
+public class mnpsnfkbxn : NestedReply<RawReading>
 {
-    private RawReading _yxndyyfwwq;
-
-    public RawReading yxndyyfwwq { get { return _yxndyyfwwq; } set { _yxndyyfwwq = value; } }
-
-    public mnpsnfkbxn()
-    {
-        _yxndyyfwwq = new RawReading();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _yxndyyfwwq.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _yxndyyfwwq.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _yxndyyfwwq.serialLength();
-        return _cgen_length;
-    }
+    public RawReading yxndyyfwwq { get { return _value; } set { _value = value; } }
 }
 
 public class RawReading : OpaquePayload { }
@@ -761,161 +558,41 @@ public class ExistsHeader : IRecordSerializer
 /// <summary>
 /// An exists reply's status code.
 /// </summary>
-public class ExistsStatus : IRecordSerializer
+public class ExistsStatus : ByteReply
 {
-    private byte _Code;
-
-    public byte Code { get { return _Code; } set { _Code = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Code);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Code);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte Code { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// An exists reply's body: the device.
 /// </summary>
-public class ExistsBody : IRecordSerializer
+public class ExistsBody : NestedReply<ExistsDevice>
 {
-    private ExistsDevice _Device;
-
-    public ExistsDevice Device { get { return _Device; } set { _Device = value; } }
-
-    public ExistsBody()
-    {
-        _Device = new ExistsDevice();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _Device.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _Device.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _Device.serialLength();
-        return _cgen_length;
-    }
+    public ExistsDevice Device { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// The device an exists reply names: its address.
 /// </summary>
-public class ExistsDevice : IRecordSerializer
+public class ExistsDevice : NestedReply<ExistsAddress>
 {
-    private ExistsAddress _Address;
-
-    public ExistsAddress Address { get { return _Address; } set { _Address = value; } }
-
-    public ExistsDevice()
-    {
-        _Address = new ExistsAddress();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _Address.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _Address.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _Address.serialLength();
-        return _cgen_length;
-    }
+    public ExistsAddress Address { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A device's address value.
 /// </summary>
-public class ExistsAddress : IRecordSerializer
+public class ExistsAddress : UShortReply
 {
-    private ushort _Value;
-
-    public ushort Value { get { return _Value; } set { _Value = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Value);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Value);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 2;
-        return _cgen_length;
-    }
+    public ushort Value { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// The boot extend information reply: its information entries.
 /// </summary>
-public class TBootExtendInformations : IRecordSerializer
+public class TBootExtendInformations : NestedReply<BootExtendInformation>
 {
-    private BootExtendInformation _extendInformation;
-
-    public BootExtendInformation extendInformation { get { return _extendInformation; } set { _extendInformation = value; } }
-
-    public TBootExtendInformations()
-    {
-        _extendInformation = new BootExtendInformation();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _extendInformation.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _extendInformation.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _extendInformation.serialLength();
-        return _cgen_length;
-    }
+    public BootExtendInformation extendInformation { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -1133,69 +810,17 @@ public class InterpanAck : IRecordSerializer
 /// <summary>
 /// The driver characteristics reply: the characteristics.
 /// </summary>
-public class ECC_GetDriverCharacteristics : IRecordSerializer
+public class ECC_GetDriverCharacteristics : NestedReply<DeviceEndpoint2>
 {
-    private DeviceEndpoint2 _DriverCharacteristics;
-
-    public DeviceEndpoint2 DriverCharacteristics { get { return _DriverCharacteristics; } set { _DriverCharacteristics = value; } }
-
-    public ECC_GetDriverCharacteristics()
-    {
-        _DriverCharacteristics = new DeviceEndpoint2();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _DriverCharacteristics.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _DriverCharacteristics.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _DriverCharacteristics.serialLength();
-        return _cgen_length;
-    }
+    public DeviceEndpoint2 DriverCharacteristics { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// The fault report reply: the health log.
 /// </summary>
-public class ECCGetFaultReport : IRecordSerializer
+public class ECCGetFaultReport : NestedReply<ECCHealthLogStats>
 {
-    private ECCHealthLogStats _HealthLogReport;
-
-    public ECCHealthLogStats HealthLogReport { get { return _HealthLogReport; } set { _HealthLogReport = value; } }
-
-    public ECCGetFaultReport()
-    {
-        _HealthLogReport = new ECCHealthLogStats();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _HealthLogReport.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _HealthLogReport.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _HealthLogReport.serialLength();
-        return _cgen_length;
-    }
+    public ECCHealthLogStats HealthLogReport { get { return _value; } set { _value = value; } }
 }
 
 public class DeviceEndpoint2 : OpaquePayload { }
@@ -1614,35 +1239,9 @@ public partial class EntryListMessage
 /// <summary>
 /// A product info reply: the product info.
 /// </summary>
-public class ProductInfoResponse : IRecordSerializer
+public class ProductInfoResponse : NestedReply<ProductInfoData>
 {
-    private ProductInfoData _ProductInfo;
-
-    public ProductInfoData ProductInfo { get { return _ProductInfo; } set { _ProductInfo = value; } }
-
-    public ProductInfoResponse()
-    {
-        _ProductInfo = new ProductInfoData();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _ProductInfo.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _ProductInfo.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _ProductInfo.serialLength();
-        return _cgen_length;
-    }
+    public ProductInfoData ProductInfo { get { return _value; } set { _value = value; } }
 }
 
 public class ProductInfoData : OpaquePayload { }
@@ -1700,117 +1299,33 @@ public class IdListResponse : IRecordSerializer
 /// <summary>
 /// A sequence number reply.
 /// </summary>
-public class SequenceNumberData : IRecordSerializer
+public class SequenceNumberData : UShortReply
 {
-    private ushort _Value;
-
-    public ushort Value { get { return _Value; } set { _Value = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Value);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Value);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 2;
-        return _cgen_length;
-    }
+    public ushort Value { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A 32-bit value reply (a timestamp or a serial number).
 /// </summary>
-public class TimestampData : IRecordSerializer
+public class TimestampData : UIntReply
 {
-    private uint _Value;
-
-    public uint Value { get { return _Value; } set { _Value = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Value);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Value);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 4;
-        return _cgen_length;
-    }
+    public uint Value { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A count reply.
 /// </summary>
-public class CountData : IRecordSerializer
+public class CountData : UShortReply
 {
-    private ushort _Count;
-
-    public ushort Count { get { return _Count; } set { _Count = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Count);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Count);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 2;
-        return _cgen_length;
-    }
+    public ushort Count { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A ready flag reply (nonzero: ready).
 /// </summary>
-public class ReadyFlagData : IRecordSerializer
+public class ReadyFlagData : ByteReply
 {
-    private byte _Flag;
-
-    public byte Flag { get { return _Flag; } set { _Flag = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Flag);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Flag);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte Flag { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -1850,64 +1365,17 @@ public class ParameterSetData : IRecordSerializer
 /// <summary>
 /// A descriptor reply: the descriptor.
 /// </summary>
-public class DescriptorData3 : IRecordSerializer
+public class DescriptorData3 : NestedReply<DescriptorInfo>
 {
-    private DescriptorInfo _Descriptor;
-
-    public DescriptorInfo Descriptor { get { return _Descriptor; } set { _Descriptor = value; } }
-
-    public DescriptorData3()
-    {
-        _Descriptor = new DescriptorInfo();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _Descriptor.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _Descriptor.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _Descriptor.serialLength();
-        return _cgen_length;
-    }
+    public DescriptorInfo Descriptor { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A version reply: the version as one number.
 /// </summary>
-public class VersionData : IRecordSerializer
+public class VersionData : UShortReply
 {
-    private ushort _Version;
-
-    public ushort Version { get { return _Version; } set { _Version = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Version);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Version);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 2;
-        return _cgen_length;
-    }
+    public ushort Version { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -1942,163 +1410,43 @@ public class AmplifierStatusData : IRecordSerializer
 /// <summary>
 /// A profile reply: the profile.
 /// </summary>
-public class ProfileData : IRecordSerializer
+public class ProfileData : NestedReply<ProfileInfo>
 {
-    private ProfileInfo _Profile;
-
-    public ProfileInfo Profile { get { return _Profile; } set { _Profile = value; } }
-
-    public ProfileData()
-    {
-        _Profile = new ProfileInfo();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _Profile.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _Profile.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _Profile.serialLength();
-        return _cgen_length;
-    }
+    public ProfileInfo Profile { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A status flags reply: the flags (a count, as CountResponseHandler reads them).
 /// </summary>
-public class CountReply : IRecordSerializer
+public class CountReply : UIntReply
 {
-    private uint _Flags;
-
-    public uint Flags { get { return _Flags; } set { _Flags = value; } }
-    public uint jspmjuqnnd { get { return _Flags; } set { _Flags = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Flags);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Flags);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 4;
-        return _cgen_length;
-    }
+    public uint Flags { get { return _value; } set { _value = value; } }
+    public uint jspmjuqnnd { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// An extended status reply: the status flags reply it wraps.
 /// </summary>
-public class ExtendedStatusReport : IRecordSerializer
+public class ExtendedStatusReport : NestedReply<CountReply>
 {
-    private CountReply _Reply;
-
-    public CountReply Reply { get { return _Reply; } set { _Reply = value; } }
-    public CountReply adskdadtpt { get { return _Reply; } set { _Reply = value; } }
-
-    public ExtendedStatusReport()
-    {
-        _Reply = new CountReply();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _Reply.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _Reply.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _Reply.serialLength();
-        return _cgen_length;
-    }
+    public CountReply Reply { get { return _value; } set { _value = value; } }
+    public CountReply adskdadtpt { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A timing reply: the duration.
 /// </summary>
-public class TimingData : IRecordSerializer
+public class TimingData : UIntReply
 {
-    private uint _Duration;
-
-    public uint Duration { get { return _Duration; } set { _Duration = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Duration);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Duration);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 4;
-        return _cgen_length;
-    }
+    public uint Duration { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A measurement reply: its baseline.
 /// </summary>
-public class MeasurementData : IRecordSerializer
+public class MeasurementData : NestedReply<BaselineData>
 {
-    private BaselineData _Baseline;
-
-    public BaselineData Baseline { get { return _Baseline; } set { _Baseline = value; } }
-
-    public MeasurementData()
-    {
-        _Baseline = new BaselineData();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _Baseline.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _Baseline.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _Baseline.serialLength();
-        return _cgen_length;
-    }
+    public BaselineData Baseline { get { return _value; } set { _value = value; } }
 }
 
 public class BaselineData : OpaquePayload { }
@@ -2142,65 +1490,18 @@ public class BlockHeader : OpaquePayload { }
 /// <summary>
 /// A details reply: the details.
 /// </summary>
-public class ResponseBody2 : IRecordSerializer
+public class ResponseBody2 : NestedReply<DetailsData>
 {
-    private DetailsData _Details;
-
-    public DetailsData Details { get { return _Details; } set { _Details = value; } }
-
-    public ResponseBody2()
-    {
-        _Details = new DetailsData();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _Details.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _Details.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _Details.serialLength();
-        return _cgen_length;
-    }
+    public DetailsData Details { get { return _value; } set { _value = value; } }
 }
 
 public class DetailsData : OpaquePayload { }
 /// <summary>
 /// A flags reply: one byte (the category in bits 0 to 4, the kind above).
 /// </summary>
-public class FlagsPayload : IRecordSerializer
+public class FlagsPayload : ByteReply
 {
-    private byte _Value;
-
-    public byte Value { get { return _Value; } set { _Value = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Value);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Value);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte Value { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -2351,98 +1652,25 @@ public class BodyItem : IRecordSerializer
 /// <summary>
 /// A request reply: its summary.
 /// </summary>
-public class RequestData : IRecordSerializer
+public class RequestData : NestedReply<SummaryData>
 {
-    private SummaryData _Summary;
-
-    public SummaryData Summary { get { return _Summary; } set { _Summary = value; } }
-
-    public RequestData()
-    {
-        _Summary = new SummaryData();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _Summary.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _Summary.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _Summary.serialLength();
-        return _cgen_length;
-    }
+    public SummaryData Summary { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A code reply.
 /// </summary>
-public class CodeData : IRecordSerializer
+public class CodeData : ByteReply
 {
-    private byte _Code;
-
-    public byte Code { get { return _Code; } set { _Code = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Code);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Code);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte Code { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A preferences reply: the preferences.
 /// </summary>
-public class PreferencesEnvelope : IRecordSerializer
+public class PreferencesEnvelope : NestedReply<PreferencesData>
 {
-    private PreferencesData _Preferences;
-
-    public PreferencesData Preferences { get { return _Preferences; } set { _Preferences = value; } }
-
-    public PreferencesEnvelope()
-    {
-        _Preferences = new PreferencesData();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _Preferences.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _Preferences.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _Preferences.serialLength();
-        return _cgen_length;
-    }
+    public PreferencesData Preferences { get { return _value; } set { _value = value; } }
 }
 
 public class PreferencesData : OpaquePayload { }
@@ -2558,30 +1786,9 @@ public class DmxFixtureFrame : OpaquePayload { }
 /// <summary>
 /// An envelope reply: its id.
 /// </summary>
-public class EnvelopeData : IRecordSerializer
+public class EnvelopeData : UIntReply
 {
-    private uint _Id;
-
-    public uint Id { get { return _Id; } set { _Id = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Id);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Id);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 4;
-        return _cgen_length;
-    }
+    public uint Id { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -2626,99 +1833,26 @@ public class FrameData : IRecordSerializer
 /// <summary>
 /// A port reply.
 /// </summary>
-public class PortData : IRecordSerializer
+public class PortData : UIntReply
 {
-    private uint _Port;
-
-    public uint Port { get { return _Port; } set { _Port = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Port);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Port);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 4;
-        return _cgen_length;
-    }
+    public uint Port { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// An account reply: the account.
 /// </summary>
-public class AccountEnvelope : IRecordSerializer
+public class AccountEnvelope : NestedReply<AccountData>
 {
-    private AccountData _Account;
-
-    public AccountData Account { get { return _Account; } set { _Account = value; } }
-
-    public AccountEnvelope()
-    {
-        _Account = new AccountData();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _Account.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _Account.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _Account.serialLength();
-        return _cgen_length;
-    }
+    public AccountData Account { get { return _value; } set { _value = value; } }
 }
 
 public class AccountData : OpaquePayload { }
 /// <summary>
 /// An address reply: the address.
 /// </summary>
-public class AddressEnvelope : IRecordSerializer
+public class AddressEnvelope : NestedReply<AddressData>
 {
-    private AddressData _Address;
-
-    public AddressData Address { get { return _Address; } set { _Address = value; } }
-
-    public AddressEnvelope()
-    {
-        _Address = new AddressData();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _Address.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _Address.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _Address.serialLength();
-        return _cgen_length;
-    }
+    public AddressData Address { get { return _value; } set { _value = value; } }
 }
 
 public class AddressData : OpaquePayload { }
@@ -2778,36 +1912,10 @@ public partial class ProtocolEnums
 /// <summary>
 /// A serial number reply: the serial number's text.
 /// </summary>
-public class StringResponse : IRecordSerializer
+public class StringResponse : NestedReply<SerialText>
 {
-    private SerialText _serialNumber;
-
-    public SerialText serialNumber { get { return _serialNumber; } set { _serialNumber = value; } }
-    public SerialText wvhwkrtcvp { get { return _serialNumber; } set { _serialNumber = value; } }
-
-    public StringResponse()
-    {
-        _serialNumber = new SerialText();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _serialNumber.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _serialNumber.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _serialNumber.serialLength();
-        return _cgen_length;
-    }
+    public SerialText serialNumber { get { return _value; } set { _value = value; } }
+    public SerialText wvhwkrtcvp { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -2861,228 +1969,61 @@ public class SerialText : IRecordSerializer
 /// <summary>
 /// An Ethernet settings reply: the settings.
 /// </summary>
-public class SourceResponse : IRecordSerializer
+public class SourceResponse : NestedReply<InfoData2>
 {
-    private InfoData2 _settings;
-
-    public InfoData2 settings { get { return _settings; } set { _settings = value; } }
-
-    public SourceResponse()
-    {
-        _settings = new InfoData2();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _settings.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _settings.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _settings.serialLength();
-        return _cgen_length;
-    }
+    public InfoData2 settings { get { return _value; } set { _value = value; } }
 }
 
 public class InfoData2 : OpaquePayload { }
 /// <summary>
 /// The number of configuration elements.
 /// </summary>
-public class UShortResponse : IRecordSerializer
+public class UShortResponse : UShortReply
 {
-    private ushort _configurationElementCount;
-
-    public ushort configurationElementCount { get { return _configurationElementCount; } set { _configurationElementCount = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _configurationElementCount);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _configurationElementCount);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 2;
-        return _cgen_length;
-    }
+    public ushort configurationElementCount { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A container reply: the container.
 /// </summary>
-public class ContainerResponse : IRecordSerializer
+public class ContainerResponse : NestedReply<ContainerData>
 {
-    private ContainerData _payload;
-
-    public ContainerData payload { get { return _payload; } set { _payload = value; } }
-
-    public ContainerResponse()
-    {
-        _payload = new ContainerData();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _payload.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _payload.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _payload.serialLength();
-        return _cgen_length;
-    }
+    public ContainerData payload { get { return _value; } set { _value = value; } }
 }
 
 public class ContainerData : OpaquePayload { }
 /// <summary>
 /// An index reply.
 /// </summary>
-public class IndexedResponse : IRecordSerializer
+public class IndexedResponse : UShortReply
 {
-    private ushort _index;
-
-    public ushort index { get { return _index; } set { _index = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _index);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _index);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 2;
-        return _cgen_length;
-    }
+    public ushort index { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A record reply: the record.
 /// </summary>
-public class RecordResponse : IRecordSerializer
+public class RecordResponse : NestedReply<RecordData3>
 {
-    private RecordData3 _payload;
-
-    public RecordData3 payload { get { return _payload; } set { _payload = value; } }
-
-    public RecordResponse()
-    {
-        _payload = new RecordData3();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _payload.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _payload.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _payload.serialLength();
-        return _cgen_length;
-    }
+    public RecordData3 payload { get { return _value; } set { _value = value; } }
 }
 
 public class RecordData3 : OpaquePayload { }
 /// <summary>
 /// A flag reply.
 /// </summary>
-public class FlagResponse : IRecordSerializer
+public class FlagResponse : ByteReply
 {
-    private byte _flag;
-
-    public byte flag { get { return _flag; } set { _flag = value; } }
-    public byte aeqpjeogmy { get { return _flag; } set { _flag = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _flag);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _flag);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte flag { get { return _value; } set { _value = value; } }
+    public byte aeqpjeogmy { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A data reply: the data.
 /// </summary>
-public class DataResponse2 : IRecordSerializer
+public class DataResponse2 : NestedReply<DataBody>
 {
-    private DataBody _data;
-
-    public DataBody data { get { return _data; } set { _data = value; } }
-
-    public DataResponse2()
-    {
-        _data = new DataBody();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _data.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _data.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _data.serialLength();
-        return _cgen_length;
-    }
+    public DataBody data { get { return _value; } set { _value = value; } }
 }
 
 public class DataBody : OpaquePayload { }
@@ -3190,35 +2131,9 @@ public class AddressResponse2 : IRecordSerializer
 /// <summary>
 /// A combined reply: the readback.
 /// </summary>
-public class CombinedResponse : IRecordSerializer
+public class CombinedResponse : NestedReply<Readback>
 {
-    private Readback _ReadbackPl;
-
-    public Readback ReadbackPl { get { return _ReadbackPl; } set { _ReadbackPl = value; } }
-
-    public CombinedResponse()
-    {
-        _ReadbackPl = new Readback();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _ReadbackPl.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _ReadbackPl.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _ReadbackPl.serialLength();
-        return _cgen_length;
-    }
+    public Readback ReadbackPl { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -3297,35 +2212,9 @@ public class TFaceplateStorageHeaderResponse : IRecordSerializer
 /// <summary>
 /// A faceplate variable's value: its name parts.
 /// </summary>
-public class TFaceplateVarValue : IRecordSerializer
+public class TFaceplateVarValue : NestedReply<VarNameArray>
 {
-    private VarNameArray _varNameArray;
-
-    public VarNameArray varNameArray { get { return _varNameArray; } set { _varNameArray = value; } }
-
-    public TFaceplateVarValue()
-    {
-        _varNameArray = new VarNameArray();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _varNameArray.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _varNameArray.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _varNameArray.serialLength();
-        return _cgen_length;
-    }
+    public VarNameArray varNameArray { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -3482,64 +2371,17 @@ public class AttributeTable : OpaquePayload { }
 /// <summary>
 /// A snapshot reply: its counter.
 /// </summary>
-public class SnapshotResponse : IRecordSerializer
+public class SnapshotResponse : UIntReply
 {
-    private uint _counter;
-
-    public uint counter { get { return _counter; } set { _counter = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _counter);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _counter);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 4;
-        return _cgen_length;
-    }
+    public uint counter { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A frame reply: the frame's attribute table.
 /// </summary>
-public class FrameResponse2 : IRecordSerializer
+public class FrameResponse2 : NestedReply<AttributeTable>
 {
-    private AttributeTable _frame;
-
-    public AttributeTable frame { get { return _frame; } set { _frame = value; } }
-
-    public FrameResponse2()
-    {
-        _frame = new AttributeTable();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _frame.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _frame.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _frame.serialLength();
-        return _cgen_length;
-    }
+    public AttributeTable frame { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -3684,30 +2526,9 @@ public class BatchResponse : IRecordSerializer
 /// <summary>
 /// A count reply.
 /// </summary>
-public class OblaniaCountResponse : IRecordSerializer
+public class OblaniaCountResponse : UShortReply
 {
-    private ushort _total;
-
-    public ushort total { get { return _total; } set { _total = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _total);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _total);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 2;
-        return _cgen_length;
-    }
+    public ushort total { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -3781,224 +2602,57 @@ public class ConfigurationResponse2 : IRecordSerializer
 /// <summary>
 /// An entity reply: the entity.
 /// </summary>
-public class RawPayloadResponse : IRecordSerializer
+public class RawPayloadResponse : NestedReply<EntityData>
 {
-    private EntityData _ijijrjkljt;
-
-    public EntityData ijijrjkljt { get { return _ijijrjkljt; } set { _ijijrjkljt = value; } }
-
-    public RawPayloadResponse()
-    {
-        _ijijrjkljt = new EntityData();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _ijijrjkljt.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _ijijrjkljt.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _ijijrjkljt.serialLength();
-        return _cgen_length;
-    }
+    public EntityData ijijrjkljt { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A page reply: the page.
 /// </summary>
-public class PageResponse : IRecordSerializer
+public class PageResponse : NestedReply<PageData>
 {
-    private PageData _gvyisnledp;
-
-    public PageData gvyisnledp { get { return _gvyisnledp; } set { _gvyisnledp = value; } }
-
-    public PageResponse()
-    {
-        _gvyisnledp = new PageData();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _gvyisnledp.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _gvyisnledp.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _gvyisnledp.serialLength();
-        return _cgen_length;
-    }
+    public PageData gvyisnledp { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A status code reply.
 /// </summary>
-public class StatusReply : IRecordSerializer
+public class StatusReply : UShortReply
 {
-    private ushort _ydkqkweefu;
-
-    public ushort ydkqkweefu { get { return _ydkqkweefu; } set { _ydkqkweefu = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _ydkqkweefu);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _ydkqkweefu);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 2;
-        return _cgen_length;
-    }
+    public ushort ydkqkweefu { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// An item reply: the item.
 /// </summary>
-public class ItemReply : IRecordSerializer
+public class ItemReply : NestedReply<ItemData2>
 {
-    private ItemData2 _geyefjhkam;
-
-    public ItemData2 geyefjhkam { get { return _geyefjhkam; } set { _geyefjhkam = value; } }
-
-    public ItemReply()
-    {
-        _geyefjhkam = new ItemData2();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _geyefjhkam.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _geyefjhkam.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _geyefjhkam.serialLength();
-        return _cgen_length;
-    }
+    public ItemData2 geyefjhkam { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// An index reply.
 /// </summary>
-public class IndexReply : IRecordSerializer
+public class IndexReply : UShortReply
 {
-    private ushort _qyyjjbqrlr;
-
-    public ushort qyyjjbqrlr { get { return _qyyjjbqrlr; } set { _qyyjjbqrlr = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _qyyjjbqrlr);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _qyyjjbqrlr);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 2;
-        return _cgen_length;
-    }
+    public ushort qyyjjbqrlr { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A detail reply: the detail.
 /// </summary>
-public class DetailReply : IRecordSerializer
+public class DetailReply : NestedReply<DetailData2>
 {
-    private DetailData2 _oygqfcegcr;
-
-    public DetailData2 oygqfcegcr { get { return _oygqfcegcr; } set { _oygqfcegcr = value; } }
-
-    public DetailReply()
-    {
-        _oygqfcegcr = new DetailData2();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _oygqfcegcr.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _oygqfcegcr.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _oygqfcegcr.serialLength();
-        return _cgen_length;
-    }
+    public DetailData2 oygqfcegcr { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A flag reply.
 /// </summary>
-public class FlagReply : IRecordSerializer
+public class FlagReply : ByteReply
 {
-    private byte _csgkmiwhrp;
-
-    public byte csgkmiwhrp { get { return _csgkmiwhrp; } set { _csgkmiwhrp = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _csgkmiwhrp);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _csgkmiwhrp);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte csgkmiwhrp { get { return _value; } set { _value = value; } }
 }
 
 public class EntityData : OpaquePayload { }
@@ -4093,59 +2747,17 @@ public class mnpsnfkbyl : IRecordSerializer
 /// <summary>
 /// A firmware transfer page's status.
 /// </summary>
-public class mnpsnfkcwp : IRecordSerializer
+public class mnpsnfkcwp : ByteReply
 {
-    private byte _mskrtaksrb;
-
-    public byte mskrtaksrb { get { return _mskrtaksrb; } set { _mskrtaksrb = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _mskrtaksrb);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _mskrtaksrb);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte mskrtaksrb { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A firmware transfer status.
 /// </summary>
-public class mnpsnfkcwu : IRecordSerializer
+public class mnpsnfkcwu : ByteReply
 {
-    private byte _pdcithhjoq;
-
-    public byte pdcithhjoq { get { return _pdcithhjoq; } set { _pdcithhjoq = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _pdcithhjoq);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _pdcithhjoq);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte pdcithhjoq { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -4197,30 +2809,9 @@ public class mnpsnfkcws : IRecordSerializer
 /// <summary>
 /// A firmware image's status.
 /// </summary>
-public class mnpsnfkcwn : IRecordSerializer
+public class mnpsnfkcwn : ByteReply
 {
-    private byte _lkpserwecd;
-
-    public byte lkpserwecd { get { return _lkpserwecd; } set { _lkpserwecd = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _lkpserwecd);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _lkpserwecd);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte lkpserwecd { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -4400,69 +2991,17 @@ public class GroupBitmapMessage : IRecordSerializer
 /// <summary>
 /// A device status reply: the device status.
 /// </summary>
-public class PayloadMessage3 : IRecordSerializer
+public class PayloadMessage3 : NestedReply<PayloadData>
 {
-    private PayloadData _deviceStatus;
-
-    public PayloadData deviceStatus { get { return _deviceStatus; } set { _deviceStatus = value; } }
-
-    public PayloadMessage3()
-    {
-        _deviceStatus = new PayloadData();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _deviceStatus.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _deviceStatus.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _deviceStatus.serialLength();
-        return _cgen_length;
-    }
+    public PayloadData deviceStatus { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// Another device status reply: the device status.
 /// </summary>
-public class AltPayloadMessage : IRecordSerializer
+public class AltPayloadMessage : NestedReply<PayloadData>
 {
-    private PayloadData _deviceStatus;
-
-    public PayloadData deviceStatus { get { return _deviceStatus; } set { _deviceStatus = value; } }
-
-    public AltPayloadMessage()
-    {
-        _deviceStatus = new PayloadData();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _deviceStatus.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _deviceStatus.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _deviceStatus.serialLength();
-        return _cgen_length;
-    }
+    public PayloadData deviceStatus { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -4565,69 +3104,17 @@ public class FingerprintMessage : IRecordSerializer
 /// <summary>
 /// An endpoint reply: the entry.
 /// </summary>
-public class EndpointMessage : IRecordSerializer
+public class EndpointMessage : NestedReply<EndpointEntry>
 {
-    private EndpointEntry _entry;
-
-    public EndpointEntry entry { get { return _entry; } set { _entry = value; } }
-
-    public EndpointMessage()
-    {
-        _entry = new EndpointEntry();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _entry.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _entry.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _entry.serialLength();
-        return _cgen_length;
-    }
+    public EndpointEntry entry { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// An endpoint entry: the endpoint.
 /// </summary>
-public class EndpointEntry : IRecordSerializer
+public class EndpointEntry : NestedReply<Oblania.Types.Common.EndpointData>
 {
-    private Oblania.Types.Common.EndpointData _endpoint;
-
-    public Oblania.Types.Common.EndpointData endpoint { get { return _endpoint; } set { _endpoint = value; } }
-
-    public EndpointEntry()
-    {
-        _endpoint = new Oblania.Types.Common.EndpointData();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _endpoint.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _endpoint.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _endpoint.serialLength();
-        return _cgen_length;
-    }
+    public Oblania.Types.Common.EndpointData endpoint { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -4707,30 +3194,9 @@ public class SignalQuality : IRecordSerializer
 /// <summary>
 /// A signal status reply (1: valid).
 /// </summary>
-public class SignalMessage : IRecordSerializer
+public class SignalMessage : ByteReply
 {
-    private byte _status;
-
-    public byte status { get { return _status; } set { _status = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _status);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _status);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte status { get { return _value; } set { _value = value; } }
 }
 
 namespace Oblania.Utils.Types
@@ -4984,30 +3450,9 @@ public class RecordChunkResponse : IRecordSerializer
 /// <summary>
 /// One calibration status entry: a 16-bit value (25 fill a packet's 50 bytes, as an image chunk's 50 bytes do).
 /// </summary>
-public class RecordEntry3 : IRecordSerializer
+public class RecordEntry3 : UShortReply
 {
-    private ushort _Value;
-
-    public ushort Value { get { return _Value; } set { _Value = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Value);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Value);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 2;
-        return _cgen_length;
-    }
+    public ushort Value { get { return _value; } set { _value = value; } }
 }
 
 public partial class ResponseHandler

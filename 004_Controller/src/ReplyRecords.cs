@@ -12,32 +12,11 @@ using System;
 /// <summary>
 /// The active flag, read as Active, activeFlag or Flag.
 /// </summary>
-public class ActiveFlagData : IRecordSerializer
+public class ActiveFlagData : ByteReply
 {
-    private byte _Active;
-
-    public byte Active { get { return _Active; } set { _Active = value; } }
-    public byte activeFlag { get { return _Active; } set { _Active = value; } }
-    public byte Flag { get { return _Active; } set { _Active = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Active);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Active);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte Active { get { return _value; } set { _value = value; } }
+    public byte activeFlag { get { return _value; } set { _value = value; } }
+    public byte Flag { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -155,59 +134,17 @@ public class BufferData : IRecordSerializer
 /// <summary>
 /// One byte value.
 /// </summary>
-public class ByteResponse2 : IRecordSerializer
+public class ByteResponse2 : ByteReply
 {
-    private byte _Value;
-
-    public byte Value { get { return _Value; } set { _Value = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Value);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Value);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte Value { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A code (32-bit on the wire).
 /// </summary>
-public class CodeResponse : IRecordSerializer
+public class CodeResponse : UIntReply
 {
-    private uint _tiigovetlk;
-
-    public uint tiigovetlk { get { return _tiigovetlk; } set { _tiigovetlk = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _tiigovetlk);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _tiigovetlk);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 4;
-        return _cgen_length;
-    }
+    public uint tiigovetlk { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -247,30 +184,9 @@ public class mnpsnfkcas : IRecordSerializer
 /// <summary>
 /// One entry of a multi-part reply: the number of entries in all.
 /// </summary>
-public class mnpsnfkcie : IRecordSerializer
+public class mnpsnfkcie : ByteReply
 {
-    private byte _uqmxhcdatg;
-
-    public byte uqmxhcdatg { get { return _uqmxhcdatg; } set { _uqmxhcdatg = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _uqmxhcdatg);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _uqmxhcdatg);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte uqmxhcdatg { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -485,65 +401,18 @@ public class ToggleEntry : IRecordSerializer
 /// <summary>
 /// The session data a reply carries, as it stands.
 /// </summary>
-public class SessionResponse : IRecordSerializer
+public class SessionResponse : NestedReply<SessionData>
 {
-    private SessionData _gwivoqpbic;
-
-    public SessionData gwivoqpbic { get { return _gwivoqpbic; } set { _gwivoqpbic = value; } }
-
-    public SessionResponse()
-    {
-        _gwivoqpbic = new SessionData();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _gwivoqpbic.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _gwivoqpbic.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _gwivoqpbic.serialLength();
-        return _cgen_length;
-    }
+    public SessionData gwivoqpbic { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// One byte value.
 /// </summary>
-public class ByteResponse : IRecordSerializer
+public class ByteResponse : ByteReply
 {
-    private byte _crwnywdwdp;
-
-    public byte crwnywdwdp { get { return _crwnywdwdp; } set { _crwnywdwdp = value; } }
-    public byte sunriseHour { get { return _crwnywdwdp; } set { _crwnywdwdp = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _crwnywdwdp);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _crwnywdwdp);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte crwnywdwdp { get { return _value; } set { _value = value; } }
+    public byte sunriseHour { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -588,30 +457,9 @@ public class ItemResponse : IRecordSerializer
 /// <summary>
 /// One part of a multi-part reply: the number of parts in all.
 /// </summary>
-public class mnpsnfkcgo : IRecordSerializer
+public class mnpsnfkcgo : ByteReply
 {
-    private byte _ritbipjwpy;
-
-    public byte ritbipjwpy { get { return _ritbipjwpy; } set { _ritbipjwpy = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _ritbipjwpy);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _ritbipjwpy);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte ritbipjwpy { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -680,59 +528,17 @@ public class ProvisioningStateResponse : IRecordSerializer
 /// <summary>
 /// A 32-bit sequence number.
 /// </summary>
-public class SequenceResponse : IRecordSerializer
+public class SequenceResponse : UIntReply
 {
-    private uint _Sequence;
-
-    public uint Sequence { get { return _Sequence; } set { _Sequence = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Sequence);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Sequence);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 4;
-        return _cgen_length;
-    }
+    public uint Sequence { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A 16-bit value.
 /// </summary>
-public class ShortResponse : IRecordSerializer
+public class ShortResponse : UShortReply
 {
-    private ushort _Value;
-
-    public ushort Value { get { return _Value; } set { _Value = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Value);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Value);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 2;
-        return _cgen_length;
-    }
+    public ushort Value { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -767,30 +573,9 @@ public class SignedByteResponse : IRecordSerializer
 /// <summary>
 /// A 32-bit size.
 /// </summary>
-public class SizeData : IRecordSerializer
+public class SizeData : UIntReply
 {
-    private uint _nlsxctiexw;
-
-    public uint nlsxctiexw { get { return _nlsxctiexw; } set { _nlsxctiexw = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _nlsxctiexw);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _nlsxctiexw);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 4;
-        return _cgen_length;
-    }
+    public uint nlsxctiexw { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -953,35 +738,9 @@ public class DetailResponse : IRecordSerializer
 /// <summary>
 /// The device status profile a reply carries, as it stands.
 /// </summary>
-public class ProfileResponse : IRecordSerializer
+public class ProfileResponse : NestedReply<ProfileData3>
 {
-    private ProfileData3 _wsuvriaojr;
-
-    public ProfileData3 wsuvriaojr { get { return _wsuvriaojr; } set { _wsuvriaojr = value; } }
-
-    public ProfileResponse()
-    {
-        _wsuvriaojr = new ProfileData3();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _wsuvriaojr.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _wsuvriaojr.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _wsuvriaojr.serialLength();
-        return _cgen_length;
-    }
+    public ProfileData3 wsuvriaojr { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -1026,69 +785,17 @@ public class LinkData : IRecordSerializer
 /// <summary>
 /// The info a reply carries, as it stands.
 /// </summary>
-public class InfoResponse : IRecordSerializer
+public class InfoResponse : NestedReply<InfoData>
 {
-    private InfoData _ustftivaat;
-
-    public InfoData ustftivaat { get { return _ustftivaat; } set { _ustftivaat = value; } }
-
-    public InfoResponse()
-    {
-        _ustftivaat = new InfoData();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _ustftivaat.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _ustftivaat.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _ustftivaat.serialLength();
-        return _cgen_length;
-    }
+    public InfoData ustftivaat { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// The token a reply carries, as it stands.
 /// </summary>
-public class TokenResponse : IRecordSerializer
+public class TokenResponse : NestedReply<TokenData>
 {
-    private TokenData _vlipoerepm;
-
-    public TokenData vlipoerepm { get { return _vlipoerepm; } set { _vlipoerepm = value; } }
-
-    public TokenResponse()
-    {
-        _vlipoerepm = new TokenData();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _vlipoerepm.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _vlipoerepm.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _vlipoerepm.serialLength();
-        return _cgen_length;
-    }
+    public TokenData vlipoerepm { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -1128,59 +835,17 @@ public class ObjectResponse : IRecordSerializer
 /// <summary>
 /// One byte packing two values: the fade mode in bits 0 to 4, the curve mode above.
 /// </summary>
-public class FlagsData : IRecordSerializer
+public class FlagsData : ByteReply
 {
-    private byte _akhjjlooun;
-
-    public byte akhjjlooun { get { return _akhjjlooun; } set { _akhjjlooun = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _akhjjlooun);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _akhjjlooun);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte akhjjlooun { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// The ready flag (1: ready).
 /// </summary>
-public class mnpsnfkcxd : IRecordSerializer
+public class mnpsnfkcxd : ByteReply
 {
-    private byte _jvyqidsrmy;
-
-    public byte jvyqidsrmy { get { return _jvyqidsrmy; } set { _jvyqidsrmy = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _jvyqidsrmy);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _jvyqidsrmy);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 1;
-        return _cgen_length;
-    }
+    public byte jvyqidsrmy { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -1249,35 +914,9 @@ public class FamilyResponse : IRecordSerializer
 /// <summary>
 /// A FamilyResponse wrapped in a reply of its own.
 /// </summary>
-public class WrappedFamilyResponse : IRecordSerializer
+public class WrappedFamilyResponse : NestedReply<FamilyResponse>
 {
-    private FamilyResponse _Family;
-
-    public FamilyResponse Family { get { return _Family; } set { _Family = value; } }
-
-    public WrappedFamilyResponse()
-    {
-        _Family = new FamilyResponse();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _Family.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _Family.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _Family.serialLength();
-        return _cgen_length;
-    }
+    public FamilyResponse Family { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -1481,30 +1120,9 @@ public class TDeviceInfo : IRecordSerializer
 /// <summary>
 /// The maximum number of LEDs.
 /// </summary>
-public class TMaxLeds : IRecordSerializer
+public class TMaxLeds : UShortReply
 {
-    private ushort _maxLeds;
-
-    public ushort maxLeds { get { return _maxLeds; } set { _maxLeds = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _maxLeds);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _maxLeds);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 2;
-        return _cgen_length;
-    }
+    public ushort maxLeds { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -1547,30 +1165,9 @@ public class TTotalMsgOff : IRecordSerializer
 /// <summary>
 /// The stack start reply: its data refresh period in milliseconds.
 /// </summary>
-public class TStartFpStackWithIdResponse : IRecordSerializer
+public class TStartFpStackWithIdResponse : UIntReply
 {
-    private uint _startDataRefreshMs;
-
-    public uint startDataRefreshMs { get { return _startDataRefreshMs; } set { _startDataRefreshMs = value; } }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _startDataRefreshMs);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _startDataRefreshMs);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += 4;
-        return _cgen_length;
-    }
+    public uint startDataRefreshMs { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -1615,35 +1212,9 @@ public class TJoin : IRecordSerializer
 /// <summary>
 /// A descriptor as it stands.
 /// </summary>
-public class TDescriptorResp : IRecordSerializer
+public class TDescriptorResp : NestedReply<AttributeSet>
 {
-    private AttributeSet _descriptor;
-
-    public AttributeSet descriptor { get { return _descriptor; } set { _descriptor = value; } }
-
-    public TDescriptorResp()
-    {
-        _descriptor = new AttributeSet();
-    }
-
-    public int serialize(byte[] _cgen_dest, int _cgen_offset)
-    {
-        _cgen_offset = _descriptor.serialize(_cgen_dest, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int deserialize(byte[] _cgen_src, int _cgen_offset)
-    {
-        _cgen_offset = _descriptor.deserialize(_cgen_src, _cgen_offset);
-        return _cgen_offset;
-    }
-
-    public int serialLength()
-    {
-        int _cgen_length = 0;
-        _cgen_length += _descriptor.serialLength();
-        return _cgen_length;
-    }
+    public AttributeSet descriptor { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
