@@ -296,7 +296,7 @@ public partial class DeviceController
     /// The join (setup JoinDeviceToNetwork, 010's LampStateRecord3), sent to the device: its header is the
     /// network's parameters (Record3: pan id, extended pan id, network key, trust centre and channel, in
     /// NetworkParameters' order; zero with none), its three words the caller's in order, its block the lamp state the
-    /// device takes (the lamp request's block: brightness level, every sub-channel, white level, power) with the
+    /// device takes (the lamp request's block: no chromaticity, the brightness, white level and power) with the
     /// options of the parts given. The trailing flags name no field: the mode byte stays 0.
     /// </summary>
     private SatelliteResponse Join(DeviceAddress device, NetworkParameters network, ushort first, ushort second, ushort third,
@@ -306,14 +306,9 @@ public partial class DeviceController
         if (network != null)
             record.Header = new Record3(network.PanId, new FixedBlock8(network.ExtendedPanId.Bytes), new FixedBlock16(network.NetworkKey.Bytes),
                 network.TrustCenterEui64, network.Channel);
-        var options = (EnumCodec.SetLampStateOptions)0;
-        ushort level = 0, whiteLevel = 0;
-        var state = EnumCodec.PowerState.kPowerStateType_PowerOff;
-        if (intensity != null) { level = intensity.Level; options |= EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetBrightness; }
-        if (white != null) { whiteLevel = white.Value; options |= EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetWhiteLevel; }
-        if (power != null) { state = power.State; options |= EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetOnOff; }
-        record.Position = new CodecBlock(new Range(level, level), new ShortId(0xffff), new Counter(whiteLevel), new PowerStatus(state));
-        record.Options = options;
+        var state = new ServiceLampState(null, intensity, white, power);
+        record.Position = state.ToCodecBlock();
+        record.Options = PartsOf(state, false);
         SatelliteResponse response = new SatelliteResponse();
         Send(MessageFactory.CreateSetupRequest(SetupCommand.kSetupCommandType_JoinDeviceToNetwork, record), Route(device), response);
         return response;

@@ -152,17 +152,16 @@ public partial class DeviceController
     }
 
     /// <summary>
-    /// Sets the lamp state of a channel target (ControlSetLampState with 010's LampStateSetting, as
-    /// 010's ControlEnvelope reads it: the state's parts as LightSettings; the options are the
-    /// caller's flags with the parts the state carries, white too with includeWhite), after the
-    /// master action, if one is given (ControlSetMasterBrightness). The keep-alive, source, context
-    /// and fade arguments go in no field of that record. A group or every device is reached through
-    /// the link's group and broadcast destinations.
+    /// Sets the lamp state of a channel target (ControlSetLampState with 010's LampStateRequest: the
+    /// state's parts as its state block; the options are the caller's flags with the parts the state
+    /// carries, white too with includeWhite), after the master action, if one is given
+    /// (ControlSetMasterBrightness). The keep-alive, source, context and fade arguments go in no field of
+    /// that record. A group or every device is reached through the link's group and broadcast destinations.
     /// </summary>
     public SatelliteResponse SetLampState(TargetAddress target, ServiceLampState state, NestedStatePayload master, EnumCodec.SetLampStateOptions options,
         uint keepAliveMs, ushort source, ushort sourceMask, object context, bool includeWhite, ushort fadeTime)
     {
-        var request = new RecordBytes(new LampStateSetting(state.ToLightSettings(), options | PartsOf(state, includeWhite)).ToBytes());
+        var request = new LampStateRequest(state.ToCodecBlock(), options | PartsOf(state, includeWhite));
         if (master == null)
             return Request<SatelliteResponse>(target, Opcode.kOpcodeType_ControlSetLampState, request);
         SatelliteResponse result = new SatelliteResponse();
@@ -177,8 +176,7 @@ public partial class DeviceController
     /// </summary>
     public SatelliteResponse PingDevice(DeviceAddress device, ushort attempts, Coordinates chromaticity, Brightness intensity, ShortValue whiteSpectrum, PowerStateRecord power)
     {
-        var request = new RecordBytes(new LampStateSetting(new ServiceLampState(chromaticity, intensity, whiteSpectrum, power).ToLightSettings(),
-            EnumCodec.SetLampStateOptions.All).ToBytes());
+        var request = new LampStateRequest(new ServiceLampState(chromaticity, intensity, whiteSpectrum, power).ToCodecBlock(), EnumCodec.SetLampStateOptions.All);
         SatelliteResponse result = new SatelliteResponse();
         Task.Run(async () =>
         {

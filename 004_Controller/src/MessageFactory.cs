@@ -64,12 +64,14 @@ public static partial class MessageFactory
     #region Lamp, keypad, logic, content
 
     /// <summary>
-    /// Sets the lamp at the channel (its index is the lamp's id) to the level, fading over fadeTime.
+    /// Sets the target's lamp to the level as its brightness, on when the level is above 0 (the lamp
+    /// request's state block; its other parts unset). The request holds no channel or fade time: the
+    /// target addresses the lamp, and the fade is not sent.
     /// </summary>
     public static Packet2 CreateLampStateRequest(IMessage target, ChannelAddress channel, ushort level, ushort fadeTime, ProtocolEnums.SetLampStateOptions options)
     {
-        CodecBlock state = new CodecBlock(new Range(level, level), new ShortId(channel.Index), new Counter(fadeTime),
-            new PowerStatus(level > 0 ? EnumCodec.PowerState.kPowerStateType_PowerOn : EnumCodec.PowerState.kPowerStateType_PowerOff));
+        CodecBlock state = new ServiceLampState(null, new Brightness(level), null,
+            new PowerStateRecord(level > 0 ? EnumCodec.PowerState.kPowerStateType_PowerOn : EnumCodec.PowerState.kPowerStateType_PowerOff)).ToCodecBlock();
         return Request(target, Opcode.kOpcodeType_ControlSetLampState, new LampStateRequest(state, options));
     }
 

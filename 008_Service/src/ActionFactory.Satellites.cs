@@ -6,9 +6,9 @@ using Opcode = EnumCodec.OpcodeType;
 /// A satellite's analog trigger actions (AnalogCommandBuilder), each stored on the satellite as 010's
 /// StoreTrigger (OpcodeMessage): the trigger (its interface, channel and state), the target the
 /// action goes to, and the action's opcode and record: a scene played (PlayContent, the LampCommand
-/// form ContentWrapper reads), a lamp state (ControlSetLampState, after its master action), a keypad
-/// button pressed (KeypadCommand), the master brightness (ControlSetMasterBrightness), the emergency
-/// state (EmergencyMode). The satellite's role in an emergency is its emergency configuration
+/// form ContentWrapper reads), a lamp state held for its keep-alive (ControlSetLampStateKeepAlive,
+/// after its master action), a keypad button pressed (KeypadCommand), the master brightness
+/// (ControlSetMasterBrightness), the emergency state (EmergencyMode). The satellite's role in an emergency is its emergency configuration
 /// (SetEmergencyMode); its analog triggers' actions are erased together (EraseTriggers).
 /// </summary>
 public static partial class ActionFactory
@@ -35,8 +35,9 @@ public static partial class ActionFactory
     }
 
     /// <summary>
-    /// The trigger sets the lamp state on the target, after the master action when one is given. The
-    /// keep-alive, source and context go in no field of these records.
+    /// The trigger sets the lamp state on the target, after the master action when one is given: the
+    /// whole state (chromaticity, brightness, white level, power) with the options, white too with
+    /// includeWhite, held for the keep-alive (ms), with the fade time and the context (a record's bytes).
     /// </summary>
     public static List<ActionItem> ApplyLampStateOnTrigger(ChannelAddress device, InterfaceRecord trigger, TargetAddress target, ServiceLampState state,
         EnumCodec.SetLampStateOptions options, uint keepAliveMs, NestedStatePayload master, object context, bool includeWhite, ushort fadeTime)
@@ -46,11 +47,16 @@ public static partial class ActionFactory
         {
             actions.AddRange(StoreTrigger(device, trigger, target, Opcode.kOpcodeType_ControlSetMasterBrightness, master));
         }
-        ushort level = state.Intensity == null ? (ushort)0 : state.Intensity.Level;
-        ushort white = state.stateWhiteSpectrum == null ? (ushort)0 : state.stateWhiteSpectrum.Value;
-        EnumCodec.PowerState power = state.IsOn == null ? EnumCodec.PowerState.kPowerStateType_PowerOff : state.IsOn.State;
-        var lampState = new CodecBlock(new Range(level, level), new ShortId(target.SubChannel), new Counter(white), new PowerStatus(power));
-        actions.AddRange(StoreTrigger(device, trigger, target, Opcode.kOpcodeType_ControlSetLampState, new LampStateRequest(lampState, options)));
+        if (includeWhite)
+            options |= EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetWhiteLevel;
+        var record = context as IRecordSerializer;
+        var lampState = new LampStateKeepAliveRecord { Request = new LampStateRequest(state.ToCodecBlock(), options), KeepAliveMs = keepAliveMs, FadeTime = fadeTime };
+        if (record != null)
+        {
+            lampState.Context = new byte[record.serialLength()];
+            record.serialize(lampState.Context, 0);
+        }
+        actions.AddRange(StoreTrigger(device, trigger, target, Opcode.kOpcodeType_ControlSetLampStateKeepAlive, lampState));
         return actions;
     }
 

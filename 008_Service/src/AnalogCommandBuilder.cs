@@ -764,6 +764,9 @@ public static partial class AnalogCommandBuilder
         {
             switch (config.AnalogProfile)
             {
+                // An input linked to a keypad's button is a one-port trigger, as the triac dim input.
+                case AnalogProfile.KeypadLightLinked:
+                case AnalogProfile.ButtonLEDFeedbackLogicTrigger:
                 case AnalogProfile.TriacDim:
                     if (config.NumberOfPorts != 1)
                     {

@@ -8,9 +8,10 @@ using PublishOptions = EnumCodec.PublishOptions;
 /// each target (a group or an emitter's channel) of a device, as the device protocol's
 /// SetDefaultSettingsOpts (010's PublishHeader): the target's id (a group's logical address, a
 /// channel's channel) and the channel's dimming curve id, then the state block of a lamp request
-/// (010's CodecBlock: the intensity as its level, the target's sub-channel, the white spectrum,
-/// the power state), the tables the setting runs (PublishInfo's rule: a dim curve or the factory
-/// dim, a dim-to-warm curve with brightness and white level, or Vls) and the target's address mode.
+/// (010's CodecBlock: the chromaticity, the intensity, the white spectrum and the power state; a
+/// curve channel has no chromaticity and is on), the tables the setting runs (PublishInfo's rule: a
+/// dim curve or the factory dim, a dim-to-warm curve with brightness and white level, or Vls) and the
+/// target's address mode.
 /// </summary>
 public static partial class CpuMessageBuilder
 {
@@ -30,16 +31,13 @@ public static partial class CpuMessageBuilder
     {
         ServiceLampState state = channel.State;
         CurveDefinition curve = channel.Curve;
-        ushort level = state != null ? (state.Intensity == null ? (ushort)0 : state.Intensity.Level) : curve.Intensity.Level;
-        ushort white = state != null ? (state.stateWhiteSpectrum == null ? (ushort)0 : state.stateWhiteSpectrum.Value) : curve.WhiteSpectrum.Value;
-        EnumCodec.PowerState power = state == null || state.statePowerState != null && state.statePowerState.State == EnumCodec.PowerState.kPowerStateType_PowerOn
-            ? EnumCodec.PowerState.kPowerStateType_PowerOn : EnumCodec.PowerState.kPowerStateType_PowerOff;
+        CodecBlock details = (state ?? new ServiceLampState(null, curve.Intensity, curve.WhiteSpectrum,
+            new PowerStateRecord(EnumCodec.PowerState.kPowerStateType_PowerOn))).ToCodecBlock();
         PublishOptions options = curve != null && curve.DimCurve != null && curve.DimCurve.dimmingCurve.Any(v => v != 0) ? PublishOptions.kPublishOption_Dim : PublishOptions.kPublishOption_FactoryDim;
         options |= curve != null && curve.DtwCurve != null && curve.DtwCurve.dtwCurveWarm.Any(v => v != 0)
             ? PublishOptions.kPublishOption_Dtw | PublishOptions.kPublishOption_Brightness | PublishOptions.kPublishOption_WhiteLevel
             : PublishOptions.kPublishOption_Vls;
         ushort id = target.AddressType == ServiceInterface.AddressMode.Group ? target.LogicalAddress : target.Channel;
-        var details = new CodecBlock(new Range(level, level), new ShortId(target.SubChannel), new Counter(white), new PowerStatus(power));
         return MessageFactory.CreateCommandRequest(null, Opcode.kOpcodeType_SetDefaultSettingsOpts,
             new PublishHeader(id, channel.CurveId, details, options, (byte)target.AddressType).ToBytes(), 0);
     }

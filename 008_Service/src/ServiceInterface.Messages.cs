@@ -17,19 +17,19 @@ public static partial class ServiceInterface
 {
     /// <summary>
     /// A whole device's light state as 010's lamp request (ControlSetLampState: the state block of
-    /// brightness level, every sub-channel, white level and power, with the options of the parts it
-    /// sets). The block holds no chromaticity and no transition, so the colour point and the
-    /// transition time are not sent; setBrightness/setWhite pick the brightness and white parts.
+    /// chromaticity, brightness, white level and power, with the options of the parts it sets: the
+    /// colour and the power, setBrightness/setWhite the brightness and white parts). The request holds
+    /// no transition, so the transition time is not sent.
     /// </summary>
     public static ServiceMessage CreateLightStateMessage(ushort transition, bool setBrightness, bool setWhite, Coordinates chromaticity,
         Brightness intensity, ShortValue whiteSpectrum, PowerStateRecord powerState)
     {
-        EnumCodec.SetLampStateOptions options = EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetOnOff;
+        EnumCodec.SetLampStateOptions options = EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetOnOff | EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetChromaticity;
         if (setBrightness)
             options |= EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetBrightness;
         if (setWhite)
             options |= EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetWhiteLevel;
-        var state = new CodecBlock(new Range(intensity.Level, intensity.Level), new ShortId(0xffff), new Counter(whiteSpectrum.Value), new PowerStatus(powerState.State));
+        var state = new ServiceLampState(chromaticity, intensity, whiteSpectrum, powerState).ToCodecBlock();
         return new ServiceMessage(MessageFactory.CreateCommandRequest(null, Opcode.kOpcodeType_ControlSetLampState, new LampStateRequest(state, options).ToByteArray(), 0));
     }
 

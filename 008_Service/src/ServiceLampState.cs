@@ -31,13 +31,16 @@ public class ServiceLampState
     public PowerStateRecord IsOn { get { return statePowerState; } set { statePowerState = value; } }
 
     /// <summary>
-    /// The state as 010's record; a part left unset is sent as its zero state.
+    /// The state as 010's lamp state block (LampStateRequest's CodecBlock, laid out as LightSettings): the
+    /// chromaticity's x and y as its range, the brightness, the white level and the power; a part left unset
+    /// is sent as its zero state.
     /// </summary>
-    public LightSettings ToLightSettings()
+    public CodecBlock ToCodecBlock()
     {
-        return new LightSettings(stateChromaticity ?? new Coordinates(),
-            new ShortData(stateIntensity == null ? (ushort)0 : stateIntensity.Level),
-            stateWhiteSpectrum ?? new ShortValue(), statePowerState ?? new PowerStateRecord());
+        return new CodecBlock(stateChromaticity == null ? new Range() : new Range(stateChromaticity.X, stateChromaticity.Y),
+            new ShortId(stateIntensity == null ? (ushort)0 : stateIntensity.Level),
+            new Counter(stateWhiteSpectrum == null ? (ushort)0 : stateWhiteSpectrum.Value),
+            new PowerStatus(statePowerState == null ? EnumCodec.PowerState.kPowerStateType_PowerOff : statePowerState.State));
     }
 }
 
@@ -73,7 +76,7 @@ public class CurveSettings
             return false;
         if (State != null || other.State != null)
             return State != null && other.State != null
-                && State.ToLightSettings().ToBytes().SequenceEqual(other.State.ToLightSettings().ToBytes());
+                && State.ToCodecBlock().ToBytes().SequenceEqual(other.State.ToCodecBlock().ToBytes());
         return Curve.Matches(other.Curve);
     }
 }

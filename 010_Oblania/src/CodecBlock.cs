@@ -2,6 +2,8 @@ using System;
 using System.Text;
 
 /// <summary>
+/// A lamp's state (the VLS state, laid out as LightSettings): Header the chromaticity (x as its
+/// Minimum, y as its Maximum), Payload the brightness, Footer the white level, Checksum the power.
 /// Four sub-records encoded back to back; the order here must match in WriteVector, ReadVector and
 /// VectorLength.
 /// </summary>

@@ -246,6 +246,10 @@ public class OpcodeMessage : IRecordSerializer
                 // bytes.
                 _cgen_offset = this.Body.deserialize(_cgen_src, _cgen_offset);
                 break;
+                case EnumCodec.OpcodeType.kOpcodeType_ControlSetLampStateKeepAlive:
+                this.body = new LampStateKeepAliveRecord();
+                _cgen_offset = this.Body.deserialize(_cgen_src, _cgen_offset);
+                break;
                 case EnumCodec.OpcodeType.kOpcodeType_FadeLampState:
                 this.body = new SetLampStateRequest();
                 _cgen_offset = this.Body.deserialize(_cgen_src, _cgen_offset);

@@ -945,6 +945,11 @@ public partial class EnumCodec
         kOpcodeType_InvokeWithBytes                                 = 1138,
         kOpcodeType_StoreHubSecurity                                = 1139,
         /// <summary>
+        /// 008's satellite triggers (ActionFactory.ApplyLampStateOnTrigger): a lamp state held for its
+        /// keep-alive, with its fade time and the sender's context (LampStateKeepAliveRecord).
+        /// </summary>
+        kOpcodeType_ControlSetLampStateKeepAlive                    = 1180,
+        /// <summary>
         /// The opcode 004's ExistsStatusHandler names an exists reply's question by (a device exists); no
         /// message of this protocol asks it.
         /// </summary>

@@ -20,10 +20,12 @@ namespace Oblania.Tests.ControlScreens
     /// </summary>
     public class ControlScreensKeypadShowPublishTests
     {
-        // A keypad on the hub's network whose first button drives the first group and second recalls the scene, every
-        // device on 1.14 firmware: the keypad holds its faceplate (its master group), each button's configuration (on
-        // the keypad's master group), its logic (cleared, each button's entries, then saved), its buttons' subscription
-        // and the second button's scene trigger, which plays the scene on the keypad's master group.
+        // A keypad on the hub's network whose first button recalls the scene on its master group (over the first group)
+        // and whose second has neither, every device on 1.14 firmware: the keypad's master group takes that button's
+        // group. The keypad holds its faceplate (its master group), each button's configuration (on the keypad's master
+        // group), its logic (cleared, each button's entries, then saved), its buttons' subscription and the first
+        // button's scene trigger, which plays the scene on the keypad's master group; the address tables send that
+        // group's requests to the first group's lamp, not the second's.
         [Fact]
         public Task Keypad_publish_configures_the_keypads_faceplate_buttons_logic_and_scene_trigger()
         {
@@ -32,10 +34,10 @@ namespace Oblania.Tests.ControlScreens
                 Location location = installation.Location;
                 var keypad = new Keypad(location) { Name = "Door", LongAddress = 0x00112233445566A0UL, LogicalAddress = 9, IsProvisioned = true, Network = installation.Hub.Network };
                 keypad.MasterGroup = new MasterGroup(location);
-                var groupButton = new KeypadButton("Hall", 0, location.GetNextLogical(), keypad, location) { ButtonType = EnumKeypadButtonType.Scene, MasterGroup = new MasterGroup(location) };
-                groupButton.MasterGroup.AddTarget(installation.Groups[0]);
-                var sceneButton = new KeypadButton("Evening", 1, location.GetNextLogical(), keypad, location) { ButtonType = EnumKeypadButtonType.Scene };
+                var sceneButton = new KeypadButton("Evening", 0, location.GetNextLogical(), keypad, location) { ButtonType = EnumKeypadButtonType.Scene, MasterGroup = new MasterGroup(location) };
+                sceneButton.MasterGroup.AddTarget(installation.Groups[0]);
                 sceneButton.Trigger = new KeypadTrigger(location) { Scene = installation.Scene, ContentType = KeypadTrigger.TriggerContentType.Scene };
+                new KeypadButton("Hall", 1, location.GetNextLogical(), keypad, location) { ButtonType = EnumKeypadButtonType.Scene };
                 foreach (Device device in location.ProvisionedDevices)
                 {
                     device.EmberVersion = "1.14.0+0";
@@ -47,19 +49,23 @@ namespace Oblania.Tests.ControlScreens
                 typeof(ControlKeypadsViewModel).GetMethod("PublishAsync", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, null);
 
                 var received = await ControlScreensLocationPublishTests.Published(installation);
+                ushort group = keypad.PublishedMasterGroup.LogicalAddress;
                 FaceplateStorageRecord faceplate = FaceplateStorageRecord.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_SetFaceplateConfig").Value);
-                Assert.Equal(keypad.MasterGroup.LogicalAddress, faceplate.AsFaceplate.MasterGroup[0]);
-                var buttons = received.Where(c => c.Key == "kOpcodeType_SetButtonConfig").Select(c => FaceplateStorageRecord.FromBytes(c.Value).AsButton).ToList();
-                Assert.Equal(new[] { 0, 1 }, buttons.Select(b => (int)b.ButtonNumber).OrderBy(n => n));
-                Assert.All(buttons, b => Assert.Equal(keypad.MasterGroup.LogicalAddress, b.MasterGroup[0]));
+                Assert.Equal(group, faceplate.AsFaceplate.MasterGroup[0]);
+                var buttons = received.Where(c => c.Key == "kOpcodeType_SetButtonConfig").Select(c => FaceplateStorageRecord.FromBytes(c.Value).AsButton).OrderBy(b => b.ButtonNumber).ToList();
+                Assert.Equal(new[] { 0, 1 }, buttons.Select(b => (int)b.ButtonNumber));
+                Assert.All(buttons, b => Assert.Equal(group, b.MasterGroup[0]));
                 var logic = received.Where(c => c.Key == "kOpcodeType_SetLogic").Select(c => LogicBlock.FromBytes(c.Value).Action).ToList();
                 Assert.Equal(EnumCodec.TLogicAction.ClearAllLogicActions, logic.First());
                 Assert.Equal(EnumCodec.TLogicAction.ParseListFromLogicFile, logic.Last());
                 Assert.Equal(2, ButtonSubscriptions.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_SetButtonSubscriptions").Value).Count);
                 OpcodeMessage trigger = OpcodeMessage.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_StoreTrigger").Value);
-                Assert.Equal(1, trigger.Header.Port);
-                Assert.Equal(keypad.PublishedMasterGroup.LogicalAddress, trigger.Address.AsGroupcast.SecondWord);
+                Assert.Equal(0, trigger.Header.Port);
+                Assert.Equal(group, trigger.Address.AsGroupcast.SecondWord);
                 Assert.Equal(installation.Scene.LogicalIdentifier, trigger.AsPlayContentMessage.Content.Header.Tag);
+                var tables = received.Where(c => c.Key == "kOpcodeType_AddLogicalsToGroup" && (c.Value[0] << 8 | c.Value[1]) == group).Select(c => CountedWords.FromBytesAt(c.Value, 2).Words).ToList();
+                Assert.NotEmpty(tables);
+                Assert.All(tables, t => Assert.Equal(new[] { true, false }, installation.Lamps.Select(l => t.Contains(l.LogicalAddress))));
             });
         }
 

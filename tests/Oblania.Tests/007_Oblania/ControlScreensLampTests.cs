@@ -26,17 +26,21 @@ namespace Oblania.Tests.ControlScreens
         // Publish: the selected group's default state (DeviceSetFactory.Create(group)) goes out through the detail
         // screen's publish to the hub of the group's satellite, as the group's default setting.
         [Fact]
-        public Task Publish_sends_the_selected_groups_default_state_to_its_devices_hub()
+        public Task Publish_sends_the_selected_groups_default_colour_and_intensity_to_its_devices_hub()
         {
             return WithLampScreen(async (lamps, group, standIn) =>
             {
                 lamps.PublishCommand.Execute(null);
 
                 Assert.True(await Eventually(() => standIn.Received.Any(c => c.Key == "kOpcodeType_SetDefaultSettingsOpts")));
-                // The group's default intensity, set on the lamp's satellite channel (3; the group holds all its emitters).
+                // The group's default colour and intensity, on, set on the lamp's satellite channel (3; the group holds all
+                // its emitters).
                 PublishHeader setting = PublishHeader.FromBytes(standIn.Received.First(c => c.Key == "kOpcodeType_SetDefaultSettingsOpts").Value);
                 Assert.Equal(3, setting.Identifier);
-                Assert.Equal(DeviceExtensions.ToIntensity(40).Level, setting.Details.Header.Maximum);
+                Coordinates colour = DeviceExtensions.CreateChromaticity(0.3, 0.3);
+                Assert.Equal(new[] { colour.X, colour.Y }, new[] { setting.Details.Header.Minimum, setting.Details.Header.Maximum });
+                Assert.Equal(DeviceExtensions.ToIntensity(40).Level, setting.Details.Payload.Id);
+                Assert.Equal(EnumCodec.PowerState.kPowerStateType_PowerOn, setting.Details.Checksum.State);
             });
         }
 
@@ -97,7 +101,7 @@ namespace Oblania.Tests.ControlScreens
                 hub.Network = network;
                 var satellite = new Satellite(location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 5, IsProvisioned = true, Network = network };
                 var lamp = new Lamp(location) { LampType = LampType.Satellite, Satellite = satellite, Channel = 3 };
-                var emitter = new Emitter(location) { SubChannel = 0, DefaultIntensity = 40 };
+                var emitter = new Emitter(location) { SubChannel = 0, DefaultIntensity = 40, DefaultChromaticityX = 0.3, DefaultChromaticityY = 0.3 };
                 lamp.AddEmitter(emitter);
                 var group = new Group(location) { Name = "Front", LogicalAddress = 0x4003, DefaultIntensity = 40, DefaultChromaticityX = 0.3, DefaultChromaticityY = 0.3 };
                 group.AddEmitters(new[] { emitter });

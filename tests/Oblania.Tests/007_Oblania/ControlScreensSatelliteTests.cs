@@ -159,6 +159,60 @@ namespace Oblania.Tests.ControlScreens
             });
         }
 
+        // The satellite screen's Publish on the analog IO page saves the page's edits first: an input linked to a
+        // keypad's first button, moved on the page to its second, reaches the satellite as that button's trigger, every
+        // device on 1.14 firmware with the hub running the shows (the page shown, its ports loaded from the satellite
+        // as switching to it loads them). The trigger sets the master level, then holds the
+        // keypad's off state on the button's master group: no colour, brightness or white, power off, its keep-alive
+        // 5000 ms, no fade and no context.
+        [Fact]
+        public Task Publish_on_the_analog_page_saves_its_edits_and_stores_the_linked_keypads_lamp_state_trigger()
+        {
+            return ControlScreensLocationPublishTests.WithInstallation(async (installation, factory, connection, detail, lighting) =>
+            {
+                Location location = installation.Location;
+                var satellite = new Satellite(location) { LongAddress = 0x00112233445566B0UL, LogicalAddress = 10, IsProvisioned = true, Network = installation.Hub.Network };
+                var keypad = new Keypad(location) { LongAddress = 0x00112233445566A0UL, LogicalAddress = 9, IsProvisioned = true, Network = installation.Hub.Network };
+                keypad.MasterGroup = new MasterGroup(location);
+                var buttons = installation.Groups.Select((group, i) =>
+                {
+                    var button = new KeypadButton("Button", i, location.GetNextLogical(), keypad, location) { MasterGroup = new MasterGroup(location.GetNextGroupLogicalAddress(), location) };
+                    button.MasterGroup.AddTarget(group);
+                    return button;
+                }).ToList();
+                new AnalogIoConfiguration(location) { Satellite = satellite, FirstPortNumber = 1, NumberOfPorts = 1, IoDirection = eIoDirection.Input,
+                    AnalogProfile = AnalogProfile.KeypadLightLinked, LinkedKeypad = keypad, SelectedKeypadButtonNum = 0 };
+                foreach (Device device in location.ProvisionedDevices)
+                {
+                    device.EmberVersion = "1.14.0+0";
+                }
+                satellite.ImxVersion = keypad.ImxVersion = installation.Hub.ImxVersion = "1.14.0+0";
+                ControlSatellitesViewModel screen = await factory.CreateSatellitesViewModel(location, lighting, detail, connection);
+                screen.Activate();
+                screen.SelectedDevice = satellite;
+                screen.SwitchToAnalogIoCommand.Execute(null);
+                var page = (SetupAnalogIoViewModel)screen.CurrentViewModel;
+                await page.SaveSatelliteConfigurations(satellite);
+                page.AIOFixturesBeingConfigured.Single().SelectedKeypadButton = buttons[1];
+
+                screen.PublishCommand.Execute(null);
+
+                Assert.True(await ControlScreensLampTests.Eventually(() => installation.EventsNow().Any(e => e.EndsWith("Publish Succeeded")) || installation.Errors.Any()), "nothing published");
+                Assert.Empty(installation.Errors);
+                var triggers = installation.StandIn.Received.Where(c => c.Key == "kOpcodeType_StoreTrigger").Select(c => OpcodeMessage.FromBytes(c.Value)).ToList();
+                Assert.Equal(new[] { EnumCodec.OpcodeType.kOpcodeType_ControlSetMasterBrightness, EnumCodec.OpcodeType.kOpcodeType_ControlSetLampStateKeepAlive }, triggers.Select(t => t.Opcode).ToArray());
+                Assert.All(triggers, t => Assert.Equal(buttons[1].MasterGroup.LogicalAddress, t.Address.AsGroupcast.SecondWord));
+                var lampState = (LampStateKeepAliveRecord)triggers[1].Body;
+                CodecBlock state = lampState.Request.Target;
+                Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { state.Header.Minimum, state.Header.Maximum, state.Payload.Id, state.Footer.Count }.Select(v => (int)v));
+                Assert.Equal(EnumCodec.PowerState.kPowerStateType_PowerOff, state.Checksum.State);
+                Assert.Equal(EnumCodec.SetLampStateOptions.kSetLampStateOptions_SetOnOff, lampState.Request.Options);
+                Assert.Equal(5000u, lampState.KeepAliveMs);
+                Assert.Equal(0, lampState.FadeTime);
+                Assert.Empty(lampState.Context);
+            });
+        }
+
         class HubRecorder : IDimmerOperations
         {
             public readonly List<uint> Sent = new List<uint>();

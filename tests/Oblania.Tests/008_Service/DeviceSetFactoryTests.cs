@@ -43,7 +43,7 @@ namespace Oblania.Tests.Service
         }
 
         [Fact]
-        public async Task The_communication_check_sets_each_lamp_on_at_full_brightness()
+        public async Task The_communication_check_sets_each_lamp_on_at_full_brightness_in_the_default_white()
         {
             var location = new Location();
             var lamp = new Lamp(location) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5 };
@@ -51,7 +51,11 @@ namespace Oblania.Tests.Service
             var received = await PublishAsync("FromDevices", new HashSet<Device> { lamp });
 
             LampStateRequest state = LampStateRequest.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
-            Assert.Equal(ushort.MaxValue, state.Target.Header.Maximum);
+            Assert.Equal(ushort.MaxValue, state.Target.Payload.Id);
+            Coordinates white = DeviceExtensions.CreateChromaticity(ColorSettings.PointDefaults.SpatialCoordinates.X, ColorSettings.PointDefaults.SpatialCoordinates.Y);
+            Assert.Equal(new[] { white.X, white.Y }, new[] { state.Target.Header.Minimum, state.Target.Header.Maximum });
+            Assert.Equal(DeviceExtensions.ToWhiteSpectrumFromInt(75).Value, state.Target.Footer.Count);
+            Assert.Equal(EnumCodec.SetLampStateOptions.All, state.Options);
             Assert.Equal(EnumCodec.PowerState.kPowerStateType_PowerOn, state.Target.Checksum.State);
         }
 

@@ -34,7 +34,7 @@ namespace Oblania.Tests.Service
                 PublishHeader setting = PublishHeader.FromBytes(body);
                 Assert.Equal(0x4001, setting.Identifier);
                 Assert.Equal((byte)ServiceInterface.AddressMode.Group, setting.Priority);
-                Assert.Equal(DeviceExtensions.ToIntensity(40).Level, setting.Details.Header.Maximum);
+                Assert.Equal(DeviceExtensions.ToIntensity(40).Level, setting.Details.Payload.Id);
                 controller.Dispose();
             }
         }

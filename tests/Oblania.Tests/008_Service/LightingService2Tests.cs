@@ -22,11 +22,11 @@ namespace Oblania.Tests.Service
 
                 await service.SetDeviceContentAsync(lamp, content);
 
-                var setting = LampStateSetting.FromBytes(Assert.Single(standIn.Received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
+                var setting = LampStateRequest.FromBytes(Assert.Single(standIn.Received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
                 Assert.Equal(EnumCodec.SetLampStateOptions.All | EnumCodec.SetLampStateOptions.OfflineState | EnumCodec.SetLampStateOptions.OnlineState
-                    | EnumCodec.SetLampStateOptions.MasterState | EnumCodec.SetLampStateOptions.BacklightState, setting.SetLampStateOptions);
-                Assert.Equal(DeviceExtensions.ToIntensity(50).Level, setting.VisualLampState.Brightness.Value);
-                Assert.Equal(DeviceExtensions.CreateChromaticity(0.4, 0.35).X, setting.VisualLampState.Chromaticity.X);
+                    | EnumCodec.SetLampStateOptions.MasterState | EnumCodec.SetLampStateOptions.BacklightState, setting.Options);
+                Assert.Equal(DeviceExtensions.ToIntensity(50).Level, setting.Target.Payload.Id);
+                Assert.Equal(DeviceExtensions.CreateChromaticity(0.4, 0.35).X, setting.Target.Header.Minimum);
                 controller.Dispose();
             }
         }
@@ -71,8 +71,8 @@ namespace Oblania.Tests.Service
 
                 await service.SetGroupContentAsync(group, new LightContent { XValue = 0.4, YValue = 0.35, Intensity = 50, IsOn = false });
 
-                var setting = LampStateSetting.FromBytes(Assert.Single(standIn.Received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
-                Assert.Equal(DeviceExtensions.ToIntensity(0).Level, setting.VisualLampState.Brightness.Value);
+                var setting = LampStateRequest.FromBytes(Assert.Single(standIn.Received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
+                Assert.Equal(DeviceExtensions.ToIntensity(0).Level, setting.Target.Payload.Id);
                 var route = Assert.Single(standIn.Routes);
                 Assert.Equal(EnumCodec.MessageType.kMessageType_Groupcast, route.Key);
                 var header = DualWordPayload.Parse(route.Value);
@@ -94,8 +94,8 @@ namespace Oblania.Tests.Service
 
                 await service.SetLightContentAsync(new LightContent { XValue = 0.4, YValue = 0.35, Intensity = 80, IsOn = true }, enableBacklight: false);
 
-                var setting = LampStateSetting.FromBytes(Assert.Single(standIn.Received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
-                Assert.False(setting.SetLampStateOptions.HasFlag(EnumCodec.SetLampStateOptions.BacklightState));
+                var setting = LampStateRequest.FromBytes(Assert.Single(standIn.Received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
+                Assert.False(setting.Options.HasFlag(EnumCodec.SetLampStateOptions.BacklightState));
                 var route = Assert.Single(standIn.Routes);
                 Assert.Equal(EnumCodec.MessageType.kMessageType_Broadcast, route.Key);
                 Assert.Equal(0xFFFF, WordPayload.Parse(route.Value).Word);

@@ -1216,12 +1216,15 @@ namespace Oblania.MockUp.Modules.SatelliteControl
 
 		/// <summary>
 		/// Publishes the shown setup of the selected device, as its button names it: the satellite's DMX inputs
-		/// (CreateSatelliteDmxMessages) or analog IO (CreateSatelliteMessage), or the dimmer's curve (CreateDimmerMessages).
+		/// (CreateSatelliteDmxMessages) or analog IO (CreateSatelliteMessage, after the page's edits are saved to the
+		/// satellite), or the dimmer's curve (CreateDimmerMessages).
 		/// </summary>
 		private async void Publish()
 		{
 			try
 			{
+				if (CurrentViewModel == analogIoViewModel)
+					SaveAnalogIoConfiguration();
 				DeviceSet deviceSet = CurrentViewModel == dmxInputViewModel ? SelectedSatellite.CreateSatelliteDmxMessages()
 					: CurrentViewModel == analogIoViewModel ? SelectedSatellite.CreateSatelliteMessage()
 					: new[] { SelectedDevice is Keypad ? ((Keypad)SelectedDevice).Dimmer : ((DistributedController)SelectedDevice).Dimmer }.CreateDimmerMessages();
