@@ -34,7 +34,7 @@ public static class TimeTriggerSettingsNames
 
     public static Task<DestructiveConfirmationViewModel> ShowDialog(this IDialogService2 factory, string title, string message, string cancelText, string confirmText, bool isDestructive)
     {
-        return factory.CreateDestructiveConfirmationAsync(title, message, confirmText, cancelText, isDestructive);
+        return factory.CreateDestructiveConfirmationAsync(title, message, cancelText, confirmText, isDestructive);
     }
 
     /// <summary>The scene editor's group tree and home tree: an empty filterable tree.</summary>

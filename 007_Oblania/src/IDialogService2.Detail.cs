@@ -126,12 +126,12 @@ public static class DetailDialogNames
 
     public static Task<DestructiveConfirmationViewModel> ShowDestructiveConfirmationAsync(this IDialogService2 factory, string title, string message, string cancelText, string confirmText, bool isDestructive)
     {
-        return factory.CreateDestructiveConfirmationAsync(title, message, confirmText, cancelText, isDestructive);
+        return factory.CreateDestructiveConfirmationAsync(title, message, cancelText, confirmText, isDestructive);
     }
 
     public static Task<DestructiveConfirmationViewModel> NotifyDestructiveConfirmation(this IDialogService2 factory, string title, string message, string cancelText, string confirmText, bool isDestructive)
     {
-        return factory.CreateDestructiveConfirmationAsync(title, message, confirmText, cancelText, isDestructive);
+        return factory.CreateDestructiveConfirmationAsync(title, message, cancelText, confirmText, isDestructive);
     }
 }
 

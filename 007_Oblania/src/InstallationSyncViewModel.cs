@@ -170,6 +170,10 @@ public partial class InstallationSyncViewModel : ViewModelBase, IViewModel
 
         upgradeCommand = new RelayCommand(p => LaunchUpdater());
 
+        // The confirmation and error dialogs a screen awaits are this window's modal content from the start.
+        messenger.Register<ConfirmationMessages.ShowDialogMessage>(this, m => ShowModalContent(new MessageDefinitions.ViewModelMessage { ViewModel = m.ViewModel }));
+        messenger.Register<ConfirmationMessages.CloseDialogMessage>(this, m => { ModalContent = null; IsModal = false; });
+
         // The first update check starts here, before InitializeAsync has attached
         // OnUpdateTimerTick; the hourly tick only takes effect once that handler is attached at
         // the end of InitializeAsync.

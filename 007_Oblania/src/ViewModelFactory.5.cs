@@ -164,9 +164,9 @@ public partial class ViewModelFactory : IDialogService2
     }
 
     public async Task<DestructiveConfirmationViewModel> CreateDestructiveConfirmationAsync(string title, string message,
-        string confirmText, string cancelText, bool isDestructive)
+        string cancelText, string confirmText, bool isDestructive)
     {
-        return await ExecuteAsync<DestructiveConfirmationViewModel>(new DestructiveConfirmationViewModel(messenger, title, message, confirmText, cancelText, isDestructive));
+        return await ExecuteAsync<DestructiveConfirmationViewModel>(new DestructiveConfirmationViewModel(messenger, title, message, cancelText, confirmText, isDestructive));
     }
 
     public async Task<KeypadTreeItem> BuildKeypadItemAsync(Keypad adevice, AppContext aLocation, FilterableTreeItem aParent, bool aSwitchToSettings = true, ushort aTimeout = 30)

@@ -34,7 +34,7 @@ public partial class ViewModelFactory : IDialogService2
 
     public async Task<VirtualKeypadOptionsViewModel> CreateVirtualKeypadOptionsAsync(Keypad keypad, bool enableButtons = true)
     {
-        return (await ExecuteAsync(new VirtualKeypadOptionsViewModel(keypad, enableButtons)));
+        return (await ExecuteAsync(new VirtualKeypadOptionsViewModel(keypad, enableButtons, messenger)));
     }
 
     public async Task<KeypadButtonViewModel> CreateKeypadButtonAsync(KeypadButton button, ControlContext colors, KeypadButtonContext context)

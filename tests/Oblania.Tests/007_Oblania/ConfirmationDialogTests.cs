@@ -1,4 +1,4 @@
-using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.MockUp.Common;
@@ -7,38 +7,50 @@ using Xunit;
 namespace Oblania.Tests.Screens
 {
     /// <summary>
-    /// The common confirmation dialog (DestructiveConfirmationViewModel, what the factory's
-    /// CreateDestructiveConfirmationAsync hands the delete and reset screens): ConfirmAsync shows it through the
-    /// messenger, and its buttons resolve the answer and close it. The buttons' commands are WPF-dispatched
-    /// (InitializeAsync makes them), which Mono can't load, so the test runs what each button runs.
+    /// The common confirmation dialog (DestructiveConfirmationViewModel, as the factory's
+    /// CreateDestructiveConfirmationAsync hands it to the delete and reset screens): ConfirmAsync shows it as the main
+    /// window's modal content, and its buttons resolve the answer and close it. The other screens' tests answer their
+    /// dialogs through the main window the same way (MainWindow, Shown, Closed).
     /// </summary>
     public class ConfirmationDialogTests
     {
-        static void Press(DestructiveConfirmationViewModel dialog, string button)
+        /// <summary>The main window's view model over the program's messenger, whose receiver shows the dialogs.</summary>
+        internal static InstallationSyncViewModel MainWindow(IMessenger messenger)
         {
-            typeof(DestructiveConfirmationViewModel).GetMethod(button, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, null);
+            return new InstallationSyncViewModel(messenger, null, null, null);
+        }
+
+        /// <summary>The dialog the main window shows, once it is shown.</summary>
+        internal static T Shown<T>(InstallationSyncViewModel main) where T : class
+        {
+            Assert.True(SpinWait.SpinUntil(() => main.IsModal && main.ModalContent is T, 10000), typeof(T).Name + " not shown");
+            return main.ModalContent as T;
+        }
+
+        internal static void Closed(InstallationSyncViewModel main)
+        {
+            Assert.True(SpinWait.SpinUntil(() => !main.IsModal && main.ModalContent == null, 10000), "the dialog stays open");
         }
 
         [Fact]
         public async Task The_confirm_button_answers_Confirmed_the_cancel_button_Cancelled_and_each_closes_the_dialog()
         {
             var messenger = new Messenger();
-            int shown = 0, closed = 0;
-            messenger.Register<ConfirmationMessages.ShowDialogMessage>(this, m => shown++);
-            messenger.Register<ConfirmationMessages.CloseDialogMessage>(this, m => closed++);
-            var dialog = new DestructiveConfirmationViewModel(messenger, "Are you sure?", "Remove it?", "Cancel", "Delete", false);
+            InstallationSyncViewModel main = MainWindow(messenger);
+            DestructiveConfirmationViewModel dialog = await new ViewModelFactory(null, null, messenger, null, null, null, null)
+                .CreateDestructiveConfirmationAsync("Are you sure?", "Remove it?", "Cancel", "Delete", false);
 
             Task<ConfirmationResult> answer = dialog.ConfirmAsync();
-            Assert.Equal(1, shown);
+            Assert.Same(dialog, Shown<DestructiveConfirmationViewModel>(main));
             Assert.False(answer.IsCompleted);
-            Press(dialog, "FireCancelConfirmationActionCallback");   // Button2, the confirm button
+            dialog.Button2Command.Execute(null);
             Assert.Equal(ConfirmationResult.Confirmed, await answer);
-            Assert.Equal(1, closed);
+            Closed(main);
 
             answer = dialog.ConfirmAsync();
-            Press(dialog, "FireConfirmationActionCallback");         // Button1, the cancel button
+            Shown<DestructiveConfirmationViewModel>(main).Button1Command.Execute(null);
             Assert.Equal(ConfirmationResult.Cancelled, await answer);
-            Assert.Equal(2, closed);
+            Closed(main);
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
+using System.Threading;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
@@ -73,11 +74,13 @@ namespace Oblania.Tests.ControlScreens
         // loads the assignments page): refused while the installation has no city (its default show stays); else, once confirmed, the
         // selected show leaves the control screens' shows, the location (with its scenes) and the list, and editing
         // stops with nothing selected. Shows join the list as the screen adds them (AddEntry, each selected alone).
+        // The confirmation is the factory's, shown in the main window, answered on its Delete button and closed.
         [Fact]
         public void Deleting_the_selected_show_needs_a_city_then_a_confirmation()
         {
             var location = new Location();
             var messenger = new Messenger();
+            InstallationSyncViewModel main = Oblania.Tests.Screens.ConfirmationDialogTests.MainWindow(messenger);
             var kept = new TimeTriggerEntry(location) { Name = "Morning" };
             var deleted = new TimeTriggerEntry(location) { Name = "Evening" };
             var scene = new Scene(location) { Name = "Dusk", LogicalIdentifier = location.GetNextSceneId() };
@@ -96,10 +99,9 @@ namespace Oblania.Tests.ControlScreens
                         return Task.FromResult(Unloaded<GeneralErrorViewModel>());
                     default:
                         Assert.Equal("CreateDestructiveConfirmationAsync", call.MethodName);
-                        return Task.FromResult(new DestructiveConfirmationViewModel(messenger, (string)call.Args[0], (string)call.Args[1], (string)call.Args[2], (string)call.Args[3], (bool)call.Args[4]));
+                        return new ViewModelFactory(null, null, messenger, null, null, null, null).CreateDestructiveConfirmationAsync((string)call.Args[0], (string)call.Args[1], (string)call.Args[2], (string)call.Args[3], (bool)call.Args[4]);
                 }
             }).Make();
-            messenger.Register<ConfirmationMessages.ShowDialogMessage>(this, m => Call(m.ViewModel, "FireCancelConfirmationActionCallback"));
             var persistence = new Proxy<IPersistenceService>(call => null).Make();
             var screen = new TimeTriggerViewModel(messenger, factory, location, context, null, null, null, persistence);
             var list = new FilterableTreeViewModel();
@@ -114,6 +116,11 @@ namespace Oblania.Tests.ControlScreens
 
             location.City = "Springfield";
             Call(screen, "OnDeleteTimeTrigger");
+            var confirmation = Oblania.Tests.Screens.ConfirmationDialogTests.Shown<DestructiveConfirmationViewModel>(main);
+            Assert.Equal("Delete", confirmation.Button2Name);
+            confirmation.Button2Command.Execute(null);
+            Oblania.Tests.Screens.ConfirmationDialogTests.Closed(main);
+            Assert.True(SpinWait.SpinUntil(() => list.Count() == 1, 10000));
 
             Assert.Equal(new[] { kept }, shows);
             Assert.Equal(new[] { kept }, location.TimeTriggerEntries);

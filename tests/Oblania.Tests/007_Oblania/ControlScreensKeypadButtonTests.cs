@@ -32,6 +32,7 @@ namespace Oblania.Tests.ControlScreens
             var trigger = new KeypadTrigger(location) { Scene = new Scene(location) { Name = "Evening" }, ContentType = KeypadTrigger.TriggerContentType.Scene };
             button.Trigger = trigger;
             var messenger = new Messenger();
+            InstallationSyncViewModel main = Oblania.Tests.Screens.ConfirmationDialogTests.MainWindow(messenger);
             Tuple<ControlKeypadsViewModel, KeypadButtonViewModel> opened = await OpenAsync(messenger, location, keypad, button);
             KeypadButtonViewModel buttonVm = opened.Item2;
 
@@ -45,7 +46,7 @@ namespace Oblania.Tests.ControlScreens
 
             bool flagged = false;
             messenger.Register<MessageDefinitions.FlagMessage>(this, m => flagged = true);
-            await EraseAsync(messenger, opened.Item1, "OnCancel");
+            await EraseAsync(main, opened.Item1, "OnCancel");
 
             Assert.True(flagged);
             Assert.Null(button.Trigger);
@@ -73,15 +74,16 @@ namespace Oblania.Tests.ControlScreens
             var trigger = new KeypadTrigger(location) { Scene = new Scene(location), ContentType = KeypadTrigger.TriggerContentType.Scene };
             button.Trigger = trigger;
             var messenger = new Messenger();
+            InstallationSyncViewModel main = Oblania.Tests.Screens.ConfirmationDialogTests.MainWindow(messenger);
             Tuple<ControlKeypadsViewModel, KeypadButtonViewModel> opened = await OpenAsync(messenger, location, keypad, button);
 
             Assert.False(((EnhancedGroupTreeItem)opened.Item2.TreeViewModel.RootNode.Children.Single()).EnableCheckBox);
 
-            await EraseAsync(messenger, opened.Item1, "OnRetry");
+            await EraseAsync(main, opened.Item1, "OnRetry");
             Assert.Same(trigger, button.Trigger);
             Assert.Equal(new ContentTarget[] { lobby }, button.MasterGroup.Groups.ToArray());
 
-            await EraseAsync(messenger, opened.Item1, "OnCancel");
+            await EraseAsync(main, opened.Item1, "OnCancel");
             Assert.Null(button.Trigger);
             Assert.Equal(new ContentTarget[] { floor }, button.MasterGroup.Groups.ToArray());
         }
@@ -104,13 +106,13 @@ namespace Oblania.Tests.ControlScreens
             return Tuple.Create(screen, buttonVm);
         }
 
-        // EraseButton, answered on the dialog's first button (OnCancel: Clear) or its second (OnRetry: Cancel).
-        Task EraseAsync(Messenger messenger, ControlKeypadsViewModel screen, string press)
+        // EraseButton, its dialog answered in the main window on its first button (OnCancel: Clear) or its second (OnRetry: Cancel).
+        static Task EraseAsync(InstallationSyncViewModel main, ControlKeypadsViewModel screen, string press)
         {
-            messenger.Unregister<ConfirmationMessages.ShowDialogMessage>(this);
-            messenger.Register<ConfirmationMessages.ShowDialogMessage>(this, m =>
-                typeof(OperationErrorViewModel).GetMethod(press, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m.ViewModel, null));
-            return (Task)typeof(ControlKeypadsViewModel).GetMethod("EraseButtonAsync", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, null);
+            var erased = (Task)typeof(ControlKeypadsViewModel).GetMethod("EraseButtonAsync", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, null);
+            typeof(OperationErrorViewModel).GetMethod(press, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(Oblania.Tests.Screens.ConfirmationDialogTests.Shown<OperationErrorViewModel>(main), null);
+            return erased;
         }
 
         // The factory's calls the keypad screen and its button make, answered as the factory makes them.

@@ -25,6 +25,7 @@ namespace Oblania.Tests.ControlScreens
             var location = new Location();
             Group root = location.CreateNewGroup();
             var messenger = new Messenger();
+            InstallationSyncViewModel main = Oblania.Tests.Screens.ConfirmationDialogTests.MainWindow(messenger);
             var screen = new MasterGroupControlViewModel(messenger, (IDialogService2)new TreeFactory(messenger).GetTransparentProxy(), location, null);
             typeof(MasterGroupControlViewModel).GetField("title", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(screen, "Control Group");
             await Run(screen, "LoadGroupTreeAsync");
@@ -38,15 +39,11 @@ namespace Oblania.Tests.ControlScreens
             Assert.Same(made, screen.ControlGroup.Group);
             Assert.True(screen.ControlGroup.IsSelected);
 
-            bool asked = false;
-            messenger.Register<ConfirmationMessages.ShowDialogMessage>(this, m =>
-            {
-                asked = true;
-                typeof(OperationErrorViewModel).GetMethod("OnCancel", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m.ViewModel, null);
-            });
-            await Run(screen, "DeleteSelectedGroupsAsync");
+            Task deleted = Run(screen, "DeleteSelectedGroupsAsync");
+            typeof(OperationErrorViewModel).GetMethod("OnCancel", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(Oblania.Tests.Screens.ConfirmationDialogTests.Shown<OperationErrorViewModel>(main), null);
+            await deleted;
 
-            Assert.True(asked);
             Assert.Empty(location.ControlGroups);
             Assert.Empty(screen.ListViewModel.RootNode.Children);
         }

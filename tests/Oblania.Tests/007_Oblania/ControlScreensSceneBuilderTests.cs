@@ -10,6 +10,7 @@ using Oblania.MockUp.Common;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.InstallationDetail;
 using Oblania.MockUp.Modules.SceneBuilderControl;
+using Oblania.Tests.Screens;
 using Xunit;
 
 namespace Oblania.Tests.ControlScreens
@@ -17,7 +18,7 @@ namespace Oblania.Tests.ControlScreens
     /// <summary>
     /// The scene builder (SceneBuilderControlViewModel) as the factory's CreateSceneBuilderControlAsync makes it, over
     /// the lighting state (LightingViewModel, loaded) on the installation's connection (no hub open), activated as the
-    /// control screen's scene tab does. Its dialogs are answered through the messenger with their first button.
+    /// control screen's scene tab does. Its dialogs are answered in the main window with their first button.
     /// </summary>
     public class ControlScreensSceneBuilderTests
     {
@@ -56,15 +57,15 @@ namespace Oblania.Tests.ControlScreens
             var show = new TimeTriggerEntry(location) { Name = "Evening", TimeTriggerEnableMode = TimeTriggerEnableMode.RUN_ALWAYS };
             show.AddTrigger(new TimeTrigger(location) { TimeTriggerEntry = show, Scene = shown, Location = location });
             var messenger = new Messenger();
-            messenger.Register<ConfirmationMessages.ShowDialogMessage>(this, AnswerFirstButton);
+            InstallationSyncViewModel main = ConfirmationDialogTests.MainWindow(messenger);
             GeneralSuccessViewModel done = null;
             messenger.Register<MessageDefinitions.ViewModelMessage>(this, m => done = m.ViewModel as GeneralSuccessViewModel ?? done);
             SceneBuilderControlViewModel builder = await Open(location, messenger);
 
             builder.DeleteUnusedScenesCommand.Execute(null);
+            AnswerFirstButton(main, "CAUTION");
 
             Assert.True(await ControlScreensLampTests.Eventually(() => done != null), "no success shown");
-            Assert.Equal(new[] { "CAUTION" }, dialogs);
             Assert.Equal(new[] { shown }, location.Scenes);
             Assert.Equal(new[] { shown }, builder.ListViewModel.RootNode.Children.Cast<SceneTreeItem>().Select(i => i.Scene.Entity));
         }
@@ -81,26 +82,23 @@ namespace Oblania.Tests.ControlScreens
             scene.Template = original;
             NewScene(location, "Other", 10);
             var messenger = new Messenger();
-            messenger.Register<ConfirmationMessages.ShowDialogMessage>(this, AnswerFirstButton);
+            InstallationSyncViewModel main = ConfirmationDialogTests.MainWindow(messenger);
             SceneBuilderControlViewModel builder = await Open(location, messenger);
             Select(builder, scene);
 
             builder.RestoreTemplateCommand.Execute(null);
+            AnswerFirstButton(main, "Are you sure?");
 
             Assert.True(await ControlScreensLampTests.Eventually(() => scene.Name == "Dinner"));
-            Assert.Equal(new[] { "Are you sure?" }, dialogs);
             Assert.Equal(55, Assert.Single(scene.SceneStates).Intensity);
             Assert.Equal(new[] { 55.0 }, builder.Scene.SceneStates.Select(s => s.Intensity));
         }
 
-        // Each dialog shown is answered with its first button; its title is kept. (A method of the test, which the
-        // messenger, holding its handlers weakly, keeps while the test runs.)
-        readonly List<string> dialogs = new List<string>();
-
-        void AnswerFirstButton(ConfirmationMessages.ShowDialogMessage message)
+        // The dialog the main window shows, its title checked, answered with its first button.
+        static void AnswerFirstButton(InstallationSyncViewModel main, string title)
         {
-            var dialog = (OperationErrorViewModel)message.ViewModel;
-            dialogs.Add(dialog.TitleString);
+            var dialog = ConfirmationDialogTests.Shown<OperationErrorViewModel>(main);
+            Assert.Equal(title, dialog.TitleString);
             dialog.CancelCommand.Execute(null);
         }
 

@@ -112,13 +112,12 @@ namespace Oblania.Tests.Screens
                 return call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null) : null;
             }).Make();
             var detail = Open(location, messenger, store);
-            OperationErrorViewModel warning = null;
-            messenger.Register<ConfirmationMessages.ShowDialogMessage>(this, m => warning = (OperationErrorViewModel)m.ViewModel);
+            InstallationSyncViewModel main = ConfirmationDialogTests.MainWindow(messenger);
             GeneralSuccessViewModel done = null;
             messenger.Register<MessageDefinitions.ViewModelMessage>(this, m => done = m.ViewModel as GeneralSuccessViewModel ?? done);
 
             Task.Run(() => detail.PromptInstallationDeleteCommand.Execute(null));
-            Assert.True(SpinWait.SpinUntil(() => warning != null, 10000));
+            var warning = ConfirmationDialogTests.Shown<OperationErrorViewModel>(main);
             Assert.Equal("DELETE", warning.CancelButtonName);
             warning.CancelCommand.Execute(null);
 

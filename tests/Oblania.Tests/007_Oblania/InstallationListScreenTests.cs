@@ -25,8 +25,9 @@ namespace Oblania.Tests.Screens
 {
     /// <summary>
     /// The installation list's create-a-location and Sync All, against the cloud server replacement. The list's channel
-    /// view and the commands' application are the tests' PresentationFramework stand-in; the main and sync screens'
-    /// constructors start WPF timers and schedulers, so those two are made without them (their services set).
+    /// view and the commands' application are the tests' PresentationFramework stand-in; the sync screen's constructor
+    /// takes the UI thread's scheduler, so it is made without it, and the main screen is given it and the services that
+    /// its InitializeAsync sets. The open installation choice's warning shows in the main window.
     /// Sync All goes the program's way: the list's LocationItemListChanged to the root's handler, the root's
     /// TreeViewRefreshed to the main screen's, which runs the sync screen over the list's items.
     /// </summary>
@@ -122,11 +123,11 @@ namespace Oblania.Tests.Screens
             Assert.True(unsynced);
         }
 
-        static void Answer(InstallationListViewModel list, Func<OperationErrorViewModel> shown, Func<OperationErrorViewModel, System.Windows.Input.ICommand> button)
+        // The open installation choice, its warning answered in the main window.
+        static void Answer(InstallationListViewModel list, InstallationSyncViewModel main, Func<OperationErrorViewModel, System.Windows.Input.ICommand> button)
         {
             Task.Run(() => list.SetInstallationTypeCommand.Execute(false));
-            Assert.True(SpinWait.SpinUntil(() => shown() != null, 10000));
-            button(shown()).Execute(null);
+            button(ConfirmationDialogTests.Shown<OperationErrorViewModel>(main)).Execute(null);
         }
 
         [Fact]
@@ -135,20 +136,18 @@ namespace Oblania.Tests.Screens
             var messenger = new Messenger();
             var factory = new ViewModelFactory(null, null, messenger, null, null, null, null);
             var list = new InstallationListViewModel(new InstallationTreeItemFactory(), messenger, null, null, factory);
-            OperationErrorViewModel warning = null;
-            messenger.Register<ConfirmationMessages.ShowDialogMessage>(this, m => warning = (OperationErrorViewModel)m.ViewModel);
+            InstallationSyncViewModel main = ConfirmationDialogTests.MainWindow(messenger);
 
             list.SetInstallationTypeCommand.Execute(true);
             Assert.True(list.IsSecureInstallation);
             Assert.True(list.EnableInstallationModesNext);
 
             // The warning's first button is No.
-            Answer(list, () => warning, w => w.CancelCommand);
+            Answer(list, main, w => w.CancelCommand);
             Assert.True(SpinWait.SpinUntil(() => !list.EnableInstallationModesNext, 10000));
             Assert.True(list.IsSecureInstallation);
 
-            warning = null;
-            Answer(list, () => warning, w => w.RetryCommand);
+            Answer(list, main, w => w.RetryCommand);
             Assert.True(SpinWait.SpinUntil(() => !list.IsSecureInstallation && list.EnableInstallationModesNext, 10000));
         }
     }

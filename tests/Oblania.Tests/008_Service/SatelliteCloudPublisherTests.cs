@@ -34,13 +34,11 @@ namespace Oblania.Tests.Service
                 typeof(CloudHub).GetMethod("AddOrUpdateEntry", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(connection.Registry, new object[] { hub, await Link(standIn, "Remote for 2A"), await Link(standIn, "Local for 2A"), null });
                 var messenger = new Messenger();
-                DestructiveConfirmationViewModel confirm = null;
-                messenger.Register<ConfirmationMessages.ShowDialogMessage>(this, m => confirm = m.ViewModel as DestructiveConfirmationViewModel ?? confirm);
+                InstallationSyncViewModel main = Oblania.Tests.Screens.ConfirmationDialogTests.MainWindow(messenger);
                 InstallationDetailModuleViewModel detail = Oblania.Tests.Screens.DetailScreenTests.Open(location, messenger, null, connection);
 
                 Task.Run(() => detail.ChangeRemoteAccessCommand.Execute(null));
-                Assert.True(SpinWait.SpinUntil(() => confirm != null, 10000));
-                typeof(DestructiveConfirmationViewModel).GetMethod("FireCancelConfirmationActionCallback", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(confirm, null);
+                Oblania.Tests.Screens.ConfirmationDialogTests.Shown<DestructiveConfirmationViewModel>(main).Button2Command.Execute(null);
 
                 // The installation keeps remote access on once the hub took it; the hub was sent the broker it is
                 // bound to (the session names no environment, so the internal one).

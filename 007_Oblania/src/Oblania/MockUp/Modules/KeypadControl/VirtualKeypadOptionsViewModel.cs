@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.MockUp.Common;
 
@@ -19,7 +20,8 @@ namespace Oblania.MockUp.Modules.KeypadControl
         private int numButtons;
         private TaskCompletionSource<ConfirmationResult> answer;
 
-        public VirtualKeypadOptionsViewModel(Keypad keypad, bool enableButtons)
+        public VirtualKeypadOptionsViewModel(Keypad keypad, bool enableButtons, IMessenger messenger)
+            : base(messenger)
         {
             this.keypad = keypad;
             this.enableButtons = enableButtons;

@@ -69,5 +69,5 @@ public static class TimeTriggerScreenFactoryNames
 
     /// <summary>The destructive confirmation, its cancel button named first.</summary>
     public static Task<DestructiveConfirmationViewModel> GetConfirmationViewModel(this IDialogService2 factory, string title, string message, string cancelText, string confirmText, bool isDestructive)
-        => factory.CreateDestructiveConfirmationAsync(title, message, confirmText, cancelText, isDestructive);
+        => factory.CreateDestructiveConfirmationAsync(title, message, cancelText, confirmText, isDestructive);
 }

@@ -1003,5 +1003,5 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
 /// </summary>
 public partial interface IDialogService2
 {
-    System.Threading.Tasks.Task<Oblania.MockUp.Common.DestructiveConfirmationViewModel> CreateDestructiveConfirmationAsync(string title, string message, string confirmText, string cancelText, bool isDestructive);
+    System.Threading.Tasks.Task<Oblania.MockUp.Common.DestructiveConfirmationViewModel> CreateDestructiveConfirmationAsync(string title, string message, string cancelText, string confirmText, bool isDestructive);
 }

@@ -366,5 +366,5 @@ public static class SetupDmxInputFactoryNames
 
     /// <summary>The destructive confirmation, its cancel button named first.</summary>
     public static Task<Oblania.MockUp.Common.DestructiveConfirmationViewModel> GetUserConfirmation(this IDialogService2 factory, string title, string message, string cancelText, string confirmText, bool isDestructive)
-        => factory.CreateDestructiveConfirmationAsync(title, message, confirmText, cancelText, isDestructive);
+        => factory.CreateDestructiveConfirmationAsync(title, message, cancelText, confirmText, isDestructive);
 }
