@@ -23,4 +23,17 @@ public partial class DeviceAddress
     public ushort SubChannel { get; set; }
 
     public ushort PowerLevel { get; set; }
+
+    /// <summary>The long address under the name a discovery reply's device is stored by.</summary>
+    public ulong MacAddress { get { return LongAddress; } set { LongAddress = value; } }
+
+    /// <summary>
+    /// The kind of device at the address as a discovery reply names it (010's device type).
+    /// </summary>
+    public ProtocolEnums.DeviceType ControllerType { get; private set; }
+
+    public void SetControllerType(ProtocolEnums.DeviceType deviceType)
+    {
+        ControllerType = deviceType;
+    }
 }

@@ -58,6 +58,16 @@ public static partial class DeviceConverter
         return ReadUInt64At(data, ref index);
     }
     /// <summary>
+    /// An EUI-64 as a number, its first byte the most significant; reverse first turns the caller's
+    /// bytes around in place.
+    /// </summary>
+    public static ulong Eui64ToUInt64(this Oblania.Generated.OblaniaEUI64 eui64, bool reverse = false)
+    {
+        if (reverse)
+            Array.Reverse(eui64.value);
+        return ReadUInt64BigEndian(new List<byte>(eui64.value));
+    }
+    /// <summary>
     /// Reads eight bytes from index and leaves index just past them. With fewer than eight bytes
     /// left, List indexing throws ArgumentOutOfRangeException.
     /// </summary>

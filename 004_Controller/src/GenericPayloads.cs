@@ -36,15 +36,12 @@ public class DestinationPayload : OpaquePayload { }
 public class DetailsMessage : OpaquePayload { }
 public class DeviceConfig : OpaquePayload { }
 public class DeviceData : OpaquePayload { }
-public class DeviceReport : OpaquePayload { }
 public class DeviceSetting : OpaquePayload { }
-public class DeviceStatus2 : OpaquePayload { }
 public class EnableOrDisableResponse : OpaquePayload { }
 public class EuiPayload : OpaquePayload { }
 public class ExtendedInfoMessage : OpaquePayload { }
 public class ExtendedResponse : OpaquePayload { }
 public class FaceplateBlock : OpaquePayload { }
-public class FamilyDeviceReport : OpaquePayload { }
 public class GenericPayload : OpaquePayload { }
 public class GreenPhyMessage : OpaquePayload { }
 public class GuidPartResponse : OpaquePayload { }

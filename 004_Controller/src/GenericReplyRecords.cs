@@ -725,3 +725,111 @@ namespace Oblania.Controller.Response
         }
     }
 }
+
+/// <summary>
+/// A discovered device's report (DeviceDiscovery2): its MAC address and its device type.
+/// </summary>
+public class DeviceReport : IRecordSerializer
+{
+    private Oblania.Generated.OblaniaEUI64 _MacAddress;
+    private EnumCodec.DeviceType _ModelNumberAsDeviceType;
+
+    public Oblania.Generated.OblaniaEUI64 MacAddress { get { return _MacAddress; } set { _MacAddress = value; } }
+    public EnumCodec.DeviceType ModelNumberAsDeviceType { get { return _ModelNumberAsDeviceType; } set { _ModelNumberAsDeviceType = value; } }
+
+    public DeviceReport()
+    {
+        _MacAddress = new Oblania.Generated.OblaniaEUI64();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _MacAddress.serialize(_cgen_dest, _cgen_offset);
+        _cgen_offset = EnumCodec.WriteDeviceType(_cgen_dest, _cgen_offset, _ModelNumberAsDeviceType);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _MacAddress.deserialize(_cgen_src, _cgen_offset);
+        _cgen_offset = EnumCodec.ReadDeviceType(_cgen_src, _cgen_offset, out _ModelNumberAsDeviceType);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        return _MacAddress.serialLength() + EnumCodec.GetDeviceTypeSize(_ModelNumberAsDeviceType);
+    }
+}
+
+/// <summary>
+/// A discovered device's report with its device family.
+/// </summary>
+public class FamilyDeviceReport : IRecordSerializer
+{
+    private DeviceReport _Record;
+    private EnumCodec.DeviceFamilyType _DeviceTypeByte;
+
+    public DeviceReport Record { get { return _Record; } set { _Record = value; } }
+    public EnumCodec.DeviceFamilyType DeviceTypeByte { get { return _DeviceTypeByte; } set { _DeviceTypeByte = value; } }
+
+    public FamilyDeviceReport()
+    {
+        _Record = new DeviceReport();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _Record.serialize(_cgen_dest, _cgen_offset);
+        _cgen_offset = EnumCodec.WriteDeviceFamilyType(_cgen_dest, _cgen_offset, _DeviceTypeByte);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _Record.deserialize(_cgen_src, _cgen_offset);
+        _cgen_offset = EnumCodec.ReadDeviceFamilyType(_cgen_src, _cgen_offset, out _DeviceTypeByte);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        return _Record.serialLength() + EnumCodec.GetDeviceFamilyTypeSize(_DeviceTypeByte);
+    }
+}
+
+/// <summary>
+/// A device's status announcement: its global (MAC) address and its device type.
+/// </summary>
+public class DeviceStatus2 : IRecordSerializer
+{
+    private Oblania.Generated.OblaniaEUI64 _GlobalAddress48;
+    private EnumCodec.DeviceType _DeviceType;
+
+    public Oblania.Generated.OblaniaEUI64 GlobalAddress48 { get { return _GlobalAddress48; } set { _GlobalAddress48 = value; } }
+    public EnumCodec.DeviceType DeviceType { get { return _DeviceType; } set { _DeviceType = value; } }
+
+    public DeviceStatus2()
+    {
+        _GlobalAddress48 = new Oblania.Generated.OblaniaEUI64();
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = _GlobalAddress48.serialize(_cgen_dest, _cgen_offset);
+        _cgen_offset = EnumCodec.WriteDeviceType(_cgen_dest, _cgen_offset, _DeviceType);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = _GlobalAddress48.deserialize(_cgen_src, _cgen_offset);
+        _cgen_offset = EnumCodec.ReadDeviceType(_cgen_src, _cgen_offset, out _DeviceType);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        return _GlobalAddress48.serialLength() + EnumCodec.GetDeviceTypeSize(_DeviceType);
+    }
+}

@@ -49,6 +49,11 @@ namespace Diagnostics2
             System.Diagnostics.Trace.WriteLine(message);
         }
 
+        public static void DebugFormat(string format, params object[] args)
+        {
+            LogDebug(format, args);
+        }
+
         /// <summary>An information line (hidden name kept, as 007's AppLog names its own).</summary>
         public static void pfdoviqjrw(string format, params object[] args)
         {

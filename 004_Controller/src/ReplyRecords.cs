@@ -95,6 +95,85 @@ public class mnpsnfkbvb : IRecordSerializer
 }
 
 /// <summary>
+/// One block of an image sent in parts (ImageAssembler): its index, the number of blocks and its
+/// 50 bytes.
+/// </summary>
+public class mnpsnfkcjt : IRecordSerializer
+{
+    private byte _rsrevjlgmu;
+    private byte _rsrevjlgmv;
+    private byte[] _rsrevjlgmw;
+
+    public byte rsrevjlgmu { get { return _rsrevjlgmu; } set { _rsrevjlgmu = value; } }
+    public byte rsrevjlgmv { get { return _rsrevjlgmv; } set { _rsrevjlgmv = value; } }
+    public byte[] rsrevjlgmw { get { return _rsrevjlgmw; } set { _rsrevjlgmw = value; } }
+
+    public mnpsnfkcjt()
+    {
+        _rsrevjlgmw = new byte[50];
+    }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _rsrevjlgmu);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _rsrevjlgmv);
+        Buffer.BlockCopy(_rsrevjlgmw, 0, _cgen_dest, _cgen_offset, 50);
+        _cgen_offset += 50;
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _rsrevjlgmu);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _rsrevjlgmv);
+        Buffer.BlockCopy(_cgen_src, _cgen_offset, _rsrevjlgmw, 0, 50);
+        _cgen_offset += 50;
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        return 52;
+    }
+}
+
+/// <summary>
+/// A firmware image's validate-and-apply reply (ModeStatusHandler): the device's status, whether the
+/// image was forced, and the image's CRC.
+/// </summary>
+public class ValidateAndApplyImage : IRecordSerializer
+{
+    private byte _status;
+    private byte _forced;
+    private ushort _CRC;
+
+    public byte status { get { return _status; } set { _status = value; } }
+    public byte forced { get { return _forced; } set { _forced = value; } }
+    public ushort CRC { get { return _CRC; } set { _CRC = value; } }
+
+    public int serialize(byte[] _cgen_dest, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _status);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _forced);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _CRC);
+        return _cgen_offset;
+    }
+
+    public int deserialize(byte[] _cgen_src, int _cgen_offset)
+    {
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _status);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _forced);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _CRC);
+        return _cgen_offset;
+    }
+
+    public int serialLength()
+    {
+        return 4;
+    }
+}
+
+/// <summary>
 /// A buffer reply: its bytes as they stand.
 /// </summary>
 public class BufferData : IRecordSerializer

@@ -145,7 +145,6 @@ public class mnpsnfkcim : OpaquePayload { }
 public class mnpsnfkcin : OpaquePayload { }
 public class mnpsnfkciv : OpaquePayload { }
 public class mnpsnfkcja : OpaquePayload { }
-public class mnpsnfkcjt : OpaquePayload { }
 public class mnpsnfkckb : OpaquePayload { }
 public class mnpsnfkckn : OpaquePayload { }
 public class mnpsnfkcvi : OpaquePayload { }

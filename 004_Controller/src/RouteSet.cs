@@ -34,3 +34,19 @@ public class RouteSet
         return set;
     }
 }
+
+/// <summary>
+/// A target that a send did not reach, with what went wrong (IRouteFinder's failed routes).
+/// </summary>
+public class Envelope<T>
+{
+    public Envelope(T item, string message)
+    {
+        Item = item;
+        Message = message;
+    }
+
+    public T Item { get; private set; }
+
+    public string Message { get; private set; }
+}

@@ -71,6 +71,14 @@ public class SetupStatusHandler : SetupReplyResponse
             base.SetReady(ready);
     }
 
+    /// <summary>
+    /// The typed reply a derived handler reads (ModeStatusHandler: a validate-and-apply reply); here
+    /// it changes nothing.
+    /// </summary>
+    internal virtual void HandleResponse(MessageHeader header, ValidateAndApplyImage response)
+    {
+    }
+
     protected virtual void ReadStatus(SetupMessage reply)
     {
         Command = reply.Command;

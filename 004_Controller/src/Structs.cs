@@ -9,7 +9,7 @@ using Oblania.Controller.Response;
 /// Holds the report that first announced a device, together with its family. Both are fixed after
 /// construction.
 /// </summary>
-public class DeviceEntry
+public class DeviceEntry3
 {
     private DeviceReport _Response;
     private ProtocolEnums.DeviceFamilyType _Family;
@@ -23,7 +23,7 @@ public class DeviceEntry
         get {return _Family;}
         private set {_Family = value;}
     }
-    public DeviceEntry(DeviceReport record, ProtocolEnums.DeviceFamilyType dtype)
+    public DeviceEntry3(DeviceReport record, ProtocolEnums.DeviceFamilyType dtype)
     {
         Response = record;
         Family = dtype;
@@ -33,7 +33,7 @@ public class DeviceEntry
 /// Collects unique devices from discovery replies, deduplicated by MAC. It marks success when the
 /// count first equals the expected number.
 /// </summary>
-public class DeviceDiscovery: GenericHandlerWithMultipleResponses
+public class DeviceDiscovery2: GenericHandlerWithMultipleResponses
 {
     private const int DEFAULT_NUM_SATELLITE_TO_DISCOVER = 200;
     private List<DeviceAddress> _FoundDevices;
@@ -50,11 +50,11 @@ public class DeviceDiscovery: GenericHandlerWithMultipleResponses
         get {return _NumExpectedSatellites;}
         private set {_NumExpectedSatellites = value;}
     }
-    public Dictionary<DeviceAddress, DeviceEntry> Entries = new Dictionary<DeviceAddress, DeviceEntry>();
+    public Dictionary<DeviceAddress, DeviceEntry3> Entries = new Dictionary<DeviceAddress, DeviceEntry3>();
     /// <summary>
     /// The callback is optional. Without it, devices are only stored and logged.
     /// </summary>
-    public DeviceDiscovery(int numSatellites, Action<DeviceAddress> deviceFoundCallback = null)
+    public DeviceDiscovery2(int numSatellites, Action<DeviceAddress> deviceFoundCallback = null)
     {
         Devices = new List<DeviceAddress>();
         _Timer = new Stopwatch();
@@ -66,7 +66,7 @@ public class DeviceDiscovery: GenericHandlerWithMultipleResponses
     /// <summary>
     /// Expects the default count and has no callback.
     /// </summary>
-    public DeviceDiscovery()
+    public DeviceDiscovery2()
     {
         Devices = new List<DeviceAddress>();
         _Timer = new Stopwatch();
@@ -81,7 +81,7 @@ public class DeviceDiscovery: GenericHandlerWithMultipleResponses
         // unchanged.
         if (!Entries.ContainsKey(foundDevice))
         {
-            Entries.Add(foundDevice, new DeviceEntry(response, ProtocolEnums.DeviceFamilyType.Unknown));
+            Entries.Add(foundDevice, new DeviceEntry3(response, ProtocolEnums.DeviceFamilyType.Unknown));
         }
     }
     internal override void HandleResponse(MessageHeader header, FamilyDeviceReport response)
@@ -89,7 +89,7 @@ public class DeviceDiscovery: GenericHandlerWithMultipleResponses
         DeviceAddress foundDevice = StoreDeviceFromResponse(response.Record.MacAddress, response.Record.ModelNumberAsDeviceType);
         if (!Entries.ContainsKey(foundDevice))
         {
-            Entries.Add(foundDevice, new DeviceEntry(response.Record, response.DeviceTypeByte));
+            Entries.Add(foundDevice, new DeviceEntry3(response.Record, response.DeviceTypeByte));
         }
     }
     internal override void HandleResponse(MessageHeader header, DeviceStatus2 response)

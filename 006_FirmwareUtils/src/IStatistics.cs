@@ -1,3 +1,7 @@
+// The record IStatistics keeps per name: ProbeCounters' two counts (a ulong and an int, the kinds of
+// value ByteCounts and RowCounts hold by name).
+global using SourceRecord = ProbeCounters;
+
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,7 +1,7 @@
 /// <summary>
 /// The Counter value is never written or read, so this message always serializes to zero bytes.
 /// </summary>
-public class CounterMessage : SerializableBase, IRecordSerializer {
+public class CounterMessage : SerializableBase {
     private int counterField;
         
     public int Counter
@@ -75,10 +75,4 @@ public class CounterMessage : SerializableBase, IRecordSerializer {
         return _cgen_retstr;
     }
 
-    // The counter as 004's CounterHandler3 reads it.
-    public uint parameter
-    {
-        get { return (uint)counterField; }
-        set { counterField = (int)value; }
-    }
 }

@@ -70,4 +70,13 @@ public class CounterMessage : IRecordSerializer {
 		return str;
 	}
 
+	// The counter as 004's CounterHandler3 reads it.
+	public uint parameter {
+		get {
+			return _cgen_counter;
+		}
+		set {
+			_cgen_counter = value;
+		}
+	}
 }
