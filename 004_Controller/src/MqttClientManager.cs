@@ -107,13 +107,14 @@ class MqttClientManager : IMqttClientManager
     MqttClient CreateClient(MqttEndpointSettings settings, Guid deviceId, string name, string topic)
     {
         MqttSslProtocols cert = MqttSslProtocols.TLSv1_2;
-        X509Certificate2 caCertificate = new X509Certificate2(Convert.FromBase64String(StringTable.Resolve(17983)));
-        X509Certificate2 testCertificate =  new X509Certificate2(Convert.FromBase64String(StringTable.Resolve(16661)));
+        // The certificates are built for a secure connection only: a custom broker without TLS needs none.
+        bool secureConnection = settings.Endpoint != MqttEndpoint.Custom || settings.UseSsl;
+        X509Certificate2 caCertificate = secureConnection ? new X509Certificate2(Convert.FromBase64String(StringTable.Resolve(17983))) : null;
+        X509Certificate2 testCertificate = secureConnection ? new X509Certificate2(Convert.FromBase64String(StringTable.Resolve(16661))) : null;
 
         string sEndpoint = GetEndpointKey(settings);
         string brokerHostName = StringTable.Resolve(19783);
         int port = 8883;
-        bool secureConnection = true;
 
         if (settings.Endpoint == MqttEndpoint.Test)
         {
@@ -124,7 +125,6 @@ class MqttClientManager : IMqttClientManager
         {
             brokerHostName = settings.Host;
             port = settings.Port;
-            secureConnection = settings.UseSsl;
         }
 
         CertificateValidator validator = new CertificateValidator() { Endpoint = settings, CaCertificate = caCertificate,

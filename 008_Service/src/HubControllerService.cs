@@ -139,11 +139,12 @@ public class HubControllerService : CloudHub
 			}
 			if (Hub.Settings.Environment == "Local")
 			{
+				// The LocalBrokerHost setting (default 10.8.8.74) may point it at another broker: a host, or host:port (port 1883 by default).
+				string[] broker = Oblania.MockUp.Properties.Settings.Default.LocalBrokerHost.Split(':');
 				LocalTransport localTransport = new LocalTransport
 				{
-					// The LocalBrokerHost setting (default 10.8.8.74) may point it at another broker (e.g. 127.0.0.1).
-					Host = Oblania.MockUp.Properties.Settings.Default.LocalBrokerHost,
-					Port = 1883,
+					Host = broker[0],
+					Port = broker.Length > 1 ? int.Parse(broker[1]) : 1883,
 					UseTls = false
 				};
 				transport = localTransport;

@@ -11,7 +11,8 @@
 // It takes firmware images as a device does (the setup commands of a firmware file transfer: see
 // FirmwareStep): it stores the blocks it is sent, answers each step with the transfer's status, checks
 // the whole image's CRC-32 and commits it to the hardware named.
-// Start: mono DeviceStandIn.exe [--port 8125] [--serial 2A]
+// With --broker host:port it also takes the requests the cloud's broker carries (MqttSide.cs).
+// Start: mono DeviceStandIn.exe [--port 8125] [--serial 2A] [--broker host:port]
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,7 +23,7 @@ using System.Threading;
 using Oblania.Generated;
 using Opcode = EnumCodec.OpcodeType;
 
-public class DeviceStandIn : IDisposable
+public partial class DeviceStandIn : IDisposable
 {
     public const int DiscoveryPort = 4934;
 
@@ -76,14 +77,17 @@ public class DeviceStandIn : IDisposable
     {
         int port = 8125;
         string serial = "2A";
+        string broker = null;
         for (int i = 0; i + 1 < args.Length; i++)
         {
             if (args[i] == "--port") port = int.Parse(args[i + 1]);
             if (args[i] == "--serial") serial = args[i + 1];
+            if (args[i] == "--broker") broker = args[i + 1];
         }
         using (var device = new DeviceStandIn(port, serial))
         {
             device.Start();
+            if (broker != null) device.ConnectBroker(broker);
             Console.WriteLine("Device stand-in on 127.0.0.1:" + device.Port + " (discovery UDP " + DiscoveryPort + ")");
             Thread.Sleep(Timeout.Infinite);
         }
@@ -99,6 +103,7 @@ public class DeviceStandIn : IDisposable
     public void Dispose()
     {
         stopped = true;
+        DisconnectBroker();
         listener.Stop();
         discovery.Close();
         lock (clients) clients.ForEach(c => c.Close());

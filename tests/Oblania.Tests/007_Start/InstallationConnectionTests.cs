@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
+using System.Net.Sockets;
 using System.Threading.Tasks;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
@@ -48,6 +50,58 @@ namespace Oblania.Tests.Start
                     new CommandPublisher(), null, false, false, false, false, null);
                 Assert.Same(found, Assert.Single(failures).Value);
                 Assert.Empty(standIn.Received);
+            }
+        }
+
+        [Fact]
+        public async Task Opening_remotely_reaches_the_hub_through_the_broker_and_its_lamp_answers_there()
+        {
+            int port = Loopback.FreePort();
+            object broker = ProgramSettings.Default["LocalBrokerHost"];
+            using (Process mosquitto = Process.Start(new ProcessStartInfo("mosquitto", "-p " + port) { UseShellExecute = false }))
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                try
+                {
+                    for (int tries = 0; !Answers(port) && tries < 50; tries++) await Task.Delay(100);
+                    standIn.Start();
+                    standIn.ConnectBroker("127.0.0.1:" + port);
+                    ProgramSettings.Set("LocalBrokerHost", "127.0.0.1:" + port);
+                    Location location = new Location();
+                    SatelliteCloud hub = new SatelliteCloud { Name = "Hall", SerialNumber = "2A", IsProvisioned = true };
+                    DeviceEntityHelper.AttachNewDevice(location, hub);
+                    Network network = new Network(location) { ParentDeviceId = hub.Id };
+                    Lamp lamp = new Lamp(location) { LongAddress = 0x0011223344556680UL, LogicalAddress = 5, IsProvisioned = true, Network = network };
+                    AppContext connection = new InstallationConnection(new ControllerSession { Settings = { Environment = "Local" } });
+
+                    ILightControl lamps = await connection.CreateRemoteAsync(null, location);
+                    await connection.ConnectAsync(location, 0, false);
+
+                    // Both links came up over the broker, and the lamp's ping went through the hub's remote link and
+                    // was answered with the hub's status.
+                    Assert.True(connection.IsRemoteConnection);
+                    Assert.True(connection.IsHubConnected(hub));
+                    Assert.Contains(standIn.Received, c => c.Key == "kSetupCommandType_GetSatelliteParams");
+                    Assert.True(await lamps.CheckStatusAsync(lamp, 1, null));
+                    Assert.Contains(standIn.Received, c => c.Key == "kOpcodeType_ControlSetLampState");
+                }
+                finally
+                {
+                    ProgramSettings.Default["LocalBrokerHost"] = broker;
+                    mosquitto.Kill();
+                }
+            }
+        }
+
+        static bool Answers(int port)
+        {
+            try
+            {
+                using (new TcpClient("127.0.0.1", port)) return true;
+            }
+            catch (SocketException)
+            {
+                return false;
             }
         }
     }
