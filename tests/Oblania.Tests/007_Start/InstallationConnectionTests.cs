@@ -77,13 +77,14 @@ namespace Oblania.Tests.Start
                     ILightControl lamps = await connection.CreateRemoteAsync(null, location);
                     await connection.ConnectAsync(location, 0, false);
 
-                    // Both links came up over the broker, and the lamp's ping went through the hub's remote link and
-                    // was answered with the hub's status.
+                    // Both links came up over the broker, and the lamp's ping (after the hub's heartbeat) went through
+                    // the hub's remote link and was answered with the hub's status; the hub had been asked for its
+                    // parameters on its own link.
                     Assert.True(connection.IsRemoteConnection);
                     Assert.True(connection.IsHubConnected(hub));
-                    Assert.Contains(standIn.Received, c => c.Key == "kSetupCommandType_GetSatelliteParams");
                     Assert.True(await lamps.CheckStatusAsync(lamp, 1, null));
-                    Assert.Contains(standIn.Received, c => c.Key == "kOpcodeType_ControlSetLampState");
+                    Assert.Equal(new[] { "kSetupCommandType_GetSatelliteParams", "kOpcodeType_NoOp", "kOpcodeType_ControlSetLampState" },
+                        standIn.Received.Select(c => c.Key).Distinct());
                 }
                 finally
                 {
