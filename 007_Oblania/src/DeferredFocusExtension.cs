@@ -121,6 +121,20 @@ public class DeferredFocusExtension : MarkupExtension
         return null;
     }
 
+    /// <summary>A visual child taken together with its input element (null when the child is none).</summary>
+    private sealed class FocusCandidate<TSource, TElement>
+    {
+        public FocusCandidate(TSource source, TElement element)
+        {
+            Source = source;
+            Element = element;
+        }
+
+        public TSource Source { get; }
+
+        public TElement Element { get; }
+    }
+
     /// <summary>
     /// Depth first, pre-order; a child failing the filter is skipped together with its whole
     /// subtree.

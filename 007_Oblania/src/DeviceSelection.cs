@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+// The source a device set is taken from: the device settings sidebar's mode (lamps, keypads, satellites, hubs...).
+using DeviceSource = Oblania.MockUp.Enums.SidebarMode;
 using Oblania.Data.Entities;
 
 /// <summary>

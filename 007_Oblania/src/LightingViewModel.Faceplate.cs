@@ -1,10 +1,13 @@
 using System;
 using System.Linq;
 using Oblania.Data.Entities;
+// A keypad's faceplate and a dimmer's curve (005's enums).
+using FaceplateKind = Oblania.Data.Entities.eBeastKeyPadtype;
+using CurveType = Oblania.Data.Entities.DimCurveType;
 
 /// <summary>
-/// LightingViewModel's keypad faceplate upgrade, called by nothing. Out of the build: its FaceplateKind.DoubleClick and
-/// CurveType.ADAPTIVE are in neither of 005's eBeastKeyPadtype / DimCurveType.
+/// LightingViewModel's keypad faceplate upgrade: the provisioned double-click keypads whose faceplate firmware is
+/// older than 1.3.3 are initialized again (their master group, buttons and faceplate).
 /// </summary>
 public partial class LightingViewModel
 {

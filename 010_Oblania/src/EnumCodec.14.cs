@@ -184,7 +184,10 @@ public partial class EnumCodec {
 
     public enum DmxBitSize : int {
 		kDMX_8bit =	0,
-		kDMX_16bit =	1
+		kDMX_16bit =	1,
+        // The names 007's DMX visibility converters use for members above.
+        Bit8 = kDMX_8bit,
+        Bit16 = kDMX_16bit
 	}
 
     public enum DmxFixtureType : int {
@@ -257,7 +260,9 @@ public partial class EnumCodec {
         POT_FLUORESCENT_DRIVER = kDMX_I,
         POT_0_10V_ECOSYSTEM_DRIVER = kDMX_I,
         POT_METAL_HALIDE_DRIVER = kDMX_I,
-        POT_HALOGEN_DRIVER = kDMX_I
+        POT_HALOGEN_DRIVER = kDMX_I,
+        // 007's DMX master-intensity text converter: the fixture driven by its master intensity alone.
+        ControlIw = kDMX_masterI
     }
 
     /// <summary>
@@ -277,7 +282,9 @@ public partial class EnumCodec {
         // 008's SatelliteDmxMessages: a DMX input trigger's brightness override (it sets the master
         // brightness), and the six-channel mode of firmware at 1.7D and later (the power channel applied).
         BrightnessOverride = kDMX_setMasterBrightness,
-        SixChannelModeOn = kDMX_applyPower
+        SixChannelModeOn = kDMX_applyPower,
+        // 007's DMX fade box converter: the profile has a fade-time channel.
+        HasFadeBox = kDMX_hasFade
     }
 
     /// <summary>

@@ -93,4 +93,21 @@ namespace Oblania.Controller.Helpers
             return profile == DmxFixtureTypes.playcontent;
         }
     }
+
+    /// <summary>
+    /// A profile's traits as 007's DMX visibility converters read them: DmxFixtureTypesExtensions' Deconstruct and
+    /// GetNumChannels.
+    /// </summary>
+    public static class DmxProfileReader
+    {
+        public static void ReadProfile(DmxFixtureTypes profile, ref DmxBitSize bitSize, ref DmxFixtureType fixtureType, ref DmxOptions options)
+        {
+            profile.Deconstruct(out bitSize, out fixtureType, out options);
+        }
+
+        public static int GetChannelCount(DmxFixtureTypes profile)
+        {
+            return profile.GetNumChannels();
+        }
+    }
 }

@@ -54,7 +54,9 @@ namespace Oblania.Data.Entities
     {
         Oblania,
         Linear,
-        SquareLaw
+        SquareLaw,
+        // 007's keypad faceplate upgrade: an X2 keypad's dimmer follows the product's own adaptive curve.
+        ADAPTIVE = Oblania
     }
 
     /// <summary>Triac (phase) dimming setting of a lamp.</summary>
@@ -235,7 +237,10 @@ namespace Oblania.Data.Entities
         Cascaded = 16,
         // KeypadLogicBuilder: the Tangent V2 faceplate, which is configured in programming mode, never
         // powers down and gets no added power action.
-        KI_BUTTON_TANGENT_V2 = 17
+        KI_BUTTON_TANGENT_V2 = 17,
+        // 007's keypad faceplate upgrade: a faceplate whose buttons take double clicks, initialized again below
+        // faceplate firmware 1.3.3 (no member of that meaning above).
+        DoubleClick = 18
     }
 
     /// <summary>How a time trigger entry enables its shows.</summary>

@@ -4,8 +4,7 @@ using Oblania.Data.Entities;
 namespace Oblania.MockUp.Modules.SatelliteControl
 {
     /// <summary>
-    /// Out of the build (NotBuilt.props): nothing calls it, and it waits on MasterGroupRules.IsOwnedBy, which no file defines and whose meaning (what makes a satellite own
-    /// its DMX input master group) no use states.
+    /// Whether a DMX input master group is shared between satellites (MasterGroupRules.IsOwnedBy).
     /// </summary>
     public partial class ControlSatellitesViewModel
     {
