@@ -121,6 +121,17 @@ public partial class DeviceController : ILampGateway
         return status;
     }
 
+    /// <summary>
+    /// The dongle's version record: setup GetVersionInfo of the link's own device (address 0), its reply awaited
+    /// (AwaitsReply).
+    /// </summary>
+    public VersionInfoResponse FindKeypad()
+    {
+        VersionInfoResponse response = new VersionInfoResponse { AwaitsReply = true };
+        Send(MessageFactory.CreateSetupQuery(EnumCodec.SetupCommand.kSetupCommandType_GetVersionInfo), Route(new DeviceAddress(0, 0UL)), response);
+        return response;
+    }
+
     private void CloseDongleSession()
     {
         if (dongleConnection == null)
@@ -136,5 +147,32 @@ public partial class DeviceController : ILampGateway
         uint keepAliveMs, uint source, ushort sourceMask, object context, bool includeWhite, ushort fadeTime)
     {
         return SetLampState(target, state, master, options, keepAliveMs, (ushort)source, sourceMask, context, includeWhite, fadeTime);
+    }
+}
+
+/// <summary>
+/// The version record as the ZigBee prompt reads it (FrameworkIdentification): the software the device runs (the
+/// record's version, FirmwareVersion2's layout: major, minor) and its hardware version (the build configuration, as
+/// versionData reads it); null without a reply.
+/// </summary>
+public partial class VersionInfoResponse
+{
+    public FrameworkIdentification FrameworkIdentification
+    {
+        get { return Version != null ? new FrameworkIdentification((byte)Version.Body.Route.TypeCode, Version.Body.Route.FlagBits, Version.Body.Port) : null; }
+    }
+}
+
+public class FrameworkIdentification
+{
+    public byte softwareRevisionMajor;
+    public ushort softwareRevisionMinor;
+    public ushort hardwareVersion;
+
+    public FrameworkIdentification(byte major, ushort minor, ushort hardware)
+    {
+        softwareRevisionMajor = major;
+        softwareRevisionMinor = minor;
+        hardwareVersion = hardware;
     }
 }

@@ -35,6 +35,9 @@ public interface ILampGateway
     /// <summary>Ends the dongle's session and gives the suspended link back.</summary>
     void ShutDown();
 
+    /// <summary>The version record of the device at the link's end (the dongle): what it runs and its hardware version.</summary>
+    VersionInfoResponse FindKeypad();
+
     /// <summary>The status of the device's last message.</summary>
     StatusResponseHandler3 RequestStatus(DeviceAddress device);
 

@@ -179,6 +179,18 @@ public class FirmwareCatalog
         return _releaseLookup[hardwareType].GetRelease(deviceTypeAndHwRevision);
     }
 
+    /// <summary>
+    /// The newest image of the hardware type later than the version its device runs (major.minor), or null when the
+    /// catalog holds none (the ZigBee prompt's choice).
+    /// </summary>
+    public FirmwareEntry GetBestFirmwareRelease(StatusCodes.HardwareType hardwareType, byte major, byte minor)
+    {
+        return GetCandidates(hardwareType)
+            .Where(e => e.Info.Version.Major > major || (e.Info.Version.Major == major && e.Info.Version.Minor > minor))
+            .OrderByDescending(e => e.Info.Version.Major).ThenByDescending(e => e.Info.Version.Minor).ThenByDescending(e => e.Info.Version.Patch)
+            .FirstOrDefault();
+    }
+
     public ISet<FirmwareRelease> AllReleases()
     {
         return new HashSet<FirmwareRelease>(_releaseLookup.Values.SelectMany(hwCollection => hwCollection.Releases()));
@@ -199,6 +211,15 @@ public partial class FirmwareEntry
     {
         Info = key;
         Release = value2;
+    }
+
+    /// <summary>
+    /// Whether the image is to be sent to hardware of this version: its header names the revision among the devices
+    /// it fits, or the send is forced.
+    /// </summary>
+    public bool UpdateFirmware(ushort hardwareVersion, bool force)
+    {
+        return force || Info.SupportedDevices.Take(Info.SupportedDeviceCount).Any(d => d.BuildConfig == hardwareVersion);
     }
 
     public bool DoesBuildDateConflict(FirmwareVersion candidateToTestBuildDate, bool equalIsOK)

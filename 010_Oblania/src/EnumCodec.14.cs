@@ -409,7 +409,9 @@ public partial class EnumCodec {
         EmberEeprom = kHardwareType_StoreOnTargetController,
         FirmwareUpgradeServiceInternal = kHardwareType_Unknown,
         EXTENTED_BLE = kHardwareType_Unknown,
-        IXLV_SK = kHardwareType_Unknown
+        IXLV_SK = kHardwareType_Unknown,
+        // 007's ZigBee prompt: the radio of the keypad-type device at the end of the USB link (the dongle's ZigBee chip).
+        KEYPAD = kHardwareType_ZigBee
     }
 
     public enum InterfaceType : int {

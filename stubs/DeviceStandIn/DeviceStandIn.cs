@@ -10,7 +10,8 @@
 // it receives (Received) and how it was addressed (Routes), the way a test sees what reached the device.
 // It takes firmware images as a device does (the setup commands of a firmware file transfer: see
 // FirmwareStep): it stores the blocks it is sent, answers each step with the transfer's status, checks
-// the whole image's CRC-32 and commits it to the hardware named.
+// the whole image's CRC-32 and commits it to the hardware named (an image with a firmware header gives the device its
+// version, which its version record then reports).
 // Start: mono DeviceStandIn.exe [--port 8125] [--serial 2A]
 using System;
 using System.Collections.Generic;
@@ -501,13 +502,25 @@ public class DeviceStandIn : IDisposable
         return new TaggedPacket((byte)SetupStatusHandler.STATUS_CODE.SUCCESS, pages);
     }
 
-    /// <summary>The hardware's received image becomes the one it runs; without one the commit is refused.</summary>
+    /// <summary>
+    /// The hardware's received image becomes the one it runs; without one the commit is refused. An image that begins
+    /// with a firmware header gives the device its version: the version record (GetVersionInfo's) takes the header's.
+    /// </summary>
     bool Commit(RangePacket commit)
     {
         byte[] image;
         if (!images.TryGetValue(commit.Low, out image))
             return false;
         committed[commit.Low] = image;
+        var header = new HardwareDescriptor();
+        try { header.Read(image, 0); }
+        catch (IndexOutOfRangeException) { return true; }
+        if (header.MagicNumber != (ushort)EnumCodec.FirmwareHeaderMagicNumber.NormalHeader && header.MagicNumber != (ushort)EnumCodec.FirmwareHeaderMagicNumber.SecureHeader)
+            return true;
+        byte[] held;
+        WrapperRecord version = state.TryGetValue(SetupCommands.Prefix + "VersionInfo", out held) ? WrapperRecord.FromBytes(held) : new WrapperRecord();
+        version.Body.Route = new PacketHeader2(header.Version.Major, header.Version.Minor, header.Version.Patch, header.Version.Build);
+        state[SetupCommands.Prefix + "VersionInfo"] = version.ToBytes();
         return true;
     }
 

@@ -11,6 +11,7 @@ using Oblania.Data.Services;
 using Oblania.MockUp.Modules.ZigbeePrompt;
 using Oblania.Tests.Controller;
 using Oblania.Tests.Service;
+using Oblania.Tests.Screens;
 using Xunit;
 
 namespace Oblania.Tests.ControlScreens
@@ -56,12 +57,13 @@ namespace Oblania.Tests.ControlScreens
         }
 
         // The ZigBee prompt the installation screen starts (the factory's StartZigbeeAsync: made, then monitoring the
-        // gateway): with the controller's link open it picks the dongle's image from the firmware catalog and ends its
-        // polling, so the installation screen goes on. Retry with no link (hub suspended, no dongle attached) fails the
-        // update and logs why; with the link back, Retry sends the image, the stand-in commits it, and the prompt
-        // reports no failure.
+        // gateway): with the controller's link open it asks the dongle what it runs (CheckFirmwareAsync: the dongle's
+        // version record, 1.4), finds the catalog's later image for its hardware and starts sending it. The link is lost
+        // meanwhile (suspended as the releases load), so the update fails and logs why; with the link back, Retry sends
+        // the image, the stand-in commits it and runs 1.5, and the prompt's next check has nothing to send: its polling
+        // ends, so the installation screen goes on.
         [Fact]
-        public async Task The_ZigBee_prompt_picks_the_dongles_image_and_Retry_updates_it_once_the_dongle_is_linked()
+        public async Task The_ZigBee_prompt_updates_the_dongle_to_the_catalogs_later_image_and_Retry_sends_it_once_the_dongle_is_linked()
         {
             string folder = Path.Combine(Path.GetTempPath(), "zigbee-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -74,17 +76,24 @@ namespace Oblania.Tests.ControlScreens
                 Array.Copy(header, image, header.Length);
                 FirmwareRelease release = FirmwareCatalogTests.Release(folder, "dongle.bin", image);
                 var events = new List<string>();
+                DeviceController controller = null;
+                bool linkLost = false;
                 var persistence = new Proxy<IPersistenceService>(call =>
                 {
                     if (call.MethodName == "CreateEvent") lock (events) events.Add((string)call.Args[1]);
                     if (call.MethodName == "LoadFirmwareReleasesAsync")
+                    {
+                        if (!linkLost) controller.SuspendMultipan();
+                        linkLost = true;
                         return Task.FromResult(new PersistenceResult<IEnumerable<FirmwareRelease>>(new[] { release }, PersistenceStatus.Successful, PersistenceAction.Query));
+                    }
                     return call.MethodName == "get_FirmwarePath" ? folder : null;
                 }).Make();
                 using (DeviceStandIn hub = new DeviceStandIn(0))
                 {
                     hub.Start();
-                    using (DeviceController controller = new DeviceController())
+                    hub.Hold("kSetupCommandType_GetVersionInfo", DeviceProvisioningTests.Version(1, 4, 0));
+                    using (controller = new DeviceController())
                     {
                         controller.Connection = new DeviceConnection(new SocketChannel("127.0.0.1", hub.Port));
                         await controller.ConnectAsync();
@@ -92,11 +101,9 @@ namespace Oblania.Tests.ControlScreens
 
                         ZigbeePromptViewModel prompt = await factory.StartZigbeeAsync(controller);
                         Task polling = prompt.PollDongleAsync();
-                        Assert.Same(polling, await Task.WhenAny(polling, Task.Delay(3000)));
                         Assert.Same(release, prompt.SelectedDevice.Hardware);
-
-                        controller.SuspendMultipan();
-                        await Retry(prompt);
+                        for (int waited = 0; !prompt.HadFirmwareUpgradeFailure && waited < 30000; waited += 50)
+                            await Task.Delay(50);
                         Assert.True(prompt.HadFirmwareUpgradeFailure);
                         lock (events) Assert.Contains(events, e => e.Contains("No ZigBee USB dongle is connected"));
 
@@ -104,6 +111,7 @@ namespace Oblania.Tests.ControlScreens
                         await Retry(prompt);
                         Assert.False(prompt.HadFirmwareUpgradeFailure);
                         Assert.Equal(image, hub.CommittedImage(EnumCodec.HardwareType.kHardwareType_ZigBee));
+                        Assert.Same(polling, await Task.WhenAny(polling, Task.Delay(10000)));
                     }
                 }
             }

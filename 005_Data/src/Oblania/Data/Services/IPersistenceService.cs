@@ -104,7 +104,9 @@ namespace Oblania.Data.Services
         FileIOError,
         EncrpytionError,
         SyncError,
-        Error
+        Error,
+        // 007's ZigBee prompt: the firmware releases were loaded.
+        Ok = Successful
     }
 
     /// <summary>

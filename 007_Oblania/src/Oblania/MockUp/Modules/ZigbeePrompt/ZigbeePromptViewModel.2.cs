@@ -15,6 +15,8 @@ namespace Oblania.MockUp.Modules.ZigbeePrompt
     using Oblania.Types;
     using Oblania.Utils;
     using Oblania.Controller.Response;
+    // The catalog that selects a release from the firmware releases (008's FirmwareCatalog).
+    using FirmwareUpdater = FirmwareCatalog;
 
     /// <summary>
     /// Defines the view model for the Zigbee Prompt.
@@ -28,7 +30,7 @@ namespace Oblania.MockUp.Modules.ZigbeePrompt
         private async Task CheckFirmwareAsync()
         {
             bool isReady = false;
-            GenericHandler handler = null;
+            VersionInfoResponse handler = null;
 
             // Go search for a master keypad
             for (int attempts = 0; attempts < 2; attempts++)

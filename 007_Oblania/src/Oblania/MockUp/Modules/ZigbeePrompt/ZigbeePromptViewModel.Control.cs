@@ -15,13 +15,35 @@ namespace Oblania.MockUp.Modules.ZigbeePrompt
 
         private readonly BackgroundWorker _doFirmwareUpgrade;
 
-        /// <summary>The device whose firmware Retry sends: the dongle's image, chosen once its link is open; null while none
-        /// is (Retry then fails).</summary>
+        /// <summary>The device whose firmware the worker (and Retry) sends: the dongle's image CheckFirmwareAsync chose;
+        /// null while none is (Retry then fails).</summary>
         public FirmwareTarget SelectedDevice { get; set; }
 
+        /// <summary>CheckFirmwareAsync's gateway: the prompt's.</summary>
+        private ILampGateway controller { get { return m_controller; } }
+
+        /// <summary>CheckFirmwareAsync's firmware worker: the prompt's.</summary>
+        private BackgroundWorker updateWorker { get { return _doFirmwareUpgrade; } }
+
+        private FirmwareEntry chosenImage;
+
         /// <summary>
-        /// Waits while the prompt monitors until the gateway's link to the dongle is open, then picks the dongle's image
-        /// for Retry (as the .2 file's CheckFirmwareAsync, out of the build, picks a keypad's) and ends PollDongleAsync.
+        /// The catalog's image CheckFirmwareAsync chose for the dongle; the device the worker updates (SelectedDevice) is
+        /// its release, with the prompt's own limit (maxPollCount one-second passes) as the transfer's.
+        /// </summary>
+        private FirmwareEntry firmwareRelease
+        {
+            get { return chosenImage; }
+            set
+            {
+                chosenImage = value;
+                this.SelectedDevice = value == null ? null : new FirmwareTarget(maxPollCount, value.Release);
+            }
+        }
+
+        /// <summary>
+        /// Waits while the prompt monitors until the gateway's link to the dongle is open, then checks the dongle's
+        /// firmware (CheckFirmwareAsync: it updates the dongle, or ends PollDongleAsync when there is nothing to send).
         /// </summary>
         private async Task WaitForDongleAsync()
         {
@@ -33,27 +55,7 @@ namespace Oblania.MockUp.Modules.ZigbeePrompt
             this.IsConnectingToDongle = false;
             if (this.m_controller.IsConnected)
             {
-                await this.SelectDongleFirmwareAsync();
-                this.keepPolling = false;
-            }
-        }
-
-        /// <summary>
-        /// The dongle's image in the firmware catalog: its radio (ZigBee hardware, the USB stick's device type, revision
-        /// 0, as the gateway's transfer addresses it), with the prompt's own limit (maxPollCount one-second passes) as
-        /// the transfer's. As in CheckFirmwareAsync, a catalog with no such image (or none loaded) leaves none.
-        /// </summary>
-        private async Task SelectDongleFirmwareAsync()
-        {
-            var releases = await this.persistenceService.LoadFirmwareReleasesAsync().ConfigureAwait(true);
-            try
-            {
-                var catalog = new FirmwareCatalog(releases.Item, this.persistenceService);
-                this.SelectedDevice = new FirmwareTarget(maxPollCount, catalog.FindRelease(EnumCodec.HardwareType.Rcu, EnumCodec.DeviceType.Lkndtnmo, 0));
-            }
-            catch
-            {
-                this.SelectedDevice = null;
+                await this.CheckFirmwareAsync();
             }
         }
 

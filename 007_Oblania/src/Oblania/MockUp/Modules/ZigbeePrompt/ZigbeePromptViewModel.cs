@@ -113,7 +113,7 @@ namespace Oblania.MockUp.Modules.ZigbeePrompt
             this._doFirmwareUpgrade = new BackgroundWorker { WorkerReportsProgress = true };
 
             this.retryCommand = new RelayCommand(this.OnStartFirmwareUpdateRequested);
-            // PollDongleAsync loops for as long as this stays true, and nothing shown clears it.
+            // PollDongleAsync loops for as long as this stays true; CheckFirmwareAsync clears it once it has nothing to send.
             this.keepPolling = true;
         }
         #endregion
