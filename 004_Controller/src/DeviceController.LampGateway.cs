@@ -163,6 +163,7 @@ public partial class VersionInfoResponse
     }
 }
 
+/// <summary>What a device runs (its software's major and minor version) and its hardware version.</summary>
 public class FrameworkIdentification
 {
     public byte softwareRevisionMajor;
