@@ -113,6 +113,14 @@ public partial class DeviceController
         return response;
     }
 
+    /// <summary>The devices staged onto another network (TemporaryUnjoinDeviceToArbitraryNetwork) moved there (setup MoveStagedDevices).</summary>
+    public GenericHandler MoveStagedDevices()
+    {
+        SatelliteResponse response = new SatelliteResponse();
+        Send(MessageFactory.CreateSetupQuery(SetupCommand.kSetupCommandType_MoveStagedDevices), Route(Target), response);
+        return response;
+    }
+
     /// <summary>A short address on the hub's network for the device (GetShortAddress: the device's EUI-64).</summary>
     public AddressRequest RequestAddress(DeviceAddress device)
     {

@@ -40,6 +40,42 @@ public partial interface AppContext
 
     /// <summary>The lamp service over the installation's hubs reached remotely (the remote switch's SyncStatusService).</summary>
     Task<ILightControl> CreateRemoteAsync(RemoteSettings settings, E.Location location);
+
+    /// <summary>
+    /// The channel change's commit: the hub's network moves the devices staged onto the pending network there (setup
+    /// MoveStagedDevices), the hub's controller found as the option says.
+    /// </summary>
+    Oblania.Controller.Response.GenericHandler MoveStagedDevices(E.Device hub, DeviceLookupOption option);
+
+    /// <summary>The channel change's commit on an installation reached through its N1: its connection opened again.</summary>
+    Task FixN1(E.Location location, int index, bool force);
+
+    /// <summary>The channel change's commit on a hub installation: the hub joins the pending network.</summary>
+    IHubChannelChange SatelliteClouds { get; }
+
+    /// <summary>The hubs' IP settings (the device settings' IP option).</summary>
+    IHubIpSettings Hubs { get; }
+}
+
+/// <summary>How the channel change finds the hub's controller: None reads no link again (the registry's cached entry).</summary>
+public enum DeviceLookupOption
+{
+    None = ReadMode.Cached
+}
+
+public interface IHubChannelChange
+{
+    /// <summary>The hub joins the network (its channel, PAN and key); reconnect also sets its security again.</summary>
+    Task FixSatelliteCloud(E.SatelliteCloud hub, E.Network network, bool reconnect);
+}
+
+public interface IHubIpSettings
+{
+    /// <summary>
+    /// Sends the hub the addressing its entity holds (a fixed address, gateway and mask, or DHCP); applyImmediately
+    /// has it renew its address now rather than at its next reboot.
+    /// </summary>
+    Task ApplyIpSettingsAsync(E.SatelliteCloud hub, bool applyImmediately);
 }
 
 public interface IHubRemoteAccess

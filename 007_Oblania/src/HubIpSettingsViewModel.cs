@@ -7,6 +7,13 @@ using Oblania.Data.Entities;
 
 public partial class HubIpSettingsViewModel : ViewModelBase, IOptionViewModel
 {
+    /// <summary>The installation's connection the option was made with: the hubs are sent their IP settings through it.</summary>
+    private AppContext controller => owner;
+
+    /// <summary>
+    /// Apply: each selected hub takes the chosen addressing once the user confirms it and is sent it; a hub that
+    /// refuses it gets its former settings back.
+    /// </summary>
     public async Task SaveAsync()
     {
         foreach (SatelliteCloud hub in GetSelectedDevices())

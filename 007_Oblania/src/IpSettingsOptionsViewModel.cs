@@ -182,7 +182,7 @@ public partial class HubIpSettingsViewModel : ViewModelBase, IOptionViewModel
         messenger = MessengerInstance;
         // Apply is enabled only when exactly one device is selected, although the setter takes a
         // set of devices.
-        applyCommand = new RelayCommand((_) => ApplySettingsAsync(), (_) => HasSingleSelectedDevice());
+        applyCommand = new RelayCommand((_) => SaveAsync(), (_) => HasSingleSelectedDevice());
         changeSet = new OverlayService();
     }
     /// <summary>

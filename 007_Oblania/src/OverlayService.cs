@@ -108,6 +108,23 @@ public class OverlayService
         return returnValue;
     }
 
+    /// <summary>
+    /// A question with two answers (the hub IP option's "Proceed" and "Cancel"): the first answer is Acknowledged.
+    /// </summary>
+    public async Task<ConfirmationResult> ShowConfirmationAsync(string type, string message, string context, string first, string second)
+    {
+        OperationErrorViewModel vm = await this.status.CreateOperationErrorAsync(type, message, context, first, second);
+        var returnValue = await vm.AwaitOperationAsync();
+        this.context.Send(new MessageDefinitions.FlagMessage());
+        return returnValue;
+    }
+
+    /// <summary>A message with its title, closed with OK, as the success message shows it.</summary>
+    public Task ShowMessageAsync(string type, string message, string context)
+    {
+        return ShowSuccessAsync(type, message, context);
+    }
+
     public async Task ShowSceneLimitAsync(Location location)
     {
         string text = "You cannot add additional scenes.  120 is the maximum allowed in a single installation.";

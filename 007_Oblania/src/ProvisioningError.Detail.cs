@@ -2,7 +2,7 @@
 /// A report's texts under the names the detail screen's dialogs and event log read them: Design Studio is the
 /// installer's tool, so its dialogs show the installer's texts (short message as the title, the long message's header
 /// and the long message as its advice); the event log gets the report's event text, and its source is the report's
-/// class title.
+/// class title. The hub IP option and the channel change read them under their own names too.
 /// </summary>
 public abstract partial class ProvisioningError
 {
@@ -23,4 +23,10 @@ public abstract partial class ProvisioningError
     public string ErrorText => EventMessage;
 
     public string Source => Description;
+
+    public string ExceptionMessage => EventMessage;
+
+    public string ErrorMessage => EventMessage;
+
+    public string Help => InstallerLongMessage;
 }

@@ -1,7 +1,7 @@
 // Plain stand-in for a lighting hub on the device link, so that the project's own controller code
 // (004's SocketChannel, TransactionManager, GenericHandler) runs on this machine: no device is rebuilt
 // here. It listens on TCP 127.0.0.1 (the plain port 8125 path) and answers 006's discovery probe on
-// UDP 4934. Each 0xCF frame (length, sequence, payload) is acked (0xAB); its link envelope (request
+// UDP 4934 (sent to this host or by broadcast). Each 0xCF frame (length, sequence, payload) is acked (0xAB); its link envelope (request
 // opcode, transaction id, destination, message type, a group's or broadcast's header, command) is
 // unwrapped, the command is read with 010's codecs (SetupMessage for the Setup message type, else OpcodePacket), and the answer goes back
 // as a received packet and a packet status with the same transaction id and a success status. It keeps what a set-request (Set*/ControlSet*/Store*) sets
@@ -42,7 +42,7 @@ public class DeviceStandIn : IDisposable
     public DeviceStandIn(int port = 8125, string serial = "2A")
     {
         listener = new TcpListener(IPAddress.Loopback, port);
-        discovery = new UdpClient(new IPEndPoint(IPAddress.Loopback, DiscoveryPort));
+        discovery = new UdpClient(new IPEndPoint(IPAddress.Any, DiscoveryPort));
         this.serial = serial;
     }
 

@@ -165,6 +165,27 @@ namespace Oblania.Tests.Screens
             });
         }
 
+        // The detail screen's replacement of a colour lamp (a lamp on a satellite's channel): its satellite's lamps are
+        // provisioned again, and the satellite's lamp on that channel, on the satellite's network, is the replacement
+        // the replaced lamp's settings are published to.
+        [Fact]
+        public Task A_replaced_colour_lamp_is_the_satellites_lamp_on_its_channel()
+        {
+            return Oblania.Tests.Service.HubProvisioningTests.WithHub((connection, hub, standIn) =>
+            {
+                var satellite = new Satellite(hub.Location) { SerialNumber = "4234567890", LongAddress = 0x00112233445566CCUL, LogicalAddress = 7, IsProvisioned = true };
+                DeviceEntityHelper.AttachNewDevice(hub.Location, satellite, hub.Network);
+                var lamp = new Lamp(hub.Location) { LampType = LampType.Color, Satellite = satellite, Channel = 2, SerialNumber = "5234567890", IsProvisioned = true, LogicalAddress = 9 };
+
+                Replace(hub.Location, connection, "5234567890", "5234567899");
+
+                Assert.Same(hub.Network, lamp.Network);
+                Assert.Equal(2, lamp.Channel);
+                Assert.Same(lamp, satellite.ProvisionedLamps.Single(l => l.Channel == 2));
+                return Task.FromResult(0);
+            });
+        }
+
         // An X2 keypad's replacement whose faceplate runs the old keypad's configuration joins its network and takes its
         // buttons, group and links.
         [Fact]
@@ -314,14 +335,14 @@ namespace Oblania.Tests.Screens
             // Its publish screen, whose result the screen's activation (RefreshAsync) has it wait on.
             var publish = new ViewModelFactory(null, null, messenger, null, null, null, store).CreatePublishViewModelAsync(location, connection, store).Result;
             typeof(InstallationDetailModuleViewModel).GetProperty("PublishScreen", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(detail, publish);
-            publish.ReplaceCompleted += (Action<DeviceBinding>)Delegate.CreateDelegate(typeof(Action<DeviceBinding>), detail, "HandleDeviceReplaceResult");
+            publish.ReplaceCompleted += (Action<DeviceBinding>)Delegate.CreateDelegate(typeof(Action<DeviceBinding>), detail, "HandlePublish");
             detail.DeviceToReplace = replaced;
             detail.ReplacementDevice = replacement;
 
             detail.ReplaceDeviceCommand.Execute(null);
 
             Assert.True(SpinWait.SpinUntil(() => detail.IsReplaceSuccessful, 60000));
-            return location.ProvisionedDevices.Single(d => d.SerialNumber == replacement);
+            return location.ProvisionedDevices.SingleOrDefault(d => d.SerialNumber == replacement);
         }
 
         internal static async Task WithInstallation(Func<Location, Network, InstallationConnection, DeviceStandIn, Task> job)

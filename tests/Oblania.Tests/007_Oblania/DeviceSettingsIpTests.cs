@@ -1,79 +1,61 @@
-using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
-using System.Runtime.Serialization;
+using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Ioc;
+using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
+using Oblania.MockUp.Common;
+using Oblania.Tests.Service;
 using Xunit;
 
 namespace Oblania.Tests.Screens
 {
     /// <summary>
-    /// The device settings' hub IP option (HubIpSettingsViewModel): Apply on one selected hub with the fixed address
-    /// option stores the typed address, gateway and mask on the hub and saves its installation. The option's WPF-dispatched Apply command doesn't load under Mono, so the option is made without its
-    /// constructor and the command's method is run.
+    /// The device settings' hub IP option (HubIpSettingsViewModel), made by the settings screen for its Hubs mode over
+    /// the installation's connection (its hub linked to the device stand-in): Apply, once confirmed, sends the hub the
+    /// fixed address, mask and gateway, and tells it to take them at once. The option's dialogs go through the
+    /// program's messenger (the Bootstrapper's).
     /// </summary>
     public class DeviceSettingsIpTests
     {
         [Fact]
-        public void A_fixed_address_applied_to_a_hub_is_stored_with_its_installation()
+        public async Task A_fixed_address_applied_to_a_hub_is_sent_to_it()
         {
-            var saved = new List<Location>();
-            var store = (IPersistenceService)new Store(saved).GetTransparentProxy();
-            var location = new Location();
-            var hub = new SatelliteCloud(location) { SerialNumber = "HUB-1" };
-            var row = new SatelliteCloudItem2(hub, d => new string[0], null);
-            row.SetSelected(true);
-            var option = (HubIpSettingsViewModel)FormatterServices.GetUninitializedObject(typeof(HubIpSettingsViewModel));
-            Set(option, "persistenceService", store);
-            Set(option, "deviceProvider", new Rows(row));
-            Set(option, "location", location);
-            option.Options = new SettingOption[] { new IpModeOption(false), new IpModeOption(true) };
-            option.SelectedOption = option.Options.Last();
-            option.IpAddressOctet1 = "192"; option.IpAddressOctet2 = "168"; option.IpAddressOctet3 = "0"; option.IpAddressOctet4 = "10";
-            option.GwAddressOctet1 = "192"; option.GwAddressOctet2 = "168"; option.GwAddressOctet3 = "0"; option.GwAddressOctet4 = "1";
-            option.SubnetMask1 = "255"; option.SubnetMask2 = "255"; option.SubnetMask3 = "255"; option.SubnetMask4 = "0";
-
-            typeof(HubIpSettingsViewModel).GetMethod("ApplySettingsAsync", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(option, null);
-
-            Assert.True(hub.StaticIpEnabled);
-            Assert.Same(location, Assert.Single(saved));
-            Assert.Equal("192.168.0.10", hub.StaticIp);
-            Assert.Equal("192.168.0.1", hub.StaticGateway);
-            Assert.Equal("255.255.255.0", hub.StaticSubnetMask);
-            Assert.StartsWith("Static IP: 192.168.0.10", option.GetCurrentValueAsJson(hub));
-        }
-
-        static void Set(object target, string field, object value)
-        {
-            target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
-        }
-
-        // The store: records the installations saved and answers each save as done.
-        class Store : RealProxy
-        {
-            private readonly List<Location> saved;
-            public Store(List<Location> saved) : base(typeof(IPersistenceService)) { this.saved = saved; }
-
-            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            await HubProvisioningTests.WithHub(async (connection, hub, standIn) =>
             {
-                var call = (IMethodCallMessage)msg;
-                Assert.Equal("SaveLocationAsync", call.MethodName);
-                saved.Add((Location)call.Args[0]);
-                var done = Task.FromResult(new PersistenceResult<Location>((Location)call.Args[0], PersistenceStatus.Successful, PersistenceAction.Save));
-                return new ReturnMessage(done, null, 0, call.LogicalCallContext, call);
-            }
-        }
+                RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+                IMessenger dialogs = SimpleIoc.Default.GetInstance<IMessenger>();
+                OperationErrorViewModel question = null;
+                GeneralSuccessViewModel done = null;
+                dialogs.Register<ConfirmationMessages.ShowDialogMessage>(this, m => question = m.ViewModel as OperationErrorViewModel ?? question);
+                dialogs.Register<MessageDefinitions.ViewModelMessage>(this, m => done = m.ViewModel as GeneralSuccessViewModel ?? done);
+                var store = new Proxy<IPersistenceService>(call => null).Make();
+                var settings = await new ViewModelFactory(null, null, new Messenger(), null, null, null, store).CreateDeviceSettingsAsync(hub.Location, null, connection);
+                settings.SelectedSettingsMode = "Hubs";
+                settings.Devices.Single().SetSelected(true);
+                var option = settings.Settings.OfType<HubIpSettingsViewModel>().Single();
+                option.SelectedOption = option.Options.Single(o => o.Value == 1);
+                option.IpAddressOctet1 = "192"; option.IpAddressOctet2 = "168"; option.IpAddressOctet3 = "0"; option.IpAddressOctet4 = "10";
+                option.GwAddressOctet1 = "192"; option.GwAddressOctet2 = "168"; option.GwAddressOctet3 = "0"; option.GwAddressOctet4 = "1";
+                option.SubnetMask1 = "255"; option.SubnetMask2 = "255"; option.SubnetMask3 = "255"; option.SubnetMask4 = "0";
+                option.StaticIpApplySelectedOption = "Apply immediately";
 
-        class Rows : DeviceCollection
-        {
-            private readonly DeviceItem[] rows;
-            public Rows(params DeviceItem[] rows) { this.rows = rows; }
-            public IEnumerable<DeviceItem> Devices => rows;
+                option.ApplyCommand.Execute(null);
+
+                Assert.True(SpinWait.SpinUntil(() => question != null, 10000));
+                Assert.Equal("Proceed", question.CancelButtonName);
+                question.CancelCommand.Execute(null);
+                Assert.True(SpinWait.SpinUntil(() => done != null, 30000));
+                dialogs.Unregister(this);
+                Assert.Equal("192.168.0.10", hub.StaticIp);
+                var sent = NetworkInterfaceInfo.FromBytes(standIn.Received.Single(c => c.Key == "kOpcodeType_SetNetworkInterfaceParameters").Value);
+                Assert.Equal(0, sent.Index);
+                Assert.Equal(0xC0A8000AU, sent.Address);
+                Assert.Equal(0xFFFFFF00U, sent.Mask);
+                Assert.Equal(0xC0A80001U, sent.Gateway);
+            });
         }
     }
 }

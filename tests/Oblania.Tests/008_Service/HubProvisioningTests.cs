@@ -8,6 +8,7 @@ using Oblania.Data.Entities;
 using Oblania.Data.Services;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.InstallationDetail;
+using Oblania.MockUp.Modules.InstallationRoot;
 using Xunit;
 
 namespace Oblania.Tests.Service
@@ -71,6 +72,33 @@ namespace Oblania.Tests.Service
                 Assert.Equal(byte.Parse(network.Channel), pan.Channel);
                 Assert.Equal("kOpcodeType_SetGenericDiagnosticInfo", standIn.Received.Last().Key);
                 connection.Dispose();
+            }
+        }
+
+        // The new secure installation's hub step (the list's city step, HandleCity): the pending installation's
+        // connection, made by the factory and opened on it, lists the hub that answers discovery on the network.
+        [Fact]
+        public async Task A_new_secure_installations_hub_step_lists_the_hub_found_on_the_network()
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn())
+            {
+                standIn.Start();
+                RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+                var messenger = new Messenger();
+                var store = new Proxy<IPersistenceService>(call => call.MethodName == "LoadAllLocationsAsync"
+                    ? Task.FromResult(Enumerable.Empty<PersistenceResult<LocationMetaData>>())
+                    : call.MethodName == "get_ApiEndpoint" ? (object)Oblania.Data.Endpoint.Local : null).Make();
+                var list = new InstallationListViewModel(new InstallationTreeItemFactory(), messenger, store, null, new ViewModelFactory(null, null, messenger, null, null, null, store));
+                await list.InitializeAsync();
+                list.SetInstallationTypeCommand.Execute(true);
+
+                list.HandleCityCommand.Execute(null);
+
+                WiredHubProvisioningViewModel hubStep = list.WiredHubProvisioningVM;
+                Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => hubStep.N4ListVM.RootNode.Children.Count > 0 || hubStep.ShowTextMessage == "Unexpected Error"));
+                var item = Assert.IsType<SatelliteCloudTreeItem>(Assert.Single(hubStep.N4ListVM.RootNode.Children));
+                Assert.Equal("2A", item.Cloud.SerialNumber);
+                Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => hubStep.ShowTextMessage == null));
             }
         }
 
@@ -166,28 +194,36 @@ namespace Oblania.Tests.Service
         }
 
         // The detail screen's channel change: each device of the hub's network is sent the pending network (its new
-        // channel and PAN) to move to.
+        // channel and PAN) to move to; the publish's result commits it: the hub moves the staged devices, the devices
+        // and the hub are on the pending network, which is the installation's active one, the old one retired.
         [Fact]
-        public async Task A_channel_change_sends_the_pending_network_to_the_networks_devices()
+        public async Task A_channel_change_moves_the_networks_devices_to_the_pending_network()
         {
             await WithHub(async (connection, hub, standIn) =>
             {
                 var satellite = new Satellite(hub.Location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 5, IsProvisioned = true, Network = hub.Network };
+                Network old = hub.Network;
                 var store = Store();
                 var detail = Screens.DetailScreenTests.Open(hub.Location, new Messenger(), store, connection);
-                var factory = new ViewModelFactory(null, null, new Messenger(), null, null, null, store);
-                typeof(InstallationDetailModuleViewModel).GetProperty("PublishScreen", Private)
-                    .SetValue(detail, await factory.CreatePublishViewModelAsync(hub.Location, connection, store));
+                var publish = await new ViewModelFactory(null, null, new Messenger(), null, null, null, store).CreatePublishViewModelAsync(hub.Location, connection, store);
+                typeof(InstallationDetailModuleViewModel).GetProperty("PublishScreen", Private).SetValue(detail, publish);
+                // As the screen's activation (RefreshAsync) hands it the publish's result.
+                publish.ReplaceCompleted += (Action<DeviceBinding>)Delegate.CreateDelegate(typeof(Action<DeviceBinding>), detail, "HandlePublish");
                 detail.SelectedSatelliteCloud = hub;
                 detail.SelectedChannel = 20;
 
                 await (Task)typeof(InstallationDetailModuleViewModel).GetMethod("ChangeChannelAsync", Private).Invoke(detail, null);
 
-                Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => standIn.Received.Any(c => c.Key == "kSetupCommandType_TemporaryUnjoinDeviceToArbitraryNetwork")));
                 var pending = HeaderRecord4.FromBytes(standIn.Received.First(c => c.Key == "kSetupCommandType_TemporaryUnjoinDeviceToArbitraryNetwork").Value).Header;
                 Assert.Equal(20, pending.Flags);
-                Assert.NotEqual(ushort.Parse(hub.Network.PanId), pending.Id);
-                Assert.Equal(Network.NetworkStatus.FailedChangeChannel, hub.Network.Status);
+                Assert.NotEqual(ushort.Parse(old.PanId), pending.Id);
+                Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => standIn.Received.Any(c => c.Key == "kSetupCommandType_MoveStagedDevices")));
+                Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => standIn.Received.Last().Key == "kSetupCommandType_JoinDeviceToNetwork"));
+                Assert.Equal("20", hub.Network.Channel);
+                Assert.Equal(pending.Id, ushort.Parse(hub.Network.PanId));
+                Assert.Same(hub.Network, satellite.Network);
+                Assert.Same(hub.Network, hub.Location.ActiveNetwork);
+                Assert.Equal(Network.NetworkStatus.Inactive, old.Status);
             });
         }
 

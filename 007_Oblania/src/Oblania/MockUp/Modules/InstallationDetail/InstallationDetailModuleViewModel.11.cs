@@ -12,10 +12,11 @@ using Oblania.Utils;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Oblania.Controller.Response;
+using NetworkStatus = Oblania.Data.Entities.Network.NetworkStatus;
 
 namespace Oblania.MockUp.Modules.InstallationDetail
 {
-    public partial class InstallationDetailModuleViewModel : ViewModelBase, IInstallationDetailView, IInstallationDetailHost
+    public partial class InstallationDetailModuleViewModel : ViewModelBase
     {
 
         /// <summary>
@@ -23,7 +24,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         /// communication up to three times. If every attempt fails, the user can ignore or retry,
         /// and retry reruns this whole method with the same arguments.
         /// </summary>
-        async Task ProcessReplaceResultAsync(bool isOverride, InstallationRequest outcome)
+        async Task ProcessReplaceResultAsync(bool isOverride, DeviceBinding outcome)
         {
             isRemoteAccessChanging = false;
 
@@ -34,7 +35,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             // below. For example, 5 such devices and 5 or more failures means the move is
             // abandoned.
             var n1Devices = activeNetwork.ProvisionedZigbeeDevices.Where(IsNotSatelliteCloud).Count();
-            activeNetwork.Status = isOverride ? NetworkStatus.Active : NetworkStatus.New;
+            activeNetwork.Status = isOverride ? NetworkStatus.Active : NetworkStatus.FailedChangeChannel;
 
             // Sanity check. If ALL N1 devices are in the failed list, lets assume a network error. (It may also be N4 failing)
 
@@ -59,7 +60,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             _channelService.ChangeN4Channel();
 
             string message = location.IsMultipanCapable ? "Design Studio is switching the hub to the new network. This will take approximately 20 seconds." : "Design Studio is switching the N1 to the new network. This will take approximately 20 seconds.";
-            messenger.Send(new InstallationMessages.ErrorDialogMessage
+            messenger.Send(new MessageDefinitions.ViewModelMessage
                 {
                     ViewModel = new WaitMessageViewModel("Please Wait", message)
                 });
@@ -76,7 +77,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                     // ends the loop.
                     _didFail = false;
 
-                    var response = _jobservice.MoveStagedDevices(activeNetwork.ParentDevice, DeviceLookupOption.None).AsHandler();
+                    var response = _jobservice.MoveStagedDevices(activeNetwork.ParentDevice, DeviceLookupOption.None);
                     await response.Task;
 
                     if (response.WasNotSuccessful())
@@ -127,7 +128,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                 
             } while (_didFail && _retryCount < _retries);
 
-            messenger.Send(new InstallationMessages.RefreshMessage());
+            messenger.Send(new MessageDefinitions.RefreshMessage());
             if (_didFail)
             {
                 string title = "Something went wrong switching networks.";
@@ -148,13 +149,13 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                     errorMessage = "Communication with the N1 failed. Please Retry. If you click Ignore, the N1 may be on the wrong wireless channel. This can be resolved by re-opening this installation in Design Studio.";
                 }
 
-                OperationErrorViewModel ovm = await navigationService.Show("Error!", title, errorMessage, "CANCEL", "RETRY");
+                OperationErrorViewModel ovm = await navigationService.CreateOperationErrorAsync("Error!", title, errorMessage, "CANCEL", "RETRY");
                 var result = await ovm.AwaitOperationAsync();
                 // Acknowledged corresponds to the ignore choice. The pending network state is kept
                 // and only an event is logged.
-                if (result == InstallationOperationResult.Acknowledged)
+                if (result == ConfirmationResult.Acknowledged)
                 {
-                    messenger.Send(new InstallationMessages.RefreshMessage());
+                    messenger.Send(new MessageDefinitions.RefreshMessage());
                     persistenceService.CreateEvent(Event.EventTypes.ChangeChannel, "User ignored N1/N4 communication failures", location, null);
                 }
                 else
@@ -180,19 +181,19 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                 {
                     // Not awaited, so UpdateLocation can complete before this work finishes. Only
                     // the Settings case waits.
-                    OnReplaceRepublishAsync();
+                    ShowOrganization();
                 }
                 break;
 
                 case DetailTab.Overview:    
                 {
-                    OnDeviceDisconnectedAsync();
+                    ShowOverview();
                 }
                 break;
 
                 case DetailTab.Settings:
                 {
-                    await WaitForReplaceAsync();
+                    await ShowDeviceSettingsAsync();
                 }
                 break;
             }

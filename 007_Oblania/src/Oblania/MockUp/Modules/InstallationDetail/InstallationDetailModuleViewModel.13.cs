@@ -38,11 +38,12 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             string errorText = "";
             try
             {
-                // A bulb lamp is not joined to the network here. The replacement is instead looked
-                // up among its satellite's provisioned lamps on the same channel, so the newDevice
-                // passed in is discarded.
+                // A colour lamp (a lamp on a satellite's channel, which ExportLogAsync provisions
+                // through its satellite) is not joined to the network here. The replacement is
+                // instead looked up among its satellite's provisioned lamps on the same channel, so
+                // the newDevice passed in (null) is discarded.
                 if(oldDevice is Lamp 
-                    && ((Lamp)oldDevice).LampType == LampKind.Bulb)
+                    && ((Lamp)oldDevice).LampType == LampKind.Color)
                 {
                     Lamp parent = oldDevice as Lamp;
                     // FirstOrDefault can give null when no provisioned lamp shares the channel.

@@ -36,7 +36,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             }
             else
             {
-                this.HandleDeviceReplaceResult(new DeviceBinding(PublishStatus.Success, new List<Device>()));
+                this.HandlePublish(new DeviceBinding(PublishStatus.Success, new List<Device>()));
             }
         }
 

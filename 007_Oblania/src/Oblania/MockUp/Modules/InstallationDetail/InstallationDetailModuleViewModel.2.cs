@@ -199,7 +199,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                     multipanSupport.Connecting -= OnConnecting;
                 }
 
-                publishViewModel.ReplaceResultReceived -= HandleDeviceReplaceResult;
+                publishViewModel.ReplaceResultReceived -= HandlePublish;
 
                 StopPolling();
 

@@ -348,7 +348,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
             // Each activation adds this handler again. Activating twice without removing it means
             // replace results are handled twice.
-            this.publishViewModel.ReplaceCompleted += this.HandleDeviceReplaceResult;
+            this.publishViewModel.ReplaceCompleted += this.HandlePublish;
 
             this.CheckFirmwarePropagation();
 

@@ -77,22 +77,25 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         }
 
         /// <summary>
-        /// A publish's result (the publish screen's ReplaceCompleted): the publish ended, the result handed on, and a
-        /// running replacement marked done or its republish failed.
+        /// The channel change's commit (ProcessReplaceResultAsync, run by the publish's result once the devices were staged
+        /// onto the pending network): the screen changes the hub's channel itself (_channelService), the connection tells
+        /// the hub to move the staged devices (_jobservice) and joins the hub, or opens an N1 installation again, on the
+        /// pending network (_dgFix).
         /// </summary>
-        private void HandleDeviceReplaceResult(DeviceBinding result)
+        private InstallationDetailModuleViewModel _channelService { get { return this; } }
+
+        private AppContext _jobservice { get { return hubConnection; } }
+
+        private AppContext _dgFix { get { return hubConnection; } }
+
+        /// <summary>
+        /// The hub's channel changed: its old network is retired (Inactive) and the pending one, on the new channel, is
+        /// the installation's active network (the header's channel).
+        /// </summary>
+        private void ChangeN4Channel()
         {
-            EndPublish();
-            bool succeeded = result.Status == PublishStatus.Success;
-            messenger.Send(new MessageDefinitions.FlagMessage());
-            NotifyResult(succeeded);
-            if (IsReplacingDevice)
-            {
-                if (succeeded)
-                    MarkReplaceSuccessful();
-                else
-                    MarkRepublishFailed();
-            }
+            activeNetwork.Status = Network.NetworkStatus.Inactive;
+            pendingNetwork.Status = Network.NetworkStatus.Active;
         }
 
         /// <summary>A stop message stops the dongle's polling.</summary>
@@ -103,7 +106,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         /// <summary>
         /// The replacement, joined in the replaced device's place, is sent its settings: its publish, whose result
-        /// HandleDeviceReplaceResult marks.
+        /// HandlePublish marks.
         /// </summary>
         private Task StartDeviceReplaceAsync(Device newDevice)
         {

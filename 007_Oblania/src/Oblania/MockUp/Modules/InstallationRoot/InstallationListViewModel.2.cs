@@ -49,13 +49,15 @@ namespace Oblania.MockUp.Modules.InstallationRoot
         /// <summary>
         /// The secure installation's hub step (after the city): the installation is created secure and kept pending
         /// (CompleteInstallationAsync adds it to the list), and the hub step loads its list of hubs through a new connection
-        /// for it.
+        /// for it, opened on the pending installation (which has no hubs yet) so that its hub services are set.
         /// </summary>
         private async Task ShowProvisioningStepAsync()
         {
             pendingLocation = await CreateInstallationAsync(true, new Location());
             await WiredHubProvisioningVM.LoadTreeViewModelAsync();
-            await WiredHubProvisioningVM.StartAsync(provisioningDialogService.CreateConnection(CurrentUser), pendingLocation);
+            AppContext connection = provisioningDialogService.CreateConnection(CurrentUser);
+            await connection.ConnectAsync(pendingLocation, 0, false);
+            await WiredHubProvisioningVM.StartAsync(connection, pendingLocation);
         }
 
         // The hub step finds the hubs and provisions them: it is the list's discovery and commissioning service,

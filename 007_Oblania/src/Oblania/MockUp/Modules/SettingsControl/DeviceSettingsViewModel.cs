@@ -589,7 +589,7 @@ namespace Oblania.MockUp.Modules.SettingsControl
 		{
 			foreach (var device in
 				from device in this._location.ProvisionedDevices
-				where device.DeviceType == Oblania.Controller.Controller.DeviceTypes.N4
+				where device.DeviceType == Oblania.Controller.Controller.DeviceTypes.SatelliteCloud
 				select device)
 			{
 				var item = this._deviceProvider.CreateSatelliteCloud((SatelliteCloud) device);
