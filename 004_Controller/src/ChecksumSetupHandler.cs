@@ -39,8 +39,8 @@ public class ChecksumSetupHandler : SetupStatusHandler
         // Loop through the ledger and count the blocks that are there...
         foreach (var chunk in this.missingDataLedger)
         {
-            // The sum is a byte, so more than 255 missing blocks wraps around; for example, a
-            // ledger of 0xFF and 0x01 gives 9.
+            // Each byte adds its set bits: a ledger of 0xFF and 0x01 gives 9. The 16-byte ledger
+            // has at most 128 bits set, so the byte sum never wraps.
             this.Checksum2 += BitsInByte(chunk);
         }
     }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// Big-endian byte helpers of DeviceConverter; its address and record conversions stand in
+/// Big-endian byte helpers of DeviceConverter; its address and record conversions are in
 /// DeviceConverter.cs.
 /// </summary>
 public static partial class DeviceConverter

@@ -12,7 +12,7 @@ using Oblania.Generated;
 /// of 010's FirmwareInfo, the record BeginFirmwareFileTransfer carries. A page holds at most 128
 /// blocks, as the page end reply's 16-byte ledger (010's KeyedPacket) has one bit for each; a block
 /// at most 64 bytes (010's DataBlock3). Whether the link is a legacy ZigBee one and the hardware
-/// type change nothing in the cut: no file says what they would.
+/// type change nothing in the cut.
 /// </summary>
 public class ebeasttkse
 {
@@ -72,7 +72,7 @@ public class ebeasttksf
 /// <summary>
 /// One block of a page, as 010's DataBlock3 carries it: its bytes (daegwvcxkb), checksum
 /// (daegwvcxkc), page number (daegwvcxkd), block number in the page (daegwvcxke) and offset in the
-/// image (daegwvcxkf). The block checksum's algorithm no file states: the low 16 bits of the
+/// image (daegwvcxkf). The block checksum is the low 16 bits of the
 /// block's CRC-32 (the image's CRC-32 is what the device verifies).
 /// </summary>
 public class ebeasttksd

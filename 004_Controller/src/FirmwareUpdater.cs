@@ -395,8 +395,6 @@ public partial class FirmwareUpdater : GenericHandler
         // Main loop, loop through each page to transfer.
         for(int iPage=0; iPage<fileInfo.mxmdgwlmsr.Length; ++iPage)
         {
-            // (cjbpgdocit.ohkirrxktq(), called here before each page, is defined by no file.)
-
             var currPage = fileInfo.mxmdgwlmsr[iPage];
 
             // begin page.

@@ -1,8 +1,8 @@
 /// <summary>
 /// The reply payloads that GenericHandlerWithResponse's typed HandleResponse overloads take, beside
-/// those ResponsePayloads.cs declares for ResponseHandler. No file of the first commit declares
-/// them and no built file reads a field of theirs, so, like 010's OpaquePayload records, each
-/// carries its bytes as they stand; the handler picks the overload by the payload's runtime type.
+/// those ResponsePayloads.cs declares for ResponseHandler. Nothing reads a field of theirs, so,
+/// like 010's OpaquePayload records, each carries its bytes as they stand; the handler picks the
+/// overload by the payload's runtime type.
 /// </summary>
 public class ActionReply : OpaquePayload { }
 public class AddressWrapperPayload : OpaquePayload { }

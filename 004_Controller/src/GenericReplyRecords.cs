@@ -9,8 +9,8 @@ global using ReportDMXOutputBufferResponse = FixedBuffer;
 
 using System;
 
-// The reply records whose fields the handlers on GenericHandlerWithResponse read. No file of the
-// first commit declares their layout; each holds the fields its handlers read, typed as they read
+// The reply records whose fields the handlers on GenericHandlerWithResponse read. Each holds
+// the fields its handlers read, typed as they read
 // them, in 010's record form. A part whose own fields nobody reads (EndpointMode, ProfileInfo...)
 // is carried as it stands, last in its record.
 
@@ -654,7 +654,7 @@ public class GetCurrentSessionCountResponse : IRecordSerializer
 
 
 /// <summary>
-/// Parts of replies whose own fields no file reads: each carries its bytes as they stand.
+/// Parts of replies whose own fields nothing reads: each carries its bytes as they stand.
 /// </summary>
 public class EndpointMode : OpaquePayload { }
 public class ProfileInfo : OpaquePayload { }

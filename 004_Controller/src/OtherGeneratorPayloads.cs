@@ -2,7 +2,7 @@
 /// The reply records of another generator (T*) that handlers on ResponseHandler take and keep as
 /// they come (GetFadeDataResponseHandler, GetFadeResponseHandler, ObjectResponse2, PayloadHandler,
 /// OblaniaTSE2VersionResponsePacket, the Qos*ResponseHandlers, StartFpMqttStackWithParamsResponseHandler).
-/// No file declares them and none of those handlers reads a field of theirs, so, like the records of
+/// None of those handlers reads a field of theirs, so, like the records of
 /// ResponsePayloads.cs, each carries its bytes as they stand. 010's OpcodePacket yields none of them.
 /// </summary>
 public class TCTemperature : OpaquePayload { }

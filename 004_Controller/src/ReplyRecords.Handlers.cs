@@ -41,8 +41,8 @@ using System;
 
 // The reply records whose fields the response handlers of DevicePacketManagers.cs, ObjectResponseHandler.cs,
 // callbacks.cs, the Oblania/Controller/Response files and the single-handler files read, with the
-// overloads their bases lacked. No file of the first commit declares their layout; each
-// holds the fields its handlers read, typed as they read them, in 010's record form. A reply that
+// overloads their bases lacked. Each holds the fields its handlers read, typed as they read them,
+// in 010's record form. A reply that
 // carries a record 010 holds under another name carries that record (its layout matched field by
 // field); a part whose own fields nobody reads carries its bytes as they stand (OpaquePayload), last in
 // its record. Where a handler names a reply after another record of the program, its record takes the
@@ -1222,7 +1222,7 @@ public class InterfaceResponse : IRecordSerializer
 public partial class ProtocolEnums
 {
     /// <summary>
-    /// The kind DeviceListHandler reads from a WiFi state reply's total. No file names its values.
+    /// The kind DeviceListHandler reads from a WiFi state reply's total, kept as a number (no value is named).
     /// </summary>
     public enum KindType { }
 }
@@ -1904,7 +1904,7 @@ public class WrapperData : IRecordSerializer
 public partial class ProtocolEnums
 {
     /// <summary>
-    /// The category CategoryHandler reads from a flags reply's low five bits. No file names its values.
+    /// The category CategoryHandler reads from a flags reply's low five bits, kept as a number (no value is named).
     /// </summary>
     public enum CategoryKind { }
 }

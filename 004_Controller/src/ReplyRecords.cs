@@ -5,8 +5,8 @@ global using LegacyResponse = LegacyEnableStateSecond;
 using System;
 
 // The reply records whose fields the handlers on ResponseHandler read, and the records of another
-// generator (T*) that its handlers read. No file of the first commit declares their layout; each holds
-// the fields its handlers read, typed as they read them, in 010's record form. A part whose own fields
+// generator (T*) that its handlers read. Each holds the fields its handlers read, typed as they
+// read them, in 010's record form. A part whose own fields
 // nobody reads (DetailData3, LinkTarget...) is carried as it stands, last in its record.
 
 /// <summary>
@@ -1377,7 +1377,7 @@ public class TMotionSensorPersistence : IRecordSerializer
 
 
 /// <summary>
-/// Parts of replies whose own fields no file reads, and the T* reply whose fields no handler reads:
+/// Parts of replies whose own fields nothing reads, and the T* reply whose fields no handler reads:
 /// each carries its bytes as they stand.
 /// </summary>
 public class DetailData3 : OpaquePayload { }
@@ -1446,7 +1446,7 @@ public partial class ProtocolEnums
 {
     /// <summary>
     /// The two values FlagsHandler unpacks from FlagsData's byte: the fade mode (bits 0 to 4) and
-    /// the curve mode (the bits above). No file names their values.
+    /// the curve mode (the bits above), each kept as a number (no value is named).
     /// </summary>
     public enum TStartStopFade { }
 

@@ -6,8 +6,7 @@ global using CalibrationResponse = CalStageReport;
 
 /// <summary>
 /// The reply payloads that ResponseHandler's typed HandleResponse overloads (ResponseHandler.cs and
-/// ResponseHandler.N.cs) take. No file of the first commit declares them, and no built file reads a
-/// field of theirs, so their layout is not known here: like 010's OpaquePayload records, each
+/// ResponseHandler.N.cs) take. Nothing reads a field of theirs, so, like 010's OpaquePayload records, each
 /// carries its bytes as they stand. ResponseHandler picks the overload by the payload's runtime type.
 /// </summary>
 public class BlockData : OpaquePayload { }

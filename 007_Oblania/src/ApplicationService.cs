@@ -80,7 +80,7 @@ public class ApplicationService
 
     /// <summary>
     /// No sync of this service is running (the installation list's sync and share wait for it). The flag its caller
-    /// passes is not read: no file gives it a meaning.
+    /// passes is not read.
     /// </summary>
     public bool IsCommandQueueEmpty(bool flag)
     {

@@ -15,8 +15,7 @@ public enum IdentifyCompatibility
 }
 
 /// <summary>
-/// Grades a device against its installation (written from its callers, on the data model's firmware requirements and
-/// device families).
+/// Grades a device against its installation, on the data model's firmware requirements and device families.
 /// </summary>
 public static class CompatibilityChecker
 {

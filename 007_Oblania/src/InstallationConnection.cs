@@ -129,7 +129,7 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
         return registry.ConnectedClouds.Contains(satelliteCloud);
     }
 
-    /// <summary>The hub stands in the registry without a failure: it is shown available.</summary>
+    /// <summary>The hub is in the registry without a failure: it is shown available.</summary>
     public bool ShowAlcyone(SatelliteCloud satelliteCloud)
     {
         return registry.GetStatus(satelliteCloud) == LinkStateCodes.N4StatusCode.Ok;

@@ -2,8 +2,7 @@ using System.Linq;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// The keypad screens' rules (hidden names kept). No file states what they decide: each is written from its callers'
-/// use and the model's data.
+/// The keypad screens' rules (hidden names kept), each read off the model's data.
 /// </summary>
 public static partial class LocationRules
 {

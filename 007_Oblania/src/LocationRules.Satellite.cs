@@ -2,7 +2,7 @@ using System.Linq;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// The satellite screens' rules (written from their callers' use).
+/// The satellite screens' rules.
 /// </summary>
 public static partial class LocationRules
 {

@@ -1,7 +1,7 @@
 using Oblania.Data.Entities;
 
 /// <summary>
-/// The time trigger options' gates (written from their callers' use). The options dialog reads
+/// The time trigger options' gates. The options dialog reads
 /// them off the show's location: without the first it names a firmware update, lists the keypads whose door button the
 /// auto-off show is linked to and asks for the photosensor; without the second it hides and clears the astronomical
 /// clamps. Each is read off the same firmware gate by which 008's time trigger publish decides what it sends.

@@ -3,7 +3,7 @@ using Oblania.Data.Entities;
 using DeviceTypes = Oblania.Controller.Controller.DeviceTypes;
 
 /// <summary>
-/// What an installation can offer, read off the devices it holds (written from its callers; a screen's file may add
+/// What an installation can offer, read off the devices it holds (a screen's file may add
 /// the rules it calls beside these).
 /// </summary>
 public static partial class LocationRules

@@ -423,7 +423,7 @@ public partial class ViewModelFactory : IDialogService2
         }
 
 
-    // Nothing calls it, and LoginPromptViewModel is declared nowhere.
+    // Nothing calls it.
     public async Task<ViewModelBase> CreateSatelliteCloudsAsync(bool userAuthenticated, Location location, IEnumerable<SatelliteCloud> removedClouds)
     {
         // The login prompt is returned only when the user is not authenticated. It carries the

@@ -74,7 +74,7 @@ public partial class ViewModelFactory : IDialogService2
     /// <summary>
     /// The astronomical, loops and manual assignment screens take the same four inputs. Each is
     /// bound to one existing TimeTrigger and receives this factory for nested dialogs.
-    /// Their preparation (the first commit's RefreshViewAsync) is the base's RunSceneBuilderAsync: the trigger's scene
+    /// Their preparation is the base's RunSceneBuilderAsync: the trigger's scene
     /// editor, which the page shows, saves and releases for the selected assignment.
     /// </summary>
     public async Task<AstronomicalAssignmentViewModel> CreateAstronomicalAssignmentAsync(Location location, ControlContext selection, KeypadButtonContext options, TimeTrigger timeTrigger)

@@ -26,8 +26,8 @@ public class ControllerBuilder
     {
         if (simulate)
         {
-            // SimulatedDeviceNetwork(session, location) is out of the build (005's FakeEntityFactory).
-            throw new System.NotSupportedException("The simulated provisioning (SimulatedDeviceNetwork) is out of the build.");
+            // A simulated controller provisions no devices: it is refused.
+            throw new System.NotSupportedException("A simulated controller has no device provisioning.");
         }
         if (registry is CloudHub)
         {

@@ -6,8 +6,7 @@ using Opcode = EnumCodec.OpcodeType;
 /// each the 010 opcode of its job: a generic command (SetGenericDiagnosticInfo: the command and its data), the
 /// network interface's addressing (SetNetworkInterfaceParameters: 010's NetworkInterfaceInfo, the address mode 0
 /// static / 1 DHCP, address, mask, gateway) and the hub bound to the cloud's message broker
-/// (SetMessageBrokerClientConfiguration, 010's ExtendedPayloadBlock; which field takes which argument is
-/// written from their types).
+/// (SetMessageBrokerClientConfiguration, 010's ExtendedPayloadBlock).
 /// </summary>
 public static class DeviceControllerHubSettings
 {

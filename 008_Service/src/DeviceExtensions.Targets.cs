@@ -14,7 +14,7 @@ using FaceplateType = Oblania.Data.Entities.eBeastKeyPadtype;
 using LampKind = Oblania.Data.Entities.LampType;
 
 /// <summary>
-/// The conversions and control targets of DeviceExtensions that build on the records in the build; the
+/// The conversions and control targets of DeviceExtensions; the
 /// rest of the class is in DeviceExtensions.cs and DeviceExtensions.Hub.cs.
 /// </summary>
 public static partial class DeviceExtensions

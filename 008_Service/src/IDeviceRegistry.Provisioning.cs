@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// The hub registry's members under the names NetworkProvisioner calls them by (another version's names): each is
+/// The hub registry's members under the names NetworkProvisioner calls them by: each is
 /// the registry's member of that job.
 /// </summary>
 public static class DeviceRegistryProvisioning

@@ -74,7 +74,7 @@ public static class KetranetKeyFormatter
 
     public static bool IsLegacyLowSecurity(string apiType)
     {
-        throw new NotSupportedException("Which API kind is the legacy low security one: nothing in the tree names it.");
+        throw new NotSupportedException("No API kind is named as the legacy low security one.");
     }
 }
 

@@ -162,8 +162,7 @@ public partial class EnumCodec {
         Satellite = kDeviceType_Satellite,
         Unknown = kDeviceType_Unknown,
         // 008's FirmwareUpgrader (hidden name kept): the device type of the controller's own radio, upgraded
-        // through the controller's link at address 0 (the ZigBee USB stick, as ILampGateway's dongle is);
-        // written from its callers' use.
+        // through the controller's link at address 0 (the ZigBee USB stick, as ILampGateway's dongle is).
         Lkndtnmo = kDeviceType_USBStick,
         // 004's DeviceListHandler: a lamp.
         DeviceTypeLamp = kDeviceType_Bulb
@@ -401,7 +400,7 @@ public partial class EnumCodec {
         CPU = kHardwareType_Satellite,
         Lamp = kHardwareType_Linear,
         // 008's FirmwareUpgrader: its radio, satellite and linear chips are the ones above; the images it
-        // sends for propagation are stored on the target (written from its callers' use); its progress reports' own
+        // sends for propagation are stored on the target; its progress reports' own
         // marker (no chip) and 004 FirmwareUpdater's EXTENTED_BLE / IXLV_SK name no hardware of this protocol.
         Rcu = kHardwareType_ZigBee,
         SatelliteEmberComprehensive = kHardwareType_Satellite,

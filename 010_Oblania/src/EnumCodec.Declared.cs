@@ -1,5 +1,5 @@
-// The enums that EnumCodec's Read/Write/Size/Name functions take and that no file declared. Each one is
-// declared from those functions: its members are the ones its Name function lists, in that order, and
+// The enums that EnumCodec's Read/Write/Size/Name functions take. Each one's members are the ones
+// its Name function lists, in that order, and
 // numbered from 0 unless that function's notes say they are single bits. The width on the wire is the
 // reader's (one, two or four bytes), whatever the enum's underlying type.
 public partial class EnumCodec

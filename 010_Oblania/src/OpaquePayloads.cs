@@ -2,8 +2,8 @@ using System;
 
 /// <summary>
 /// The payload records that OpcodePacket builds for the group-membership and keypad master-group
-/// opcodes. No file declares them and no caller reads a field of
-/// theirs, so their layout is not known here: each carries its bytes as they stand. The payload is
+/// opcodes. No caller reads a field of
+/// theirs: each carries its bytes as they stand. The payload is
 /// the last part of an OpcodePacket, so reading takes every byte from the offset to the end.
 /// </summary>
 public abstract class OpaquePayload : IRecordSerializer

@@ -1,5 +1,5 @@
 // Small working replacement for the cloud account, sync and content server that 009_Sync's RestSharp
-// clients call (routes and shapes taken from those clients). It listens on 127.0.0.1, keeps in memory
+// clients call (the routes and shapes those clients use). It listens on 127.0.0.1, keeps in memory
 // what it is sent and returns it: users, locations (with the entities nested in them), the
 // api/v4/{resource}.json items, content, desktop info and device registrations. Releases are the
 // descriptor files (*.json) found in the folder given with --releases, and the binaries beside them

@@ -1,5 +1,5 @@
 // Stand-in for DotNetProjects.Input.Toolkit's AutoCompleteBox (assembly DotNetProjects.Input.Toolkit, not served
-// by any registry). Written from 007's InstallationListView, TimeTriggerSettingsView and TimeTriggerSetupView:
+// by any registry), as 007's InstallationListView, TimeTriggerSettingsView and TimeTriggerSetupView use it:
 // a text box with ItemsSource, Text and SelectedItem whose drop-down lists the items that begin with the typed
 // text (case-insensitive); picking one (click, or Down then Enter) sets SelectedItem and Text.
 // The look is in Themes/Generic.xaml.

@@ -1,6 +1,6 @@
 // Stand-in for M2Mqtt's uPLibrary.Networking.M2Mqtt.MqttClient (not served by any registry for net48; MQTTnet 5,
-// the served MQTT library, does not restore for net48). Written from 004's callers (MqttClientManager,
-// MqttTransport, MqttChannel): a small MQTT 3.1.1 client over TCP, or over TLS with the caller's certificate
+// the served MQTT library, does not restore for net48). What 004's callers (MqttClientManager,
+// MqttTransport, MqttChannel) use: a small MQTT 3.1.1 client over TCP, or over TLS with the caller's certificate
 // callbacks. Connect/Subscribe/Unsubscribe wait for the broker's acknowledgement; Publish sends QoS 0, 1 or 2 and
 // completes the acknowledgement flow in the background; MqttMsgPublishReceived is raised on the client's reader
 // thread for each PUBLISH the broker delivers.

@@ -1,5 +1,5 @@
 // Stand-in for the MultiSelectTreeView control library (assembly MultiSelectTreeView, not served by any registry).
-// Written from 007's FilterableTreeView (.xaml/.xaml.cs): a tree whose items can be selected several at a time
+// What 007's FilterableTreeView (.xaml/.xaml.cs) uses: a tree whose items can be selected several at a time
 // (click selects one, Ctrl+click adds or removes), with SelectedItems, a SelectionChanged event and
 // MultiSelectTreeViewItem containers whose IsSelected can be set from code. The look is in Themes/Generic.xaml.
 using System.Collections.Generic;

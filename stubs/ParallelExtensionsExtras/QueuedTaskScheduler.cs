@@ -1,5 +1,5 @@
 // Stand-in for ParallelExtensionsExtras' System.Threading.Tasks.Schedulers.QueuedTaskScheduler (not served by any
-// registry). Written from the project's callers (005 PersistenceService, 008 CloudHub/LightingScope,
+// registry). As the project's callers use it (005 PersistenceService, 008 CloudHub/LightingScope,
 // 009 DesktopSyncService): `new QueuedTaskScheduler(n)` used as a TaskScheduler, then Dispose().
 // Tasks run in the order they were queued on n dedicated background threads (n = 1 runs them one at a time).
 using System.Collections.Concurrent;

@@ -1,4 +1,4 @@
-// Stand-in for XLabs.Ioc (not served by any registry). Written from the project's callers: 014's AppBootstrap
+// Stand-in for XLabs.Ioc (not served by any registry). What the project's callers use: 014's AppBootstrap
 // registers factories with SimpleContainer.Register<T>(Func<IResolver, T>) (chained) and hands GetResolver() to
 // 001's DependencyFactory, which calls IResolver.Resolve<T>() and takes null as "not registered".
 using System;

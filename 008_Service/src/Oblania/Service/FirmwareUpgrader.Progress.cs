@@ -7,7 +7,7 @@ namespace Oblania.Service
     /// the chip, the percent done, the report's mode (Mode0 done, Mode1 failed, Mode2 cancelled, Mode3
     /// running), and for a failure the operation's status and the device's. Another record than 010's
     /// HardwareRecord (a hardware description). The upgrade sets the running percent through Address
-    /// as it polls (written from its callers' use).
+    /// as it polls.
     /// </summary>
     public class HardwareRecord
     {

@@ -622,7 +622,7 @@ namespace Oblania.Data.Entities
             // name a value shows may be the alias's (CompatibilityDescriptor, the detail screen read it).
             [System.ComponentModel.Description("Oblania Only")]
             None = OblaniaOnly,
-            // 008's DeviceCompatibility grades devices by another version's policy names: no checks without an
+            // 008's DeviceCompatibility grades devices by these policy names: no checks without an
             // integration (Ignored), a commercial (Quantum) site refuses the residential family (Strict), a
             // residential (HomeWorks QS) one the commercial family (FutureStrict: not graded yet).
             [System.ComponentModel.Description("Oblania Only")]

@@ -139,7 +139,7 @@ namespace Oblania.Data.Entities
         // 008's DeviceCompatibility: two lamp models it checks the connector hardware of (no member of that meaning).
         CB = 28,
         DL = 29,
-        // 007's group entry (another version's lamp kinds, written from its use): a whole-device lamp of the first and
+        // 007's group entry's lamp kinds: a whole-device lamp of the first and
         // second generation (the S38 the service layer builds from a bulb's address, the G2), and a lamp on a satellite.
         eGen1Lamp = S38, eGen2Lamp = G2, eGen2Satellite = Satellite,
         // LocalAddressPublisher's: a lamp on a satellite's channel (no ZigBee node of its own: its satellite

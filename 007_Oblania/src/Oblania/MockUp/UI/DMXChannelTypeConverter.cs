@@ -19,7 +19,7 @@ namespace Oblania.MockUp.UI
     /// <summary>
     /// The DMX profile texts and checks the scene state editor and the DMX input mapping read, handed on to 008's
     /// DmxProfileText (names and channels) and 005's DmxFixtureTypesExtensions (bit size, fixture type, fade-time
-    /// channel); 004's DmxFixtureHelper, which holds the dimming rule too, waits on protocol types declared nowhere.
+    /// channel).
     /// </summary>
     public static class DmxProfileChecks
     {

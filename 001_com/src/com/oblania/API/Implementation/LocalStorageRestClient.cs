@@ -13,9 +13,9 @@ using com.oblania.IoC;
 namespace com.oblania.API.Implementation
 {
     /// <summary>
-    /// Stands in for the SatelliteCloud REST client when DependencyFactory.UseLocalStorageRestAdapter
-    /// is on: each resource (base address and path) is kept as a file in a local folder. GET reads
-    /// it, POST/PUT/PATCH write the request body, DELETE removes it.
+    /// The REST client DependencyFactory hands out in place of the SatelliteCloud one when
+    /// UseLocalStorageRestAdapter is on: each resource (base address and path) is kept as a file in
+    /// a local folder. GET reads it, POST/PUT/PATCH write the request body, DELETE removes it.
     /// </summary>
     public class LocalStorageRestClient : IRestClient
     {

@@ -9,7 +9,7 @@ using Oblania.MockUp.Common;
 namespace Oblania.MockUp.Modules.Common
 {
     /// <summary>
-    /// The installation list's share dialog (written from InstallationTreeItem's share command): shares the installation
+    /// The installation list's share dialog (InstallationTreeItem's share command opens it): shares the installation
     /// with another user's e-mail through the cloud (009's DesktopSyncService.UpdateMetaData) and closes; a refusal
     /// stays on the dialog as its Error.
     /// </summary>

@@ -56,8 +56,8 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         /// <summary>
         /// The overview's child screens: the two replacement steps (the devices to pick the replaced one from), the DMX
-        /// fixture and analog IO settings. No screen of 007 is any of them: written from their calls
-        /// (ReplaceableDevicesViewModel, SatelliteInterfaceSettings.cs) and made with the device settings by the factory.
+        /// fixture and analog IO settings (ReplaceableDevicesViewModel, SatelliteInterfaceSettings.cs), made with the
+        /// device settings by the factory.
         /// </summary>
         private ReplaceableDevicesViewModel remoteViewModel;
 

@@ -12,7 +12,6 @@ namespace Oblania.MockUp.Modules.InstallationDetail
     /// The detail screen's two device replacement steps (its remoteViewModel and remoteReplacementViewModel, shown while
     /// IsReplacingRemote): the installation's provisioned devices, of the sidebar's kind (LoadAsync(SidebarMode)) or
     /// all of them (LoadAsync()). Picking one hands its serial number to the replace prompt's device to be replaced.
-    /// Written from the detail screen's calls; no screen of the first commit is this one.
     /// </summary>
     public class ReplaceableDevicesViewModel : ViewModelBase
     {

@@ -7,7 +7,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
     /// <summary>
     /// The detail screen's pointConsumerSettings: the DMX fixtures on the installation's provisioned satellites (each
     /// takes its run of DMX channels), read again each time a tab of the detail screen is shown and let go when it
-    /// closes. Written from the screen's Activate/Cleanup calls and its name.
+    /// closes.
     /// </summary>
     public class PointConsumerSettings
     {
@@ -33,7 +33,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
     /// <summary>
     /// The detail screen's analogIoSettings: the analog IO configurations of the installation's provisioned satellites,
-    /// read on Initialize (each tab shown) and let go on Cleanup. Written from the screen's calls.
+    /// read on Initialize (each tab shown) and let go on Cleanup.
     /// </summary>
     public class AnalogIoSettings
     {

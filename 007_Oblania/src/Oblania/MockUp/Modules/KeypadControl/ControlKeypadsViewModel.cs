@@ -2117,8 +2117,8 @@ namespace Oblania.MockUp.Modules.KeypadControl
         }
 
         /// <summary>
-        /// A provisioned keypad's row in the screen's keypad list (at its start and when a keypad is added), made as the
-        /// other version's fragment makes it (firgwbuMYTAoirbW__.cs's LoadKeypads, which takes a group).
+        /// A provisioned keypad's row in the screen's keypad list (at its start and when a keypad is added): the factory's
+        /// keypad tree item under the tree's root.
         /// </summary>
         private async void AddLinkedKeypad(Keypad keypad)
         {

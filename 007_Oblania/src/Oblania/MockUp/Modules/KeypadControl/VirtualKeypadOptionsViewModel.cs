@@ -9,7 +9,7 @@ using Oblania.MockUp.Common;
 namespace Oblania.MockUp.Modules.KeypadControl
 {
     /// <summary>
-    /// The keypad screen's options dialog (written from its caller, ChangeKeypadOptionsAsync): how many scene buttons
+    /// The keypad screen's options dialog (ChangeKeypadOptionsAsync shows it): how many scene buttons
     /// the keypad has. Shown and awaited like the common confirmation (yuebbgmiwr, hidden name kept); OK keeps the
     /// number entered, Cancel gives back the one it was shown with.
     /// </summary>

@@ -4,7 +4,7 @@ using Oblania.Utils.ColorUtility;
 namespace Oblania.MockUp.Modules.LampControl
 {
     /// <summary>
-    /// The colour director's choice of picker (written from its caller): the standard picker reaches down to 2000 K,
+    /// The colour director's choice of picker: the standard picker reaches down to 2000 K,
     /// the expanded one to 1400 K; the expanded one is offered when the lamps' white point lies below the standard floor.
     /// </summary>
     public static class GamutHelper

@@ -4,7 +4,7 @@ using Oblania.Data.Entities;
 namespace Oblania.MockUp.Modules.TimeTriggers
 {
     /// <summary>
-    /// The time trigger screens' show settings (written from their callers): the weeks a monthly show can run in,
+    /// The time trigger screens' show settings: the weeks a monthly show can run in,
     /// the order of a show's triggers, and its times as shown and as stored. A trigger stores its manual time and its
     /// astronomical offset as "minutes hours" (008's TimeTriggerHelper writes them, TimeTriggerReport reads them); the
     /// screens show the manual time as a clock time ("7:30 PM") and the offset signed ("+1:30", "-0:15").

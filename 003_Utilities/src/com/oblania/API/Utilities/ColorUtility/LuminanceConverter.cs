@@ -6,7 +6,7 @@ using System.Reflection;
 
 namespace com.oblania.API.Utilities.ColorUtility
 {
-    // The value types this converter works in stand in the global namespace under their other names.
+    // The value types this converter works in are the global namespace's types under other names.
     using HsvColor = global::CieXyz;
     using RgbBytes = global::Hsv;
     using RgbColor = global::Rgb;

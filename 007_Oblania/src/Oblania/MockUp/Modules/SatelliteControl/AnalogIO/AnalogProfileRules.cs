@@ -4,7 +4,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
     using Oblania.Data.Entities;
 
     /// <summary>
-    /// What an analog IO profile does, as the analog IO wizard and its fixtures read it (written from their calls).
+    /// What an analog IO profile does, as the analog IO wizard and its fixtures read it.
     /// </summary>
     public static class AnalogProfileRules
     {

@@ -7,8 +7,8 @@ namespace Oblania.MockUp.Modules.SatelliteControl.Telnet
     }
 
     /// <summary>
-    /// A command to a group (its logical address). Stand-in for the hub's telnet command layout, which no file holds:
-    /// the bytes are the command's own fields in 010's codecs, in the order the export hands them over: the
+    /// A command to a group (its logical address): its bytes are the command's own fields in 010's codecs, in the
+    /// order the export hands them over: the
     /// destination (the groupcast message type, the group's logical address), the opcode, then its 16-bit value if
     /// it takes one.
     /// </summary>

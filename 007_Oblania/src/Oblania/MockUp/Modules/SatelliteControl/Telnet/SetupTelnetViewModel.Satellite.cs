@@ -5,7 +5,7 @@ using System.Linq;
 namespace Oblania.MockUp.Modules.SatelliteControl.Telnet
 {
     /// <summary>
-    /// The command list's lines (written from the export's calls): a group's lines are its three levels (_ParamData:
+    /// The command list's lines: a group's lines are its three levels (_ParamData:
     /// off, minimum, maximum intensity) and its three intensity ramps (_OpcodeParsingDictionary), each named
     /// "group-label"; a scene's line is named "group-scene" by the caller. A line's data is its command's bytes as hex
     /// pairs, the form of the file's own "0D 0A" terminator.
