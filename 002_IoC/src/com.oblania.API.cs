@@ -158,6 +158,11 @@ public class ProvisioningException : Exception
         get { return errors; }
     }
 
+    public IEnumerable<ProvisioningError> failureReasonsList
+    {
+        get { return errors; }
+    }
+
     public ProvisioningException.ProvisioningErrorCode ErrorCode
     {
         get { return errorCode; }

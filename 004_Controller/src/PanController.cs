@@ -197,14 +197,14 @@ public class PanController : DeviceController
     public bool IsReachable { get; private set; }
 
     /// <summary>
-    /// Opens the link its settings name. A link that can't be opened leaves the controller
-    /// unconnected (IsConnected false) rather than throwing.
+    /// Opens the link its settings name (a new one after the last was closed). A link that can't be opened leaves the
+    /// controller unconnected (IsConnected false) rather than throwing.
     /// </summary>
     public override async Task ConnectAsync()
     {
         try
         {
-            if (connection == null)
+            if (connection == null || !connection.IsConnected)
             {
                 CommandChannel channel = CreateChannel();
                 if (channel == null)

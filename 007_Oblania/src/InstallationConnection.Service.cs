@@ -7,7 +7,8 @@ using Oblania.Data.Services;
 /// The services the screens call on the open installation, under their names, over 008's service contracts: the
 /// hub and network provisioning over ISatelliteProvisioning (008's NetworkProvisioner), the device checks of the
 /// diagnostics over IEnablementService (008's DeviceOperations) and the hubs' settings over ICloudManager (008's
-/// SatelliteCloudPublisher), all run over the open hubs. OpenServices sets them when the hubs are opened.
+/// SatelliteCloudPublisher), all run over the open hubs. OpenServices sets them over the connection's first (empty)
+/// registry and again whenever the hubs are opened.
 /// </summary>
 public partial class InstallationConnection : IProvisioningOperations, IHubProvisioning, IInstallationSyncCheck, IHubDeprovisioning,
     IDiagnosticsOperations, IHubNetworkSettings, IDeviceReplacement, IHubRemoteAccess
@@ -20,8 +21,8 @@ public partial class InstallationConnection : IProvisioningOperations, IHubProvi
 
     /// <summary>
     /// The hub services over the opened hubs are 008's CloudController's: the provisioning (its NetworkProvisioner,
-    /// whose hub service it is), the device checks (its DeviceOperations) and the hubs' settings (its
-    /// SatelliteCloudPublisher).
+    /// whose hub service it is), the device checks (its DeviceOperations), the hubs' settings (its
+    /// SatelliteCloudPublisher) and the publish's location collector (its DevicePublisher).
     /// </summary>
     partial void OpenServices(CloudHub hubs)
     {
@@ -29,6 +30,7 @@ public partial class InstallationConnection : IProvisioningOperations, IHubProvi
         provisioner = controller.Provisioning;
         deviceChecks = controller.Enablement;
         hubSettings = controller.Clouds;
+        collector = controller.Emitters;
         // The screens' other services are the same 008 classes' under 007's names: the PAN setup is the hub
         // settings' (SatelliteCloudPublisher), the device data read the device checks' (SatelliteProvisioner), the
         // broadcast check the lamp groups' (DeviceGroupManager), the device status reads the provisioning's.

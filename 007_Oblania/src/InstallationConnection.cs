@@ -9,10 +9,10 @@ using Oblania.UI.Reporting;
 /// <summary>
 /// An open installation's connection to its hubs (the screens' AppContext). ConnectAsync builds the registry of the
 /// location's provisioned hubs (008's CloudHub: each hub's local and remote controller, found by discovery through
-/// the ControllerSession); the hub checks, the identify light, the lamp levels and the publish go through the
-/// hub each device's network belongs to. The factory creates one for each installation it opens.
-/// The services that 008 runs over the open registry (provisioning, diagnostics, the hub settings and the timestamp
-/// check) are set by OpenServices (InstallationConnection.Service.cs).
+/// the ControllerSession); the hub checks, the identify light and the lamp levels go through the hub each device's
+/// network belongs to. The factory creates one for each installation it opens.
+/// The services that 008 runs over the open registry (provisioning, diagnostics, the hub settings, the timestamp
+/// check and the publish's location collector) are set by OpenServices (InstallationConnection.Service.cs).
 /// </summary>
 public partial class InstallationConnection : AppContext, IHubAddressFormatter, IIdentityOperations, IIdentifyLight,
     ILampOperations, IDimmerOperations, IPublishOperations, IPublishHandler, IDisposable
@@ -33,6 +33,7 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
     private IBroadcastOperations broadcast;
     private IDeviceStatusOperations deviceStatus;
     private IPanSetup panSetup;
+    private ILocationCollector collector;
 
     /// <summary>
     /// The session discovers the hubs (its DiscoveryAddress) and opens their cloud sessions; the endpoint is the
@@ -43,6 +44,7 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
         this.session = session;
         this.endpoint = endpoint;
         registry = new CloudHub(session);
+        OpenServices(registry);
     }
 
     /// <summary>The lamp service the level changes go through: the one set, else 008's over the open hubs.</summary>
@@ -285,33 +287,17 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
     public IPublishOperations Synchronizer { get { return this; } }
 
     /// <summary>
-    /// Sends the device set's commands to the devices through the hub of each one's network; each device whose
-    /// hub can't be reached fails as a whole, each device that refused or missed a command once.
-    /// skipVerify leaves out the message status polling after the commands.
+    /// Publishes the device set through the location collector of the open hubs (008's DevicePublisher, the
+    /// CloudController's): the links checked, the pre-publish steps, the set's commands, the clocks and time triggers,
+    /// then the hubs' data. Each flag is the collector's of the same meaning: forceFullPublish checks each device's
+    /// provisioning first, resendUnchanged leaves out the pre- and post-publish steps, skipVerify leaves out the
+    /// message status polling after the commands, extraFlag1 leaves out the hubs' publish; extraFlag2 names no step.
+    /// The progress counts nothing the collector reports.
     /// </summary>
-    public async Task<IEnumerable<DeviceResult<Device>>> PublishAsync(Location location, ISet<Device> devices, DeviceSet deviceSet, IProgress<int> progress,
+    public Task<IEnumerable<DeviceResult<Device>>> PublishAsync(Location location, ISet<Device> devices, DeviceSet deviceSet, IProgress<int> progress,
         bool forceFullPublish, bool resendUnchanged, bool skipVerify, bool extraFlag1, bool? extraFlag2)
     {
-        List<DeviceResult<Device>> failures = new List<DeviceResult<Device>>();
-        foreach (IGrouping<DeviceController, Device> hubDevices in devices.GroupBy(d => registry.FindForDevice(d)))
-        {
-            if (!hubDevices.Key.IsConnected)
-            {
-                failures.AddRange(hubDevices.Select(d => new FailureResult<Device>(d, Oblania.Utils.Reporting.ErrorCondition.CommunicationLost, hubDevices.Key.Name)));
-                continue;
-            }
-            IEnumerable<DeviceResult<DmxMsgIndex>> refused = await deviceSet.DoPublishAsync(hubDevices.Key, new HashSet<Device>(hubDevices), progress, skipVerify);
-            foreach (Device device in hubDevices)
-            {
-                DeviceAddress address = device.ToDeviceParams();
-                DeviceResult<DmxMsgIndex> failure = refused.FirstOrDefault(r => r.Value.Device != null && r.Value.Device.LogicalAddress == address.LogicalAddress);
-                if (failure != null)
-                {
-                    failures.Add(new FailureResult<Device>(device, failure.ErrorString, failure.Status));
-                }
-            }
-        }
-        return failures;
+        return collector.CollectLocationDevices(location, devices, deviceSet, null, forceFullPublish, resendUnchanged, skipVerify, extraFlag1);
     }
 
     /// <summary>Closes the links to the hubs (the installation is closed).</summary>

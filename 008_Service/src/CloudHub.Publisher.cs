@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Oblania.Data.Entities;
 
@@ -21,6 +22,15 @@ public partial class CloudHub
         get { return IsActive; }
     }
 
+    /// <summary>
+    /// The hubs are reached through the cloud's broker: their binding to it is kept as it is on a publish (a location
+    /// with remote access off would otherwise cut the link the publish goes over).
+    /// </summary>
+    public bool RemoteBackupEnabled
+    {
+        get { return IsActive; }
+    }
+
     public CommandResult wuaeashjna(SatelliteCloud cloud)
     {
         return GetHubSession(cloud);
@@ -32,13 +42,19 @@ public partial class CloudHub
     }
 
     /// <summary>
-    /// The hub's links: connected (checked, and opened again where they are down; a failure throws), or closed so
-    /// nothing uses them until the next check opens them again.
+    /// The hub's links: connected (those closed opened again over their own settings, then checked, and found again
+    /// where they are down; a failure throws), or closed so nothing uses them until they are connected again.
     /// </summary>
     public async Task SetConnectionAsync(SatelliteCloud cloud, bool connect, bool checkLocal)
     {
         if (connect)
         {
+            ControllerEntry entry;
+            if (Entries.TryGetValue(cloud, out entry))
+            {
+                await Task.WhenAll(new[] { entry.LocalController, entry.RemoteController }.Distinct().OfType<PanController>()
+                    .Where(c => !c.IsConnected).Select(c => c.ConnectAsync()));
+            }
             await SetPowerAsync(cloud, true, checkLocal);
         }
         else

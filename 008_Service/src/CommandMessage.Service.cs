@@ -7,6 +7,14 @@ public partial class CommandMessage
     public class SentRequest
     {
         public object CommandToSend { get; set; }
+
+        public object Command { get { return CommandToSend; } }
+    }
+
+    /// <summary>The request's command, whichever kind it is.</summary>
+    public SentRequest Frame
+    {
+        get { return WritePacket ?? ReadPacket; }
     }
 
     public SentRequest WritePacket

@@ -1,4 +1,5 @@
 using StatusCodes = EnumCodec;
+using ActionDevice = InterfaceRecord;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using Opcode = EnumCodec.OpcodeType;
 
 /// <summary>
@@ -7,7 +11,8 @@ using Opcode = EnumCodec.OpcodeType;
 /// network interface's addressing (SetNetworkInterfaceParameters: 010's NetworkInterfaceInfo, the address mode 0
 /// static / 1 DHCP, address, mask, gateway) and the hub bound to the cloud's message broker
 /// (SetMessageBrokerClientConfiguration, 010's ExtendedPayloadBlock; which field takes which argument is
-/// written from their types).
+/// written from their types). The hubs' data publish sends a keypad's logic actions (SetLogic), a generic query and
+/// the hub's satellite channel dropped.
 /// </summary>
 public static class DeviceControllerHubSettings
 {
@@ -43,6 +48,34 @@ public static class DeviceControllerHubSettings
             Timestamp = (uint)keepAliveMs
         };
         return Request(controller, target, Opcode.kOpcodeType_SetMessageBrokerClientConfiguration, record);
+    }
+
+    /// <summary>A keypad's logic action on the hub (SetLogic: the button, or the keypad's slot, the action and its entries).</summary>
+    public static async Task<SatelliteResponse> fvsyrjoxgm(this DeviceController controller, ChannelAddress target, InterfaceRecord source,
+        EnumCodec.TLogicAction action, List<LogicEntry> entries)
+    {
+        SatelliteResponse response = Request(controller, target, Opcode.kOpcodeType_SetLogic, KeypadConfigFactory.LogicRecord(source, action, entries));
+        await response;
+        return response;
+    }
+
+    /// <summary>Several logic actions on the hub, all sent before any reply is awaited; their replies in order.</summary>
+    public static IEnumerable<SatelliteResponse> fvsyrjoxgn(this DeviceController controller, ChannelAddress target,
+        List<Tuple<InterfaceRecord, EnumCodec.TLogicAction, List<LogicEntry>>> actions)
+    {
+        return actions.Select(a => Request(controller, target, Opcode.kOpcodeType_SetLogic, KeypadConfigFactory.LogicRecord(a.Item1, a.Item2, a.Item3))).ToList();
+    }
+
+    /// <summary>A generic query of the hub (GetGenericDiagnosticInfo: the query and its data); its reply carries a value.</summary>
+    public static DeviceOperations.CommandResponse CreateQueryCommand(this DeviceController controller, ChannelAddress target, byte query, byte[] data)
+    {
+        return controller.GetGenericDiagnosticsInfo(target, query, data ?? new byte[0]);
+    }
+
+    /// <summary>The hub's link to this program's satellite channel dropped (DisconnectSatelliteChannel, no record).</summary>
+    public static SatelliteResponse CreateClearCommand(this DeviceController controller, ChannelAddress target)
+    {
+        return Request(controller, target, Opcode.kOpcodeType_DisconnectSatelliteChannel, null);
     }
 
     /// <summary>A request to the target's device, routed as the controller's own requests are (DeviceController.Route).</summary>

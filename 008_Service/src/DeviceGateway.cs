@@ -122,8 +122,8 @@ public partial class CommandResult : DeviceGroupCollection
     }
 }
 
-/// <summary>A network (PAN) of the hub's data model.</summary>
-public class DeviceGateway
+/// <summary>A network (PAN) of the hub's data model (its objects: DeviceGateway.Objects.cs).</summary>
+public partial class DeviceGateway
 {
     private readonly CommandResult session;
 
@@ -276,10 +276,4 @@ public class PanObjectsResponse : DeviceResponse
             return record == null ? new Guid[0] : record.Ids.Take(Math.Min((int)record.Count, (int)ObjectIdsRecord.ItemCapacity)).Select(b => new Guid(b.Bytes)).ToArray();
         }
     }
-}
-
-/// <summary>A controller (a keypad's master group) of the hub's data model: its logical address.</summary>
-public class ControllerRecord
-{
-    public int imdfrjnghf { get; set; }
 }

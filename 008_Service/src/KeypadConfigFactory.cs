@@ -61,12 +61,18 @@ public static class KeypadConfigFactory
     /// </summary>
     public static List<ActionItem> BuildLogicAction(ChannelAddress target, ActionDevice source, EnumCodec.TLogicAction action, List<LogicEntry> entries)
     {
+        return Action(target, Opcode.kOpcodeType_SetLogic, LogicRecord(source, action, entries).ToBytes());
+    }
+
+    /// <summary>The SetLogic record: the source, the action and the entries as its rules.</summary>
+    internal static LogicBlock LogicRecord(ActionDevice source, EnumCodec.TLogicAction action, List<LogicEntry> entries)
+    {
         LogicRule[] rules = new LogicRule[Math.Max((int)LogicBlock.MaxRules, entries.Count)];
         for (int i = 0; i < rules.Length; i++)
         {
             rules[i] = i < entries.Count ? Rule(entries[i]) : new LogicRule();
         }
-        return Action(target, Opcode.kOpcodeType_SetLogic, new LogicBlock(source, action, (ushort)entries.Count, rules).ToBytes());
+        return new LogicBlock(source, action, (ushort)entries.Count, rules);
     }
 
     /// <summary>

@@ -178,6 +178,9 @@ public partial class SatelliteCloudPublisher : ICloudManager
 		}
 		ushort port = 8883;
 
+		// The hubs' links are connected first (a network interface change closes them).
+		await Task.WhenAll(cpus.Select(cpu => publishContext.SetConnectionAsync(cpu, true, false)));
+
 		var telemetry = new Dictionary<SatelliteCloud, SatelliteResponse>();
 		foreach (var cpu in cpus)
 		{

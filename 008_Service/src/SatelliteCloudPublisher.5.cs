@@ -1,4 +1,5 @@
 using StatusCodes = EnumCodec;
+using ActionDevice = InterfaceRecord;
 using Oblania.Data;
 using Oblania.Data.Entities;
 using Oblania.Types;

@@ -1,3 +1,4 @@
+using ButtonType = Oblania.Data.Entities.EnumKeypadButtonType;
 using Oblania.Controller;
 using Oblania.Data.Entities;
 using System;

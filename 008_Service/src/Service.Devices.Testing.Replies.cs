@@ -23,6 +23,18 @@ public partial class DeviceOperations
             }
         }
 
+        /// <summary>The value a generic query answers (its data's first four bytes, big-endian); none without them.</summary>
+        public uint? ReturnedAddress
+        {
+            get
+            {
+                GenericDiagnosticPayload record = ReplyPacket != null ? ReplyPacket.Payload as GenericDiagnosticPayload : null;
+                if (record == null || record.PayloadLength < 4)
+                    return null;
+                return (uint)(record.Payload[0] << 24 | record.Payload[1] << 16 | record.Payload[2] << 8 | record.Payload[3]);
+            }
+        }
+
         /// <summary>A lamp's line-sense data (kind 0, LsnsDetectData) read as fields: 010's LineSenseData.</summary>
         public LineSenseReport giaResponse
         {

@@ -19,6 +19,15 @@ public class ControllerInfo : IGroupCodec {
 		descriptor = value;
 	}
 
+	// The logical index of the controller described (008's keypad proxies in a hub's data model are found by it).
+	public ushort LogicalAddress {
+		get { return Descriptor.LogicalId; }
+	}
+
+	public ushort oxpuneyvpj {
+		get { return LogicalAddress; }
+	}
+
 	// Pack this transmit struct into the buffer.
 	public byte[] ToBytes() {
 		// SerialLength sizes the buffer, so it has to report exactly what Serialize will write.

@@ -472,8 +472,11 @@ public partial class EnumCodec {
         USB = kInterfaceType_Usb,
         WIFI = kInterfaceType_Wifi,
         ZIGBEE = kInterfaceType_ZigBee,
-        // 008's SatelliteCloudPublisher: a keypad's state reported to the cloud.
+        // 008's SatelliteCloudPublisher: a keypad's state reported to the cloud, a keypad's button (its number as
+        // the port) and the keypad itself.
         OBLANIA = kInterfaceType_Cloud,
+        BTN = kInterfaceType_Button,
+        kphrvegvjp = kInterfaceType_Keypad,
         Zigbee = kInterfaceType_ZigBee,
         // The names the device facade (DeviceController, ControllerSession) uses.
         Local = kInterfaceType_None,

@@ -211,7 +211,14 @@ public partial class EnumCodec
         // The names the device facade (DeviceController, ControllerSession) uses.
         DeleteAllLogicGroups = kLogicAction_removeAll,
         // A keypad's state reported to the cloud's message broker (008's SatelliteCloudPublisher).
-        MQTT_STATE = 9
+        MQTT_STATE = 9,
+        // 008's SatelliteCloudPublisher on a hub: a button's own logic (the entries given), that button's logic
+        // saved and the hub's whole logic saved; and a keypad's lamp dimming time reported (no member of that
+        // meaning above).
+        SET_USER = kLogicAction_normal,
+        SET_ACTIVE = kLogicAction_save,
+        SET_SAVE = kLogicAction_saveAll,
+        Report = 10
     }
 
     public enum TLogicType

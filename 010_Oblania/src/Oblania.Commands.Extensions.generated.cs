@@ -469,6 +469,7 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
     public HubPanRecord GetHubPanResponsePayload { get { return payload as HubPanRecord; } }
     public TelnetSettingsRecord StorePanTelnetPayload { get { return payload as TelnetSettingsRecord; } }
     public ObjectIdsRecord StorePanObjectsPayload { get { return payload as ObjectIdsRecord; } }
+    public PanObjectRecord StorePanObjectPayload { get { return payload as PanObjectRecord; } }
     public ObjectIdsRecord GetPanObjectsResponsePayload { get { return payload as ObjectIdsRecord; } }
     public Eui64Message GetShortAddressPayload { get { return payload as Eui64Message; } }
     public UInt32Message GetShortAddressResponsePayload { get { return payload as UInt32Message; } }
@@ -1741,6 +1742,9 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
             case EnumCodec.OpcodeType.kOpcodeType_StorePanObjects:
             case EnumCodec.OpcodeType.kOpcodeType_GetPanObjectsResponse:
                 payload = new ObjectIdsRecord();
+                break;
+            case EnumCodec.OpcodeType.kOpcodeType_StorePanObject:
+                payload = new PanObjectRecord();
                 break;
             case EnumCodec.OpcodeType.kOpcodeType_GetShortAddress:
                 payload = new Eui64Message();

@@ -945,6 +945,17 @@ public partial class EnumCodec
         kOpcodeType_InvokeWithBytes                                 = 1138,
         kOpcodeType_StoreHubSecurity                                = 1139,
         /// <summary>
+        /// The hubs' data publish (008's SatelliteCloudPublisher over the hub's PAN, DeviceGateway): one object of the
+        /// PAN's data model stored on the hub (PanObjectRecord: the hub's own entry, a group, an address set, a lamp, a
+        /// keypad's proxy and its groups, a button's group or a keypad target).
+        /// </summary>
+        kOpcodeType_StorePanObject                                  = 1140,
+        /// <summary>
+        /// The last step of a hub's data publish from 1.16.1 (008's SatelliteCloudPublisher): the hub's link to the
+        /// publishing program's satellite channel dropped (no record).
+        /// </summary>
+        kOpcodeType_DisconnectSatelliteChannel                      = 1141,
+        /// <summary>
         /// The opcode 004's ExistsStatusHandler names an exists reply's question by (a device exists); no
         /// message of this protocol asks it.
         /// </summary>

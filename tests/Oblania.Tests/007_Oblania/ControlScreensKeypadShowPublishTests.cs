@@ -32,6 +32,7 @@ namespace Oblania.Tests.ControlScreens
                 Location location = installation.Location;
                 var keypad = new Keypad(location) { Name = "Door", LongAddress = 0x00112233445566A0UL, LogicalAddress = 9, IsProvisioned = true, Network = installation.Hub.Network };
                 keypad.MasterGroup = new MasterGroup(location);
+                keypad.OrganizationalGroup = location.RootGroup;
                 var groupButton = new KeypadButton("Hall", 0, location.GetNextLogical(), keypad, location) { ButtonType = EnumKeypadButtonType.Scene, MasterGroup = new MasterGroup(location) };
                 groupButton.MasterGroup.AddTarget(installation.Groups[0]);
                 var sceneButton = new KeypadButton("Evening", 1, location.GetNextLogical(), keypad, location) { ButtonType = EnumKeypadButtonType.Scene };
@@ -52,7 +53,8 @@ namespace Oblania.Tests.ControlScreens
                 var buttons = received.Where(c => c.Key == "kOpcodeType_SetButtonConfig").Select(c => FaceplateStorageRecord.FromBytes(c.Value).AsButton).ToList();
                 Assert.Equal(new[] { 0, 1 }, buttons.Select(b => (int)b.ButtonNumber).OrderBy(n => n));
                 Assert.All(buttons, b => Assert.Equal(keypad.MasterGroup.LogicalAddress, b.MasterGroup[0]));
-                var logic = received.Where(c => c.Key == "kOpcodeType_SetLogic").Select(c => LogicBlock.FromBytes(c.Value).Action).ToList();
+                // The keypad's own logic, before the hubs' data (whose keypad logic the hub gets) is published.
+                var logic = received.TakeWhile(c => c.Key != "kOpcodeType_StorePanObject").Where(c => c.Key == "kOpcodeType_SetLogic").Select(c => LogicBlock.FromBytes(c.Value).Action).ToList();
                 Assert.Equal(EnumCodec.TLogicAction.ClearAllLogicActions, logic.First());
                 Assert.Equal(EnumCodec.TLogicAction.ParseListFromLogicFile, logic.Last());
                 Assert.Equal(2, ButtonSubscriptions.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_SetButtonSubscriptions").Value).Count);
@@ -65,7 +67,8 @@ namespace Oblania.Tests.ControlScreens
 
         // A show with a manual and an astronomical trigger, published from the show screen alone (Publish Show) and with
         // its linked show (the location): the hub (the location's time trigger runner) gets its clock, then holds the
-        // two triggers in show order, each recalling its scene on the show's master group and always running.
+        // two triggers in show order, each recalling its scene on the show's master group and always running, and then
+        // refreshes its stored triggers.
         [Theory]
         [InlineData("PublishTimeTrigger")]
         [InlineData("PublishCurrentLocation")]
@@ -89,7 +92,8 @@ namespace Oblania.Tests.ControlScreens
                 Assert.True(await ControlScreensLampTests.Eventually(() => installation.EventsNow().Any(e => e.EndsWith("Publish Succeeded")) || installation.Errors.Any()), "nothing published");
                 Assert.Empty(installation.Errors);
                 var received = installation.StandIn.Received;
-                Assert.Single(received, c => c.Key == "kOpcodeType_TimeSetTimeAndLocation");
+                Assert.Contains(received, c => c.Key == "kOpcodeType_TimeSetTimeAndLocation");
+                Assert.True(received.FindLastIndex(c => c.Key == "kOpcodeType_RefreshTimeTriggers") > received.FindLastIndex(c => c.Key == "kOpcodeType_StoreTimeTrigger"));
                 var triggers = received.Where(c => c.Key == "kOpcodeType_StoreTimeTrigger").Select(c => StoredTimeTrigger.FromBytes(c.Value)).ToList();
                 Assert.Equal(new[] { 0, 1 }, triggers.Select(t => (int)t.Index));
                 Assert.Equal(new[] { dusk.LogicalIdentifier, sunset.LogicalIdentifier }, triggers.Select(t => (int)t.SceneId));

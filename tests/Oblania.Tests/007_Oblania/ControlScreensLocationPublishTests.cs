@@ -29,16 +29,20 @@ namespace Oblania.Tests.ControlScreens
         // logical addresses, the group's listeners) and the groups' hierarchy (the master group over both groups);
         // each lamp holds its group's membership; the scene's steps are stored under its id on the lamps. With a
         // satellite, a keypad whose button recalls the scene and a show of it on the hub's network, the keypad's and the
-        // show's steps run in the same publish.
+        // show's steps run in the same publish. The location collector then gives the devices their clock and the time
+        // trigger runner (the hub) its refresh, and publishes the hub's data: its PAN names the hub's location and holds
+        // the master group over both groups, the keypad's proxy and its button's group recalling the scene's target.
         [Fact]
         public Task Global_publish_sends_the_address_tables_and_the_scenes_steps()
         {
             return WithInstallation(async (installation, factory, connection, detail, lighting) =>
             {
                 Location location = installation.Location;
+                location.TimeZone = "America/Chicago";
                 new Satellite(location) { LongAddress = 0x00112233445566B0UL, LogicalAddress = 10, IsProvisioned = true, Network = installation.Hub.Network };
-                var keypad = new Keypad(location) { LongAddress = 0x00112233445566A0UL, LogicalAddress = 9, IsProvisioned = true, Network = installation.Hub.Network };
+                var keypad = new Keypad(location) { Name = "Door", LongAddress = 0x00112233445566A0UL, LogicalAddress = 9, IsProvisioned = true, Network = installation.Hub.Network };
                 keypad.MasterGroup = new MasterGroup(location);
+                keypad.OrganizationalGroup = location.RootGroup;
                 new KeypadButton("Evening", 0, location.GetNextLogical(), keypad, location) { ButtonType = EnumKeypadButtonType.Scene,
                     Trigger = new KeypadTrigger(location) { Scene = installation.Scene, ContentType = KeypadTrigger.TriggerContentType.Scene } };
                 var show = new TimeTriggerEntry(location) { TimeTriggerEnableMode = TimeTriggerEnableMode.RUN_ALWAYS };
@@ -69,6 +73,20 @@ namespace Oblania.Tests.ControlScreens
                 Assert.Contains(received, c => c.Key == "kOpcodeType_RemoveAllContent");
                 Assert.Single(received, c => c.Key == "kOpcodeType_SetFaceplateConfig");
                 Assert.Single(received, c => c.Key == "kOpcodeType_StoreTimeTrigger");
+                Assert.Contains(received, c => c.Key == "kOpcodeType_TimeSetTimeAndLocation");
+                Assert.Contains(received, c => c.Key == "kOpcodeType_RefreshTimeTriggers");
+                var objects = received.Where(c => c.Key == "kOpcodeType_StorePanObject").Select(c => PanObjectRecord.FromBytes(c.Value)).ToList();
+                Assert.All(objects, o => Assert.Equal(installation.Hub.PanId, new Guid(o.Pan.Bytes)));
+                PanObjectRecord hubEntry = objects.Single(o => o.Kind == (byte)TPanObjectKind.Hub);
+                Assert.Equal("Gallery", System.Text.Encoding.UTF8.GetString(hubEntry.Text.Segments, 0, hubEntry.Text.Count));
+                PanObjectRecord master = objects.Last(o => o.Kind == (byte)TPanObjectKind.Group && o.Address == installation.MasterGroup.LogicalAddress);
+                Assert.Equal(installation.Groups.Select(g => g.LogicalAddress).OrderBy(a => a), master.Words.Words.Take(master.Words.Count).OrderBy(a => a));
+                Assert.Equal(keypad.LogicalAddress, objects.Last(o => o.Kind == (byte)TPanObjectKind.KeypadProxy).Address);
+                PanObjectRecord target = objects.Last(o => o.Kind == (byte)TPanObjectKind.Target);
+                Assert.Equal(installation.Scene.LogicalIdentifier, target.Address);
+                Assert.Equal(objects.Last(o => o.Kind == (byte)TPanObjectKind.Group && o.Address == keypad.MasterGroup.LogicalAddress).Id.Bytes, target.Link.Bytes);
+                Assert.Equal(target.Id.Bytes, objects.Last(o => o.Kind == (byte)TPanObjectKind.ButtonGroup).Link.Bytes);
+                Assert.Equal("kOpcodeType_StorePanObjects", received.Last().Key);
             });
         }
 
@@ -128,6 +146,12 @@ namespace Oblania.Tests.ControlScreens
             }
         }
 
+        /// <summary>The hub's session (its data model's requests) on the stand-in's port.</summary>
+        internal static CommandResult Session(DeviceStandIn standIn)
+        {
+            return new CommandResult(new DiscoveredSatelliteCloud { SerialNumber = "2A", Address = "127.0.0.1" }, null) { Link = new LocalSettings("127.0.0.1", new byte[16]) { Port = standIn.Port, IsReachable = true } };
+        }
+
         internal static async Task WithInstallation(Func<Installation, ViewModelFactory, InstallationConnection, InstallationDetailModuleViewModel, LightingViewModel, Task> job)
         {
             using (DeviceStandIn standIn = new DeviceStandIn(0))
@@ -137,7 +161,7 @@ namespace Oblania.Tests.ControlScreens
                 location.CreateNewGroup();
                 var hub = new SatelliteCloud { Name = "Hall", SerialNumber = "2A", IsProvisioned = true, LongAddress = 0x0011223344556677UL };
                 DeviceEntityHelper.AttachNewDevice(location, hub);
-                var network = new Network(location) { ParentDeviceId = hub.Id };
+                var network = new Network(location, false, 25) { ParentDeviceId = hub.Id };
                 hub.Network = network;
                 var installation = new Installation { StandIn = standIn, Location = location, Hub = hub };
                 installation.Lamps = new[] { 5, 6 }.Select(a => new Lamp(location) { LongAddress = 0x0011223344556680UL + (ulong)a, LogicalAddress = (ushort)a, IsProvisioned = true, Network = network }).ToArray();
@@ -157,7 +181,7 @@ namespace Oblania.Tests.ControlScreens
                 var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
                 await Assert.ThrowsAsync<ProvisioningException>(() => connection.ConnectAsync(location, 15, false));
                 typeof(CloudHub).GetMethod("AddOrUpdateEntry", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(connection.Registry, new object[] { hub, await ControlScreensLampTests.Link(standIn, "Remote for 2A"), await ControlScreensLampTests.Link(standIn, "Local for 2A"), null });
+                    .Invoke(connection.Registry, new object[] { hub, await ControlScreensLampTests.Link(standIn, "Remote for 2A"), await ControlScreensLampTests.Link(standIn, "Local for 2A"), Session(standIn) });
                 try
                 {
                     RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);

@@ -333,12 +333,12 @@ namespace Oblania.Tests.Screens
                 location.CreateNewGroup();
                 var hub = new SatelliteCloud { Name = "Hall", SerialNumber = "2A", IsProvisioned = true, LongAddress = 0x0011223344556677UL };
                 DeviceEntityHelper.AttachNewDevice(location, hub);
-                var network = new Network(location) { ParentDeviceId = hub.Id };
+                var network = new Network(location, false, 25) { ParentDeviceId = hub.Id };
                 hub.Network = network;
                 var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
                 await Assert.ThrowsAsync<ProvisioningException>(() => connection.ConnectAsync(location, 15, false));
                 typeof(CloudHub).GetMethod("AddOrUpdateEntry", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(connection.Registry, new object[] { hub, await Link(standIn, hub, false), await Link(standIn, hub, true), null });
+                    .Invoke(connection.Registry, new object[] { hub, await Link(standIn, hub, false), await Link(standIn, hub, true), ControlScreens.ControlScreensLocationPublishTests.Session(standIn) });
                 try
                 {
                     await job(location, network, connection, standIn);

@@ -639,6 +639,9 @@ namespace Oblania.Data.Entities
             // (Legacy) and whose scenes turn off the lamps left on when they come on.
             [System.ComponentModel.Description("Oblania with HomeWorks QS")]
             Legacy = OblaniaWithHomeworksQS,
+            // 008's hubs' data publish: the same integration installation, whose scenes the hubs name for telnet.
+            [System.ComponentModel.Description("Oblania with HomeWorks QS")]
+            Integration = OblaniaWithHomeworksQS,
             [System.ComponentModel.Description("Oblania with HomeWorks QS")]
             DisableLightsOnWhenSceneChanges = OblaniaWithHomeworksQS
         };

@@ -205,7 +205,17 @@ namespace Oblania.Data.Entities
         // PublishingExtensions' names for the buttons whose scene's groups join the keypad's master group: the
         // scene (style) button and the one that toggles (as KeypadLogicBuilder's Press and Switch).
         Style = Scene,
-        StyleToggle = Power
+        StyleToggle = Power,
+        // SatelliteCloudPublisher's names (the keypads in the hubs' data model): a scene button, recalling its
+        // trigger's content on its master group; a button switching on, one raising and lowering, one fading to its
+        // preset intensity and one toggling the shows' schedule; and a button switching its master group off (no
+        // member of that meaning above).
+        MasterRaiseLower = Scene,
+        ON = On,
+        RaiseLower = Slider,
+        PresetFade = IntensityButton,
+        ScheduleAll = ScheduleToggleButton,
+        OFF = 20
     }
 
     /// <summary>Faceplate layout of a keypad.</summary>

@@ -418,6 +418,32 @@ namespace Oblania.Data.Entities
             }
         }
 
+        /// <summary>
+        /// A keypad the hubs' data publish takes: one on the installation's network (provisioned).
+        /// </summary>
+        [JsonIgnore]
+        public bool Enabled
+        {
+            get { return IsProvisioned; }
+        }
+
+        /// <summary>
+        /// The master groups the keypad controls, which the hubs' data model holds its buttons' groups under: its own
+        /// and its buttons' (none for a keypad that controls nothing).
+        /// </summary>
+        [JsonIgnore]
+        public ICollection<MasterGroup> Controllers
+        {
+            get { return new[] { MasterGroup }.Concat(Buttons.Select(b => b.MasterGroup)).Where(g => g != null).Distinct().ToList(); }
+        }
+
+        /// <summary>The keypad's address in the hubs' data model: its logical address.</summary>
+        [JsonIgnore]
+        public string AddressString
+        {
+            get { return LogicalAddress.ToString(); }
+        }
+
         #endregion
 
         #region Initializer
@@ -1763,6 +1789,10 @@ namespace Oblania.Data.Entities
             Independent = None,
             // LocalAddressPublisher's name: a keypad linked to no other (it answers for itself, as a primary).
             NotApplicable = None,
+            // SatelliteCloudPublisher's names for the keypads that follow a primary: one linked to it directly, and one
+            // linked through another linked keypad.
+            LinkedSecondary = Mirrored,
+            LinkedTertiary = Cascaded,
         }
 
         public enum KeypadLockStyle

@@ -23,7 +23,12 @@ namespace Oblania.Data.Entities
             // scenes; a keypad's timer button).
             None = Empty,
             SceneCollection = TimeTriggerEntry,
-            Timer = TimeTriggerEntry
+            Timer = TimeTriggerEntry,
+            // 008's SatelliteCloudPublisher (the keypads in the hubs' data model): a scene, a show, and the keypad's
+            // own logic table (no member of that meaning above).
+            LightingScene = Scene,
+            TimeTrigger = TimeTriggerEntry,
+            TABLE_LOGIC = 3
         }
 
         public const string Identifier = "KeypadTrigger";

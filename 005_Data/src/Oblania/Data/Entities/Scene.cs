@@ -497,7 +497,10 @@ namespace Oblania.Data.Entities {
       Static = Normal,
       Show = ShowEnable,
       Package = ShowOnly,
-      ExecScene = Streaming + 1
+      ExecScene = Streaming + 1,
+      // 008's SatelliteCloudPublisher: a show scene that raises and lowers its master group (a keypad's dimming
+      // group starts it; no member above has that meaning).
+      AscendDescend = ExecScene + 1
     }
 
     #endregion
