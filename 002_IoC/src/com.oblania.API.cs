@@ -163,6 +163,11 @@ public class ProvisioningException : Exception
         get { return errors; }
     }
 
+    public IEnumerable<ProvisioningError> failureReasonsList
+    {
+        get { return errors; }
+    }
+
     public ProvisioningException.ProvisioningErrorCode ErrorCode
     {
         get { return errorCode; }
