@@ -132,6 +132,15 @@ public partial class DeviceController : ILampGateway
         return response;
     }
 
+    /// <summary>
+    /// The lamp's telemetry (GetLampTelemetry, no record), sent to the lamp on the controller's link; the reply holds
+    /// it (LampStatusResponse).
+    /// </summary>
+    LampStatusResponse ILampGateway.RequestStatus(DeviceAddress device)
+    {
+        return Request<LampStatusResponse>(device, EnumCodec.OpcodeType.kOpcodeType_GetLampTelemetry, null);
+    }
+
     private void CloseDongleSession()
     {
         if (dongleConnection == null)
@@ -160,6 +169,28 @@ public partial class VersionInfoResponse
     public FrameworkIdentification FrameworkIdentification
     {
         get { return Version != null ? new FrameworkIdentification((byte)Version.Body.Route.TypeCode, Version.Body.Route.FlagBits, Version.Body.Port) : null; }
+    }
+}
+
+/// <summary>
+/// A lamp's status as the installation home reads it: the telemetry its GetLampTelemetryResponse holds (010's
+/// DataMessage: temperature reading, power cycle count, time on), and whether such a reply came.
+/// </summary>
+public class LampStatusResponse : StatusResponseHandler3
+{
+    private DataMessage Record
+    {
+        get { return ReplyPacket != null ? ReplyPacket.Payload as DataMessage : null; }
+    }
+
+    public bool ResponseReceived
+    {
+        get { return Record != null; }
+    }
+
+    public LampTelemetry Response
+    {
+        get { return Record != null ? Record.Data : null; }
     }
 }
 

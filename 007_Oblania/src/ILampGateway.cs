@@ -38,8 +38,8 @@ public interface ILampGateway
     /// <summary>The version record of the device at the link's end (the dongle): what it runs and its hardware version.</summary>
     VersionInfoResponse FindKeypad();
 
-    /// <summary>The status of the device's last message.</summary>
-    StatusResponseHandler3 RequestStatus(DeviceAddress device);
+    /// <summary>The lamp's status: its telemetry (temperature reading, power cycle count, time on).</summary>
+    LampStatusResponse RequestStatus(DeviceAddress device);
 
     /// <summary>Hands back the time (ms) since the gateway's elapsed timer last started, and starts it again.</summary>
     void ResetElapsedTimer(ref ulong elapsedMilliseconds);

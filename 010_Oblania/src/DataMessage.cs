@@ -1,7 +1,7 @@
 /// <summary>
 /// Wraps one LampTelemetry record; its size and layout come from that type.
 /// </summary>
-public class DataMessage : SerializableBase {
+public class DataMessage : IRecordSerializer, SerializableBase {
   private LampTelemetry _data;
   /// <summary>data</summary>
   public LampTelemetry Data { get { return _data; } set { _data = value; } }

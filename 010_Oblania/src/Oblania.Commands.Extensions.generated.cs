@@ -1809,6 +1809,9 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
             case EnumCodec.OpcodeType.kOpcodeType_StoreHubSecurity:
                 payload = new HubSecurityRecord();
                 break;
+            case EnumCodec.OpcodeType.kOpcodeType_GetLampTelemetryResponse:
+                payload = new DataMessage();
+                break;
             default:
                 return offset;
         }

@@ -950,6 +950,13 @@ public partial class EnumCodec
         /// </summary>
         kOpcodeType_ControlSetLampStateKeepAlive                    = 1180,
         /// <summary>
+        /// 007's installation home (its lamps' diagnostics, through ILampGateway.RequestStatus): a lamp's
+        /// telemetry, asked with no record and answered with its DataMessage (LampTelemetry: temperature
+        /// reading, power cycle count, time on and the rest of the record).
+        /// </summary>
+        kOpcodeType_GetLampTelemetry                                = 1200,
+        kOpcodeType_GetLampTelemetryResponse                        = 1201,
+        /// <summary>
         /// The opcode 004's ExistsStatusHandler names an exists reply's question by (a device exists); no
         /// message of this protocol asks it.
         /// </summary>

@@ -16,7 +16,7 @@ using NetworkStatus = Oblania.Data.Entities.Network.NetworkStatus;
 
 namespace Oblania.MockUp.Modules.InstallationDetail
 {
-    public partial class InstallationDetailModuleViewModel : ViewModelBase
+    public partial class InstallationDetailModuleViewModel : ViewModelBase, IInstallationDetailHost
     {
 
         /// <summary>

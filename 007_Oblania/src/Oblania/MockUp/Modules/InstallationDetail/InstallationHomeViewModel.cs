@@ -30,6 +30,8 @@ namespace Oblania.MockUp.Modules.InstallationDetail {
         private bool m_IsInstalling;
         private bool m_HasDevices;
         private readonly IDialogService2 m_DialogService;
+        private readonly ILampGateway m_LampGateway;
+        private BackgroundWorker m_LogWorker;
 
         private FirmwareRelease m_FirmwareUpdate;
         private double m_MinTemperature;
@@ -276,7 +278,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail {
                     var entries = new HashSet<LampLog>();
 
                     foreach (var lamp in m_Location.Lamps.Where(x => x.IsProvisioned)) {
-                        var status = m_LampGateway.RequestStatus(AddressFactory.FromLamp(lamp));
+                        var status = m_LampGateway.RequestStatus(AddressFactory.FromDevice(lamp));
                         status.WaitForComplete();
 
                         // Spaces out status requests by 50 ms per provisioned lamp.
