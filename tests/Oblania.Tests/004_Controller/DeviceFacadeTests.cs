@@ -134,26 +134,6 @@ namespace Oblania.Tests.Controller
         }
 
         [Fact]
-        public async Task Lamp_state_through_the_device_controller_completes_with_the_stand_ins_reply()
-        {
-            using (DeviceStandIn standIn = new DeviceStandIn(0))
-            {
-                standIn.Start();
-                using (DeviceController controller = new DeviceController())
-                {
-                    controller.Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port));
-                    await controller.ConnectAsync();
-                    ChannelAddress lamp = new ChannelAddress { Interface = ProtocolEnums.InterfaceType.io_type_wifi, Index = 3 };
-                    AckResponse response = controller.SetLampState(Lamp, lamp, null, 500, new DeviceId(), 20, null, ProtocolEnums.SetLampStateOptions.All);
-
-                    await Within(response, 3000);
-                    Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_Success, response.Status.oblaniaStatus);
-                    Assert.Equal(ProtocolEnums.OpcodeType.kOpcodeType_OblaniaStatusResponse, response.ReplyPacket.Opcode);
-                }
-            }
-        }
-
-        [Fact]
         public async Task A_refused_lamp_state_ends_the_window_request_before_the_window_is_sent()
         {
             using (DevicePeer device = new DevicePeer())

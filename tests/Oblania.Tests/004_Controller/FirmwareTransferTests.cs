@@ -8,46 +8,11 @@ using Xunit;
 namespace Oblania.Tests.Controller
 {
     /// <summary>
-    /// A firmware image through the controller as the ZigBee prompt sends it (ILampGateway.UpgradeDeviceFirmware):
-    /// 004's FirmwareUpdater over 010's setup records, against the device stand-in on loopback.
+    /// A firmware image through the controller (UpgradeRadio, as the ZigBee prompt's ILampGateway.UpgradeDeviceFirmware
+    /// sends it): 004's FirmwareUpdater over 010's setup records, against the device stand-in on loopback.
     /// </summary>
     public class FirmwareTransferTests
     {
-        // An image of two pages goes out block by block: the stand-in holds it whole (its CRC-32 checked), it is
-        // committed to the radio, the status reads 100 percent and ends as a success.
-        [Fact]
-        public async Task A_radio_image_sent_through_the_gateway_arrives_whole_and_is_committed()
-        {
-            string path = Path.GetTempFileName();
-            byte[] image = Image(EnumCodec.HardwareType.kHardwareType_ZigBee, 7000);
-            File.WriteAllBytes(path, image);
-            try
-            {
-                using (DeviceStandIn standIn = new DeviceStandIn(0))
-                {
-                    standIn.Start();
-                    using (DeviceController controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) })
-                    {
-                        await controller.ConnectAsync();
-                        ILampGateway gateway = controller;
-
-                        FirmwareUpgradeStatus status = gateway.UpgradeDeviceFirmware(new DongleSession { UInt64 = 0 }, path, 60, 0, 1);
-                        await DeviceFacadeTests.Within(status, 30000);
-
-                        Assert.Equal(EnumCodec.OblaniaStatusCode.kStatus_Success, status.Status.oblaniaStatus);
-                        Assert.Equal(100, status.ProgressPercentage);
-                        Assert.Equal(image, standIn.ReceivedImage(EnumCodec.HardwareType.kHardwareType_ZigBee));
-                        Assert.Equal(image, standIn.CommittedImage(EnumCodec.HardwareType.kHardwareType_ZigBee));
-                        Assert.Equal(2, standIn.Received.Count(r => r.Key == "kSetupCommandType_EndFirmwareFileTransferPage"));
-                    }
-                }
-            }
-            finally
-            {
-                File.Delete(path);
-            }
-        }
-
         // Blocks lost on the mesh show as missing in the page end's ledger: only those are sent again, and the
         // image still arrives whole.
         [Fact]

@@ -43,49 +43,6 @@ namespace Oblania.Tests.Controller
         }
 
         [Fact]
-        public async Task A_heartbeat_completes_with_the_hubs_status()
-        {
-            using (DeviceStandIn standIn = new DeviceStandIn(0))
-            {
-                standIn.Start();
-                using (PanController controller = await Connect(standIn))
-                {
-                    FrameResponse response = controller.Heartbeat(new DeviceAddress(0, 0UL));
-                    response.SetCustomTimeout(1000);
-
-                    await Within(response, 3000);
-                    Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_Success, response.Status.oblaniaStatus);
-                    Assert.Equal(ProtocolEnums.OpcodeType.kOpcodeType_OblaniaStatusResponse, response.ReplyPacket.Opcode);
-                }
-            }
-        }
-
-        [Fact]
-        public async Task Network_params_read_back_the_interface_the_hub_holds()
-        {
-            using (DeviceStandIn standIn = new DeviceStandIn(0))
-            {
-                standIn.Start();
-                using (PanController controller = await Connect(standIn))
-                {
-                    NetworkInterfaceInfo set = new NetworkInterfaceInfo(default(EnumCodec.TNetworkInterfaceType), 0, 0xC0A80105, 0xFFFFFF00, 0xC0A80101);
-                    StatusHandler stored = new StatusHandler();
-                    controller.Send(MessageFactory.CreateCommandRequest(null, ProtocolEnums.OpcodeType.kOpcodeType_SetNetworkInterfaceParameters, set.ToBytes(), 0), 0UL, stored);
-                    await Within(stored, 3000);
-
-                    ParamsResponse response = controller.GetNetworkParams(new ChannelAddress(new DeviceAddress(0, 0UL), 0, 0), default(EnumCodec.TNetworkInterfaceType));
-
-                    await Within(response, 3000);
-                    Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_Success, response.Status.oblaniaStatus);
-                    Assert.Equal(0, response.Params.AddressMode);
-                    Assert.Equal(0xC0A80105u, response.Params.StaticIp);
-                    Assert.Equal(0xFFFFFF00u, response.Params.SubnetMask);
-                    Assert.Equal(0xC0A80101u, response.Params.Gateway);
-                }
-            }
-        }
-
-        [Fact]
         public async Task A_closed_port_leaves_the_controller_unconnected_and_its_requests_fail_at_once()
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);

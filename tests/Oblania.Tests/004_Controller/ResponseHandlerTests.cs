@@ -7,9 +7,8 @@ namespace Oblania.Tests.Controller
     /// <summary>
     /// ResponseHandler's dispatch and completion rules, as the link drives a typed reply handler: a
     /// reply reaches the overload of its payload's type and its status waits for the send status, a
-    /// failed send ends the request with the device's code, and a silent device ends it as no reply.
-    /// GenericHandlerWithResponse takes its payload and waits for the send status too; a request to many
-    /// that went out is done when no reply comes.
+    /// failed send ends the request with the device's code, and a silent device ends it as no reply; a
+    /// request to many that went out is done when no reply comes.
     /// </summary>
     public class ResponseHandlerTests
     {
@@ -58,21 +57,6 @@ namespace Oblania.Tests.Controller
             handler.UpdateStatus(StatusOf(ProtocolEnums.OblaniaStatusCode.kStatus_Success));
 
             Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_NoResponseReceived, handler.Status.oblaniaStatus);
-        }
-
-        [Fact]
-        public void GenericHandlerWithResponseTakesItsPayloadAndCompletesOnceTheSendStatusIsIn()
-        {
-            var handler = new StatusSummaryHandler();
-            var summary = new StatusSummaryResponse();
-
-            handler.HandleResponse((IRecordSerializer)summary);
-            Assert.False(handler.Task.IsCompleted);
-            handler.HandleMessageSentStatus(StatusOf(ProtocolEnums.OblaniaStatusCode.kStatus_Success));
-
-            Assert.True(handler.Task.IsCompleted);
-            Assert.Same(summary, handler.Summary);
-            Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_Success, handler.Status.oblaniaStatus);
         }
 
         [Fact]

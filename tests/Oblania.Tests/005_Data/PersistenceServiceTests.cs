@@ -126,12 +126,20 @@ namespace Oblania.Tests.Data
         public void Migrate_WithNoLegacyDatabase_LeavesTheStoreAsItIs()
         {
             var store = new PersistenceService(TestEndpoint);
+            DateTime lastSync = new DateTime(2025, 3, 1, 12, 0, 0, DateTimeKind.Utc);
+            store.SaveUserAsync(new User { Name = "Ada Installer", Email = "ada@installer.example", LastSync = lastSync }).Wait();
+            var installation = new Location { Title = "Harbour Office" };
+            store.SaveLocationAsync(installation).Wait();
             Assert.False(File.Exists(DbHelper.GetDatabaseName(TestEndpoint)));
 
             store.Migrate();
 
-            Assert.Null(store.LoadCurrentUserAsync().Result.Item);
-            Assert.Empty(store.LoadAllLocationsAsync().Result);
+            // A migration sets the user's last sync ten years back (a full sync follows it) and adds the legacy
+            // installations: without the legacy store neither happens.
+            User user = new PersistenceService(TestEndpoint).LoadCurrentUserAsync().Result.Item;
+            Assert.Equal("ada@installer.example", user.Email);
+            Assert.Equal(lastSync, user.LastSync.ToUniversalTime());
+            Assert.Equal(installation.Id, store.LoadAllLocationsAsync().Result.Single().Item.Id);
         }
     }
 

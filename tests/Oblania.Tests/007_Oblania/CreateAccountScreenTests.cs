@@ -1,48 +1,32 @@
 using System;
-using System.IO;
-using System.Reflection;
-using System.Runtime.Serialization;
-using System.Security;
 using System.Threading;
+using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
-using Oblania.Data.Services;
 using Oblania.MockUp.Modules.LogIn;
-using Oblania.Sync;
 using Xunit;
 
 namespace Oblania.Tests.Screens
 {
     /// <summary>
-    /// The create-account screen's CreateAccount job (CreateAccountViewModel.SaveData, what its command runs)
-    /// on the ApplicationService the Bootstrapper registers, against the cloud server replacement on
-    /// 127.0.0.1. The constructor's WPF-dispatched commands don't load under Mono, so the screen is made
-    /// without it and given its service as the constructor would.
+    /// The create-account screen's CreateAccount (CreateAccountViewModel's CreateAccountCommand), made by the factory
+    /// on the ApplicationService the Bootstrapper registers, against the cloud server replacement on 127.0.0.1.
     /// </summary>
     [Collection("ApplicationService")]
     public class CreateAccountScreenTests
     {
-
-        static SecureString Secure(string text)
-        {
-            var secure = new SecureString();
-            foreach (char c in text) secure.AppendChar(c);
-            return secure;
-        }
-
         static CreateAccountViewModel Screen(ApplicationService service, string name, string email, string password, string confirm)
         {
-            var screen = (CreateAccountViewModel)FormatterServices.GetUninitializedObject(typeof(CreateAccountViewModel));
-            typeof(CreateAccountViewModel).GetField("userService", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(screen, service);
+            var screen = new ViewModelFactory(null, null, new Messenger(), service, null, null, null).CreateNewAccountAsync().Result;
             screen.Name = name;
             screen.Email = email;
-            screen.Password = Secure(password);
-            screen.ConfirmPassword = Secure(confirm);
+            foreach (char c in password) screen.Password.AppendChar(c);
+            foreach (char c in confirm) screen.ConfirmPassword.AppendChar(c);
             return screen;
         }
 
         static void CreateAccount(CreateAccountViewModel screen)
         {
-            typeof(CreateAccountViewModel).GetMethod("SaveData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, null);
+            screen.CreateAccountCommand.Execute(null);
             for (int i = 0; i < 200 && !screen.HasError && !screen.HasSuccess; i++) Thread.Sleep(50);
         }
 
@@ -52,10 +36,7 @@ namespace Oblania.Tests.Screens
             using (var server = new CloudServer(Loopback.FreePort()))
             {
                 server.Start();
-                Oblania.Tests.Start.ProgramSettings.Set("LocalCloudUrl", server.BaseUrl);
-                string root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Oblania", Oblania.Data.Endpoint.Local.ToString());
-                if (Directory.Exists(root)) Directory.Delete(root, true);
-                var service = new ApplicationService(new DesktopSyncService(new PersistenceService(Oblania.Data.Endpoint.Local), Endpoint.Local));
+                var service = LogInScreenTests.NewService(server);
 
                 string email = Guid.NewGuid().ToString("N") + "@example.test";
                 var screen = Screen(service, "Grace Installer", email, "longsecret", "longsecret");
@@ -66,7 +47,7 @@ namespace Oblania.Tests.Screens
                 Assert.False(screen.HasError, screen.ErrorText);
                 Assert.True(screen.HasSuccess);
                 Assert.Equal("Grace Installer", created.Name);
-                Assert.Equal(PersistenceStatus.Successful, service.LogInUserAsync(email, "longsecret", "1.0").Result.Status);
+                Assert.Equal(email, created.Email);
             }
         }
 

@@ -1,9 +1,8 @@
 using System;
 using System.IO;
-using System.Reflection;
-using System.Runtime.Serialization;
-using System.Security;
 using System.Threading;
+using GalaSoft.MvvmLight.Messaging;
+using Oblania.Data.Entities;
 using Oblania.Data.Services;
 using Oblania.MockUp.Modules.LogIn;
 using Oblania.Sync;
@@ -12,16 +11,13 @@ using Xunit;
 namespace Oblania.Tests.Screens
 {
     /// <summary>
-    /// The sign-in screen's Login job (LogInViewModel.HandleLogin, what its Login command runs) and the
-    /// ApplicationService call it makes, as the Bootstrapper registers it, against the cloud server
-    /// replacement on 127.0.0.1. The view model's constructor builds WPF-dispatched commands that Mono
-    /// can't load, so the screen is made without it and given its service as the constructor would.
+    /// The sign-in screen's Login (LogInViewModel's LoginCommand), made by the factory on the ApplicationService the
+    /// Bootstrapper registers, against the cloud server replacement on 127.0.0.1.
     /// </summary>
     [Collection("ApplicationService")]
     public class LogInScreenTests
     {
-
-        static ApplicationService NewService(CloudServer server)
+        internal static ApplicationService NewService(CloudServer server)
         {
             Oblania.Tests.Start.ProgramSettings.Set("LocalCloudUrl", server.BaseUrl);
             string profile = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
@@ -32,27 +28,21 @@ namespace Oblania.Tests.Screens
 
         static LogInViewModel Screen(ApplicationService service, string email, string password)
         {
-            var screen = (LogInViewModel)FormatterServices.GetUninitializedObject(typeof(LogInViewModel));
-            typeof(LogInViewModel).GetField("m_AppContext", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(screen, service);
-            var secure = new SecureString();
-            foreach (char c in password) secure.AppendChar(c);
+            var screen = new ViewModelFactory(null, null, new Messenger(), service, null, null, null).CreateLogInAsync().Result;
             screen.Email = email;
-            screen.Password = secure;
+            foreach (char c in password) screen.Password.AppendChar(c);
             return screen;
         }
 
         static void Login(LogInViewModel screen)
         {
-            typeof(LogInViewModel).GetMethod("HandleLogin", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, null);
+            screen.LoginCommand.Execute(null);
             for (int i = 0; i < 200 && !screen.HasError && !screen.HasSuccess; i++) Thread.Sleep(50);
         }
 
         [Fact]
-        public void Login_call_with_a_wrong_password_is_refused()
+        public void Login_refuses_a_wrong_password_and_signs_in_with_the_right_one()
         {
-            // The screen passes its own version (read from the entry assembly, which Mono's test host
-            // lacks), so its call is made here as HandleLogin makes it; the right password's sign-in is
-            // ApplicationServiceTests' CreateAccount_then_LogIn.
             using (var server = new CloudServer(Loopback.FreePort()))
             {
                 server.Start();
@@ -60,7 +50,18 @@ namespace Oblania.Tests.Screens
                 string email = Guid.NewGuid().ToString("N") + "@example.test";
                 Assert.Equal(PersistenceStatus.Successful, service.CreateUserAsync("Ada Installer", email, "secret").Result.Status);
 
-                Assert.NotEqual(PersistenceStatus.Successful, service.UserLogin(email, "not-the-secret", "1.0").Result.Status);
+                var wrong = Screen(service, email, "not-the-secret");
+                Login(wrong);
+                Assert.True(wrong.HasError);
+                Assert.Equal("Your login information is incorrect", wrong.ErrorText);
+
+                var right = Screen(service, email, "secret");
+                User signedIn = null;
+                right.LogInSucceeded += u => signedIn = u;
+                Login(right);
+                Assert.False(right.HasError, right.ErrorText);
+                Assert.True(right.HasSuccess);
+                Assert.Equal("Ada Installer", signedIn.Name);
             }
         }
 

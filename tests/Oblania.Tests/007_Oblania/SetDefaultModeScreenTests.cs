@@ -1,38 +1,34 @@
-using System.Reflection;
-using System.Runtime.Serialization;
 using System.Xml.Linq;
+using GalaSoft.MvvmLight.Messaging;
 using Oblania.MockUp.Modules.InstallationRoot;
 using Xunit;
 
 namespace Oblania.Tests.Screens
 {
     /// <summary>
-    /// The default-mode screen's SaveMode job: the installation type picked (SelectInstallationType's SetMode) is
-    /// stored as the secure-installation setting in settings.xml and the step completes. The constructor's
-    /// WPF-dispatched Save command doesn't load under Mono, so the screen is made without it.
+    /// The default-mode screen (made by the factory): Save is closed until an installation type is picked
+    /// (SelectInstallationTypeCommand); then it stores the type as the secure-installation setting in settings.xml
+    /// and the step completes.
     /// </summary>
     public class SetDefaultModeScreenTests
     {
-        static void Run(SetDefaultModeViewModel screen, string method, params object[] args)
-        {
-            typeof(SetDefaultModeViewModel).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, args);
-        }
-
         [Fact]
         public void SaveMode_stores_the_picked_installation_type_and_completes_the_step()
         {
-            var screen = (SetDefaultModeViewModel)FormatterServices.GetUninitializedObject(typeof(SetDefaultModeViewModel));
+            var screen = new ViewModelFactory(null, null, new Messenger(), null, null, null, null).CreateSetDefaultModeAsync().Result;
             int completed = 0;
             screen.SaveCompleted += () => completed++;
+            Assert.False(screen.SaveModeCommand.CanExecute(null));
 
-            Run(screen, "SetMode", true);
-            Run(screen, "CompleteStep");
+            screen.SelectInstallationTypeCommand.Execute(true);
+            Assert.True(screen.SaveModeCommand.CanExecute(null));
+            screen.SaveModeCommand.Execute(null);
             Assert.Equal(1, completed);
             Assert.True(AppSettings.UseSecureInstallation);
             Assert.Equal("True", XDocument.Load("settings.xml").Root.Element("IsUsingSecureInstallation").Value);
 
-            Run(screen, "SetMode", false);
-            Run(screen, "CompleteStep");
+            screen.SelectInstallationTypeCommand.Execute(false);
+            screen.SaveModeCommand.Execute(null);
             Assert.Equal(2, completed);
             Assert.Equal("False", XDocument.Load("settings.xml").Root.Element("IsUsingSecureInstallation").Value);
         }

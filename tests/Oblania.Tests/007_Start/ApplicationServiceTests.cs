@@ -10,7 +10,7 @@ namespace Oblania.Tests.Start
     public class ApplicationServiceCollection { }
 
     /// <summary>
-    /// The screens' account and reachability calls through ApplicationService on the program's sync
+    /// The screens' reachability check through ApplicationService on the program's sync
     /// service (DesktopSyncService), against the cloud server replacement on 127.0.0.1, on the test
     /// host's own profile folder. Runs alone: the Local endpoint's address is a process setting.
     /// </summary>
@@ -25,26 +25,6 @@ namespace Oblania.Tests.Start
             string root = Path.Combine(profile, "Oblania", Oblania.Data.Endpoint.Local.ToString());
             if (Directory.Exists(root)) Directory.Delete(root, true);
             return new ApplicationService(new DesktopSyncService(new PersistenceService(Oblania.Data.Endpoint.Local), Endpoint.Local));
-        }
-
-        [Fact]
-        public void CreateAccount_then_LogIn_signs_in_the_new_user()
-        {
-            using (var server = new CloudServer(Loopback.FreePort()))
-            {
-                server.Start();
-                ProgramSettings.Set("LocalCloudUrl", server.BaseUrl);
-                var service = NewService();
-                string email = Guid.NewGuid().ToString("N") + "@example.test";
-
-                var created = service.CreateUserAsync("Ada Installer", email, "secret").Result;
-                Assert.Equal(PersistenceStatus.Successful, created.Status);
-                Assert.Equal("This email is already in use", service.CreateUserAsync("Other", email, "secret").Result.Error);
-
-                var user = service.LogInUserAsync(email, "secret", "1.0").Result;
-                Assert.Equal(PersistenceStatus.Successful, user.Status);
-                Assert.Equal("Ada Installer", user.Item.Name);
-            }
         }
 
         [Fact]

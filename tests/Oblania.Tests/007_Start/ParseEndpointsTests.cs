@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 using DataEndpoint = Oblania.Data.Endpoint;
 using SyncEndpoint = Oblania.Sync.Endpoint;
@@ -41,16 +44,31 @@ namespace Oblania.Tests.Start
         }
 
         [Fact]
-        public void BadValue_IsRefusedWithAWarning()
+        public void BadValue_IsRefusedWithAWarningAndProductionIsUsed()
         {
-            // The warning is a WinForms message box; with no display here, WinForms' own display
-            // error shows that the bad value was refused with a warning instead of being taken.
-            Assert.Null(Environment.GetEnvironmentVariable("DISPLAY"));
+            // The warning is a WinForms message box, shown on a display.
+            var data = new Dictionary<string, object> { { "warning", null }, { "endpoints", null } };
+            Display.Run(ParseABadValue, data);
 
-            var error = Xunit.Record.Exception(() => ArgumentParser.ParseEndpoints(new[] { "/Endpoint", "Staging" }));
+            Assert.Equal("Invalid input parameter", data["warning"]);
+            Assert.Equal(Tuple.Create(SyncEndpoint.Production, DataEndpoint.Production), data["endpoints"]);
+        }
 
-            Assert.NotNull(error);
-            Assert.Contains("MessageBox.Show", error.StackTrace);
+        // The warning is closed as the user closes it, once it shows; its caption is kept.
+        static void ParseABadValue()
+        {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (sender, e) =>
+            {
+                Form shown = Application.OpenForms.Cast<Form>().LastOrDefault() ?? Form.ActiveForm;
+                if (shown == null) return;
+                AppDomain.CurrentDomain.SetData("warning", shown.Text);
+                shown.Close();
+            };
+            timer.Start();
+            var endpoints = ArgumentParser.ParseEndpoints(new[] { "/Endpoint", "Staging" });
+            timer.Stop();
+            AppDomain.CurrentDomain.SetData("endpoints", endpoints);
         }
     }
 }

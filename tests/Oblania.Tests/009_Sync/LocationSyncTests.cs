@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Specialized;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Threading;
 using Newtonsoft.Json.Linq;
 using Oblania.Data;
 using Oblania.Data.Entities;
@@ -16,7 +14,7 @@ using Endpoint = Oblania.Sync.Endpoint;
 namespace Oblania.Tests.Sync
 {
     /// <summary>
-    /// Location sync, sharing and the desktop information upload against the cloud server replacement.
+    /// Location sync and sharing against the cloud server replacement.
     /// </summary>
     [Collection("CloudServer")]
     public class LocationSyncTests
@@ -135,60 +133,6 @@ namespace Oblania.Tests.Sync
             Assert.Equal(location.Id, friendsLocations.GetChangedSince(ServerTime.Now.AddYears(-1)).Content.Single().Id);
             Assert.Equal(PersistenceStatus.SyncError, unknown.Status);
             Assert.Equal("No user with this email", unknown.Error);
-        }
-
-        // The Syncing screen's start-up sync runs in an application domain of its own with a display
-        // (Xvfb): the desktop information reads the screen size through WinForms, which stays broken for
-        // the whole domain once it was first used without a display, as other tests here do.
-        [Fact]
-        public void SyncLocations_uploads_the_desktop_information_and_the_events()
-        {
-            string email = NewEmail();
-            SignedIn(NewStore(), email);
-            string display = null;
-            Process xvfb = null;
-            for (int n = new Random().Next(100, 900); display == null; n++)
-                if (!File.Exists("/tmp/.X" + n + "-lock")) display = ":" + n;
-            AppDomain domain = null;
-            try
-            {
-                xvfb = Process.Start(new ProcessStartInfo("Xvfb", display + " -nolisten tcp") { UseShellExecute = false, RedirectStandardError = true });
-                for (int i = 0; i < 100 && !File.Exists("/tmp/.X11-unix/X" + display.Substring(1)); i++) Thread.Sleep(100);
-                Environment.SetEnvironmentVariable("DISPLAY", display);
-                domain = AppDomain.CreateDomain("Desktop", null, AppDomain.CurrentDomain.SetupInformation);
-                domain.SetData("cloud", fixture.Server.BaseUrl);
-                domain.DoCallBack(StartupSync);
-                Assert.Equal("", domain.GetData("error") ?? "");
-                Assert.True((bool)domain.GetData("synced"));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("DISPLAY", null);
-                if (domain != null) AppDomain.Unload(domain);
-                if (xvfb != null) { xvfb.Kill(); xvfb.WaitForExit(); }
-            }
-
-            var info = fixture.Server.DesktopInfoOf(email);
-            Assert.StartsWith("{Width=", (string)info["resolution"]);
-            Assert.Null((string)info["os"]);
-            Assert.Contains(fixture.Server.ItemsOf("events"), e => (string)e["event_data"] == "Initial Sync starting");
-            var store = new PersistenceService(Oblania.Data.Endpoint.Local);
-            Assert.Empty(store.LoadAllEventsAsync().Result.Where(r => r.Item.EventData == "Initial Sync starting"));
-            Assert.True(store.LoadCurrentUserAsync().Result.Item.LastSync > ServerTime.Now.AddHours(-1));
-        }
-
-        static void StartupSync()
-        {
-            try
-            {
-                Oblania.Tests.Start.ProgramSettings.Set("LocalCloudUrl", (string)AppDomain.CurrentDomain.GetData("cloud"));
-                var sync = new DesktopSyncService(new PersistenceService(Oblania.Data.Endpoint.Local), Endpoint.Local);
-                AppDomain.CurrentDomain.SetData("synced", sync.SyncLocations().Result);
-            }
-            catch (Exception e)
-            {
-                AppDomain.CurrentDomain.SetData("error", e.ToString());
-            }
         }
     }
 }

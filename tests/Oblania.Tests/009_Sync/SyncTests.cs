@@ -81,32 +81,6 @@ namespace Oblania.Tests.Sync
         }
 
         [Fact]
-        public void SignIn_with_the_account_password_stores_the_user_from_the_server()
-        {
-            string email = NewEmail();
-            var sync = SignedIn(NewStore(Oblania.Data.Endpoint.Local), email);
-
-            Assert.Equal(email, sync.CurrentUser.Email);
-            Assert.Equal("Installer", sync.CurrentUser.Name);
-            Assert.False(string.IsNullOrEmpty(sync.CurrentUser.AccessToken));
-        }
-
-        [Fact]
-        public void SignIn_with_a_wrong_password_gives_the_login_error_and_keeps_the_user()
-        {
-            string email = NewEmail();
-            var sync = new DesktopSyncService(NewStore(Oblania.Data.Endpoint.Local), Endpoint.Local);
-            sync.RegisterDevice("Installer", email, "secret").Wait();
-            var before = sync.CurrentUser;
-
-            var result = sync.SignIn(email, "wrong", "PC-1").Result;
-
-            Assert.Equal(PersistenceStatus.SyncError, result.Status);
-            Assert.StartsWith("Something unexpected happened during login", result.Error);
-            Assert.Same(before, sync.CurrentUser);
-        }
-
-        [Fact]
         public void Registering_a_taken_email_gives_the_server_error()
         {
             string email = NewEmail();

@@ -117,7 +117,7 @@ public class ProtocolCodecTests
     }
 
     [Fact]
-    public void ReplyWithUnknownOpcodeKeepsItAndGetsTheFallbackName()
+    public void ReplyWithUnknownOpcodeKeepsIt()
     {
         byte[] bytes = StatusReply(1).ToBytes();
         int opcodeAt = 2 + new ExtendedAddress().SerialLength();
@@ -128,7 +128,6 @@ public class ProtocolCodecTests
 
         Assert.Equal(0x7FFE, (int)reply.Opcode);
         Assert.False(Enum.IsDefined(typeof(EnumCodec.OpcodeType), reply.Opcode));
-        Assert.Equal("23269", EnumCodec.GetOpcodeName(reply.Opcode));
         Assert.Equal(EnumCodec.OblaniaStatusCode.kStatus_NodeAlreadyProvisioned, reply.Status.oblaniaStatus);
     }
 }

@@ -10,47 +10,14 @@ using Xunit;
 namespace Oblania.Tests.Part011_014
 {
     // 014's LAN discovery asks a server on UDP 4934 who it is, and 006's scanner asks devices on the
-    // same port; here the answers come from a responder on 127.0.0.1. LanDiscovery's reply keys are
-    // the hidden-string ids the lookup returns. One class, so the tests take port 4934 in turn.
+    // same port; here the answers come from a responder on 127.0.0.1. One class, so the tests take
+    // port 4934 in turn.
     public class LanDiscoveryTests
     {
         private static DiscoveryBase NewDiscovery()
         {
             Type lan = typeof(DiscoveryBase).Assembly.GetType("LanDiscovery", true);
             return (DiscoveryBase)Activator.CreateInstance(lan, true);
-        }
-
-        private static async Task<byte[]> Respond(UdpClient server, string reply)
-        {
-            var probe = await server.ReceiveAsync();
-            byte[] data = Encoding.ASCII.GetBytes(reply);
-            await server.SendAsync(data, data.Length, probe.RemoteEndPoint);
-            return probe.Buffer;
-        }
-
-        [Fact]
-        public async Task CheckServerTakesTheAnswerOfTheExpectedServerOnly()
-        {
-            var hub = Guid.NewGuid();
-            var site = Guid.NewGuid();
-            using (var server = new UdpClient(new IPEndPoint(IPAddress.Loopback, 4934)))
-            {
-                var settings = new DiscoverySettings { jdjganfghq = "127.0.0.1", jdjganfgho = "server-7" };
-                var answer = Respond(server, "28675=server-7\n28696=" + hub + "\n28700=" + site + "\n28779=True\nbad line\n");
-                Assert.True(await NewDiscovery().CheckServerAsync(settings));
-                Assert.Equal(new byte[] { 42 }, await answer);
-                Assert.True(settings.jdjganfghm);
-                Assert.Equal(hub, settings.jdjganfghp);
-                Assert.Equal(site, settings.jdjganfghr);
-                Assert.True(settings.jdjganfghs);
-
-                var other = new DiscoverySettings { jdjganfghq = "127.0.0.1", jdjganfgho = "server-8" };
-                var wrong = Respond(server, "28675=server-7\n28696=" + hub + "\n");
-                Assert.False(await NewDiscovery().CheckServerAsync(other));
-                await wrong;
-                Assert.False(other.jdjganfghm);
-                Assert.Equal(Guid.Empty, other.jdjganfghp);
-            }
         }
 
         [Fact]

@@ -206,9 +206,8 @@ namespace Oblania.MockUp.Modules.LogIn
         {
             get
             {
-                // GetEntryAssembly can be null when hosted without a managed entry point, which
-                // would throw here.
-                return Assembly.GetEntryAssembly().GetName().Version.ToString(); ;
+                // The program's own assembly, which holds this screen and the program's start.
+                return typeof(LogInViewModel).Assembly.GetName().Version.ToString();
             }
         }
 
