@@ -17,9 +17,8 @@ namespace Oblania.Tests.ControlScreens
     /// <summary>
     /// The lamp screen (ControlLampsViewModel) as the factory's CreateLampControlViewModel makes it, over the
     /// installation's connection, the detail screen (with its publish screen) and the lighting state (LightingViewModel,
-    /// loaded) that the detail screen's opener makes. One group of a satellite's lamp on the hub's network. The
-    /// stand-in's hub answers discovery, but its keyed TLS link can't be opened here, so after the connection opens
-    /// the installation its registry entry is given links on the stand-in's plain port.
+    /// loaded) that the detail screen's opener makes. One group of a satellite's lamp on the network of a hub on the device
+    /// stand-in (HubLinks).
     /// </summary>
     public class ControlScreensLampTests
     {
@@ -105,7 +104,7 @@ namespace Oblania.Tests.ControlScreens
                 lamp.AddEmitter(emitter);
                 var group = new Group(location) { Name = "Front", LogicalAddress = 0x4003, DefaultIntensity = 40, DefaultChromaticityX = 0.3, DefaultChromaticityY = 0.3 };
                 group.AddEmitters(new[] { emitter });
-                var connection = await Connect(standIn, location, hub);
+                var connection = await HubLinks.Connect(standIn, location, hub);
                 try
                 {
                     ControlLampsViewModel lamps = await Open(location, new Messenger(), connection);
@@ -117,16 +116,6 @@ namespace Oblania.Tests.ControlScreens
                     connection.Registry.Dispose();
                 }
             }
-        }
-
-        /// <summary>The installation's connection, its hub's registry entry given links on the stand-in's plain port.</summary>
-        internal static async Task<InstallationConnection> Connect(DeviceStandIn standIn, Location location, SatelliteCloud hub)
-        {
-            var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
-            await Assert.ThrowsAsync<ProvisioningException>(() => connection.ConnectAsync(location, 15, false));
-            typeof(CloudHub).GetMethod("AddOrUpdateEntry", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(connection.Registry, new object[] { hub, await Link(standIn, "Remote for 2A"), await Link(standIn, "Local for 2A"), null });
-            return connection;
         }
 
         static async Task<ControlLampsViewModel> Open(Location location, Messenger messenger, AppContext connection)
@@ -152,6 +141,7 @@ namespace Oblania.Tests.ControlScreens
             return condition();
         }
 
+        /// <summary>A link on the stand-in's plain port, unaddressed (HubLinks.Connect gives the hub its addressed links).</summary>
         internal static async Task<PanController> Link(DeviceStandIn standIn, string name)
         {
             var controller = new PanController(new LocalSettings("127.0.0.1", new byte[16]) { Port = standIn.Port, IsReachable = true }) { Name = name };

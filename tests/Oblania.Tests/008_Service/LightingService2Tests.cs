@@ -5,71 +5,61 @@ using Xunit;
 
 namespace Oblania.Tests.Service
 {
+    /// <summary>
+    /// 008's lamp service (LightingService2) as the installation's connection hands it to the screens (CommandService),
+    /// over the connection's hub registry: a hub on the device stand-in (HubLinks) whose network holds the lamps.
+    /// </summary>
     public class LightingService2Tests
     {
         [Fact]
         public async Task A_lamps_content_reaches_it_as_one_lamp_state_with_every_part_and_the_flags_the_service_asks()
         {
-            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            await HubLinks.WithHub(async (location, network, connection, standIn) =>
             {
-                standIn.Start();
-                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
-                await controller.ConnectAsync();
-                var location = new Location();
-                var lamp = new Lamp(location) { LampType = LampType.Bulb, LongAddress = 0x0102030405060708UL, LogicalAddress = 9 };
+                var lamp = new Lamp(location) { LampType = LampType.Bulb, LongAddress = 0x0102030405060708UL, LogicalAddress = 9, Network = network };
                 var content = new LightContent { XValue = 0.4, YValue = 0.35, Intensity = 50, WhiteSpectrum = 20, IsOn = true };
-                var service = new LightingService2(new LightingScope(controller, new Network(location)));
 
-                await service.SetDeviceContentAsync(lamp, content);
+                await connection.CommandService.SetDeviceContentAsync(lamp, content);
 
                 var setting = LampStateRequest.FromBytes(Assert.Single(standIn.Received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
                 Assert.Equal(EnumCodec.SetLampStateOptions.All | EnumCodec.SetLampStateOptions.OfflineState | EnumCodec.SetLampStateOptions.OnlineState
                     | EnumCodec.SetLampStateOptions.MasterState | EnumCodec.SetLampStateOptions.BacklightState, setting.Options);
                 Assert.Equal(DeviceExtensions.ToIntensity(50).Level, setting.Target.Payload.Id);
                 Assert.Equal(DeviceExtensions.CreateChromaticity(0.4, 0.35).X, setting.Target.Header.Minimum);
-                controller.Dispose();
-            }
+            });
         }
 
         [Fact]
         public async Task Default_white_sets_the_master_brightness_before_the_lamp_state_and_reports_no_failure()
         {
-            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            await HubLinks.WithHub(async (location, network, connection, standIn) =>
             {
-                standIn.Start();
-                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
-                await controller.ConnectAsync();
-                var location = new Location();
-                var lamp = new Lamp(location) { LampType = LampType.Bulb, LongAddress = 0x0102030405060708UL, LogicalAddress = 9 };
-                var service = new LightingService2(new LightingScope(controller, new Network(location)));
+                var lamp = new Lamp(location) { LampType = LampType.Bulb, LongAddress = 0x0102030405060708UL, LogicalAddress = 9, Network = network };
 
-                var failures = await service.ApplyToLampsAsync(new[] { lamp });
+                var failures = await connection.CommandService.ApplyToLampsAsync(new[] { lamp });
 
                 Assert.Empty(failures);
+                // The lamp's hub is checked (its heartbeat) first.
                 var names = standIn.Received.Select(c => c.Key).ToList();
-                Assert.Equal(new[] { "kOpcodeType_ControlSetMasterBrightness", "kOpcodeType_ControlSetLampState" }, names);
+                Assert.Equal(new[] { "kOpcodeType_NoOp", "kOpcodeType_ControlSetMasterBrightness", "kOpcodeType_ControlSetLampState" }, names);
                 var master = new NestedStatePayload();
-                master.deserialize(standIn.Received[0].Value, 0);
+                master.deserialize(standIn.Received[1].Value, 0);
                 Assert.Equal(65535, master.Configuration.Identity.Id);
                 Assert.Equal(EnumCodec.SetMasterOptions.kSetMasterOptions_Apply, master.Configuration.Options);
-                controller.Dispose();
-            }
+            });
         }
-    
 
         [Fact]
         public async Task A_groups_content_reaches_the_device_as_a_groupcast_lamp_state_naming_the_group()
         {
-            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            await HubLinks.WithHub(async (location, network, connection, standIn) =>
             {
-                standIn.Start();
-                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
-                await controller.ConnectAsync();
-                var location = new Location();
                 var group = new Group(location) { Name = "Lobby", LogicalAddress = 0x0123 };
-                var service = new LightingService2(new LightingScope(controller, new Network(location)));
+                var lamp = new Lamp(location) { LampType = LampType.Bulb, LongAddress = 0x0102030405060708UL, LogicalAddress = 9, Network = network, IsProvisioned = true };
+                lamp.AddEmitter(new Emitter(location));
+                group.AddEmitters(lamp.Emitters);
 
-                await service.SetGroupContentAsync(group, new LightContent { XValue = 0.4, YValue = 0.35, Intensity = 50, IsOn = false });
+                await connection.CommandService.SetGroupContentAsync(group, new LightContent { XValue = 0.4, YValue = 0.35, Intensity = 50, IsOn = false });
 
                 var setting = LampStateRequest.FromBytes(Assert.Single(standIn.Received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
                 Assert.Equal(DeviceExtensions.ToIntensity(0).Level, setting.Target.Payload.Id);
@@ -78,30 +68,24 @@ namespace Oblania.Tests.Service
                 var header = DualWordPayload.Parse(route.Value);
                 Assert.Equal(0xFFFF, header.FirstWord);
                 Assert.Equal(0x0123, header.SecondWord);
-                controller.Dispose();
-            }
+            });
         }
 
         [Fact]
         public async Task Light_content_for_every_device_goes_out_as_one_broadcast_lamp_state()
         {
-            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            await HubLinks.WithHub(async (location, network, connection, standIn) =>
             {
-                standIn.Start();
-                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
-                await controller.ConnectAsync();
-                var service = new LightingService2(new LightingScope(controller, new Network(new Location())));
-
-                await service.SetLightContentAsync(new LightContent { XValue = 0.4, YValue = 0.35, Intensity = 80, IsOn = true }, enableBacklight: false);
+                await connection.CommandService.SetLightContentAsync(new LightContent { XValue = 0.4, YValue = 0.35, Intensity = 80, IsOn = true }, null, false, 0, 0, false);
 
                 var setting = LampStateRequest.FromBytes(Assert.Single(standIn.Received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
                 Assert.False(setting.Options.HasFlag(EnumCodec.SetLampStateOptions.BacklightState));
                 var route = Assert.Single(standIn.Routes);
                 Assert.Equal(EnumCodec.MessageType.kMessageType_Broadcast, route.Key);
                 Assert.Equal(0xFFFF, WordPayload.Parse(route.Value).Word);
-                controller.Dispose();
-            }
+            });
         }
+
         [Fact]
         public async Task The_lamp_control_reaches_a_group_through_the_hubs_whose_network_holds_its_lamps_only()
         {
@@ -120,10 +104,12 @@ namespace Oblania.Tests.Service
                 var group = new Group(location) { LogicalAddress = 0x4002 };
                 group.AddEmitters(new[] { emitter });
 
-                // The registry the installation opens is the lamp control's ILightingService.
-                using (IDeviceRegistry registry = await SatelliteCloudService.LoadSatelliteBatchAsync(new ControllerSession { DiscoveryAddress = "127.0.0.1" }, location))
+                // The registry the installation's connection opens is the lamp control's ILightingService.
+                var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
+                await Assert.ThrowsAsync<ProvisioningException>(() => connection.ConnectAsync(location, 15, false));
+                using (connection)
                 {
-                    ILightingService lighting = registry;
+                    ILightingService lighting = connection.Registry;
 
                     Assert.Equal(2, lighting.Count());
                     var gateway = Assert.Single(lighting.wuaeashjmn(group));

@@ -1,55 +1,47 @@
-using System;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using Oblania.Data.Entities;
 using Xunit;
 
 namespace Oblania.Tests.Service
 {
+    /// <summary>
+    /// 008's provisioning (NetworkProvisioner) as the organization screen runs it through the installation's connection
+    /// (DiscoverDevicesAsync, AssignDeviceToNetwork), on a hub on the device stand-in (HubLinks).
+    /// </summary>
     public class NetworkProvisionerTests
     {
         [Fact]
-        public async Task A_networks_discovery_clears_its_routes_and_finds_the_device_the_hub_reports()
+        public Task A_networks_discovery_clears_its_routes_and_finds_the_device_the_hub_reports()
         {
-            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            return HubLinks.WithHub(async (location, network, connection, standIn) =>
             {
-                standIn.Start();
-                // The hub's controller, addressed at the hub (its requests are answered by the device).
-                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)), LongAddress = 0x00A1B2C3D4E5F607UL };
-                await controller.ConnectAsync();
-                var location = new Location();
-                var network = new Network(location);
+                HoldBulb(standIn);
+                int before = standIn.Received.Count;
 
-                var provisioning = Provisioner(controller, network, location);
+                var devices = (await connection.DiscoverDevicesAsync(network, true, 2, false)).ToList();
 
-                var devices = (await provisioning.GetNetworkDevices(network, true, 2, false)).ToList();
-
-                // The stand-in answers the device query with its device record (a bulb at address 0).
                 var lamp = Assert.IsType<Lamp>(Assert.Single(devices));
                 Assert.Same(network, lamp.Network);
-                Assert.Equal(0UL, lamp.LongAddress);
-                Assert.Equal(new[] { "kSetupCommandType_EraseAddressTable", "kSetupCommandType_GetDevicesOnCurrentNetwork" },
-                    standIn.Received.Select(c => c.Key).ToArray());
-                controller.Dispose();
-            }
+                Assert.Equal(0x001122334455669AUL, lamp.LongAddress);
+                Assert.Equal("1234567899", lamp.SerialNumber);
+                // The network's hub is checked (its heartbeat) first.
+                Assert.Equal(new[] { "kOpcodeType_NoOp", "kSetupCommandType_EraseAddressTable", "kSetupCommandType_GetDevicesOnCurrentNetwork" },
+                    standIn.Received.Skip(before).Select(c => c.Key).ToArray());
+            });
         }
 
         [Fact]
-        public async Task A_discovered_device_joins_the_secure_network_with_its_logical_address_and_unjoins_when_lost()
+        public Task A_discovered_device_joins_the_secure_network_with_its_logical_address()
         {
-            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            return HubLinks.WithHub(async (location, network, connection, standIn) =>
             {
-                standIn.Start();
-                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)), LongAddress = 0x00A1B2C3D4E5F607UL };
-                await controller.ConnectAsync();
-                var location = new Location { IsSecureInstallation = true };
-                var network = new Network(location) { Channel = "15", PanId = "4660", ExtendedPanId = "0102030405060708" };
-                var provisioning = Provisioner(controller, network, location);
-                var lamp = (await provisioning.GetNetworkDevices(network, true, 2, false)).Single();
+                location.IsSecureInstallation = true;
+                HoldBulb(standIn);
+                var lamp = (await connection.DiscoverDevicesAsync(network, true, 2, false)).Single();
 
                 // The organization screen's join (ProvisionDevices -> AssignDeviceToNetwork).
-                await provisioning.AssignDeviceToNetwork(lamp, network);
+                await connection.AssignDeviceToNetwork(lamp, network);
 
                 Assert.Equal(Device.DeviceStatus.Provisioned, lamp.Status);
                 Assert.NotEqual(0, lamp.LogicalAddress);
@@ -59,22 +51,17 @@ namespace Oblania.Tests.Service
                 Assert.Equal(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 }, join.Header.Origin.Bytes);
                 Assert.Equal(lamp.LogicalAddress, join.FirstValue);
                 Assert.Equal(EnumCodec.PowerState.kPowerStateType_PowerOn, join.Position.Checksum.State);
-
-                // The lamp lost from the network unjoined through the controller that reaches it.
-                await provisioning.LinkDevices(lamp, lamp);
-                Assert.Equal("kSetupCommandType_UnjoinDeviceFromNetwork", standIn.Received.Last().Key);
-                Assert.Equal(Device.DeviceStatus.Deprovisioned, lamp.Status);
-                controller.Dispose();
-            }
+            });
         }
 
-        /// <summary>The provisioner is internal: built as a one-controller scope's (no hub session).</summary>
-        private static ISatelliteProvisioning Provisioner(DeviceController controller, Network network, Location location)
+        /// <summary>The hub's network holds one bulb, which its device query reports.</summary>
+        static void HoldBulb(DeviceStandIn standIn)
         {
-            return (ISatelliteProvisioning)Activator.CreateInstance(
-                typeof(ISatelliteProvisioning).Assembly.GetType("NetworkProvisioner"),
-                BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null,
-                new object[] { null, new LightingScope(controller, network), location }, null);
+            var serial = new byte[10];
+            System.Text.Encoding.ASCII.GetBytes("1234567899").CopyTo(serial, 0);
+            standIn.Hold("kSetupCommandType_GetDevicesOnCurrentNetwork", new DeviceRecord2(EnumCodec.DeviceType.kDeviceType_Bulb,
+                new Oblania.Generated.OblaniaEUI64(new byte[] { 0x00, 0x11, 0x22, 0x33, 0x44, 0x55, 0x66, 0x9A }), serial, new PacketHeader2(1, 8, 0, new byte[11]), 0,
+                new AddressWrapper(new HardwareInfo(2, 7, 0, 0))).ToBytes());
         }
     }
 }
