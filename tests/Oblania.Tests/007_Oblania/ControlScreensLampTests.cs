@@ -120,17 +120,24 @@ namespace Oblania.Tests.ControlScreens
 
         static async Task<ControlLampsViewModel> Open(Location location, Messenger messenger, AppContext connection)
         {
-            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
             var store = new Proxy<IPersistenceService>(call => call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null)
                 : call.MethodName.EndsWith("ContentAsync") ? Task.FromResult(Enumerable.Empty<PersistenceResult<LightContentCategory>>()) : (object)null).Make();
             var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
+            var detail = await Detail(factory, location, messenger, connection, store);
+            var lighting = new LightingViewModel(location, connection, null, detail, messenger, store);
+            await lighting.InitializeAsync();
+            return await factory.CreateLampControlViewModel(location, connection, lighting, detail);
+        }
+
+        /// <summary>The installation's detail screen over its connection, with its publish screen, as the factory's opener makes them.</summary>
+        internal static async Task<InstallationDetailModuleViewModel> Detail(ViewModelFactory factory, Location location, Messenger messenger, AppContext connection, IPersistenceService store)
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
             var detail = new InstallationDetailModuleViewModel(null, messenger, factory, null, location, store, 0, null);
             typeof(InstallationDetailModuleViewModel).GetProperty("Connection", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(detail, connection);
             typeof(InstallationDetailModuleViewModel).GetProperty("PublishScreen", BindingFlags.NonPublic | BindingFlags.Instance)
                 .SetValue(detail, await factory.CreatePublishViewModelAsync(location, connection, store));
-            var lighting = new LightingViewModel(location, connection, null, detail, messenger, store);
-            await lighting.InitializeAsync();
-            return await factory.CreateLampControlViewModel(location, connection, lighting, detail);
+            return detail;
         }
 
         /// <summary>Waits (without holding the test's thread, where the screens' continuations run) up to ten seconds.</summary>

@@ -1,17 +1,15 @@
 using System;
-using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Runtime.Serialization;
 using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
-using Oblania.Controller.Helpers;
 using Oblania.Data.Entities;
+using Oblania.Data.Services;
+using Oblania.MockUp.Common;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.SatelliteControl;
-using Oblania.MockUp.Modules.SatelliteControl.AnalogIO;
 using Oblania.MockUp.Modules.SatelliteControl.DimmerConfig;
 using Oblania.MockUp.Modules.SatelliteControl.DmxInput;
 using Oblania.MockUp.Modules.SatelliteControl.Telnet;
@@ -19,16 +17,19 @@ using Xunit;
 
 namespace Oblania.Tests.ControlScreens
 {
+    /// <summary>
+    /// The satellite screen (ControlSatellitesViewModel) as the factory makes it over the installation's connection,
+    /// its lighting state and its detail screen, shown, and the setup pages it makes.
+    /// </summary>
     public class ControlScreensSatelliteSetupTests
     {
         const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
 
-        // The satellite screen's SwitchToTelnet opens SetupTelnetViewModel on a hub; ExportTelnetCommandList writes the
-        // command list to the file the save dialog names: each group's three levels and three ramps, a scene's line for
-        // each group it sets, names sorted in each file between its header and end lines, the lines over the file's
-        // limit continued in "name(1).csv". Its prompts, save dialog, wait overlay and the screen's commands are WPF,
-        // which Mono can't load: the screen's constructor runs up to its first command, and the export's steps under
-        // the overlay (Task_PerformExport's) run as it runs them.
+        // The telnet page's export (ExportTelnetCommandList: Task_PerformExport, once its prompt and save dialog have
+        // named the file) writes the command list: each group's three levels and three ramps, a scene's line for each
+        // group it sets, names sorted in each file between its header and end lines, the lines over the file's limit
+        // continued in "name(1).csv", and then shows that it is done. A show-enable scene gives lines only where a hub
+        // runs the shows: named by its shows, on their groups.
         [Fact]
         public async Task The_telnet_command_list_is_exported_for_the_groups_and_scenes()
         {
@@ -38,29 +39,20 @@ namespace Oblania.Tests.ControlScreens
             location.RootGroup.AddSubGroup(hall);
             var evening = new Scene(location) { Name = "Evening", LogicalIdentifier = 7 };
             evening.AddSceneState(new SceneState(location) { Target = hall, IsOn = true, IsEnabled = true, Intensity = 80 });
-            var empty = new Scene(location) { Name = "Unused", LogicalIdentifier = 8 };
-            // A show-enable scene: its show's trigger scene sets the hall.
+            new Scene(location) { Name = "Unused", LogicalIdentifier = 8 };
             var showEnable = new Scene(location) { Name = "Shows", LogicalIdentifier = 9, SceneType = Scene.SceneTypes.ShowEnable };
             var show = new TimeTriggerEntry(location) { Name = "Night", Scene = showEnable };
             show.AddTrigger(new TimeTrigger(location) { TimeTriggerEntry = show, Scene = evening, Location = location });
-
-            var telnet = Telnet(location);
+            var messenger = new Messenger();
+            SetupTelnetViewModel telnet = await new ViewModelFactory(null, null, messenger, null, null, null, new PersistenceService(Oblania.Data.Endpoint.Test))
+                .CreateSetupTelnetAsync(new InstallationConnection(new ControllerSession()), location);
             telnet.CurrentExportFormat = "Telnet";
             telnet.ExportFileMaxLines = "12";
             var folder = Path.Combine(Path.GetTempPath(), "telnet-export-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             try
             {
-                typeof(SetupTelnetViewModel).GetField("_SaveToSelectedFile", Private).SetValue(telnet, Path.Combine(folder, "Shop_Telnet.csv"));
-                await Export(telnet, location);
-
-                var first = File.ReadAllLines(Path.Combine(folder, "Shop_Telnet.csv"));
-                var second = File.ReadAllLines(Path.Combine(folder, "Shop_Telnet(1).csv"));
-                Assert.False(File.Exists(Path.Combine(folder, "Shop_Telnet(2).csv")));
-                Assert.Equal("Command Name,Command Data", first[0]);
-                Assert.Equal("---End of Command List---", first.Last());
-                Assert.Equal(12, first.Length);
-                var lines = first.Skip(1).Take(10).Concat(second.Skip(1).Take(second.Length - 2)).ToList();
+                var lines = await Export(telnet, Path.Combine(folder, "Shop_Telnet.csv"), 2);
                 Assert.Equal(14, lines.Count);
                 // The group's level: its groupcast address, the master brightness opcode (340), the level.
                 Assert.Contains("\"Hall-Max Intensity\",01 01 02 01 54 FF FF", lines);
@@ -73,14 +65,12 @@ namespace Oblania.Tests.ControlScreens
                 Assert.Contains("\"Hall-Evening\",01 01 02 01 6C 00 07", lines);
                 Assert.Contains("\"Installation-Evening\",01 00 00 01 6C 00 07", lines);
                 Assert.DoesNotContain(lines, l => l.Contains("Unused"));
-                // A show-enable scene gives lines only where a hub runs the shows: named by its shows, on their groups.
                 Assert.DoesNotContain(lines, l => l.Contains("Night"));
+
                 new SatelliteCloud(location) { IsProvisioned = true };
-                var showLines = ((IEnumerable)Call(telnet, "ReferrentialTransparency", showEnable)).Cast<object>()
-                    .Select(e => e.ToString()).OrderBy(l => l).ToList();
-                Assert.Equal(new[] { "Hall-Night,01 01 02 01 6C 00 09", "Installation-Night,01 00 00 01 6C 00 09" }, showLines);
-                var names = first.Skip(1).Take(10).Select(l => l.Split(',')[0]).ToList();
-                Assert.Equal(names.OrderBy(n => n).ToList(), names);
+                lines = await Export(telnet, Path.Combine(folder, "Hub_Telnet.csv"), 2);
+                Assert.Contains("\"Hall-Night\",01 01 02 01 6C 00 09", lines);
+                Assert.Contains("\"Installation-Night\",01 00 00 01 6C 00 09", lines);
             }
             finally
             {
@@ -88,36 +78,25 @@ namespace Oblania.Tests.ControlScreens
             }
         }
 
-        // The satellite screen lists the installation's devices with third-party IO (its setups' devices): a device
-        // added gets its row from the factory, one without third-party IO none, and a device removed leaves the list.
-        // InitializeAsync, which lists the provisioned ones the same way, builds WPF-dispatched commands first.
+        // The screen lists the installation's devices with third-party IO (its setups' devices): a provisioned one from
+        // the start, a device added gets its row (one without third-party IO none), and a device removed leaves the list.
         [Fact]
         public async Task The_satellite_screen_lists_the_devices_with_third_party_IO()
         {
             var location = new Location();
-            var satellite = new Satellite(location) { Name = "Sat", IsProvisioned = true };
-            var lamp = new Lamp(location) { Name = "Lamp", IsProvisioned = true };
+            var first = new Satellite(location) { Name = "First", IsProvisioned = true };
             var messenger = new Messenger();
-            var made = new TaskCompletionSource<bool>();
-            var factory = new Proxy<IDialogService2>(call =>
-            {
-                Assert.Equal("CreateSatelliteTreeItemAsync", call.MethodName);
-                var row = new SatelliteTreeItem(messenger, (Satellite)call.Args[0], null, (FilterableTreeItem)call.Args[2], false, 30);
-                made.SetResult(true);
-                return Task.FromResult(row);
-            }).Make();
-            var screen = new ControlSatellitesViewModel(messenger, factory, location, null, null, null, null);
-            var list = new FilterableTreeViewModel();
-            typeof(ControlSatellitesViewModel).GetField("listViewModel", Private).SetValue(screen, list);
+            var screen = await Open(location, messenger);
+            Assert.True(await ControlScreensLampTests.Eventually(() => Listed(screen).SequenceEqual(new Device[] { first })));
 
-            Call(screen, "OnDeviceChanged", new MessageDefinitions.DeviceAddedMessage { Device = lamp });
-            Call(screen, "OnDeviceChanged", new MessageDefinitions.DeviceAddedMessage { Device = satellite });
-            await made.Task;
-            await Task.Yield();
-            Assert.Same(satellite, ((DeviceTreeItem)list.RootNode.Children.Single()).Device);
+            var satellite = new Satellite(location) { Name = "Sat", IsProvisioned = true };
+            messenger.Send(new MessageDefinitions.DeviceAddedMessage { Device = new Lamp(location) { Name = "Lamp", IsProvisioned = true } });
+            messenger.Send(new MessageDefinitions.DeviceAddedMessage { Device = satellite });
+            Assert.True(await ControlScreensLampTests.Eventually(() => Listed(screen).Count() == 2), string.Join(", ", Listed(screen).Select(d => d.Name)));
+            Assert.Contains(satellite, Listed(screen));
 
-            Call(screen, "OnDeviceAdded", new MessageDefinitions.DeviceRemovedMessage { Device = satellite });
-            Assert.Empty(list.RootNode.Children);
+            messenger.Send(new MessageDefinitions.DeviceRemovedMessage { Device = first });
+            Assert.Equal(new Device[] { satellite }, Listed(screen));
         }
 
         // Selecting a device picks the setup it runs, DMX input before analog IO before the dimmer before telnet: a
@@ -131,100 +110,78 @@ namespace Oblania.Tests.ControlScreens
             var keypad = new Keypad(location) { IsProvisioned = true };
             new Dimmer(location, "Porch", 1) { DeviceId = keypad.Id };
             var hub = new SatelliteCloud(location) { EmberVersion = "1.4.0+0", ImxVersion = "1.4.0+0", IsProvisioned = true, TelnetPort = 4023 };
-            var messenger = new Messenger();
-            var factory = new Proxy<IDialogService2>(call =>
-            {
-                Assert.Equal("CreateDmxProfileAsync", call.MethodName);
-                return Task.FromResult(new DmxProfileViewModel((DmxFixtureTypes)call.Args[0], (string)call.Args[1], (string)call.Args[2], (string)call.Args[3]));
-            }).Make();
-            var context = new Proxy<ControlContext>(call => call.MethodName == "get_Controller" ? location : null).Make();
-            var screen = new ControlSatellitesViewModel(messenger, factory, location, context, null, null, null);
-            var dmx = (SetupDmxInputViewModel)FormatterServices.GetUninitializedObject(typeof(SetupDmxInputViewModel));
-            Set(dmx, "dialogServiceField", factory);
-            Set(dmx, "locationField", location);
-            Set(dmx, "messengerField", messenger);
-            Set(dmx, "controlSatellitesViewModelField", screen);
-            var dimmer = new SetupDimmerViewModel(messenger, null, null);
-            await dimmer.PopulateDimCurvesAsync();
-            var telnet = Telnet(location);
-            Set(screen, "dmxInputViewModel", dmx);
-            Set(screen, "analogIoViewModel", FormatterServices.GetUninitializedObject(typeof(SetupAnalogIoViewModel)));
-            Set(screen, "dimmerViewModel", dimmer);
-            Set(screen, "telnetViewModel", telnet);
-            Set(screen, "colorDirector", FormatterServices.GetUninitializedObject(typeof(Oblania.MockUp.Modules.LampControl.ColorDirectorViewModel)));
+            var screen = await Open(location, new Messenger());
 
-            Select(screen, satellite);
+            await screen.SelectDeviceAsync(satellite);
             Assert.True(screen.DmxInputIsSelected);
-            Assert.Same(dmx, screen.CurrentViewModel);
-            Select(screen, keypad);
+            Assert.IsType<SetupDmxInputViewModel>(screen.CurrentViewModel);
+            await screen.SelectDeviceAsync(keypad);
             Assert.True(screen.DimmerIsSelected);
-            Assert.Same(dimmer, screen.CurrentViewModel);
-            Select(screen, hub);
+            Assert.IsType<SetupDimmerViewModel>(screen.CurrentViewModel);
+            await screen.SelectDeviceAsync(hub);
             Assert.True(screen.TelnetIsSelected);
-            Assert.Same(telnet, screen.CurrentViewModel);
-            Assert.Equal("4023", telnet.Port);
+            Assert.Equal("4023", Assert.IsType<SetupTelnetViewModel>(screen.CurrentViewModel).Port);
             hub.ImxVersion = "1.3.0+0";
-            Select(screen, hub);
+            await screen.SelectDeviceAsync(hub);
             Assert.False(screen.TelnetIsAvailable);
             Assert.Null(screen.CurrentViewModel);
             Assert.False(screen.CanPublish);
         }
 
-        static void Select(ControlSatellitesViewModel screen, Device device)
+        /// <summary>
+        /// The satellite screen as the factory makes it (InitializeAsync) over the installation's connection (unopened
+        /// unless given), its lighting state and detail screen, shown (Activate).
+        /// </summary>
+        internal static async Task<ControlSatellitesViewModel> Open(Location location, Messenger messenger, InstallationConnection connection = null)
         {
-            screen.SelectedDevice = device;
-            Call(screen, "ConfigureAvailableModes");
+            connection = connection ?? new InstallationConnection(new ControllerSession());
+            var store = new PersistenceService(Oblania.Data.Endpoint.Test);
+            var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
+            var detail = await ControlScreensLampTests.Detail(factory, location, messenger, connection, store);
+            var lighting = new LightingViewModel(location, connection, null, detail, messenger, store);
+            await lighting.InitializeAsync();
+            var screen = await factory.CreateSatellitesViewModel(location, lighting, detail, connection);
+            screen.Activate();
+            return screen;
         }
 
-        static void Set(object target, string field, object value)
+        static Device[] Listed(ControlSatellitesViewModel screen)
         {
-            target.GetType().GetField(field, Private).SetValue(target, value);
+            return screen.ListViewModel.RootNode.Children.OfType<DeviceTreeItem>().Select(i => i.Device).ToArray();
         }
 
-        // The telnet page, its constructor run up to its first command (WPF-dispatched, which Mono can't load).
-        static SetupTelnetViewModel Telnet(Location location)
+        /// <summary>
+        /// The page's export to the file its save dialog names (Task_PerformExport) up to the success it shows: the
+        /// command lines of the files written, each file checked for its header and end lines.
+        /// </summary>
+        static async Task<System.Collections.Generic.List<string>> Export(SetupTelnetViewModel telnet, string file, int files)
         {
-            // Its overlay service takes the messenger the Bootstrapper registers, as the program runs it.
-            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
-            var telnet = (SetupTelnetViewModel)FormatterServices.GetUninitializedObject(typeof(SetupTelnetViewModel));
+            var shown = new TaskCompletionSource<GeneralSuccessViewModel>();
+            var overlay = SimpleIoc.Default.GetInstance<IMessenger>();
+            overlay.Register<MessageDefinitions.ViewModelMessage>(shown, m => { if (m.ViewModel is GeneralSuccessViewModel) shown.TrySetResult((GeneralSuccessViewModel)m.ViewModel); });
             try
             {
-                typeof(SetupTelnetViewModel).GetConstructors().Single().Invoke(telnet, new object[] { new Messenger(), null, null, location, null });
+                typeof(SetupTelnetViewModel).GetField("_SaveToSelectedFile", Private).SetValue(telnet, file);
+                typeof(SetupTelnetViewModel).GetMethod("Task_PerformExport", Private).Invoke(telnet, null);
+                Assert.Same(shown.Task, await Task.WhenAny(shown.Task, Task.Delay(30000)));
             }
-            catch (TargetInvocationException e) when (e.InnerException is FileNotFoundException || e.InnerException is TypeLoadException)
+            finally
             {
+                overlay.Unregister(shown);
             }
-            return telnet;
-        }
-
-        // Task_PerformExport beneath its overlay: the groups' lines, then each scene's (a normal scene without states
-        // and a show-only scene skipped), then what is left.
-        static async Task Export(SetupTelnetViewModel telnet, Location location)
-        {
-            typeof(SetupTelnetViewModel).GetField("_REDCommandsCount", Private).SetValue(telnet, 2);
-            var entries = (IEnumerable)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(
-                typeof(SetupTelnetViewModel).GetNestedType("CommandEntry", BindingFlags.NonPublic)));
-            foreach (var group in new[] { location.RootGroup }.Concat(location.RootGroup.Descendants))
+            var lines = new System.Collections.Generic.List<string>();
+            for (int i = 0; i < files; i++)
             {
-                foreach (var entry in (IEnumerable)Call(telnet, "WriteOutCommand", group.Name, group.LogicalAddress))
-                {
-                    ((IList)entries).Add(entry);
-                }
+                string[] written = File.ReadAllLines(i == 0 ? file : Path.ChangeExtension(file, null) + "(" + i + ").csv");
+                Assert.Equal("Command Name,Command Data", written[0]);
+                Assert.Equal("---End of Command List---", written.Last());
+                Assert.True(written.Length <= 12);
+                var names = written.Skip(1).Take(written.Length - 2).ToList();
+                Assert.Equal(names.OrderBy(n => n.Split(',')[0]).ToList(), names);
+                lines.AddRange(names);
             }
-            Assert.True(await (Task<bool>)Call(telnet, "ProcessWritingChunk", entries, false));
-            foreach (var scene in location.Scenes.Where(s => !(s.SceneType == Scene.SceneTypes.Normal && !s.SceneStates.Any()) && s.SceneType != Scene.SceneTypes.ShowOnly))
-            {
-                Assert.True(await (Task<bool>)Call(telnet, "ProcessWritingChunk", Call(telnet, "ReferrentialTransparency", scene), false));
-            }
-            Assert.True(await (Task<bool>)Call(telnet, "ProcessWritingChunk", null, true));
-        }
-
-        static object Call(object target, string method, params object[] arguments)
-        {
-            var candidates = target.GetType().GetMethods(Private).Where(m => m.Name == method && m.GetParameters().Length == arguments.Length);
-            var chosen = candidates.First(m => m.GetParameters().Select(p => p.ParameterType).Zip(arguments,
-                (type, argument) => argument == null || type.IsInstanceOfType(argument)).All(fits => fits));
-            return chosen.Invoke(target, arguments);
+            Assert.False(File.Exists(Path.ChangeExtension(file, null) + "(" + files + ").csv"));
+            return lines;
         }
     }
 }

@@ -1,11 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Collections.ObjectModel;
-using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
-using System.Runtime.Serialization;
+using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Services;
 using Oblania.MockUp.Modules.TimeTriggers;
@@ -54,33 +50,35 @@ namespace Oblania.Tests.ControlScreens
             Assert.Equal(20, triggers[1].Scene.SceneStates.Single().Intensity);
         }
 
-        // The natural show wizard (CreateNaturalShow) builds its show on its BuildShowCommand: from its defaults (2300 K
-        // at 80% to 4200 K at 100%) both sweeps follow the location's sun, 15 minutes before sunrise and sunset as the
-        // user picked them; the show joins the control screens' shows under the given name and the wizard closes. Its
-        // constructor builds WPF-dispatched commands Mono can't load, so the wizard is made without it.
+        // The natural show wizard (made by the factory over the control screens' lighting state) builds its show on its
+        // BuildShowCommand: from its defaults (2300 K at 80% to 4200 K at 100%) both sweeps follow the location's sun, 15
+        // minutes before sunrise and sunset as the user picked them; the show joins the control screens' shows under the
+        // given name and the wizard closes.
         [Fact]
-        public void The_natural_show_wizard_builds_a_show_on_the_location_sunrise_and_sunset()
+        public async Task The_natural_show_wizard_builds_a_show_on_the_location_sunrise_and_sunset()
         {
             var location = new Location();
-            var hall = new Group(location) { Name = "Hall" };
-            var shows = new HashSet<TimeTriggerEntry>();
+            location.CreateNewGroup();
+            var hall = location.CreateNewGroup();
+            hall.Name = "Hall";
+            location.RootGroup.AddSubGroup(hall);
             var messenger = new Messenger();
             bool closed = false;
             messenger.Register<MessageDefinitions.FlagMessage>(this, m => closed = true);
-            var wizard = (NaturalShowWizardViewModel)FormatterServices.GetUninitializedObject(typeof(NaturalShowWizardViewModel));
-            Set(wizard, "messenger", messenger);
-            Set(wizard, "persistenceService", new PersistenceService(Oblania.Data.Endpoint.Test));
-            Set(wizard, "controlContext", (ControlContext)new ShowsOnly(shows).GetTransparentProxy());
-            Set(wizard, "_location", location);
-            Set(wizard, "_selectedTargets", new ObservableCollection<ContentTarget> { hall });
-            Set(wizard, "_showName", "Daylight");
-            Run(wizard, "InitializeDefaults");
+            var store = new PersistenceService(Oblania.Data.Endpoint.Test);
+            var lighting = new LightingViewModel(location, new InstallationConnection(new ControllerSession()), null, null, messenger, store);
+            await lighting.InitializeAsync();
+            var wizard = await new ViewModelFactory(null, null, messenger, null, null, null, store).CreateNaturalShowWizardAsync(lighting, location);
+            wizard.SelectedTargets.Add(hall);
+            wizard.ShowName = "Daylight";
             wizard.SelectedMorningAstronomicalOffset = "-0:15";
             wizard.SelectedEveningAstronomicalOffset = "-0:15";
 
-            Run(wizard, "GenerateShow");
+            Assert.True(wizard.BuildShowCommand.CanExecute(null));
+            wizard.BuildShowCommand.Execute(null);
 
-            TimeTriggerEntry show = Assert.Single(shows);
+            Assert.True(await ControlScreensLampTests.Eventually(() => lighting.TimeTriggerEntries.Any()));
+            TimeTriggerEntry show = Assert.Single(lighting.TimeTriggerEntries);
             Assert.Equal("Daylight", show.Name);
             Assert.True(closed);
             var triggers = show.TimeTriggers.ToList();
@@ -94,34 +92,6 @@ namespace Oblania.Tests.ControlScreens
             // The morning sweep starts warm and dim, the evening one starts at the midday values.
             Assert.Equal(80, location.SceneStates.Single(s => s.Scene == sunrise[0].Scene).Intensity);
             Assert.Equal(100, location.SceneStates.Single(s => s.Scene == sunset[0].Scene).Intensity);
-        }
-
-        static void Set(object target, string field, object value)
-        {
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-        }
-
-        static void Run(object target, string method)
-        {
-            target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, null);
-        }
-
-        // A ControlContext that answers only TimeTriggerEntries, the control screens' shows the wizard adds to.
-        class ShowsOnly : RealProxy
-        {
-            readonly HashSet<TimeTriggerEntry> shows;
-
-            public ShowsOnly(HashSet<TimeTriggerEntry> shows) : base(typeof(ControlContext))
-            {
-                this.shows = shows;
-            }
-
-            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
-            {
-                var call = (IMethodCallMessage)msg;
-                Assert.Equal("get_TimeTriggerEntries", call.MethodName);
-                return new ReturnMessage(shows, null, 0, call.LogicalCallContext, call);
-            }
         }
 
         static void AddTrigger(Location location, TimeTriggerEntry entry, TimeTriggerType type, string sceneName, double intensity, System.Action<TimeTrigger> set)

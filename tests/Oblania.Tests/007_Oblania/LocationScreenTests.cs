@@ -1,22 +1,22 @@
-using System.Reflection;
-using System.Runtime.Serialization;
+using System.Linq;
+using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.MockUp.Modules.Common;
+using Oblania.Tests.ControlScreens;
 using Xunit;
 
 namespace Oblania.Tests.Screens
 {
     /// <summary>
-    /// The location screen's Paste (LocationViewModel): a copied lamp may be pasted into a group without subgroups,
-    /// not into a group that has subgroups, nor where it already stands; nothing copied, nothing to paste. The
-    /// screen's tree is built as its loader builds it (the installation's root group, its groups, the lamp's row);
-    /// the screen is made without its constructor, whose commands Mono can't load.
+    /// The location screen (LocationViewModel, made by the factory, its tree of the installation's groups and devices
+    /// loaded) copies a lamp and pastes it: into a group without subgroups, not into a group that has subgroups, nor
+    /// where it already stands; nothing copied, nothing to paste.
     /// </summary>
     public class LocationScreenTests
     {
         [Fact]
-        public void A_copied_lamp_pastes_only_into_a_group_without_subgroups_where_it_is_not_yet()
+        public async Task A_copied_lamp_pastes_only_into_a_group_without_subgroups_where_it_is_not_yet()
         {
             var location = new Location();
             location.CreateNewGroup();
@@ -26,38 +26,34 @@ namespace Oblania.Tests.Screens
             location.RootGroup.AddSubGroup(hall);
             location.RootGroup.AddSubGroup(lobby);
             lobby.AddSubGroup(desk);
-            var messenger = new Messenger();
-            var tree = new FilterableTreeViewModel();
-            var root = new GroupTreeItem(messenger, null, location.RootGroup, null, tree.RootNode);
-            tree.RootNode.AddChild(root);
-            var hallItem = Add(root, new GroupTreeItem(messenger, null, hall, null, root));
-            var lobbyItem = Add(root, new GroupTreeItem(messenger, null, lobby, null, root));
-            var deskItem = Add(lobbyItem, new GroupTreeItem(messenger, null, desk, null, lobbyItem));
-            var lamp = Add(hallItem, new DeviceTreeItemWrapper(messenger, new Lamp(location) { Name = "Lamp 1" }, null, hallItem));
-            var screen = (LocationViewModel)FormatterServices.GetUninitializedObject(typeof(LocationViewModel));
-            typeof(LocationViewModel).GetField("listViewModel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(screen, tree);
-            typeof(LocationViewModel).GetField("location", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(screen, location);
+            var lamp = new Lamp(location) { Name = "Lamp 1", LampType = LampType.RGBW, IsProvisioned = true };
+            lamp.AddEmitter(new Emitter(location));
+            hall.AddEmitters(lamp.Emitters);
+            var screen = await new ViewModelFactory(null, null, new Messenger(), null, null, null, null)
+                .CreateLocationItemAsync(new InstallationConnection(new ControllerSession()), location);
+            var items = screen.ListVM.RootNode.AllDescendants.ToList();
+            FilterableTreeItem Item(Group group) => items.OfType<GroupTreeItem>().Single(i => i.Group == group);
+            var lampItem = Assert.Single(items.OfType<DeviceTreeItem>(), i => i.Device == lamp);
 
-            deskItem.IsSelected = true;
+            Item(desk).IsSelected = true;
             Assert.False(screen.CanExecutePasteCommand);
+            Item(desk).IsSelected = false;
 
-            lamp.IsCopySelected = true;
+            lampItem.IsSelected = true;
+            screen.CopyCommand.Execute(null);
+            Assert.True(await ControlScreensLampTests.Eventually(() => lampItem.IsCopySelected));
+            lampItem.IsSelected = false;
+            Item(desk).IsSelected = true;
             Assert.True(screen.CanExecutePasteCommand);
 
-            deskItem.IsSelected = false;
-            lobbyItem.IsSelected = true;
+            Item(desk).IsSelected = false;
+            Item(lobby).IsSelected = true;
             Assert.False(screen.CanExecutePasteCommand);
 
-            lobbyItem.IsSelected = false;
-            hallItem.IsSelected = true;
+            Item(lobby).IsSelected = false;
+            Item(hall).IsSelected = true;
             Assert.False(screen.CanExecutePasteCommand);
             Assert.True(screen.HasGroups);
-        }
-
-        static T Add<T>(FilterableTreeItem parent, T child) where T : FilterableTreeItem
-        {
-            parent.AddChild(child);
-            return child;
         }
     }
 }

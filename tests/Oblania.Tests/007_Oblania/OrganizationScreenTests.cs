@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Serialization;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
+using Oblania.Data.Services;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.Organization;
 using Xunit;
@@ -11,15 +13,14 @@ using Xunit;
 namespace Oblania.Tests.Screens
 {
     /// <summary>
-    /// The organization screen's ProvisionDevices puts the checked devices into the groups selected in the
-    /// installation; a selected group that contains another selected group is not a target (the devices go to the
-    /// innermost). The screen is made without its constructor (its InitializeAsync makes WPF-dispatched commands,
-    /// which Mono can't load); the groups' rows are built as the installation's tree builds them.
+    /// The organization screen (made by the factory, with its installation tree) provisions the checked devices into
+    /// the groups selected in that tree (ProvisionDevices); a selected group that contains another selected group is not
+    /// a target (the devices go to the innermost).
     /// </summary>
     public class OrganizationScreenTests
     {
         [Fact]
-        public void Devices_are_provisioned_into_the_innermost_selected_groups()
+        public async Task Devices_are_provisioned_into_the_innermost_selected_groups()
         {
             var location = new Location();
             location.CreateNewGroup();
@@ -29,25 +30,18 @@ namespace Oblania.Tests.Screens
             location.RootGroup.AddSubGroup(hall);
             hall.AddSubGroup(desk);
             location.RootGroup.AddSubGroup(lobby);
+            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
             var messenger = new Messenger();
-            var tree = new FilterableTreeViewModel();
-            var root = Add(tree.RootNode, new GroupTreeItem(messenger, null, location.RootGroup, null, tree.RootNode));
-            var hallItem = Add(root, new GroupTreeItem(messenger, null, hall, null, root));
-            var deskItem = Add(hallItem, new GroupTreeItem(messenger, null, desk, null, hallItem));
-            var lobbyItem = Add(root, new GroupTreeItem(messenger, null, lobby, null, root));
-            var screen = FormatterServices.GetUninitializedObject(typeof(OrganizationViewModel));
-            var targets = typeof(OrganizationViewModel).GetMethod("FilterForExistingGroups", BindingFlags.NonPublic | BindingFlags.Instance);
+            var store = new PersistenceService(Oblania.Data.Endpoint.Test);
+            OrganizationViewModel screen = await new ViewModelFactory(null, null, messenger, null, null, null, store)
+                .CreateOrganizationAsync(location, new InstallationConnection(new ControllerSession()), store, null);
+            var items = screen.MyDevicesVM.ListVM.RootNode.AllDescendants.OfType<GroupTreeItem>().ToList();
+            var selected = new[] { hall, desk, lobby }.Select(g => items.Single(i => i.Group == g)).ToList();
 
-            var selected = new List<GroupTreeItem> { hallItem, deskItem, lobbyItem };
-            var result = ((IEnumerable<GroupTreeItem>)targets.Invoke(screen, new object[] { selected })).ToList();
+            var targets = (IEnumerable<GroupTreeItem>)typeof(OrganizationViewModel).GetMethod("FilterForExistingGroups", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(screen, new object[] { selected });
 
-            Assert.Equal(new[] { deskItem, lobbyItem }, result);
-        }
-
-        static T Add<T>(FilterableTreeItem parent, T child) where T : FilterableTreeItem
-        {
-            parent.AddChild(child);
-            return child;
+            Assert.Equal(new[] { desk, lobby }, targets.Select(t => t.Group));
         }
     }
 }
