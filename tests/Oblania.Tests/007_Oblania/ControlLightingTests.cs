@@ -1,7 +1,4 @@
-using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.Remoting.Messaging;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
@@ -12,53 +9,40 @@ namespace Oblania.Tests.ControlScreens
 {
     public class ControlLightingTests
     {
-        // The control screens' lighting state (LightingViewModel, the ControlContext the detail screen's opener makes
-        // over the installation's connection): content applied to the current group goes to the group's controllers as
-        // the master setting, then the lamp state; a scene faded is played by its id on every controller (PlayContent).
-        // The connection's controllers are one controller on the device stand-in's plain link.
+        // The control screens' lighting state (LightingViewModel, the ControlContext the detail screen's opener makes over
+        // the installation's connection): content applied to the current group goes to the group's hub as the master
+        // setting, then the lamp state; a scene faded is played by its id (PlayContent). The hub is on the device
+        // stand-in (HubLinks), its network holding the group's lamp.
         [Fact]
-        public async Task Content_applied_to_a_group_is_sent_as_its_lamp_state_and_a_scene_is_played_by_its_id()
+        public Task Content_applied_to_a_group_is_sent_as_its_lamp_state_and_a_scene_is_played_by_its_id()
         {
-            using (DeviceStandIn hub = new DeviceStandIn(0))
+            return HubLinks.WithHub(async (location, network, connection, standIn) =>
             {
-                hub.Start();
-                using (DeviceController controller = new DeviceController())
-                {
-                    controller.Connection = new DeviceConnection(new SocketChannel("127.0.0.1", hub.Port));
-                    await controller.ConnectAsync();
-                    var controllers = new List<DeviceController> { controller };
-                    AppContext connection = new Proxy<AppContext>(call =>
-                        call.MethodName == "GetEnumerator" ? controllers.GetEnumerator() : (object)controllers).Make();
-                    var errors = new List<Exception>();
-                    IPersistenceService persistence = new Proxy<IPersistenceService>(call =>
-                    {
-                        if (call.MethodName == "CreateExceptionEvent") errors.Add((Exception)call.Args[0]);
-                        return null;
-                    }).Make();
-                    Location location = new Location();
-                    Group group = new Group(location) { LogicalAddress = 12 };
-                    var lighting = new LightingViewModel(location, connection, null, null, new Messenger(), persistence);
-                    var applied = new List<LightContent>();
-                    lighting.ContentApplied += applied.Add;
+                var lamp = new Lamp(location) { LampType = LampType.Bulb, LongAddress = 0x0102030405060708UL, LogicalAddress = 9, Network = network, IsProvisioned = true };
+                lamp.AddEmitter(new Emitter(location));
+                Group group = new Group(location) { LogicalAddress = 12 };
+                group.AddEmitters(lamp.Emitters);
+                var store = new PersistenceService(Oblania.Data.Endpoint.Test);
+                await store.ClearAllEventsAsync();
+                var lighting = new LightingViewModel(location, connection, null, null, new Messenger(), store);
+                var applied = new System.Collections.Generic.List<LightContent>();
+                lighting.ContentApplied += applied.Add;
 
-                    lighting.SetCurrentGroup(group);
-                    var content = new LightContent { Title = "Warm", XValue = 0.45, YValue = 0.41, Intensity = 60, WhiteSpectrum = 75, ContentType = LightContent.ContentTypes.Scene };
-                    lighting.ApplyLightContent(content);
-                    await lighting.FadeSceneAsync(new Scene(location) { LogicalIdentifier = 7 }, 1000);
+                lighting.SetCurrentGroup(group);
+                var content = new LightContent { Title = "Warm", XValue = 0.45, YValue = 0.41, Intensity = 60, WhiteSpectrum = 75, ContentType = LightContent.ContentTypes.Scene };
+                lighting.ApplyLightContent(content);
+                await lighting.FadeSceneAsync(new Scene(location) { LogicalIdentifier = 7 }, 1000);
 
-                    Assert.Empty(errors);
-                    Assert.Same(content, Assert.Single(applied));
-                    Assert.Equal(60, group.CurrentIntensity);
-                    for (int i = 0; i < 50 && hub.Received.Count < 3; i++)
-                        await Task.Delay(100);
-                    // The lamp state goes once the master setting is answered; the fade goes meanwhile.
-                    var sent = hub.Received.Select(r => r.Key).ToList();
-                    Assert.Equal(3, sent.Count);
-                    Assert.True(sent.IndexOf("kOpcodeType_ControlSetMasterBrightness") < sent.IndexOf("kOpcodeType_ControlSetLampState"));
-                    // The content's id leads the played record.
-                    Assert.Equal(new byte[] { 0, 7 }, hub.Received.Single(r => r.Key == "kOpcodeType_PlayContent").Value.Take(2));
-                }
-            }
+                Assert.Same(content, Assert.Single(applied));
+                Assert.Equal(60, group.CurrentIntensity);
+                // The lamp state goes once the master setting is answered; the fade goes meanwhile.
+                Assert.True(await ControlScreensLampTests.Eventually(() => standIn.Received.Any(r => r.Key == "kOpcodeType_ControlSetLampState")));
+                var sent = standIn.Received.Select(r => r.Key).ToList();
+                Assert.True(sent.IndexOf("kOpcodeType_ControlSetMasterBrightness") < sent.IndexOf("kOpcodeType_ControlSetLampState"));
+                // The content's id leads the played record.
+                Assert.Equal(new byte[] { 0, 7 }, standIn.Received.Single(r => r.Key == "kOpcodeType_PlayContent").Value.Take(2));
+                Assert.DoesNotContain(store.LoadAllEventsAsync().Result, e => e.Item.EventType == Event.EventTypes.Exception);
+            });
         }
 
         // A colour outside the standard picker's triangle is clamped into it, on the content itself, unless the
@@ -66,14 +50,11 @@ namespace Oblania.Tests.ControlScreens
         [Fact]
         public void A_colour_outside_the_standard_gamut_is_clamped_unless_the_locations_white_point_allows_the_expanded_one()
         {
-            var none = new List<DeviceController>();
-            AppContext connection = new Proxy<AppContext>(call =>
-                call.MethodName == "GetEnumerator" ? none.GetEnumerator() : (object)none).Make();
             foreach (var white in new[] { new { X = 0.4476, Y = 0.4074, Clamped = true }, new { X = 0.58, Y = 0.39, Clamped = false } })
             {
                 Location location = new Location();
                 Group group = new Group(location) { LogicalAddress = 3, DefaultChromaticityX = white.X, DefaultChromaticityY = white.Y };
-                var lighting = new LightingViewModel(location, connection, null, null, new Messenger(), null);
+                var lighting = new LightingViewModel(location, new InstallationConnection(new ControllerSession()), null, null, new Messenger(), null);
                 lighting.SetCurrentGroup(group);
                 var content = new LightContent { Title = "Deep red", XValue = 0.72, YValue = 0.27, Intensity = 80, ContentType = LightContent.ContentTypes.Scene };
 
