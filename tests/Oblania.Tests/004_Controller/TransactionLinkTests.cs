@@ -12,7 +12,8 @@ namespace Oblania.Tests.Controller
 {
     /// <summary>
     /// A command sent through the TransactionManager over the plain TCP channel to a minimal device
-    /// peer on loopback: framing with the transaction id, acks, send status and timeouts.
+    /// peer on loopback (framing with the transaction id, acks, send status), hub discovery, and the
+    /// USB channel of the controller's dongle session.
     /// </summary>
     public class TransactionLinkTests
     {
@@ -115,13 +116,40 @@ namespace Oblania.Tests.Controller
             }
         }
 
+        // The controller's session on the ZigBee USB dongle (its HidCommandChannel over the HID-to-UART bridge, here the
+        // bridge library's stand-in linked to the device stand-in): with no bridge attached the channel does not open; with
+        // one, the session opens (the dongle restarted) and the controller's requests go over it, and ShutDown ends it.
         [Fact]
-        public void Usb_channel_without_the_native_bridge_library_fails_to_open()
+        public async Task Usb_channel_carries_the_controllers_requests_once_a_bridge_is_attached()
         {
-            // SLABHIDtoUART.dll does not exist here: Open reports the failure instead of starting
-            // its read loop.
-            HidCommandChannel channel = new HidCommandChannel();
-            Assert.Throws<DllNotFoundException>(() => channel.Open());
+            Assert.ThrowsAny<Exception>(() => new HidCommandChannel().Open());
+            using (DeviceStandIn device = new DeviceStandIn(0))
+            using (DeviceController controller = new DeviceController())
+            {
+                device.Start();
+                Environment.SetEnvironmentVariable("OBLANIA_HID_PORT", device.Port.ToString());
+                try
+                {
+                    ILampGateway gateway = controller;
+                    var events = new List<string>();
+                    gateway.DeviceReset += (s, e) => events.Add("DeviceReset");
+                    gateway.DongleRemoved += (s, e) => events.Add("DongleRemoved");
+
+                    gateway.StartSession(new DongleSession());
+
+                    Assert.Equal(new[] { "DeviceReset" }, events);
+                    Assert.True(gateway.IsConnected);
+                    StatusResponseHandler3 status = await Within(gateway.RequestStatus(new DeviceAddress(0, 0UL)), 3000);
+                    Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_Success, status.Status.oblaniaStatus);
+                    Assert.Equal("kOpcodeType_GetMessageStatus", Assert.Single(device.Received).Key);
+                    gateway.ShutDown();
+                    Assert.False(gateway.IsConnected);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("OBLANIA_HID_PORT", null);
+                }
+            }
         }
     }
 }
