@@ -18,7 +18,7 @@ namespace Oblania.Tests
         {
             string display = null;
             for (int n = new Random().Next(100, 900); display == null; n++)
-                if (!File.Exists("/tmp/.X" + n + "-lock")) display = ":" + n;
+                if (!File.Exists("/tmp/.X" + n + "-lock") && !File.Exists("/tmp/.X11-unix/X" + n)) display = ":" + n;
             Process xvfb = null;
             AppDomain domain = null;
             try

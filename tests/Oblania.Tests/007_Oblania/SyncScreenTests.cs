@@ -66,8 +66,9 @@ namespace Oblania.Tests.Screens
             bool done;
 
             screen.StartSync();
-            Assert.True(finished.TryTake(out done, 60000), "the sync did not finish");
-            Assert.True(done);
+            Assert.True(SpinWait.SpinUntil(() => finished.Count > 0 || screen.IsShowingError, 60000), "the sync did not finish");
+            Assert.False(screen.IsShowingError, string.Join("\n", persistence.LoadAllEventsAsync().Result.Select(e => e.Item.EventData)));
+            Assert.True(finished.Take());
 
             string token = sync.CurrentUser.AccessToken;
             sync.CurrentUser.AccessToken = "refused";
