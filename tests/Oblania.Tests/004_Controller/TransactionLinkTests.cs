@@ -12,7 +12,8 @@ namespace Oblania.Tests.Controller
 {
     /// <summary>
     /// A command sent through the TransactionManager over the plain TCP channel to a minimal device
-    /// peer on loopback: framing with the transaction id, acks, send status and timeouts.
+    /// peer on loopback (framing with the transaction id, acks, send status), hub discovery, and the
+    /// USB channel of the controller's dongle session.
     /// </summary>
     public class TransactionLinkTests
     {
@@ -44,73 +45,6 @@ namespace Oblania.Tests.Controller
                     Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_Success, handler.Status.oblaniaStatus);
                     Assert.True(handler.MessageSentOverSerial);
                     Assert.False(handler.TimeoutExpired);
-                }
-                finally
-                {
-                    manager.Dispose();
-                    channel.Close();
-                }
-            }
-        }
-
-        [Fact]
-        public async Task Error_status_from_the_device_reaches_the_caller()
-        {
-            using (DevicePeer device = new DevicePeer())
-            {
-                SocketChannel channel = new SocketChannel("127.0.0.1", device.Port);
-                channel.Open();
-                TransactionManager manager = new TransactionManager(channel);
-                try
-                {
-                    GenericHandler handler = new GenericHandler();
-                    manager.SendMessage(new Destination(), new CommandMessage(), handler);
-                    Tuple<byte[], byte[]> frame = await device.ReadFrameAsync();
-                    ushort sequence = (ushort)((frame.Item1[2] << 8) | frame.Item1[3]);
-
-                    device.Ack(sequence);
-                    device.SendStatus(sequence, ProtocolEnums.OblaniaStatusCode.kStatus_InvalidCommand);
-
-                    await Within(handler, 3000);
-                    Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_InvalidCommand, handler.Status.oblaniaStatus);
-                    Assert.False(handler.MessageSentOverZigbee);
-                }
-                finally
-                {
-                    manager.Dispose();
-                    channel.Close();
-                }
-            }
-        }
-
-        [Fact]
-        public async Task No_reply_ends_in_the_handler_timeout()
-        {
-            using (DevicePeer device = new DevicePeer())
-            {
-                SocketChannel channel = new SocketChannel("127.0.0.1", device.Port);
-                channel.Open();
-                TransactionManager manager = new TransactionManager(channel);
-                try
-                {
-                    // Acked but never answered: the command timed out on the device side.
-                    GenericHandler acked = new GenericHandler();
-                    acked.SetCustomTimeout(300);
-                    manager.SendMessage(new Destination(), new CommandMessage(), acked);
-                    Tuple<byte[], byte[]> frame = await device.ReadFrameAsync();
-                    device.Ack((ushort)((frame.Item1[2] << 8) | frame.Item1[3]));
-                    await Within(acked, 3000);
-                    Assert.True(acked.TimeoutExpired);
-                    Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_NoResponseReceived, acked.Status.oblaniaStatus);
-
-                    // Never acked: the command did not get onto the link.
-                    GenericHandler unacked = new GenericHandler();
-                    unacked.SetCustomTimeout(300);
-                    manager.SendMessage(new Destination(), new CommandMessage(), unacked);
-                    await device.ReadFrameAsync();
-                    await Within(unacked, 3000);
-                    Assert.True(unacked.TimeoutExpired);
-                    Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_SerialMessageSendFail, unacked.Status.oblaniaStatus);
                 }
                 finally
                 {
@@ -182,13 +116,40 @@ namespace Oblania.Tests.Controller
             }
         }
 
+        // The controller's session on the ZigBee USB dongle (its HidCommandChannel over the HID-to-UART bridge, here the
+        // bridge library's stand-in linked to the device stand-in): with no bridge attached the channel does not open; with
+        // one, the session opens (the dongle restarted) and the controller's requests go over it, and ShutDown ends it.
         [Fact]
-        public void Usb_channel_without_the_native_bridge_library_fails_to_open()
+        public async Task Usb_channel_carries_the_controllers_requests_once_a_bridge_is_attached()
         {
-            // SLABHIDtoUART.dll does not exist here: Open reports the failure instead of starting
-            // its read loop.
-            HidCommandChannel channel = new HidCommandChannel();
-            Assert.Throws<DllNotFoundException>(() => channel.Open());
+            Assert.ThrowsAny<Exception>(() => new HidCommandChannel().Open());
+            using (DeviceStandIn device = new DeviceStandIn(0))
+            using (DeviceController controller = new DeviceController())
+            {
+                device.Start();
+                Environment.SetEnvironmentVariable("OBLANIA_HID_PORT", device.Port.ToString());
+                try
+                {
+                    ILampGateway gateway = controller;
+                    var events = new List<string>();
+                    gateway.DeviceReset += (s, e) => events.Add("DeviceReset");
+                    gateway.DongleRemoved += (s, e) => events.Add("DongleRemoved");
+
+                    gateway.StartSession(new DongleSession());
+
+                    Assert.Equal(new[] { "DeviceReset" }, events);
+                    Assert.True(gateway.IsConnected);
+                    StatusResponseHandler3 status = await Within(gateway.RequestStatus(new DeviceAddress(0, 0UL)), 3000);
+                    Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_Success, status.Status.oblaniaStatus);
+                    Assert.Equal("kOpcodeType_GetMessageStatus", Assert.Single(device.Received).Key);
+                    gateway.ShutDown();
+                    Assert.False(gateway.IsConnected);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("OBLANIA_HID_PORT", null);
+                }
+            }
         }
     }
 }

@@ -17,9 +17,8 @@ namespace Oblania.Tests.ControlScreens
     /// <summary>
     /// The lamp screen (ControlLampsViewModel) as the factory's CreateLampControlViewModel makes it, over the
     /// installation's connection, the detail screen (with its publish screen) and the lighting state (LightingViewModel,
-    /// loaded) that the detail screen's opener makes. One group of a satellite's lamp on the hub's network. The
-    /// stand-in's hub answers discovery, but its keyed TLS link can't be opened here, so after the connection opens
-    /// the installation its registry entry is given links on the stand-in's plain port.
+    /// loaded) that the detail screen's opener makes. One group of a satellite's lamp on the network of a hub on the device
+    /// stand-in (HubLinks).
     /// </summary>
     public class ControlScreensLampTests
     {
@@ -105,7 +104,7 @@ namespace Oblania.Tests.ControlScreens
                 lamp.AddEmitter(emitter);
                 var group = new Group(location) { Name = "Front", LogicalAddress = 0x4003, DefaultIntensity = 40, DefaultChromaticityX = 0.3, DefaultChromaticityY = 0.3 };
                 group.AddEmitters(new[] { emitter });
-                var connection = await Connect(standIn, location, hub);
+                var connection = await HubLinks.Connect(standIn, location, hub);
                 try
                 {
                     ControlLampsViewModel lamps = await Open(location, new Messenger(), connection);
@@ -119,29 +118,26 @@ namespace Oblania.Tests.ControlScreens
             }
         }
 
-        /// <summary>The installation's connection, its hub's registry entry given links on the stand-in's plain port.</summary>
-        internal static async Task<InstallationConnection> Connect(DeviceStandIn standIn, Location location, SatelliteCloud hub)
-        {
-            var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
-            await Assert.ThrowsAsync<ProvisioningException>(() => connection.ConnectAsync(location, 15, false));
-            typeof(CloudHub).GetMethod("AddOrUpdateEntry", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(connection.Registry, new object[] { hub, await Link(standIn, "Remote for 2A"), await Link(standIn, "Local for 2A"), null });
-            return connection;
-        }
-
         static async Task<ControlLampsViewModel> Open(Location location, Messenger messenger, AppContext connection)
         {
-            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
             var store = new Proxy<IPersistenceService>(call => call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null)
                 : call.MethodName.EndsWith("ContentAsync") ? Task.FromResult(Enumerable.Empty<PersistenceResult<LightContentCategory>>()) : (object)null).Make();
             var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
+            var detail = await Detail(factory, location, messenger, connection, store);
+            var lighting = new LightingViewModel(location, connection, null, detail, messenger, store);
+            await lighting.InitializeAsync();
+            return await factory.CreateLampControlViewModel(location, connection, lighting, detail);
+        }
+
+        /// <summary>The installation's detail screen over its connection, with its publish screen, as the factory's opener makes them.</summary>
+        internal static async Task<InstallationDetailModuleViewModel> Detail(ViewModelFactory factory, Location location, Messenger messenger, AppContext connection, IPersistenceService store)
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
             var detail = new InstallationDetailModuleViewModel(null, messenger, factory, null, location, store, 0, null);
             typeof(InstallationDetailModuleViewModel).GetProperty("Connection", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(detail, connection);
             typeof(InstallationDetailModuleViewModel).GetProperty("PublishScreen", BindingFlags.NonPublic | BindingFlags.Instance)
                 .SetValue(detail, await factory.CreatePublishViewModelAsync(location, connection, store));
-            var lighting = new LightingViewModel(location, connection, null, detail, messenger, store);
-            await lighting.InitializeAsync();
-            return await factory.CreateLampControlViewModel(location, connection, lighting, detail);
+            return detail;
         }
 
         /// <summary>Waits (without holding the test's thread, where the screens' continuations run) up to ten seconds.</summary>
@@ -152,6 +148,7 @@ namespace Oblania.Tests.ControlScreens
             return condition();
         }
 
+        /// <summary>A link on the stand-in's plain port, unaddressed (HubLinks.Connect gives the hub its addressed links).</summary>
         internal static async Task<PanController> Link(DeviceStandIn standIn, string name)
         {
             var controller = new PanController(new LocalSettings("127.0.0.1", new byte[16]) { Port = standIn.Port, IsReachable = true }) { Name = name };
