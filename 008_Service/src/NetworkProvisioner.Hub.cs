@@ -64,17 +64,24 @@ public partial class CommandResult
     }
 }
 
-/// <summary>The hub's account key as the hub takes it: the key as it stands (none, empty).</summary>
+/// <summary>The hub's account key and security as the hub takes them from the account's API key and kind.</summary>
 public static class KetranetKeyFormatter
 {
+    /// <summary>The account's key as it stands (none, empty).</summary>
     public static string FormatKey(string apiKey)
     {
         return apiKey ?? "";
     }
 
+    /// <summary>
+    /// Whether the account's API kind (ISatelliteService.ApiType, the tag of the session's account) is the legacy
+    /// one, whose hub keeps the low security (HubSecurityRecord.LegacyLowSecurity). Kinds are named as a client's
+    /// connection modes are (Default, Secure, Legacy), in any case; an account with no kind named, as the token
+    /// sign-in opens it, is not legacy.
+    /// </summary>
     public static bool IsLegacyLowSecurity(string apiType)
     {
-        throw new NotSupportedException("No API kind is named as the legacy low security one.");
+        return string.Equals(apiType, "Legacy", StringComparison.OrdinalIgnoreCase);
     }
 }
 

@@ -227,6 +227,38 @@ namespace Oblania.Tests.Service
             });
         }
 
+        // The detail screen's conversion of an open installation to a secure one (PromptConvertToSecure, then
+        // ConvertToSecure): its communication check passes, the channel change runs, and its commit joins the hub to
+        // the pending network and sets the hub's security for the now secure installation.
+        [Fact]
+        public async Task Converting_an_open_installation_to_secure_sets_the_hubs_security_on_the_pending_network()
+        {
+            await WithHub(async (connection, hub, standIn) =>
+            {
+                var store = Store();
+                var detail = Screens.DetailScreenTests.Open(hub.Location, new Messenger(), store, connection);
+                var publish = await new ViewModelFactory(null, null, new Messenger(), null, null, null, store).CreatePublishViewModelAsync(hub.Location, connection, store);
+                typeof(InstallationDetailModuleViewModel).GetProperty("PublishScreen", Private).SetValue(detail, publish);
+                publish.ReplaceCompleted += (Action<DeviceBinding>)Delegate.CreateDelegate(typeof(Action<DeviceBinding>), detail, "HandlePublish");
+                hub.Location.KetranetKey = Enumerable.Range(1, 16).Select(i => (byte)i).ToArray();
+
+                detail.PromptConvertToSecureCommand.Execute(null);
+                detail.SelectedSatelliteCloud = hub;
+                detail.SelectedChannel = 20;
+                detail.ConvertToSecureCommand.Execute(null);
+
+                Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => standIn.Received.Any(c => c.Key == "kOpcodeType_StoreHubSecurity")));
+                var security = HubSecurityRecord.FromBytes(standIn.Received.Last(c => c.Key == "kOpcodeType_StoreHubSecurity").Value);
+                Assert.Equal(hub.Location.Id, new Guid(security.LocationId.Bytes));
+                Assert.Equal(hub.NetworkId, new Guid(security.NetworkId.Bytes));
+                Assert.Equal(hub.Location.KetranetKey, security.NetworkKey.Bytes);
+                Assert.Equal(1, security.Secure);
+                Assert.Equal(0, security.LegacyLowSecurity);
+                Assert.Equal(0, security.Insecure);
+                Assert.Equal("20", hub.Network.Channel);
+            });
+        }
+
         /// <summary>A provisioned hub with its network, linked through the connection (the stand-in on its plain port).</summary>
         internal static async Task WithHub(Func<InstallationConnection, SatelliteCloud, DeviceStandIn, Task> job, bool secure = false)
         {
