@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Runtime.Serialization;
 using System.Threading;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
@@ -11,11 +8,8 @@ using Oblania.Data.Entities;
 using Oblania.Data.Services;
 using Oblania.MockUp.Common;
 using Oblania.MockUp.Modules.Common;
-using Oblania.MockUp.Modules.KeypadControl;
+using Oblania.MockUp.Modules.InstallationDetail;
 using Oblania.MockUp.Modules.LampControl;
-using Oblania.MockUp.Modules.MasterGroupControl;
-using Oblania.MockUp.Modules.SatelliteControl;
-using Oblania.MockUp.Modules.SceneBuilderControl;
 using Oblania.MockUp.Modules.TimeTriggers;
 using Xunit;
 
@@ -27,35 +21,16 @@ namespace Oblania.Tests.ControlScreens
     // show, and the astronomical clamps and photosensor options as the location's firmware allows.
     public class ControlScreensControlTests
     {
-        // GoToTimeTriggerControl, once InitializeAsync (the factory's Load) has made the modules through the factory: the
-        // tab's command is open where a device has a CPU; the other tabs' modules are let go, the show screen is activated
-        // and shown, and the hub check runs again. The show screen asks for the installation's city first while it has
-        // no time zone. The other modules stand unloaded and inactive.
+        // GoToTimeTriggerControl on the control screen as the factory makes it (its InitializeAsync makes the modules
+        // through the factory) over the installation's connection, where no hub answers: the tab's command is open where
+        // a device has a CPU; the other tabs' modules are let go, the show screen is activated and shown, and the hub
+        // check runs again. The show screen asks for the installation's city first while it has no time zone.
         [Fact]
         public async Task The_time_trigger_tab_opens_the_show_screen_at_its_setup_while_the_installation_has_no_time_zone()
         {
             var location = new Location();
-            var messenger = new Messenger();
-            var connection = new Proxy<AppContext>(call => call.MethodName == "IsHubConnected" ? (object)false : null).Make();
-            TimeTriggerViewModel shows = null;
-            var factory = new Proxy<IDialogService2>(call =>
-            {
-                switch (call.MethodName)
-                {
-                    case "CreateLampControlViewModel": return Task.FromResult(Unloaded<ControlLampsViewModel>());
-                    case "CreateKeypadsViewModel": return Task.FromResult(Unloaded<ControlKeypadsViewModel>());
-                    case "CreateSatellitesViewModel": return Task.FromResult(Unloaded<ControlSatellitesViewModel>());
-                    case "CreateSceneBuilderControlAsync": return Task.FromResult(Unloaded<SceneBuilderControlViewModel>());
-                    case "CreateMasterGroupControlViewModel": return Task.FromResult(Unloaded<MasterGroupControlViewModel>());
-                    default:
-                        Assert.Equal("CreateTimeTriggerModuleViewModel", call.MethodName);
-                        shows = new TimeTriggerViewModel(messenger, null, location, null, (ControlViewModel)call.Args[2], null, connection, null);
-                        Set(shows, "mSetupViewModel", Unloaded<TimeTriggerSetupViewModel>());
-                        return Task.FromResult(shows);
-                }
-            }).Make();
-            var control = new ControlViewModel(messenger, factory, location, connection, null, null, null);
-            await control.InitializeAsync();
+            Screens screens = await Open(location, new Messenger());
+            ControlViewModel control = await screens.Factory.CreateControlViewModelAsync(location, screens.Connection, screens.Lighting, screens.Detail);
             Assert.False(control.GoToTimeTriggerControlCommand.CanExecute(null));
             new SatelliteCloud(location) { IsProvisioned = true };
 
@@ -63,99 +38,79 @@ namespace Oblania.Tests.ControlScreens
             control.GoToTimeTriggerControlCommand.Execute(null);
 
             Assert.Equal(ControlMode.TimeTriggerControl, control.CurrentMode);
-            Assert.Same(shows, control.CurrentDeviceControlViewModel);
+            var shows = Assert.IsType<TimeTriggerViewModel>(control.CurrentDeviceControlViewModel);
             Assert.True(control.IsActive && shows.IsActive);
             Assert.True(shows.IsSettingUp);
             Assert.IsType<TimeTriggerSetupViewModel>(shows.CurrentControlViewModel);
             Assert.True(control.HubsUnavailable);
         }
 
-        // DeleteShow (the handler its command runs; the screen stands without InitializeAsync, whose selection handling
-        // loads the assignments page): refused while the installation has no city (its default show stays); else, once confirmed, the
+        // DeleteShow: refused while the installation has no city (its default show stays); else, once confirmed, the
         // selected show leaves the control screens' shows, the location (with its scenes) and the list, and editing
-        // stops with nothing selected. Shows join the list as the screen adds them (AddEntry, each selected alone).
-        // The confirmation is the factory's, shown in the main window, answered on its Delete button and closed.
+        // stops with nothing selected. The screen (made by the factory) lists the location's shows, each selected
+        // alone as it joins. The error and the confirmation are the factory's, shown through the messenger; the
+        // confirmation, shown in the main window, is answered on its Delete button and closed.
         [Fact]
-        public void Deleting_the_selected_show_needs_a_city_then_a_confirmation()
+        public async Task Deleting_the_selected_show_needs_a_city_then_a_confirmation()
         {
-            var location = new Location();
+            var location = new Location { CurrentDSVersion = "3.0" };   // saved by this version: no data migration
             var messenger = new Messenger();
             InstallationSyncViewModel main = Oblania.Tests.Screens.ConfirmationDialogTests.MainWindow(messenger);
+            var shown = new List<object>();
+            messenger.Register<MessageDefinitions.ViewModelMessage>(this, m => shown.Add(m.ViewModel));
             var kept = new TimeTriggerEntry(location) { Name = "Morning" };
             var deleted = new TimeTriggerEntry(location) { Name = "Evening" };
             var scene = new Scene(location) { Name = "Dusk", LogicalIdentifier = location.GetNextSceneId() };
             deleted.AddTrigger(new TimeTrigger(location) { TimeTriggerEntry = deleted, Scene = scene, Location = location });
-            var shows = new HashSet<TimeTriggerEntry> { kept, deleted };
-            var context = new Proxy<ControlContext>(call => shows).Make();
-            var errors = new List<object>();
-            var factory = new Proxy<IDialogService2>(call =>
-            {
-                switch (call.MethodName)
-                {
-                    case "GetTimeTriggerEntryTreeItemAsync":
-                        return Task.FromResult(new TimeTriggerEntryTreeItem((TimeTriggerEntry)call.Args[0], (FilterableTreeItem)call.Args[1]));
-                    case "CreateGeneralErrorAsync":
-                        errors.Add(call.Args[2]);
-                        return Task.FromResult(Unloaded<GeneralErrorViewModel>());
-                    default:
-                        Assert.Equal("CreateDestructiveConfirmationAsync", call.MethodName);
-                        return new ViewModelFactory(null, null, messenger, null, null, null, null).CreateDestructiveConfirmationAsync((string)call.Args[0], (string)call.Args[1], (string)call.Args[2], (string)call.Args[3], (bool)call.Args[4]);
-                }
-            }).Make();
-            var persistence = new Proxy<IPersistenceService>(call => null).Make();
-            var screen = new TimeTriggerViewModel(messenger, factory, location, context, null, null, null, persistence);
-            var list = new FilterableTreeViewModel();
-            Set(screen, "mShowListViewModel", list);
-            Call(screen, "AddEntry", kept);
-            Call(screen, "AddEntry", deleted);
+            Screens screens = await Open(location, messenger);
+            TimeTriggerViewModel screen = await Shows(screens, location);
+            FilterableTreeViewModel list = screen.ListViewModel;
             Assert.Equal(new[] { deleted }, list.GetSelectedItems().Cast<TimeTriggerEntryTreeItem>().Select(i => i.TimeTriggerEntry));
 
-            Call(screen, "OnDeleteTimeTrigger");
-            Assert.Equal(new object[] { "Cannot delete default show unless you enter a city" }, errors);
+            screen.DeleteShowCommand.Execute(null);
+            var error = Assert.IsType<GeneralErrorViewModel>(Assert.Single(shown));
+            Assert.Equal("Cannot delete default show unless you enter a city", error.ErrorString);
             Assert.Equal(2, list.Count());
 
             location.City = "Springfield";
-            Call(screen, "OnDeleteTimeTrigger");
+            screen.DeleteShowCommand.Execute(null);
             var confirmation = Oblania.Tests.Screens.ConfirmationDialogTests.Shown<DestructiveConfirmationViewModel>(main);
             Assert.Equal("Delete", confirmation.Button2Name);
             confirmation.Button2Command.Execute(null);
             Oblania.Tests.Screens.ConfirmationDialogTests.Closed(main);
             Assert.True(SpinWait.SpinUntil(() => list.Count() == 1, 10000));
 
-            Assert.Equal(new[] { kept }, shows);
+            Assert.Equal(new[] { kept }, screens.Lighting.TimeTriggerEntries);
             Assert.Equal(new[] { kept }, location.TimeTriggerEntries);
             Assert.DoesNotContain(scene, location.Scenes);
             Assert.Equal(new[] { kept }, list.RootNode.Children.Cast<TimeTriggerEntryTreeItem>().Select(i => i.TimeTriggerEntry));
             Assert.False(screen.EditingEnabled || screen.IsListVisible);
         }
 
-        // AddTimeTrigger (its command's CanClick, then the handler it runs, as for DeleteShow): refused until the installation has a time zone and
-        // at the N4 memory limit of 10 shows; a new show joins the location, the control screens' shows and the list,
-        // selected alone (under WPF's wait cursor, which the tests' cursor stand-in keeps).
+        // AddTimeTrigger: refused until the installation has a time zone and at the N4 memory limit of 10 shows; a new
+        // show joins the location, the control screens' shows and the list, selected alone (under WPF's wait cursor,
+        // which the tests' cursor stand-in keeps). The screen lists the new show it starts with where the location has none.
         [Fact]
-        public void AddTimeTrigger_adds_a_new_show_selected_once_the_installation_has_a_time_zone()
+        public async Task AddTimeTrigger_adds_a_new_show_selected_once_the_installation_has_a_time_zone()
         {
             var location = new Location();
-            var shows = new HashSet<TimeTriggerEntry>();
-            var context = new Proxy<ControlContext>(call => shows).Make();
-            var factory = new Proxy<IDialogService2>(call => Task.FromResult(new TimeTriggerEntryTreeItem((TimeTriggerEntry)call.Args[0], (FilterableTreeItem)call.Args[1]))).Make();
-            var screen = new TimeTriggerViewModel(new Messenger(), factory, location, context, null, null, null, null);
-            var list = new FilterableTreeViewModel();
-            Set(screen, "mShowListViewModel", list);
-            Call(screen, "AddEntry", new TimeTriggerEntry(location) { Name = "Morning" });
-            Assert.False(CanClick(screen));
+            Screens screens = await Open(location, new Messenger());
+            TimeTriggerViewModel screen = await Shows(screens, location);
+            FilterableTreeViewModel list = screen.ListViewModel;
+            Assert.Equal(1, list.Count());
+            Assert.False(screen.AddTimeTriggerCommand.CanExecute(null));
 
             location.TimeZone = "America/Chicago";
-            Assert.True(CanClick(screen));
-            Call(screen, "OnAddShowCommand");
+            Assert.True(screen.AddTimeTriggerCommand.CanExecute(null));
+            screen.AddTimeTriggerCommand.Execute(null);
 
-            TimeTriggerEntry added = Assert.Single(shows);
+            TimeTriggerEntry added = Assert.Single(screens.Lighting.TimeTriggerEntries);
             Assert.Contains(added, location.TimeTriggerEntries);
             Assert.Equal(new[] { added }, list.GetSelectedItems().Cast<TimeTriggerEntryTreeItem>().Select(i => i.TimeTriggerEntry));
 
-            for (int i = list.Count(); i < 10; i++)
-                Call(screen, "AddEntry", new TimeTriggerEntry(location));
-            Assert.False(CanClick(screen));   // the location's N4 memory limits are on by default
+            while (list.Count() < 10)
+                screen.AddTimeTriggerCommand.Execute(null);
+            Assert.False(screen.AddTimeTriggerCommand.CanExecute(null));   // the location's N4 memory limits are on by default
         }
 
         // The options dialog as the assignments page opens it (ShowMoreOptions, through the program's factory, here on a
@@ -184,31 +139,22 @@ namespace Oblania.Tests.ControlScreens
             Assert.Equal(new MinutesOfDay(7, 30), entry.AstroClampData.SunriseClampMax);
         }
 
-        static bool CanClick(TimeTriggerViewModel screen)
-        {
-            return (bool)typeof(TimeTriggerViewModel).GetMethod("CanClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, null);
-        }
-
         // CreateNaturalShow: the factory's wizard is shown, and the show it builds (its TimeTriggerChanged, which the
-        // existing wizard test follows from BuildShowCommand) joins the screen's list, selected alone. The wizard stands
-        // unloaded.
+        // existing wizard test follows from BuildShowCommand) joins the screen's list, selected alone.
         [Fact]
-        public void A_show_built_by_the_natural_show_wizard_joins_the_list_selected()
+        public async Task A_show_built_by_the_natural_show_wizard_joins_the_list_selected()
         {
-            var location = new Location();
+            var location = new Location { TimeZone = "America/Chicago", CurrentDSVersion = "3.0" };
             var messenger = new Messenger();
-            var wizard = Unloaded<NaturalShowWizardViewModel>();
-            var factory = new Proxy<IDialogService2>(call => call.MethodName == "CreateNaturalShowWizardAsync" ? (object)Task.FromResult(wizard)
-                : Task.FromResult(new TimeTriggerEntryTreeItem((TimeTriggerEntry)call.Args[0], (FilterableTreeItem)call.Args[1]))).Make();
+            new TimeTriggerEntry(location) { Name = "Morning" };
             var shown = new List<object>();
             messenger.Register<MessageDefinitions.ViewModelMessage>(this, m => shown.Add(m.ViewModel));
-            var screen = new TimeTriggerViewModel(messenger, factory, location, null, null, null, null, null);
-            var list = new FilterableTreeViewModel();
-            Set(screen, "mShowListViewModel", list);
-            Call(screen, "AddEntry", new TimeTriggerEntry(location) { Name = "Morning" });
+            Screens screens = await Open(location, messenger);
+            TimeTriggerViewModel screen = await Shows(screens, location);
+            FilterableTreeViewModel list = screen.ListViewModel;
 
-            Call(screen, "OnCreateNaturalShowCommand");
-            Assert.Equal(new object[] { wizard }, shown);
+            screen.CreateNaturalShowCommand.Execute(null);
+            var wizard = Assert.IsType<NaturalShowWizardViewModel>(Assert.Single(shown));
             var built = new TimeTriggerEntry(location) { Name = "Daylight" };
             Call(wizard, "OnTimeTriggerChanged", built);
 
@@ -218,34 +164,23 @@ namespace Oblania.Tests.ControlScreens
 
         // The assignments page's Add (AddAssignmentCommand) on its open tab, the manual one: a manual trigger (noon until
         // the user sets it) joins the selected show, its tab is made through the factory and selected. The page is made
-        // as the factory makes it but for InitializeAsync (its colour director); the tab stands without its scene editor
-        // (RunSceneBuilderAsync).
+        // by the factory over the control screens' lighting state and the detail screen.
         [Fact]
-        public void Add_on_the_manual_tab_puts_a_manual_trigger_on_the_selected_show_and_selects_it()
+        public async Task Add_on_the_manual_tab_puts_a_manual_trigger_on_the_selected_show_and_selects_it()
         {
             var location = new Location();
             var show = new TimeTriggerEntry(location) { TimeTriggerEnableMode = TimeTriggerEnableMode.RUN_ALWAYS };
-            var context = new Proxy<ControlContext>(call => call.MethodName == "get_TimeTriggerEntries" ? new HashSet<TimeTriggerEntry> { show } : null).Make();
-            TimeTriggerAssignmentsViewModel page = null;
-            IDialogService2 factory = null;
-            factory = new Proxy<IDialogService2>(call =>
-            {
-                Assert.Equal("CreateManualAssignmentAsync", call.MethodName);
-                return Task.FromResult(new ManualAssignmentViewModel(null, factory, location, context, page, (TimeTrigger)call.Args[3]));
-            }).Make();
-            // The page's overlay service takes the messenger and factory the Bootstrapper registers, as the program runs it.
-            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
-            page = new TimeTriggerAssignmentsViewModel(new Messenger(), factory, location, context, null, null, null, null);
-            Set(page, "_ManualAssignments", new ObservableCollection<ManualAssignmentViewModel>());
-            Set(page, "_ActiveAssignments", new ObservableCollection<TimeTriggerViewModelBase>());
+            Screens screens = await Open(location, new Messenger());
+            TimeTriggerAssignmentsViewModel page = await screens.Factory.CreateTimeTriggerAssignmentsAsync(location, screens.Lighting, null, screens.Detail, screens.Connection);
             page.IsShowingManual = true;
             page.SelectedTriggerEntry = show;
 
-            Call(page, "AddAssignment");
+            page.AddAssignmentCommand.Execute(null);
 
             TimeTrigger trigger = Assert.Single(show.TimeTriggers);
             Assert.Equal(TimeTriggerType.Manual, trigger.TimeTriggerType);
             Assert.Equal("0 12", trigger.ManualTime);
+            Assert.True(SpinWait.SpinUntil(() => page.SelectedAssignment != null, 10000));
             var tab = Assert.IsType<ManualAssignmentViewModel>(page.SelectedAssignment);
             Assert.Same(trigger, tab.Trigger);
             Assert.Equal(new object[] { tab }, page.ActiveAssignments);
@@ -292,19 +227,40 @@ namespace Oblania.Tests.ControlScreens
             Assert.Equal("A firmware update is required to use this feature.", options.ToolTipMessage);
         }
 
-        static T Unloaded<T>()
+        internal class Screens
         {
-            return (T)FormatterServices.GetUninitializedObject(typeof(T));
+            public ViewModelFactory Factory;
+            public InstallationConnection Connection;
+            public InstallationDetailModuleViewModel Detail;
+            public LightingViewModel Lighting;
+            public IPersistenceService Store;
+        }
+
+        /// <summary>
+        /// The control screens' factory over the installation's connection, its detail screen (with its publish screen)
+        /// and the lighting state (loaded), as the detail screen's opener makes them.
+        /// </summary>
+        internal static async Task<Screens> Open(Location location, Messenger messenger)
+        {
+            IPersistenceService store = new Proxy<IPersistenceService>(call => call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null)
+                : call.MethodName.EndsWith("ContentAsync") ? Task.FromResult(Enumerable.Empty<PersistenceResult<LightContentCategory>>()) : (object)null).Make();
+            var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
+            var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
+            InstallationDetailModuleViewModel detail = await ControlScreensLampTests.Detail(factory, location, messenger, connection, store);
+            var lighting = new LightingViewModel(location, connection, null, detail, messenger, store);
+            await lighting.InitializeAsync();
+            return new Screens { Factory = factory, Connection = connection, Detail = detail, Lighting = lighting, Store = store };
+        }
+
+        /// <summary>The time trigger screen as the control screen's InitializeAsync makes it (its pages here reach no control screen).</summary>
+        static Task<TimeTriggerViewModel> Shows(Screens screens, Location location)
+        {
+            return screens.Factory.CreateTimeTriggerModuleViewModel(location, screens.Lighting, null, screens.Detail, screens.Connection, screens.Store);
         }
 
         static void Call(object target, string method, params object[] args)
         {
             target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
-        }
-
-        static void Set(object target, string field, object value)
-        {
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
         }
 
         static void Hub(Location location, string version)
