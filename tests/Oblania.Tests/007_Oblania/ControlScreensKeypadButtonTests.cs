@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
+using System.Windows.Input;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
@@ -17,8 +17,7 @@ namespace Oblania.Tests.ControlScreens
     {
         // The keypad screen (AssignGroups on a button, EraseButton): a group ticked in a button's group tree becomes the
         // button's master group; erasing the keypad's buttons asks first and, on the dialog's Clear button, deletes the
-        // button's trigger while the group stays assigned. The screen's keypad selection sets WPF's wait cursor, which
-        // Mono can't load, so the test hands the screen the keypad and its button.
+        // button's trigger while the group stays assigned.
         [Fact]
         public async Task A_group_assigned_to_a_keypad_button_stays_and_its_content_is_erased_after_the_confirmation()
         {
@@ -46,7 +45,7 @@ namespace Oblania.Tests.ControlScreens
 
             bool flagged = false;
             messenger.Register<MessageDefinitions.FlagMessage>(this, m => flagged = true);
-            await EraseAsync(main, opened.Item1, "OnCancel");
+            await EraseAsync(main, opened.Item1, d => d.CancelCommand);
 
             Assert.True(flagged);
             Assert.Null(button.Trigger);
@@ -79,60 +78,32 @@ namespace Oblania.Tests.ControlScreens
 
             Assert.False(((EnhancedGroupTreeItem)opened.Item2.TreeViewModel.RootNode.Children.Single()).EnableCheckBox);
 
-            await EraseAsync(main, opened.Item1, "OnRetry");
+            await EraseAsync(main, opened.Item1, d => d.RetryCommand);
             Assert.Same(trigger, button.Trigger);
             Assert.Equal(new ContentTarget[] { lobby }, button.MasterGroup.Groups.ToArray());
 
-            await EraseAsync(main, opened.Item1, "OnCancel");
+            await EraseAsync(main, opened.Item1, d => d.CancelCommand);
             Assert.Null(button.Trigger);
             Assert.Equal(new ContentTarget[] { floor }, button.MasterGroup.Groups.ToArray());
         }
 
-        // The screen with the keypad selected and its button as the factory makes it, with what the button's
-        // InitializeAsync sets up beneath its WPF commands: its trigger, its group tree, and its state as the screen
-        // refreshes it on selection (dlnlnmuwqp).
+        // The keypad screen as the factory makes it over the control screens' lighting state, the detail screen and the
+        // installation's connection, the keypad selected with its button (SelectKeypadAsync: the button as the
+        // factory makes it, its trigger, its group tree and its state).
         static async Task<Tuple<ControlKeypadsViewModel, KeypadButtonViewModel>> OpenAsync(Messenger messenger, Location location, Keypad keypad, KeypadButton button)
         {
-            ControlContext context = new Proxy<ControlContext>(call => null).Make();
-            IDialogService2 factory = null;
-            factory = new Proxy<IDialogService2>(call => Answer(call, messenger, factory)).Make();
-            var screen = new ControlKeypadsViewModel(messenger, factory, location, context, null, null, null);
-            screen.SelectedController = keypad;
-            var buttonVm = new KeypadButtonViewModel(messenger, button, context, factory, screen);
-            buttonVm.EditingTrigger = button.Trigger;
-            await buttonVm.CreateKeypadTreeAsync();
-            buttonVm.dlnlnmuwqp();
-            screen.KeypadButtons = new List<KeypadButtonViewModel> { buttonVm };
-            return Tuple.Create(screen, buttonVm);
+            ControlScreensControlTests.Screens screens = await ControlScreensControlTests.Open(location, messenger);
+            ControlKeypadsViewModel screen = await screens.Factory.CreateKeypadsViewModel(location, screens.Lighting, screens.Detail, screens.Connection);
+            await screen.SelectKeypadAsync(keypad, true, button);
+            return Tuple.Create(screen, screen.SelectedKeypadButton);
         }
 
-        // EraseButton, its dialog answered in the main window on its first button (OnCancel: Clear) or its second (OnRetry: Cancel).
-        static Task EraseAsync(InstallationSyncViewModel main, ControlKeypadsViewModel screen, string press)
+        // EraseButton, its dialog answered in the main window on its first button (Cancel: Clear) or its second (Retry: Cancel).
+        static Task EraseAsync(InstallationSyncViewModel main, ControlKeypadsViewModel screen, Func<OperationErrorViewModel, ICommand> press)
         {
             var erased = (Task)typeof(ControlKeypadsViewModel).GetMethod("EraseButtonAsync", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen, null);
-            typeof(OperationErrorViewModel).GetMethod(press, BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(Oblania.Tests.Screens.ConfirmationDialogTests.Shown<OperationErrorViewModel>(main), null);
+            press(Oblania.Tests.Screens.ConfirmationDialogTests.Shown<OperationErrorViewModel>(main)).Execute(null);
             return erased;
-        }
-
-        // The factory's calls the keypad screen and its button make, answered as the factory makes them.
-        static object Answer(IMethodCallMessage call, IMessenger messenger, IDialogService2 factory)
-        {
-            object[] a = call.Args;
-            switch (call.MethodName)
-            {
-                case "CreateFilterableTreeViewAsync":
-                    return Task.FromResult(new FilterableTreeViewModel());
-                case "CreateEnhancedGroupTreeItemAsync":
-                    return Task.FromResult(new EnhancedGroupTreeItem(messenger, factory, (Group)a[0], (FilterableTreeItem)a[1], null, (bool)a[2], (bool)a[3]));
-                case "CreateOperationErrorWindowAsync":
-                    // Made empty with the factory's messenger: its constructor's commands are WPF-dispatched.
-                    var dialog = new OperationErrorViewModelMainWindow();
-                    typeof(OperationErrorViewModel).GetField("messenger", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(dialog, messenger);
-                    return Task.FromResult(dialog);
-                default:
-                    throw new System.NotSupportedException(call.MethodName);
-            }
         }
     }
 }
