@@ -147,13 +147,5 @@ namespace Oblania.Tests.ControlScreens
                 await Task.Delay(100);
             return condition();
         }
-
-        /// <summary>A link on the stand-in's plain port, unaddressed (HubLinks.Connect gives the hub its addressed links).</summary>
-        internal static async Task<PanController> Link(DeviceStandIn standIn, string name)
-        {
-            var controller = new PanController(new LocalSettings("127.0.0.1", new byte[16]) { Port = standIn.Port, IsReachable = true }) { Name = name };
-            await controller.ConnectAsync();
-            return controller;
-        }
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using System.Runtime.Serialization;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
@@ -19,19 +18,22 @@ namespace Oblania.Tests.ControlScreens
     /// <summary>
     /// The location publish (DeviceSetFactory.Create(Location)) from the control screen's Global Publish and the scene
     /// builder's Publish, as the factory makes those screens, over the installation's connection and the detail screen
-    /// with its publish screen (as the lamp screen's tests link the hub to the device stand-in). The installation: a
+    /// with its publish screen; the hub is linked to the device stand-in (HubLinks) and holds its session. The installation: a
     /// provisioned hub and two lamps on its network, two groups (one lamp each) under the root group, a master group of
     /// both and a scene. A refused or failed publish shows an error dialog through the messenger.
     /// </summary>
     public class ControlScreensLocationPublishTests
     {
-        // Global Publish: the hub holds its own address, the tables of where each group's requests go (its lamps'
-        // logical addresses, the group's listeners) and the groups' hierarchy (the master group over both groups);
-        // each lamp holds its group's membership; the scene's steps are stored under its id on the lamps. With a
-        // satellite, a keypad whose button recalls the scene and a show of it on the hub's network, the keypad's and the
-        // show's steps run in the same publish. The location collector then gives the devices their clock and the time
-        // trigger runner (the hub) its refresh, and publishes the hub's data: its PAN names the hub's location and holds
-        // the master group over both groups, the keypad's proxy and its button's group recalling the scene's target.
+        // Global Publish on the control screen as the factory makes it: the hub holds its own address, the tables of
+        // where each group's requests go (its lamps' logical addresses, the group's listeners) and the groups'
+        // hierarchy (the master group over both groups); each lamp holds its group's membership; the scene's steps are
+        // stored under its id on the lamps. With a satellite, a keypad whose button recalls the scene on its own master
+        // group (over the first group) and a show of it on the hub's network, every device on 1.14 firmware, the
+        // keypad's and the show's steps run in the same publish: the keypad's master group takes the button's group,
+        // its scene trigger plays the scene there, and that group's requests go to the first group's lamp alone. The
+        // location collector then gives the devices their clock and the time trigger runner (the hub) its refresh, and
+        // publishes the hub's data: its PAN names the hub's location and holds the master group over both groups, the
+        // keypad's proxy and its button's group recalling the scene's target.
         [Fact]
         public Task Global_publish_sends_the_address_tables_and_the_scenes_steps()
         {
@@ -43,20 +45,29 @@ namespace Oblania.Tests.ControlScreens
                 var keypad = new Keypad(location) { Name = "Door", LongAddress = 0x00112233445566A0UL, LogicalAddress = 9, IsProvisioned = true, Network = installation.Hub.Network };
                 keypad.MasterGroup = new MasterGroup(location);
                 keypad.OrganizationalGroup = location.RootGroup;
-                new KeypadButton("Evening", 0, location.GetNextLogical(), keypad, location) { ButtonType = EnumKeypadButtonType.Scene,
+                var button = new KeypadButton("Evening", 0, location.GetNextLogical(), keypad, location) { ButtonType = EnumKeypadButtonType.Scene, MasterGroup = new MasterGroup(location),
                     Trigger = new KeypadTrigger(location) { Scene = installation.Scene, ContentType = KeypadTrigger.TriggerContentType.Scene } };
+                button.MasterGroup.AddTarget(installation.Groups[0]);
                 var show = new TimeTriggerEntry(location) { TimeTriggerEnableMode = TimeTriggerEnableMode.RUN_ALWAYS };
                 show.AddTrigger(new TimeTrigger(location) { TimeTriggerEntry = show, TimeTriggerType = TimeTriggerType.Manual, ManualTime = "30 19", Scene = installation.Scene, Location = location });
-                // The control screen's modules stand unloaded (its time trigger tab would add a show, whose publish is
-                // its own job), as the control screen's tests make it.
-                var modules = new Proxy<IDialogService2>(call => typeof(Task).GetMethod("FromResult").MakeGenericMethod(((MethodInfo)call.MethodBase).ReturnType.GetGenericArguments()[0])
-                    .Invoke(null, new[] { FormatterServices.GetUninitializedObject(((MethodInfo)call.MethodBase).ReturnType.GetGenericArguments()[0]) })).Make();
-                var control = new ControlViewModel(new Messenger(), modules, installation.Location, connection, lighting, detail, installation.Store);
-                await control.InitializeAsync();
+                foreach (Device device in location.ProvisionedDevices)
+                    device.EmberVersion = "1.14.0+0";
+                keypad.ImxVersion = installation.Hub.ImxVersion = "1.14.0+0";
+                ControlViewModel control = await factory.CreateControlViewModelAsync(location, connection, lighting, detail);
 
                 control.GlobalPublishCommand.Execute(null);
 
                 var received = await Published(installation);
+                // The devices' messages, before the hubs' data: the button's scene trigger plays the scene on the keypad's
+                // master group, whose requests go to the first group's lamp, not the second's.
+                var devices = received.TakeWhile(c => c.Key != "kOpcodeType_StorePanObject").ToList();
+                ushort keypadGroup = keypad.PublishedMasterGroup.LogicalAddress;
+                OpcodeMessage trigger = OpcodeMessage.FromBytes(Assert.Single(devices, c => c.Key == "kOpcodeType_StoreTrigger").Value);
+                Assert.Equal(keypadGroup, trigger.Address.AsGroupcast.SecondWord);
+                Assert.Equal(installation.Scene.LogicalIdentifier, trigger.AsPlayContentMessage.Content.Header.Tag);
+                var keypadTables = devices.Where(c => c.Key == "kOpcodeType_AddLogicalsToGroup" && (c.Value[0] << 8 | c.Value[1]) == keypadGroup).Select(c => CountedWords.FromBytesAt(c.Value, 2).Words).ToList();
+                Assert.NotEmpty(keypadTables);
+                Assert.All(keypadTables, t => Assert.Equal(new[] { true, false }, installation.Lamps.Select(l => t.Contains(l.LogicalAddress))));
                 Assert.Contains(installation.Hub.LongAddress, received.Where(c => c.Key == "kOpcodeType_SetDeviceSelfAddress").Select(c => DeviceSelfAddress.FromBytes(c.Value).LongAddress));
                 var logicals = received.Where(c => c.Key == "kOpcodeType_AddLogicalsToGroup").Select(c => c.Value).ToList();
                 for (int i = 0; i < 2; i++)
@@ -69,7 +80,8 @@ namespace Oblania.Tests.ControlScreens
                 Assert.Contains(installation.MasterGroup.LogicalAddress, memberships);
                 var hierarchy = received.Where(c => c.Key == "kOpcodeType_SetGroupHierarchy").Select(c => GroupHierarchyRecord.FromBytes(c.Value))
                     .Single(h => h.Group == installation.MasterGroup.LogicalAddress);
-                Assert.Equal(installation.Groups.Select(g => g.LogicalAddress).OrderBy(a => a), hierarchy.Subgroups.OrderBy(a => a));
+                // Its subgroups: both groups and the keypad's master group, whose lamp lies within it.
+                Assert.Equal(installation.Groups.Select(g => g.LogicalAddress).Concat(new[] { keypadGroup }).OrderBy(a => a), hierarchy.Subgroups.OrderBy(a => a));
                 Assert.Contains(received, c => c.Key == "kOpcodeType_RemoveAllContent");
                 Assert.Single(received, c => c.Key == "kOpcodeType_SetFaceplateConfig");
                 Assert.Single(received, c => c.Key == "kOpcodeType_StoreTimeTrigger");
@@ -178,10 +190,10 @@ namespace Oblania.Tests.ControlScreens
                 installation.MasterGroup.AddTargets(installation.Groups);
                 installation.Scene = new Scene(location) { Name = "Evening", LogicalIdentifier = location.GetNextSceneId() };
                 installation.Scene.AddSceneState(new SceneState(location) { Intensity = 70, ChromaticityX = 0.4, ChromaticityY = 0.4, IsOn = true });
-                var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
-                await Assert.ThrowsAsync<ProvisioningException>(() => connection.ConnectAsync(location, 15, false));
-                typeof(CloudHub).GetMethod("AddOrUpdateEntry", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(connection.Registry, new object[] { hub, await ControlScreensLampTests.Link(standIn, "Remote for 2A"), await ControlScreensLampTests.Link(standIn, "Local for 2A"), Session(standIn) });
+                InstallationConnection connection = await HubLinks.Connect(standIn, location, hub);
+                // Beside its links, the hub's registry entry holds its session, as the hub's connect opens it.
+                object entry = ((System.Collections.IDictionary)typeof(CloudHub).GetField("Entries", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(connection.Registry))[hub];
+                entry.GetType().GetField("Session").SetValue(entry, Session(standIn));
                 try
                 {
                     RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
