@@ -141,7 +141,7 @@ namespace Oblania.Tests.Controller
                     Assert.True(gateway.IsConnected);
                     StatusResponseHandler3 status = await Within(gateway.RequestStatus(new DeviceAddress(0, 0UL)), 3000);
                     Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_Success, status.Status.oblaniaStatus);
-                    Assert.Equal("kOpcodeType_GetMessageStatus", Assert.Single(device.Received).Key);
+                    Assert.Equal("kOpcodeType_GetLampTelemetry", Assert.Single(device.Received).Key);
                     gateway.ShutDown();
                     Assert.False(gateway.IsConnected);
                 }
