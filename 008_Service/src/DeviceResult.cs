@@ -13,6 +13,7 @@ public class DeviceResult<T> : FileLogReport
     public DeviceResult(T value, string message = "") : base(message)
     {
         Value = value;
+        Status = new OblaniaStatus(EnumCodec.OblaniaStatusCode.kStatus_NoStatusSet, 0);
     }
 
     /// <summary>
@@ -21,7 +22,7 @@ public class DeviceResult<T> : FileLogReport
     public T Value { get; private set; }
 
     /// <summary>
-    /// The device's status reply, where one came back.
+    /// The device's status reply; kStatus_NoStatusSet where none came back.
     /// </summary>
     public OblaniaStatus Status { get; set; }
 
@@ -73,5 +74,5 @@ public class FailureResult<T> : DeviceResult<T>
     public override string InstallerShortMessage { get { return FirstText(ErrorString, Description); } }
     public override string InstallerLongMessageHeader { get { return FirstText(LongMessage, LocalizedMessage); } }
     public override string InstallerLongMessage { get { return FirstText(ActionMessage, Report); } }
-    public override string EventMessage { get { return FirstText(Report, ErrorString + (Status != null ? " " + Status : "")); } }
+    public override string EventMessage { get { return FirstText(Report, ErrorString + (Status != null && Status.oblaniaStatus != EnumCodec.OblaniaStatusCode.kStatus_NoStatusSet ? " " + Status : "")); } }
 }

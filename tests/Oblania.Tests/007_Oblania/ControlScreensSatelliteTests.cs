@@ -160,7 +160,7 @@ namespace Oblania.Tests.ControlScreens
         }
 
         // The satellite screen's Publish on the analog IO page saves the page's edits first: an input linked to a
-        // keypad's first button, moved on the page to its second, reaches the satellite as that button's trigger, every
+        // keypad's (named and in its group, as provisioning leaves it) first button, moved on the page to its second, reaches the satellite as that button's trigger, every
         // device on 1.14 firmware with the hub running the shows (the page shown, its ports loaded from the satellite
         // as switching to it loads them). The trigger sets the master level, then holds the
         // keypad's off state on the button's master group: no colour, brightness or white, power off, its keep-alive
@@ -172,8 +172,9 @@ namespace Oblania.Tests.ControlScreens
             {
                 Location location = installation.Location;
                 var satellite = new Satellite(location) { LongAddress = 0x00112233445566B0UL, LogicalAddress = 10, IsProvisioned = true, Network = installation.Hub.Network };
-                var keypad = new Keypad(location) { LongAddress = 0x00112233445566A0UL, LogicalAddress = 9, IsProvisioned = true, Network = installation.Hub.Network };
+                var keypad = new Keypad(location) { Name = "Door", LongAddress = 0x00112233445566A0UL, LogicalAddress = 9, IsProvisioned = true, Network = installation.Hub.Network };
                 keypad.MasterGroup = new MasterGroup(location);
+                keypad.OrganizationalGroup = location.RootGroup;
                 var buttons = installation.Groups.Select((group, i) =>
                 {
                     var button = new KeypadButton("Button", i, location.GetNextLogical(), keypad, location) { MasterGroup = new MasterGroup(location.GetNextGroupLogicalAddress(), location) };

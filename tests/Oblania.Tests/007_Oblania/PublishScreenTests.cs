@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
-using Oblania.Generated;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.Publish;
 using Oblania.Utils.Reporting;
@@ -97,8 +96,8 @@ namespace Oblania.Tests.Screens
                 bool forceFullPublish, bool resendUnchanged, bool skipVerify, bool extraFlag1, bool? extraFlag2)
             {
                 Published.Add(devices.ToArray());
-                var status = new OblaniaStatus(EnumCodec.OblaniaStatusCode.kStatus_ZigbeeMessageSendFail, 0);
-                return Task.FromResult<IEnumerable<DeviceResult<Device>>>(devices.Where(Failing.Contains).Select(d => new FailureResult<Device>(d, ErrorCondition.MessageFailed, status)).ToList());
+                // A failed message with no status reply, as the collector's own steps report one.
+                return Task.FromResult<IEnumerable<DeviceResult<Device>>>(devices.Where(Failing.Contains).Select(d => new FailureResult<Device>(d, ErrorCondition.MessageFailed, "Message Failed")).ToList());
             }
 
             public Task FlushPendingTransitions()
