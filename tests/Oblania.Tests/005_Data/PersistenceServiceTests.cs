@@ -11,7 +11,7 @@ namespace Oblania.Tests.Data
 {
     /// <summary>
     /// The file store as Program.Main and the view models use it (IPersistenceService), on the test
-    /// host's own profile folder (test.runsettings sets HOME); each test starts from an empty store.
+    /// host's own profile folder (the test project sets HOME); each test starts from an empty store.
     /// </summary>
     public class PersistenceServiceTests : IDisposable
     {

@@ -9,7 +9,7 @@ namespace Oblania.Tests.Start
     /// <summary>
     /// The start's storage steps as ArgumentParser.Main joins them (OpenStorage): the store of the
     /// data endpoint is migrated, then the signed-in user is read for crash reports. The test host
-    /// runs on its own profile folder (test.runsettings sets HOME); each test starts from an empty store.
+    /// runs on its own profile folder (the test project sets HOME); each test starts from an empty store.
     /// </summary>
     public class StartStorageTests : IDisposable
     {
