@@ -97,11 +97,11 @@ public partial class DeviceController
 
     /// <summary>
     /// The address mode, static address, mask and gateway of one network interface of the target's
-    /// device (GetNetworkInterfaceParameters).
+    /// device (GetNetworkInterfaceParameters), its reply awaited even when the device is the link's own (AwaitsReply).
     /// </summary>
     public ParamsResponse GetNetworkParams(ChannelAddress target, ProtocolEnums.TNetworkInterfaceType type)
     {
-        ParamsResponse response = new ParamsResponse();
+        ParamsResponse response = new ParamsResponse { AwaitsReply = true };
         ulong address = Route(target.Device);
         Send(MessageFactory.CreateNetworkInterfaceRequest(address, type), address, response);
         return response;

@@ -385,7 +385,8 @@ public partial class CloudHub : IDeviceRegistry, IEnumerable<DeviceController>, 
             }
 
             bool isRemoteReady = true;
-            RemoteSettings remoteSettings = new RemoteSettings(hub.Address, ketranetKey);
+            ControllerSettings remoteSettings = PlainLinkPort == 0 ? (ControllerSettings)new RemoteSettings(hub.Address, ketranetKey)
+                : new LocalSettings(hub.Address, ketranetKey) { Port = PlainLinkPort };
             remoteSettings.SerialNumber = cloud.SerialNumber;
             remoteSettings.IsReachable = isRemoteReady;
             PanController remoteLink = new PanController(remoteSettings);
@@ -404,6 +405,7 @@ public partial class CloudHub : IDeviceRegistry, IEnumerable<DeviceController>, 
             remoteLink.SetAddress(DeviceExtensions.ToDeviceParams(cloud));
 
             LocalSettings localSettings = new LocalSettings(hub.Address, ketranetKey);
+            localSettings.Port = PlainLinkPort == 0 ? localSettings.Port : PlainLinkPort;
             localSettings.SerialNumber = cloud.SerialNumber;
             localSettings.IsReachable = isRemoteReady;
             PanController localLink = new PanController(localSettings);
@@ -500,6 +502,20 @@ public partial class CloudHub : IDeviceRegistry, IEnumerable<DeviceController>, 
                     throw error;
                 }
             }
+        }
+    }
+
+    /// <summary>
+    /// The port of the LocalHubHost setting (a host, or host:port, port 8125 by default): a hub's links and its session
+    /// open as plain links on it. 0 when the setting names no host: the hub's own links (the keyed TLS link on 8124, the
+    /// plain link on 8125).
+    /// </summary>
+    internal static int PlainLinkPort
+    {
+        get
+        {
+            string[] host = Oblania.MockUp.Properties.Settings.Default.LocalHubHost.Split(':');
+            return host[0].Length == 0 ? 0 : host.Length > 1 ? int.Parse(host[1]) : 8125;
         }
     }
 

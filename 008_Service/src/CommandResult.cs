@@ -13,6 +13,7 @@ public partial class CommandResult
         if (hub != null && hub.Address != null)
         {
             Link = new LocalSettings(hub.Address, new byte[16]) { SerialNumber = hub.SerialNumber, IsReachable = true };
+            Link.Port = CloudHub.PlainLinkPort == 0 ? Link.Port : CloudHub.PlainLinkPort;
         }
     }
 

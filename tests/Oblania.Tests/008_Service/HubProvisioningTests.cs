@@ -1,8 +1,9 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
@@ -14,64 +15,64 @@ using Xunit;
 namespace Oblania.Tests.Service
 {
     /// <summary>
-    /// A hub's provisioning through the installation's connection against the device stand-in on the hub's plain port
-    /// (8125, where the hub's session reaches it). The stand-in answers discovery as hub "2A", but its keyed TLS link
-    /// (8124) can't be opened here, so the connection's registry (PlainLinkHubs) links a discovered hub on the plain
-    /// port for both its links, with the session the program opens for it.
+    /// A hub's provisioning through the installation's connection against the device stand-in, which answers discovery
+    /// as hub "2A". Its keyed TLS link (8124) can't be opened here, so the LocalHubHost setting points the program at the
+    /// stand-in: the connections look for hubs on 127.0.0.1 and open a hub's links and session on the stand-in's plain
+    /// port.
     /// </summary>
     public class HubProvisioningTests
     {
-        const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
-
-        // The hub provisioning screen: the discovered hub selected, ProvisionHub joins it to a new secure network
-        // (its MAC read, its logical address and the network's key set, its cloud provisioning stored), then sets up
-        // the hubs' PANs (SetupPANs: the network's PAN created in the hub's data model, which is saved).
+        // The organization screen's hubs tab on an open secure installation: the hub found on the network selected,
+        // ProvisionHub joins it to a new secure network (its MAC read, its logical address and the network's key set, its
+        // cloud provisioning stored), then sets up the hubs' PANs (SetupPANs: the network's PAN created in the hub's data
+        // model, which is saved).
         [Fact]
         public async Task Provision_hub_joins_the_discovered_hub_to_the_secure_network_and_sets_up_its_PAN()
         {
-            using (DeviceStandIn standIn = new DeviceStandIn())
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
             {
                 standIn.Start();
                 var location = new Location { Title = "Shop", Type = InstallationTypes.SatelliteCloudInstallation, IsSecureInstallation = true,
                     CompatibilityType = LocationMetaData.CompatibilityTypes.Ignored };
-                var connection = await Connect(location);
-                RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
-                var store = Store();
-                var messenger = new Messenger();
-                var screen = new WiredHubProvisioningViewModel(messenger, new ViewModelFactory(null, null, messenger, null, null, null, store), location, connection, store);
-                await screen.LoadTreeViewModelAsync();
-                await (Task)typeof(WiredHubProvisioningViewModel).GetMethod("StartAsync", Private).Invoke(screen, new object[] { connection, location });
-                Assert.Null(screen.ShowTextMessage);
-                var item = Assert.IsType<SatelliteCloudTreeItem>(Assert.Single(screen.N4ListVM.RootNode.Children));
-                item.IsSelected = true;
-                bool done = false;
-                messenger.Register<MessageDefinitions.ProvisioningStateMessage>(this, m => done = !m.IsProvisioning);
+                await PointedAt(standIn, () => Connected(location, async connection =>
+                {
+                    var store = new PersistenceService(Oblania.Data.Endpoint.Test);
+                    var messenger = new Messenger();
+                    var organization = await new ViewModelFactory(null, null, messenger, null, null, null, store).CreateOrganizationAsync(location, connection, store, null);
+                    WiredHubProvisioningViewModel screen = organization.AddHubsVM;
+                    organization.ManageHubsCommand.Execute(null);
+                    Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => screen.CanRefreshHubList));
+                    Assert.Null(screen.ShowTextMessage);
+                    var item = Assert.IsType<SatelliteCloudTreeItem>(Assert.Single(screen.N4ListVM.RootNode.Children));
+                    item.IsSelected = true;
+                    bool done = false;
+                    messenger.Register<MessageDefinitions.ProvisioningStateMessage>(this, m => done = !m.IsProvisioning);
 
-                screen.ProvisionHubCommand.Execute(null);
+                    screen.ProvisionHubCommand.Execute(null);
 
-                Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => done));
-                Assert.Null(screen.ShowTextMessage);
-                Assert.False(screen.ShowHubProvisioningError);
-                SatelliteCloud hub = item.Cloud;
-                Assert.True(hub.IsProvisioned);
-                Network network = hub.Network;
-                Assert.NotNull(network);
-                // The hub's key table holds the network: its channel, PAN id and key.
-                var key = HeaderRecord4.FromBytes(standIn.Received.Last(c => c.Key == "kSetupCommandType_AddToKeyTable").Value).Header;
-                Assert.Equal(byte.Parse(network.Channel), key.Flags);
-                Assert.Equal(ushort.Parse(network.PanId), key.Id);
-                Assert.Equal(AddressConverter.ToNetworkKey(network.NetworkKey).Bytes, key.Destination.Bytes);
-                var provisioning = HubProvisioningRecord.FromBytes(standIn.Received.Single(c => c.Key == "kOpcodeType_StoreHubProvisioning").Value);
-                Assert.Equal(location.Id, new Guid(provisioning.LocationId.Bytes));
-                Assert.Equal(network.Id, new Guid(provisioning.NetworkId.Bytes));
-                // The network's PAN, kept in the hub's data model under the id the hub entity keeps.
-                var pan = HubPanRecord.FromBytes(standIn.Received.Last(c => c.Key == "kOpcodeType_StoreHubPan").Value);
-                Assert.Equal(hub.PanId, new Guid(pan.Id.Bytes));
-                Assert.NotEqual(Guid.Empty, hub.PanId);
-                Assert.Equal(network.Id, new Guid(pan.NetworkId.Bytes));
-                Assert.Equal(byte.Parse(network.Channel), pan.Channel);
-                Assert.Equal("kOpcodeType_SetGenericDiagnosticInfo", standIn.Received.Last().Key);
-                connection.Dispose();
+                    Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => done));
+                    Assert.Null(screen.ShowTextMessage);
+                    Assert.False(screen.ShowHubProvisioningError, item.Remarks);
+                    SatelliteCloud hub = item.Cloud;
+                    Assert.True(hub.IsProvisioned);
+                    Network network = hub.Network;
+                    Assert.NotNull(network);
+                    // The hub's key table holds the network: its channel, PAN id and key.
+                    var key = HeaderRecord4.FromBytes(standIn.Received.Last(c => c.Key == "kSetupCommandType_AddToKeyTable").Value).Header;
+                    Assert.Equal(byte.Parse(network.Channel), key.Flags);
+                    Assert.Equal(ushort.Parse(network.PanId), key.Id);
+                    Assert.Equal(AddressConverter.ToNetworkKey(network.NetworkKey).Bytes, key.Destination.Bytes);
+                    var provisioning = HubProvisioningRecord.FromBytes(standIn.Received.Single(c => c.Key == "kOpcodeType_StoreHubProvisioning").Value);
+                    Assert.Equal(location.Id, new Guid(provisioning.LocationId.Bytes));
+                    Assert.Equal(network.Id, new Guid(provisioning.NetworkId.Bytes));
+                    // The network's PAN, kept in the hub's data model under the id the hub entity keeps.
+                    var pan = HubPanRecord.FromBytes(standIn.Received.Last(c => c.Key == "kOpcodeType_StoreHubPan").Value);
+                    Assert.Equal(hub.PanId, new Guid(pan.Id.Bytes));
+                    Assert.NotEqual(Guid.Empty, hub.PanId);
+                    Assert.Equal(network.Id, new Guid(pan.NetworkId.Bytes));
+                    Assert.Equal(byte.Parse(network.Channel), pan.Channel);
+                    Assert.Equal("kOpcodeType_SetGenericDiagnosticInfo", standIn.Received.Last().Key);
+                }));
             }
         }
 
@@ -80,25 +81,22 @@ namespace Oblania.Tests.Service
         [Fact]
         public async Task A_new_secure_installations_hub_step_lists_the_hub_found_on_the_network()
         {
-            using (DeviceStandIn standIn = new DeviceStandIn())
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
             {
                 standIn.Start();
-                RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
-                var messenger = new Messenger();
-                var store = new Proxy<IPersistenceService>(call => call.MethodName == "LoadAllLocationsAsync"
-                    ? Task.FromResult(Enumerable.Empty<PersistenceResult<LocationMetaData>>())
-                    : call.MethodName == "get_ApiEndpoint" ? (object)Oblania.Data.Endpoint.Local : null).Make();
-                var list = new InstallationListViewModel(new InstallationTreeItemFactory(), messenger, store, null, new ViewModelFactory(null, null, messenger, null, null, null, store));
-                await list.InitializeAsync();
-                list.SetInstallationTypeCommand.Execute(true);
+                await PointedAt(standIn, async () =>
+                {
+                    var list = await Factory().CreateInstallationListAsync(SimpleIoc.Default.GetInstance<IPersistenceService>());
+                    list.SetInstallationTypeCommand.Execute(true);
 
-                list.HandleCityCommand.Execute(null);
+                    list.HandleCityCommand.Execute(null);
 
-                WiredHubProvisioningViewModel hubStep = list.WiredHubProvisioningVM;
-                Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => hubStep.N4ListVM.RootNode.Children.Count > 0 || hubStep.ShowTextMessage == "Unexpected Error"));
-                var item = Assert.IsType<SatelliteCloudTreeItem>(Assert.Single(hubStep.N4ListVM.RootNode.Children));
-                Assert.Equal("2A", item.Cloud.SerialNumber);
-                Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => hubStep.ShowTextMessage == null));
+                    WiredHubProvisioningViewModel hubStep = list.WiredHubProvisioningVM;
+                    Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => hubStep.N4ListVM.RootNode.Children.Count > 0 || hubStep.ShowTextMessage == "Unexpected Error"));
+                    var item = Assert.IsType<SatelliteCloudTreeItem>(Assert.Single(hubStep.N4ListVM.RootNode.Children));
+                    Assert.Equal("2A", item.Cloud.SerialNumber);
+                    Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => hubStep.ShowTextMessage == null));
+                });
             }
         }
 
@@ -193,32 +191,30 @@ namespace Oblania.Tests.Service
             });
         }
 
-        // The detail screen's channel change: each device of the hub's network is sent the pending network (its new
-        // channel and PAN) to move to; the publish's result commits it: the hub moves the staged devices, the devices
-        // and the hub are on the pending network, which is the installation's active one, the old one retired.
+        // The detail screen's channel change (PromptChangeChannel, the hub and channel chosen, ChangeChannel): its
+        // communication check passes, then each device of the hub's network is sent the pending network (its new channel
+        // and PAN) to move to; the publish's result commits it: the hub moves the staged devices, the devices and the hub
+        // are on the pending network, which is the installation's active one, the old one retired.
         [Fact]
         public async Task A_channel_change_moves_the_networks_devices_to_the_pending_network()
         {
-            await WithHub(async (connection, hub, standIn) =>
+            await OnStandIn(async (hub, standIn) =>
             {
                 var satellite = new Satellite(hub.Location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 5, IsProvisioned = true, Network = hub.Network };
                 Network old = hub.Network;
-                var store = Store();
-                var detail = Screens.DetailScreenTests.Open(hub.Location, new Messenger(), store, connection);
-                var publish = await new ViewModelFactory(null, null, new Messenger(), null, null, null, store).CreatePublishViewModelAsync(hub.Location, connection, store);
-                typeof(InstallationDetailModuleViewModel).GetProperty("PublishScreen", Private).SetValue(detail, publish);
-                // As the screen's activation (RefreshAsync) hands it the publish's result.
-                publish.ReplaceCompleted += (Action<DeviceBinding>)Delegate.CreateDelegate(typeof(Action<DeviceBinding>), detail, "HandlePublish");
+                var detail = await OpenDetail(hub.Location);
+                detail.PromptChangeChannelCommand.Execute(null);
                 detail.SelectedSatelliteCloud = hub;
                 detail.SelectedChannel = 20;
 
-                await (Task)typeof(InstallationDetailModuleViewModel).GetMethod("ChangeChannelAsync", Private).Invoke(detail, null);
+                detail.ChangeChannelCommand.Execute(null);
 
+                Assert.True(SpinWait.SpinUntil(() => standIn.Received.Any(c => c.Key == "kSetupCommandType_TemporaryUnjoinDeviceToArbitraryNetwork"), 60000));
                 var pending = HeaderRecord4.FromBytes(standIn.Received.First(c => c.Key == "kSetupCommandType_TemporaryUnjoinDeviceToArbitraryNetwork").Value).Header;
                 Assert.Equal(20, pending.Flags);
                 Assert.NotEqual(ushort.Parse(old.PanId), pending.Id);
-                Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => standIn.Received.Any(c => c.Key == "kSetupCommandType_MoveStagedDevices")));
-                Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => standIn.Received.Last().Key == "kSetupCommandType_JoinDeviceToNetwork"));
+                Assert.True(SpinWait.SpinUntil(() => standIn.Received.Any(c => c.Key == "kSetupCommandType_MoveStagedDevices"), 60000));
+                Assert.True(SpinWait.SpinUntil(() => standIn.Received.Last().Key == "kSetupCommandType_JoinDeviceToNetwork", 60000));
                 Assert.Equal("20", hub.Network.Channel);
                 Assert.Equal(pending.Id, ushort.Parse(hub.Network.PanId));
                 Assert.Same(hub.Network, satellite.Network);
@@ -233,21 +229,17 @@ namespace Oblania.Tests.Service
         [Fact]
         public async Task Converting_an_open_installation_to_secure_sets_the_hubs_security_on_the_pending_network()
         {
-            await WithHub(async (connection, hub, standIn) =>
+            await OnStandIn(async (hub, standIn) =>
             {
-                var store = Store();
-                var detail = Screens.DetailScreenTests.Open(hub.Location, new Messenger(), store, connection);
-                var publish = await new ViewModelFactory(null, null, new Messenger(), null, null, null, store).CreatePublishViewModelAsync(hub.Location, connection, store);
-                typeof(InstallationDetailModuleViewModel).GetProperty("PublishScreen", Private).SetValue(detail, publish);
-                publish.ReplaceCompleted += (Action<DeviceBinding>)Delegate.CreateDelegate(typeof(Action<DeviceBinding>), detail, "HandlePublish");
                 hub.Location.KetranetKey = Enumerable.Range(1, 16).Select(i => (byte)i).ToArray();
+                var detail = await OpenDetail(hub.Location);
 
                 detail.PromptConvertToSecureCommand.Execute(null);
                 detail.SelectedSatelliteCloud = hub;
                 detail.SelectedChannel = 20;
                 detail.ConvertToSecureCommand.Execute(null);
 
-                Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => standIn.Received.Any(c => c.Key == "kOpcodeType_StoreHubSecurity")));
+                Assert.True(SpinWait.SpinUntil(() => standIn.Received.Any(c => c.Key == "kOpcodeType_StoreHubSecurity"), 60000));
                 var security = HubSecurityRecord.FromBytes(standIn.Received.Last(c => c.Key == "kOpcodeType_StoreHubSecurity").Value);
                 Assert.Equal(hub.Location.Id, new Guid(security.LocationId.Bytes));
                 Assert.Equal(hub.NetworkId, new Guid(security.NetworkId.Bytes));
@@ -259,10 +251,16 @@ namespace Oblania.Tests.Service
             });
         }
 
-        /// <summary>A provisioned hub with its network, linked through the connection (the stand-in on its plain port).</summary>
-        internal static async Task WithHub(Func<InstallationConnection, SatelliteCloud, DeviceStandIn, Task> job, bool secure = false)
+        /// <summary>A provisioned hub with its network, opened through the installation's connection.</summary>
+        internal static Task WithHub(Func<InstallationConnection, SatelliteCloud, DeviceStandIn, Task> job, bool secure = false)
         {
-            using (DeviceStandIn standIn = new DeviceStandIn())
+            return OnStandIn((hub, standIn) => Connected(hub.Location, connection => job(connection, hub, standIn)), secure);
+        }
+
+        /// <summary>A provisioned hub with its network, on the stand-in the program is pointed at while the job runs.</summary>
+        internal static async Task OnStandIn(Func<SatelliteCloud, DeviceStandIn, Task> job, bool secure = false)
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
             {
                 standIn.Start();
                 var location = new Location { Title = "Shop", Type = InstallationTypes.SatelliteCloudInstallation, IsSecureInstallation = secure };
@@ -274,58 +272,56 @@ namespace Oblania.Tests.Service
                 var network = new Network(location) { ParentDeviceId = hub.Id, Channel = secure ? "0" : "15", PanId = secure ? "0" : "4660",
                     ExtendedPanId = secure ? "0000000000000000" : "0102030405060708" };
                 hub.Network = network;
-                var connection = await Connect(location);
-                try
-                {
-                    await job(connection, hub, standIn);
-                }
-                finally
-                {
-                    connection.Dispose();
-                }
+                await PointedAt(standIn, () => job(hub, standIn));
             }
         }
 
-        /// <summary>The installation's connection over PlainLinkHubs, its provisioned hubs linked.</summary>
-        static async Task<InstallationConnection> Connect(Location location)
+        /// <summary>The program pointed at the stand-in (the LocalHubHost setting) while the job runs.</summary>
+        internal static async Task PointedAt(DeviceStandIn standIn, Func<Task> job)
         {
-            var session = new ControllerSession { DiscoveryAddress = "127.0.0.1" };
-            var connection = new InstallationConnection(session);
-            typeof(InstallationConnection).GetMethod("Open", Private).Invoke(connection, new object[] { new PlainLinkHubs(session), location });
-            await connection.UpdateStatusAsync(true);
-            return connection;
-        }
-
-        static IPersistenceService Store()
-        {
-            return new Proxy<IPersistenceService>(call => call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null) : null).Make();
-        }
-
-        /// <summary>The hub registry, a discovered hub's links opened on its plain port (8125) with its session.</summary>
-        sealed class PlainLinkHubs : CloudHub
-        {
-            public PlainLinkHubs(ControllerSession session) : base(session)
+            Start.ProgramSettings.Set("LocalHubHost", "127.0.0.1:" + standIn.Port);
+            try
             {
+                await job();
             }
-
-            public override async Task AddControllerAsync(SatelliteCloud cloud, DiscoveredSatelliteCloud hub, bool rethrow)
+            finally
             {
-                cloud.ProvisioningInfo = hub;
-                var remote = new PanController(new LocalSettings(hub.Address, new byte[16]) { IsReachable = true }) { Name = "Remote for " + cloud.SerialNumber };
-                await remote.ConnectAsync();
-                remote.SetAddress(DeviceExtensions.ToDeviceParams(cloud));
-                remote.LongAddress = cloud.LongAddress;
-                var local = new PanController(new LocalSettings(hub.Address, new byte[16]) { IsReachable = true }) { Name = "Local for " + cloud.SerialNumber };
-                await local.ConnectAsync();
-                local.SetAddress(new DeviceAddress(cloud.LogicalAddress, 0UL), cloud.LogicalAddress, EnumCodec.InterfaceType.Ketranet);
-                local.LongAddress = cloud.LongAddress;
-                var entry = new ControllerEntry(remote, local, await GetHubSessionAsync(hub), LinkStateCodes.N4StatusCode.Ok);
-                Entries.AddOrUpdate(cloud, entry, (key, existing) =>
-                {
-                    existing.Dispose();
-                    return entry;
-                });
+                Start.ProgramSettings.Set("LocalHubHost", "");
             }
+        }
+
+        /// <summary>The installation's connection as the program's factory makes it, opened on the location.</summary>
+        internal static async Task Connected(Location location, Func<InstallationConnection, Task> job)
+        {
+            var connection = (InstallationConnection)Factory().CreateConnection(null);
+            try
+            {
+                await connection.ConnectAsync(location, 15, false);
+                await job(connection);
+            }
+            finally
+            {
+                connection.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// The installation's detail screen as the root module opens it: made by the program's factory (its connection,
+        /// publish screen and tabs), then activated (RefreshAsync: the hubs connected, the publish's results handed to
+        /// the screen).
+        /// </summary>
+        internal static async Task<InstallationDetailModuleViewModel> OpenDetail(Location location)
+        {
+            var detail = await Factory().CreateInstallationDetailAsync(location, SimpleIoc.Default.GetInstance<IPersistenceService>(), 0, null);
+            await detail.RefreshAsync();
+            return detail;
+        }
+
+        /// <summary>The program's factory, as the Bootstrapper registers it with the program's services.</summary>
+        internal static IDialogService2 Factory()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+            return SimpleIoc.Default.GetInstance<IDialogService2>();
         }
     }
 }
