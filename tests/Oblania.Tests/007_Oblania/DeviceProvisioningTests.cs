@@ -18,9 +18,8 @@ namespace Oblania.Tests.Screens
     /// <summary>
     /// A device's provisioning into its groups (the organization screen's ProvisionDevices, as the detail screen's
     /// GoToOrganization makes the screen) and a device's replacement (the detail screen's ReplaceDeviceCommand), over the
-    /// installation's connection to one hub on the device stand-in. The stand-in's hub answers discovery, but its
-    /// keyed TLS link can't be opened here, so after the connection opens the installation its registry entry is given
-    /// links on the stand-in's plain port, addressed as the hub's own connect addresses them.
+    /// installation's connection to one hub on the device stand-in, which the program is pointed at as the hub
+    /// provisioning tests point it (HubProvisioningTests.OnStandIn).
     /// </summary>
     public class DeviceProvisioningTests
     {
@@ -141,7 +140,7 @@ namespace Oblania.Tests.Screens
         [Fact]
         public Task A_replaced_lamp_hands_its_triac_network_and_groups_to_its_replacement()
         {
-            return WithInstallation(async (location, network, connection, standIn) =>
+            return OnInstallation(async (location, network, standIn) =>
             {
                 var group = AddGroup(location, "Front", 0x4003);
                 var old = NewLamp(location, 0x0011223344556699UL, "1234567890");
@@ -153,7 +152,7 @@ namespace Oblania.Tests.Screens
                 standIn.Hold("kSetupCommandType_GetDevicesOnCurrentNetwork", new DeviceRecord2(EnumCodec.DeviceType.kDeviceType_Bulb, Eui(0x001122334455669AUL),
                     Padded("1234567899", 10), new PacketHeader2(1, 8, 0, new byte[11]), 0, new AddressWrapper(new HardwareInfo(2, 7, 0, 0))).ToBytes());
 
-                var replacement = (Lamp)Replace(location, connection, "1234567890", "1234567899");
+                var replacement = (Lamp)await Replace(location, "1234567890", "1234567899");
 
                 Assert.Equal(Device.DeviceStatus.DecommissionedHistoric, old.Status);
                 Assert.Equal(Device.DeviceStatus.Provisioned, replacement.Status);
@@ -171,18 +170,17 @@ namespace Oblania.Tests.Screens
         [Fact]
         public Task A_replaced_colour_lamp_is_the_satellites_lamp_on_its_channel()
         {
-            return Oblania.Tests.Service.HubProvisioningTests.WithHub((connection, hub, standIn) =>
+            return Oblania.Tests.Service.HubProvisioningTests.OnStandIn(async (hub, standIn) =>
             {
                 var satellite = new Satellite(hub.Location) { SerialNumber = "4234567890", LongAddress = 0x00112233445566CCUL, LogicalAddress = 7, IsProvisioned = true };
                 DeviceEntityHelper.AttachNewDevice(hub.Location, satellite, hub.Network);
                 var lamp = new Lamp(hub.Location) { LampType = LampType.Color, Satellite = satellite, Channel = 2, SerialNumber = "5234567890", IsProvisioned = true, LogicalAddress = 9 };
 
-                Replace(hub.Location, connection, "5234567890", "5234567899");
+                await Replace(hub.Location, "5234567890", "5234567899");
 
                 Assert.Same(hub.Network, lamp.Network);
                 Assert.Equal(2, lamp.Channel);
                 Assert.Same(lamp, satellite.ProvisionedLamps.Single(l => l.Channel == 2));
-                return Task.FromResult(0);
             });
         }
 
@@ -191,7 +189,7 @@ namespace Oblania.Tests.Screens
         [Fact]
         public Task A_replaced_X2_keypad_hands_its_buttons_and_links_to_a_replacement_with_the_same_faceplate()
         {
-            return WithInstallation(async (location, network, connection, standIn) =>
+            return OnInstallation(async (location, network, standIn) =>
             {
                 var group = AddGroup(location, "Front", 0x4003);
                 var old = new Keypad(location) { IsX2 = true, LongAddress = 0x00112233445566ABUL, SerialNumber = "3234567890", IsProvisioned = true, FaceplateType = eBeastKeyPadtype.Simple1 };
@@ -206,7 +204,7 @@ namespace Oblania.Tests.Screens
                 standIn.Hold("kSetupCommandType_GetDevicesOnCurrentNetwork", new DeviceRecord2(EnumCodec.DeviceType.kDeviceType_DistributedController, Eui(0x00112233445566BBUL),
                     Padded("3234567899", 10), new PacketHeader2(1, 8, 0, new byte[11]), 0, new DurationRecord(0x40, 0)).ToBytes());
 
-                var replacement = (Keypad)Replace(location, connection, "3234567890", "3234567899");
+                var replacement = (Keypad)await Replace(location, "3234567890", "3234567899");
 
                 Assert.True(replacement.IsX2);
                 Assert.Equal(Device.DeviceStatus.DecommissionedHistoric, old.Status);
@@ -310,7 +308,7 @@ namespace Oblania.Tests.Screens
         {
             RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
             var messenger = new Messenger();
-            var store = new Proxy<IPersistenceService>(call => call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null) : null).Make();
+            var store = new PersistenceService(Oblania.Data.Endpoint.Test);
             var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
             var organization = new OrganizationViewModel(messenger, factory, location, connection, store, null);
             typeof(OrganizationViewModel).GetField("targetNetwork", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(organization, network);
@@ -325,17 +323,12 @@ namespace Oblania.Tests.Screens
 
         /// <summary>
         /// The detail screen's replacement of one serial by another (ReplaceDeviceCommand, with the replaced device picked
-        /// and the replacement's serial entered), to its end; the replacement as the installation then holds it.
+        /// and the replacement's serial entered), to its end, on the screen the program opens for the installation; the
+        /// replacement as the installation then holds it.
         /// </summary>
-        static Device Replace(Location location, InstallationConnection connection, string replaced, string replacement)
+        static async Task<Device> Replace(Location location, string replaced, string replacement)
         {
-            var messenger = new Messenger();
-            var store = new Proxy<IPersistenceService>(call => call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null) : null).Make();
-            var detail = DetailScreenTests.Open(location, messenger, store, connection);
-            // Its publish screen, whose result the screen's activation (RefreshAsync) has it wait on.
-            var publish = new ViewModelFactory(null, null, messenger, null, null, null, store).CreatePublishViewModelAsync(location, connection, store).Result;
-            typeof(InstallationDetailModuleViewModel).GetProperty("PublishScreen", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(detail, publish);
-            publish.ReplaceCompleted += (Action<DeviceBinding>)Delegate.CreateDelegate(typeof(Action<DeviceBinding>), detail, "HandlePublish");
+            var detail = await Oblania.Tests.Service.HubProvisioningTests.OpenDetail(location);
             detail.DeviceToReplace = replaced;
             detail.ReplacementDevice = replacement;
 
@@ -345,42 +338,21 @@ namespace Oblania.Tests.Screens
             return location.ProvisionedDevices.SingleOrDefault(d => d.SerialNumber == replacement);
         }
 
-        internal static async Task WithInstallation(Func<Location, Network, InstallationConnection, DeviceStandIn, Task> job)
+        /// <summary>An installation with its groups and one provisioned hub, opened through its connection.</summary>
+        internal static Task WithInstallation(Func<Location, Network, InstallationConnection, DeviceStandIn, Task> job)
         {
-            using (DeviceStandIn standIn = new DeviceStandIn(0))
-            {
-                standIn.Start();
-                var location = new Location { Title = "Shop", Type = InstallationTypes.SatelliteCloudInstallation };
-                location.CreateNewGroup();
-                var hub = new SatelliteCloud { Name = "Hall", SerialNumber = "2A", IsProvisioned = true, LongAddress = 0x0011223344556677UL };
-                DeviceEntityHelper.AttachNewDevice(location, hub);
-                var network = new Network(location, false, 25) { ParentDeviceId = hub.Id };
-                hub.Network = network;
-                var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
-                await Assert.ThrowsAsync<ProvisioningException>(() => connection.ConnectAsync(location, 15, false));
-                typeof(CloudHub).GetMethod("AddOrUpdateEntry", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(connection.Registry, new object[] { hub, await Link(standIn, hub, false), await Link(standIn, hub, true), ControlScreens.ControlScreensLocationPublishTests.Session(standIn) });
-                try
-                {
-                    await job(location, network, connection, standIn);
-                }
-                finally
-                {
-                    connection.Registry.Dispose();
-                }
-            }
+            return OnInstallation((location, network, standIn) =>
+                Oblania.Tests.Service.HubProvisioningTests.Connected(location, connection => job(location, network, connection, standIn)));
         }
 
-        static async Task<PanController> Link(DeviceStandIn standIn, SatelliteCloud hub, bool local)
+        /// <summary>An installation with its groups and one provisioned hub on the stand-in the program is pointed at.</summary>
+        static Task OnInstallation(Func<Location, Network, DeviceStandIn, Task> job)
         {
-            var controller = new PanController(new LocalSettings("127.0.0.1", new byte[16]) { Port = standIn.Port, IsReachable = true }) { Name = (local ? "Local for " : "Remote for ") + hub.SerialNumber };
-            await controller.ConnectAsync();
-            controller.LongAddress = hub.LongAddress;
-            if (local)
-                controller.SetAddress(new DeviceAddress(hub.LogicalAddress, 0UL), hub.LogicalAddress, EnumCodec.InterfaceType.Ketranet);
-            else
-                controller.SetAddress(DeviceExtensions.ToDeviceParams(hub));
-            return controller;
+            return Oblania.Tests.Service.HubProvisioningTests.OnStandIn((hub, standIn) =>
+            {
+                hub.Location.CreateNewGroup();
+                return job(hub.Location, hub.Network, standIn);
+            });
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Ioc;
@@ -15,8 +14,8 @@ namespace Oblania.Tests.Screens
     /// <summary>
     /// The device settings' hub IP option (HubIpSettingsViewModel), made by the settings screen for its Hubs mode over
     /// the installation's connection (its hub linked to the device stand-in): Apply, once confirmed, sends the hub the
-    /// fixed address, mask and gateway, and tells it to take them at once. The option's dialogs go through the
-    /// program's messenger (the Bootstrapper's).
+    /// fixed address, mask and gateway, and tells it to take them at once. The screen is the program's factory's (the
+    /// Bootstrapper's), and the option's dialogs go through the program's messenger.
     /// </summary>
     public class DeviceSettingsIpTests
     {
@@ -25,14 +24,13 @@ namespace Oblania.Tests.Screens
         {
             await HubProvisioningTests.WithHub(async (connection, hub, standIn) =>
             {
-                RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+                IDialogService2 factory = HubProvisioningTests.Factory();
                 IMessenger dialogs = SimpleIoc.Default.GetInstance<IMessenger>();
                 OperationErrorViewModel question = null;
                 GeneralSuccessViewModel done = null;
                 dialogs.Register<ConfirmationMessages.ShowDialogMessage>(this, m => question = m.ViewModel as OperationErrorViewModel ?? question);
                 dialogs.Register<MessageDefinitions.ViewModelMessage>(this, m => done = m.ViewModel as GeneralSuccessViewModel ?? done);
-                var store = new Proxy<IPersistenceService>(call => null).Make();
-                var settings = await new ViewModelFactory(null, null, new Messenger(), null, null, null, store).CreateDeviceSettingsAsync(hub.Location, null, connection);
+                var settings = await factory.CreateDeviceSettingsAsync(hub.Location, null, connection);
                 settings.SelectedSettingsMode = "Hubs";
                 settings.Devices.Single().SetSelected(true);
                 var option = settings.Settings.OfType<HubIpSettingsViewModel>().Single();

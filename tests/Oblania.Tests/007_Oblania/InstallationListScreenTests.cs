@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
-using System.Runtime.Serialization;
 using System.Threading;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
@@ -25,10 +24,11 @@ namespace Oblania.Tests.Screens
 {
     /// <summary>
     /// The installation list's create-a-location and Sync All, against the cloud server replacement. The list's channel
-    /// view and the commands' application are the tests' PresentationFramework stand-in; the sync screen's constructor
-    /// takes the UI thread's scheduler, so it is made without it, and the main screen is given it and the services that
-    /// its InitializeAsync sets. The open installation choice's warning shows in the main window.
-    /// Sync All goes the program's way: the list's LocationItemListChanged to the root's handler, the root's
+    /// view and the commands' application are the tests' PresentationFramework stand-in. The screens are the factory's:
+    /// the root module loads its list (CreateInstallationListAsync) and joins it; the main window (its constructor) is
+    /// given its sync screen and the root module's TreeViewRefreshed, the two joins of its InitializeAsync, which reads
+    /// the entry assembly's version that the test host lacks. The open installation choice's warning shows in the main
+    /// window. Sync All goes the program's way: the list's LocationItemListChanged to the root's handler, the root's
     /// TreeViewRefreshed to the main screen's, which runs the sync screen over the list's items.
     /// </summary>
     [Collection("CloudServer")]
@@ -40,14 +40,6 @@ namespace Oblania.Tests.Screens
         {
             this.fixture = fixture;
             Oblania.Tests.Start.ProgramSettings.Set("LocalCloudUrl", fixture.Server.BaseUrl);
-        }
-
-        static T Make<T>(params object[] fields)
-        {
-            var screen = (T)FormatterServices.GetUninitializedObject(typeof(T));
-            for (int i = 0; i < fields.Length; i += 2)
-                typeof(T).GetField((string)fields[i], BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(screen, fields[i + 1]);
-            return screen;
         }
 
         static TDelegate Handler<TDelegate>(object screen, string method)
@@ -75,10 +67,17 @@ namespace Oblania.Tests.Screens
                     new NameValueCollection { { "content", new JArray(new JObject { ["id"] = shop.Id, ["title"] = "Shop upstairs",
                         ["is_active"] = true, ["updated_at"] = ServerTime.Now.AddMinutes(1) }).ToString() } });
 
+            // The sync screen takes the UI thread's scheduler: the test's thread is given a context (as SyncScreenTests).
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
             var messenger = new Messenger();
-            // As the factory makes it (the Bootstrapper's IDataService); its InitializeAsync's channels and hub step aren't reached.
-            var list = new InstallationListViewModel(new InstallationTreeItemFactory(), messenger, store, service, null);
-            Task.Run(() => list.RefreshCurrentUserAsync()).Wait();
+            var factory = new ViewModelFactory(null, null, messenger, service, new InstallationTreeItemFactory(), null, store);
+            var main = new InstallationSyncViewModel(messenger, factory, service, store);
+            var rootModule = factory.CreateInstallationRootModuleAsync(store).Result;
+            var syncScreen = factory.CreateSyncAsync(messenger).Result;
+            typeof(InstallationSyncViewModel).GetField("syncModule", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, syncScreen);
+            rootModule.TreeViewRefreshed += Handler<Action<FilterableTreeViewModel>>(main, "OnSyncTreeRequested");
+            Task.Run(() => rootModule.LoadInstallationListAsync()).Wait();
+            InstallationListViewModel list = rootModule.installationList;
             Assert.True(list.HasInternetAccess);
 
             // GotoLocationCreate, named, an open connection (no hub to ask the city for) chosen.
@@ -97,12 +96,7 @@ namespace Oblania.Tests.Screens
             Assert.Single(created.Levels.Single().Rooms);
             Assert.Equal(2, list.LocationItemList.RootNode.Children.Count);
 
-            // GotoSyncAllLocations, joined as the program joins the list, the root module and the main screen.
-            var syncScreen = Make<OblaniaSyncViewModel>("_SyncService", service, "_PersistenceService", store, "_uiThreadScheduler", TaskScheduler.Default);
-            var main = Make<InstallationSyncViewModel>("applicationService", service, "syncModule", syncScreen);
-            var rootModule = new InstallationRootModuleViewModel(null, messenger, store);
-            list.LocationItemListChanged += Handler<Action<FilterableTreeViewModel>>(rootModule, "OnTreeModuleRemoved");
-            rootModule.TreeViewRefreshed += Handler<Action<FilterableTreeViewModel>>(main, "OnSyncTreeRequested");
+            // GotoSyncAllLocations.
             var synced = new ManualResetEventSlim();
             syncScreen.LocationsSynced += synced.Set;
 

@@ -196,11 +196,12 @@ namespace Oblania.MockUp.Modules.Common
             }
 
             var satellites = new HashSet<Satellite>();
-            // RGBW and RGBWW lamps each get their own node. Every other lamp is shown through its
-            // satellite, one node per satellite however many of its lamps are in the group.
+            // RGBW and RGBWW lamps and lamps without a satellite each get their own node (as
+            // SubItemsCount counts them). Every other lamp is shown through its satellite, one node
+            // per satellite however many of its lamps are in the group.
             foreach (var emitter in RootGroup.Emitters.Select(x => x.Lamp))
             {
-                if (emitter.LampType == LampKind.RGBW || emitter.LampType == LampKind.RGBWW)
+                if (emitter.LampType == LampKind.RGBW || emitter.LampType == LampKind.RGBWW || emitter.Satellite == null)
                 {
                     var groupingTreeItem = await _modulesView.CreateLampItemAsync
                         (emitter, _owner, this, 30);
