@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
@@ -276,7 +277,10 @@ namespace Oblania.Tests.Service
             }
         }
 
-        /// <summary>The program pointed at the stand-in (the LocalHubHost setting) while the job runs.</summary>
+        /// <summary>
+        /// The program pointed at the stand-in (the LocalHubHost setting) while the job runs; the detail screens opened
+        /// meanwhile are closed (Cleanup) after it.
+        /// </summary>
         internal static async Task PointedAt(DeviceStandIn standIn, Func<Task> job)
         {
             Start.ProgramSettings.Set("LocalHubHost", "127.0.0.1:" + standIn.Port);
@@ -286,9 +290,13 @@ namespace Oblania.Tests.Service
             }
             finally
             {
+                details.ForEach(detail => detail.Cleanup());
+                details.Clear();
                 Start.ProgramSettings.Set("LocalHubHost", "");
             }
         }
+
+        static readonly List<InstallationDetailModuleViewModel> details = new List<InstallationDetailModuleViewModel>();
 
         /// <summary>The installation's connection as the program's factory makes it, opened on the location.</summary>
         internal static async Task Connected(Location location, Func<InstallationConnection, Task> job)
@@ -313,6 +321,7 @@ namespace Oblania.Tests.Service
         internal static async Task<InstallationDetailModuleViewModel> OpenDetail(Location location)
         {
             var detail = await Factory().CreateInstallationDetailAsync(location, SimpleIoc.Default.GetInstance<IPersistenceService>(), 0, null);
+            details.Add(detail);
             await detail.RefreshAsync();
             return detail;
         }
