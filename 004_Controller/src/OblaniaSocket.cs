@@ -194,9 +194,12 @@ public class SocketChannel : CommandChannel
                 byte[] headerBuffer = new byte[4];
                 try
                 {
-                    // The return value is not checked, so a short read leaves the rest of the
-                    // header buffer as zeros.
-                    stream.Read(headerBuffer, 0, 4); // Read in the first four bytes
+                    // A short read leaves the rest of the header buffer as zeros; a read of
+                    // nothing is the hub closing the link, a read failure like any other.
+                    if (stream.Read(headerBuffer, 0, 4) == 0) // Read in the first four bytes
+                    {
+                        throw new System.IO.IOException("The link was closed by the hub.");
+                    }
                     HidPacket header = HidPacket.Parse(headerBuffer);
                     if (header.TcpCommandByte == 0xAB)
                     {
