@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
@@ -20,16 +19,9 @@ namespace Oblania.Tests.ControlScreens
         {
             var location = new Location();
             var messenger = new Messenger();
-            var saved = new List<LightContentCategory>();
-            var store = new Proxy<IPersistenceService>(call =>
-            {
-                if (call.MethodName == "SavePrivateContentAsync")
-                {
-                    saved.Add((LightContentCategory)call.Args[0]);
-                    return Task.FromResult(new PersistenceResult<LightContentCategory>((LightContentCategory)call.Args[0], PersistenceStatus.Successful, PersistenceAction.Save));
-                }
-                return call.MethodName.EndsWith("ContentAsync") ? Task.FromResult(Enumerable.Empty<PersistenceResult<LightContentCategory>>()) : (object)null;
-            }).Make();
+            var store = new PersistenceService(Oblania.Data.Endpoint.Test);
+            // The user's stored content starts empty.
+            await store.SavePrivateContentAsync(new LightContentCategory { IsPublic = false });
             var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
             var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
             var lighting = new LightingViewModel(location, connection, null, null, messenger, store);
@@ -46,7 +38,9 @@ namespace Oblania.Tests.ControlScreens
             Assert.False(copy.IsPublic);
             Assert.True(preset.IsPublic);
             Assert.Equal(new object[] { "Sunset", 70.0, 0.5 }, new object[] { copy.Title, copy.Intensity, copy.XValue });
-            Assert.Contains(copy, Assert.Single(saved).LightContent);
+            // The stored user content holds the copy.
+            LightContent stored = Assert.Single(Assert.Single((await store.LoadPrivateContentAsync()).Select(r => r.Item)).LightContent);
+            Assert.Equal(new object[] { copy.Id, "Sunset", 70.0, 0.5, false }, new object[] { stored.Id, stored.Title, stored.Intensity, stored.XValue, stored.IsPublic });
             Assert.Same(copy, director.UserLightContentCategory.Single().LightContent);
         }
     }

@@ -242,8 +242,7 @@ namespace Oblania.Tests.ControlScreens
         /// </summary>
         internal static async Task<Screens> Open(Location location, Messenger messenger)
         {
-            IPersistenceService store = new Proxy<IPersistenceService>(call => call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null)
-                : call.MethodName.EndsWith("ContentAsync") ? Task.FromResult(Enumerable.Empty<PersistenceResult<LightContentCategory>>()) : (object)null).Make();
+            IPersistenceService store = new PersistenceService(Oblania.Data.Endpoint.Test);
             var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
             var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
             InstallationDetailModuleViewModel detail = await ControlScreensLampTests.Detail(factory, location, messenger, connection, store);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
@@ -126,8 +127,7 @@ namespace Oblania.Tests.ControlScreens
         static async Task<SceneBuilderControlViewModel> Open(Location location, Messenger messenger)
         {
             RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
-            var store = new Proxy<IPersistenceService>(call => call.MethodName.EndsWith("ContentAsync")
-                ? Task.FromResult(Enumerable.Empty<PersistenceResult<LightContentCategory>>()) : (object)null).Make();
+            var store = SimpleIoc.Default.GetInstance<IPersistenceService>();
             var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
             var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
             var detail = new InstallationDetailModuleViewModel(null, messenger, factory, null, location, store, 0, null);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
@@ -34,7 +33,7 @@ namespace Oblania.Tests.Screens
                 var lamp = NewLamp(location, 0x0011223344556699UL, "1234567890");
                 HoldLampVersions(standIn);
 
-                Assert.True(await Provision(location, network, connection, lamp, group));
+                Assert.True(await Provision(location, connection, lamp, group));
 
                 Assert.Contains(lamp, group.Lamps);
                 Assert.Equal(Device.DeviceStatus.Provisioned, lamp.Status);
@@ -61,7 +60,7 @@ namespace Oblania.Tests.Screens
                 var profile = new DeviceProfile(0, new byte[10], 2, names.Concat(Enumerable.Range(0, 10).Select(i => new ShortBlock2(0, new byte[16]))).ToArray());
                 standIn.Hold("kOpcodeType_GetFaceplateFactorySettings", new FaceplateEntry(0, profile).ToBytes());
 
-                Assert.True(await Provision(location, network, connection, keypad, group));
+                Assert.True(await Provision(location, connection, keypad, group));
 
                 Assert.Same(group, keypad.OrganizationalGroup);
                 Assert.Equal(new[] { "Open", "Close", "Scene 3", "Scene 4", "Scene 5" }, keypad.Buttons.OrderBy(b => b.BtnNum).Take(5).Select(b => b.Name));
@@ -84,7 +83,7 @@ namespace Oblania.Tests.Screens
                 HoldX2Faceplate(standIn, 2, 6);
                 standIn.Hold("kOpcodeType_GetHardwareInterfaceConfiguration", new HardwareInterfaceConfiguration(1, 1).ToBytes());
 
-                Assert.True(await Provision(location, network, connection, keypad, group));
+                Assert.True(await Provision(location, connection, keypad, group));
 
                 Assert.Equal(eBeastKeyPadtype.Simple1, keypad.FaceplateType);
                 Assert.Equal(7, keypad.X2Color);
@@ -120,7 +119,7 @@ namespace Oblania.Tests.Screens
                 standIn.Hold("kOpcodeType_ReadWriteMemory", new CountedBytesRecord(8, new byte[CountedBytesRecord.MaxDataLength]).ToBytes());
                 standIn.Hold("kOpcodeType_GetLinearSerialNumber", new FixedByteBlock(Padded("6234567890", 10)).ToBytes(), new PortNumber(1).ToBytes());
 
-                Assert.True(await Provision(location, network, connection, satellite, group));
+                Assert.True(await Provision(location, connection, satellite, group));
 
                 var linears = satellite.ProvisionedLamps.OrderBy(l => l.Channel).ToList();
                 Assert.Equal(new[] { "5234567890", "6234567890" }, linears.Select(l => l.SerialNumber));
@@ -301,17 +300,20 @@ namespace Oblania.Tests.Screens
         /// <summary>
         /// The organization screen's ProvisionDevices step for one device (TryMoveDeviceAsync: its join to the target
         /// network, then its groups), the device listed as discovered and the group as the installation's tree lists
-        /// it. The screen is made as the factory makes it, without its InitializeAsync (which lists the hubs in WPF's
-        /// channel views, which Mono can't load).
+        /// it. The screen is the factory's; its Add Devices (StartNewDiscoveryCommand) makes the installation's one hub's
+        /// network the target and runs a discovery on it.
         /// </summary>
-        static async Task<bool> Provision(Location location, Network network, InstallationConnection connection, Device device, Group group)
+        static async Task<bool> Provision(Location location, InstallationConnection connection, Device device, Group group)
         {
             RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
             var messenger = new Messenger();
             var store = new PersistenceService(Oblania.Data.Endpoint.Test);
             var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
-            var organization = new OrganizationViewModel(messenger, factory, location, connection, store, null);
-            typeof(OrganizationViewModel).GetField("targetNetwork", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(organization, network);
+            OrganizationViewModel organization = await factory.CreateOrganizationAsync(location, connection, store, null);
+            bool discovered = false;
+            organization.PropertyChanged += (s, e) => discovered |= e.PropertyName == nameof(OrganizationViewModel.ShowFinishProvisioningPopup) && organization.ShowFinishProvisioningPopup;
+            organization.StartNewDiscoveryCommand.Execute(null);
+            Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => discovered), "no discovery on the hub's network");
             await organization.UpdateDiscoveryListAsync(new[] { device });
             var item = organization.DiscoveryListVM.RootNode.Children.OfType<DeviceTreeItem>().Single(i => i.Device == device);
             var tree = new FilterableTreeViewModel();

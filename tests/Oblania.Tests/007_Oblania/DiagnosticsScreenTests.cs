@@ -28,12 +28,7 @@ namespace Oblania.Tests.Screens
             {
                 var satellite = new Satellite(location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 5, IsProvisioned = true, Network = network, SerialNumber = "4234567890" };
                 var lamp = new Lamp(location) { LampType = LampType.Linear, Satellite = satellite, Channel = 3, LongAddress = 0x00112233445566B0UL, SerialNumber = "5234567890", IsProvisioned = true, EmberVersion = "1.9.0+0" };
-                var events = new List<string>();
-                var store = new Proxy<IPersistenceService>(call =>
-                {
-                    if (call.MethodName.StartsWith("Create")) events.Add(call.MethodName + " " + call.Args[0]);
-                    return call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null) : null;
-                }).Make();
+                var store = new PersistenceService(Oblania.Data.Endpoint.Test);
                 // What the devices hold: their stack's version and their neighbour table (the satellite, heard well).
                 standIn.Hold("kSetupCommandType_GetVersionInfo", DeviceProvisioningTests.Version(1, 9, 0));
                 standIn.Hold("kOpcodeType_DiagnosticReadNeighborTableEntry", new Oblania.Generated.DiagnosticReadNeighborTableEntryResponsePayload(
@@ -55,12 +50,14 @@ namespace Oblania.Tests.Screens
                 diagnostics.ExecuteDiagnosticsCommand.Execute(null);
 
                 Assert.True(await ControlScreensLampTests.Eventually(() => diagnostics.ShowResults));
-                Assert.False(diagnostics.SomethingWentWrong, string.Join("\n", events));
+                // The events the run stored for the installation.
+                List<Event> events = (await store.LoadAllEventsAsync()).Select(r => r.Item).Where(e => e != null && e.LocationId == location.Id).ToList();
+                Assert.False(diagnostics.SomethingWentWrong, string.Join("\n", events.Select(e => e.EventType + " " + e.EventData)));
                 Assert.True(lamp.BrownoutState);
                 Assert.Equal("True,812,300,2,4100,5,", lamp.Diagnostics.LinearLineSense);
                 Assert.Equal(DiagAlerts.LowVoltageDetected, satellite.Diagnostics.Alert);
                 // The brownout is the run's one event.
-                Assert.Equal(new[] { "CreateEvent Diagnostics" }, events);
+                Assert.Equal(new[] { Event.EventTypes.Diagnostics }, events.Select(e => e.EventType).ToArray());
             });
         }
     }
