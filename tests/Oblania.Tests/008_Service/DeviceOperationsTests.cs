@@ -45,12 +45,14 @@ namespace Oblania.Tests.Service
                 var satellite = new Satellite(location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 5, IsProvisioned = true, Network = network };
                 // The satellite reports logical address 7.
                 standIn.Hold("kSetupCommandType_GetSatelliteParams", new SatelliteEntry(new SatelliteRecord(7, default(EnumCodec.TSatelliteType), 0, 0, 0, 0, 0, 0, 0, 0, 0)).ToBytes());
+                int before = standIn.Received.Count;
 
                 await connection.Diagnostics.UpdateCpuStatusAsync(satellite);
 
+                var received = standIn.Received.Skip(before).ToList();
                 Assert.Equal(new[] { "kSetupCommandType_GetSatelliteParams", "kSetupCommandType_SetLogical", "kOpcodeType_GetZBMACs" },
-                    standIn.Received.Select(c => c.Key).ToArray());
-                Assert.Equal(new byte[] { 0, 5 }, standIn.Received[1].Value.Take(2).ToArray());
+                    received.Select(c => c.Key).ToArray());
+                Assert.Equal(new byte[] { 0, 5 }, received[1].Value.Take(2).ToArray());
             });
         }
 
@@ -60,12 +62,13 @@ namespace Oblania.Tests.Service
             return HubLinks.WithHub(async (location, network, connection, standIn) =>
             {
                 var satellite = new Satellite(location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 5, IsProvisioned = true, Network = network };
+                int before = standIn.Received.Count;
 
                 await connection.Devices.UpdateDeviceStatusAsync(location, satellite, null);
 
-                var command = Assert.Single(standIn.Received);
+                var command = Assert.Single(standIn.Received.Skip(before));
                 Assert.Equal("kOpcodeType_GetCpuStatus", command.Key);
-                Assert.Equal(EnumCodec.MessageType.kMessageType_Unicast, standIn.Routes[0].Key);
+                Assert.Equal(EnumCodec.MessageType.kMessageType_Unicast, standIn.Routes[before].Key);
             });
         }
     }

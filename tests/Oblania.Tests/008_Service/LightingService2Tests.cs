@@ -35,15 +35,16 @@ namespace Oblania.Tests.Service
             await HubLinks.WithHub(async (location, network, connection, standIn) =>
             {
                 var lamp = new Lamp(location) { LampType = LampType.Bulb, LongAddress = 0x0102030405060708UL, LogicalAddress = 9, Network = network };
+                int before = standIn.Received.Count;
 
                 var failures = await connection.CommandService.ApplyToLampsAsync(new[] { lamp });
 
                 Assert.Empty(failures);
                 // The lamp's hub is checked (its heartbeat) first.
-                var names = standIn.Received.Select(c => c.Key).ToList();
-                Assert.Equal(new[] { "kOpcodeType_NoOp", "kOpcodeType_ControlSetMasterBrightness", "kOpcodeType_ControlSetLampState" }, names);
+                var received = standIn.Received.Skip(before).ToList();
+                Assert.Equal(new[] { "kOpcodeType_NoOp", "kOpcodeType_ControlSetMasterBrightness", "kOpcodeType_ControlSetLampState" }, received.Select(c => c.Key).ToList());
                 var master = new NestedStatePayload();
-                master.deserialize(standIn.Received[1].Value, 0);
+                master.deserialize(received[1].Value, 0);
                 Assert.Equal(65535, master.Configuration.Identity.Id);
                 Assert.Equal(EnumCodec.SetMasterOptions.kSetMasterOptions_Apply, master.Configuration.Options);
             });
@@ -58,12 +59,13 @@ namespace Oblania.Tests.Service
                 var lamp = new Lamp(location) { LampType = LampType.Bulb, LongAddress = 0x0102030405060708UL, LogicalAddress = 9, Network = network, IsProvisioned = true };
                 lamp.AddEmitter(new Emitter(location));
                 group.AddEmitters(lamp.Emitters);
+                int before = standIn.Received.Count;
 
                 await connection.CommandService.SetGroupContentAsync(group, new LightContent { XValue = 0.4, YValue = 0.35, Intensity = 50, IsOn = false });
 
                 var setting = LampStateRequest.FromBytes(Assert.Single(standIn.Received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
                 Assert.Equal(DeviceExtensions.ToIntensity(0).Level, setting.Target.Payload.Id);
-                var route = Assert.Single(standIn.Routes);
+                var route = Assert.Single(standIn.Routes.Skip(before));
                 Assert.Equal(EnumCodec.MessageType.kMessageType_Groupcast, route.Key);
                 var header = DualWordPayload.Parse(route.Value);
                 Assert.Equal(0xFFFF, header.FirstWord);
@@ -76,11 +78,13 @@ namespace Oblania.Tests.Service
         {
             await HubLinks.WithHub(async (location, network, connection, standIn) =>
             {
+                int before = standIn.Received.Count;
+
                 await connection.CommandService.SetLightContentAsync(new LightContent { XValue = 0.4, YValue = 0.35, Intensity = 80, IsOn = true }, null, false, 0, 0, false);
 
                 var setting = LampStateRequest.FromBytes(Assert.Single(standIn.Received, c => c.Key == "kOpcodeType_ControlSetLampState").Value);
                 Assert.False(setting.Options.HasFlag(EnumCodec.SetLampStateOptions.BacklightState));
-                var route = Assert.Single(standIn.Routes);
+                var route = Assert.Single(standIn.Routes.Skip(before));
                 Assert.Equal(EnumCodec.MessageType.kMessageType_Broadcast, route.Key);
                 Assert.Equal(0xFFFF, WordPayload.Parse(route.Value).Word);
             });
