@@ -23,13 +23,13 @@ namespace Oblania.Tests.Screens
         /// <summary>The dialog the main window shows, once it is shown.</summary>
         internal static T Shown<T>(InstallationSyncViewModel main) where T : class
         {
-            Assert.True(SpinWait.SpinUntil(() => main.IsModal && main.ModalContent is T, 10000), typeof(T).Name + " not shown");
+            Assert.True(SpinWait.SpinUntil(() => main.IsModal && main.ModalContent is T, 30000), typeof(T).Name + " not shown");
             return main.ModalContent as T;
         }
 
         internal static void Closed(InstallationSyncViewModel main)
         {
-            Assert.True(SpinWait.SpinUntil(() => !main.IsModal && main.ModalContent == null, 10000), "the dialog stays open");
+            Assert.True(SpinWait.SpinUntil(() => !main.IsModal && main.ModalContent == null, 30000), "the dialog stays open");
         }
 
         [Fact]

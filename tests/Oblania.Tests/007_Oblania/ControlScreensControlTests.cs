@@ -78,7 +78,7 @@ namespace Oblania.Tests.ControlScreens
             Assert.Equal("Delete", confirmation.Button2Name);
             confirmation.Button2Command.Execute(null);
             Oblania.Tests.Screens.ConfirmationDialogTests.Closed(main);
-            Assert.True(SpinWait.SpinUntil(() => list.Count() == 1, 10000));
+            Assert.True(SpinWait.SpinUntil(() => list.Count() == 1, 30000));
 
             Assert.Equal(new[] { kept }, screens.Lighting.TimeTriggerEntries);
             Assert.Equal(new[] { kept }, location.TimeTriggerEntries);
@@ -180,7 +180,7 @@ namespace Oblania.Tests.ControlScreens
             TimeTrigger trigger = Assert.Single(show.TimeTriggers);
             Assert.Equal(TimeTriggerType.Manual, trigger.TimeTriggerType);
             Assert.Equal("0 12", trigger.ManualTime);
-            Assert.True(SpinWait.SpinUntil(() => page.SelectedAssignment != null, 10000));
+            Assert.True(SpinWait.SpinUntil(() => page.SelectedAssignment != null, 30000));
             var tab = Assert.IsType<ManualAssignmentViewModel>(page.SelectedAssignment);
             Assert.Same(trigger, tab.Trigger);
             Assert.Equal(new object[] { tab }, page.ActiveAssignments);

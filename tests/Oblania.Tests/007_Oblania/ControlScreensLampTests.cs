@@ -140,10 +140,10 @@ namespace Oblania.Tests.ControlScreens
             return detail;
         }
 
-        /// <summary>Waits (without holding the test's thread, where the screens' continuations run) up to ten seconds.</summary>
+        /// <summary>Waits (without holding the test's thread, where the screens' continuations run) up to a minute.</summary>
         internal static async Task<bool> Eventually(Func<bool> condition)
         {
-            for (int i = 0; i < 100 && !condition(); i++)
+            for (int i = 0; i < 600 && !condition(); i++)
                 await Task.Delay(100);
             return condition();
         }

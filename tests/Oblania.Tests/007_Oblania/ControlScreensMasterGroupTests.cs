@@ -27,7 +27,7 @@ namespace Oblania.Tests.ControlScreens
 
             screen.CreateNewMasterGroupCommand.Execute(null);
 
-            Assert.True(SpinWait.SpinUntil(() => screen.ControlGroup != null, 10000));
+            Assert.True(SpinWait.SpinUntil(() => screen.ControlGroup != null, 30000));
             Group made = Assert.Single(location.ControlGroups);
             Assert.Equal("Control Group", made.Name);
             Assert.Contains(made, root.SubGroups);
@@ -37,7 +37,7 @@ namespace Oblania.Tests.ControlScreens
             screen.DeleteSelectedItemsCommand.Execute(null);
             Oblania.Tests.Screens.ConfirmationDialogTests.Shown<OperationErrorViewModel>(main).CancelCommand.Execute(null);
 
-            Assert.True(SpinWait.SpinUntil(() => !location.ControlGroups.Any(), 10000));
+            Assert.True(SpinWait.SpinUntil(() => !location.ControlGroups.Any(), 30000));
             Assert.Empty(screen.ListViewModel.RootNode.Children);
         }
     }

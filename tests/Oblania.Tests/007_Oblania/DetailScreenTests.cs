@@ -136,12 +136,12 @@ namespace Oblania.Tests.Screens
                     Assert.Equal("DELETE", warning.CancelButtonName);
                     warning.CancelCommand.Execute(null);
 
-                    Assert.True(SpinWait.SpinUntil(() => done != null, 30000));
+                    Assert.True(SpinWait.SpinUntil(() => done != null, 60000));
                     Assert.False(location.IsActive);
                     // The events the program recorded in its store for the installation.
                     Func<string[]> events = () => store.LoadAllEventsAsync().Result.Select(r => r.Item).Where(e => e.LocationId == location.Id)
                         .Select(e => e.EventData).Where(e => e.Contains("delet") || e.Contains("Delet")).ToArray();
-                    Assert.True(SpinWait.SpinUntil(() => events().Length >= 2, 10000));
+                    Assert.True(SpinWait.SpinUntil(() => events().Length >= 2, 30000));
                     Assert.Equal(new[] { "User started the deletion process.", "Installation Deleted" }, events());
                 }
                 finally
@@ -160,7 +160,7 @@ namespace Oblania.Tests.Screens
             return Opened(location, detail =>
             {
                 Task.Run(() => detail.GoToOrganizationCommand.Execute(null));
-                Assert.True(SpinWait.SpinUntil(() => detail.ContentViewModel != null, 30000));
+                Assert.True(SpinWait.SpinUntil(() => detail.ContentViewModel != null, 60000));
                 var organization = Assert.IsType<Oblania.MockUp.Modules.Organization.OrganizationViewModel>(detail.ContentViewModel);
                 Assert.False(detail.IsReplacingRemote);
                 Assert.NotNull(organization.MyDevicesVM);

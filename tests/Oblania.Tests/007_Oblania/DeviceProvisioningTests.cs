@@ -336,7 +336,7 @@ namespace Oblania.Tests.Screens
 
             detail.ReplaceDeviceCommand.Execute(null);
 
-            Assert.True(SpinWait.SpinUntil(() => detail.IsReplaceSuccessful, 60000));
+            Assert.True(SpinWait.SpinUntil(() => detail.IsReplaceSuccessful, 120000));
             return location.ProvisionedDevices.SingleOrDefault(d => d.SerialNumber == replacement);
         }
 

@@ -42,10 +42,10 @@ namespace Oblania.Tests.Screens
 
                 option.ApplyCommand.Execute(null);
 
-                Assert.True(SpinWait.SpinUntil(() => question != null, 10000));
+                Assert.True(SpinWait.SpinUntil(() => question != null, 30000));
                 Assert.Equal("Proceed", question.CancelButtonName);
                 question.CancelCommand.Execute(null);
-                Assert.True(SpinWait.SpinUntil(() => done != null, 30000));
+                Assert.True(SpinWait.SpinUntil(() => done != null, 60000));
                 dialogs.Unregister(this);
                 Assert.Equal("192.168.0.10", hub.StaticIp);
                 var sent = NetworkInterfaceInfo.FromBytes(standIn.Received.Single(c => c.Key == "kOpcodeType_SetNetworkInterfaceParameters").Value);

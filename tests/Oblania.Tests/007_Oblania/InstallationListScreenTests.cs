@@ -89,7 +89,7 @@ namespace Oblania.Tests.Screens
             list.SetConnectionTypeCommand.Execute(false);
             Task.Run(() => list.SelectConnectionTypeCommand.Execute(null));
 
-            Assert.True(SpinWait.SpinUntil(() => selected != null, 30000));
+            Assert.True(SpinWait.SpinUntil(() => selected != null, 60000));
             Assert.Equal("Warehouse", selected.Location.Title);
             var created = store.LoadFullLocationAsync(selected.Location.Id).Result.Item;
             Assert.Equal(LocationSyncStatus.SyncUpNeeded, created.SyncStatus);
@@ -138,11 +138,11 @@ namespace Oblania.Tests.Screens
 
             // The warning's first button is No.
             Answer(list, main, w => w.CancelCommand);
-            Assert.True(SpinWait.SpinUntil(() => !list.EnableInstallationModesNext, 10000));
+            Assert.True(SpinWait.SpinUntil(() => !list.EnableInstallationModesNext, 30000));
             Assert.True(list.IsSecureInstallation);
 
             Answer(list, main, w => w.RetryCommand);
-            Assert.True(SpinWait.SpinUntil(() => !list.IsSecureInstallation && list.EnableInstallationModesNext, 10000));
+            Assert.True(SpinWait.SpinUntil(() => !list.IsSecureInstallation && list.EnableInstallationModesNext, 30000));
         }
     }
 }

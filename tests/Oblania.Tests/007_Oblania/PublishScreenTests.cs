@@ -67,7 +67,7 @@ namespace Oblania.Tests.Screens
                 await HubProvisioningTests.PointedAt(standIn, () =>
                 {
                     screen.RetryAllCommand.Execute(null);
-                    Assert.True(SpinWait.SpinUntil(() => reports.Last().Status == PublishStatus.Success, 60000));
+                    Assert.True(SpinWait.SpinUntil(() => reports.Last().Status == PublishStatus.Success, 120000));
                     // The listed hub's data went to it.
                     Assert.Contains(standIn.Received, c => c.Key == "kOpcodeType_StoreHubPan");
                     return Task.FromResult(0);

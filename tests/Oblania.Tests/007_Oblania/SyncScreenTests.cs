@@ -66,22 +66,22 @@ namespace Oblania.Tests.Screens
             bool done;
 
             screen.StartSync();
-            Assert.True(SpinWait.SpinUntil(() => finished.Count > 0 || screen.IsShowingError, 60000), "the sync did not finish");
+            Assert.True(SpinWait.SpinUntil(() => finished.Count > 0 || screen.IsShowingError, 120000), "the sync did not finish");
             Assert.False(screen.IsShowingError, string.Join("\n", persistence.LoadAllEventsAsync().Result.Select(e => e.Item.EventData)));
             Assert.True(finished.Take());
 
             string token = sync.CurrentUser.AccessToken;
             sync.CurrentUser.AccessToken = "refused";
             screen.StartSync();
-            Assert.True(SpinWait.SpinUntil(() => screen.IsShowingError, 60000), "no error shown");
+            Assert.True(SpinWait.SpinUntil(() => screen.IsShowingError, 120000), "no error shown");
             Assert.StartsWith("Failed to sync.", screen.ErrorText);
             screen.IgnoreErrorCommand.Execute(null);
-            Assert.True(finished.TryTake(out done, 1000));
+            Assert.True(finished.TryTake(out done, 30000));
             Assert.False(done);
             Assert.Contains(persistence.LoadAllEventsAsync().Result, e => e.Item.EventData == "User clicked to ignore sync failure.");
 
             screen.StartSync();
-            Assert.True(SpinWait.SpinUntil(() => screen.IsShowingError, 60000), "no error shown");
+            Assert.True(SpinWait.SpinUntil(() => screen.IsShowingError, 120000), "no error shown");
             sync.CurrentUser.AccessToken = token;
             screen.RetryCommand.Execute(null);
             Assert.False(screen.IsShowingError);

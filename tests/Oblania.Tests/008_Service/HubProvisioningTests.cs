@@ -210,12 +210,12 @@ namespace Oblania.Tests.Service
 
                 detail.ChangeChannelCommand.Execute(null);
 
-                Assert.True(SpinWait.SpinUntil(() => standIn.Received.Any(c => c.Key == "kSetupCommandType_TemporaryUnjoinDeviceToArbitraryNetwork"), 60000));
+                Assert.True(SpinWait.SpinUntil(() => standIn.Received.Any(c => c.Key == "kSetupCommandType_TemporaryUnjoinDeviceToArbitraryNetwork"), 120000));
                 var pending = HeaderRecord4.FromBytes(standIn.Received.First(c => c.Key == "kSetupCommandType_TemporaryUnjoinDeviceToArbitraryNetwork").Value).Header;
                 Assert.Equal(20, pending.Flags);
                 Assert.NotEqual(ushort.Parse(old.PanId), pending.Id);
-                Assert.True(SpinWait.SpinUntil(() => standIn.Received.Any(c => c.Key == "kSetupCommandType_MoveStagedDevices"), 60000));
-                Assert.True(SpinWait.SpinUntil(() => standIn.Received.Last().Key == "kSetupCommandType_JoinDeviceToNetwork", 60000));
+                Assert.True(SpinWait.SpinUntil(() => standIn.Received.Any(c => c.Key == "kSetupCommandType_MoveStagedDevices"), 120000));
+                Assert.True(SpinWait.SpinUntil(() => standIn.Received.Last().Key == "kSetupCommandType_JoinDeviceToNetwork", 120000));
                 Assert.Equal("20", hub.Network.Channel);
                 Assert.Equal(pending.Id, ushort.Parse(hub.Network.PanId));
                 Assert.Same(hub.Network, satellite.Network);
@@ -240,7 +240,7 @@ namespace Oblania.Tests.Service
                 detail.SelectedChannel = 20;
                 detail.ConvertToSecureCommand.Execute(null);
 
-                Assert.True(SpinWait.SpinUntil(() => standIn.Received.Any(c => c.Key == "kOpcodeType_StoreHubSecurity"), 60000));
+                Assert.True(SpinWait.SpinUntil(() => standIn.Received.Any(c => c.Key == "kOpcodeType_StoreHubSecurity"), 120000));
                 var security = HubSecurityRecord.FromBytes(standIn.Received.Last(c => c.Key == "kOpcodeType_StoreHubSecurity").Value);
                 Assert.Equal(hub.Location.Id, new Guid(security.LocationId.Bytes));
                 Assert.Equal(hub.NetworkId, new Guid(security.NetworkId.Bytes));

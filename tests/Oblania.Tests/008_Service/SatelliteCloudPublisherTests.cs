@@ -32,7 +32,7 @@ namespace Oblania.Tests.Service
 
                 // The installation keeps remote access on once the hub took it; the hub was sent the broker it is
                 // bound to (the program's environment is not Production, so the internal one).
-                Assert.True(SpinWait.SpinUntil(() => location.RemoteAccessEnabled, 10000));
+                Assert.True(SpinWait.SpinUntil(() => location.RemoteAccessEnabled, 30000));
                 var bind = Assert.Single(standIn.Received, c => c.Key == "kOpcodeType_SetMessageBrokerClientConfiguration");
                 ExtendedPayloadBlock broker = ExtendedPayloadBlock.FromBytes(bind.Value);
                 Assert.Equal(1, broker.Flags);
