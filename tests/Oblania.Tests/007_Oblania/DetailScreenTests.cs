@@ -142,7 +142,8 @@ namespace Oblania.Tests.Screens
                     Func<string[]> events = () => store.LoadAllEventsAsync().Result.Select(r => r.Item).Where(e => e.LocationId == location.Id)
                         .Select(e => e.EventData).Where(e => e.Contains("delet") || e.Contains("Delet")).ToArray();
                     Assert.True(SpinWait.SpinUntil(() => events().Length >= 2, 30000));
-                    Assert.Equal(new[] { "User started the deletion process.", "Installation Deleted" }, events());
+                    // The store gives its events back in no set order.
+                    Assert.Equal(new[] { "Installation Deleted", "User started the deletion process." }, events().OrderBy(e => e));
                 }
                 finally
                 {
