@@ -3,8 +3,8 @@ using Oblania.Data.Entities;
 /// <summary>
 /// Builds a CloudController's services over its registry (its renamed twin is ProtocolSessionFactory, which
 /// DeviceHub builds its services with): the simulated pieces for a controller whose clouds all count as active
-/// (a sync's), else the real ones; the lamps' groups and the enablement checks are always the real ones, and
-/// the cloud manager (SatelliteCloudPublisher) is built for a hub registry only.
+/// (a sync's), else the real ones; the provisioning, the lamps' groups and the enablement checks are always the
+/// real ones, and the cloud manager (SatelliteCloudPublisher) is built for a hub registry only.
 /// </summary>
 public class ControllerBuilder
 {
@@ -24,11 +24,6 @@ public class ControllerBuilder
     /// <summary>The provisioning over the registry's hubs (a hub registry with its cloud session).</summary>
     public ISatelliteProvisioning clidaqilvj(ControllerSession session)
     {
-        if (simulate)
-        {
-            // A simulated controller provisions no devices: it is refused.
-            throw new System.NotSupportedException("A simulated controller has no device provisioning.");
-        }
         if (registry is CloudHub)
         {
             return new NetworkProvisioner(service, registry as CloudHub, location, session);
