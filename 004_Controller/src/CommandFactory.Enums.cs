@@ -1,7 +1,7 @@
 /// <summary>
-/// The addressing words of the command builders' targets (NetworkSettings, ZigbeeAddress,
-/// DeviceDestination): how a target is addressed, its frame option, and the part of the device a
-/// command is for (MessageFactory's requests and targets name it here too).
+/// The addressing words of the command builders' targets: how a target is addressed, its frame
+/// option, and the part of the device a command is for (MessageFactory's requests and targets
+/// name it here too).
 /// </summary>
 public static partial class CommandFactory
 {
@@ -41,8 +41,8 @@ public static partial class CommandFactory
         WIFI,
         Belridor,
         Zigbee = ZIGBEE,
-        // The names 008's hub registry and DeviceExtensions use: the hub's network interface
-        // parameters, and the hub device itself (its device info).
+        // The part of the hub's network interface parameters (its Ethernet interface), and of the
+        // hub device itself (its device info).
         NETWORK_PARAMS = ETHERNET,
         D_GET_DEVICE_INFO = SATELLITE,
         // 008's NetworkProvisioner: a hub's ZigBee (RF4CE) unicast channel.

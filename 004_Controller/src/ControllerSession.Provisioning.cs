@@ -1,6 +1,6 @@
 /// <summary>
-/// The session's account under the names NetworkProvisioner's hub provisioning reads (its settings' account
-/// label and secret).
+/// The session's account as NetworkProvisioner's hub provisioning reads it: its settings' account label
+/// and secret.
 /// </summary>
 public partial class ControllerSession
 {

@@ -24,7 +24,7 @@ public partial class DeviceAddress
 
     public ushort PowerLevel { get; set; }
 
-    /// <summary>The long address under the name a discovery reply's device is stored by.</summary>
+    /// <summary>The long address, the same value as LongAddress (a discovery reply's device is stored by it).</summary>
     public ulong MacAddress { get { return LongAddress; } set { LongAddress = value; } }
 
     /// <summary>

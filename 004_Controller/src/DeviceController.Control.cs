@@ -3,7 +3,7 @@ using Oblania.Types;
 using Opcode = EnumCodec.OpcodeType;
 
 /// <summary>
-/// The lighting screen's calls through a controller (007's LightingViewModel; hidden names kept): content stored on
+/// The lighting screen's calls through a controller (007's LightingViewModel): content stored on
 /// the devices played by its id, and a group's devices switched on or off.
 /// </summary>
 public partial class DeviceController

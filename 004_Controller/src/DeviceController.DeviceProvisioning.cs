@@ -7,7 +7,7 @@ using SetupCommand = EnumCodec.SetupCommand;
 
 /// <summary>
 /// The requests 008's NetworkProvisioner sends through a controller when it assigns a lamp, a keypad or a satellite
-/// to its groups, under the names it calls them by: each the 010 opcode or setup command of its job.
+/// to its groups: each the 010 opcode or setup command of its job.
 /// </summary>
 public partial class DeviceController
 {

@@ -9,7 +9,7 @@ using SetupCommand = EnumCodec.SetupCommand;
 /// <summary>
 /// A device's firmware through the controller: the image transfers 008's FirmwareUpgrader starts
 /// (each an UpgradeOperation: 004's FirmwareUpdater sending the image, then the commit), and the
-/// transfer's steps under the names FirmwareUpdater calls them by. Each step is a setup command of
+/// transfer's steps that FirmwareUpdater sends. Each step is a setup command of
 /// 010 whose record carries it: BeginFirmwareFileTransfer (010's FirmwareInfo: hardware type,
 /// device number, hardware revision, version, file length, CRC-32, page count), the page's begin
 /// (PageHeader), its blocks (DataBlock3), its end (PageAddress; the reply's ledger has a bit for
@@ -212,14 +212,14 @@ public class HardwareVersionResponse : DeviceResponse
     public FirmwareVersion Data { get; private set; }
 }
 
-/// <summary>The link's transport under the name FirmwareUpdater checks its kind by.</summary>
+/// <summary>The link's transport, the same as Channel (FirmwareUpdater checks its kind).</summary>
 public partial class DeviceConnection
 {
     public CommandChannel awvayadffu { get { return Channel; } }
 }
 
 /// <summary>
-/// The readiness flag FirmwareUpdater.IsRemoteReady reads (hidden name kept): the reply's first byte
+/// The readiness flag FirmwareUpdater.IsRemoteReady reads: the reply's first byte
 /// (the store-image reply's, see DeviceController.GetDetails); 0 without a reply.
 /// </summary>
 public partial class DeviceInfoResponse

@@ -248,7 +248,7 @@ public partial class VersionInfoResponse : SetupReplyResponse
 
     /// <summary>
     /// The radio's hardware version, which 008's DeviceOperations reads from this reply: the reply's
-    /// record (010's WrapperRecord over DeviceEntry2) is 010's DeviceInfo3 under other names (the
+    /// record (010's WrapperRecord over DeviceEntry2) is laid out as 010's DeviceInfo3 (the
     /// version as FirmwareVersion2 lays it out, the device type, the build configuration), and the
     /// build configuration (DeviceEntry2.Port) is the hardware version read.
     /// </summary>

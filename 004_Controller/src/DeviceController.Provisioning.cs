@@ -10,8 +10,8 @@ using Opcode = EnumCodec.OpcodeType;
 using SetupCommand = EnumCodec.SetupCommand;
 
 /// <summary>
-/// The provisioning requests 008's NetworkProvisioner sends through a controller, under the names it calls them
-/// by (hidden ones among them): each is the 010 opcode or setup command of its job.
+/// The provisioning requests 008's NetworkProvisioner sends through a controller: each is the 010 opcode or
+/// setup command of its job.
 /// </summary>
 public partial class DeviceController
 {

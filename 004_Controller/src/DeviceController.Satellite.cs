@@ -6,7 +6,7 @@ using Opcode = EnumCodec.OpcodeType;
 
 /// <summary>
 /// The requests 008's SatelliteProvisioner sends through a controller (a device's identity, versions and a
-/// satellite's linears), under the names it calls them by: each the 010 opcode or setup command of its job (the
+/// satellite's linears): each the 010 opcode or setup command of its job (the
 /// provisioning's own in DeviceController.DeviceProvisioning.cs).
 /// </summary>
 public partial class DeviceController

@@ -6,7 +6,7 @@ using SetupCommand = EnumCodec.SetupCommand;
 
 /// <summary>
 /// The requests 008's CloudController sends through a controller (the USB station's steps and the nodes a
-/// controller reaches), under the names it calls them by: each the 010 setup command of its job.
+/// controller reaches): each the 010 setup command of its job.
 /// </summary>
 public partial class DeviceController
 {
@@ -127,8 +127,8 @@ public partial class VersionInfoResponse
 {
     /// <summary>
     /// The version record as 008's CloudController and provisioners read it (the stack's version, the custom
-    /// hardware version): GetVersionInfo's reply (010's WrapperRecord over DeviceEntry2, DeviceInfo3 under
-    /// other names) holds the version (its PacketHeader2, FirmwareVersion2's layout: major, minor, patch,
+    /// hardware version): GetVersionInfo's reply (010's WrapperRecord over DeviceEntry2, laid out as
+    /// DeviceInfo3) holds the version (its PacketHeader2, FirmwareVersion2's layout: major, minor, patch,
     /// build) and the build configuration (its Port), the hardware version (see versionData).
     /// </summary>
     public VersionRecord jfvmalmvbm

@@ -82,13 +82,13 @@ public partial class DeviceConnection : IDisposable
     }
 
     /// <summary>
-    /// The pan a group or broadcast message names: 0xFFFF, any pan (the broadcast pan of 004's
-    /// NetworkSettings and ZigbeeAddress), so the hub's own network takes it.
+    /// The pan a group or broadcast message names: 0xFFFF, any pan (the broadcast pan), so the hub's
+    /// own network takes it.
     /// </summary>
     public const ushort BroadcastPanId = 0xFFFF;
 
     /// <summary>
-    /// The source endpoint a mesh broadcast goes out from (BaseController's SendBroadcast).
+    /// The source endpoint a mesh broadcast goes out from.
     /// </summary>
     public const byte BroadcastSource = 12;
 

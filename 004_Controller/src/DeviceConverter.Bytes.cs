@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// Big-endian byte helpers of DeviceConverter; its address and record conversions are in
-/// DeviceConverter.cs.
+/// Big-endian byte helpers of DeviceConverter.
 /// </summary>
 public static partial class DeviceConverter
 {

@@ -1,12 +1,12 @@
-// The command API names its "where to send" parameter in several ways, and its handler base in two;
-// these are the same types under those names.
+// DevicePath, DeviceTarget and DeviceRoute are a command's target (ebeasttkpr); GeneralResponseHandler
+// is GenericHandler and HandlerStatus the handler base unnshajbiv.
 global using DevicePath = ebeasttkpr;
 global using DeviceTarget = ebeasttkpr;
 global using DeviceRoute = ebeasttkpr;
 global using GeneralResponseHandler = Oblania.Controller.Response.GenericHandler;
 global using HandlerStatus = unnshajbiv;
-// The device facade (DeviceController, ControllerSession) names a device target RoutedMessage and
-// the request it sends Packet2: they are ClientDeviceWrapper and the link's CommandMessage.
+// The device facade's (DeviceController, ControllerSession) device target, RoutedMessage, is a
+// ClientDeviceWrapper, and the request it sends, Packet2, the link's CommandMessage.
 global using RoutedMessage = ClientDeviceWrapper;
 global using Packet2 = CommandMessage;
 // A logic action of a ControllerSession batch is one rule of 010's SetLogic record.

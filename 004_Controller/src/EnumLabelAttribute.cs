@@ -1,7 +1,6 @@
 /// <summary>
 /// The display label of an enum member (ContactState, PortNumber, IoDirection...). It is an
-/// ExtendedDescriptionAttribute under the name these enums use, so EnumUtils reads the label as the
-/// member's description.
+/// ExtendedDescriptionAttribute, so EnumUtils reads the label as the member's description.
 /// </summary>
 public class EnumLabelAttribute : ExtendedDescriptionAttribute
 {

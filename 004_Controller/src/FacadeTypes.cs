@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 
 /// <summary>
-/// A lamp-state or keypad command's channel as the device facade names it: the interface of the
+/// A lamp-state or keypad command's channel in the device facade: the interface of the
 /// device and the index of the lamp or button on it (010's InterfaceRecord carries the two).
 /// </summary>
 public partial class ChannelAddress

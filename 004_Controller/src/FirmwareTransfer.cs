@@ -7,7 +7,7 @@ using System.Threading;
 using Oblania.Generated;
 
 /// <summary>
-/// A firmware image cut the way FirmwareUpdater sends it (hidden names kept): its pages
+/// A firmware image cut the way FirmwareUpdater sends it: its pages
 /// (mxmdgwlmsr), its length (mxmdgwlmss) and its CRC-32 (mxmdgwlmst), the file length and CRC-32
 /// of 010's FirmwareInfo, the record BeginFirmwareFileTransfer carries. A page holds at most 128
 /// blocks, as the page end reply's 16-byte ledger (010's KeyedPacket) has one bit for each; a block
@@ -100,9 +100,8 @@ public static class FirmwareChecksums
 }
 
 /// <summary>
-/// A firmware version under the names FirmwareUpdater reads (its ConfigData2, whose constructor
-/// takes major, minor, patch and build as this one does): major, minor, patch, the bytes 010's
-/// FirmwareInfo sends as the version's major, minor and build.
+/// A firmware version (also ConfigData2, made from major, minor, patch and build): its major,
+/// minor and patch, the bytes 010's FirmwareInfo sends as the version's major, minor and build.
 /// </summary>
 public partial class FirmwareVersion
 {
@@ -137,10 +136,9 @@ public partial class FirmwareUpdater : Oblania.Service.TransferStatus
 
 /// <summary>
 /// One chip's firmware upgrade as the controller runs it (008's FirmwareUpgrader waits on it): 004's
-/// FirmwareUpdater sends the image, then what DeviceFirmwareUpdater (out: its checks name hardware
-/// no 010 type names) does after the transfer for the protocol's chips: release the group's
-/// barrier, fail when the image did not arrive whole, wait for the rest of the group, commit the
-/// image and end. A failure ends with an error status; ErrorCode holds the device's.
+/// FirmwareUpdater sends the image; then, after the transfer, for the protocol's chips: release the
+/// group's barrier, fail when the image did not arrive whole, wait for the rest of the group, commit
+/// the image and end. A failure ends with an error status; ErrorCode holds the device's.
 /// </summary>
 public class UpgradeOperation : FirmwareUpdater
 {

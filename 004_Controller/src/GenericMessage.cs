@@ -5,7 +5,7 @@ global using CommandBody = IRecordSerializer;
 using Oblania.Generated;
 
 /// <summary>
-/// The reply under the names GenericHandlerWithResponse reads it by: its message type and the
+/// A reply's generic message, as GenericHandlerWithResponse reads it: its message type and the
 /// message its bytes decode to.
 /// </summary>
 public partial class MessageHeader

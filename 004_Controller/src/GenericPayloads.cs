@@ -189,6 +189,6 @@ public class TSetTimeTriggerRsp : OpaquePayload { }
 
 namespace Oblania.Controller.Response
 {
-    // Here rather than global: 005's Devices.DeviceStatus is the provisioning state its callers name.
+    // In a namespace, not global, so DeviceStatus elsewhere stays 005's Devices.DeviceStatus (the provisioning state).
     public class DeviceStatus : OpaquePayload { }
 }

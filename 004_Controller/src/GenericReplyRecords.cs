@@ -15,8 +15,8 @@ using System;
 // is carried as it stands, last in its record.
 
 /// <summary>
-/// A reply of one byte: the records below that carry just that value derive from it and name it as
-/// their handlers read it (UShortReply and UIntReply likewise, big-endian).
+/// A reply of one byte: the records below that carry just that value derive from it and read it
+/// through properties of their own (UShortReply and UIntReply likewise, big-endian).
 /// </summary>
 public abstract class ByteReply : IRecordSerializer
 {
@@ -80,7 +80,7 @@ public abstract class UIntReply : IRecordSerializer
     }
 }
 
-/// <summary>A reply that is one record of its own (T), named as its handlers read it.</summary>
+/// <summary>A reply that is one record of its own (T), read through the deriving record's properties.</summary>
 public abstract class NestedReply<T> : IRecordSerializer where T : IRecordSerializer, new()
 {
     protected T _value = new T();
@@ -679,8 +679,8 @@ public partial class TextResponse
 namespace Oblania.Controller.Response
 {
     /// <summary>
-    /// The overloads for the records above that GenericHandlerWithResponse did not name: as there, a
-    /// payload a handler does not override is ignored.
+    /// GenericHandlerWithResponse's overloads for the records above: as with its others, a payload a
+    /// handler does not override is ignored.
     /// </summary>
     public partial class GenericHandlerWithResponse
     {

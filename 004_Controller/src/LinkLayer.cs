@@ -54,7 +54,7 @@ namespace Diagnostics2
             LogDebug(format, args);
         }
 
-        /// <summary>An information line (hidden name kept, as 007's AppLog names its own).</summary>
+        /// <summary>An information line, written as a debug line.</summary>
         public static void pfdoviqjrw(string format, params object[] args)
         {
             LogDebug(format, args);
@@ -63,9 +63,8 @@ namespace Diagnostics2
 }
 
 /// <summary>
-/// The controller layer's log under the names its classes call it by (Logger.Instance.Write, and
-/// Logger.Log where a file imports Diagnostics2, whose Logger this global name hides); the lines go
-/// to Diagnostics2.Logger.
+/// The controller layer's log (Logger.Instance.Write, and Logger.Log, also where a file imports
+/// Diagnostics2, whose Logger this global name hides); the lines go to Diagnostics2.Logger.
 /// </summary>
 public partial class Logger
 {
@@ -154,7 +153,7 @@ public partial class HidPacket
         return new byte[] { TcpCommandByte, PacketSize, (byte)(SequenceNumber >> 8), (byte)SequenceNumber };
     }
 
-    /// <summary>Read under the names the MQTT channels call it by.</summary>
+    /// <summary>Reads the header as Read does (ImportBinary and ParseFrom alike).</summary>
     public int ImportBinary(byte[] data, int offset)
     {
         return Read(data, offset);
@@ -263,7 +262,7 @@ public class LinkFrame
         return data.Length;
     }
 
-    /// <summary>Read under the names the MQTT channels call it by.</summary>
+    /// <summary>Reads the frame as Read does (ImportBinary and Decode alike).</summary>
     public int ImportBinary(byte[] data, int offset)
     {
         return Read(data, offset);
@@ -321,7 +320,7 @@ public class SendConfirmation
 
     public OblaniaStatus Status { get; set; } = new OblaniaStatus();
 
-    /// <summary>The transaction id and status under the cloud channel's names (AckFramePayload).</summary>
+    /// <summary>The transaction id and status, the same values as TransactionId and Status.</summary>
     public ushort ResponseSeqNum
     {
         get { return TransactionId; }

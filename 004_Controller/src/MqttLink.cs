@@ -1,7 +1,7 @@
-// The cloud MQTT links (OblaniaMqtt.cs's MqttChannel for the CommandChannel stack, MqttTransport for
-// the Transport stack) under the built link's names: a broker's settings are MqttEndpointSettings,
-// the shared client registry is MqttClientManager (its interface IMqttClientManager, which
-// OblaniaMqtt calls the observer manager), a TCP packet is 010's TcpMessage, one frame in it an
+// The types of the cloud MQTT links (OblaniaMqtt.cs's MqttChannel for the CommandChannel stack,
+// MqttTransport for the Transport stack): a broker's settings are MqttEndpointSettings,
+// the shared client registry is MqttClientManager (its interface IMqttClientManager, also
+// MqttObserverManager), a TCP packet is 010's TcpMessage, one frame in it an
 // EncodedMessage, a batch header 010's ValueRange, and a locally made packet status SendConfirmation.
 global using BrokerEndpoint = MqttEndpointSettings;
 global using BrokerConfig = MqttEndpointSettings;
@@ -46,7 +46,7 @@ public interface IMqttClientManager
 }
 
 /// <summary>
-/// The client registry under the names MqttChannel calls it by: prepare = get or create the client
+/// The client registry's steps as MqttChannel takes them: prepare = get or create the client
 /// listening on the topic, release = drop the topic, register = connect it if it is not.
 /// </summary>
 public static class MqttObserverManagerExtensions
@@ -101,7 +101,7 @@ public class MqttClientSession
 }
 
 /// <summary>
-/// A TCP packet's bytes under the name the MQTT channel reads them by.
+/// A TCP packet's bytes, as ToBytes gives them.
 /// </summary>
 public static class TcpMessageExtensions
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// The reply records of another generator (T*) that handlers on ResponseHandler take and keep as
+/// The T* reply records that handlers on ResponseHandler take and keep as
 /// they come (GetFadeDataResponseHandler, GetFadeResponseHandler, ObjectResponse2, PayloadHandler,
 /// OblaniaTSE2VersionResponsePacket, the Qos*ResponseHandlers, StartFpMqttStackWithParamsResponseHandler).
 /// None of those handlers reads a field of theirs, so, like the records of

@@ -1,6 +1,6 @@
 /// <summary>
-/// The wire enumerations under the name the controller layer uses. They are the ones EnumCodec
-/// (010) declares: every nested enum of EnumCodec is reached as ProtocolEnums.X.
+/// The wire enumerations: those EnumCodec (010) declares. Every nested enum of EnumCodec is
+/// reached as ProtocolEnums.X.
 /// </summary>
 public partial class ProtocolEnums : EnumCodec
 {

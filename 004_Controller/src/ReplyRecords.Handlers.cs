@@ -1,5 +1,5 @@
-// The handler base under the name ObjectResponseHandler.cs's and PayloadResponseHandler.cs's handlers
-// read its statuses by, as HandlerStatus and MessageSocketStatus are.
+// ObjectDefinition is the handler base unnshajbiv, whose statuses ObjectResponseHandler.cs's and
+// PayloadResponseHandler.cs's handlers read, as HandlerStatus and MessageSocketStatus are.
 global using ObjectDefinition = unnshajbiv;
 // A bare payload that ResponseHandler dispatches (HandleResponse(CommandTag)) and TypedResponseHandler
 // keeps: any record of the device protocol (the raw payload among them), as CommandBody is
@@ -14,7 +14,7 @@ global using Criteria = NetworkParameters;
 global using ContentSummaryPart = ContentTable;
 global using ContentSummaryItem = ContentEntry;
 // A device list entry reply on ResponseHandler (EntryListAssembler): the entry list message
-// EntryListHandler reads (total, index, 010's DeviceInfo), under the names EntryListAssembler reads.
+// EntryListHandler reads (total, index, 010's DeviceInfo).
 global using EntryListResponse = EntryListMessage;
 // A K3150 firmware status reply on ResponseHandler (FirmwareStatusHandler2): 010's FirmwareStatusMessage.
 global using FirmwareStatusData = FirmwareStatusMessage;
@@ -40,13 +40,10 @@ global using SubtreeDataMessage = SubtreeDataResponse;
 using System;
 
 // The reply records whose fields the response handlers of DevicePacketManagers.cs, ObjectResponseHandler.cs,
-// callbacks.cs, the Oblania/Controller/Response files and the single-handler files read, with the
-// overloads their bases lacked. Each holds the fields its handlers read, typed as they read them,
-// in 010's record form. A reply that
-// carries a record 010 holds under another name carries that record (its layout matched field by
-// field); a part whose own fields nobody reads carries its bytes as they stand (OpaquePayload), last in
-// its record. Where a handler names a reply after another record of the program, its record takes the
-// next free number (AddressResponse2, FrameResponse2...).
+// callbacks.cs, the Oblania/Controller/Response files and the single-handler files read, with their
+// bases' overloads for them. Each holds the fields its handlers read, typed as they read them,
+// in 010's record form. A reply laid out as a 010 record carries that record; a part whose own fields
+// nobody reads carries its bytes as they stand (OpaquePayload), last in its record.
 /// <summary>
 /// A faceplate storage read: the stored record (header kind and its chunk).
 /// </summary>
@@ -264,7 +261,7 @@ public static class kltrackrck
 }
 
 /// <summary>
-/// A stage version under the names VersionInfoHandler reads: major, minor, patch and its build text
+/// A stage version as VersionInfoHandler reads it: major, minor, patch and its build text
 /// (the git tag, kept as VersionTools keeps a version's build).
 /// </summary>
 public partial class FirmwareVersion
@@ -840,8 +837,8 @@ public class ECCCurrentDataBlock
 }
 
 /// <summary>
-/// The reply under the names InterpanHandlerWithResponse reads it by: the link quality, the route it
-/// came from and its message.
+/// A reply's link quality, the route it came from and its message, as InterpanHandlerWithResponse
+/// reads them.
 /// </summary>
 public partial class MessageHeader
 {
@@ -2661,7 +2658,7 @@ public class ItemData2 : OpaquePayload { }
 public class DetailData2 : OpaquePayload { }
 /// <summary>
 /// An XML subtree reply as XmlSubtreeResponseHandler reads it: the layout of the GetXMLSubtreeFromConfiguration
-/// reply (010's ConfigurationResponse), under its own name.
+/// reply (010's ConfigurationResponse).
 /// </summary>
 public class XmlSubtreeResponse : ConfigurationResponse
 {

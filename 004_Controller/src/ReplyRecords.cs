@@ -4,8 +4,8 @@ global using LegacyResponse = LegacyEnableStateSecond;
 
 using System;
 
-// The reply records whose fields the handlers on ResponseHandler read, and the records of another
-// generator (T*) that its handlers read. Each holds the fields its handlers read, typed as they
+// The reply records whose fields the handlers on ResponseHandler read, and the T* records that
+// its handlers read. Each holds the fields its handlers read, typed as they
 // read them, in 010's record form. A part whose own fields
 // nobody reads (DetailData3, LinkTarget...) is carried as it stands, last in its record.
 

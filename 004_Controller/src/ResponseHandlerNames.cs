@@ -1,3 +1,3 @@
-// The handler base under the name some reply handlers read its statuses by
-// (MessageSocketStatus.SuccessStatus): unnshajbiv, as HandlerStatus is in DeviceTargets.cs.
+// MessageSocketStatus is the handler base unnshajbiv, whose statuses some reply handlers read
+// (MessageSocketStatus.SuccessStatus), as HandlerStatus is in DeviceTargets.cs.
 global using MessageSocketStatus = unnshajbiv;

@@ -1,4 +1,4 @@
-// The keyed TLS link to a hub (Tcp.cs, port 8124) and its factories under the built link's names:
+// The types of the keyed TLS link to a hub (Tcp.cs, port 8124) and its factories:
 // Tcp.cs's link base is the Transport stack's Transport; its TCP packet (opcode, 16-byte key, body)
 // is 010's TcpMessage, whose batch body for kTcpOpcode_MultiRemoteUsb (frame count, total bytes)
 // is ValueRange. ConnectionFactory hands out CommandChannels, DeviceSocketFactory Transports.
@@ -29,7 +29,7 @@ public class EncodedMessage : IRowSerializer
 
     public LinkFrame Link { get; private set; }
 
-    /// <summary>The frame header and link frame under the MQTT channels' names.</summary>
+    /// <summary>The frame header and link frame, the same values as Frame and Link.</summary>
     public HidPacket Header { get { return Frame; } }
 
     public LinkFrame Body { get { return Link; } }

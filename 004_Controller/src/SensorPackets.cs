@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-// These handlers read their statuses by the handler base's name here (OblaniaStatus.Success).
+// OblaniaStatus is the handler base, whose statuses these handlers read (OblaniaStatus.Success).
 using OblaniaStatus = unnshajbiv;
 
 /// <summary>

@@ -1,4 +1,3 @@
-// Handlers of the same set as HandleResponseClassOptions.cs's.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
-// The Transport link stack (Transport, TcpTransport, HidUartTransport) under the names the built
-// CommandChannel stack gives the same things: a transport's base is Transport, a received frame
+// The types of the Transport link stack (Transport, TcpTransport, HidUartTransport) are the
+// CommandChannel stack's: a transport's base is Transport, a received frame
 // is IncomingDataEventArgs, an acknowledged sequence number AckEventArgs, a queued message a
 // Transaction, and the big-endian codec DeviceConverter.
 global using PortController = Transport;
@@ -12,7 +12,7 @@ global using ByteCodec = DeviceConverter;
 using System;
 
 /// <summary>
-/// The frame header under the names the Transport stack reads it by: the command byte (Opcode,
+/// More accessors of the frame header: the command byte (Opcode,
 /// LLP), the payload length (Length, Size) and the sequence number (SequenceId, EndPoint, MessageId).
 /// </summary>
 public partial class HidPacket
@@ -33,7 +33,7 @@ public partial class HidPacket
 }
 
 /// <summary>
-/// A transaction as the Transport stack's batch send names it: its id is the message id.
+/// A transaction's message id: its transaction id.
 /// </summary>
 public partial class Transaction
 {

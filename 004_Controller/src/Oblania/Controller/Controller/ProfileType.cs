@@ -104,11 +104,11 @@ namespace Oblania.Controller.Controller
         GangedAnalogManualset,
         EmergencyModeInput,
         ButtonLEDFeedbackLogicTrigger,
-        // The analog IO screens' names for the dimming photocell profiles.
+        // The dimming photocell profiles, the same values as the Obvavan ones.
         LevitonDimmingPhotocell = ObvavanDimmingPhotocell,
         LevitonDimmingPhotocellMasterIntensity = ObvavanDimmingPhotocellMasterIntensity,
-        // The service layer's analog profile classes (008 AnalogCommandBuilder) name these too;
-        // none has a member of that meaning above.
+        // Analog profiles of the service layer's analog profile classes (008 AnalogCommandBuilder),
+        // each a value of its own.
         DimmingPhotocell = ButtonLEDFeedbackLogicTrigger + 1,
         AreaController,
         DaylightHarvest,
@@ -120,8 +120,8 @@ namespace Oblania.Controller.Controller
         EmergencyModeMonitor,
         EmergencyLightCAMFloorPlan,
         MasterBrightnessControl,
-        // The rest of the analog profiles AnalogCommandBuilder names (its inputs' channel fixtures and
-        // drivers, its outputs' interfaces); none has a member of that meaning above.
+        // The rest of the analog profiles AnalogCommandBuilder uses (its inputs' channel fixtures and
+        // drivers, its outputs' interfaces), each a value of its own.
         Dim,
         TriacDim,
         DimmerControl,
@@ -141,7 +141,7 @@ namespace Oblania.Controller.Controller
         McohmEmulatorExternalOLCT,
         Dali,
         TriacDimGangedDALI,
-        // LocalAddressPublisher's names for the momentary button inputs linked to a keypad (the satellite
+        // The momentary button inputs linked to a keypad (the satellite
         // listens on the keypad's master group): a toggling one with LED feedback, an instant one.
         MomentaryToggleButton = ButtonLEDFeedbackLogicTrigger,
         MomentaryInstantButton = KeypadLightLinked,
@@ -160,7 +160,7 @@ namespace Oblania.Controller.Controller
 		RANGE = DateRange,
 		HOLIDAY = Holiday,
 		MONTHLY = Monthly,
-		// The show export's name for the plain daily entry.
+		// The plain daily entry, the same value as Continuous.
 		Standard = Continuous,
 	}
 }

@@ -50,33 +50,32 @@ namespace Oblania.Controller.Controller
 		Dongle = UsbDevice,
 		Dimmer = SATELLITE_CLOUD,
 		Bulb = Lamp,
-		// 008's DeviceExtensions.CreateDevice: a keypad, a control keypad (a distributed controller
-		// unless it reports itself as an X2 keypad), a device with no type yet.
+		// A keypad, a control keypad (a distributed controller unless it reports itself as an X2
+		// keypad), a device with no type yet.
 		KeypadDevice = Keypad,
 		ControlKeypad = DistributedController,
 		Unallocated = Unknown,
-		// 008's DeviceActionPlanner picks lamps and satellites by these names.
+		// A lamp and a satellite, the same values as Lamp and Satellite.
 		LAMP = Lamp,
 		SATELLITE = Satellite,
-		// 008's DeviceOperations: a white LED lamp (the emitters' forward-voltage check).
+		// A white LED lamp (008's DeviceOperations checks its emitters' forward voltage).
 		LampLedWhite = Lamp,
-		// 008's NetworkProvisioner: keypads and buttons discovery answers for, a repeater lamp (the 1st gen N4),
-		// a dimmer switch (a lamp), the USB dongle, the hub; a button has no member of that meaning.
+		// Keypads and buttons discovery answers for, a repeater lamp (the 1st gen N4), a dimmer switch
+		// (a lamp), the USB dongle, the hub; a button is a value of its own.
 		KEYPAD = Keypad,
 		REPEATER = N4,
 		DimmerSwitch = Lamp,
 		addressableDongle = UsbDevice,
 		Hub = Controller,
 		BUTTON = 14,
-		// 008's CloudController: the USB station it provisions a location through.
+		// The USB station 008's CloudController provisions a location through.
 		UsbStation = UsbDevice,
-		// 008's DeviceMessageBuilder: the devices that keep scene content: a dimmer switch (a lamp), a
-		// 0-10V ganged lighting fixture.
+		// Devices that keep scene content: a dimmer switch (a lamp), a 0-10V ganged lighting fixture.
 		DuetDimmer = DimmerSwitch,
 		LinearFixture = N2AIO,
-		// 008's PublishingExtensions (the channel change): a pendant, which no device of this version is.
+		// A pendant, a value of its own (008's PublishingExtensions checks for it on the channel change).
 		Pendant = 15,
-		// 008's DevicePublisher: a gateway, and a video sensor, which no device of this version is.
+		// A gateway (Gateway), and a video sensor, a value of its own.
 		GATEWAY = Gateway,
 		VIDEO_SENSOR = 16,
 	}
@@ -184,7 +183,7 @@ namespace Oblania.Controller.Controller
 		Disconnected,
 		Perfect = -1,
 		Firewall = Poor,
-		// 008's DeviceOperations: a device that answered the broadcast test.
+		// A device that answered the broadcast test, the same value as Good.
 		Connected = Good,
 	}
 }

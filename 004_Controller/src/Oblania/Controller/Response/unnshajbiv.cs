@@ -3,8 +3,8 @@ using Oblania.Generated;
 
 /// <summary>
 /// The handler base of the device facade's replies (ResponseHandler and the reply types that
-/// DeviceController and ControllerSession hand back). It is GenericHandler under the names that
-/// API calls the same steps by: ApplyStatus is the send status, SetReady the serial ack, OnTimeout
+/// DeviceController and ControllerSession hand back), a GenericHandler whose steps are these:
+/// ApplyStatus is the send status, SetReady the serial ack, OnTimeout
 /// the timeout, Complete2 the completion, and a reply arrives as HandleResponse(ResponseHeader),
 /// 010's reply header (transaction id, source, opcode, status).
 /// </summary>
@@ -61,7 +61,7 @@ public class unnshajbiv : GenericHandler
     }
 
     /// <summary>
-    /// Waits for the request to complete (ObjectDefinitionExtensions' name for WaitForComplete).
+    /// Waits for the request to complete, as WaitForComplete does.
     /// </summary>
     public void WaitForCompletion()
     {
