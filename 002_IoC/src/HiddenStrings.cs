@@ -1,5 +1,5 @@
-// The lookups through which the code names its own hidden strings. Their tables are not part of this
-// source, and they are not decoded here: each lookup returns the id it is given, as text.
+// The lookups through which the code names its own hidden strings: each lookup returns the id it is
+// given, as text.
 using System.Globalization;
 
 internal static class HiddenString

@@ -1,7 +1,7 @@
 using Oblania.Data.Entities;
 
 /// <summary>
-/// The lighting screen's address and lamp-state makers (hidden names kept), each 008's DeviceExtensions maker that
+/// The lighting screen's address and lamp-state makers, each calling 008's DeviceExtensions maker that
 /// takes the same argument: a chromaticity (x, y), a power state, an intensity, a white level (as a double or as the
 /// content's int), a group's address, the address of every device, a keypad's address and its control target.
 /// </summary>
@@ -21,14 +21,14 @@ public static partial class AddressFactory
 
     public static BroadcastAddress sngqfuocfk() => DeviceExtensions.CreateBroadcastAddress();
 
-    /// <summary>A keypad's device address and its control target, as 008's NetworkProvisioner makes the same reads.</summary>
+    /// <summary>A keypad's device address and its control target.</summary>
     public static DeviceAddress sngqfuocev(Keypad keypad) => DeviceExtensions.ToDeviceParams(keypad);
 
     public static ChannelAddress sngqfuocfc(Keypad keypad) => DeviceExtensions.KeypadControlTarget(keypad);
 }
 
 /// <summary>
-/// The lighting screen's send to several gateways (hidden name kept): the call made on each at once, its results
+/// The lighting screen's send to several gateways: the call made on each at once, its results
 /// listed (EnumerableExtensions.SelectToList).
 /// </summary>
 public static class ResponseDispatcher

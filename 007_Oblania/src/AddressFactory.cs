@@ -1,8 +1,8 @@
 using Oblania.Data.Entities;
 
 /// <summary>
-/// The UI's name for the service layer's address makers (008's DeviceExtensions); partial: the
-/// screens add the makers they call.
+/// The screens' address makers, over the service layer's (008's DeviceExtensions); partial: the
+/// screens' files add the makers they use.
 /// </summary>
 public static partial class AddressFactory
 {

@@ -23,10 +23,10 @@ public partial interface AppContext
     /// <summary>The hub timestamp check the detail screen runs on entering a secure installation.</summary>
     IInstallationSyncCheck SyncManager { get; }
 
-    /// <summary>Hub removal, as the detail screen's installation delete calls it.</summary>
+    /// <summary>Hub removal (the detail screen's installation delete).</summary>
     IHubDeprovisioning SatelliteCloudService { get; }
 
-    /// <summary>Discovery and provisioning of a replacement device, as the detail screen's device replacement calls it.</summary>
+    /// <summary>Discovery and provisioning of a replacement device (the detail screen's device replacement).</summary>
     IDeviceReplacement SystemController { get; }
 
     /// <summary>Hands the level changes another lamp service (the detail screen's remote one).</summary>

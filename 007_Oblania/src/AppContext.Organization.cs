@@ -8,10 +8,10 @@ public partial interface AppContext
     /// <summary>Hub discovery and provisioning (008's NetworkProvisioner has both calls).</summary>
     IHubProvisioning NetworkService { get; }
 
-    /// <summary>The hubs' network setup after provisioning, under the connection's hidden name.</summary>
+    /// <summary>The hubs' network setup after provisioning.</summary>
     IPanSetup qukqbvblev { get; }
 
-    /// <summary>The identify light under the diagnostics item's name (the one qukqbvbler gives).</summary>
+    /// <summary>The identify light of the diagnostics items: the one qukqbvbler gives.</summary>
     IIdentifyLight ConjureManager { get; }
 }
 
@@ -49,7 +49,7 @@ public partial interface IHubProvisioning
     Task AddDeviceToGroupsAsync(E.Device device, IEnumerable<E.Group> groups);
 }
 
-/// <summary>Partial: other callers add the setup calls they make under this hidden name.</summary>
+/// <summary>Partial: other files add the setup calls they make.</summary>
 public partial interface IPanSetup
 {
     /// <summary>Sets up the provisioned hubs' networks ("SetupPANs"); a ProvisioningException on failure.</summary>

@@ -45,11 +45,11 @@ public partial interface AppContext
 
     IHubNetworkSettings _Network { get; }
 
-    /// <summary>A device's identify light, as the tree items call it (hidden names kept).</summary>
+    /// <summary>A device's identify light (the tree items').</summary>
     IIdentifyLight qukqbvbler { get; }
 }
 
-/// <summary>Partial: other callers add the light calls they make under this connection's hidden name.</summary>
+/// <summary>Partial: other files add the light calls they make.</summary>
 public partial interface IIdentifyLight
 {
     /// <summary>Starts the device's identify light for the timeout (seconds); true when the device answered.</summary>

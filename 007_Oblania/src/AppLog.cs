@@ -44,7 +44,7 @@ public sealed class AppLog
     public void Debug(string format, params object[] args) { Write("DEBUG", Format(format, args)); }
     public void Verbose(string format, params object[] args) { Write("VERBOSE", Format(format, args)); }
     public void Info(string format, params object[] args) { Write("INFO", Format(format, args)); }
-    // 008's PublishingExtensions' name for Info.
+    // Writes an info entry, as Info does.
     public void Write(string format, params object[] args) { Info(format, args); }
     public void pfdoviqjrw(string format, params object[] args) { Write("INFO", Format(format, args)); }
     public void Warning(string format, params object[] args) { Write("WARN", Format(format, args)); }

@@ -1,7 +1,7 @@
 /// <summary>
-/// How a dialog was closed: its first button (Acknowledged) or its second (Confirmed). The dialogs
-/// name their first button's answer Cancelled (OperationError, DestructiveConfirmation, GeneralError)
-/// while their callers read it as Acknowledged: one answer under two names.
+/// How a dialog was closed: its first button (Acknowledged) or its second (Confirmed). Cancelled, the
+/// first button's answer of the OperationError, DestructiveConfirmation and GeneralError dialogs, is the
+/// same value as Acknowledged.
 /// </summary>
 public enum ConfirmationResult
 {

@@ -8,7 +8,7 @@ public partial interface ContentTargetProvider
     Task FadeGroupToSceneStateAsync(SceneState sceneState, Group group);
 }
 
-/// <summary>The names the scene editors call the fade by (hidden names kept).</summary>
+/// <summary>The scene editors' fade of a group to a scene state: each fades as FadeGroupToSceneStateAsync does.</summary>
 public static class ContentTargetProviderNames
 {
     public static Task qjkmoiqwil(this ContentTargetProvider provider, SceneState sceneState, Group group)

@@ -1,17 +1,17 @@
 using System;
 using E = Oblania.Data.Entities;
 
-/// <summary>What the scene and time trigger editors ask of the lighting connection (LightingViewModel gives its
-/// SceneLighting, GroupLighting and KeypadLighting under these names).</summary>
+/// <summary>What the scene and time trigger editors ask of the lighting connection (LightingViewModel's
+/// SceneLighting, GroupLighting and KeypadLighting).</summary>
 public partial interface ControlContext
 {
     /// <summary>The scene player the scene editor fades groups with (the one tpyhovgdpw gives).</summary>
     ContentTargetProvider TheOpenSessionAPI { get; }
 
-    /// <summary>The dimming curves of the light content the time trigger editor assigns (hidden name kept).</summary>
+    /// <summary>The dimming curves of the light content the time trigger editor assigns.</summary>
     DimmingCurveManager tpyhovgdpx { get; }
 
-    /// <summary>The keypads' lighting the time trigger editor assigns (hidden name kept).</summary>
+    /// <summary>The keypads' lighting the time trigger editor assigns.</summary>
     IKeypadLighting tpyhovgdpy { get; }
 
     /// <summary>Raised when a light content pattern is applied; the scene editor stages it.</summary>

@@ -19,7 +19,7 @@ public partial class ControllerScene
         RaisePropertyChanged(() => SceneStates);
     }
 
-    /// <summary>The wrapped scene entity (the scene builder's name for ToEntity).</summary>
+    /// <summary>The wrapped scene entity, as ToEntity gives it.</summary>
     public Oblania.Data.Entities.Scene ToScene()
     {
         return ToEntity();

@@ -127,13 +127,13 @@ public partial class ControllerScene : ViewModelBase
         return null;
     }
 
-    /// <summary>The wrapped scene, under the name the scene editors read its Id by.</summary>
+    /// <summary>The wrapped scene (CurrentScene).</summary>
     public Scene mfpodjstbq
     {
         get { return CurrentScene; }
     }
 
-    /// <summary>The scene's state wrappers, under the name the scene editors add to and remove from.</summary>
+    /// <summary>The scene's state wrappers (SceneStates).</summary>
     public ObservableCollection<SceneStateWrapper> fkdqoabens
     {
         get { return SceneStates; }

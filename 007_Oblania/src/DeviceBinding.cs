@@ -7,7 +7,7 @@ public class DeviceBinding
 
     public IEnumerable<Device> Devices { get; set; }
 
-    /// <summary>The publish screen hands on the devices still failing (its retry list), which callers read under this name.</summary>
+    /// <summary>The devices still failing (the publish screen's retry list): Devices.</summary>
     public IEnumerable<Device> FailedDevices { get { return Devices; } }
 
     /// <summary>

@@ -17,7 +17,7 @@ public partial interface IDialogService2
 }
 
 /// <summary>
-/// The time trigger settings' names for the factory's calls: its show list is the factory's filterable tree, a show
+/// The time trigger settings' makers, each a factory call: its show list is the factory's filterable tree, a show
 /// group's row is the factory's scene row, and its delete question is the factory's destructive confirmation.
 /// </summary>
 public static class TimeTriggerSettingsNames
@@ -79,7 +79,7 @@ public static class TimeTriggerSettingsNames
     }
 }
 
-/// <summary>The control screen's names for the factory's dialogs.</summary>
+/// <summary>The control screen's dialogs, each made by the factory.</summary>
 public static class ControlScreenDialogs
 {
     /// <summary>

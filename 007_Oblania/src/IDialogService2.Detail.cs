@@ -12,7 +12,7 @@ public partial interface IDialogService2
 }
 
 /// <summary>
-/// The publish screen's names for the tree calls it makes.
+/// The publish screen's tree calls: its retry list, and a finished retry row put into it.
 /// </summary>
 public static class PublishTreeNames
 {
@@ -49,7 +49,7 @@ public partial interface IDialogService2
 }
 
 /// <summary>
-/// ... and the names the detail and location screens give the factory's common dialogs: an error, a success, an operation error whose
+/// ... and the detail and location screens' common dialogs, each the factory's: an error, a success, an operation error whose
 /// first button answers Acknowledged and second Confirmed, and the destructive confirmation (cancel named first).
 /// </summary>
 public static class DetailDialogNames
@@ -137,7 +137,7 @@ public static class DetailDialogNames
 
 /// <summary>
 /// The location screen's tree makers: the section rows and the satellite and distributed controller rows (the
-/// factory's), and its names for the tree, the section and the keypad row.
+/// factory's), and the tree, the section and the keypad row, each made by the factory.
 /// </summary>
 public partial interface IDialogService2
 {

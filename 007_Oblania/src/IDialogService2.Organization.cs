@@ -10,7 +10,7 @@ public partial interface IDialogService2
 {
     Task<FilterableTreeViewModel> CreateFilterableTreeViewAsync();
 
-    /// <summary>CreateFilterableTreeViewAsync under its hidden name (the hub list's, the keypad and scene screens' trees).</summary>
+    /// <summary>An empty filterable tree, as CreateFilterableTreeViewAsync makes it (the hub list's, the keypad and scene screens' trees).</summary>
     Task<FilterableTreeViewModel> qjryummqwr();
 
     /// <summary>

@@ -1,6 +1,6 @@
 using Oblania.Data.Entities;
 
-/// <summary>The factory's part of opening an installation, as the installation list calls it.</summary>
+/// <summary>The factory's part of opening an installation (the installation list's).</summary>
 public partial interface IDialogService2
 {
     /// <summary>A new connection to the hubs of an installation the user opens or creates.</summary>

@@ -16,7 +16,7 @@ public interface IInstallationDetailCommands
 }
 
 /// <summary>
-/// The callers' other names for IInstallationDetailCommands' members.
+/// Other names for IInstallationDetailCommands' members: each runs BeginPublish or the PublishAsync of its arguments.
 /// </summary>
 public static class InstallationDetailCommandNames
 {

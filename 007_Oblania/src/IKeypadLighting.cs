@@ -1,6 +1,6 @@
 /// <summary>
-/// The keypads' lighting as the lighting screen hands it on (LightContentNotifier, the lighting screen itself): the
-/// callers name it only as a type.
+/// The keypads' lighting as the lighting screen hands it on (LightContentNotifier, the lighting screen itself): a
+/// type with no members.
 /// </summary>
 public interface IKeypadLighting
 {

@@ -4,7 +4,7 @@ using Oblania.Data.Entities;
 using Oblania.Data.Services;
 
 /// <summary>
-/// The services the screens call on the open installation, under their names, over 008's service contracts: the
+/// The services the screens call on the open installation, over 008's service contracts: the
 /// hub and network provisioning over ISatelliteProvisioning (008's NetworkProvisioner), the device checks of the
 /// diagnostics over IEnablementService (008's DeviceOperations) and the hubs' settings over ICloudManager (008's
 /// SatelliteCloudPublisher), all run over the open hubs. OpenServices sets them over the connection's first (empty)
@@ -31,7 +31,7 @@ public partial class InstallationConnection : IProvisioningOperations, IHubProvi
         deviceChecks = controller.Enablement;
         hubSettings = controller.Clouds;
         collector = controller.Emitters;
-        // The screens' other services are the same 008 classes' under 007's names: the PAN setup is the hub
+        // The screens' other services are the same 008 classes': the PAN setup is the hub
         // settings' (SatelliteCloudPublisher), the device data read the device checks' (SatelliteProvisioner), the
         // broadcast check the lamp groups' (DeviceGroupManager), the device status reads the provisioning's.
         panSetup = controller.Clouds as IPanSetup;
@@ -124,7 +124,7 @@ public partial class InstallationConnection : IProvisioningOperations, IHubProvi
 
     public IInstallationSyncCheck SyncManager { get { return this; } }
 
-    /// <summary>008's timestamp check (GetLocationStatus) under the detail screen's names.</summary>
+    /// <summary>008's timestamp check (GetLocationStatus) as the detail screen reads it: its outcome, device and timestamps.</summary>
     public async Task<InstallationSnapshot> GetSyncSnapshotAsync(Location location)
     {
         SyncResult result = await provisioner.GetLocationStatus(location);

@@ -253,7 +253,7 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
         return update;
     }
 
-    /// <summary>The scene editor's group level under the light calls' hidden name: the same level change.</summary>
+    /// <summary>The scene editor's group level: the same level change.</summary>
     public Task ufjgldqpcs(Group group, double intensity, bool isOn, bool acknowledge, int fadeTime, uint retries)
     {
         return UpdateLampAsync(group, intensity, isOn, acknowledge, fadeTime, (int)retries);

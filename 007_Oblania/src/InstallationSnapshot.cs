@@ -2,7 +2,7 @@ using Oblania.Data.Entities;
 
 /// <summary>
 /// The detail screen's view of the hub timestamp check (008's <see cref="SyncResult"/>): the same five outcomes in
-/// the same order under the screen's names, the timestamp device, and the two timestamps the check compared
+/// the same order (SyncConfirmationStatus), the timestamp device, and the two timestamps the check compared
 /// (the location's last connection as expected, the device's stored one as received: SyncResult's Message and
 /// Description, its TargetDevice the device).
 /// </summary>

@@ -13,6 +13,6 @@ public static class KeypadNavigation
         else if (item.GetType() == typeof(Satellite)) messenger.Send(new MessageDefinitions.WaitMessage { Source = item, Tag = source });
     }
 
-    /// <summary>DispatchItemUpdate under the keypad button screen's name for it.</summary>
+    /// <summary>The same update as DispatchItemUpdate (the keypad button screen's).</summary>
     public static void ktkglyvjqz(IMessenger messenger, UpdatableItem item, object source) => DispatchItemUpdate(messenger, item, source);
 }

@@ -6,8 +6,8 @@ using System.Windows;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// LightingViewModel as the control screens call it (ControlContext): the members below are its own, under the names
-/// the screens use. The location under each of its names; the current group (SetCurrentGroup) as the lamp, scene and
+/// LightingViewModel as the control screens use it (ControlContext): the members below hand on its own state and
+/// calls. The location, under several names; the current group (SetCurrentGroup) as the lamp, scene and
 /// keypad screens select it; the selected keypad and device; the private content (ActiveContents, AddLightContentAsync,
 /// DeleteLightContentAsync) and the public categories; applying (ApplyLightContent), previewing (PreviewLightContent),
 /// pushing (PushLightContent) and fading (FadeSceneAsync) content, and the events those raise.

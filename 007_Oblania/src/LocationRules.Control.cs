@@ -33,7 +33,7 @@ public static partial class LocationRules
     }
 
     /// <summary>
-    /// The lamp control sends a colour as it is, unclamped to the standard picker's triangle (hidden name kept): the
+    /// The lamp control sends a colour as it is, unclamped to the standard picker's triangle: the
     /// location's white point (its first group's default chromaticity, the colour director's while no group is
     /// selected) allows the expanded gamut, as the colour director offers its expanded picker.
     /// </summary>

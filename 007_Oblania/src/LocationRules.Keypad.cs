@@ -2,7 +2,7 @@ using System.Linq;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// The keypad screens' rules (hidden names kept), each read off the model's data.
+/// The keypad screens' rules, each read off the model's data.
 /// </summary>
 public static partial class LocationRules
 {

@@ -12,7 +12,7 @@ public static partial class LocationRules
 
     /// <summary>
     /// Every provisioned hub can take remote access: its controller at 1.14C, the check hub provisioning makes before
-    /// it turns remote access on (hidden name kept).
+    /// it turns remote access on.
     /// </summary>
     public static bool ndpsgpfvdy(Location location)
     {

@@ -3,7 +3,7 @@ using Oblania.Data.Entities;
 using Oblania.MockUp.Modules.Common;
 
 /// <summary>
-/// The location screen's tree filters and its groups flag, which its files call and none declares.
+/// The location screen's tree filters and its groups flag.
 /// </summary>
 public partial class LocationViewModel
 {

@@ -3,7 +3,7 @@ using System.Windows;
 
 namespace Oblania.Utils.ColorUtility
 {
-    /// <summary>The lighting screen's clamp of a content's chromaticity into the lamps' gamut (hidden name kept).</summary>
+    /// <summary>The lighting screen's clamp of a content's chromaticity into the lamps' gamut.</summary>
     public static partial class LuminanceConverter
     {
         public static Point chtpmbveld(Point chromaticity, IEnumerable<Point> bounds) => ClampToGamut(chromaticity, bounds);

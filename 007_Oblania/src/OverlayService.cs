@@ -67,7 +67,7 @@ public class OverlayService
         this.context.Send(new MessageDefinitions.ViewModelMessage() { ViewModel = vm });
     }
 
-    /// <summary>ShowErrorAsync under the master group screen's name for it.</summary>
+    /// <summary>Shows the error as ShowErrorAsync does (the master group screen's).</summary>
     public Task hgpywgjycg(string type, string message, string context) => ShowErrorAsync(type, message, context);
 
     /// <summary>

@@ -1,8 +1,8 @@
 /// <summary>
-/// A report's texts under the names the detail screen's dialogs and event log read them: Design Studio is the
+/// A report's texts as the detail screen's dialogs and event log read them: Design Studio is the
 /// installer's tool, so its dialogs show the installer's texts (short message as the title, the long message's header
 /// and the long message as its advice); the event log gets the report's event text, and its source is the report's
-/// class title. The hub IP option and the channel change read them under their own names too.
+/// class title. Each text stands under several names (the hub IP option and the channel change read them too).
 /// </summary>
 public abstract partial class ProvisioningError
 {

@@ -1,4 +1,4 @@
-/// <summary>The report's text as the hub provisioning screen logs it, under its hidden name.</summary>
+/// <summary>The report's text as the hub provisioning screen logs it.</summary>
 public abstract partial class ProvisioningError
 {
     public string exajulkavh => EventMessage;

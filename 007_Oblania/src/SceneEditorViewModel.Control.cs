@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Oblania.Data.Entities;
 using Oblania.MockUp.Modules.Common;
 
-/// <summary>The scene editor's members its callers use under other names.</summary>
+/// <summary>The scene editor's connection, group and tree calls, each over the member its summary names.</summary>
 public abstract partial class SceneEditorViewModel
 {
     /// <summary>The open installation's connection the tree items read (SceneBuilderControl sets it).</summary>

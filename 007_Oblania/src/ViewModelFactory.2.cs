@@ -423,7 +423,6 @@ public partial class ViewModelFactory : IDialogService2
         }
 
 
-    // Nothing calls it.
     public async Task<ViewModelBase> CreateSatelliteCloudsAsync(bool userAuthenticated, Location location, IEnumerable<SatelliteCloud> removedClouds)
     {
         // The login prompt is returned only when the user is not authenticated. It carries the

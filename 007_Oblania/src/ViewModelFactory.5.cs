@@ -212,13 +212,13 @@ public partial class ViewModelFactory : IDialogService2
         return item;
     }
 
-    /// <summary>The tree view model under the hidden name its callers use.</summary>
+    /// <summary>An empty filterable tree, as CreateFilterableTreeViewAsync makes it.</summary>
     public Task<FilterableTreeViewModel> qjryummqwr()
     {
         return CreateFilterableTreeViewAsync();
     }
 
-    /// <summary>The master group and keypad screens' names for the group tree items and the operation dialog.</summary>
+    /// <summary>The master group and keypad screens' group tree items and operation dialog: the makers of the same arguments.</summary>
     public Task<EnhancedGroupTreeItem> qjryummqxb(Group group, FilterableTreeItem parent, bool showChildren, bool isSelectable) => CreateEnhancedGroupTreeItemAsync(group, parent, showChildren, isSelectable);
 
     public Task<GroupTreeItem> qjryummqxa(Group group, AppContext appContext, FilterableTreeItem parent, bool showChildren, bool isSelectable) => CreateGroupTreeItemAsync(group, appContext, parent, showChildren, isSelectable);

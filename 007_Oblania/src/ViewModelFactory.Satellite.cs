@@ -47,7 +47,7 @@ public partial class ViewModelFactory : IDialogService2
 
     /// <summary>
     /// Channel and name identify the analog input on the given satellite. They are passed through
-    /// unchanged, and the shown code does no range check on the channel.
+    /// unchanged, with no range check on the channel.
     /// </summary>
     public async Task<AnalogIoTriggerSelectorViewModel> CreateAnalogIoTriggerSelectorAsync(IMessenger messenger, Satellite satellite, int channel, string name, ControlContext selection, IDialogService2 parent, KeypadButtonContext options)
     {

@@ -33,8 +33,8 @@ public class VersionStringComparer : IComparer<string>
 /// </summary>
 public class VersionComparer : IComparer<FirmwareVersion>
 {
-    // The static checks the provisioning and firmware catalog code calls, under the names it
-    // calls them by; each is the VersionTools method of the same place in that class.
+    // The static version checks of the provisioning and firmware catalog code; each is the
+    // VersionTools method of the same place in that class.
     public static bool njcmljwwjg(string a, string b) { return VersionTools.NullSafeEquals(a, b); }
     public static bool njcmljwwjh(FirmwareVersion a, FirmwareVersion b) { return a.SameVersionText(b); }
     public static bool njcmljwwji(FirmwareVersion a, FirmwareVersion b) { return a.SameNumbersDifferentBuild(b); }

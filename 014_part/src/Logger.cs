@@ -15,7 +15,7 @@ internal class Logger : ILogger
         AppLog.Instance.Info(message, args);
     }
 
-    // The API library's ILogger (002) under this layer's names: Log is the info entry.
+    // The API library's ILogger (002): Log is the info entry.
     void ILogger.Log(string message, params object[] arguments) { LogEvent(message, arguments); }
 
     void ILogger.LogWarning(string message, params object[] arguments) { AppLog.Instance.Warning(message, arguments); }

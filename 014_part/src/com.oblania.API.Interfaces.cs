@@ -10,8 +10,7 @@ using System.Threading.Tasks;
 namespace com.oblania.API.Interfaces
 {
     /// <summary>
-    /// What a LAN discovery finds out about the server it is pointed at. The member names are the
-    /// ones the discovery code uses.
+    /// What a LAN discovery finds out about the server it is pointed at.
     /// </summary>
     public class DiscoverySettings
     {

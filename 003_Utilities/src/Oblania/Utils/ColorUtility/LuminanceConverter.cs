@@ -230,8 +230,8 @@ namespace Oblania.Utils.ColorUtility
             get { return Maths.ChromaticityByWavelength.OrderBy(p => p.Key).Select(p => new Point(p.Value.Y, p.Value.X)).ToList(); }
         }
 
-        // The same conversions under the names the colour caches (011's ColorInterface,
-        // LuminanceHolder) call; their forms are those of 003's ColorState: "XYZ" the HSV in
+        // The same conversions as the colour caches (011's ColorInterface,
+        // LuminanceHolder) call them; their forms are those of 003's ColorState: "XYZ" the HSV in
         // doubles, "LUV" the HSV in lamp integers, the name the hex text.
         public static Color ReturnColorFromPoint(Point chromaticity) { return ConvertToRGB(chromaticity); }
         public static Color ToSRgb(Point chromaticity) { return ConvertToRGB(chromaticity); }

@@ -16,7 +16,7 @@ namespace Oblania.Data.Entities
         _0_10V,
         SeriesPullup,
         DigitalBinary,
-        // The analog IO screens' names: the 0-10V driver, the contact closure ("CC", with its open/closed
+        // The 0-10V driver, the contact closure ("CC", with its open/closed
         // state), and the input-only port with no control voltage (the setup wizard's 0-24V step).
         ZeroToTen = _0_10V,
         Voltage0to10 = _0_10V,
@@ -34,7 +34,6 @@ namespace Oblania.Data.Entities
     {
         Sink,
         Source,
-        // 008's AnalogCommandBuilder.
         SINK = Sink
     }
 
@@ -43,9 +42,8 @@ namespace Oblania.Data.Entities
     {
         Open,
         Closed,
-        // The analog IO setup's name for a contact that rests open.
+        // A contact that rests open.
         NormallyOpen = Open,
-        // 008's AnalogCommandBuilder.
         CLOSED = Closed
     }
 
@@ -101,7 +99,7 @@ namespace Oblania.Data.Entities
         // Red, green, blue, warm and cool white (007's GroupTreeItem gives it its own node, as RGBW);
         // explicit, as a member after the aliases would take Downlight + 1.
         RGBWW = 14,
-        // 008's name for a lamp on a satellite's channel (DeviceGroupManager adds its emitters).
+        // A lamp on a satellite's channel (DeviceGroupManager adds its emitters).
         Native = Satellite,
         // 008's DeviceExtensions: a PAR38 bulb (S38), and a floor lamp (no member of that meaning).
         Par38 = S38,
@@ -114,7 +112,7 @@ namespace Oblania.Data.Entities
         Dimmable = White,
         DimTo0 = 17,
         // 007's device settings: the restore state option sets a relay or a dimming lamp one by one, and a lamp on a
-        // satellite's power port (a G2, its comment says) with all the satellite's lamps; emergency mode sets an A19
+        // satellite's power port (a G2) with all the satellite's lamps; emergency mode sets an A19
         // or A21 bulb one by one, and a lamp on a satellite's channel with all the satellite's lamps; DALI lamps are
         // listed one by one.
         Relay,
@@ -142,7 +140,7 @@ namespace Oblania.Data.Entities
         // 007's group entry's lamp kinds: a whole-device lamp of the first and
         // second generation (the S38 the service layer builds from a bulb's address, the G2), and a lamp on a satellite.
         eGen1Lamp = S38, eGen2Lamp = G2, eGen2Satellite = Satellite,
-        // LocalAddressPublisher's: a lamp on a satellite's channel (no ZigBee node of its own: its satellite
+        // A lamp on a satellite's channel (no ZigBee node of its own: its satellite
         // serves it), and the white and C-Bus interface lamps that keep their own component address (no
         // member of that meaning).
         ZigBeeWhiteInterfaceLamp = Satellite,
@@ -158,7 +156,7 @@ namespace Oblania.Data.Entities
         Open,
         Closed,
         Closure = Closed,
-        // The scene screens' names: a closed contact conducts, an open one isolates.
+        // A closed contact conducts, an open one isolates.
         Continuity = Closed,
         Isolated = Open
     }
@@ -178,11 +176,11 @@ namespace Oblania.Data.Entities
         VirtualSlider,
         LOAD,
         PUT_IN_SATELLITE,
-        // KeypadLogicBuilder's names for the buttons that are pressed and that switch (their presses
+        // The buttons that are pressed and that switch (their presses
         // are subscribed): the scene and power buttons.
         Press = Scene,
         Switch = Power,
-        // The 007 control screens' names for two of these: the scene buttons (their count is the keypad's number of
+        // The scene buttons (their count is the keypad's number of
         // scene buttons, they get its default content) and a published power button.
         NormalSimple = Scene,
         PowerButton = Power,
@@ -200,15 +198,15 @@ namespace Oblania.Data.Entities
         DimmerPaddle = 17,
         // a published intensity button, shown as such on the keypad screen.
         IntensityButton = 18,
-        // LocalAddressPublisher's: a button toggling its master group on and off (the power button), and
+        // A button toggling its master group on and off (the power button), and
         // one toggling a show's schedule (no member of that meaning above).
         ToggleButton = Power,
         ScheduleToggleButton = 19,
-        // PublishingExtensions' names for the buttons whose scene's groups join the keypad's master group: the
+        // The buttons whose scene's groups join the keypad's master group: the
         // scene (style) button and the one that toggles (as KeypadLogicBuilder's Press and Switch).
         Style = Scene,
         StyleToggle = Power,
-        // SatelliteCloudPublisher's names (the keypads in the hubs' data model): a scene button, recalling its
+        // The buttons of the keypads in the hubs' data model: a scene button, recalling its
         // trigger's content on its master group; a button switching on, one raising and lowering, one fading to its
         // preset intensity and one toggling the shows' schedule; and a button switching its master group off (no
         // member of that meaning above).

@@ -1775,21 +1775,21 @@ namespace Oblania.Data.Entities
             Mirrored = 1,
             Cascaded = 2,
             Primary = 3,
-            // SatelliteCloudPublisher's names (another version's link states): a keypad not linked, the primary
-            // of a link, a keypad linked to a primary, and a link not yet confirmed (no state of this enum).
+            // The link states of the keypads in the hubs' data model: a keypad not linked, the primary
+            // of a link, a keypad linked to a primary, and a link not yet confirmed (no state above).
             Unlinked = None,
             Master = Primary,
             Linked = Mirrored,
             LinkPending = 4,
-            // KeypadLogicBuilder's names: a keypad that is linked to no other, and one that follows its
+            // A keypad that is linked to no other, and one that follows its
             // primary (its buttons publish the primary's master group).
             Standalone = None,
             Secondary = Mirrored,
-            // TimeTriggerOptionsViewModel's name: a keypad linked to no other.
+            // A keypad linked to no other.
             Independent = None,
-            // LocalAddressPublisher's name: a keypad linked to no other (it answers for itself, as a primary).
+            // A keypad linked to no other (it answers for itself, as a primary).
             NotApplicable = None,
-            // SatelliteCloudPublisher's names for the keypads that follow a primary: one linked to it directly, and one
+            // The keypads that follow a primary: one linked to it directly, and one
             // linked through another linked keypad.
             LinkedSecondary = Mirrored,
             LinkedTertiary = Cascaded,
@@ -1798,7 +1798,7 @@ namespace Oblania.Data.Entities
         public enum KeypadLockStyle
         {
             StepButton = 0,
-            // KeypadLogicBuilder's name: the step button toggles the lock.
+            // The step button toggles the lock.
             Toggle = StepButton,
             SceneButton = 1,
         }

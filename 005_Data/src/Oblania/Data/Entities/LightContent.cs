@@ -11,7 +11,7 @@ namespace Oblania.Data.Entities
     [JsonObject(MemberSerialization.OptIn)]
     public class LightContent : UpdatableItem, ISyncable
     {
-        // RGBWCustom: 008's DeviceMessageBuilder's name for a scene's own colour content (sent as a plain lamp state).
+        // RGBWCustom: a scene's own colour content (sent as a plain lamp state).
         public enum ContentTypes { Scene = 1, Show = 2, DimmingCurve = 3, CompoundCommand = 4, Curve = DimmingCurve, RGBWCustom = Scene };
 
         private double _intensity = 0d;

@@ -59,7 +59,7 @@ namespace Oblania.Utils.Reporting
         [ErrorDescription("Provisioning Failure")]
         ProvisioningFailure = 21,
 
-        // Names the report classes use for the conditions above.
+        // Further names of the conditions above, each the same value.
         None = OtherErrorCondition,
         HardwareLineBrownoutWarnSource = InvalidLineConditions,
         SatelliteTooManyLinear = LongLinearRun,

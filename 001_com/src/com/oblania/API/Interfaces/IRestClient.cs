@@ -2,7 +2,7 @@ namespace com.oblania.API.Interfaces
 {
     /// <summary>
     /// The hub SDK's REST client: 002's HTTP client service (SendAsync to a base address with an
-    /// auth token) under the SDK's name.
+    /// auth token).
     /// </summary>
     public interface IRestClient : IHttpClientService
     {

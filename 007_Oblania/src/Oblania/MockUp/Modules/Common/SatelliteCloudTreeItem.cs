@@ -234,7 +234,7 @@ namespace Oblania.MockUp.Modules.Common
             }
         }
 
-        /// <summary>A hub's device item made here (the factory has no maker for it), loaded as the factory's are.</summary>
+        /// <summary>A hub's device item made here, loaded as the factory's are.</summary>
         private static async Task<FilterableTreeItem> RefreshedAsync(DeviceTreeItem item)
         {
             await item.RefreshAsync();

@@ -9,7 +9,7 @@ using Oblania.MockUp.Modules.SettingsControl;
 namespace Oblania.MockUp.Modules.InstallationDetail
 {
     /// <summary>
-    /// What the detail screen's partials call and none declares: the application service the constructor keeps (its
+    /// The fields and members the detail screen's partials share: the application service the constructor keeps (its
     /// internet check is the partials' networkMonitor), the installation's open connection (the partials' hubConnection,
     /// connectionManager, hubController; its IsRemoteConnection their IsConnectedRemotely and IsTunneling), the
     /// organization screen and the tab switch.
@@ -27,7 +27,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         private Organization.OrganizationViewModel _organizationViewModel;
 
-        /// <summary>The cached hub filter of .5's hub lookup (a compiler's lambda cache, kept as written).</summary>
+        /// <summary>The hub filter (IsSatelliteCloud) of .5's hub lookup, made on its first use and kept.</summary>
         private static System.Func<Oblania.Data.Entities.Device, bool> deviceFilterTwo;
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         /// <summary>
         /// The connect step's multipanService: the organization's device tree, whose hub rows show each hub's connection
-        /// (LocationViewModel.RefreshSatelliteClouds, the step's call, first written as RefreshHubs). The factory makes the
+        /// (LocationViewModel.RefreshSatelliteClouds, the step's call). The factory makes the
         /// organization screen with the detail screen, so the tree is there for the first connect.
         /// </summary>
         private LocationViewModel multipanService { get { return OrganizationViewModel.MyDevicesVM; } }

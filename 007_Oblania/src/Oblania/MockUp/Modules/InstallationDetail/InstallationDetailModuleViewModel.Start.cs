@@ -22,8 +22,8 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         }
 
         /// <summary>
-        /// GoToLampControl's handler (InstallationDetailModuleViewModel.Control.cs, which comes in with ControlViewModel;
-        /// until then the command does nothing).
+        /// GoToLampControl's handler (InstallationDetailModuleViewModel.Control.cs: the control screen shown as the
+        /// content).
         /// </summary>
         partial void ShowLampControl();
 

@@ -2062,7 +2062,7 @@ public partial interface IDialogService2
     Task<LinkedKeypadTreeItem> CreateLinkedKeypadTreeItemAsync(Keypad keypad, Keypad parentKeypad);
 }
 
-/// <summary>The keypad screen's names (hidden names kept) for the factory's makers and the button's and scene builder's own methods.</summary>
+/// <summary>The keypad screen's calls on the factory's makers and on the button's and scene builder's own methods.</summary>
 public static class ControlKeypadsNames
 {
     public static Task<DestructiveConfirmationViewModel> qjryummqwc(this IDialogService2 factory, string title, string message, string confirmText, string cancelText, bool isDestructive)

@@ -1192,7 +1192,7 @@ public partial interface IDialogService2
     System.Threading.Tasks.Task<SceneEditorViewModel2> CreateColorDirectorAsync(GalaSoft.MvvmLight.Messaging.IMessenger messenger, IDialogService2 parent, ControlContext selection, uint entityId, Oblania.Data.Entities.Location location, Oblania.MockUp.Modules.LampControl.ColorDirectorViewModel colorDirector, Oblania.Data.Entities.Group group = null, Oblania.Data.Entities.MasterGroup masterGroup = null);
 }
 
-/// <summary>The keypad button's name for the factory's scene builder maker (hidden name kept).</summary>
+/// <summary>The keypad button's scene builder, made by the factory's CreateColorDirectorAsync.</summary>
 public static class KeypadButtonFactoryNames
 {
     public static System.Threading.Tasks.Task<SceneEditorViewModel2> qjryummqwo(this IDialogService2 factory, GalaSoft.MvvmLight.Messaging.IMessenger messenger, IDialogService2 parent, ControlContext selection, uint entityId, Oblania.Data.Entities.Location location, Oblania.MockUp.Modules.LampControl.ColorDirectorViewModel colorDirector, Oblania.Data.Entities.Group group, Oblania.Data.Entities.MasterGroup masterGroup)

@@ -10,7 +10,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
 {
     /// <summary>
     /// The keypad screen's options dialog (ChangeKeypadOptionsAsync shows it): how many scene buttons
-    /// the keypad has. Shown and awaited like the common confirmation (yuebbgmiwr, hidden name kept); OK keeps the
+    /// the keypad has. Shown and awaited like the common confirmation (yuebbgmiwr); OK keeps the
     /// number entered, Cancel gives back the one it was shown with.
     /// </summary>
     public class VirtualKeypadOptionsViewModel : ViewModelBase, IDialogViewModel

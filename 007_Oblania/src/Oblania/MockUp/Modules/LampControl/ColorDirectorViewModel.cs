@@ -17,7 +17,7 @@ using GalaSoft.MvvmLight.Messaging;
 // ReSharper disable once CheckNamespace
 namespace Oblania.MockUp.Modules.LampControl
 {
-    // The screen's services under the names the program gives them: the message is MessageDefinitions', the
+    // The screen's services, as the program's types: the message is MessageDefinitions', the
     // content browser's factory is the dialog service, the lamp service is the shared ControlContext and the
     // device control is the installation's AppContext.
     using ContentMessages = global::MessageDefinitions;
@@ -37,7 +37,7 @@ namespace Oblania.MockUp.Modules.LampControl
             Room = 2,
             Zone = 3,
             SceneBuilder = 4,
-            // The light content screens' name for the default mode, in which a chosen preset plays.
+            // The default mode, in which a chosen preset plays.
             Edit = Device,
         }
 

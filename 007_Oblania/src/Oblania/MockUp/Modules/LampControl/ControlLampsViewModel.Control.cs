@@ -14,7 +14,7 @@ public partial interface IDialogService2
     Task<ColorDirectorViewModel> GetColorDirectorViewModelAsync(Location location, ControlContext controlContext, ColorDirectorViewModel.ColorDirectorModes mode, AppContext appContext, bool thirdPartyOutputsEnabled);
 }
 
-/// <summary>The control screens' names for the factory's makers.</summary>
+/// <summary>The control screens' makers, each a call of the factory's.</summary>
 public static class ControlScreenFactoryNames
 {
     public static Task<ColorDirectorViewModel> GetColorDirectorModelAsync(this IDialogService2 factory, Location location, ControlContext controlContext, ColorDirectorViewModel.ColorDirectorModes mode, AppContext appContext, bool thirdPartyOutputsEnabled)

@@ -42,7 +42,7 @@ namespace Oblania.MockUp.Modules.MasterGroupControl
         private ICommand deleteItemsCommand;
 
         private GroupTreeItem _controlGroupItem;
-        // The installation's connection the group tree items are made with (the .2 file's name for it).
+        // The installation's connection the group tree items are made with, also read as _dataServiceConsumer.
         private AppContext cwdxnlaewa;
         private AppContext _dataServiceConsumer { get { return cwdxnlaewa; } set { cwdxnlaewa = value; } }
 
@@ -305,7 +305,7 @@ namespace Oblania.MockUp.Modules.MasterGroupControl
             CreateNewMasterGroup();
         }
 
-        // The commands' and InitializeAsync's names for the .2 file's group list work.
+        // The group list's work (the .2 file's methods), run by the commands and InitializeAsync.
         private async void CreateNewMasterGroup() { await CreateGroupAsync(); }
 
         private async void DeleteSelectedItems() { await DeleteSelectedGroupsAsync(); }
@@ -326,7 +326,7 @@ namespace Oblania.MockUp.Modules.MasterGroupControl
     }
 }
 
-/// <summary>The master group screen's trees and delete confirmation under the names it calls them by.</summary>
+/// <summary>The master group screen's trees and delete confirmation, made by the factory.</summary>
 public partial interface IDialogService2
 {
     /// <summary>The control groups tab's screen, loaded (ControlViewModel opens it).</summary>

@@ -6,7 +6,7 @@ using Oblania.Data.Entities;
 namespace Oblania.MockUp.Modules.Publish
 {
     /// <summary>
-    /// The publish screen's members that its other files and its callers name.
+    /// The publish screen's connection, device set, result events and load.
     /// </summary>
     public partial class PublishViewModel
     {
@@ -18,12 +18,12 @@ namespace Oblania.MockUp.Modules.Publish
         private DeviceSet deviceSet;
 
         /// <summary>
-        /// The installation's connection, under the name the publish and the retry items take it by.
+        /// The installation's connection (appContext), which the publish and the retry items take.
         /// </summary>
         private AppContext locationUserSession => appContext;
 
         /// <summary>
-        /// StatusChanged, under the names the detail screen's device replacement waits on it by.
+        /// StatusChanged under two further names; the detail screen's device replacement waits on them.
         /// </summary>
         public event Action<DeviceBinding> ReplaceResultReceived
         {

@@ -1286,7 +1286,7 @@ public partial interface IDialogService2
     Task<Oblania.MockUp.Modules.SatelliteControl.Telnet.SetupTelnetViewModel> CreateSetupTelnetAsync(AppContext appContext, Location location);
 }
 
-/// <summary>The satellite screen's names for the factory's makers (the factory's own messenger is the one passed).</summary>
+/// <summary>The satellite screen's makers, each a call of the factory's (the factory's own messenger is the one passed).</summary>
 public static class ControlSatellitesFactoryNames
 {
     public static Task<Oblania.MockUp.Modules.SatelliteControl.DmxInput.SetupDmxInputViewModel> CreateSetupDmxInputView(this IDialogService2 factory, IMessenger messenger, ControlContext context, IDialogService2 loader, Oblania.MockUp.Modules.SatelliteControl.ControlSatellitesViewModel satellitesViewModel, Location location)

@@ -6,7 +6,7 @@ using Oblania.MockUp.Modules.LightContentControl;
 
 namespace Oblania.MockUp.Modules.SceneBuilderControl
 {
-    /// <summary>The scene builder's calls into its base editor under the names it uses.</summary>
+    /// <summary>The scene builder's calls into its base editor, each over the member its summary names.</summary>
     public partial class SceneBuilderControlViewModel
     {
         /// <summary>The group the editor shows (its current group).</summary>
@@ -35,7 +35,7 @@ namespace Oblania.MockUp.Modules.SceneBuilderControl
     }
 }
 
-/// <summary>The scene builder's dialogs and trees under the names it asks the factory for them.</summary>
+/// <summary>The scene builder's dialogs and trees, each made by the factory.</summary>
 public static class SceneBuilderFactoryNames
 {
     public static Task<ContentViewModel> QueueLightContentControlAsync(this IDialogService2 factory) => factory.CreateContentViewModel();

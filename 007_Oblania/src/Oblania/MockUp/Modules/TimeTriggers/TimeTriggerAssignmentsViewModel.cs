@@ -2025,7 +2025,7 @@ public partial interface IDialogService2
     System.Threading.Tasks.Task<Oblania.MockUp.Modules.TimeTriggers.TimeTriggerOptionsViewModel> CreateTimeTriggerOptionsAsync(Oblania.Data.Entities.TimeTriggerEntry entry, EmptyViewModel assignmentViewModel);
 }
 
-/// <summary>The assignment page's names for the factory's makers.</summary>
+/// <summary>The assignment page's makers, each a call of the factory's.</summary>
 public static class TimeTriggerAssignmentsFactoryNames
 {
     public static System.Threading.Tasks.Task<Oblania.MockUp.Modules.TimeTriggers.TimeTriggerOptionsViewModel> ShowTimeTriggerOptionsAsync(this IDialogService2 factory, Oblania.Data.Entities.TimeTriggerEntry entry, EmptyViewModel assignmentViewModel)

@@ -37,7 +37,7 @@ public partial interface IDialogService2
     Task<TimeTriggerEntryTreeItem> GetTimeTriggerEntryTreeItemAsync(TimeTriggerEntry entry, FilterableTreeItem parent);
 }
 
-/// <summary>The time trigger screen's names for the factory's makers.</summary>
+/// <summary>The time trigger screen's makers, each a call of the factory's.</summary>
 public static class TimeTriggerScreenFactoryNames
 {
     public static Task<TimeTriggerSetupViewModel> GetTimeTriggerSetupViewModel(this IDialogService2 factory, Location location)

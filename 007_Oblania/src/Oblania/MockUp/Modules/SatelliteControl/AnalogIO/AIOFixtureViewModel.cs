@@ -1558,7 +1558,7 @@ public partial interface IDialogService2
     System.Threading.Tasks.Task<Oblania.MockUp.Modules.SatelliteControl.AnalogIO.PortSummaryViewModel> CreatePortSummaryViewModelAsync();
 }
 
-/// <summary>The analog IO fixture's names for the factory's makers.</summary>
+/// <summary>The analog IO fixture's makers, each a call of the factory's.</summary>
 public static class AIOFixtureFactoryNames
 {
     public static System.Threading.Tasks.Task<Oblania.MockUp.Modules.SatelliteControl.AnalogIO.AnalogIoTriggerSelectorViewModel> CreateTriggerSelectorAsync(this IDialogService2 factory, GalaSoft.MvvmLight.Messaging.IMessenger messenger, Oblania.Data.Entities.Satellite satellite, int channel, string name, ControlContext selection, IDialogService2 parent, KeypadButtonContext options)

@@ -1,8 +1,8 @@
 namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
 {
     /// <summary>
-    /// Marks the analog port's voltage slider view model (VoltageSliderView's data context); the callers name it
-    /// only in VoltageSliderViewModel's base list.
+    /// Marks the analog port's voltage slider view model (VoltageSliderView's data context, VoltageSliderViewModel);
+    /// it has no members.
     /// </summary>
     public interface IVoltageSlider
     {

@@ -1683,7 +1683,7 @@ public partial interface IDialogService2
     System.Threading.Tasks.Task<Oblania.MockUp.Modules.SatelliteControl.AnalogIO.PortConfigurationViewModel> CreatePortConfigurationAsync(IDialogService2 loader, Oblania.MockUp.Modules.SatelliteControl.AnalogIO.PortViewModel port, Oblania.Data.Entities.Satellite satellite);
 }
 
-/// <summary>The analog IO setup's names for the factory's makers.</summary>
+/// <summary>The analog IO setup's makers, each a call of the factory's.</summary>
 public static class SetupAnalogIoFactoryNames
 {
     public static System.Threading.Tasks.Task<Oblania.MockUp.Modules.SatelliteControl.AnalogIO.AIOFixtureViewModel> CreateAIOFixtureViewModelAsync(this IDialogService2 factory, ControlContext context, Oblania.Data.Entities.Satellite satellite, KeypadButtonContext channelContext, Oblania.MockUp.Modules.SatelliteControl.AnalogIO.PortConfigurationViewModel portConfigurationModel)

@@ -358,7 +358,7 @@ public partial interface IDialogService2
     Task<Oblania.MockUp.Modules.SatelliteControl.DmxInput.DmxProfileViewModel> CreateDmxProfileAsync(Oblania.Controller.Helpers.DmxFixtureTypes fixtureType, string profileName, string profileManufacturer, string profileModel);
 }
 
-/// <summary>The DMX input setup's names for the factory's makers.</summary>
+/// <summary>The DMX input setup's makers, each a call of the factory's.</summary>
 public static class SetupDmxInputFactoryNames
 {
     public static Task<Oblania.MockUp.Modules.SatelliteControl.DmxInput.DmxProfileViewModel> GetDmxProfileAsync(this IDialogService2 factory, Oblania.Controller.Helpers.DmxFixtureTypes fixtureType, string profileName, string profileManufacturer, string profileModel)
