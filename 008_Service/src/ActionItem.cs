@@ -139,8 +139,8 @@ public class ActionCommands : IEnumerable<CommandItem>
 
 /// <summary>
 /// An indexed batch of a publish: the commands (Targets, at most 100 after merging) that go to
-/// every message index of IndexingList. The builders' form names the same: Targets the addresses
-/// (the indices), Commands the commands.
+/// every message index of IndexingList. Setting Targets to addresses sets the indices from them;
+/// Commands are the commands.
 /// </summary>
 public class ActionItem
 {
@@ -201,7 +201,7 @@ public class DeviceCommandGroup
 }
 
 /// <summary>
-/// A device protocol packet's length and bytes under the names the publish's byte comparison uses.
+/// A device protocol packet's length and its bytes copied into a buffer (the publish's byte comparison).
 /// </summary>
 public static class CommandPacketExtensions
 {

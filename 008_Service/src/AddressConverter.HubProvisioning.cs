@@ -1,4 +1,4 @@
-/// <summary>A network's extended PAN id under the name SatelliteCloudPublisher reads it by (ToExtendedPanId).</summary>
+/// <summary>A network's extended PAN id from its text (ToExtendedPanId).</summary>
 public static partial class AddressConverter
 {
     public static Key8 htmfgbqlpr(string text)

@@ -102,7 +102,7 @@ public static class GeoMath
 }
 
 /// <summary>
-/// The time trigger publish's names for a show's enable modes (TimeTriggerEnableMode).
+/// A show's enable modes in the time trigger publish: TimeTriggerEnableMode's values.
 /// </summary>
 public static class EnableMode
 {

@@ -2,9 +2,9 @@ using System.Threading.Tasks;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// ISatelliteService's members the controller holds under other names (its renamed twin DeviceHub keeps the
-/// same order: OpenProject = Connect, SetOnline, Stop = Clear), its services under the hidden names
-/// NetworkProvisioner reads them by, and what a hub's provisioning reports through.
+/// ISatelliteService's members on the controller: RefreshLocation provisions the location, SetAllEnabled sets the
+/// PAN mode, StopAll refreshes the controllers; its services again (the device checks, the lamps' groups, the
+/// location collector, the enablement checks), and what a hub's provisioning reports through.
 /// </summary>
 public partial class CloudController : IHubKeypads, IDeviceEvents
 {

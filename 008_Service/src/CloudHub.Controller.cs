@@ -2,7 +2,7 @@ using Oblania.Data.Entities;
 using System.Collections.Generic;
 
 /// <summary>
-/// The registry's members under the names CloudController reads them by: the cloud session it
+/// The registry's parts CloudController reads: the cloud session it
 /// provisions through, the hubs whose link is not connected (what a reset leaves unregistered) and
 /// a hub's link status.
 /// </summary>

@@ -4,8 +4,8 @@ using System.Threading.Tasks;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// The registry's members under the names SatelliteCloudPublisher reads them by (written from its
-/// callers' use): a hub's key (the address it answered discovery from), whether the hubs are
+/// The registry's parts SatelliteCloudPublisher reads:
+/// a hub's key (the address it answered discovery from), whether the hubs are
 /// reached through the cloud's broker (the publisher then lets fewer model updates run at once), a hub's or a
 /// network's cloud session, a hub's link opened or closed, and the session's
 /// settings (its environment is the cloud's server mode).

@@ -17,14 +17,14 @@ public class ColorSettings
     public ChromaticityPoint DefaultColor { get; }
 
     /// <summary>
-    /// The publish's name for the default white point (a device's configuration light state).
+    /// The default white point (a device's configuration light state).
     /// </summary>
     public static ColorSettings PointDefaults { get { return Default; } }
 
     public ChromaticityPoint SpatialCoordinates { get { return DefaultColor; } }
 
     /// <summary>
-    /// NetworkProvisioner's names for the white point: the colour a provisioned device starts in, the one devices
+    /// The white point as the colour a provisioned device starts in, the one devices
     /// found by route discovery are set to, and a lamp's known state before its triac mode changes.
     /// </summary>
     public static ColorSettings ProvisionDefaults { get { return Default; } }

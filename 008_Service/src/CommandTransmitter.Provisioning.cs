@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 
 /// <summary>
-/// The transmit steps under the names SatelliteProvisioner calls them by.
+/// The transmit steps: a packet's transmit started and completed (StartTransmitCommandsAsync, CompleteTransmitCommandsAsync).
 /// </summary>
 public partial class CommandTransmitter
 {

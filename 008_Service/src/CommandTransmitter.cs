@@ -13,8 +13,8 @@ public partial class MessageEncoder
     private readonly List<Tuple<DmxMsgIndex, CommandItem>> messages = new List<Tuple<DmxMsgIndex, CommandItem>>();
 
     /// <summary>
-    /// The packet of the batches for the channel's device. useRelay and includeOpcodes keep the
-    /// callers' form: the commands go to the device directly and report no opcodes.
+    /// The packet of the batches for the channel's device. useRelay and includeOpcodes are not
+    /// read: the commands go to the device directly and report no opcodes.
     /// </summary>
     public static MessageEncoder AppendCommands(ChannelAddress address, List<ActionItem> commands, bool useRelay, bool includeOpcodes)
     {

@@ -1,8 +1,8 @@
 using Oblania.Data.Entities;
 
 /// <summary>
-/// Builds a CloudController's services over its registry (its renamed twin is ProtocolSessionFactory, which
-/// DeviceHub builds its services with): the simulated pieces for a controller whose clouds all count as active
+/// Builds a CloudController's services over its registry:
+/// the simulated pieces for a controller whose clouds all count as active
 /// (a sync's), else the real ones; the provisioning, the lamps' groups and the enablement checks are always the
 /// real ones, and the cloud manager (SatelliteCloudPublisher) is built for a hub registry only.
 /// </summary>

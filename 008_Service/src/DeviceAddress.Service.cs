@@ -18,7 +18,7 @@ public partial class DeviceAddress
     public ushort nCoreVoltageShort { get { return LogicalAddress; } }
 
     /// <summary>
-    /// NetworkProvisioner's names: the device's unique (long, MAC) address, its kind, and the endpoint on its
+    /// The device's unique (long, MAC) address, its kind, and the endpoint on its
     /// channel (the sub-channel).
     /// </summary>
     public ulong uniqueAddress { get { return LongAddress; } set { LongAddress = value; } }
@@ -29,6 +29,6 @@ public partial class DeviceAddress
 
     public ushort Endpoint { get { return SubChannel; } set { SubChannel = value; } }
 
-    /// <summary>The long address under the name CloudController sets it by (0: the controller itself).</summary>
+    /// <summary>The long address (0: the controller itself).</summary>
     public ulong tvtiittqqf { get { return LongAddress; } set { LongAddress = value; } }
 }

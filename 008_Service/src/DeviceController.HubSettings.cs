@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using Opcode = EnumCodec.OpcodeType;
 
 /// <summary>
-/// The hub requests SatelliteCloudPublisher sends through a hub's controller, under the names it calls them by,
+/// The hub requests SatelliteCloudPublisher sends through a hub's controller,
 /// each the 010 opcode of its job: a generic command (SetGenericDiagnosticInfo: the command and its data), the
 /// network interface's addressing (SetNetworkInterfaceParameters: 010's NetworkInterfaceInfo, the address mode 0
 /// static / 1 DHCP, address, mask, gateway) and the hub bound to the cloud's message broker

@@ -33,7 +33,7 @@ public class DeviceMessage
 
 /// <summary>
 /// A channel address as a message target (004's target class) of the publish builders, with the
-/// long (MAC) address of its device under the builders' names and its device's logical address.
+/// long (MAC) address of its device and its device's logical address.
 /// </summary>
 public partial class ChannelAddress : ebeasttkpr
 {

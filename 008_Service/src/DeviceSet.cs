@@ -3,5 +3,5 @@
 global using DeviceSet = CommandPublisher;
 // The message type a publish goes by is the link's message type (010's EnumCodec.MessageType).
 global using OblaniaMsgType = EnumCodec.MessageType;
-// A command's target as the publish builders name it (a channel of a device, a group, every device).
+// A command's target (a channel of a device, a group, every device).
 global using ControlTarget = TargetAddress;

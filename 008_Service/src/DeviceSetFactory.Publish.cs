@@ -5,7 +5,7 @@ using System.Linq;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// 007's names for building and merging publish units (DeviceSet is CommandPublisher). Each builder
+/// Builds and merges publish units (DeviceSet is CommandPublisher). Each builder
 /// is the PublishingExtensions unit of that job.
 /// </summary>
 internal static partial class DeviceSetFactory

@@ -7,7 +7,7 @@ public class DiscoveredSatelliteCloud : Oblania.Data.Entities.ProvisioningObject
 
     public string Address { get; set; }
 
-    /// <summary>A hub's serial number is its MAC address (NetworkProvisioner's name).</summary>
+    /// <summary>A hub's serial number is its MAC address.</summary>
     public string MACAddress { get { return SerialNumber; } }
 
     /// <summary>

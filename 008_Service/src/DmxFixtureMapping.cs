@@ -1,4 +1,4 @@
-// DmxFixtureMapper's names: a mapped target (a channel, a group or every device) and its address as
+// A mapped target (a channel, a group or every device) and its address as
 // the stream setup carries it.
 global using OblaniaFixtureAddress = TargetAddress;
 global using PacketAddress = AddressedMessage;
@@ -8,7 +8,7 @@ using Oblania.Controller.Helpers;
 
 /// <summary>
 /// One fixture of a satellite's DMX input stream (DmxFixtureMapper, sent by SatelliteDmxMessages as
-/// SetupDMXForController): 010's ChannelTable2 under the mapper's names: the target's address, the
+/// SetupDMXForController): 010's ChannelTable2, read as the target's address, the
 /// fixture, the number of DMX slots it takes, the slots and their places in the Oblania DMX packets.
 /// </summary>
 public class DmxPayload : ChannelTable2
@@ -66,7 +66,7 @@ public class DmxSetupCommand : SetupDmxCommand
 }
 
 /// <summary>
-/// 010's ChannelMap under the mapper's names: the fixture, the number of slots it takes, and their
+/// 010's ChannelMap, read as the fixture, the number of slots it takes, and their
 /// places in the packets.
 /// </summary>
 public class DmxFixtureSetup : ChannelMap

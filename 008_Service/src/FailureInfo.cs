@@ -1,3 +1,3 @@
-// The service layer names a failure report IFailureInfo: it is the report base of
+// A failure report (IFailureInfo) is the report base of
 // Oblania.UI.Reporting (ProvisioningError), the type ProvisioningException carries.
 global using IFailureInfo = ProvisioningError;

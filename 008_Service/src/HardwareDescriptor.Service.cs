@@ -4,8 +4,7 @@ using System.Linq;
 
 /// <summary>
 /// A firmware file's header (010's record): the hardware its image is for, the device types and
-/// hardware revisions it fits, and its version. The firmware catalog (FirmwareLookup.cs) names it
-/// `FirmwareSpec` and reads its parts under these names.
+/// hardware revisions it fits, and its version (`FirmwareSpec` in FirmwareLookup.cs).
 /// </summary>
 public partial class HardwareDescriptor
 {
@@ -15,7 +14,7 @@ public partial class HardwareDescriptor
 
     public IEnumerable<SupportedDevice> vtbeatwhyu { get { return SupportedDevices; } }
 
-    /// <summary>FirmwareUpgrader's names: the image's hardware, and the device types and revisions it fits.</summary>
+    /// <summary>The image's hardware, and the device types and revisions it fits.</summary>
     public EnumCodec.HardwareType ImageType { get { return HardwareType; } }
 
     public IEnumerable<SupportedDevice> DeviceKeys { get { return SupportedDevices; } }
@@ -59,8 +58,8 @@ public partial class HardwareDescriptor
 }
 
 /// <summary>
-/// One device type and hardware revision a firmware image fits (010's record); the catalog names
-/// it `DeviceKey`.
+/// One device type and hardware revision a firmware image fits (010's record; `DeviceKey` in
+/// FirmwareLookup.cs).
 /// </summary>
 public partial class SupportedDevice
 {

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// The hub registry's members under the names NetworkProvisioner calls them by: each is
+/// The hub registry's members for provisioning (NetworkProvisioner): each runs
 /// the registry's member of that job.
 /// </summary>
 public static class DeviceRegistryProvisioning

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// The service members NetworkProvisioner calls under other names (hidden ones among them): each is the member of
+/// The service members provisioning (NetworkProvisioner) runs: each calls the member of
 /// that signature and job.
 /// </summary>
 public static class SatelliteServiceProvisioning

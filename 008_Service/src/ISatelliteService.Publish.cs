@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Oblania.Data.Entities;
 
 /// <summary>
-/// The service members the location collector (DevicePublisher) calls under other names (hidden ones): each is the
+/// The service members the location collector (DevicePublisher) runs: each calls the
 /// member of that signature and job.
 /// </summary>
 public static class SatelliteServicePublish

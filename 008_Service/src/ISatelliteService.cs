@@ -51,7 +51,7 @@ public interface ISatelliteService
     bool IsConnected { get; }
 
     /// <summary>
-    /// The services above under the hidden names NetworkProvisioner calls them by (in their order: the device
+    /// The services above again (in their order: the device
     /// checks, the lamps' groups, the location collector, the enablement checks).
     /// </summary>
     IDeviceDiagnostics qukqbvbleq { get; }

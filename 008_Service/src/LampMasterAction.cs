@@ -1,6 +1,6 @@
 /// <summary>
 /// A master action sent with a lamp state (LightingService2): the master level, how the device
-/// applies it, its keep-alive and flags; 010's MasterSetting under the service layer's name, with
+/// applies it, its keep-alive and flags; 010's MasterSetting, with
 /// the level as a Brightness. The service layer wraps it as 010's NestedStatePayload (its
 /// ActionWrapper), the record ControlSetMasterBrightness carries.
 /// </summary>

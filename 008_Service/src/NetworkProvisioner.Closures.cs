@@ -119,7 +119,7 @@ public class KeypadKtpSettings
 }
 
 /// <summary>
-/// The dimming curves under NetworkProvisioner's names (a file alias of DimCurveKind): a quadratic curve is the
+/// The dimming curves (a file alias of DimCurveKind): a quadratic curve is the
 /// square law; the standard curve is the product's own.
 /// </summary>
 internal static class DimCurveKinds

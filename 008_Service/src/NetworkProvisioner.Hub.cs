@@ -7,7 +7,7 @@ using Oblania.Data.Entities;
 
 /// <summary>
 /// What NetworkProvisioner's hub provisioning asks of the hub's cloud session, the hub registry and the
-/// controller session, under its names: the hub's gateways are its PANs, read again from the hub by a refresh
+/// controller session: the hub's gateways are its PANs, read again from the hub by a refresh
 /// (GetHubPan); its cloud provisioning is stored on the hub (StoreHubProvisioning), and so is its security setting
 /// (StoreHubSecurity).
 /// </summary>

@@ -5,8 +5,8 @@ using Oblania.Data.Entities;
 using Oblania.Data.Services;
 
 /// <summary>
-/// ISatelliteProvisioning's members and the provisioner's own steps under the names its partial files call them by:
-/// each is the provisioner's method of that signature and job.
+/// ISatelliteProvisioning's members and the provisioner's own steps: each calls
+/// the provisioner's method of that signature and job.
 /// </summary>
 internal partial class NetworkProvisioner
 {

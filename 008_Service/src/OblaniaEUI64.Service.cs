@@ -1,7 +1,7 @@
 namespace Oblania.Generated
 {
     /// <summary>
-    /// The address bytes under the name the service layer reads them by.
+    /// The address bytes.
     /// </summary>
     public partial class OblaniaEUI64
     {

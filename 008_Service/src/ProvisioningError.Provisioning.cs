@@ -1,4 +1,4 @@
-/// <summary>A failure's text under the names NetworkProvisioner and SatelliteCloudPublisher read it by.</summary>
+/// <summary>A failure's text (its event message).</summary>
 public abstract partial class ProvisioningError
 {
     public string Failure { get { return EventMessage; } }

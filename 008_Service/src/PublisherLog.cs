@@ -1,5 +1,5 @@
 /// <summary>
-/// The log names SatelliteCloudPublisher writes under: a trace line of the application log, and a named operation
+/// SatelliteCloudPublisher's logging: a trace line of the application log, and a named operation
 /// logged with its duration (TraceScope) in the controller layer's log.
 /// </summary>
 public static class PublisherLog

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Oblania.Controller.Response;
 
 /// <summary>
-/// The retry under the names NetworkProvisioner calls it by (also on the controller itself).
+/// The same retry (RunAsync), also as an extension of the controller itself.
 /// </summary>
 public static partial class RetryRunner
 {

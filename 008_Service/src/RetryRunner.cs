@@ -3,8 +3,7 @@ using System.Threading.Tasks;
 using Oblania.Controller.Response;
 
 /// <summary>
-/// The service layer's retry of a device request (the way 004's ControllerAsyncExtensions.RetryAsync
-/// retries, which stays out with IDeviceController): the request is sent again until it succeeds,
+/// The service layer's retry of a device request: the request is sent again until it succeeds,
 /// at most attempts times, waiting delayMs after each failure; the last reply is returned.
 /// </summary>
 public static partial class RetryRunner
@@ -25,7 +24,7 @@ public static partial class RetryRunner
     }
 
     /// <summary>
-    /// The same retry under the name DeviceOperations calls it by.
+    /// The same retry (RunAsync).
     /// </summary>
     public static Task<T> Run<T>(DeviceController controller, Func<T> request, int attempts = 3, int delayMs = 0) where T : GenericHandler
     {

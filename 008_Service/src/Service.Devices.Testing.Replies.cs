@@ -2,9 +2,9 @@ using System;
 using System.Linq;
 
 /// <summary>
-/// The replies DeviceOperations reads under its own names (CommandResponse, AcMagnitudeResponse),
-/// which 010's records of those names (global) would otherwise take: nested here, they are the ones
-/// its checks see. DeviceController's GetGenericDiagnosticsInfo and GetSatelliteACMagnitude answer them.
+/// The replies DeviceOperations reads (CommandResponse, AcMagnitudeResponse): nested here, they
+/// are the ones its checks see, not 010's global records of those names.
+/// DeviceController's GetGenericDiagnosticsInfo and GetSatelliteACMagnitude answer them.
 /// </summary>
 public partial class DeviceOperations
 {

@@ -24,7 +24,7 @@ public partial class DeviceOperations : IEnablementService
     this.Workspace = ws;
   }
 
-  // The interface's names for the checks below (each the one method of that signature).
+  // IEnablementService's checks: each runs the check below of that signature.
   Task IEnablementService.UpdateTransmitPower(Satellite satellite) { return TestGetSatelliteStatus(satellite); }
 
   Task IEnablementService.UpdateSatelliteTransmitPower(DistributedController satellite) { return TestDimmerTemperatureValid(satellite); }

@@ -3,7 +3,7 @@ using Oblania.Data.Entities;
 
 /// <summary>
 /// A lamp state as the service layer builds it (DeviceExtensions, LightingService2, the
-/// provisioner, which name it LampStateCommand: 010's LampStateCommand is the
+/// provisioner; not 010's LampStateCommand, the
 /// network-addressed record): chromaticity, intensity, white spectrum and power, the parts of 010's
 /// LightSettings.
 /// </summary>

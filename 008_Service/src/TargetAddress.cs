@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 /// <summary>
-/// The service layer's words for a command's target (DeviceExtensions, DeviceOperations): how it
+/// The service layer's kinds of a command's target (DeviceExtensions, DeviceOperations): how it
 /// is addressed, and which part of a device a channel address names. They sort targets and pick
 /// the emitters a target reaches; the requests carry the device, channel and sub-channel.
 /// </summary>
@@ -32,7 +32,7 @@ public static partial class ServiceInterface
         KMI_BROADCAST,
         // SatelliteDmxMessages: the satellite's I/O as a whole (its DMX input), as a group's listener.
         SATELLITE_IO,
-        // LocalAddressPublisher's and DeviceMessageBuilder's names: a ZigBee lamp's emitter (as
+        // The parts LocalAddressPublisher and DeviceMessageBuilder address: a ZigBee lamp's emitter (as
         // EmitterControlTarget addresses it), a keypad's own Ethernet endpoint, a satellite's analog
         // output and DMX fixture channels, a dimmer's port, and a device as a whole.
         OBLANIA_MESSAGE_INTERFACE_ETHERNET,

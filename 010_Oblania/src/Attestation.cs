@@ -759,7 +759,7 @@ public class KeyExchangeMessage
         return ret;
     }
 
-    // The names other callers use for the same write, length and read.
+    // The same write and read as WriteTo and ReadFrom.
     public int Write(byte[] buffer, int offset) { return WriteTo(buffer, offset); }
     public int Read(byte[] buffer, int offset) { return ReadFrom(buffer, offset); }
 }

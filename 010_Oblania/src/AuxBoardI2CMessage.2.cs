@@ -598,7 +598,7 @@ public class AuxBoardI2CMessage : ISegmentCodec, IFrameSerializer
         return result;
     }
 
-    // IFrameSerializer's names for the same write, length and read.
+    // IFrameSerializer's write, length and read: the same as Serialize, SerialLength and Deserialize.
     public int WriteFrame(byte[] buffer, int offset) { return Serialize(buffer, offset); }
     public int FrameLength() { return SerialLength(); }
     public int ReadFrame(byte[] buffer, int offset) { return Deserialize(buffer, offset); }

@@ -192,7 +192,7 @@ private ushort[] masterGroup;
         s += "}\n";
         return s;
     }
-    // The names 004's faceplate handlers read (FaceplateButtonHandler's, StorageHeaderHandler's).
+    // Aliases of the button's fields: each gets and sets the field it returns.
     public EnumCodec.TKeypadButtonType buttonType { get { return buttonKind; } set { buttonKind = value; } }
     public EnumCodec.TKeypadButtonType wijudrshgk { get { return buttonKind; } set { buttonKind = value; } }
     public byte state { get { return buttonNumber; } set { buttonNumber = value; } }

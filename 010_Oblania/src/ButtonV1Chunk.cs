@@ -298,7 +298,7 @@ private ushort[] exclusive;
         s += "}\n";
         return s;
     }
-    // The names 004's faceplate handlers read (FaceplateButtonHandler's, StorageHeaderHandler's).
+    // Aliases of the button's fields: each gets and sets the field it returns.
     public EnumCodec.TKeypadButtonType ButtonPress { get { return buttonType; } set { buttonType = value; } }
     public EnumCodec.TKeypadButtonType bbetwkhsim { get { return buttonType; } set { buttonType = value; } }
     public byte LightState { get { return buttonNumber; } set { buttonNumber = value; } }

@@ -89,6 +89,6 @@ public class BytePair6
         return result;
     }
 
-    // The names other callers use for the same write, length and read.
+    // The same write as WriteTo.
     public int SerializeTo(byte[] buffer, int offset) { return WriteTo(buffer, offset); }
 }

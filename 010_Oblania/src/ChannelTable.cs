@@ -32,7 +32,7 @@ public class ChannelTable : IRecordSerializer
     }
 
     /// <summary>
-    /// The names the DMX input-mapping handler reads: this part's index (Mode), the number of parts
+    /// Aliases of this part's index (Mode), the number of parts
     /// (Level) and its 25 entries (Channels).
     /// </summary>
     public byte ydmijontwl { get { return m_Mode; } set { m_Mode = value; } }

@@ -1060,6 +1060,6 @@ namespace Oblania.Generated {
 		}
 
 	
-    // The names other callers use for the same write, length and read.
+    // The same length as GetSerializedSize.
     public int GetSize() { return GetSerializedSize(); }
 }

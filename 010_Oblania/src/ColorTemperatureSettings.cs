@@ -141,7 +141,7 @@ public class ColorTemperatureSettings : ITokenCodec
    /// 4 fixed bytes for cct and duv, plus whatever the white level and brightness report for their
    /// own encoded length.
    /// </summary>
-   // ITokenCodec's names for ReadFrom and GetSize, which callers through the interface use.
+   // ITokenCodec's read and length: the same as ReadFrom and GetSize.
    public int Deserialize(byte[] buffer, int offset)
    {
       return ReadFrom(buffer, offset);

@@ -127,7 +127,7 @@ public class ContentTable : IRecordSerializer {
 		return sOut;
 	}
 
-	// The names 004's TGetFullContentSummaryResponseHandler reads a summary part by: its sequence
+	// Aliases of a summary part's fields: its sequence
 	// number and the parts in the sequence (the two 16-bit fields beside the count), and its entries.
 	public ushort sequence { get { return version; } set { version = value; } }
 	public ushort sequenceCount { get { return flags; } set { flags = value; } }

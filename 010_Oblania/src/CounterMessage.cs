@@ -70,7 +70,7 @@ public class CounterMessage : IRecordSerializer {
 		return str;
 	}
 
-	// The counter as 004's CounterHandler3 reads it.
+	// The counter (an alias of Counter).
 	public uint parameter {
 		get {
 			return _cgen_counter;

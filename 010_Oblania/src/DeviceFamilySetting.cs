@@ -30,7 +30,7 @@ public class DeviceFamilySetting : IGroupCodec
         }
     }
 
-    // The names 004's EntryListAssembler reads (an entry's flag byte and its family).
+    // Aliases of an entry's flag byte (Selector) and its family (Family).
     public byte Flags { get { return Selector; } set { Selector = value; } }
 
     public EnumCodec.DeviceFamilyType FamilyType { get { return Family; } set { Family = value; } }

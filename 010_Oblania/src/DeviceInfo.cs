@@ -12,7 +12,7 @@ public class DeviceInfo : SerializableBase
         set { ygllqrmdkk_ = value; }
     }
 
-    // The same setting under the name 004's EntryListAssembler reads it by.
+    // The same family setting (an alias of the property above).
     public DeviceFamilySetting Header
     {
         get { return ygllqrmdkk_; }

@@ -153,7 +153,7 @@ public class DmxFixtureConfig : IRecordSerializer {
 		return resultXYZ;
 	}
 
-    // IRecordSerializer's names for the same write, length and read.
+    // IRecordSerializer's write, length and read: the same as WriteTo, GetSerializedSize and ReadFrom.
     public int serialize(byte[] buffer, int offset) { return WriteTo(buffer, offset); }
     public int serialLength() { return GetSerializedSize(); }
     public int deserialize(byte[] buffer, int offset) { return ReadFrom(buffer, offset); }

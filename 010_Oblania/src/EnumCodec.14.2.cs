@@ -124,11 +124,11 @@ public partial class EnumCodec
         kPublishingPropagatorResponseOpcode_GetErrorResponse,
         kPublishingPropagatorResponseOpcode_StartStopResponse,
         // 004's PublishingPropagatorHandler: a start accepted, a run waiting for its next sequence, a run complete
-        // (this version's replies name no such opcodes, so these take the next values).
+        // (no reply of this protocol names such opcodes, so these take the next values).
         PublishingPropagatorStatusAccepted = 4,
         PublishingPropagatorStatusSequenceWaiting = 5,
         PublishingPropagatorStatusComplete = 6,
-        // 004's SubscriptionResponseHandler: the same three under its names (a publish answered, one asking for
+        // 004's SubscriptionResponseHandler: the same three (a publish answered, one asking for
         // the file selection, an edit's end).
         PubResp = PublishingPropagatorStatusAccepted,
         PubRespWithFileSelectionReq = PublishingPropagatorStatusSequenceWaiting,
@@ -150,7 +150,7 @@ public partial class EnumCodec
         kPublishingPropagatorStatus_IndexOutOfRange,
         kPublishingPropagatorStatus_NotStarted,
         kPublishingPropagatorStatus_TaskNotStartedYet,
-        // The names the controller, service and UI code use for members above.
+        // Aliases of members above.
         NotStarted = kPublishingPropagatorStatus_NotStarted,
         // 004's PublishingPropagatorHandler: a run ended without error.
         PublishingPropagatorStatusOK = kPublishingPropagatorStatus_CommandOK,
@@ -202,7 +202,7 @@ public partial class EnumCodec
         kSetLampStateOptions_SetWhiteLevel = 4,
         kSetLampStateOptions_SetOnOff = 8,
         kSetLampStateOptions_SetAll = 15,
-        // The names the device facade (DeviceController, ControllerSession) uses.
+        // Aliases of members above in the device facade (DeviceController, ControllerSession).
         All = kSetLampStateOptions_SetAll,
         // 008's KeypadLogicBuilder: the part a photosensor sets (the brightness), and the parts a
         // button or scene sets beside a photosensor (all but the brightness).
@@ -210,7 +210,7 @@ public partial class EnumCodec
         Sensor = kSetLampStateOptions_SetChromaticity | kSetLampStateOptions_SetWhiteLevel | kSetLampStateOptions_SetOnOff,
         // 008's LightingService2: how the device takes the state (flags beside the parts set): it
         // leaves an off lamp's mode, interrupts an off pulse, stores the state as the last one, and
-        // acknowledges (the behaviour flags its renamed twin LampController names).
+        // acknowledges.
         OfflineState = 16,
         OnlineState = 32,
         MasterState = 64,
@@ -587,7 +587,7 @@ public partial class EnumCodec
         kStoreTimestampResponse_Success,
         kStoreTimestampResponse_TimestampMismatch,
         kStoreTimestampResponse_Error,
-        // The names the controller, service and UI code use for members above.
+        // Aliases of members above.
         Success = kStoreTimestampResponse_Success,
         success = kStoreTimestampResponse_Success
     }
@@ -769,7 +769,7 @@ public partial class EnumCodec
         kAuxBoardFWUpdateStatus_inProgress,
         kAuxBoardFWUpdateStatus_success,
         kAuxBoardFWUpdateStatus_failed,
-        // The names the controller, service and UI code use for members above.
+        // Aliases of members above.
         Failed = kAuxBoardFWUpdateStatus_failed
     }
 

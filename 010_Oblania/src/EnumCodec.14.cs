@@ -118,9 +118,9 @@ public partial class EnumCodec {
 		kContentType_GroupingTree =	18,
 		kContentType_GroupingBv =	19,
 		kContentType_FastShow =	20,
-        // The names the controller, service and UI code use for members above.
+        // Aliases of members above.
         Show = kContentType_Show,
-        // The names the device facade (DeviceController, ControllerSession) uses.
+        // Aliases of members above in the device facade (DeviceController, ControllerSession).
         Instructions = kContentType_Show,
         Pairs = kContentType_ShowStep,
         Text = kContentType_FaceplateCfg,
@@ -133,7 +133,7 @@ public partial class EnumCodec {
 		kDeviceFamilyType_ResiHwqs =	1,
 		kDeviceFamilyType_CommQuantum =	2,
 		kDeviceFamilyType_Unknown =	255,
-        // The names the controller, service and UI code use for members above.
+        // Aliases of members above.
         Unknown = kDeviceFamilyType_Unknown,
         // 008's DeviceCompatibility: the residential (HomeWorks QS) and commercial (Quantum) families.
         Consumer = kDeviceFamilyType_ResiHwqs,
@@ -154,14 +154,14 @@ public partial class EnumCodec {
 		kDeviceType_Repeater =	7,
 		kDeviceType_ModularBulb =	8,
 		kDeviceType_Unknown =	255,
-        // The names the controller, service and UI code use for members above.
+        // Aliases of members above.
         DISTRIBUTED_CONTROLLER = kDeviceType_DistributedController,
         DistributedController = kDeviceType_DistributedController,
         N4 = kDeviceType_N4,
         SATELLITE = kDeviceType_Satellite,
         Satellite = kDeviceType_Satellite,
         Unknown = kDeviceType_Unknown,
-        // 008's FirmwareUpgrader (hidden name kept): the device type of the controller's own radio, upgraded
+        // 008's FirmwareUpgrader: the device type of the controller's own radio, upgraded
         // through the controller's link at address 0 (the ZigBee USB stick, as ILampGateway's dongle is).
         Lkndtnmo = kDeviceType_USBStick,
         // 004's DeviceListHandler: a lamp.
@@ -184,7 +184,7 @@ public partial class EnumCodec {
     public enum DmxBitSize : int {
 		kDMX_8bit =	0,
 		kDMX_16bit =	1,
-        // The names 007's DMX visibility converters use for members above.
+        // Aliases of members above.
         Bit8 = kDMX_8bit,
         Bit16 = kDMX_16bit
 	}
@@ -210,7 +210,7 @@ public partial class EnumCodec {
 		kDMX_IVibrancy =	17,
 		kDMX_vibrancy =	18,
 		kDMX_power =	19,
-        // The names the controller, service and UI code use for members above.
+        // Aliases of members above.
         Cct = kDMX_cct,
         CctDuvI = kDMX_cctDuvI,
         Cct_I = kDMX_cctI,
@@ -275,7 +275,7 @@ public partial class EnumCodec {
 		kDMX_alwaysApply =	4,
 		kDMX_sourceAlwaysApply =	8,
 		kDMX_applyPower =	16,
-        // The names the controller, service and UI code use for members above.
+        // Aliases of members above.
         AlwaysApply = kDMX_alwaysApply,
         None = kDMX_none,
         // 008's SatelliteDmxMessages: a DMX input trigger's brightness override (it sets the master
@@ -367,7 +367,7 @@ public partial class EnumCodec {
 	    // 004's ConfigurationDataHandler: a subtree read, a path that names no node.
 	    GET_XML_SUBTREE_FROM_CONFIGURATION_RESPONSE_STATUS_SUCCESS = kGetXMLSubtreeFromConfigurationResponse_OK,
 	    GET_XML_SUBTREE_FROM_CONFIGURATION_RESPONSE_STATUS_INVALID_FROM_PATH = kGetXMLSubtreeFromConfigurationResponse_ParentNodeDoesNotExist,
-	    // 004's XmlSubtreeResponseHandler: the same two under its names.
+	    // 004's XmlSubtreeResponseHandler: the same two.
 	    success = kGetXMLSubtreeFromConfigurationResponse_OK,
 	    errorReadingFile = kGetXMLSubtreeFromConfigurationResponse_ParentNodeDoesNotExist
 	}
@@ -386,10 +386,10 @@ public partial class EnumCodec {
 		kHardwareType_SatelliteSecureImage =	8,
 		kHardwareType_AuxBoard =	9,
 		kHardwareType_Unknown =	10,
-        // The names the controller, service and UI code use for members above.
+        // Aliases of members above.
         AUXBOARD = kHardwareType_AuxBoard,
         SATELLITE = kHardwareType_Satellite,
-        // 008's firmware catalog: a hub's image (the K3150, as read: 004's DeviceInfo reports a
+        // 008's firmware catalog: a hub's image (the K3150: 004's DeviceInfo reports a
         // K3150 version beside a MAC address), and the controller (CPU) image of a device whose
         // controller hardware revision IImxDevice gives (a satellite's).
         CLOUD = kHardwareType_K3150,
@@ -453,7 +453,7 @@ public partial class EnumCodec {
 		kInterfaceType_InterpanStatus =	34,
 		kInterfaceType_ZigBeeUnicast =	35,
 		kInterfaceType_ZigBeeBroadcast =	36,
-        // The names the controller, service and UI code use for members above.
+        // Aliases of members above.
         ANALOG_INPUT = kInterfaceType_AnalogInput,
         BUTTON = kInterfaceType_Button,
         Belridor = kInterfaceType_Belridor,
@@ -486,15 +486,15 @@ public partial class EnumCodec {
         BTN = kInterfaceType_Button,
         kphrvegvjp = kInterfaceType_Keypad,
         Zigbee = kInterfaceType_ZigBee,
-        // The names the device facade (DeviceController, ControllerSession) uses.
+        // Aliases of members above in the device facade (DeviceController, ControllerSession).
         Local = kInterfaceType_None,
         HttpConnectionToOblania = kInterfaceType_ZigBeeUnicast,
         io_type_wifi = kInterfaceType_Wifi,
-        // The names the hub registry (008's CloudHub, HubControllerService) gives a hub's local link:
+        // A hub's local link in the hub registry (008's CloudHub, HubControllerService):
         // the hubs' own network (Ethernet), or the hub reached through the cloud.
         Ketranet = kInterfaceType_Eth,
         Bluetooth = kInterfaceType_Cloud,
-        // 008's name for a satellite's own channels (its local addresses, DeviceGroupManager).
+        // A satellite's own channels (its local addresses, 008's DeviceGroupManager).
         Native = kInterfaceType_SAT,
         // 008's DemoModeConfigurator: a tunable emitter's local address on its satellite (a channel
         // of the satellite, as Native).
@@ -542,16 +542,16 @@ public partial class EnumCodec {
 	}
 
     public enum OblaniaStatusCode : int {
-        // The names ResponseHandler uses for members below: a failed reply check, no reply in time,
+        // ResponseHandler's statuses (aliases of members below): a failed reply check, no reply in time,
         // and a request the serial link did not ack.
         AUTHENTICATION_FAILED = kStatus_Error,
         NO_DATA = kStatus_NoResponseReceived,
         COULD_NOT_CONNECT = kStatus_SerialMessageSendFail,
-        // ReadinessStatusHandler's names: an unready or expired request, and a ready one whose status
+        // ReadinessStatusHandler's statuses: an unready or expired request, and a ready one whose status
         // never came.
         OblaniaDeviceRuntimeError = kStatus_Error,
         DeviceNotSentStatusYet = kStatus_NoStatusSet,
-        // GenericHandlerWithResponse's names: no reply in time (as GenericHandler's timeout), and a
+        // GenericHandlerWithResponse's statuses: no reply in time (as GenericHandler's timeout), and a
         // request the serial link did not take; GenericHandlerWithMultipleResponses': no node to
         // answer, and a request that did not go out over the mesh.
         ExecutionTimeout = kStatus_NoResponseReceived,
@@ -600,7 +600,7 @@ public partial class EnumCodec {
 		kStatus_RadioNotLocked =	36,
 		kStatus_oblaniaTransactionInvalidPointer =	37,
 		kStatus_oblaniaTransactionQueueIsFull =	38,
-        // The names the controller, service and UI code use for members above.
+        // Aliases of members above.
         Error = kStatus_Error,
         InsufficientMemory = kStatus_InsufficientMemory,
         KS_SUCCESS = kStatus_Success,
@@ -670,7 +670,7 @@ public partial class EnumCodec {
 		kMessageType_Setup =	3,
 		kMessageType_Local =	4,
 		kMessageType_NoDestination =	5,
-        // The names the controller, service and UI code use for members above.
+        // Aliases of members above.
         Broadcast = kMessageType_Broadcast,
         Local = kMessageType_Local,
         Setup = kMessageType_Setup,

@@ -9,7 +9,7 @@ public partial class EnumCodec
     {
         PrimaryMagic = 0xdeaf,
         SecondaryMagic = 0x4242,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         NormalHeader = PrimaryMagic,
         SecureHeader = SecondaryMagic
     }
@@ -22,7 +22,7 @@ public partial class EnumCodec
         Connecting = 0x02,
         Connected = 0x03,
         Disconnecting = 0x04,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         GpioInput = Idle,
         GpioOutput = Connecting,
         GpioPulldownInput = Connected,
@@ -33,7 +33,7 @@ public partial class EnumCodec
         Operation1 = 0x01,
         Operation2 = 0x02,
         Operation3 = 0x03,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         StartReadTest = Operation1,
         GetReadTestResult = Operation2,
         StartWriteTest = Operation3
@@ -47,7 +47,7 @@ public partial class EnumCodec
         Mode4 = 0x04,
         Mode5 = 0x05,
         Mode6 = 0x06,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         Ok = Mode0,
         ThermistorFail = Mode1,
         LEDFail = Mode2,
@@ -59,7 +59,7 @@ public partial class EnumCodec
     public enum ColorTuneState : int
     {
         Default = 0x00,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kColorTuneState_Red0 = Default
     }
     public enum TriacConfigOptions : int
@@ -76,7 +76,7 @@ public partial class EnumCodec
         Bit5 = 0x20,
         Bit6 = 0x40,
         AllChannels = 0xffff,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kTriacConfigOptions_SetPhaseMode = Bit0,
         kTriacConfigOptions_SetDimCurveId = Bit1,
         kTriacConfigOptions_SetDimCurve = Bit2,
@@ -93,7 +93,7 @@ public partial class EnumCodec
         Timeout = 0x1233,
         Extended = 0x88E1,
         Reserved = 0x1236,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kEthType_OblaniaPacket = Ack,
         kEthType_LinearFOTA = Nak,
         kEthType_LinearDiscovery = Timeout,
@@ -109,7 +109,7 @@ public partial class EnumCodec
         Low = 0xffff,
         Mid = 0x10000,
         High = 0x20000,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kSelectButtonIdMask = Low,
         kSelectButtonStateMask = Mid,
         kSelectButtonLockMask = High
@@ -121,7 +121,7 @@ public partial class EnumCodec
         /// </summary>
         Version1 = 0x01,
         Version30 = 0x0001e,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kSceneOptions_Fade = Version1,
         kSceneOptions_LampOptionsInverse = Version30
     }
@@ -131,7 +131,7 @@ public partial class EnumCodec
         Mask2 = 0xfeff,
         Mask3 = 0xff00,
         Mask4 = 0xffff,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kReservedContentIdGroupingStart = Mask1,
         kReservedContentIdGroupingEnd = Mask2,
         kReservedContentIdStart = Mask3,
@@ -141,7 +141,7 @@ public partial class EnumCodec
     {
         Kind5 = 0x00000005,
         Kind6 = 0x00000006,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kLocalCommandType_NetworkForming = Kind5,
         kLocalCommandType_NetworkFormed = Kind6
     }
@@ -154,7 +154,7 @@ public partial class EnumCodec
         Flag2 = 0x02,
         Flag4 = 0x04,
         Flag8 = 0x08,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kFadeValueOptions_scaleWithMasterI = Flag1,
         kFadeValueOptions_scaleWithI = Flag2,
         kFadeValueOptions_scaleWithPower = Flag4,
@@ -166,7 +166,7 @@ public partial class EnumCodec
         Code1 = 0x00000001,
         Code2 = 0x00000002,
         Code3 = 0x00000003,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kCutoffAnalogType_Low010V = Code0,
         kCutoffAnalogType_Low024V = Code1,
         kCutoffAnalogType_High010V = Code2,
@@ -179,14 +179,14 @@ public partial class EnumCodec
         /// </summary>
         Low = 0x00000002,
         High = 0x0000003c,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         MaxRetries = Low,
         TestDurationSeconds = High
     }
     public enum InnerStatus : int
     {
         Default = 0x00000001,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kInnerStatus_AlreadyHasContent = Default
     }
     public enum EbiDeviceType : int
@@ -194,7 +194,7 @@ public partial class EnumCodec
         First = 0x00000001,
         Second = 0x00000002,
         Third = 0x00000003,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kEbiDeviceType_ALamp = First,
         kEbiDeviceType_PAR = Second,
         kEbiDeviceType_D3 = Third
@@ -203,7 +203,7 @@ public partial class EnumCodec
     {
         Off = 0x00,
         On = 0x01,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kResponseOpcodeType_Setup = Off,
         kResponseOpcodeType_Message = On
     }
@@ -212,7 +212,7 @@ public partial class EnumCodec
         Low = 0x00,
         Medium = 0x01,
         High = 0x02,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kLinearHardware_KL15 = Low,
         kLinearHardware_EFM32 = Medium,
         kLinearHardware_EFM32_HighVoltage = High
@@ -223,7 +223,7 @@ public partial class EnumCodec
         Tier1 = 0x01,
         Tier2 = 0x02,
         Tier3 = 0x03,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kFaceplateType_unknown = Tier0,
         kFaceplateType_scene = Tier1,
         kFaceplateType_zone = Tier2,
@@ -242,7 +242,7 @@ public partial class EnumCodec
         Option64 = 0x40,
         Option128 = 0x80,
         Option256 = 0x100,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kPeripheralBitmask_Triac_Rev0 = Option1,
         kPeripheralBitmask_10V_Rev0 = Option14,
         kPeripheralBitmask_24V_Rev0 = Option16,
@@ -263,7 +263,7 @@ public partial class EnumCodec
         P6 = 0x06,
         P7 = 0x07,
         P8 = 0x08,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kPeripheralOffset_Triac_Rev0 = P0,
         kPeripheralOffset_10V_Rev0 = P1,
         kPeripheralOffset_24V_Rev0 = P4,
@@ -286,7 +286,7 @@ public partial class EnumCodec
         Code1 = 0x01,
         Code2 = 0x02,
         Code4 = 0x04,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kProvisioningError_None = Code1,
         kProvisioningError_Consecutive = Code2,
         kProvisioningError_NonConsecutive = Code4
@@ -315,7 +315,7 @@ public partial class EnumCodec
         Index16 = 0x10,
         Index17 = 0x11,
         Index18 = 0x12,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kOTPPatchStatus_PatchNeeded = Index0,
         kOTPPatchStatus_ProgramOTP = Index1,
         kOTPPatchStatus_ProgramMTP = Index2,
@@ -349,7 +349,7 @@ public partial class EnumCodec
         Slot5 = 0x05,
         Slot6 = 0x06,
         Slot7 = 0x07,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kOTPPatchSite_Secondary_0 = Slot0,
         kOTPPatchSite_Primary = Slot1,
         kOTPPatchSite_Secondary_1 = Slot2,
@@ -362,13 +362,13 @@ public partial class EnumCodec
     public enum GroupMbControlFlag : int
     {
         Default = 0x01,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kBelridorGroupMbControlMask = Default
     }
     public enum GroupsPerBlock : int
     {
         Eight = 0x08,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kGroupsPerBlock = Eight
     }
     public enum RadioLockCommand : int
@@ -376,7 +376,7 @@ public partial class EnumCodec
         Off = 0x00,
         Auto = 0x01,
         On = 0x02,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         kRadioLockCommand_AcquireLockStage0 = Off,
         kRadioLockCommand_AcquireLockStage1 = Auto,
         kRadioLockCommand_TestLock = On
@@ -385,7 +385,7 @@ public partial class EnumCodec
     {
         Disabled = 0x00,
         Enabled = 0x01,
-        // The names the codecs and records use for the members above, in the same order.
+        // Aliases of the members above, in the same order.
         ktVerifiedInterpanOpcode_command = Disabled,
         ktVerifiedInterpanOpcode_statusResponse = Enabled
     }

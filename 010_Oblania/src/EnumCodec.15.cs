@@ -39,8 +39,8 @@ public partial class EnumCodec
         kFaceplateStorageHeader_schema = 0, kFaceplateStorageHeader_endOfFile = 1, kFaceplateStorageHeader_faceplate_ver1 = 2, kFaceplateStorageHeader_button_ver1 = 4, 
         kFaceplateStorageHeader_factory = 5, kFaceplateStorageHeader_button = 6, kFaceplateStorageHeader_faceplate = 7, kFaceplateStorageHeader_x2Factory = 8, 
         kFaceplateStorageHeader_x2FactoryButtonNames = 9,
-        // The names the controller, service and UI code use for members above. 008's NetworkProvisioner
-        // reads an X2 keypad's factory settings (model, colour, buttons) under Factory.
+        // Aliases of members above: an X2 keypad's factory settings (model, colour, buttons), which
+        // 008's NetworkProvisioner reads.
         Factory = kFaceplateStorageHeader_x2Factory,
         // 007's lighting screen: an X2 faceplate's factory settings and its button names.
         CHUNKID_X2INIT = kFaceplateStorageHeader_x2Factory,
@@ -208,7 +208,7 @@ public partial class EnumCodec
         ClearAllLogicActions = kLogicAction_removeAll,
         ClearLogicByActionProfile = kLogicAction_removeAllForLogical,
         ParseListFromLogicFile = kLogicAction_save,
-        // The names the device facade (DeviceController, ControllerSession) uses.
+        // Aliases of members above in the device facade (DeviceController, ControllerSession).
         DeleteAllLogicGroups = kLogicAction_removeAll,
         // A keypad's state reported to the cloud's message broker (008's SatelliteCloudPublisher).
         MQTT_STATE = 9,
@@ -246,7 +246,7 @@ public partial class EnumCodec
         kNetworkInterfaceType_Eth0 = 0, kNetworkInterfaceType_Eth1 = 1, kNetworkInterfaceType_WiFi0 = 2,
         // The hub's first interface, as the hub registry (008's CloudHub) reads it.
         Default = kNetworkInterfaceType_Eth0,
-        // SatelliteCloudPublisher's name for the hub's Ethernet interface (its static or DHCP addressing).
+        // The hub's Ethernet interface (its static or DHCP addressing), as 008's SatelliteCloudPublisher sets it.
         Ethernet = kNetworkInterfaceType_Eth0
     }
 
@@ -304,7 +304,7 @@ public partial class EnumCodec
     public enum TShowFilterMode
     {
         kShowFilterMode_off = 0, kShowFilterMode_colorOnly = 1, kShowFilterMode_any = 2,
-        // The names the controller, service and UI code use for members above.
+        // Aliases of members above.
         Off = kShowFilterMode_off,
         // 008's TimeTriggerCommandBuilder: a classic-compatibility location's filter (colour only) and
         // any other's (any content).
@@ -387,7 +387,7 @@ public partial class EnumCodec
         kTcpOpcode_RemoteUsb = 72, kTcpOpcode_Interpan = 58, kTcpOpcode_VerifiedInterpan = 59, kTcpOpcode_CommitMessage = 60, 
         kTcpOpcode_Ketranet = 87, kTcpOpcode_Keepalive = 103, kTcpOpcode_APIRequest = 104, kTcpOpcode_APIResponse = 105, 
         kTcpOpcode_MultiRemoteUsb = 106, kTcpOpcode_MultiKetranet = 107,
-        // The names the controller, service and UI code use for members above.
+        // Aliases of members above.
         Ketranet = kTcpOpcode_Ketranet
     }
 
@@ -405,7 +405,7 @@ public partial class EnumCodec
         kFirmwarePropagatorStatus_CRCMismatch = 21, kFirmwarePropagatorStatus_FileNotFound = 22, kFirmwarePropagatorStatus_PayloadCorrupted = 23, kFirmwarePropagatorStatus_PublishingPropagatorCommitFailed = 249, 
         kFirmwarePropagatorStatus_PublishingPropagatorStartFailed = 250, kFirmwarePropagatorStatus_EntityNotFound = 251, kFirmwarePropagatorStatus_GetFWListFailed = 252, kFirmwarePropagatorStatus_JSONDeserializationFail = 253, 
         kFirmwarePropagatorStatus_ServableFWAlreadyUpToDate = 254, kFirmwarePropagatorStatus_GetFWImgFailed = 255,
-        // The names the controller, service and UI code use for members above.
+        // Aliases of members above.
         success = kFirmwarePropagatorStatus_Success
     }
 
@@ -433,7 +433,7 @@ public partial class EnumCodec
     {
         kZigbeeAddressType_NetworkedShort = 0, kZigbeeAddressType_NetworkedLong = 1, kZigbeeAddressType_InterpanShort = 2, kZigbeeAddressType_InterpanLong = 3, 
         kZigbeeAddressType_NetworkedBroadcast = 4, kZigbeeAddressType_EncryptedInterpanLong = 5,
-        // The names the device facade (DeviceController, ControllerSession) uses.
+        // Aliases of members above in the device facade (DeviceController, ControllerSession).
         InterPanInitiatorOrUnknownEntry = kZigbeeAddressType_InterpanLong
     }
 

@@ -1,5 +1,5 @@
 /// <summary>
-/// The wire enumerations under the name the UI code reaches them by (DmxDefinitions.X): every
+/// The wire enumerations as DmxDefinitions.X: every
 /// nested enum of EnumCodec. (008 reaches them as LampProtocol.X and StatusCodes.X through its
 /// file aliases of EnumCodec.)
 /// </summary>

@@ -156,7 +156,7 @@ public class EventLogEntry : IMarkerCodec, IValueSerializer
     result += "}\n" ; return result; 
   }
 
-    // IValueSerializer's names for the same write, length and read.
+    // IValueSerializer's write, length and read: the same as Serialize, SerialLength and Deserialize.
     public int WriteValue(byte[] buffer, int offset) { return Serialize(buffer, offset); }
     public int ValueLength() { return SerialLength(); }
     public int ReadValue(byte[] buffer, int offset) { return Deserialize(buffer, offset); }

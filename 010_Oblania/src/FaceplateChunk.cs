@@ -179,12 +179,12 @@ private EnumCodec.TFaceplateOptions options;
         s += "}\n";
         return s;
     }
-    // The names FaceplateInfoHandler (004) reads.
+    // Aliases of the faceplate's name, button count, master groups and options.
     public byte[] mqttTopic { get { return name; } set { name = value; } }
     public byte kind { get { return buttonCount; } set { buttonCount = value; } }
     public ushort[] version { get { return masterGroup; } set { masterGroup = value; } }
     public EnumCodec.TFaceplateOptions faceplateOptions { get { return options; } set { options = value; } }
-    // The names 004's TFaceplateStorageHeaderResponseHandler reads (a read faceplate).
+    // Aliases of the same fields, as a read faceplate's.
     public byte[] projectName { get { return name; } set { name = value; } }
     public byte interfaceVersion { get { return buttonCount; } set { buttonCount = value; } }
     public ushort[] firmwareVersion { get { return masterGroup; } set { masterGroup = value; } }

@@ -183,8 +183,8 @@ private ICursorCodec chunk;
         s += "}\n";
         return s;
     }
-    // The names 004's faceplate handlers read this record under (as their FaceplateChunk): the
-    // header, and the chunk views their header kinds select.
+    // Aliases of the record's header, and of the chunk views
+    // its header kinds select.
     public EnumCodec.TFaceplateStorageHeaderChunk headerChunk { get { return header; } set { header = value; } }
     public EnumCodec.TFaceplateStorageHeaderChunk faceplateStorageType { get { return header; } set { header = value; } }
     public EnumCodec.TFaceplateStorageHeaderChunk ndepyhfdwl { get { return header; } set { header = value; } }
@@ -194,7 +194,7 @@ private ICursorCodec chunk;
     public ButtonChunk ndepyhfdws { get { return AsButton; } }
     public FaceplateV1Chunk fileStorage { get { return AsFaceplateV1; } }
     public FaceplateChunk mqttStorage { get { return AsFaceplate; } }
-    // TFaceplateStorageHeaderResponseHandler's names: the header, the written faceplate (version 1
+    // Aliases of the header, the written faceplate (version 1
     // chunk) and the read one.
     public EnumCodec.TFaceplateStorageHeaderChunk opCode { get { return header; } set { header = value; } }
     public FaceplateV1Chunk writePayload { get { return AsFaceplateV1; } }

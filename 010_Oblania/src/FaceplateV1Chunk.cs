@@ -247,7 +247,7 @@ private byte allPower;
         s += "}\n";
         return s;
     }
-    // The names FaceplateInfoHandler (004) reads.
+    // Aliases of the faceplate's name, button count, master groups and four option bytes.
     public byte[] fileName { get { return name; } set { name = value; } }
     public byte kind { get { return buttonCount; } set { buttonCount = value; } }
     public ushort[] version { get { return masterGroup; } set { masterGroup = value; } }
@@ -255,7 +255,7 @@ private byte allPower;
     public byte allowArl { get { return allowPowerDown; } set { allowPowerDown = value; } }
     public byte allowIr { get { return allowLock; } set { allowLock = value; } }
     public byte allowData { get { return allPower; } set { allPower = value; } }
-    // The names 004's TFaceplateStorageHeaderResponseHandler reads (a written faceplate).
+    // Aliases of the same fields, as a written faceplate's.
     public byte[] projectName { get { return name; } set { name = value; } }
     public byte interfaceVersion { get { return buttonCount; } set { buttonCount = value; } }
     public ushort[] firmwareVersion { get { return masterGroup; } set { masterGroup = value; } }

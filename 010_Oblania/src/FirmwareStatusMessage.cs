@@ -7,7 +7,7 @@ public class FirmwareStatusMessage : IRecordSerializer {
 
     private EnumCodec.TK3150FWStatus _firmware;
     public EnumCodec.TK3150FWStatus Firmware { get { return _firmware; } set { _firmware = value; } }
-    // The status under the name 004's FirmwareStatusHandler2 reads it by.
+    // The status (an alias of Firmware).
     public EnumCodec.TK3150FWStatus Status { get { return _firmware; } set { _firmware = value; } }
 
     public FirmwareStatusMessage() { }

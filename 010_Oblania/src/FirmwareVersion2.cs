@@ -182,7 +182,7 @@ public class FirmwareVersion2
         return text;
     }
 
-    // The names 004's DeviceInfoHandler5 reads a device record's version by (as its AddressValue).
+    // Aliases of the version's Major, Minor, Patch and Build.
     public ushort hgxnllquat { get { return Major; } set { Major = value; } }
     public ushort hgxnllquau { get { return Minor; } set { Minor = value; } }
     public ushort hgxnllquav { get { return Patch; } set { Patch = value; } }

@@ -100,6 +100,6 @@ public class FixedBlock8 {
 	}
 
 
-    // The names other callers use for the same write, length and read.
+    // The same length as GetSerializedSize.
     public int GetSize() { return GetSerializedSize(); }
 } // FixedBlock8

@@ -29,7 +29,7 @@ public class FixedBuffer : IRecordSerializer
   }
 
   /// <summary>
-  /// The names the DMX output-buffer handler reads: this part's number (Mode), the number of parts
+  /// Aliases of this part's number (Mode), the number of parts
   /// (Flags) and its 50 output bytes (Data).
   /// </summary>
   public byte number { get { return _mode; } set { _mode = value; } }

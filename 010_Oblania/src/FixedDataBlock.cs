@@ -32,7 +32,7 @@ public class FixedDataBlock : IRecordSerializer
     }
 
     /// <summary>
-    /// The names the DMX input-buffer handler reads: this part's index (Kind), the number of parts
+    /// Aliases of this part's index (Kind), the number of parts
     /// (Version) and its 50 bytes (Payload).
     /// </summary>
     public byte lgsuuybatl { get { return m_Kind; } set { m_Kind = value; } }

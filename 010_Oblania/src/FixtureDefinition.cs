@@ -158,7 +158,7 @@ public class FixtureDefinition : SerializableBase
         return resultString;
     }
 
-    // The names other callers use for the same write, length and read.
+    // The same write, length and read as serialize, serialLength and deserialize.
     public int WriteTo(byte[] buffer, int offset) { return serialize(buffer, offset); }
     public int GetSize() { return serialLength(); }
     public int ReadFrom(byte[] buffer, int offset) { return deserialize(buffer, offset); }

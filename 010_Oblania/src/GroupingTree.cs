@@ -97,7 +97,7 @@ public class GroupingTree : IRegionCodec, IStreamSerializer {
         return str;
     }
 
-    // IStreamSerializer's names for the same write, length and read.
+    // IStreamSerializer's write, length and read: the same as Serialize, SerialLength and Deserialize.
     public int WriteStream(byte[] buffer, int offset) { return Serialize(buffer, offset); }
     public int StreamLength() { return SerialLength(); }
     public int ReadStream(byte[] buffer, int offset) { return Deserialize(buffer, offset); }

@@ -902,7 +902,7 @@ public class Message4
         return str2;
     }
 
-    // The names other callers use for the same write, length and read.
+    // The same write, length and read as WriteTo, GetSize and ReadFrom.
     public int laprmibfml(byte[] buffer, int offset) { return WriteTo(buffer, offset); }
     public int laprmibfmp() { return GetSize(); }
     public int laprmibfmo(byte[] buffer, int offset) { return ReadFrom(buffer, offset); }

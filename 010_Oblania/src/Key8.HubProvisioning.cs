@@ -1,4 +1,4 @@
-/// <summary>The key's bytes under the name 008's SatelliteCloudPublisher reads them by.</summary>
+/// <summary>The key's bytes (an alias of Bytes).</summary>
 public partial class Key8
 {
 	public byte[] nwmrcymlxd {

@@ -1,5 +1,5 @@
 /// <summary>
-/// A lamp state command's state (a LightSettings) part by part, under the names the scene step
+/// A lamp state command's state (a LightSettings) part by part, as the scene step
 /// builders (008's DeviceMessageBuilder) set them: chromaticity, brightness, white level, power. A
 /// command stands for its state where a step takes a LightSettings.
 /// </summary>

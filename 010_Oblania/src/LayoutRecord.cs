@@ -128,7 +128,7 @@ public class LayoutRecord {
         return ret;
     }
 
-    // The names other callers use for the same write, length and read.
+    // The same write, length and read as WriteTo, GetSize and ReadFrom.
     public int sismiapovo(byte[] buffer, int offset) { return WriteTo(buffer, offset); }
     public int sismiapovs() { return GetSize(); }
     public int sismiapovr(byte[] buffer, int offset) { return ReadFrom(buffer, offset); }

@@ -142,7 +142,7 @@ public class LightSettings : ITokenCodec
    /// <summary>
    /// The total is the sum of the nested sizes, so it changes whenever any part's encoding changes.
    /// </summary>
-   // ITokenCodec's names for ReadFrom and GetSize, which callers through the interface use.
+   // ITokenCodec's read and length: the same as ReadFrom and GetSize.
    public int Deserialize(byte[] buffer, int offset)
    {
       return ReadFrom(buffer, offset);

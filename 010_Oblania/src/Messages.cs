@@ -441,7 +441,7 @@ public class BigEndianCodec {
         return __offset+4;
     }
 
-    // The names some records call for the same big-endian reads and writes, chosen by the type
+    // The same big-endian reads and writes again, chosen by the type
     // each call passes: one byte, two bytes or four bytes.
     static public int biabooxcdo(byte[] __input, int __offset, byte __value) { return WriteByte(__input, __offset, __value); }
     static public int biabooxcdi(byte[] __input, int __offset, out byte __value) { return ReadByte(__input, __offset, out __value); }

@@ -1859,7 +1859,7 @@ public class OpcodePacket : IMessageSerializer, IChunkCodec
         retVal += "}";
         return retVal;
     }
-    // IChunkCodec's names, which the packets that carry this as their payload call.
+    // IChunkCodec's write, length and read: the same as WriteMessage, MessageLength and ReadMessage.
     public int Serialize(byte[] buffer, int offset)
     {
         return WriteMessage(buffer, offset);

@@ -406,7 +406,7 @@ override public string ToString()
 	return ret;
 }
 
-    // The names other callers use for the same write, length and read.
+    // The same write, length and read as SerializeTo, GetSerializedLength and DeserializeFrom.
     public int WriteTo(byte[] buffer, int offset) { return SerializeTo(buffer, offset); }
     public int GetSize() { return GetSerializedLength(); }
     public int ReadFrom(byte[] buffer, int offset) { return DeserializeFrom(buffer, offset); }
@@ -784,7 +784,7 @@ override public string ToString()
 	ret += "}\n";
 	return ret;
 }
-	// The record form 004's replies carry these parameters in (as their Criteria): the same layout.
+	// The same write, read and length as SerializeTo, DeserializeFrom and GetSerializedLength.
 	public int serialize(byte[] bytes, int offset) { return SerializeTo(bytes, offset); }
 	public int deserialize(byte[] bytes, int offset) { return DeserializeFrom(bytes, offset); }
 	public int serialLength() { return GetSerializedLength(); }
@@ -909,7 +909,7 @@ override public string ToString()
 	return ret;
 }
 
-    // IMatrixSerializer's names for the same write, length and read.
+    // IMatrixSerializer's write, length and read: the same as SerializeTo, GetSerializedLength and DeserializeFrom.
     public int WriteMatrix(byte[] buffer, int offset) { return SerializeTo(buffer, offset); }
     public int MatrixLength() { return GetSerializedLength(); }
     public int ReadMatrix(byte[] buffer, int offset) { return DeserializeFrom(buffer, offset); }
@@ -962,12 +962,12 @@ override public string ToString()
 	return ret;
 }
 
-    // The names other callers use for the same write, length and read.
+    // The same write, length and read as SerializeTo, GetSerializedLength and DeserializeFrom.
     public int WriteTo(byte[] buffer, int offset) { return SerializeTo(buffer, offset); }
     public int GetSize() { return GetSerializedLength(); }
     public int ReadFrom(byte[] buffer, int offset) { return DeserializeFrom(buffer, offset); }
 
-    // The names other callers use for the same write, length and read.
+    // The same write, length and read as SerializeTo, GetSerializedLength and DeserializeFrom.
     public int dempmilkra(byte[] buffer, int offset) { return SerializeTo(buffer, offset); }
     public int dempmilkre() { return GetSerializedLength(); }
     public int dempmilkrd(byte[] buffer, int offset) { return DeserializeFrom(buffer, offset); }

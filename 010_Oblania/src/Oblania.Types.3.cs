@@ -391,7 +391,7 @@ public class ExtendedByteRecord {
 	}
 
 
-    // The names other callers use for the same write, length and read.
+    // The same write as SerializeInto.
     public int WriteTo(byte[] buffer, int offset) { return SerializeInto(buffer, offset); }
 }
 

@@ -296,7 +296,7 @@ public class ZigbeeAddress : ILabelCodec, IGroupSerializer
         return str;
     }
 
-    // IGroupSerializer's names for the same write, length and read.
+    // IGroupSerializer's write, length and read: the same as Serialize, SerialLength and Deserialize.
     public int WriteGroup(byte[] buffer, int offset) { return Serialize(buffer, offset); }
     public int GroupLength() { return SerialLength(); }
     public int ReadGroup(byte[] buffer, int offset) { return Deserialize(buffer, offset); }

@@ -60,7 +60,7 @@ public class OffsetRecord : IGroupCodec, IRecordSerializer
 		return buf.ToString();
 	}
 
-    // IRecordSerializer's names for the same write, length and read.
+    // IRecordSerializer's write, length and read: the same as Serialize, SerialLength and Deserialize.
     public int serialize(byte[] buffer, int offset) { return Serialize(buffer, offset); }
     public int serialLength() { return SerialLength(); }
     public int deserialize(byte[] buffer, int offset) { return Deserialize(buffer, offset); }

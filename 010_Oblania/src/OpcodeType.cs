@@ -968,7 +968,7 @@ public partial class EnumCodec
         kOpcodeType_GetLampTelemetry                                = 1200,
         kOpcodeType_GetLampTelemetryResponse                        = 1201,
         /// <summary>
-        /// The opcode 004's ExistsStatusHandler names an exists reply's question by (a device exists); no
+        /// The opcode of an exists reply's question (a device exists; 004's ExistsStatusHandler reads it); no
         /// message of this protocol asks it.
         /// </summary>
         OpcodeTypeDeviceExists                                      = 1050,

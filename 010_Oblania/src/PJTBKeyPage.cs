@@ -468,7 +468,7 @@ public class HostActionMessage {
   }
 
 
-    // The names other callers use for the same write, length and read.
+    // The same write and read as Serialize and Deserialize.
     public int WriteTo(byte[] buffer, int offset) { return Serialize(buffer, offset); }
     public int ReadFrom(byte[] buffer, int offset) { return Deserialize(buffer, offset); }
 }

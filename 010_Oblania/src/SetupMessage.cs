@@ -697,7 +697,7 @@ public class SetupMessage : IMessageSerializer, IChunkCodec
 		text += StringLookup.GetString(24020);
 		return text;
 	}
-	// IChunkCodec's names, which the packets that carry this as their payload call.
+	// IChunkCodec's write, length and read: the same as WriteMessage, MessageLength and ReadMessage.
 	public int Serialize(byte[] buffer, int offset)
 	{
 		return WriteMessage(buffer, offset);

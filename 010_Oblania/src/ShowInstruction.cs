@@ -157,7 +157,7 @@ public class ShowInstruction : IStreamSerializer, IRegionCodec
 	}
 
 
-    // IRegionCodec's names for the same write, length and read.
+    // IRegionCodec's write, length and read: the same as WriteStream, StreamLength and ReadStream.
     public int Serialize(byte[] buffer, int offset) { return WriteStream(buffer, offset); }
     public int SerialLength() { return StreamLength(); }
     public int Deserialize(byte[] buffer, int offset) { return ReadStream(buffer, offset); }

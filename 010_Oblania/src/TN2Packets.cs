@@ -871,7 +871,7 @@ public class TesterPacket : IStreamCodec, IFieldSerializer {
     return text;
   }
 
-    // IFieldSerializer's names for the same write, length and read.
+    // IFieldSerializer's write, length and read: the same as Serialize, SerialLength and Deserialize.
     public int WriteField(byte[] buffer, int offset) { return Serialize(buffer, offset); }
     public int FieldLength() { return SerialLength(); }
     public int ReadField(byte[] buffer, int offset) { return Deserialize(buffer, offset); }

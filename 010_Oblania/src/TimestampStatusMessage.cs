@@ -76,6 +76,6 @@ public int deserialize(byte[] _cgen_src, int _cgen_offset) {
 
     }
 
-    // The status under the name 004's TimestampStatusHandler reads it by.
+    // The status (an alias of Status).
     public EnumCodec.StoreTimestampResponseStatus status { get { return _status; } set { _status = value; } }
 }

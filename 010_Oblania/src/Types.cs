@@ -452,7 +452,7 @@ public class WideBlock : IRecordSerializer
         return _cgen_str;
     }
 
-    // The names 004's ConfigurationDataHandler reads an XML subtree segment by.
+    // Aliases of an XML subtree segment's offset, length and data.
     public ushort offset { get { return offsetValue; } set { offsetValue = value; } }
     public ushort length { get { return lengthValue; } set { lengthValue = value; } }
     public byte[] data { get { return payload; } set { payload = value; } }
@@ -569,7 +569,7 @@ public class TimedBlock : IRecordSerializer
         return _cgen_str;
     }
 
-    // The names 004's ConfigurationDataHandler reads an XML subtree reply's data by: the subtree's
+    // Aliases of an XML subtree reply's data: the subtree's
     // whole length (the 32-bit field) and this reply's segment.
     public uint overallLength { get { return timestamp; } set { timestamp = value; } }
     public WideBlock segment { get { return block; } set { block = value; } }
@@ -1018,13 +1018,13 @@ public class ConfigurationResponse : IRecordSerializer
         return _cgen_str;
     }
 
-    // The names 004's ConfigurationDataHandler reads the GetXMLSubtreeFromConfiguration reply by (as
-    // its ChunkResponse): the status, the data with its offset and length, the number of parts (the
-    // 16-bit field after the status, as XmlSubtreeResponseHandler's names order them).
+    // Aliases of the GetXMLSubtreeFromConfiguration reply's fields: the status, the data with
+    // its offset and length, the number of parts (the
+    // 16-bit field after the status).
     public EnumCodec.GetXMLSubtreeFromConfigurationResponseStatus getXMLSubtreeFromConfigurationResponseStatus { get { return responseStatus; } set { responseStatus = value; } }
     public TimedBlock dataWithOffsetAndLength { get { return payload; } set { payload = value; } }
     public ushort numberOfMessages { get { return partIndex; } set { partIndex = value; } }
-    // XmlSubtreeResponseHandler's names for the same: the status, the number of parts, the data.
+    // More aliases of the same: the status, the number of parts, the data.
     public EnumCodec.GetXMLSubtreeFromConfigurationResponseStatus ngbhitekrh { get { return responseStatus; } set { responseStatus = value; } }
     public ushort ngbhitekri { get { return partIndex; } set { partIndex = value; } }
     public TimedBlock ngbhitekrk { get { return payload; } set { payload = value; } }

@@ -861,7 +861,7 @@ public class ContentRecord
         return offset;
     }
     /// <summary>
-    /// The same, under the name 004's ContentDataHandler calls it by.
+    /// The record read from the start of the buffer (as FromBytes).
     /// </summary>
     public static ContentRecord fromBytes(byte[] buffer)
     {
