@@ -1,22 +1,25 @@
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
+using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
+using Oblania.Data.Services;
 using Oblania.MockUp.Modules.TimeTriggers;
 using Xunit;
 
 namespace Oblania.Tests.ControlScreens
 {
     // The time trigger screen's assignment tabs: the manual tab's clock time and the astronomical tab's offset, each
-    // read and written straight through to the show's trigger in the form the publish reads ("minutes hours").
+    // read and written straight through to the show's trigger in the form the publish reads ("minutes hours"). Each tab
+    // is made as the time trigger screen makes it, over the control screens' lighting state.
     public class ControlAssignmentTests
     {
         [Fact]
-        public void The_manual_tab_stores_the_typed_clock_time_on_the_trigger()
+        public async Task The_manual_tab_stores_the_typed_clock_time_on_the_trigger()
         {
             var location = new Location();
             var trigger = new TimeTrigger(location) { TimeTriggerType = TimeTriggerType.Manual };
+            var messenger = new Messenger();
 
-            var manual = new ManualAssignmentViewModel(null, null, location, Context(), null, trigger);
+            var manual = new ManualAssignmentViewModel(messenger, null, location, await Lighting(location, messenger), null, trigger);
             // A new trigger is given noon, so it is never saved without a time.
             Assert.Equal("0 12", trigger.ManualTime);
 
@@ -27,11 +30,12 @@ namespace Oblania.Tests.ControlScreens
         }
 
         [Fact]
-        public void The_astronomical_tab_stores_a_signed_offset_and_keeps_the_last_valid_one()
+        public async Task The_astronomical_tab_stores_a_signed_offset_and_keeps_the_last_valid_one()
         {
             var location = new Location();
             var trigger = new TimeTrigger(location) { TimeTriggerType = TimeTriggerType.Astronomical };
-            var astronomical = new AstronomicalAssignmentViewModel(null, null, location, Context(), null, trigger);
+            var messenger = new Messenger();
+            var astronomical = new AstronomicalAssignmentViewModel(messenger, null, location, await Lighting(location, messenger), null, trigger);
             Assert.Equal("+0:00", astronomical.SelectedAstronomicalOffset);
 
             astronomical.SelectedAstronomicalOffset = "-1:15";
@@ -43,25 +47,12 @@ namespace Oblania.Tests.ControlScreens
             Assert.Equal("-1:15", astronomical.SelectedAstronomicalOffset);
         }
 
-        static ControlContext Context()
+        /// <summary>The control screens' lighting state (loaded) over the installation's connection and the program's store.</summary>
+        static async Task<LightingViewModel> Lighting(Location location, Messenger messenger)
         {
-            return (ControlContext)new NoLighting().GetTransparentProxy();
-        }
-
-        // The shared lighting as the assignment tabs' base reads it when made: its curve manager, keypad lighting and
-        // scene player, none of which these tabs' times use.
-        class NoLighting : RealProxy
-        {
-            public NoLighting() : base(typeof(ControlContext))
-            {
-            }
-
-            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
-            {
-                var call = (IMethodCallMessage)msg;
-                Assert.StartsWith("get_tpyhovgdp", call.MethodName);
-                return new ReturnMessage(null, null, 0, call.LogicalCallContext, call);
-            }
+            var lighting = new LightingViewModel(location, new InstallationConnection(new ControllerSession()), null, null, messenger, new PersistenceService(Oblania.Data.Endpoint.Test));
+            await lighting.InitializeAsync();
+            return lighting;
         }
     }
 }

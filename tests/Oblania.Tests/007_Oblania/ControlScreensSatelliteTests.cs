@@ -1,7 +1,4 @@
-using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
@@ -16,38 +13,54 @@ namespace Oblania.Tests.ControlScreens
 {
     public class ControlScreensSatelliteTests
     {
-        // The satellite screen's SwitchToDimmer opens SetupDimmerViewModel on a dimmer: it lists the curves with the
-        // product's own first, loads the dimmer's settings, refuses a blank name, and sends each trim it accepts to the
-        // hub through the installation's AppContext.Controller.
+        // The satellite screen's dimmer page, made as the screen's InitializeAsync makes it (CreateSetupDimmerView over the
+        // installation's AppContext, its connection to a hub on the stand-in), on a switch dimmer of a controller on the
+        // hub's network: it lists the curves with the product's own first, loads the dimmer's settings, refuses a blank
+        // name, and previews each trim it accepts on the dimmer through the connection (its Controller) as the dimmer's
+        // master level.
         [Fact]
-        public async Task The_dimmer_setup_loads_a_dimmer_refuses_a_blank_name_and_previews_accepted_trims()
+        public Task The_dimmer_setup_loads_a_dimmer_refuses_a_blank_name_and_previews_accepted_trims()
         {
-            var location = new Location();
-            var dimmer = new Dimmer(location, "Porch", 1) { DimCurve = DimCurveType.Linear, LowTrim = 10, HighTrim = 90 };
-            var hub = new HubRecorder();
-            var setup = new SetupDimmerViewModel(new Messenger(), null, AppContextWith(hub));
+            return HubLinks.WithHub(async (location, network, connection, standIn) =>
+            {
+                var controller = new DistributedController(location, 1) { LongAddress = 0x00112233445566B1UL, LogicalAddress = 11, IsProvisioned = true, Network = network };
+                var dimmer = new Dimmer(location, "Porch", 1) { Device = controller, DimCurve = DimCurveType.Linear, LowTrim = 10, HighTrim = 90 };
+                IDialogService2 factory = Oblania.Tests.Service.HubProvisioningTests.Factory();
+                SetupDimmerViewModel setup = await factory.CreateSetupDimmerView(new Messenger(), factory, connection);
 
-            await setup.PopulateDimCurvesAsync();
-            setup.LoadDimmer(dimmer);
-            Assert.Equal(new[] { DimCurveType.Oblania, DimCurveType.Linear, DimCurveType.SquareLaw }, setup.DimCurves.Select(c => c.Curve).ToArray());
-            Assert.Equal(DimCurveType.Linear, setup.SelectedDimCurve.Curve);
-            Assert.Equal(90u, setup.HighTrim);
-            Assert.Empty(hub.Sent);
+                setup.LoadDimmer(dimmer);
+                Assert.Equal(new[] { DimCurveType.Oblania, DimCurveType.Linear, DimCurveType.SquareLaw }, setup.DimCurves.Select(c => c.Curve).ToArray());
+                Assert.Equal(DimCurveType.Linear, setup.SelectedDimCurve.Curve);
+                Assert.Equal(90u, setup.HighTrim);
 
-            setup.Name = "   ";
-            Assert.Equal("Porch", dimmer.Name);
-            Assert.Equal("Porch", setup.Name);
+                setup.Name = "   ";
+                Assert.Equal("Porch", dimmer.Name);
+                Assert.Equal("Porch", setup.Name);
 
-            setup.HighTrim = 70;
-            Assert.Equal(70u, dimmer.HighTrim);
-            // A high trim under the low trim is raised to just above it on screen; the dimmer keeps its last value.
-            setup.HighTrim = 5;
-            Assert.Equal(11u, setup.HighTrim);
-            Assert.Equal(70u, dimmer.HighTrim);
-            Assert.Equal(new[] { 70u, 11u }, hub.Sent.ToArray());
+                setup.HighTrim = 70;
+                Assert.Equal(70u, dimmer.HighTrim);
+                // A high trim under the low trim is raised to just above it on screen; the dimmer keeps its last value.
+                setup.HighTrim = 5;
+                Assert.Equal(11u, setup.HighTrim);
+                Assert.Equal(70u, dimmer.HighTrim);
+                // Loading sent nothing: the stand-in holds the two trims' master levels alone.
+                Assert.True(await ControlScreensLampTests.Eventually(() => MasterLevels(standIn).Length >= 2));
+                Assert.Equal(new[] { 45874, 7208 }, MasterLevels(standIn));
 
-            setup.SelectedDimCurve = setup.DimCurves[2];
-            Assert.Equal(DimCurveType.SquareLaw, dimmer.DimCurve);
+                setup.SelectedDimCurve = setup.DimCurves[2];
+                Assert.Equal(DimCurveType.SquareLaw, dimmer.DimCurve);
+            });
+        }
+
+        /// <summary>The master levels (ControlSetMasterBrightness) the stand-in received, in order.</summary>
+        static int[] MasterLevels(DeviceStandIn standIn)
+        {
+            return standIn.Received.Where(c => c.Key == "kOpcodeType_ControlSetMasterBrightness").Select(c =>
+            {
+                var master = new NestedStatePayload();
+                master.deserialize(c.Value, 0);
+                return (int)master.Configuration.Identity.Id;
+            }).ToArray();
         }
 
         // The analog IO wizard's port configuration offers what the satellite's installation can run: a contact closure
@@ -212,46 +225,6 @@ namespace Oblania.Tests.ControlScreens
                 Assert.Equal(0, lampState.FadeTime);
                 Assert.Empty(lampState.Context);
             });
-        }
-
-        class HubRecorder : IDimmerOperations
-        {
-            public readonly List<uint> Sent = new List<uint>();
-
-            public Task SetAbsoluteIntensity(Dimmer dimmer, uint intensity, bool fade, ushort option, uint delay)
-            {
-                Sent.Add(intensity);
-                return Task.FromResult(0);
-            }
-
-            // The detail screen's deprovision call; the dimmer setup never makes it.
-            public Task FinalizeAsync()
-            {
-                throw new System.NotSupportedException();
-            }
-        }
-
-        // An AppContext that answers only Controller, the one member the dimmer setup reads.
-        static AppContext AppContextWith(IDimmerOperations controller)
-        {
-            return (AppContext)new ControllerOnly(controller).GetTransparentProxy();
-        }
-
-        class ControllerOnly : RealProxy
-        {
-            readonly IDimmerOperations controller;
-
-            public ControllerOnly(IDimmerOperations controller) : base(typeof(AppContext))
-            {
-                this.controller = controller;
-            }
-
-            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
-            {
-                var call = (IMethodCallMessage)msg;
-                Assert.Equal("get_Controller", call.MethodName);
-                return new ReturnMessage(controller, null, 0, call.LogicalCallContext, call);
-            }
         }
     }
 }

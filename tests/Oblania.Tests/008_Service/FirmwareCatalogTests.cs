@@ -1,8 +1,7 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
 using Oblania.UI.Reporting;
@@ -17,31 +16,24 @@ namespace Oblania.Tests.Service
         [Fact]
         public void A_lamp_finds_the_newest_image_its_type_and_hardware_revision_fit()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "fwcatalog-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            try
+            using (var firmware = new Firmware())
             {
-                var persistence = new Persistence(folder).Make();
                 var bulb = new SupportedDevice(EnumCodec.DeviceType.kDeviceType_Bulb, 2);
                 var releases = new[]
                 {
-                    Release(folder, "bulb-1.3.bin", Header(bulb, 1, 3)),
-                    Release(folder, "bulb-1.2.bin", Header(bulb, 1, 2)),
-                    Release(folder, "linear-1.4.bin", Header(new SupportedDevice(EnumCodec.DeviceType.kDeviceType_Linear, 2), 1, 4)),
-                    Release(folder, "notes.txt", new byte[] { 1, 2, 3 }),
+                    firmware.Release("bulb-1.3.bin", Header(bulb, 1, 3)),
+                    firmware.Release("bulb-1.2.bin", Header(bulb, 1, 2)),
+                    firmware.Release("linear-1.4.bin", Header(new SupportedDevice(EnumCodec.DeviceType.kDeviceType_Linear, 2), 1, 4)),
+                    firmware.Release("notes.txt", new byte[] { 1, 2, 3 }),
                 };
 
-                var catalog = new FirmwareCatalog(releases, persistence);
+                var catalog = new FirmwareCatalog(releases, firmware.Store);
 
                 var lamp = new Lamp { LampType = LampType.Bulb, ComHwVersion = "2" };
                 Assert.Same(releases[0], catalog.FindRelease(EnumCodec.HardwareType.kHardwareType_ZigBee, lamp));
                 Assert.Equal(new[] { releases[0], releases[2] }.OrderBy(r => r.Title), catalog.GetReleases(EnumCodec.HardwareType.kHardwareType_ZigBee).OrderBy(r => r.Title));
                 lamp.ComHwVersion = "3";
                 Assert.Throws<ProvisioningException>(() => catalog.FindRelease(EnumCodec.HardwareType.kHardwareType_ZigBee, lamp));
-            }
-            finally
-            {
-                Directory.Delete(folder, true);
             }
         }
 
@@ -50,24 +42,18 @@ namespace Oblania.Tests.Service
         [Fact]
         public void Releases_for_a_newer_program_are_left_out_and_two_images_of_one_version_are_refused()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "fwcatalog-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            try
+            using (var firmware = new Firmware())
             {
                 var bulb = new SupportedDevice(EnumCodec.DeviceType.kDeviceType_Bulb, 2);
-                var current = Release(folder, "bulb-1.3.bin", Header(bulb, 1, 3));
-                var newer = Release(folder, "bulb-1.4.bin", Header(bulb, 1, 4));
+                var current = firmware.Release("bulb-1.3.bin", Header(bulb, 1, 3));
+                var newer = firmware.Release("bulb-1.4.bin", Header(bulb, 1, 4));
                 newer.MinSwVersionRequired = "5.1.0";
 
-                var catalog = new FirmwareCatalog(new[] { current, newer }, new Persistence(folder).Make(), new System.Version(5, 0, 9));
+                var catalog = new FirmwareCatalog(new[] { current, newer }, firmware.Store, new System.Version(5, 0, 9));
                 Assert.Equal(new[] { current }, catalog.AllReleases());
 
-                var again = Release(folder, "bulb-1.3-copy.bin", Header(bulb, 1, 3));
-                Assert.Throws<Exception>(() => new FirmwareCatalog(new[] { current, again }, new Persistence(folder).Make()));
-            }
-            finally
-            {
-                Directory.Delete(folder, true);
+                var again = firmware.Release("bulb-1.3-copy.bin", Header(bulb, 1, 3));
+                Assert.Throws<Exception>(() => new FirmwareCatalog(new[] { current, again }, firmware.Store));
             }
         }
 
@@ -76,25 +62,19 @@ namespace Oblania.Tests.Service
         [Fact]
         public void A_satellite_needs_the_images_of_its_older_chips_with_the_controllers_own_CPU_first()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "fwcatalog-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            try
+            using (var firmware = new Firmware())
             {
                 var satellite = new SupportedDevice(EnumCodec.DeviceType.kDeviceType_Satellite, 1);
                 var catalog = new FirmwareCatalog(new[]
                 {
-                    Release(folder, "radio.bin", Header(satellite, 1, 5)),
-                    Release(folder, "cpu.bin", Header(satellite, 2, 1, EnumCodec.HardwareType.CPU)),
-                }, new Persistence(folder).Make());
+                    firmware.Release("radio.bin", Header(satellite, 1, 5)),
+                    firmware.Release("cpu.bin", Header(satellite, 2, 1, EnumCodec.HardwareType.CPU)),
+                }, firmware.Store);
                 var device = new Satellite { LogicalAddress = 7, ComHwVersion = "1", ControllerHwVersion = "1", EmberVersion = "1.4.0+0", ImxVersion = "2.1.0+0" };
 
                 Assert.Equal(new System.Collections.Generic.List<EnumCodec.HardwareType> { EnumCodec.HardwareType.Ember }, DeviceHardwareHelper.GetHardwareTypes(device, catalog, new DeviceAddress(3), false));
                 device.ImxVersion = "2.0.9+0";
                 Assert.Equal(new System.Collections.Generic.List<EnumCodec.HardwareType> { EnumCodec.HardwareType.CPU, EnumCodec.HardwareType.Ember }, DeviceHardwareHelper.GetHardwareTypes(device, catalog, new DeviceAddress(7), false));
-            }
-            finally
-            {
-                Directory.Delete(folder, true);
             }
         }
 
@@ -104,31 +84,27 @@ namespace Oblania.Tests.Service
                 new FirmwareVersion2(major, minor, 0, new byte[] { (byte)'0', 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 }), 0, (ushort)EnumCodec.FirmwareHeaderMagicNumber.NormalHeader).ToBytes();
         }
 
-        internal static FirmwareRelease Release(string folder, string name, byte[] content)
+        /// <summary>
+        /// The program's store: each release's image is saved into its firmware folder as a download saves it, and
+        /// removed again when done.
+        /// </summary>
+        internal sealed class Firmware : IDisposable
         {
-            var release = new FirmwareRelease { Id = Guid.NewGuid(), Title = name, FirmwareInfo = new Oblania.Data.Entities.FirmwareInfo { Url = "https://firmware.example/fw/" + name } };
-            File.WriteAllBytes(Path.Combine(folder, release.FirmwareFileName), content);
-            return release;
-        }
+            public readonly IPersistenceService Store = new PersistenceService(Oblania.Data.Endpoint.Test);
+            readonly List<FirmwareRelease> added = new List<FirmwareRelease>();
 
-        internal class Persistence : RealProxy
-        {
-            readonly string folder;
-
-            public Persistence(string folder) : base(typeof(IPersistenceService))
+            public FirmwareRelease Release(string name, byte[] content)
             {
-                this.folder = folder;
+                var release = new FirmwareRelease { Id = Guid.NewGuid(), Title = name, FirmwareInfo = new Oblania.Data.Entities.FirmwareInfo { Url = "https://firmware.example/fw/" + name } };
+                Directory.CreateDirectory(Store.FirmwarePath);
+                Assert.Equal(PersistenceStatus.Successful, Store.SaveFirmwareImageAsync(release, content).Result.Status);
+                added.Add(release);
+                return release;
             }
 
-            public IPersistenceService Make()
+            public void Dispose()
             {
-                return (IPersistenceService)GetTransparentProxy();
-            }
-
-            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
-            {
-                var call = (IMethodCallMessage)msg;
-                return new ReturnMessage(call.MethodName == "get_FirmwarePath" ? folder : null, null, 0, call.LogicalCallContext, call);
+                added.ForEach(release => File.Delete(Path.Combine(Store.FirmwarePath, release.FirmwareFileName)));
             }
         }
     }

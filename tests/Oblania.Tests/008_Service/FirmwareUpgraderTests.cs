@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -88,13 +87,11 @@ namespace Oblania.Tests.Service
 
         static async Task WithUpgrade(Func<DeviceStandIn, FirmwareUpgrader, byte[], byte[], Task> test)
         {
-            string folder = Path.Combine(Path.GetTempPath(), "fwupgrade-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            try
+            using (var firmware = new FirmwareCatalogTests.Firmware())
             {
                 byte[] radio = FirmwareTransferTests.Image(EnumCodec.HardwareType.kHardwareType_ZigBee, 3000);
                 byte[] cpu = FirmwareTransferTests.Image(EnumCodec.HardwareType.CPU, 2000, 2, 1);
-                var catalog = new FirmwareCatalog(new[] { FirmwareCatalogTests.Release(folder, "radio.bin", radio), FirmwareCatalogTests.Release(folder, "cpu.bin", cpu) }, new FirmwareCatalogTests.Persistence(folder).Make());
+                var catalog = new FirmwareCatalog(new[] { firmware.Release("radio.bin", radio), firmware.Release("cpu.bin", cpu) }, firmware.Store);
                 using (DeviceStandIn standIn = new DeviceStandIn(0))
                 {
                     standIn.Start();
@@ -104,10 +101,6 @@ namespace Oblania.Tests.Service
                         await test(standIn, new FirmwareUpgrader(controller, catalog, false, new Location()), radio, cpu);
                     }
                 }
-            }
-            finally
-            {
-                Directory.Delete(folder, true);
             }
         }
 
