@@ -16,7 +16,7 @@ public interface IInstallationDetailCommands
 }
 
 /// <summary>
-/// Other names for IInstallationDetailCommands' members: each runs BeginPublish or the PublishAsync of its arguments.
+/// Extension methods of IInstallationDetailCommands: each runs its BeginPublish or the PublishAsync of its arguments.
 /// </summary>
 public static class InstallationDetailCommandNames
 {
