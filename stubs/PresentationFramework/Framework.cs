@@ -1,20 +1,30 @@
 // Stand-in for the WPF framework types that the screens and the program's commands name where a test reaches them: the
-// hub lists' channel view (a list's view, grouped by a property through a converter) and the running application, whose dispatcher the commands take (DispatcherCommand). Mono has no WPF; only the tests'
-// output holds this assembly. No application runs in a test, so Current stays null and the commands take the
-// calling thread's dispatcher, as they do in the program before its application starts.
+// hub lists' channel view (a list's view, grouped by a property through a converter) and the running application, whose
+// dispatcher the commands take (DispatcherCommand) and whose windows the main window's modal close looks through. Mono
+// has no WPF; only the tests' output holds this assembly. No application of the program's runs in a test, so Current
+// has no windows and its dispatcher is the calling thread's, as the commands take it before the program's starts.
 namespace System.Windows
 {
     public class Application
     {
-        public Application()
-        {
-            Current = this;
-            Dispatcher = Threading.Dispatcher.CurrentDispatcher;
-        }
+        public static Application Current { get; } = new Application();
 
-        public static Application Current { get; private set; }
+        public Threading.Dispatcher Dispatcher => Threading.Dispatcher.CurrentDispatcher;
 
-        public Threading.Dispatcher Dispatcher { get; }
+        public WindowCollection Windows { get; } = new WindowCollection();
+    }
+
+    /// <summary>The application's open windows: none in a test.</summary>
+    public sealed class WindowCollection
+    {
+        public int Count => 0;
+
+        public Window this[int index] => throw new ArgumentOutOfRangeException(nameof(index));
+    }
+
+    public class Window
+    {
+        public bool Activate() => true;
     }
 }
 

@@ -26,7 +26,7 @@ namespace Oblania.Tests
                 xvfb = Process.Start(new ProcessStartInfo("Xvfb", display + " -nolisten tcp") { UseShellExecute = false, RedirectStandardError = true });
                 for (int i = 0; i < 100 && !File.Exists("/tmp/.X11-unix/X" + display.Substring(1)); i++) Thread.Sleep(100);
                 Environment.SetEnvironmentVariable("DISPLAY", display);
-                domain = AppDomain.CreateDomain("Display", null, AppDomain.CurrentDomain.SetupInformation);
+                domain = AppDomain.CreateDomain("Display", null, Path.GetDirectoryName(typeof(Display).Assembly.Location), null, false);
                 foreach (var entry in data) domain.SetData(entry.Key, entry.Value);
                 domain.SetData("step", step);
                 domain.DoCallBack(RunStep);

@@ -25,7 +25,7 @@ namespace Oblania.Tests
                 File.WriteAllText(Path.Combine(work, "Oblania Time Trigger Shows", "Party.KTRA"), "shared party");
                 File.WriteAllText(Path.Combine(work, "Oblania Time Trigger Shows", "Evening.csv"), "shared evening");
 
-                var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TimeTriggerShowInstaller.exe");
+                var exe = Path.Combine(Path.GetDirectoryName(typeof(TimeTriggerShowInstallerTests).Assembly.Location), "TimeTriggerShowInstaller.exe");
                 var start = new ProcessStartInfo("mono", "\"" + exe + "\"")
                 {
                     WorkingDirectory = work,

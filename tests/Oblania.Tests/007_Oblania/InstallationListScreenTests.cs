@@ -3,7 +3,6 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
@@ -14,6 +13,7 @@ using Oblania.Data.Services;
 using Oblania.MockUp.Common;
 using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.InstallationRoot;
+using Oblania.MockUp.Modules.LogIn;
 using Oblania.MockUp.Modules.Syncing;
 using Oblania.Sync;
 using Oblania.Tests.Sync;
@@ -23,13 +23,11 @@ using Endpoint = Oblania.Sync.Endpoint;
 namespace Oblania.Tests.Screens
 {
     /// <summary>
-    /// The installation list's create-a-location and Sync All, against the cloud server replacement. The list's channel
-    /// view and the commands' application are the tests' PresentationFramework stand-in. The screens are the factory's:
-    /// the root module loads its list (CreateInstallationListAsync) and joins it; the main window (its constructor) is
-    /// given its sync screen and the root module's TreeViewRefreshed, the two joins of its InitializeAsync, which reads
-    /// the entry assembly's version that the test host lacks. The open installation choice's warning shows in the main
-    /// window. Sync All goes the program's way: the list's LocationItemListChanged to the root's handler, the root's
-    /// TreeViewRefreshed to the main screen's, which runs the sync screen over the list's items.
+    /// The installation list's create-a-location, Sync All and share, against the cloud server replacement. The list's
+    /// channel view and the commands' application are the tests' PresentationFramework stand-in. The screens are the
+    /// factory's, joined by the main window's own start (InitializeAsync): its root module loads the list, and the
+    /// list's requests come to the main window (Sync All through the root's TreeViewRefreshed to its sync screen, the
+    /// share dialog and the open installation choice's warning as its modal content).
     /// </summary>
     [Collection("CloudServer")]
     public class InstallationListScreenTests
@@ -42,9 +40,29 @@ namespace Oblania.Tests.Screens
             Oblania.Tests.Start.ProgramSettings.Set("LocalCloudUrl", fixture.Server.BaseUrl);
         }
 
-        static TDelegate Handler<TDelegate>(object screen, string method)
+        /// <summary>The UI thread's context as the tests give it: what it is posted runs on the pool with this context,
+        /// where the main window's start makes its sync screen after its first await.</summary>
+        sealed class UiContext : SynchronizationContext
         {
-            return (TDelegate)(object)Delegate.CreateDelegate(typeof(TDelegate), screen, method);
+            public override void Post(SendOrPostCallback d, object state) => ThreadPool.QueueUserWorkItem(_ => { SetSynchronizationContext(this); d(state); });
+        }
+
+        /// <summary>The main window started as the program starts it; its installation list, once loaded.</summary>
+        static InstallationListViewModel Started(InstallationSyncViewModel main)
+        {
+            SynchronizationContext.SetSynchronizationContext(new UiContext());
+            main.InitializeAsync().Wait();
+            var rootModule = (InstallationRootModuleViewModel)main.CurrentViewModel;
+            Assert.True(SpinWait.SpinUntil(() => rootModule.installationList != null && !main.IsModal, 60000));
+            return rootModule.installationList;
+        }
+
+        static DesktopSyncService SignedIn(PersistenceService store, string email)
+        {
+            var sync = new DesktopSyncService(store, Endpoint.Local);
+            Assert.Equal(PersistenceStatus.Successful, sync.RegisterDevice("Installer", email, "secret").Result.Status);
+            Assert.Equal(PersistenceStatus.Successful, sync.SignIn(email, "secret", "PC-1").Result.Status);
+            return sync;
         }
 
         [Fact]
@@ -53,10 +71,7 @@ namespace Oblania.Tests.Screens
             string root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Oblania", "Local");
             if (Directory.Exists(root)) Directory.Delete(root, true);
             var store = new PersistenceService(Oblania.Data.Endpoint.Local);
-            var sync = new DesktopSyncService(store, Endpoint.Local);
-            string email = Guid.NewGuid().ToString("N") + "@example.test";
-            Assert.Equal(PersistenceStatus.Successful, sync.RegisterDevice("Installer", email, "secret").Result.Status);
-            Assert.Equal(PersistenceStatus.Successful, sync.SignIn(email, "secret", "PC-1").Result.Status);
+            var sync = SignedIn(store, Guid.NewGuid().ToString("N") + "@example.test");
             var service = new ApplicationService(sync);
 
             // An installation already synced, then renamed on another desktop of the account.
@@ -67,17 +82,10 @@ namespace Oblania.Tests.Screens
                     new NameValueCollection { { "content", new JArray(new JObject { ["id"] = shop.Id, ["title"] = "Shop upstairs",
                         ["is_active"] = true, ["updated_at"] = ServerTime.Now.AddMinutes(1) }).ToString() } });
 
-            // The sync screen takes the UI thread's scheduler: the test's thread is given a context (as SyncScreenTests).
-            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
             var messenger = new Messenger();
             var factory = new ViewModelFactory(null, null, messenger, service, new InstallationTreeItemFactory(), null, store);
             var main = new InstallationSyncViewModel(messenger, factory, service, store);
-            var rootModule = factory.CreateInstallationRootModuleAsync(store).Result;
-            var syncScreen = factory.CreateSyncAsync(messenger).Result;
-            typeof(InstallationSyncViewModel).GetField("syncModule", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, syncScreen);
-            rootModule.TreeViewRefreshed += Handler<Action<FilterableTreeViewModel>>(main, "OnSyncTreeRequested");
-            Task.Run(() => rootModule.LoadInstallationListAsync()).Wait();
-            InstallationListViewModel list = rootModule.installationList;
+            InstallationListViewModel list = Started(main);
             Assert.True(list.HasInternetAccess);
 
             // GotoLocationCreate, named, an open connection (no hub to ask the city for) chosen.
@@ -96,25 +104,66 @@ namespace Oblania.Tests.Screens
             Assert.Single(created.Levels.Single().Rooms);
             Assert.Equal(2, list.LocationItemList.RootNode.Children.Count);
 
-            // GotoSyncAllLocations.
+            // GotoSyncAllLocations: the main window's sync screen syncs them and hands back to the list, which it reloads.
+            OblaniaSyncViewModel syncScreen = null;
             var synced = new ManualResetEventSlim();
-            syncScreen.LocationsSynced += synced.Set;
+            main.PropertyChanged += (s, e) => { if (main.CurrentViewModel is OblaniaSyncViewModel shown) syncScreen = shown; else if (syncScreen != null) synced.Set(); };
 
             list.GotoSyncAllLocations.Execute(null);
 
-            Assert.True(synced.Wait(60000), syncScreen.ErrorText);
-            Assert.Same(syncScreen, main.CurrentViewModel);
+            Assert.True(synced.Wait(60000), syncScreen?.ErrorText);
+            var rootModule = (InstallationRootModuleViewModel)main.CurrentViewModel;
+            Assert.True(SpinWait.SpinUntil(() => rootModule.installationList != list && !main.IsModal, 60000));
+            list = rootModule.installationList;
             var shopNow = store.LoadFullLocationAsync(shop.Id).Result.Item;
             Assert.Equal("Shop upstairs", shopNow.Title);
             Assert.Equal(LocationSyncStatus.Synced, shopNow.SyncStatus);
             Assert.Equal("Warehouse", store.LoadFullLocationAsync(created.Id).Result.Item.Title);
 
-            // Logout tells the main screen an installation still waits to go up.
+            // Logout tells the main screen an installation still waits to go up: it syncs first, on its sync screen. The
+            // sync logs out once it ends well, which takes a display (the desktop information reads the screen size).
             bool? unsynced = null;
             messenger.Register<MessageDefinitions.ActiveChangedMessage>(this, m => unsynced = m.Active);
             Assert.True(list.LogoutCommand.CanExecute(null));
             list.LogoutCommand.Execute(null);
             Assert.True(unsynced);
+            Assert.Same(syncScreen, main.CurrentViewModel);
+            Assert.True(SpinWait.SpinUntil(() => syncScreen.IsShowingError || main.CurrentViewModel is LogInModuleViewModel, 120000));
+        }
+
+        [Fact]
+        public void Share_with_a_user_closes_the_dialog_and_lists_the_installation_for_them_an_unknown_email_or_no_cloud_shows_the_error()
+        {
+            string root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Oblania", "Local");
+            if (Directory.Exists(root)) Directory.Delete(root, true);
+            var store = new PersistenceService(Oblania.Data.Endpoint.Local);
+            string friend = Guid.NewGuid().ToString("N") + "@example.test";
+            var sync = SignedIn(store, friend);
+            sync = SignedIn(store, Guid.NewGuid().ToString("N") + "@example.test");
+            var shop = new Location { Title = "Shop", IsActive = true };
+            Assert.True(sync.UploadLocation(shop).Result);
+            var messenger = new Messenger();
+            var service = new ApplicationService(sync);
+            var main = new InstallationSyncViewModel(messenger, new ViewModelFactory(null, null, messenger, service, new InstallationTreeItemFactory(), null, store), service, store);
+            var item = Started(main).LocationItemList.RootNode.Children.Cast<InstallationTreeItem>().Single(i => i.Location.Id == shop.Id);
+
+            item.ShareInstallCommand.Execute(null);
+            var dialog = ConfirmationDialogTests.Shown<ShareInstallViewModel>(main);
+            dialog.Email = "nobody@example.test";
+            dialog.ShareCommand.Execute(null);
+            Assert.True(SpinWait.SpinUntil(() => dialog.Error == "No user with this email", 30000), dialog.Error);
+            Oblania.Tests.Start.ProgramSettings.Set("LocalCloudUrl", "http://127.0.0.1:" + Loopback.FreePort() + "/");
+            dialog.Email = friend;
+            dialog.ShareCommand.Execute(null);
+            Assert.True(SpinWait.SpinUntil(() => dialog.Error == "Check Internet connection and try again", 30000), dialog.Error);
+            Assert.Same(dialog, main.ModalContent);
+
+            Oblania.Tests.Start.ProgramSettings.Set("LocalCloudUrl", fixture.Server.BaseUrl);
+            dialog.ShareCommand.Execute(null);
+            ConfirmationDialogTests.Closed(main);
+            Assert.Null(dialog.Error);
+            Assert.Equal(PersistenceStatus.Successful, sync.SignIn(friend, "secret", "PC-2").Result.Status);
+            Assert.Contains(new LocationClient(Endpoint.Local, sync.CurrentUser.AccessToken).GetAll().Content, l => l.Id == shop.Id);
         }
 
         // The open installation choice, its warning answered in the main window.

@@ -10,8 +10,8 @@ namespace Oblania.MockUp.Modules.Common
 {
     /// <summary>
     /// The installation list's share dialog (InstallationTreeItem's share command opens it): shares the installation
-    /// with another user's e-mail through the cloud (009's DesktopSyncService.UpdateMetaData) and closes; a refusal
-    /// stays on the dialog as its Error.
+    /// with another user's e-mail through the cloud (009's DesktopSyncService.UpdateMetaData) and closes; a refusal, or
+    /// a cloud it can't reach, stays on the dialog as its Error.
     /// </summary>
     public class ShareInstallViewModel : ViewModelBase, IDialogViewModel
     {
@@ -41,8 +41,15 @@ namespace Oblania.MockUp.Modules.Common
 
         public async Task<bool> ShareAsync()
         {
-            PersistenceResult<LocationMetaData> result = await applicationService.ShareLocationAsync(location, Email);
-            Error = result.Status == PersistenceStatus.Successful ? null : result.Error;
+            try
+            {
+                PersistenceResult<LocationMetaData> result = await applicationService.ShareLocationAsync(location, Email);
+                Error = result.Status == PersistenceStatus.Successful ? null : result.Error;
+            }
+            catch (ApiException e)
+            {
+                Error = e.Message;
+            }
             if (Error == null)
             {
                 messenger.Send(new ConfirmationMessages.CloseDialogMessage());
