@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
@@ -11,16 +11,18 @@ using Oblania.MockUp.Common;
 using Oblania.MockUp.Modules.InstallationDetail;
 using Oblania.MockUp.Modules.LampControl;
 using Oblania.MockUp.Modules.SceneBuilderControl;
+using Oblania.Tests.Service;
 using Xunit;
 
 namespace Oblania.Tests.ControlScreens
 {
     /// <summary>
     /// The location publish (DeviceSetFactory.Create(Location)) from the control screen's Global Publish and the scene
-    /// builder's Publish, as the factory makes those screens, over the installation's connection and the detail screen
-    /// with its publish screen; the hub is linked to the device stand-in (HubLinks) and holds its session. The installation: a
-    /// provisioned hub and two lamps on its network, two groups (one lamp each) under the root group, a master group of
-    /// both and a scene. A refused or failed publish shows an error dialog through the messenger.
+    /// builder's Publish, as the factory makes those screens, over the detail screen the factory opens (its connection,
+    /// publish screen and lighting state), the hub on the device stand-in; the publish's events are read back from the
+    /// program's store. The installation: a provisioned hub and two lamps on its network, two groups (one lamp each)
+    /// under the root group, a master group of both and a scene. A refused or failed publish shows an error dialog
+    /// through the messenger.
     /// </summary>
     public class ControlScreensLocationPublishTests
     {
@@ -144,12 +146,12 @@ namespace Oblania.Tests.ControlScreens
             public MasterGroup MasterGroup;
             public Scene Scene;
             public readonly List<Exception> Errors = new List<Exception>();
-            public readonly List<string> Events = new List<string>();
             public IPersistenceService Store;
 
+            /// <summary>The events the program has recorded in its store for the installation so far.</summary>
             public string[] EventsNow()
             {
-                lock (Events) return Events.ToArray();
+                return Store.LoadAllEventsAsync().Result.Select(r => r.Item).Where(e => e != null && e.LocationId == Location.Id).Select(e => e.EventType + ": " + e.EventData).ToArray();
             }
 
             public void Failed(MessageDefinitions.ExceptionMessage message)
@@ -158,12 +160,12 @@ namespace Oblania.Tests.ControlScreens
             }
         }
 
-        /// <summary>The hub's session (its data model's requests) on the stand-in's port.</summary>
-        internal static CommandResult Session(DeviceStandIn standIn)
-        {
-            return new CommandResult(new DiscoveredSatelliteCloud { SerialNumber = "2A", Address = "127.0.0.1" }, null) { Link = new LocalSettings("127.0.0.1", new byte[16]) { Port = standIn.Port, IsReachable = true } };
-        }
-
+        /// <summary>
+        /// The installation opened as the root module opens it, the program pointed at the device stand-in (LocalHubHost):
+        /// the detail screen made by the program's factory and activated (HubProvisioningTests.OpenDetail), over the
+        /// program's store and messenger; the job gets the connection and the lighting state that the detail screen hands
+        /// its child screens. After the job the screen is closed (Cleanup) and its connection let go, as on leaving it.
+        /// </summary>
         internal static async Task WithInstallation(Func<Installation, ViewModelFactory, InstallationConnection, InstallationDetailModuleViewModel, LightingViewModel, Task> job)
         {
             using (DeviceStandIn standIn = new DeviceStandIn(0))
@@ -190,35 +192,32 @@ namespace Oblania.Tests.ControlScreens
                 installation.MasterGroup.AddTargets(installation.Groups);
                 installation.Scene = new Scene(location) { Name = "Evening", LogicalIdentifier = location.GetNextSceneId() };
                 installation.Scene.AddSceneState(new SceneState(location) { Intensity = 70, ChromaticityX = 0.4, ChromaticityY = 0.4, IsOn = true });
-                InstallationConnection connection = await HubLinks.Connect(standIn, location, hub);
-                // Beside its links, the hub's registry entry holds its session, as the hub's connect opens it.
-                object entry = ((System.Collections.IDictionary)typeof(CloudHub).GetField("Entries", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(connection.Registry))[hub];
-                entry.GetType().GetField("Session").SetValue(entry, Session(standIn));
+                var factory = (ViewModelFactory)HubProvisioningTests.Factory();
+                installation.Store = SimpleIoc.Default.GetInstance<IPersistenceService>();
+                IMessenger messenger = SimpleIoc.Default.GetInstance<IMessenger>();
+                messenger.Register<MessageDefinitions.ExceptionMessage>(installation, installation.Failed);
+                InstallationConnection connection = null;
                 try
                 {
-                    RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
-                    var messenger = new Messenger();
-                    messenger.Register<MessageDefinitions.ExceptionMessage>(installation, installation.Failed);
-                    IPersistenceService store = installation.Store = new Proxy<IPersistenceService>(call =>
+                    await HubProvisioningTests.PointedAt(standIn, async () =>
                     {
-                        if (call.MethodName == "CreateEvent") lock (installation.Events) installation.Events.Add((Event.EventTypes)call.Args[0] + ": " + call.Args[1]);
-                        return call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null)
-                            : call.MethodName.EndsWith("ContentAsync") ? Task.FromResult(Enumerable.Empty<PersistenceResult<LightContentCategory>>()) : (object)null;
-                    }).Make();
-                    var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
-                    var detail = new InstallationDetailModuleViewModel(null, messenger, factory, null, location, store, 0, null);
-                    typeof(InstallationDetailModuleViewModel).GetProperty("Connection", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(detail, connection);
-                    typeof(InstallationDetailModuleViewModel).GetProperty("PublishScreen", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .SetValue(detail, await factory.CreatePublishViewModelAsync(location, connection, store));
-                    var lighting = new LightingViewModel(location, connection, null, detail, messenger, store);
-                    await lighting.InitializeAsync();
-                    await job(installation, factory, connection, detail, lighting);
+                        InstallationDetailModuleViewModel detail = await HubProvisioningTests.OpenDetail(location);
+                        connection = Handed<InstallationConnection>(detail, "hubConnection");
+                        await job(installation, factory, connection, detail, Handed<LightingViewModel>(detail, "sidebarService"));
+                    });
                 }
                 finally
                 {
-                    connection.Registry.Dispose();
+                    messenger.Unregister(installation);
+                    connection?.Dispose();
                 }
             }
+        }
+
+        /// <summary>What the detail screen hands its child screens (its connection, its lighting state), read from it.</summary>
+        static T Handed<T>(InstallationDetailModuleViewModel detail, string field)
+        {
+            return (T)typeof(InstallationDetailModuleViewModel).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(detail);
         }
     }
 }

@@ -174,6 +174,12 @@ namespace Oblania.MockUp.Modules.Common
             messenger.Register<MessageDefinitions.DeviceRemovedMessage>(this, OnDeviceChanged);
         }
 
+        public override void Cleanup()
+        {
+            messenger.Unregister<MessageDefinitions.DeviceRemovedMessage>(this, OnDeviceChanged);
+            base.Cleanup();
+        }
+
         internal async void RefreshHubStateAsync()
         {
             UpdateButtonStates();

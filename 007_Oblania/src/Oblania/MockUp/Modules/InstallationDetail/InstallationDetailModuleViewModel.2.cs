@@ -263,8 +263,9 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         private void UnregisterMessages()
         {
-            // Each Unregister mirrors a Register above with the same handler. A handler added to
-            // one list but not the other stays subscribed after deactivation.
+            // Each Unregister mirrors a Register above, or RefreshAsync's LocationChangedMessage, with
+            // the same handler. A handler added to one list but not the other stays subscribed
+            // after deactivation.
             messenger.Unregister<MessageDefinitions.StopMessage>(this, HandleFirmwareEvent);
             messenger.Unregister<MessageDefinitions.PauseMessage>(this, StartTesting);
             messenger.Unregister<MessageDefinitions.ResumeMessage>(this, StopTesting);
@@ -273,6 +274,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             messenger.Unregister<MessageDefinitions.NotificationMessage>(this, HandleUnusedEventB);
             messenger.Unregister<MessageDefinitions.ContentTargetSelectedMessage>(this, RemoveGroupTargets);
             messenger.Unregister<MessageDefinitions.ExceptionMessage>(this, HandleExceptionEvent);
+            messenger.Unregister<MessageDefinitions.LocationChangedMessage>(this, ReleaseDevice);
         }
 
         private void HideIntegrationWarning()

@@ -86,6 +86,8 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 			deviceSettings.Cleanup();
 			pointConsumerSettings.Cleanup();
 			analogIoSettings.Cleanup();
+			OrganizationViewModel?.Cleanup();
+			controlViewModel?.Cleanup();
 		}
 
 		private void MarkReplaceSuccessful()

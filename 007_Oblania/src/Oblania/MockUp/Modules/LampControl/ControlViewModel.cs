@@ -250,8 +250,8 @@ namespace Oblania.MockUp.Modules.LampControl
         public async Task RefreshCurrentModeAsync()
         {
             m_isActive = true;
-            // Hub cloud messages are only handled while the tab is active. Unsubscribe removes the
-            // registration.
+            // Hub cloud messages are only handled while the tab is active. Unsubscribe and Cleanup
+            // remove the registration.
             m_messenger.Register<MessageDefinitions.SatelliteCloudMessage>(this, ShowTopTab);
             // The keypad tab always shows for the default compatibility type. Otherwise it shows
             // only when at least one provisioned device is a Keypad.
@@ -336,7 +336,7 @@ namespace Oblania.MockUp.Modules.LampControl
         }
 
         /// <summary>
-        /// Cleans up all modules
+        /// Cleans up all modules and stops listening for hub messages
         /// </summary>
         public override void Cleanup()
         {
@@ -346,6 +346,7 @@ namespace Oblania.MockUp.Modules.LampControl
             m_timeTriggerViewModel.Cleanup();
             m_sceneViewModel.Cleanup();
             m_masterGroupViewModel.Cleanup();
+            m_messenger.Unregister<MessageDefinitions.SatelliteCloudMessage>(this, ShowTopTab);
             // The modules are cleaned up before the base class.
             base.Cleanup();
         }

@@ -129,6 +129,18 @@ namespace Oblania.MockUp.Modules.Organization
             CanAddDevices = true;
         }
 
+        /// <summary>
+        /// Undoes InitializeAsync's registrations, its own and those of the installation tree and the hubs tab, so a
+        /// closed installation's screen stops receiving messages.
+        /// </summary>
+        public override void Cleanup()
+        {
+            _messenger.Unregister<MessageDefinitions.DeviceRemovedMessage>(this, OnSupportsDSChanged);
+            MyDevicesVM.Cleanup();
+            AddHubsVM.Cleanup();
+            base.Cleanup();
+        }
+
         #endregion
 
         #region Public Properties

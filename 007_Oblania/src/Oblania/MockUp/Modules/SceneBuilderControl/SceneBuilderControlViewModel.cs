@@ -869,6 +869,7 @@ namespace Oblania.MockUp.Modules.SceneBuilderControl
         public override void Cleanup()
         {
             Deactivate();
+            Messenger.Unregister(this);
             base.Cleanup();
         }
 
