@@ -1,14 +1,14 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
-using Oblania.Data.Services;
 using Oblania.MockUp.Common;
 using Oblania.MockUp.Modules.Common;
-using Oblania.MockUp.Modules.InstallationDetail;
 using Oblania.MockUp.Modules.LampControl;
 using Oblania.MockUp.Modules.TimeTriggers;
 using Xunit;
@@ -21,96 +21,108 @@ namespace Oblania.Tests.ControlScreens
     // show, and the astronomical clamps and photosensor options as the location's firmware allows.
     public class ControlScreensControlTests
     {
-        // GoToTimeTriggerControl on the control screen as the factory makes it (its InitializeAsync makes the modules
+        // GoToTimeTriggerControl on the control screen as the installation's detail screen shows it (its modules made
         // through the factory) over the installation's connection, where no hub answers: the tab's command is open where
         // a device has a CPU; the other tabs' modules are let go, the show screen is activated and shown, and the hub
         // check runs again. The show screen asks for the installation's city first while it has no time zone.
         [Fact]
-        public async Task The_time_trigger_tab_opens_the_show_screen_at_its_setup_while_the_installation_has_no_time_zone()
+        public Task The_time_trigger_tab_opens_the_show_screen_at_its_setup_while_the_installation_has_no_time_zone()
         {
             var location = new Location();
-            Screens screens = await Open(location, new Messenger());
-            ControlViewModel control = await screens.Factory.CreateControlViewModelAsync(location, screens.Connection, screens.Lighting, screens.Detail);
-            Assert.False(control.GoToTimeTriggerControlCommand.CanExecute(null));
-            new SatelliteCloud(location) { IsProvisioned = true };
+            return Opened(location, async control =>
+            {
+                Assert.False(control.GoToTimeTriggerControlCommand.CanExecute(null));
+                new SatelliteCloud(location) { IsProvisioned = true };
 
-            Assert.True(control.GoToTimeTriggerControlCommand.CanExecute(null));
-            control.GoToTimeTriggerControlCommand.Execute(null);
+                Assert.True(control.GoToTimeTriggerControlCommand.CanExecute(null));
+                control.GoToTimeTriggerControlCommand.Execute(null);
 
-            Assert.Equal(ControlMode.TimeTriggerControl, control.CurrentMode);
-            var shows = Assert.IsType<TimeTriggerViewModel>(control.CurrentDeviceControlViewModel);
-            Assert.True(control.IsActive && shows.IsActive);
-            Assert.True(shows.IsSettingUp);
-            Assert.IsType<TimeTriggerSetupViewModel>(shows.CurrentControlViewModel);
-            Assert.True(control.HubsUnavailable);
+                Assert.Equal(ControlMode.TimeTriggerControl, control.CurrentMode);
+                var shows = Assert.IsType<TimeTriggerViewModel>(control.CurrentDeviceControlViewModel);
+                Assert.True(control.IsActive && shows.IsActive);
+                Assert.True(shows.IsSettingUp);
+                Assert.IsType<TimeTriggerSetupViewModel>(shows.CurrentControlViewModel);
+                Assert.True(control.HubsUnavailable);
+            });
         }
 
         // DeleteShow: refused while the installation has no city (its default show stays); else, once confirmed, the
-        // selected show leaves the control screens' shows, the location (with its scenes) and the list, and editing
-        // stops with nothing selected. The screen (made by the factory) lists the location's shows, each selected
-        // alone as it joins. The error and the confirmation are the factory's, shown through the messenger; the
-        // confirmation, shown in the main window, is answered on its Delete button and closed.
+        // selected show leaves the location (with its scenes) and the list, and editing stops with nothing selected.
+        // The screen (the control screen's show tab) lists the location's shows, each selected alone as it joins. The
+        // error and the confirmation are the factory's, shown through the program's messenger; the confirmation, shown in
+        // the main window, is answered on its Delete button and closed.
         [Fact]
-        public async Task Deleting_the_selected_show_needs_a_city_then_a_confirmation()
+        public Task Deleting_the_selected_show_needs_a_city_then_a_confirmation()
         {
             var location = new Location { CurrentDSVersion = "3.0" };   // saved by this version: no data migration
-            var messenger = new Messenger();
-            InstallationSyncViewModel main = Oblania.Tests.Screens.ConfirmationDialogTests.MainWindow(messenger);
-            var shown = new List<object>();
-            messenger.Register<MessageDefinitions.ViewModelMessage>(this, m => shown.Add(m.ViewModel));
             var kept = new TimeTriggerEntry(location) { Name = "Morning" };
             var deleted = new TimeTriggerEntry(location) { Name = "Evening" };
             var scene = new Scene(location) { Name = "Dusk", LogicalIdentifier = location.GetNextSceneId() };
             deleted.AddTrigger(new TimeTrigger(location) { TimeTriggerEntry = deleted, Scene = scene, Location = location });
-            Screens screens = await Open(location, messenger);
-            TimeTriggerViewModel screen = await Shows(screens, location);
-            FilterableTreeViewModel list = screen.ListViewModel;
-            Assert.Equal(new[] { deleted }, list.GetSelectedItems().Cast<TimeTriggerEntryTreeItem>().Select(i => i.TimeTriggerEntry));
+            return Opened(location, async control =>
+            {
+                IMessenger messenger = SimpleIoc.Default.GetInstance<IMessenger>();
+                InstallationSyncViewModel main = Oblania.Tests.Screens.ConfirmationDialogTests.MainWindow(messenger);
+                var shown = new List<object>();
+                messenger.Register<MessageDefinitions.ViewModelMessage>(this, m => shown.Add(m.ViewModel));
+                try
+                {
+                    TimeTriggerViewModel screen = await Shows(control, location);
+                    FilterableTreeViewModel list = screen.ListViewModel;
+                    Assert.Equal(new[] { deleted }, list.GetSelectedItems().Cast<TimeTriggerEntryTreeItem>().Select(i => i.TimeTriggerEntry));
 
-            screen.DeleteShowCommand.Execute(null);
-            var error = Assert.IsType<GeneralErrorViewModel>(Assert.Single(shown));
-            Assert.Equal("Cannot delete default show unless you enter a city", error.ErrorString);
-            Assert.Equal(2, list.Count());
+                    screen.DeleteShowCommand.Execute(null);
+                    var error = Assert.IsType<GeneralErrorViewModel>(Assert.Single(shown));
+                    Assert.Equal("Cannot delete default show unless you enter a city", error.ErrorString);
+                    Assert.Equal(2, list.Count());
 
-            location.City = "Springfield";
-            screen.DeleteShowCommand.Execute(null);
-            var confirmation = Oblania.Tests.Screens.ConfirmationDialogTests.Shown<DestructiveConfirmationViewModel>(main);
-            Assert.Equal("Delete", confirmation.Button2Name);
-            confirmation.Button2Command.Execute(null);
-            Oblania.Tests.Screens.ConfirmationDialogTests.Closed(main);
-            Assert.True(SpinWait.SpinUntil(() => list.Count() == 1, 30000));
+                    location.City = "Springfield";
+                    screen.DeleteShowCommand.Execute(null);
+                    var confirmation = Oblania.Tests.Screens.ConfirmationDialogTests.Shown<DestructiveConfirmationViewModel>(main);
+                    Assert.Equal("Delete", confirmation.Button2Name);
+                    confirmation.Button2Command.Execute(null);
+                    Oblania.Tests.Screens.ConfirmationDialogTests.Closed(main);
+                    Assert.True(SpinWait.SpinUntil(() => list.Count() == 1, 30000));
 
-            Assert.Equal(new[] { kept }, screens.Lighting.TimeTriggerEntries);
-            Assert.Equal(new[] { kept }, location.TimeTriggerEntries);
-            Assert.DoesNotContain(scene, location.Scenes);
-            Assert.Equal(new[] { kept }, list.RootNode.Children.Cast<TimeTriggerEntryTreeItem>().Select(i => i.TimeTriggerEntry));
-            Assert.False(screen.EditingEnabled || screen.IsListVisible);
+                    Assert.Equal(new[] { kept }, location.TimeTriggerEntries);
+                    Assert.DoesNotContain(scene, location.Scenes);
+                    Assert.Equal(new[] { kept }, list.RootNode.Children.Cast<TimeTriggerEntryTreeItem>().Select(i => i.TimeTriggerEntry));
+                    Assert.False(screen.EditingEnabled || screen.IsListVisible);
+                }
+                finally
+                {
+                    messenger.Unregister(this);
+                    main.Cleanup();
+                }
+            });
         }
 
         // AddTimeTrigger: refused until the installation has a time zone and at the N4 memory limit of 10 shows; a new
-        // show joins the location, the control screens' shows and the list, selected alone (under WPF's wait cursor,
-        // which the tests' cursor stand-in keeps). The screen lists the new show it starts with where the location has none.
+        // show joins the location and the list, selected alone (under WPF's wait cursor, which the tests' cursor
+        // stand-in keeps). The screen lists the new show it starts with where the location has none.
         [Fact]
-        public async Task AddTimeTrigger_adds_a_new_show_selected_once_the_installation_has_a_time_zone()
+        public Task AddTimeTrigger_adds_a_new_show_selected_once_the_installation_has_a_time_zone()
         {
             var location = new Location();
-            Screens screens = await Open(location, new Messenger());
-            TimeTriggerViewModel screen = await Shows(screens, location);
-            FilterableTreeViewModel list = screen.ListViewModel;
-            Assert.Equal(1, list.Count());
-            Assert.False(screen.AddTimeTriggerCommand.CanExecute(null));
+            return Opened(location, async control =>
+            {
+                TimeTriggerViewModel screen = await Shows(control, location);
+                FilterableTreeViewModel list = screen.ListViewModel;
+                Assert.Equal(1, list.Count());
+                Assert.False(screen.AddTimeTriggerCommand.CanExecute(null));
 
-            location.TimeZone = "America/Chicago";
-            Assert.True(screen.AddTimeTriggerCommand.CanExecute(null));
-            screen.AddTimeTriggerCommand.Execute(null);
-
-            TimeTriggerEntry added = Assert.Single(screens.Lighting.TimeTriggerEntries);
-            Assert.Contains(added, location.TimeTriggerEntries);
-            Assert.Equal(new[] { added }, list.GetSelectedItems().Cast<TimeTriggerEntryTreeItem>().Select(i => i.TimeTriggerEntry));
-
-            while (list.Count() < 10)
+                location.TimeZone = "America/Chicago";
+                Assert.True(screen.AddTimeTriggerCommand.CanExecute(null));
                 screen.AddTimeTriggerCommand.Execute(null);
-            Assert.False(screen.AddTimeTriggerCommand.CanExecute(null));   // the location's N4 memory limits are on by default
+
+                TimeTriggerEntry added = Assert.Single(list.GetSelectedItems().Cast<TimeTriggerEntryTreeItem>()).TimeTriggerEntry;
+                Assert.Contains(added, location.TimeTriggerEntries);
+                Assert.Equal(2, list.Count());
+
+                while (list.Count() < 10)
+                    screen.AddTimeTriggerCommand.Execute(null);
+                Assert.False(screen.AddTimeTriggerCommand.CanExecute(null));   // the location's N4 memory limits are on by default
+            });
         }
 
         // The options dialog as the assignments page opens it (ShowMoreOptions, through the program's factory, here on a
@@ -142,49 +154,60 @@ namespace Oblania.Tests.ControlScreens
         // CreateNaturalShow: the factory's wizard is shown, and the show it builds (its TimeTriggerChanged, which the
         // existing wizard test follows from BuildShowCommand) joins the screen's list, selected alone.
         [Fact]
-        public async Task A_show_built_by_the_natural_show_wizard_joins_the_list_selected()
+        public Task A_show_built_by_the_natural_show_wizard_joins_the_list_selected()
         {
             var location = new Location { TimeZone = "America/Chicago", CurrentDSVersion = "3.0" };
-            var messenger = new Messenger();
             new TimeTriggerEntry(location) { Name = "Morning" };
-            var shown = new List<object>();
-            messenger.Register<MessageDefinitions.ViewModelMessage>(this, m => shown.Add(m.ViewModel));
-            Screens screens = await Open(location, messenger);
-            TimeTriggerViewModel screen = await Shows(screens, location);
-            FilterableTreeViewModel list = screen.ListViewModel;
+            return Opened(location, async control =>
+            {
+                IMessenger messenger = SimpleIoc.Default.GetInstance<IMessenger>();
+                var shown = new List<object>();
+                messenger.Register<MessageDefinitions.ViewModelMessage>(this, m => shown.Add(m.ViewModel));
+                try
+                {
+                    TimeTriggerViewModel screen = await Shows(control, location);
+                    FilterableTreeViewModel list = screen.ListViewModel;
 
-            screen.CreateNaturalShowCommand.Execute(null);
-            var wizard = Assert.IsType<NaturalShowWizardViewModel>(Assert.Single(shown));
-            var built = new TimeTriggerEntry(location) { Name = "Daylight" };
-            Call(wizard, "OnTimeTriggerChanged", built);
+                    screen.CreateNaturalShowCommand.Execute(null);
+                    var wizard = Assert.IsType<NaturalShowWizardViewModel>(Assert.Single(shown));
+                    var built = new TimeTriggerEntry(location) { Name = "Daylight" };
+                    Call(wizard, "OnTimeTriggerChanged", built);
 
-            Assert.Equal(2, list.Count());
-            Assert.Equal(new[] { built }, list.GetSelectedItems().Cast<TimeTriggerEntryTreeItem>().Select(i => i.TimeTriggerEntry));
+                    Assert.Equal(2, list.Count());
+                    Assert.Equal(new[] { built }, list.GetSelectedItems().Cast<TimeTriggerEntryTreeItem>().Select(i => i.TimeTriggerEntry));
+                }
+                finally
+                {
+                    messenger.Unregister(this);
+                }
+            });
         }
 
         // The assignments page's Add (AddAssignmentCommand) on its open tab, the manual one: a manual trigger (noon until
-        // the user sets it) joins the selected show, its tab is made through the factory and selected. The page is made
-        // by the factory over the control screens' lighting state and the detail screen.
+        // the user sets it) joins the selected show, its tab is made through the factory and selected. The page is the
+        // show screen's, which the control screen makes over its lighting state and the detail screen.
         [Fact]
-        public async Task Add_on_the_manual_tab_puts_a_manual_trigger_on_the_selected_show_and_selects_it()
+        public Task Add_on_the_manual_tab_puts_a_manual_trigger_on_the_selected_show_and_selects_it()
         {
-            var location = new Location();
+            var location = new Location { TimeZone = "America/Chicago" };
             var show = new TimeTriggerEntry(location) { TimeTriggerEnableMode = TimeTriggerEnableMode.RUN_ALWAYS };
-            Screens screens = await Open(location, new Messenger());
-            TimeTriggerAssignmentsViewModel page = await screens.Factory.CreateTimeTriggerAssignmentsAsync(location, screens.Lighting, null, screens.Detail, screens.Connection);
-            page.IsShowingManual = true;
-            page.SelectedTriggerEntry = show;
+            return Opened(location, async control =>
+            {
+                TimeTriggerAssignmentsViewModel page = Assert.IsType<TimeTriggerAssignmentsViewModel>((await Shows(control, location)).CurrentControlViewModel);
+                page.IsShowingManual = true;
+                page.SelectedTriggerEntry = show;
 
-            page.AddAssignmentCommand.Execute(null);
+                page.AddAssignmentCommand.Execute(null);
 
-            TimeTrigger trigger = Assert.Single(show.TimeTriggers);
-            Assert.Equal(TimeTriggerType.Manual, trigger.TimeTriggerType);
-            Assert.Equal("0 12", trigger.ManualTime);
-            Assert.True(SpinWait.SpinUntil(() => page.SelectedAssignment != null, 30000));
-            var tab = Assert.IsType<ManualAssignmentViewModel>(page.SelectedAssignment);
-            Assert.Same(trigger, tab.Trigger);
-            Assert.Equal(new object[] { tab }, page.ActiveAssignments);
-            Assert.True(page.HasAssignments);
+                TimeTrigger trigger = Assert.Single(show.TimeTriggers);
+                Assert.Equal(TimeTriggerType.Manual, trigger.TimeTriggerType);
+                Assert.Equal("0 12", trigger.ManualTime);
+                Assert.True(SpinWait.SpinUntil(() => page.SelectedAssignment != null, 30000));
+                var tab = Assert.IsType<ManualAssignmentViewModel>(page.SelectedAssignment);
+                Assert.Same(trigger, tab.Trigger);
+                Assert.Equal(new object[] { tab }, page.ActiveAssignments);
+                Assert.True(page.HasAssignments);
+            });
         }
 
         [Fact]
@@ -227,34 +250,23 @@ namespace Oblania.Tests.ControlScreens
             Assert.Equal("A firmware update is required to use this feature.", options.ToolTipMessage);
         }
 
-        internal class Screens
-        {
-            public ViewModelFactory Factory;
-            public InstallationConnection Connection;
-            public InstallationDetailModuleViewModel Detail;
-            public LightingViewModel Lighting;
-            public IPersistenceService Store;
-        }
-
         /// <summary>
-        /// The control screens' factory over the installation's connection, its detail screen (with its publish screen)
-        /// and the lighting state (loaded), as the detail screen's opener makes them.
+        /// The installation's control screen as its detail screen shows it (GoToLampControl), the detail screen opened
+        /// by the program's factory over the program's store and messenger (DetailScreenTests.Opened) and closed after
+        /// the job.
         /// </summary>
-        internal static async Task<Screens> Open(Location location, Messenger messenger)
+        internal static Task Opened(Location location, Func<ControlViewModel, Task> job)
         {
-            IPersistenceService store = new PersistenceService(Oblania.Data.Endpoint.Test);
-            var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
-            var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });
-            InstallationDetailModuleViewModel detail = await ControlScreensLampTests.Detail(factory, location, messenger, connection, store);
-            var lighting = new LightingViewModel(location, connection, null, detail, messenger, store);
-            await lighting.InitializeAsync();
-            return new Screens { Factory = factory, Connection = connection, Detail = detail, Lighting = lighting, Store = store };
+            return Oblania.Tests.Screens.DetailScreenTests.Opened(location, async detail => await job(await ControlScreensLampTests.Control(detail)));
         }
 
-        /// <summary>The time trigger screen as the control screen's InitializeAsync makes it (its pages here reach no control screen).</summary>
-        static Task<TimeTriggerViewModel> Shows(Screens screens, Location location)
+        /// <summary>The control screen's time trigger tab (GoToTimeTriggerControl), open once a device has a CPU: here a hub.</summary>
+        static async Task<TimeTriggerViewModel> Shows(ControlViewModel control, Location location)
         {
-            return screens.Factory.CreateTimeTriggerModuleViewModel(location, screens.Lighting, null, screens.Detail, screens.Connection, screens.Store);
+            new SatelliteCloud(location) { IsProvisioned = true };
+            control.GoToTimeTriggerControlCommand.Execute(null);
+            Assert.True(await ControlScreensLampTests.Eventually(() => control.CurrentDeviceControlViewModel is TimeTriggerViewModel));
+            return (TimeTriggerViewModel)control.CurrentDeviceControlViewModel;
         }
 
         static void Call(object target, string method, params object[] args)

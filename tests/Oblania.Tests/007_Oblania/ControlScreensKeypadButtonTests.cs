@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Input;
 using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.MockUp.Common;
@@ -19,7 +20,7 @@ namespace Oblania.Tests.ControlScreens
         // button's master group; erasing the keypad's buttons asks first and, on the dialog's Clear button, deletes the
         // button's trigger while the group stays assigned.
         [Fact]
-        public async Task A_group_assigned_to_a_keypad_button_stays_and_its_content_is_erased_after_the_confirmation()
+        public Task A_group_assigned_to_a_keypad_button_stays_and_its_content_is_erased_after_the_confirmation()
         {
             var location = new Location();
             Group root = location.CreateNewGroup();
@@ -30,34 +31,44 @@ namespace Oblania.Tests.ControlScreens
             KeypadButton button = keypad.Buttons.First(b => b.ButtonType == EnumKeypadButtonType.Scene);
             var trigger = new KeypadTrigger(location) { Scene = new Scene(location) { Name = "Evening" }, ContentType = KeypadTrigger.TriggerContentType.Scene };
             button.Trigger = trigger;
-            var messenger = new Messenger();
-            InstallationSyncViewModel main = Oblania.Tests.Screens.ConfirmationDialogTests.MainWindow(messenger);
-            Tuple<ControlKeypadsViewModel, KeypadButtonViewModel> opened = await OpenAsync(messenger, location, keypad, button);
-            KeypadButtonViewModel buttonVm = opened.Item2;
+            return Opened(location, keypad, button, async opened =>
+            {
+                IMessenger messenger = SimpleIoc.Default.GetInstance<IMessenger>();
+                InstallationSyncViewModel main = Oblania.Tests.Screens.ConfirmationDialogTests.MainWindow(messenger);
+                try
+                {
+                    KeypadButtonViewModel buttonVm = opened.Item2;
 
-            // The button starts on the keypad's group (the installation); the installer unticks it and ticks the lobby.
-            var installationItem = (EnhancedGroupTreeItem)buttonVm.TreeViewModel.RootNode.Children.Single();
-            Assert.True(installationItem.IsChecked);
-            installationItem.IsChecked = false;
-            ((EnhancedGroupTreeItem)installationItem.Children.Single()).IsChecked = true;
-            Assert.Equal(new[] { lobby }, button.MasterGroup.Groups.ToArray());
-            Assert.True(buttonVm.HasSetting);
+                    // The button starts on the keypad's group (the installation); the installer unticks it and ticks the lobby.
+                    var installationItem = (EnhancedGroupTreeItem)buttonVm.TreeViewModel.RootNode.Children.Single();
+                    Assert.True(installationItem.IsChecked);
+                    installationItem.IsChecked = false;
+                    ((EnhancedGroupTreeItem)installationItem.Children.Single()).IsChecked = true;
+                    Assert.Equal(new[] { lobby }, button.MasterGroup.Groups.ToArray());
+                    Assert.True(buttonVm.HasSetting);
 
-            bool flagged = false;
-            messenger.Register<MessageDefinitions.FlagMessage>(this, m => flagged = true);
-            await EraseAsync(main, opened.Item1, d => d.CancelCommand);
+                    bool flagged = false;
+                    messenger.Register<MessageDefinitions.FlagMessage>(this, m => flagged = true);
+                    await EraseAsync(main, opened.Item1, d => d.CancelCommand);
 
-            Assert.True(flagged);
-            Assert.Null(button.Trigger);
-            Assert.DoesNotContain(trigger, location.KeypadTriggers);
-            Assert.False(buttonVm.HasSetting);
-            Assert.Equal(new[] { lobby }, button.MasterGroup.Groups.ToArray());
+                    Assert.True(flagged);
+                    Assert.Null(button.Trigger);
+                    Assert.DoesNotContain(trigger, location.KeypadTriggers);
+                    Assert.False(buttonVm.HasSetting);
+                    Assert.Equal(new[] { lobby }, button.MasterGroup.Groups.ToArray());
+                }
+                finally
+                {
+                    messenger.Unregister(this);
+                    main.Cleanup();
+                }
+            });
         }
 
         // A zone keypad location (its groups nest under the root): the button's group tree can't be ticked, the dialog's
         // Cancel erases nothing, and Clear puts the button back on the keypad's own group.
         [Fact]
-        public async Task In_a_zone_keypad_location_an_erased_button_goes_back_to_its_keypads_group_and_cancel_keeps_it()
+        public Task In_a_zone_keypad_location_an_erased_button_goes_back_to_its_keypads_group_and_cancel_keeps_it()
         {
             var location = new Location();
             Group root = location.CreateNewGroup();
@@ -72,30 +83,44 @@ namespace Oblania.Tests.ControlScreens
             button.MasterGroup.AddTarget(lobby);
             var trigger = new KeypadTrigger(location) { Scene = new Scene(location), ContentType = KeypadTrigger.TriggerContentType.Scene };
             button.Trigger = trigger;
-            var messenger = new Messenger();
-            InstallationSyncViewModel main = Oblania.Tests.Screens.ConfirmationDialogTests.MainWindow(messenger);
-            Tuple<ControlKeypadsViewModel, KeypadButtonViewModel> opened = await OpenAsync(messenger, location, keypad, button);
+            return Opened(location, keypad, button, async opened =>
+            {
+                IMessenger messenger = SimpleIoc.Default.GetInstance<IMessenger>();
+                InstallationSyncViewModel main = Oblania.Tests.Screens.ConfirmationDialogTests.MainWindow(messenger);
+                try
+                {
+                    Assert.False(((EnhancedGroupTreeItem)opened.Item2.TreeViewModel.RootNode.Children.Single()).EnableCheckBox);
 
-            Assert.False(((EnhancedGroupTreeItem)opened.Item2.TreeViewModel.RootNode.Children.Single()).EnableCheckBox);
+                    await EraseAsync(main, opened.Item1, d => d.RetryCommand);
+                    Assert.Same(trigger, button.Trigger);
+                    Assert.Equal(new ContentTarget[] { lobby }, button.MasterGroup.Groups.ToArray());
 
-            await EraseAsync(main, opened.Item1, d => d.RetryCommand);
-            Assert.Same(trigger, button.Trigger);
-            Assert.Equal(new ContentTarget[] { lobby }, button.MasterGroup.Groups.ToArray());
-
-            await EraseAsync(main, opened.Item1, d => d.CancelCommand);
-            Assert.Null(button.Trigger);
-            Assert.Equal(new ContentTarget[] { floor }, button.MasterGroup.Groups.ToArray());
+                    await EraseAsync(main, opened.Item1, d => d.CancelCommand);
+                    Assert.Null(button.Trigger);
+                    Assert.Equal(new ContentTarget[] { floor }, button.MasterGroup.Groups.ToArray());
+                }
+                finally
+                {
+                    messenger.Unregister(this);
+                    main.Cleanup();
+                }
+            });
         }
 
-        // The keypad screen as the factory makes it over the control screens' lighting state, the detail screen and the
-        // installation's connection, the keypad selected with its button (SelectKeypadAsync: the button as the
-        // factory makes it, its trigger, its group tree and its state).
-        static async Task<Tuple<ControlKeypadsViewModel, KeypadButtonViewModel>> OpenAsync(Messenger messenger, Location location, Keypad keypad, KeypadButton button)
+        // The keypad screen as the installation's detail screen shows it (its control screen's keypad tab,
+        // GoToKeypadControl, made by the factory over the detail screen's lighting state and connection), the keypad
+        // selected with its button (SelectKeypadAsync: the button as the factory makes it, its trigger, its group tree and
+        // its state).
+        static Task Opened(Location location, Keypad keypad, KeypadButton button, Func<Tuple<ControlKeypadsViewModel, KeypadButtonViewModel>, Task> job)
         {
-            ControlScreensControlTests.Screens screens = await ControlScreensControlTests.Open(location, messenger);
-            ControlKeypadsViewModel screen = await screens.Factory.CreateKeypadsViewModel(location, screens.Lighting, screens.Detail, screens.Connection);
-            await screen.SelectKeypadAsync(keypad, true, button);
-            return Tuple.Create(screen, screen.SelectedKeypadButton);
+            return ControlScreensControlTests.Opened(location, async control =>
+            {
+                control.GoToKeypadControlCommand.Execute(null);
+                Assert.True(await ControlScreensLampTests.Eventually(() => control.CurrentDeviceControlViewModel is ControlKeypadsViewModel));
+                var screen = (ControlKeypadsViewModel)control.CurrentDeviceControlViewModel;
+                await screen.SelectKeypadAsync(keypad, true, button);
+                await job(Tuple.Create(screen, screen.SelectedKeypadButton));
+            });
         }
 
         // EraseButton, its dialog answered in the main window on its first button (Cancel: Clear) or its second (Retry: Cancel).

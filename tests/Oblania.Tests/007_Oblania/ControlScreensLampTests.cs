@@ -1,24 +1,19 @@
 using System;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Threading;
 using System.Threading.Tasks;
-using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
-using Oblania.Data.Services;
 using Oblania.MockUp.Modules.InstallationDetail;
 using Oblania.MockUp.Modules.LampControl;
-using Oblania.UI.Reporting;
+using Oblania.Tests.Service;
 using Xunit;
 
 namespace Oblania.Tests.ControlScreens
 {
     /// <summary>
-    /// The lamp screen (ControlLampsViewModel) as the factory's CreateLampControlViewModel makes it, over the
-    /// installation's connection, the detail screen (with its publish screen) and the lighting state (LightingViewModel,
-    /// loaded) that the detail screen's opener makes. One group of a satellite's lamp on the network of a hub on the device
-    /// stand-in (HubLinks).
+    /// The lamp screen (ControlLampsViewModel) as the installation's detail screen shows it: the detail screen opened by
+    /// the program's factory over the program's store, its control screen (GoToLampControl) made by the factory over the
+    /// detail screen's connection, lighting state and publish screen. One group of a satellite's lamp on the network of a
+    /// hub on the device stand-in, which the program is pointed at (HubProvisioningTests.OnStandIn).
     /// </summary>
     public class ControlScreensLampTests
     {
@@ -88,56 +83,34 @@ namespace Oblania.Tests.ControlScreens
             });
         }
 
-        static async Task WithLampScreen(Func<ControlLampsViewModel, Group, DeviceStandIn, Task> job)
+        static Task WithLampScreen(Func<ControlLampsViewModel, Group, DeviceStandIn, Task> job)
         {
-            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            return HubProvisioningTests.OnStandIn(async (hub, standIn) =>
             {
-                standIn.Start();
-                var location = new Location { Title = "Shop", Type = InstallationTypes.SatelliteCloudInstallation };
-                var hub = new SatelliteCloud { Name = "Hall", SerialNumber = "2A", IsProvisioned = true, LongAddress = 0x0011223344556677UL };
-                DeviceEntityHelper.AttachNewDevice(location, hub);
-                var network = new Network(location) { ParentDeviceId = hub.Id };
-                hub.Network = network;
-                var satellite = new Satellite(location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 5, IsProvisioned = true, Network = network };
+                Location location = hub.Location;
+                var satellite = new Satellite(location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 5, IsProvisioned = true, Network = hub.Network };
                 var lamp = new Lamp(location) { LampType = LampType.Satellite, Satellite = satellite, Channel = 3 };
                 var emitter = new Emitter(location) { SubChannel = 0, DefaultIntensity = 40, DefaultChromaticityX = 0.3, DefaultChromaticityY = 0.3 };
                 lamp.AddEmitter(emitter);
                 var group = new Group(location) { Name = "Front", LogicalAddress = 0x4003, DefaultIntensity = 40, DefaultChromaticityX = 0.3, DefaultChromaticityY = 0.3 };
                 group.AddEmitters(new[] { emitter });
-                var connection = await HubLinks.Connect(standIn, location, hub);
-                try
-                {
-                    ControlLampsViewModel lamps = await Open(location, new Messenger(), connection);
-                    lamps.SetCurrentGroup(group);
-                    await job(lamps, group, standIn);
-                }
-                finally
-                {
-                    connection.Registry.Dispose();
-                }
-            }
+                ControlViewModel control = await Control(await HubProvisioningTests.OpenDetail(location));
+                ControlLampsViewModel lamps = Assert.IsType<ControlLampsViewModel>(control.CurrentDeviceControlViewModel);
+                lamps.SetCurrentGroup(group);
+                await job(lamps, group, standIn);
+            });
         }
 
-        static async Task<ControlLampsViewModel> Open(Location location, Messenger messenger, AppContext connection)
+        /// <summary>
+        /// The installation's control screen as its detail screen (opened by the program's factory) shows it
+        /// (GoToLampControl): its modules made by the factory over the detail screen's connection, lighting state and
+        /// publish screen, the lamp module current and activated.
+        /// </summary>
+        internal static async Task<ControlViewModel> Control(InstallationDetailModuleViewModel detail)
         {
-            var store = new Proxy<IPersistenceService>(call => call.MethodName == "SaveLocationAsync" ? Task.FromResult<PersistenceResult<Location>>(null)
-                : call.MethodName.EndsWith("ContentAsync") ? Task.FromResult(Enumerable.Empty<PersistenceResult<LightContentCategory>>()) : (object)null).Make();
-            var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
-            var detail = await Detail(factory, location, messenger, connection, store);
-            var lighting = new LightingViewModel(location, connection, null, detail, messenger, store);
-            await lighting.InitializeAsync();
-            return await factory.CreateLampControlViewModel(location, connection, lighting, detail);
-        }
-
-        /// <summary>The installation's detail screen over its connection, with its publish screen, as the factory's opener makes them.</summary>
-        internal static async Task<InstallationDetailModuleViewModel> Detail(ViewModelFactory factory, Location location, Messenger messenger, AppContext connection, IPersistenceService store)
-        {
-            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
-            var detail = new InstallationDetailModuleViewModel(null, messenger, factory, null, location, store, 0, null);
-            typeof(InstallationDetailModuleViewModel).GetProperty("Connection", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(detail, connection);
-            typeof(InstallationDetailModuleViewModel).GetProperty("PublishScreen", BindingFlags.NonPublic | BindingFlags.Instance)
-                .SetValue(detail, await factory.CreatePublishViewModelAsync(location, connection, store));
-            return detail;
+            detail.GoToLampControlCommand.Execute(null);
+            Assert.True(await Eventually(() => detail.ContentViewModel is ControlViewModel));
+            return (ControlViewModel)detail.ContentViewModel;
         }
 
         /// <summary>Waits (without holding the test's thread, where the screens' continuations run) up to a minute.</summary>

@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.MockUp.Common;
@@ -11,34 +12,46 @@ namespace Oblania.Tests.ControlScreens
 {
     public class ControlScreensMasterGroupTests
     {
-        // The master group screen as the factory makes it (CreateNewMasterGroup, DeleteSelectedItems): a new control group
+        // The master group screen as the installation's detail screen shows it (its control screen's control groups tab)
+        // (CreateNewMasterGroup, DeleteSelectedItems): a new control group
         // goes under the installation's root group with the screen's title as its name and is selected in the list;
         // deleting the selection asks first (the factory's dialog, whose first button, Delete, is its cancel button)
         // and, on Delete, removes the group from the list and the location.
         [Fact]
-        public async Task A_master_group_is_created_then_deleted_after_the_confirmation()
+        public Task A_master_group_is_created_then_deleted_after_the_confirmation()
         {
             var location = new Location();
             Group root = location.CreateNewGroup();
-            var messenger = new Messenger();
-            InstallationSyncViewModel main = Oblania.Tests.Screens.ConfirmationDialogTests.MainWindow(messenger);
-            ControlScreensControlTests.Screens screens = await ControlScreensControlTests.Open(location, messenger);
-            MasterGroupControlViewModel screen = await screens.Factory.CreateMasterGroupControlViewModel(location, screens.Connection);
+            return ControlScreensControlTests.Opened(location, async control =>
+            {
+                IMessenger messenger = SimpleIoc.Default.GetInstance<IMessenger>();
+                InstallationSyncViewModel main = Oblania.Tests.Screens.ConfirmationDialogTests.MainWindow(messenger);
+                try
+                {
+                    control.GoToControlGroupsCommand.Execute(null);
+                    Assert.True(await ControlScreensLampTests.Eventually(() => control.CurrentDeviceControlViewModel is MasterGroupControlViewModel));
+                    var screen = (MasterGroupControlViewModel)control.CurrentDeviceControlViewModel;
 
-            screen.CreateNewMasterGroupCommand.Execute(null);
+                    screen.CreateNewMasterGroupCommand.Execute(null);
 
-            Assert.True(SpinWait.SpinUntil(() => screen.ControlGroup != null, 30000));
-            Group made = Assert.Single(location.ControlGroups);
-            Assert.Equal("Control Group", made.Name);
-            Assert.Contains(made, root.SubGroups);
-            Assert.Same(made, screen.ControlGroup.Group);
-            Assert.True(screen.ControlGroup.IsSelected);
+                    Assert.True(SpinWait.SpinUntil(() => screen.ControlGroup != null, 30000));
+                    Group made = Assert.Single(location.ControlGroups);
+                    Assert.Equal("Control Group", made.Name);
+                    Assert.Contains(made, root.SubGroups);
+                    Assert.Same(made, screen.ControlGroup.Group);
+                    Assert.True(screen.ControlGroup.IsSelected);
 
-            screen.DeleteSelectedItemsCommand.Execute(null);
-            Oblania.Tests.Screens.ConfirmationDialogTests.Shown<OperationErrorViewModel>(main).CancelCommand.Execute(null);
+                    screen.DeleteSelectedItemsCommand.Execute(null);
+                    Oblania.Tests.Screens.ConfirmationDialogTests.Shown<OperationErrorViewModel>(main).CancelCommand.Execute(null);
 
-            Assert.True(SpinWait.SpinUntil(() => !location.ControlGroups.Any(), 30000));
-            Assert.Empty(screen.ListViewModel.RootNode.Children);
+                    Assert.True(SpinWait.SpinUntil(() => !location.ControlGroups.Any(), 30000));
+                    Assert.Empty(screen.ListViewModel.RootNode.Children);
+                }
+                finally
+                {
+                    main.Cleanup();
+                }
+            });
         }
     }
 }

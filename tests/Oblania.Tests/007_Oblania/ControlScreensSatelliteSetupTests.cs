@@ -9,6 +9,7 @@ using Oblania.Data.Entities;
 using Oblania.Data.Services;
 using Oblania.MockUp.Common;
 using Oblania.MockUp.Modules.Common;
+using Oblania.MockUp.Modules.LampControl;
 using Oblania.MockUp.Modules.SatelliteControl;
 using Oblania.MockUp.Modules.SatelliteControl.DimmerConfig;
 using Oblania.MockUp.Modules.SatelliteControl.DmxInput;
@@ -18,8 +19,8 @@ using Xunit;
 namespace Oblania.Tests.ControlScreens
 {
     /// <summary>
-    /// The satellite screen (ControlSatellitesViewModel) as the factory makes it over the installation's connection,
-    /// its lighting state and its detail screen, shown, and the setup pages it makes.
+    /// The satellite screen (ControlSatellitesViewModel) as the installation's detail screen shows it (its control
+    /// screen's integration tab), and the setup pages it makes.
     /// </summary>
     public class ControlScreensSatelliteSetupTests
     {
@@ -81,68 +82,83 @@ namespace Oblania.Tests.ControlScreens
         // The screen lists the installation's devices with third-party IO (its setups' devices): a provisioned one from
         // the start, a device added gets its row (one without third-party IO none), and a device removed leaves the list.
         [Fact]
-        public async Task The_satellite_screen_lists_the_devices_with_third_party_IO()
+        public Task The_satellite_screen_lists_the_devices_with_third_party_IO()
         {
             var location = new Location();
+            location.CreateNewGroup();   // the installation's root group, under which its organization screen lists the devices
             var first = new Satellite(location) { Name = "First", IsProvisioned = true };
-            var messenger = new Messenger();
-            var screen = await Open(location, messenger);
-            Assert.True(await ControlScreensLampTests.Eventually(() => Listed(screen).SequenceEqual(new Device[] { first })));
+            return Opened(location, async screen =>
+            {
+                IMessenger messenger = SimpleIoc.Default.GetInstance<IMessenger>();
+                Assert.True(await ControlScreensLampTests.Eventually(() => Listed(screen).SequenceEqual(new Device[] { first })));
 
-            var satellite = new Satellite(location) { Name = "Sat", IsProvisioned = true };
-            messenger.Send(new MessageDefinitions.DeviceAddedMessage { Device = new Lamp(location) { Name = "Lamp", IsProvisioned = true } });
-            messenger.Send(new MessageDefinitions.DeviceAddedMessage { Device = satellite });
-            Assert.True(await ControlScreensLampTests.Eventually(() => Listed(screen).Count() == 2), string.Join(", ", Listed(screen).Select(d => d.Name)));
-            Assert.Contains(satellite, Listed(screen));
+                var satellite = new Satellite(location) { Name = "Sat", IsProvisioned = true };
+                messenger.Send(new MessageDefinitions.DeviceAddedMessage { Device = new Lamp(location) { Name = "Lamp", IsProvisioned = true } });
+                messenger.Send(new MessageDefinitions.DeviceAddedMessage { Device = satellite });
+                Assert.True(await ControlScreensLampTests.Eventually(() => Listed(screen).Count() == 2), string.Join(", ", Listed(screen).Select(d => d.Name)));
+                Assert.Contains(satellite, Listed(screen));
 
-            messenger.Send(new MessageDefinitions.DeviceRemovedMessage { Device = first });
-            Assert.Equal(new Device[] { satellite }, Listed(screen));
+                messenger.Send(new MessageDefinitions.DeviceRemovedMessage { Device = first });
+                Assert.Equal(new Device[] { satellite }, Listed(screen));
+            });
         }
 
         // Selecting a device picks the setup it runs, DMX input before analog IO before the dimmer before telnet: a
         // satellite at the installation's satellite firmware the DMX input page, a keypad with a dimmer the dimmer page, a
         // hub at the installation's hub firmware the telnet page loaded with its settings, an older hub none (no publish).
+        // The installation's hub is on the device stand-in.
         [Fact]
-        public async Task The_satellite_screen_offers_the_setup_its_selected_device_runs()
+        public Task The_satellite_screen_offers_the_setup_its_selected_device_runs()
         {
-            var location = new Location { RequiredSatelliteFwVersion = "1.4.0", RequiredHubFwVersion = "1.4.0" };
-            var satellite = new Satellite(location) { ImxVersion = "1.4.0+0", IsProvisioned = true };
-            var keypad = new Keypad(location) { IsProvisioned = true };
-            new Dimmer(location, "Porch", 1) { DeviceId = keypad.Id };
-            var hub = new SatelliteCloud(location) { EmberVersion = "1.4.0+0", ImxVersion = "1.4.0+0", IsProvisioned = true, TelnetPort = 4023 };
-            var screen = await Open(location, new Messenger());
+            return Oblania.Tests.Service.HubProvisioningTests.OnStandIn(async (hub, standIn) =>
+            {
+                Location location = hub.Location;
+                location.RequiredSatelliteFwVersion = "1.4.0";
+                location.RequiredHubFwVersion = "1.4.0";
+                hub.EmberVersion = hub.ImxVersion = "1.4.0+0";
+                hub.TelnetPort = 4023;
+                var satellite = new Satellite(location) { ImxVersion = "1.4.0+0", IsProvisioned = true };
+                var keypad = new Keypad(location) { IsProvisioned = true };
+                new Dimmer(location, "Porch", 1) { DeviceId = keypad.Id };
+                ControlSatellitesViewModel screen = await Satellites(await Oblania.Tests.Service.HubProvisioningTests.OpenDetail(location));
 
-            await screen.SelectDeviceAsync(satellite);
-            Assert.True(screen.DmxInputIsSelected);
-            Assert.IsType<SetupDmxInputViewModel>(screen.CurrentViewModel);
-            await screen.SelectDeviceAsync(keypad);
-            Assert.True(screen.DimmerIsSelected);
-            Assert.IsType<SetupDimmerViewModel>(screen.CurrentViewModel);
-            await screen.SelectDeviceAsync(hub);
-            Assert.True(screen.TelnetIsSelected);
-            Assert.Equal("4023", Assert.IsType<SetupTelnetViewModel>(screen.CurrentViewModel).Port);
-            hub.ImxVersion = "1.3.0+0";
-            await screen.SelectDeviceAsync(hub);
-            Assert.False(screen.TelnetIsAvailable);
-            Assert.Null(screen.CurrentViewModel);
-            Assert.False(screen.CanPublish);
+                await screen.SelectDeviceAsync(satellite);
+                Assert.True(screen.DmxInputIsSelected);
+                Assert.IsType<SetupDmxInputViewModel>(screen.CurrentViewModel);
+                await screen.SelectDeviceAsync(keypad);
+                Assert.True(screen.DimmerIsSelected);
+                Assert.IsType<SetupDimmerViewModel>(screen.CurrentViewModel);
+                await screen.SelectDeviceAsync(hub);
+                Assert.True(screen.TelnetIsSelected);
+                Assert.Equal("4023", Assert.IsType<SetupTelnetViewModel>(screen.CurrentViewModel).Port);
+                hub.ImxVersion = "1.3.0+0";
+                await screen.SelectDeviceAsync(hub);
+                Assert.False(screen.TelnetIsAvailable);
+                Assert.Null(screen.CurrentViewModel);
+                Assert.False(screen.CanPublish);
+            });
         }
 
         /// <summary>
-        /// The satellite screen as the factory makes it (InitializeAsync) over the installation's connection (unopened
-        /// unless given), its lighting state and detail screen, shown (Activate).
+        /// The satellite screen of an installation run on the ZigBee USB dongle, its detail screen opened by the program's
+        /// factory (DetailScreenTests.Opened) and closed after the job.
         /// </summary>
-        internal static async Task<ControlSatellitesViewModel> Open(Location location, Messenger messenger, InstallationConnection connection = null)
+        internal static Task Opened(Location location, Func<ControlSatellitesViewModel, Task> job)
         {
-            connection = connection ?? new InstallationConnection(new ControllerSession());
-            var store = new PersistenceService(Oblania.Data.Endpoint.Test);
-            var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
-            var detail = await ControlScreensLampTests.Detail(factory, location, messenger, connection, store);
-            var lighting = new LightingViewModel(location, connection, null, detail, messenger, store);
-            await lighting.InitializeAsync();
-            var screen = await factory.CreateSatellitesViewModel(location, lighting, detail, connection);
-            screen.Activate();
-            return screen;
+            return Oblania.Tests.Screens.DetailScreenTests.Opened(location, async detail => await job(await Satellites(detail)));
+        }
+
+        /// <summary>
+        /// The satellite screen as the installation's detail screen shows it: its control screen (GoToLampControl) on its
+        /// integration tab (GoToIntegrationControl), where the control screen made it over the detail screen's connection
+        /// and lighting state, activated.
+        /// </summary>
+        static async Task<ControlSatellitesViewModel> Satellites(Oblania.MockUp.Modules.InstallationDetail.InstallationDetailModuleViewModel detail)
+        {
+            ControlViewModel control = await ControlScreensLampTests.Control(detail);
+            control.GoToIntegrationControlCommand.Execute(null);
+            Assert.True(await ControlScreensLampTests.Eventually(() => control.CurrentDeviceControlViewModel is ControlSatellitesViewModel));
+            return (ControlSatellitesViewModel)control.CurrentDeviceControlViewModel;
         }
 
         static Device[] Listed(ControlSatellitesViewModel screen)
