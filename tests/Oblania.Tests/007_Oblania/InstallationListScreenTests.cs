@@ -57,6 +57,14 @@ namespace Oblania.Tests.Screens
             return rootModule.installationList;
         }
 
+        /// <summary>The program's store of the Local endpoint, its folder emptied first.</summary>
+        static PersistenceService EmptyLocalStore()
+        {
+            string root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Oblania", "Local");
+            if (Directory.Exists(root)) Directory.Delete(root, true);
+            return new PersistenceService(Oblania.Data.Endpoint.Local);
+        }
+
         static DesktopSyncService SignedIn(PersistenceService store, string email)
         {
             var sync = new DesktopSyncService(store, Endpoint.Local);
@@ -68,9 +76,7 @@ namespace Oblania.Tests.Screens
         [Fact]
         public void A_created_location_joins_the_list_Sync_All_brings_the_others_up_to_date_and_Logout_warns_of_it()
         {
-            string root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Oblania", "Local");
-            if (Directory.Exists(root)) Directory.Delete(root, true);
-            var store = new PersistenceService(Oblania.Data.Endpoint.Local);
+            var store = EmptyLocalStore();
             var sync = SignedIn(store, Guid.NewGuid().ToString("N") + "@example.test");
             var service = new ApplicationService(sync);
 
@@ -134,9 +140,7 @@ namespace Oblania.Tests.Screens
         [Fact]
         public void Share_with_a_user_closes_the_dialog_and_lists_the_installation_for_them_an_unknown_email_or_no_cloud_shows_the_error()
         {
-            string root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Oblania", "Local");
-            if (Directory.Exists(root)) Directory.Delete(root, true);
-            var store = new PersistenceService(Oblania.Data.Endpoint.Local);
+            var store = EmptyLocalStore();
             string friend = Guid.NewGuid().ToString("N") + "@example.test";
             var sync = SignedIn(store, friend);
             sync = SignedIn(store, Guid.NewGuid().ToString("N") + "@example.test");
