@@ -43,7 +43,8 @@ namespace Oblania.Tests.Screens
                     connection = (InstallationConnection)factory.CreateConnection(null);
                     await Assert.ThrowsAsync<ProvisioningException>(() => connection.ConnectAsync(location, 15, false));
                     screen = await factory.CreatePublishViewModelAsync(location, connection, store);
-                    screen.StatusChanged += reports.Add;
+                    // The screen reports from the publish's own thread.
+                    screen.StatusChanged += binding => { lock (reports) reports.Add(binding); };
                     screen.BeginPublish();
 
                     await screen.PublishDevicesAsync(new CommandPublisher(), new HashSet<Device> { hall, yard }, false, false, false, false, null, false);
@@ -67,7 +68,7 @@ namespace Oblania.Tests.Screens
                 await HubProvisioningTests.PointedAt(standIn, () =>
                 {
                     screen.RetryAllCommand.Execute(null);
-                    Assert.True(SpinWait.SpinUntil(() => reports.Last().Status == PublishStatus.Success, 120000));
+                    Assert.True(SpinWait.SpinUntil(() => { lock (reports) return reports.Last().Status == PublishStatus.Success; }, 120000));
                     // The listed hub's data went to it.
                     Assert.Contains(standIn.Received, c => c.Key == "kOpcodeType_StoreHubPan");
                     return Task.FromResult(0);
