@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Oblania.Data.Entities;
+using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.TimeTriggers;
 using Xunit;
 
@@ -14,21 +15,30 @@ namespace Oblania.Tests.ControlScreens
     /// </summary>
     public class ControlScreensKeypadShowPublishTests
     {
-        // A show with a manual and an astronomical trigger, published from the show screen (Publish Show, the screen made
-        // by the factory over the control screens' lighting state and the detail screen): the hub (the location's time
-        // trigger runner) gets its clock, then holds the two triggers in show order, each recalling its scene on the
-        // show's master group and always running.
+        // A show with a manual and an astronomical trigger, published from the show screen (Publish Show on the
+        // assignment tab of the control screen's time trigger tab, the show selected in its list): the hub (the
+        // location's time trigger runner) gets its clock, then holds the two triggers in show order, each recalling its
+        // scene on the show's master group and always running.
         [Fact]
         public Task Show_publish_stores_the_shows_manual_and_astronomical_triggers_on_the_hub()
         {
-            return ControlScreensLocationPublishTests.WithInstallation(async (installation, factory, connection, detail, lighting) =>
+            TimeTriggerEntry show = null;
+            Scene dusk = null, sunset = null;
+            return ControlScreensLocationPublishTests.WithInstallation(installation =>
             {
                 Location location = installation.Location;
                 location.TimeZone = "America/Chicago";
-                var show = new TimeTriggerEntry(location) { Name = "Evening", RunTime = "0,1,2,3,4,5,6", TimeTriggerEnableMode = TimeTriggerEnableMode.RUN_ALWAYS, MasterGroup = installation.MasterGroup };
-                Scene dusk = AddTrigger(location, show, TimeTriggerType.Manual, t => t.ManualTime = "30 19");
-                Scene sunset = AddTrigger(location, show, TimeTriggerType.Astronomical, t => { t.AstronomicalSetting = AstronomicalSettingType.Sunset; t.AstronomicalOffset = "-15 0"; });
-                TimeTriggerAssignmentsViewModel screen = await factory.CreateTimeTriggerAssignmentsAsync(location, lighting, null, detail, connection);
+                show = new TimeTriggerEntry(location) { Name = "Evening", RunTime = "0,1,2,3,4,5,6", TimeTriggerEnableMode = TimeTriggerEnableMode.RUN_ALWAYS, MasterGroup = installation.MasterGroup };
+                dusk = AddTrigger(location, show, TimeTriggerType.Manual, t => t.ManualTime = "30 19");
+                sunset = AddTrigger(location, show, TimeTriggerType.Astronomical, t => { t.AstronomicalSetting = AstronomicalSettingType.Sunset; t.AstronomicalOffset = "-15 0"; });
+            }, async (installation, control) =>
+            {
+                control.GoToTimeTriggerControlCommand.Execute(null);
+                Assert.True(await ControlScreensLampTests.Eventually(() => control.CurrentDeviceControlViewModel is TimeTriggerViewModel));
+                var shows = (TimeTriggerViewModel)control.CurrentDeviceControlViewModel;
+                Assert.Same(show, Assert.Single(shows.ListViewModel.GetSelectedItems().Cast<TimeTriggerEntryTreeItem>()).TimeTriggerEntry);
+                shows.SwitchToAssignmentCommand.Execute(null);
+                var screen = Assert.IsType<TimeTriggerAssignmentsViewModel>(shows.CurrentControlViewModel);
 
                 screen.PublishShowCommand.Execute(null);
 

@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
 using Oblania.MockUp.Common;
-using Oblania.MockUp.Modules.InstallationDetail;
 using Oblania.MockUp.Modules.LampControl;
 using Oblania.MockUp.Modules.SceneBuilderControl;
 using Oblania.Tests.Service;
@@ -17,16 +15,15 @@ using Xunit;
 namespace Oblania.Tests.ControlScreens
 {
     /// <summary>
-    /// The location publish (DeviceSetFactory.Create(Location)) from the control screen's Global Publish and the scene
-    /// builder's Publish, as the factory makes those screens, over the detail screen the factory opens (its connection,
-    /// publish screen and lighting state), the hub on the device stand-in; the publish's events are read back from the
-    /// program's store. The installation: a provisioned hub and two lamps on its network, two groups (one lamp each)
-    /// under the root group, a master group of both and a scene. A refused or failed publish shows an error dialog
-    /// through the messenger.
+    /// The location publish (DeviceSetFactory.Create(Location)) from the Global Publish of the control screen that the
+    /// installation's detail screen (opened by the program's factory) shows, and from the Publish of its scene builder
+    /// tab, the hub on the device stand-in; the publish's events are read back from the program's store. The
+    /// installation: a provisioned hub and two lamps on its network, two groups (one lamp each) under the root group, a
+    /// master group of both and a scene. A refused or failed publish shows an error dialog through the messenger.
     /// </summary>
     public class ControlScreensLocationPublishTests
     {
-        // Global Publish on the control screen as the factory makes it: the hub holds its own address, the tables of
+        // Global Publish on the control screen the detail screen shows: the hub holds its own address, the tables of
         // where each group's requests go (its lamps' logical addresses, the group's listeners) and the groups'
         // hierarchy (the master group over both groups); each lamp holds its group's membership; the scene's steps are
         // stored under its id on the lamps. With a satellite, a keypad whose button recalls the scene on its own master
@@ -39,12 +36,13 @@ namespace Oblania.Tests.ControlScreens
         [Fact]
         public Task Global_publish_sends_the_address_tables_and_the_scenes_steps()
         {
-            return WithInstallation(async (installation, factory, connection, detail, lighting) =>
+            Keypad keypad = null;
+            return WithInstallation(installation =>
             {
                 Location location = installation.Location;
                 location.TimeZone = "America/Chicago";
                 new Satellite(location) { LongAddress = 0x00112233445566B0UL, LogicalAddress = 10, IsProvisioned = true, Network = installation.Hub.Network };
-                var keypad = new Keypad(location) { Name = "Door", LongAddress = 0x00112233445566A0UL, LogicalAddress = 9, IsProvisioned = true, Network = installation.Hub.Network };
+                keypad = new Keypad(location) { Name = "Door", LongAddress = 0x00112233445566A0UL, LogicalAddress = 9, IsProvisioned = true, Network = installation.Hub.Network };
                 keypad.MasterGroup = new MasterGroup(location);
                 keypad.OrganizationalGroup = location.RootGroup;
                 var button = new KeypadButton("Evening", 0, location.GetNextLogical(), keypad, location) { ButtonType = EnumKeypadButtonType.Scene, MasterGroup = new MasterGroup(location),
@@ -55,8 +53,8 @@ namespace Oblania.Tests.ControlScreens
                 foreach (Device device in location.ProvisionedDevices)
                     device.EmberVersion = "1.14.0+0";
                 keypad.ImxVersion = installation.Hub.ImxVersion = "1.14.0+0";
-                ControlViewModel control = await factory.CreateControlViewModelAsync(location, connection, lighting, detail);
-
+            }, async (installation, control) =>
+            {
                 control.GlobalPublishCommand.Execute(null);
 
                 var received = await Published(installation);
@@ -104,13 +102,16 @@ namespace Oblania.Tests.ControlScreens
             });
         }
 
-        // Publish on the scene builder: the same location publish; the scene's step reaches the lamps as its state.
+        // Publish on the scene builder (the control screen's scene builder tab): the same location publish; the scene's
+        // step reaches the lamps as its state.
         [Fact]
         public Task Scene_builder_publish_stores_the_scenes_steps()
         {
-            return WithInstallation(async (installation, factory, connection, detail, lighting) =>
+            return WithInstallation(null, async (installation, control) =>
             {
-                SceneBuilderControlViewModel builder = await factory.CreateSceneBuilderControlAsync(installation.Location, connection, lighting, detail);
+                control.GoToSceneBuilderCommand.Execute(null);
+                Assert.True(await ControlScreensLampTests.Eventually(() => control.CurrentDeviceControlViewModel is SceneBuilderControlViewModel));
+                var builder = (SceneBuilderControlViewModel)control.CurrentDeviceControlViewModel;
 
                 builder.PublishCommand.Execute(null);
 
@@ -162,11 +163,14 @@ namespace Oblania.Tests.ControlScreens
 
         /// <summary>
         /// The installation opened as the root module opens it, the program pointed at the device stand-in (LocalHubHost):
-        /// the detail screen made by the program's factory and activated (HubProvisioningTests.OpenDetail), over the
-        /// program's store and messenger; the job gets the connection and the lighting state that the detail screen hands
-        /// its child screens. After the job the screen is closed (Cleanup) and its connection let go, as on leaving it.
+        /// the installation, with what the test arranges on it (before the control screen makes its tabs, which list what
+        /// the installation holds then), opened on the detail screen that the program's factory makes and activates
+        /// (HubProvisioningTests.OpenDetail) over the program's store and messenger; the job gets the control screen the
+        /// detail screen shows (GoToLampControl). After the job the detail screen is closed with its
+        /// control screen (Cleanup, by PointedAt); its connection, which Cleanup keeps, is the program's to let go, as the
+        /// root module lets it go on leaving the installation.
         /// </summary>
-        internal static async Task WithInstallation(Func<Installation, ViewModelFactory, InstallationConnection, InstallationDetailModuleViewModel, LightingViewModel, Task> job)
+        internal static async Task WithInstallation(Action<Installation> arrange, Func<Installation, ControlViewModel, Task> job)
         {
             using (DeviceStandIn standIn = new DeviceStandIn(0))
             {
@@ -192,32 +196,20 @@ namespace Oblania.Tests.ControlScreens
                 installation.MasterGroup.AddTargets(installation.Groups);
                 installation.Scene = new Scene(location) { Name = "Evening", LogicalIdentifier = location.GetNextSceneId() };
                 installation.Scene.AddSceneState(new SceneState(location) { Intensity = 70, ChromaticityX = 0.4, ChromaticityY = 0.4, IsOn = true });
-                var factory = (ViewModelFactory)HubProvisioningTests.Factory();
+                arrange?.Invoke(installation);
+                HubProvisioningTests.Factory();   // the program's services, as the Bootstrapper registers them
                 installation.Store = SimpleIoc.Default.GetInstance<IPersistenceService>();
                 IMessenger messenger = SimpleIoc.Default.GetInstance<IMessenger>();
                 messenger.Register<MessageDefinitions.ExceptionMessage>(installation, installation.Failed);
-                InstallationConnection connection = null;
                 try
                 {
-                    await HubProvisioningTests.PointedAt(standIn, async () =>
-                    {
-                        InstallationDetailModuleViewModel detail = await HubProvisioningTests.OpenDetail(location);
-                        connection = Handed<InstallationConnection>(detail, "hubConnection");
-                        await job(installation, factory, connection, detail, Handed<LightingViewModel>(detail, "sidebarService"));
-                    });
+                    await HubProvisioningTests.PointedAt(standIn, async () => await job(installation, await ControlScreensLampTests.Control(await HubProvisioningTests.OpenDetail(location))));
                 }
                 finally
                 {
                     messenger.Unregister(installation);
-                    connection?.Dispose();
                 }
             }
-        }
-
-        /// <summary>What the detail screen hands its child screens (its connection, its lighting state), read from it.</summary>
-        static T Handed<T>(InstallationDetailModuleViewModel detail, string field)
-        {
-            return (T)typeof(InstallationDetailModuleViewModel).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(detail);
         }
     }
 }

@@ -120,7 +120,7 @@ namespace Oblania.Tests.ControlScreens
                 var satellite = new Satellite(location) { ImxVersion = "1.4.0+0", IsProvisioned = true };
                 var keypad = new Keypad(location) { IsProvisioned = true };
                 new Dimmer(location, "Porch", 1) { DeviceId = keypad.Id };
-                ControlSatellitesViewModel screen = await Satellites(await Oblania.Tests.Service.HubProvisioningTests.OpenDetail(location));
+                ControlSatellitesViewModel screen = await Satellites(await ControlScreensLampTests.Control(await Oblania.Tests.Service.HubProvisioningTests.OpenDetail(location)));
 
                 await screen.SelectDeviceAsync(satellite);
                 Assert.True(screen.DmxInputIsSelected);
@@ -145,7 +145,7 @@ namespace Oblania.Tests.ControlScreens
         /// </summary>
         internal static Task Opened(Location location, Func<ControlSatellitesViewModel, Task> job)
         {
-            return Oblania.Tests.Screens.DetailScreenTests.Opened(location, async detail => await job(await Satellites(detail)));
+            return Oblania.Tests.Screens.DetailScreenTests.Opened(location, async detail => await job(await Satellites(await ControlScreensLampTests.Control(detail))));
         }
 
         /// <summary>
@@ -153,9 +153,8 @@ namespace Oblania.Tests.ControlScreens
         /// integration tab (GoToIntegrationControl), where the control screen made it over the detail screen's connection
         /// and lighting state, activated.
         /// </summary>
-        static async Task<ControlSatellitesViewModel> Satellites(Oblania.MockUp.Modules.InstallationDetail.InstallationDetailModuleViewModel detail)
+        internal static async Task<ControlSatellitesViewModel> Satellites(ControlViewModel control)
         {
-            ControlViewModel control = await ControlScreensLampTests.Control(detail);
             control.GoToIntegrationControlCommand.Execute(null);
             Assert.True(await ControlScreensLampTests.Eventually(() => control.CurrentDeviceControlViewModel is ControlSatellitesViewModel));
             return (ControlSatellitesViewModel)control.CurrentDeviceControlViewModel;

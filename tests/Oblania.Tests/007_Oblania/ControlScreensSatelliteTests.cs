@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
@@ -103,20 +104,22 @@ namespace Oblania.Tests.ControlScreens
             Assert.Equal("0-10V Output Port 1", port.OutputName);
         }
 
-        // Publish All on the satellite screen (made as the factory makes it) publishes the whole location, here the
-        // location publish tests' installation with, on the hub's network, a satellite whose analog input plays the
+        // Publish All on the satellite screen (the control screen's integration tab) publishes the whole location, here
+        // the location publish tests' installation with, on the hub's network, a satellite whose analog input plays the
         // scene on its master group, whose second input sets the master brightness and whose DMX input is mapped in 8
         // and in 16 bit, and a switch dimmer: the satellite holds the scene trigger, its ports and each DMX mapping, the
         // dimmer its curve and the master brightness input's default intensity.
         [Fact]
         public Task Publish_all_sends_the_satellites_analog_scene_trigger_DMX_inputs_and_the_switch_dimmers_curve()
         {
-            return ControlScreensLocationPublishTests.WithInstallation(async (installation, factory, connection, detail, lighting) =>
+            AnalogIoConfiguration input = null;
+            Dimmer dimmer = null;
+            return ControlScreensLocationPublishTests.WithInstallation(installation =>
             {
                 Location location = installation.Location;
                 var satellite = new Satellite(location) { LongAddress = 0x00112233445566B0UL, LogicalAddress = 10, IsProvisioned = true, Network = installation.Hub.Network, EmberVersion = "2.0.0+0", ImxVersion = "2.0.0+0" };
                 satellite.AnalogInputMasterGroup = new MasterGroup(location.GetNextGroupLogicalAddress(), location);
-                var input = new AnalogIoConfiguration(location) { Satellite = satellite, FirstPortNumber = 1, NumberOfPorts = 1, AnalogProfile = AnalogProfile.AreaController,
+                input = new AnalogIoConfiguration(location) { Satellite = satellite, FirstPortNumber = 1, NumberOfPorts = 1, AnalogProfile = AnalogProfile.AreaController,
                     MasterGroup = new MasterGroup(location.GetNextGroupLogicalAddress(), location) };
                 input.MasterGroup.AddTarget(installation.Groups[0]);
                 input.AddTrigger(new AnalogIoTrigger(location) { Scene = installation.Scene, TriggerNumber = 1 });
@@ -125,8 +128,10 @@ namespace Oblania.Tests.ControlScreens
                 new DmxTrigger(location) { Satellite = satellite, Target = installation.Groups[0], StartChannel = 1, Profile = (int)Oblania.Controller.Helpers.DmxFixtureTypes.rgb8bit };
                 new DmxTrigger(location) { Satellite = satellite, Target = installation.Groups[1], StartChannel = 10, Profile = (int)Oblania.Controller.Helpers.DmxFixtureTypes.rgb16bit };
                 var controller = new DistributedController(location, 1) { LongAddress = 0x00112233445566B1UL, LogicalAddress = 11, IsProvisioned = true, Network = installation.Hub.Network };
-                var dimmer = new Dimmer(location, "Porch", 2) { Device = controller, DimCurve = DimCurveType.Linear, LowTrim = 10, HighTrim = 90 };
-                ControlSatellitesViewModel screen = await factory.CreateSatellitesViewModel(location, lighting, detail, connection);
+                dimmer = new Dimmer(location, "Porch", 2) { Device = controller, DimCurve = DimCurveType.Linear, LowTrim = 10, HighTrim = 90 };
+            }, async (installation, control) =>
+            {
+                ControlSatellitesViewModel screen = await ControlScreensSatelliteSetupTests.Satellites(control);
 
                 screen.PublishAllCommand.Execute(null);
 
@@ -149,17 +154,21 @@ namespace Oblania.Tests.ControlScreens
         }
 
         // The satellite screen's own Publish sends the shown setup alone: with a switch dimmer's controller selected
-        // ("Publish Dimmer"), its curve reaches the controller and no scene is stored.
+        // (SelectDeviceAsync, as the screen's list selects it: "Publish Dimmer"), its curve reaches the controller and
+        // no scene is stored.
         [Fact]
         public Task Publish_on_the_dimmer_page_sends_the_dimmers_curve()
         {
-            return ControlScreensLocationPublishTests.WithInstallation(async (installation, factory, connection, detail, lighting) =>
+            DistributedController controller = null;
+            Dimmer dimmer = null;
+            return ControlScreensLocationPublishTests.WithInstallation(installation =>
             {
-                var controller = new DistributedController(installation.Location, 1) { LongAddress = 0x00112233445566B1UL, LogicalAddress = 11, IsProvisioned = true, Network = installation.Hub.Network };
-                var dimmer = new Dimmer(installation.Location, "Porch", 2) { Device = controller, DimCurve = DimCurveType.Linear, LowTrim = 10, HighTrim = 90 };
-                ControlSatellitesViewModel screen = await factory.CreateSatellitesViewModel(installation.Location, lighting, detail, connection);
-                screen.SelectedDevice = controller;
-                typeof(ControlSatellitesViewModel).GetMethod("ConfigureAvailableModes", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(screen, null);
+                controller = new DistributedController(installation.Location, 1) { LongAddress = 0x00112233445566B1UL, LogicalAddress = 11, IsProvisioned = true, Network = installation.Hub.Network };
+                dimmer = new Dimmer(installation.Location, "Porch", 2) { Device = controller, DimCurve = DimCurveType.Linear, LowTrim = 10, HighTrim = 90 };
+            }, async (installation, control) =>
+            {
+                ControlSatellitesViewModel screen = await ControlScreensSatelliteSetupTests.Satellites(control);
+                await screen.SelectDeviceAsync(controller);
                 Assert.Equal("Publish Dimmer", screen.PublishButtonText);
 
                 screen.PublishCommand.Execute(null);
@@ -181,14 +190,16 @@ namespace Oblania.Tests.ControlScreens
         [Fact]
         public Task Publish_on_the_analog_page_saves_its_edits_and_stores_the_linked_keypads_lamp_state_trigger()
         {
-            return ControlScreensLocationPublishTests.WithInstallation(async (installation, factory, connection, detail, lighting) =>
+            Satellite satellite = null;
+            List<KeypadButton> buttons = null;
+            return ControlScreensLocationPublishTests.WithInstallation(installation =>
             {
                 Location location = installation.Location;
-                var satellite = new Satellite(location) { LongAddress = 0x00112233445566B0UL, LogicalAddress = 10, IsProvisioned = true, Network = installation.Hub.Network };
+                satellite = new Satellite(location) { LongAddress = 0x00112233445566B0UL, LogicalAddress = 10, IsProvisioned = true, Network = installation.Hub.Network };
                 var keypad = new Keypad(location) { Name = "Door", LongAddress = 0x00112233445566A0UL, LogicalAddress = 9, IsProvisioned = true, Network = installation.Hub.Network };
                 keypad.MasterGroup = new MasterGroup(location);
                 keypad.OrganizationalGroup = location.RootGroup;
-                var buttons = installation.Groups.Select((group, i) =>
+                buttons = installation.Groups.Select((group, i) =>
                 {
                     var button = new KeypadButton("Button", i, location.GetNextLogical(), keypad, location) { MasterGroup = new MasterGroup(location.GetNextGroupLogicalAddress(), location) };
                     button.MasterGroup.AddTarget(group);
@@ -201,8 +212,9 @@ namespace Oblania.Tests.ControlScreens
                     device.EmberVersion = "1.14.0+0";
                 }
                 satellite.ImxVersion = keypad.ImxVersion = installation.Hub.ImxVersion = "1.14.0+0";
-                ControlSatellitesViewModel screen = await factory.CreateSatellitesViewModel(location, lighting, detail, connection);
-                screen.Activate();
+            }, async (installation, control) =>
+            {
+                ControlSatellitesViewModel screen = await ControlScreensSatelliteSetupTests.Satellites(control);
                 screen.SelectedDevice = satellite;
                 screen.SwitchToAnalogIoCommand.Execute(null);
                 var page = (SetupAnalogIoViewModel)screen.CurrentViewModel;
