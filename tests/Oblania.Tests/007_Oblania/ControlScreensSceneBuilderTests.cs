@@ -126,7 +126,7 @@ namespace Oblania.Tests.ControlScreens
 
         static async Task<SceneBuilderControlViewModel> Open(Location location, Messenger messenger)
         {
-            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+            Oblania.Tests.Service.HubProvisioningTests.Factory();
             var store = SimpleIoc.Default.GetInstance<IPersistenceService>();
             var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);
             var connection = new InstallationConnection(new ControllerSession { DiscoveryAddress = "127.0.0.1" });

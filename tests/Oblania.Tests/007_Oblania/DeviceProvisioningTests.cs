@@ -305,7 +305,7 @@ namespace Oblania.Tests.Screens
         /// </summary>
         static async Task<bool> Provision(Location location, InstallationConnection connection, Device device, Group group)
         {
-            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+            Oblania.Tests.Service.HubProvisioningTests.Factory();
             var messenger = new Messenger();
             var store = new PersistenceService(Oblania.Data.Endpoint.Test);
             var factory = new ViewModelFactory(null, null, messenger, null, null, null, store);

@@ -16,7 +16,7 @@ namespace Oblania.Tests.Screens
         [Fact]
         public void Broadcast_ack_is_refused_where_the_devices_dont_take_it_and_else_applied_to_the_installation()
         {
-            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+            Oblania.Tests.Service.HubProvisioningTests.Factory();
             var location = new Location { BroadcastAckEnabled = BroadcastAckSetting.NotSupported };
             var settings = new ViewModelFactory(null, null, new Messenger(), null, null, null, null).CreateDeviceSettingsAsync(location, null, null).Result;
             var option = settings.GlobalSettings.OfType<BroadcastAckViewModel>().Single();

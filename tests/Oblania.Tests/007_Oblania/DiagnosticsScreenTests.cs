@@ -43,7 +43,7 @@ namespace Oblania.Tests.Screens
                 standIn.Hold("kOpcodeType_BroadcastAckTest", heard.ToBytes());
                 // The lamp reports a brownout in its line-sense data (the stand-in answers with what it was set).
                 await connection.Registry[satellite].SetGenericDiagnosticsInfo(DeviceExtensions.LampControlTarget(lamp), 0, new LineSenseData(812, 300, 2, 4100, 5, 1).ToBytes()).Task;
-                RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+                Oblania.Tests.Service.HubProvisioningTests.Factory();
                 var messenger = new Messenger();
                 DiagnosticsViewModel diagnostics = await new ViewModelFactory(null, null, messenger, null, null, null, store).CreateDiagnosticsAsync(location, messenger, connection, store);
 

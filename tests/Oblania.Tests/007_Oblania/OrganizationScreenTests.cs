@@ -30,7 +30,7 @@ namespace Oblania.Tests.Screens
             location.RootGroup.AddSubGroup(hall);
             hall.AddSubGroup(desk);
             location.RootGroup.AddSubGroup(lobby);
-            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+            Oblania.Tests.Service.HubProvisioningTests.Factory();
             var messenger = new Messenger();
             var store = new PersistenceService(Oblania.Data.Endpoint.Test);
             OrganizationViewModel screen = await new ViewModelFactory(null, null, messenger, null, null, null, store)

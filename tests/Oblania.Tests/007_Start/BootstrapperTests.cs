@@ -15,7 +15,7 @@ namespace Oblania.Tests.Start
         [Fact]
         public void Every_service_the_Bootstrapper_registers_resolves_to_a_built_class()
         {
-            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+            Oblania.Tests.Service.HubProvisioningTests.Factory();
 
             Assert.IsType<PersistenceService>(SimpleIoc.Default.GetInstance<IPersistenceService>());
             Assert.IsType<Messenger>(SimpleIoc.Default.GetInstance<IMessenger>());

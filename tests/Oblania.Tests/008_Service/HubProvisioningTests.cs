@@ -326,11 +326,26 @@ namespace Oblania.Tests.Service
             return detail;
         }
 
-        /// <summary>The program's factory, as the Bootstrapper registers it with the program's services.</summary>
+        /// <summary>
+        /// The program's factory, as the Bootstrapper registers it with the program's services. They are made on no
+        /// synchronization context: the messenger runs its cleanup on the context it was made on, which in the program
+        /// is the one UI thread that also releases the screens; on a test's context it would run on another thread,
+        /// beside the screens' own Unregister calls.
+        /// </summary>
         internal static IDialogService2 Factory()
         {
-            RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
-            return SimpleIoc.Default.GetInstance<IDialogService2>();
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                RuntimeHelpers.RunClassConstructor(typeof(Bootstrapper).TypeHandle);
+                SimpleIoc.Default.GetInstance<IMessenger>();
+                return SimpleIoc.Default.GetInstance<IDialogService2>();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
         }
     }
 }
