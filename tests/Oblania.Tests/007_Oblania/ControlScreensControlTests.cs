@@ -264,9 +264,7 @@ namespace Oblania.Tests.ControlScreens
         static async Task<TimeTriggerViewModel> Shows(ControlViewModel control, Location location)
         {
             new SatelliteCloud(location) { IsProvisioned = true };
-            control.GoToTimeTriggerControlCommand.Execute(null);
-            Assert.True(await ControlScreensLampTests.Eventually(() => control.CurrentDeviceControlViewModel is TimeTriggerViewModel));
-            return (TimeTriggerViewModel)control.CurrentDeviceControlViewModel;
+            return await ControlScreensLampTests.Shown<TimeTriggerViewModel>(control.GoToTimeTriggerControlCommand, () => control.CurrentDeviceControlViewModel);
         }
 
         static void Call(object target, string method, params object[] args)

@@ -115,9 +115,7 @@ namespace Oblania.Tests.ControlScreens
         {
             return ControlScreensControlTests.Opened(location, async control =>
             {
-                control.GoToKeypadControlCommand.Execute(null);
-                Assert.True(await ControlScreensLampTests.Eventually(() => control.CurrentDeviceControlViewModel is ControlKeypadsViewModel));
-                var screen = (ControlKeypadsViewModel)control.CurrentDeviceControlViewModel;
+                var screen = await ControlScreensLampTests.Shown<ControlKeypadsViewModel>(control.GoToKeypadControlCommand, () => control.CurrentDeviceControlViewModel);
                 await screen.SelectKeypadAsync(keypad, true, button);
                 await job(Tuple.Create(screen, screen.SelectedKeypadButton));
             });

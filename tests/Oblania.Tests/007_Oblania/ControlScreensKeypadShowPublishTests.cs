@@ -33,9 +33,7 @@ namespace Oblania.Tests.ControlScreens
                 sunset = AddTrigger(location, show, TimeTriggerType.Astronomical, t => { t.AstronomicalSetting = AstronomicalSettingType.Sunset; t.AstronomicalOffset = "-15 0"; });
             }, async (installation, control) =>
             {
-                control.GoToTimeTriggerControlCommand.Execute(null);
-                Assert.True(await ControlScreensLampTests.Eventually(() => control.CurrentDeviceControlViewModel is TimeTriggerViewModel));
-                var shows = (TimeTriggerViewModel)control.CurrentDeviceControlViewModel;
+                var shows = await ControlScreensLampTests.Shown<TimeTriggerViewModel>(control.GoToTimeTriggerControlCommand, () => control.CurrentDeviceControlViewModel);
                 Assert.Same(show, Assert.Single(shows.ListViewModel.GetSelectedItems().Cast<TimeTriggerEntryTreeItem>()).TimeTriggerEntry);
                 shows.SwitchToAssignmentCommand.Execute(null);
                 var screen = Assert.IsType<TimeTriggerAssignmentsViewModel>(shows.CurrentControlViewModel);

@@ -108,9 +108,15 @@ namespace Oblania.Tests.ControlScreens
         /// </summary>
         internal static async Task<ControlViewModel> Control(InstallationDetailModuleViewModel detail)
         {
-            detail.GoToLampControlCommand.Execute(null);
-            Assert.True(await Eventually(() => detail.ContentViewModel is ControlViewModel));
-            return (ControlViewModel)detail.ContentViewModel;
+            return await Shown<ControlViewModel>(detail.GoToLampControlCommand, () => detail.ContentViewModel);
+        }
+
+        /// <summary>Runs a screen's tab command and waits until the screen shows that tab's module, which it returns.</summary>
+        internal static async Task<T> Shown<T>(System.Windows.Input.ICommand tab, Func<object> shown)
+        {
+            tab.Execute(null);
+            Assert.True(await Eventually(() => shown() is T));
+            return (T)shown();
         }
 
         /// <summary>Waits (without holding the test's thread, where the screens' continuations run) up to a minute.</summary>

@@ -109,9 +109,7 @@ namespace Oblania.Tests.ControlScreens
         {
             return WithInstallation(null, async (installation, control) =>
             {
-                control.GoToSceneBuilderCommand.Execute(null);
-                Assert.True(await ControlScreensLampTests.Eventually(() => control.CurrentDeviceControlViewModel is SceneBuilderControlViewModel));
-                var builder = (SceneBuilderControlViewModel)control.CurrentDeviceControlViewModel;
+                var builder = await ControlScreensLampTests.Shown<SceneBuilderControlViewModel>(control.GoToSceneBuilderCommand, () => control.CurrentDeviceControlViewModel);
 
                 builder.PublishCommand.Execute(null);
 

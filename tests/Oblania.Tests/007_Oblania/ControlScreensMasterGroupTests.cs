@@ -28,9 +28,7 @@ namespace Oblania.Tests.ControlScreens
                 InstallationSyncViewModel main = Oblania.Tests.Screens.ConfirmationDialogTests.MainWindow(messenger);
                 try
                 {
-                    control.GoToControlGroupsCommand.Execute(null);
-                    Assert.True(await ControlScreensLampTests.Eventually(() => control.CurrentDeviceControlViewModel is MasterGroupControlViewModel));
-                    var screen = (MasterGroupControlViewModel)control.CurrentDeviceControlViewModel;
+                    var screen = await ControlScreensLampTests.Shown<MasterGroupControlViewModel>(control.GoToControlGroupsCommand, () => control.CurrentDeviceControlViewModel);
 
                     screen.CreateNewMasterGroupCommand.Execute(null);
 

@@ -155,9 +155,7 @@ namespace Oblania.Tests.ControlScreens
         /// </summary>
         internal static async Task<ControlSatellitesViewModel> Satellites(ControlViewModel control)
         {
-            control.GoToIntegrationControlCommand.Execute(null);
-            Assert.True(await ControlScreensLampTests.Eventually(() => control.CurrentDeviceControlViewModel is ControlSatellitesViewModel));
-            return (ControlSatellitesViewModel)control.CurrentDeviceControlViewModel;
+            return await ControlScreensLampTests.Shown<ControlSatellitesViewModel>(control.GoToIntegrationControlCommand, () => control.CurrentDeviceControlViewModel);
         }
 
         static Device[] Listed(ControlSatellitesViewModel screen)

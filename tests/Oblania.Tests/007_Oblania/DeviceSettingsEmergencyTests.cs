@@ -32,9 +32,7 @@ namespace Oblania.Tests.Screens
                 var lamps = Enumerable.Range(1, 2).Select(i => new Lamp(location) { LampType = LampType.Oblania, Satellite = satellite, Channel = i, LogicalAddress = (ushort)i,
                     IsProvisioned = true, Network = network, EmberVersion = "1.4.0+0" }).ToList();
                 InstallationDetailModuleViewModel detail = await HubProvisioningTests.OpenDetail(location);
-                detail.GoToDeviceSettingsCommand.Execute(null);
-                Assert.True(await ControlScreensLampTests.Eventually(() => detail.ContentViewModel is DeviceSettingsViewModel));
-                var settings = (DeviceSettingsViewModel)detail.ContentViewModel;
+                var settings = await ControlScreensLampTests.Shown<DeviceSettingsViewModel>(detail.GoToDeviceSettingsCommand, () => detail.ContentViewModel);
                 var option = settings.Settings.OfType<EmergencyModeViewModel>().Single();
                 settings.Devices.Single().SetSelected(true);
                 option.SelectedOption = option.Options.Single(o => o.Value == 1);
