@@ -133,9 +133,8 @@ internal class PanService : CloudRepositoryBase<PAN, PANEntity>
 
 	public async Task<ApiResponse<GroupEntity>> CreateGroupAsync(PAN obj, string name, CancellationToken token)
 	{
-		// The name is put into the query string without URL encoding, so a name holding '&', '#'
-		// or spaces changes the request.
-		ApiRequest rquest = CreateRequest(HttpMethod.Post, "/" + obj.PANId + "/CreateGroup?Name=" + name, JsonConvert.SerializeObject(new FlagPayload<bool>(true)));
+		// The name is URL encoded before it is put into the query string.
+		ApiRequest rquest = CreateRequest(HttpMethod.Post, "/" + obj.PANId + "/CreateGroup?Name=" + Uri.EscapeDataString(name), JsonConvert.SerializeObject(new FlagPayload<bool>(true)));
 		ApiResponse2 response = await Client.SendAsync(rquest, token);
 		EnsureSuccess(rquest, response);
 		return JsonConvert.DeserializeObject<ApiResponse<GroupEntity>>(response.Content);
@@ -143,7 +142,7 @@ internal class PanService : CloudRepositoryBase<PAN, PANEntity>
 
 	public async Task<ApiResponse<GroupEntity>> CreateGroupWithAddressAsync(PAN obj, int groupId, string name, CancellationToken token)
 	{
-		ApiRequest rquest = CreateRequest(HttpMethod.Post, "/" + obj.PANId + "/CreateGroup?Name=" + name + "&address=" + groupId, JsonConvert.SerializeObject(new FlagPayload<bool>(true)));
+		ApiRequest rquest = CreateRequest(HttpMethod.Post, "/" + obj.PANId + "/CreateGroup?Name=" + Uri.EscapeDataString(name) + "&address=" + groupId, JsonConvert.SerializeObject(new FlagPayload<bool>(true)));
 		ApiResponse2 response = await Client.SendAsync(rquest, token);
 		EnsureSuccess(rquest, response);
 		return JsonConvert.DeserializeObject<ApiResponse<GroupEntity>>(response.Content);
