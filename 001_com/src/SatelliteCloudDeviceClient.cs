@@ -111,7 +111,7 @@ internal class SatelliteCloudDeviceClient : CloudRepositoryBase<SatelliteCloudDe
         LocationUtility.GetLocationFromZip(zipCode, out latitude, out longitude, out dst);
         PAN newPan;
         var url = String.Format("{0}/GeneratePAN?Channel={1}&latitude={2}&longitude={3}&dst={4}&zipcode={5}&name={6}&timezone={7}&dstoffset={8}&id={9}",
-            device.Entity.Id, channel, 30.25, -97.75, true, zipCode, name, -6, 1, panObjectId.ToString());
+            device.Entity.Id, channel, latitude, longitude, dst, zipCode, name, -6, 1, panObjectId.ToString());
 
         // Slave mode is only added when it is true. When it is false the parameter is left out,
         // not sent as false.
