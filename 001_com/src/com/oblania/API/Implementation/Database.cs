@@ -50,7 +50,7 @@ namespace com.oblania.API.Implementation
 
         /// <summary>
         /// Switching to a different user, or clearing to null, deletes the previous user's row and
-        /// stored tokens. Setting the same id again keeps the row and inserts it again.
+        /// stored tokens. Setting an id whose row is already stored updates that row.
         /// </summary>
         public async Task SetCurrentUser(User user)
         {
@@ -70,7 +70,7 @@ namespace com.oblania.API.Implementation
             {
 
                 user.active = true;
-                await AddUserAsync(user);
+                await UpsertUser(user, new CancellationToken(), (u, t) => _dbConn.InsertOrReplaceAsync(u));
             }
 
             _currentUser = user;
@@ -96,8 +96,7 @@ namespace com.oblania.API.Implementation
                     // Only the first row marked active is loaded. If its stored tokens are gone
                     // the row is dropped and no user becomes current.
                     User activeUser = await _dbConn.Table<User>().Where(u => u.active == true).FirstOrDefaultAsync();
-                    this.LoadUserCredentials(activeUser);
-                    _currentUser = activeUser;
+                    _currentUser = this.LoadUserCredentials(activeUser);
                     _initialized = true;
                 }
             }
