@@ -70,12 +70,17 @@ namespace com.oblania.API.Implementation.Entities
         /// <summary>
         /// Identity is the same Id, PANId and Type string. Type must be non-null on this side.
         /// </summary>
-        public virtual bool Equals(object be_o)
+        public override bool Equals(object be_o)
         {
             BaseEntity be = be_o as BaseEntity;
             if (be == null) return false;
 
             return Id.Equals(be.Id) && PANId.Equals(be.PANId) && Type.Equals(be.Type);
+        }
+
+        public override int GetHashCode()
+        {
+            return Id.GetHashCode() ^ PANId.GetHashCode();
         }
     }
 }
