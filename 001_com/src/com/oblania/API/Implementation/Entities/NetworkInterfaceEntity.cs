@@ -39,16 +39,16 @@ namespace com.oblania.API.Implementation.Entities
                 base.Equals(entity)
              && this.ParentDeviceId.Equals(entity.ParentDeviceId)
              && this.AddressMode.Equals(entity.AddressMode)
-             && this.IPAddress.Equals(entity.IPAddress)
-             && this.SubnetMask.Equals(entity.SubnetMask)
-             && this.Gateway.Equals(entity.Gateway)
-             && this.DNSServers.Equals(entity.DNSServers)
+             && string.Equals(this.IPAddress, entity.IPAddress)
+             && string.Equals(this.SubnetMask, entity.SubnetMask)
+             && string.Equals(this.Gateway, entity.Gateway)
+             && string.Equals(this.DNSServers, entity.DNSServers)
              && this.IsProvisioned.Equals(entity.IsProvisioned)
              && this.Enabled.Equals(entity.Enabled)
-             && this.SSID.Equals(entity.SSID)
+             && string.Equals(this.SSID, entity.SSID)
              && this.SecurityType.Equals(entity.SecurityType)
              && this.EncryptionType.Equals(entity.EncryptionType)
-             && this.EncryptionKey.Equals(entity.EncryptionKey)
+             && string.Equals(this.EncryptionKey, entity.EncryptionKey)
              && this.ZigBeeMACAddress.Equals(entity.ZigBeeMACAddress);
         }
     }
