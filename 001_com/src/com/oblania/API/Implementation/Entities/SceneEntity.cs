@@ -2,6 +2,7 @@ namespace com.oblania.API.Implementation.Entities
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using Interfaces;
     using Newtonsoft.Json;
 
@@ -51,8 +52,8 @@ namespace com.oblania.API.Implementation.Entities
                    Active.Equals(se_someso.Active) &&
                    Level.Equals(se_someso.Level) &&
                    ContentId.Equals(se_someso.ContentId) &&
-                   EnableGroups.Equals(se_someso.EnableGroups) &&
-                   DisableGroups.Equals(se_someso.DisableGroups);
+                   (EnableGroups == se_someso.EnableGroups || (se_someso.EnableGroups != null && EnableGroups.SequenceEqual(se_someso.EnableGroups))) &&
+                   (DisableGroups == se_someso.DisableGroups || (se_someso.DisableGroups != null && DisableGroups.SequenceEqual(se_someso.DisableGroups)));
         }
     }
 }
