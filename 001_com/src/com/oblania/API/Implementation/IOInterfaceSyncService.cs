@@ -31,9 +31,9 @@ namespace com.oblania.API.Implementation
         /// </summary>
 		public async Task<SetStatePagingResult> PushTouchpadButtonAsync(TouchpadFaceplate touchpadFaceplate, int value, CancellationToken token)
 		{
-			// The path is built in order: "/touchpad/", faceplate Id, client Id, "/", then the
+			// The path is built in order: "/touchpad/", faceplate Id, "/", client Id, "/", then the
 			// button value. The body is always a Body<bool> holding true.
-			var request = _MakeAnonymousRequest(HttpMethod.Post, String.Concat("/touchpad/", touchpadFaceplate.Id.ToString(), "", ObjectRepository.ClientId.ToString(), "/", value), JsonConvert.SerializeObject(new Body<bool>(true)));
+			var request = _MakeAnonymousRequest(HttpMethod.Post, String.Concat("/touchpad/", touchpadFaceplate.Id.ToString(), "/", ObjectRepository.ClientId.ToString(), "/", value), JsonConvert.SerializeObject(new Body<bool>(true)));
 
 			var response = await _Client.SendAsync(request, token, null);
 
