@@ -207,12 +207,13 @@ namespace com.oblania.API.Implementation
             try
             {
                 Level = level;
-                await _syncService.ActivateAsync(this, token);                                   
+                await _syncService.ActivateAsync(this, token);
+                IsActivated = true;
             }
             catch (Exception uge)
             {
                 // Rolls Level back so a failed activation leaves the prior level in place;
-                // IsActivated is not changed by this overload on success or failure.
+                // IsActivated is set by this overload only on success.
                 Level = inlevel;
                 // Rethrowing the variable resets the exception's stack trace to this point.
                 throw uge;
