@@ -16,7 +16,7 @@ namespace com.oblania.API.Implementation
         /// Adds no state of its own; the entity and service pass straight to the base, and the type
         /// exists so callers can test for IGreenPHY.
         /// </summary>
-        public GreenPHYNetworkInterface(NetworkInterfaceEntity entity, IService<NetworkInterface> svc) : base(entity,svc)
+        public GreenPHYNetworkInterface(NetworkInterfaceEntity entity, ISyncService<NetworkInterface> svc) : base(entity,svc)
         {
         }
     }
@@ -33,7 +33,7 @@ namespace com.oblania.API.Implementation
         /// <summary>
         /// Same shape as the GreenPHY type; only the marker interface IWiFi differs.
         /// </summary>
-        public WiFiNetworkInterface(NetworkInterfaceEntity entity, IService<NetworkInterface> svc) : base(entity,svc)
+        public WiFiNetworkInterface(NetworkInterfaceEntity entity, ISyncService<NetworkInterface> svc) : base(entity,svc)
         {
         }
     }
@@ -50,7 +50,7 @@ namespace com.oblania.API.Implementation
         /// <summary>
         /// Same shape again, exposed through IEthernet.
         /// </summary>
-        public EthernetNetworkInterface(NetworkInterfaceEntity entity, IService<NetworkInterface> svc) : base(entity, svc)
+        public EthernetNetworkInterface(NetworkInterfaceEntity entity, ISyncService<NetworkInterface> svc) : base(entity, svc)
         {
 
         }
