@@ -262,9 +262,9 @@ namespace com.oblania.API.Implementation
 
         public IRestRequest Create(HttpMethod method, string resource, string accessToken) // takes a third argument that is the access token
         {
-            // The format has only placeholder {0}, which receives the content type; resource and
-            // accessToken are ignored, so every call yields "v1/devices/application/json".
-            var uri = string.Format("v1/devices/{0}", _ContentType, resource, accessToken);
+            // Placeholder {1} receives the resource and {2} the access token; the content type at
+            // {0} is not used.
+            var uri = string.Format("v1/devices/{1}?access_token={2}", _ContentType, resource, accessToken);
             var request = CreateRestRequest(method, uri);
 
             return request;
@@ -272,10 +272,10 @@ namespace com.oblania.API.Implementation
 
         public IRestRequest Create(HttpMethod method, string resource, string accessToken, DateTime lastSync) // takes the last time we synced
         {
-            // Here {0} is again the content type and {3} the sync time, formatted to the
-            // millisecond, e.g. 2-Mar-2021 14:05:09.123 becomes 20210302140509123; resource and
-            // accessToken are not used.
-            var uri = string.Format("v1/devices/{0}?lastSync={3}", _ContentType, resource, accessToken, lastSync.ToString("yyyyMMddHHmmssfff"));
+            // Here {1} is the resource, {2} the access token and {3} the sync time, formatted to the
+            // millisecond, e.g. 2-Mar-2021 14:05:09.123 becomes 20210302140509123; the content type
+            // is not used.
+            var uri = string.Format("v1/devices/{1}?access_token={2}&lastSync={3}", _ContentType, resource, accessToken, lastSync.ToString("yyyyMMddHHmmssfff"));
 
             var request = CreateRestRequest(method, uri);
 
