@@ -582,8 +582,8 @@ namespace com.oblania.API.Implementation
 					continue;
 				}
 
-				// A scene of type None is reused if present. Only a newly created scene is given
-				// the current TTType; a reused one keeps None.
+				// A scene of type None is reused if present. A reused or newly created scene is
+				// given the current TTType.
 				var testScene = (SceneTTGroup)this.OfType<ISceneTTGroup>().FirstOrDefault(x => x.TTType == (byte)TTSceneType.None);
 
 				if (testScene == null)
@@ -597,9 +597,9 @@ namespace com.oblania.API.Implementation
 						Name = CSxluvftfuOhqNvucmqSvwqoPpb.tltxtsnygx(13716),
 					}, _syncService);
 					await testScene.AddAsync(token);
-
-					testScene.TTType = ttType;
 				}
+
+				testScene.TTType = ttType;
 
 				switch (ttType)
 				{
@@ -621,9 +621,9 @@ namespace com.oblania.API.Implementation
 
 				var ttInUseStates = this.OfType<ISceneTTGroup>().Where(_ => _.TTType == 2 || _.TTType == 4 || _.TTType == 6).Select(p => p.Id).ToList();
 
-				// This second pick skips None scenes whose SceneId is among the ids of scenes with
-				// TTType 2, 4 or 6.
-				testScene = (SceneTTGroup)this.OfType<ISceneTTGroup>().FirstOrDefault(x => x.TTType == (byte)TTSceneType.None && ttInUseStates.Contains(x.SceneId) == false);
+				// Only when no scene was picked above, this second pick skips None scenes whose
+				// SceneId is among the ids of scenes with TTType 2, 4 or 6.
+				testScene = testScene ?? (SceneTTGroup)this.OfType<ISceneTTGroup>().FirstOrDefault(x => x.TTType == (byte)TTSceneType.None && ttInUseStates.Contains(x.SceneId) == false);
 
 				if (testScene == null)
 				{
@@ -665,8 +665,8 @@ namespace com.oblania.API.Implementation
 				}
 
 				var item = new GroupItem();
-				// The member add is not awaited.
-				grp.AddMemberAsync(item, tlqtfpqax.txnylycvqc.tltxtsnygx(13264), true, true, token);
+				// The member add completes before the state is created.
+				await grp.AddMemberAsync(item, tlqtfpqax.txnylycvqc.tltxtsnygx(13264), true, true, token);
 
 				var newTTState = new SceneStateTTGroup(PANId, item as IIdentifiable, token);
 
