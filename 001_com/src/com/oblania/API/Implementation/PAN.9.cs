@@ -104,7 +104,7 @@ namespace com.oblania.API.Implementation
                 CategoryTags = new string[] { "Whites" },
                 IsTemplate = true,
                 Brightness = 24000,
-                CCT = 2400,
+                CCT = 2700,
                 Duv = 0.0,
                 Vibrancy = 32767,
                 PowerOn = true
