@@ -210,8 +210,8 @@ namespace com.oblania.API.Implementation
             var api = GetApi();
             var list = (await api.AdvancedGetDevicesAsync(token).ConfigureAwait(false)).Select<DeviceEntity, IDevice>(dev => Process(dev)).ToList();
             _entity.DevicesInternal = _entity.DevicesInternal ?? new List<DeviceEntity>();
-            // Entries are appended, not replaced, so repeated calls add the same devices to
-            // DevicesInternal again.
+            // Entries are replaced on each call, so DevicesInternal holds the latest listing only.
+            _entity.DevicesInternal.Clear();
             list.ForEach(entity => _entity.DevicesInternal.Add(((BaseObject<DeviceEntity>)entity)._entity));
             return list;
         }
