@@ -262,9 +262,9 @@ namespace com.oblania.API.Implementation
 				var toRemove = new List<IGroup>();
 				var dataStore = ObjectRepository.GetInstance(PANId);
 				foreach (var group in dataStore.GetItems<Group>((g) => g.PANId == this.PANId)) {
-					// Only groups with no devices are returned here; Zones returns every group of
+					// Only groups with devices are returned here; Zones returns every group of
 					// this PAN.
-					if (!group.Devices.Any()) {
+					if (group.Devices.Any()) {
 						toRemove.Add(group);
 					}
 				}
