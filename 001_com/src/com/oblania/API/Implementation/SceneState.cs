@@ -145,8 +145,8 @@ namespace com.oblania.API.Implementation
                 // Reads go through the repository for this PAN on every access, so the result
                 // reflects the current cache and is null when nothing matches.
                 var repo = ObjectRepository.GetInstance(this.PANId);
-                // The lookup is by TemplateSceneStateId, not by ParentDynamicLampSceneCollection.
-                return repo.GetItems<SceneState>(ss => ss.Id == this.TemplateSceneStateId).FirstOrDefault();
+                // The lookup is by ParentDynamicLampSceneCollection, not by TemplateSceneStateId.
+                return repo.GetItems<SceneState>(ss => ss.Id == this.ParentDynamicLampSceneCollection).FirstOrDefault();
             }
         }
 
