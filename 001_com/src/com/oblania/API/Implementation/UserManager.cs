@@ -233,6 +233,7 @@ namespace com.oblania.API.Implementation
 				await Database.Instance.UpdateUserAsync(user, token);
 
 			// set this as the current user
+			await Database.Instance.SetCurrentUser(user);
 			_currentUser = user;
 
 			return user;
