@@ -161,7 +161,7 @@ public class ColorState
     public static ColorState FromRgb(byte r, byte g, byte b)
     {
         ColorState retVal = new ColorState();
-        retVal.Rgb = Rgb.Create(r, b, g);
+        retVal.Rgb = Rgb.Create(r, g, b);
 
         return retVal;
     }
