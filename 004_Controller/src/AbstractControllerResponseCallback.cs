@@ -63,11 +63,13 @@ public class ByteBlockAssembler : ChainedResponseHandler<OblaniaMessageFirmwareS
 {
     private byte[] tableBytes;
     private int cnt;
+    private HashSet<int> offsets;
     private ContentTag message;
 
     public ByteBlockAssembler()
     {
         cnt = 0;
+        offsets = new HashSet<int>();
         message = null;
     }
     internal override void HandleResponse(ResponseHeader header, OblaniaMessageFirmwareSuccessResponse response)
@@ -85,6 +87,11 @@ public class ByteBlockAssembler : ChainedResponseHandler<OblaniaMessageFirmwareS
             || (long)response.Offset + (long)response.Count > (long)tableBytes.Length - 1)
         {
             Logger.Instance.Write("Fragment outside of table bounds - ignoring it");
+            return;
+        }
+        if (!offsets.Add(response.Offset))
+        {
+            Logger.Instance.Write("Duplicate fragment detected - ignoring it");
             return;
         }
         int idx = 0;
