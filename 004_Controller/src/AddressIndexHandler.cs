@@ -69,6 +69,7 @@ public class AddressIndexHandler : ResponseHandler
         // Save off the address, and its index...
         Address = response.Entry.Address;
         Index = response.Entry.Index;
+        IsValid = true;
 
         // Signal that the request was processed successfully...
         UpdateStatus(MessageSocketStatus.SuccessStatus);
