@@ -109,6 +109,8 @@ public class ClientConnection : ConnectionBase2
             session.Dispose();
             session = null;
         }
+
+        connected = false;
     }
 
     public override void Open()
