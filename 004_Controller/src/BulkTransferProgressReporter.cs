@@ -90,7 +90,13 @@ public class BulkTransferProgressReporter : Controller, IDevice
         this.bulk_node_id = bulk_node_id;
 
         // The polling task is started before message is set, so StatusText can briefly be null.
-        Task.Factory.StartNew(GetStatus);
+        Task.Factory.StartNew(GetStatus).ContinueWith(t =>
+        {
+            if (t.Exception != null)
+            {
+                this.Complete2(new OblaniaStatus(ProtocolEnums.OblaniaStatusCode.OBLANIA_STATUS_INTERNAL_ERROR, (ushort)0));
+            }
+        }, TaskContinuationOptions.OnlyOnFaulted);
         this.message = "";
     }
 
