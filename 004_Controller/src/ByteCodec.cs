@@ -284,7 +284,7 @@ public static class ByteCodec
             ka.messageType = 50;
             byte[] data = new byte[ka.Length()];
 
-            using (BinaryReader b = new BinaryReader(new FileStream(file, FileMode.Open)))
+            using (BinaryReader b = new BinaryReader(new FileStream(file, FileMode.Open, FileAccess.Read)))
             {
                 // A single Read call may return fewer bytes than asked for; the count it returns
                 // is not checked.
