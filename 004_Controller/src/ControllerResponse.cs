@@ -28,9 +28,9 @@ public class GroupListHandler : GenericMultiPartResponseHandler
     {
         Groups = response;
 
-        // The count restarts at zero on each response, but GroupIds is never cleared, so a second
-        // response appends its IDs to those already held.
-        GroupCount = 0;
+        // GroupIds is never cleared, so a second response appends its IDs to those already held,
+        // and the count continues from them so it covers every part.
+        GroupCount = (UInt16)GroupIds.Count;
 
         for (int i = 0; i < 64; i++)
         {
