@@ -109,7 +109,10 @@ public partial class ControllerSession : ControllerSessionBase, IDisposable
         {
             // Any failure, including one thrown while suspending or resuming, marks the connection
             // as disconnected and leaves the response null.
-            connection.IsConnected = false;
+            if (connection != null)
+            {
+                connection.IsConnected = false;
+            }
         }
         return response;
     }
