@@ -117,8 +117,9 @@ public partial class DeviceController : DeviceControllerBase, IDisposable {
         bool isFinalBatch = (long)batchOffset + 3L > (long)guidIds.Count;
         int batchCount = isFinalBatch ? guidIds.Count - batchOffset : 3;
         Packet2 batchPayload = MessageFactory.CreateGuidBatchRequest(address, guidIds.GetRange(batchOffset, batchCount), this.Config);
-        // All batches share one response object, so its status always reflects the last batch
+        // Each batch gets its own response object, so the status reflects the last batch
         // sent; the loop stops at the first batch that is not ok.
+        batchRequest = new AckResponse();
         this.SendRequest(address, batchPayload, batchRequest);
         await batchRequest;
         if (batchRequest.Status.oblaniaStatus != ProtocolEnums.OblaniaStatusCode.ks_ok) {
