@@ -15,10 +15,9 @@ public static partial class DeviceConverter
     /// <param name="reverse">True to reverse the bytes before converting (Htl = false, LtH = true)</param>
     public static ulong Eui64ToUInt64(this OblaniaEUI64 eui64, bool reverse = false)
     {
-        // Reversing replaces the array on the caller's object, so later reads of eui64.value see
-        // the reversed order as well.
+        // Reversing works on a separate object, so the caller's eui64.value keeps its order.
         if (reverse)
-            eui64.value = eui64.value.Reverse().ToArray();
+            eui64 = new OblaniaEUI64 { value = eui64.value.Reverse().ToArray() };
         // Needs at least eight bytes in value. Extra bytes are ignored, and fewer throw
         // IndexOutOfRangeException.
         int index = 0;
@@ -171,7 +170,7 @@ public static partial class DeviceConverter
 
             byte[] filebuf = new byte[head.GetSize()];
 
-            using(var stream = new BinaryReader(new FileStream(path, FileMode.Open)))
+            using(var stream = new BinaryReader(new FileStream(path, FileMode.Open, FileAccess.Read)))
             {
                 // A short file reads fewer bytes, and the rest of the buffer stays zero.
                 stream.Read(filebuf, 0, head.GetSize());
@@ -205,7 +204,7 @@ public static partial class DeviceConverter
     public static ConfigData2 LoadConfigData(string path)
     {
         var provisioning = LoadConfigFile(path);
-        return provisioning.Data;
+        return provisioning == null ? default(ConfigData2) : provisioning.Data;
     }
     /// <summary>
     /// Values without a case, including any added to the enumeration later, fall back to ZIGBEE.
