@@ -197,13 +197,16 @@ public class DeviceMessageBuilder
             }
         }
 
-        // Group listeners are sent only when at least one reference pair exists, so specs with
-        // only pattern or only text never get group listeners.
-        if (referenceListeners.Count > 0)
+        // Group listeners are sent whenever any group ID was registered, and reference listeners
+        // only when at least one reference pair exists.
+        if (groupListeners.Count > 0)
         {
             // Group listeners are added to the result before reference listeners, and both come
             // before the transition configs below.
             toReturn.AddRange(LightingMessages.BuildGroupListeners(device, groupListeners));
+        }
+        if (referenceListeners.Count > 0)
+        {
             toReturn.AddRange(LightingMessages.BuildReferenceListeners(device, referenceListeners, false));
         }
 
