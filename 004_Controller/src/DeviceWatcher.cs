@@ -271,7 +271,16 @@ public class DeviceWatcher : SessionEventSource
 					this.activeSession = this.CreateSession();
 					if (this.activeSession != null)
 					{
-						this.activeSession.Open();
+						try
+						{
+							this.activeSession.Open();
+						}
+						catch
+						{
+							this.activeSession.Dispose();
+							this.activeSession = null;
+							throw;
+						}
 						this.OnSessionActivated(this.activeSession);
 						return;
 					}
@@ -312,7 +321,17 @@ public class DeviceWatcher : SessionEventSource
 			if (this.ContainsDevice(deviceInfo) && this.IsSupportedDevice(deviceInfo))
 			{
 				this.activeSession = new SessionConnection(deviceInfo);
-				this.activeSession.Open();
+				try
+				{
+					this.activeSession.Open();
+				}
+				catch (Exception ex)
+				{
+					this.activeSession.Dispose();
+					this.activeSession = null;
+					Logger.Instance.Write(ex.ToString(), new object[0]);
+					return;
+				}
 				this.OnSessionActivated(this.activeSession);
 			}
 
@@ -344,6 +363,12 @@ public class DeviceWatcher : SessionEventSource
 			// notified before Open.
 			if (this.ContainsDevice(deviceInfo))
 			{
+				if (this.activeSession != null)
+				{
+					this.OnSessionDeactivated(this.activeSession);
+					this.activeSession.Close();
+					this.activeSession.Dispose();
+				}
 				this.activeSession = new SessionConnection(deviceInfo);
 				this.OnSessionActivated(this.activeSession);
 				this.activeSession.Open();
