@@ -128,6 +128,7 @@ public class DmxFixtureHelper
             case (ProtocolEnums.DmxFixtureType.i):
             case (ProtocolEnums.DmxFixtureType.masterI):
             case (ProtocolEnums.DmxFixtureType.relay):
+            case (ProtocolEnums.DmxFixtureType.scaledI):
                 values.Intensity = address;
                 AdvanceAddress(ref address, bitSize);
                 break;
