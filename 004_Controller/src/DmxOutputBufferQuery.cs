@@ -28,8 +28,12 @@ public class DmxOutputBufferQuery : GenericMultiPartResponseHandler
     /// <param name="response"></param>
     internal override void HandleResponse(MessageHeader header, ReportDMXOutputBufferResponse response)
     {
+        bool isRepeat = Queries.Exists(q => q.number == response.number);
         Queries.Add(response);
-        receivedCount++;
+        if (!isRepeat)
+        {
+            receivedCount++;
+        }
 
         Diagnostics2.Logger.Log("QueryDMXOutputBufferResponse: received query #" + response.number);
 
