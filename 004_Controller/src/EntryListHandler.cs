@@ -15,11 +15,14 @@ public class EntryListHandler : GenericMultiPartResponseHandler
 
     private int receivedCount;
 
+    private bool[] received;
+
     public EntryListHandler()
     {
         Entries = new DeviceInfo[0];
         Flags = new byte[0];
         Families = new ProtocolEnums.DeviceFamilyType[0];
+        received = new bool[0];
         receivedCount = 0;
     }
 
@@ -33,10 +36,12 @@ public class EntryListHandler : GenericMultiPartResponseHandler
             Entries = new DeviceInfo[response.mtgtqqoqgw];
             Flags = new byte[response.mtgtqqoqgw];
             Families = new ProtocolEnums.DeviceFamilyType[response.mtgtqqoqgw];
+            received = new bool[response.mtgtqqoqgw];
         }
         // Indexes beyond the allocated size are dropped and do not count towards completion.
-        if (response.mtgtqqoqgx < Entries.Length)
+        if (response.mtgtqqoqgx < Entries.Length && !received[response.mtgtqqoqgx])
         {
+            received[response.mtgtqqoqgx] = true;
             Entries[response.mtgtqqoqgx] = response.mtgtqqoqgy;
             Flags[response.mtgtqqoqgx] = Entries[response.mtgtqqoqgx].ygllqrmdkk.Selector;
             Families[response.mtgtqqoqgx] = Entries[response.mtgtqqoqgx].ygllqrmdkk.Family;
