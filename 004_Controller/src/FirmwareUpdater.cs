@@ -341,7 +341,7 @@ public partial class FirmwareUpdater : GenericHandler
             numAllowableTransmissionErrors = 1;
 
         DateTime transferBeginTime = DateTime.Now;
-        Log("Dest ZB MAC: " + transmitDevice.tvtiittqqf.ToString("X16") + "\n");
+        Log("Dest ZB MAC: " + (transmitDevice != null ? transmitDevice.tvtiittqqf.ToString("X16") : "none") + "\n");
         Options.DestinationAddress = transmitDevice;
         var dest = transmitDevice;
         Diagnostics2.Logger.pfdoviqjrw("CRC: " + ImageCrc, new object[] {});
