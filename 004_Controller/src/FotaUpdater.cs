@@ -21,6 +21,7 @@ public class FotaUpdater
     private readonly FotaMessageSender sender;
     private bool hasResponse;
     private Response lastResponse;
+    private bool responseHandled;
     private bool isComplete;
     private uint imageId;
 
@@ -124,7 +125,7 @@ public class FotaUpdater
         {
             // The lock is taken on the old reply object, and then the field is replaced with a new
             // one.
-            lock (lastResponse) lastResponse = msg;
+            lock (lastResponse) { lastResponse = msg; responseHandled = false; }
         }
         else
         {
@@ -140,9 +141,11 @@ public class FotaUpdater
     {
         if (hasResponse)
         {
-            // The same reply is handled again on every cycle until a newer one replaces it.
+            // Each reply is handled once; later cycles wait until a newer one replaces it.
             lock (lastResponse)
             {
+                if (responseHandled) return;
+                responseHandled = true;
                 switch (lastResponse.gpshkumlex)
                 {
                     case FotaTypes.FotaRespType.Start: HandleStartResponse(lastResponse.gpshkumley); break;
