@@ -32,9 +32,8 @@ public class HidCommandChannel : CommandChannel
 
     public override void Dispose()
     {
-        // This only requests that the read loop stop. It neither waits for it nor closes the
-        // device handle.
-        _stopRequested = true;
+        // Stops the read loop, waits for it and closes the device handle.
+        Close();
     }
 
     public override void Open()
@@ -141,7 +140,11 @@ public class HidCommandChannel : CommandChannel
             try
             {
                 uint bytesWritten = 0;
-                HidUartNative.HidUart_Write(_device, payload.ToArray(), (uint)payload.Count, ref bytesWritten);
+                int writeStatus = HidUartNative.HidUart_Write(_device, payload.ToArray(), (uint)payload.Count, ref bytesWritten);
+                if (writeStatus != 0 || bytesWritten != (uint)payload.Count)
+                {
+                    Logger.Log("OblaniaHID: device write failed - status " + writeStatus + ", bytes written " + bytesWritten);
+                }
             }
             catch (Exception ex)
             {
@@ -183,6 +186,11 @@ public class HidCommandChannel : CommandChannel
                 {
                     Logger.Log("HID_UART_READ_TIMED_OUT");
                     HidUartNative.HidUart_CancelIo(_device);
+                }
+                else
+                {
+                    Logger.Log("OblaniaHID: device read failed - status " + status + ". Read loop stopped.");
+                    break;
                 }
             }
             catch (Exception ex)
