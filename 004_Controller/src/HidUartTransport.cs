@@ -37,9 +37,9 @@ public class HidUartTransport : PortController
 
     public override void Dispose()
     {
-        // This only stops the receive loop after its current Read returns; the handle stays open
-        // until Close.
+        // This stops the receive loop and closes the handle through Close.
         _dispose = true;
+        Close();
     }
 
     /// <summary>
@@ -99,6 +99,7 @@ public class HidUartTransport : PortController
 
             // LongRunning gives the loop its own thread, since it spends most of its time blocked
             // in Read.
+            _dispose = false;
             _recieveTask = Task.Factory.StartNew(this.threadReceiveHidUart, default(System.Threading.CancellationToken), TaskCreationOptions.LongRunning, TaskScheduler.Default);
         }
         catch (Exception ex)
