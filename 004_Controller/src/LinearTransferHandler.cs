@@ -102,7 +102,12 @@ public class LinearTransferHandler : GenericHandler, DeviceOperation
         myBasenames = basenames;
         myCopyToStaging = copyToStaging;
 
-        Task.Factory.StartNew(() => DoFota());
+        Task.Factory.StartNew(() => DoFota()).ContinueWith(task =>
+        {
+            StatusMessage = "Linear transfer failed: " + task.Exception.GetBaseException().Message;
+            Diagnostics2.Logger.LogError(StatusMessage);
+            SignalComplete(new OblaniaStatus(ProtocolEnums.OblaniaStatusCode.CANCELLED, 0));
+        }, TaskContinuationOptions.OnlyOnFaulted);
 
         statusDescription = "";
         LinearsUpdated = 0;
@@ -167,13 +172,17 @@ public class LinearTransferHandler : GenericHandler, DeviceOperation
 
         // Second - find out the number of linears. 
         int gphyLinears = 0;
+        bool interfacesRead = false;
+        OblaniaStatus interfaceStatus = null;
         LinearCount = 0; // Count the split kets in the satellite.
         for (int attempt = 0; attempt < 30; ++attempt) // Loop to wait for slow satellites...
         {
             var t = myController.GetInterfaces(myAddress);
             t.WaitForComplete();
+            interfaceStatus = t.Status;
             if (t.Status.oblaniaStatus == ProtocolEnums.OblaniaStatusCode.PASS)
             {
+                interfacesRead = true;
                 if (t.hasExtraFields)
                 {
                     LinearCount = t.AttachedDevices.Length;
@@ -191,6 +200,14 @@ public class LinearTransferHandler : GenericHandler, DeviceOperation
                 }
             }
             System.Threading.Thread.Sleep(2000);
+        }
+
+        if (!interfacesRead)
+        {
+            StatusMessage = "Could not read the attached linears from the device.";
+            Diagnostics2.Logger.LogInfo(StatusMessage);
+            SignalComplete(interfaceStatus);
+            return;
         }
 
         if (LinearCount == 0)
@@ -305,12 +322,17 @@ public class LinearTransferHandler : GenericHandler, DeviceOperation
                         }
 
                         if (t.Status.oblaniaStatus != ProtocolEnums.OblaniaStatusCode.PASS ||
+                            !UID2ENUM.ContainsKey(t.VersionInfo.devKetId) ||
                             !VersionFormatter.IsMatch(t.VersionInfo.hashLiteral, UID2ENUM[t.VersionInfo.devKetId]))
                         {
                             waiting.Add(checkLinear);
                             if (t.Status.oblaniaStatus != ProtocolEnums.OblaniaStatusCode.PASS)
                             {
                                 Diagnostics2.Logger.LogInfo("Device " + checkLinear + " did not respond to getVersion!");
+                            }
+                            else if (!UID2ENUM.ContainsKey(t.VersionInfo.devKetId))
+                            {
+                                Diagnostics2.Logger.LogInfo("Device " + checkLinear + " has device type " + t.VersionInfo.devKetId + " with no matching image!");
                             }
                             else
                             {
