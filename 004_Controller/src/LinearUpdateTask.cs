@@ -37,7 +37,14 @@ public class LinearUpdateTask : RequestBase, IDevice
         address = addr;
         files = f;
         this.emx = emx;
-        Task.Factory.StartNew(() => Start());
+        Task.Factory.StartNew(() => {
+            try {
+                Start();
+            } catch (Exception e) {
+                Logger.Instance.WriteError(e.ToString());
+                Complete2(new OblaniaStatus(ProtocolEnums.OblaniaStatusCode.FIRMWARE_UPDATE_ERROR, 0));
+            }
+        });
         StatusText = "";
         CurrentOffset = 0;
         TotalLength = 0;
@@ -111,7 +118,7 @@ public class LinearUpdateTask : RequestBase, IDevice
             Thread.Sleep(2000);
         }
 
-        if (TotalLength == 0) {
+        if (TotalLength == 0 && expectedCount != -1) {
             Logger.Instance.Write("LinearsMagic is zero as expected");
             Complete2(new OblaniaStatus(ProtocolEnums.OblaniaStatusCode.SUCCESS, 0));
             return;
