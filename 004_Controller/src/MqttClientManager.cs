@@ -162,7 +162,7 @@ class MqttClientManager : IMqttClientManager
                 {
                     try
                     {
-                        var r = c.Client.Connect(_clientId, "NoWill", c.DeviceId.ToString() + "_" + c.Name);
+                        var r = c.Client.Connect(_clientId + "_" + c.DeviceId.ToString() + "_" + c.Name, "NoWill", c.DeviceId.ToString() + "_" + c.Name);
                         if (r != 0)
                             throw new Exception("MQTT Connection Failed: " + r);
 
@@ -195,7 +195,9 @@ class MqttClientManager : IMqttClientManager
 #if USE_SSL
          
             // Check if we have the right CA certificate in our chain
-            if (chain.ChainElements.Cast<X509ChainElement>().Any(s => s.Certificate.RawData.SequenceEqual(TestCertificate.RawData))) return true;
+            if (chain.ChainElements.Cast<X509ChainElement>().Any(s => s.Certificate.RawData.SequenceEqual(TestCertificate.RawData)) &&
+                (sslPolicyErrors & ~SslPolicyErrors.RemoteCertificateChainErrors) == SslPolicyErrors.None &&
+                chain.ChainStatus.All(s => (s.Status & ~(X509ChainStatusFlags.UntrustedRoot | X509ChainStatusFlags.RevocationStatusUnknown | X509ChainStatusFlags.OfflineRevocation)) == X509ChainStatusFlags.NoError)) return true;
 
             if (Endpoint.Endpoint != MqttEndpoint.Custom)
                 return false;
