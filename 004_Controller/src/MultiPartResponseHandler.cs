@@ -30,8 +30,11 @@ public class MultiPartResponseHandler : GenericMultiPartResponseHandler
         this.responsesNeeded = toCopy.TotalParts;
         this.responsesReceivedIDs = new List<ushort>();
         this.responsesReceivedIDs.AddRange(toCopy.responsesReceivedIDs);
-        this.responseBytes = new byte[toCopy.responseBytes.Length];
-        System.Array.Copy(toCopy.responseBytes, 0, this.responseBytes, 0, toCopy.responseBytes.Length);
+        if (toCopy.responseBytes != null)
+        {
+            this.responseBytes = new byte[toCopy.responseBytes.Length];
+            System.Array.Copy(toCopy.responseBytes, 0, this.responseBytes, 0, toCopy.responseBytes.Length);
+        }
         this.Entries = new EntryCollection();
         this.pingResponses = new Dictionary<long, List<PublishCommand>>();
     }
