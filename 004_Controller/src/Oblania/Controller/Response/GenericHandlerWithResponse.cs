@@ -149,7 +149,7 @@ namespace Oblania.Controller.Response
                 else
                 {
                     MessageSentOverZigbee = false;
-                    SignalComplete(Status); // In the event that the message didn't get sent over zigbee we have to send the error code back immediately
+                    SignalComplete(ResponseReceived ? Status : status); // In the event that the message didn't get sent over zigbee we have to send the error code back immediately
                 }
 
                 // The send status and the response can arrive in either order. Whichever comes
