@@ -86,8 +86,8 @@ public partial class OblaniaClient : IDeviceController, System.IDisposable
         for (int offset = 0; offset < nodes.Count; offset += 16)
         {
             result = new StatusHandler3();
-            // Each chunk gets a fresh handler with a 20 s timeout.
-            result.SetCustomTimeout(20000);
+            // Each chunk gets a fresh handler with the same timeout as above.
+            result.SetCustomTimeout(action == ProtocolEnums.TLogicAction.ClearAll ? 200000 : 20000);
             CommandMessage lastFrame = CommandFactory.Create(address, info, action, nodes.Skip(offset).Take(16).ToList(), Session);
             SendPacket(address, lastFrame, result);
             await result;
