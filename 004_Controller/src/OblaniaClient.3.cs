@@ -478,8 +478,8 @@ public partial class OblaniaClient : IDeviceController, IDisposable {
     private StatusHandler3 SendGroupCommandCore(DeviceConnection source, ushort groupID, List<ushort> targets, bool replace)
     {
         StatusHandler3 ret = new StatusHandler3();
-        // Chunks of 45 IDs. The replace flag picks SetInputIds or AddInputIds for every chunk,
-        // including the first one.
+        // Chunks of 45 IDs. The replace flag picks SetInputIds or AddInputIds for the first chunk;
+        // later chunks always append.
         int remainingSz = targets.Count;
         if (remainingSz == 0)
         {
@@ -501,6 +501,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable {
                 {
                     msg = CommandFactory.AddInputIds(source, groupID, chunk, Session);
                 }
+                replace = false;
                 foreach (ushort di in chunk)
                 {
                     // Removes the sent chunk from the caller's list, so targets ends up holding
@@ -591,6 +592,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable {
                 {
                     msg = CommandFactory.RemoveInputLinks(source, inputID, chunk, Session);
                 }
+                replace = false;
                 foreach (CommandHeader di in chunk)
                 {
                     targets.Remove(di);
