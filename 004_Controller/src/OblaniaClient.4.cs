@@ -240,8 +240,8 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         ProtocolEnums.DmxBitSize bitmodeFFF;
         ProtocolEnums.DmxFixtureType fixtureFFF;
         ProtocolEnums.DmxOptions fixtureOpts;
-        // The fixture type decides the bit size, fixture code and base options. Callers only pick
-        // the type.
+        // The fixture type decides the bit size, fixture code and base options. Callers pick
+        // the type and may add options.
         ebeasttkit.ResolveFixtureTraits(fixtureType, out bitmodeFFF, out fixtureFFF, out fixtureOpts);
 
         //Create the ControllerCommand object to send this information to the KI Fixture
@@ -251,7 +251,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         if (useRawFrame) {
             DmxFixtureFrame newKiDmxPack = new DmxFixtureFrame();
             newKiDmxPack.bhpruyhgnb.tyxqgrfbfx = bitmodeFFF;
-            newKiDmxPack.bhpruyhgnb.tyxqgrfbfy = fixtureOpts;
+            newKiDmxPack.bhpruyhgnb.tyxqgrfbfy = fixtureOpts | options;
             newKiDmxPack.bhpruyhgnb.tyxqgrfbfz = fixtureFFF;
 
             // Each of the 12 channel slots gets a consecutive address starting at startAddress.
