@@ -21,8 +21,9 @@ public partial class OblaniaClient : IDeviceController, IDisposable
             int count = isLast ? deviceIds.Count - i : 3;
             CommandMessage message = CommandFactory.BuildSetIds(target, deviceIds.GetRange(i, count), Session);
 
-            // The same handler is passed to every batch, so after the loop it holds the reply to
-            // the last batch sent.
+            // Each batch gets a fresh handler, so after the loop it holds the reply to the last
+            // batch sent.
+            result = new StatusHandler3();
             SendPacket(target, message, result);
             result.WaitForComplete();
 
