@@ -144,6 +144,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable
         int duration, Action<DeviceAddress> callback, int routeParameter)
     {
         GenericHandler routes = await Wait(routeParameter);
+        await routes;
 
         // If route re-establishment fails, no scan is sent; the returned discovery is already
         // complete and carries the route status.
@@ -168,6 +169,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable
         int duration, Action<DeviceAddress> callback, int routeParameter)
     {
         GenericHandler routes = await Wait(routeParameter);
+        await routes;
 
         // Same early exit as ReestablishAndScanAsync: a failed route rebuild ends discovery with
         // the route status instead of sending Discover.
