@@ -692,7 +692,7 @@ public partial class OblaniaController : IProductController, IDisposable
         if (data.Count > 50)
         {
             Logger.Instance.Write(StringTable.Resolve(29101), new object[0]);
-            status.Status.oblaniaStatus = ProtocolEnums.OblaniaStatusCode.OBLANIA_STATUS_ERROR_INVALID_PARAMETER;
+            status.Complete2(new OblaniaStatus(ProtocolEnums.OblaniaStatusCode.OBLANIA_STATUS_ERROR_INVALID_PARAMETER, 0));
             return status;
         }
         var packet = MessageFactory.CreateByteDataPacket(target, objectId, data);
