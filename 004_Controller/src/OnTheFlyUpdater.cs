@@ -117,7 +117,7 @@ public class DeviceInfoHandler : GenericHandlerWithResponse
 {
     public DeviceInfoResponse ReceivedResponse { get; private set; }
 
-    protected override void HandleResponse(MessageHeader header, DeviceInfoResponse response)
+    internal override void HandleResponse(MessageHeader header, DeviceInfoResponse response)
     {
         ReceivedResponse = response;
         MarkResponseReceived(GenericHandler.SuccessStatus);
