@@ -288,7 +288,10 @@ public class PageVerifier : BridgeCommand
 		{
 			Connection.TargetTimeout = num;
 		}
-		OnStatusChanged(BridgeCommand.Success);
+		if (result)
+		{
+			OnStatusChanged(BridgeCommand.Success);
+		}
 		return result;
 	}
 
@@ -371,7 +374,14 @@ public class PageVerifier : BridgeCommand
 					return false;
 				}
 				// On UNEXPECTED_PAGE the loop steps back one group and repeats its page start; at
-				// group 0 this would index -1.
+				// group 0 there is no earlier group, so the upload stops.
+				if (k == 0)
+				{
+					StatusText = StringTable.Resolve(30956) + group.GroupIndex;
+					WriteLine(StatusText);
+					StatusCode = StatusResponseHandler2.STATUS_CODE.UNEXPECTED_PAGE;
+					return false;
+				}
 				k = k - 1;
 				group = m_Image.Groups[k];
 			}
