@@ -72,7 +72,7 @@ public partial class ResponseHandler : unnshajbiv
 
 	/// <summary>
 	/// Applies the final status of a request under the lock. After a timeout it does nothing. On
-	/// failure it completes at once with the Status currently held, not with the incoming one. If
+	/// failure it completes at once, with the pending update if there is one, else the incoming one. If
 	/// an update is already pending, it completes with that stored update. Otherwise it stores the
 	/// incoming status for a later UpdateStatus to report.
 	/// </summary>
@@ -95,6 +95,10 @@ public partial class ResponseHandler : unnshajbiv
 			else
 			{
 				IsSucceeded = false;
+				if (!IsStatusPending)
+				{
+					Status = ewb;
+				}
 				Complete2(Status);
 			}
 
