@@ -71,6 +71,7 @@ public class MultiPartXmlResponseHandler : GenericMultiPartResponseHandler
 						// LoadXml throws on malformed text, so success is marked only when the
 						// payload parses.
 						doc.LoadXml(XmlText);
+						Document = doc;
 
 						MarkResponseReceived(SuccessStatus);
 					}
