@@ -32,7 +32,9 @@ public class StackSessionEventSource : SessionEventSource
 
     public override void Stop()
     {
-        // A new session replaces the field without closing any existing one.
+        // Any existing session is closed and disposed before a new one replaces the field.
+        m_Session?.Close();
+        m_Session?.Dispose();
         m_Session = new StackSession(m_SessionArgument);
         if (m_Session != null)
         {
@@ -43,6 +45,8 @@ public class StackSessionEventSource : SessionEventSource
 
     public override async Task StartAsync()
     {
+        m_Session?.Close();
+        m_Session?.Dispose();
         m_Session = new StackSession(m_SessionArgument);
         if (m_Session != null)
         {
