@@ -261,6 +261,9 @@ public abstract class SecureTcpConnection : NetConnection
                 }
                 catch (Exception e)
                 {
+                    SecureStream?.Dispose();
+                    SecureStream = null;
+                    TcpConnection.Close();
                     Logger.Instance.Write(StringTable.Resolve(27901), new object[] { Host });
                     Logger.Instance.Write(e.StackTrace, new object[0]);
                     throw e;
@@ -447,7 +450,17 @@ public abstract class SecureTcpConnection : NetConnection
                     // The 4-byte header read blocks without timeout; reads happen outside the lock
                     // so sends can proceed meanwhile.
                     SecureStream.ReadTimeout = -1;
-                    SecureStream.Read(buffer, 0, 4);
+                    int got = 0;
+                    while (got < 4)
+                    {
+                        int n = SecureStream.Read(buffer, got, 4 - got);
+                        if (n == 0)
+                        {
+                            CloseConnections();
+                            throw new System.IO.EndOfStreamException();
+                        }
+                        got += n;
+                    }
 
                     HidPacket frame = HidPacket.Parse(buffer);
                     // Frames with an opcode other than acknowledgement or copy are dropped after
@@ -490,8 +503,8 @@ public abstract class SecureTcpConnection : NetConnection
     private void ParseReceive(HidPacket frame)
     {
         byte[] payload;
-        // RecForCopy returns either the full length or 0, so a zero-length frame is always
-        // delivered.
+        // RecForCopy returns the number of body bytes received, so only a complete body is
+        // delivered; a zero-length frame is always delivered.
         if (RecForCopy(frame.Length, out payload) == frame.Length) 
         {
             RaiseMessageReceived(this, new FrameReceivedEventArgs(frame.MessageId, payload));
@@ -505,14 +518,21 @@ public abstract class SecureTcpConnection : NetConnection
     private int RecForCopy(int length, out byte[] buffer)
     {
         var timeout = SecureStream.ReadTimeout;
-        // The body read uses a 1 ms timeout so a stalled body fails quickly; the previous timeout
-        // is restored in finally.
-        SecureStream.ReadTimeout = 1;
+        // The body read blocks until the full length arrives or the stream ends; the previous
+        // timeout is restored in finally.
+        SecureStream.ReadTimeout = -1;
         buffer = new byte[length];
         try
         {
-            SecureStream.Read(buffer, 0, length);
-            return length;
+            int got = 0;
+            while (got < length)
+            {
+                int n = SecureStream.Read(buffer, got, length - got);
+                if (n == 0)
+                    break;
+                got += n;
+            }
+            return got;
         }
         catch (System.IO.IOException)
         {
