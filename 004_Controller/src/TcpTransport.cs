@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Net.Sockets;
+using System.IO;
 
 /// <summary>
 /// Direct socket link. Frames are a four-byte header (0xCF, length, big-endian sequence) followed
@@ -112,9 +113,12 @@ public class TcpTransport : Transport
 
                 try
                 {
-                    // Assumes the four header bytes arrive in one read; the return count is not
-                    // checked.
-                    stream.Read(headerBytes, 0, 4);
+                    // Collects the four header bytes even when split across reads; a short count
+                    // means the stream closed.
+                    if (ReadBytes(4, out headerBytes) < 4)
+                    {
+                        throw new IOException();
+                    }
 
                     HidPacket headerMessage = HidPacket.Parse(headerBytes);
 
@@ -139,10 +143,23 @@ public class TcpTransport : Transport
                     {
                         stream.Close();
                         tcpClient.Close();
-                        tcpClient = new TcpClient();
-                        tcpClient.Connect(host, port);
+                        while (running)
+                        {
+                            try
+                            {
+                                tcpClient = new TcpClient();
+                                tcpClient.Connect(host, port);
 
-                        stream = tcpClient.GetStream();
+                                stream = tcpClient.GetStream();
+                                break;
+                            }
+                            catch (Exception ce)
+                            {
+                                Logger.Instance.Write(StringTable.Resolve(17627) + ce.Message);
+                                tcpClient.Close();
+                                Thread.Sleep(100);
+                            }
+                        }
                         Thread.Sleep(100);
                     }
                 }
