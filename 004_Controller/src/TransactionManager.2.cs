@@ -93,7 +93,7 @@ public class TransactionManager : IDisposable
     public void OnTransactionCompleted(object sender, TransactionEventArgs e)
     {
         // Clean up completed transactions
-        lock (activeTransactions)
+        lock (transactionsLock)
         {
             try
             {
