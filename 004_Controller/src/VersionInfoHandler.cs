@@ -58,9 +58,9 @@ public class VersionInfoHandler : GenericHandlerWithResponse
     {
         //Validate the response
         string versionString = VersionFormatter.Format(firmwareVersionPayload.singleStageVersion);
-        // This is a substring test, so a version such as 10.0.0 also counts as empty and is
+        // Only a version whose major, minor and patch are all zero counts as empty and is
         // reported as PayloadFormatError.
-        if (versionString.Contains("0.0.0"))
+        if (versionString == "0.0.0")
         {
             this.MarkResponseReceived(new Oblania.Generated.OblaniaStatus(ProtocolEnums.OblaniaStatusCode.PayloadFormatError, 0));
         }
