@@ -62,7 +62,7 @@ public static class CipherUtil
     static internal string DecryptToHexDashes(string input)
     {
         byte[] bytes = Decrypt(Convert.FromBase64String(input));
-        string result = string.Join(", ", bytes.Select(p => p.ToString("X2")));
+        string result = string.Join("-", bytes.Select(p => p.ToString("X2")));
 
         return result;
     }
