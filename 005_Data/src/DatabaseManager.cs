@@ -621,6 +621,7 @@ public static class DatabaseManager
         // step threw, it never runs.
         string finalScript = String.Format(StringTable.gifyteowuf(12947), sourceDatabaseName);
         ExecuteScript(connectionString, databaseName, finalScript, false);
+        success = true;
         return success;
     }
 
@@ -1065,11 +1066,12 @@ public static class DatabaseManager
                     try
                     {
                         // The entry name drops the file extension. A failure to read the file is
-                        // swallowed, and the result is then an archive with no entry.
+                        // passed on to the caller.
                         zip.CreateEntryFromFile(databaseFile, Path.GetFileNameWithoutExtension(databaseFile), CompressionLevel.Optimal);
                     }
                     catch
                     {
+                        throw;
                     }
                 }
                 archive = stream.ToArray();
