@@ -434,7 +434,7 @@ public class DistributedControllerDevice : Device, ICanUpdate
         // The dimmer whose DeviceId is this device's id; null without a parent or when nothing is
         // attached.
         get { return this.Parent == null ? null : this.Parent.Dimmers.Where(first => first.DeviceId == this.Id).FirstOrDefault(); }
-        set { this.DistributedController.DeviceId = this.Id; }
+        set { if (value != null) value.DeviceId = this.Id; }
     }
 
     [JsonIgnore]
