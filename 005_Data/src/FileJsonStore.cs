@@ -51,8 +51,7 @@ internal static class FileJsonStore
         // constructor.
         jsonSettings.ObjectCreationHandling = ObjectCreationHandling.Replace;
         jsonSettings.NullValueHandling = NullValueHandling.Ignore;
-        // These settings are never passed to DeserializeObject below, so none of them take effect
-        // on the load.
+        // These settings are passed to DeserializeObject below and apply to the load.
         jsonSettings.PreserveReferencesHandling = PreserveReferencesHandling.Objects;
         T result;
 
@@ -88,7 +87,7 @@ internal static class FileJsonStore
                 {
                     // Empty or whitespace JSON gives default(T) rather than an exception, so a
                     // Monday result can still carry a null Value.
-                    result = JsonConvert.DeserializeObject<T>(jsonValue);
+                    result = JsonConvert.DeserializeObject<T>(jsonValue, jsonSettings);
                 }
 
                 catch (Exception ex)
