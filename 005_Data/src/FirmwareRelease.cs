@@ -1,8 +1,8 @@
 using Newtonsoft.Json;
 
 /// <summary>
-/// Fields-only serialization means the JsonProperty names below are not applied; output uses
-/// private field names, plus the public IsFlagged field despite JsonIgnore being its only guard.
+/// Fields-only serialization means the JsonProperty names on the properties below are not applied; output uses
+/// the names set on the private fields, plus the public IsFlagged field despite JsonIgnore being its only guard.
 /// </summary>
 [JsonObject(MemberSerialization.Fields)]
 public class FirmwareRelease : Entity, IEntity
@@ -10,9 +10,13 @@ public class FirmwareRelease : Entity, IEntity
     [JsonIgnore]
     public bool IsFlagged;
 
+    [JsonProperty("title")]
     private string title;
+    [JsonProperty("firmware_path")]
     private DownloadLink firmwarePath;
+    [JsonProperty("min_sw_version", NullValueHandling = NullValueHandling.Ignore)]
     private string minSwVersion;
+    [JsonProperty("customer_release_notes", NullValueHandling = NullValueHandling.Ignore)]
     private string customerReleaseNotes;
 
     [JsonProperty(PropertyName = "title")]
