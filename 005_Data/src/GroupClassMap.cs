@@ -16,8 +16,8 @@ public class GroupClassMap : ClassMap<LightGroup>
 		Map(x => x.sorxtchkcr).Column(StringTable.gifyteowuf(1252)).Nullable().Length(4);
 		Map(x => x.sorxtchkcu).Column(StringTable.gifyteowuf(972)).Nullable().Length(500);
 		Map(x => x.sorxtchkcv).Column(StringTable.gifyteowuf(1016)).Nullable().Length(4);
-		// Cascade.All on a many-to-many also cascades to the settings themselves, not just the
-		// link rows, so deleting a group can delete settings other groups still use.
-		HasManyToMany(x => x.sorxtchkct).Cascade.All().Table(StringTable.gifyteowuf(1014)).Not.LazyLoad().ParentKeyColumn(StringTable.gifyteowuf(914)).ChildKeyColumn(StringTable.gifyteowuf(1240));
+		// Cascade.SaveUpdate on a many-to-many cascades saves to the settings; deleting a group
+		// removes only the link rows, leaving settings other groups still use.
+		HasManyToMany(x => x.sorxtchkct).Cascade.SaveUpdate().Table(StringTable.gifyteowuf(1014)).Not.LazyLoad().ParentKeyColumn(StringTable.gifyteowuf(914)).ChildKeyColumn(StringTable.gifyteowuf(1240));
 	}
 }
