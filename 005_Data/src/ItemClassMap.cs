@@ -26,7 +26,7 @@ public class ItemClassMap :  ClassMap<Emitter>
 
 
 			// Property EMAIL
-			Map(x => x.EMAIL).Column(@"EMAIL").Nullable().Length(8);
+			Map(x => x.EMAIL).Column(@"EMAIL").Nullable().Length(254);
 
 			// Property FIRSTNAME
 			Map(x => x.FIRSTNAME).Column(@"FIRSTNAME").Nullable().Length(15);
