@@ -436,13 +436,19 @@ public class Keypad : Device, ICanUpdate, IVersionedInfo {
                     KeypadButton button = new KeypadButton(StringTable.Get(9611) + (1 + index), index, Parent.GetNextOrdinal(), this, Parent);
                     AssignButtonToThis(button);
                     button.Group = new MasterGroup(Parent);
+                    LightingGroup room = AssignedRoom;
+                    if (room != null) {
+                        button.Group.AddMember(room);
+                    }
                 }
-                // A keypad-level master group is created only when buttons were added; a failure
-                // to create it is rethrown as a general exception with a localized message and the
-                // cause is dropped.
+                // A keypad-level master group is created only when buttons were added and the
+                // keypad has none yet; a failure to create it is rethrown as a general exception
+                // with a localized message and the cause is dropped.
                 try {
-                    MasterGroup group = new MasterGroup(Parent);
-                    Group = group;
+                    if (Group == null) {
+                        MasterGroup group = new MasterGroup(Parent);
+                        Group = group;
+                    }
                 } catch (Exception) {
                     throw new Exception(StringTable.Get(16066));
                 }
