@@ -312,6 +312,8 @@ public class KeypadButton : DeviceTemplate, IEntity, ICanUpdate {
             
             // First() throws if the linked keypad has no button numbered SelectedKeypadButtonNum.
             var button =  pButton_.LinkedKeypad.Buttons.Where(o => o.ButtonNumber == pButton_.SelectedKeypadButtonNum).First();
+            button._mutuallyExclusiveButtons = null;
+            button._dependentButtons = null;
             
             // Checked first, so a button that is both mutually exclusive and dependent gets
             // Feedback, not PartIn.
@@ -326,8 +328,8 @@ public class KeypadButton : DeviceTemplate, IEntity, ICanUpdate {
         }
       }
     }
-    // The two sets are cached on the selected button during the loop; clearing them here only
-    // resets this instance's cache, not the button whose sets were filled.
+    // The selected button's sets are cleared before each use above; this clears this
+    // instance's own cache.
     _mutuallyExclusiveButtons = null;
     _dependentButtons = null;
     return logicLinks;
