@@ -98,13 +98,13 @@ public class KeypadTrigger : Trigger, IDeviceConfig, IEntity
         {
             IEnumerable<KeypadButton> buttons;
             // If reading q.Source.TriggerId throws for any button, the whole query is rebuilt on
-            // the button's own TriggerId; the result is lazy, so an exception thrown while it is
-            // later enumerated is not caught here.
+            // the button's own TriggerId; the first query is materialised inside the try, so such
+            // an exception is caught here.
             try
             {
                 buttons = Site == null
                     ? new HashSet<KeypadButton>()
-                    : Site.KeypadButtons.Where(q => q.Source.TriggerId == Id);
+                    : Site.KeypadButtons.Where(q => q.Source.TriggerId == Id).ToList();
             }
             catch (Exception)
             {
