@@ -257,9 +257,10 @@ public class LampDevice : Device, ICanUpdate {
     public override Network2 Schedule {
         get {
             // For a passive satellite Self is the linked satellite, so the schedule comes from
-            // that device; if the satellite cannot be found, Self is null and this throws.
-            if (this != Self)
-                return Self.Schedule;
+            // that device; if the satellite cannot be found, the lamp's own schedule is used.
+            Device self = Self;
+            if (self != null && this != self)
+                return self.Schedule;
 
             return base.Schedule;
         }
