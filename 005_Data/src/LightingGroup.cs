@@ -929,9 +929,9 @@ public class LightingGroup : ContentTarget, IEntity, ILightingProfile, INamedRec
     /// </summary>
     public void ClearRelations()
     {
-        // This loops directly over the live relation set while removing from it and takes no
-        // snapshot first.
-        foreach (var link in OwnRelations.Where(x => x.MemberType == StringTable.Get(9911)))
+        // ToArray takes a snapshot, because RemoveChild changes the relation set being looped
+        // over.
+        foreach (var link in OwnRelations.Where(x => x.MemberType == StringTable.Get(9911)).ToArray())
         {
             Parent.RemoveChild(link);
         }
