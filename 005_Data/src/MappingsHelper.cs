@@ -25,9 +25,9 @@ public class PageMap : SubclassMap<Keypad>
         // Buttons load eagerly and cascade all operations, so they are saved and deleted together
         // with their keypad.
         HasMany(x => x.Buttons).Not.LazyLoad().Cascade.All();
-        // Cascade.All on this reference means saving or deleting a keypad also saves or deletes
-        // its MasterGroup, which other keypads may share through the same column.
-        References(x => x.MasterGroup).Column(StringTable.Get(1756)).Nullable().Cascade.All();
+        // Cascade.SaveUpdate on this reference means saving a keypad also saves its MasterGroup,
+        // while deleting a keypad leaves it, since other keypads may share it through the same column.
+        References(x => x.MasterGroup).Column(StringTable.Get(1756)).Nullable().Cascade.SaveUpdate();
     }
 }
 
