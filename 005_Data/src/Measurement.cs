@@ -113,6 +113,7 @@ public class Measurement : EntityBase
                 maximum = 0.1;
                 break;
             case ProductModel.Model21:
+            case ProductModel.Model66:
                 minimum = 0;
                 maximum = 0.1;
                 break;
