@@ -15,7 +15,7 @@ public class UnsignedMsSql2012Dialect : NHibernate.Dialect.MsSql2012Dialect
         // example, the UInt32 maximum of 4294967295 needs bigint.
         RegisterColumnType(DbType.UInt16, "int");
 		RegisterColumnType(DbType.UInt32, "bigint");
-		RegisterColumnType(DbType.UInt64, "decimal(19,0)");
+		RegisterColumnType(DbType.UInt64, "decimal(20,0)");
         RegisterColumnType(DbType.DateTime, "DateTime2");
 	}
 }
