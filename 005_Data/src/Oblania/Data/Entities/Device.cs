@@ -124,13 +124,13 @@ namespace Oblania.Data.Entities
             get => Status == DeviceStatus.Provisioned;
             set
             {
-                // Setting false always yields Deprovisioned, never Discovered or Unknown, so a
-                // false written from JSON can overwrite a Discovered status.
+                // Setting false turns Provisioned into Deprovisioned and leaves Discovered or
+                // Unknown as they are, so a false read from JSON keeps the stored status.
                 if (value)
                 {
                     Status = DeviceStatus.Provisioned;
                 }
-                else
+                else if (Status == DeviceStatus.Provisioned)
                 {
                     Status = DeviceStatus.Deprovisioned;
                 }
