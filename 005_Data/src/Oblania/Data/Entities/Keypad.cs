@@ -394,9 +394,9 @@ namespace Oblania.Data.Entities
 
             set
             {
-                // Assigning a value doesn't use it. It sets DeviceId on whatever the getter finds,
-                // and throws when no dimmer is attached.
-                Dimmer.DeviceId = this.Id;
+                // Attaches the assigned dimmer to this keypad by setting its DeviceId.
+                if (value != null)
+                    value.DeviceId = this.Id;
             }
         }
 
@@ -1310,7 +1310,7 @@ namespace Oblania.Data.Entities
 
                 foreach (Keypad otherKeypad in GetMirroredAndCascadedKeypads())
                 {
-                    ClearCopiedTriggerSettings(possibleCopiedTriggers);
+                    otherKeypad.ClearCopiedTriggerSettings(possibleCopiedTriggers);
                 }
             }
 
