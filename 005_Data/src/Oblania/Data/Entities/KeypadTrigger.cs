@@ -127,13 +127,13 @@ namespace Oblania.Data.Entities
                     // Matches on the published button's TriggerId. Any exception here, such as a
                     // button with no published copy, makes the whole query fall back to the
                     // button's own TriggerId.
-                    return Location == null ? new HashSet<KeypadButton>() : Location.KeypadButtons.Where(pb => pb.PublishedButton.TriggerId == Id);
+                    return Location == null ? new HashSet<KeypadButton>() : Location.KeypadButtons.Where(pb => pb.PublishedButton.TriggerId == Id).ToList();
                 }
                 catch (Exception)
                 {
-                    // This fallback runs only if the first query throws while it is being built.
-                    // The Where is lazy, so an exception raised later, during enumeration, escapes
-                    // this catch.
+                    // This fallback runs if the first query throws while it is being built.
+                    // The first query is read into a list inside the try, so an exception raised
+                    // during its enumeration is caught here.
                     return Location == null ? new HashSet<KeypadButton>() : Location.KeypadButtons.Where(pc => pc.TriggerId == Id);
                 }
             }
