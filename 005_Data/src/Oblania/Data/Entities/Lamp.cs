@@ -181,9 +181,8 @@ namespace Oblania.Data.Entities
         public override Network Network
         {
             // For a satellite-type lamp the network comes from the satellite it hangs off. This
-            // throws if Satellite resolves to null, because ParentZigBeeDevice is then not this
-            // lamp.
-            get { return !ReferenceEquals(ParentZigBeeDevice, this) ? ParentZigBeeDevice.Network : base.Network; }
+            // is null if Satellite resolves to null, because ParentZigBeeDevice is then null too.
+            get { var parent = ParentZigBeeDevice; return ReferenceEquals(parent, this) ? base.Network : (parent != null ? parent.Network : null); }
             set { NetworkId = value != null ? value.Id : Guid.Empty; }
         }
 
