@@ -518,6 +518,7 @@ namespace Oblania.Data.Entities
         {
             _isAllEmitterGroupsCached = false;
             _isLampsCached = false;
+            _isAllUserGroupsCached = false;
             // This runs after _isLampsCached is reset, so ProvisionedLamps re-filters Lamps from
             // the Location before each lamp's own cache is cleared.
             foreach (Lamp lamp in ProvisionedLamps)
