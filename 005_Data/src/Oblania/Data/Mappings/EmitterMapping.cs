@@ -77,7 +77,7 @@ namespace Oblania.Data.Mappings
                 .Column("dimming_curve_id")
                 .Nullable()
                 .Not.LazyLoad()
-                .Cascade.All();
+                .Cascade.SaveUpdate();
 
             /* Many-to-one FK relationship with 'Collection<LightContent>'.
              * NOTE: This mapping "may" have to be changed to an inverse one-to-many mapping,
