@@ -70,7 +70,7 @@ namespace Oblania.Data.Mappings
                 .Column("dimming_curve_id")
                 .Nullable()
                 .Not.LazyLoad()
-                .Cascade.All();
+                .Cascade.SaveUpdate();
 
             /* Many-to-one FK relationship with 'Collection<LightContent>'.
              */
