@@ -25,7 +25,7 @@ namespace Oblania.Data.Mappings
 
             // Many-to-Many mapping using manually-managed join table
             // http://fluentnhibernate.org/documentation/Mappings#hasmanytomany
-            HasManyToMany(x => x.LightContent).Not.LazyLoad().Cascade.All().Table("contents_installation_types").Inverse();
+            HasManyToMany(x => x.LightContent).Not.LazyLoad().Cascade.SaveUpdate().Table("contents_installation_types").Inverse();
 
         }
     }
