@@ -39,7 +39,7 @@ namespace Oblania.Data.Mappings
 
             // Using References() as suggested for Many-to-One mappings in the documentation
             // http://fluentnhibernate.org/documentation/Mappings#_Toc275248422
-            References(x => x.MasterGroup).Column("mastergroup_id").Nullable().Cascade.All();
+            References(x => x.MasterGroup).Column("mastergroup_id").Nullable().Cascade.SaveUpdate();
         }
     }
 }
