@@ -50,7 +50,7 @@ namespace Oblania.Data.Services.Helpers
         {
             // 1.9 to 2.0 move all of the top level content targets to sub groups of 
             //   under a master group.
-            if (string.Compare(install.CurrentDSVersion, "1.9") < 0)
+            if (string.Compare(install.CurrentDSVersion, "1.9") <= 0)
             {
                 // the original surface add them to a master group
                 HashSet<Group> originalTopGroups = new HashSet<Group>(install.Groups);
@@ -377,8 +377,8 @@ namespace Oblania.Data.Services.Helpers
                 }
             } // old migration step
 
-            // This is set even when the 1.9 block was skipped, so 1.9-level data is only bumped to
-            // 2.0.
+            // This is set even when the 1.9 block was skipped, so data newer than 1.9 is only bumped
+            // to 2.0.
             install.CurrentDSVersion = "2.0";
         }
 
