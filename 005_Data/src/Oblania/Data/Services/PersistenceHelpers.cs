@@ -84,7 +84,7 @@ namespace Oblania.Data.Services
 					{
 						// A file holding just the JSON literal null still yields Successful, with
 						// Item set to default(T).
-						item = JsonConvert.DeserializeObject<T>(text);
+						item = JsonConvert.DeserializeObject<T>(text, jsonSerializerSettings);
 					}
 					catch (Exception ex)
 					{
