@@ -202,7 +202,7 @@ namespace Oblania.Data.Services
                             }
                             case LocationSyncStatus.SyncUpRequired:
                             {
-                                location.SyncStatus = LocationSyncStatus.SyncDownRequired;
+                                location.SyncStatus = LocationSyncStatus.SyncUpNeeded;
                                 break;
                             }
                             case LocationSyncStatus.Synced:
