@@ -51,6 +51,11 @@ namespace Oblania.Data
             return Id.Equals(other.Id);
         }
 
+        public override int GetHashCode()
+        {
+            return Id.GetHashCode();
+        }
+
         public virtual void Recreate()
         {
             Id = GuidComb.Gen();
