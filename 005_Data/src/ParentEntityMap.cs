@@ -25,8 +25,8 @@ public ParentEntityMap()
 		Not.LazyLoad();
 		Map(x => x.Name).Column(StringTable.Get(15176)).Nullable();
 		Map(x => x.Value).Column(StringTable.Get(15181)).Not.Nullable().Default(StringTable.Get(9621));
-		// Cascade.All means saving or deleting this trigger also saves or deletes its scene.
-		References(x => x.Scene).Column(StringTable.Get(15228)).Nullable().Cascade.All();
+		// Cascade.SaveUpdate means saving this trigger also saves its scene; deleting it leaves the scene.
+		References(x => x.Scene).Column(StringTable.Get(15228)).Nullable().Cascade.SaveUpdate();
 		// No cascade: the output device must already be persisted before the trigger is saved.
 		References(x => x.OutputDevice).Column(StringTable.Get(15221)).Cascade.None();
     }
