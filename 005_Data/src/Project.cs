@@ -313,11 +313,11 @@ public class Project : Oblania.Data.DeviceInfo, IEntity
     public bool HasFlaggedDevice { get { return VisibleDevices.Where(device => device.IsFlagged).Any(); } }
 
     /// <summary>
-    /// This is an ordinal-insensitive culture string comparison of the version, not a numeric one,
-    /// so "10" sorts before "9".
+    /// Dot-separated parts of the version are compared numerically where both parts are numbers,
+    /// so "10" sorts after "9".
     /// </summary>
     [JsonIgnore]
-    public bool IsFirmwareNewer { get { return string.Compare(CurrentVersion, StringTable.Get(8301)) > 0; } }
+    public bool IsFirmwareNewer { get { return CompareVersions(CurrentVersion, StringTable.Get(8301)) > 0; } }
 
     public int FreeAddressCount
     {
@@ -982,6 +982,24 @@ public class Project : Oblania.Data.DeviceInfo, IEntity
             childKinds = kinds;
         }
         return childKinds;
+    }
+
+    private static int CompareVersions(string a, string b)
+    {
+        if (a == null || b == null)
+            return string.Compare(a, b);
+        string[] left = a.Split('.');
+        string[] right = b.Split('.');
+        for (int i = 0; i < Math.Max(left.Length, right.Length); i++)
+        {
+            string l = i < left.Length ? left[i] : "0";
+            string r = i < right.Length ? right[i] : "0";
+            int ln, rn;
+            int result = int.TryParse(l, out ln) && int.TryParse(r, out rn) ? ln.CompareTo(rn) : string.Compare(l, r);
+            if (result != 0)
+                return result;
+        }
+        return 0;
     }
 
     private static void UpdateSet<T>(HashSet<T> set, T item, bool add)
