@@ -336,7 +336,7 @@ public class SatelliteDevice : Device, ICanUpdate, IVersionedInfo
             if (!m_HasSetOutputSet)
             {
                 // Built once from lamp bindings plus all fixtures of attached DMX out items, and
-                // never rebuilt afterwards.
+                // not rebuilt until ResetCaches clears the flag.
                 m_OutputSet = new HashSet<LightingGroup>(VisibleChildDevices.SelectMany(rc => rc.Bindings));
                 m_OutputSet.UnionWith(ChildSubItems.SelectMany(f => f.AllFixtures));
                 m_HasSetOutputSet = true;
@@ -441,10 +441,11 @@ public class SatelliteDevice : Device, ICanUpdate, IVersionedInfo
 
     public void ResetCaches()
     {
-        // The output set flag is not cleared here, so OutputSet keeps its old contents after a
-        // reset of the other caches.
+        // The output set flag is cleared along with the other caches, so OutputSet is rebuilt on
+        // its next read.
         m_HasSetBindings = false;
         m_HasSetChildDevices = false;
+        m_HasSetOutputSet = false;
 
         foreach (var device in this.VisibleChildDevices)
         {
