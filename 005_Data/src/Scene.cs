@@ -17,7 +17,7 @@ public class Scene : DeviceTemplate, IEntity, ICanUpdate
     private int logicalId;
     private string name;
     private SceneKind sceneType;
-    private double showInitFadeTime;
+    private double showInitFadeTime = 2;
     private int timeTriggerGroupNum;
     private Project location;
     private IEnumerable<LightState> objects;
