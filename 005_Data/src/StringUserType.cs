@@ -16,12 +16,11 @@ public class StringUserType : IUserType
     }
 
     /// <summary>
-    /// Throws on null because the cast result is dereferenced; callers must not deep-copy a null
-    /// value.
+    /// Returns null for a null value; otherwise returns a copy of the string.
     /// </summary>
     public object DeepCopy(object value)
     {
-        return new string(((string)value).ToCharArray());
+        return value == null ? null : new string(((string)value).ToCharArray());
     }
 
     public object Disassemble(object value)
