@@ -807,7 +807,7 @@ public class TimeTriggerEntry : DeviceTemplate, ICanUpdate, ErrorInfo
 
 
                 //take all the existing TTEntries and dump it out of this one's membership...
-                foreach (var tte in OwnedAssignments)
+                foreach (var tte in OwnedAssignments.ToList())
                 {
                     tte.Unlink(true);
                 }
