@@ -283,7 +283,17 @@ public class RackController
         // try a few times, failing may be ooo the network isn't fully responsive yet (i.e. port open how handled?)
         for (int i = 0; i < 10; i++)
         {
-            var config = QueueFetchJson<ControllerConfiguration>(configUrl);
+            ControllerConfiguration config = null;
+            try
+            {
+                config = QueueFetchJson<ControllerConfiguration>(configUrl);
+            }
+            catch (WebException)
+            {
+            }
+            catch (IOException)
+            {
+            }
             // A body that does not deserialize to T gives null, which counts as a failed attempt;
             // at most 10 tries about 100 ms apart.
             if (config != null)
