@@ -32,7 +32,11 @@ public class BroadcastAckViewModel : GalaSoft.MvvmLight.ViewModelBase, IOptionVi
     public SettingOption SelectedOption
     {
         get => _selectedOption;
-        set => _selectedOption = value;
+        set
+        {
+            _selectedOption = value;
+            RaisePropertyChanged(nameof(SelectedOption));
+        }
     }
 
     public ICommand ApplyCommand => _applyCommand;
