@@ -21,9 +21,9 @@ public static class DebugLog {
     // since startup again.
     _saveLog += line;
     AppLog.Instance.WriteDebug(flush);
-    // Opening the file per entry keeps nothing open between calls. This throws if the Oblania
-    // folder does not exist, since StreamWriter does not create folders.
-    if(FileLoggingEnabled) using(StreamWriter sw = new StreamWriter(LogPath, true)) sw.WriteLine(line);
+    // Opening the file per entry keeps nothing open between calls. The Oblania folder is created
+    // first, since StreamWriter does not create folders.
+    if(FileLoggingEnabled) { Directory.CreateDirectory(LogFolder); using(StreamWriter sw = new StreamWriter(LogPath, true)) sw.WriteLine(line); }
   }
 
   /// <summary>
@@ -36,6 +36,7 @@ public static class DebugLog {
 
   public static void Flush() {
     // Writes regardless of FileLoggingEnabled.
+    Directory.CreateDirectory(LogFolder);
     using(StreamWriter sw = new StreamWriter(LogPath, true)) sw.WriteLine(_saveLog);
   }
 
