@@ -81,11 +81,17 @@ public class DeviceItem : GalaSoft.MvvmLight.ViewModelBase
 
     private async void LightOn()
     {
-        // Asks the device to flash for 30; only a false result marks the failure, and an exception
-        // here is not caught.
-        var success = await _appContext.Api.SetIdentityLightAsync(_device, 30, null);
-        if (!success)
+        // Asks the device to flash for 30; a false result or an exception marks the failure.
+        try
+        {
+            var success = await _appContext.Api.SetIdentityLightAsync(_device, 30, null);
+            if (!success)
+                IdentifyFailed = true;
+        }
+        catch (Exception)
+        {
             IdentifyFailed = true;
+        }
     }
 
     private async void LightOff()
@@ -93,7 +99,14 @@ public class DeviceItem : GalaSoft.MvvmLight.ViewModelBase
         // Cleared before the reset call so a stale failure mark goes away even if the reset is
         // slow.
         IdentifyFailed = false;
-        await _appContext.Api.ResetIdentityLightAsync(_device);
+        try
+        {
+            await _appContext.Api.ResetIdentityLightAsync(_device);
+        }
+        catch (Exception)
+        {
+            // A device that cannot be reached stops its light when the 30 seconds of LightOn end.
+        }
     }
 
     private void OnIsSelectedChanged()
