@@ -239,6 +239,11 @@ public static class DragDropHelper
         e.Effects = DragDropEffects.None;
         var args = new DropContext(sender, e, _data);
         var handler = GetDropHandler((UIElement)sender);
+        if (handler == null)
+        {
+            e.Handled = true;
+            return;
+        }
         // The drop handler sets the allowed effects through args. With None, the marker is left as
         // it is and the event ends here.
         handler.DragOver(args);
@@ -347,6 +352,10 @@ public static class DragDropHelper
                 Math.Abs(ptY.Y - cursorLocation.Y) > SystemParameters.MinimumVerticalDragDistance)
             {
                 var handler = FindDragHandler(_data, sender as UIElement);
+                if (handler == null)
+                {
+                    return;
+                }
                 // After StartDrag, a drag begins only when _data has an effect and a Tag.
                 // Otherwise _data is kept and the check repeats on the next move.
                 handler.StartDrag(_data);
