@@ -28,9 +28,14 @@ public class DropContext : DropTargetBase
 			}
 			else
 			{
-				// For an element inside a list, the enclosing ItemsControl becomes the target, but
-				// no insert index or placement is computed on this path.
+				// For an element inside a list, the enclosing ItemsControl becomes the target, and
+				// the insert index and placement are computed against it.
 				TargetElement = TargetElement.FindVisualAncestor<ItemsControl>() ?? TargetElement;
+				if (TargetElement is ItemsControl)
+				{
+					Position = e.GetPosition(TargetElement);
+					FindTargetItemsControl(e);
+				}
 			}
 		}
 	}
