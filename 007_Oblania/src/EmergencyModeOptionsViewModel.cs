@@ -101,7 +101,7 @@ public class EmergencyModeViewModel : ViewModelBase, IOptionViewModel
                     }
                     // This check runs even when the cast above gave null, so it relies on a Lamp
                     // device type always being a Lamp instance.
-                    if (lamp.LampType == LampKind.Oblania)
+                    if (lamp.LampType == LampKind.Oblania && lamp.Satellite != null)
                     {
                         // Setting one lamp of this kind changes every lamp provisioned on the same
                         // satellite.
