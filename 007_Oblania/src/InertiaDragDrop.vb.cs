@@ -66,7 +66,7 @@ public class DragInitiator : DragSourceBase
 
 	private void FindSourceItemsControl(object sender, MouseButtonEventArgs e)
 	{
-		var itemsControl = (ListBox)sender;
+		var itemsControl = (ItemsControl)sender;
 		ItemFlowDirection = itemsControl.GetFlowDirection();
 		var itemContainer = GetItem(itemsControl, e);
 		// With no container found, ItemPosition, SelectedItems and ItemContainer keep their
@@ -74,7 +74,7 @@ public class DragInitiator : DragSourceBase
 		if (itemContainer != null)
 		{
 			ItemPosition = e.GetPosition(itemContainer);
-			SelectedItems = itemsControl.SelectedItems;
+			SelectedItems = itemsControl is ListBox ? ((ListBox)itemsControl).SelectedItems : null;
 			ItemContainer = itemContainer;
 		}
 	}
