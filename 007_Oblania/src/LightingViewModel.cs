@@ -361,7 +361,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
             }
         }
 
-        // Only the clamped content is sent to the hardware; target is only passed on in the event.
+        // Only the clamped content is sent to the hardware, to CurrentGroup as the target.
         PreviewSceneContent(CurrentGroup, content, 0f);
 
         if (IsRegularContent(content))
@@ -497,9 +497,8 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
             // Dimming-curve content is never sent during preview; only the event is raised.
             if (content.ContentType != LightContent.ContentTypes.DimmingCurve)
             {
-                // Sends to CurrentGroup, not target, even though target is the one reported in the
-                // event.
-                SendContentToGroup(CurrentGroup, content);
+                // Sends to target, the same group that is reported in the event.
+                SendContentToGroup(target, content);
             }
 
             RaiseScenePreviewed(target, content);
