@@ -120,6 +120,7 @@ public partial class LocationViewModel : ViewModelBase, IViewModel
 		catch (Exception ex)
 		{
 			failed = true;
+			Mouse.OverrideCursor = null;
 			persistenceService.CreateExceptionEvent(ex, location, "", null);
 		}
 
