@@ -386,7 +386,7 @@ public partial class LocationViewModel : ViewModelBase, IViewModel
 
             Action callback = () =>
             {
-                StateChanged.Invoke();
+                StateChanged?.Invoke();
                 this.messenger.Send(new FlagMessage());
             };
 
@@ -432,7 +432,7 @@ public partial class LocationViewModel : ViewModelBase, IViewModel
                     }
                     persistenceService.SaveLocationAsync(location, true);
 
-                    StateChanged.Invoke();
+                    StateChanged?.Invoke();
                     this.messenger.Send(new FlagMessage());
                 };
 
