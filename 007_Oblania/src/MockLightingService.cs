@@ -14,9 +14,9 @@ public class MockLightingService : ControlContext
 {
     public Task LoadAsync()
     {
-        // Returns null instead of a task, as do SetLightContentPowerAsync, TurnOnAsync and
-        // ApplySceneAsync. Callers that await the result receive no task.
-        return null;
+        // Returns a completed task, as do SetLightContentPowerAsync, TurnOnAsync and
+        // ApplySceneAsync. Callers that await the result continue at once.
+        return Task.FromResult(0);
     }
 
     /// <summary>
@@ -71,12 +71,12 @@ public class MockLightingService : ControlContext
 
     public Task SetLightContentPowerAsync(LightContent lightContent, bool fade)
     {
-        return null;
+        return Task.FromResult(0);
     }
 
     public Task TurnOnAsync(LightContent lightContent)
     {
-        return null;
+        return Task.FromResult(0);
     }
 
     public void ToggleLightContent(LightContent lightContent)
@@ -85,7 +85,7 @@ public class MockLightingService : ControlContext
 
     public Task ApplySceneAsync(Scene scene, ushort fade)
     {
-        return null;
+        return Task.FromResult(0);
     }
 
     public void SetLevel(LightContent lightContent, float fade = 0f)
