@@ -42,7 +42,7 @@ public class NicknameListItem : ListBoxItem
     {
         // A click inside the nickname box, or while editing, must not change selection, so any
         // pending deselect is dropped.
-        if (_NicknameEditBox.IsEditing || (_NicknameEditBox != null && _NicknameEditBox.IsMouseOver))
+        if (_NicknameEditBox != null && (_NicknameEditBox.IsEditing || _NicknameEditBox.IsMouseOver))
         {
             _isDragPending = false;
             return;
@@ -58,7 +58,7 @@ public class NicknameListItem : ListBoxItem
     }
     protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
     {
-        if (_NicknameEditBox.IsEditing)
+        if (_NicknameEditBox != null && _NicknameEditBox.IsEditing)
             return;
 
         // Clicking a selected item defers to mouse-up, so a drag can begin without losing the
