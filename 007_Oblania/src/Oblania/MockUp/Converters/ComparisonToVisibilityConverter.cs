@@ -71,7 +71,7 @@ public sealed class ComparisonToBooleanConverter
 
     public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
     {
-        bool isSame = (value == parameter);
+        bool isSame = object.Equals(value, parameter);
         var result = IsReversed ? !isSame : isSame;
         return result;
     }
