@@ -234,7 +234,7 @@ namespace Oblania.MockUp.CustomControls
         private void Accept()
         {
             if (TestNewValue(_Editor.Text))
-                _Display.Text = _Editor.Text;
+                Text = _Editor.Text;
             else
                 _Editor.Text = _Display.Text;
 
