@@ -15,9 +15,9 @@ namespace Oblania.MockUp.CustomControls
             // Count of tick intervals plus one; with range 100 and frequency 30 this is 4, with
             // frequency 25 it is 5, then reduced to 4 below.
             int totalNumOfLine = (int)((Maximum - Minimum) / TickFrequency) + 1;
-            // On an exact multiple the division already reaches Maximum, so one count is removed
+            // When the last count would place a label beyond Maximum, one count is removed
             // to keep the loop's inclusive bound from drawing past it.
-            if ((Maximum - Minimum) % TickFrequency == 0)
+            if (Minimum + TickFrequency * totalNumOfLine > Maximum)
             {
                 totalNumOfLine--;
             }
