@@ -114,7 +114,7 @@ namespace Oblania.MockUp.Interactivity
             // are bound to OnEvent by name, and renaming OnEvent breaks the lookup.
             if (typeof(EventHandler).IsAssignableFrom(eventInfo.EventHandlerType))
             {
-                MethodInfo method = GetType().GetMethod("OnEvent", BindingFlags.Instance | BindingFlags.NonPublic);
+                MethodInfo method = typeof(DataEventTrigger).GetMethod("OnEvent", BindingFlags.Instance | BindingFlags.NonPublic);
                 return Delegate.CreateDelegate(eventInfo.EventHandlerType, this, method);
             }
 
