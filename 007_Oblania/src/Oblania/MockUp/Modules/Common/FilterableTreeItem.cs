@@ -515,7 +515,7 @@ namespace Oblania.MockUp.Modules.Common
 			get
 			{
 				// Recurses through the whole subtree, so a deep match counts for every ancestor.
-				var children = Children.SelectMany(dsc => dsc.SearchTerms);
+				var children = Children.Where(dsc => dsc != DummyNode).SelectMany(dsc => dsc.SearchTerms);
 
 				return children;
 			}
