@@ -246,9 +246,9 @@ namespace Oblania.MockUp.Modules.Common
         {
             // The ids of expanded subgroups are collected so those subgroups can be opened again
             // after the subgroup nodes are rebuilt.
-            var expanded = from i in GetDescendants()
+            var expanded = (from i in GetDescendants()
                 where i.IsExpanded && i is GroupTreeItem
-                select (i as GroupTreeItem).RootGroup.Id;
+                select (i as GroupTreeItem).RootGroup.Id).ToList();
 
             ClearGroupChildren();
 
