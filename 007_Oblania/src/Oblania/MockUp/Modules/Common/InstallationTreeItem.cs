@@ -35,13 +35,16 @@ namespace Oblania.MockUp.Modules.Common
             get => _sst;
             set
             {
-                // SyncStatus and RightClickHelperMessage are derived from the location, so they
-                // are re-announced along with it.
+                // The labels below are derived from the location, so they are re-announced along
+                // with it.
                 _sst = value;
 
                 RaisePropertyChanged(() => Location);
                 RaisePropertyChanged(() => SyncStatus);
                 RaisePropertyChanged(() => RightClickHelperMessage);
+                RaisePropertyChanged(() => Title);
+                RaisePropertyChanged(() => IsSecureInstallation);
+                RaisePropertyChanged(() => RelativeCreatedAt);
             }
         }
 
