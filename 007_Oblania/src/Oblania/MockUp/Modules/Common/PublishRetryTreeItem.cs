@@ -81,8 +81,9 @@ namespace Oblania.MockUp.Modules.Common
         {
             await base.RefreshAsync();
             // The command is created only after a refresh; until RefreshAsync has completed at
-            // least once, FindMeCommand returns null and a bound button has nothing to run.
+            // least once, FindMeCommand returns null, so a bound button is told of the new one.
             _findMeCommand = new RelayCommand(OnFindMe);
+            RaisePropertyChanged(() => FindMeCommand);
         }
 
         public static string PublishRetryItemsKey => "PublishRetryItems";
