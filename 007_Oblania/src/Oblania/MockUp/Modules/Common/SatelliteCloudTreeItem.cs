@@ -7,6 +7,7 @@ using System.Linq;
 using GalaSoft.MvvmLight.Messaging;
 using System.Windows.Data;
 using System.Linq.Expressions;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Oblania.MockUp.Modules.Common
@@ -21,6 +22,7 @@ namespace Oblania.MockUp.Modules.Common
         private int _SelectedChannel;
         private bool _ShowSubItemsCount;
         private bool _ShowRemarks;
+        private readonly SemaphoreSlim _ReloadLock = new SemaphoreSlim(1, 1);
 
         public SatelliteCloud Cloud
         {
@@ -168,7 +170,15 @@ namespace Oblania.MockUp.Modules.Common
 
             // Rebuilds every child rather than inserting one, so the order from LoadSubItems is
             // kept.
-            await LoadSubItems();
+            await _ReloadLock.WaitAsync();
+            try
+            {
+                await LoadSubItems();
+            }
+            finally
+            {
+                _ReloadLock.Release();
+            }
         }
 
         private async void OnDeviceRemoved(MessageDefinitions.DeviceRemovedMessage m)
