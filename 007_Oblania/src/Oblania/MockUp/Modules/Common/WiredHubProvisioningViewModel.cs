@@ -238,7 +238,7 @@ namespace Oblania.MockUp.Modules.Common
             {
                 succeeded = false;
                 // Only a single error is expected here. Any other count escapes as a plain
-                // Exception, leaving the wait cursor set and the buttons disabled.
+                // Exception to the caller.
                 if (pex.tdpicwwrse.Count() != 1)
                 {
                     throw new Exception("SetupPANs should throw only 1 error");
@@ -305,9 +305,19 @@ namespace Oblania.MockUp.Modules.Common
             }
         }
 
-        private void OnProvisionHubExecuted(object parameter)
+        private async void OnProvisionHubExecuted(object parameter)
         {
-            ProvisionHubAsync();
+            try
+            {
+                await ProvisionHubAsync();
+            }
+            catch (Exception ex)
+            {
+                persistenceService.CreateExceptionEvent(ex, location, string.Empty, null);
+                Mouse.OverrideCursor = null;
+                isProvisioning = false;
+                UpdateButtonStates();
+            }
         }
 
         private void OnRefreshExecuted(object parameter)
