@@ -361,15 +361,21 @@ namespace Oblania.MockUp.Modules.InstallationDetail {
             OnToggleInstallation();
         }
 
-        public void Start() {
+        public async void Start() {
             // Repeated calls are ignored while active; Stop must run before Start takes effect
             // again.
             if (m_IsActive) return;
             m_IsActive = true;
 
-            // Not awaited, so the IsInstalling check below may still see the value from before
-            // this load, which is true from the constructor on first start.
-            LoadGroupEntriesAsync();
+            // Awaited, so the IsInstalling check below sees the value set by this load. A failed
+            // load is reported and opens no polling.
+            try {
+                await LoadGroupEntriesAsync();
+            } catch (Exception ex) {
+                m_Messenger.Send(new MessageDefinitions.ExceptionMessage { Error = ex });
+                return;
+            }
+            if (!m_IsActive) return;
 
             if (IsInstalling) {
                 m_PollGate.Set();
