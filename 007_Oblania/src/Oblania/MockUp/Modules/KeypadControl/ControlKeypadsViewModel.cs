@@ -970,9 +970,9 @@ namespace Oblania.MockUp.Modules.KeypadControl
                             targets = kb.dlnlnmuwqt();
                             if (targets.Count != 0)
                             {
-                                // Only groups that a button with targets leaves out are collected.
-                                // UtilizedGroups comes from selectedTargets, which this branch
-                                // does not fill.
+                                // A button with targets adds them to selectedTargets, from which
+                                // UtilizedGroups comes, and the groups it leaves out are collected.
+                                selectedTargets.UnionWith(targets);
                                 unselectedTargets.UnionWith(allMasterTargets.Except(targets));
                             }
                         }
@@ -2001,18 +2001,15 @@ namespace Oblania.MockUp.Modules.KeypadControl
             }
         }
 
-        private void OnSelectKeypadRequested(MessageDefinitions.KeypadSelectionMessage message)
+        private async void OnSelectKeypadRequested(MessageDefinitions.KeypadSelectionMessage message)
         {
             ItemSelected = true;
+            deviceTree.SelectionChanged -= UpdateItemSelectionAsync;
             SelectKeypadInTree(message.Keypad);
-            // The button is looked up in the current list. If it is absent, the first button is
+            deviceTree.SelectionChanged += UpdateItemSelectionAsync;
+            // The keypad is loaded with the requested button. If it is absent, the first button is
             // selected, or null when the list is empty.
-            if (KeypadButtons.Where(x => x.Button.Equals(message.Button)).Any())
-            {
-                SelectedKeypadButton = KeypadButtons.Where(x => x.Button.Equals(message.Button)).FirstOrDefault();
-                return;
-            }
-            SelectedKeypadButton = KeypadButtons.FirstOrDefault();
+            await SelectKeypadAsync(message.Keypad, true, message.Button);
         }
 
         private void SelectKeypadInTree(Keypad keypad)
