@@ -876,6 +876,8 @@ namespace Oblania.MockUp.Modules.KeypadControl
 
 			if (selectedShowGroup != null)
 			{
+				if (EditingTrigger.Scene != selectedShowGroup)
+					fadeTimeForShow = selectedShowGroup.ShowInitFadeTime;
 				EditingTrigger.Scene = selectedShowGroup;
 				EditingTrigger.ContentType = KeypadTrigger.TriggerContentType.TimeTriggerEntry;
 				// The fade time is written onto the shared scene, so it changes the show for every
