@@ -156,6 +156,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
         private void _RemoveFalseLocationKeypad()
         {
             if (_Keypad.LinkState == Keypad.KeypadLinkState.Primary
+                    && _Keypad.Location != null
                     && !_Keypad.Location.Keypads.Where(e => e.PrimaryKeypad == _Keypad).Any())
             {
                 _Keypad.LinkState = Keypad.KeypadLinkState.None;
