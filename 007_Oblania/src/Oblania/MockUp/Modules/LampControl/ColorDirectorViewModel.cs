@@ -239,7 +239,11 @@ namespace Oblania.MockUp.Modules.LampControl
         public bool ShowIntensityHelper
         {
             get { return _showIntensityHelper; }
-            set { _showIntensityHelper = false; }
+            set
+            {
+                _showIntensityHelper = value;
+                RaisePropertyChanged(() => ShowIntensityHelper);
+            }
         }
 
         public int ControlWhiteSpectrum
