@@ -44,6 +44,7 @@ namespace Oblania.MockUp.Modules.LightContentControl
 
             //Subscribe to the master view's selected event
             masterViewModel.CategorySelected += OnMasterEntrySelected;
+            RaisePropertyChanged(() => CategoryMasterVM);
 
             IsInMasterMode = true;
         }
