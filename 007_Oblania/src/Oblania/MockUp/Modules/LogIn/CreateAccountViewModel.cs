@@ -188,15 +188,15 @@ namespace Oblania.MockUp.Modules.LogIn
             return;
         }
         /// <summary>
-        /// Clears name and email through their fields, so no change notification is raised for them
-        /// and bound text boxes can keep showing old values until rebound.
+        /// Clears name and email through their properties, so change notification is raised for them
+        /// and bound text boxes show the cleared values.
         /// </summary>
         public void ClearForm()
         {
             this.HasError = false;
             this.HasSuccess = false;
-            this._name = "";
-            this._email = "";
+            this.Name = "";
+            this.Email = "";
             this.ErrorText = "";
             this.Password = new System.Security.SecureString();
             this.ConfirmPassword = new System.Security.SecureString();
