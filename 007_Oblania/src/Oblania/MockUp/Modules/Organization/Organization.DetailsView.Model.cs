@@ -230,10 +230,10 @@ namespace Oblania.MockUp.Modules.Organization
                         // Cleared only after a successful add; an empty or whitespace-free null
                         // entry leaves the field as it was.
                         PendingDescriptor = "";
-                        // Index 6 is the seventh entry in LoadDetails, so reordering that list
+                        // Index 0 is the first entry in LoadDetails, so reordering that list
                         // changes which detail this call re-evaluates. The boolean result is
                         // discarded; only the side effects of IsApplicableTo run here.
-                        allDetails[6].IsApplicableTo(items);
+                        allDetails[0].IsApplicableTo(items);
                     }
                 }
             }
