@@ -65,7 +65,7 @@ namespace Oblania.MockUp.Modules.Organization
                 {
                     missingFaceplate = true;
                 }
-                else if (err.GetType() == typeof(IncompatibleDevice<Device>) )
+                else if (err.GetType() == typeof(IncompatibleLinearDetails) )
                 {
                     incompatibleLinears = true;
                     incompatibleDevice = (err as IncompatibleDevice<Device>);
@@ -149,9 +149,7 @@ namespace Oblania.MockUp.Modules.Organization
             }
             else if (incompatibleLinears)
             {
-                // A cast, not "as", so a plain IncompatibleDevice<Device> that is not
-                // IncompatibleLinearDetails throws InvalidCastException here, outside the try
-                // block.
+                // Only an IncompatibleLinearDetails sets the flag, so the cast holds.
                 var incompatibleLinearDevice = (IncompatibleLinearDetails)incompatibleDevice;
 
                 var nextStep = "Replace these linears with compatible devices and try again.  If you click ignore, these linears will not function correctly.";
