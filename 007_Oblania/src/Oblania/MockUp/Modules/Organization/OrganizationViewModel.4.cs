@@ -34,7 +34,11 @@ namespace Oblania.MockUp.Modules.Organization
                         // Each selected keypad node gets its own options dialog.
                         var result = await _dialogService.ShowDeviceOptionsDialogAsync(kp, false);
 
-                        await result.ShowDialogAsync();
+                        if (await result.ShowDialogAsync() != ConfirmationResult.Acknowledged)
+                        {
+                            Location.RemoveAssociation(kp);
+                            continue;
+                        }
 
                         // The button count is set before the template or the defaults are applied,
                         // so both work on the final set of buttons.
