@@ -42,7 +42,6 @@ namespace Oblania.MockUp.Modules.Organization
 				await this.UpdateDiscoveryListAsync(this.discoveredDevices);
 				this._messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
 				this.ShowFinishProvisioningPopup = true;
-				this.ShowFinishProvisioningPopup = false;
 			}
 			catch (ProvisioningException ex)
 			{
