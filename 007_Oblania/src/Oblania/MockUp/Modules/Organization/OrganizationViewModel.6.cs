@@ -19,8 +19,8 @@ namespace Oblania.MockUp.Modules.Organization
     public partial class OrganizationViewModel : PublishLocationViewModel, IViewModel
     {
         /// <summary>
-        /// Runs as async void from a UI command, so exceptions that escape (the rethrown
-        /// ProvisioningException, or the one-error check) are not observed by any caller. Every
+        /// Runs as async void from a UI command, so exceptions that escape (the one-error
+        /// check) are not observed by any caller. Every
         /// exit path must clear Mouse.OverrideCursor itself, because nothing else resets the wait
         /// cursor.
         /// </summary>
@@ -209,8 +209,7 @@ namespace Oblania.MockUp.Modules.Organization
                     var eroObject = exDevice.Errors.FirstOrDefault();
                     // Only an IncompatibleDevice error is kept, and the loop goes on. If several
                     // devices fail this way, the last error is the one shown. Any other
-                    // provisioning error is rethrown and ends the method with the cursor and
-                    // IsProcessing still set.
+                    // provisioning error is logged and counted as a failed add, and the loop goes on.
                     if (eroObject is IncompatibleDevice<Device>)
                     {
                         incompatibleDeviceError = exDevice.Errors.FirstOrDefault();
@@ -218,7 +217,8 @@ namespace Oblania.MockUp.Modules.Organization
                     }
                     else
                     {
-                        throw exDevice;
+                        _persistenceService.CreateExceptionEvent(exDevice, _location, "");
+                        hasFailedToAddDevices = true;
                     }
 
                 }
