@@ -65,7 +65,10 @@ namespace Oblania.MockUp.Modules.Publish
 
                 AppLog.Instance.Debug("Group publish took " + stopwatch.ElapsedMilliseconds + " ms!");
             }
-            catch { }
+            catch (Exception ex)
+            {
+                enumerable = BuildFailureResults(new AggregateException(ex), source);
+            }
 
             if (task != null && task.Exception != null)
             {
