@@ -314,10 +314,10 @@ namespace Oblania.MockUp.Modules.Publish
             foreach (var failure in failures)
             {
                 Device device = failure.Value;
-                Device parent = device.ParentZigBeeDevice;
+                Device parent = device.ParentZigBeeDevice ?? device;
 
-                // The parent may be null for devices without a ZigBee parent, and Dictionary
-                // throws on a null key, so such a failure would fail the whole grouping.
+                // Devices without a ZigBee parent are grouped under themselves, since Dictionary
+                // throws on a null key.
                 if (devicesToFailures.Keys.Contains(parent))
                     devicesToFailures[parent].Add(failure);
                 else
