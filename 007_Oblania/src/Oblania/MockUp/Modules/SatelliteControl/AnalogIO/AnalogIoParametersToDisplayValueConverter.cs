@@ -9,9 +9,8 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // Calls ToString on value, so a null value throws here instead of returning an empty
-            // string.
-            if (!String.IsNullOrEmpty(value.ToString()))
+            // A null value, or one whose ToString is empty, returns an empty string.
+            if (value != null && !String.IsNullOrEmpty(value.ToString()))
             {
                 // The cast assumes the bound value is an enum; any other non-empty value throws an
                 // InvalidCastException.
