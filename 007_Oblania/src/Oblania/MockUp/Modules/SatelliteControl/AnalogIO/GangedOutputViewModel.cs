@@ -54,7 +54,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
 			set
 			{
 				_voltageSliders[ccOffVoltagePosition].Voltage = value;
-				RaisePropertyChanged(() => _voltageSliders[ccOffVoltagePosition]);
+				RaisePropertyChanged(() => CcOffVoltage);
 			}
 		}
 		public double CcOnVoltage
@@ -63,7 +63,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
 			set
 			{
 				_voltageSliders[ccOnVoltagePosition].Voltage = value;
-				RaisePropertyChanged(() => _voltageSliders[ccOnVoltagePosition]);
+				RaisePropertyChanged(() => CcOnVoltage);
 			}
 		}
 
