@@ -931,9 +931,8 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
             this.AnalogProfileIsEnabled = true;
             this.AnalogProfileIsVisible = true;
 
-            // Written straight to SelectedIo, so SelectedIoIndex is not updated and may still
-            // point at Output.
-            this.SelectedIo = this.InputOutput[this.InputOutput.IndexOf(AnalogIoDirection.Input)];
+            // Set through the index, so SelectedIo and SelectedIoIndex both point at Input.
+            this.SelectedIoIndex = this.InputOutput.IndexOf(AnalogIoDirection.Input);
             this.RefreshProfileOptions();
             switch (this.Voltage)
             {
@@ -945,16 +944,16 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
                     this.OpenOrClosedIsVisible = false;
                     // Indexing at 0 needs a non-empty list; every branch of RefreshProfileOptions
                     // adds at least one profile.
-                    this.SelectedAnalogProfile = this.AnalogProfileCollection[0];
+                    this.SelectedProfileIndex = 0;
                     break;
                 case AnalogVoltage.Voltage0to10:
                     this.SinkOrSourceIsEnabled = true;
                     this.SinkOrSourceIsVisible = true;
                     this.OpenOrClosedIsVisible = false;
-                    this.SelectedAnalogProfile = this.AnalogProfileCollection[0];
+                    this.SelectedProfileIndex = 0;
                     break;
                 case AnalogVoltage.VoltageConstantCurrent:
-                    this.SelectedAnalogProfile = this.AnalogProfileCollection[0];
+                    this.SelectedProfileIndex = 0;
                     this.OpenOrClosedIsEnabled = true;
                     this.OpenOrClosedIsVisible = true;
                     this.SinkOrSourceIsVisible = false;
