@@ -622,14 +622,17 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
                 portConfiguration.SelectedAnalogProfile == AnalogProfile.GangedOutputPlusOblaniaPowerPack)
             {
                 // Ganged output links the next port as a contact-closure output that takes the
-                // first port's open/closed mode. Unlike the photocell branch, there is no null
-                // check, so choosing this profile on port 4 gives a null pcvmcontact.
+                // first port's open/closed mode. As in the photocell branch, the pair only links
+                // if that next port exists.
                 PortConfigurationViewModel pcvmcontact =
                     portConfigurations.FirstOrDefault(pcvm => pcvm.PortViewModel.PortIndex == portConfiguration.PortViewModel.PortIndex + 1);
-                ConfigureLinkedPort(pcvmcontact, AnalogVoltage.ContactClosure, portConfiguration.SelectedAnalogProfile,
-                       AnalogIoDirection.Output, portConfiguration.SelectedOpenOrClosed, SinkOrSourceMode.Source);
-                pcvmcontact.OpenOrClosedIsEnabled = true;
-                ports.Add(pcvmcontact.PortViewModel);
+                if (pcvmcontact != null)
+                {
+                    ConfigureLinkedPort(pcvmcontact, AnalogVoltage.ContactClosure, portConfiguration.SelectedAnalogProfile,
+                           AnalogIoDirection.Output, portConfiguration.SelectedOpenOrClosed, SinkOrSourceMode.Source);
+                    pcvmcontact.OpenOrClosedIsEnabled = true;
+                    ports.Add(pcvmcontact.PortViewModel);
+                }
             }
             else
             {
@@ -1499,10 +1502,10 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
 
         private void BuildFixtureTree(AIOFixtureViewModel fixture)
         {
-            // A fixture with no matching stored configuration gives an index of -1, and ElementAt
-            // throws.
+            // A fixture with no matching stored configuration gives an index of -1, and then the
+            // tree is built with nothing checked.
             int index = selectedSatellite.AnalogIoConfigurations.ToList().FindIndex(config => config.FirstPortNumber == fixture.GetFirstPortNumber());
-            AnalogIoConfiguration configuration = selectedSatellite.AnalogIoConfigurations.ElementAt(index);
+            AnalogIoConfiguration configuration = index >= 0 ? selectedSatellite.AnalogIoConfigurations.ElementAt(index) : null;
             // These calls block on async work on the calling thread by using Result and Wait.
             fixture.FilterTree = dialogService.CreateFilterableTreeViewModelAsync().Result;
             fixture.FilterTree.UsesScrollBar = true;
@@ -1520,13 +1523,13 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
             foreach (EnhancedGroupTreeItem item in treeItems)
             {
                 item.RequireAllChildren = false;
-                item.MaxTrimIsVisible = AnalogProfileRules.SupportsTrim(selectedSatellite.Location, configuration.AnalogProfile);
-                item.MinTrimIsVisible = AnalogProfileRules.SupportsTrim(selectedSatellite.Location, configuration.AnalogProfile);
+                item.MaxTrimIsVisible = AnalogProfileRules.SupportsTrim(selectedSatellite.Location, configuration != null ? configuration.AnalogProfile : fixture.AnalogProfile);
+                item.MinTrimIsVisible = AnalogProfileRules.SupportsTrim(selectedSatellite.Location, configuration != null ? configuration.AnalogProfile : fixture.AnalogProfile);
             }
 
             // Master-brightness triggers take their groups from the master group. Other
             // configurations resolve each stored group id in the location.
-            IEnumerable<Group> groups = configuration.IsMasterBrightnessTrigger
+            IEnumerable<Group> groups = configuration == null ? Enumerable.Empty<Group>() : configuration.IsMasterBrightnessTrigger
                 ? configuration.MasterGroup.Groups.Cast<Group>()
                 : configuration.GroupConfigs.Select(groupConfig => FindGroupForConfig(groupConfig));
             foreach (Group group in groups)
