@@ -64,8 +64,8 @@ namespace Oblania.MockUp.Modules.SatelliteControl.DimmerConfig
             get { return _highTrim; }
             set
             {
-                // Only values in (LowTrim, 100] reach the entity. The clamped branches change the
-                // field alone, so the entity keeps its old HighTrim.
+                // Values in (LowTrim, 100] reach the entity as given. The clamped branches store
+                // the clamped value in both the field and the entity.
                 if (value <= 100 && value > LowTrim)
                 {
                     _highTrim = value;
@@ -74,12 +74,14 @@ namespace Oblania.MockUp.Modules.SatelliteControl.DimmerConfig
                 else if (value > 100)
                 {
                     _highTrim = 100;
+                    _dimmerEntity.HighTrim = _highTrim;
                 }
                 else if (value < LowTrim)
                 {
                     // Example: LowTrim 30 and value 20 gives HighTrim 31. A value equal to LowTrim
                     // matches no branch and leaves HighTrim unchanged.
                     _highTrim = LowTrim + 1;
+                    _dimmerEntity.HighTrim = _highTrim;
                 }
                 RaisePropertyChanged(() => HighTrim);
                 // Sends the resulting level to the light live unless a load is in progress.
@@ -102,8 +104,9 @@ namespace Oblania.MockUp.Modules.SatelliteControl.DimmerConfig
                 else if (value > HighTrim)
                 {
                     // Example: HighTrim 80 and value 90 gives LowTrim 79; as with HighTrim, the
-                    // entity is not updated.
+                    // clamped value is stored in the entity.
                     _lowTrim = HighTrim - 1;
+                    _dimmerEntity.LowTrim = _lowTrim;
                 }
                 RaisePropertyChanged(() => LowTrim);
                 if (!_updatingTrimSliders) UpdateControllerIntensity(_lowTrim);
