@@ -221,14 +221,14 @@ namespace Oblania.MockUp.Modules.SatelliteControl.DmxInput
         public DmxProfileViewModel SelectedDmxProfile
         {
             get { return _selectedDmxProfile; }
-            // Assigning null stores null but raises nothing and leaves IsProfileSelected and the
-            // notes as they were; HandlerOfClearCommand resets IsProfileSelected itself.
+            // Assigning null raises the change and hides the notes but leaves IsProfileSelected
+            // as it was; HandlerOfClearCommand resets IsProfileSelected itself.
             set
             {
                 _selectedDmxProfile = value; 
+                RaisePropertyChanged(()=> SelectedDmxProfile);
                 if(_selectedDmxProfile != null)
                 {
-                    RaisePropertyChanged(()=> SelectedDmxProfile);
                     // Setting this flag reruns CheckDMXMappingValues, which now sees the new
                     // profile's channel count.
                     IsProfileSelected = true;
@@ -236,6 +236,14 @@ namespace Oblania.MockUp.Modules.SatelliteControl.DmxInput
                     // Also raises the two message properties, since they depend on the selected
                     // profile.
                     UpdateCheckBoxState();
+                }
+                else
+                {
+                    DisplayImplementationNotes = false;
+                    Display8bitFade = false;
+                    Display16bitFade = false;
+                    Display8bitDuv = false;
+                    Display16bitDuv = false;
                 }
             }
         }
