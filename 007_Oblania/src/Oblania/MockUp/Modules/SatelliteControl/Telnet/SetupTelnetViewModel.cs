@@ -401,7 +401,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.Telnet
                 {
                     // Files after the first get " (n)" added to the command set name, so each
                     // file's set has a distinct name.
-                    belridor_InitialJsonParameters = ScenePrefix + _LE.Title + (fileNameCount != 0 ? " (" + fileNameCount.ToString() + ")" : "");
+                    belridor_InitialJsonParameters = "\"" + (ScenePrefix + _LE.Title + (fileNameCount != 0 ? " (" + fileNameCount.ToString() + ")" : "")).Replace("\"", "\"\"") + "\"";
                     sw.WriteLine("Command Set,Data Format (ASCII or Hex),Terminator String");
                     sw.WriteLine(belridor_InitialJsonParameters + ",Hex,0D 0A");
                     sw.WriteLine("---End of Integration Command Set---");
@@ -664,8 +664,9 @@ namespace Oblania.MockUp.Modules.SatelliteControl.Telnet
                 if (!flush)
                 {
                     // Fills the file exactly to maxLines after subtracting the overhead lines and
-                    // the entries already buffered.
-                    _count = maxLines - _REDCommandsCount - _CurrentOpcodeCount;
+                    // the entries already buffered; with nothing buffered, at least one entry is
+                    // taken so each pass makes progress.
+                    _count = Math.Max(_CurrentOpcodeCount == 0 ? 1 : 0, maxLines - _REDCommandsCount - _CurrentOpcodeCount);
                     _BunchOfOpcodes.AddRange(cmdList.Take(_count));
                     // Materialised with ToList so later Count, Any and Skip calls don't re-run the
                     // deferred Skip/Take chain on every pass.
