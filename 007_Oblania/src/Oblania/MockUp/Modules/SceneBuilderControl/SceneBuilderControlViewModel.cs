@@ -69,8 +69,8 @@ namespace Oblania.MockUp.Modules.SceneBuilderControl
         public ICommand RestoreTemplateCommand { get { return restoreTemplateCommand; } }
 
         /// <summary>
-        /// This property hides the base PreviewSceneCommand. InitializeAsync assigns the base
-        /// property, so this getter returns only what was set through this setter.
+        /// This property hides the base PreviewSceneCommand. InitializeAsync assigns both this
+        /// property and the base property with the same command.
         /// </summary>
         public new ICommand PreviewSceneCommand
         {
@@ -207,7 +207,7 @@ namespace Oblania.MockUp.Modules.SceneBuilderControl
             AddSceneStateCommand = new RelayCommand((a) => { ClearStagedStatesAsync(); }, (a) => CanAddSceneState());
             SaveSceneCommand = new RelayCommand((a) => { ApplyScene(); }, (a) => CanPreviewScene());
             ClearSceneStatesCommand = new RelayCommand((a) => { ClearSceneAsync(); }, (a) => HasScene());
-            base.PreviewSceneCommand = new RelayCommand((a) => { PreviewSceneAsync(); }, (a) => SceneHasStates());
+            PreviewSceneCommand = base.PreviewSceneCommand = new RelayCommand((a) => { PreviewSceneAsync(); }, (a) => SceneHasStates());
             CopySceneCommand = new RelayCommand((a) => { CopyScene(); });
             restoreTemplateCommand = new RelayCommand((a) => { ResetSceneAsync(); });
             DataChanged += OnDataChanged;
