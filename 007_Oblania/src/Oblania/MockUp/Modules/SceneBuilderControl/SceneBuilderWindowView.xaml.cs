@@ -69,7 +69,7 @@ namespace Oblania.MockUp.Modules.SceneBuilderControl
         private void MaximizeWindow()
         {
           
-            WindowState = WindowState.Normal;
+            WindowState = WindowState.Maximized;
         }
     }
 }
