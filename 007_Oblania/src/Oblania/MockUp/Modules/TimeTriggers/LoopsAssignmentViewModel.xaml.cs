@@ -276,7 +276,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
             // restored offset must belong to.
             SelectedLoopTime = selection.LoopTime;
             SelectedStartHour = selection.StartHour;
-            SelectedOffset = selection.Offset;
+            SelectedOffset = selection.Offset == null ? null : offsetOptions.SingleOrDefault((offset) => offset.Value == selection.Offset.Value);
             SelectedEndHour = selection.EndHour;
         }
 
@@ -380,7 +380,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
                 }
                 else
                 {
-                    return collection.Single(time => time.Index == 0);  // Last item in the list, return to first
+                    return collection.SingleOrDefault(time => time.Index == 0);  // Last item in the list, return to first
                 }
             }
 
@@ -397,9 +397,9 @@ namespace Oblania.MockUp.Modules.TimeTriggers
                 }
                 else
                 {
-                    // Single throws on an empty collection, so stepping the offset before any
-                    // interval is chosen fails.
-                    return collection.Single(time => time.Index == collection.Count -1); // First item in the list, return to last
+                    // An empty collection gives no selection, so stepping the offset before any
+                    // interval is chosen leaves it unset.
+                    return collection.SingleOrDefault(time => time.Index == collection.Count -1); // First item in the list, return to last
                 }
             }
         #endregion Helper functions
