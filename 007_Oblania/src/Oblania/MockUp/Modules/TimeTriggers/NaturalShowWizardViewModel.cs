@@ -546,6 +546,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
             }
             catch (ProvisioningException)
             {
+                _location.RemoveAssociation(newShow);
                 operationSuccess = false;
                 _displayOperationsPopup = false;
                 // This picks which scene-limit message to show: one message at 256 or more groups,
