@@ -1139,6 +1139,8 @@ namespace Oblania.MockUp.Modules.TimeTriggers
 
             LoopsAssignmentViewModel newLoopAssignment = await this._DialogService.CreateLoopsAssignmentAsync(this._CurrentLocation, this._ControlContext, this, addedTrigger);
             LoopAssignments.Add(newLoopAssignment);
+            RefreshActiveAssignments();
+            SelectedAssignment = ActiveAssignments.LastOrDefault();
 
             if (this._assignmentTimeTriggers.ContainsKey(this.SelectedTriggerEntry.Id))
             {
@@ -1182,6 +1184,8 @@ namespace Oblania.MockUp.Modules.TimeTriggers
 
             AstronomicalAssignmentViewModel newAstroAssignment = await this._DialogService.CreateAstronomicalAssignmentAsync(this._CurrentLocation, this._ControlContext, this, addedTrigger);
             AstronomicalAssignments.Add(newAstroAssignment);
+            RefreshActiveAssignments();
+            SelectedAssignment = ActiveAssignments.LastOrDefault();
 
             if (this._assignmentTimeTriggers.ContainsKey(this.SelectedTriggerEntry.Id))
             {
@@ -1222,6 +1226,8 @@ namespace Oblania.MockUp.Modules.TimeTriggers
 
             ManualAssignmentViewModel newManualAssignment = await this._DialogService.CreateManualAssignmentAsync(this._CurrentLocation, this._ControlContext, this, addedTrigger);
             ManualAssignments.Add(newManualAssignment);
+            RefreshActiveAssignments();
+            SelectedAssignment = ActiveAssignments.LastOrDefault();
 
             if (this._assignmentTimeTriggers.ContainsKey(this.SelectedTriggerEntry.Id))
             {
@@ -1451,8 +1457,10 @@ namespace Oblania.MockUp.Modules.TimeTriggers
                 }
             }
 
-            // All three visible lists are refilled from the cache of the requested entry, even if
+            // All three visible lists are refilled from the cache of the requested entry, unless
             // another entry was selected during the awaits.
+            if (this.SelectedTriggerEntry != timeTriggerEntryGroup)
+                return;
             lock (this)
             {
                 ManualAssignments.Clear();
@@ -1799,8 +1807,8 @@ namespace Oblania.MockUp.Modules.TimeTriggers
             else if (IsShowingLoops)
                 AddAssignmentWindow_Loops();
 
-            // The Add helpers are async void and return at their first await. The refresh and
-            // selection here can therefore run before the new view model is in the list.
+            // The Add helpers are async void and return at their first await; each refreshes and
+            // selects again once its new view model is in the list.
             RefreshActiveAssignments();
             SelectedAssignment = ActiveAssignments.LastOrDefault();
         }
