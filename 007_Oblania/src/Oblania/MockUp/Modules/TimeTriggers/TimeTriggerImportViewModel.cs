@@ -171,13 +171,13 @@ namespace Oblania.MockUp.Modules.TimeTriggers
                 // Get file type
                 bool result = false;
                 string extension = System.IO.Path.GetExtension(ImportFileName);
-                // The extension match is case-sensitive, so ".ktra" or ".CSV" picks neither
-                // importer and the import is treated as failed.
-                if (extension == ".KTRA")
+                // The extension match ignores case, so ".ktra" or ".CSV" picks the matching
+                // importer.
+                if (string.Equals(extension, ".KTRA", StringComparison.OrdinalIgnoreCase))
                 {
                     result = TimeTriggerEntryXml.LoadEntryXml(ImportFileName, newTimeTrigger, selectedLampGroupsList, Location);
                 }
-                else if (extension == ".csv")
+                else if (string.Equals(extension, ".csv", StringComparison.OrdinalIgnoreCase))
                 {
                     result = TimeTriggerEntryXml.ImportLegacyEntry(ImportFileName, newTimeTrigger, selectedLampGroupsList, Location);
                 }
