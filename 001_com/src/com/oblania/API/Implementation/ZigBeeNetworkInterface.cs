@@ -20,7 +20,7 @@ namespace com.oblania.API.Implementation
         /// <summary>
         /// Storage and change tracking are handled by the NetworkInterface base.
         /// </summary>
-        public ZigBeeNetworkInterface(NetworkInterfaceEntity entity, ObjectService<NetworkInterface> svc) : base(entity, svc) { }
+        public ZigBeeNetworkInterface(NetworkInterfaceEntity entity, ISyncService<NetworkInterface> svc) : base(entity, svc) { }
 
         /*
             IZigBeeNetworkInterface Member
