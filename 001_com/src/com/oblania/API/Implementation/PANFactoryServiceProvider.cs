@@ -62,9 +62,8 @@ namespace com.oblania.API.Implementation
 
         public async Task<Response<GroupEntity>> CreateGroup(PAN obj, string name, CancellationToken token)
         {
-            // The name is joined into the query string as is, with no escaping, so characters such
-            // as & or spaces change the URL the hub receives.
-            var request = CreateRequest(System.Net.Http.HttpMethod.Post, "/v1/objects/" + obj.PANId + "/Groups?name=" + name, 
+            // The name is URL encoded before it is joined into the query string.
+            var request = CreateRequest(System.Net.Http.HttpMethod.Post, "/v1/objects/" + obj.PANId + "/Groups?name=" + Uri.EscapeDataString(name), 
                 JsonConvert.SerializeObject(new OpFlags<bool>(true)));
             var response = await RequestHandler.SendAsync(request, token, null);
             CheckResponse(request, response);
@@ -75,7 +74,7 @@ namespace com.oblania.API.Implementation
         public async Task<Response<GroupEntity>> CreateGroup(PAN obj, int groupId, string name, CancellationToken token)
         {
             // Same as the overload above, but this one also passes the group id for the new group.
-            var request = CreateRequest(System.Net.Http.HttpMethod.Post, "/v1/objects/" + obj.PANId + "/Groups?name=" + name + "&id=" + groupId, 
+            var request = CreateRequest(System.Net.Http.HttpMethod.Post, "/v1/objects/" + obj.PANId + "/Groups?name=" + Uri.EscapeDataString(name) + "&id=" + groupId, 
                 JsonConvert.SerializeObject(new OpFlags<bool>(true)));
             var response = await RequestHandler.SendAsync(request, token, null);
             CheckResponse(request, response);
