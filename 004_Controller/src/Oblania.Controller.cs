@@ -196,8 +196,8 @@ public partial class Controller : controllerRaw, IDisposable {
 	[Obsolete("Don't await this! Use the async edition")]
 	public CommandResult ProcessGuidBatches(RoutedMessage request, List<Guid> controllers) {
 		// Sends the GUIDs three per packet and blocks the calling thread on each batch before
-		// sending the next. The same result object is reused for every batch, so its status is
-		// that of the last batch sent. It returns at the first batch whose status is not Success.
+		// sending the next. Each batch gets its own result object, so the status is that of the
+		// last batch sent. It returns at the first batch whose status is not Success.
 		// An empty list sends nothing and returns a result that was never passed to SendRequest.
 		var ret = new CommandResult();
 		for (var i = 0; i < controllers.Count; i += 3) {
@@ -207,6 +207,7 @@ public partial class Controller : controllerRaw, IDisposable {
 			var lastLoop = (i + 3 > controllers.Count);
 			var numThisLoop = (lastLoop ? controllers.Count - i : 3);
 			Packet2 msg = MessageFactory.CreateGuidBatch(request, controllers.GetRange(i, numThisLoop), Config);
+			ret = new CommandResult();
 			SendRequest(request, msg, ret);
 			// Status is only checked after the wait, so it belongs to the batch just sent.
 			ret.WaitForCompletion();
