@@ -57,14 +57,15 @@ public static partial class DeviceConverter
         return ReadUInt64At(data, ref index);
     }
     /// <summary>
-    /// An EUI-64 as a number, its first byte the most significant; reverse first turns the caller's
-    /// bytes around in place.
+    /// An EUI-64 as a number, its first byte the most significant; reverse reads the bytes the
+    /// other way round and leaves the caller's bytes as they are.
     /// </summary>
     public static ulong Eui64ToUInt64(this Oblania.Generated.OblaniaEUI64 eui64, bool reverse = false)
     {
+        var bytes = new List<byte>(eui64.value);
         if (reverse)
-            Array.Reverse(eui64.value);
-        return ReadUInt64BigEndian(new List<byte>(eui64.value));
+            bytes.Reverse();
+        return ReadUInt64BigEndian(bytes);
     }
     /// <summary>
     /// Reads eight bytes from index and leaves index just past them. With fewer than eight bytes
