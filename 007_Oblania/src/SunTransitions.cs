@@ -73,7 +73,7 @@ public static class ZipCodeLookup
     var assy = Assembly.GetExecutingAssembly();
 
     // Relative path, so the file is looked for in the current working directory.
-    using(var fs = new FileStream(filename, FileMode.Open))
+    using(var fs = new FileStream(filename, FileMode.Open, FileAccess.Read))
     {
       var reader = new Csv.CsvReader(fs);
 
