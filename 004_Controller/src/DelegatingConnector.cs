@@ -13,12 +13,14 @@ public class DelegatingConnector : ConnectionBase2
     public override void Open(ControllerBase thing)
     {
         controller = thing;
+        this.connected = true;
         controller.Start();
     }
 
     public override Task OpenAsync(ControllerBase thing)
     {
         controller = thing;
+        this.connected = true;
         return controller.StartAsync();
     }
 
@@ -30,6 +32,7 @@ public class DelegatingConnector : ConnectionBase2
     {
         controller.Stop();
         controller.Dispose();
+        this.connected = false;
     }
 
     public override ControllerBase GetSession()
