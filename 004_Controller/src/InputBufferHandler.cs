@@ -26,8 +26,10 @@ public class InputBufferHandler : GenericMultiPartResponseHandler
 
     internal override void HandleResponse(MessageHeader header, InputBufferPart response)
     {
+        // A repeated part index does not count again, so it cannot end the wait early.
+        if (!parts.Exists(p => p.lgsuuybatl == response.lgsuuybatl))
+            receivedCount++;
         parts.Add(response);
-        receivedCount++;
         Diagnostics2.Logger.pfdoviqjrw("QueryDMXInputBufferResponse: received query #" + response.lgsuuybatl);
         // Parts may arrive out of order, so assembly waits until as many parts have arrived as the
         // reply says exist.
