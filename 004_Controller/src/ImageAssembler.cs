@@ -23,8 +23,10 @@ public class ImageAssembler : ChainedResponseHandler
     /// </summary>
     internal override void HandleResponse(ResponseHeader header, mnpsnfkcjt response)
     {
+        // A repeated block index does not count again, so it cannot end the wait early.
+        if (!this.Blocks.Exists(b => b.rsrevjlgmu == response.rsrevjlgmu))
+            receivedCount++;
         this.Blocks.Add(response);
-        receivedCount++;
 
         Logger.Instance.Write(StringTable.Resolve(113) + response.rsrevjlgmu, new object[0]);
 
