@@ -25,8 +25,10 @@ public class MappingHandler : GenericMultiPartResponseHandler
 
     protected override void HandleResponse(MessageHeader header, MappingPart response)
     {
+        // A repeated part index does not count again, so it cannot end the wait early.
+        if (!parts.Exists(p => p.ydmijontwl == response.ydmijontwl))
+            receivedCount++;
         parts.Add(response);
-        receivedCount++;
         Diagnostics2.Logger.pfdoviqjrw("QueryDMXInputMappingResponse: received query #" + response.ydmijontwl);
         // Completion is judged by the count received against the total announced in the latest
         // part.
@@ -41,8 +43,7 @@ public class MappingHandler : GenericMultiPartResponseHandler
             for (byte b = 0; b < response.ydmijontwm; b++)
             {
                 int index = parts.FindIndex((MappingPart candidate) => candidate.ydmijontwl == b);
-                // A missing part index, for example after a duplicate filled the count, fails the
-                // whole reply.
+                // A missing part index fails the whole reply.
                 if (index < 0)
                 {
                     MarkError();
