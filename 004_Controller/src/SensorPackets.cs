@@ -47,13 +47,12 @@ public class ImageChunkAssembler : ChainedResponseHandler
     /// <param name="response"></param>
     internal override void HandleResponse(ResponseHeader header, ImageChunkResponse response)
     {
+        // A repeated index does not count again, so it cannot end the wait early.
+        if (!Chunks.Exists(c => c.Index == response.Index))
+            ++packetCount;
         Chunks.Add(response);
-        ++packetCount;
         Logger.Instance.Write("### postcalibstatuspacket: " + response.Index, new object[0]);
 
-        // The count includes duplicate packets, so a repeated index can reach the total while
-        // another index is still absent. In that case the absent slot keeps whatever the buffer
-        // held before.
         if (packetCount >= response.NumPackets)
         {
             // A packet count above ChunkCount would write past the end of Image. The check is made
@@ -142,12 +141,13 @@ public class RecordChunkAssembler : ChainedResponseHandler
     /// <param name="response"></param>
     protected override void HandleResponse(ResponseHeader header, RecordChunkResponse response)
     {
+        if (!Records.Exists(r => r.Index == response.Index))
+            ++packetCount;
         Records.Add(response);
-        ++packetCount;
         Logger.Instance.Write("### calibstatuspacket: " + response.Index, new object[0]);
 
-        // Duplicate packets also count toward the total here. Unlike the image assembler, an index
-        // that never arrived is found below and fails the whole block.
+        // Repeated indices do not count toward the total here either; an index that never arrived
+        // is found below and fails the whole block.
         if (packetCount >= response.NumPackets)
         {
             if (response.NumPackets > ChunkCount)
