@@ -174,8 +174,11 @@ public class HidUartTransport : PortController
             try
             {
                 uint bytesSent = 0;
-                // Neither the status nor bytesSent is checked; only exceptions are logged.
-                HID.Write(_hidDevice, data.ToArray(), (uint)data.Count, ref bytesSent);
+                int result = HID.Write(_hidDevice, data.ToArray(), (uint)data.Count, ref bytesSent);
+                if (result != HID.StatusOk || bytesSent != (uint)data.Count)
+                {
+                    Logger.Instance.Write("Error Writing data to serial port: status " + result + ", bytes written " + bytesSent, new object[0]);
+                }
             }
             catch (Exception ex)
             {
@@ -220,6 +223,11 @@ public class HidUartTransport : PortController
                     // A timed-out read is logged and cancelled, and the loop carries on.
                     Logger.Instance.Write("Serial Read timed out...", new object[0]);
                     HID.CancelIo(_hidDevice);
+                }
+                else
+                {
+                    Logger.Instance.Write("Serial read failed with status " + result + ". Receive loop stopped.", new object[0]);
+                    break;
                 }
             }
             catch (Exception ex)
