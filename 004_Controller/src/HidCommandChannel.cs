@@ -86,6 +86,7 @@ public class HidCommandChannel : CommandChannel
             }
 
             // LongRunning gives the blocking read loop its own thread instead of a pool thread.
+            _stopRequested = false;
             _readTask = Task.Factory.StartNew(ReadLoop, CancellationToken.None, TaskCreationOptions.LongRunning, TaskScheduler.Default);
         }
         catch (Exception ex)
