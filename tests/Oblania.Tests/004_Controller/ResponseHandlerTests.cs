@@ -72,5 +72,31 @@ namespace Oblania.Tests.Controller
 
             Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_Success, handler.Status.oblaniaStatus);
         }
+
+        // A part that comes twice counts once: the DMX output buffer is done only when every part is in.
+        [Fact]
+        public void ARepeatedPartDoesNotCompleteAMultiPartReply()
+        {
+            var handler = new DmxOutputBufferQuery();
+            handler.HandleMessageSentStatus(StatusOf(ProtocolEnums.OblaniaStatusCode.kStatus_Success));
+
+            handler.HandleResponse(OutputBufferPart(0, 2, 7));
+            handler.HandleResponse(OutputBufferPart(0, 2, 7));
+            Assert.False(handler.Task.IsCompleted);
+
+            handler.HandleResponse(OutputBufferPart(1, 2, 9));
+            Assert.True(handler.Task.IsCompleted);
+            Assert.Equal(9, handler.OutputBuffer[50]);
+        }
+
+        private static MessageHeader OutputBufferPart(byte number, byte total, byte value)
+        {
+            byte[] data = new byte[50];
+            for (int i = 0; i < data.Length; i++)
+                data[i] = value;
+            var reply = new MessageHeader();
+            reply.Reply.Payload = new OpcodePacket(ProtocolEnums.OpcodeType.kOpcodeType_QueryDMXOutputBufferResponse, new FixedBuffer(number, total, data)).ToBytes();
+            return reply;
+        }
     }
 }
