@@ -85,6 +85,7 @@ public class XmlSubtreeResponseHandler : ResponseHandler
 {
     private byte[] buffer;
     private int chunksReceived; //number of chunks received so far
+    private System.Collections.Generic.HashSet<long> chunkOffsets = new System.Collections.Generic.HashSet<long>();
 
     public System.Xml.XmlDocument Document;     // The received xml fragment
     public string XmlText;                      // The received xml fragment as raw data
@@ -151,10 +152,10 @@ public class XmlSubtreeResponseHandler : ResponseHandler
         }
 
 
-        chunksReceived++;
+        // A repeated chunk offset does not count again, so it cannot finish the document early.
+        if (chunkOffsets.Add(chunkOffset))
+            chunksReceived++;
 
-        // Chunks are counted, not tracked by offset. A repeated chunk counts twice and can finish
-        // the document early, leaving gaps of zero bytes in the buffer.
         if (chunksReceived >= response.ngbhitekri)
         {
             // Decodes the whole buffer, so unfilled bytes stay as NUL characters in the text that
