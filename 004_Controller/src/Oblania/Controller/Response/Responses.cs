@@ -49,6 +49,7 @@ public class ConfigurationDataHandler : GenericHandlerWithResponse
 {
     private byte[] _receivedData;
     private int messageRcv;
+    private HashSet<long> segmentOffsets = new HashSet<long>();
 
 
     public System.Xml.XmlDocument Document;
@@ -116,9 +117,9 @@ public class ConfigurationDataHandler : GenericHandlerWithResponse
             _receivedData[i] = response.dataWithOffsetAndLength.segment.data[j];
         }
 
-        // Chunks are counted, not tracked by offset, so a repeated chunk counts twice and can
-        // finish the transfer while part of the buffer is still zero.
-        messageRcv++;
+        // A repeated chunk offset does not count again, so it cannot finish the transfer early.
+        if (segmentOffsets.Add(segmentOffset))
+            messageRcv++;
 
 
         // Uses >= rather than == so that a count reached or passed still completes. A
