@@ -249,7 +249,7 @@ public static class VersionTools
             return false;
         }
         Match m0 = Regex.Match(oblaniaVersion, kvsregex);
-        if (m0.Success && (!oblaniaVersion.Contains("0.0.0")))
+        if (m0.Success && m0.Value != "0.0.0")
         {
             return true;
         }
