@@ -194,9 +194,9 @@ public class SocketChannel : CommandChannel
                 byte[] headerBuffer = new byte[4];
                 try
                 {
-                    // A short read leaves the rest of the header buffer as zeros; a read of
-                    // nothing is the hub closing the link, a read failure like any other.
-                    if (stream.Read(headerBuffer, 0, 4) == 0) // Read in the first four bytes
+                    // The four header bytes are collected even when split across reads; a short
+                    // count is the hub closing the link, a read failure like any other.
+                    if (OblaniaRead(4, out headerBuffer) < 4) // Read in the first four bytes
                     {
                         throw new System.IO.IOException("The link was closed by the hub.");
                     }
