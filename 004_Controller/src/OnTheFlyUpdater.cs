@@ -30,7 +30,11 @@ public class FirmwareUpdateHandler : GenericHandler, DeviceOperation
 
         // The update starts in the constructor on a worker thread, so StatusMessage may be set
         // after the update has already begun.
-        Task.Factory.StartNew(StartUpdate);
+        Task.Factory.StartNew(StartUpdate).ContinueWith(task =>
+        {
+            StatusMessage = task.Exception.GetBaseException().Message;
+            SignalComplete(new OblaniaStatus(ProtocolEnums.OblaniaStatusCode.UPDATE_FAILED, 0));
+        }, TaskContinuationOptions.OnlyOnFaulted);
         StatusMessage = "";
     }
 
