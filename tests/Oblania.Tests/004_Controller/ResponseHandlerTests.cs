@@ -46,6 +46,27 @@ namespace Oblania.Tests.Controller
             Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_InvalidCommand, handler.Status.oblaniaStatus);
         }
 
+        // A caller awaiting the request (off the UI thread, so it resumes as the request completes) reads the
+        // device's code, for a typed reply handler of either kind.
+        [Fact]
+        public async Task AFailedSendReachesTheAwaitingCallerWithTheDevicesCode()
+        {
+            foreach (var handler in new Oblania.Controller.Response.GenericHandler[] { new StatusHandler(), new StatusHandler4() })
+            {
+                Task<ProtocolEnums.OblaniaStatusCode> seen = StatusOnCompletion(handler);
+
+                handler.HandleMessageSentStatus(StatusOf(ProtocolEnums.OblaniaStatusCode.kStatus_InvalidCommand));
+
+                Assert.Equal(ProtocolEnums.OblaniaStatusCode.kStatus_InvalidCommand, await seen);
+            }
+        }
+
+        private static async Task<ProtocolEnums.OblaniaStatusCode> StatusOnCompletion(Oblania.Controller.Response.GenericHandler handler)
+        {
+            await handler.Task.ConfigureAwait(false);
+            return handler.Status.oblaniaStatus;
+        }
+
         [Fact]
         public async Task SilentDeviceEndsAsNoReplyAndALateReplyIsIgnored()
         {
