@@ -533,11 +533,12 @@ namespace Oblania.Data.Entities
                         newButton.MasterGroup = new MasterGroup(Location);
                     }
 
-                    // A fresh keypad master group is only created when buttons were added.
-                    // Shrinking or leaving the count unchanged keeps the existing MasterGroup.
+                    // A keypad master group is only created when buttons were added and the
+                    // keypad has none yet; otherwise the existing MasterGroup is kept.
                     try
                     {
-                        MasterGroup = new MasterGroup(Location);
+                        if (MasterGroup == null)
+                            MasterGroup = new MasterGroup(Location);
                     }
                     catch (Exception)
                     {
