@@ -66,6 +66,18 @@ namespace Oblania.Tests.Data
         }
 
         [Fact]
+        public void DiscoveredDevice_KeepsItsStatus_WhenStoredAndLoaded()
+        {
+            IPersistenceService store = new PersistenceService(TestEndpoint);
+            var installation = new Location { Title = "Harbour Office" };
+            var satellite = new Satellite(installation) { SerialNumber = "4234567890" };
+            Assert.Equal(PersistenceStatus.Successful, store.SaveLocationAsync(installation).Result.Status);
+
+            var loaded = new PersistenceService(TestEndpoint).LoadFullLocationAsync(installation.Id).Result.Item;
+            Assert.Equal(Device.DeviceStatus.Discovered, loaded.Satellites.Single(s => s.Id == satellite.Id).Status);
+        }
+
+        [Fact]
         public void FirmwareListAndImages_AreStoredAndLoaded()
         {
             IPersistenceService store = new PersistenceService(TestEndpoint);

@@ -107,6 +107,39 @@ namespace Oblania.Tests.ControlScreens
             });
         }
 
+        // The keypad options dialog (ChangeKeypadOptionsAsync) enlarging a virtual keypad: the keypad keeps its master
+        // group, and the new buttons take its groups.
+        [Fact]
+        public Task More_buttons_on_a_virtual_keypad_keep_its_master_group_and_take_its_groups()
+        {
+            var location = new Location();
+            Group root = location.CreateNewGroup();
+            Group lobby = location.CreateNewGroup();
+            new Grouping(root, lobby);
+            var keypad = new Keypad(location, true, 2);
+            keypad.OrganizationalGroup = lobby;
+            MasterGroup group = keypad.MasterGroup;
+            return Opened(location, keypad, keypad.Buttons.First(), async opened =>
+            {
+                InstallationSyncViewModel main = Oblania.Tests.Screens.ConfirmationDialogTests.MainWindow(SimpleIoc.Default.GetInstance<IMessenger>());
+                try
+                {
+                    var changed = (Task)typeof(ControlKeypadsViewModel).GetMethod("ChangeKeypadOptionsAsync", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(opened.Item1, null);
+                    var options = Oblania.Tests.Screens.ConfirmationDialogTests.Shown<VirtualKeypadOptionsViewModel>(main);
+                    options.NumButtons = 4;
+                    options.OkCommand.Execute(null);
+                    await changed;
+
+                    Assert.Same(group, keypad.MasterGroup);
+                    Assert.Equal(new ContentTarget[] { lobby }, keypad.Buttons.Single(b => b.BtnNum == 3).MasterGroup.Groups.ToArray());
+                }
+                finally
+                {
+                    main.Cleanup();
+                }
+            });
+        }
+
         // The keypad screen as the installation's detail screen shows it (its control screen's keypad tab,
         // GoToKeypadControl, made by the factory over the detail screen's lighting state and connection), the keypad
         // selected with its button (SelectKeypadAsync: the button as the factory makes it, its trigger, its group tree and
