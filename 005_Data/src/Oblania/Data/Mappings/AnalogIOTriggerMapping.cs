@@ -17,9 +17,9 @@ namespace Oblania.Data.Mappings
             // Default("0") applies only to the column default in the database schema.
             Map(x => x.TriggerNumber).Column("trigger_number").Not.Nullable().Default("0");
 
-            // Scene saves and deletes cascade from the trigger. Configuration does not cascade and
-            // must be persisted on its own.
-            References(x => x.Scene).Column("scene_id").Nullable().Cascade.All();
+            // Scene saves cascade from the trigger; deleting it leaves the scene, which other
+            // triggers may share. Configuration does not cascade and must be persisted on its own.
+            References(x => x.Scene).Column("scene_id").Nullable().Cascade.SaveUpdate();
             References(x => x.Configuration).Column("analogioconfiguration_id").Cascade.None();
         }
     }
