@@ -3,7 +3,7 @@ using FluentNHibernate.Mapping;
 
 /// <summary>
 /// Subclass of whatever root LightingGroup's base maps, stored in its own table PRODSRC_CONSUMERS.
-/// Cascade differs per reference: SCRMAIL cascades all operations, TEMPLATE only merge,
+/// Cascade differs per reference: SCRMAIL cascades saves and updates, TEMPLATE only merge,
 /// SCHEDULEDESC none, so saving a group can write DimmingCurve2 rows.
 /// </summary>
 public class MemberSubclassMap :  SubclassMap<LightingGroup>  
@@ -43,7 +43,7 @@ public class MemberSubclassMap :  SubclassMap<LightingGroup>
 			Map(x => x.MODIFIEDBY).Column(@"MODIFIEDBY").Nullable().Length(6);
 
 			// many-to-one SCRMAIL
-		References<DimmingCurve2>(x => x.SCRMAIL).Column(@"SCRMAIL").Nullable().Not.LazyLoad().Cascade.All();
+		References<DimmingCurve2>(x => x.SCRMAIL).Column(@"SCRMAIL").Nullable().Not.LazyLoad().Cascade.SaveUpdate();
 
 			// many-to-one TEMPLATE
 		References<LightSetting>(x => x.TEMPLATE).Column(@"TEMPLATE").Nullable().Not.LazyLoad().Cascade.Merge();
