@@ -862,9 +862,9 @@ namespace Oblania.Data.Entities
         {
             get
             {
-                // This is an ordinal string comparison, not a version comparison. For example,
-                // "10.0" sorts below "3.0".
-                return String.Compare(CurrentDSVersion, "3.0") > 0;
+                // A version that parses is compared part by part as numbers, so "10.0" sorts above
+                // "3.0"; any other text is compared as a string.
+                return Version.TryParse(CurrentDSVersion, out Version saved) ? saved > new Version(3, 0) : String.Compare(CurrentDSVersion, "3.0") > 0;
             }
         }
 
@@ -1433,8 +1433,8 @@ namespace Oblania.Data.Entities
                         if (add)
                         {
                             // The id map keeps the first instance registered for an id. A second
-                            // object with the same Id joins the set, but the map still points to
-                            // the first. Removing either one clears the map entry.
+                            // object with the same Id equals the first, so the set keeps the first
+                            // too. Removing either one clears the map entry.
                             if (!lampsById.TryGetValue(lamp.Id, out existingLamp))
                             {
                                 lampsById.Add(lamp.Id, lamp);
