@@ -28,7 +28,7 @@ namespace Oblania.Data.Entities {
 
     private SceneTypes sceneType;
 
-    private double showInitFadeTime;
+    private double showInitFadeTime = 2;
 
     private int timeTriggerGroupNum;
 
