@@ -873,7 +873,7 @@ namespace Oblania.Data.Services
                         // Read it in
                         try
                         {
-                            obj = JsonConvert.DeserializeObject<T>(decodedJson);
+                            obj = JsonConvert.DeserializeObject<T>(decodedJson, s);
                         }
                         catch (Exception ex)
                         {
@@ -888,7 +888,7 @@ namespace Oblania.Data.Services
                         // Read it in
                         try
                         {
-                            obj = JsonConvert.DeserializeObject<T>(decodedJson);
+                            obj = JsonConvert.DeserializeObject<T>(decodedJson, s);
                         }
                         catch (Exception ex)
                         {
@@ -945,7 +945,7 @@ namespace Oblania.Data.Services
                         // Read it in
                         try
                         {
-                            obj = JsonConvert.DeserializeObject<T>( decodedJson );
+                            obj = JsonConvert.DeserializeObject<T>( decodedJson, s );
                         }
                         catch( Exception )
                         {
@@ -959,7 +959,7 @@ namespace Oblania.Data.Services
                         // Read it in
                         try
                         {
-                            obj = JsonConvert.DeserializeObject<T>( decodedJson );
+                            obj = JsonConvert.DeserializeObject<T>( decodedJson, s );
                         }
                         catch( Exception )
                         {
