@@ -173,5 +173,16 @@ namespace Oblania.Tests.Data
             // The former top-level group is named by a descriptor (descriptors are kept in lower case).
             Assert.Contains("kitchen", kitchen.Descriptors);
         }
+
+        [Fact]
+        public void RunNecessaryMigrations_MovesTheGroupsOfAnInstallationSavedAt19()
+        {
+            var install = new Location { CreatedDSVersion = "1.9", CurrentDSVersion = "1.9" };
+            Group kitchen = install.CreateNewGroup();
+
+            DataMigrationHelper.RunNecessaryMigrations(install);
+
+            Assert.Contains(install.Groups, g => g.Name == "Installation" && g.SubGroups.Contains(kitchen));
+        }
     }
 }
