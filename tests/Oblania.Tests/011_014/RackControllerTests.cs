@@ -20,6 +20,7 @@ namespace Oblania.Tests.Part011_014
             public readonly int Port;
             public string Config = "{\"description\":\"Bench\",\"rackID\":\"R1\",\"pallets\":[{\"palletID\":\"R1:3\",\"gpio\":3,\"inverted\":0},{\"palletID\":\"R1:5\",\"gpio\":5,\"inverted\":0}]}";
             public readonly Dictionary<string, string> States = new Dictionary<string, string>();
+            public int ConfigErrors;
 
             public ControllerOnLoopback()
             {
@@ -44,6 +45,11 @@ namespace Oblania.Tests.Part011_014
                     {
                         string body = new StreamReader(context.Request.InputStream).ReadToEnd();
                         if (pallet == null) Config = body; else States[pallet] = body;
+                    }
+                    else if (pallet == null && ConfigErrors > 0)
+                    {
+                        ConfigErrors--;
+                        context.Response.StatusCode = 500;
                     }
                     else
                     {
@@ -78,6 +84,24 @@ namespace Oblania.Tests.Part011_014
                 rack.AddPallets("R1");
                 Assert.Equal(17, rack.PalletIds.Length);
                 Assert.Equal("R1:7", rack.PalletIds[2]);
+            }
+            finally
+            {
+                controller.Listener.Close();
+            }
+        }
+
+        // A controller that answers its first configuration request with an error (still starting up) is asked again.
+        [Fact]
+        public void TheConfigurationIsFetchedAgainAfterTheControllerAnswersWithAnError()
+        {
+            var controller = new ControllerOnLoopback { ConfigErrors = 1 };
+            try
+            {
+                var rack = new RackController("Bench rack", "127.0.0.1:" + controller.Port);
+                Assert.False(rack.GetPalletState("R1:3"));
+                Assert.Equal("R1", rack.RackId);
+                Assert.Equal(0, controller.ConfigErrors);
             }
             finally
             {
