@@ -45,6 +45,26 @@ namespace Oblania.Tests.ControlScreens
             });
         }
 
+        // A content previewed for a group (the colour director's SetGroupPosition) goes to that group, not to the
+        // current one.
+        [Fact]
+        public Task Content_previewed_for_a_group_is_sent_to_that_group_not_the_current_one()
+        {
+            return HubLinks.WithHub(async (location, network, connection, standIn) =>
+            {
+                var lamp = new Lamp(location) { LampType = LampType.Bulb, LongAddress = 0x0102030405060708UL, LogicalAddress = 9, Network = network, IsProvisioned = true };
+                lamp.AddEmitter(new Emitter(location));
+                Group target = new Group(location) { LogicalAddress = 12 };
+                target.AddEmitters(lamp.Emitters);
+                var lighting = new LightingViewModel(location, connection, null, null, new Messenger(), null);
+                lighting.SetCurrentGroup(new Group(location) { LogicalAddress = 13 });
+
+                lighting.SetGroupPosition(target, new LightContent { XValue = 0.45, YValue = 0.41, Intensity = 60, ContentType = LightContent.ContentTypes.Scene }, 0);
+
+                Assert.True(await ControlScreensLampTests.Eventually(() => standIn.Received.Any(r => r.Key == "kOpcodeType_ControlSetLampState")));
+            });
+        }
+
         // A colour outside the standard picker's triangle is clamped into it, on the content itself, unless the
         // location's white point allows the expanded gamut (LocationRules.ndpsgpfvdh).
         [Fact]
