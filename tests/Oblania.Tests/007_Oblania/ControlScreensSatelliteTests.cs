@@ -40,10 +40,10 @@ namespace Oblania.Tests.ControlScreens
 
                 setup.HighTrim = 70;
                 Assert.Equal(70u, dimmer.HighTrim);
-                // A high trim under the low trim is raised to just above it on screen; the dimmer keeps its last value.
+                // A high trim under the low trim is raised to just above it, on screen and on the dimmer.
                 setup.HighTrim = 5;
                 Assert.Equal(11u, setup.HighTrim);
-                Assert.Equal(70u, dimmer.HighTrim);
+                Assert.Equal(11u, dimmer.HighTrim);
                 // Loading sent nothing: the stand-in holds the two trims' master levels alone.
                 Assert.True(await ControlScreensLampTests.Eventually(() => MasterLevels(standIn).Length >= 2));
                 Assert.Equal(new[] { 45874, 7208 }, MasterLevels(standIn));
