@@ -79,6 +79,29 @@ namespace Oblania.Tests.ControlScreens
             }
         }
 
+        // An export whose line limit leaves no room past a file's header and end lines (the telnet format's two) still
+        // ends: each file takes one command, here the installation group's six.
+        [Fact]
+        public async Task A_telnet_export_limited_to_its_header_and_end_lines_writes_one_command_a_file()
+        {
+            var location = new Location { Title = "Shop" };
+            location.CreateNewGroup();
+            SetupTelnetViewModel telnet = await new ViewModelFactory(null, null, new Messenger(), null, null, null, new PersistenceService(Oblania.Data.Endpoint.Test))
+                .CreateSetupTelnetAsync(new InstallationConnection(new ControllerSession()), location);
+            telnet.CurrentExportFormat = "Telnet";
+            telnet.ExportFileMaxLines = "2";
+            var folder = Path.Combine(Path.GetTempPath(), "telnet-export-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                Assert.Equal(6, (await Export(telnet, Path.Combine(folder, "Shop_Telnet.csv"), 6)).Count);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
         // The screen lists the installation's devices with third-party IO (its setups' devices): a provisioned one from
         // the start, a device added gets its row (one without third-party IO none), and a device removed leaves the list.
         [Fact]
