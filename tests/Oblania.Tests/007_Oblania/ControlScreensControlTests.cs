@@ -210,6 +210,30 @@ namespace Oblania.Tests.ControlScreens
             });
         }
 
+        // Add on the assignments page's loops tab: the new loops trigger has no interval yet, and stepping its offset up
+        // or down leaves the offset unset until an interval is chosen.
+        [Fact]
+        public Task The_offset_of_a_loops_trigger_added_without_an_interval_steps_to_none()
+        {
+            var location = new Location { TimeZone = "America/Chicago" };
+            var show = new TimeTriggerEntry(location) { TimeTriggerEnableMode = TimeTriggerEnableMode.RUN_ALWAYS };
+            return Opened(location, async control =>
+            {
+                TimeTriggerAssignmentsViewModel page = Assert.IsType<TimeTriggerAssignmentsViewModel>((await Shows(control, location)).CurrentControlViewModel);
+                page.SelectedTriggerEntry = show;
+                page.SwitchToLoopsCommand.Execute(null);
+                page.AddAssignmentCommand.Execute(null);
+                Assert.True(SpinWait.SpinUntil(() => page.SelectedAssignment != null, 30000));
+                var loops = Assert.IsType<LoopsAssignmentViewModel>(page.SelectedAssignment);
+
+                loops.CycleOffsetUp.Execute(null);
+                loops.CycleOffsetDown.Execute(null);
+
+                Assert.Null(loops.SelectedOffset);
+                Assert.Null(loops.SelectedLoopTime);
+            });
+        }
+
         [Fact]
         public void The_options_list_the_physical_unlinked_or_primary_keypads_with_a_door_button_and_keep_the_clamps()
         {
