@@ -132,7 +132,7 @@ using LampKind = Oblania.Data.Entities.LampType;
             // other value means do not restore.
             lamp.RestoreState = (SelectedOption as RestoreStateOption).RestoreStateValue == 1;
           }
-          else if (lamp.LampType == LampKind.SatellitePowerPort)
+          else if (lamp.LampType == LampKind.SatellitePowerPort && lamp.Satellite != null)
           {
             // If setting G2 state by child, we need to change all G2's on the satellite at the same time
             foreach (var l in lamp.Satellite.ProvisionedLamps)
