@@ -53,7 +53,7 @@ public class ItemClassMap :  ClassMap<Emitter>
 			Map(x => x.MODIFIEDBY).Column(@"MODIFIEDBY").Nullable().Length(6);
 
 			// many-to-one SCRMAIL
-		References<DimmingCurve2>(x => x.SCRMAIL).Column(@"SCRMAIL").Nullable().Not.LazyLoad().Cascade.All();
+		References<DimmingCurve2>(x => x.SCRMAIL).Column(@"SCRMAIL").Nullable().Not.LazyLoad().Cascade.SaveUpdate();
 
 			// many-to-one TEMPLATE
 		References<LightSetting>(x => x.TEMPLATE).Column(@"TEMPLATE").Nullable().Not.LazyLoad().Cascade.Merge();
