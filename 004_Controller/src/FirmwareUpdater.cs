@@ -407,11 +407,11 @@ public partial class FirmwareUpdater : GenericHandler
                     Log( "BeginFirmwareFileTransferPage succeeded for page " + currPage.bqnbmallax );
                     break;
                 }
-                else if ( beginPageStatus.Status7 == SetupStatusHandler.STATUS_CODE.UNEXPECTED_PAGE )
+                else if ( beginPageStatus.Status7 == SetupStatusHandler.STATUS_CODE.UNEXPECTED_PAGE && iPage > 0 )
                 {
                     // UNEXPECTED_PAGE makes the loop step back one page and retry its begin. The
                     // outer loop's index moves too, so pages are then sent again in order from
-                    // there.
+                    // there. At page 0 there is no earlier page, so the transfer fails.
                     currPage = fileInfo.mxmdgwlmsr[--iPage];
                     continue;
                 }
