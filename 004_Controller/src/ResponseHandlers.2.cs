@@ -10,6 +10,8 @@ using System.Xml;
 #region response handler for multi-part, compressed XML response
 public class MultiPartXmlResponseHandler : GenericMultiPartResponseHandler
 {
+	private readonly HashSet<int> _partOffsets = new HashSet<int>();
+
 	public MultiPartXmlResponseHandler()
 	{
 		_partsReceivedCount = 0;
@@ -49,7 +51,9 @@ public class MultiPartXmlResponseHandler : GenericMultiPartResponseHandler
 		{
 			_objectModelCompressed[i] = response.Buffer[runningTotal++];
 		}
-		_partsReceivedCount++;
+		// A repeated part offset does not count again, so it cannot finish the response early.
+		if (_partOffsets.Add(response.Offset))
+			_partsReceivedCount++;
 
 		// we have received all the message parts
 		if (_partsReceivedCount >= response.NumberOfChunks)
