@@ -862,10 +862,17 @@ namespace Oblania.Data.Entities
         {
             get
             {
-                // A version that parses is compared part by part as numbers, so "10.0" sorts above
-                // "3.0"; any other text is compared as a string.
-                return Version.TryParse(CurrentDSVersion, out Version saved) ? saved > new Version(3, 0) : String.Compare(CurrentDSVersion, "3.0") > 0;
+                return CompareVersions(CurrentDSVersion, "3.0") > 0;
             }
+        }
+
+        /// <summary>
+        /// A version that parses is compared part by part as numbers, so "10.0" sorts after "3.0"; a null or any
+        /// other text is compared as a string.
+        /// </summary>
+        internal static int CompareVersions(string a, string b)
+        {
+            return Version.TryParse(a, out Version left) && Version.TryParse(b, out Version right) ? left.CompareTo(right) : String.Compare(a, b);
         }
 
         public Location()

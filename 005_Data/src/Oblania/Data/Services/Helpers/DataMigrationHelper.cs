@@ -16,18 +16,11 @@ namespace Oblania.Data.Services.Helpers
 
     public static class DataMigrationHelper
     {
-        // A version that parses is compared part by part as numbers, so "10.0" sorts after "3.0";
-        // a null or any other text is compared as a string.
-        private static int CompareVersions(string a, string b)
-        {
-            return System.Version.TryParse(a, out System.Version left) && System.Version.TryParse(b, out System.Version right) ? left.CompareTo(right) : string.Compare(a, b);
-        }
-
         public static void RunNecessaryMigrations(Location install)
         {
-            // Versions are compared as numbers (CompareVersions). A null version sorts before any
-            // string, so an install with no recorded versions takes the 2.0 migration.
-            if (CompareVersions(install.CreatedDSVersion, "2.0") < 0 && CompareVersions(install.CurrentDSVersion, "2.0") < 0)
+            // Versions are compared as numbers (Location.CompareVersions). A null version sorts
+            // before any string, so an install with no recorded versions takes the 2.0 migration.
+            if (Location.CompareVersions(install.CreatedDSVersion, "2.0") < 0 && Location.CompareVersions(install.CurrentDSVersion, "2.0") < 0)
             {
                 MigrateTo2_0(install);
             }
@@ -40,7 +33,7 @@ namespace Oblania.Data.Services.Helpers
 
             // The 3.0 check reads CurrentDSVersion after the 2.0 step may already have set it to
             // "2.0". This lets one call upgrade a pre-2.0 install all the way through to 3.0.
-            if (CompareVersions(install.CreatedDSVersion, "3.0") < 0 && CompareVersions(install.CurrentDSVersion, "3.0") < 0)
+            if (Location.CompareVersions(install.CreatedDSVersion, "3.0") < 0 && Location.CompareVersions(install.CurrentDSVersion, "3.0") < 0)
             {
                 MigrateTo3_0(install);
             }
@@ -56,7 +49,7 @@ namespace Oblania.Data.Services.Helpers
         {
             // 1.9 to 2.0 move all of the top level content targets to sub groups of 
             //   under a master group.
-            if (CompareVersions(install.CurrentDSVersion, "1.9") <= 0)
+            if (Location.CompareVersions(install.CurrentDSVersion, "1.9") <= 0)
             {
                 // the original surface add them to a master group
                 HashSet<Group> originalTopGroups = new HashSet<Group>(install.Groups);
