@@ -237,22 +237,20 @@ namespace Oblania.MockUp.Modules.Common
 
         public void SetSceneStateRecursive(SceneStateWrapper argSceneState)
         {
-            var oldSceneState = SceneState;
             // The old state is deleted only when it is non-null and differs from the new one.
             // Passing the same wrapper leaves it intact.
             if (SceneState != argSceneState && SceneState != null)
             {
                 SceneState.ToSceneState().Delete();
                 _messenger.Send(new MessageDefinitions.SceneStateWrapperOriginReplyMessage() { Wrapper = SceneState, Origin = SceneState.Scene, Tag = this });
+                // Descendants sharing the deleted wrapper must not delete it again.
+                foreach (var same in GetDescendants().OfType<SceneStateTreeItem>().Where(x => x.SceneState == SceneState))
+                    same.privateSceneState = argSceneState;
             }
 
             SceneState = argSceneState;
             // The whole subtree ends up sharing one wrapper, so every level is marked as linked.
             IsBrokenLink = false;
-
-            // Descendants sharing the wrapper handled at this level must not delete it again.
-            foreach (var same in GetDescendants().OfType<SceneStateTreeItem>().Where(x => x.SceneState == oldSceneState))
-                same.privateSceneState = argSceneState;
 
             foreach (var child in Children.Select(x => x as SceneStateTreeItem))
             {
