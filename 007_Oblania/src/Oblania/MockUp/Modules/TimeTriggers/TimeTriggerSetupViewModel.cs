@@ -42,8 +42,8 @@ namespace Oblania.MockUp.Modules.TimeTriggers
         {
             get
             {
-                // The view model counts as modal from ShowSetupAsync until OnSettingsClosed clears
-                // the completion source.
+                // The view model counts as modal from ShowSetupAsync until OnSettingsClosed or
+                // CancelEvent clears the completion source.
                 return (_resultTaskSource != null);
             }
         }
@@ -173,8 +173,13 @@ namespace Oblania.MockUp.Modules.TimeTriggers
         }
         private void CancelEvent()
         {
-            // Cancelling sends a FlagMessage and raises Cancelled, but it does not complete the
-            // task from ShowSetupAsync.
+            // Cancelling completes the task from ShowSetupAsync with Cancelled, sends a
+            // FlagMessage and raises Cancelled.
+            if (_resultTaskSource != null)
+            {
+                _resultTaskSource.TrySetResult(ConfirmationResult.Cancelled);
+                _resultTaskSource = null;
+            }
             _messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
             if (_onCancellation != null)
                 _onCancellation();
