@@ -974,13 +974,14 @@ namespace Oblania.MockUp.UI
 			}
 			// Ordering matters here: the message and event go out first, then the dependent flags
 			// are recalculated. RaisePropertyChanged(null) then refreshes every binding at once.
-			// UpdateThirdPartyAttributes is not called here.
+			// UpdateThirdPartyAttributes runs before the preview support is determined.
 			set
 			{
 				target = value;
 				OnTargetChanged();
 				OnSceneStateDataNeedsSave();
 				DetermineDimmingCurveSelected();
+				UpdateThirdPartyAttributes();
 				DetermineDMXPreviewSupport();
 				RaisePropertyChanged(null);
 			}
@@ -1392,15 +1393,15 @@ namespace Oblania.MockUp.UI
 			// setGroup assigns the backing field directly. Because the Target setter is bypassed,
 			// no target-changed message, save request or preview recalculation occurs.
 			setGroup((ssw.Target as Oblania.Data.Entities.Group));
+			UpdateThirdPartyAttributes();
 			ContactClosureState = ssw.ContactClosureState;
 			DimmerFadeTime = ssw.DimmerFadeTime;
 			DimmerPercent = ssw.DimmerPercent;
 			AnalogVoltagePercent = ssw.AnalogVoltagePercent;
 			AnalogOutFadeTime = ssw.AnalogOutFadeTime;
-			// These go through the UI-scaled properties. They are copied while both sides' Max
-			// values are those of the previous target, because UpdateThirdPartyAttributes runs
-			// only at the end. Copying between 8-bit and 16-bit scales can therefore change a
-			// stored value.
+			// These go through the UI-scaled properties. They are copied after this side's Max
+			// values have been recalculated for the copied target, so both sides use the same
+			// 8-bit or 16-bit scale.
 			DMXRValue = ssw.DMXRValue;
 			DMXGValue = ssw.DMXGValue;
 			DMXBValue = ssw.DMXBValue;
