@@ -550,7 +550,7 @@ public class MessageThrottle
 		}
 		else
 		{
-			if (Environment.TickCount + _mLastTick > TimeToWaitInMilliseconds)
+			if (unchecked(Environment.TickCount - _mLastTick) > TimeToWaitInMilliseconds)
 			{
 				_mLastTick = Environment.TickCount;
 				return true;
