@@ -23,12 +23,12 @@ public class RegexInputBehavior : Behavior<TextBox>
     public static readonly DependencyProperty MaxLengthProperty = DependencyProperty.Register(nameof(MaxLength),
                                                                                               typeof(int),
                                                                                               typeof(RegexInputBehavior),
-                                                                                              new FrameworkPropertyMetadata(Int32.MinValue));
+                                                                                              new FrameworkPropertyMetadata(0));
 
     public static readonly DependencyProperty MaxValueProperty = DependencyProperty.Register(nameof(MaxValue),
                                                                                              typeof(int),
                                                                                              typeof(RegexInputBehavior),
-                                                                                             new FrameworkPropertyMetadata(Int32.MinValue));
+                                                                                             new FrameworkPropertyMetadata(0));
 
 
 
@@ -183,19 +183,29 @@ public class RegexInputBehavior : Behavior<TextBox>
     {
         int selectedTextLength = AssociatedObject.SelectedText.Length;
         int caretIndex = AssociatedObject.CaretIndex;
-        // Empty text becomes "0" so the joined string still parses. For example, "" plus "5" gives
-        // "05", which is 5.
-        string textBoxContent = AssociatedObject.Text == String.Empty ? "0" : AssociatedObject.Text;
+        // An empty result counts as 0. For example, "" plus "5" gives "5", which is 5.
+        string textBoxContent = AssociatedObject.Text;
 
         // If the selected Text is only Part of our content we have to remove it
         if (selectedTextLength > 0 || isPasting)
         {
             textBoxContent = textBoxContent.Remove(caretIndex, selectedTextLength);
-            // The new text is appended to the remaining content and parsed. For example, "12" plus
+            // The new text is inserted at the caret and parsed. For example, "12" with caret 2 plus
             // "3" gives 123.
-            return System.Convert.ToInt16(textBoxContent + text);
+            return ParseValue(textBoxContent.Insert(caretIndex, text));
         }
 
-        return System.Convert.ToInt16(textBoxContent + text);
+        return ParseValue(textBoxContent.Insert(caretIndex, text));
+    }
+
+    /// <summary>
+    /// Text that is not a whole number in the int range counts as the largest value.
+    /// </summary>
+    private static int ParseValue(string value)
+    {
+        int result;
+        if (value.Length == 0)
+            return 0;
+        return Int32.TryParse(value, out result) ? result : Int32.MaxValue;
     }
 }
