@@ -1010,10 +1010,9 @@ public abstract partial class SceneEditorViewModel : ViewModelBase
                 }
                 else if (parent != null && SelectedSceneState != parent.SceneState)
                 {
-                    // This branch reads SelectedSceneState.IsEnabled even though
                     // SelectedSceneState may be null when it was the trigger for making a new
-                    // state.
-                    wrapper.IsEnabled = SelectedSceneState.IsEnabled;
+                    // state; the parent item's enabled flag is used then.
+                    wrapper.IsEnabled = SelectedSceneState != null ? SelectedSceneState.IsEnabled : parent.Enabled;
                 }
                 else
                 {
