@@ -144,7 +144,8 @@ public partial class SceneEditorViewModel2 : SceneEditorViewModel, IViewModel
         // their lists.
         if (!this.Equals(obj.Tag))
         {
-            AvailableScenes.Remove(obj.Scene);
+            allScenes.Remove(obj.Scene);
+            RaisePropertyChanged(() => AvailableScenes);
         }
         RaisePropertyChanged(() => HomeTreeViewModel);
     }
@@ -155,9 +156,10 @@ public partial class SceneEditorViewModel2 : SceneEditorViewModel, IViewModel
         {
             // The containment check keeps duplicates out when several editors announce the same
             // scene.
-            if (!AvailableScenes.Contains(obj.Scene))
+            if (!allScenes.Contains(obj.Scene))
             {
-                AvailableScenes.Add(obj.Scene);
+                allScenes.Add(obj.Scene);
+                RaisePropertyChanged(() => AvailableScenes);
             }
         }
     }
@@ -486,7 +488,8 @@ public partial class SceneEditorViewModel2 : SceneEditorViewModel, IViewModel
 
         // This adds the scene to the list the combo box shows. On the next page the user sees it
         // as an existing scene.
-        AvailableScenes.Add(newScene);
+        allScenes.Add(newScene);
+        RaisePropertyChanged(() => AvailableScenes);
 
         SetScene(newSceneWrapper);
         LayoutIndex = 1;
