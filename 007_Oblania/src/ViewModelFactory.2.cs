@@ -48,7 +48,7 @@ public partial class ViewModelFactory : IDialogService2
 
                 // Resolve what the next channel should be.
                 ushort fixtureChannel = 0;
-                if ((adevice.Channels.Count > 0) && adevice.Channels[0] > 0)
+                if (adevice.Channels.Count > 0)
                     fixtureChannel = adevice.Channels.Last();
                 if (fixtureChannel > 0 || adevice.Channels.Count > 1 && fixtureChannel == 0)
                     ++fixtureChannel;
@@ -88,7 +88,7 @@ public partial class ViewModelFactory : IDialogService2
         {
             // Resolve what the next channel should be.
             ushort fixtureChannel = 0;
-            if ((adevice.Channels.Count > 0) && adevice.Channels[0] > 0)
+            if (adevice.Channels.Count > 0)
                 fixtureChannel = adevice.Channels.Last();
             if (fixtureChannel > 0 || adevice.Channels.Count > 1 && fixtureChannel == 0)
                 ++fixtureChannel;
@@ -114,7 +114,7 @@ public partial class ViewModelFactory : IDialogService2
         {
             // Resolve what the next channel should be.
             ushort fixtureChannel = 0;
-            if ((adevice.Channels.Count > 0) && adevice.Channels[0] > 0)
+            if (adevice.Channels.Count > 0)
                 fixtureChannel = adevice.Channels.Last();
             if (fixtureChannel > 0 || adevice.Channels.Count > 1 && fixtureChannel == 0)
                 ++fixtureChannel;
@@ -141,7 +141,7 @@ public partial class ViewModelFactory : IDialogService2
         {
             // Resolve what the next channel should be.
             ushort fixtureChannel = 0;
-            if ((adevice.Channels.Count > 0) && adevice.Channels[0] > 0)
+            if (adevice.Channels.Count > 0)
                 fixtureChannel = adevice.Channels.Last();
             if (fixtureChannel > 0 || adevice.Channels.Count > 1 && fixtureChannel == 0)
                 ++fixtureChannel;
@@ -171,7 +171,7 @@ public partial class ViewModelFactory : IDialogService2
         {
             // Resolve what the next channel should be.
             ushort fixtureChannel = 0;
-            if ((adevice.Channels.Count > 0) && adevice.Channels[0] > 0)
+            if (adevice.Channels.Count > 0)
                 fixtureChannel = adevice.Channels.Last();
             if (fixtureChannel > 0 || adevice.Channels.Count > 1 && fixtureChannel == 0)
                 ++fixtureChannel;
@@ -199,7 +199,7 @@ public partial class ViewModelFactory : IDialogService2
         {
             // Resolve what the next channel should be.
             ushort fixtureChannel = 0;
-            if ((adevice.Channels.Count > 0) && adevice.Channels[0] > 0)
+            if (adevice.Channels.Count > 0)
                 fixtureChannel = adevice.Channels.Last();
             if (fixtureChannel > 0 || adevice.Channels.Count > 1 && fixtureChannel == 0)
                 ++fixtureChannel;
@@ -234,7 +234,7 @@ public partial class ViewModelFactory : IDialogService2
                 // for it; it uses the universal controller's key and a 30 second limit.
                 if (!AppConfigPersistenceManager.Instance.SimulatedMode && lookForNewDevices)
                 {
-                    await Find(FindRequestType.CloudHostedFind, 30, UniversalController.GetKey()).ConfigureAwait(false);
+                    await Find(FindRequestType.CloudHostedFind, 30, UniversalController.GetKey());
                 }
 
                 // The sound is played outside simulated mode, or inside it whenever
@@ -303,7 +303,7 @@ public partial class ViewModelFactory : IDialogService2
                 newDevConfig.RoundTrip();
                 // The tree item is looked up again after the add. It is not taken from the call,
                 // so retval is whatever FindChild now returns for this module.
-                aLocation.Configuration.SatelliteCloudTreeItem.AddChildAsync(adevice, newDevConfig);
+                await aLocation.Configuration.SatelliteCloudTreeItem.AddChildAsync(adevice, newDevConfig);
                 retval = aLocation.Configuration.SatelliteCloudTreeItem.FindChild(adevice);
                 // This switch must come after the tree item exists. Each hardware entry shares the
                 // analog I/O channel count object and carries the module's client key.
