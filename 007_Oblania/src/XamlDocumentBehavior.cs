@@ -27,7 +27,7 @@ public class XamlDocumentBehavior : DependencyObject
                     string xaml = GetDocumentXaml(richTextBox);
                     // The whole document is rebuilt on every change, so the string must parse to a
                     // FlowDocument root or this cast throws.
-                    richTextBox.Document = (FlowDocument)XamlReader.Parse(xaml);
+                    richTextBox.Document = string.IsNullOrEmpty(xaml) ? new FlowDocument() : (FlowDocument)XamlReader.Parse(xaml);
                 }
             }
         );
