@@ -254,7 +254,7 @@ public static partial class AnalogCommandBuilder
         {
             foreach (var channelNumber in config.GetListOfPortNums())
             {
-                channelType = GetOutputChannelInterface(config, channelNumber);
+                channelType = GetInputChannelInterface(config, channelNumber);
                 direction = GetIODirection(config);
                 channel = GetChannelNum(channelNumber);
                 channelModes.Add(new OblaniaAddress(channel, direction, channelType));
