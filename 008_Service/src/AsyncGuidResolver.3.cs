@@ -83,7 +83,7 @@ public partial class AsyncGuidResolver : IStateTracker {
 				// recorded against its item and the loop carries on.
 				await Task.Run(async () => await ApplyResultAsync(pending.Result));
 			} catch ( ItemProcessingException e ) {
-				var failedItem = pending.Result.Item;
+				var failedItem = pending.Result.Target;
 				errorList.Add(new DeviceErrorResult<Device>((Device)failedItem, e.Fault.Message, "", "", "", ""));
 			}
 		}
