@@ -77,6 +77,8 @@ public partial class AsyncGuidResolver : IStateTracker
             gateway = IPAddress.Parse (item.GatewayAddress);
         }
         await config.SetLockAsync (item, true, false);
+        try
+        {
         var session = config.OpenSession (item, AccessModes.Direct);
 
         var header = new MessageHeader (DeviceProtocolHelpers.ToDeviceKey (item), 0, 0, MessageInterfaceKind.OBLANIA_MESSAGE_INTERFACE.TP_THREE_WIRE);
@@ -99,8 +101,11 @@ public partial class AsyncGuidResolver : IStateTracker
                 throw new DeviceOperationException (new ProtocolError<Device> (item, ResourceStrings.Get (32215) + clearResponse.Status.oblaniaStatus.ToString ()));
             }
         }
-
+        }
+        finally
+        {
         await config.SetLockAsync (item, false, false);
+        }
     }
 
     /// <summary>
@@ -176,6 +181,10 @@ public partial class AsyncGuidResolver : IStateTracker
                 var pendingCall = session.SendCommand (header, 0x27, new[] { Convert.ToByte (item.ActiveScene) });
 
                 await pendingCall.WaitAsync ();
+                if (pendingCall.Status.oblaniaStatus != LampProtocol.OblaniaStatusCode.KS_SUCCESS)
+                {
+                    throw new DeviceOperationException (new ProtocolError<Device> (item, pendingCall.Status.oblaniaStatus.ToString ()));
+                }
             }
         }
         catch (Exception ex)
