@@ -131,7 +131,7 @@ public partial class AsyncGuidResolver : IStateTracker {
 
                     // Sharing, lock, alias and owner settings are applied only to a newly created
                     // batch. A reused batch keeps its own values.
-                    batch = config.Batches.FirstOrDefault(exclusion.IsUnmatchedEntry);
+                    batch = config.Batches.FirstOrDefault(b => !exclusion.IsUnmatchedEntry(b));
                     if (batch == null) {
                         batch = await config.CreateBatchAsync(batchName, scope.Key, (ushort)exclusion.ExpectedId);
                         batch.IsShared = filter.Options.Dependency.Mode == Dependency.ShareMode.Shared;
