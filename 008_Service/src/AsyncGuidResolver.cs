@@ -45,32 +45,32 @@ public partial class AsyncGuidResolver : IStateTracker
     {
         var newTask = await config.CreateAndConnectPipAsync(deviceId, connection, disconnects);
 
-        // WhenAny over one task yields that same task once it finishes, so this returns its set; a
-        // fault surfaces here wrapped in an AggregateException, not as the original exception.
-        return Task.WhenAny(newTask).Result.Result;
+        // Awaiting the inner task returns its set once it finishes; a fault surfaces as the
+        // original exception.
+        return await newTask;
     }
 
     internal async Task<ISet<Guid>> ResolveChildrenAsync(DeviceItem deviceId)
     {
         var removedPipTask = await config.RemovePipAsync(deviceId);
 
-        return Task.WhenAny(removedPipTask).Result.Result;
+        return await removedPipTask;
     }
 
     internal async Task<ISet<Guid>> ResolveParentsAsync(DeviceItem deviceId)
     {
         var swapPipTask = await config.SwapPipLayers(deviceId);
 
-        return Task.WhenAny(swapPipTask).Result.Result;
+        return await swapPipTask;
     }
 
     public async Task SetPaused(DeviceItem deviceId, bool rebindRequired)
     {
         var configModeTask = await config.SetConfigModeAsync(deviceId);
 
-        // Awaiting WhenAny over a single task waits for it to finish but never rethrows its
-        // exception, so a failed switch into configuration mode is not reported to the caller.
-        await Task.WhenAny(configModeTask);
+        // Awaiting the task waits for it to finish and rethrows its exception, so a failed switch
+        // into configuration mode is reported to the caller.
+        await configModeTask;
     }
 
     public async Task SetActive(DeviceItem deviceId, bool forceChange = true)
@@ -107,8 +107,8 @@ public partial class AsyncGuidResolver : IStateTracker
     private async Task DeleteAsync(DeviceItem deviceId)
     {
         var factoryTask = config.ResetToFactoryDefaultsAsync(deviceId);
-        // As above, a failed factory reset completes this method normally.
-        await Task.WhenAny(factoryTask);
+        // A failed factory reset is rethrown to the caller.
+        await factoryTask;
     }
 
     private ConfigRecord FirstRuleItem(DeviceItem item)
