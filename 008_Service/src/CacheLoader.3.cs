@@ -60,7 +60,7 @@ internal partial class CacheLoader : IPublisherService
             DeviceResult<Device> currentError = null;
             DeviceConnection handle = module[device];
             // Keypads are addressed through the direct connection rather than the managed one.
-            if (device.DeviceType == Oblania.Controller.Controller.DeviceTypes.Keypad)
+            if (device.DeviceType == Oblania.Controller.Controller.DeviceTypes.Keypad && module is DeviceRegistry)
                 handle = (module as DeviceRegistry).Find(device, AccessModes.Direct);
 
             // Up to three attempts; each sends the removal state with fixed defaults: white point,
