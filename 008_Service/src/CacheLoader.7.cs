@@ -61,7 +61,7 @@ internal partial class CacheLoader : IPublisherService
 
   await clientContext.Repository.SaveAsync(container);
 
-  if (container.Children.Any()) {
+  if (container.Children != null && container.Children.Any()) {
    await ApplyDeviceAttributesAsync(container, entries);
   }
 
@@ -100,14 +100,15 @@ internal partial class CacheLoader : IPublisherService
 
   foreach (ChildDeviceReference reference in result.References) {
    ChildDevice child;
-   // expectedId advances only when a child is built, so new children get indexes 0, 1, 2 in report
+   // expectedId advances once per reference, so children get indexes 0, 1, 2 in report
    // order.
    child = container.Children.Where(item => item.Index == expectedId).FirstOrDefault();
    if (child == null) {
-    child = DeviceProtocolHelpers.CreateChildDeviceFromReference(reference, expectedId++);
+    child = DeviceProtocolHelpers.CreateChildDeviceFromReference(reference, expectedId);
     child.State = Device.DeviceState.Added;
     AddressValidator.Register(container.Address, child);
    }
+   expectedId++;
 
    child.Parent = container;
    // Runs for existing and new children alike; the change notification fires once per reference.
