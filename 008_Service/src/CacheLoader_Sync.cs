@@ -40,7 +40,7 @@ internal partial class CacheLoader : IPublisherService
 
         // A project with an empty stamp reports Synced before the hub is checked, so a project
         // that never stored a stamp is never flagged.
-        if (context.SyncTimestamp == "")
+        if (string.IsNullOrEmpty (context.SyncTimestamp))
         {
             result.Status = SyncConfirmation.SyncConfirmationStatus.Synced;
 
