@@ -236,13 +236,13 @@ public partial class CloudController : ISatelliteService
         }
 
         Network network = location.ActiveNetwork;
-        (Transport as LightingScope).ParentNetwork = network;
         if (network == null)
         {
             // A location without an active network gets a fresh one built from its security flag
             // and the given timeout.
             network = new Network(location, location.IsSecureInstallation, networkTimeout);
         }
+        (Transport as LightingScope).ParentNetwork = network;
         Device usbDevice = null;
         // The station's long address and firmware version are read before any device record is
         // touched. If either read fails, a ProvisioningException is thrown and the location is
@@ -278,7 +278,7 @@ public partial class CloudController : ISatelliteService
         Transport[network].fvsyrjowsm(frame);
         // The default channel is left alone while a debugger is attached, unless ignoreDebugger is
         // set.
-        if (!Debugger.IsAttached && !ignoreDebugger)
+        if (!Debugger.IsAttached || ignoreDebugger)
         {
             await SetDefaultChannel();
         }
