@@ -755,7 +755,7 @@ public partial class CloudHub : IDeviceRegistry, IEnumerable<DeviceController>, 
         get
         {
             return Entries
-                .Where(e => !e.Value.LocalController.IsConnected && e.Key.Network != null)
+                .Where(e => e.Value.LocalController.IsConnected && e.Key.Network != null)
                 .Select(e => e.Key.Network);
         }
     }
