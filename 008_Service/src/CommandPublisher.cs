@@ -230,13 +230,17 @@ public class CommandPublisher
                         {
                             dmxCmdRange.MergedSinceLastWait = true;
                         }
-                        // Any returned result means the send finished in one step, so every
-                        // remaining command is marked consumed. An empty result means the window
+                        // Any returned result means the send finished in one step, so the
+                        // packet's commands are marked consumed. An empty result means the window
                         // stays open for a complete call on a later pass.
                         if (pendingResults.Any())
                         {
+                            dmxCmdRange.ArrayIndex += dmxCmdRange.Count;
                             dmxCmdRange.Count = 0;
-                            dmxCmdRange.ArrayIndex = cmdsToPublish.Count();
+                            if (dmxCmdRange.ArrayIndex < cmdsToPublish.Count())
+                            {
+                                moreCmdsToPublish = true;
+                            }
                         }
                         else
                         {
