@@ -248,9 +248,9 @@ public class ConnectivityAnalyzer
         foreach (NeighborDevice node in activeControllers) {
             if(node.IsHost == false && node.ReadFailed == false) {
 
-                // Sets Connectivity, while the backbone loop below lowers RequestedConnectivity,
-                // which is the value GetConnectivity returns.
-                node.Connectivity = NetworkConnectivity.likely;
+                // Resets RequestedConnectivity, which the backbone loop below lowers and which is
+                // the value GetConnectivity returns.
+                node.RequestedConnectivity = NetworkConnectivity.likely;
 
                 foreach (NeighborDevice spanNode in backboneControllers) {
                     if ((spanNode.IsHost == false) && (false == node.AddressText.Equals(spanNode.AddressText)))
@@ -279,9 +279,10 @@ public class ConnectivityAnalyzer
             int orphanCount = 0;
             foreach (NeighborDevice Node in activeControllers) {
 
-                // Any node with a Properties entry for this backbone node is counted, whether that
-                // entry is a route endpoint or an unreachable marker.
-                if (Node.Properties.ContainsKey(backboneSpanNode.Address.ToString()))
+                // Only a node whose Properties entry for this backbone node is the unreachable
+                // marker (the node itself) is counted.
+                if (Node.Properties.ContainsKey(backboneSpanNode.Address.ToString()) &&
+                    Node.Address.ToString().Equals(Node.Properties[backboneSpanNode.Address.ToString()]))
                 {
                     orphanCount++;
                 }
@@ -455,7 +456,7 @@ public class ConnectivityAnalyzer
         {
             if (alg == LinkMode.Learning)
             {
-                controllersDictionary[macStart].Properties.Add(macEnd, macStart);
+                controllersDictionary[macStart].Properties[macEnd] = macStart;
             }
         }
         else{
@@ -466,7 +467,8 @@ public class ConnectivityAnalyzer
                 exploreNeighbors.Add(macEnd);
                 // Walks back from macEnd through the recorded predecessors, counting in routeCheck
                 // how many path nodes sit at each hop cost. A node reached through several paths
-                // is queued again each time.
+                // is counted and queued only once.
+                HashSet<string> countedFriends = new HashSet<string>();
                 while (exploreNeighbors.Count != 0) {
 
                     string currentController = exploreNeighbors[0];
@@ -482,6 +484,7 @@ public class ConnectivityAnalyzer
                     foreach(string pFriend in currentNode.GetRecentNames())
                     {
                         if (pFriend == macStart) { continue; }
+                        if (!countedFriends.Add(pFriend)) { continue; }
                         NeighborDevice friendControllerNode = controllersDictionary[pFriend];
                         currentNode.ApplyReport(friendControllerNode.AddressText + " is worse than me. Ignoring.");
                         friendControllerNode.IsPending = true;
