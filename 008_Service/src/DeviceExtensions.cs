@@ -310,9 +310,8 @@ public static partial class DeviceExtensions
                 device = new SatelliteCloud(parentLocation);
                 break;
             case DeviceTypes.ControlKeypad:
-                // This dereferences value without checking it, so a ControlKeypad with no record
-                // throws here.
-                uint flags = value.ControlInfo.Flags;
+                // A ControlKeypad with no record is treated as having no flags set.
+                uint flags = value?.ControlInfo.Flags ?? 0u;
                 // Flag 0x40 marks a control keypad that behaves as an X2 keypad. Without it, the
                 // device becomes a DistributedController that keeps all the flags.
                 if ((flags&0x40) != 0)
