@@ -107,10 +107,6 @@ public partial class DeviceGroupManager : ILampService
             var satellite = device as Satellite;
             foreach (var lamp in satellite.ProvisionedLamps)
             {
-                // The status is set on the satellite itself on each pass, before each of its lamps
-                // is cleared, so it stays AddLampFailed even when the satellite has no lamps left
-                // to process.
-                device.Status = Device.DeviceStatus.AddLampFailed;
                 var groups = RemoveLampFromGroupsAndEmitters(lamp);
 
                 foreach (var g in groups)
