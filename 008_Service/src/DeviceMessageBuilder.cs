@@ -522,8 +522,12 @@ internal static partial class DeviceMessageBuilder
     private static ISet<DeviceMessage> CreateGenericDimmingCurveContent(SceneState ss, ISet<ebeasttkpr> postHandlerDstAddresses, bool usePhotosensorIntensity)
     {
         // The curve is the first one whose default content id matches. If none matches, curve is
-        // null and reading its ids below throws NullReferenceException.
+        // null and no messages are built for these addresses.
         DimmingCurve curve = CurrentOperatingCurve(ss.Content, ss.Location);
+        if (curve == null)
+        {
+            return new HashSet<DeviceMessage>();
+        }
 
         ushort dtwCurveID = (ushort)curve.DtwId;
         ushort dimCurveID = (ushort)curve.DimId;
