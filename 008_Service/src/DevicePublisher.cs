@@ -254,6 +254,7 @@ internal class DevicePublisher : ILocationCollector
     private async Task<IEnumerable<DeviceResult<Device>>> PrePublishDevices(Location location, IEnumerable<Device> devices, bool includeSatellites)
     {
         var results = new List<DeviceResult<Device>>();
+        var savingDisabled = new HashSet<Device>();
         Device[] deviceArray = devices.ToArray();
 
         foreach (Device device in deviceArray)
@@ -293,11 +294,12 @@ internal class DevicePublisher : ILocationCollector
 
             // Config saving is turned off before the CPU messages are sent; PublishTimedDevices
             // turns it back on after the timed batch.
-            if (device.HasCPU && DeviceRequirementExtensions.DeviceSatelliteKeypadCloudAtLeast1_16_1(device))
+            if (device.HasCPU && DeviceRequirementExtensions.DeviceSatelliteKeypadCloudAtLeast1_16_1(device) && device.DeviceType != DeviceTypes.VIDEO_SENSOR)
             {
                 try
                 {
                     await DisableConfigSaving(location, device);
+                    savingDisabled.Add(device);
                 }
                 catch (ProvisioningException ex)
                 {
@@ -359,6 +361,20 @@ internal class DevicePublisher : ILocationCollector
         // failures from this call are added to the same results.
         results.AddRange(await PublishParallel(deviceArray, batch, null, false));
 
+        // Devices that failed after their config saving was turned off are dropped before
+        // PublishTimedDevices, so saving is turned back on for them here.
+        foreach (Device device in savingDisabled.Where(d => results.Any(r => Equals(r.Value, d))).ToList())
+        {
+            try
+            {
+                await EnableConfigSaving(location, device);
+            }
+            catch (Exception ex)
+            {
+                results.Add(new FailureResult<Device>(device, "EnableConfigFileSaving failed: " + ex.Message, "", "", "", ""));
+            }
+        }
+
         return results;
     }
 
@@ -394,8 +410,8 @@ internal class DevicePublisher : ILocationCollector
         // device that passes the check.
         foreach (Device device in devices)
         {
-            // Video sensors are left out here, but PrePublishDevices does not leave them out when
-            // turning saving off.
+            // Video sensors are left out here, as PrePublishDevices leaves them out when turning
+            // saving off.
             if (device.HasCPU && DeviceRequirementExtensions.DeviceSatelliteKeypadCloudAtLeast1_16_1(device) && device.DeviceType != DeviceTypes.VIDEO_SENSOR)
             {
                 try
