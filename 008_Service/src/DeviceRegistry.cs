@@ -81,7 +81,8 @@ public class DeviceRegistry : IRecordCollection, System.Collections.Generic.IEnu
         }
         else if (device.Address != null)
         {
-            await SyncAsync(new List<DeviceItem> { GetEntryForAddress(device.Address).Key }, throwOnError, 2, false);
+            DeviceItem Key = GetEntryForAddress(device.Address).Key;
+            if (Key != null) { await SyncAsync(new List<DeviceItem> { Key }, throwOnError, 2, false); }
         }
     }
 
@@ -89,21 +90,22 @@ public class DeviceRegistry : IRecordCollection, System.Collections.Generic.IEnu
     {
         // Addresses are made distinct before lookup, so each entry is synced once even when
         // several devices share an address.
-        await SyncAsync(devices.Where(x => x.Address != null).Select(x => x.Address).Distinct().Select(x => GetEntryForAddress(x).Key), throwOnError, 2, false);
+        await SyncAsync(devices.Where(x => x.Address != null).Select(x => x.Address).Distinct().Select(x => GetEntryForAddress(x).Key).Where(x => x != null), throwOnError, 2, false);
     }
 
     public async Task Save(AddressRecord address, bool throwOnError)
     {
         if (address != null)
         {
-            await SyncAsync(new List<DeviceItem> { GetEntryForAddress(address).Key }, throwOnError, 2, false);
+            DeviceItem Key = GetEntryForAddress(address).Key;
+            if (Key != null) { await SyncAsync(new List<DeviceItem> { Key }, throwOnError, 2, false); }
         }
     }
 
     public async Task SaveAll(IEnumerable<AddressRecord> addresses, bool throwOnError)
     {
         // Null addresses are skipped and duplicates removed, so each entry is synced once.
-        await SyncAsync(addresses.Where(x => x != null).Distinct().Select(x => GetEntryForAddress(x).Key), throwOnError, 2, false);
+        await SyncAsync(addresses.Where(x => x != null).Distinct().Select(x => GetEntryForAddress(x).Key).Where(x => x != null), throwOnError, 2, false);
     }
 
     public async Task Flush(bool throwOnError, bool includeDisconnected, bool removeUntrackedDevices = false, int retryCount = 2, bool includeValues = false)
@@ -199,7 +201,7 @@ public class DeviceRegistry : IRecordCollection, System.Collections.Generic.IEnu
                 // requests run at the same time. Only items whose status link is connected are
                 // asked. Disconnected items stay in Devices and go on to discovery.
                 KeyValuePair<DeviceItem, DeviceResult2>[] StatusRequests = Devices
-                    .Where(x => entries[x].SecondaryDevice.IsConnected)
+                    .Where(x => entries.ContainsKey(x) && entries[x].SecondaryDevice.IsConnected)
                     .Select(x => new KeyValuePair<DeviceItem, DeviceResult2>(x, RequestStatus(entries[x].PrimaryDevice)))
                     .ToArray();
 
@@ -213,7 +215,7 @@ public class DeviceRegistry : IRecordCollection, System.Collections.Generic.IEnu
                 if (includeValues)
                 {
                     KeyValuePair<DeviceItem, ChannelRequest>[] ValueRequests = Values
-                        .Where(x => entries[x].SecondaryDevice.IsConnected)
+                        .Where(x => entries.ContainsKey(x) && entries[x].SecondaryDevice.IsConnected)
                         .Select(x => new KeyValuePair<DeviceItem, ChannelRequest>(x, SendShadeValue(entries[x].SecondaryDevice, x)))
                         .ToArray();
 
@@ -362,11 +364,14 @@ public class DeviceRegistry : IRecordCollection, System.Collections.Generic.IEnu
 
             Primary.Register(DeviceProtocolHelpers.ToDeviceKey(item));
 
+            DeviceConnection Secondary = null;
+            try
+            {
             StatusTransport Statuses = new StatusTransport(model.HostAddress, Key);
             Statuses.DeviceName = item.Name;
             Statuses.Reconnect = Reconnect;
 
-            DeviceConnection Secondary = new DeviceConnection(Statuses);
+            Secondary = new DeviceConnection(Statuses);
             Secondary.Label = ResourceStrings.GetString(25088) + item.Name;
             await Secondary.OpenAsync();
 
@@ -415,6 +420,17 @@ public class DeviceRegistry : IRecordCollection, System.Collections.Generic.IEnu
                     item.Netmask = new IPAddress(BitConverter.GetBytes(Info.Netmask).Reverse().ToArray()).ToString();
                     item.Gateway = new IPAddress(BitConverter.GetBytes(Info.Gateway).Reverse().ToArray()).ToString();
                 }
+            }
+
+            }
+            catch (Exception ex)
+            {
+                if (!(ex is DeviceErrorException))
+                {
+                    if (Secondary != null) { Secondary.Close(); }
+                    Primary.Close();
+                }
+                throw;
             }
 
             // The entry is stored only after the session opens. If that fails, both links are
