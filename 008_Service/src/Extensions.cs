@@ -284,7 +284,7 @@ public class TimeZoneHelper
         Double offsetSeconds = offsetTS.Hours;
         if (offsetSeconds < 0)
         {
-            offsetSeconds -= offsetDouble;
+            offsetSeconds += offsetDouble;
         }
         else
         {
@@ -308,11 +308,12 @@ public class TimeZoneHelper
             return 0;
         }
         DateTimeZone dateTimeZone = TzdbDateTimeZoneSource.Default.ForId(iana);
-        // Compares the epoch offset with the offset 180 days later (15552000 s, 1970-06-30). For
+        // Takes the largest daylight saving amount among this year's zone intervals. For
         // example, a +1 h summer shift gives 1.0.
-        Offset offsetUTC = dateTimeZone.GetUtcOffset(Instant.FromSecondsSinceUnixEpoch(0));
-        Offset offsetSummer = dateTimeZone.GetUtcOffset(Instant.FromSecondsSinceUnixEpoch(15552000));
-        TimeSpan diffTS = (offsetSummer - offsetUTC).ToTimeSpan();
+        int year = DateTime.Now.Year;
+        Instant instantStart = new LocalDateTime(year, 1, 1, 0, 0).InZoneLeniently(dateTimeZone).ToInstant();
+        Instant instantEnd = new LocalDateTime(year + 1, 1, 1, 0, 0).InZoneLeniently(dateTimeZone).ToInstant();
+        TimeSpan diffTS = dateTimeZone.GetZoneIntervals(instantStart, instantEnd).Select(x => x.Savings.ToTimeSpan()).Max();
         return ToDecimalHours(diffTS);
     }
 
