@@ -21,13 +21,14 @@ class GroupSection : ITreeNodeLinks
             ReportTable row = new ReportTable();
             row.AddColumn(new List<string> { group.Name });
 
-            // Columns must be added in the same order as the headers. The Keypads header has no
-            // matching call here, so every column after Dimmers appears one header to the left.
+            // Columns must be added in the same order as the headers. Every header, Keypads
+            // included, has a matching call here.
             this.AddSubGroups(group.SubGroups, ref row);
             this.AddEmitters(group.Emitters, ref row);
             this.AddAnalogOutputs(group.AnalogOutputs, ref row);
             this.AddDmxOutputs(group.DMXOutputs, ref row);
             this.AddDimmers(group.Dimmers, ref row);
+            this.AddKeypads(group.Keypads, ref row);
             // A group with no default content is reported as "Manual Control".
             if (group.DefaultLightContent != null)
             {
