@@ -177,9 +177,10 @@ public class HubControllerService : CloudHub
 			// CONNECTION_ERROR and UNAUTHORIZED respectively.
 			if (!localController.IsConnected || handler.WasNotSuccessful())
 			{
+				bool localConnected = localController.IsConnected;
 				localController.Disconnect();
 				remoteController.Disconnect();
-				if (!localController.IsConnected)
+				if (!localConnected)
 				{
 					AppLog.Instance.Error("Unable to init ketranet connection to hub {0}", satellite.SerialNumber);
 					status = LinkStateCodes.N4StatusCode.CONNECTION_ERROR;
