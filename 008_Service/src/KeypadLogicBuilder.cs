@@ -251,18 +251,19 @@ static class KeypadLogicBuilder
                 lampOptions &= (StatusCodes.SetLampStateOptions)(~StatusCodes.SetLampStateOptions.Photosensor);
             }
 
+            var buttonGroup = masterGroup;
             if (DeviceRequirementExtensions.LocationUpdateRequiredFirmwareVersions(keypad.Location))
             {
-                // The parameter is reassigned, so a button's own master group also applies to
-                // every later button that has none.
+                // A button's own master group applies to that button only; buttons without one
+                // use the keypad's group.
                 if (btn.MasterGroup != null)
-                    masterGroup = btn.MasterGroup;
+                    buttonGroup = btn.MasterGroup;
             }
 
             // Convert.ToUInt16 throws OverflowException when the scene identifier lies outside 0
             // to 65535.
             actions.AddRange(ActionFactory.BuildSceneTriggerActions(target, new ActionDevice(StatusCodes.InterfaceType.keyed, btn.BtnNum, 0),
-                        new GroupAddress(masterGroup.LogicalAddress), Convert.ToUInt16(scene.LogicalIdentifier), null, 65535, wrapper,
+                        new GroupAddress(buttonGroup.LogicalAddress), Convert.ToUInt16(scene.LogicalIdentifier), null, 65535, wrapper,
                         lampOptions));
 
         }
