@@ -124,8 +124,8 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 
         await cloudClient.qukqbvbleq.txxwuglxkn(satellite);
 
-        // This line reads ProvisionedLamps without a null check and throws if it is null.
-        if (satellite.ProvisionedLamps.Any())
+        // This line skips group assignment when ProvisionedLamps is null or empty.
+        if (satellite.ProvisionedLamps != null && satellite.ProvisionedLamps.Any())
             await AssignSatelliteGroupsAsync(satellite, groups);
 
         await PowerCycleDeviceAsync(satellite);
