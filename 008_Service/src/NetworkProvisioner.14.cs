@@ -19,8 +19,8 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         var rfResult = await GetSatelliteStatusAsync(satellite);
         foreach (var port in rfResult.sbmthutydp)
         {
-            // The matcher's channel only moves forward when a lamp is created, so the lookup for
-            // each port uses the next unassigned channel, starting at 0.
+            // The matcher's channel moves forward once per port, so the lookup for
+            // each port uses that port's channel, starting at 0.
             var lamp = satellite.ProvisionedLamps.Where(lampMatcher.MatchesChannel).FirstOrDefault();
 
             if (lamp == null)
@@ -31,6 +31,8 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
                 lamp.Status = Device.DeviceStatus.Provisioned;
                 Oblania.Data.Services.DeviceEntityHelper.AttachNewLamp(satellite.Location, lamp);
             }
+            else
+                lampMatcher.channel++;
 
             lamp.Satellite = satellite;
             lamp.SetDefaultName("");
