@@ -66,6 +66,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 				try
 				{
 					await this.PrepareSatellite(requestedSatellite, true);
+					break;
 				}
 				catch(ProvisioningException e)
 				{
