@@ -493,7 +493,7 @@ public class NetworkTopology
         {
             if (mode == RouteSearchMode.RecordPaths)
             {
-                this.nodeMap[srcMAC].RelayRoutes.Add(dstMAC, srcMAC);
+                this.nodeMap[srcMAC].RelayRoutes[dstMAC] = srcMAC;
             }
             return hopCounts[dstMAC];
         }
@@ -529,6 +529,11 @@ public class NetworkTopology
 
                     NetworkNode downstreamMMNode = this.nodeMap[downstreamNode];
                     currentNode.addTrace(downstreamMMNode.AddressHex + ",");
+
+                    if (downstreamMMNode.Visited)
+                    {
+                        continue;
+                    }
 
                     downstreamMMNode.Visited = true;
 
