@@ -482,7 +482,7 @@ public static class ProfileCompiler
                 messageList.AddPending(device, ChannelCommandFactory.CreateToggleBinding(header, offStep, header, false));
                 messageList.AddPending(device, ChannelCommandFactory.CreateToggleBinding(header, onStep, header, true));
             }
-            else if (channel.IsOccupancy && channel.Target.Address != 1024)
+            else if (channel.IsOccupancy && channel.Target != null && channel.Target.Address != 1024)
             {
                 ActionStep primaryStep = CreateActionStep(channel, 0);
                 ActionStep secondaryStep = CreateActionStep(channel, 1);
@@ -650,9 +650,14 @@ public static class ProfileCompiler
                 foreach (int presetSlot in channel.PresetSlots)
                 {
                     presetLevels.Add(new Tuple<int, ushort>(presetSlot - 1, presetLevel));
-                    // Advances once per preset slot, so a channel listing no preset slots leaves
-                    // slotIndex unchanged and the loop never ends; a channel with more slots can
-                    // push the count past four entries.
+                    // Advances once per preset slot, so the slots a channel covers are not given a
+                    // default level as well.
+                    slotIndex++;
+                }
+
+                // A channel listing no preset slots still moves on to the next slot.
+                if (!channel.PresetSlots.Any())
+                {
                     slotIndex++;
                 }
             }
