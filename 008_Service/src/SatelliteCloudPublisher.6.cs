@@ -76,6 +76,10 @@ public partial class SatelliteCloudPublisher : ICloudManager
 
             ButtonResult result = null;
             var publishedButton = button.PublishedButton;
+            if (publishedButton == null)
+            {
+                continue;
+            }
 
             if (publishedButton.ButtonType == ButtonType.MasterRaiseLower)
             {
