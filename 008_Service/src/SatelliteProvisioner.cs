@@ -242,7 +242,7 @@ public partial class SatelliteProvisioner : IDeviceDiagnostics
                 {
                     Lamp newLamp = new Lamp();
                     newLamp.Location = lamp.Location;
-                    var emitter = linearInfo.Linears.FirstOrDefault(em => (long)em.EmitterId == lamp.Channel);
+                    var emitter = linearInfo.Linears.FirstOrDefault(em => em != null && (long)em.EmitterId == lamp.Channel);
                     newLamp.LampType = LampKind.Linear;
                     newLamp.DeviceFamilyType = linearInfo.DeviceFamilyTypes[lamp.Channel];
                     newLamp.EmberVersion = VersionComparer.FormatVersionData(emitter.VersionData);
@@ -468,7 +468,7 @@ public partial class SatelliteProvisioner : IDeviceDiagnostics
 
             try
             {
-                var uniqueID = Encoding.ASCII.GetString(linear.UniqueIdBytes);
+                var uniqueID = Encoding.ASCII.GetString(linear.UniqueIdBytes).Replace("\0", "");
                 device = await FoundNewerDeviceAsync(device, uniqueID, linearInfo); //If this lamp exists already, we update the existing one instead of this one.
             }
             catch (ProvisioningException mesfail)
@@ -543,6 +543,10 @@ public partial class SatelliteProvisioner : IDeviceDiagnostics
             newLamp.Satellite = satellite;
             newLamp.DeviceFamilyType = linearInfo.DeviceFamilyTypes[i];
             var linear = linearInfo.Linears[i];
+            if (linear == null)
+            {
+                continue;
+            }
             newLamp.EmberVersion = VersionComparer.FormatVersionData(linear.VersionData);
             newLamp.ChipFirmwareVersion = VersionComparer.FormatChipVersion(linear.ChipVersion);
             if (!DeviceCompatibility.IsCompatible(newLamp, satellite.Location))
