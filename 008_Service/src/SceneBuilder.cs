@@ -605,7 +605,7 @@ internal static class SceneBuilder
         {
             options &= ~LampProtocol.SetLampStateOptions.InvalidateFadeRequestAllowed;
         }
-        return ChannelCommandFactory.CreateSetAlarmState(DeviceProtocolHelpers.ToDeviceKey(device), alarm.Index, priority, state.ToLampOptions(), (uint)state.FadeTime, options, (LampOptions)null);
+        return ChannelCommandFactory.CreateSetAlarmState(DeviceProtocolHelpers.ToDeviceKey(device), alarm.Index, priority, state.ToLampOptions(), DeviceProtocolHelpers.ToMilliseconds(state.FadeTime), options, (LampOptions)null);
     }
 
     private static ISet<ChannelKey> CreateShapeCommands(Block state, ISet<ChannelValue> targets, bool isExcluded)
@@ -789,7 +789,7 @@ internal static class SceneBuilder
         {
             options &= ~LampProtocol.SetLampStateOptions.InvalidateFadeRequestAllowed;
         }
-        return ChannelCommandFactory.CreateSetAlarmState(DeviceProtocolHelpers.ToDeviceKey(device), alarm.Index, priority, destination.ToLampOptions(), (uint)destination.FadeTime, options, origin.ToLampOptions());
+        return ChannelCommandFactory.CreateSetAlarmState(DeviceProtocolHelpers.ToDeviceKey(device), alarm.Index, priority, destination.ToLampOptions(), DeviceProtocolHelpers.ToMilliseconds(destination.FadeTime), options, origin.ToLampOptions());
     }
 
     public static ChannelKey CreateDeviceCommand(Dependency dependency, ItemGroup group)
