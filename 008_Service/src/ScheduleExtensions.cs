@@ -68,9 +68,9 @@ public static class ScheduleExtensions
         // Brightness change per step. With the defaults, (100-80)/60 gives about 0.33 percent.
         double percentIncrememntPerSecond = (saturationSeconds != 0) ? ((double)(sleepSensitivity - wakeSensitivity) / saturationSeconds) : 0;
 
-        // When wake equals sleep, secondsPerIncrement is zero and this divides by zero in floating
-        // point before the conversion.
-        int maxSecondsBetweenChecks = Convert.ToInt32(((2 * (sleepTimeMin - wakeTimeMin)) / (5 * secondsPerIncrement)) + 2);
+        // When wake equals sleep, secondsPerIncrement is zero and only the fixed part of the count
+        // is used.
+        int maxSecondsBetweenChecks = Convert.ToInt32((secondsPerIncrement != 0 ? ((2 * (sleepTimeMin - wakeTimeMin)) / (5 * secondsPerIncrement)) : 0) + 2);
 
         // The reservation is made up front so an over-limit schedule fails before any block is
         // added.
@@ -348,10 +348,10 @@ public static class ScheduleExtensions
         var reg = new System.Text.RegularExpressions.Regex(@"[0-9]");
         string replaced = reg.Replace(timeComponents[0], "");
         // Any character that is not a digit in the hour part makes the string fail.
-        if (!replaced.Equals(timeComponents[0]))
+        if (replaced.Length != 0)
             return false; //Is not a math expression
         replaced = reg.Replace(timeComponents[1], "");
-        if (!replaced.Equals(timeComponents[1]))
+        if (replaced.Length != 0)
             return false; //Is not a math expression
 
         //All tests passed, this is a math expression
