@@ -123,8 +123,15 @@ public class SyncEngine
             this.data.Logger.Write(EventCatalog.EventTypes.UPDATE_STATE, ResourceStrings.Get(30481) + kind + ResourceStrings.Get(30578) + key.Id + ResourceStrings.Get(30533), this.project, item);
         }
 
-        // Reached only when every selected kind ended without an error status, or was stopped by
-        // cancel inside polling.
+        if (cancelToken.IsCancellationRequested)
+        {
+            progress.Report(new DeviceDescriptor(item.Id, HardwareType.HUB, 0, SyncState.Paused, null, ProgressCodes.STATUS_CODE.NONE, false, 0, 0, null));
+            this.data.Logger.Write(EventCatalog.EventTypes.UPDATE_STATE, ResourceStrings.Get(30477) + item.Id + ResourceStrings.Get(30493), this.project, item);
+            return false;
+        }
+
+        // Reached only when every selected kind ended without an error status and no cancel was
+        // requested.
         DeviceDescriptor report = new DeviceDescriptor(key.Id, HardwareType.HUB, 0, SyncState.Completed, null, ProgressCodes.STATUS_CODE.NONE, false, 0, 0, null);
         progress.Report(report);
         this.data.Logger.Write(EventCatalog.EventTypes.UPDATE_STATE, ResourceStrings.Get(30383) + key.Id + ResourceStrings.Get(26714), this.project, item);
@@ -217,6 +224,13 @@ public class SyncEngine
             // Increments only after a successful step, so ordinal is both the sent tag and the
             // count already done for the percentage.
             ordinal++;
+        }
+
+        if (cancelToken.IsCancellationRequested)
+        {
+            progress.Report(new DeviceDescriptor(key.Id, HardwareType.HUB, 0, SyncState.Paused, null, ProgressCodes.STATUS_CODE.NONE, false, 0, 0, null));
+            this.data.Logger.Write(EventCatalog.EventTypes.UPDATE_STATE, ResourceStrings.Get(30454) + key.Id + ResourceStrings.Get(30493), this.project, null);
+            return false;
         }
 
         // The table pass reports completion at 100 explicitly, because the per-step percentage
