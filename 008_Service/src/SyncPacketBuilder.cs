@@ -70,11 +70,12 @@ public static class SyncPacketBuilder
                                 break;
                             }
                         }
-                        // Leaves only this group's channel loop; other groups are still searched.
-                        break;
+                        // Leaves both the channel and group loops, so later groups are not searched.
+                        goto nextAlias;
                     }
                 }
             }
+        nextAlias:;
         }
 
         return retVal;
