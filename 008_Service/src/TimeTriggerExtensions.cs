@@ -61,7 +61,7 @@ public static class TimeTriggerExtensions
         /// If a scene is set to run once ever 5 mintues and the HiNutDuration is set to 60 minutes then each scene should last 300 seconds.
         /// 60 minutes / 5 minutes = 12 scens
 
-        var numberOfScenesPerDay = Convert.ToInt32(2 * (middayWhiteTemp - sunsetWhiteTemp) / (5 * sunnyTimeDurationInMinutesHiLow) + 2);
+        var numberOfScenesPerDay = sunnyTimeDurationInMinutesHiLow == 0 ? 2 : Convert.ToInt32(2 * (middayWhiteTemp - sunsetWhiteTemp) / (5 * sunnyTimeDurationInMinutesHiLow) + 2);
         // Capacity is checked for both sweeps before any trigger is added. With the defaults this
         // is 2 * 1900 / (5 * 31.67) + 2 = 26: twelve stepped scenes and one final scene per sweep.
         if (!timeTriggerEntry.Location.CanAddNewScene(numberOfScenesPerDay))
