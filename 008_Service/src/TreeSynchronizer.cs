@@ -401,6 +401,10 @@ public class TreeSynchronizer : IPermissionManager
             candidate.Descriptor = table.Descriptors[index];
 
             ChildDeviceInfo info = table.Children[index];
+            if (info == null)
+            {
+                continue;
+            }
             candidate.FirmwareVersion = TextFormat.FormatVersion(info.Version);
             candidate.HardwareAddress = TextFormat.FormatHardware(info.Hardware);
 
@@ -506,7 +510,7 @@ public class TreeSynchronizer : IPermissionManager
         {
             ChildDevice candidate = new ChildDevice();
             candidate.Site = child.Site;
-            ChildDeviceInfo info = table.Children.FirstOrDefault(i => i.Index == child.Index);
+            ChildDeviceInfo info = table.Children.FirstOrDefault(i => i != null && i.Index == child.Index);
             candidate.Kind = DeviceKind.Fixture;
             candidate.Descriptor = table.Descriptors[child.Index];
             candidate.FirmwareVersion = TextFormat.FormatVersion(info.Version);
