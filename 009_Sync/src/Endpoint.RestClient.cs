@@ -48,9 +48,8 @@ public class ApiRequestBuilder
     public RestRequest CreateSyncRequest(Method method, string resource, DateTime lastSync)
     {
         var request = this.CreateRequest(method, resource);
-        // The resource template has no {last_sync} placeholder, so this URL segment parameter has
-        // nothing to replace in the path.
-        request.AddParameter("last_sync", lastSync.ToString("yyyy-MM-dd HH:mm:ss"), ParameterType.UrlSegment);
+        // Sent like "version": as a query string on GET and as form data on body-carrying methods.
+        request.AddParameter("last_sync", lastSync.ToString("yyyy-MM-dd HH:mm:ss"));
 
         return request;
     }
