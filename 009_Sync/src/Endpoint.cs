@@ -88,10 +88,19 @@ public static class RestClientExtensions
             {
                 try
                 {
-                    // Completes with response.Data whatever the status code, so a failed HTTP call
-                    // reaches the caller as a default or partly filled T rather than as an
-                    // exception.
-                    client.ExecuteAsync<T>(request, (response, arg2) => { source.SetResult(response.Data); } );
+                    // Completes with response.Data only when the call completed with a non-error
+                    // status; otherwise the task faults with an ApiException carrying the response.
+                    client.ExecuteAsync<T>(request, (response, arg2) =>
+                        {
+                            if (response.ResponseStatus != ResponseStatus.Completed || (int)response.StatusCode >= 400)
+                            {
+                                source.SetException(new ApiException(response));
+                            }
+                            else
+                            {
+                                source.SetResult(response.Data);
+                            }
+                        } );
                 }
                 catch (System.Exception exception)
                 {
