@@ -142,20 +142,22 @@ public class ProductionApiClient
     {
         // Execute the Request in our client.
         IRestResponse response = await Client.ExecuteTaskAsync(request);
-        // Only a 200 counts as success; any other 2xx status, such as 201, falls through to the
-        // retry.
-        if (response.StatusCode == HttpStatusCode.OK)
+        // Any 2xx status, such as 200 or 201, counts as success.
+        if ((int)response.StatusCode >= 200 && (int)response.StatusCode < 300)
             return JsonConvert.DeserializeObject<T>(response.Content);
 
         // A 500 is thrown at once without a retry.
         if (response.StatusCode == HttpStatusCode.InternalServerError)
             throw new Exception("Something unexpected happened. Please contact Oblania Support.");
 
+        // Only a GET is tried once more; a POST or PUT may already have reached the server.
+        if (request.Method != Method.GET)
+            throw new Exception("Please check the Internet connection and try again. If the problem persists contact Oblania Support.");
+
         // Try the request once more before giving up.
         response = await Client.ExecuteTaskAsync(request);
-        // The second attempt sends the same request object again, so a POST or PUT can reach the
-        // server twice.
-        if (response.StatusCode != HttpStatusCode.OK)
+        // The second attempt sends the same request object again.
+        if ((int)response.StatusCode < 200 || (int)response.StatusCode >= 300)
             throw new Exception("Please check the Internet connection and try again. If the problem persists contact Oblania Support.");
 
         return JsonConvert.DeserializeObject<T>(response.Content);
