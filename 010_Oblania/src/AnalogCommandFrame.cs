@@ -145,23 +145,46 @@ public class AnalogCommandFrame: SerializableBase {
     }
 
     /// <summary>
-    /// Only SetDacOffsetValue is filled. For any other single-byte opcode the caller has to set the
-    /// matching property too, or that opcode's byte goes out as zero.
+    /// The value is stored in the single-byte field that matches the opcode. For any other opcode
+    /// it is stored in SetDacOffsetValue.
     /// </summary>
     public AnalogCommandFrame(byte newChannel, EnumCodec.THalAnalogCommand newOpcode, byte newValue) {
         channel = newChannel;
         opcode = newOpcode;
-        setDacOffsetValue = newValue;
+        switch (newOpcode) {
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_getDACOffset: getDacOffsetValue = newValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_setDACGain: setDacGainValue = newValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_getDACGain: getDacGainValue = newValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_setADCOffset: setAdcOffsetValue = newValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_getADCOffset: getAdcOffsetValue = newValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_setADCGain: setAdcGainValue = newValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_getADCGain: getAdcGainValue = newValue; break;
+        default: setDacOffsetValue = newValue; break;
+        }
     }
 
     /// <summary>
-    /// Only EnablePower is filled, whatever opcode is passed. For other four-byte opcodes the
-    /// matching property must be set separately, or a zero is sent.
+    /// The value is stored in the four-byte field that matches the opcode. For any other opcode
+    /// it is stored in EnablePower.
     /// </summary>
     public AnalogCommandFrame(byte newChannel, EnumCodec.THalAnalogCommand newOpcode, uint newValue) {
         channel = newChannel;
         opcode = newOpcode;
-        enablePower = newValue;
+        switch (newOpcode) {
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_enableCurrentSource: enableCurrentSource = newValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_setCurrentSourceRange: setCurrentSourceRangeValue = newValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_enableSink: enableSink = newValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_isPowerEnabled: isPowerEnabled = newValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_isCurrentSourceEnabled: isCurrentSourceEnabled = newValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_getCurrentSourceRange: currentSourceRange = newValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_isSinkEnabled: isSinkEnabled = newValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_getRegulator: regulatorValue024V = newValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_setRelay: setRelay = newValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_getRelay: getRelay = newValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_setPCALPassToken: setPcalPassToken = newValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_getPCALPassToken: getPcalPassToken = newValue; break;
+        default: enablePower = newValue; break;
+        }
     }
 
     /// <summary>
