@@ -75,7 +75,7 @@ public class ButtonStateList : SerializableBase {
 		_cgen_bldr += "button_state: ";
 		string __cgen_first3526 = "[";
 		int _array_len_3892;
-		for (_array_len_3892 = 0; _array_len_3892 < this.Count; _array_len_3892++) {
+		for (_array_len_3892 = 0; _array_len_3892 < this.Count && _array_len_3892 < MaxButtons; _array_len_3892++) {
 			_cgen_bldr += __cgen_first3526;
 			_cgen_bldr += "0x" + this.States[_array_len_3892].ToString("x2");
 			__cgen_first3526 = ", ";
