@@ -109,8 +109,8 @@ public class ByteRecord
         result += StringLookup . GetString ( 31258 ) ;
         string separator = StringLookup . GetString ( 23497 ) ;
         int index;
-        // This loop has no cap of 10 and runs up to Count over Items.
-        for ( index = 0 ; index < Count ; index ++ )
+        // This loop runs up to Count over Items, capped at 10 and at the length of Items.
+        for ( index = 0 ; index < Count && index < 10 && index < Items . Length ; index ++ )
         {
             result += separator ;
             result = result + StringLookup . GetString ( 23326 ) + Items [ index ] . ToString ( StringLookup . GetString ( 23495 ) ) ;
