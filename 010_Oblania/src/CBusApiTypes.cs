@@ -88,8 +88,8 @@ using System.Text;
         // The first entry is preceded by the opening separator. Every later entry gets the field
         // separator instead.
         String _cgen_foreach_1_sep = StringLookup.GetString(23497);
-        // Unlike the wire loops, this walks all EntryCount entries with no cap of 12.
-        for (int i = 0; i < EntryCount; i++) {
+        // Like the wire loops, this walks EntryCount entries with a cap of 12.
+        for (int i = 0; i < EntryCount && i < 12; i++) {
           _cgen_str += _cgen_foreach_1_sep;
           _cgen_str += Entries[i].ToString();
           _cgen_foreach_1_sep = StringLookup.GetString(23589);
@@ -436,8 +436,8 @@ using System.Text;
         _cgen_str += StringLookup.GetString(23589);
         _cgen_str += StringLookup.GetString(21252);
         String _cgen_foreach_1_sep = StringLookup.GetString(23497);
-        // This walks all EntryCount entries, with no cap of 3.
-        for (int i = 0; i < EntryCount; i++) {
+        // This walks EntryCount entries, with a cap of 3.
+        for (int i = 0; i < EntryCount && i < 3; i++) {
           _cgen_str += _cgen_foreach_1_sep;
           _cgen_str += Entries[i].ToString();
           _cgen_foreach_1_sep = StringLookup.GetString(23589);
