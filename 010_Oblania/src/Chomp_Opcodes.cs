@@ -512,7 +512,7 @@ public class TriggerList : SerializableBase {
 	    result+="trigger_list: ";
         String trigger_list_trail = "[";
         int _cgen_local_i;
-        for(_cgen_local_i =0; _cgen_local_i < num_triggers; _cgen_local_i++) {
+        for(_cgen_local_i =0; _cgen_local_i < num_triggers && _cgen_local_i < MAX_NUM_TRIGGERS; _cgen_local_i++) {
             result+= trigger_list_trail;
             result+= Convert.ToString(trigger_list[_cgen_local_i]);
             trigger_list_trail = ", ";
@@ -808,7 +808,7 @@ public class GroupAddressList : SerializableBase {
 	    result+="local_address_list: ";
         String local_address_list_trail = "[";
         int _cgen_local_i;
-        for(_cgen_local_i =0; _cgen_local_i < num_addresses; _cgen_local_i++) {
+        for(_cgen_local_i =0; _cgen_local_i < num_addresses && _cgen_local_i < MaxAddresses; _cgen_local_i++) {
             result+= local_address_list_trail;
             result+= Convert.ToString(local_address_list[_cgen_local_i]);
             local_address_list_trail = ", ";
@@ -937,7 +937,7 @@ public class LogicalGroupAddresses : SerializableBase {
 	    result+="logical_address_list: ";
         String logical_address_list_trail = "[";
         int _cgen_local_i;
-        for(_cgen_local_i =0; _cgen_local_i < num_addresses; _cgen_local_i++) {
+        for(_cgen_local_i =0; _cgen_local_i < num_addresses && _cgen_local_i < MaxLogicalAddresses; _cgen_local_i++) {
             result+= logical_address_list_trail;
             result+= "0x" + logical_address_list[_cgen_local_i].ToString("x4");
             logical_address_list_trail = ", ";
