@@ -99,8 +99,9 @@ public class CountedBytesRecord : IRecordSerializer
         result += " " + "Data" + " = ";
         result += "{";
         string separator = " ";
-        // This loop runs to the full Count with no 64 cap.
-        for (int i=0;i < Count;i++) {
+        // This loop runs to Count, capped at 64 like serialize.
+        for (int i=0;((i < Count)
+                    && (i < CountedBytesRecord.MaxDataLength));i++) {
             result += separator;
             result += "h" + Data[i].ToString("X2");
             separator = ",";
