@@ -582,9 +582,9 @@ public class KeypadMessage : IRecordSerializer, SerializableBase {
         // separator used between fields.
         string cssr = StringLookup.GetString(23497);
         int i;
-        // The text form loops over the full DataLength with no 128 cap, so it indexes Data beyond
-        // what is sent when DataLength is larger.
-        for (i = 0; i < DataLength; i++) {
+        // The text form applies the same 128 cap as serialize, so it shows only the bytes that are
+        // sent.
+        for (i = 0; i < DataLength && i < 128; i++) {
             string cssu = text;
             cssu += cssr;
             text = cssu;
@@ -1117,9 +1117,9 @@ public class CommandSet : IRecordSerializer {
         text = cssg;
         string cssh = StringLookup.GetString(23497);
         int i;
-        // The text form uses the raw counts without the caps. The default arrays hold only 250
-        // messages and 100 commands, so a larger count indexes past their end.
-        for (i = 0; i < MessageCount; i++) {
+        // The text form applies the same 250 and 100 caps as serialize, matching the sizes of the
+        // default arrays.
+        for (i = 0; i < MessageCount && i < 250; i++) {
             string cssi = text;
             cssi += cssh;
             text = cssi;
@@ -1150,7 +1150,7 @@ public class CommandSet : IRecordSerializer {
         text = cssq;
         string cssr = StringLookup.GetString(23497);
         int j;
-        for (j = 0; j < CommandCount; j++) {
+        for (j = 0; j < CommandCount && j < 100; j++) {
             string cssu = text;
             cssu += cssr;
             text = cssu;
