@@ -131,9 +131,10 @@ public class DeviceInfo4 : IGroupCodec
         /// </summary>
         public DeviceInfo4(EnumCodec.DeviceType deviceType, Oblania.Generated.OblaniaEUI64 eui64, byte[] serialNumber, FirmwareVersion2 radioVersion, ushort buildConfig, ChipVersionReport bulbInfo) 
         { 
-            // Each typed constructor sets only its own trailer; the other trailers stay null, so
-            // DeviceType must name the trailer that was supplied, or Serialize and SerialLength
-            // will dereference null.
+            // Each typed constructor sets only its own trailer (a controller report serves as both
+            // the keypad and the satellite one); the other trailers stay null, so DeviceType must
+            // name the trailer that was supplied, or Serialize and SerialLength will dereference
+            // null.
             this._deviceType = deviceType;
             this._oblaniaEui64 = eui64;
             this._serialNumber = serialNumber;
@@ -152,6 +153,7 @@ public class DeviceInfo4 : IGroupCodec
             this._radioVersion = radioVersion;
             this._build_config = buildConfig;
             this._keypad_info = keypadInfo;
+            this._satellite_info = keypadInfo;
         }
         /// <summary>
         /// Create a DeviceInfo4
