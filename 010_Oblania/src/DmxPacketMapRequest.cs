@@ -108,8 +108,8 @@ public class DmxPacketMapRequest : SerializableBase {
     outStr += ", ";
     outStr += "packedToDMXMap: ";
     string delim = "[";
-    // This loop is bounded by size alone, not by 513.
-    for (int byte_used_1 = 0; byte_used_1 < size; byte_used_1++)
+    // This loop is bounded by size and by 513.
+    for (int byte_used_1 = 0; byte_used_1 < size && byte_used_1 < 513; byte_used_1++)
     {
       outStr += delim;
       outStr += "0x" + packedToDMXMap[byte_used_1].ToString("x4");
