@@ -99,7 +99,7 @@ public int deserialize(byte[] _cgen_src, int _cgen_offset) {
         _cgen_tmp += ", ";
         _cgen_tmp += "\"AvoidArea\": [";
         String _sep3 = " ";
-        for (int _i3 = 0; _i3 < Count; _i3++) {
+        for (int _i3 = 0; _i3 < Count && _i3 < MaxSamples && _i3 < Samples.Length; _i3++) {
             _cgen_tmp += _sep3;
             _cgen_tmp += StringLookup.GetString(23326) + Samples[_i3].ToString(StringLookup.GetString(23325));
             _sep3 = ", ";
