@@ -160,8 +160,8 @@ public class ExtendedRecord : IRecordSerializer {
       ret += ", ";
       ret += "\"" + "Samples" + "\": [";
       String samplessep = "";
-      // This loop is bounded only by Depth and not by MaxSamples, unlike serialize.
-      for (int i = 0; i < Depth; ++i) {
+      // This loop is bounded by both Depth and MaxSamples, like serialize.
+      for (int i = 0; i < Depth && i < MaxSamples; ++i) {
         ret += samplessep;
         ret += "\"" + Samples[i].ToString("d") + "\"";
         samplessep = ", ";
