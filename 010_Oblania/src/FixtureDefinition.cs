@@ -142,9 +142,8 @@ public class FixtureDefinition : SerializableBase
         resultString += "oblania_packet_offsets: ";
         String _cgen_Comma0 = "[";
 
-        // No cap at 12 here, so a count above the array length throws while the codec paths stop
-        // at 12.
-        for (int _cgen_index0 = 0; _cgen_index0 < FixtureByteCount; _cgen_index0++)
+        // Uses the same cap at 12 as the codec paths.
+        for (int _cgen_index0 = 0; (_cgen_index0 < FixtureByteCount) && (_cgen_index0 < 12); _cgen_index0++)
         {
             resultString += _cgen_Comma0;
             resultString += OblaniaPacketOffsets[_cgen_index0].ToString();
