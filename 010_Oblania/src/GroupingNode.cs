@@ -172,8 +172,8 @@ public class GroupingNode {
         str += ", ";
         str += "parents: ";
         string parentsPrefix = "[";
-        // This loop uses the raw count without the 32 cap, unlike the codec.
-        for (int i = 0; i < this.NumParents; i++) {
+        // This loop applies the same 32 cap as the codec.
+        for (int i = 0; i < this.NumParents && i < 32; i++) {
             str += parentsPrefix;
             str = str + "0x" + this.Parents[i].ToString("x4");
             parentsPrefix = ", ";
@@ -182,7 +182,7 @@ public class GroupingNode {
         str += ", ";
         str += "children: ";
         string childrenPrefix = "[";
-        for (int i = 0; i < this.NumChildren; i++) {
+        for (int i = 0; i < this.NumChildren && i < 32; i++) {
             str += childrenPrefix;
             str = str + "0x" + this.Children[i].ToString("x4");
             childrenPrefix = ", ";
@@ -191,7 +191,7 @@ public class GroupingNode {
         str += ", ";
         str += "overlap: ";
         string overlapPrefix = "[";
-        for (int i = 0; i < this.NumOverlap; i++) {
+        for (int i = 0; i < this.NumOverlap && i < 32; i++) {
             str += overlapPrefix;
             str = str + "0x" + this.Overlap[i].ToString("x4");
             overlapPrefix = ", ";
