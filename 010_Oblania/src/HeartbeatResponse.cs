@@ -58,7 +58,8 @@ public class HeartbeatResponse : IPacketSerializer {
 	/// </summary>
 	public int WritePacket(byte[] _cgen_dest, int _cgen_offset) {
 		_cgen_offset = AuxBoardProtocol.WriteHeartbeatResponseVersion(_cgen_dest, _cgen_offset, Version);
-		_cgen_offset = Payload.WritePacket(_cgen_dest, _cgen_offset);
+		if (Payload != null)
+			_cgen_offset = Payload.WritePacket(_cgen_dest, _cgen_offset);
 		return _cgen_offset;
 	}
 
@@ -99,7 +100,8 @@ public class HeartbeatResponse : IPacketSerializer {
 		// _version
 		_cgen_length += AuxBoardProtocol.GetHeartbeatResponseVersionSize(_version);
 		// _payload
-		_cgen_length += Payload.PacketLength();
+		if (Payload != null)
+			_cgen_length += Payload.PacketLength();
 		return _cgen_length;
 	}
 
@@ -112,7 +114,7 @@ public class HeartbeatResponse : IPacketSerializer {
 		_cgen_s += this.Version.ToString();
 		_cgen_s += StringLookup.GetString(23589);
 		_cgen_s += StringLookup.GetString(21534);
-		_cgen_s += this.Payload.ToString();
+		_cgen_s += this.Payload;
 		_cgen_s += StringLookup.GetString(24020);
 		return _cgen_s;
 	}
