@@ -158,9 +158,9 @@ public class KeypadButtonMessage : SerializableBase
         ___result += "packet: ";
         String ___sep = "[";
         int i;
-        // This loop has no 128 cap, so a PacketLength above the length of Packet throws here even
-        // though serialize succeeds.
-        for (i = 0; (i < this.PacketLength); i++)
+        // Like serialize, this loop stops at the 128 cap, so a PacketLength above 128 shows only
+        // the stored bytes.
+        for (i = 0; ((i < this.PacketLength) && (i < KeypadButtonMessage.MaxPacketLength)); i++)
         {
             ___result += ___sep;
             ___result += "0x" + this.Packet[i].ToString("x2");
