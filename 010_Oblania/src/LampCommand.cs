@@ -49,7 +49,10 @@ public class SetDCOutSenseCommand : IRecordSerializer
 	public SetDCOutSenseCommand (EnumCodec.TSetDCOutSenseOpcode _opcode, WordPair _setthresholdpayload) 
 	{
 		opcode = _opcode;
-		setThresholdPayload = _setthresholdpayload;
+		if (_opcode == EnumCodec.TSetDCOutSenseOpcode.kSetDCOutSenseOpcode_GetThreshold)
+			getThresholdPayload = _setthresholdpayload;
+		else
+			setThresholdPayload = _setthresholdpayload;
 	}
 
 	public SetDCOutSenseCommand (EnumCodec.TSetDCOutSenseOpcode _opcode, OverloadStatus _overloadoutputon) 
