@@ -149,9 +149,9 @@ public class LampStateRecord : IRecordSerializer
       result += StringLookup.GetString(23589);
       result += StringLookup.GetString(22514);
       string sep = StringLookup.GetString(23497);
-      // Unlike the codec loops, this loop is not capped at 3, so ItemCount above the array length
-      // throws here.
-      for (int i = 0; i < this.ItemCount; i++)
+      // Like the codec loops, this loop is capped at 3, so ItemCount above the array length
+      // lists only the three stored entries.
+      for (int i = 0; i < this.ItemCount && i < 3; i++)
       {
          result += sep;
          result += Items[i].ToString();
