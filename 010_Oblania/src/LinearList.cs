@@ -100,8 +100,8 @@ public class LinearList: SerializableBase
 
         _cgen_result_ = _cgen_result_ + "linears: ";
         var _cgen_prefix = "[";
-        // This loop is not capped at 4.
-        for (var __cgen_ar_etyser_element=0; __cgen_ar_etyser_element<Count; __cgen_ar_etyser_element++) {
+        // This loop is capped at 4, like serialize.
+        for (var __cgen_ar_etyser_element=0; __cgen_ar_etyser_element<Count && __cgen_ar_etyser_element<4; __cgen_ar_etyser_element++) {
             _cgen_result_ = _cgen_result_ + _cgen_prefix;
             _cgen_result_ = _cgen_result_ + Linears[__cgen_ar_etyser_element];
             _cgen_prefix  = ", ";
