@@ -101,7 +101,7 @@ public class LocalAddressGroup : SerializableBase {
 		_cgen_bldr += "local_address_list: ";
 		string __cgen_first13227 = "[";
 		int _array_len_5127;
-		for (_array_len_5127 = 0; _array_len_5127 < this.AddressCount; _array_len_5127++) {
+		for (_array_len_5127 = 0; _array_len_5127 < this.AddressCount && _array_len_5127 < MaxAddresses; _array_len_5127++) {
 			_cgen_bldr += __cgen_first13227;
 			_cgen_bldr += this.LocalAddresses[_array_len_5127].ToString();
 			__cgen_first13227 = ", ";
