@@ -88,7 +88,7 @@ public class LogicalAddressGroup : SerializableBase {
 		_cgen_bldr += "logical_address_list: ";
 		string __cgen_first5589 = "[";
 		int _array_len_4832;
-		for (_array_len_4832 = 0; _array_len_4832 < this.AddressCount; _array_len_4832++) {
+		for (_array_len_4832 = 0; _array_len_4832 < this.AddressCount && _array_len_4832 < MaxLogicalAddresses; _array_len_4832++) {
 			_cgen_bldr += __cgen_first5589;
 			_cgen_bldr += "0x" + this.LogicalAddresses[_array_len_4832].ToString("x4");
 			__cgen_first5589 = ", ";
