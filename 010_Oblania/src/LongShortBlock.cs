@@ -76,8 +76,8 @@ public class LongShortBlock : IRecordSerializer {
         result += StringLookup.GetString(23589);
         result += StringLookup.GetString(32155);
         string separator = StringLookup.GetString(23497);
-        // The text form uses ItemCount without the cap of 45.
-        for (int i = 0; i < ItemCount; i++) {
+        // The text form uses ItemCount with the cap of 45.
+        for (int i = 0; i < ItemCount && i < 45; i++) {
             result += separator;
             result = result + StringLookup.GetString(23326) + ShortValues[i].ToString(StringLookup.GetString(23325));
             separator = StringLookup.GetString(23589);
