@@ -95,8 +95,8 @@ public class MmeRecord: SerializableBase
 
         _cgen_result_ = _cgen_result_ + "mme: ";
         var _cgen_prefix = "[";
-        // This loop runs to Length with no cap at 32.
-        for (var i=0; i<Length; i++) {
+        // This loop runs to Length, capped at 32 like serialize.
+        for (var i=0; i<Length && i<MaxMmeLength; i++) {
             _cgen_result_ = _cgen_result_ + _cgen_prefix;
             _cgen_result_ = _cgen_result_ + "0x" + Mme[i].ToString("x2");
             _cgen_prefix  = ", ";
