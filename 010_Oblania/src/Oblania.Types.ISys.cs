@@ -384,7 +384,7 @@ public class PeerSet : SerializableBase {
 		ret += ", ";
 		ret += "peers: ";
 		var _cgen_1 = "[";
-		uint i;		for (i = 0; i < this.PeerCount; i++) {
+		uint i;		for (i = 0; i < this.PeerCount && i < 3; i++) {
 			ret += _cgen_1;
 			ret += this.Peers[i].ToString();
 			_cgen_1 = ", ";
@@ -468,7 +468,7 @@ public class PeerRoster : SerializableBase {
 		ret += ", ";
 		ret += "peers: ";
 		var _cgen_1 = "[";
-		uint i;		for (i = 0; i < this.PeerCount; i++) {
+		uint i;		for (i = 0; i < this.PeerCount && i < 3; i++) {
 			ret += _cgen_1;
 			ret += this.Peers[i].ToString();
 			_cgen_1 = ", ";
@@ -577,7 +577,7 @@ public class AddressTable : SerializableBase {
 		ret += ", ";
 		ret += "logical_address_list: ";
 		var _cgen_1 = "[";
-		uint i;		for (i = 0; i < this.AddressCount; i++) {
+		uint i;		for (i = 0; i < this.AddressCount && i < 5; i++) {
 			ret += _cgen_1;
 			ret += "0x" + this.LogicalAddresses[i].ToString("x4");
 			_cgen_1 = ", ";
@@ -586,7 +586,7 @@ public class AddressTable : SerializableBase {
 		ret += ", ";
 		ret += "mac_address_list: ";
 		var _cgen_2 = "[";
-		for (i = 0; i < this.AddressCount; i++) {
+		for (i = 0; i < this.AddressCount && i < 5; i++) {
 			ret += _cgen_2;
 			ret += this.MacAddresses[i].ToString();
 			_cgen_2 = ", ";
@@ -667,7 +667,7 @@ public class ExtendedAddressList : SerializableBase {
 		ret += ", ";
 		ret += "logical_address_list: ";
 		var _cgen_1 = "[";
-		uint i;		for (i = 0; i < this.AddressCount; i++) {
+		uint i;		for (i = 0; i < this.AddressCount && i < 45; i++) {
 			ret += _cgen_1;
 			ret += "0x" + this.LogicalAddresses[i].ToString("x4");
 			_cgen_1 = ", ";
@@ -779,7 +779,7 @@ public class AddressListWithTotal : SerializableBase {
 		ret += ", ";
 		ret += "logical_address_list: ";
 		var _cgen_1 = "[";
-		uint i;		for (i = 0; i < this.AddressCount; i++) {
+		uint i;		for (i = 0; i < this.AddressCount && i < 5; i++) {
 			ret += _cgen_1;
 			ret += "0x" + this.LogicalAddresses[i].ToString("x4");
 			_cgen_1 = ", ";
@@ -788,7 +788,7 @@ public class AddressListWithTotal : SerializableBase {
 		ret += ", ";
 		ret += "mac_address_list: ";
 		var _cgen_2 = "[";
-		for (i = 0; i < this.AddressCount; i++) {
+		for (i = 0; i < this.AddressCount && i < 5; i++) {
 			ret += _cgen_2;
 			ret += this.MacAddresses[i].ToString();
 			_cgen_2 = ", ";
