@@ -111,7 +111,7 @@ public int deserialize(byte[] _cgen_src, int _cgen_offset) {
         _cgen_tmp += ", ";
         _cgen_tmp += "\"dmxSlots\": [";
         String _sep4 = " ";
-        for (int _i4 = 0; _i4 < Length; _i4++) {
+        for (int _i4 = 0; _i4 < Length && _i4 < MaxWords; _i4++) {
             _cgen_tmp += _sep4;
             _cgen_tmp += StringLookup.GetString(23326) + Words[_i4].ToString(StringLookup.GetString(23325));
             _sep4 = ", ";
@@ -120,7 +120,7 @@ public int deserialize(byte[] _cgen_src, int _cgen_offset) {
         _cgen_tmp += ", ";
         _cgen_tmp += "\"dipSwitch\": [";
         String _sep5 = " ";
-        for (int _i5 = 0; _i5 < Length; _i5++) {
+        for (int _i5 = 0; _i5 < Length && _i5 < MaxBytes; _i5++) {
             _cgen_tmp += _sep5;
             _cgen_tmp += StringLookup.GetString(23326) + Bytes[_i5].ToString(StringLookup.GetString(23495));
             _sep5 = ", ";
