@@ -486,10 +486,10 @@ public class KeypadButtonV1Record : IEntrySerializer {
         result = result + StringLookup.GetString(97093);
         {
             string delimiter = StringLookup.GetString(23497);
-            // Unlike WriteEntry and ReadEntry, this loop is not capped at 32 and runs to the full
-            // LabelCount, so LabelCodes must hold at least LabelCount entries for the dump to
+            // Like WriteEntry and ReadEntry, this loop is capped at 32, so LabelCodes must hold
+            // at least min(LabelCount, 32) entries for the dump to
             // complete.
-            for (int idx = 0; idx < LabelCount; idx ++) {
+            for (int idx = 0; idx < LabelCount && idx < 32; idx ++) {
                 result = result + delimiter + StringLookup.GetString(23326) + ((ushort)(LabelCodes[idx])).ToString(StringLookup.GetString(23325));
                 delimiter = StringLookup.GetString(23589);
             };
@@ -502,9 +502,9 @@ public class KeypadButtonV1Record : IEntrySerializer {
         result = result + StringLookup.GetString(97083);
         {
             string delimiter = StringLookup.GetString(23497);
-            // This loop runs to the full ActionCount with no cap of 32, so ActionCodes must hold
-            // at least ActionCount entries.
-            for (int idx = 0; idx < ActionCount; idx ++) {
+            // This loop runs to ActionCount with a cap of 32, so ActionCodes must hold
+            // at least min(ActionCount, 32) entries.
+            for (int idx = 0; idx < ActionCount && idx < 32; idx ++) {
                 result = result + delimiter + StringLookup.GetString(23326) + ((ushort)(ActionCodes[idx])).ToString(StringLookup.GetString(23325));
                 delimiter = StringLookup.GetString(23589);
             };
