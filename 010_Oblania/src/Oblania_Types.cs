@@ -194,7 +194,7 @@ public class MultiPacketMessage : SerializableBase
         _cgen_ret += "packetId: "; _cgen_ret += "0x" + packetId.ToString("x4"); _cgen_ret += ", ";
         _cgen_ret += "type: "; _cgen_ret += messageType.ToString(); _cgen_ret += ", ";
         _cgen_ret += "count: "; _cgen_ret += "0x" + count.ToString("x4"); _cgen_ret += ", ";
-        _cgen_ret += "data: "; string _cgen_sep = "["; for (int _cgen_idx = 0; _cgen_idx < count; _cgen_idx++) { _cgen_ret += _cgen_sep; _cgen_ret += Data[_cgen_idx].ToString(); _cgen_sep = ", "; } _cgen_ret += "]";
+        _cgen_ret += "data: "; string _cgen_sep = "["; for (int _cgen_idx = 0; (_cgen_idx < count && _cgen_idx < MaxPackets); _cgen_idx++) { _cgen_ret += _cgen_sep; _cgen_ret += Data[_cgen_idx].ToString(); _cgen_sep = ", "; } _cgen_ret += "]";
         _cgen_ret += "}\n";
         return _cgen_ret;
     }
@@ -303,7 +303,7 @@ public class LogicCommandMessage : SerializableBase
         _cgen_ret += "localAddress: "; _cgen_ret += LocalAddress.ToString(); _cgen_ret += ", ";
         _cgen_ret += "cmd: "; _cgen_ret += command.ToString(); _cgen_ret += ", ";
         _cgen_ret += "count: "; _cgen_ret += "0x" + count.ToString("x4"); _cgen_ret += ", ";
-        _cgen_ret += "data: "; string _cgen_sep = "["; for (int _cgen_idx = 0; _cgen_idx < count; _cgen_idx++) { _cgen_ret += _cgen_sep; _cgen_ret += Entries[_cgen_idx].ToString(); _cgen_sep = ", "; } _cgen_ret += "]";
+        _cgen_ret += "data: "; string _cgen_sep = "["; for (int _cgen_idx = 0; (_cgen_idx < count && _cgen_idx < MaxEntries); _cgen_idx++) { _cgen_ret += _cgen_sep; _cgen_ret += Entries[_cgen_idx].ToString(); _cgen_sep = ", "; } _cgen_ret += "]";
         _cgen_ret += "}\n";
         return _cgen_ret;
     }
