@@ -194,8 +194,9 @@ public class OpcodeMessage : IRecordSerializer
         /// Serialize Opcode
         _cgen_offset = EnumCodec.WriteOpcode(_cgen_dest, _cgen_offset, this.Opcode);
 
-        /// Serialize Body
-        _cgen_offset = this.Body.serialize(_cgen_dest, _cgen_offset);
+        /// Serialize Body (none without one)
+        if (this.Body != null)
+            _cgen_offset = this.Body.serialize(_cgen_dest, _cgen_offset);
 
         return (_cgen_offset);
     }
@@ -236,8 +237,8 @@ public class OpcodeMessage : IRecordSerializer
         _cgen_offset = EnumCodec.ReadOpcode(_cgen_src, _cgen_offset, out this.opcode);
 
 
-        // When an opcode has no case here, Body keeps its previous value and no body bytes are
-        // read. The returned offset then stops right after the opcode.
+        // When an opcode has no case here, the message has no body: Body is cleared and the
+        // returned offset stops right after the opcode.
         switch (this.Opcode)
         {
                 case EnumCodec.OpcodeType.kOpcodeType_ControlSetLampState:
@@ -290,6 +291,9 @@ public class OpcodeMessage : IRecordSerializer
                 this.body = new BytePair();
                 _cgen_offset = this.Body.deserialize(_cgen_src, _cgen_offset);
                 break;
+                default:
+                this.body = null;
+                break;
         }
 
 
@@ -311,8 +315,9 @@ public class OpcodeMessage : IRecordSerializer
         /// serialize Opcode
         _cgen_size_ = _cgen_size_ + EnumCodec.GetOpcodeLength(this.Opcode);
 
-        /// serialize Body
-        _cgen_size_ = _cgen_size_ + this.Body.serialLength();
+        /// serialize Body (none without one)
+        if (this.Body != null)
+            _cgen_size_ = _cgen_size_ + this.Body.serialLength();
 
         return _cgen_size_;
     }
@@ -344,7 +349,7 @@ public class OpcodeMessage : IRecordSerializer
 
         /// Generate Body
         str += StringLookup.GetString(22183);
-        str += this.Body.ToString();
+        str += this.Body != null ? this.Body.ToString() : "null";
         str += StringLookup.GetString(24020);
         return str;
     }
