@@ -164,8 +164,8 @@ public class OtpRecord : IRecordSerializer {
       ret += ", ";
       ret += "\"" + "Data" + "\": [";
       String datasep = "";
-      // This loop is bounded only by Length and not by MaxDataLength, unlike serialize.
-      for (int i = 0; i < Length; ++i) {
+      // This loop is bounded by Length and by MaxDataLength, like serialize.
+      for (int i = 0; i < Length && i < MaxDataLength; ++i) {
         ret += datasep;
         ret += "\"" + Data[i].ToString("d") + "\"";
         datasep = ", ";
