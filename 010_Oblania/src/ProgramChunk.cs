@@ -104,8 +104,8 @@ public class ProgramChunk
         result += ", ";
         result += "program_bytes: ";
         var separator = "[";
-        // Unlike the codec methods, this loop is not capped at MaxLength.
-        for (int i = 0; i < Length; i++) {
+        // Like the codec methods, this loop is capped at MaxLength.
+        for (int i = 0; i < Length && i < MaxLength; i++) {
           result += separator;
           result += "0x" + (ProgramBytes[i].ToString("x2"));
           separator = ", ";
