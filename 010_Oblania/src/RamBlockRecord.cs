@@ -119,9 +119,10 @@ public class RamBlockRecord : IRecordSerializer
         result += " " + "Data" + " = ";
         result += "{";
         string separator = " ";
-        // This loop runs to the full DataLength with no 64 cap, so Data must hold DataLength
+        // This loop runs to min(DataLength, 64), matching the encoding, so Data must hold that many
         // entries.
-        for (int i=0;i < DataLength;i++) {
+        for (int i=0;((i < DataLength)
+                    && (i < RamBlockRecord.MaxDataLength));i++) {
             result += separator;
             result += "h" + Data[i].ToString("X2");
             separator = ",";
