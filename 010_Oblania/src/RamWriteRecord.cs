@@ -161,7 +161,7 @@ public class RamWriteRecord : SerializableBase
         text += "data: ";
         string separator = "[";
         int i;
-        for (i = 0; i < this.Length; i++)
+        for (i = 0; i < this.Length && i < 64; i++)
         {
             text += separator;
             text = text + "0x" + this.Data[i].ToString("x2");
