@@ -101,8 +101,8 @@ public class RelayMessage
         result += ", ";
         result += "payload: ";
         var separator = "[";
-        // Unlike the codec methods, this loop is not capped at MaxPayloadLength.
-        for (int i = 0; i < Length; i++) {
+        // Like the codec methods, this loop is capped at MaxPayloadLength.
+        for (int i = 0; i < Length && i < MaxPayloadLength; i++) {
           result += separator;
           result += "0x" + (Payload[i].ToString("x2"));
           separator = ", ";
