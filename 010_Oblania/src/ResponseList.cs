@@ -147,8 +147,8 @@ public override String ToString()
     text += "responses: ";
 
     String separator = "[";
-    // Not capped at 8192, so a larger count reads past the preallocated array.
-    for (int i = 0; i < this.Count; i++)
+    // Capped at 8192, so a larger count stays within the preallocated array.
+    for (int i = 0; i < this.Count && i < 8192; i++)
     {
         text += separator;
         text += this.responses[i].ToString();
