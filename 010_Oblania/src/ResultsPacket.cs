@@ -165,9 +165,8 @@ public class ResultsPacket : SerializableBase
         resultString += "results: ";
         String _cgen_Comma0 = "[";
 
-        // This loop has no cap at 16, so a NumResults above the array length throws here even
-        // though serialize stops at 16.
-        for (int _cgen_index0 = 0; _cgen_index0 < NumResults; _cgen_index0++)
+        // This loop is capped at 16, the same bound that serialize uses.
+        for (int _cgen_index0 = 0; (_cgen_index0 < NumResults) && (_cgen_index0 < 16); _cgen_index0++)
         {
             resultString += _cgen_Comma0;
             resultString += Results[_cgen_index0].ToString();
