@@ -252,8 +252,8 @@ public class SetupMessage : IMessageSerializer, IChunkCodec
 	public SecondaryLink AsColortuneDataResponse { get { return mVariantMessage as SecondaryLink; } }
 
 	/// <summary>
-	/// Leaves Command at its default and Payload null. Set both, or call ReadMessage, before
-	/// Serialize, WriteMessage or MessageLength.
+	/// Leaves Command at its default and Payload null, so Serialize writes only the command until
+	/// both are set or ReadMessage fills them.
 	/// </summary>
 	public SetupMessage()
 	{
@@ -270,8 +270,8 @@ public class SetupMessage : IMessageSerializer, IChunkCodec
 	}
 
 	/// <summary>
-	/// Returns a new array sized exactly to MessageLength() and filled from index zero. Throws if
-	/// Payload is null.
+	/// Returns a new array sized exactly to MessageLength() and filled from index zero. A null
+	/// Payload writes only the command.
 	/// </summary>
 	public byte[] Serialize()
 	{
@@ -282,8 +282,8 @@ public class SetupMessage : IMessageSerializer, IChunkCodec
 
 	/// <summary>
 	/// Writes the command, then the payload, starting at offset, and returns the offset just past
-	/// the last byte written. The buffer must hold at least MessageLength() bytes from offset, and
-	/// Payload must be set, since it is dereferenced with no null check. The payload object is
+	/// the last byte written. The buffer must hold at least MessageLength() bytes from offset. A
+	/// null Payload writes only the command. The payload object is
 	/// written as is; nothing checks that its type matches what CreatePayload would pick for
 	/// Command.
 	/// </summary>
@@ -292,7 +292,10 @@ public class SetupMessage : IMessageSerializer, IChunkCodec
 		// The command comes first on the wire so a reader can pick the payload type before reading
 		// it. Swapping these two steps would break ReadMessage.
 		offset = EnumCodec.WriteSetupCommand(buffer, offset, Command);
-		offset = Payload.WriteMatrix(buffer, offset);
+		if (Payload != null)
+		{
+			offset = Payload.WriteMatrix(buffer, offset);
+		}
 		return offset;
 	}
 
@@ -669,8 +672,8 @@ public class SetupMessage : IMessageSerializer, IChunkCodec
 
 	/// <summary>
 	/// Total byte count for the message: the command's encoded size plus the payload's own length.
-	/// It must match what WriteMessage writes, because Serialize sizes its buffer from it. Payload
-	/// must be non-null here too.
+	/// It must match what WriteMessage writes, because Serialize sizes its buffer from it. A null
+	/// Payload adds nothing.
 	/// </summary>
 	public int MessageLength()
 	{
@@ -678,13 +681,16 @@ public class SetupMessage : IMessageSerializer, IChunkCodec
 		// The command size comes from the codec for this command value rather than a fixed
 		// constant, so the offset of the payload depends on the command.
 		length += EnumCodec.GetSetupCommandSize(Command);
-		length += Payload.MatrixLength();
+		if (Payload != null)
+		{
+			length += Payload.MatrixLength();
+		}
 		return length;
 	}
 
 	/// <summary>
 	/// Builds a readable dump from looked-up text pieces around the command name and the payload's
-	/// own text. Payload must be non-null.
+	/// own text. A null Payload adds no text.
 	/// </summary>
 	public override string ToString()
 	{
@@ -693,7 +699,10 @@ public class SetupMessage : IMessageSerializer, IChunkCodec
 		text += Command.ToString();
 		text += StringLookup.GetString(23589);
 		text += StringLookup.GetString(30218);
-		text += Payload.ToString();
+		if (Payload != null)
+		{
+			text += Payload.ToString();
+		}
 		text += StringLookup.GetString(24020);
 		return text;
 	}
