@@ -100,8 +100,8 @@ public class ShortArrayBlock : IRecordSerializer {
         result += StringLookup.GetString(23589);
         result += StringLookup.GetString(32155);
         string valueSeparator = StringLookup.GetString(23497);
-        // The text form walks ItemCount entries with no cap at 5.
-        for (int i = 0; i < ItemCount; i++) {
+        // The text form walks ItemCount entries under the same cap of 5.
+        for (int i = 0; i < ItemCount && i < 5; i++) {
             result += valueSeparator;
           result = result + StringLookup.GetString(23326) + ShortValues[i].ToString(StringLookup.GetString(23325));
             valueSeparator = StringLookup.GetString(23589);
@@ -110,7 +110,7 @@ public class ShortArrayBlock : IRecordSerializer {
         result += StringLookup.GetString(23589);
         result += StringLookup.GetString(32728);
         string recordSeparator = StringLookup.GetString(23497);
-        for (int j = 0; j < ItemCount; j++) {
+        for (int j = 0; j < ItemCount && j < 5; j++) {
             result += recordSeparator;
             result += Records[j].ToString();
             recordSeparator = StringLookup.GetString(23589);
