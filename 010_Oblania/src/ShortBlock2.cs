@@ -108,8 +108,8 @@ public class ShortBlock2
         result += StringLookup . GetString ( 31258 ) ;
         string separator = StringLookup . GetString ( 23497 ) ;
         int index;
-        // This loop has no cap of 16 and runs up to Count over Data.
-        for ( index = 0 ; index < Count ; index ++ )
+        // This loop runs up to Count over Data, capped at 16.
+        for ( index = 0 ; index < Count && index < 16 ; index ++ )
         {
             result += separator ;
             result = result + StringLookup . GetString ( 23326 ) + Data [ index ] . ToString ( StringLookup . GetString ( 23495 ) ) ;
