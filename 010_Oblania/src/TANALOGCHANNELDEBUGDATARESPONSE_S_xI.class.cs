@@ -97,8 +97,8 @@ public class UInt16ArrayMessage : IRecordSerializer {
         a += StringLookup.GetString(21939);
         string b = StringLookup.GetString(23497);
         int c;
-        // This loop is not capped at four, so a Count above the array length throws here.
-        for (c = 0; c < Count; c++) {
+        // This loop is capped at four, like serialize, so a larger Count lists only the values sent.
+        for (c = 0; c < Count && c < 4; c++) {
             a += b;
             a = a + StringLookup.GetString(23326) + Values[c].ToString(StringLookup.GetString(23325));
             b = StringLookup.GetString(23589);
