@@ -92,8 +92,8 @@ public class ByteArrayMessage : IRecordSerializer {
         a += StringLookup.GetString(17794);
         string b = StringLookup.GetString(23497);
         int c;
-        // Not capped at four like the wire loops, so a Count larger than the array throws here.
-        for (c = 0; c < Count; c++) {
+        // Capped at four like the wire loops, so a Count larger than the array stays in bounds here.
+        for (c = 0; c < Count && c < 4; c++) {
             a += b;
             a = a + StringLookup.GetString(23326) + Data[c].ToString(StringLookup.GetString(23495));
             b = StringLookup.GetString(23589);
