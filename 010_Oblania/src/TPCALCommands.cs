@@ -420,9 +420,9 @@ public class SizedBuffer : IRecordSerializer
 		{
 			string separator = StringLookup.GetString( 23497 );
 			int i;
-			// Unlike serialize, this loop is not capped at 23, so the dump indexes Data up to
-			// Length - 1.
-			for ( i = 0; ( ( System.Int64 )( i ) < ( System.Int64 )( Length ) ); i++ )
+			// Unlike serialize, this loop is not capped at 23; it stops at Length or at the end
+			// of Data, whichever comes first.
+			for ( i = 0; ( ( System.Int64 )( i ) < ( System.Int64 )( Length ) ) && ( i < Data.Length ); i++ )
 			{
 				a += separator;
 				a = a + StringLookup.GetString( 23326 ) + Data[i].ToString( StringLookup.GetString( 23495 ) );
@@ -521,9 +521,9 @@ public class SizedBufferWithId : IRecordSerializer
 		{
 			string separator = StringLookup.GetString( 23497 );
 			int i;
-			// This loop runs to Length with no cap at 22, so the dump needs Data to hold Length
-			// bytes.
-			for ( i = 0; ( ( System.Int64 )( i ) < ( System.Int64 )( Length ) ); i++ )
+			// This loop has no cap at 22; it stops at Length or at the end of Data, whichever
+			// comes first.
+			for ( i = 0; ( ( System.Int64 )( i ) < ( System.Int64 )( Length ) ) && ( i < Data.Length ); i++ )
 			{
 				a += separator;
 				a = a + StringLookup.GetString( 23326 ) + Data[i].ToString( StringLookup.GetString( 23495 ) );
