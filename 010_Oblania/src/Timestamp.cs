@@ -91,8 +91,8 @@ public class Timestamp {
     outStr += ", ";
     outStr += "timestamp: ";
     string delim = "[";
-    // This loop is bounded by the length alone, not by 32, unlike WriteTo and ReadFrom.
-    for (int byte_used_1 = 0; byte_used_1 < timestampLen; byte_used_1++)
+    // This loop is bounded by the length and by 32, like WriteTo and ReadFrom.
+    for (int byte_used_1 = 0; byte_used_1 < timestampLen && byte_used_1 < 32; byte_used_1++)
     {
       outStr += delim;
       outStr += "0x" + timestamp[byte_used_1].ToString("x2");
