@@ -96,7 +96,7 @@ public class TotalLocalAddressList : SerializableBase {
 		_cgen_bldr += "local_address_list: ";
 		string __cgen_first9272 = "[";
 		int _array_len_6561;
-		for (_array_len_6561 = 0; _array_len_6561 < this.AddressCount; _array_len_6561++) {
+		for (_array_len_6561 = 0; _array_len_6561 < this.AddressCount && _array_len_6561 < MaxLocalAddresses; _array_len_6561++) {
 			_cgen_bldr += __cgen_first9272;
 			_cgen_bldr += this.LocalAddresses[_array_len_6561].ToString();
 			__cgen_first9272 = ", ";
