@@ -86,7 +86,7 @@ public class TotalLogicalAddressList : SerializableBase {
 		_cgen_bldr += "logical_address_list: ";
 		string __cgen_first7884 = "[";
 		int _array_len_5484;
-		for (_array_len_5484 = 0; _array_len_5484 < this.AddressCount; _array_len_5484++) {
+		for (_array_len_5484 = 0; _array_len_5484 < this.AddressCount && _array_len_5484 < MaxLogicalAddresses; _array_len_5484++) {
 			_cgen_bldr += __cgen_first7884;
 			_cgen_bldr += "0x" + this.LogicalAddresses[_array_len_5484].ToString("x4");
 			__cgen_first7884 = ", ";
