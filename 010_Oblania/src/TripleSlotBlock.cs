@@ -83,8 +83,8 @@ public class TripleSlotBlock : IRecordSerializer {
         result += StringLookup.GetString(23589);
         result += StringLookup.GetString(32720);
         string separator = StringLookup.GetString(23497);
-        // This loop has no cap at 3, unlike the codec loops.
-        for (int i = 0; i < ItemCount; i++) {
+        // This loop caps at 3, like the codec loops.
+        for (int i = 0; i < ItemCount && i < 3; i++) {
             result += separator;
             result += Slots[i].ToString();
             separator = StringLookup.GetString(23589);
