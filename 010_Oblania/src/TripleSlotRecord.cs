@@ -80,8 +80,8 @@ public class TripleSlotRecord : IRecordSerializer {
         result += StringLookup.GetString(23589);
         result += StringLookup.GetString(32720);
         string separator = StringLookup.GetString(23497);
-        // The text loop is bounded only by ItemCount, not by capacity.
-        for (int i = 0; i < ItemCount; i++) {
+        // The text loop is bounded by ItemCount and by the three-slot capacity.
+        for (int i = 0; i < ItemCount && i < 3; i++) {
             result += separator;
             result += Slots[i].ToString();
             separator = StringLookup.GetString(23589);
