@@ -244,8 +244,8 @@ public class UShortArrayMessage : IMatrixSerializer {
     }
 
     /// <summary>
-    /// Unlike the encoders, this loop walks all Count items with no 64 cap, so Items must hold
-    /// Count entries.
+    /// Unlike the encoders, this loop has no 64 cap; it walks up to Count items, stopping at the
+    /// end of Items.
     /// </summary>
     public override string ToString() {
         string _retval = StringLookup.GetString(23614);
@@ -254,7 +254,7 @@ public class UShortArrayMessage : IMatrixSerializer {
         _retval += StringLookup.GetString(23589);
         _retval += StringLookup.GetString(21871);
         string tempFormat2 = StringLookup.GetString(23497);
-        for (int i = 0; (i < this.Count); i++) {
+        for (int i = 0; (i < this.Count && i < this.Items.Length); i++) {
             _retval += tempFormat2;
             _retval += StringLookup.GetString(23326) + this.Items[i].ToString(StringLookup.GetString(23325));
             tempFormat2 = StringLookup.GetString(23589);
