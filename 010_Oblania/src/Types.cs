@@ -150,9 +150,9 @@ public class SampleBlock : IRecordSerializer
 
         _cgen_str += StringLookup.GetString(31255);
         string _trailer_1 = StringLookup.GetString(23497);
-        // The text dump walks Count entries of Values and Flags, separating entries after the
+        // The text dump walks min(Count, 32) entries of Values and Flags, separating entries after the
         // first with a separator from StringLookup.
-        for(int _i=0;_i<Count;_i++)
+        for(int _i=0;_i<Count && _i<MaxFlagCount;_i++)
         {
             _cgen_str += _trailer_1;
             _cgen_str = _cgen_str+StringLookup.GetString(23326)+Values[_i].ToString(StringLookup.GetString(23325));
@@ -163,7 +163,7 @@ public class SampleBlock : IRecordSerializer
 
         _cgen_str += StringLookup.GetString(21939);
         string _trailer_3 = StringLookup.GetString(23497);
-        for(int _i=0;_i<Count;_i++)
+        for(int _i=0;_i<Count && _i<MaxFlagCount;_i++)
         {
             _cgen_str += _trailer_3;
             _cgen_str = _cgen_str+StringLookup.GetString(23326)+Flags[_i].ToString(StringLookup.GetString(23495));
@@ -289,7 +289,7 @@ public class ShortBlock
 
         _cgen_str += StringLookup.GetString(31258);
         string _trailer_1 = StringLookup.GetString(23497);
-        for(int _i=0;_i<Count;_i++)
+        for(int _i=0;_i<Count && _i<MaxDataLength;_i++)
         {
             _cgen_str += _trailer_1;
             _cgen_str = _cgen_str+StringLookup.GetString(23326)+Data[_i].ToString(StringLookup.GetString(23495));
@@ -438,8 +438,8 @@ public class WideBlock : IRecordSerializer
 
         _cgen_str += StringLookup.GetString(22051);
         string _trailer_3 = StringLookup.GetString(23497);
-        // The dump walks Length entries of Payload.
-        for(int _i=0;_i<Length;_i++)
+        // The dump walks min(Length, 192) entries of Payload.
+        for(int _i=0;_i<Length && _i<MaxPayloadLength;_i++)
         {
             _cgen_str += _trailer_3;
             _cgen_str = _cgen_str+StringLookup.GetString(23326)+Payload[_i].ToString(StringLookup.GetString(23495));
@@ -1139,7 +1139,7 @@ public class SegmentBlock
 
         _cgen_str += StringLookup.GetString(31441);
         string _trailer_1 = StringLookup.GetString(23497);
-        for(int _i=0;_i<Count;_i++)
+        for(int _i=0;_i<Count && _i<MaxSegmentLength;_i++)
         {
             _cgen_str += _trailer_1;
             _cgen_str = _cgen_str+StringLookup.GetString(23326)+Segments[_i].ToString(StringLookup.GetString(23495));
