@@ -604,7 +604,7 @@ public  class ArtNetConfigMessage : SerializableBase {
   /// </summary>
   public int serialize (byte[] _cgen_dest, int _cgen_offset) {
     _cgen_offset = EnumCodec.WriteTArtNetConfigurationType(_cgen_dest, _cgen_offset, this.ConfigType);
-    _cgen_offset = this.Payload.Serialize(_cgen_dest, _cgen_offset);
+    if (this.Payload != null) _cgen_offset = this.Payload.Serialize(_cgen_dest, _cgen_offset);
     return _cgen_offset;
 
   }
@@ -643,7 +643,7 @@ public  class ArtNetConfigMessage : SerializableBase {
   public int serialLength () {
     int _cgen_length = 0;
     _cgen_length += EnumCodec.TArtNetConfigurationTypeSize(this.ConfigType);
-    _cgen_length += this.Payload.SerialLength();
+    _cgen_length += this.Payload != null ? this.Payload.SerialLength() : 0;
     return _cgen_length;
 
   }
@@ -654,7 +654,7 @@ public  class ArtNetConfigMessage : SerializableBase {
     _cgen_result += this.ConfigType;
     _cgen_result += ", ";
     _cgen_result += "art_net_payload: ";
-    _cgen_result += this.Payload.ToString();
+    _cgen_result += this.Payload != null ? this.Payload.ToString() : "null";
     _cgen_result += "}\n";
     return _cgen_result;
 
