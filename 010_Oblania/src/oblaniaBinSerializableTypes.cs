@@ -704,7 +704,7 @@ public class ShortValueList : SerializableBase
         returnString += ", ";
         returnString += "values: ";
         string _cgen_string_1 = "[";
-        for(int _cgen_idx_1=0; _cgen_idx_1 < NumValues; _cgen_idx_1++) {
+        for(int _cgen_idx_1=0; _cgen_idx_1 < NumValues && _cgen_idx_1 < MaxValues; _cgen_idx_1++) {
             returnString += _cgen_string_1;
             returnString += "0x" + Values[_cgen_idx_1].ToString("x4");
             _cgen_string_1 = ", ";
@@ -888,7 +888,7 @@ public class EnableValueList : SerializableBase
         returnString += ", ";
         returnString += "enableValues: ";
         string _cgen_string_1 = "[";
-        for(int _cgen_idx_1=0; _cgen_idx_1 < NumValues; _cgen_idx_1++) {
+        for(int _cgen_idx_1=0; _cgen_idx_1 < NumValues && _cgen_idx_1 < MaxValues; _cgen_idx_1++) {
             returnString += _cgen_string_1;
             returnString += "0x" + EnableValues[_cgen_idx_1].ToString("x2");
             _cgen_string_1 = ", ";
