@@ -106,9 +106,9 @@ public class TestPacketConfig: SerializableBase {
         result += ", ";
         result += "testPacket: ";
         var _cgen_delimiter = "[";
-        // Unlike the codec loops this one is not capped at MaxValues, so a NumValues above the
-        // array length throws here rather than truncating.
-        for (int i = 0; i < NumValues; _cgen_delimiter = ", ", i++) {
+        // Like the codec loops this one is capped at MaxValues, so a NumValues above the
+        // array length truncates here rather than throwing.
+        for (int i = 0; i < NumValues && i < MaxValues; _cgen_delimiter = ", ", i++) {
             result += _cgen_delimiter;
         result += "0x" + TestPacket[i].ToString("x2");
         }
@@ -361,9 +361,9 @@ public class PacketList: SerializableBase {
         result += ", ";
         result += "list: ";
         var _cgen_delimiter = "[";
-        // These two display loops use Count without the cap of 4, so a larger Count throws on the
-        // fixed four-slot arrays.
-        for (int i = 0; i < Count; _cgen_delimiter = ", ", i++) {
+        // These two display loops cap Count at 4, so a larger Count shows only the fixed
+        // four-slot arrays.
+        for (int i = 0; i < Count && i < MaxPackets; _cgen_delimiter = ", ", i++) {
             result += _cgen_delimiter;
         result += List[i].ToString();
         }
@@ -371,7 +371,7 @@ public class PacketList: SerializableBase {
         result += ", ";
         result += "channel: ";
         var _cgen_delimiter1 = "[";
-        for (int i = 0; i < Count; _cgen_delimiter1 = ", ", i++) {
+        for (int i = 0; i < Count && i < MaxChannels; _cgen_delimiter1 = ", ", i++) {
             result += _cgen_delimiter1;
         result += "0x" + Channels[i].ToString("x4");
         }
@@ -734,8 +734,8 @@ public class PacketChunk: SerializableBase {
         result += ", ";
         result += "data: ";
         var _cgen_delimiter = "[";
-        // The data display loop is uncapped, so NumBytes above the array length throws.
-        for (int i = 0; i < NumBytes; _cgen_delimiter = ", ", i++) {
+        // The data display loop is capped at MaxDataLength, like the codec loops.
+        for (int i = 0; i < NumBytes && i < MaxDataLength; _cgen_delimiter = ", ", i++) {
             result += _cgen_delimiter;
         result += "0x" + Data[i].ToString("x2");
         }
