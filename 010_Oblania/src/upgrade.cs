@@ -837,8 +837,8 @@ public class TimeTableConfig {
 		s += "ttEntries: ";
 		string sep1 = "[";
 		uint i;
-		// Unlike the serializers, this loop is bounded by NumEntries alone, not by the 1000 cap.
-		for(i = 0; i < this.NumEntries; i++) {
+		// Like the serializers, this loop is bounded by NumEntries and by the 1000 cap.
+		for(i = 0; i < this.NumEntries && i < 1000; i++) {
 			s += sep1;
 			s += "0x" + this.Entries[i].ToString("x4");
 			sep1 = ", ";
