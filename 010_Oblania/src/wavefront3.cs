@@ -201,9 +201,8 @@ public class ChannelBlock2
         text += StringLookup.GetString(23326) + ThirdCount.ToString(StringLookup.GetString(23495)) + StringLookup.GetString(23589);
         text += StringLookup.GetString(95697);
         string separator = StringLookup.GetString(23497);
-        // Runs to the full count without the 32 cap used by the codec, so it needs arrays at least
-        // that long.
-        for (int i = 0; i < FirstCount; i++)
+        // Uses the same 32 cap as the codec, so it needs arrays of at least min(count, 32) entries.
+        for (int i = 0; i < FirstCount && i < 32; i++)
         {
             text += separator;
             text += StringLookup.GetString(23326) + FirstValues[i].ToString(StringLookup.GetString(23325));
@@ -213,7 +212,7 @@ public class ChannelBlock2
         text += StringLookup.GetString(23589);
         text += StringLookup.GetString(95687);
         string secondSeparator = StringLookup.GetString(23497);
-        for (int j = 0; j < SecondCount; j++)
+        for (int j = 0; j < SecondCount && j < 32; j++)
         {
             text += secondSeparator;
             text += StringLookup.GetString(23326) + SecondValues[j].ToString(StringLookup.GetString(23325));
@@ -223,7 +222,7 @@ public class ChannelBlock2
         text += StringLookup.GetString(23589);
         text += StringLookup.GetString(95690);
         string thirdSeparator = StringLookup.GetString(23497);
-        for (int k = 0; k < ThirdCount; k++)
+        for (int k = 0; k < ThirdCount && k < 32; k++)
         {
             text += thirdSeparator;
             text += StringLookup.GetString(23326) + ThirdValues[k].ToString(StringLookup.GetString(23325));
