@@ -118,8 +118,8 @@ namespace Oblania.UI.Controls
 
 				// The casts drop any fraction of the limits. Example: limits 2700 and 6500, typed
 				// 9000, result 6500.
-				val = Math.Max((int)_minimum, val);
-				val = Math.Min((int)_maximum, val);
+				val = Math.Max((int)(_minimumChanged ? _minimum : _slider != null ? _slider.Minimum : int.MinValue), val);
+				val = Math.Min((int)(_maximumChanged ? _maximum : _slider != null ? _slider.Maximum : int.MaxValue), val);
 				this.CCT = val;
 			}
 		}
