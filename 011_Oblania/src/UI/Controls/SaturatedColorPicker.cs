@@ -495,7 +495,7 @@ namespace Oblania.UI.Controls {
             blueSlider = CtorSlider(blueSlider, "PART_BlueSlider", PART_BlueSlider_ValueChanged, PART_BlueSlider_DragStarted, PART_BlueSlider_DragCompleted);
             chromaticityXSlider = CtorSlider(chromaticityXSlider, "PART_ChromaticityXSlider", PART_ChromaticityXSlider_ValueChanged, PART_ChromaticityXSlider_DragStarted, PART_ChromaticityXSlider_DragCompleted);
             chromaticityYSlider = CtorSlider(chromaticityYSlider, "PART_ChromaticityYSlider", PART_ChromaticityYSlider_ValueChanged, PART_ChromaticityYSlider_DragStarted, PART_ChromaticityYSlider_DragCompleted);
-            CtorButton(ref saveContentButton, "PART_SaveContent", Button_Save_Click);
+            CtorButton(ref saveContentButton, PART_SaveContentButton, Button_Save_Click);
             saveContentAdorner = (MouseHorizontalAdornerControl)GetTemplateChild("PART_SaveContentAdorner");
 
             // Pushes the bound xy point through the full update once the template parts exist.
