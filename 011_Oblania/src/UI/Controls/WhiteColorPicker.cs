@@ -329,7 +329,7 @@ namespace Oblania.UI.Controls
 			FindTintSlider ();
 			FindVibrancySlider ();
 			FindSpectralPresets ();
-			AttachButton (ref _advancedButton, "PART_AdvancedButton", AdvancedButtonClick);
+			AttachButton (ref _advancedButton, COLORPICKER_SAVE_CONTENT_BUTTON, AdvancedButtonClick);
 			_saveUserControl = (MouseHorizontalAdornerControl)GetTemplateChild (COLORPICKER_SAVE_CONTENT);
 
 			// The bound point is pushed back through the pipeline once the parts exist, so the
