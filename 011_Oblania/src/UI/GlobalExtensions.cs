@@ -133,9 +133,9 @@ namespace Oblania.UI
                                     if (group == null || !group.IsExtraDevice)
                                     {
                                         // Reuses the group variable to hold the first device's
-                                        // parent controller. The Name in the format below is
-                                        // therefore the controller's name, not a group's.
-                                        group = devices.FirstOrDefault().ParentController;
+                                        // parent controller, when there is a device. The Name in
+                                        // the format below is then the controller's name.
+                                        group = devices.Any() ? devices.First().ParentController : group;
                                         shorts += String.Format(Reporting.Strings.US_ControllerErrStsBlockStart, Utilities.ListToString(devices, false, 5, false, true, ""), group.Name);
                                     }
                                     else
@@ -154,7 +154,7 @@ namespace Oblania.UI
                                     shorts = Reporting.Strings.WholeLog;
                                     if (group == null || !group.IsExtraDevice)
                                     {
-                                        group = devices.FirstOrDefault().ParentController;
+                                        group = devices.Any() ? devices.First().ParentController : group;
                                         shorts += String.Format(Reporting.Strings.US_Con_DevErrStsBSt, Utilities.ListToString(devices, false, 5, false, true, ""), group.Name);
                                     }
                                     else
