@@ -476,10 +476,10 @@ namespace Oblania.UI.Reporting
                 "")
         {
             Condition = HubCondition();
-            // The summary is formatted with the model number. The detail is the same resource
-            // string left unformatted, so any placeholder in it appears as written.
-            PartialDescription = string.Format(Reporting.Strings.JupiterLightTemperatureLimitFullDescription, repairableDevice.CalculatedModelNumber());
-            FullDescription = Reporting.Strings.JupiterLightTemperatureLimitFullDescription;
+            // The summary is a fixed resource string. The detail is formatted with the model
+            // number.
+            PartialDescription = Reporting.Strings.JupiterLightTemperatureLimitPartialDescription;
+            FullDescription = string.Format(Reporting.Strings.JupiterLightTemperatureLimitFullDescription, repairableDevice.CalculatedModelNumber());
             UserDescription = Reporting.Strings.JupiterLightTemperatureLimitUserDescription;
         }
     }
