@@ -93,11 +93,11 @@ namespace Oblania.UI.Utilities {
 			brush.StartPoint = new Point(0, 0.5);
 			brush.EndPoint = new Point(1, 0.5);
 			brush.ColorInterpolationMode = ColorInterpolationMode.SRgbLinearInterpolation;
-			// Stop i sits at i/Count, so the first colour is never at offset 0; with 30 colours
-			// the first stop is at about 0.033.
-			double inc = 1.0 / colors.Count;
+			// Stop i sits at i/(Count-1), so the first colour is at offset 0 and the last
+			// at 1.
+			double inc = 1.0 / (colors.Count - 1);
 			for (int i = 1; i <= colors.Count; i++) {
-				brush.GradientStops.Add(new GradientStop(colors[i - 1], i * inc));
+				brush.GradientStops.Add(new GradientStop(colors[i - 1], (i - 1) * inc));
 			}
 			// Forces the last stop to exactly 1 so that rounding in i * inc cannot leave a gap at
 			// the right edge.
