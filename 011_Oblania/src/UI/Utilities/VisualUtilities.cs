@@ -11,7 +11,9 @@ namespace Oblania.UI.Utilities {
 			} else {
 				// An element not yet on screen has no presentation source, so a fresh window
 				// source supplies the current system scale.
-				return (new HwndSource(new HwndSourceParameters())).CompositionTarget.TransformToDevice;
+				using (HwndSource source = new HwndSource(new HwndSourceParameters())) {
+					return source.CompositionTarget.TransformToDevice;
+				}
 			}
 		}
 
