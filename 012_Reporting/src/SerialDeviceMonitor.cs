@@ -55,11 +55,11 @@ public sealed class SerialDeviceMonitor
     }
 
     /// <summary>
-    /// Throws if ID is null, which can happen when a device has no name.
+    /// Returns false if ID is null, which can happen when a device has no name.
     /// </summary>
     private bool CheckPort(string ID)
     {
-        return null != types.FirstOrDefault(ID.Contains);
+        return ID != null && null != types.FirstOrDefault(ID.Contains);
     }
 
     /// <summary>
