@@ -73,8 +73,8 @@ class RestApiClient : RestClient, IRestApiClient
             }
 
             // Accepted if the pinned root appears anywhere in the built chain, compared by exact
-            // encoded bytes rather than by name.
-            if (rootIsGood)
+            // encoded bytes rather than by name, and the certificate matches the requested host.
+            if (rootIsGood && (sslPolicyErrors & System.Net.Security.SslPolicyErrors.RemoteCertificateNameMismatch) == 0)
                 return true;
 
             if (intermediateIsGood && endpointIsGood)
