@@ -154,7 +154,7 @@ internal class SyncNodeClient
 
             var content = Encoding.UTF8.GetBytes(
                 string.Format(
-                    "GET {0} HTTP/1.1\r\nHost: {1}\r\nAccept: */*\r\n\r\n",
+                    "GET {0} HTTP/1.1\r\nHost: {1}\r\nAccept: */*\r\nConnection: close\r\n\r\n",
                     ccspecification,
                     this.GetHost()));
             await dataStream.WriteAsync(
