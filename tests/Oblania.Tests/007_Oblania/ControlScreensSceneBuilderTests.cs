@@ -118,6 +118,25 @@ namespace Oblania.Tests.ControlScreens
             return scene;
         }
 
+        // A scene state (SceneStateWrapper) on a group with a DMX fixture reads as DMX out once the editor refreshes its
+        // outputs; cleared of its target (ResetStagedToGroupDefaults), it is DMX out no more and offers no preview.
+        [Fact]
+        public void A_scene_state_on_a_DMX_group_can_be_cleared_of_its_target()
+        {
+            var location = new Location();
+            var group = location.CreateNewGroup();
+            group.AddDMXOut(new DmxOutFixture(location) { Name = "Wash", Profile = Oblania.Controller.Helpers.DmxFixtureTypes.rgbw8bit });
+            var state = new Oblania.MockUp.UI.SceneStateWrapper(new Messenger(), null, new SceneState(location), 6000u, null);
+            state.Target = group;
+            state.UpdateThirdPartyAttributes();
+            Assert.True(state.IsDMXOut);
+
+            state.Target = null;
+
+            Assert.False(state.IsDMXOut);
+            Assert.False(state.SupportsDMXPreview);
+        }
+
         static void Select(SceneBuilderControlViewModel builder, Scene scene)
         {
             builder.ListViewModel.RootNode.Children.Cast<SceneTreeItem>().Single(i => i.Scene.Entity == scene).IsSelected = true;
