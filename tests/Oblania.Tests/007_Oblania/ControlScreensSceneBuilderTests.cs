@@ -137,6 +137,27 @@ namespace Oblania.Tests.ControlScreens
             Assert.False(state.SupportsDMXPreview);
         }
 
+        // A scene state copied into a new one (as the colour director does when applying the manual state hands over
+        // another wrapper) keeps its DMX levels: an 8-bit channel's 200 is stored as 200 * 256 on both.
+        [Fact]
+        public void A_copied_scene_state_keeps_its_8_bit_DMX_levels()
+        {
+            var location = new Location();
+            var group = location.CreateNewGroup();
+            group.AddDMXOut(new DmxOutFixture(location) { Name = "Wash", Profile = Oblania.Controller.Helpers.DmxFixtureTypes.rgbw8bit });
+            var state = new Oblania.MockUp.UI.SceneStateWrapper(new Messenger(), null, new SceneState(location), 6000u, null);
+            state.Target = group;
+            state.UpdateThirdPartyAttributes();
+            state.DMXRValue = 200;
+
+            var copy = new Oblania.MockUp.UI.SceneStateWrapper(state);
+            copy.CopyContentsOfSceneState(state);
+
+            Assert.Equal(200 * 256, state.ToSceneState().DMXValues.Red);
+            Assert.Equal(200 * 256, copy.ToSceneState().DMXValues.Red);
+            Assert.Equal(200, copy.DMXRValue);
+        }
+
         static void Select(SceneBuilderControlViewModel builder, Scene scene)
         {
             builder.ListViewModel.RootNode.Children.Cast<SceneTreeItem>().Single(i => i.Scene.Entity == scene).IsSelected = true;
