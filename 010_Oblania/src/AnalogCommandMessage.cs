@@ -144,10 +144,18 @@ public class AnalogCommandMessage : IRecordSerializer {
         // field. Regulator and MacAddress stay null unless a constructor or setter assigns them.
         channel = channelValue;
         command = commandValue;
-        // The constructor does not check that commandValue is setDACOffset. Whatever command is
-        // passed decides which field is written, so a mismatched code serializes a field left at
-        // zero.
-        dacOffsetSet = dacOffsetSetValue;
+        // The value goes to the one-byte field that commandValue selects; any other command keeps
+        // it in dacOffsetSet.
+        switch (commandValue) {
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_getDACOffset: dacOffsetGet = dacOffsetSetValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_setDACGain: dacGainSet = dacOffsetSetValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_getDACGain: dacGainGet = dacOffsetSetValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_setADCOffset: adcOffsetSet = dacOffsetSetValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_getADCOffset: adcOffsetGet = dacOffsetSetValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_setADCGain: adcGainSet = dacOffsetSetValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_getADCGain: adcGainGet = dacOffsetSetValue; break;
+        default: dacOffsetSet = dacOffsetSetValue; break;
+        }
     }
     
     //
@@ -161,8 +169,23 @@ public class AnalogCommandMessage : IRecordSerializer {
         channel = channelValue;
         command = commandValue;
         // The overload chosen depends on the C# type of the third argument, not on the command.
-        // Any uint payload command can be built here, but only powerEnable is filled.
-        powerEnable = powerEnableValue;
+        // The value goes to the four-byte field that commandValue selects; any other command keeps
+        // it in powerEnable.
+        switch (commandValue) {
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_enableCurrentSource: currentSourceEnable = powerEnableValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_setCurrentSourceRange: currentSourceRangeSet = powerEnableValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_enableSink: sinkEnable = powerEnableValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_isPowerEnabled: powerEnabledGet = powerEnableValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_isCurrentSourceEnabled: currentSourceEnabledGet = powerEnableValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_getCurrentSourceRange: currentSourceRangeGet = powerEnableValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_isSinkEnabled: sinkEnabledGet = powerEnableValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_getRegulator: regulatorGet = powerEnableValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_setRelay: relaySet = powerEnableValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_getRelay: relayGet = powerEnableValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_setPCALPassToken: pcalPassTokenSet = powerEnableValue; break;
+        case EnumCodec.THalAnalogCommand.kHalAnalogCommand_getPCALPassToken: pcalPassTokenGet = powerEnableValue; break;
+        default: powerEnable = powerEnableValue; break;
+        }
     }
     
     //
