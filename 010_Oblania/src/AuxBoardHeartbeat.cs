@@ -67,7 +67,8 @@ public class AuxBoardHeartbeat : IFrameCodec
         _cgen_offset = AuxBoardProtocol.WriteHeartbeatVersion(_cgen_dest, _cgen_offset, HeartbeatVersion);
         // The payload is written straight after the version, with no length field, so readers
         // learn its size only from the version.
-        _cgen_offset = BoardTypes.Serialize(_cgen_dest, _cgen_offset);
+        if (BoardTypes != null)
+            _cgen_offset = BoardTypes.Serialize(_cgen_dest, _cgen_offset);
         // End serialization
         return _cgen_offset;
     }
@@ -129,8 +130,9 @@ public class AuxBoardHeartbeat : IFrameCodec
         int length = 0;
         // Begin length computation
         length += AuxBoardProtocol.HeartbeatVersionSize(HeartbeatVersion);
-        // Fails when the payload is null, as after reading an unknown version.
-        length += BoardTypes.SerialLength();
+        // A null payload, as after reading an unknown version, adds nothing.
+        if (BoardTypes != null)
+            length += BoardTypes.SerialLength();
         // End length computation
         return length;
     }
@@ -143,8 +145,8 @@ public class AuxBoardHeartbeat : IFrameCodec
         str += HeartbeatVersion.ToString();
         str += ", ";
         str += "aux_board_types: ";
-        // Also fails on a null payload, so an unknown version cannot be printed.
-        str += BoardTypes.ToString();
+        // A null payload prints as nothing.
+        str += BoardTypes;
         // End ToString
         str += "}\n";
         return str;
