@@ -68,7 +68,8 @@ public class AuxBoardHeartbeatResponse : IFrameCodec
         _cgen_offset = AuxBoardProtocol.WriteHeartbeatResponseVersion(_cgen_dest, _cgen_offset, ResponseVersion);
         // The payload follows the version with no length field, so its size is known only from the
         // version.
-        _cgen_offset = ResponseBoardTypes.Serialize(_cgen_dest, _cgen_offset);
+        if (ResponseBoardTypes != null)
+            _cgen_offset = ResponseBoardTypes.Serialize(_cgen_dest, _cgen_offset);
         // End serialization
         return _cgen_offset;
     }
@@ -130,8 +131,9 @@ public class AuxBoardHeartbeatResponse : IFrameCodec
         int length = 0;
         // Begin length computation
         length += AuxBoardProtocol.HeartbeatResponseVersionSize(ResponseVersion);
-        // Fails when the payload is null, as after reading an unknown version.
-        length += ResponseBoardTypes.SerialLength();
+        // A null payload, as after reading an unknown version, adds nothing.
+        if (ResponseBoardTypes != null)
+            length += ResponseBoardTypes.SerialLength();
         // End length computation
         return length;
     }
@@ -144,8 +146,8 @@ public class AuxBoardHeartbeatResponse : IFrameCodec
         str += ResponseVersion.ToString();
         str += ", ";
         str += "aux_board_types: ";
-        // Also fails on a null payload, so an unknown version cannot be printed.
-        str += ResponseBoardTypes.ToString();
+        // A null payload prints as nothing.
+        str += ResponseBoardTypes;
         // End ToString
         str += "}\n";
         return str;
