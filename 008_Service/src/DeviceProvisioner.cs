@@ -567,7 +567,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
                 continue;
             try
             {
-                sltestt = await ResolveLampAsync(tlamp, System.Text.Encoding.ASCII.GetString(response.ygllqrmdkj), NewToken);
+                sltestt = await ResolveLampAsync(tlamp, System.Text.Encoding.ASCII.GetString(response.ygllqrmdkj).Replace("\0", ""), NewToken);
             }
             catch (ProvisioningException e)
             {
