@@ -26,10 +26,15 @@ public static class RestClientExtensions
         {
             try
             {
-                // Transport and HTTP errors reach this callback as a response, not an exception.
-                // The task then completes with response.Data, which may be default(T) and hide the
-                // failure.
-                client.ExecuteAsync<T>(request, (response, asyncHandle) => completion.SetResult(response.Data));
+                // Transport and HTTP errors reach this callback as a response, not an exception,
+                // so the task faults with an ApiException carrying the response in those cases.
+                client.ExecuteAsync<T>(request, (response, asyncHandle) =>
+                {
+                    if (response.ResponseStatus != ResponseStatus.Completed || (int)response.StatusCode >= 400)
+                        completion.SetException(new ApiException(response));
+                    else
+                        completion.SetResult(response.Data);
+                });
             }
             catch (Exception ex)
             {
