@@ -67,8 +67,8 @@ public class RestApiClient
     }
 
     /// <summary>
-    /// A 500 fails at once with no retry; any other non-OK status is retried exactly once, and a
-    /// second non-OK throws.
+    /// A 500 fails at once with no retry; any other status outside 2xx is retried exactly once
+    /// for a GET, and a second failure throws.
     /// </summary>
     public async Task<T> ExecuteRequestAsync<T>(IRestRequest request)
     {
@@ -77,12 +77,16 @@ public class RestApiClient
         {
             throw new Exception(StringLookup.GetString(11768));
         }
-        if (restResponse.StatusCode != HttpStatusCode.OK)
+        // Any 2xx status, such as 200 or 201, counts as success; only a GET is tried once more,
+        // as a POST or PUT may already have reached the server.
+        if ((int)restResponse.StatusCode < 200 || (int)restResponse.StatusCode >= 300)
         {
-            // The same request object is sent again, so a retried POST or PUT repeats the body and
-            // may apply twice on the server.
+            if (request.Method != Method.GET)
+            {
+                throw new Exception(StringLookup.GetString(11285));
+            }
             restResponse = await this.client.ExecuteTaskAsync(request);
-            if (restResponse.StatusCode != HttpStatusCode.OK)
+            if ((int)restResponse.StatusCode < 200 || (int)restResponse.StatusCode >= 300)
             {
                 throw new Exception(StringLookup.GetString(11285));
             }
