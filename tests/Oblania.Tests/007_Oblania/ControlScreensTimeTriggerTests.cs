@@ -94,6 +94,33 @@ namespace Oblania.Tests.ControlScreens
             Assert.Equal(100, location.SceneStates.Single(s => s.Scene == sunset[0].Scene).Intensity);
         }
 
+        // The wizard lets the warm and the cool temperature be equal (a cool one below the warm one is raised to it): there
+        // is nothing to sweep, so each sweep is its closing scene alone and the show is still built.
+        [Fact]
+        public async Task The_natural_show_wizard_builds_a_show_whose_warm_and_cool_temperatures_are_equal()
+        {
+            var location = new Location();
+            location.CreateNewGroup();
+            var hall = location.CreateNewGroup();
+            hall.Name = "Hall";
+            location.RootGroup.AddSubGroup(hall);
+            var messenger = new Messenger();
+            var store = new PersistenceService(Oblania.Data.Endpoint.Test);
+            var lighting = new LightingViewModel(location, new InstallationConnection(new ControllerSession()), null, null, messenger, store);
+            await lighting.InitializeAsync();
+            var wizard = await new ViewModelFactory(null, null, messenger, null, null, null, store).CreateNaturalShowWizardAsync(lighting, location);
+            wizard.SelectedTargets.Add(hall);
+            wizard.SelectedMinCct = "3000";
+            wizard.SelectedMaxCct = "2500";
+
+            wizard.BuildShowCommand.Execute(null);
+
+            Assert.True(await ControlScreensLampTests.Eventually(() => lighting.TimeTriggerEntries.Any()));
+            var triggers = Assert.Single(lighting.TimeTriggerEntries).TimeTriggers.ToList();
+            Assert.Single(triggers, t => t.AstronomicalSetting == AstronomicalSettingType.Sunrise);
+            Assert.Single(triggers, t => t.AstronomicalSetting == AstronomicalSettingType.Sunset);
+        }
+
         static void AddTrigger(Location location, TimeTriggerEntry entry, TimeTriggerType type, string sceneName, double intensity, System.Action<TimeTrigger> set)
         {
             var scene = new Scene(location) { Name = sceneName, LogicalIdentifier = location.GetNextSceneId() };
