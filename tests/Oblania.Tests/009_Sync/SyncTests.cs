@@ -105,6 +105,17 @@ namespace Oblania.Tests.Sync
             Assert.Contains(fixture.Server.Registrations, r => (string)r["DeviceId"] == deviceId);
         }
 
+        // The firmware check asks only for the releases published since the desktop's last sync, so a release from
+        // before it is not sent again.
+        [Fact]
+        public void ReleaseClient_gets_only_the_firmware_releases_published_since_the_last_sync()
+        {
+            var releases = new ReleaseClient(Endpoint.Local);
+
+            Assert.Contains(releases.GetFirmwareReleasesSince(new DateTime(2025, 12, 1)).Content, r => r.Id == fixture.FirmwareId);
+            Assert.DoesNotContain(releases.GetFirmwareReleasesSince(new DateTime(2026, 2, 1)).Content, r => r.Id == fixture.FirmwareId);
+        }
+
         [Fact]
         public void FlushPendingChanges_downloads_the_new_firmware_releases()
         {
