@@ -75,9 +75,8 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 
         // is creating a result object and returning result
         var result = new SyncResult();
-        // An empty LastConnected counts as Synced without reading the device; a null LastConnected
-        // does not take this branch and goes on to the device checks.
-        if (location.LastConnected == string.Empty)
+        // An empty or null LastConnected counts as Synced without reading the device.
+        if (string.IsNullOrEmpty(location.LastConnected))
         {
             result.Status = SyncResult.SyncConfirmationStatus.Synced;
             return result;
