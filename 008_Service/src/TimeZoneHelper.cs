@@ -62,12 +62,12 @@ public class TimeZoneHelper
             return 0;
 
         DateTimeZone zone = TzdbDateTimeZoneSource.Default.ForId(timezoneID);
-        Offset utcNoDSTOffset = zone.GetUtcOffset(Instant.FromUnixTimeSeconds(0));
-        // About 180 days after the epoch falls in mid-summer for the northern hemisphere; a
-        // southern zone gives the opposite sign.
-        Offset utcDSTOffset = zone.GetUtcOffset(Instant.FromUnixTimeSeconds(6 * 30 * 24 * 60 * 60));
+        // The largest daylight saving amount among this year's zone intervals, in either
+        // hemisphere.
+        Instant firstInstant = new LocalDateTime(DateTime.Now.Year, 1, 1, 0, 0).InZoneLeniently(zone).ToInstant();
+        Instant yearEndInstant = new LocalDateTime(DateTime.Now.Year + 1, 1, 1, 0, 0).InZoneLeniently(zone).ToInstant();
 
-        return ToDecimalHours((utcDSTOffset - utcNoDSTOffset).ToTimeSpan());
+        return ToDecimalHours(zone.GetZoneIntervals(firstInstant, yearEndInstant).Max(x => x.Savings.ToTimeSpan()));
     }
 
     public static IEnumerable<LocalDateTime> GetYearTransitions(string id, int year)
