@@ -419,9 +419,10 @@ public partial class CloudHub : IDeviceRegistry, IEnumerable<DeviceController>, 
             // ConnectFailed rather than ParamsFailed. Both links are closed on either failure.
             if (!localLink.IsConnected || handler.WasNotSuccessful())
             {
+                bool localConnected = localLink.IsConnected;
                 localLink.Close();
                 remoteLink.Close();
-                if (!localLink.IsConnected)
+                if (!localConnected)
                 {
                     AppLog.Default.Info("Unable to init ketranet connection to hub {0}", cloud.SerialNumber);
                     status = LinkStateCodes.N4StatusCode.ConnectFailed;
