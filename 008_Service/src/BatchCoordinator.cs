@@ -261,13 +261,17 @@ public class BatchCoordinator
                             rsm.Probed = true;
                         }
 
-                        // Any result from the device ends the device: the offset jumps to the end,
-                        // so remaining links are not sent in later chunks. No result leaves the
+                        // Any result from the device finishes this chunk: the offset moves past it,
+                        // and the remaining links are sent in later chunks. No result leaves the
                         // chunk in place to be confirmed and retried.
                         if (chunkResults.Any())
                         {
+                            rsm.Offset += rsm.Count;
                             rsm.Count = 0;
-                            rsm.Offset = items.Count;
+                            if (rsm.Offset < items.Count)
+                            {
+                                hasPending = true;
+                            }
                         }
                         else
                         {
