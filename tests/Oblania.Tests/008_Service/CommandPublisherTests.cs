@@ -49,6 +49,32 @@ namespace Oblania.Tests.Service
             }
         }
 
+        // A lamp with more commands than fit in one packet: a refusal in the first packet doesn't stop the later ones.
+        [Fact]
+        public async Task A_publish_of_more_commands_than_one_packet_holds_sends_those_after_a_refused_one()
+        {
+            using (DeviceStandIn standIn = new DeviceStandIn(0))
+            {
+                standIn.Start();
+                var controller = new DeviceController { Connection = new DeviceConnection(new SocketChannel("127.0.0.1", standIn.Port)) };
+                await controller.ConnectAsync();
+                var lamp = new Lamp(new Location()) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5 };
+                DeviceAddress address = DeviceExtensions.ToDeviceParams(lamp);
+                var unreadable = new CommandMessage { Type = ProtocolEnums.MessageType.Local, Payload = new byte[0] };
+                var batches = new List<ActionItem> { Batch(address, 1, unreadable) };
+                for (ushort index = 2; index <= 300; index++)
+                    batches.Add(Batch(address, index, MessageFactory.CreateLogicActionRequest(null, new ChannelAddress(address, index, 0), ProtocolEnums.TLogicAction.kLogicAction_removeAll, new List<LogicRule>(), 0)));
+                var publisher = new CommandPublisher();
+                publisher.Queue(lamp, batches);
+
+                var results = await publisher.DoPublishAsync(controller, new HashSet<Device> { lamp });
+
+                Assert.Equal(1, Assert.Single(results).Value.Index);
+                Assert.Equal(299, standIn.Received.Count(c => c.Key == "kOpcodeType_SetLogic"));
+                controller.Dispose();
+            }
+        }
+
         [Fact]
         public async Task A_publish_to_a_device_that_cant_be_reached_reports_each_of_its_messages()
         {
