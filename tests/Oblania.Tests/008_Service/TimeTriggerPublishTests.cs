@@ -41,6 +41,19 @@ namespace Oblania.Tests.Service
             Assert.Equal(1, daylightSaving.Third.Offset);
         }
 
+        // A place that keeps daylight saving now but had none in 1970: its hub still gets the one hour.
+        [Fact]
+        public async Task A_hub_gets_its_places_daylight_saving_of_today_not_that_of_1970()
+        {
+            var location = new Location { TimeZone = "Europe/Berlin", Lat = 52.52m, Long = 13.40m };
+            var hub = new SatelliteCloud(location) { LongAddress = 0x0011223344556677UL, LogicalAddress = 6, IsProvisioned = true };
+
+            var received = await DeviceSetFactoryTests.PublishAsync("CreateTimeTriggerDeviceSet", new HashSet<Device> { hub }, new List<TimeTriggerEntry>(), location, true, true);
+
+            ThreePartRecord daylightSaving = ThreePartRecord.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_TimeSetDST").Value);
+            Assert.Equal(1, daylightSaving.Third.Offset);
+        }
+
         static Scene Add(Location location, TimeTriggerEntry entry, TimeTriggerType type, Action<TimeTrigger> set)
         {
             var scene = new Scene(location) { Name = entry.TimeTriggers.Count() + " " + type, LogicalIdentifier = location.GetNextSceneId() };
