@@ -47,6 +47,28 @@ namespace Oblania.Tests.Service
             }
         }
 
+        // The groups' table has a keypads column, so each group's content stands under its Content Name header.
+        [Fact]
+        public void An_exports_group_rows_put_the_content_under_its_header()
+        {
+            var location = new Location();
+            new Group(location) { Name = "Installation", LogicalAddress = 0 };
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
+            try
+            {
+                Assert.True(new LocationValidator().Validate(location, path));
+
+                var lines = File.ReadAllLines(path).ToList();
+                int title = lines.IndexOf("\"Groups\",");
+                var headers = lines[title + 1].Split(',').ToList();
+                Assert.Equal("\"Manual Control\"", lines[title + 2].Split(',')[headers.IndexOf("\"Content Name\"")]);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
         [Fact]
         public void An_export_to_a_folder_that_does_not_exist_reports_failure()
         {
