@@ -301,7 +301,7 @@ public static class ProfileCompiler
         {
             foreach (uint slot in channel.GetSlots())
             {
-                TAIOChannelInterface channelInterface = GetPortInterface(channel, slot);
+                TAIOChannelInterface channelInterface = GetChannelInterface(channel, slot);
                 TAIOChannelDirection direction = GetDirection(channel);
                 byte slotIndex = ToSlotIndex(slot);
                 var tuple = new Tuple<byte, TAIOChannelDirection, TAIOChannelInterface>(
