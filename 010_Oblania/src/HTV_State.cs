@@ -480,12 +480,15 @@ public class DcOutSenseMessage : SerializableBase{
     }
 
     /// <summary>
-    /// Sets only the threshold member and leaves the others null. The opcode passed in must select
-    /// SetThreshold, or serialize and serialLength will reach a null member.
+    /// Sets only the threshold member that the opcode selects (GetThreshold's, else SetThreshold's)
+    /// and leaves the others null.
     /// </summary>
     public DcOutSenseMessage (EnumCodec.TSetDCOutSenseOpcode opcode, ThresholdPair setThreshold) {
         this.opcode = opcode;
-        this.setThreshold = setThreshold;
+        if (opcode == EnumCodec.TSetDCOutSenseOpcode.kSetDCOutSenseOpcode_GetThreshold)
+            this.getThreshold = setThreshold;
+        else
+            this.setThreshold = setThreshold;
     }
 
     /// <summary>
