@@ -172,9 +172,9 @@ public class LampConfig : SerializableBase
         result = result + ", ";
         result = result + "lamp_states: ";
         string separator = "[";
-        // This loop is not capped at 3, so a LampStateCount above the length of LampStates throws
-        // IndexOutOfRangeException here, although serialize and serialLength would succeed.
-        for (int i = 0; i < this.LampStateCount; i++)
+        // This loop is capped at 3, like serialize and serialLength, so a LampStateCount above the
+        // length of LampStates lists only the three stored entries.
+        for (int i = 0; ((i < this.LampStateCount) && (i < 3)); i++)
         {
             result = result + separator + this.LampStates[i].ToString();
             separator = ", ";
@@ -730,8 +730,8 @@ public class OtpReadResponse : SerializableBase
         result = result + ", ";
         result = result + "data: ";
         string separator = "[";
-        // Uncapped like the LampConfig text loop, so DataLength above Data.Length throws here.
-        for (int i = 0; i < this.DataLength; i++)
+        // Capped at 32 like serialize, so DataLength above Data.Length lists only the stored bytes.
+        for (int i = 0; ((i < this.DataLength) && (i < 32)); i++)
         {
             result = result + separator + "0x" + this.Data[i].ToString("x2");
             separator = ", ";
