@@ -212,8 +212,8 @@ public partial class HardwareDescriptor
         text += ", ";
         text += "supportedDevices: ";
         string separator = "[";
-        // Unlike Write, this loop is not capped at 50, so a count above 50 indexes past the array.
-        for (int i = 0; i < this.SupportedDeviceCount; i++)
+        // Like Write, this loop is capped at 50, so a count above 50 stays within the array.
+        for (int i = 0; (i < this.SupportedDeviceCount) && (i < 50); i++)
         {
             text += separator;
             text += SupportedDevices[i].ToString();
