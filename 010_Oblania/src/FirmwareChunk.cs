@@ -131,9 +131,8 @@ public class FirmwareChunk : SerializableBase {
         _cgen_retstr += "data: ";
         string _cgen_pre_12 = "[";
         int _cgen_0;
-        // Unlike serialize, this loop is not capped at MaxDataLength, so it indexes Data by the
-        // raw Length.
-        for (_cgen_0 = 0; _cgen_0 < Length; _cgen_0++) {
+        // Like serialize, this loop is capped at MaxDataLength.
+        for (_cgen_0 = 0; ((_cgen_0 < Length) && (_cgen_0 < MaxDataLength)); _cgen_0++) {
             _cgen_retstr += _cgen_pre_12;
             _cgen_retstr += "0x" + Data[_cgen_0].ToString("x2");
             _cgen_pre_12 = ", ";
