@@ -40,12 +40,13 @@ public class ConfigEntry : IRecordSerializer
 
   /// <summary>
   /// The type code is written first, so a reader can choose the chunk type before reading the
-  /// chunk. Data must be non-null here.
+  /// chunk. A null Data writes only the type code.
   /// </summary>
   public int serialize(byte [] _cgen_dest, int _cgen_offset)
   {
     _cgen_offset = EnumCodec.WriteTArtNetConfigurationType(_cgen_dest,_cgen_offset,ConfigType );
-    _cgen_offset = Data . WriteChunk(_cgen_dest,_cgen_offset);
+    if( Data != null )
+      _cgen_offset = Data . WriteChunk(_cgen_dest,_cgen_offset);
     return _cgen_offset ;
   }
   public static ConfigEntry FromBytes( byte[] bytes )
@@ -74,14 +75,15 @@ public class ConfigEntry : IRecordSerializer
     return _cgen_offset ;
   }
   /// <summary>
-  /// The length of the type code comes from EnumCodec, plus the chunk's own length. Both calls need
-  /// ConfigType and Data to be set.
+  /// The length of the type code comes from EnumCodec, plus the chunk's own length; a null Data
+  /// adds nothing.
   /// </summary>
   public int serialLength()
   {
     int ret = 0;
     ret += EnumCodec.GetTArtNetConfigurationTypeSize(ConfigType);
-    ret += Data . ChunkLength();
+    if( Data != null )
+      ret += Data . ChunkLength();
     return ret ;
   }
   public override string ToString()
@@ -92,7 +94,8 @@ public class ConfigEntry : IRecordSerializer
     ret_string += ConfigType.ToString() ;
     ret_string += StringLookup.GetString(23589) ;
     ret_string += StringLookup.GetString(31721) ;
-    ret_string += Data.ToString() ;
+    if( Data != null )
+      ret_string += Data.ToString() ;
     ret_string += StringLookup.GetString(24020) ;
     return ret_string ;
   }
