@@ -70,8 +70,8 @@ public class StatusListMessage : IRecordSerializer
       result += StringLookup.GetString(23589);
       result += StringLookup.GetString(22051);
       string sep = StringLookup.GetString(23497);
-      // This loop has no cap of 6, unlike serialize, so Count above the array length throws.
-      for (int i = 0; i < this.Count; i++)
+      // This loop is capped at 6, like serialize, so Count above the array length stays within it.
+      for (int i = 0; i < this.Count && i < 6; i++)
       {
          result += sep;
          result += Items[i].ToString();
