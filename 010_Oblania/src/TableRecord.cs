@@ -182,8 +182,8 @@ public class TableRecord : IEntrySerializer
         result += StringLookup . GetString ( 96857 ) ;
         string entrySeparator = StringLookup . GetString ( 23497 ) ;
         int entryIndex;
-        // This loop has no cap of 16 and runs up to EntryCount over Entries.
-        for ( entryIndex = 0 ; entryIndex < EntryCount ; entryIndex ++ )
+        // This loop runs up to EntryCount over Entries, capped at 16 like serialize.
+        for ( entryIndex = 0 ; entryIndex < EntryCount && entryIndex < 16 ; entryIndex ++ )
         {
             result += entrySeparator ;
             result += Entries [ entryIndex ] . ToString ( ) ;
