@@ -480,8 +480,8 @@ public class JsonReply : IBufferCodec
 		// uint8 authString[2048]
 		retStr += "json_string: ";
 		string tabStr = "[";
-		// Enumerates Length entries from Body with no cap, so Body must be at least Length long.
-		for (int i = 0; i < Length; ++i)
+		// Enumerates Length entries from Body, capped at 2048 like Deserialize.
+		for (int i = 0; i < Length && i < 2048; ++i)
 		{
 			retStr += tabStr;
 			retStr += ("0x" + Body[i].ToString("x2"));
