@@ -365,14 +365,7 @@ internal class DevicePublisher : ILocationCollector
         // PublishTimedDevices, so saving is turned back on for them here.
         foreach (Device device in savingDisabled.Where(d => results.Any(r => Equals(r.Value, d))).ToList())
         {
-            try
-            {
-                await EnableConfigSaving(location, device);
-            }
-            catch (Exception ex)
-            {
-                results.Add(new FailureResult<Device>(device, "EnableConfigFileSaving failed: " + ex.Message, "", "", "", ""));
-            }
+            await TurnConfigSavingBackOn(location, device, results);
         }
 
         return results;
@@ -414,26 +407,35 @@ internal class DevicePublisher : ILocationCollector
             // saving off.
             if (device.HasCPU && DeviceRequirementExtensions.DeviceSatelliteKeypadCloudAtLeast1_16_1(device) && device.DeviceType != DeviceTypes.VIDEO_SENSOR)
             {
-                try
-                {
-                    await EnableConfigSaving(location, device);
-                }
-                catch (ProvisioningException ex)
-                {
-                    IFailureInfo failure = ex.tdpicwwrse.First();
-                    if (failure is DeviceResult<Device>)
-                    {
-                        results.Add(failure as DeviceResult<Device>);
-                    }
-                }
-                catch (Exception ex)
-                {
-                    results.Add(new FailureResult<Device>(device, "Something unexcepted happened: " + ex.Message, "", "", "", ""));
-                }
+                await TurnConfigSavingBackOn(location, device, results);
             }
         }
 
         return results;
+    }
+
+    /// <summary>
+    /// Turns the device's config saving back on; a failure is added to results as the device's
+    /// failure (the first one a ProvisioningException names).
+    /// </summary>
+    private async Task TurnConfigSavingBackOn(Location location, Device device, List<DeviceResult<Device>> results)
+    {
+        try
+        {
+            await EnableConfigSaving(location, device);
+        }
+        catch (ProvisioningException ex)
+        {
+            IFailureInfo failure = ex.tdpicwwrse.First();
+            if (failure is DeviceResult<Device>)
+            {
+                results.Add(failure as DeviceResult<Device>);
+            }
+        }
+        catch (Exception ex)
+        {
+            results.Add(new FailureResult<Device>(device, "Something unexcepted happened: " + ex.Message, "", "", "", ""));
+        }
     }
 
     /// <summary>
