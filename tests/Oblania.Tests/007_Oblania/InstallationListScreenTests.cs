@@ -109,6 +109,8 @@ namespace Oblania.Tests.Screens
             Assert.Equal(LocationSyncStatus.SyncUpNeeded, created.SyncStatus);
             Assert.Single(created.Levels.Single().Rooms);
             Assert.Equal(2, list.LocationItemList.RootNode.Children.Count);
+            // Choosing the created installation syncs it on the sync screen first (SyncLocationAsync); that ends before Sync All.
+            Assert.True(SpinWait.SpinUntil(() => !main.OblaniaSyncInProgress && main.CurrentViewModel is InstallationRootModuleViewModel, 60000));
 
             // GotoSyncAllLocations: the main window's sync screen syncs them and hands back to the list, which it reloads.
             OblaniaSyncViewModel syncScreen = null;
