@@ -14,7 +14,7 @@ public class ExWrapPanel : Panel
    /// Separate from FrameworkElement.HorizontalAlignment; it aligns items within each line. A
    /// change re-arranges without re-measuring.
    /// </summary>
-   public static readonly DependencyProperty HorizontalAlignmentProperty = DependencyProperty.Register("kakwtpqtcb", typeof(HorizontalAlignment), typeof(ExWrapPanel), new FrameworkPropertyMetadata(HorizontalAlignment.Left, FrameworkPropertyMetadataOptions.AffectsArrange));
+   public static readonly DependencyProperty HorizontalAlignmentProperty = DependencyProperty.Register("HorizontalAlignment", typeof(HorizontalAlignment), typeof(ExWrapPanel), new FrameworkPropertyMetadata(HorizontalAlignment.Left, FrameworkPropertyMetadataOptions.AffectsArrange));
 
    /// <summary>
    /// Gets or sets a value indicating whether the items are aligned at the left, center, 

@@ -32,7 +32,7 @@ namespace Oblania.UI.Controls
 		}
 
 		public static readonly DependencyProperty CCTProperty =
-				DependencyProperty.Register("rkpncwnrfju", typeof(int), typeof(CCTSlider),
+				DependencyProperty.Register("CCT", typeof(int), typeof(CCTSlider),
 				new FrameworkPropertyMetadata(0, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
 		double _minimum;

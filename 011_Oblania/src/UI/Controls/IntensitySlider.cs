@@ -32,7 +32,7 @@ namespace Oblania.UI.Controls
 		}
 
 		public static readonly DependencyProperty IntensityProperty =
-				DependencyProperty.Register("zwlmgvprirelpmncwnrf", typeof(int), typeof(IntensitySlider),
+				DependencyProperty.Register("Intensity", typeof(int), typeof(IntensitySlider),
 				new FrameworkPropertyMetadata(0, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
 		double _minimum;
