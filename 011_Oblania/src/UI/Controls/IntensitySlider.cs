@@ -133,7 +133,7 @@ namespace Oblania.UI.Controls
 				// stops driving this control.
 				_slider.ValueChanged -= slider_ValueChanged;
 				_slider.PreviewKeyDown -= slider_PreviewKeyDown;
-				var track = (System.Windows.Controls.Primitives.Track)_slider.Template.FindName("rkpncwasdk", _slider);
+				var track = (System.Windows.Controls.Primitives.Track)_slider.Template.FindName("PART_Track", _slider);
 			}
 
 			_slider = (Slider)GetTemplateChild(IntensitySliderPart);
@@ -144,7 +144,7 @@ namespace Oblania.UI.Controls
 			_slider.ValueChanged += slider_ValueChanged;
 			_slider.PreviewKeyDown += slider_PreviewKeyDown;
 
-			var track1 = (System.Windows.Controls.Primitives.Track)_slider.Template.FindName("rkpncwasdk", _slider);
+			var track1 = (System.Windows.Controls.Primitives.Track)_slider.Template.FindName("PART_Track", _slider);
 
 			// Only limits set explicitly override the template's.
 			if (_minimumChanged)
