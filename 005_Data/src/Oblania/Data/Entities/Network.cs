@@ -277,9 +277,9 @@ namespace Oblania.Data.Entities
             // Needs a non-null Location, unlike Devices. It checks provisioned satellites on the
             // whole location other than me, and returns at the first one in wireless DMX mode for
             // this network.
-            foreach (Device teice in this.Location.AllDevices.Where(ur => ur.IsProvisioned && ur is Satellite && !ur.Equals(me)))
+            foreach (Device device in this.Location.AllDevices.Where(ur => ur.IsProvisioned && ur is Satellite && !ur.Equals(me)))
             {
-                if (((Satellite)teice).isWirelessDMXMode(this))
+                if (((Satellite)device).isWirelessDMXMode(this))
                 {
                     return true;
                 }
