@@ -12,7 +12,7 @@ public class StringUserType : IUserType
     /// </summary>
     public object Assemble(object cached, object owner)
     {
-        return (object)cached;
+        return cached;
     }
 
     /// <summary>
@@ -25,7 +25,7 @@ public class StringUserType : IUserType
 
     public object Disassemble(object value)
     {
-        return (object)value;
+        return value;
     }
 
     public new bool Equals(object x, object y)
@@ -87,7 +87,7 @@ public class StringUserType : IUserType
 
     public object Replace(object original, object target, object owner)
     {
-        return (object)original;
+        return original;
     }
 
     public Type ReturnedType
