@@ -177,8 +177,7 @@ namespace Oblania.Data.Entities
         {
             // Hashing uses only Id, so changing Id (as Recreate does) moves the object to a
             // different bucket in any hash set already holding it.
-            int hash = Id.GetHashCode();
-            return hash;
+            return Id.GetHashCode();
         }
 
         /// <summary>
