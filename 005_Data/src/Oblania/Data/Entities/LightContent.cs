@@ -272,8 +272,7 @@ namespace Oblania.Data.Entities
 				  		 	myResult.fixedValues[i] = Convert.ToUInt16(myToken, 16);	
 		    		}
 			}
-			var myCurve = new CCTDefinition(myResult);
-           	return myCurve;
+			return new CCTDefinition(myResult);
 		}	
         /// <summary>
         /// This reads words 21-31 as the cool curve, words 32-39 as the warm curve and words 40-47
@@ -303,8 +302,7 @@ namespace Oblania.Data.Entities
 				  		 	myResult.dtwStart[i] = Convert.ToUInt16(myToken, 16);	
 		    		}
 			}
-			var myCurve = new DtwDefinition(myResult);
-           	return myCurve;
+			return new DtwDefinition(myResult);
 		}
 		public Point DtwStartXYPoint()
 		{
