@@ -355,8 +355,7 @@ namespace Oblania.Data.Services
                 {
                     // ToList runs the query while the unit of work is still open. A lazy sequence
                     // returned here would be read after the session is disposed.
-                    var results = puow.Session.Query<T>().ToList();
-                    return results;
+                    return puow.Session.Query<T>().ToList();
                 }
                 catch (Exception ex)
                 {
@@ -1035,9 +1034,7 @@ namespace Oblania.Data.Services
 
                 // One file per installation, named by its Id. For example "{id}.dat" in
                 // Installations, so saving again with the same Id overwrites it.
-                var results = SaveSingle<Location>(location, _InstallationFolderPath, Path.Combine( _InstallationFolderPath, String.Format( "{0}{1}", location.Id, DataFileExtension ) ) );
-
-                return results;
+                return SaveSingle<Location>(location, _InstallationFolderPath, Path.Combine( _InstallationFolderPath, String.Format( "{0}{1}", location.Id, DataFileExtension ) ) );
             });
         }
 
@@ -1067,9 +1064,7 @@ namespace Oblania.Data.Services
         {
             return TaskSchedulerExtensions.RunTask( taskQueue, () =>
             {
-                var results = SaveSingle<User>(user, _UserFolderPath, _UserFilePath);
-
-                return results;
+                return SaveSingle<User>(user, _UserFolderPath, _UserFilePath);
             });
         }
 
@@ -1087,9 +1082,7 @@ namespace Oblania.Data.Services
         {
             return TaskSchedulerExtensions.RunTask( taskQueue, () =>
             {
-                var results = SaveSingle<LightContentCategory>(content, _PublicContentFolderPath, Path.Combine( _PublicContentFolderPath, String.Format( "{0}{1}", content.Id, DataFileExtension ) ) );
-
-                return results;
+                return SaveSingle<LightContentCategory>(content, _PublicContentFolderPath, Path.Combine( _PublicContentFolderPath, String.Format( "{0}{1}", content.Id, DataFileExtension ) ) );
             });
         }
 
@@ -1099,9 +1092,7 @@ namespace Oblania.Data.Services
             {
                 content.UpdatedAt = ServerTime.Now;
 
-                var results = SaveSingle<LightContentCategory>(content, _PrivateContentFolderPath, Path.Combine( _PrivateContentFolderPath, _PrivatePresetFilePath ) );
-
-                return results;
+                return SaveSingle<LightContentCategory>(content, _PrivateContentFolderPath, Path.Combine( _PrivateContentFolderPath, _PrivatePresetFilePath ) );
             });
         }
 
@@ -1244,9 +1235,7 @@ namespace Oblania.Data.Services
 
                 // One file per event, named by its Id. Events with the same Id overwrite each
                 // other.
-                var results = SaveSingle<Event>(evt, _EventsFolderPath, Path.Combine(_EventsFolderPath, String.Format("{0}{1}", evt.Id, DataFileExtension)));
-
-                return results;
+                return SaveSingle<Event>(evt, _EventsFolderPath, Path.Combine(_EventsFolderPath, String.Format("{0}{1}", evt.Id, DataFileExtension)));
             } );
         }
 
@@ -1346,9 +1335,7 @@ namespace Oblania.Data.Services
         {
             // Installation files are read as LocationMetaData only. LoadFullLocationAsync gives
             // the full Location with its maps populated.
-            var results = LoadContent<LocationMetaData>(_InstallationFolderPath);
-
-            return results;
+            return LoadContent<LocationMetaData>(_InstallationFolderPath);
         }
 
         /// <summary>
@@ -1357,9 +1344,7 @@ namespace Oblania.Data.Services
         /// <returns>List of Persistence Results of the Light Content</returns>
         private IEnumerable<PersistenceResult<LightContentCategory>> LoadPublicContentSync()
         {
-            var results = LoadContent<LightContentCategory>(_PublicContentFolderPath);
-
-            return results;
+            return LoadContent<LightContentCategory>(_PublicContentFolderPath);
         }
 
         /// <summary>
@@ -1368,22 +1353,17 @@ namespace Oblania.Data.Services
         /// <returns>List of Persistence Results of the Content</returns>
         private IEnumerable<PersistenceResult<LightContentCategory>> LoadPrivateContentSync()
         {
-            var results = LoadContent<LightContentCategory>(_PrivateContentFolderPath);
-
-            return results;
+            return LoadContent<LightContentCategory>(_PrivateContentFolderPath);
         }
 
         private PersistenceResult<IEnumerable<FirmwareRelease>> LoadFirmwareReleasesSync()
         {
-            var result = LoadSingle<IEnumerable<FirmwareRelease>>(_FirmwareFilePath);
-            return result;
+            return LoadSingle<IEnumerable<FirmwareRelease>>(_FirmwareFilePath);
         }
 
         private IEnumerable<PersistenceResult<Event>> LoadAllEventsSync()
         {
-            var results = LoadContent<Event>(_EventsFolderPath);
-
-            return results;
+            return LoadContent<Event>(_EventsFolderPath);
         }
 
         private PersistenceResult<String> ClearAllEventsSync()
