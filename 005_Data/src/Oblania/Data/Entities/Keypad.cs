@@ -626,12 +626,12 @@ namespace Oblania.Data.Entities
             bool shouldCreateShowByKeypadLogic = false;
 
 
-            var decedentKeypads = GetDescendantKeypads();
-            if (decedentKeypads.Any())
+            var descendantKeypads = GetDescendantKeypads();
+            if (descendantKeypads.Any())
             {
                 // Only descendants that have a master group contribute targets. Targets that are
                 // not groups are compared directly, while groups are compared by their emitters.
-                var childrenTargets = decedentKeypads.Where(keypad => keypad.MasterGroup != null).SelectMany(k => k.MasterGroup.Groups);
+                var childrenTargets = descendantKeypads.Where(keypad => keypad.MasterGroup != null).SelectMany(k => k.MasterGroup.Groups);
                 var publishedChildrenTargets = childrenTargets.Where(t => !(t is Group));
                 var allPublishedTargets = PublishedMasterGroup.Groups;
                 var publishedTargets = allPublishedTargets.Where(t => !(t is Group));
@@ -653,7 +653,7 @@ namespace Oblania.Data.Entities
                 }
 
                 // ADD LOGIC ENTRIES TO DOWNSTREAM KEYPADS
-                foreach (var keypad in decedentKeypads)
+                foreach (var keypad in descendantKeypads)
                 {
                     // A missing primary or master is encoded as logical address 0.
                     ushort primaryId = keypad.PrimaryKeypad != null ? keypad.PrimaryKeypad.LogicalAddress : (ushort)0;
