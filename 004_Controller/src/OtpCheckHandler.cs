@@ -7,7 +7,7 @@ public class OtpCheckHandler : ResponseHandler
 {
     public bool IsChecked { get; private set; }
     public ProtocolEnums.OtpCheckStatus CheckStatus { get; private set; }
-    public mnpsnfkcxf OtpInfo { get; private set; }
+    public OtpCheckReply OtpInfo { get; private set; }
 
     public OtpCheckHandler()
     {
@@ -16,11 +16,11 @@ public class OtpCheckHandler : ResponseHandler
         OtpInfo = null;
     }
 
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkcxf response)
+    internal override void HandleResponse(ResponseHeader header, OtpCheckReply response)
     {
         IsChecked = true;
         OtpInfo = response;
-        CheckStatus = response.vbeuntcwwl;
+        CheckStatus = response.CheckStatus;
         UpdateStatus(unnshajbiv.SuccessStatus);
     }
 }

@@ -22,28 +22,28 @@ public class ActiveFlagData : ByteReply
 /// <summary>
 /// The OTP check status.
 /// </summary>
-public class mnpsnfkcxf : IRecordSerializer
+public class OtpCheckReply : IRecordSerializer
 {
-    private EnumCodec.OtpCheckStatus _vbeuntcwwl;
+    private EnumCodec.OtpCheckStatus _CheckStatus;
 
-    public EnumCodec.OtpCheckStatus vbeuntcwwl { get { return _vbeuntcwwl; } set { _vbeuntcwwl = value; } }
+    public EnumCodec.OtpCheckStatus CheckStatus { get { return _CheckStatus; } set { _CheckStatus = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = EnumCodec.WriteOtpCheckStatus(_cgen_dest, _cgen_offset, _vbeuntcwwl);
+        _cgen_offset = EnumCodec.WriteOtpCheckStatus(_cgen_dest, _cgen_offset, _CheckStatus);
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = EnumCodec.ReadOtpCheckStatus(_cgen_src, _cgen_offset, out _vbeuntcwwl);
+        _cgen_offset = EnumCodec.ReadOtpCheckStatus(_cgen_src, _cgen_offset, out _CheckStatus);
         return _cgen_offset;
     }
 
     public int serialLength()
     {
         int _cgen_length = 0;
-        _cgen_length += EnumCodec.GetOtpCheckStatusSize(_vbeuntcwwl);
+        _cgen_length += EnumCodec.GetOtpCheckStatusSize(_CheckStatus);
         return _cgen_length;
     }
 }

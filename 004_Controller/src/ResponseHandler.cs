@@ -370,7 +370,7 @@ public partial class ResponseHandler : unnshajbiv
 	{
 	}
 
-	internal virtual void HandleResponse(ResponseHeader data, mnpsnfkcxf response)
+	internal virtual void HandleResponse(ResponseHeader data, OtpCheckReply response)
 	{
 	}
 
