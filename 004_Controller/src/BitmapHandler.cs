@@ -3,11 +3,11 @@ using System.Collections.Generic;
 
 public class BitmapHandler : ChainedResponseHandler
 {
-    private mnpsnfkbvb data;
+    private BitmapPage data;
     private UInt16 count;
     private List<UInt16> bits;
 
-    public mnpsnfkbvb Data
+    public BitmapPage Data
     {
         get { return data; }
         private set { data = value; }
@@ -25,7 +25,7 @@ public class BitmapHandler : ChainedResponseHandler
 
     public BitmapHandler()
     {
-        this.Data = new mnpsnfkbvb();
+        this.Data = new BitmapPage();
         this.Bits = new List<UInt16>();
     }
 
@@ -33,7 +33,7 @@ public class BitmapHandler : ChainedResponseHandler
     /// Reads 64 bytes, or 512 bits. Each set bit maps to a full index built from the bit position
     /// plus page offsets of 1024 and 512.
     /// </summary>
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkbvb response)
+    internal override void HandleResponse(ResponseHeader header, BitmapPage response)
     {
         Data = response;
         // Count restarts with each reply, but Bits keeps growing across replies.
@@ -43,12 +43,12 @@ public class BitmapHandler : ChainedResponseHandler
         {
             for (int j = 0; j < 8; j++)
             {
-                if (IsBitSet(Data.vvomxgrqdi[i], j))
+                if (IsBitSet(Data.BitBytes[i], j))
                 {
                     Count += 1;
-                    // For example, byte 2, bit 5, vvomxgrqdg = 1 and vvomxgrqdh = 1 give 21 + 1024
+                    // For example, byte 2, bit 5, Page = 1 and Half = 1 give 21 + 1024
                     // + 512 = 1557.
-                    UInt16 oindex = (UInt16)(i * 8 + j + Data.vvomxgrqdg * 1024 + Data.vvomxgrqdh * 512);
+                    UInt16 oindex = (UInt16)(i * 8 + j + Data.Page * 1024 + Data.Half * 512);
                     Bits.Add(oindex);
                 }
             }
@@ -67,11 +67,11 @@ public class BitmapHandler : ChainedResponseHandler
     /// </summary>
     public bool IsSet(UInt16 index)
     {
-        UInt16 relIndex = (UInt16)(index - Data.vvomxgrqdg * 1024);
+        UInt16 relIndex = (UInt16)(index - Data.Page * 1024);
 
         int byteIndex = relIndex / 8;
 
-        if (Data.vvomxgrqdh == 1)
+        if (Data.Half == 1)
         {
             byteIndex -= 64;
         }
@@ -81,7 +81,7 @@ public class BitmapHandler : ChainedResponseHandler
         {
             int bitIndex = relIndex % 8;
 
-            return IsBitSet(Data.vvomxgrqdi[byteIndex], bitIndex);
+            return IsBitSet(Data.BitBytes[byteIndex], bitIndex);
         }
         return false;
     }
@@ -97,9 +97,9 @@ public class BitmapHandler : ChainedResponseHandler
         {
             for (int j = 0; j < 8; j++)
             {
-                if (IsBitSet(Data.vvomxgrqdi[i], j))
+                if (IsBitSet(Data.BitBytes[i], j))
                 {
-                    int number = i * 8 + j + Data.vvomxgrqdg * 1024 + Data.vvomxgrqdh * 512;
+                    int number = i * 8 + j + Data.Page * 1024 + Data.Half * 512;
                     input += number + StringTable.Resolve(24299);
                 }
             }

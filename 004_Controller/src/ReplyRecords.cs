@@ -51,35 +51,35 @@ public class OtpCheckReply : IRecordSerializer
 /// <summary>
 /// A 512-bit map: its page (1024 indexes each), its half (512 indexes each) and 64 bytes of bits.
 /// </summary>
-public class mnpsnfkbvb : IRecordSerializer
+public class BitmapPage : IRecordSerializer
 {
-    private byte _vvomxgrqdg;
-    private byte _vvomxgrqdh;
-    private byte[] _vvomxgrqdi;
+    private byte _Page;
+    private byte _Half;
+    private byte[] _BitBytes;
 
-    public byte vvomxgrqdg { get { return _vvomxgrqdg; } set { _vvomxgrqdg = value; } }
-    public byte vvomxgrqdh { get { return _vvomxgrqdh; } set { _vvomxgrqdh = value; } }
-    public byte[] vvomxgrqdi { get { return _vvomxgrqdi; } set { _vvomxgrqdi = value; } }
+    public byte Page { get { return _Page; } set { _Page = value; } }
+    public byte Half { get { return _Half; } set { _Half = value; } }
+    public byte[] BitBytes { get { return _BitBytes; } set { _BitBytes = value; } }
 
-    public mnpsnfkbvb()
+    public BitmapPage()
     {
-        _vvomxgrqdi = new byte[64];
+        _BitBytes = new byte[64];
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _vvomxgrqdg);
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _vvomxgrqdh);
-        Buffer.BlockCopy(_vvomxgrqdi, 0, _cgen_dest, _cgen_offset, 64);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Page);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Half);
+        Buffer.BlockCopy(_BitBytes, 0, _cgen_dest, _cgen_offset, 64);
         _cgen_offset += 64;
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _vvomxgrqdg);
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _vvomxgrqdh);
-        Buffer.BlockCopy(_cgen_src, _cgen_offset, _vvomxgrqdi, 0, 64);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Page);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Half);
+        Buffer.BlockCopy(_cgen_src, _cgen_offset, _BitBytes, 0, 64);
         _cgen_offset += 64;
         return _cgen_offset;
     }

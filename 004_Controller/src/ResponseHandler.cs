@@ -206,7 +206,7 @@ public partial class ResponseHandler : unnshajbiv
 	{
 	}
 
-	internal virtual void HandleResponse(ResponseHeader header, mnpsnfkbvb response)
+	internal virtual void HandleResponse(ResponseHeader header, BitmapPage response)
 	{
 	}
 
