@@ -98,35 +98,35 @@ public class BitmapPage : IRecordSerializer
 /// One block of an image sent in parts (ImageAssembler): its index, the number of blocks and its
 /// 50 bytes.
 /// </summary>
-public class mnpsnfkcjt : IRecordSerializer
+public class ImageBlock : IRecordSerializer
 {
-    private byte _rsrevjlgmu;
-    private byte _rsrevjlgmv;
-    private byte[] _rsrevjlgmw;
+    private byte _Index;
+    private byte _TotalBlocks;
+    private byte[] _Bytes;
 
-    public byte rsrevjlgmu { get { return _rsrevjlgmu; } set { _rsrevjlgmu = value; } }
-    public byte rsrevjlgmv { get { return _rsrevjlgmv; } set { _rsrevjlgmv = value; } }
-    public byte[] rsrevjlgmw { get { return _rsrevjlgmw; } set { _rsrevjlgmw = value; } }
+    public byte Index { get { return _Index; } set { _Index = value; } }
+    public byte TotalBlocks { get { return _TotalBlocks; } set { _TotalBlocks = value; } }
+    public byte[] Bytes { get { return _Bytes; } set { _Bytes = value; } }
 
-    public mnpsnfkcjt()
+    public ImageBlock()
     {
-        _rsrevjlgmw = new byte[50];
+        _Bytes = new byte[50];
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _rsrevjlgmu);
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _rsrevjlgmv);
-        Buffer.BlockCopy(_rsrevjlgmw, 0, _cgen_dest, _cgen_offset, 50);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Index);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _TotalBlocks);
+        Buffer.BlockCopy(_Bytes, 0, _cgen_dest, _cgen_offset, 50);
         _cgen_offset += 50;
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _rsrevjlgmu);
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _rsrevjlgmv);
-        Buffer.BlockCopy(_cgen_src, _cgen_offset, _rsrevjlgmw, 0, 50);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Index);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _TotalBlocks);
+        Buffer.BlockCopy(_cgen_src, _cgen_offset, _Bytes, 0, 50);
         _cgen_offset += 50;
         return _cgen_offset;
     }

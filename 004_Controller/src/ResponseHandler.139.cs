@@ -1,9 +1,9 @@
 public partial class ResponseHandler
 {
     /// <summary>
-    /// Empty by default; override to act on mnpsnfkcjt payloads from dispatch.
+    /// Empty by default; override to act on ImageBlock payloads from dispatch.
     /// </summary>
-    internal virtual void HandleResponse(ResponseHeader data, mnpsnfkcjt response)
+    internal virtual void HandleResponse(ResponseHeader data, ImageBlock response)
     {
     }
 }
