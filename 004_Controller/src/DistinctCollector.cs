@@ -4,7 +4,7 @@ using System.Linq;
 public class DistinctCollector : ResponseHandler
 {
 
-    public List<mnpsnfkcas> Items = new List<mnpsnfkcas>();
+    public List<KeyedPart> Items = new List<KeyedPart>();
     public DistinctCollector()
     {
 
@@ -14,16 +14,16 @@ public class DistinctCollector : ResponseHandler
     /// Parts whose key is already in the list are ignored, so duplicates neither count toward
     /// completion nor replace the first copy.
     /// </summary>
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkcas response)
+    internal override void HandleResponse(ResponseHeader header, KeyedPart response)
     {
-        var existingPartial = Items.FirstOrDefault(x => x.hhkwihvarz == response.hhkwihvarz);
+        var existingPartial = Items.FirstOrDefault(x => x.Key == response.Key);
 
         if(existingPartial == null)
         {
             this.Items.Add(response);
 
             // Completion uses the total from the newest part.
-            if (Items.Count >= response.hhkwihvary)
+            if (Items.Count >= response.PartCount)
             {
                 this.UpdateStatus(unnshajbiv.Success);
             }

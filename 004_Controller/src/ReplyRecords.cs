@@ -229,25 +229,25 @@ public class CodeResponse : UIntReply
 /// <summary>
 /// One part of a keyed reply: the number of parts in all, then its key.
 /// </summary>
-public class mnpsnfkcas : IRecordSerializer
+public class KeyedPart : IRecordSerializer
 {
-    private byte _hhkwihvary;
-    private byte _hhkwihvarz;
+    private byte _PartCount;
+    private byte _Key;
 
-    public byte hhkwihvary { get { return _hhkwihvary; } set { _hhkwihvary = value; } }
-    public byte hhkwihvarz { get { return _hhkwihvarz; } set { _hhkwihvarz = value; } }
+    public byte PartCount { get { return _PartCount; } set { _PartCount = value; } }
+    public byte Key { get { return _Key; } set { _Key = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _hhkwihvary);
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _hhkwihvarz);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _PartCount);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Key);
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _hhkwihvary);
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _hhkwihvarz);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _PartCount);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Key);
         return _cgen_offset;
     }
 

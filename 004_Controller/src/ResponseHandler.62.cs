@@ -1,9 +1,9 @@
 public partial class ResponseHandler
 {
     /// <summary>
-    /// Empty by default; override to act on mnpsnfkcas payloads from dispatch.
+    /// Empty by default; override to act on KeyedPart payloads from dispatch.
     /// </summary>
-    internal virtual void HandleResponse(ResponseHeader header, mnpsnfkcas response)
+    internal virtual void HandleResponse(ResponseHeader header, KeyedPart response)
     {
     }
 }
