@@ -3,9 +3,9 @@ using System.Collections.Generic;
 public class EntryCollector : ChainedResponseHandler
 {
     private int receivedCount;
-    private List<mnpsnfkcie> entries;
+    private List<MultiPartEntry> entries;
 
-    public List<mnpsnfkcie> Entries
+    public List<MultiPartEntry> Entries
     {
         get { return entries; }
         private set { entries = value; }
@@ -13,19 +13,19 @@ public class EntryCollector : ChainedResponseHandler
 
     public EntryCollector() 
     {
-        this.Entries = new List<mnpsnfkcie>();
+        this.Entries = new List<MultiPartEntry>();
         receivedCount = 0;
     }
 
     /// <summary>
     /// Completes once the entry count reaches the total carried in each entry.
     /// </summary>
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkcie response)
+    internal override void HandleResponse(ResponseHeader header, MultiPartEntry response)
     {
         this.Entries.Add(response);
         receivedCount++;
 
-        if(receivedCount >= response.uqmxhcdatg)
+        if(receivedCount >= response.EntryCount)
         {
             this.UpdateStatus(unnshajbiv.Success);
         }

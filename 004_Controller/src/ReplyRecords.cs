@@ -263,9 +263,9 @@ public class KeyedPart : IRecordSerializer
 /// <summary>
 /// One entry of a multi-part reply: the number of entries in all.
 /// </summary>
-public class mnpsnfkcie : ByteReply
+public class MultiPartEntry : ByteReply
 {
-    public byte uqmxhcdatg { get { return _value; } set { _value = value; } }
+    public byte EntryCount { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>

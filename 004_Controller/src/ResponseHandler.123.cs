@@ -1,9 +1,9 @@
 public partial class ResponseHandler
 {
     /// <summary>
-    /// Empty by default; override to act on mnpsnfkcie payloads from dispatch.
+    /// Empty by default; override to act on MultiPartEntry payloads from dispatch.
     /// </summary>
-    internal virtual void HandleResponse(ResponseHeader header, mnpsnfkcie response)
+    internal virtual void HandleResponse(ResponseHeader header, MultiPartEntry response)
     {
     }
 }
