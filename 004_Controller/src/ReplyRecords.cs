@@ -536,9 +536,9 @@ public class ItemResponse : IRecordSerializer
 /// <summary>
 /// One part of a multi-part reply: the number of parts in all.
 /// </summary>
-public class mnpsnfkcgo : ByteReply
+public class MultiPartItem : ByteReply
 {
-    public byte ritbipjwpy { get { return _value; } set { _value = value; } }
+    public byte PartCount { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>

@@ -1,9 +1,9 @@
 public partial class ResponseHandler
 {
     /// <summary>
-    /// Empty by default; override to act on mnpsnfkcgo payloads from dispatch.
+    /// Empty by default; override to act on MultiPartItem payloads from dispatch.
     /// </summary>
-    internal virtual void HandleResponse(ResponseHeader header, mnpsnfkcgo response)
+    internal virtual void HandleResponse(ResponseHeader header, MultiPartItem response)
     {
 
     }
