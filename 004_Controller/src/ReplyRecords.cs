@@ -544,33 +544,33 @@ public class MultiPartItem : ByteReply
 /// <summary>
 /// The device's status, passed on as it is.
 /// </summary>
-public class mnpsnfkcvx : IRecordSerializer
+public class PassThroughStatusReply : IRecordSerializer
 {
-    private Oblania.Generated.OblaniaStatus _grycfoohtq;
+    private Oblania.Generated.OblaniaStatus _Status;
 
-    public Oblania.Generated.OblaniaStatus grycfoohtq { get { return _grycfoohtq; } set { _grycfoohtq = value; } }
+    public Oblania.Generated.OblaniaStatus Status { get { return _Status; } set { _Status = value; } }
 
-    public mnpsnfkcvx()
+    public PassThroughStatusReply()
     {
-        _grycfoohtq = new Oblania.Generated.OblaniaStatus();
+        _Status = new Oblania.Generated.OblaniaStatus();
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = _grycfoohtq.serialize(_cgen_dest, _cgen_offset);
+        _cgen_offset = _Status.serialize(_cgen_dest, _cgen_offset);
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = _grycfoohtq.deserialize(_cgen_src, _cgen_offset);
+        _cgen_offset = _Status.deserialize(_cgen_src, _cgen_offset);
         return _cgen_offset;
     }
 
     public int serialLength()
     {
         int _cgen_length = 0;
-        _cgen_length += _grycfoohtq.serialLength();
+        _cgen_length += _Status.serialLength();
         return _cgen_length;
     }
 }

@@ -274,7 +274,7 @@ public partial class ResponseHandler : unnshajbiv
 	{
 	}
 
-	internal virtual void HandleResponse(ResponseHeader data, mnpsnfkcvx response)
+	internal virtual void HandleResponse(ResponseHeader data, PassThroughStatusReply response)
 	{
 	}
 
