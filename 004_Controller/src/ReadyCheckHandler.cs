@@ -3,18 +3,18 @@ using static Oblania.Types.dnjtzmvurv;
 public class ReadyCheckHandler : ResponseHandler
 {
     public bool IsReady { get; private set; }
-    public mnpsnfkcxd Result { get; private set; }
+    public ReadyReply Result { get; private set; }
 
     public ReadyCheckHandler()
     {
         IsReady = false;
     }
 
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkcxd response)
+    internal override void HandleResponse(ResponseHeader header, ReadyReply response)
     {
         Result = response;
         // Ready only when the field equals exactly 1. Any other value counts as not ready.
-        IsReady = response.jvyqidsrmy == 1;
+        IsReady = response.ReadyFlag == 1;
         UpdateStatus(unnshajbiv.SuccessStatus);
     }
 }

@@ -922,9 +922,9 @@ public class FlagsData : ByteReply
 /// <summary>
 /// The ready flag (1: ready).
 /// </summary>
-public class mnpsnfkcxd : ByteReply
+public class ReadyReply : ByteReply
 {
-    public byte jvyqidsrmy { get { return _value; } set { _value = value; } }
+    public byte ReadyFlag { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>

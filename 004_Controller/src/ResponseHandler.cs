@@ -362,7 +362,7 @@ public partial class ResponseHandler : unnshajbiv
 	{
 	}
 
-	internal virtual void HandleResponse(ResponseHeader data, mnpsnfkcxd response)
+	internal virtual void HandleResponse(ResponseHeader data, ReadyReply response)
 	{
 	}
 
