@@ -37,13 +37,13 @@ public class FotaImageParser :unnshajblb
                     firmware.Seek(rec.pgjqgohdre.dqphefbiqe);
                     break;
                 case mnpsnfkdav.RecordType.Data:
-                    csCxu += HexTotalChecksum(data, hexBytes + (int)rec.pgjqgohdrd.ararbpdsaj, offset);
+                    csCxu += HexTotalChecksum(data, hexBytes + (int)rec.pgjqgohdrd.Length, offset);
                     // Header records and empty records count toward the checksum but add no data.
                     if (!rec.pgjqgohdrd.IsHeaderRecord() && !rec.pgjqgohdrd.IsEmptyRecord())
                     {
-                        firmware.AddDataChunks(rec.pgjqgohdrd.ararbpdsai, data, (int)(offset + hexBytes), rec.pgjqgohdrd.ararbpdsaj);
+                        firmware.AddDataChunks(rec.pgjqgohdrd.Address, data, (int)(offset + hexBytes), rec.pgjqgohdrd.Length);
                     }
-                    offset += (int)rec.pgjqgohdrd.ararbpdsaj;
+                    offset += (int)rec.pgjqgohdrd.Length;
                     break;
                 case mnpsnfkdav.RecordType.EndOfFile:
                     csCxu += HexTotalChecksum(data, 1, offset);

@@ -1001,25 +1001,25 @@ public class WrappedFamilyResponse : NestedReply<FamilyResponse>
 /// <summary>
 /// A data record of a firmware image: its address and its length.
 /// </summary>
-public class mnpsnfkdax : IRecordSerializer
+public class FirmwareDataRecord : IRecordSerializer
 {
-    private uint _ararbpdsai;
-    private uint _ararbpdsaj;
+    private uint _Address;
+    private uint _Length;
 
-    public uint ararbpdsai { get { return _ararbpdsai; } set { _ararbpdsai = value; } }
-    public uint ararbpdsaj { get { return _ararbpdsaj; } set { _ararbpdsaj = value; } }
+    public uint Address { get { return _Address; } set { _Address = value; } }
+    public uint Length { get { return _Length; } set { _Length = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _ararbpdsai);
-        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _ararbpdsaj);
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Address);
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Length);
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _ararbpdsai);
-        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _ararbpdsaj);
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Address);
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Length);
         return _cgen_offset;
     }
 
