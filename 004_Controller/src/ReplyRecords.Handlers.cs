@@ -115,33 +115,33 @@ public class TFaceplateStorageResp : IRecordSerializer
 /// <summary>
 /// A faceplate storage header reply: the stored record (header kind and its chunk).
 /// </summary>
-public class mnpsnfkcfp : IRecordSerializer
+public class FaceplateStorageHeaderReply : IRecordSerializer
 {
-    private FaceplateStorageRecord _rthamuvtbv;
+    private FaceplateStorageRecord _Record;
 
-    public FaceplateStorageRecord rthamuvtbv { get { return _rthamuvtbv; } set { _rthamuvtbv = value; } }
+    public FaceplateStorageRecord Record { get { return _Record; } set { _Record = value; } }
 
-    public mnpsnfkcfp()
+    public FaceplateStorageHeaderReply()
     {
-        _rthamuvtbv = new FaceplateStorageRecord();
+        _Record = new FaceplateStorageRecord();
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = _rthamuvtbv.Write(_cgen_dest, _cgen_offset);
+        _cgen_offset = _Record.Write(_cgen_dest, _cgen_offset);
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = _rthamuvtbv.Read(_cgen_src, _cgen_offset);
+        _cgen_offset = _Record.Read(_cgen_src, _cgen_offset);
         return _cgen_offset;
     }
 
     public int serialLength()
     {
         int _cgen_length = 0;
-        _cgen_length += _rthamuvtbv.GetSize();
+        _cgen_length += _Record.GetSize();
         return _cgen_length;
     }
 }

@@ -1,9 +1,9 @@
 public partial class ResponseHandler
 {
     /// <summary>
-    /// Empty by default; override to act on mnpsnfkcfp payloads from dispatch.
+    /// Empty by default; override to act on FaceplateStorageHeaderReply payloads from dispatch.
     /// </summary>
-    internal virtual void HandleResponse(ResponseHeader header, mnpsnfkcfp response)
+    internal virtual void HandleResponse(ResponseHeader header, FaceplateStorageHeaderReply response)
     {
     }
 }

@@ -14,13 +14,13 @@ public class StorageHeaderHandler : ResponseHandler
     /// Only latching and momentary-combination headers are accepted. Any other kind cancels the
     /// request and keeps the previous chunk.
     /// </summary>
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkcfp response)
+    internal override void HandleResponse(ResponseHeader header, FaceplateStorageHeaderReply response)
     {
-        if (response.rthamuvtbv.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING
+        if (response.Record.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING
             ||
-            response.rthamuvtbv.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
+            response.Record.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
         {
-            faceplateChunk = response.rthamuvtbv;
+            faceplateChunk = response.Record;
             UpdateStatus(unnshajbiv.SuccessStatus);
         }
         else
