@@ -4,9 +4,9 @@ using AddressValue = FirmwareVersion2;
 
 public class DeviceInfoHandler5 : ResponseHandler
 {
-    private mnpsnfkcsr record;
+    private DeviceVersionRecord record;
 
-    public mnpsnfkcsr Record
+    public DeviceVersionRecord Record
     {
         get { return record; }
         private set { record = value; }
@@ -17,7 +17,7 @@ public class DeviceInfoHandler5 : ResponseHandler
     /// </summary>
     public void SetPayload(AddressValue address)
     {
-        Record.anfpxweryw = address;
+        Record.Version = address;
     }
 
     public string Description
@@ -27,27 +27,27 @@ public class DeviceInfoHandler5 : ResponseHandler
         get
         {
             return string.Format(StringTable.Resolve(111),
-                this.Record.anfpxweryw.hgxnllquat,
-                this.Record.anfpxweryw.hgxnllquau,
-                this.Record.anfpxweryw.hgxnllquav,
-                System.Text.Encoding.ASCII.GetString(this.Record.anfpxweryw.hgxnllquaw).Trim('\0'));
+                this.Record.Version.hgxnllquat,
+                this.Record.Version.hgxnllquau,
+                this.Record.Version.hgxnllquav,
+                System.Text.Encoding.ASCII.GetString(this.Record.Version.hgxnllquaw).Trim('\0'));
         }
     }
 
     public DeviceInfoHandler5()
     {
-        Record = new mnpsnfkcsr();
+        Record = new DeviceVersionRecord();
     }
 
     internal override void HandleResponse(ResponseHeader header, AddressIndexPayload response)
     {
-        Record = response.qraduorpdm;
+        Record = response.Record;
         CheckRecord(Record);
     }
 
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkbwc response)
+    internal override void HandleResponse(ResponseHeader header, DeviceVersionReply response)
     {
-        Record = response.ecufnwrqxr;
+        Record = response.Record;
         CheckRecord(Record);
     }
 
@@ -55,9 +55,9 @@ public class DeviceInfoHandler5 : ResponseHandler
     /// A record whose formatted address contains the marker string is reported as DFU mode, not
     /// success.
     /// </summary>
-    private void CheckRecord(mnpsnfkcsr deviceRecord)
+    private void CheckRecord(DeviceVersionRecord deviceRecord)
     {
-        if (kltrackrck.wxwowevsii(deviceRecord.anfpxweryw).Contains(StringTable.Resolve(127)))
+        if (kltrackrck.wxwowevsii(deviceRecord.Version).Contains(StringTable.Resolve(127)))
         {
             this.UpdateStatus(new Oblania.Generated.OblaniaStatus(ProtocolEnums.OblaniaStatusCode.DFU_MODE, 0));
         }

@@ -201,33 +201,33 @@ public class DescriptorResponse2 : NestedReply<AddressResponse>
 /// <summary>
 /// A device record: its version (major, minor, patch and build text).
 /// </summary>
-public class mnpsnfkcsr : IRecordSerializer
+public class DeviceVersionRecord : IRecordSerializer
 {
-    private FirmwareVersion2 _anfpxweryw;
+    private FirmwareVersion2 _Version;
 
-    public FirmwareVersion2 anfpxweryw { get { return _anfpxweryw; } set { _anfpxweryw = value; } }
+    public FirmwareVersion2 Version { get { return _Version; } set { _Version = value; } }
 
-    public mnpsnfkcsr()
+    public DeviceVersionRecord()
     {
-        _anfpxweryw = new FirmwareVersion2();
+        _Version = new FirmwareVersion2();
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = _anfpxweryw.Write(_cgen_dest, _cgen_offset);
+        _cgen_offset = _Version.Write(_cgen_dest, _cgen_offset);
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = _anfpxweryw.Read(_cgen_src, _cgen_offset);
+        _cgen_offset = _Version.Read(_cgen_src, _cgen_offset);
         return _cgen_offset;
     }
 
     public int serialLength()
     {
         int _cgen_length = 0;
-        _cgen_length += _anfpxweryw.GetSize();
+        _cgen_length += _Version.GetSize();
         return _cgen_length;
     }
 }
@@ -235,17 +235,17 @@ public class mnpsnfkcsr : IRecordSerializer
 /// <summary>
 /// An indexed device reply: the device record.
 /// </summary>
-public class AddressIndexPayload : NestedReply<mnpsnfkcsr>
+public class AddressIndexPayload : NestedReply<DeviceVersionRecord>
 {
-    public mnpsnfkcsr qraduorpdm { get { return _value; } set { _value = value; } }
+    public DeviceVersionRecord Record { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A device reply: the device record.
 /// </summary>
-public class mnpsnfkbwc : NestedReply<mnpsnfkcsr>
+public class DeviceVersionReply : NestedReply<DeviceVersionRecord>
 {
-    public mnpsnfkcsr ecufnwrqxr { get { return _value; } set { _value = value; } }
+    public DeviceVersionRecord Record { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>

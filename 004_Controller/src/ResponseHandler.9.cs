@@ -1,9 +1,9 @@
 public partial class ResponseHandler
 {
     /// <summary>
-    /// Empty by default; override to act on mnpsnfkbwc payloads from dispatch.
+    /// Empty by default; override to act on DeviceVersionReply payloads from dispatch.
     /// </summary>
-    internal virtual void HandleResponse(ResponseHeader header, mnpsnfkbwc response)
+    internal virtual void HandleResponse(ResponseHeader header, DeviceVersionReply response)
     {
     }
 }
