@@ -32,18 +32,18 @@ public class DualStateHandler : ResponseHandler
         Derived = null;
     }
 
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkbxl response)
+    internal override void HandleResponse(ResponseHeader header, LampStateReply response)
     {
-        Primary = response.nrmetqbtvw;
+        Primary = response.State;
         this.UpdateStatus(unnshajbiv.Success);
     }
 
     /// <summary>
     /// Derived is rebuilt from each new secondary reading, so the two always stay in step.
     /// </summary>
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkbxn response)
+    internal override void HandleResponse(ResponseHeader header, RawReadingReply response)
     {
-        Secondary = response.yxndyyfwwq;
+        Secondary = response.Reading;
         Derived = new SensorReading(Secondary);
         this.UpdateStatus(unnshajbiv.Success);
     }

@@ -406,33 +406,33 @@ public class PropagatorEntry : OpaquePayload { }
 /// <summary>
 /// A lamp state reply: the lamp state.
 /// </summary>
-public class mnpsnfkbxl : IRecordSerializer
+public class LampStateReply : IRecordSerializer
 {
-    private LampState _nrmetqbtvw;
+    private LampState _State;
 
-    public LampState nrmetqbtvw { get { return _nrmetqbtvw; } set { _nrmetqbtvw = value; } }
+    public LampState State { get { return _State; } set { _State = value; } }
 
-    public mnpsnfkbxl()
+    public LampStateReply()
     {
-        _nrmetqbtvw = new LampState();
+        _State = new LampState();
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = _nrmetqbtvw.Write(_cgen_dest, _cgen_offset);
+        _cgen_offset = _State.Write(_cgen_dest, _cgen_offset);
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = _nrmetqbtvw.ReadFrom(_cgen_src, _cgen_offset);
+        _cgen_offset = _State.ReadFrom(_cgen_src, _cgen_offset);
         return _cgen_offset;
     }
 
     public int serialLength()
     {
         int _cgen_length = 0;
-        _cgen_length += _nrmetqbtvw.GetSize();
+        _cgen_length += _State.GetSize();
         return _cgen_length;
     }
 }
@@ -440,9 +440,9 @@ public class mnpsnfkbxl : IRecordSerializer
 /// <summary>
 /// A raw reading reply: the reading.
 /// </summary>
-public class mnpsnfkbxn : NestedReply<RawReading>
+public class RawReadingReply : NestedReply<RawReading>
 {
-    public RawReading yxndyyfwwq { get { return _value; } set { _value = value; } }
+    public RawReading Reading { get { return _value; } set { _value = value; } }
 }
 
 public class RawReading : OpaquePayload { }

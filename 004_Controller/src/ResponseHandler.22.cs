@@ -1,9 +1,9 @@
 public partial class ResponseHandler
 {
     /// <summary>
-    /// Empty by default; override to act on mnpsnfkbxl payloads from dispatch.
+    /// Empty by default; override to act on LampStateReply payloads from dispatch.
     /// </summary>
-    internal virtual void HandleResponse(ResponseHeader data, mnpsnfkbxl response)
+    internal virtual void HandleResponse(ResponseHeader data, LampStateReply response)
     {
     }
 }

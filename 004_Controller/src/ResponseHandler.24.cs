@@ -1,9 +1,9 @@
 public partial class ResponseHandler
 {
     /// <summary>
-    /// Empty by default; override to act on mnpsnfkbxn payloads from dispatch.
+    /// Empty by default; override to act on RawReadingReply payloads from dispatch.
     /// </summary>
-    internal virtual void HandleResponse(ResponseHeader data, mnpsnfkbxn response)
+    internal virtual void HandleResponse(ResponseHeader data, RawReadingReply response)
     {
     }
 }
