@@ -2667,36 +2667,36 @@ public class XmlSubtreeResponse : ConfigurationResponse
 /// <summary>
 /// A byte sequence reply: the count of bytes, then the bytes.
 /// </summary>
-public class mnpsnfkbvz : IRecordSerializer
+public class ByteSequenceReply : IRecordSerializer
 {
-    private byte _cpqicewbvz;
-    private byte[] _cpqicewbwa;
+    private byte _Count;
+    private byte[] _Bytes;
 
-    public byte cpqicewbvz { get { return _cpqicewbvz; } set { _cpqicewbvz = value; } }
-    public byte[] cpqicewbwa { get { return _cpqicewbwa; } set { _cpqicewbwa = value; } }
+    public byte Count { get { return _Count; } set { _Count = value; } }
+    public byte[] Bytes { get { return _Bytes; } set { _Bytes = value; } }
 
-    public mnpsnfkbvz()
+    public ByteSequenceReply()
     {
-        _cpqicewbwa = new byte[0];
+        _Bytes = new byte[0];
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _cpqicewbvz);
-        for (int _cgen_i = 0; _cgen_i < _cpqicewbwa.Length; _cgen_i++)
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Count);
+        for (int _cgen_i = 0; _cgen_i < _Bytes.Length; _cgen_i++)
         {
-            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _cpqicewbwa[_cgen_i]);
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Bytes[_cgen_i]);
         }
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cpqicewbvz);
-        _cpqicewbwa = new byte[_cpqicewbvz];
-        for (int _cgen_i = 0; _cgen_i < _cpqicewbwa.Length; _cgen_i++)
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Count);
+        _Bytes = new byte[_Count];
+        for (int _cgen_i = 0; _cgen_i < _Bytes.Length; _cgen_i++)
         {
-            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cpqicewbwa[_cgen_i]);
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Bytes[_cgen_i]);
         }
         return _cgen_offset;
     }
@@ -2705,7 +2705,7 @@ public class mnpsnfkbvz : IRecordSerializer
     {
         int _cgen_length = 0;
         _cgen_length += 1;
-        _cgen_length += 1 * _cpqicewbwa.Length;
+        _cgen_length += 1 * _Bytes.Length;
         return _cgen_length;
     }
 }

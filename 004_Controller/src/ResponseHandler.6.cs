@@ -1,9 +1,9 @@
 public partial class ResponseHandler
 {
     /// <summary>
-    /// Empty by default; override to act on mnpsnfkbvz payloads from dispatch.
+    /// Empty by default; override to act on ByteSequenceReply payloads from dispatch.
     /// </summary>
-    internal virtual void HandleResponse(ResponseHeader data, mnpsnfkbvz response)
+    internal virtual void HandleResponse(ResponseHeader data, ByteSequenceReply response)
     {
     }
 }

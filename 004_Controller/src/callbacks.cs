@@ -154,11 +154,11 @@ public class ByteSequenceMatcher : ResponseHandler
         get { return this.ExpectedBytes.SequenceEqual(this.ActualBytes); }
     }
 
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkbvz response)
+    internal override void HandleResponse(ResponseHeader header, ByteSequenceReply response)
     {
-        // Only the first cpqicewbvz bytes count, so any padding past that length is dropped before
+        // Only the first Count bytes count, so any padding past that length is dropped before
         // the comparison.
-        this.ActualBytes = response.cpqicewbwa.Take(response.cpqicewbvz).ToArray();
+        this.ActualBytes = response.Bytes.Take(response.Count).ToArray();
         if (this.ExpectedBytes.SequenceEqual(this.ActualBytes))
         {
             UpdateStatus(unnshajbiv.Success);
