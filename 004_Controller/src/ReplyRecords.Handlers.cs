@@ -2713,23 +2713,23 @@ public class ByteSequenceReply : IRecordSerializer
 /// <summary>
 /// A PCAL command reply: the command it answers.
 /// </summary>
-public class mnpsnfkbyl : IRecordSerializer
+public class PcalCommandReply : IRecordSerializer
 {
-    private EnumCodec.TPCALCommand _hdfdxkuoxg;
+    private EnumCodec.TPCALCommand _Command;
 
-    public EnumCodec.TPCALCommand hdfdxkuoxg { get { return _hdfdxkuoxg; } set { _hdfdxkuoxg = value; } }
+    public EnumCodec.TPCALCommand Command { get { return _Command; } set { _Command = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_hdfdxkuoxg);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_Command);
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        byte _cgen_hdfdxkuoxg;
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_hdfdxkuoxg);
-        _hdfdxkuoxg = (EnumCodec.TPCALCommand)_cgen_hdfdxkuoxg;
+        byte _cgen_command;
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_command);
+        _Command = (EnumCodec.TPCALCommand)_cgen_command;
         return _cgen_offset;
     }
 

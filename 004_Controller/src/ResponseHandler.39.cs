@@ -1,9 +1,9 @@
 public partial class ResponseHandler
 {
     /// <summary>
-    /// Empty by default; override to act on mnpsnfkbyl payloads from dispatch.
+    /// Empty by default; override to act on PcalCommandReply payloads from dispatch.
     /// </summary>
-    internal virtual void HandleResponse(ResponseHeader data, mnpsnfkbyl response)
+    internal virtual void HandleResponse(ResponseHeader data, PcalCommandReply response)
     {
     }
 }

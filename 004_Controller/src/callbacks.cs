@@ -176,9 +176,9 @@ public class CommandResponseHandler : ResponseHandler
 {
     private ProtocolEnums.TPCALCommand m_cmd;
     private bool m_gotInitializationResponse = false;
-    private mnpsnfkbyl m_response;
+    private PcalCommandReply m_response;
 
-    public mnpsnfkbyl Response
+    public PcalCommandReply Response
     {
         get { return m_response; }
     }
@@ -188,7 +188,7 @@ public class CommandResponseHandler : ResponseHandler
         m_cmd = cmd;
     }
 
-    public void SetResponse(mnpsnfkbyl response)
+    public void SetResponse(PcalCommandReply response)
     {
         m_response = response;
     }
@@ -197,11 +197,11 @@ public class CommandResponseHandler : ResponseHandler
     /// A reply for any command other than the one this handler was built for throws, instead of
     /// being stored.
     /// </summary>
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkbyl response)
+    internal override void HandleResponse(ResponseHeader header, PcalCommandReply response)
     {
-        if (response.hdfdxkuoxg != m_cmd)
+        if (response.Command != m_cmd)
         {
-            throw new Microsoft.CSharp.RuntimeBinder.RuntimeBinderException(String.Format(StringTable.Resolve(1991), this.m_cmd.ToString(), response.hdfdxkuoxg.ToString()));
+            throw new Microsoft.CSharp.RuntimeBinder.RuntimeBinderException(String.Format(StringTable.Resolve(1991), this.m_cmd.ToString(), response.Command.ToString()));
         }
         this.m_response = response;
         UpdateStatus(unnshajbiv.Success);
@@ -215,7 +215,7 @@ public class CommandResponseHandler : ResponseHandler
     /// </summary>
     internal override void HandleResponse(ResponseHeader data, OblaniaStatusResponsePayload response)
     {
-        this.m_response = new mnpsnfkbyl();
+        this.m_response = new PcalCommandReply();
         UpdateStatus(response.status);
     }
 }
