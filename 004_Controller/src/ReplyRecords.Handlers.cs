@@ -2744,52 +2744,52 @@ public class PcalCommandReply : IRecordSerializer
 /// <summary>
 /// A firmware transfer page's status.
 /// </summary>
-public class mnpsnfkcwp : ByteReply
+public class TransferPageStatusReply : ByteReply
 {
-    public byte mskrtaksrb { get { return _value; } set { _value = value; } }
+    public byte Status { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A firmware transfer status.
 /// </summary>
-public class mnpsnfkcwu : ByteReply
+public class TransferStatusReply : ByteReply
 {
-    public byte pdcithhjoq { get { return _value; } set { _value = value; } }
+    public byte Status { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A firmware transfer page's end: its status, then its block map (the rest of the reply).
 /// </summary>
-public class mnpsnfkcws : IRecordSerializer
+public class TransferPageEndReply : IRecordSerializer
 {
-    private byte _ajuctnqlmf;
-    private byte[] _ajuctnqlmg;
+    private byte _Status;
+    private byte[] _BlockMap;
 
-    public byte ajuctnqlmf { get { return _ajuctnqlmf; } set { _ajuctnqlmf = value; } }
-    public byte[] ajuctnqlmg { get { return _ajuctnqlmg; } set { _ajuctnqlmg = value; } }
+    public byte Status { get { return _Status; } set { _Status = value; } }
+    public byte[] BlockMap { get { return _BlockMap; } set { _BlockMap = value; } }
 
-    public mnpsnfkcws()
+    public TransferPageEndReply()
     {
-        _ajuctnqlmg = new byte[0];
+        _BlockMap = new byte[0];
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _ajuctnqlmf);
-        for (int _cgen_i = 0; _cgen_i < _ajuctnqlmg.Length; _cgen_i++)
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Status);
+        for (int _cgen_i = 0; _cgen_i < _BlockMap.Length; _cgen_i++)
         {
-            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _ajuctnqlmg[_cgen_i]);
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _BlockMap[_cgen_i]);
         }
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _ajuctnqlmf);
-        _ajuctnqlmg = new byte[(_cgen_src.Length - _cgen_offset) / 1];
-        for (int _cgen_i = 0; _cgen_i < _ajuctnqlmg.Length; _cgen_i++)
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Status);
+        _BlockMap = new byte[(_cgen_src.Length - _cgen_offset) / 1];
+        for (int _cgen_i = 0; _cgen_i < _BlockMap.Length; _cgen_i++)
         {
-            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _ajuctnqlmg[_cgen_i]);
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _BlockMap[_cgen_i]);
         }
         return _cgen_offset;
     }
@@ -2798,7 +2798,7 @@ public class mnpsnfkcws : IRecordSerializer
     {
         int _cgen_length = 0;
         _cgen_length += 1;
-        _cgen_length += 1 * _ajuctnqlmg.Length;
+        _cgen_length += 1 * _BlockMap.Length;
         return _cgen_length;
     }
 }
@@ -2806,37 +2806,37 @@ public class mnpsnfkcws : IRecordSerializer
 /// <summary>
 /// A firmware image's status.
 /// </summary>
-public class mnpsnfkcwn : ByteReply
+public class ImageStatusReply : ByteReply
 {
-    public byte lkpserwecd { get { return _value; } set { _value = value; } }
+    public byte Status { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// A firmware transfer status with a flag and an offset.
 /// </summary>
-public class mnpsnfkcxb : IRecordSerializer
+public class FlagAndOffsetReply : IRecordSerializer
 {
-    private byte _egxvgwdyfw;
-    private byte _egxvgwdyfx;
-    private ushort _egxvgwdyfy;
+    private byte _Status;
+    private byte _Flag;
+    private ushort _Offset;
 
-    public byte egxvgwdyfw { get { return _egxvgwdyfw; } set { _egxvgwdyfw = value; } }
-    public byte egxvgwdyfx { get { return _egxvgwdyfx; } set { _egxvgwdyfx = value; } }
-    public ushort egxvgwdyfy { get { return _egxvgwdyfy; } set { _egxvgwdyfy = value; } }
+    public byte Status { get { return _Status; } set { _Status = value; } }
+    public byte Flag { get { return _Flag; } set { _Flag = value; } }
+    public ushort Offset { get { return _Offset; } set { _Offset = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _egxvgwdyfw);
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _egxvgwdyfx);
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _egxvgwdyfy);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Status);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Flag);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Offset);
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _egxvgwdyfw);
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _egxvgwdyfx);
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _egxvgwdyfy);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Status);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Flag);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Offset);
         return _cgen_offset;
     }
 

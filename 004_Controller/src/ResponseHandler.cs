@@ -314,7 +314,7 @@ public partial class ResponseHandler : unnshajbiv
 	{
 	}
 
-	internal virtual void HandleResponse(ResponseHeader data, mnpsnfkcwn response)
+	internal virtual void HandleResponse(ResponseHeader data, ImageStatusReply response)
 	{
 	}
 
@@ -322,7 +322,7 @@ public partial class ResponseHandler : unnshajbiv
 	{
 	}
 
-	internal virtual void HandleResponse(ResponseHeader data, mnpsnfkcwp response)
+	internal virtual void HandleResponse(ResponseHeader data, TransferPageStatusReply response)
 	{
 	}
 
@@ -334,7 +334,7 @@ public partial class ResponseHandler : unnshajbiv
 	{
 	}
 
-	internal virtual void HandleResponse(ResponseHeader data, mnpsnfkcws response)
+	internal virtual void HandleResponse(ResponseHeader data, TransferPageEndReply response)
 	{
 	}
 
@@ -342,7 +342,7 @@ public partial class ResponseHandler : unnshajbiv
 	{
 	}
 
-	internal virtual void HandleResponse(ResponseHeader data, mnpsnfkcwu response)
+	internal virtual void HandleResponse(ResponseHeader data, TransferStatusReply response)
 	{
 	}
 
@@ -350,7 +350,7 @@ public partial class ResponseHandler : unnshajbiv
 	{
 	}
 
-	internal virtual void HandleResponse(ResponseHeader data, mnpsnfkcxb response)
+	internal virtual void HandleResponse(ResponseHeader data, FlagAndOffsetReply response)
 	{
 	}
 

@@ -271,18 +271,18 @@ public class StatusResponseHandler2 : ResponseHandler
         this.m_statusCode = STATUS_CODE.NO_RESPONSE;
     }
 
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkcwp response)
+    internal override void HandleResponse(ResponseHeader header, TransferPageStatusReply response)
     {
         this.SetupCommand = ProtocolEnums.SetupCommand.SetupPageStatus;
         // The raw device byte is cast without checking that it is a defined enum member.
-        this.StatusCode = (STATUS_CODE)response.mskrtaksrb;
+        this.StatusCode = (STATUS_CODE)response.Status;
 
         Complete2(unnshajbiv.Success);
     }
 
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkcwu response)
+    internal override void HandleResponse(ResponseHeader header, TransferStatusReply response)
     {
-        this.StatusCode = (STATUS_CODE)response.pdcithhjoq;
+        this.StatusCode = (STATUS_CODE)response.Status;
 
         Complete2(unnshajbiv.Success);
     }
@@ -311,11 +311,11 @@ public class PopulationCountHandler : StatusResponseHandler2
     /// <summary>
     /// Stores the raw data and counts the set bits across all of its bytes.
     /// </summary>
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkcws response)
+    internal override void HandleResponse(ResponseHeader header, TransferPageEndReply response)
     {
         this.SetupCommand = ProtocolEnums.SetupCommand.SetupFirmwareVersion;
-        this.StatusCode = (STATUS_CODE)response.ajuctnqlmf;
-        m_data = response.ajuctnqlmg;
+        this.StatusCode = (STATUS_CODE)response.Status;
+        m_data = response.BlockMap;
 
         m_bitCount = 0;
         foreach (byte b in m_data)
@@ -346,10 +346,10 @@ public class ImageStatusHandler : StatusResponseHandler2
     {
     }
 
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkcwn response)
+    internal override void HandleResponse(ResponseHeader header, ImageStatusReply response)
     {
         this.SetupCommand = ProtocolEnums.SetupCommand.SetupAction;
-        this.StatusCode = (STATUS_CODE)response.lkpserwecd;
+        this.StatusCode = (STATUS_CODE)response.Status;
 
         Complete2(unnshajbiv.Success);
     }
@@ -380,12 +380,12 @@ public class FlagAndOffsetHandler : StatusResponseHandler2
         set { m_offset = value; }
     }
 
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkcxb response)
+    internal override void HandleResponse(ResponseHeader header, FlagAndOffsetReply response)
     {
-        this.StatusCode = (STATUS_CODE)response.egxvgwdyfw;
+        this.StatusCode = (STATUS_CODE)response.Status;
         // Any nonzero device byte is read as true.
-        this.Flagged = (response.egxvgwdyfx != 0);
-        this.Offset = response.egxvgwdyfy;
+        this.Flagged = (response.Flag != 0);
+        this.Offset = response.Offset;
 
         Complete2(unnshajbiv.Success);
     }
