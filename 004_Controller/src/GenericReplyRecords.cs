@@ -431,23 +431,23 @@ public class RangeResponse : NestedReply<RangeInfo>
 /// </summary>
 public class SnapshotMessage : NestedReply<SnapshotInfo>
 {
-    public SnapshotInfo oaxyafxtpv { get { return _value; } set { _value = value; } }
+    public SnapshotInfo Snapshot { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// The label a reply carries, as it stands.
 /// </summary>
-public class pjtbkeyfjl : NestedReply<LabelInfo>
+public class LabelReply : NestedReply<LabelInfo>
 {
-    public LabelInfo kiwrriuybg { get { return _value; } set { _value = value; } }
+    public LabelInfo Label { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
 /// The configuration value a reply carries, as it stands.
 /// </summary>
-public class pjtbkeyfju : NestedReply<ConfigValue>
+public class ConfigValueReply : NestedReply<ConfigValue>
 {
-    public ConfigValue lulwnjgecq { get { return _value; } set { _value = value; } }
+    public ConfigValue Value { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -684,11 +684,11 @@ namespace Oblania.Controller.Response
     /// </summary>
     public partial class GenericHandlerWithResponse
     {
-        internal virtual void HandleResponse(MessageHeader data, pjtbkeyfjl response)
+        internal virtual void HandleResponse(MessageHeader data, LabelReply response)
         {
         }
 
-        internal virtual void HandleResponse(MessageHeader data, pjtbkeyfju response)
+        internal virtual void HandleResponse(MessageHeader data, ConfigValueReply response)
         {
         }
 

@@ -20,9 +20,9 @@ public class LabelHandler : GenericHandlerWithResponse
         }
     }
 
-    internal override void HandleResponse(MessageHeader header, pjtbkeyfjl response)
+    internal override void HandleResponse(MessageHeader header, LabelReply response)
     {
-        Label = response.kiwrriuybg;
+        Label = response.Label;
         SignalComplete(SuccessStatus);
     }
 }

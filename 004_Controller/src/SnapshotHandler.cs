@@ -28,7 +28,7 @@ public class SnapshotHandler : GenericHandlerWithResponse
 
     internal override void HandleResponse(MessageHeader header, SnapshotMessage response)
     {
-        Snapshot = response.oaxyafxtpv;
+        Snapshot = response.Snapshot;
         MarkResponseReceived(SuccessStatus);
     }
 }

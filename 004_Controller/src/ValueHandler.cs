@@ -20,9 +20,9 @@ public class ValueHandler : GenericHandlerWithResponse
         }
     }
 
-    internal override void HandleResponse(MessageHeader header, pjtbkeyfju response)
+    internal override void HandleResponse(MessageHeader header, ConfigValueReply response)
     {
-        Value = response.lulwnjgecq;
+        Value = response.Value;
         SignalComplete(SuccessStatus);
     }
 }
