@@ -7,7 +7,7 @@ public class BufferHandler : ResponseHandler {
     internal override void HandleResponse(ResponseHeader header, BufferData response) {
         // Keeps the reply together with its byte array; Bytes refers to the reply's own array.
         BufferSource = response;
-        Bytes = response.uvngotkkdh;
+        Bytes = response.Bytes;
         UpdateStatus(SuccessStatus);
     }
 }

@@ -4,7 +4,7 @@ public class CodeHandler : ResponseHandler {
 
     internal override void HandleResponse(ResponseHeader header, CodeResponse response) {
         // The cast keeps only the low 16 bits of the field.
-        Code = (ushort)response.tiigovetlk;
+        Code = (ushort)response.Code;
         Complete2(SuccessStatus);
     }
 }

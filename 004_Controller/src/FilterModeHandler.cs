@@ -6,7 +6,7 @@ public class FilterModeHandler : ResponseHandler {
     /// FilterMode stays at the enum default until a reply has been handled.
     /// </summary>
     internal override void HandleResponse(ResponseHeader header, FilterResponse response) {
-        FilterMode = response.iuufuvxdsj;
+        FilterMode = response.FilterMode;
 
         UpdateStatus(SuccessStatus);
     }

@@ -4,7 +4,7 @@ public class GetInputDACValueResponse : ResponseHandler {
 
     internal override void HandleResponse(ResponseHeader header, ByteResponse response) {
         // Keeps only a single byte from the reply.
-        Value = response.crwnywdwdp;
+        Value = response.Value;
         Complete2(SuccessStatus);
     }
 }

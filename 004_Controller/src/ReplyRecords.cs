@@ -178,34 +178,34 @@ public class ValidateAndApplyImage : IRecordSerializer
 /// </summary>
 public class BufferData : IRecordSerializer
 {
-    private byte[] _uvngotkkdh;
+    private byte[] _Bytes;
 
-    public byte[] uvngotkkdh { get { return _uvngotkkdh; } set { _uvngotkkdh = value; } }
+    public byte[] Bytes { get { return _Bytes; } set { _Bytes = value; } }
 
     public BufferData()
     {
-        _uvngotkkdh = new byte[0];
+        _Bytes = new byte[0];
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        Buffer.BlockCopy(_uvngotkkdh, 0, _cgen_dest, _cgen_offset, _uvngotkkdh.Length);
-        _cgen_offset += _uvngotkkdh.Length;
+        Buffer.BlockCopy(_Bytes, 0, _cgen_dest, _cgen_offset, _Bytes.Length);
+        _cgen_offset += _Bytes.Length;
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _uvngotkkdh = new byte[Math.Max(0, _cgen_src.Length - _cgen_offset)];
-        Buffer.BlockCopy(_cgen_src, _cgen_offset, _uvngotkkdh, 0, _uvngotkkdh.Length);
-        _cgen_offset += _uvngotkkdh.Length;
+        _Bytes = new byte[Math.Max(0, _cgen_src.Length - _cgen_offset)];
+        Buffer.BlockCopy(_cgen_src, _cgen_offset, _Bytes, 0, _Bytes.Length);
+        _cgen_offset += _Bytes.Length;
         return _cgen_offset;
     }
 
     public int serialLength()
     {
         int _cgen_length = 0;
-        _cgen_length += _uvngotkkdh.Length;
+        _cgen_length += _Bytes.Length;
         return _cgen_length;
     }
 }
@@ -223,7 +223,7 @@ public class ByteResponse2 : ByteReply
 /// </summary>
 public class CodeResponse : UIntReply
 {
-    public uint tiigovetlk { get { return _value; } set { _value = value; } }
+    public uint Code { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -273,22 +273,21 @@ public class MultiPartEntry : ByteReply
 /// </summary>
 public class FilterResponse : IRecordSerializer
 {
-    private EnumCodec.TShowFilterMode _iuufuvxdsj;
+    private EnumCodec.TShowFilterMode _FilterMode;
 
-    public EnumCodec.TShowFilterMode iuufuvxdsj { get { return _iuufuvxdsj; } set { _iuufuvxdsj = value; } }
-    public EnumCodec.TShowFilterMode FilterMode { get { return _iuufuvxdsj; } set { _iuufuvxdsj = value; } }
+    public EnumCodec.TShowFilterMode FilterMode { get { return _FilterMode; } set { _FilterMode = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_iuufuvxdsj);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_FilterMode);
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        byte _cgen_iuufuvxdsj;
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_iuufuvxdsj);
-        _iuufuvxdsj = (EnumCodec.TShowFilterMode)_cgen_iuufuvxdsj;
+        byte _cgen_filterMode;
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_filterMode);
+        _FilterMode = (EnumCodec.TShowFilterMode)_cgen_filterMode;
         return _cgen_offset;
     }
 
@@ -490,7 +489,7 @@ public class SessionResponse : NestedReply<SessionData>
 /// </summary>
 public class ByteResponse : ByteReply
 {
-    public byte crwnywdwdp { get { return _value; } set { _value = value; } }
+    public byte Value { get { return _value; } set { _value = value; } }
     public byte sunriseHour { get { return _value; } set { _value = value; } }
 }
 
@@ -654,7 +653,7 @@ public class SignedByteResponse : IRecordSerializer
 /// </summary>
 public class SizeData : UIntReply
 {
-    public uint nlsxctiexw { get { return _value; } set { _value = value; } }
+    public uint Size { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>

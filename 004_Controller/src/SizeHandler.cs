@@ -9,7 +9,7 @@ public class SizeHandler : ResponseHandler {
     /// </summary>
     internal override void HandleResponse(ResponseHeader header, SizeData response) {
         SizeInfo = response;
-        Size = response.nlsxctiexw;
+        Size = response.Size;
         UpdateStatus(SuccessStatus);
     }
 }
