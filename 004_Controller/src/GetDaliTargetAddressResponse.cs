@@ -11,7 +11,7 @@ public class GetDaliTargetAddressResponse : ResponseHandler {
     internal override void HandleResponse(ResponseHeader header, ToggleData response) {
         Toggle = response;
         // An empty array at any of the three levels throws here, before Complete2 runs.
-        IsEnabled = response.gakijgwfej[0].hppupglrsc[0].oobnqyqqtq[0] == 1;
+        IsEnabled = response.Groups[0].Entries[0].States[0] == 1;
         Complete2(SuccessStatus);
     }
 

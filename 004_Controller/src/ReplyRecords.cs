@@ -338,21 +338,21 @@ public class FragmentResponse : IRecordSerializer
 /// </summary>
 public class ToggleData : IRecordSerializer
 {
-    private ToggleGroup[] _gakijgwfej;
+    private ToggleGroup[] _Groups;
 
-    public ToggleGroup[] gakijgwfej { get { return _gakijgwfej; } set { _gakijgwfej = value; } }
+    public ToggleGroup[] Groups { get { return _Groups; } set { _Groups = value; } }
 
     public ToggleData()
     {
-        _gakijgwfej = new ToggleGroup[0];
+        _Groups = new ToggleGroup[0];
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_gakijgwfej.Length);
-        for (int _cgen_i = 0; _cgen_i < _gakijgwfej.Length; _cgen_i++)
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_Groups.Length);
+        for (int _cgen_i = 0; _cgen_i < _Groups.Length; _cgen_i++)
         {
-            _cgen_offset = _gakijgwfej[_cgen_i].serialize(_cgen_dest, _cgen_offset);
+            _cgen_offset = _Groups[_cgen_i].serialize(_cgen_dest, _cgen_offset);
         }
         return _cgen_offset;
     }
@@ -361,11 +361,11 @@ public class ToggleData : IRecordSerializer
     {
         byte _cgen_gakijgwfejCount;
         _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_gakijgwfejCount);
-        _gakijgwfej = new ToggleGroup[_cgen_gakijgwfejCount];
-        for (int _cgen_i = 0; _cgen_i < _gakijgwfej.Length; _cgen_i++)
+        _Groups = new ToggleGroup[_cgen_gakijgwfejCount];
+        for (int _cgen_i = 0; _cgen_i < _Groups.Length; _cgen_i++)
         {
-            _gakijgwfej[_cgen_i] = new ToggleGroup();
-            _cgen_offset = _gakijgwfej[_cgen_i].deserialize(_cgen_src, _cgen_offset);
+            _Groups[_cgen_i] = new ToggleGroup();
+            _cgen_offset = _Groups[_cgen_i].deserialize(_cgen_src, _cgen_offset);
         }
         return _cgen_offset;
     }
@@ -374,7 +374,7 @@ public class ToggleData : IRecordSerializer
     {
         int _cgen_length = 0;
         _cgen_length += 1;
-        foreach (ToggleGroup _cgen_item in _gakijgwfej)
+        foreach (ToggleGroup _cgen_item in _Groups)
         {
             _cgen_length += _cgen_item.serialLength();
         }
@@ -387,21 +387,21 @@ public class ToggleData : IRecordSerializer
 /// </summary>
 public class ToggleGroup : IRecordSerializer
 {
-    private ToggleEntry[] _hppupglrsc;
+    private ToggleEntry[] _Entries;
 
-    public ToggleEntry[] hppupglrsc { get { return _hppupglrsc; } set { _hppupglrsc = value; } }
+    public ToggleEntry[] Entries { get { return _Entries; } set { _Entries = value; } }
 
     public ToggleGroup()
     {
-        _hppupglrsc = new ToggleEntry[0];
+        _Entries = new ToggleEntry[0];
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_hppupglrsc.Length);
-        for (int _cgen_i = 0; _cgen_i < _hppupglrsc.Length; _cgen_i++)
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_Entries.Length);
+        for (int _cgen_i = 0; _cgen_i < _Entries.Length; _cgen_i++)
         {
-            _cgen_offset = _hppupglrsc[_cgen_i].serialize(_cgen_dest, _cgen_offset);
+            _cgen_offset = _Entries[_cgen_i].serialize(_cgen_dest, _cgen_offset);
         }
         return _cgen_offset;
     }
@@ -410,11 +410,11 @@ public class ToggleGroup : IRecordSerializer
     {
         byte _cgen_hppupglrscCount;
         _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_hppupglrscCount);
-        _hppupglrsc = new ToggleEntry[_cgen_hppupglrscCount];
-        for (int _cgen_i = 0; _cgen_i < _hppupglrsc.Length; _cgen_i++)
+        _Entries = new ToggleEntry[_cgen_hppupglrscCount];
+        for (int _cgen_i = 0; _cgen_i < _Entries.Length; _cgen_i++)
         {
-            _hppupglrsc[_cgen_i] = new ToggleEntry();
-            _cgen_offset = _hppupglrsc[_cgen_i].deserialize(_cgen_src, _cgen_offset);
+            _Entries[_cgen_i] = new ToggleEntry();
+            _cgen_offset = _Entries[_cgen_i].deserialize(_cgen_src, _cgen_offset);
         }
         return _cgen_offset;
     }
@@ -423,7 +423,7 @@ public class ToggleGroup : IRecordSerializer
     {
         int _cgen_length = 0;
         _cgen_length += 1;
-        foreach (ToggleEntry _cgen_item in _hppupglrsc)
+        foreach (ToggleEntry _cgen_item in _Entries)
         {
             _cgen_length += _cgen_item.serialLength();
         }
@@ -436,21 +436,21 @@ public class ToggleGroup : IRecordSerializer
 /// </summary>
 public class ToggleEntry : IRecordSerializer
 {
-    private byte[] _oobnqyqqtq;
+    private byte[] _States;
 
-    public byte[] oobnqyqqtq { get { return _oobnqyqqtq; } set { _oobnqyqqtq = value; } }
+    public byte[] States { get { return _States; } set { _States = value; } }
 
     public ToggleEntry()
     {
-        _oobnqyqqtq = new byte[0];
+        _States = new byte[0];
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_oobnqyqqtq.Length);
-        for (int _cgen_i = 0; _cgen_i < _oobnqyqqtq.Length; _cgen_i++)
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, (byte)_States.Length);
+        for (int _cgen_i = 0; _cgen_i < _States.Length; _cgen_i++)
         {
-            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _oobnqyqqtq[_cgen_i]);
+            _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _States[_cgen_i]);
         }
         return _cgen_offset;
     }
@@ -459,10 +459,10 @@ public class ToggleEntry : IRecordSerializer
     {
         byte _cgen_oobnqyqqtqCount;
         _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _cgen_oobnqyqqtqCount);
-        _oobnqyqqtq = new byte[_cgen_oobnqyqqtqCount];
-        for (int _cgen_i = 0; _cgen_i < _oobnqyqqtq.Length; _cgen_i++)
+        _States = new byte[_cgen_oobnqyqqtqCount];
+        for (int _cgen_i = 0; _cgen_i < _States.Length; _cgen_i++)
         {
-            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _oobnqyqqtq[_cgen_i]);
+            _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _States[_cgen_i]);
         }
         return _cgen_offset;
     }
@@ -471,7 +471,7 @@ public class ToggleEntry : IRecordSerializer
     {
         int _cgen_length = 0;
         _cgen_length += 1;
-        _cgen_length += 1 * _oobnqyqqtq.Length;
+        _cgen_length += 1 * _States.Length;
         return _cgen_length;
     }
 }
