@@ -18,17 +18,17 @@ public class GetMultipleDevicesStatusMessageResponse : ChainedResponseHandler {
     internal override void HandleResponse(ResponseHeader header, ItemResponse response) {
 
         // A total of zero means there are no items, so it succeeds right away and adds nothing.
-        if (response.kpubvgfhtc == 0) {
+        if (response.ItemCount == 0) {
             UpdateStatus(SuccessStatus);
             return;
         }
 
         // Items are kept in the order they arrive.
-        Items.Add(response.kpubvgfhtd);
+        Items.Add(response.Item);
         _responseCount++;
         // Success comes once the count reaches the total; with a total of 3 it comes after the
         // third part.
-        if (_responseCount >= response.kpubvgfhtc) {
+        if (_responseCount >= response.ItemCount) {
             UpdateStatus(SuccessStatus);
         }
     }

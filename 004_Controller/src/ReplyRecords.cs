@@ -498,28 +498,28 @@ public class ByteResponse : ByteReply
 /// </summary>
 public class ItemResponse : IRecordSerializer
 {
-    private byte _kpubvgfhtc;
-    private ItemData _kpubvgfhtd;
+    private byte _ItemCount;
+    private ItemData _Item;
 
-    public byte kpubvgfhtc { get { return _kpubvgfhtc; } set { _kpubvgfhtc = value; } }
-    public ItemData kpubvgfhtd { get { return _kpubvgfhtd; } set { _kpubvgfhtd = value; } }
+    public byte ItemCount { get { return _ItemCount; } set { _ItemCount = value; } }
+    public ItemData Item { get { return _Item; } set { _Item = value; } }
 
     public ItemResponse()
     {
-        _kpubvgfhtd = new ItemData();
+        _Item = new ItemData();
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _kpubvgfhtc);
-        _cgen_offset = _kpubvgfhtd.serialize(_cgen_dest, _cgen_offset);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _ItemCount);
+        _cgen_offset = _Item.serialize(_cgen_dest, _cgen_offset);
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _kpubvgfhtc);
-        _cgen_offset = _kpubvgfhtd.deserialize(_cgen_src, _cgen_offset);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _ItemCount);
+        _cgen_offset = _Item.deserialize(_cgen_src, _cgen_offset);
         return _cgen_offset;
     }
 
@@ -527,7 +527,7 @@ public class ItemResponse : IRecordSerializer
     {
         int _cgen_length = 0;
         _cgen_length += 1;
-        _cgen_length += _kpubvgfhtd.serialLength();
+        _cgen_length += _Item.serialLength();
         return _cgen_length;
     }
 }
