@@ -38,14 +38,14 @@ public class GetLastErrorResponse : ResponseHandler {
     /// </summary>
     internal override void HandleResponse(ResponseHeader data, DescriptorResponse response) {
         // Any nonzero flag counts as true.
-        HasData = (response.utpsmkldmg != 0);
+        HasData = (response.Flag != 0);
         // Decodes only the count of bytes given by the reply, read as UTF-8; a count larger than
         // the buffer throws.
-        DescriptorText = Encoding.UTF8.GetString(response.utpsmkldmi, 0, (int)response.utpsmkldmh);
+        DescriptorText = Encoding.UTF8.GetString(response.TextBytes, 0, (int)response.TextLength);
         // The remaining fields are copied as they arrive.
-        Index = response.utpsmkldmj;
-        Offset = response.utpsmkldmk;
-        Length = response.utpsmkldml;
+        Index = response.Index;
+        Offset = response.Offset;
+        Length = response.Length;
         UpdateStatus(SuccessStatus);
     }
 }

@@ -720,47 +720,47 @@ public class DescriptorPayload : IRecordSerializer
 /// </summary>
 public class DescriptorResponse : IRecordSerializer
 {
-    private byte _utpsmkldmg;
-    private uint _utpsmkldmh;
-    private ushort _utpsmkldmj;
-    private uint _utpsmkldmk;
-    private uint _utpsmkldml;
-    private byte[] _utpsmkldmi;
+    private byte _Flag;
+    private uint _TextLength;
+    private ushort _Index;
+    private uint _Offset;
+    private uint _Length;
+    private byte[] _TextBytes;
 
-    public byte utpsmkldmg { get { return _utpsmkldmg; } set { _utpsmkldmg = value; } }
-    public uint utpsmkldmh { get { return _utpsmkldmh; } set { _utpsmkldmh = value; } }
-    public ushort utpsmkldmj { get { return _utpsmkldmj; } set { _utpsmkldmj = value; } }
-    public uint utpsmkldmk { get { return _utpsmkldmk; } set { _utpsmkldmk = value; } }
-    public uint utpsmkldml { get { return _utpsmkldml; } set { _utpsmkldml = value; } }
-    public byte[] utpsmkldmi { get { return _utpsmkldmi; } set { _utpsmkldmi = value; } }
+    public byte Flag { get { return _Flag; } set { _Flag = value; } }
+    public uint TextLength { get { return _TextLength; } set { _TextLength = value; } }
+    public ushort Index { get { return _Index; } set { _Index = value; } }
+    public uint Offset { get { return _Offset; } set { _Offset = value; } }
+    public uint Length { get { return _Length; } set { _Length = value; } }
+    public byte[] TextBytes { get { return _TextBytes; } set { _TextBytes = value; } }
 
     public DescriptorResponse()
     {
-        _utpsmkldmi = new byte[0];
+        _TextBytes = new byte[0];
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _utpsmkldmg);
-        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _utpsmkldmh);
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _utpsmkldmj);
-        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _utpsmkldmk);
-        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _utpsmkldml);
-        Buffer.BlockCopy(_utpsmkldmi, 0, _cgen_dest, _cgen_offset, _utpsmkldmi.Length);
-        _cgen_offset += _utpsmkldmi.Length;
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _Flag);
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _TextLength);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Index);
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Offset);
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Length);
+        Buffer.BlockCopy(_TextBytes, 0, _cgen_dest, _cgen_offset, _TextBytes.Length);
+        _cgen_offset += _TextBytes.Length;
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _utpsmkldmg);
-        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _utpsmkldmh);
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _utpsmkldmj);
-        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _utpsmkldmk);
-        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _utpsmkldml);
-        _utpsmkldmi = new byte[Math.Max(0, _cgen_src.Length - _cgen_offset)];
-        Buffer.BlockCopy(_cgen_src, _cgen_offset, _utpsmkldmi, 0, _utpsmkldmi.Length);
-        _cgen_offset += _utpsmkldmi.Length;
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _Flag);
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _TextLength);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Index);
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Offset);
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Length);
+        _TextBytes = new byte[Math.Max(0, _cgen_src.Length - _cgen_offset)];
+        Buffer.BlockCopy(_cgen_src, _cgen_offset, _TextBytes, 0, _TextBytes.Length);
+        _cgen_offset += _TextBytes.Length;
         return _cgen_offset;
     }
 
@@ -772,7 +772,7 @@ public class DescriptorResponse : IRecordSerializer
         _cgen_length += 2;
         _cgen_length += 4;
         _cgen_length += 4;
-        _cgen_length += _utpsmkldmi.Length;
+        _cgen_length += _TextBytes.Length;
         return _cgen_length;
     }
 }
