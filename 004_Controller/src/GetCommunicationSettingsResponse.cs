@@ -9,7 +9,7 @@ public class GetCommunicationSettingsResponse : ResponseHandler {
 
     internal override void HandleResponse(ResponseHeader header, DetailResponse response) {
         // Keeps only the inner field of the reply, not the whole reply.
-        Detail = response.dydgvapsaq;
+        Detail = response.Detail;
         UpdateStatus(SuccessStatus);
     }
 }

@@ -19,7 +19,7 @@ public class GetDeviceStatusMessageResponse : ResponseHandler {
     internal override void HandleResponse(ResponseHeader header, ProfileResponse response) {
         // The source is stored first, so ProfileSource and Profile come from the same reply.
         ProfileSource = response;
-        Profile = response.wsuvriaojr;
+        Profile = response.Profile;
         UpdateStatus(SuccessStatus);
     }
 }

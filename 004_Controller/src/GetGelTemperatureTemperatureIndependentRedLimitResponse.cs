@@ -9,7 +9,7 @@ public class GetGelTemperatureTemperatureIndependentRedLimitResponse : ResponseH
 
     internal override void HandleResponse(ResponseHeader header, SessionResponse response) {
         // Keeps only the inner field of the reply.
-        Session = response.gwivoqpbic;
+        Session = response.Session;
         UpdateStatus(SuccessStatus);
     }
 }

@@ -6,7 +6,7 @@ public class InfoHandler6 : ResponseHandler {
     /// Keeps only the inner field of the reply.
     /// </summary>
     internal override void HandleResponse(ResponseHeader header, InfoResponse response) {
-        Info = response.ustftivaat;
+        Info = response.Info;
         UpdateStatus(SuccessStatus);
     }
 }

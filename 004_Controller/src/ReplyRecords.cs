@@ -481,7 +481,7 @@ public class ToggleEntry : IRecordSerializer
 /// </summary>
 public class SessionResponse : NestedReply<SessionData>
 {
-    public SessionData gwivoqpbic { get { return _value; } set { _value = value; } }
+    public SessionData Session { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -782,33 +782,33 @@ public class DescriptorResponse : IRecordSerializer
 /// </summary>
 public class DetailResponse : IRecordSerializer
 {
-    private DetailData3 _dydgvapsaq;
+    private DetailData3 _Detail;
 
-    public DetailData3 dydgvapsaq { get { return _dydgvapsaq; } set { _dydgvapsaq = value; } }
+    public DetailData3 Detail { get { return _Detail; } set { _Detail = value; } }
     // The same settings as the detail data DetailedResponseHandler keeps.
-    public DetailData energyData { get { return new DetailData { Data = _dydgvapsaq.Data }; } }
+    public DetailData energyData { get { return new DetailData { Data = _Detail.Data }; } }
 
     public DetailResponse()
     {
-        _dydgvapsaq = new DetailData3();
+        _Detail = new DetailData3();
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = _dydgvapsaq.serialize(_cgen_dest, _cgen_offset);
+        _cgen_offset = _Detail.serialize(_cgen_dest, _cgen_offset);
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = _dydgvapsaq.deserialize(_cgen_src, _cgen_offset);
+        _cgen_offset = _Detail.deserialize(_cgen_src, _cgen_offset);
         return _cgen_offset;
     }
 
     public int serialLength()
     {
         int _cgen_length = 0;
-        _cgen_length += _dydgvapsaq.serialLength();
+        _cgen_length += _Detail.serialLength();
         return _cgen_length;
     }
 }
@@ -818,7 +818,7 @@ public class DetailResponse : IRecordSerializer
 /// </summary>
 public class ProfileResponse : NestedReply<ProfileData3>
 {
-    public ProfileData3 wsuvriaojr { get { return _value; } set { _value = value; } }
+    public ProfileData3 Profile { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -865,7 +865,7 @@ public class LinkData : IRecordSerializer
 /// </summary>
 public class InfoResponse : NestedReply<InfoData>
 {
-    public InfoData ustftivaat { get { return _value; } set { _value = value; } }
+    public InfoData Info { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -873,7 +873,7 @@ public class InfoResponse : NestedReply<InfoData>
 /// </summary>
 public class TokenResponse : NestedReply<TokenData>
 {
-    public TokenData vlipoerepm { get { return _value; } set { _value = value; } }
+    public TokenData Token { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>

@@ -4,7 +4,7 @@ public class TokenHandler2 : ResponseHandler {
 
     internal override void HandleResponse(ResponseHeader header, TokenResponse response) {
         // Keeps only the inner field of the reply.
-        Token = response.vlipoerepm;
+        Token = response.Token;
         UpdateStatus(SuccessStatus);
     }
 }
