@@ -11,8 +11,8 @@ public class LinkHandler : ResponseHandler {
     /// </summary>
     internal override void HandleResponse(ResponseHeader header, LinkData response) {
         Link = response;
-        Target = response.fvpswovxyb;
-        Revision = response.fvpswovxyc;
+        Target = response.Target;
+        Revision = response.Revision;
         Complete2(SuccessStatus);
     }
 }

@@ -826,28 +826,28 @@ public class ProfileResponse : NestedReply<ProfileData3>
 /// </summary>
 public class LinkData : IRecordSerializer
 {
-    private uint _fvpswovxyc;
-    private LinkTarget _fvpswovxyb;
+    private uint _Revision;
+    private LinkTarget _Target;
 
-    public uint fvpswovxyc { get { return _fvpswovxyc; } set { _fvpswovxyc = value; } }
-    public LinkTarget fvpswovxyb { get { return _fvpswovxyb; } set { _fvpswovxyb = value; } }
+    public uint Revision { get { return _Revision; } set { _Revision = value; } }
+    public LinkTarget Target { get { return _Target; } set { _Target = value; } }
 
     public LinkData()
     {
-        _fvpswovxyb = new LinkTarget();
+        _Target = new LinkTarget();
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _fvpswovxyc);
-        _cgen_offset = _fvpswovxyb.serialize(_cgen_dest, _cgen_offset);
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Revision);
+        _cgen_offset = _Target.serialize(_cgen_dest, _cgen_offset);
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _fvpswovxyc);
-        _cgen_offset = _fvpswovxyb.deserialize(_cgen_src, _cgen_offset);
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Revision);
+        _cgen_offset = _Target.deserialize(_cgen_src, _cgen_offset);
         return _cgen_offset;
     }
 
@@ -855,7 +855,7 @@ public class LinkData : IRecordSerializer
     {
         int _cgen_length = 0;
         _cgen_length += 4;
-        _cgen_length += _fvpswovxyb.serialLength();
+        _cgen_length += _Target.serialLength();
         return _cgen_length;
     }
 }
