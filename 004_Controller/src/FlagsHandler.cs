@@ -29,9 +29,9 @@ public class FlagsHandler : ResponseHandler {
     internal override void HandleResponse(ResponseHeader header, FlagsData response) {
         Flags = response;
         // The mask keeps bits 0 to 4, so a field value of 0x47 gives 7 here.
-        _curveType = (ProtocolEnums.TStartStopFade)(response.akhjjlooun & 0x1F);
+        _curveType = (ProtocolEnums.TStartStopFade)(response.PackedModes & 0x1F);
         // The shift drops the low five bits, so the same 0x47 gives 2 here.
-        _curveMode = (ProtocolEnums.TCurveModeType)(response.akhjjlooun >> 5);
+        _curveMode = (ProtocolEnums.TCurveModeType)(response.PackedModes >> 5);
         UpdateStatus(SuccessStatus);
     }
 }

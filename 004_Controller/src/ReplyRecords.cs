@@ -915,7 +915,7 @@ public class ObjectResponse : IRecordSerializer
 /// </summary>
 public class FlagsData : ByteReply
 {
-    public byte akhjjlooun { get { return _value; } set { _value = value; } }
+    public byte PackedModes { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
