@@ -278,7 +278,7 @@ public class EntityResponseHandler : ResponseHandler
         // not copied out.
         RawResponse = response;
 
-        Entity = response.ijijrjkljt;
+        Entity = response.Entity;
 
         UpdateStatus(ObjectDefinition.SuccessStatus);
     }
@@ -319,7 +319,7 @@ public class PageResponseHandler : ResponseHandler
     {
         PageResponse = response;
 
-        Page = response.gvyisnledp;
+        Page = response.Page;
 
         UpdateStatus(ObjectDefinition.SuccessStatus);
     }
@@ -401,7 +401,7 @@ public class ItemResponseHandler : ResponseHandler
     {
         ItemResponse = response;
 
-        Item = response.geyefjhkam;
+        Item = response.Item;
 
         UpdateStatus(ObjectDefinition.SuccessStatus);
     }
@@ -558,7 +558,7 @@ public class DetailResponseHandler : ResponseHandler
     {
         DetailResponse = response;
 
-        Detail = response.oygqfcegcr;
+        Detail = response.Detail;
 
         UpdateStatus(ObjectDefinition.SuccessStatus);
     }

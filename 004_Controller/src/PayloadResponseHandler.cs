@@ -17,7 +17,7 @@ public class PayloadResponseHandler : ResponseHandler
     internal override void HandleResponse(ResponseHeader header, PayloadReply response)
     {
         // Stores the payload and finishes through Complete2, the same as ObjectResponseHandler.
-        Payload = response.gwibvmfkfq;
+        Payload = response.Payload;
 
         Complete2(ObjectDefinition.SuccessStatus);
     }

@@ -356,7 +356,7 @@ public class PayloadData2 : OpaquePayload { }
 /// </summary>
 public class PayloadReply : NestedReply<PayloadData2>
 {
-    public PayloadData2 gwibvmfkfq { get { return _value; } set { _value = value; } }
+    public PayloadData2 Payload { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -2601,7 +2601,7 @@ public class ConfigurationResponse2 : IRecordSerializer
 /// </summary>
 public class RawPayloadResponse : NestedReply<EntityData>
 {
-    public EntityData ijijrjkljt { get { return _value; } set { _value = value; } }
+    public EntityData Entity { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -2609,7 +2609,7 @@ public class RawPayloadResponse : NestedReply<EntityData>
 /// </summary>
 public class PageResponse : NestedReply<PageData>
 {
-    public PageData gvyisnledp { get { return _value; } set { _value = value; } }
+    public PageData Page { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -2625,7 +2625,7 @@ public class StatusReply : UShortReply
 /// </summary>
 public class ItemReply : NestedReply<ItemData2>
 {
-    public ItemData2 geyefjhkam { get { return _value; } set { _value = value; } }
+    public ItemData2 Item { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -2641,7 +2641,7 @@ public class IndexReply : UShortReply
 /// </summary>
 public class DetailReply : NestedReply<DetailData2>
 {
-    public DetailData2 oygqfcegcr { get { return _value; } set { _value = value; } }
+    public DetailData2 Detail { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
