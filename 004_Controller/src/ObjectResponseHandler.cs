@@ -442,7 +442,7 @@ public class CountResponseHandler : ResponseHandler
     {
         CountResponse = response;
 
-        Count = response.jspmjuqnnd;
+        Count = response.Count;
 
         UpdateStatus(ObjectDefinition.SuccessStatus);
     }
@@ -509,7 +509,7 @@ public class TotalResponseHandler : ResponseHandler
 
     internal override void HandleResponse(ResponseHeader header, CountReply response)
     {
-        Total = response.jspmjuqnnd;
+        Total = response.Count;
 
         UpdateStatus(ObjectDefinition.SuccessStatus);
     }
@@ -517,7 +517,7 @@ public class TotalResponseHandler : ResponseHandler
     internal override void HandleResponse(ResponseHeader header, ExtendedStatusReport response)
     {
         // Reads the count that is nested inside the extended report.
-        Total = response.adskdadtpt.jspmjuqnnd;
+        Total = response.Status.Count;
 
         UpdateStatus(ObjectDefinition.SuccessStatus);
     }

@@ -1418,7 +1418,7 @@ public class ProfileData : NestedReply<ProfileInfo>
 public class CountReply : UIntReply
 {
     public uint Flags { get { return _value; } set { _value = value; } }
-    public uint jspmjuqnnd { get { return _value; } set { _value = value; } }
+    public uint Count { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -1427,7 +1427,7 @@ public class CountReply : UIntReply
 public class ExtendedStatusReport : NestedReply<CountReply>
 {
     public CountReply Reply { get { return _value; } set { _value = value; } }
-    public CountReply adskdadtpt { get { return _value; } set { _value = value; } }
+    public CountReply Status { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
