@@ -58,14 +58,14 @@ public class StringResponseHandler : ResponseHandler
     {
 
         // A zero length means the data field is not read, so a missing array is never decoded.
-        if (response.wvhwkrtcvp.ybvtonkcpp == 0) // The string can have 0 length, in which case the data is not read
+        if (response.Serial.Length == 0) // The string can have 0 length, in which case the data is not read
         {
             Text = "";
         }
 
         else
         {
-            string output = Encoding.UTF8.GetString(response.wvhwkrtcvp.ybvtonkcpq);
+            string output = Encoding.UTF8.GetString(response.Serial.Bytes);
             // Trailing and leading NUL padding from a fixed-size field is removed. Other
             // whitespace is kept.
             Text = output.Trim('\0');

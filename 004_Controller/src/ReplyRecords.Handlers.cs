@@ -1912,7 +1912,7 @@ public partial class ProtocolEnums
 public class StringResponse : NestedReply<SerialText>
 {
     public SerialText serialNumber { get { return _value; } set { _value = value; } }
-    public SerialText wvhwkrtcvp { get { return _value; } set { _value = value; } }
+    public SerialText Serial { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -1924,9 +1924,9 @@ public class SerialText : IRecordSerializer
     private byte[] _data;
 
     public byte length { get { return _length; } set { _length = value; } }
-    public byte ybvtonkcpp { get { return _length; } set { _length = value; } }
+    public byte Length { get { return _length; } set { _length = value; } }
     public byte[] data { get { return _data; } set { _data = value; } }
-    public byte[] ybvtonkcpq { get { return _data; } set { _data = value; } }
+    public byte[] Bytes { get { return _data; } set { _data = value; } }
 
     public SerialText()
     {
