@@ -233,7 +233,7 @@ public class FlagByteResponseHandler : ResponseHandler
         // Sets the pending flag before storing the value and updating the status, which is the
         // order the base class receives them in.
         IsStatusPending = true;
-        Level = response.aeqpjeogmy;
+        Level = response.Flag;
 
         UpdateStatus(ObjectDefinition.SuccessStatus);
     }
@@ -360,7 +360,7 @@ public class CodeResponseHandler : ResponseHandler
     {
         StatusResponse = response;
 
-        Code = response.ydkqkweefu;
+        Code = response.Code;
 
         UpdateStatus(ObjectDefinition.SuccessStatus);
     }
@@ -483,7 +483,7 @@ public class IndexResponseHandler : ResponseHandler
     {
         IndexResponse = response;
 
-        Index = response.qyyjjbqrlr;
+        Index = response.Index;
 
         UpdateStatus(ObjectDefinition.SuccessStatus);
     }
@@ -592,7 +592,7 @@ public class FlagResponseHandler2 : ResponseHandler
         // Sets the pending flag before storing the flag and updating the status, the same order as
         // FlagByteResponseHandler.
         IsStatusPending = true;
-        Flag = response.csgkmiwhrp;
+        Flag = response.Flag;
 
         UpdateStatus(ObjectDefinition.SuccessStatus);
     }

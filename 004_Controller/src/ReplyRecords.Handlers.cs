@@ -2012,7 +2012,7 @@ public class RecordData3 : OpaquePayload { }
 public class FlagResponse : ByteReply
 {
     public byte flag { get { return _value; } set { _value = value; } }
-    public byte aeqpjeogmy { get { return _value; } set { _value = value; } }
+    public byte Flag { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -2617,7 +2617,7 @@ public class PageResponse : NestedReply<PageData>
 /// </summary>
 public class StatusReply : UShortReply
 {
-    public ushort ydkqkweefu { get { return _value; } set { _value = value; } }
+    public ushort Code { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -2633,7 +2633,7 @@ public class ItemReply : NestedReply<ItemData2>
 /// </summary>
 public class IndexReply : UShortReply
 {
-    public ushort qyyjjbqrlr { get { return _value; } set { _value = value; } }
+    public ushort Index { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -2649,7 +2649,7 @@ public class DetailReply : NestedReply<DetailData2>
 /// </summary>
 public class FlagReply : ByteReply
 {
-    public byte csgkmiwhrp { get { return _value; } set { _value = value; } }
+    public byte Flag { get { return _value; } set { _value = value; } }
 }
 
 public class EntityData : OpaquePayload { }
