@@ -102,12 +102,12 @@ public abstract class NestedReply<T> : IRecordSerializer where T : IRecordSerial
 }
 
 /// <summary>
-/// A 32-bit value, read as a count, a timer value or a timestamp (qnklymadvc).
+/// A 32-bit value, read as a count, a timer value or a timestamp (Timestamp).
 /// </summary>
 public class RecordInfo : UIntReply
 {
     public uint count { get { return _value; } set { _value = value; } }
-    public uint qnklymadvc { get { return _value; } set { _value = value; } }
+    public uint Timestamp { get { return _value; } set { _value = value; } }
     public uint chipID { get { return _value; } set { _value = value; } }
 }
 
@@ -306,7 +306,7 @@ public class CounterInfo : UIntReply
 /// </summary>
 public class NestedUIntResponse : NestedReply<RecordInfo>
 {
-    public RecordInfo aljilkdehh { get { return _value; } set { _value = value; } }
+    public RecordInfo Record { get { return _value; } set { _value = value; } }
     public RecordInfo chipID { get { return _value; } set { _value = value; } }
 }
 

@@ -37,14 +37,14 @@ public class RecordHandler4 : GenericHandlerWithResponse
     internal override void HandleResponse(MessageHeader header, RecordInfo response)
     {
         Record = response;
-        Timestamp = response.qnklymadvc;
+        Timestamp = response.Timestamp;
         SignalComplete(SuccessStatus);
     }
 
     internal override void HandleResponse(MessageHeader header, NestedUIntResponse response)
     {
         // This reply carries only a timestamp, so any earlier Record is kept.
-        Timestamp = response.aljilkdehh.qnklymadvc;
+        Timestamp = response.Record.Timestamp;
         MarkResponseReceived(SuccessStatus);
     }
 }
