@@ -35,10 +35,10 @@ public class AckHandler : GenericMultiPartResponseHandler
         }
 
         // Each reply adds one plus its own count to the running total.
-        AckTotal += 1u + response.gwcnvsmaas;
-        for (var i = 0; i < response.gwcnvsmaau; i++)
+        AckTotal += 1u + response.Count;
+        for (var i = 0; i < response.IdCount; i++)
         {
-            AcknowledgedIds.Add(response.gwcnvsmaav[i]);
+            AcknowledgedIds.Add(response.Ids[i]);
         }
 
         // Ids go into a set, so repeated ids do not count twice towards completion.

@@ -231,38 +231,38 @@ public class DataResponse : IRecordSerializer
 /// </summary>
 public class AckPart : IRecordSerializer
 {
-    private uint _gwcnvsmaas;
-    private byte _gwcnvsmaau;
-    private ushort[] _gwcnvsmaav;
+    private uint _Count;
+    private byte _IdCount;
+    private ushort[] _Ids;
 
-    public uint gwcnvsmaas { get { return _gwcnvsmaas; } set { _gwcnvsmaas = value; } }
-    public byte gwcnvsmaau { get { return _gwcnvsmaau; } set { _gwcnvsmaau = value; } }
-    public ushort[] gwcnvsmaav { get { return _gwcnvsmaav; } set { _gwcnvsmaav = value; } }
+    public uint Count { get { return _Count; } set { _Count = value; } }
+    public byte IdCount { get { return _IdCount; } set { _IdCount = value; } }
+    public ushort[] Ids { get { return _Ids; } set { _Ids = value; } }
 
     public AckPart()
     {
-        _gwcnvsmaav = new ushort[0];
+        _Ids = new ushort[0];
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _gwcnvsmaas);
-        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _gwcnvsmaau);
-        for (int _cgen_i = 0; _cgen_i < _gwcnvsmaav.Length; _cgen_i++)
+        _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, _Count);
+        _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, _IdCount);
+        for (int _cgen_i = 0; _cgen_i < _Ids.Length; _cgen_i++)
         {
-            _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _gwcnvsmaav[_cgen_i]);
+            _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Ids[_cgen_i]);
         }
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _gwcnvsmaas);
-        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _gwcnvsmaau);
-        _gwcnvsmaav = new ushort[_gwcnvsmaau];
-        for (int _cgen_i = 0; _cgen_i < _gwcnvsmaav.Length; _cgen_i++)
+        _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out _Count);
+        _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out _IdCount);
+        _Ids = new ushort[_IdCount];
+        for (int _cgen_i = 0; _cgen_i < _Ids.Length; _cgen_i++)
         {
-            _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _gwcnvsmaav[_cgen_i]);
+            _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Ids[_cgen_i]);
         }
         return _cgen_offset;
     }
@@ -272,7 +272,7 @@ public class AckPart : IRecordSerializer
         int _cgen_length = 0;
         _cgen_length += 4;
         _cgen_length += 1;
-        _cgen_length += 2 * _gwcnvsmaav.Length;
+        _cgen_length += 2 * _Ids.Length;
         return _cgen_length;
     }
 }
