@@ -22,7 +22,7 @@ public class ActiveHandler : GenericHandlerWithResponse
 
     internal override void HandleResponse(MessageHeader header, ActiveInfo response)
     {
-        IsActive = (response.yhdldjyngg > 0);
+        IsActive = (response.Active > 0);
         SignalComplete(SuccessStatus);
     }
 }

@@ -23,7 +23,7 @@ public class CodeHandler2 : GenericHandlerWithResponse
 
     internal override void HandleResponse(MessageHeader header, CodeInfo response)
     {
-        Code = response.wamixhisip;
+        Code = response.Code;
         SignalComplete(SuccessStatus);
     }
 }

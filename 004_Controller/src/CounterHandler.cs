@@ -22,7 +22,7 @@ public class CounterHandler : GenericHandlerWithResponse
 
     internal override void HandleResponse(MessageHeader header, CounterInfo response)
     {
-        Counter = response.stcqnapsch;
+        Counter = response.Counter;
         SignalComplete(SuccessStatus);
     }
 }

@@ -282,7 +282,7 @@ public class AckPart : IRecordSerializer
 /// </summary>
 public class ActiveInfo : ByteReply
 {
-    public byte yhdldjyngg { get { return _value; } set { _value = value; } }
+    public byte Active { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -290,7 +290,7 @@ public class ActiveInfo : ByteReply
 /// </summary>
 public class CodeInfo : UShortReply
 {
-    public ushort wamixhisip { get { return _value; } set { _value = value; } }
+    public ushort Code { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -298,7 +298,7 @@ public class CodeInfo : UShortReply
 /// </summary>
 public class CounterInfo : UIntReply
 {
-    public uint stcqnapsch { get { return _value; } set { _value = value; } }
+    public uint Counter { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -357,7 +357,7 @@ public class ExtendedInfo : IRecordSerializer
 /// </summary>
 public class OffsetResponse : UShortReply
 {
-    public ushort mfwsskocmv { get { return _value; } set { _value = value; } }
+    public ushort Offset { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -557,7 +557,7 @@ public class OtpChecksumStatusResponse : IRecordSerializer
 /// </summary>
 public class IdentifierInfo : UShortReply
 {
-    public ushort oqesxlhsip { get { return _value; } set { _value = value; } }
+    public ushort Identifier { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>

@@ -22,7 +22,7 @@ public class IdentifierHandler : GenericHandlerWithResponse
 
     internal override void HandleResponse(MessageHeader header, IdentifierInfo response)
     {
-        Identifier = response.oqesxlhsip;
+        Identifier = response.Identifier;
         SignalComplete(SuccessStatus);
     }
 }

@@ -22,7 +22,7 @@ public class OffsetHandler : GenericHandlerWithResponse
 
     internal override void HandleResponse(MessageHeader header, OffsetResponse response)
     {
-        Offset = response.mfwsskocmv;
+        Offset = response.Offset;
         SignalComplete(SuccessStatus);
     }
 }

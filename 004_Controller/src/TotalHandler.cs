@@ -22,7 +22,7 @@ public class TotalHandler : GenericHandlerWithResponse
 
     internal override void HandleResponse(MessageHeader header, CounterInfo response)
     {
-        Total = response.stcqnapsch;
+        Total = response.Counter;
         SignalComplete(SuccessStatus);
     }
 }
