@@ -57,9 +57,9 @@ public class FrameHandler2 : GenericHandlerWithResponse
         Frame = response;
         // The locked bit travels inside the mode field; it is cleared here so PaMode holds only
         // the mode value.
-        PaMode = (Frame.dbrotmmetj & ~ProtocolEnums.PAMode.PAMODE_LOCKED);
+        PaMode = (Frame.PaMode & ~ProtocolEnums.PAMode.PAMODE_LOCKED);
         // The same locked bit, reported separately, becomes HasFlag.
-        HasFlag = ((Frame.dbrotmmetj & ProtocolEnums.PAMode.PAMODE_LOCKED) == ProtocolEnums.PAMode.PAMODE_LOCKED);
+        HasFlag = ((Frame.PaMode & ProtocolEnums.PAMode.PAMODE_LOCKED) == ProtocolEnums.PAMode.PAMODE_LOCKED);
         MarkResponseReceived(SuccessStatus);
     }
 }

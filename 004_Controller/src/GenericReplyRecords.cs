@@ -365,31 +365,31 @@ public class OffsetResponse : UShortReply
 /// </summary>
 public class OptionsMessage : IRecordSerializer
 {
-    private MacAddress _lbtolhemvj;
+    private MacAddress _Address;
 
-    public MacAddress lbtolhemvj { get { return _lbtolhemvj; } set { _lbtolhemvj = value; } }
+    public MacAddress Address { get { return _Address; } set { _Address = value; } }
 
     public OptionsMessage()
     {
-        _lbtolhemvj = new MacAddress();
+        _Address = new MacAddress();
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = _lbtolhemvj.SerializeTo(_cgen_dest, _cgen_offset);
+        _cgen_offset = _Address.SerializeTo(_cgen_dest, _cgen_offset);
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = _lbtolhemvj.DeserializeFrom(_cgen_src, _cgen_offset);
+        _cgen_offset = _Address.DeserializeFrom(_cgen_src, _cgen_offset);
         return _cgen_offset;
     }
 
     public int serialLength()
     {
         int _cgen_length = 0;
-        _cgen_length += _lbtolhemvj.GetSerializedLength();
+        _cgen_length += _Address.GetSerializedLength();
         return _cgen_length;
     }
 }
@@ -415,7 +415,7 @@ public class WrappedResponse : NestedReply<ConfigResponse>
 /// </summary>
 public class DetailInfo : NestedReply<ProfileInfo>
 {
-    public ProfileInfo evvflhnaoz { get { return _value; } set { _value = value; } }
+    public ProfileInfo Profile { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -423,7 +423,7 @@ public class DetailInfo : NestedReply<ProfileInfo>
 /// </summary>
 public class RangeResponse : NestedReply<RangeInfo>
 {
-    public RangeInfo tsvvdskmkk { get { return _value; } set { _value = value; } }
+    public RangeInfo Range { get { return _value; } set { _value = value; } }
 }
 
 /// <summary>
@@ -499,26 +499,26 @@ public partial class EntryListMessage : IRecordSerializer
 /// </summary>
 public class FrameInfo : IRecordSerializer
 {
-    private EnumCodec.PAMode _dbrotmmetj;
+    private EnumCodec.PAMode _PaMode;
 
-    public EnumCodec.PAMode dbrotmmetj { get { return _dbrotmmetj; } set { _dbrotmmetj = value; } }
+    public EnumCodec.PAMode PaMode { get { return _PaMode; } set { _PaMode = value; } }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = EnumCodec.WritePAMode(_cgen_dest, _cgen_offset, _dbrotmmetj);
+        _cgen_offset = EnumCodec.WritePAMode(_cgen_dest, _cgen_offset, _PaMode);
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = EnumCodec.ReadPAMode(_cgen_src, _cgen_offset, out _dbrotmmetj);
+        _cgen_offset = EnumCodec.ReadPAMode(_cgen_src, _cgen_offset, out _PaMode);
         return _cgen_offset;
     }
 
     public int serialLength()
     {
         int _cgen_length = 0;
-        _cgen_length += EnumCodec.GetPAModeSize(_dbrotmmetj);
+        _cgen_length += EnumCodec.GetPAModeSize(_PaMode);
         return _cgen_length;
     }
 }

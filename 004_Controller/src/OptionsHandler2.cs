@@ -33,7 +33,7 @@ public class OptionsHandler2 : GenericHandlerWithResponse
 
     internal override void HandleResponse(MessageHeader header, OptionsMessage response)
     {
-        Options = response.lbtolhemvj;
+        Options = response.Address;
         MarkResponseReceived(SuccessStatus);
     }
 }

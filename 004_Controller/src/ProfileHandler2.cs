@@ -46,7 +46,7 @@ public class ProfileHandler2 : GenericHandlerWithResponse
     internal override void HandleResponse(MessageHeader header, DetailInfo response)
     {
         Detail = response;
-        Profile = response.evvflhnaoz;
+        Profile = response.Profile;
         MarkResponseReceived(SuccessStatus);
     }
 }

@@ -22,7 +22,7 @@ public class RangeHandler : GenericHandlerWithResponse
 
     internal override void HandleResponse(MessageHeader header, RangeResponse response)
     {
-        Range = response.tsvvdskmkk;
+        Range = response.Range;
         SignalComplete(SuccessStatus);
     }
 }
