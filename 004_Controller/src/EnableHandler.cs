@@ -22,7 +22,7 @@ public class EnableHandler : GenericHandlerWithResponse
 
     internal override void HandleResponse(MessageHeader header, EnablePayload response)
     {
-        IsEnabled = (response.kedordbibd > 0);
+        IsEnabled = (response.enabled > 0);
         SignalComplete(SuccessStatus);
     }
 }

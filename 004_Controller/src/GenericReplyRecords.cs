@@ -112,12 +112,11 @@ public class RecordInfo : UIntReply
 }
 
 /// <summary>
-/// An enable flag (nonzero: enabled), read as value or kedordbibd.
+/// An enable flag (nonzero: enabled), read as value or enabled.
 /// </summary>
 public class EnablePayload : ByteReply
 {
     public byte value { get { return _value; } set { _value = value; } }
-    public byte kedordbibd { get { return _value; } set { _value = value; } }
     public byte enabled { get { return _value; } set { _value = value; } }
 }
 
