@@ -31,26 +31,26 @@ public class EntryListHandler : GenericMultiPartResponseHandler
     {
         if (receivedCount == 0)
         {
-            Diagnostics2.Logger.pfdoviqjrw("Total: " + response.mtgtqqoqgw);
+            Diagnostics2.Logger.pfdoviqjrw("Total: " + response.Total);
             // Only the first reply sets the size; totals in later replies are not used to resize.
-            Entries = new DeviceInfo[response.mtgtqqoqgw];
-            Flags = new byte[response.mtgtqqoqgw];
-            Families = new ProtocolEnums.DeviceFamilyType[response.mtgtqqoqgw];
-            received = new bool[response.mtgtqqoqgw];
+            Entries = new DeviceInfo[response.Total];
+            Flags = new byte[response.Total];
+            Families = new ProtocolEnums.DeviceFamilyType[response.Total];
+            received = new bool[response.Total];
         }
         // Indexes beyond the allocated size are dropped and do not count towards completion.
-        if (response.mtgtqqoqgx < Entries.Length && !received[response.mtgtqqoqgx])
+        if (response.Index < Entries.Length && !received[response.Index])
         {
-            received[response.mtgtqqoqgx] = true;
-            Entries[response.mtgtqqoqgx] = response.mtgtqqoqgy;
-            Flags[response.mtgtqqoqgx] = Entries[response.mtgtqqoqgx].ygllqrmdkk.Selector;
-            Families[response.mtgtqqoqgx] = Entries[response.mtgtqqoqgx].ygllqrmdkk.Family;
+            received[response.Index] = true;
+            Entries[response.Index] = response.Entry;
+            Flags[response.Index] = Entries[response.Index].ygllqrmdkk.Selector;
+            Families[response.Index] = Entries[response.Index].ygllqrmdkk.Family;
             // The flag byte is moved into Flags and cleared in the stored entry.
-            Entries[response.mtgtqqoqgx].ygllqrmdkk.Selector = 0;
+            Entries[response.Index].ygllqrmdkk.Selector = 0;
             receivedCount++;
         }
         // A total of zero completes on the first reply, which leaves the arrays empty.
-        if (receivedCount >= response.mtgtqqoqgw)
+        if (receivedCount >= response.Total)
         {
             MarkResponseReceived(SuccessStatus);
         }

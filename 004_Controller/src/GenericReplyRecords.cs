@@ -454,32 +454,32 @@ public class ConfigValueReply : NestedReply<ConfigValue>
 /// </summary>
 public partial class EntryListMessage : IRecordSerializer
 {
-    private ushort _mtgtqqoqgw;
-    private ushort _mtgtqqoqgx;
-    private DeviceInfo _mtgtqqoqgy;
+    private ushort _Total;
+    private ushort _Index;
+    private DeviceInfo _Entry;
 
-    public ushort mtgtqqoqgw { get { return _mtgtqqoqgw; } set { _mtgtqqoqgw = value; } }
-    public ushort mtgtqqoqgx { get { return _mtgtqqoqgx; } set { _mtgtqqoqgx = value; } }
-    public DeviceInfo mtgtqqoqgy { get { return _mtgtqqoqgy; } set { _mtgtqqoqgy = value; } }
+    public ushort Total { get { return _Total; } set { _Total = value; } }
+    public ushort Index { get { return _Index; } set { _Index = value; } }
+    public DeviceInfo Entry { get { return _Entry; } set { _Entry = value; } }
 
     public EntryListMessage()
     {
-        _mtgtqqoqgy = new DeviceInfo();
+        _Entry = new DeviceInfo();
     }
 
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _mtgtqqoqgw);
-        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _mtgtqqoqgx);
-        _cgen_offset = _mtgtqqoqgy.serialize(_cgen_dest, _cgen_offset);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Total);
+        _cgen_offset = BigEndianCodec.WriteUInt16(_cgen_dest, _cgen_offset, _Index);
+        _cgen_offset = _Entry.serialize(_cgen_dest, _cgen_offset);
         return _cgen_offset;
     }
 
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _mtgtqqoqgw);
-        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _mtgtqqoqgx);
-        _cgen_offset = _mtgtqqoqgy.deserialize(_cgen_src, _cgen_offset);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Total);
+        _cgen_offset = BigEndianCodec.ReadUInt16(_cgen_src, _cgen_offset, out _Index);
+        _cgen_offset = _Entry.deserialize(_cgen_src, _cgen_offset);
         return _cgen_offset;
     }
 
@@ -488,7 +488,7 @@ public partial class EntryListMessage : IRecordSerializer
         int _cgen_length = 0;
         _cgen_length += 2;
         _cgen_length += 2;
-        _cgen_length += _mtgtqqoqgy.serialLength();
+        _cgen_length += _Entry.serialLength();
         return _cgen_length;
     }
 }

@@ -1224,15 +1224,6 @@ public partial class ProtocolEnums
     public enum KindType { }
 }
 
-public partial class EntryListMessage
-{
-    public ushort Total { get { return mtgtqqoqgw; } set { mtgtqqoqgw = value; } }
-
-    public ushort Index { get { return mtgtqqoqgx; } set { mtgtqqoqgx = value; } }
-
-    public DeviceInfo Entry { get { return mtgtqqoqgy; } set { mtgtqqoqgy = value; } }
-}
-
 /// <summary>
 /// A product info reply: the product info.
 /// </summary>

@@ -318,11 +318,11 @@ public class DeviceProvisioner : IDeviceDiagnostics
             if (res.usgwcsaenb.ucusuvdlak == StatusCodes.OpcodeType.NLWGreyScan_cmd)
             {
                 Response.HandleResponse((ChannelResetPolicy)res.usgwcsaenb.ucusuvdlgy);
-                // A grey-scan entry heads a group of mtgtqqoqgw responses and itself counts as the
+                // A grey-scan entry heads a group of Total responses and itself counts as the
                 // first. The following entries are read by position from i+j, whatever their
                 // opcode.
                 int j = 1;
-                while (j < res.usgwcsaenb.ucusuvdlgy.mtgtqqoqgw)
+                while (j < res.usgwcsaenb.ucusuvdlgy.Total)
                 {
                     Response.HandleResponse((ChannelResetPolicy)Info.dwldyiwvle.rsslxrinmz[i + j].usgwcsaenb.ucusuvdlgy);
                     j++;
