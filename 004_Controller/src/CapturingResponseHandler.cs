@@ -4,9 +4,9 @@ using Oblania.Generated;
 
 public class CapturingResponseHandler : ResponseHandler
 {
-    private mnpsnfkcxs m_capturedValue;
+    private TargetSizeReply m_capturedValue;
 
-    public mnpsnfkcxs CapturedValue
+    public TargetSizeReply CapturedValue
     {
         get { return m_capturedValue; }
         private set { m_capturedValue = value; }
@@ -19,7 +19,7 @@ public class CapturingResponseHandler : ResponseHandler
     /// <summary>
     /// Stores whatever value arrives and completes at once; no check is made on the reply contents.
     /// </summary>
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkcxs response)
+    internal override void HandleResponse(ResponseHeader header, TargetSizeReply response)
     {
         // Set before Complete2 so the completion sees the status as pending.
         IsStatusPending = true;

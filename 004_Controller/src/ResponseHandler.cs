@@ -430,7 +430,7 @@ public partial class ResponseHandler : unnshajbiv
 	{
 	}
 
-	internal virtual void HandleResponse(ResponseHeader header, mnpsnfkcxs response)
+	internal virtual void HandleResponse(ResponseHeader header, TargetSizeReply response)
 	{
 	}
 

@@ -169,7 +169,7 @@ public class mnpsnfkcxe : OpaquePayload { }
 public class mnpsnfkcxj : OpaquePayload { }
 public class mnpsnfkcxk : OpaquePayload { }
 public class mnpsnfkcxl : OpaquePayload { }
-public class mnpsnfkcxs : OpaquePayload { }
+public class TargetSizeReply : OpaquePayload { }
 public class mnpsnfkcxz : OpaquePayload { }
 public class mnpsnfkczj : OpaquePayload { }
 public class mnpsnfkczn : OpaquePayload { }
