@@ -3,14 +3,14 @@
 /// </summary>
 public class ConfigHandler : ResponseHandler
 {
-    public mnpsnfkcig Config { get; private set; }
+    public ConfigReply Config { get; private set; }
 
     public ConfigHandler()
     {
-        Config = new mnpsnfkcig();
+        Config = new ConfigReply();
     }
 
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkcig response)
+    internal override void HandleResponse(ResponseHeader header, ConfigReply response)
     {
         Config = response;
         UpdateStatus(unnshajbiv.SuccessStatus);

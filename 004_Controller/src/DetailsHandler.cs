@@ -3,14 +3,14 @@
 /// </summary>
 public class DetailsHandler : ResponseHandler
 {
-    public mnpsnfkcaz Details { get; private set; }
+    public DetailsReply Details { get; private set; }
 
     public DetailsHandler()
     {
-        Details = new mnpsnfkcaz();
+        Details = new DetailsReply();
     }
 
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkcaz response)
+    internal override void HandleResponse(ResponseHeader header, DetailsReply response)
     {
         Details = response;
         UpdateStatus(unnshajbiv.SuccessStatus);

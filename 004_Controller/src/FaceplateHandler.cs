@@ -6,14 +6,14 @@ public class FaceplateHandler : ResponseHandler
     /// <summary>
     /// Holds a default faceplate until the first reply replaces it.
     /// </summary>
-    public mnpsnfkbvs Faceplate { get; private set; }
+    public FaceplateReply Faceplate { get; private set; }
 
     public FaceplateHandler()
     {
-        Faceplate = new mnpsnfkbvs();
+        Faceplate = new FaceplateReply();
     }
 
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkbvs response)
+    internal override void HandleResponse(ResponseHeader header, FaceplateReply response)
     {
         Faceplate = response;
         UpdateStatus(unnshajbiv.SuccessStatus);

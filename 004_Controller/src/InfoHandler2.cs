@@ -1,9 +1,9 @@
 public class InfoHandler2 : ResponseHandler
 {
-    private mnpsnfkchm info;
+    private InfoReply info;
 
 
-    public mnpsnfkchm Info
+    public InfoReply Info
     {
         get { return info; }
         private set { info = value; }
@@ -11,13 +11,13 @@ public class InfoHandler2 : ResponseHandler
 
     public InfoHandler2()
     {
-        Info = new mnpsnfkchm();
+        Info = new InfoReply();
     }
 
     /// <summary>
     /// Each reply replaces the stored info; the last one received wins.
     /// </summary>
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkchm response)
+    internal override void HandleResponse(ResponseHeader header, InfoReply response)
     {
         Info = response;
         this.UpdateStatus(unnshajbiv.Success);

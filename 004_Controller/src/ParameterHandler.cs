@@ -1,8 +1,8 @@
 public class ParameterHandler : ResponseHandler
 {
-    private mnpsnfkchn parameters;
+    private ParameterReply parameters;
 
-    public mnpsnfkchn Parameters
+    public ParameterReply Parameters
     {
         get { return parameters; }
         private set { parameters = value; }
@@ -13,10 +13,10 @@ public class ParameterHandler : ResponseHandler
     /// </summary>
     public ParameterHandler()
     {
-        Parameters = new mnpsnfkchn();
+        Parameters = new ParameterReply();
     }
 
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkchn response)
+    internal override void HandleResponse(ResponseHeader header, ParameterReply response)
     {
         Parameters = response;
         this.UpdateStatus(unnshajbiv.Success);

@@ -8,22 +8,22 @@ using static Oblania.Types.dnjtzmvurv;
 /// </summary>
 public class ProductInfoHandler2 : ResponseHandler
 {
-    public mnpsnfkcau Version { get; private set; }
-    public mnpsnfkcba Details { get; private set; }
+    public ProductVersionReply Version { get; private set; }
+    public ProductDetailsReply Details { get; private set; }
 
     public ProductInfoHandler2()
     {
-        Version = new mnpsnfkcau();
-        Details = new mnpsnfkcba();
+        Version = new ProductVersionReply();
+        Details = new ProductDetailsReply();
     }
 
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkcau response)
+    internal override void HandleResponse(ResponseHeader header, ProductVersionReply response)
     {
         Version = response;
         UpdateStatus(unnshajbiv.SuccessStatus);
     }
 
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkcba response)
+    internal override void HandleResponse(ResponseHeader header, ProductDetailsReply response)
     {
         Details = response;
         UpdateStatus(unnshajbiv.SuccessStatus);

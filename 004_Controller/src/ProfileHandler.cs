@@ -3,14 +3,14 @@
 /// </summary>
 public class ProfileHandler : ResponseHandler
 {
-    public mnpsnfkbzy Profile { get; private set; }
+    public ProfileReply Profile { get; private set; }
 
     public ProfileHandler()
     {
-        Profile = new mnpsnfkbzy();
+        Profile = new ProfileReply();
     }
 
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkbzy response)
+    internal override void HandleResponse(ResponseHeader header, ProfileReply response)
     {
         Profile = response;
         UpdateStatus(unnshajbiv.SuccessStatus);

@@ -1,9 +1,9 @@
 public partial class ResponseHandler
 {
     /// <summary>
-    /// Empty by default; override to act on mnpsnfkchn payloads from dispatch.
+    /// Empty by default; override to act on ParameterReply payloads from dispatch.
     /// </summary>
-    internal virtual void HandleResponse(ResponseHeader header, mnpsnfkchn response)
+    internal virtual void HandleResponse(ResponseHeader header, ParameterReply response)
     {
 
     }

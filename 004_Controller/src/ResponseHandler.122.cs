@@ -1,9 +1,9 @@
 public partial class ResponseHandler
 {
     /// <summary>
-    /// Empty by default; override to act on mnpsnfkchx payloads from dispatch.
+    /// Empty by default; override to act on SettingsReply payloads from dispatch.
     /// </summary>
-    internal virtual void HandleResponse(ResponseHeader header, mnpsnfkchx response)
+    internal virtual void HandleResponse(ResponseHeader header, SettingsReply response)
     {
     }
 }

@@ -1,9 +1,9 @@
 public partial class ResponseHandler
 {
     /// <summary>
-    /// Empty by default; override to act on mnpsnfkcif payloads from dispatch.
+    /// Empty by default; override to act on DeviceStatusPayload payloads from dispatch.
     /// </summary>
-    internal virtual void HandleResponse(ResponseHeader header, mnpsnfkcif response)
+    internal virtual void HandleResponse(ResponseHeader header, DeviceStatusPayload response)
     {
     }
 }

@@ -1,9 +1,9 @@
 public partial class ResponseHandler
 {
     /// <summary>
-    /// Empty by default; override to act on mnpsnfkcig payloads from dispatch.
+    /// Empty by default; override to act on ConfigReply payloads from dispatch.
     /// </summary>
-    internal virtual void HandleResponse(ResponseHeader header, mnpsnfkcig response)
+    internal virtual void HandleResponse(ResponseHeader header, ConfigReply response)
     {
     }
 }

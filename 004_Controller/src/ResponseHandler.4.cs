@@ -1,9 +1,9 @@
 public partial class ResponseHandler
 {
     /// <summary>
-    /// Empty by default; override to act on mnpsnfkbvs payloads from dispatch.
+    /// Empty by default; override to act on FaceplateReply payloads from dispatch.
     /// </summary>
-    internal virtual void HandleResponse(ResponseHeader header, mnpsnfkbvs response)
+    internal virtual void HandleResponse(ResponseHeader header, FaceplateReply response)
     {
     }
 }

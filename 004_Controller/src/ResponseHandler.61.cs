@@ -1,9 +1,9 @@
 public partial class ResponseHandler
 {
     /// <summary>
-    /// Empty by default; override to act on mnpsnfkbzy payloads from dispatch.
+    /// Empty by default; override to act on ProfileReply payloads from dispatch.
     /// </summary>
-    internal virtual void HandleResponse(ResponseHeader header, mnpsnfkbzy response)
+    internal virtual void HandleResponse(ResponseHeader header, ProfileReply response)
     {
         
     }

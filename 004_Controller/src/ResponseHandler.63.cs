@@ -1,9 +1,9 @@
 public partial class ResponseHandler
 {
     /// <summary>
-    /// Empty by default; override to act on mnpsnfkcau payloads from dispatch.
+    /// Empty by default; override to act on ProductVersionReply payloads from dispatch.
     /// </summary>
-    internal virtual void HandleResponse(ResponseHeader header, mnpsnfkcau response)
+    internal virtual void HandleResponse(ResponseHeader header, ProductVersionReply response)
     {
 
     }

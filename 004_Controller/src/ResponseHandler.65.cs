@@ -1,9 +1,9 @@
 public partial class ResponseHandler
 {
     /// <summary>
-    /// Empty by default; override to act on mnpsnfkcaz payloads from dispatch.
+    /// Empty by default; override to act on DetailsReply payloads from dispatch.
     /// </summary>
-    internal virtual void HandleResponse(ResponseHeader data, mnpsnfkcaz response)
+    internal virtual void HandleResponse(ResponseHeader data, DetailsReply response)
     {
 
     }

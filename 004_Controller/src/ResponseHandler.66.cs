@@ -1,9 +1,9 @@
 public partial class ResponseHandler
 {
     /// <summary>
-    /// Empty by default; override to act on mnpsnfkcba payloads from dispatch.
+    /// Empty by default; override to act on ProductDetailsReply payloads from dispatch.
     /// </summary>
-    internal virtual void HandleResponse(ResponseHeader header, mnpsnfkcba response)
+    internal virtual void HandleResponse(ResponseHeader header, ProductDetailsReply response)
     {
     }
 }

@@ -218,7 +218,7 @@ public partial class ResponseHandler : unnshajbiv
 	{
 	}
 
-	internal virtual void HandleResponse(ResponseHeader header, mnpsnfkchm response)
+	internal virtual void HandleResponse(ResponseHeader header, InfoReply response)
 	{
 	}
 

@@ -5,9 +5,9 @@ using static Oblania.Types.dnjtzmvurv;
 /// </summary>
 public partial class SettingsHandler : ResponseHandler
 {
-    public mnpsnfkchx Settings { get; private set; }
+    public SettingsReply Settings { get; private set; }
 
-    internal override void HandleResponse(ResponseHeader header, mnpsnfkchx response)
+    internal override void HandleResponse(ResponseHeader header, SettingsReply response)
     {
         Settings = response;
         UpdateStatus(unnshajbiv.SuccessStatus);

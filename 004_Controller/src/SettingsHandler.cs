@@ -5,7 +5,7 @@ public partial class SettingsHandler : ResponseHandler {
     public SettingsHandler() {
         // Starts with an empty object so Record is never null before a reply arrives.
         Record = new RecordData2();
-        Settings = new mnpsnfkchx();
+        Settings = new SettingsReply();
     }
 
     internal override void HandleResponse(ResponseHeader header, RecordData2 response) {
