@@ -6,7 +6,7 @@ global using CalibrationResponse = CalStageReport;
 
 /// <summary>
 /// The reply payloads that ResponseHandler's typed HandleResponse overloads (ResponseHandler.cs and
-/// ResponseHandler.N.cs) take. Nothing reads a field of theirs, so, like 010's OpaquePayload records, each
+/// ResponseHandler.<payload>.cs) take. Nothing reads a field of theirs, so, like 010's OpaquePayload records, each
 /// carries its bytes as they stand. ResponseHandler picks the overload by the payload's runtime type.
 /// </summary>
 public class BlockData : OpaquePayload { }
