@@ -76,7 +76,7 @@ public partial class ResponseHandler : unnshajbiv
 	/// an update is already pending, it completes with that stored update. Otherwise it stores the
 	/// incoming status for a later UpdateStatus to report.
 	/// </summary>
-	public override void ApplyStatus(Oblania.Generated.OblaniaStatus ewb)
+	public override void ApplyStatus(Oblania.Generated.OblaniaStatus status)
 	{
 		lock (syncRoot)
 		{
@@ -88,7 +88,7 @@ public partial class ResponseHandler : unnshajbiv
 			// Set before any completion so that an UpdateStatus arriving afterwards completes
 			// immediately.
 			isStatusApplied = true;
-			if (ewb.oblaniaStatus == ProtocolEnums.OblaniaStatusCode.NO_ERROR)
+			if (status.oblaniaStatus == ProtocolEnums.OblaniaStatusCode.NO_ERROR)
 			{
 				IsSucceeded = true;
 			}
@@ -97,7 +97,7 @@ public partial class ResponseHandler : unnshajbiv
 				IsSucceeded = false;
 				if (!IsStatusPending)
 				{
-					Status = ewb;
+					Status = status;
 				}
 				Complete2(Status);
 			}
@@ -109,7 +109,7 @@ public partial class ResponseHandler : unnshajbiv
 			}
 			else
 			{
-				Status = ewb;
+				Status = status;
 			}
 		}
 	}
@@ -119,7 +119,7 @@ public partial class ResponseHandler : unnshajbiv
 	/// when ApplyStatus has already run or the request state is Expired. Otherwise the update waits
 	/// for ApplyStatus. After a timeout it is ignored.
 	/// </summary>
-	public void UpdateStatus(Oblania.Generated.OblaniaStatus hw)
+	public void UpdateStatus(Oblania.Generated.OblaniaStatus status)
 	{
 		lock (syncRoot)
 		{
@@ -131,12 +131,12 @@ public partial class ResponseHandler : unnshajbiv
 			IsStatusPending = true;
 			if (isStatusApplied || State == unnshajbiv.RequestState.Expired)
 			{
-				Status = hw;
+				Status = status;
 				Complete2(Status);
 			}
 			else
 			{
-				Status = hw;
+				Status = status;
 			}
 		}
 	}
@@ -161,9 +161,9 @@ public partial class ResponseHandler : unnshajbiv
 		{
 			isTimedOut = true;
 			IsStatusPending = false;
-			var x = new Oblania.Generated.OblaniaStatus();
-			x.oblaniaStatus = ProtocolEnums.OblaniaStatusCode.NO_DATA;
-			Status = x;
+			var noData = new Oblania.Generated.OblaniaStatus();
+			noData.oblaniaStatus = ProtocolEnums.OblaniaStatusCode.NO_DATA;
+			Status = noData;
 			Complete2(Status);
 		}
 	}
@@ -171,14 +171,14 @@ public partial class ResponseHandler : unnshajbiv
 	/// Lost readiness reports COULD_NOT_CONNECT through a separate status object. Status itself is
 	/// left unchanged, and the timeout and pending flags are not touched.
 	/// </summary>
-	public override void SetReady(bool ewe)
+	public override void SetReady(bool ready)
 	{
-		IsReady2 = ewe;
-		if (!ewe)
+		IsReady2 = ready;
+		if (!ready)
 		{
-			Oblania.Generated.OblaniaStatus y = new Oblania.Generated.OblaniaStatus();
-			y.oblaniaStatus = ProtocolEnums.OblaniaStatusCode.COULD_NOT_CONNECT;
-			Complete2(y);
+			Oblania.Generated.OblaniaStatus notConnected = new Oblania.Generated.OblaniaStatus();
+			notConnected.oblaniaStatus = ProtocolEnums.OblaniaStatusCode.COULD_NOT_CONNECT;
+			Complete2(notConnected);
 		}
 	}
 
