@@ -57,7 +57,7 @@ public class DeviceInfoHandler5 : ResponseHandler
     /// </summary>
     private void CheckRecord(DeviceVersionRecord deviceRecord)
     {
-        if (kltrackrck.wxwowevsii(deviceRecord.Version).Contains(StringTable.Resolve(127)))
+        if (kltrackrck.VersionText(deviceRecord.Version).Contains(StringTable.Resolve(127)))
         {
             this.UpdateStatus(new Oblania.Generated.OblaniaStatus(ProtocolEnums.OblaniaStatusCode.DFU_MODE, 0));
         }

@@ -254,7 +254,7 @@ public class DeviceVersionReply : NestedReply<DeviceVersionRecord>
 /// </summary>
 public static class kltrackrck
 {
-    public static string wxwowevsii(FirmwareVersion2 version)
+    public static string VersionText(FirmwareVersion2 version)
     {
         return version.ToVersionString();
     }
