@@ -153,11 +153,6 @@ public class ProvisioningException : Exception
         get { return errors; }
     }
 
-    public IEnumerable<ProvisioningError> tdpicwwrse
-    {
-        get { return errors; }
-    }
-
     public IEnumerable<ProvisioningError> CommunicationErrors
     {
         get { return errors; }

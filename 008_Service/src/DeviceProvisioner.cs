@@ -367,9 +367,9 @@ public class DeviceProvisioner : IDeviceDiagnostics
                         // Incompatible linears are gathered so that all of their positions can be
                         // reported together. Any other provisioning failure is rethrown right
                         // away.
-                        if ((e.tdpicwwrse.FirstOrDefault() as IncompatibleDevice<Device>) != null)
+                        if ((e.Errors.FirstOrDefault() as IncompatibleDevice<Device>) != null)
                         {
-                            errors.Add(e.tdpicwwrse.FirstOrDefault() as IncompatibleDevice<Device>);
+                            errors.Add(e.Errors.FirstOrDefault() as IncompatibleDevice<Device>);
                         }
                         else
                         {
@@ -571,9 +571,9 @@ public class DeviceProvisioner : IDeviceDiagnostics
             }
             catch (ProvisioningException e)
             {
-                if ((e.tdpicwwrse.FirstOrDefault() as IncompatibleDevice<Device>) != null)
+                if ((e.Errors.FirstOrDefault() as IncompatibleDevice<Device>) != null)
                 {
-                    errors.Add(e.tdpicwwrse.FirstOrDefault() as IncompatibleDevice<Device>);
+                    errors.Add(e.Errors.FirstOrDefault() as IncompatibleDevice<Device>);
                 }
                 else
                 {

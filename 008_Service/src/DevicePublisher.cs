@@ -122,7 +122,7 @@ internal class DevicePublisher : ILocationCollector
                 {
                     // Only the failures that are DeviceResult entries are kept; other IFailureInfo
                     // kinds in the exception are dropped.
-                    results.AddRange(ex.tdpicwwrse.OfType<DeviceResult<Device>>());
+                    results.AddRange(ex.Errors.OfType<DeviceResult<Device>>());
                 }
                 catch (CloudFaultException ex)
                 {
@@ -190,7 +190,7 @@ internal class DevicePublisher : ILocationCollector
         }
         catch (ProvisioningException ex)
         {
-            return ex.tdpicwwrse;
+            return ex.Errors;
         }
     }
 
@@ -222,7 +222,7 @@ internal class DevicePublisher : ILocationCollector
         }
         catch (ProvisioningException ex)
         {
-            return ex.tdpicwwrse;
+            return ex.Errors;
         }
     }
 
@@ -271,11 +271,11 @@ internal class DevicePublisher : ILocationCollector
                 {
                     // The handler expects exactly one failure; more or none throws a plain
                     // exception that escapes the whole publish.
-                    if (ex.tdpicwwrse.Count() != 1)
+                    if (ex.Errors.Count() != 1)
                     {
                         throw new Exception("TestTxRx should only throw 1 error");
                     }
-                    IFailureInfo failure = ex.tdpicwwrse.First();
+                    IFailureInfo failure = ex.Errors.First();
                     if (failure is DeviceResult<Device>)
                     {
                         results.Add(failure as DeviceResult<Device>);
@@ -305,7 +305,7 @@ internal class DevicePublisher : ILocationCollector
                 {
                     // Only the first failure is used here; unlike the checks above, more than one
                     // is not treated as an error.
-                    IFailureInfo failure = ex.tdpicwwrse.First();
+                    IFailureInfo failure = ex.Errors.First();
                     if (failure is DeviceResult<Device>)
                     {
                         results.Add(failure as DeviceResult<Device>);
@@ -338,11 +338,11 @@ internal class DevicePublisher : ILocationCollector
                 }
                 catch (ProvisioningException ex)
                 {
-                    if (ex.tdpicwwrse.Count() != 1)
+                    if (ex.Errors.Count() != 1)
                     {
                         throw new Exception("store zm macs should only throw 1 error");
                     }
-                    IFailureInfo failure = ex.tdpicwwrse.First();
+                    IFailureInfo failure = ex.Errors.First();
                     if (failure is DeviceResult<Device>)
                     {
                         results.Add(failure as DeviceResult<Device>);
@@ -426,7 +426,7 @@ internal class DevicePublisher : ILocationCollector
         }
         catch (ProvisioningException ex)
         {
-            IFailureInfo failure = ex.tdpicwwrse.First();
+            IFailureInfo failure = ex.Errors.First();
             if (failure is DeviceResult<Device>)
             {
                 results.Add(failure as DeviceResult<Device>);

@@ -140,7 +140,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         {
             // Only the type of the first failure decides whether the exception is held back until
             // the end or rethrown at once.
-            Type failureType = ex.tdpicwwrse.First().GetType();
+            Type failureType = ex.Errors.First().GetType();
             if (failureType == typeof(InvalidLineConditions<Satellite>) || failureType == typeof(InvalidLineConditions<Lamp>))
                 pendingException = ex;
             else

@@ -17,7 +17,7 @@ public partial class SatelliteCloudPublisher
     {
         // Call only on tasks that passed IsCloudSyncFault, otherwise the cast yields null and this
         // throws.
-        return (task.Exception.InnerException as ProvisioningException).tdpicwwrse;
+        return (task.Exception.InnerException as ProvisioningException).Errors;
     }
 
     private class CloudSyncException : Exception

@@ -239,11 +239,11 @@ namespace Oblania.MockUp.Modules.Common
                 succeeded = false;
                 // Only a single error is expected here. Any other count escapes as a plain
                 // Exception to the caller.
-                if (pex.tdpicwwrse.Count() != 1)
+                if (pex.Errors.Count() != 1)
                 {
                     throw new Exception("SetupPANs should throw only 1 error");
                 }
-                ProvisioningError error = pex.tdpicwwrse.FirstOrDefault();
+                ProvisioningError error = pex.Errors.FirstOrDefault();
                 if (error != null)
                 {
                     persistenceService.CreateEvent(Event.EventTypes.ErrorCondition, error.exajulkavh, location, null);
