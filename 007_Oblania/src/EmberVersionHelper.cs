@@ -19,8 +19,8 @@ public static class EmberVersionHelper
     }
 
     /// <summary>A reported version parsed, as the lighting screen compares a faceplate's (012's VersionComparer's).</summary>
-    public static FirmwareVersion njcmljwwjm(string version) => VersionComparer.njcmljwwjm(version);
+    public static FirmwareVersion Parse(string version) => VersionComparer.Parse(version);
 
     /// <summary>The first version is before the second (012's VersionComparer's).</summary>
-    public static bool njcmljwwjk(FirmwareVersion a, FirmwareVersion b) => VersionComparer.njcmljwwjk(a, b);
+    public static bool IsOlder(FirmwareVersion a, FirmwareVersion b) => VersionComparer.IsOlder(a, b);
 }

@@ -18,9 +18,9 @@ public partial class LightingViewModel
         // initialized again.
         foreach (var keypad in location.Keypads.Where(p => p.IsProvisioned))
         {
-            var version = EmberVersionHelper.njcmljwwjm(keypad.ImxVersion);
+            var version = EmberVersionHelper.Parse(keypad.ImxVersion);
             if (keypad.FaceplateType == FaceplateKind.DoubleClick &&
-                !EmberVersionHelper.njcmljwwjk(version, EmberVersionHelper.njcmljwwjm("1.3.3+0")))
+                !EmberVersionHelper.IsOlder(version, EmberVersionHelper.Parse("1.3.3+0")))
                 TryInitializeKeypad(keypad);
         }
     }

@@ -358,7 +358,7 @@ public partial class CloudController : ISatelliteService
         VersionInfoResponse result = await RetryRunner.itmjewykpj<VersionInfoResponse>(node, () => node.fvsyrjowvc(), 3, 0);
         if (result.WasSuccessful())
         {
-            return VersionComparer.njcmljwwjr(result.jfvmalmvbm.shqmbhinhz);
+            return VersionComparer.FormatVersion(result.jfvmalmvbm.shqmbhinhz);
         }
         throw new ProvisioningException(new MessageFailure("GetVersionInfoUSB", result.Status.ToString()));
     }

@@ -59,7 +59,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
 
         if (NewInfo.Status.oblaniaStatus == StatusCodes.OblaniaStatusCode.Success)
         {
-            device.EmberVersion = VersionComparer.njcmljwwjr(NewInfo.jfvmalmvbm.shqmbhinhz);
+            device.EmberVersion = VersionComparer.FormatVersion(NewInfo.jfvmalmvbm.shqmbhinhz);
 
             ApplyComHwVersion(device, NewInfo.jfvmalmvbm.shqmbhinib.ToString());
 
@@ -87,10 +87,10 @@ public class DeviceProvisioner : IDeviceDiagnostics
         //get device HW ComVersion
         if (string.IsNullOrEmpty(device.ComHwVersion))
         {
-            // Firmware at or below 1.4.0+0, as njcmljwwjl is used for the same boundary in
+            // Firmware at or below 1.4.0+0, as IsOlder is used for the same boundary in
             // LoadChipFirmwareAsync, records "0" instead of the reported hardware revision. An
             // already set value is never overwritten.
-            if (VersionComparer.njcmljwwjl(device.EmberVersion, "1.4.0+0"))
+            if (VersionComparer.IsOlder(device.EmberVersion, "1.4.0+0"))
             {
                 device.ComHwVersion = "0";
             }
@@ -104,7 +104,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
         //get device HW controller version
         if (string.IsNullOrEmpty(device.ControllerHwVersion))
         {
-            if (VersionComparer.njcmljwwjl(device.ImxVersion, "1.4.0+0"))
+            if (VersionComparer.IsOlder(device.ImxVersion, "1.4.0+0"))
             {
                 device.ControllerHwVersion = "0";
             }
@@ -161,7 +161,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
             var versionInfo = await RetryRunner.itmjewykpj(deviceRegistry[device], () => deviceRegistry[device].fvsyrjowvb((ebeasttkpr)DeviceExtensions.DeviceControlTarget(device)), 3, 0);
             await ResponseVerificationExtensions.VerifyDeviceAsync(versionInfo, device);
 
-            string imxVersion = VersionComparer.njcmljwwjr(versionInfo.jfvmalmvbm.shqmbhinhz);
+            string imxVersion = VersionComparer.FormatVersion(versionInfo.jfvmalmvbm.shqmbhinhz);
 
             (device as IImxDevice).ImxVersion = imxVersion;
             ApplyControllerHwVersion((device as IImxDevice), versionInfo.jfvmalmvbm.shqmbhinib.ToString());
@@ -202,7 +202,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
     private async Task<bool> LoadChipFirmwareAsync(Lamp lamp)
     {
         // A chip firmware version that is already valid is kept, which saves a device round trip.
-        if (VersionComparer.njcmljwwjq(lamp.ChipFirmwareVersion))
+        if (VersionComparer.IsValid(lamp.ChipFirmwareVersion))
         {
             return true;
         }
@@ -215,7 +215,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
         }
 
         if ((lamp.LampType == LampKind.Linear) &&
-          VersionComparer.njcmljwwjl(lamp.EmberVersion, "1.3.0+0"))
+          VersionComparer.IsOlder(lamp.EmberVersion, "1.3.0+0"))
         {
             lamp.ChipFirmwareVersion = "0.46.0+0"; // chip type indistinguishable, but we know version <= 0.46.0
             return true;
@@ -245,7 +245,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
 
                 // The build part is always the single character '0'.
                 FirmwareVersion ChipFwVersion = new FirmwareVersion(major, minor, patch, new byte[] { (byte)'0' });
-                lamp.ChipFirmwareVersion = VersionComparer.njcmljwwjr(ChipFwVersion);
+                lamp.ChipFirmwareVersion = VersionComparer.FormatVersion(ChipFwVersion);
             }
             return true;
         }
@@ -348,7 +348,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
             Lamp device = emitter;
             // When force is false, the serial is re-read only when it is invalid and the versions
             // only when they are invalid, so a second pass reads only what is missing.
-            if (!VersionComparer.njcmljwwjo(emitter.SerialNumber) || force)
+            if (!VersionComparer.HasText(emitter.SerialNumber) || force)
             {
                 AttachLinearResponse getcCptrInfoResult = deviceRegistry[device].fvsyrjowvv((ebeasttkpr)DeviceExtensions.LampControlTarget(device));
                 await getcCptrInfoResult;
@@ -379,14 +379,14 @@ public class DeviceProvisioner : IDeviceDiagnostics
                 }
             }
 
-            if (!VersionComparer.njcmljwwjq(emitter.EmberVersion) || force)
+            if (!VersionComparer.IsValid(emitter.EmberVersion) || force)
             {
                 VersionInfoResponse getDevVerResult = deviceRegistry[device].fvsyrjowvb((ebeasttkpr)DeviceExtensions.LampControlTarget(device));
                 await getDevVerResult;
 
                 if (getDevVerResult.Status.oblaniaStatus == StatusCodes.OblaniaStatusCode.Success)
                 {
-                    device.EmberVersion = VersionComparer.njcmljwwjr(getDevVerResult.jfvmalmvbm.shqmbhinhz);
+                    device.EmberVersion = VersionComparer.FormatVersion(getDevVerResult.jfvmalmvbm.shqmbhinhz);
                     device.ComHwVersion = getDevVerResult.jfvmalmvbm.shqmbhinib.ToString();
                 }
                 else
@@ -459,14 +459,14 @@ public class DeviceProvisioner : IDeviceDiagnostics
     private async Task<Lamp> ResolveLampAsync(Lamp lamp, string serialNumber, DeviceMetadata metadata = null)
     {
         // When the reported serial is invalid, the lamp is kept as it is.
-        if (!VersionComparer.njcmljwwjo(serialNumber))
+        if (!VersionComparer.HasText(serialNumber))
         {
             return lamp;
         }
 
         // A valid stored serial that differs from the reported one means the fixture was swapped.
         // An unset or invalid stored serial is simply taken over at the end.
-        if (VersionComparer.njcmljwwjo(lamp.SerialNumber) && (lamp.SerialNumber != serialNumber))
+        if (VersionComparer.HasText(lamp.SerialNumber) && (lamp.SerialNumber != serialNumber))
         {
             if (metadata != null)
             {
@@ -477,8 +477,8 @@ public class DeviceProvisioner : IDeviceDiagnostics
                 // The next lines dereference it.
                 var response = metadata.dwldyiwvla.FirstOrDefault(tl => (long)tl.ygllqrmdkg == lamp.Channel);
                 candidate.DeviceFamilyType = metadata.dwldyiwvlc[lamp.Channel];
-                candidate.EmberVersion = VersionComparer.njcmljwwjt(response.ygllqrmdki);
-                candidate.ChipFirmwareVersion = VersionComparer.njcmljwwjs(response.ygllqrmdkk);
+                candidate.EmberVersion = VersionComparer.FormatVersionData(response.ygllqrmdki);
+                candidate.ChipFirmwareVersion = VersionComparer.FormatChipVersion(response.ygllqrmdkk);
                 candidate.ComHwVersion = response.ygllqrmdki.shqmbhinib.ToString();
 
                 // The replacement is checked against the location before anything is written to
@@ -563,7 +563,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
             var sltestt = tlamp;
             var response = NewToken.dwldyiwvla.FirstOrDefault(tl => (long)tl.ygllqrmdkg == tlamp.Channel);
             // Channels with no metadata, or with an invalid version, are left untouched.
-            if (response == null || !VersionComparer.njcmljwwjp(response.ygllqrmdki.shqmbhinhz))
+            if (response == null || !VersionComparer.IsValid(response.ygllqrmdki.shqmbhinhz))
                 continue;
             try
             {
@@ -585,8 +585,8 @@ public class DeviceProvisioner : IDeviceDiagnostics
             sltestt.BootloaderVersion = (DeviceRequirementExtensions.SatelliteControllerAtLeast1_9C(satellite)
                                          && sltestt.Channel < NewToken.dwldyiwvlb.Count()
                                          ? NewToken.dwldyiwvlb[sltestt.Channel].ToString() : "");
-            sltestt.EmberVersion = VersionComparer.njcmljwwjt(response.ygllqrmdki);
-            sltestt.ChipFirmwareVersion = VersionComparer.njcmljwwjs(response.ygllqrmdkk);
+            sltestt.EmberVersion = VersionComparer.FormatVersionData(response.ygllqrmdki);
+            sltestt.ChipFirmwareVersion = VersionComparer.FormatChipVersion(response.ygllqrmdkk);
             sltestt.ComHwVersion = response.ygllqrmdki.shqmbhinib.ToString();
             sltestt.DeviceFamilyType = NewToken.dwldyiwvlc[sltestt.Channel];
 

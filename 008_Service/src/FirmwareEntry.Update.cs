@@ -12,7 +12,7 @@ public partial class FirmwareEntry
     /// </summary>
     public bool IsUpdateNeeded(FirmwareVersion current, bool allowInvalidVersion)
     {
-        if (!VersionComparer.njcmljwwjp(current))
+        if (!VersionComparer.IsValid(current))
         {
             if (allowInvalidVersion)
                 return true;

@@ -229,9 +229,9 @@ public partial class FirmwareEntry
         // With equalIsOK, only a strictly newer catalog date counts as a conflict; without it, an
         // older or equal candidate conflicts.
         if (equalIsOK)
-            return (VersionComparer.njcmljwwjh(valBuildDate, candidateToTestBuildDate) == false);
+            return (VersionComparer.AreSameVersion(valBuildDate, candidateToTestBuildDate) == false);
 
-        return (VersionComparer.njcmljwwjk(candidateToTestBuildDate, valBuildDate) || VersionComparer.njcmljwwji(candidateToTestBuildDate, valBuildDate));
+        return (VersionComparer.IsOlder(candidateToTestBuildDate, valBuildDate) || VersionComparer.AreSameNumbersDifferentBuild(candidateToTestBuildDate, valBuildDate));
     }
 }
 
@@ -285,7 +285,7 @@ class FirmwareBucket
                 var currentFirmware = _hwRevDevTypeToFirmware[key];
                 // Two images for the same device key with the same major/minor/patch are refused:
                 // an error event is logged when a service is available, and loading fails.
-                if(VersionComparer.njcmljwwjh(valueFromKey.Info.vtbeatwhyv, currentFirmware.Info.vtbeatwhyv) || VersionComparer.njcmljwwji(valueFromKey.Info.vtbeatwhyv, currentFirmware.Info.vtbeatwhyv))
+                if(VersionComparer.AreSameVersion(valueFromKey.Info.vtbeatwhyv, currentFirmware.Info.vtbeatwhyv) || VersionComparer.AreSameNumbersDifferentBuild(valueFromKey.Info.vtbeatwhyv, currentFirmware.Info.vtbeatwhyv))
                 {
                     if(persistenceService != null)
                         persistenceService.CreateEvent(Event.EventTypes.ERROR, key.Key.muybmaqtet + "/" + key.Key.muybmaqteu + " has more than one image with same major/minor/patch!");
@@ -295,7 +295,7 @@ class FirmwareBucket
 
                 // Otherwise the newer image replaces the stored one, so each key keeps only its
                 // latest release and the load order of releases does not matter.
-                if (VersionComparer.njcmljwwjk(currentFirmware.Info.vtbeatwhyv, valueFromKey.Info.vtbeatwhyv))
+                if (VersionComparer.IsOlder(currentFirmware.Info.vtbeatwhyv, valueFromKey.Info.vtbeatwhyv))
                 {
                     _hwRevDevTypeToFirmware.Remove(key);
                     _hwRevDevTypeToFirmware.Add(key, valueFromKey);   

@@ -33,22 +33,10 @@ public class VersionStringComparer : IComparer<string>
 /// </summary>
 public class VersionComparer : IComparer<FirmwareVersion>
 {
-    // The static version checks of the provisioning and firmware catalog code; each is the
-    // VersionTools method of the same place in that class.
-    public static bool njcmljwwjg(string a, string b) { return VersionTools.NullSafeEquals(a, b); }
-    public static bool njcmljwwjh(FirmwareVersion a, FirmwareVersion b) { return a.SameVersionText(b); }
-    public static bool njcmljwwji(FirmwareVersion a, FirmwareVersion b) { return a.SameNumbersDifferentBuild(b); }
-    public static bool njcmljwwjj(FirmwareVersion a, FirmwareVersion b) { return a.IsAtLeast(b); }
-    public static bool njcmljwwjk(FirmwareVersion a, FirmwareVersion b) { return a.IsBefore(b); }
-    public static bool njcmljwwjl(string a, string b) { return a.IsVersionTextBefore(b); }
-    public static FirmwareVersion njcmljwwjm(string a) { return a.ParseVersion(); }
-    public static FirmwareVersion njcmljwwjn(string a) { return a.ParseVersionLoose(); }
-    public static bool njcmljwwjo(string hexStr) { return hexStr.IsNonZeroId(); }
-    public static bool njcmljwwjp(FirmwareVersion version) { return version.IsValidVersion(); }
-    public static bool njcmljwwjq(string version) { return version.IsValidVersionText(); }
-    public static string njcmljwwjr(FirmwareVersion version) { return version.ToVersionString(); }
-    public static string njcmljwwjs(oblania_version_t version) { return version.ToVersionStringFromEntry(); }
-    public static string njcmljwwjt(FirmwareRecord record) { return record.ToVersionStringFromRecord(); }
+    // The static version checks of the provisioning and firmware catalog code, through VersionTools.
+    public static bool AreSameVersion(FirmwareVersion a, FirmwareVersion b) { return a.SameVersionText(b); }
+    public static bool AreSameNumbersDifferentBuild(FirmwareVersion a, FirmwareVersion b) { return a.SameNumbersDifferentBuild(b); }
+    public static bool IsOlder(string a, string b) { return a.IsVersionTextBefore(b); }
 
     public static bool AreEqual(string a, string b) { return VersionTools.NullSafeEquals(a, b); }
     public static FirmwareVersion Parse(string a) { return a.ParseVersion(); }

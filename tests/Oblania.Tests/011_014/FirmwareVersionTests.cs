@@ -18,15 +18,15 @@ namespace Oblania.Tests.Part011_014
 
             // The catalog keeps the newer of two images for one device key...
             var older = VersionComparer.Parse("1.9.12+5");
-            Assert.True(VersionComparer.njcmljwwjk(older, v));
-            Assert.False(VersionComparer.njcmljwwjk(v, older));
+            Assert.True(VersionComparer.IsOlder(older, v));
+            Assert.False(VersionComparer.IsOlder(v, older));
 
             // ...and refuses a second image with the same major/minor/patch, whatever its build.
             var sameNumbers = VersionComparer.Parse("1.10.2+rc8");
-            Assert.False(VersionComparer.njcmljwwjh(sameNumbers, v));
-            Assert.True(VersionComparer.njcmljwwji(sameNumbers, v));
-            Assert.True(VersionComparer.njcmljwwjh(VersionComparer.Parse("1.10.2+rc7"), v));
-            Assert.False(VersionComparer.njcmljwwjh(older, v) || VersionComparer.njcmljwwji(older, v));
+            Assert.False(VersionComparer.AreSameVersion(sameNumbers, v));
+            Assert.True(VersionComparer.AreSameNumbersDifferentBuild(sameNumbers, v));
+            Assert.True(VersionComparer.AreSameVersion(VersionComparer.Parse("1.10.2+rc7"), v));
+            Assert.False(VersionComparer.AreSameVersion(older, v) || VersionComparer.AreSameNumbersDifferentBuild(older, v));
 
             var sorted = new[] { "2.0.0+1", "1.10.2+rc7", "1.9.12+5", "1.2.0+0" }
                 .Select(VersionComparer.Parse).OrderBy(x => x, new VersionComparer())
@@ -57,8 +57,8 @@ namespace Oblania.Tests.Part011_014
             Assert.False(VersionComparer.SoftwareFeaturesSupported("1.7.1+rc12-0a1b2", "1.7.1+rc11-cad48"));
 
             // The provisioning checks compare version text; a device below 1.4.0 is "before" it.
-            Assert.True(VersionComparer.njcmljwwjl("1.3.9+2", "1.4.0+0"));
-            Assert.False(VersionComparer.njcmljwwjl("1.4.0+7", "1.4.0+0"));
+            Assert.True(VersionComparer.IsOlder("1.3.9+2", "1.4.0+0"));
+            Assert.False(VersionComparer.IsOlder("1.4.0+7", "1.4.0+0"));
         }
     }
 }
