@@ -17,7 +17,7 @@ internal class LanDiscovery : DiscoveryBase
     {
         var client = new UdpClient();
 
-        client.Connect(settings.jdjganfghq, 4934);
+        client.Connect(settings.Host, 4934);
 
         for (int head = 0; head < 2; head++)
         {
@@ -40,9 +40,9 @@ internal class LanDiscovery : DiscoveryBase
         {
             var dbytes = await client.ReceiveAsync();
 
-            string collecttt = System.Text.Encoding.ASCII.GetString(dbytes.Buffer);
+            string reply_text = System.Text.Encoding.ASCII.GetString(dbytes.Buffer);
 
-            var lines = collecttt.Split('\n');
+            var lines = reply_text.Split('\n');
             var vals = new Dictionary<String, String>();
 
             foreach (var line in lines)
@@ -59,7 +59,7 @@ internal class LanDiscovery : DiscoveryBase
 
             // Settings are only updated when the reply's id field equals the expected one;
             // otherwise any reply is ignored.
-            if (vals.ContainsKey(StringTable.ivguruvinq(28675)) && vals[StringTable.ivguruvinq(28675)] == settings.jdjganfgho)
+            if (vals.ContainsKey(StringTable.ivguruvinq(28675)) && vals[StringTable.ivguruvinq(28675)] == settings.ExpectedId)
             {
                 Guid gd;
 
@@ -75,7 +75,7 @@ internal class LanDiscovery : DiscoveryBase
                 if (bool.TryParse(vals.TryGetValue(StringTable.ivguruvinq(28779), out var temp_bd) ? temp_bd : "", out flag))
                     settings.jdjganfghs = flag;
 
-                settings.jdjganfghm = true;
+                settings.ServerFound = true;
 
                 return true;
             }

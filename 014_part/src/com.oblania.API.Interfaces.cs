@@ -15,12 +15,12 @@ namespace com.oblania.API.Interfaces
     public class DiscoverySettings
     {
         /// <summary>Set when the server answered with the expected id.</summary>
-        public bool jdjganfghm;
+        public bool ServerFound;
         /// <summary>The id the server must answer with.</summary>
-        public string jdjganfgho;
+        public string ExpectedId;
         public Guid jdjganfghp;
         /// <summary>The server's host name or address.</summary>
-        public string jdjganfghq;
+        public string Host;
         public Guid jdjganfghr;
         public bool jdjganfghs;
     }

@@ -23,11 +23,11 @@ namespace Oblania.Tests.Part011_014
         [Fact]
         public async Task CheckServerGivesUpWhenNobodyAnswers()
         {
-            var settings = new DiscoverySettings { jdjganfghq = "127.0.0.1", jdjganfgho = "server-7" };
+            var settings = new DiscoverySettings { Host = "127.0.0.1", ExpectedId = "server-7" };
             var started = DateTime.UtcNow;
             Assert.False(await NewDiscovery().CheckServerAsync(settings));
             Assert.True(DateTime.UtcNow - started < TimeSpan.FromSeconds(10));
-            Assert.False(settings.jdjganfghm);
+            Assert.False(settings.ServerFound);
         }
     
         [Fact]
