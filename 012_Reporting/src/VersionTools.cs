@@ -288,7 +288,7 @@ public static class VersionTools
     public static String ToVersionStringFromEntry(this oblania_version_t version)
     {
         // Passing a null build gives text ending in a bare '+', for example "4.0.2+".
-        return new FirmwareVersion((ushort)version.major, (ushort)version.minor, (ushort)version.patch).ToVersionString();
+        return new FirmwareVersion(version.major, version.minor, version.patch).ToVersionString();
     }
     /// <summary>
     /// Converts the version of a record into a string
