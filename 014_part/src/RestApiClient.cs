@@ -206,9 +206,7 @@ class RestApiClient : RestClient, IRestApiClient
         _response.StatusCode = finalResponse.StatusCode;
         _response.ErrorException = finalResponse.ErrorException;
 
-        IApiResponse response = _response;
-
-        return response;
+        return _response;
     }
 }
 
