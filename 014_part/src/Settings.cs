@@ -85,7 +85,7 @@ internal class Settings : ISettings
     {
         // The name is used as a file name under the data folder; a rooted name makes Path.Combine
         // ignore the folder.
-        var path = Path.Combine(DataDirectory, name.ToString());
+        var path = Path.Combine(DataDirectory, name);
 
         if (System.IO.File.Exists(path))
         {
@@ -113,7 +113,7 @@ internal class Settings : ISettings
 
     public void Save(string name, Dictionary<string, string> values)
     {
-        var path = Path.Combine(DataDirectory, name.ToString());
+        var path = Path.Combine(DataDirectory, name);
 
         var serializer = new JavaScriptSerializer();
 
@@ -125,7 +125,7 @@ internal class Settings : ISettings
 
     public void Delete(string name)
     {
-        var path = Path.Combine(DataDirectory, name.ToString());
+        var path = Path.Combine(DataDirectory, name);
 
         if (File.Exists(path))
         {
