@@ -3,19 +3,19 @@ using System;
 // Singleton to manage plugin specific vars
 public static class SettingsProvider
 {
-  private static System.Func<IBatchSource> _emacscallback;
+  private static System.Func<IBatchSource> _factory;
 
-  public static void SetFactory(System.Func<IBatchSource> emacscb)
+  public static void SetFactory(System.Func<IBatchSource> newFactory)
   {
-      _emacscallback = emacscb;
+      _factory = newFactory;
   }
 
   public static IBatchSource CreateSettings()
   {
     // A registered factory takes precedence; otherwise a new default object is built on every
     // call.
-    if (_emacscallback != null)
-      return _emacscallback();
+    if (_factory != null)
+      return _factory();
 
     // return a local object by default
     return new DeviceDiscovery(null, true);
