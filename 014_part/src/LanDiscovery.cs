@@ -19,7 +19,7 @@ internal class LanDiscovery : DiscoveryBase
 
         client.Connect(settings.Host, 4934);
 
-        for (int head = 0; head < 2; head++)
+        for (int attempt = 0; attempt < 2; attempt++)
         {
             try
             {
