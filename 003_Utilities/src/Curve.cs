@@ -294,16 +294,16 @@ public class Curve
         // Negative shifts move values toward lower indices and zero-fill the tail.
         if (differX < 0)
         {
-            int nagatameniDiffer = Math.Abs(differX);
+            int shiftSteps = Math.Abs(differX);
             for (int i = 0; i < this.yValues.Length; i++)
             {
-                if (i + nagatameniDiffer >= this.yValues.Length)
+                if (i + shiftSteps >= this.yValues.Length)
                 {
                     this.yValues[i] = 0;
                     continue;
                 }
 
-                this.yValues[i] = this.yValues[i + nagatameniDiffer];
+                this.yValues[i] = this.yValues[i + shiftSteps];
             }
             return;
         }
