@@ -66,7 +66,7 @@ public class LocationRepository : RepositoryBase<Location>
 
         if (store.Select(location => location.Id).Contains(id))
         {
-            var wololo = store.First(location => location.Id == id);
+            var storedLocation = store.First(location => location.Id == id);
             // Runs after the item is found, so a found item can still fail like a timed-out
             // transaction.
             this.InjectTransactionFailure();
@@ -74,7 +74,7 @@ public class LocationRepository : RepositoryBase<Location>
             return new ApiResponse<Location>()
             {
                 Success = true,
-                Content = wololo
+                Content = storedLocation
             };
         }
         else
@@ -89,11 +89,11 @@ public class LocationRepository : RepositoryBase<Location>
 
         if (store.Select(location => location.Id).Contains(id))
         {
-            var wololo = store.First(location => location.Id == id);
+            var storedLocation = store.First(location => location.Id == id);
             this.InjectTransactionFailure();
 
             // Equal timestamps count as not newer and report "Not found".
-            if (wololo.Created <= newerThan)
+            if (storedLocation.Created <= newerThan)
             {
                 throw new ApiException("Not found");
             }
@@ -101,7 +101,7 @@ public class LocationRepository : RepositoryBase<Location>
             return new ApiResponse<Location>()
             {
                 Success = true,
-                Content = wololo
+                Content = storedLocation
             };
         }
         else

@@ -171,13 +171,13 @@ public abstract class S3ClientBase
         {
             var wrapper = JsonConvert.DeserializeObject<ApiResponse<object>>(task.Result.Content, this.serializerSettings);
 
-            var maybe = wrapper.Content as string;
+            var content = wrapper.Content as string;
             // Both device errors are reported to callers as the same "Invalid App Id" message.
-            if (maybe == "Unknown device" || maybe == "Invalid secret")
+            if (content == "Unknown device" || content == "Invalid secret")
             {
                 throw new ApiException("Invalid App Id");
             }
-            if (maybe == "Database Transaction Timeout")
+            if (content == "Database Transaction Timeout")
             {
                 throw new ApiException("Database Transaction Timeout");
             }
