@@ -1188,13 +1188,13 @@ public class DesktopSyncService : ISyncService
     }
 
     /// <summary>
-    /// Method to register with our server using an access token, an email address and a confirmation code.
+    /// Method to register with our server using a name, an email address and a password.
     /// </summary>
-    /// <param name="accessToken">String value for the access token.</param>
+    /// <param name="name">String value for the user's name.</param>
     /// <param name="email">String value for the email address.</param>
-    /// <param name="confirmationCode">String value for the confirmation code.</param>
+    /// <param name="password">String value for the password.</param>
     /// <returns>Result holding the email address and whether or not the registration succeeded.</returns>
-    public Task<PersistenceResult<string>> RegisterDevice(string accessToken, string email, string confirmationCode)
+    public Task<PersistenceResult<string>> RegisterDevice(string name, string email, string password)
     {
 
         return _queue.RunTask(() =>
@@ -1204,7 +1204,7 @@ public class DesktopSyncService : ISyncService
             try
             {
                 var api = new AuthClient(_targetEndpoint);
-                ApiResult connection = api.Register(accessToken, email, confirmationCode);
+                ApiResult connection = api.Register(name, email, password);
 
                 if (connection.Success)
                 {
@@ -1236,7 +1236,7 @@ public class DesktopSyncService : ISyncService
     /// Method to sign in to our server and store the signed in user locally.
     /// </summary>
     /// <returns>Result holding the signed in user.</returns>
-    public Task<PersistenceResult<User>> SignIn(string userName, string password, string machineName)
+    public Task<PersistenceResult<User>> SignIn(string userName, string password, string appVersion)
     {
 
         return _queue.RunTask(() =>
@@ -1268,7 +1268,7 @@ public class DesktopSyncService : ISyncService
                     user.Email = response.Content.Email;
                     user.Id = response.Content.Id;
 
-                    user.CurrentWindowsAppVersion = machineName;
+                    user.CurrentWindowsAppVersion = appVersion;
                     var saveUserResult = _persistenceService.SaveUserAsync(user).Result;
                     if (saveUserResult.Status != PersistenceStatus.Successful)
                     {

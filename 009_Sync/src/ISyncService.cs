@@ -15,11 +15,11 @@ public interface ISyncService
     // User
     User CurrentUser { get; }
     /// <summary>
-    /// isTest defaults to false.
+    /// forceCheck defaults to false.
     /// </summary>
-    bool Reset(bool isTest = false);
-    Task<PersistenceResult<string>> RegisterDevice(string key, string publicKey, string url);
-    Task<PersistenceResult<User>> SignIn(string key, string publicKey, string url);
+    bool Reset(bool forceCheck = false);
+    Task<PersistenceResult<string>> RegisterDevice(string name, string email, string password);
+    Task<PersistenceResult<User>> SignIn(string userName, string password, string appVersion);
 
     // Locations
     Task<bool> SyncLocations(IProgress<string> progress = null);
@@ -29,7 +29,7 @@ public interface ISyncService
 
     bool RemoveLocation(Location location);
     /// <summary>
-    /// triggeringOperation names the operation that caused this update.
+    /// email is the address the location is shared with.
     /// </summary>
-    Task<PersistenceResult<LocationMetaData>> UpdateMetaData(LocationMetaData locationMetaData, string triggeringOperation);
+    Task<PersistenceResult<LocationMetaData>> UpdateMetaData(LocationMetaData locationMetaData, string email);
 }
