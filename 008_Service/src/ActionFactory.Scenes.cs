@@ -14,7 +14,7 @@ using Opcode = EnumCodec.OpcodeType;
 /// content under their ids, then StoreSceneCurveStep) and the trigger that recalls them in a show
 /// (StoreSceneTrigger). A group's place among the location's groups is SetGroupHierarchy; a
 /// content-sending device's stored content is cleared (RemoveAllContent) before the location's is
-/// published. The messages are addressed to their targets by GroupHierarchyTable / ionbhfmxdr, and
+/// published. The messages are addressed to their targets by GroupHierarchyTable / ZigBeeParentTable, and
 /// go through the device they are queued at, which the targets name (so its address and the
 /// ack and ZigBee parent flags select no field).
 /// </summary>
@@ -30,12 +30,12 @@ public static partial class ActionFactory
         return Addressed(messages);
     }
 
-    public static List<ActionItem> ionbhfmxdr(DeviceAddress parent, Dictionary<DeviceMessage, ISet<ebeasttkpr>> messages, bool supportsZigBeeParent)
+    public static List<ActionItem> ZigBeeParentTable(DeviceAddress parent, Dictionary<DeviceMessage, ISet<ebeasttkpr>> messages, bool supportsZigBeeParent)
     {
         return Addressed(messages);
     }
 
-    public static List<ActionItem> ionbhfmxdu(ChannelAddress target)
+    public static List<ActionItem> RemoveAllContent(ChannelAddress target)
     {
         return Addressed(new Dictionary<DeviceMessage, ISet<ebeasttkpr>>
         {
@@ -47,14 +47,14 @@ public static partial class ActionFactory
     /// A lamp's or group's step: the state, and the state it fades from when given (else the step
     /// goes to the state from wherever the output is).
     /// </summary>
-    public static DeviceMessage ionbhfmxeg(ebeasttkpr output, ushort sceneId, LampStateCommand state, EnumCodec.SetLampStateOptions options,
+    public static DeviceMessage StoreSceneLampStep(ebeasttkpr output, ushort sceneId, LampStateCommand state, EnumCodec.SetLampStateOptions options,
         LampStateCommand initState, Brightness master, uint transitionTimeMs)
     {
         return new DeviceMessage(Opcode.kOpcodeType_StoreSceneLampStep,
             new SceneLampStep(sceneId, Output(output), Transition(state, initState, options, master, transitionTimeMs)).ToBytes());
     }
 
-    public static DeviceMessage ionbhfmxel(ushort channel, ushort logicalAddress, ushort fadeSeconds, ushort sceneId, DmxSceneData scene, DmxSceneData initScene,
+    public static DeviceMessage StoreSceneDmxStep(ushort channel, ushort logicalAddress, ushort fadeSeconds, ushort sceneId, DmxSceneData scene, DmxSceneData initScene,
         EnumCodec.SetLampStateOptions options)
     {
         scene.DurationMs = fadeSeconds * 1000u;
@@ -62,14 +62,14 @@ public static partial class ActionFactory
             (byte)(initScene != null ? 1 : 0), initScene != null ? initScene.Data : new ColorValues()).ToBytes());
     }
 
-    public static DeviceMessage ionbhfmxem(DeviceAddress satellite, ushort channel, ushort sceneId, LightSettings state, uint fadeSeconds,
+    public static DeviceMessage StoreSceneAnalogStep(DeviceAddress satellite, ushort channel, ushort sceneId, LightSettings state, uint fadeSeconds,
         EnumCodec.SetLampStateOptions options, LightSettings initState)
     {
         return new DeviceMessage(Opcode.kOpcodeType_StoreSceneAnalogStep, new SceneLampStep(sceneId, new OutputAddress(0, satellite.LogicalAddress, channel, 0),
             Transition(state, initState, options, null, fadeSeconds * 1000)).ToBytes());
     }
 
-    public static DeviceMessage ionbhfmxen(DeviceAddress device, ushort port, ushort sceneId, LightSettings state, uint fadeSeconds,
+    public static DeviceMessage StoreSceneDimmerStep(DeviceAddress device, ushort port, ushort sceneId, LightSettings state, uint fadeSeconds,
         EnumCodec.SetLampStateOptions options, LightSettings initState)
     {
         return new DeviceMessage(Opcode.kOpcodeType_StoreSceneDimmerStep, new SceneLampStep(sceneId, new OutputAddress(0, device.LogicalAddress, port, 0),
@@ -80,7 +80,7 @@ public static partial class ActionFactory
     /// The step's two curves as content (the dim curve's 12 curve words and 9 fixed values; the
     /// dim-to-warm curve's 11 cool, 8 warm and 8 start words), then the step that runs them.
     /// </summary>
-    public static ISet<DeviceMessage> ionbhfmxeh(ebeasttkpr output, ushort sceneId, CCTDefinition dimCurve, ushort dimCurveId, DtwDefinition dtwCurve,
+    public static ISet<DeviceMessage> StoreSceneCurveStep(ebeasttkpr output, ushort sceneId, CCTDefinition dimCurve, ushort dimCurveId, DtwDefinition dtwCurve,
         ushort dtwCurveId, Brightness intensity, ShortValue whiteLevel, EnumCodec.SetLampStateOptions options, uint transitionTimeMs)
     {
         var messages = new HashSet<DeviceMessage>();
@@ -92,7 +92,7 @@ public static partial class ActionFactory
         return messages;
     }
 
-    public static DeviceMessage ionbhfmxeo(ebeasttkpr output, ushort sceneId, byte triggerGroup, ushort delayMs)
+    public static DeviceMessage StoreSceneTrigger(ebeasttkpr output, ushort sceneId, byte triggerGroup, ushort delayMs)
     {
         return new DeviceMessage(Opcode.kOpcodeType_StoreSceneTrigger, new SceneTrigger(sceneId, Output(output), triggerGroup, delayMs).ToBytes());
     }
@@ -140,9 +140,9 @@ public static partial class ActionFactory
 /// <summary>
 /// An output's content trigger (SetContentTrigger: the output), sent to the output.
 /// </summary>
-public static class ebeasttkil
+public static class ContentTriggerActions
 {
-    public static List<ActionItem> btyjsdgxcv(ebeasttkpr target)
+    public static List<ActionItem> SetContentTrigger(ebeasttkpr target)
     {
         return new List<ActionItem>
         {

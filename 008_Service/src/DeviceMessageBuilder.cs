@@ -25,7 +25,7 @@ internal static partial class DeviceMessageBuilder
         CommandPublisher toReturn = new CommandPublisher();
         foreach (Device device in getDevicesSendingContent(loc))
         {
-            toReturn.Queue(device.ParentZigBeeDevice, ActionFactory.ionbhfmxdu(DeviceExtensions.DeviceControlTarget(device)));
+            toReturn.Queue(device.ParentZigBeeDevice, ActionFactory.RemoveAllContent(DeviceExtensions.DeviceControlTarget(device)));
         }
         return toReturn;
     }
@@ -53,7 +53,7 @@ internal static partial class DeviceMessageBuilder
             // First throws InvalidOperationException if no provisioned device carries the target's
             // long address. That device must be provisioned in the same location.
             Device parent = loc.ProvisionedDevices.First(p => p.LongAddress == da.ymfttebkcr);
-            toReturn.Queue(parent, ebeasttkil.btyjsdgxcv((ebeasttkpr)da));
+            toReturn.Queue(parent, ContentTriggerActions.SetContentTrigger((ebeasttkpr)da));
         }
         return toReturn;
     }
@@ -443,7 +443,7 @@ internal static partial class DeviceMessageBuilder
             {
                 // There is no previous lamp state, so the message is a single step to this state
                 // at the state's fade rate.
-                toReturn.Add(ActionFactory.ionbhfmxeg(dstAddr, (ushort)ss.Scene.LogicalIdentifier,
+                toReturn.Add(ActionFactory.StoreSceneLampStep(dstAddr, (ushort)ss.Scene.LogicalIdentifier,
                     new LampStateCommand
                     {
                         jypmvjmrss = DeviceExtensions.CreateChromaticity(ss.ChromaticityX, ss.ChromaticityY),
@@ -472,7 +472,7 @@ internal static partial class DeviceMessageBuilder
         {
             opts &= ~StatusCodes.SetLampStateOptions.PhotosensorIntensityRelative;
         }
-        return ActionFactory.ionbhfmxel(m.OblaniaChannel, d.LogicalAddress, ss.DMXValues.FadeRateSeconds, cid, ss.DMXValues.GetGeneratedDMXScene(opts, m.Profile),
+        return ActionFactory.StoreSceneDmxStep(m.OblaniaChannel, d.LogicalAddress, ss.DMXValues.FadeRateSeconds, cid, ss.DMXValues.GetGeneratedDMXScene(opts, m.Profile),
             (DmxSceneData)null, opts);
     }
 
@@ -496,7 +496,7 @@ internal static partial class DeviceMessageBuilder
         // One message per output channel of the configuration, all carrying the same lamp state.
         foreach (ushort da in m.OblaniaChannels)
         {
-            toReturn.Add(ActionFactory.ionbhfmxem(DeviceExtensions.ToDeviceParams(m.Satellite), da, cid, ss.AnalogOutputValue.GetSceneLampState(m), ss.AnalogOutputValue.FadeTimeSeconds,
+            toReturn.Add(ActionFactory.StoreSceneAnalogStep(DeviceExtensions.ToDeviceParams(m.Satellite), da, cid, ss.AnalogOutputValue.GetSceneLampState(m), ss.AnalogOutputValue.FadeTimeSeconds,
             opts, (LampStateCommand)null));
         }
 
@@ -516,7 +516,7 @@ internal static partial class DeviceMessageBuilder
         }
 
         // The cast to uint drops any fractional part of the fade rate. For example, 2.7 becomes 2.
-        return ActionFactory.ionbhfmxen(DeviceExtensions.ToDeviceParams(d), m.PortNumber, cid, ss.GetSceneLampStateFromDimmer(), (uint)ss.FadeRate, lampOptions, (LampStateCommand)null);
+        return ActionFactory.StoreSceneDimmerStep(DeviceExtensions.ToDeviceParams(d), m.PortNumber, cid, ss.GetSceneLampStateFromDimmer(), (uint)ss.FadeRate, lampOptions, (LampStateCommand)null);
     }
 
     private static ISet<DeviceMessage> CreateGenericDimmingCurveContent(SceneState ss, ISet<ebeasttkpr> postHandlerDstAddresses, bool usePhotosensorIntensity)
@@ -555,7 +555,7 @@ internal static partial class DeviceMessageBuilder
         HashSet<DeviceMessage> toReturn = new HashSet<DeviceMessage>();
         foreach (ebeasttkpr dstAddr in postHandlerDstAddresses)
         {
-            toReturn.UnionWith(ActionFactory.ionbhfmxeh(dstAddr, (ushort)ss.Scene.LogicalIdentifier, ss.Content.DimCurveContent(), dimCurveID, ss.Content.DtwCurveContent(),
+            toReturn.UnionWith(ActionFactory.StoreSceneCurveStep(dstAddr, (ushort)ss.Scene.LogicalIdentifier, ss.Content.DimCurveContent(), dimCurveID, ss.Content.DtwCurveContent(),
                 dtwCurveID, DeviceExtensions.ToIntensity(intensity), DeviceExtensions.ToWhiteSpectrum(ss.WhiteSpectrum), opt, DeviceExtensions.ToMilliseconds(ss.FadeRate)));
         }
         return toReturn;
@@ -646,7 +646,7 @@ internal static partial class DeviceMessageBuilder
             opt |= fadeOn ? StatusCodes.SetLampStateOptions.DisableLampsWhenTurnedOn : StatusCodes.SetLampStateOptions.NoChangeState;
             foreach (ebeasttkpr dstAddr in outputAddresses)
             {
-                messages.Add(ActionFactory.ionbhfmxeg(dstAddr, (ushort)ss.Scene.LogicalIdentifier,
+                messages.Add(ActionFactory.StoreSceneLampStep(dstAddr, (ushort)ss.Scene.LogicalIdentifier,
                     new LampStateCommand
                     {
                         jypmvjmrss = DeviceExtensions.CreateChromaticity(ss.ChromaticityX, ss.ChromaticityY),
@@ -693,7 +693,7 @@ internal static partial class DeviceMessageBuilder
         {
             opts &= ~StatusCodes.SetLampStateOptions.PhotosensorIntensityRelative;
         }
-        return ActionFactory.ionbhfmxel(m.OblaniaChannel, d.LogicalAddress, ss.DMXValues.FadeRateSeconds, cid, ss.DMXValues.GetGeneratedDMXScene(opts, m.Profile),
+        return ActionFactory.StoreSceneDmxStep(m.OblaniaChannel, d.LogicalAddress, ss.DMXValues.FadeRateSeconds, cid, ss.DMXValues.GetGeneratedDMXScene(opts, m.Profile),
             ss2.DMXValues.GetGeneratedDMXScene(opts, m.Profile), opts);
     }
 
@@ -731,7 +731,7 @@ internal static partial class DeviceMessageBuilder
         }
         foreach (ushort da in m.OblaniaChannels)
         {
-            toReturn.Add(ActionFactory.ionbhfmxem(DeviceExtensions.ToDeviceParams(d), da, cid, ss.AnalogOutputValue.GetSceneLampState(m), ss.AnalogOutputValue.FadeTimeSeconds,
+            toReturn.Add(ActionFactory.StoreSceneAnalogStep(DeviceExtensions.ToDeviceParams(d), da, cid, ss.AnalogOutputValue.GetSceneLampState(m), ss.AnalogOutputValue.FadeTimeSeconds,
             opts, ss2.AnalogOutputValue.GetSceneLampState(m)));
         }
 
@@ -764,7 +764,7 @@ internal static partial class DeviceMessageBuilder
         }
 
         // The fade rate is cast to uint, which truncates it, as in the single-state overload.
-        return ActionFactory.ionbhfmxen(DeviceExtensions.ToDeviceParams(d), m.PortNumber, cid, ss.GetSceneLampStateFromDimmer(), (uint)ss.FadeRate, lampOptions, ss2.GetSceneLampStateFromDimmer());
+        return ActionFactory.StoreSceneDimmerStep(DeviceExtensions.ToDeviceParams(d), m.PortNumber, cid, ss.GetSceneLampStateFromDimmer(), (uint)ss.FadeRate, lampOptions, ss2.GetSceneLampStateFromDimmer());
     }
 
     public static DeviceMessage BuildLampTimeTrigger(Scene sourceScene, Group destinationGroup)
@@ -779,7 +779,7 @@ internal static partial class DeviceMessageBuilder
             delayMS = Convert.ToUInt16(sourceScene.ShowInitFadeTime * 1000d);
         }
 
-        DeviceMessage toReturn = ActionFactory.ionbhfmxeo((ebeasttkpr)DeviceExtensions.CreateGroupAddress(destinationGroup), (ushort)sourceScene.LogicalIdentifier,
+        DeviceMessage toReturn = ActionFactory.StoreSceneTrigger((ebeasttkpr)DeviceExtensions.CreateGroupAddress(destinationGroup), (ushort)sourceScene.LogicalIdentifier,
             (byte)sourceScene.TimeTriggerGroupNum, delayMS);
         return toReturn;
     }
@@ -800,7 +800,7 @@ internal static partial class DeviceMessageBuilder
         foreach (ushort channelNumber in destinationConfiguration.OblaniaChannels)
         {
             address = new ChannelAddress(DeviceExtensions.ToDeviceParams(d), channelNumber, (ushort)0, MessageInterface.OBLANIA_MESSAGE_INTERFACE.SatelliteIOAddress);
-            messages.Add(ActionFactory.ionbhfmxeo(address, (ushort)sourceScene.LogicalIdentifier, (byte)sourceScene.TimeTriggerGroupNum, delayMS));
+            messages.Add(ActionFactory.StoreSceneTrigger(address, (ushort)sourceScene.LogicalIdentifier, (byte)sourceScene.TimeTriggerGroupNum, delayMS));
         }
         return messages;
     }
@@ -814,7 +814,7 @@ internal static partial class DeviceMessageBuilder
         }
         Device d = destinationFixture.Satellite;
         ebeasttkpr address = new ChannelAddress(DeviceExtensions.ToDeviceParams(d), destinationFixture.OblaniaChannel, (ushort)0, MessageInterface.OBLANIA_MESSAGE_INTERFACE.SatDmxOutEndpoint);
-        return ActionFactory.ionbhfmxeo(address, (ushort)sourceScene.LogicalIdentifier, (byte)sourceScene.TimeTriggerGroupNum, delayMS);
+        return ActionFactory.StoreSceneTrigger(address, (ushort)sourceScene.LogicalIdentifier, (byte)sourceScene.TimeTriggerGroupNum, delayMS);
     }
 
     public static DeviceMessage BuildDimmerTimeTrigger(Scene sourceScene, Dimmer destinationDimmer)
@@ -826,7 +826,7 @@ internal static partial class DeviceMessageBuilder
         }
         Device d = destinationDimmer.Device;
         ebeasttkpr address = new ChannelAddress(DeviceExtensions.ToDeviceParams(d), destinationDimmer.PortNumber, (ushort)0, MessageInterface.OBLANIA_MESSAGE_INTERFACE.DuetDimmerChannel);
-        return ActionFactory.ionbhfmxeo(address, (ushort)sourceScene.LogicalIdentifier, (byte)sourceScene.TimeTriggerGroupNum, delayMS);
+        return ActionFactory.StoreSceneTrigger(address, (ushort)sourceScene.LogicalIdentifier, (byte)sourceScene.TimeTriggerGroupNum, delayMS);
     }
 
     public static DeviceMessage BuildHubTimeTrigger(Scene sourceScene, Device destinationEndpoint)
@@ -839,7 +839,7 @@ internal static partial class DeviceMessageBuilder
         // The hub trigger is addressed to the device with both channel fields at 0xFFFF and no
         // interface, unlike the per-output triggers.
         ebeasttkpr address = new ChannelAddress(DeviceExtensions.ToDeviceParams(destinationEndpoint), (ushort)0xFFFF, (ushort)0xFFFF, MessageInterface.OBLANIA_MESSAGE_INTERFACE.NoInterface);
-        return ActionFactory.ionbhfmxeo(address, (ushort)sourceScene.LogicalIdentifier, (byte)sourceScene.TimeTriggerGroupNum, delayMS);
+        return ActionFactory.StoreSceneTrigger(address, (ushort)sourceScene.LogicalIdentifier, (byte)sourceScene.TimeTriggerGroupNum, delayMS);
     }
 
     private static DimmingCurve CurrentOperatingCurve(LightContent content, Location loc)
@@ -881,7 +881,7 @@ internal static partial class DeviceMessageBuilder
             // parent feature.
             Device parent = entry.Key.ParentZigBeeDevice;
             DeviceAddress parentAddress = DeviceExtensions.ToDeviceParams(parent);
-            toReturn.Queue(parent, ActionFactory.ionbhfmxdr(parentAddress, entry.Value, DeviceRequirementExtensions.DeviceSupportsZigBeeParentFeature(parent)));
+            toReturn.Queue(parent, ActionFactory.ZigBeeParentTable(parentAddress, entry.Value, DeviceRequirementExtensions.DeviceSupportsZigBeeParentFeature(parent)));
         }
         return toReturn;
     }
