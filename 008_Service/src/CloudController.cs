@@ -180,17 +180,17 @@ public partial class CloudController : ISatelliteService
         // a null session.
         ControllerSession session = Transport is CloudHub ? (Transport as CloudHub).dmpaskhsjm : null;
         ControllerBuilder builder = new ControllerBuilder(this, Transport, location, alwaysActive);
-        provisioning = builder.clidaqilvj(session);
-        devices = builder.clidaqilvk();
-        emitters = builder.clidaqilvl();
-        groups = builder.clidaqilvm();
-        lamps = builder.clidaqilvn();
-        enablement = builder.clidaqilvo();
+        provisioning = builder.CreateProvisioning(session);
+        devices = builder.CreateDiagnostics();
+        emitters = builder.CreateLocationCollector();
+        groups = builder.CreateLightControl();
+        lamps = builder.CreateLampService();
+        enablement = builder.CreateEnablementService();
         // PanState is set only for a CloudHub. For other transports it keeps whatever an earlier
         // registration left, which is null on a first registration.
         if (transport is CloudHub)
         {
-            PanState = builder.clidaqilvp();
+            PanState = builder.CreateCloudManager();
         }
     }
 

@@ -22,7 +22,7 @@ public class ControllerBuilder
     }
 
     /// <summary>The provisioning over the registry's hubs (a hub registry with its cloud session).</summary>
-    public ISatelliteProvisioning clidaqilvj(ControllerSession session)
+    public ISatelliteProvisioning CreateProvisioning(ControllerSession session)
     {
         if (registry is CloudHub)
         {
@@ -32,13 +32,13 @@ public class ControllerBuilder
     }
 
     /// <summary>The device checks (versions, serials, a satellite's linears).</summary>
-    public IDeviceDiagnostics clidaqilvk()
+    public IDeviceDiagnostics CreateDiagnostics()
     {
         return new SatelliteProvisioner(service, registry);
     }
 
     /// <summary>The location collector (the publish of a location's devices).</summary>
-    public ILocationCollector clidaqilvl()
+    public ILocationCollector CreateLocationCollector()
     {
         if (simulate)
         {
@@ -48,7 +48,7 @@ public class ControllerBuilder
     }
 
     /// <summary>The light control.</summary>
-    public ILightControl clidaqilvm()
+    public ILightControl CreateLightControl()
     {
         if (simulate)
         {
@@ -58,19 +58,19 @@ public class ControllerBuilder
     }
 
     /// <summary>The lamps' groups.</summary>
-    public ILampService clidaqilvn()
+    public ILampService CreateLampService()
     {
         return new DeviceGroupManager(registry);
     }
 
     /// <summary>The enablement checks.</summary>
-    public IEnablementService clidaqilvo()
+    public IEnablementService CreateEnablementService()
     {
         return new DeviceOperations(registry);
     }
 
     /// <summary>The cloud manager of a hub registry (CloudController asks for it only for a CloudHub).</summary>
-    public ICloudManager clidaqilvp()
+    public ICloudManager CreateCloudManager()
     {
         return new SatelliteCloudPublisher(registry as CloudHub);
     }
