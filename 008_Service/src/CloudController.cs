@@ -178,7 +178,7 @@ public partial class CloudController : ISatelliteService
         Transport = transport;
         // A session exists only for a CloudHub transport. Other transports build provisioning with
         // a null session.
-        ControllerSession session = Transport is CloudHub ? (Transport as CloudHub).dmpaskhsjm : null;
+        ControllerSession session = Transport is CloudHub ? (Transport as CloudHub).Hub : null;
         ControllerBuilder builder = new ControllerBuilder(this, Transport, location, alwaysActive);
         provisioning = builder.CreateProvisioning(session);
         devices = builder.CreateDiagnostics();
@@ -219,7 +219,7 @@ public partial class CloudController : ISatelliteService
             await multipan.ResetAllAsync(false, true, false, 2, false);
             // ToList copies the hub's cloud list before the next await. The check below sees the
             // clouds as they were right after the reset.
-            IEnumerable<SatelliteCloud> unregisteredClouds = multipan.dmpaskhsjq.ToList<SatelliteCloud>();
+            IEnumerable<SatelliteCloud> unregisteredClouds = multipan.DisconnectedClouds.ToList<SatelliteCloud>();
             await Provisioning.UnjoinDevices(new List<Device>(), null);
             // Any cloud still listed after the reset counts as a failure. One failure per cloud is
             // gathered, so a single ProvisioningException reports every cloud at once.
@@ -228,7 +228,7 @@ public partial class CloudController : ISatelliteService
                 List<IFailureInfo> failures = new List<IFailureInfo>();
                 foreach (SatelliteCloud cloud in unregisteredClouds)
                 {
-                    failures.Add(new DongleCommunicationError<Device>(cloud, "Controller not initialized (not found on construction), status " + multipan.wuaeashjla(cloud)));
+                    failures.Add(new DongleCommunicationError<Device>(cloud, "Controller not initialized (not found on construction), status " + multipan.GetStatus(cloud)));
                 }
                 throw new ProvisioningException(failures);
             }
@@ -320,7 +320,7 @@ public partial class CloudController : ISatelliteService
             {
                 return new List<SatelliteCloud>();
             }
-            return (Transport as CloudHub).dmpaskhsjq;
+            return (Transport as CloudHub).DisconnectedClouds;
         }
     }
 

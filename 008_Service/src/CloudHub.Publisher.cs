@@ -5,23 +5,11 @@ using Oblania.Data.Entities;
 
 /// <summary>
 /// The registry's parts SatelliteCloudPublisher reads:
-/// a hub's key (the address it answered discovery from), whether the hubs are
-/// reached through the cloud's broker (the publisher then lets fewer model updates run at once), a hub's or a
-/// network's cloud session, a hub's link opened or closed, and the session's
+/// whether the hubs are reached through the cloud's broker, a hub's link opened or closed, and the session's
 /// settings (its environment is the cloud's server mode).
 /// </summary>
 public partial class CloudHub
 {
-    public string wuaeashjkr(SatelliteCloud cloud)
-    {
-        return GetKey(cloud);
-    }
-
-    public bool xpmgdksggz
-    {
-        get { return IsActive; }
-    }
-
     /// <summary>
     /// The hubs are reached through the cloud's broker: their binding to it is kept as it is on a publish (a location
     /// with remote access off would otherwise cut the link the publish goes over).
@@ -29,16 +17,6 @@ public partial class CloudHub
     public bool RemoteBackupEnabled
     {
         get { return IsActive; }
-    }
-
-    public CommandResult wuaeashjna(SatelliteCloud cloud)
-    {
-        return GetHubSession(cloud);
-    }
-
-    public CommandResult wuaeashjlb(Network network)
-    {
-        return GetSessionForNetwork(network);
     }
 
     /// <summary>

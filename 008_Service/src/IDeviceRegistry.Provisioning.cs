@@ -23,12 +23,6 @@ public static class DeviceRegistryProvisioning
         return registry.FindForNetwork(network, mode);
     }
 
-    /// <summary>The network's controller (ILightingService's wuaeashjmn is the group's).</summary>
-    public static DeviceController wuaeashjmm(this IDeviceRegistry registry, Network network, ReadMode mode)
-    {
-        return registry.FindForNetwork(network, mode);
-    }
-
     /// <summary>The network's hub connected (its controllers checked).</summary>
     public static Task EnsureRunning(this IDeviceRegistry registry, Network network, bool throwOnFailure)
     {

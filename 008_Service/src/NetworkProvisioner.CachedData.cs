@@ -179,7 +179,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 
     public async Task<bool> IsNetworkOnlineAsync(Network network)
     {
-        var handler = gateway.wuaeashjmm(network, ReadMode.Cached);
+        var handler = gateway.GetControllerForNetwork(network, ReadMode.Cached);
         return await ValidateProtocolAsync(handler, network);
     }
 }

@@ -60,7 +60,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 
     private async Task StoreProvisioningZBMacsToNetwork3(SatelliteCloud device)
     {
-        var controller = gateway.wuaeashjmm(device.Network, ReadMode.Live);
+        var controller = gateway.GetControllerForNetwork(device.Network, ReadMode.Live);
         // The query is lazy and is rebuilt by each ToList inside the retry, so every attempt reads
         // the current provisioned devices of this network.
         var addresses = location.ProvisionedDevices

@@ -7,7 +7,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 {
     private async Task<bool> ProvisioningSetDefaultNetwork(Network network)
     {
-        var request = gateway.wuaeashjmm(network, ReadMode.Cached);
+        var request = gateway.GetControllerForNetwork(network, ReadMode.Cached);
         var response = request.fvsyrjowti();
         // The request's response must complete before ConvertProtocolAsync reads the same request.
         await response.Task;

@@ -103,7 +103,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
     private async Task StateSyncAllSatellitesAsync()
     {
         // Deferred query: snapshots are taken only as the tasks below are enumerated by WhenAll.
-        var networkSnapshots = publishContext.xpmgdksghb.Select(network => GetNetworkSnapshot(network));
+        var networkSnapshots = publishContext.AllNetworks.Select(network => GetNetworkSnapshot(network));
 
         // Trigger the state sync tasks
         var taskList = networkSnapshots.Select(networkEntry => PublishSnapshotAsync(networkEntry));

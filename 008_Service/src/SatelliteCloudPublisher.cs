@@ -26,13 +26,13 @@ public partial class SatelliteCloudPublisher : ICloudManager
     {
         publishContext = hub;
         stopwatch = new Stopwatch();
-        // The gate capacity is 10 when xpmgdksggz is set on the hub and 100 otherwise.
-        throttle = publishContext.xpmgdksggz ? new ThrottleGate(10) : new ThrottleGate(100);
+        // The gate capacity is 10 when IsActive is set on the hub and 100 otherwise.
+        throttle = publishContext.IsActive ? new ThrottleGate(10) : new ThrottleGate(100);
     }
 
     public string GetCloudKey(SatelliteCloud satCloud)
     {
-        var key = publishContext.wuaeashjkr(satCloud);
+        var key = publishContext.GetKey(satCloud);
         // A cloud with no key still gets a printable name for reports.
         if (key == null)
         {
@@ -52,7 +52,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 
     private CommandResult GetDeviceForCloud(SatelliteCloud satCloud)
     {
-        return publishContext.wuaeashjna(satCloud);
+        return publishContext.GetHubSession(satCloud);
     }
 
     //Linked keypads take the master group of the keypad they are linked to
@@ -114,7 +114,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 
     private KeyValuePair<Network, CommandResult> GetNetworkSnapshot(Network network)
     {
-        return new KeyValuePair<Network, CommandResult>(network, publishContext.wuaeashjlb(network));
+        return new KeyValuePair<Network, CommandResult>(network, publishContext.GetSessionForNetwork(network));
     }
 
     private static bool IsKeypadOnline(Keypad keypad)
