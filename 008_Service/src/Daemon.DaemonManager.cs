@@ -17,7 +17,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 		var guidArray = guidSource != null ? guidSource.ToArray() : null;
 
 		//deferred updates, refresh all objects now
-		if (hub.jsbbpbjlvi)
+		if (hub.HasPendingChanges)
 		{
 			// Each throttle slot is held only for the awaited refresh, released when the using
 			// block ends.
@@ -25,43 +25,43 @@ public partial class SatelliteCloudPublisher : ICloudManager
 			{
 				//
 				var swatch = new Stopwatch();
-				AppLog.pvteeyempo.pfdoviqjrw("Updating all objects for hub {0}", new object[] { device.oxpuneyvpf });
+				AppLog.pvteeyempo.pfdoviqjrw("Updating all objects for hub {0}", new object[] { device.HubSerialNumber });
 
 				//
 				swatch.Start();
-				await hub.pgofcurhqv();
+				await hub.WriteObjectsAsync();
 
 				//
 				swatch.Stop();
 				AppLog.pvteeyempo.pfdoviqjrw("Object update for hub {0} took {1:F1}s",
-					new object[] { device.oxpuneyvpf, swatch.Elapsed.TotalSeconds });
+					new object[] { device.HubSerialNumber, swatch.Elapsed.TotalSeconds });
 				// Cleared only after the refresh completes, so if it throws the hub stays flagged
 				// for a later run.
-				hub.jsbbpbjlvi = false;
+				hub.HasPendingChanges = false;
 			}
 		}
 		else
 		{
 			//don't defer
-			AppLog.pvteeyempo.pfdoviqjrw("Object updates not deferred for hub {0}", new object[] { device.oxpuneyvpf });
+			AppLog.pvteeyempo.pfdoviqjrw("Object updates not deferred for hub {0}", new object[] { device.HubSerialNumber });
 		}
 
 		//
 		VerifyPublished(hub, guidArray);
-		await device.yixdiybcwu();
+		await device.SaveObjectDatabaseAsync();
 
 		//
 		VerifyPublished(hub, guidArray);
 		// Device and hub run under one throttle slot, device first.
 		using (await throttle.EnterAsync())
 		{
-			await device.wxtcphcuxg();
-			await hub.wxtcphcuxg();
+			await device.ReadBackAsync();
+			await hub.ReadBackAsync();
 		}
 
 		//
 		VerifyPublished(hub, guidArray);
-		await hub.pgofcurhrc();
+		await hub.PublishObjectIdsAsync();
 
 		//
 		VerifyPublished(hub, guidArray);

@@ -9,7 +9,7 @@ using Opcode = EnumCodec.OpcodeType;
 /// The objects of a PAN of the hub's data model, as the hubs' data publish (SatelliteCloudPublisher) builds them:
 /// the PAN's hub entry, its groups and master groups (ControllerRecord), address sets, lamps, the keypads' proxies
 /// with their groups of buttons and the buttons' groups, and the keypad targets. They are made and changed here
-/// (jsbbpbjlvi marks the changes not yet written), then written to the hub, each as a StorePanObject message
+/// (HasPendingChanges marks the changes not yet written), then written to the hub, each as a StorePanObject message
 /// (PanObjectRecord), and the PAN given their ids (StorePanObjects).
 /// </summary>
 public partial class DeviceGateway
@@ -17,7 +17,7 @@ public partial class DeviceGateway
     private readonly List<IPanObject> objects = new List<IPanObject>();
 
     /// <summary>The model's objects were changed here and are not yet written to the hub.</summary>
-    public bool jsbbpbjlvi { get; set; }
+    public bool HasPendingChanges { get; set; }
 
     /// <summary>The hub's name, as the PAN's hub entry keeps it.</summary>
     public string DeviceName { get; set; }
@@ -36,7 +36,7 @@ public partial class DeviceGateway
     private T Add<T>(T item) where T : IPanObject
     {
         lock (objects) objects.Add(item);
-        jsbbpbjlvi = true;
+        HasPendingChanges = true;
         return item;
     }
 
@@ -58,10 +58,10 @@ public partial class DeviceGateway
     /// <summary>The group at the logical address: the one the model holds, else a new one (under its parent group, if any).</summary>
     public Task<ControllerRecord> GetGroupAsync(string name, int logicalAddress, ControllerRecord parent, CancellationToken token)
     {
-        ControllerRecord group = GroupRecords.FirstOrDefault(g => g.imdfrjnghf == logicalAddress)
-            ?? Add(new ControllerRecord { imdfrjnghf = logicalAddress, Parent = parent });
+        ControllerRecord group = GroupRecords.FirstOrDefault(g => g.LogicalAddress == logicalAddress)
+            ?? Add(new ControllerRecord { LogicalAddress = logicalAddress, Parent = parent });
         group.Name = name;
-        jsbbpbjlvi = true;
+        HasPendingChanges = true;
         return Task.FromResult(group);
     }
 
@@ -88,18 +88,18 @@ public partial class DeviceGateway
         }
         proxy.Name = path;
         proxy.SerialNumber = serialNumber;
-        jsbbpbjlvi = true;
+        HasPendingChanges = true;
         return Task.FromResult(proxy);
     }
 
     /// <summary>The keypad's proxy made ready to be built again: the groups of its buttons dropped from the model.</summary>
-    public Task pgofcurhqs(DeviceProxy proxy, CancellationToken token)
+    public Task ClearProxyButtonsAsync(DeviceProxy proxy, CancellationToken token)
     {
         lock (objects)
         {
             objects.RemoveAll(o => o is ButtonResult && ((ButtonResult)o).Keypad == proxy.Group);
         }
-        jsbbpbjlvi = true;
+        HasPendingChanges = true;
         return Task.FromResult(proxy);
     }
 
@@ -128,14 +128,14 @@ public partial class DeviceGateway
     /// <summary>The PAN's hub entry written to the hub: the hub's name, the location's title and the firmware update flag.</summary>
     public Task SendAsync(CancellationToken token)
     {
-        PanObjectRecord record = Record(TPanObjectKind.Hub, ctkepcnlcg, Guid.Empty, DeviceName);
+        PanObjectRecord record = Record(TPanObjectKind.Hub, Id, Guid.Empty, DeviceName);
         record.Text = CommandResult.Text(LocationTitle);
         record.Options = (byte)RequiresFirmwareUpdate;
         return StoreAsync(record);
     }
 
     /// <summary>Every object of the model written to the hub (StorePanObject).</summary>
-    public async Task pgofcurhqv()
+    public async Task WriteObjectsAsync()
     {
         foreach (IPanObject item in Objects<IPanObject>())
         {
@@ -144,13 +144,13 @@ public partial class DeviceGateway
     }
 
     /// <summary>The PAN's objects read back from the hub.</summary>
-    public Task wxtcphcuxg()
+    public Task ReadBackAsync()
     {
         return QueryCloudCXCountAsync();
     }
 
     /// <summary>The PAN given the ids of the model's objects (StorePanObjects): the objects it holds from now on.</summary>
-    public Task pgofcurhrc()
+    public Task PublishObjectIdsAsync()
     {
         return PublishObjectsAsync(Objects<IPanObject>().Select(o => o.Id));
     }
@@ -162,7 +162,7 @@ public partial class DeviceGateway
 
     private Task StoreAsync(PanObjectRecord record)
     {
-        record.Pan = CommandResult.Block(ctkepcnlcg);
+        record.Pan = CommandResult.Block(Id);
         return session.RequestAsync<SatelliteResponse>("StorePanObject", Opcode.kOpcodeType_StorePanObject, record);
     }
 
@@ -186,10 +186,10 @@ public partial class DeviceGateway
 public partial class CommandResult
 {
     /// <summary>The hub's name in the publish's log.</summary>
-    public string oxpuneyvpf { get { return Hub != null ? Hub.SerialNumber : ""; } }
+    public string HubSerialNumber { get { return Hub != null ? Hub.SerialNumber : ""; } }
 
     /// <summary>The session read back from the hub (its PAN).</summary>
-    public Task wxtcphcuxg()
+    public Task ReadBackAsync()
     {
         return RefreshAsync();
     }
@@ -215,9 +215,7 @@ public class ControllerRecord : IPanObject
 
     public Guid UniqueGUID { get { return Id; } }
 
-    public int imdfrjnghf { get; set; }
-
-    public int LogicalAddress { get { return imdfrjnghf; } }
+    public int LogicalAddress { get; set; }
 
     public string Name { get; set; }
 
@@ -237,7 +235,7 @@ public class ControllerRecord : IPanObject
     {
         PanObjectRecord record = DeviceGateway.Record(TPanObjectKind.Group, Id, SourceId, Name);
         record.Owner = CommandResult.Block(DeviceGateway.IdOf(Parent));
-        record.Address = (ushort)imdfrjnghf;
+        record.Address = (ushort)LogicalAddress;
         record.Options = (byte)(AutoSatelliteChannel ? 1 : 0);
         record.Extra = (ushort)AutoSatelliteChannel_MG_LogicalAddress;
         record.Number = (ushort)AutoSatelliteChannel_Port;
@@ -248,7 +246,7 @@ public class ControllerRecord : IPanObject
     /// <summary>The group's logical address (the keypad targets' internal names carry it).</summary>
     public override string ToString()
     {
-        return imdfrjnghf.ToString();
+        return LogicalAddress.ToString();
     }
 }
 
@@ -517,11 +515,7 @@ public class KeypadTarget : IPanObject
 
     public ControllerRecord Master { get; set; }
 
-    public ControllerRecord ncyhpwbril { get { return Master; } }
-
     public int LocalAddress { get; set; }
-
-    public int fhapvlnvcr { get { return LocalAddress; } }
 
     public bool IsShow { get; set; }
 
@@ -563,10 +557,6 @@ public class KeypadTarget : IPanObject
 /// </summary>
 public class SceneTarget : KeypadTarget
 {
-    public byte[] dyeegdjiqz { get { return FirstBytes; } }
-
-    public byte[] dyeegdjira { get { return SecondBytes; } }
-
     public override PanObjectRecord ToRecord()
     {
         PanObjectRecord record = base.ToRecord();

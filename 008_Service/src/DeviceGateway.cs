@@ -20,7 +20,7 @@ public class DeviceGroupCollection
     protected readonly List<DeviceGateway> pans = new List<DeviceGateway>();
 
     /// <summary>The hub's networks (PANs) in its data model, as last read or created; the publisher takes the first.</summary>
-    public IEnumerable<DeviceGateway> mnxgwystlh
+    public IEnumerable<DeviceGateway> Gateways
     {
         get { lock (pans) return pans.ToArray(); }
     }
@@ -67,24 +67,24 @@ public partial class CommandResult : DeviceGroupCollection
     }
 
     /// <summary>A new PAN of the network in the model (a new id), stored on the hub.</summary>
-    public async Task<DeviceGateway> ucleymbaxm(string name, byte channel, ushort panId, byte[] extendedPanId, Guid networkId, CancellationToken token)
+    public async Task<DeviceGateway> CreatePanAsync(string name, byte channel, ushort panId, byte[] extendedPanId, Guid networkId, CancellationToken token)
     {
         DeviceGateway pan = new DeviceGateway(this)
         {
-            ctkepcnlcg = Guid.NewGuid(),
+            Id = Guid.NewGuid(),
             Name = name,
             Channel = channel,
             PanId = panId,
             ExtendedPanId = extendedPanId,
-            ctkepcnlch = networkId
+            NetworkId = networkId
         };
-        await pan.wxtcphcuxf(token);
+        await pan.StorePanAsync(token);
         lock (pans) pans.Add(pan);
         return pan;
     }
 
     /// <summary>The model saved on the hub (SetGenericDiagnosticInfo: SaveObjectDatabase).</summary>
-    public async Task yixdiybcwu(CancellationToken token = default(CancellationToken))
+    public async Task SaveObjectDatabaseAsync(CancellationToken token = default(CancellationToken))
     {
         DeviceController link = await OpenAsync();
         await Verify("SaveObjectDatabase", link.CreateCmdRequest(new ChannelAddress(new DeviceAddress(0, 0UL)),
@@ -135,10 +135,10 @@ public partial class DeviceGateway
     }
 
     /// <summary>The PAN's own id in the model (the hub entity keeps it as its PanId).</summary>
-    public Guid ctkepcnlcg { get; set; }
+    public Guid Id { get; set; }
 
     /// <summary>The id of the network the PAN serves.</summary>
-    public Guid ctkepcnlch { get; set; }
+    public Guid NetworkId { get; set; }
 
     public string Name { get; set; }
 
@@ -149,7 +149,7 @@ public partial class DeviceGateway
     public byte[] ExtendedPanId { get; set; }
 
     /// <summary>The ids of the objects the PAN holds, as last published or read from the hub (checked after a publish).</summary>
-    public IEnumerable<Guid> jsbbpbjlwb
+    public IEnumerable<Guid> PublishedObjectIds
     {
         get { lock (objectIds) return objectIds.ToArray(); }
     }
@@ -166,12 +166,12 @@ public partial class DeviceGateway
     public bool FlashWriteAllowed { get; set; } = true;
 
     /// <summary>The PAN stored on the hub (StoreHubPan).</summary>
-    public Task wxtcphcuxf(CancellationToken token = default(CancellationToken))
+    public Task StorePanAsync(CancellationToken token = default(CancellationToken))
     {
         HubPanRecord record = new HubPanRecord
         {
-            Id = CommandResult.Block(ctkepcnlcg),
-            NetworkId = CommandResult.Block(ctkepcnlch),
+            Id = CommandResult.Block(Id),
+            NetworkId = CommandResult.Block(NetworkId),
             PanId = PanId,
             Channel = Channel,
             ExtendedPanId = new FixedBlock8(ExtendedPanId ?? new byte[8]),
@@ -185,8 +185,8 @@ public partial class DeviceGateway
     {
         return new DeviceGateway(session)
         {
-            ctkepcnlcg = new Guid(record.Id.Bytes),
-            ctkepcnlch = new Guid(record.NetworkId.Bytes),
+            Id = new Guid(record.Id.Bytes),
+            NetworkId = new Guid(record.NetworkId.Bytes),
             PanId = record.PanId,
             Channel = record.Channel,
             ExtendedPanId = record.ExtendedPanId.Bytes,
@@ -199,7 +199,7 @@ public partial class DeviceGateway
     {
         TelnetSettingsRecord record = new TelnetSettingsRecord
         {
-            Pan = CommandResult.Block(ctkepcnlcg),
+            Pan = CommandResult.Block(Id),
             Enabled = (byte)(TelnetEnabled ? 1 : 0),
             Port = (ushort)TelnetPort,
             Username = CommandResult.Text(TelnetUsername),
@@ -219,7 +219,7 @@ public partial class DeviceGateway
         for (int start = 0; start == 0 || start < all.Length; start += batch)
         {
             Guid[] part = all.Skip(start).Take(batch).ToArray();
-            ObjectIdsRecord record = new ObjectIdsRecord { Pan = CommandResult.Block(ctkepcnlcg), Count = (byte)part.Length };
+            ObjectIdsRecord record = new ObjectIdsRecord { Pan = CommandResult.Block(Id), Count = (byte)part.Length };
             for (int i = 0; i < part.Length; i++)
             {
                 record.Ids[i] = CommandResult.Block(part[i]);
@@ -247,7 +247,7 @@ public partial class DeviceGateway
     /// <summary>The PAN synced with the hub: stored, then its objects read back.</summary>
     public async Task SyncAsync(CancellationToken token)
     {
-        await wxtcphcuxf(token);
+        await StorePanAsync(token);
         await QueryCloudCXCountAsync();
     }
 }

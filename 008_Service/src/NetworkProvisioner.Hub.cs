@@ -13,11 +13,6 @@ using Oblania.Data.Entities;
 /// </summary>
 public partial class CommandResult
 {
-    public IEnumerable<DeviceGateway> Gateways
-    {
-        get { return mnxgwystlh; }
-    }
-
     /// <summary>The hub's PAN read again (GetHubPan): the session then holds the one the hub reports, or none.</summary>
     public async Task RefreshAsync()
     {

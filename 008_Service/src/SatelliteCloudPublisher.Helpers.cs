@@ -26,7 +26,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 
     private static ushort ToAddress(ControllerRecord record)
     {
-        return (ushort)record.imdfrjnghf;
+        return (ushort)record.LogicalAddress;
     }
 
     private static ControllerRecord SelectSelf(ControllerRecord record)
@@ -121,31 +121,31 @@ public partial class SatelliteCloudPublisher : ICloudManager
         var network = networkEntry.Key;
         // An existing radio network is reused when the hub already reports one; only the first is
         // used and any others are left untouched.
-        var pan = networkEntry.Value.mnxgwystlh.FirstOrDefault();
+        var pan = networkEntry.Value.Gateways.FirstOrDefault();
 
         if (pan == null)
         {
             // Channel and PanId are stored as strings and parsed here, so a non-numeric or
             // out-of-range value (channel above 255, PAN id above 65535) throws before anything is
             // created.
-            pan = await networkEntry.Value.ucleymbaxm("DS PAN", byte.Parse(network.Channel),
+            pan = await networkEntry.Value.CreatePanAsync("DS PAN", byte.Parse(network.Channel),
                ushort.Parse(network.PanId), AddressConverter.htmfgbqlpr(network.ExtendedPanId).nwmrcymlxd, networkEntry.Key.Id, CancellationToken.None);
 
-            satelliteCloud.PanId = pan.ctkepcnlcg;
+            satelliteCloud.PanId = pan.Id;
         }
         else
         {
-            satelliteCloud.PanId = networkEntry.Value.mnxgwystlh.First().ctkepcnlcg;
+            satelliteCloud.PanId = networkEntry.Value.Gateways.First().Id;
         }
 
         // Set on both the reused and the newly created radio network, so the network id is
         // recorded whichever branch ran.
-        pan.ctkepcnlch = network.Id;
+        pan.NetworkId = network.Id;
 
         // The radio network is saved before the hub sync below.
-        await pan.wxtcphcuxf(CancellationToken.None);
+        await pan.StorePanAsync(CancellationToken.None);
 
-        await networkEntry.Value.yixdiybcwu(CancellationToken.None);
+        await networkEntry.Value.SaveObjectDatabaseAsync(CancellationToken.None);
     }
 
     private class CloudAssignment

@@ -88,7 +88,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 
 	private async Task ApplyConfigAsync(DeviceGateway service, ControllerInfo request)
 	{
-		await service.pgofcurhqs(request as DeviceProxy, default(CancellationToken));
+		await service.ClearProxyButtonsAsync(request as DeviceProxy, default(CancellationToken));
 	}
 
 	private sealed class KeypadContext
@@ -118,7 +118,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 		{
 			// The null check on Trigger comes before ContentType is read. The final test leaves
 			// out the button already bound to this filter's own trigger.
-			return ((Device)button.Keypad).IsProvisioned && button.Keypad.MasterGroup.LogicalAddress == GroupCapture.MasterGroup.imdfrjnghf && button.Trigger != null && button.Trigger.ContentType == KeypadTrigger.TriggerContentType.TABLE_LOGIC && button.TriggerId != ((UpdatableItem)Trigger).Id;
+			return ((Device)button.Keypad).IsProvisioned && button.Keypad.MasterGroup.LogicalAddress == GroupCapture.MasterGroup.LogicalAddress && button.Trigger != null && button.Trigger.ContentType == KeypadTrigger.TriggerContentType.TABLE_LOGIC && button.TriggerId != ((UpdatableItem)Trigger).Id;
 		}
 	}
 
@@ -138,7 +138,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 		{
 			// The type test runs first, so the SceneTarget casts cannot fail. Both byte arrays
 			// must match element for element, in order.
-			return target is SceneTarget && target.ncyhpwbril.imdfrjnghf == MasterGroupCapture.MasterGroup.imdfrjnghf && Enumerable.SequenceEqual<byte>((IEnumerable<byte>)((SceneTarget)target).dyeegdjiqz, (IEnumerable<byte>)Enumerable.ToList<byte>((IEnumerable<byte>)ExpectedFirstBytes)) && Enumerable.SequenceEqual<byte>((IEnumerable<byte>)((SceneTarget)target).dyeegdjira, (IEnumerable<byte>)Enumerable.ToList<byte>((IEnumerable<byte>)ExpectedSecondBytes));
+			return target is SceneTarget && target.Master.LogicalAddress == MasterGroupCapture.MasterGroup.LogicalAddress && Enumerable.SequenceEqual<byte>((IEnumerable<byte>)((SceneTarget)target).FirstBytes, (IEnumerable<byte>)Enumerable.ToList<byte>((IEnumerable<byte>)ExpectedFirstBytes)) && Enumerable.SequenceEqual<byte>((IEnumerable<byte>)((SceneTarget)target).SecondBytes, (IEnumerable<byte>)Enumerable.ToList<byte>((IEnumerable<byte>)ExpectedSecondBytes));
 		}
 	}
 
@@ -154,9 +154,9 @@ public partial class SatelliteCloudPublisher : ICloudManager
 
 		public bool IsUnboundMatch(KeypadTarget target)
 		{
-			// Only non-scene targets match; ncyhpwbril is checked for null before its address is
+			// Only non-scene targets match; Master is checked for null before its address is
 			// compared.
-			return !(target is SceneTarget) && target.ncyhpwbril != null && target.ncyhpwbril.imdfrjnghf == MasterGroupCapture.MasterGroup.imdfrjnghf && target.fhapvlnvcr == ExpectedStatus;
+			return !(target is SceneTarget) && target.Master != null && target.Master.LogicalAddress == MasterGroupCapture.MasterGroup.LogicalAddress && target.LocalAddress == ExpectedStatus;
 		}
 	}
 }

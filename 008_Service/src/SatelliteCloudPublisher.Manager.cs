@@ -114,7 +114,7 @@ public partial class SatelliteCloudPublisher
 
         public bool AllAddressesDiffer(Group group)
         {
-            return hub.GroupRecords.All(record => record.imdfrjnghf != group.LogicalAddress);
+            return hub.GroupRecords.All(record => record.LogicalAddress != group.LogicalAddress);
         }
 
         public bool IncludesLamp(Lamp lamp)
@@ -132,7 +132,7 @@ public partial class SatelliteCloudPublisher
 
         public bool HasMasterAddress(ControllerRecord record)
         {
-            return record.imdfrjnghf == masterGroup.LogicalAddress;
+            return record.LogicalAddress == masterGroup.LogicalAddress;
         }
     }
 }

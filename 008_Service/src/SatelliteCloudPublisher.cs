@@ -45,9 +45,9 @@ public partial class SatelliteCloudPublisher : ICloudManager
     private DeviceGateway GetPrimaryNetwork(SatelliteCloud satCloud)
     {
         var device = GetDeviceForCloud(satCloud);
-        // Only the first entry of mnxgwystlh is used; an empty collection yields null rather than
+        // Only the first entry of Gateways is used; an empty collection yields null rather than
         // throwing.
-        return ((DeviceGroupCollection)device).mnxgwystlh.FirstOrDefault();
+        return ((DeviceGroupCollection)device).Gateways.FirstOrDefault();
     }
 
     private CommandResult GetDeviceForCloud(SatelliteCloud satCloud)
@@ -74,7 +74,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
         // can be missing.
         if (guids != null)
         {
-            var publishedIds = gateway.jsbbpbjlwb.ToArray();
+            var publishedIds = gateway.PublishedObjectIds.ToArray();
             var missing = guids.Where(g => !publishedIds.Contains(g));
             if (missing.Any())
             {
