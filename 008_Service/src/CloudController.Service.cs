@@ -3,8 +3,7 @@ using Oblania.Data.Entities;
 
 /// <summary>
 /// ISatelliteService's members on the controller: RefreshLocation provisions the location, SetAllEnabled sets the
-/// PAN mode, StopAll refreshes the controllers; its services again (the device checks, the lamps' groups, the
-/// location collector, the enablement checks), and what a hub's provisioning reports through.
+/// PAN mode, StopAll refreshes the controllers, and what a hub's provisioning reports through.
 /// </summary>
 public partial class CloudController : IHubKeypads, IDeviceEvents
 {
@@ -21,26 +20,6 @@ public partial class CloudController : IHubKeypads, IDeviceEvents
     public void StopAll()
     {
         RefreshControllers();
-    }
-
-    public IDeviceDiagnostics qukqbvbleq
-    {
-        get { return Devices; }
-    }
-
-    public ILampService qukqbvbles
-    {
-        get { return Lamps; }
-    }
-
-    public ILocationCollector qukqbvblet
-    {
-        get { return Emitters; }
-    }
-
-    public IEnablementService qukqbvbleu
-    {
-        get { return Enablement; }
     }
 
     /// <summary>

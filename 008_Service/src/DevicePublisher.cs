@@ -108,14 +108,14 @@ internal class DevicePublisher : ILocationCollector
                 {
                     if (!skipCloudPublish)
                     {
-                        await satelliteService.Clouds.mxnvbojkkj();
+                        await satelliteService.Clouds.SyncClouds();
                         // This removes every failure gathered so far, including post-publish
                         // failures, before the hubs are synced, so a device that failed earlier is
                         // not sent to its hub.
                         RemoveFailedDevices(results, remainingDevices);
                         // Only remaining devices that are SatelliteCloud instances are passed to
                         // the hub sync.
-                        await satelliteService.Clouds.mxnvbojkkk(remainingDevices.OfType<SatelliteCloud>());
+                        await satelliteService.Clouds.SyncCloudList(remainingDevices.OfType<SatelliteCloud>());
                     }
                 }
                 catch (ProvisioningException ex)
@@ -265,7 +265,7 @@ internal class DevicePublisher : ILocationCollector
             {
                 try
                 {
-                    await satelliteService.Enablement.eiolngakjg(device);
+                    await satelliteService.Enablement.IdentifyDevice(device);
                 }
                 catch (ProvisioningException ex)
                 {
@@ -320,7 +320,7 @@ internal class DevicePublisher : ILocationCollector
             // Lamps of kind XN100_48 are never checked, even when includeSatellites is set.
             if (includeSatellites && !(device is Lamp && (device as Lamp).LampType == LampKind.XN100_48))
             {
-                DeviceResult<Device> currentResult = await satelliteService.Provisioning.xjqsrwuuqk(device);
+                DeviceResult<Device> currentResult = await satelliteService.Provisioning.GetDeviceRoute(device);
                 if (currentResult != null)
                 {
                     results.Add(currentResult);
@@ -334,7 +334,7 @@ internal class DevicePublisher : ILocationCollector
             {
                 try
                 {
-                    await satelliteService.Provisioning.xjqsrwuuqi(location, device, null);
+                    await satelliteService.Provisioning.PlaceLocationDevice(location, device, null);
                 }
                 catch (ProvisioningException ex)
                 {

@@ -13,31 +13,4 @@ public static class SatelliteServiceProvisioning
     {
         return devices.PingDevice(device);
     }
-
-    public static Task txxwuglxkn(this IDeviceDiagnostics devices, Device device)
-    {
-        return devices.PingDevice(device);
-    }
-
-    public static Task<bool> txxwuglxkq(this IDeviceDiagnostics devices, Satellite satellite)
-    {
-        return devices.IsSatelliteOnline(satellite);
-    }
-
-    public static Task yavjvcykpl(this ILampService lamps, Lamp lamp, Group group)
-    {
-        return lamps.SetLampGroup(lamp, group);
-    }
-
-    public static Task<IEnumerable<DeviceResult<Device>>> uipqalxrqy(this ILocationCollector collector, Location location, ISet<Device> devices,
-        CommandPublisher publisher, System.IProgress<string> progress, bool refresh, bool force, bool skipPing, bool verbose, IEnumerable<Group> groups)
-    {
-        return collector.CollectLocationDevices(location, devices, publisher, progress, refresh, force, skipPing, verbose, groups);
-    }
-
-    /// <summary>A satellite's line conditions checked (the brownout check, InvalidLineConditions).</summary>
-    public static Task eiolngakit(this IEnablementService enablement, Satellite satellite)
-    {
-        return enablement.UpdateTransmitPower(satellite);
-    }
 }

@@ -50,18 +50,6 @@ public interface ISatelliteService
 
     bool IsConnected { get; }
 
-    /// <summary>
-    /// The services above again (in their order: the device
-    /// checks, the lamps' groups, the location collector, the enablement checks).
-    /// </summary>
-    IDeviceDiagnostics qukqbvbleq { get; }
-
-    ILampService qukqbvbles { get; }
-
-    ILocationCollector qukqbvblet { get; }
-
-    IEnablementService qukqbvbleu { get; }
-
     /// <summary>The keypads a hub reports (read when the hub is provisioned).</summary>
     IHubKeypads KeypadService { get; }
 

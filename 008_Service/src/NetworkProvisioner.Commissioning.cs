@@ -170,7 +170,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         foreach (var group in allGroups.Distinct())
         {
             // Groups are added one at a time, and the first failure stops the rest.
-            await cloudClient.qukqbvbles.yavjvcykpl(lamp, group);
+            await cloudClient.Lamps.SetLampGroup(lamp, group);
         }
     }
 

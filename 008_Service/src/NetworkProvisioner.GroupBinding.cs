@@ -30,7 +30,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         foreach (Group group in allGroups.Distinct())
         {
             foreach (Lamp lamp in satellite.ProvisionedLamps)
-                await cloudClient.qukqbvbles.yavjvcykpl(lamp, group);
+                await cloudClient.Lamps.SetLampGroup(lamp, group);
         }
     }
 
@@ -48,7 +48,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         // The restore-state flag is set before the lamp is saved, so the saved record carries it.
         lamp.RestoreState = ((LocationMetaData)lamp.Location).CompatibilityType != LocationMetaData.CompatibilityTypes.None;
 
-        await cloudClient.qukqbvbleq.txxwuglxkn(lamp);
+        await cloudClient.Devices.PingDevice(lamp);
         await AssignLampGroupsAsync(lamp, groups);
         await DimLampAsync(lamp);
     }
@@ -57,7 +57,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 
     public async Task AttachControllerAsync(DistributedController controller, Group group)
     {
-        await cloudClient.qukqbvbleq.txxwuglxkn(controller);
+        await cloudClient.Devices.PingDevice(controller);
         EnsureDimmer(controller, group, controller.Dimmer);
     }
 
@@ -74,7 +74,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
             if (keypad.HasCPU)
                 await DisconnectDeviceAsync(keypad);
 
-            await cloudClient.qukqbvbleq.txxwuglxkn(keypad);
+            await cloudClient.Devices.PingDevice(keypad);
             await ApplyKeypadSettingsAsync(keypad, null, group);
             AssignButtonMasterGroups(keypad);
         }
@@ -99,7 +99,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
     public async Task ResetCloudAsync(SatelliteCloud cloud)
     {
         await DisconnectDeviceAsync(cloud);
-        await cloudClient.qukqbvbleq.txxwuglxkn(cloud);
+        await cloudClient.Devices.PingDevice(cloud);
     }
 
     ////////////////////////
@@ -122,7 +122,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
             }
         }
 
-        await cloudClient.qukqbvbleq.txxwuglxkn(satellite);
+        await cloudClient.Devices.PingDevice(satellite);
 
         // This line skips group assignment when ProvisionedLamps is null or empty.
         if (satellite.ProvisionedLamps != null && satellite.ProvisionedLamps.Any())
@@ -134,7 +134,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         /* Invalid line conditions are reported only after the rest of the work is done */
         try
         {
-            await cloudClient.qukqbvbleu.eiolngakit(satellite);
+            await cloudClient.Enablement.UpdateTransmitPower(satellite);
         }
         catch (ProvisioningException ex)
         {

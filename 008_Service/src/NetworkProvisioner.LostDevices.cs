@@ -79,8 +79,8 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 		// Clear the cache again so the published lamp set is read fresh after the rescan.
 		requestedSatellite.ClearCache();
 
-		await this.cloudClient.qukqbvblet.uipqalxrqy(requestedSatellite.Location, new HashSet<Device>(requestedSatellite.ProvisionedLamps), PublishingExtensions.CreateLampMessages(requestedSatellite.ProvisionedLamps, true), null, false, false, false, false, null);
-		await this.cloudClient.qukqbvbleq.txxwuglxkq(requestedSatellite);
+		await this.cloudClient.Emitters.CollectLocationDevices(requestedSatellite.Location, new HashSet<Device>(requestedSatellite.ProvisionedLamps), PublishingExtensions.CreateLampMessages(requestedSatellite.ProvisionedLamps, true), null, false, false, false, false, null);
+		await this.cloudClient.Devices.IsSatelliteOnline(requestedSatellite);
 		await this.DetachSatellite(requestedSatellite);
 	}
 
