@@ -105,7 +105,7 @@ public static partial class CpuMessageBuilder
     /// The CPU's legacy (compatibility) controls on or off (EnableOrDisableLegacyControls); the 1.7E
     /// flag selects no field of the record.
     /// </summary>
-    public static List<ActionItem> tjniwelalx(DeviceAddress device, bool compatibility, bool atLeast1_7E)
+    public static List<ActionItem> EnableOrDisableLegacyControls(DeviceAddress device, bool compatibility, bool atLeast1_7E)
     {
         var state = compatibility ? EnumCodec.TEnableOrDisableLegacyEnum.kEnableOrDisableLegacyEnum_Enable : EnumCodec.TEnableOrDisableLegacyEnum.kEnableOrDisableLegacyEnum_Disable;
         return DeviceAction(device, Opcode.kOpcodeType_EnableOrDisableLegacyControls, new LegacyEnableStateFirst(state).ToByteArray());

@@ -10,27 +10,27 @@ using Opcode = EnumCodec.OpcodeType;
 /// </summary>
 public static partial class CpuMessageBuilder
 {
-    public static List<ActionItem> tjniwelamb(DeviceAddress device, bool emergencyLamp)
+    public static List<ActionItem> SetEmergencyMode(DeviceAddress device, bool emergencyLamp)
     {
         var config = emergencyLamp ? EnumCodec.TEmergencyCfg.kEmergencyCfg_broadcast : EnumCodec.TEmergencyCfg.kEmergencyCfg_off;
         return DeviceAction(device, Opcode.kOpcodeType_SetEmergencyMode, new EmergencyConfigRecord(config).ToBytes());
     }
 
-    public static List<ActionItem> tjniwelamc(DeviceAddress device, bool restoreState)
+    public static List<ActionItem> ConfigStartup(DeviceAddress device, bool restoreState)
     {
         var config = restoreState ? EnumCodec.TStartupConfig.kStartupConfig_on : EnumCodec.TStartupConfig.kStartupConfig_off;
         return DeviceAction(device, Opcode.kOpcodeType_ConfigStartup,
             new StartupRecord2(EnumCodec.TStartupCmd.kStartupCmd_set, config, 0, 0).ToBytes());
     }
 
-    public static List<ActionItem> tjniwelamd(DeviceAddress device, bool apiAuthEnabled)
+    public static List<ActionItem> EnableHubAuthentication(DeviceAddress device, bool apiAuthEnabled)
     {
         var payload = new GenericDiagnosticPayload(EnumCodec.TGenericDiagnosticOpcode.kGenericDiagnosticOpcode_EnableHubAuthentication,
             1, new[] { apiAuthEnabled ? (byte)1 : (byte)0 });
         return DeviceAction(device, Opcode.kOpcodeType_SetGenericDiagnosticInfo, payload.ToBytes());
     }
 
-    public static List<ActionItem> tjniwelame(DeviceAddress device, TriacType triacSetting)
+    public static List<ActionItem> SetTriacControl(DeviceAddress device, TriacType triacSetting)
     {
         return TriacControl(new ChannelAddress(device, 0xffff, 0xffff), triacSetting);
     }

@@ -94,7 +94,7 @@ static partial class DeviceActionPlanner
         CommandPublisher result = new CommandPublisher();
 
         DeviceAddress deviceAddress = DeviceExtensions.ToDeviceParams(baseSatelliteCloud);
-        result.Queue(baseSatelliteCloud, CpuMessageBuilder.tjniwelamd(deviceAddress, baseSatelliteCloud.APIAuthEnabled));
+        result.Queue(baseSatelliteCloud, CpuMessageBuilder.EnableHubAuthentication(deviceAddress, baseSatelliteCloud.APIAuthEnabled));
 
         return result;
     }
@@ -104,7 +104,7 @@ static partial class DeviceActionPlanner
         CommandPublisher result = new CommandPublisher();
 
         DeviceAddress deviceAddress = DeviceExtensions.ToDeviceParams(baseLamp);
-        result.Queue(baseLamp, CpuMessageBuilder.tjniwelamb(deviceAddress, baseLamp.EmergencyLamp));
+        result.Queue(baseLamp, CpuMessageBuilder.SetEmergencyMode(deviceAddress, baseLamp.EmergencyLamp));
 
         return result;
     }
@@ -114,7 +114,7 @@ static partial class DeviceActionPlanner
         CommandPublisher result = new CommandPublisher();
 
         DeviceAddress deviceAddress = DeviceExtensions.ToDeviceParams(baseLamp);
-        result.Queue(baseLamp, CpuMessageBuilder.tjniwelamc(deviceAddress, baseLamp.RestoreState));
+        result.Queue(baseLamp, CpuMessageBuilder.ConfigStartup(deviceAddress, baseLamp.RestoreState));
         
         return result;
     }
@@ -126,7 +126,7 @@ static partial class DeviceActionPlanner
         DeviceAddress deviceAddress = DeviceExtensions.ToDeviceParams(baseSatelliteCloud);
         // Satellites always get restore set to true; the satellite entity supplies no restore
         // value of its own here.
-        result.Queue(baseSatelliteCloud, CpuMessageBuilder.tjniwelamc(deviceAddress, true));
+        result.Queue(baseSatelliteCloud, CpuMessageBuilder.ConfigStartup(deviceAddress, true));
         
         return result;
     }
@@ -136,7 +136,7 @@ static partial class DeviceActionPlanner
         CommandPublisher result = new CommandPublisher();
         
         DeviceAddress deviceAddress = DeviceExtensions.ToDeviceParams(baseLamp);
-        result.Queue(baseLamp, CpuMessageBuilder.tjniwelame(deviceAddress, baseLamp.TriacSetting));
+        result.Queue(baseLamp, CpuMessageBuilder.SetTriacControl(deviceAddress, baseLamp.TriacSetting));
         
         return result;
     }

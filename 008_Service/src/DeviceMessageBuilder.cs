@@ -327,7 +327,7 @@ internal static partial class DeviceMessageBuilder
             if (device.HasCPU == false) continue;
             destination = DeviceExtensions.ToDeviceParams(device);
             // The last argument tells the builder whether this device has the 1.7E feature level.
-            toReturn.Queue(device, CpuMessageBuilder.tjniwelalx(destination, compatibility, DeviceRequirementExtensions.DeviceSupportsFeatureAtLeast1_7E(device)));
+            toReturn.Queue(device, CpuMessageBuilder.EnableOrDisableLegacyControls(destination, compatibility, DeviceRequirementExtensions.DeviceSupportsFeatureAtLeast1_7E(device)));
         }
         return toReturn;
     }
