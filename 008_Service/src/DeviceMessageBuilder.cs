@@ -52,7 +52,7 @@ internal static partial class DeviceMessageBuilder
         {
             // First throws InvalidOperationException if no provisioned device carries the target's
             // long address. That device must be provisioned in the same location.
-            Device parent = loc.ProvisionedDevices.First(p => p.LongAddress == da.ymfttebkcr);
+            Device parent = loc.ProvisionedDevices.First(p => p.LongAddress == da.MacAddress);
             toReturn.Queue(parent, ContentTriggerActions.SetContentTrigger((ebeasttkpr)da));
         }
         return toReturn;
