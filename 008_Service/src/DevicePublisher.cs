@@ -387,9 +387,9 @@ internal class DevicePublisher : ILocationCollector
             // devices in this publish.
             foreach (Device device in location.ProvisionedDevices.Where(d => d.HasCPU))
             {
-                batch.MergeFrom(TimeTriggerCommandBuilder.xjanmcpjkh(device));
+                batch.MergeFrom(TimeTriggerCommandBuilder.BuildClockSync(device));
             }
-            batch.MergeFrom(TimeTriggerCommandBuilder.xjanmcpjkf(location.GetTimeTriggerRunner()));
+            batch.MergeFrom(TimeTriggerCommandBuilder.RefreshTimeTriggers(location.GetTimeTriggerRunner()));
             if (DeviceRequirementExtensions.LocationBroadcastAckEnabled(location))
             {
                 batch.MergeFrom(DeviceMessageBuilder.BuildDeviceCpuMessages(new HashSet<Device>(deviceArray), true));
