@@ -31,11 +31,11 @@ public class ColorSettings
 
     public static ColorSettings RouteDefaults { get { return Default; } }
 
-    public static ColorSettings ytwvjtnfht { get { return Default; } }
+    public static ColorSettings TriacDefaults { get { return Default; } }
 
     public ChromaticityPoint Origin { get { return DefaultColor; } }
 
-    public Point ytwvjtnfic { get { return new Point(DefaultColor.X, DefaultColor.Y); } }
+    public Point OriginPoint { get { return new Point(DefaultColor.X, DefaultColor.Y); } }
 }
 
 /// <summary>

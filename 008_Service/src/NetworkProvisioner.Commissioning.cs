@@ -118,7 +118,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
             {
                 // The known state is written before the triac bits change, so the lamp starts from
                 // a defined colour point, brightness and power state.
-                Point survey = ColorSettings.ytwvjtnfht.ytwvjtnfic;
+                Point survey = ColorSettings.TriacDefaults.OriginPoint;
                 var position = new AddressFilterA((ushort)survey.X, (ushort)survey.Y);
                 var state = new ServiceLampState(position, new Brightness(50), new AddressFilterC(75), new AddressFilterD(StatusCodes.PowerState.On));
                 var respond = gateway[lamp].fvsyrjowxy(
