@@ -40,7 +40,7 @@ public static partial class AddressConverter
     /// The header of the firmware file at this path (the firmware catalog's key of a release), or
     /// null when the file holds none.
     /// </summary>
-    public static HardwareDescriptor htmfgbqlpv(string path)
+    public static HardwareDescriptor ReadFirmwareHeader(string path)
     {
         return HardwareDescriptor.ReadFile(path);
     }
@@ -49,7 +49,7 @@ public static partial class AddressConverter
     /// The device type a firmware header names for a device of the data model: a lamp by its kind
     /// (a linear or a bulb), the others by their device type.
     /// </summary>
-    public static EnumCodec.DeviceType htmfgbqlqb(Oblania.Controller.Controller.DeviceTypes deviceType, Oblania.Data.Entities.LampType lampKind)
+    public static EnumCodec.DeviceType ToFirmwareDeviceType(Oblania.Controller.Controller.DeviceTypes deviceType, Oblania.Data.Entities.LampType lampKind)
     {
         switch (deviceType)
         {

@@ -37,17 +37,17 @@ public class FirmwareCatalog
 
         foreach (var release in releases.Where(r => IsAppRequired(r, manufacturingSWversion)))
         {
-            var key = AddressConverter.htmfgbqlpv(ResolveFirmwarePath(release));
+            var key = AddressConverter.ReadFirmwareHeader(ResolveFirmwarePath(release));
 
             // Releases whose path gives no key are left out of the catalog without any error.
             if (key == null)
                 continue;
 
-            if (!_releaseLookup.ContainsKey(key.vtbeatwhys))
-                _releaseLookup.Add(key.vtbeatwhys, new FirmwareBucket());
+            if (!_releaseLookup.ContainsKey(key.HardwareType))
+                _releaseLookup.Add(key.HardwareType, new FirmwareBucket());
 
             var target = new FirmwareEntry(key, release);
-            _releaseLookup[key.vtbeatwhys].AddEntry(target, _persistenceService);
+            _releaseLookup[key.HardwareType].AddEntry(target, _persistenceService);
         }
     }
 
@@ -135,7 +135,7 @@ public class FirmwareCatalog
         string hwRev = GetHardwareRevision(hardwareType, device);
         // The revision string must parse as a byte (0-255), or byte.Parse throws before the
         // lookup.
-        var devTypeHwRev = new DeviceKey(AddressConverter.htmfgbqlqb(device.DeviceType, GetLampType(hardwareType, device)), byte.Parse(hwRev));
+        var devTypeHwRev = new DeviceKey(AddressConverter.ToFirmwareDeviceType(device.DeviceType, GetLampType(hardwareType, device)), byte.Parse(hwRev));
         return _releaseLookup[hardwareType].GetRelease(devTypeHwRev).Release;
     }
 
@@ -145,7 +145,7 @@ public class FirmwareCatalog
             throw new ProvisioningException(new FWReleaseNotFound("Could not find match for hardwareType " + hardwareType));
 
         string hwRev = GetHardwareRevision(hardwareType, device);
-        var devTypeHwRev = new DeviceKey(AddressConverter.htmfgbqlqb(device.DeviceType, GetLampType(hardwareType, device)), byte.Parse(hwRev));
+        var devTypeHwRev = new DeviceKey(AddressConverter.ToFirmwareDeviceType(device.DeviceType, GetLampType(hardwareType, device)), byte.Parse(hwRev));
         return _releaseLookup[hardwareType].GetRelease(devTypeHwRev);
     }
 
@@ -250,14 +250,14 @@ class FirmwareKey
         var p = (FirmwareKey)obj;
         // Keys are equal when their byte forms match, so two separate DeviceKey objects for the
         // same device type and revision find the same entry.
-        return (p.Key.xgjtebkeeb().SequenceEqual(Key.xgjtebkeeb()));
+        return (p.Key.ToBytes().SequenceEqual(Key.ToBytes()));
     }
 
     public override int GetHashCode()
     {
         // Keys that are equal have equal values in both fields here, so they also share a hash;
         // collisions between different keys are resolved by Equals.
-        return ((int)Key.muybmaqtet | (Key.muybmaqteu << 3));
+        return ((int)Key.DeviceType | (Key.HardwareVersion << 3));
     }
 }
 
@@ -273,9 +273,9 @@ class FirmwareBucket
 
     public void AddEntry(FirmwareEntry valueFromKey, IPersistenceService persistenceService)
     {
-        // Only the first vtbeatwhyt keys in the list are registered, so any entries beyond that
+        // Only the first SupportedDeviceCount keys in the list are registered, so any entries beyond that
         // count are ignored.
-        IEnumerable<DeviceKey> revLookup = valueFromKey.Info.vtbeatwhyu.Take(valueFromKey.Info.vtbeatwhyt);
+        IEnumerable<DeviceKey> revLookup = valueFromKey.Info.SupportedDevices.Take(valueFromKey.Info.SupportedDeviceCount);
         foreach (var lookup in revLookup)
         {
             var key = new FirmwareKey(lookup);
@@ -288,7 +288,7 @@ class FirmwareBucket
                 if(VersionComparer.AreSameVersion(valueFromKey.Info.vtbeatwhyv, currentFirmware.Info.vtbeatwhyv) || VersionComparer.AreSameNumbersDifferentBuild(valueFromKey.Info.vtbeatwhyv, currentFirmware.Info.vtbeatwhyv))
                 {
                     if(persistenceService != null)
-                        persistenceService.CreateEvent(Event.EventTypes.ERROR, key.Key.muybmaqtet + "/" + key.Key.muybmaqteu + " has more than one image with same major/minor/patch!");
+                        persistenceService.CreateEvent(Event.EventTypes.ERROR, key.Key.DeviceType + "/" + key.Key.HardwareVersion + " has more than one image with same major/minor/patch!");
 
                     throw new Exception("Firmware set error. Contact Oblania Support.");
                 }
@@ -310,7 +310,7 @@ class FirmwareBucket
     {
         var searchKey = new FirmwareKey(key);
         if (!_hwRevDevTypeToFirmware.ContainsKey(searchKey))
-            throw new ProvisioningException(new FWReleaseNotFound("Could not find match for dev type " + key.muybmaqtet + ", hw revision " + key.muybmaqteu));
+            throw new ProvisioningException(new FWReleaseNotFound("Could not find match for dev type " + key.DeviceType + ", hw revision " + key.HardwareVersion));
 
         return _hwRevDevTypeToFirmware[searchKey];
     }

@@ -8,12 +8,6 @@ using System.Linq;
 /// </summary>
 public partial class HardwareDescriptor
 {
-    public EnumCodec.HardwareType vtbeatwhys { get { return HardwareType; } }
-
-    public byte vtbeatwhyt { get { return SupportedDeviceCount; } }
-
-    public IEnumerable<SupportedDevice> vtbeatwhyu { get { return SupportedDevices; } }
-
     /// <summary>The image's hardware, and the device types and revisions it fits.</summary>
     public EnumCodec.HardwareType ImageType { get { return HardwareType; } }
 
@@ -63,16 +57,7 @@ public partial class HardwareDescriptor
 /// </summary>
 public partial class SupportedDevice
 {
-    public EnumCodec.DeviceType muybmaqtet { get { return DeviceType; } }
-
-    public byte muybmaqteu { get { return BuildConfig; } }
-
     public byte HardwareVersion { get { return BuildConfig; } }
-
-    public byte[] xgjtebkeeb()
-    {
-        return ToBytes();
-    }
 }
 
 /// <summary>A firmware header's version as text (the version with its build, as VersionTools writes it).</summary>
