@@ -344,7 +344,7 @@ public partial class CloudController : ISatelliteService
         // The first controller in the transport is the one treated as the USB station. An empty
         // transport makes First throw.
         DeviceController node = Transport.First<DeviceController>();
-        FrameResponse response = await RetryRunner.itmjewykpj<FrameResponse>(node, () => node.fvsyrjowzk(frame), 3, 0);
+        FrameResponse response = await RetryRunner.RunAsync<FrameResponse>(node, () => node.fvsyrjowzk(frame), 3, 0);
         if (response.WasSuccessful())
         {
             return response.qapsuajcuu;
@@ -355,7 +355,7 @@ public partial class CloudController : ISatelliteService
     private async Task<string> GetUsbVersionInfo()
     {
         DeviceController node = Transport.First<DeviceController>();
-        VersionInfoResponse result = await RetryRunner.itmjewykpj<VersionInfoResponse>(node, () => node.fvsyrjowvc(), 3, 0);
+        VersionInfoResponse result = await RetryRunner.RunAsync<VersionInfoResponse>(node, () => node.fvsyrjowvc(), 3, 0);
         if (result.WasSuccessful())
         {
             return VersionComparer.FormatVersion(result.jfvmalmvbm.shqmbhinhz);
@@ -366,14 +366,14 @@ public partial class CloudController : ISatelliteService
     private async Task SetDefaultChannel()
     {
         DeviceController node = Transport.First<DeviceController>();
-        ebeasttkug channelResult = await RetryRunner.itmjewykpj<ebeasttkug>(node, () => node.fvsyrjowtg(new DeviceAddress((ushort)0, 0ul)), 3, 0);
+        ebeasttkug channelResult = await RetryRunner.RunAsync<ebeasttkug>(node, () => node.fvsyrjowtg(new DeviceAddress((ushort)0, 0ul)), 3, 0);
         // The write is skipped only when the read succeeds and already reports channel 25. A
         // failed read falls through to the write.
         if (!channelResult.WasNotSuccessful() && channelResult.yrffuucrrf == DefaultChannel)
         {
             return;
         }
-        GenericHandler handlerResult = await RetryRunner.itmjewykpj<GenericHandler>(node, () => node.fvsyrjowtf(new DeviceAddress((ushort)0, 0ul), (byte)DefaultChannel), 3, 0);
+        GenericHandler handlerResult = await RetryRunner.RunAsync<GenericHandler>(node, () => node.fvsyrjowtf(new DeviceAddress((ushort)0, 0ul), (byte)DefaultChannel), 3, 0);
         if (handlerResult.WasNotSuccessful())
         {
             // A failed channel write aborts provisioning before devices are reassigned.

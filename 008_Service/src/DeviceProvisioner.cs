@@ -52,7 +52,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
         // cast yield null here.
         DeviceController nextController = useDefaultAddress ? (deviceRegistry as CloudHub).FindForDevice(device, ReadMode.Cached) : deviceRegistry[device];
         DeviceAddress nextServer = useDefaultAddress ? new DeviceAddress(device.LogicalAddress, 0) : DeviceExtensions.ToDeviceParams(device);
-        VersionInfoResponse NewInfo = await RetryRunner.itmjewykpj(
+        VersionInfoResponse NewInfo = await RetryRunner.RunAsync(
             nextController,
             () => nextController.fvsyrjowvb(nextServer),
             3, 0);
@@ -125,7 +125,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
             //don't override legit serial number
             return true;
         }
-        AttachLinearResponse ManuDataInfo = await RetryRunner.itmjewykpj(
+        AttachLinearResponse ManuDataInfo = await RetryRunner.RunAsync(
             controller,
             () => controller.fvsyrjowvv(address),
             3, 0);
@@ -148,17 +148,17 @@ public class DeviceProvisioner : IDeviceDiagnostics
     {
         if (device.HasCPU)
         {
-            var NewInfo = await RetryRunner.itmjewykpj(deviceRegistry[device],
+            var NewInfo = await RetryRunner.RunAsync(deviceRegistry[device],
                                           () => deviceRegistry[device].fvsyrjowtj(DeviceExtensions.ToDeviceParams(device), device.LogicalAddress),
                                           3, 0);
 
             await ResponseVerificationExtensions.VerifyDeviceAsync(NewInfo, device);
 
-            var satelliteInfo = await RetryRunner.itmjewykpj(deviceRegistry[device], () => deviceRegistry[device].fvsyrjoxaz((ebeasttkpr)DeviceExtensions.DeviceControlTarget(device), (List<DeviceAddress>)null), 3, 0);
+            var satelliteInfo = await RetryRunner.RunAsync(deviceRegistry[device], () => deviceRegistry[device].fvsyrjoxaz((ebeasttkpr)DeviceExtensions.DeviceControlTarget(device), (List<DeviceAddress>)null), 3, 0);
 
             await ResponseVerificationExtensions.VerifyDeviceAsync(satelliteInfo, device);
 
-            var versionInfo = await RetryRunner.itmjewykpj(deviceRegistry[device], () => deviceRegistry[device].fvsyrjowvb((ebeasttkpr)DeviceExtensions.DeviceControlTarget(device)), 3, 0);
+            var versionInfo = await RetryRunner.RunAsync(deviceRegistry[device], () => deviceRegistry[device].fvsyrjowvb((ebeasttkpr)DeviceExtensions.DeviceControlTarget(device)), 3, 0);
             await ResponseVerificationExtensions.VerifyDeviceAsync(versionInfo, device);
 
             string imxVersion = VersionComparer.FormatVersion(versionInfo.jfvmalmvbm.shqmbhinhz);
@@ -225,7 +225,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
         // Other lamps use their own control target.
         ChannelAddress r_id2 = lamp.LampType == LampKind.Linear ? new ChannelAddress(DeviceExtensions.ToDeviceParams(lamp.Satellite), (ushort)lamp.Channel, (ushort)0, MessageInterface.OBLANIA_MESSAGE_INTERFACE.LINEAR) :
           DeviceExtensions.LampControlTarget(lamp);
-        var getc3FirmwareVer = await RetryRunner.itmjewykpj(
+        var getc3FirmwareVer = await RetryRunner.RunAsync(
             deviceRegistry[lamp],
             () => deviceRegistry[lamp].fvsyrjowvd((ebeasttkpr)r_id2, lamp.LampType),
             3, 0);

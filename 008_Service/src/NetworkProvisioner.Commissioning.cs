@@ -27,7 +27,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 
         // The route request is retried up to three times. Its result, not the earlier parameter
         // call, decides whether the device is marked online.
-        var respond = await RetryRunner.itmjewykpj(gateway[request.TargetNetwork], request.SendRouteRequest, 3, 0);
+        var respond = await RetryRunner.RunAsync(gateway[request.TargetNetwork], request.SendRouteRequest, 3, 0);
 
         if (respond.WasNotSuccessful())
         {
@@ -45,7 +45,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
     {
         var controller = gateway[device];
         var m_ControlDevice = controller.fvsyrjowsn();
-        var respond = await RetryRunner.itmjewykpj(controller, () => controller.fvsyrjoxaz(DeviceExtensions.DeviceControlTarget(device), null), 3, 0);
+        var respond = await RetryRunner.RunAsync(controller, () => controller.fvsyrjoxaz(DeviceExtensions.DeviceControlTarget(device), null), 3, 0);
         if (respond.WasNotSuccessful())
         {
             // The failed step and status are recorded on the device before throwing, so the device
@@ -66,7 +66,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         var addresses = location.ProvisionedDevices
             .Where(candidate => candidate.NetworkId == device.NetworkId)
             .Select(GetDeviceAddress);
-        var respond = await RetryRunner.itmjewykpj(controller, () => controller.fvsyrjoxaz(DeviceExtensions.SatelliteCloudControlTarget(device), addresses.ToList()), 3, 0);
+        var respond = await RetryRunner.RunAsync(controller, () => controller.fvsyrjoxaz(DeviceExtensions.SatelliteCloudControlTarget(device), addresses.ToList()), 3, 0);
         if (respond.WasNotSuccessful())
         {
             throw new ProvisioningException(new MessageFailure<Device>(device, "Store ZBMacs to N4 Error " + string.Format("Device: {0:X}", device.LongAddress), respond.ToString()));

@@ -47,7 +47,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 
 			var requestedKeypadController = this.gateway[requestedSatellite];
 
-			var status = await requestedKeypadController.itmjewykpj(() =>
+			var status = await RetryRunner.RunAsync(requestedKeypadController, () =>
 				this.gateway[requestedSatellite].fvsyrjoxhl(DeviceExtensions.SatelliteControlTarget(requestedSatellite, false, 65535, 65535)), 3, 0);
 
 			await status.VerifyDeviceAsync(requestedSatellite);
