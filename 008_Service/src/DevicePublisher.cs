@@ -40,7 +40,7 @@ internal class DevicePublisher : ILocationCollector
     {
         //All publishes call through this method so profile from here to see time used for publishing
         Logger2 profiler = Logger2.Logger;
-        profiler.ypkaqqqyut("PublishAsync");
+        profiler.StartOperation("PublishAsync");
 
         var allDevices = new List<Device>();
         // Devices with a CPU are listed first and the rest after, so the loops that walk this list
@@ -73,7 +73,7 @@ internal class DevicePublisher : ILocationCollector
         // publish list for all later steps.
         RemoveFailedDevices(results, remainingDevices);
 
-        using (profiler.ypkaqqqyuw("PrePublish"))
+        using (profiler.TimeScope("PrePublish"))
         {
             if (!skipDevicePublish)
             {
@@ -85,14 +85,14 @@ internal class DevicePublisher : ILocationCollector
             }
         }
 
-        using (profiler.ypkaqqqyuw("Publish"))
+        using (profiler.TimeScope("Publish"))
         {
             // This call does not check skipDevicePublish, so the main batch is sent even when the
             // pre-publish and post-publish steps are skipped.
             results.AddRange(await PublishParallel(remainingDevices, batch, null, retryOnError));
         }
 
-        using (profiler.ypkaqqqyuw("PostPublish"))
+        using (profiler.TimeScope("PostPublish"))
         {
             if (!skipDevicePublish)
             {
@@ -100,7 +100,7 @@ internal class DevicePublisher : ILocationCollector
             }
         }
 
-        using (profiler.ypkaqqqyuw("Publish Hubs"))
+        using (profiler.TimeScope("Publish Hubs"))
         {
             if (satelliteService.Clouds != null)
             {
@@ -145,7 +145,7 @@ internal class DevicePublisher : ILocationCollector
         {
             // A failure while building the profile report is logged and the publish still returns
             // its results; the report is then logged as an empty string.
-            profileReport = profiler.ypkaqqqyux();
+            profileReport = profiler.StopAndReport();
         }
         catch (Exception ex)
         {

@@ -22,7 +22,7 @@ public class Logger2
     }
 
     /// <summary>Starts profiling the named operation (the scopes timed before are cleared).</summary>
-    public void ypkaqqqyut(string name)
+    public void StartOperation(string name)
     {
         lock (sync)
         {
@@ -33,13 +33,13 @@ public class Logger2
     }
 
     /// <summary>A named scope of the operation: its time is recorded when it is disposed.</summary>
-    public IDisposable ypkaqqqyuw(string name)
+    public IDisposable TimeScope(string name)
     {
         return new ProfileScope(this, name);
     }
 
     /// <summary>Stops the operation's clock; the report: its total time, then each scope's time in the order they ended.</summary>
-    public string ypkaqqqyux()
+    public string StopAndReport()
     {
         lock (sync)
         {
