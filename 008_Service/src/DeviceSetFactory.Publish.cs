@@ -97,12 +97,4 @@ internal static partial class DeviceSetFactory
     {
         return Create(location);
     }
-
-    /// <summary>
-    /// The whole location's publish (Create).
-    /// </summary>
-    public static DeviceSet fgofhjucxi(Location location)
-    {
-        return Create(location);
-    }
 }

@@ -1845,7 +1845,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
                 await persistenceService.SaveLocationAsync(location, true);
                 await Task.Run(() =>
                 {
-                    deviceSet = DeviceSetFactory.fgofhjucxi(location);
+                    deviceSet = DeviceSetFactory.Create(location);
                 });
 
                 persistenceService.CreateEvent(Event.EventTypes.DevicePublish, "Global", location);
