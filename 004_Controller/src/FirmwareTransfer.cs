@@ -161,7 +161,7 @@ public class UpgradeOperation : FirmwareUpdater
         HardwareDescriptor header = HardwareDescriptor.ReadFile(imagePath);
         if (header == null)
             throw new InvalidDataException(imagePath + " begins with no firmware header.");
-        return header.vtbeatwhyv;
+        return header.FullVersion;
     }
 
     protected override void OnTransferComplete(OblaniaStatus status)

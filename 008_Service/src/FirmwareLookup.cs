@@ -224,7 +224,7 @@ public partial class FirmwareEntry
 
     public bool DoesBuildDateConflict(FirmwareVersion candidateToTestBuildDate, bool equalIsOK)
     {
-        var valBuildDate = Info.vtbeatwhyv;
+        var valBuildDate = Info.FullVersion;
 
         // With equalIsOK, only a strictly newer catalog date counts as a conflict; without it, an
         // older or equal candidate conflicts.
@@ -285,7 +285,7 @@ class FirmwareBucket
                 var currentFirmware = _hwRevDevTypeToFirmware[key];
                 // Two images for the same device key with the same major/minor/patch are refused:
                 // an error event is logged when a service is available, and loading fails.
-                if(VersionComparer.AreSameVersion(valueFromKey.Info.vtbeatwhyv, currentFirmware.Info.vtbeatwhyv) || VersionComparer.AreSameNumbersDifferentBuild(valueFromKey.Info.vtbeatwhyv, currentFirmware.Info.vtbeatwhyv))
+                if(VersionComparer.AreSameVersion(valueFromKey.Info.FullVersion, currentFirmware.Info.FullVersion) || VersionComparer.AreSameNumbersDifferentBuild(valueFromKey.Info.FullVersion, currentFirmware.Info.FullVersion))
                 {
                     if(persistenceService != null)
                         persistenceService.CreateEvent(Event.EventTypes.ERROR, key.Key.DeviceType + "/" + key.Key.HardwareVersion + " has more than one image with same major/minor/patch!");
@@ -295,7 +295,7 @@ class FirmwareBucket
 
                 // Otherwise the newer image replaces the stored one, so each key keeps only its
                 // latest release and the load order of releases does not matter.
-                if (VersionComparer.IsOlder(currentFirmware.Info.vtbeatwhyv, valueFromKey.Info.vtbeatwhyv))
+                if (VersionComparer.IsOlder(currentFirmware.Info.FullVersion, valueFromKey.Info.FullVersion))
                 {
                     _hwRevDevTypeToFirmware.Remove(key);
                     _hwRevDevTypeToFirmware.Add(key, valueFromKey);   

@@ -18,7 +18,7 @@ public partial class HardwareDescriptor
     /// <summary>
     /// The image's version with its build text, as the version checks compare them.
     /// </summary>
-    public FirmwareVersion vtbeatwhyv
+    public FirmwareVersion FullVersion
     {
         get
         {
