@@ -12,33 +12,33 @@ using Oblania.Utils.Reporting;
 
 internal partial class NetworkProvisioner : ISatelliteProvisioning
 {
-    private async Task<Device> GetGphy(string macAddr, Network gNetwork)
+    private async Task<Device> FindDeviceByMacAsync(string macAddr, Network network)
     {
-        var devices = await GetNetworkDevices(gNetwork, true, 16, false);
+        var devices = await GetNetworkDevices(network, true, 16, false);
         var device = devices.FirstOrDefault(x => x.SerialNumber == macAddr);
         if (device != null)
         {
             return device;
         }
-        foreach (var glh in devices)
+        foreach (var candidate in devices)
         {
             // Only devices with no serial number are queried, since a known serial that did not
             // match cannot become a match.
-            if (glh.SerialNumber != null && glh.SerialNumber != "")
+            if (candidate.SerialNumber != null && candidate.SerialNumber != "")
                 continue;
-            var gphyDevice = await RetryRunner.RunAsync(gateway[gNetwork],
-                () => gateway[gNetwork].GetGlh(DeviceExtensions.DeviceControlTarget(glh)),
+            var macResponse = await RetryRunner.RunAsync(gateway[network],
+                () => gateway[network].GetGlh(DeviceExtensions.DeviceControlTarget(candidate)),
                 3,
                 0);
-            if (gphyDevice.WasSuccessful())
+            if (macResponse.WasSuccessful())
             {
                 // The fetched address is stored on the device even when it is not the one sought,
                 // so later lookups can use it.
-                glh.SerialNumber = gphyDevice.MacAddr ?? "";
+                candidate.SerialNumber = macResponse.MacAddr ?? "";
                 // The first match compares exactly; this one ignores letter case.
-                if (glh.SerialNumber.ToUpper() == macAddr.ToUpper())
+                if (candidate.SerialNumber.ToUpper() == macAddr.ToUpper())
                 {
-                    return glh;
+                    return candidate;
                 }
             }
         }

@@ -52,7 +52,7 @@ internal partial class NetworkProvisioner
 
     public Task ResetSatellite(Satellite satellite) { return scanSatelliteCloudAsync(satellite); }
 
-    public Task<Device> FindDeviceByName(string name, Network network) { return GetGphy(name, network); }
+    public Task<Device> FindDeviceByName(string name, Network network) { return FindDeviceByMacAsync(name, network); }
 
     public Task<CommandResponse2> GetNetworkSummary(Network network, bool refresh = false) { return SynchronizeDevices(network, refresh); }
 
