@@ -11,32 +11,32 @@ internal partial class NetworkProvisioner
     /// <summary>
     /// Copies the properties of one <see cref="Device"/> to another <see cref="Device"/>
     /// </summary>
-    /// <param name="silicon"></param>
-    /// <param name="his"></param>
-    private void CopyDeviceSettings(Device silicon, Device his)
+    /// <param name="source"></param>
+    /// <param name="target"></param>
+    private void CopyDeviceSettings(Device source, Device target)
     {
         // When the source still carries its serial number as its name, it was never given a real
         // name, so the target takes its own serial number instead.
-        if (silicon.Name != silicon.SerialNumber)
+        if (source.Name != source.SerialNumber)
         {
-            his.Name = silicon.Name;
+            target.Name = source.Name;
         }
         else
         {
-            his.Name = his.SerialNumber;
+            target.Name = target.SerialNumber;
         }
 
         // Address, placement, ordering and the network, room, location and level references all
         // come from the source, so the target takes over the source's place.
-        his.LogicalAddress = silicon.LogicalAddress;
-        his.Position_X = silicon.Position_X;
-        his.Position_Y = silicon.Position_Y;
-        his.RotationAngle = silicon.RotationAngle;
-        his.DisplayOrder = silicon.DisplayOrder;
-        his.Network = silicon.Network;
-        his.Room = silicon.Room;
-        his.Location = silicon.Location;
-        his.Level = silicon.Level;
+        target.LogicalAddress = source.LogicalAddress;
+        target.Position_X = source.Position_X;
+        target.Position_Y = source.Position_Y;
+        target.RotationAngle = source.RotationAngle;
+        target.DisplayOrder = source.DisplayOrder;
+        target.Network = source.Network;
+        target.Room = source.Room;
+        target.Location = source.Location;
+        target.Level = source.Level;
     }
 
     /// <summary>
