@@ -9,7 +9,6 @@ using OblaniaAddress = System.Tuple<byte, EnumCodec.TAIOChannelDirection, EnumCo
 using MessageInterface = ServiceInterface;
 using MessageAddress = TargetAddress;
 using ActionWrapper = NestedStatePayload;
-using AddressFilterD = PowerStateRecord;
 using ActionDevice = InterfaceRecord;
 using AioHardwareType = Oblania.Data.Entities.eAioHardwareConfiguration;
 using SinkOrSourceMode = Oblania.Data.Entities.eSinkOrSourceMode;
@@ -441,7 +440,7 @@ public static partial class AnalogCommandBuilder
                     // with 5000 as the timing argument.
                     commands.Queue(satellite, ActionFactory.ApplyLampStateOnTrigger(localAddress, GetTriggerNumber(configuration, 0),
                                                      new GroupAddress(button.MasterGroup.LogicalAddress),
-                                                     MessageInterface.BuildLampState(ref lampStateOptions, null, null, null, new AddressFilterD(StatusCodes.PowerState.Off)),
+                                                     MessageInterface.BuildLampState(ref lampStateOptions, null, null, null, new PowerStateRecord(StatusCodes.PowerState.Off)),
                                                      lampStateOptions, 5000,
                                                      new ActionWrapper(new LampMasterAction(new Brightness(), StatusCodes.SetMasterOptions.ApplyLevel, 0, 0)),
                                                      null, false, 0));

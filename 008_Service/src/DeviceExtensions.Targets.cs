@@ -7,9 +7,6 @@ using Oblania.Data.Entities;
 using DeviceTypes = Oblania.Controller.Controller.DeviceTypes;
 using MessageInterface = ServiceInterface;
 using InterfaceType = ServiceInterface.OBLANIA_MESSAGE_INTERFACE;
-using AddressFilterA = Coordinates;
-using AddressFilterC = ShortValue;
-using AddressFilterD = PowerStateRecord;
 using FaceplateType = Oblania.Data.Entities.eBeastKeyPadtype;
 using LampKind = Oblania.Data.Entities.LampType;
 
@@ -93,10 +90,10 @@ public static partial class DeviceExtensions
             state.WhiteSpectrum);
     }
 
-    public static AddressFilterA ToChromaticity(
+    public static Coordinates ToChromaticity(
         this Point point)
     {
-        var cPoint = new AddressFilterA();
+        var cPoint = new Coordinates();
         // Unlike CreateChromaticity, this neither clamps nor uses 65535. A coordinate of 1.0 gives
         // 65536, which does not fit in a ushort, and in the default unchecked context it becomes
         // 0. Values from 0 up to just under 1 scale to 0..65535.
@@ -107,10 +104,10 @@ public static partial class DeviceExtensions
         return cPoint;
     }
 
-    public static AddressFilterA CreateChromaticity(
+    public static Coordinates CreateChromaticity(
         double x, double y)
     {
-        var chromaticity = new AddressFilterA();
+        var chromaticity = new Coordinates();
         // The value is clamped to 0..1 and scaled to the full ushort range: 0.3127 becomes 20492,
         // and 1.0 becomes 65535.
         chromaticity.X =
@@ -122,13 +119,13 @@ public static partial class DeviceExtensions
         return chromaticity;
     }
 
-    public static AddressFilterD CreatePowerState(bool on)
+    public static PowerStateRecord CreatePowerState(bool on)
     {
         if (on == false)
         {
-            return new AddressFilterD(StatusCodes.PowerState.kPowerStateType_PowerOff);
+            return new PowerStateRecord(StatusCodes.PowerState.kPowerStateType_PowerOff);
         }
-        return new AddressFilterD(StatusCodes.PowerState.kPowerStateType_PowerOn);
+        return new PowerStateRecord(StatusCodes.PowerState.kPowerStateType_PowerOn);
     }
 
     public static uint ToMilliseconds(
@@ -148,15 +145,15 @@ public static partial class DeviceExtensions
         return new Brightness((ushort)(intensity * (Math.Pow(2, 16) - 1)));
     }
 
-    public static AddressFilterC ToWhiteSpectrum(this double intensity)
+    public static ShortValue ToWhiteSpectrum(this double intensity)
     {
         // The same percent-to-ushort scaling as ToIntensity: 25 becomes 16383.
         intensity = BackedValue(intensity, 0, 100);
         intensity = intensity / 100;
-        return new AddressFilterC((ushort)(intensity * (Math.Pow(2, 16) - 1)));
+        return new ShortValue((ushort)(intensity * (Math.Pow(2, 16) - 1)));
     }
 
-    public static AddressFilterC ToWhiteSpectrumFromInt(int intensity)
+    public static ShortValue ToWhiteSpectrumFromInt(int intensity)
     {
         return ToWhiteSpectrum(intensity);
     }

@@ -1,6 +1,3 @@
-using AddressFilterA = Coordinates;
-using AddressFilterC = ShortValue;
-using AddressFilterD = PowerStateRecord;
 using TriacMode = Oblania.Data.Entities.TriacType;
 using StatusCodes = EnumCodec;
 using System;
@@ -119,8 +116,8 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
                 // The known state is written before the triac bits change, so the lamp starts from
                 // a defined colour point, brightness and power state.
                 Point survey = ColorSettings.TriacDefaults.OriginPoint;
-                var position = new AddressFilterA((ushort)survey.X, (ushort)survey.Y);
-                var state = new ServiceLampState(position, new Brightness(50), new AddressFilterC(75), new AddressFilterD(StatusCodes.PowerState.On));
+                var position = new Coordinates((ushort)survey.X, (ushort)survey.Y);
+                var state = new ServiceLampState(position, new Brightness(50), new ShortValue(75), new PowerStateRecord(StatusCodes.PowerState.On));
                 var respond = gateway[lamp].fvsyrjowxy(
                     DeviceExtensions.LampControlTarget(lamp),
                     state,
