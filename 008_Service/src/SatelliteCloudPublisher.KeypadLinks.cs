@@ -136,9 +136,8 @@ public partial class SatelliteCloudPublisher : ICloudManager
 
 		public bool MatchesByteSignature(KeypadTarget target)
 		{
-			// The type test runs first, so the SceneTarget casts cannot fail. Both byte arrays
-			// must match element for element, in order.
-			return target is SceneTarget && target.Master.LogicalAddress == MasterGroupCapture.MasterGroup.LogicalAddress && Enumerable.SequenceEqual<byte>((IEnumerable<byte>)((SceneTarget)target).FirstBytes, (IEnumerable<byte>)Enumerable.ToList<byte>((IEnumerable<byte>)ExpectedFirstBytes)) && Enumerable.SequenceEqual<byte>((IEnumerable<byte>)((SceneTarget)target).SecondBytes, (IEnumerable<byte>)Enumerable.ToList<byte>((IEnumerable<byte>)ExpectedSecondBytes));
+			// Only scene targets match. Both byte arrays must match element for element, in order.
+			return target is SceneTarget && target.Master.LogicalAddress == MasterGroupCapture.MasterGroup.LogicalAddress && target.FirstBytes.SequenceEqual(ExpectedFirstBytes) && target.SecondBytes.SequenceEqual(ExpectedSecondBytes);
 		}
 	}
 
