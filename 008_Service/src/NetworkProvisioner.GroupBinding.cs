@@ -22,7 +22,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         /* Lamps join every requested group and all of their ancestors */
         List<Group> allGroups = new List<Group>();
         foreach (Group group in groups)
-            allGroups.AddRange((IEnumerable<Group>)group.Ancestors);
+            allGroups.AddRange(group.Ancestors);
         allGroups.AddRange(groups);
 
         // Distinct stops a group from being assigned twice when it is both requested and an
