@@ -55,7 +55,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 
     #region Satellite Cloud specific Provisioning ZBmacs Methods
 
-    private async Task StoreProvisioningZBMacsToNetwork3(SatelliteCloud device)
+    private async Task StoreSatelliteCloudZBMacsToNetwork(SatelliteCloud device)
     {
         var controller = gateway.GetControllerForNetwork(device.Network, ReadMode.Live);
         // The query is lazy and is rebuilt by each ToList inside the retry, so every attempt reads

@@ -99,7 +99,7 @@ internal partial class NetworkProvisioner
 
     private Task<ChipInfo> GetSatelliteStatusAsync(Satellite satellite) { return GetAttachedLinearsAsync(satellite); }
 
-    private Task ShutdownCloudAsync(SatelliteCloud cloud) { return StoreProvisioningZBMacsToNetwork3(cloud); }
+    private Task ShutdownCloudAsync(SatelliteCloud cloud) { return StoreSatelliteCloudZBMacsToNetwork(cloud); }
 
     private Task DisconnectDeviceAsync(Device device) { return EventRuleEraseAllAsync(device); }
 
