@@ -59,14 +59,14 @@ public class BlockSetWithFlag {
     /// </summary>
     public int WriteTo(byte[] buffer, int offset)
     {
-        for(int c = 0; c < 8; c++) offset = BigEndianCodec.biabooxcdo(buffer, offset, this.FirstBlock[c]);
-        for(int c = 0; c < 8; c++) offset = BigEndianCodec.biabooxcdo(buffer, offset, this.SecondBlock[c]);
-        for(int c = 0; c < 8; c++) offset = BigEndianCodec.biabooxcdo(buffer, offset, this.ThirdBlock[c]);
-        for(int c = 0; c < 8; c++) offset = BigEndianCodec.biabooxcdo(buffer, offset, this.FourthBlock[c]);
-        for(int c = 0; c < 8; c++) offset = BigEndianCodec.biabooxcdo(buffer, offset, this.FifthBlock[c]);
-        for(int c = 0; c < 8; c++) offset = BigEndianCodec.biabooxcdo(buffer, offset, this.SixthBlock[c]);
+        for(int c = 0; c < 8; c++) offset = BigEndianCodec.WriteByte(buffer, offset, this.FirstBlock[c]);
+        for(int c = 0; c < 8; c++) offset = BigEndianCodec.WriteByte(buffer, offset, this.SecondBlock[c]);
+        for(int c = 0; c < 8; c++) offset = BigEndianCodec.WriteByte(buffer, offset, this.ThirdBlock[c]);
+        for(int c = 0; c < 8; c++) offset = BigEndianCodec.WriteByte(buffer, offset, this.FourthBlock[c]);
+        for(int c = 0; c < 8; c++) offset = BigEndianCodec.WriteByte(buffer, offset, this.FifthBlock[c]);
+        for(int c = 0; c < 8; c++) offset = BigEndianCodec.WriteByte(buffer, offset, this.SixthBlock[c]);
             // The flag is a single byte and always sits at offset + 48 in the record.
-            offset = BigEndianCodec.biabooxcdo(buffer, offset, this.Flag);
+            offset = BigEndianCodec.WriteByte(buffer, offset, this.Flag);
 
         return offset;
     }

@@ -43,8 +43,8 @@ public class CountersRecord {
     {
                 offset = BigEndianCodec.WriteUInt16LE(buffer, offset, this.FirstWord);
                 offset = BigEndianCodec.WriteUInt16LE(buffer, offset, this.SecondWord);
-                offset = BigEndianCodec.biabooxcds(buffer, offset, this.FirstDoubleWord);
-                offset = BigEndianCodec.biabooxcds(buffer, offset, this.SecondDoubleWord);
+                offset = BigEndianCodec.WriteUInt32(buffer, offset, this.FirstDoubleWord);
+                offset = BigEndianCodec.WriteUInt32(buffer, offset, this.SecondDoubleWord);
 
         return offset;
     }
@@ -67,8 +67,8 @@ public class CountersRecord {
     {
                 offset = BigEndianCodec.ReadUInt16LE(buffer, offset, out this.firstWord);
                 offset = BigEndianCodec.ReadUInt16LE(buffer, offset, out this.secondWord);
-                offset = BigEndianCodec.biabooxcdy(buffer, offset, out this.firstDoubleWord);
-                offset = BigEndianCodec.biabooxcdy(buffer, offset, out this.secondDoubleWord);
+                offset = BigEndianCodec.ReadUInt32(buffer, offset, out this.firstDoubleWord);
+                offset = BigEndianCodec.ReadUInt32(buffer, offset, out this.secondDoubleWord);
 
         return offset;
     }

@@ -58,7 +58,7 @@ public class DmxColor
 	/// followed by the three colour bytes.
 	/// </summary>
 	public int Write(byte[] dst, int offset) {
-		offset = BigEndianCodec.biabooxcde(dst, offset, this.DmxAddress); //uint16
+		offset = BigEndianCodec.WriteUInt16(dst, offset, this.DmxAddress); //uint16
 		offset = BigEndianCodec.WriteByte(dst, offset, this.Red); //uint8
 		offset = BigEndianCodec.WriteByte(dst, offset, this.Green); //uint8
 		offset = BigEndianCodec.WriteByte(dst, offset, this.Blue); //uint8
@@ -82,9 +82,9 @@ public class DmxColor
 	/// </summary>
 	public int Read(byte[] src, int offset) {
 		offset = BigEndianCodec.ReadUInt16(src, offset, out this.dmxAddress); //uint16
-		offset = BigEndianCodec.biabooxcdi(src, offset, out this.red); //uint8
-		offset = BigEndianCodec.biabooxcdi(src, offset, out this.green); //uint8
-		offset = BigEndianCodec.biabooxcdi(src, offset, out this.blue); //uint8
+		offset = BigEndianCodec.ReadByte(src, offset, out this.red); //uint8
+		offset = BigEndianCodec.ReadByte(src, offset, out this.green); //uint8
+		offset = BigEndianCodec.ReadByte(src, offset, out this.blue); //uint8
 
 		return offset;
 	}

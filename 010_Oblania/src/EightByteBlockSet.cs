@@ -54,11 +54,11 @@ public class EightByteBlockSet {
     {
         // Only the first 8 bytes of a block are written; any extra bytes in a longer array are
         // ignored.
-        for(int c = 0; c < 8; c++) offset = BigEndianCodec.biabooxcdo(buffer, offset, this.FirstBlock[c]);
-        for(int c = 0; c < 8; c++) offset = BigEndianCodec.biabooxcdo(buffer, offset, this.SecondBlock[c]);
-        for(int c = 0; c < 8; c++) offset = BigEndianCodec.biabooxcdo(buffer, offset, this.ThirdBlock[c]);
-        for(int c = 0; c < 8; c++) offset = BigEndianCodec.biabooxcdo(buffer, offset, this.FourthBlock[c]);
-        for(int c = 0; c < 8; c++) offset = BigEndianCodec.biabooxcdo(buffer, offset, this.FifthBlock[c]);
+        for(int c = 0; c < 8; c++) offset = BigEndianCodec.WriteByte(buffer, offset, this.FirstBlock[c]);
+        for(int c = 0; c < 8; c++) offset = BigEndianCodec.WriteByte(buffer, offset, this.SecondBlock[c]);
+        for(int c = 0; c < 8; c++) offset = BigEndianCodec.WriteByte(buffer, offset, this.ThirdBlock[c]);
+        for(int c = 0; c < 8; c++) offset = BigEndianCodec.WriteByte(buffer, offset, this.FourthBlock[c]);
+        for(int c = 0; c < 8; c++) offset = BigEndianCodec.WriteByte(buffer, offset, this.FifthBlock[c]);
 
         return offset;
     }

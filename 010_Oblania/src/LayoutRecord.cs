@@ -52,11 +52,11 @@ public class LayoutRecord {
                 offset = BigEndianCodec.WriteUInt16LE(buffer, offset, this.FirstWord);
                 // The double words use the codec's 4-byte routines, while the plain words use the
                 // 2-byte ones; mixing the two up would shift every field after it.
-                offset = BigEndianCodec.biabooxcds(buffer, offset, this.FirstDoubleWord);
+                offset = BigEndianCodec.WriteUInt32(buffer, offset, this.FirstDoubleWord);
                 offset = BigEndianCodec.WriteUInt16LE(buffer, offset, this.SecondWord);
                 offset = BigEndianCodec.WriteUInt16LE(buffer, offset, this.ThirdWord);
                 offset = BigEndianCodec.WriteUInt16LE(buffer, offset, this.FourthWord);
-                offset = BigEndianCodec.biabooxcds(buffer, offset, this.SecondDoubleWord);
+                offset = BigEndianCodec.WriteUInt32(buffer, offset, this.SecondDoubleWord);
 
         return offset;
     }
@@ -79,11 +79,11 @@ public class LayoutRecord {
     public int ReadFrom(byte[] buffer, int offset)
     {
                 offset = BigEndianCodec.ReadUInt16LE(buffer, offset, out this.firstWord);
-                offset = BigEndianCodec.biabooxcdy(buffer, offset, out this.firstDoubleWord);
+                offset = BigEndianCodec.ReadUInt32(buffer, offset, out this.firstDoubleWord);
                 offset = BigEndianCodec.ReadUInt16LE(buffer, offset, out this.secondWord);
                 offset = BigEndianCodec.ReadUInt16LE(buffer, offset, out this.thirdWord);
                 offset = BigEndianCodec.ReadUInt16LE(buffer, offset, out this.fourthWord);
-                offset = BigEndianCodec.biabooxcdy(buffer, offset, out this.secondDoubleWord);
+                offset = BigEndianCodec.ReadUInt32(buffer, offset, out this.secondDoubleWord);
 
         return offset;
     }

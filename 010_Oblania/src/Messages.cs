@@ -442,13 +442,7 @@ public class BigEndianCodec {
     }
 
     // The same big-endian reads and writes again, chosen by the type
-    // each call passes: one byte, two bytes or four bytes.
-    static public int biabooxcdo(byte[] __input, int __offset, byte __value) { return WriteByte(__input, __offset, __value); }
-    static public int biabooxcdi(byte[] __input, int __offset, out byte __value) { return ReadByte(__input, __offset, out __value); }
-    static public int biabooxcde(byte[] __input, int __offset, UInt16 __value) { return WriteUInt16(__input, __offset, __value); }
-    static public int biabooxcds(byte[] __input, int __offset, UInt32 __value) { return WriteUInt32(__input, __offset, __value); }
-    static public int biabooxcdg(byte[] __input, int __offset, UInt32 __value) { return WriteUInt32(__input, __offset, __value); }
-    static public int biabooxcdy(byte[] __input, int __offset, out UInt32 __value) { return ReadUInt32(__input, __offset, out __value); }
+    // each call passes: one byte or four bytes.
     static public int Set_UCHAR(byte[] __input, int __offset, byte __value) { return WriteByte(__input, __offset, __value); }
     static public int Set_4UCHAR(byte[] __input, int __offset, UInt32 __value) { return WriteUInt32(__input, __offset, __value); }
     static public int Get_4UCHAR(byte[] __input, int __offset, out UInt32 __value) { return ReadUInt32(__input, __offset, out __value); }

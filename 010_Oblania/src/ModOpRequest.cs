@@ -136,8 +136,8 @@ public class ModOpRequest
     /// </summary>
     public int WriteTo(byte[] buffer, int offset)
     {
-        offset = BigEndianCodec.biabooxcds(buffer, offset, this.RequestId);
-        offset = BigEndianCodec.biabooxcdo(buffer, offset, this.RequestVersion);
+        offset = BigEndianCodec.WriteUInt32(buffer, offset, this.RequestId);
+        offset = BigEndianCodec.WriteByte(buffer, offset, this.RequestVersion);
         offset = MmeCodec.WriteModOpType(buffer, offset, this.OpType);
         // These branches must match those in ReadFrom, GetSize and ToString exactly, or the sizes
         // and contents disagree.
@@ -188,7 +188,7 @@ public class ModOpRequest
     /// </summary>
     public int ReadFrom(byte[] data, int offset)
     {
-        offset = BigEndianCodec.biabooxcdy(data, offset, out this.requestId);
+        offset = BigEndianCodec.ReadUInt32(data, offset, out this.requestId);
         offset = BigEndianCodec.ReadByteLE(data, offset, out this.requestVersion);
         offset = MmeCodec.ReadModOpType(data, offset, out this.opType);
         switch (this.OpType)

@@ -142,8 +142,8 @@ public class ModOpResponse
     /// </summary>
     public int WriteTo(byte[] buffer, int offset)
     {
-        offset = BigEndianCodec.biabooxcds(buffer, offset, this.ResponseId);
-        offset = BigEndianCodec.biabooxcdo(buffer, offset, this.ResponseVersion);
+        offset = BigEndianCodec.WriteUInt32(buffer, offset, this.ResponseId);
+        offset = BigEndianCodec.WriteByte(buffer, offset, this.ResponseVersion);
         offset = MmeCodec.WriteModOpType(buffer, offset, this.ResponseOpType);
         // Keep this switch in step with ReadFrom, GetSize and ToString. A case added to one alone
         // desynchronizes the others.
@@ -194,7 +194,7 @@ public class ModOpResponse
     /// </summary>
     public int ReadFrom(byte[] data, int offset)
     {
-        offset = BigEndianCodec.biabooxcdy(data, offset, out this.responseId);
+        offset = BigEndianCodec.ReadUInt32(data, offset, out this.responseId);
         offset = BigEndianCodec.ReadByteLE(data, offset, out this.responseVersion);
         offset = MmeCodec.ReadModOpType(data, offset, out this.responseOpType);
         switch (this.ResponseOpType)

@@ -104,13 +104,13 @@ public class ModuleHeader
     public int WriteTo(byte[] buffer, int offset)
     {
         offset = BigEndianCodec.WriteUInt16LE(buffer, offset, this.FormatVersion);
-        offset = BigEndianCodec.biabooxcds(buffer, offset, this.BodySize);
-        offset = BigEndianCodec.biabooxcds(buffer, offset, this.Checksum);
-        offset = BigEndianCodec.biabooxcdo(buffer, offset, this.Kind);
+        offset = BigEndianCodec.WriteUInt32(buffer, offset, this.BodySize);
+        offset = BigEndianCodec.WriteUInt32(buffer, offset, this.Checksum);
+        offset = BigEndianCodec.WriteByte(buffer, offset, this.Kind);
         offset = BigEndianCodec.WriteUInt16LE(buffer, offset, this.SectionCount);
         offset = BigEndianCodec.WriteUInt16LE(buffer, offset, this.EntryOffset);
         offset = BigEndianCodec.WriteUInt16LE(buffer, offset, this.Flags);
-        offset = BigEndianCodec.biabooxcds(buffer, offset, this.Timestamp);
+        offset = BigEndianCodec.WriteUInt32(buffer, offset, this.Timestamp);
         return offset;
     }
 
@@ -133,13 +133,13 @@ public class ModuleHeader
     public int ReadFrom(byte[] data, int offset)
     {
         offset = BigEndianCodec.ReadUInt16LE(data, offset, out this.formatVersion);
-        offset = BigEndianCodec.biabooxcdy(data, offset, out this.bodySize);
-        offset = BigEndianCodec.biabooxcdy(data, offset, out this.checksum);
+        offset = BigEndianCodec.ReadUInt32(data, offset, out this.bodySize);
+        offset = BigEndianCodec.ReadUInt32(data, offset, out this.checksum);
         offset = BigEndianCodec.ReadByteLE(data, offset, out this.kind);
         offset = BigEndianCodec.ReadUInt16LE(data, offset, out this.sectionCount);
         offset = BigEndianCodec.ReadUInt16LE(data, offset, out this.entryOffset);
         offset = BigEndianCodec.ReadUInt16LE(data, offset, out this.flags);
-        offset = BigEndianCodec.biabooxcdy(data, offset, out this.timestamp);
+        offset = BigEndianCodec.ReadUInt32(data, offset, out this.timestamp);
         return offset;
     }
 

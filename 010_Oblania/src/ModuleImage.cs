@@ -91,10 +91,10 @@ public class ModuleImage
     public int WriteTo(byte[] buffer, int position)
     {
         position = BigEndianCodec.WriteUInt16LE(buffer, position, this.Id);
-        position = BigEndianCodec.biabooxcds(buffer, position, this.Offset);
-        position = BigEndianCodec.biabooxcds(buffer, position, this.Length);
-        position = BigEndianCodec.biabooxcds(buffer, position, this.Checksum);
-        position = BigEndianCodec.biabooxcdo(buffer, position, this.EntryCount);
+        position = BigEndianCodec.WriteUInt32(buffer, position, this.Offset);
+        position = BigEndianCodec.WriteUInt32(buffer, position, this.Length);
+        position = BigEndianCodec.WriteUInt32(buffer, position, this.Checksum);
+        position = BigEndianCodec.WriteByte(buffer, position, this.EntryCount);
         // The cap of 10 keeps a larger EntryCount from indexing past the array. The count byte
         // itself is still written unchanged.
         for (Int32 i = 0; (i < (this.EntryCount)) && (i < 10); i++)
@@ -121,9 +121,9 @@ public class ModuleImage
     public int ReadFrom(byte[] data, int position)
     {
         position = BigEndianCodec.ReadUInt16LE(data, position, out this.id);
-        position = BigEndianCodec.biabooxcdy(data, position, out this.offset);
-        position = BigEndianCodec.biabooxcdy(data, position, out this.length);
-        position = BigEndianCodec.biabooxcdy(data, position, out this.checksum);
+        position = BigEndianCodec.ReadUInt32(data, position, out this.offset);
+        position = BigEndianCodec.ReadUInt32(data, position, out this.length);
+        position = BigEndianCodec.ReadUInt32(data, position, out this.checksum);
         position = BigEndianCodec.ReadByteLE(data, position, out this.entryCount);
         for (Int32 i = 0; (i < (this.EntryCount)) && (i < 10); i++)
             position = this.Entries[i].ReadFrom(data, position);

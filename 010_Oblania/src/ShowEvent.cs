@@ -82,7 +82,7 @@ public class ShowEvent : IStreamSerializer
 	public int WriteStream(byte[] dst, int offset) {
 		offset = Id.laprmibfml(dst, offset);
 		offset = BigEndianCodec.WriteByte(dst, offset, this.Flags); //uint8
-		offset = BigEndianCodec.biabooxcdg(dst, offset, this.Time); //uint32
+		offset = BigEndianCodec.WriteUInt32(dst, offset, this.Time); //uint32
 		offset = EnumCodec.WriteShowInstructionType(dst, offset, this.InstructionType);
 		offset = Payload.WriteSection(dst, offset);
 
@@ -105,7 +105,7 @@ public class ShowEvent : IStreamSerializer
 	/// </summary>
 	public int ReadStream(byte[] src, int offset) {
 		offset = Id.laprmibfmo(src, offset);
-		offset = BigEndianCodec.biabooxcdi(src, offset, out this.flags); //uint8
+		offset = BigEndianCodec.ReadByte(src, offset, out this.flags); //uint8
 		offset = BigEndianCodec.ReadUInt32(src, offset, out this.time); //uint32
 		offset = EnumCodec.ReadShowInstructionType(src, offset, out this.instructionType);
 		// Only DmxSceneStep gets a dedicated payload here; every other type, including Loop and

@@ -64,7 +64,7 @@ public class ShowTrack : IStreamSerializer
 
 	public int WriteStream(byte[] dst, int offset) {
 		offset = Id.laprmibfml(dst, offset);
-		offset = BigEndianCodec.biabooxcde(dst, offset, this.Count); //uint16
+		offset = BigEndianCodec.WriteUInt16(dst, offset, this.Count); //uint16
 		// The 0xffff bound keeps the index inside the default preallocated array; Count itself
 		// cannot exceed 0xffff.
 		for (int i = 0; i < this.Count && i < 0xffff; ++i) {

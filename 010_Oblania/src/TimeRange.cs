@@ -55,8 +55,8 @@ public class TimeRange
 	/// Start precedes End on the wire; no check that Start is not after End.
 	/// </summary>
 	public int Write(byte[] dst, int offset) {
-		offset = BigEndianCodec.biabooxcdg(dst, offset, this.Start); //uint32
-		offset = BigEndianCodec.biabooxcdg(dst, offset, this.End); //uint32
+		offset = BigEndianCodec.WriteUInt32(dst, offset, this.Start); //uint32
+		offset = BigEndianCodec.WriteUInt32(dst, offset, this.End); //uint32
 		offset = Data.WriteColumn(dst, offset);
 
 		return offset;

@@ -44,7 +44,7 @@ public class TrackReference : IStreamSerializer
 	/// </summary>
 	public int WriteStream(byte[] dst, int offset) {
 		offset = Name.laprmibfml(dst, offset);
-		offset = BigEndianCodec.biabooxcde(dst, offset, this.Duration); //uint16
+		offset = BigEndianCodec.WriteUInt16(dst, offset, this.Duration); //uint16
 
 		return offset;
 	}
