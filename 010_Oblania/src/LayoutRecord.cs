@@ -127,9 +127,4 @@ public class LayoutRecord {
         ret += StringLookup.GetString(24020);
         return ret;
     }
-
-    // The same write, length and read as WriteTo, GetSize and ReadFrom.
-    public int sismiapovo(byte[] buffer, int offset) { return WriteTo(buffer, offset); }
-    public int sismiapovs() { return GetSize(); }
-    public int sismiapovr(byte[] buffer, int offset) { return ReadFrom(buffer, offset); }
 }

@@ -145,11 +145,11 @@ public class ModOpRequest
         {
             case MmeCodec.ModOpType.kModOp_ReadModuleFromMemory:
 
-                offset = ReadMemory.sismiapovo(buffer, offset);
+                offset = ReadMemory.WriteTo(buffer, offset);
                 break;
             case MmeCodec.ModOpType.kModOp_ReadModuleFromNVM:
 
-                offset = ReadNvm.sismiapovo(buffer, offset);
+                offset = ReadNvm.WriteTo(buffer, offset);
                 break;
             case MmeCodec.ModOpType.kModOp_StartWriteSession:
 
@@ -195,11 +195,11 @@ public class ModOpRequest
         {
             case MmeCodec.ModOpType.kModOp_ReadModuleFromMemory:
 
-                offset = ReadMemory.sismiapovr(data, offset);
+                offset = ReadMemory.ReadFrom(data, offset);
                 break;
             case MmeCodec.ModOpType.kModOp_ReadModuleFromNVM:
 
-                offset = ReadNvm.sismiapovr(data, offset);
+                offset = ReadNvm.ReadFrom(data, offset);
                 break;
             case MmeCodec.ModOpType.kModOp_StartWriteSession:
 
@@ -228,11 +228,11 @@ public class ModOpRequest
         {
             case MmeCodec.ModOpType.kModOp_ReadModuleFromMemory:
 
-                size += ReadMemory.sismiapovs();
+                size += ReadMemory.GetSize();
                 break;
             case MmeCodec.ModOpType.kModOp_ReadModuleFromNVM:
 
-                size += ReadNvm.sismiapovs();
+                size += ReadNvm.GetSize();
                 break;
             case MmeCodec.ModOpType.kModOp_StartWriteSession:
 
