@@ -901,11 +901,6 @@ public class Message4
         str2 += StringLookup.GetString(24020);
         return str2;
     }
-
-    // The same write, length and read as WriteTo, GetSize and ReadFrom.
-    public int laprmibfml(byte[] buffer, int offset) { return WriteTo(buffer, offset); }
-    public int laprmibfmp() { return GetSize(); }
-    public int laprmibfmo(byte[] buffer, int offset) { return ReadFrom(buffer, offset); }
 }
 
 #endregion

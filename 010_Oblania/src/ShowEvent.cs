@@ -80,7 +80,7 @@ public class ShowEvent : IStreamSerializer
 	/// non-null, as the parameterless constructor leaves it unset.
 	/// </summary>
 	public int WriteStream(byte[] dst, int offset) {
-		offset = Id.laprmibfml(dst, offset);
+		offset = Id.WriteTo(dst, offset);
 		offset = BigEndianCodec.WriteByte(dst, offset, this.Flags); //uint8
 		offset = BigEndianCodec.WriteUInt32(dst, offset, this.Time); //uint32
 		offset = EnumCodec.WriteShowInstructionType(dst, offset, this.InstructionType);
@@ -104,7 +104,7 @@ public class ShowEvent : IStreamSerializer
 	/// values.
 	/// </summary>
 	public int ReadStream(byte[] src, int offset) {
-		offset = Id.laprmibfmo(src, offset);
+		offset = Id.ReadFrom(src, offset);
 		offset = BigEndianCodec.ReadByte(src, offset, out this.flags); //uint8
 		offset = BigEndianCodec.ReadUInt32(src, offset, out this.time); //uint32
 		offset = EnumCodec.ReadShowInstructionType(src, offset, out this.instructionType);
@@ -130,7 +130,7 @@ public class ShowEvent : IStreamSerializer
 	/// </summary>
 	public int StreamLength() {
 		int size = 0;
-		size += Id.laprmibfmp();
+		size += Id.GetSize();
 		size += 1; //uint8
 		size += 4; //uint32
 		size += EnumCodec.ShowInstructionTypeSize(this.InstructionType);

@@ -63,7 +63,7 @@ public class ShowTrack : IStreamSerializer
 	}
 
 	public int WriteStream(byte[] dst, int offset) {
-		offset = Id.laprmibfml(dst, offset);
+		offset = Id.WriteTo(dst, offset);
 		offset = BigEndianCodec.WriteUInt16(dst, offset, this.Count); //uint16
 		// The 0xffff bound keeps the index inside the default preallocated array; Count itself
 		// cannot exceed 0xffff.
@@ -85,7 +85,7 @@ public class ShowTrack : IStreamSerializer
 	}
 
 	public int ReadStream(byte[] src, int offset) {
-		offset = Id.laprmibfmo(src, offset);
+		offset = Id.ReadFrom(src, offset);
 		offset = BigEndianCodec.ReadUInt16(src, offset, out this.count); //uint16
 		for (int i = 0; i < this.Count && i < 0xffff; ++i) {
 			offset = this.Instructions[i].ReadStream(src, offset);
@@ -96,7 +96,7 @@ public class ShowTrack : IStreamSerializer
 
 	public int StreamLength() {
 		int size = 0;
-		size += Id.laprmibfmp();
+		size += Id.GetSize();
 		size += 2; //uint16
 		// Must walk the same instructions as WriteStream so the buffer from ToBytes is exactly
 		// filled.

@@ -43,7 +43,7 @@ public class TrackReference : IStreamSerializer
 	/// Same field order as ReadStream and StreamLength.
 	/// </summary>
 	public int WriteStream(byte[] dst, int offset) {
-		offset = Name.laprmibfml(dst, offset);
+		offset = Name.WriteTo(dst, offset);
 		offset = BigEndianCodec.WriteUInt16(dst, offset, this.Duration); //uint16
 
 		return offset;
@@ -60,7 +60,7 @@ public class TrackReference : IStreamSerializer
 	}
 
 	public int ReadStream(byte[] src, int offset) {
-		offset = Name.laprmibfmo(src, offset);
+		offset = Name.ReadFrom(src, offset);
 		offset = BigEndianCodec.ReadUInt16(src, offset, out this.duration); //uint16
 
 		return offset;
@@ -71,7 +71,7 @@ public class TrackReference : IStreamSerializer
 	/// </summary>
 	public int StreamLength() {
 		int size = 0;
-		size += Name.laprmibfmp();
+		size += Name.GetSize();
 		size += 2; //uint16
 
 		return size;
