@@ -966,11 +966,6 @@ override public string ToString()
     public int WriteTo(byte[] buffer, int offset) { return SerializeTo(buffer, offset); }
     public int GetSize() { return GetSerializedLength(); }
     public int ReadFrom(byte[] buffer, int offset) { return DeserializeFrom(buffer, offset); }
-
-    // The same write, length and read as SerializeTo, GetSerializedLength and DeserializeFrom.
-    public int dempmilkra(byte[] buffer, int offset) { return SerializeTo(buffer, offset); }
-    public int dempmilkre() { return GetSerializedLength(); }
-    public int dempmilkrd(byte[] buffer, int offset) { return DeserializeFrom(buffer, offset); }
 }
 
 public class ShortCell

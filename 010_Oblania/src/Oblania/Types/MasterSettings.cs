@@ -86,7 +86,7 @@ namespace Oblania.Types
         {
             // The field order here must match ReadFrom and GetSize exactly, or every field that
             // follows will shift.
-            offset = Brightness.dempmilkra(buffer, offset);
+            offset = Brightness.SerializeTo(buffer, offset);
             offset = EnumCodec.WriteSetMasterOptions(buffer, offset, ApplyMode);
             offset = PrimitiveCodec.WriteUInt32(buffer, offset, FadeTimeMs);
             offset = PrimitiveCodec.WriteByte(buffer, offset, Priority);
@@ -126,7 +126,7 @@ namespace Oblania.Types
         {
             // Each read starts at the offset returned by the read before it, so a size mismatch in
             // Brightness corrupts all the later fields.
-            offset = Brightness.dempmilkrd(buffer, offset);
+            offset = Brightness.DeserializeFrom(buffer, offset);
             offset = EnumCodec.ReadSetMasterOptions(buffer, offset, out _applyMode);
             offset = PrimitiveCodec.ReadUInt32(buffer, offset, out _fadeTimeMs);
             offset = PrimitiveCodec.ReadByte(buffer, offset, out _priority);
@@ -139,7 +139,7 @@ namespace Oblania.Types
         public int GetSize()
         {
             int size = 0;
-            size += Brightness.dempmilkre();
+            size += Brightness.GetSerializedLength();
             // The size of the options is asked of the codec for the current value rather than
             // assumed to be fixed.
             size += EnumCodec.SetMasterOptionsSize(ApplyMode);
