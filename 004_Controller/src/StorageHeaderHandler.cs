@@ -16,9 +16,9 @@ public class StorageHeaderHandler : ResponseHandler
     /// </summary>
     internal override void HandleResponse(ResponseHeader header, FaceplateStorageHeaderReply response)
     {
-        if (response.Record.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING
+        if (response.Record.Header == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING
             ||
-            response.Record.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
+            response.Record.Header == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
         {
             faceplateChunk = response.Record;
             UpdateStatus(unnshajbiv.SuccessStatus);
@@ -36,37 +36,37 @@ public class StorageHeaderHandler : ResponseHandler
     /// </summary>
     public ProtocolEnums.TKeypadButtonType GetKeyType()
     {
-        if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
-            return faceplateChunk.ndepyhfdwq.bbetwkhsim;
-        else if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
-            return faceplateChunk.ndepyhfdws.wijudrshgk;
+        if (faceplateChunk.Header == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
+            return faceplateChunk.AsButtonV1.ButtonType;
+        else if (faceplateChunk.Header == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
+            return faceplateChunk.AsButton.ButtonType;
         else
             return 0;
     }
     public byte GetKeyCode()
     {
-        if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
-            return faceplateChunk.ndepyhfdwq.bbetwkhsin;
-        else if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
-            return faceplateChunk.ndepyhfdws.wijudrshgl;
+        if (faceplateChunk.Header == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
+            return faceplateChunk.AsButtonV1.ButtonNumber;
+        else if (faceplateChunk.Header == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
+            return faceplateChunk.AsButton.ButtonNumber;
         else
             return 0;
     }
     public ushort GetKeyFlags()
     {
-        if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
-            return faceplateChunk.ndepyhfdwq.bbetwkhsio;
-        else if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
-            return faceplateChunk.ndepyhfdws.wijudrshgm;
+        if (faceplateChunk.Header == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
+            return faceplateChunk.AsButtonV1.ButtonId;
+        else if (faceplateChunk.Header == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
+            return faceplateChunk.AsButton.ButtonId;
         else
             return 0;
     }
     public int GetKeyValue()
     {
-        if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
-            return faceplateChunk.ndepyhfdwq.bbetwkhsip;
-        else if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
-            return faceplateChunk.ndepyhfdws.wijudrshgn;
+        if (faceplateChunk.Header == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
+            return faceplateChunk.AsButtonV1.Brightness;
+        else if (faceplateChunk.Header == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
+            return faceplateChunk.AsButton.Brightness;
         else
             return 0;
     }
@@ -75,10 +75,10 @@ public class StorageHeaderHandler : ResponseHandler
     /// </summary>
     public ProtocolEnums.SetLampStateOptions GetLampState()
     {
-        if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
+        if (faceplateChunk.Header == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
             return ProtocolEnums.SetLampStateOptions.ALL_CHANNELS_ON;
-        else if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
-            return (ProtocolEnums.SetLampStateOptions)(faceplateChunk.ndepyhfdws.wijudrshgo & 0xf); // Filtering out background toggle bit
+        else if (faceplateChunk.Header == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
+            return (ProtocolEnums.SetLampStateOptions)(faceplateChunk.AsButton.OffOptionsInverse & 0xf); // Filtering out background toggle bit
         else
             return ProtocolEnums.SetLampStateOptions.ALL_CHANNELS_ON;
     }
@@ -88,22 +88,22 @@ public class StorageHeaderHandler : ResponseHandler
     /// </summary>
     public ushort[] GetLedValues()
     {
-        if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
-            return faceplateChunk.ndepyhfdwq.bbetwkhsis;
+        if (faceplateChunk.Header == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
+            return faceplateChunk.AsButtonV1.Sync;
         else
             return new ushort[1];
     }
     public ushort[] GetLedPatterns()
     {
-        if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
-            return faceplateChunk.ndepyhfdwq.bbetwkhsiu;
+        if (faceplateChunk.Header == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
+            return faceplateChunk.AsButtonV1.Exclusive;
         else
             return new ushort[1];
     }
     public ushort[] GetLedBrightness()
     {
-        if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
-            return faceplateChunk.ndepyhfdws.wijudrshgp;
+        if (faceplateChunk.Header == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
+            return faceplateChunk.AsButton.MasterGroup;
         else
             return new ushort[4];
     }
@@ -112,9 +112,9 @@ public class StorageHeaderHandler : ResponseHandler
     /// </summary>
     public string GetDescription()
     {
-        if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
+        if (faceplateChunk.Header == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_GLOBAL_LATCHING)
             return faceplateChunk.ToString();
-        else if (faceplateChunk.ndepyhfdwl == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
+        else if (faceplateChunk.Header == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
             return faceplateChunk.ToString();
         else
             return "";

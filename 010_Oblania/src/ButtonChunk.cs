@@ -194,15 +194,9 @@ private ushort[] masterGroup;
     }
     // Aliases of the button's fields: each gets and sets the field it returns.
     public EnumCodec.TKeypadButtonType buttonType { get { return buttonKind; } set { buttonKind = value; } }
-    public EnumCodec.TKeypadButtonType wijudrshgk { get { return buttonKind; } set { buttonKind = value; } }
     public byte state { get { return buttonNumber; } set { buttonNumber = value; } }
-    public byte wijudrshgl { get { return buttonNumber; } set { buttonNumber = value; } }
     public ushort capSenseMap { get { return buttonId; } set { buttonId = value; } }
-    public ushort wijudrshgm { get { return buttonId; } set { buttonId = value; } }
     public int buttonHoldTimeMS { get { return brightness; } set { brightness = value; } }
-    public int wijudrshgn { get { return brightness; } set { brightness = value; } }
     public byte settingsIndexActiveOptions { get { return offOptionsInverse; } set { offOptionsInverse = value; } }
-    public byte wijudrshgo { get { return offOptionsInverse; } set { offOptionsInverse = value; } }
     public ushort[] pwmMultipliersForLighter_For_CCT { get { return masterGroup; } set { masterGroup = value; } }
-    public ushort[] wijudrshgp { get { return masterGroup; } set { masterGroup = value; } }
 }

@@ -300,15 +300,9 @@ private ushort[] exclusive;
     }
     // Aliases of the button's fields: each gets and sets the field it returns.
     public EnumCodec.TKeypadButtonType ButtonPress { get { return buttonType; } set { buttonType = value; } }
-    public EnumCodec.TKeypadButtonType bbetwkhsim { get { return buttonType; } set { buttonType = value; } }
     public byte LightState { get { return buttonNumber; } set { buttonNumber = value; } }
-    public byte bbetwkhsin { get { return buttonNumber; } set { buttonNumber = value; } }
     public ushort iCapSenseMap { get { return buttonId; } set { buttonId = value; } }
-    public ushort bbetwkhsio { get { return buttonId; } set { buttonId = value; } }
     public int buttonHoldTime { get { return brightness; } set { brightness = value; } }
-    public int bbetwkhsip { get { return brightness; } set { brightness = value; } }
     public ushort[] arryLightState { get { return sync; } set { sync = value; } }
-    public ushort[] bbetwkhsis { get { return sync; } set { sync = value; } }
     public ushort[] arryMqLightState { get { return exclusive; } set { exclusive = value; } }
-    public ushort[] bbetwkhsiu { get { return exclusive; } set { exclusive = value; } }
 }

@@ -187,11 +187,8 @@ private ICursorCodec chunk;
     // its header kinds select.
     public EnumCodec.TFaceplateStorageHeaderChunk headerChunk { get { return header; } set { header = value; } }
     public EnumCodec.TFaceplateStorageHeaderChunk faceplateStorageType { get { return header; } set { header = value; } }
-    public EnumCodec.TFaceplateStorageHeaderChunk ndepyhfdwl { get { return header; } set { header = value; } }
     public ButtonV1Chunk ButtonColor { get { return AsButtonV1; } }
-    public ButtonV1Chunk ndepyhfdwq { get { return AsButtonV1; } }
     public ButtonChunk BriefButtonConfig { get { return AsButton; } }
-    public ButtonChunk ndepyhfdws { get { return AsButton; } }
     public FaceplateV1Chunk fileStorage { get { return AsFaceplateV1; } }
     public FaceplateChunk mqttStorage { get { return AsFaceplate; } }
     // Aliases of the header, the written faceplate (version 1
