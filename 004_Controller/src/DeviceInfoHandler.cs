@@ -27,10 +27,10 @@ public class DeviceInfoHandler5 : ResponseHandler
         get
         {
             return string.Format(StringTable.Resolve(111),
-                this.Record.Version.hgxnllquat,
-                this.Record.Version.hgxnllquau,
-                this.Record.Version.hgxnllquav,
-                System.Text.Encoding.ASCII.GetString(this.Record.Version.hgxnllquaw).Trim('\0'));
+                this.Record.Version.Major,
+                this.Record.Version.Minor,
+                this.Record.Version.Patch,
+                System.Text.Encoding.ASCII.GetString(this.Record.Version.Build).Trim('\0'));
         }
     }
 

@@ -181,10 +181,4 @@ public class FirmwareVersion2
         text += "}\n";
         return text;
     }
-
-    // Aliases of the version's Major, Minor, Patch and Build.
-    public ushort hgxnllquat { get { return Major; } set { Major = value; } }
-    public ushort hgxnllquau { get { return Minor; } set { Minor = value; } }
-    public ushort hgxnllquav { get { return Patch; } set { Patch = value; } }
-    public byte[] hgxnllquaw { get { return Build; } set { Build = value; } }
 }
