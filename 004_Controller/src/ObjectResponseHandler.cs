@@ -101,7 +101,7 @@ public class XmlSubtreeResponseHandler : ResponseHandler
 
     internal override void HandleResponse(ResponseHeader header, XmlSubtreeResponse response)
     {
-        ResponseStatus = response.ngbhitekrh;
+        ResponseStatus = response.getXMLSubtreeFromConfigurationResponseStatus;
 
         // Any status other than success ends the request at once. The buffer and the chunk count
         // are left as they are.
@@ -115,8 +115,8 @@ public class XmlSubtreeResponseHandler : ResponseHandler
         // different total does not resize it, so every chunk must fit the size set here.
         if (chunksReceived == 0)
         {
-            Logger.Instance.Write(StringTable.Resolve(26294) + response.ngbhitekrk.tdsdfkkudr);
-            long totalSize = response.ngbhitekrk.tdsdfkkudr;
+            Logger.Instance.Write(StringTable.Resolve(26294) + response.dataWithOffsetAndLength.overallLength);
+            long totalSize = response.dataWithOffsetAndLength.overallLength;
             // A negative total would make the array allocation throw, so it is rejected with a
             // status instead.
             if (totalSize < 0)
@@ -124,12 +124,12 @@ public class XmlSubtreeResponseHandler : ResponseHandler
                 RejectChunk();
                 return;
             }
-            buffer = new byte[response.ngbhitekrk.tdsdfkkudr];
+            buffer = new byte[response.dataWithOffsetAndLength.overallLength];
         }
 
-        long chunkOffset = response.ngbhitekrk.tdsdfkkuds.rvkoagvoob;
-        long chunkLength = response.ngbhitekrk.tdsdfkkuds.rvkoagvooc;
-        var chunkData = response.ngbhitekrk.tdsdfkkuds.rvkoagvood;
+        long chunkOffset = response.dataWithOffsetAndLength.segment.offset;
+        long chunkLength = response.dataWithOffsetAndLength.segment.length;
+        var chunkData = response.dataWithOffsetAndLength.segment.data;
 
         // Rejects a chunk that would write outside the buffer or read past its own data. Example:
         // with a 100-byte buffer, offset 90 and length 20 reach 110 and are rejected. A
@@ -146,9 +146,9 @@ public class XmlSubtreeResponseHandler : ResponseHandler
 
         // Copies the chunk into its offset in the buffer. The check above keeps destIndex inside
         // the buffer and srcIndex inside the chunk data, so the copy cannot go out of range.
-        for (int destIndex = response.ngbhitekrk.tdsdfkkuds.rvkoagvoob; destIndex < response.ngbhitekrk.tdsdfkkuds.rvkoagvoob + response.ngbhitekrk.tdsdfkkuds.rvkoagvooc; destIndex++)
+        for (int destIndex = response.dataWithOffsetAndLength.segment.offset; destIndex < response.dataWithOffsetAndLength.segment.offset + response.dataWithOffsetAndLength.segment.length; destIndex++)
         {
-            buffer[destIndex] = response.ngbhitekrk.tdsdfkkuds.rvkoagvood[srcIndex++];
+            buffer[destIndex] = response.dataWithOffsetAndLength.segment.data[srcIndex++];
         }
 
 
@@ -156,7 +156,7 @@ public class XmlSubtreeResponseHandler : ResponseHandler
         if (chunkOffsets.Add(chunkOffset))
             chunksReceived++;
 
-        if (chunksReceived >= response.ngbhitekri)
+        if (chunksReceived >= response.numberOfMessages)
         {
             // Decodes the whole buffer, so unfilled bytes stay as NUL characters in the text that
             // is parsed.

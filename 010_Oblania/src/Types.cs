@@ -456,9 +456,6 @@ public class WideBlock : IRecordSerializer
     public ushort offset { get { return offsetValue; } set { offsetValue = value; } }
     public ushort length { get { return lengthValue; } set { lengthValue = value; } }
     public byte[] data { get { return payload; } set { payload = value; } }
-    public ushort rvkoagvoob { get { return offsetValue; } set { offsetValue = value; } }
-    public ushort rvkoagvooc { get { return lengthValue; } set { lengthValue = value; } }
-    public byte[] rvkoagvood { get { return payload; } set { payload = value; } }
 };
 
 
@@ -573,8 +570,6 @@ public class TimedBlock : IRecordSerializer
     // whole length (the 32-bit field) and this reply's segment.
     public uint overallLength { get { return timestamp; } set { timestamp = value; } }
     public WideBlock segment { get { return block; } set { block = value; } }
-    public uint tdsdfkkudr { get { return timestamp; } set { timestamp = value; } }
-    public WideBlock tdsdfkkuds { get { return block; } set { block = value; } }
 };
 
 
@@ -1024,10 +1019,6 @@ public class ConfigurationResponse : IRecordSerializer
     public EnumCodec.GetXMLSubtreeFromConfigurationResponseStatus getXMLSubtreeFromConfigurationResponseStatus { get { return responseStatus; } set { responseStatus = value; } }
     public TimedBlock dataWithOffsetAndLength { get { return payload; } set { payload = value; } }
     public ushort numberOfMessages { get { return partIndex; } set { partIndex = value; } }
-    // More aliases of the same: the status, the number of parts, the data.
-    public EnumCodec.GetXMLSubtreeFromConfigurationResponseStatus ngbhitekrh { get { return responseStatus; } set { responseStatus = value; } }
-    public ushort ngbhitekri { get { return partIndex; } set { partIndex = value; } }
-    public TimedBlock ngbhitekrk { get { return payload; } set { payload = value; } }
 };
 
 
