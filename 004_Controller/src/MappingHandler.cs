@@ -26,23 +26,23 @@ public class MappingHandler : GenericMultiPartResponseHandler
     protected override void HandleResponse(MessageHeader header, MappingPart response)
     {
         // A repeated part index does not count again, so it cannot end the wait early.
-        if (!parts.Exists(p => p.ydmijontwl == response.ydmijontwl))
+        if (!parts.Exists(p => p.PartIndex == response.PartIndex))
             receivedCount++;
         parts.Add(response);
-        Diagnostics2.Logger.pfdoviqjrw("QueryDMXInputMappingResponse: received query #" + response.ydmijontwl);
+        Diagnostics2.Logger.pfdoviqjrw("QueryDMXInputMappingResponse: received query #" + response.PartIndex);
         // Completion is judged by the count received against the total announced in the latest
         // part.
-        if (receivedCount >= response.ydmijontwm)
+        if (receivedCount >= response.PartCount)
         {
             // A total above 21 would overrun the 525-entry table, so the reply is failed.
-            if (response.ydmijontwm > MaxParts)
+            if (response.PartCount > MaxParts)
             {
                 MarkError();
                 return;
             }
-            for (byte b = 0; b < response.ydmijontwm; b++)
+            for (byte b = 0; b < response.PartCount; b++)
             {
-                int index = parts.FindIndex((MappingPart candidate) => candidate.ydmijontwl == b);
+                int index = parts.FindIndex((MappingPart candidate) => candidate.PartIndex == b);
                 // A missing part index fails the whole reply.
                 if (index < 0)
                 {
@@ -51,10 +51,10 @@ public class MappingHandler : GenericMultiPartResponseHandler
                 }
                 MappingPart part = parts[index];
                 // Part index 2 covers entries 50 to 74.
-                int num = PartSize * part.ydmijontwl;
+                int num = PartSize * part.PartIndex;
                 for (int i = 0; i < PartSize; i++)
                 {
-                    mappingTable[i + num] = part.ydmijontwn[i];
+                    mappingTable[i + num] = part.Channels[i];
                 }
             }
             MarkResponseReceived(SuccessStatus);

@@ -32,12 +32,10 @@ public class ChannelTable : IRecordSerializer
     }
 
     /// <summary>
-    /// Aliases of this part's index (Mode), the number of parts
-    /// (Level) and its 25 entries (Channels).
+    /// Aliases of this part's index (Mode) and the number of parts (Level).
     /// </summary>
-    public byte ydmijontwl { get { return m_Mode; } set { m_Mode = value; } }
-    public byte ydmijontwm { get { return m_Level; } set { m_Level = value; } }
-    public TwoByteRecord[] ydmijontwn { get { return m_Channels; } set { m_Channels = value; } }
+    public byte PartIndex { get { return m_Mode; } set { m_Mode = value; } }
+    public byte PartCount { get { return m_Level; } set { m_Level = value; } }
 
     /// <summary>
     /// Value 25
