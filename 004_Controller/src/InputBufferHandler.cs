@@ -27,31 +27,31 @@ public class InputBufferHandler : GenericMultiPartResponseHandler
     internal override void HandleResponse(MessageHeader header, InputBufferPart response)
     {
         // A repeated part index does not count again, so it cannot end the wait early.
-        if (!parts.Exists(p => p.lgsuuybatl == response.lgsuuybatl))
+        if (!parts.Exists(p => p.PartIndex == response.PartIndex))
             receivedCount++;
         parts.Add(response);
-        Diagnostics2.Logger.pfdoviqjrw("QueryDMXInputBufferResponse: received query #" + response.lgsuuybatl);
+        Diagnostics2.Logger.pfdoviqjrw("QueryDMXInputBufferResponse: received query #" + response.PartIndex);
         // Parts may arrive out of order, so assembly waits until as many parts have arrived as the
         // reply says exist.
-        if (receivedCount >= response.lgsuuybatm)
+        if (receivedCount >= response.PartCount)
         {
             // More than 11 parts would write past the 550-byte buffer, so the reply is failed
             // instead.
-            if (response.lgsuuybatm > MaxParts)
+            if (response.PartCount > MaxParts)
             {
                 MarkError();
                 return;
             }
-            for (byte b = 0; b < response.lgsuuybatm; b++)
+            for (byte b = 0; b < response.PartCount; b++)
             {
                 int srcOffset;
                 // Each part lands at 50 times its index, so part 3 fills bytes 150 to 199.
                 foreach (InputBufferPart v in parts)
                 {
-                    if (v.lgsuuybatl == b)
+                    if (v.PartIndex == b)
                     {
-                        srcOffset = PartSize * v.lgsuuybatl;
-                        System.Buffer.BlockCopy(v.lgsuuybatn, 0, buffer, srcOffset, PartSize);
+                        srcOffset = PartSize * v.PartIndex;
+                        System.Buffer.BlockCopy(v.Payload, 0, buffer, srcOffset, PartSize);
                         break;
                     }
                 }

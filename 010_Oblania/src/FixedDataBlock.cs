@@ -32,12 +32,10 @@ public class FixedDataBlock : IRecordSerializer
     }
 
     /// <summary>
-    /// Aliases of this part's index (Kind), the number of parts
-    /// (Version) and its 50 bytes (Payload).
+    /// Aliases of this part's index (Kind) and the number of parts (Version).
     /// </summary>
-    public byte lgsuuybatl { get { return m_Kind; } set { m_Kind = value; } }
-    public byte lgsuuybatm { get { return m_Version; } set { m_Version = value; } }
-    public byte[] lgsuuybatn { get { return m_Payload; } set { m_Payload = value; } }
+    public byte PartIndex { get { return m_Kind; } set { m_Kind = value; } }
+    public byte PartCount { get { return m_Version; } set { m_Version = value; } }
 
     /// <summary>
     /// Value 50
