@@ -446,10 +446,10 @@ internal static partial class DeviceMessageBuilder
                 toReturn.Add(ActionFactory.StoreSceneLampStep(dstAddr, (ushort)ss.Scene.LogicalIdentifier,
                     new LampStateCommand
                     {
-                        jypmvjmrss = DeviceExtensions.CreateChromaticity(ss.ChromaticityX, ss.ChromaticityY),
-                        jypmvjmrst = DeviceExtensions.ToIntensity(intensity),
-                        jypmvjmrsu = DeviceExtensions.ToWhiteSpectrum(ss.WhiteSpectrum),
-                        jypmvjmrsv = DeviceExtensions.CreatePowerState(ss.IsOn)
+                        Chromaticity = DeviceExtensions.CreateChromaticity(ss.ChromaticityX, ss.ChromaticityY),
+                        Brightness = DeviceExtensions.ToIntensity(intensity),
+                        WhiteLevel = DeviceExtensions.ToWhiteSpectrum(ss.WhiteSpectrum),
+                        Power = DeviceExtensions.CreatePowerState(ss.IsOn)
                     }, opt, (LampStateCommand)null, (Brightness)null, DeviceExtensions.ToMilliseconds(ss.FadeRate)));
             }
         }
@@ -649,18 +649,18 @@ internal static partial class DeviceMessageBuilder
                 messages.Add(ActionFactory.StoreSceneLampStep(dstAddr, (ushort)ss.Scene.LogicalIdentifier,
                     new LampStateCommand
                     {
-                        jypmvjmrss = DeviceExtensions.CreateChromaticity(ss.ChromaticityX, ss.ChromaticityY),
-                        jypmvjmrst = DeviceExtensions.ToIntensity(intensity),
-                        jypmvjmrsu = DeviceExtensions.ToWhiteSpectrum(ss.WhiteSpectrum),
-                        jypmvjmrsv = DeviceExtensions.CreatePowerState(ss.IsOn)
+                        Chromaticity = DeviceExtensions.CreateChromaticity(ss.ChromaticityX, ss.ChromaticityY),
+                        Brightness = DeviceExtensions.ToIntensity(intensity),
+                        WhiteLevel = DeviceExtensions.ToWhiteSpectrum(ss.WhiteSpectrum),
+                        Power = DeviceExtensions.CreatePowerState(ss.IsOn)
                     },
                     opt,
                     new LampStateCommand
                     {
-                        jypmvjmrss = DeviceExtensions.CreateChromaticity(newState.ChromaticityX, newState.ChromaticityY),
-                        jypmvjmrst = DeviceExtensions.ToIntensity(intensity2),
-                        jypmvjmrsu = DeviceExtensions.ToWhiteSpectrum(newState.WhiteSpectrum),
-                        jypmvjmrsv = DeviceExtensions.CreatePowerState(newState.IsOn)
+                        Chromaticity = DeviceExtensions.CreateChromaticity(newState.ChromaticityX, newState.ChromaticityY),
+                        Brightness = DeviceExtensions.ToIntensity(intensity2),
+                        WhiteLevel = DeviceExtensions.ToWhiteSpectrum(newState.WhiteSpectrum),
+                        Power = DeviceExtensions.CreatePowerState(newState.IsOn)
                     },
                     (Brightness)null, DeviceExtensions.ToMilliseconds(ss.FadeRate)));
             }

@@ -5,13 +5,13 @@
 /// </summary>
 public partial class LampStateCommand
 {
-    public Coordinates jypmvjmrss { get { return State.Chromaticity; } set { State.Chromaticity = value; } }
+    public Coordinates Chromaticity { get { return State.Chromaticity; } set { State.Chromaticity = value; } }
 
-    public Brightness jypmvjmrst { get { return new Brightness(State.Brightness.Value); } set { State.Brightness = new ShortData(value.Level); } }
+    public Brightness Brightness { get { return new Brightness(State.Brightness.Value); } set { State.Brightness = new ShortData(value.Level); } }
 
-    public ShortValue jypmvjmrsu { get { return State.WhiteLevel; } set { State.WhiteLevel = value; } }
+    public ShortValue WhiteLevel { get { return State.WhiteLevel; } set { State.WhiteLevel = value; } }
 
-    public PowerStateRecord jypmvjmrsv { get { return State.Power; } set { State.Power = value; } }
+    public PowerStateRecord Power { get { return State.Power; } set { State.Power = value; } }
 
     public static implicit operator LightSettings(LampStateCommand command)
     {
