@@ -43,10 +43,10 @@ public class EntryListHandler : GenericMultiPartResponseHandler
         {
             received[response.Index] = true;
             Entries[response.Index] = response.Entry;
-            Flags[response.Index] = Entries[response.Index].ygllqrmdkk.Selector;
-            Families[response.Index] = Entries[response.Index].ygllqrmdkk.Family;
+            Flags[response.Index] = Entries[response.Index].FamilySetting.Selector;
+            Families[response.Index] = Entries[response.Index].FamilySetting.Family;
             // The flag byte is moved into Flags and cleared in the stored entry.
-            Entries[response.Index].ygllqrmdkk.Selector = 0;
+            Entries[response.Index].FamilySetting.Selector = 0;
             receivedCount++;
         }
         // A total of zero completes on the first reply, which leaves the arrays empty.

@@ -4,19 +4,19 @@ public class DeviceInfo : SerializableBase
     private EnumCodec.DeviceType deviceType;
 
     // The device's family and its selector byte, after the type (a device list entry, EntryListHandler).
-    private DeviceFamilySetting ygllqrmdkk_ = new DeviceFamilySetting();
+    private DeviceFamilySetting familySetting = new DeviceFamilySetting();
 
-    public DeviceFamilySetting ygllqrmdkk
+    public DeviceFamilySetting FamilySetting
     {
-        get { return ygllqrmdkk_; }
-        set { ygllqrmdkk_ = value; }
+        get { return familySetting; }
+        set { familySetting = value; }
     }
 
     // The same family setting (an alias of the property above).
     public DeviceFamilySetting Header
     {
-        get { return ygllqrmdkk_; }
-        set { ygllqrmdkk_ = value; }
+        get { return familySetting; }
+        set { familySetting = value; }
     }
 
     public EnumCodec.DeviceType DeviceType
@@ -53,7 +53,7 @@ public class DeviceInfo : SerializableBase
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
         _cgen_offset = EnumCodec.WriteDeviceType(_cgen_dest, _cgen_offset, this.DeviceType);
-        _cgen_offset = this.ygllqrmdkk.Serialize(_cgen_dest, _cgen_offset);
+        _cgen_offset = this.FamilySetting.Serialize(_cgen_dest, _cgen_offset);
         return _cgen_offset;
     }
 
@@ -75,7 +75,7 @@ public class DeviceInfo : SerializableBase
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
         _cgen_offset = EnumCodec.ReadDeviceType(_cgen_src, _cgen_offset, out this.deviceType);
-        _cgen_offset = this.ygllqrmdkk.Deserialize(_cgen_src, _cgen_offset);
+        _cgen_offset = this.FamilySetting.Deserialize(_cgen_src, _cgen_offset);
         return _cgen_offset;
     }
 
@@ -87,7 +87,7 @@ public class DeviceInfo : SerializableBase
     {
         int length = 0;
         length = length + EnumCodec.GetDeviceTypeSize(this.DeviceType);
-        length = length + this.ygllqrmdkk.SerialLength();
+        length = length + this.FamilySetting.SerialLength();
         return length;
     }
 
