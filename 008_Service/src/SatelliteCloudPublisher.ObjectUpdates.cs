@@ -70,7 +70,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 	async Task SetLampDimTime(SatelliteCloud satelliteCloud, Keypad keypad)
 	{
 		var response = await publishContext[satelliteCloud].fvsyrjoxgm(new ChannelAddress(DeviceExtensions.ToDeviceParams(satelliteCloud)),
-			new ActionDevice(StatusCodes.InterfaceType.kphrvegvjp, 0xffff, keypad.LogicalAddress),
+			new ActionDevice(StatusCodes.InterfaceType.KEYPAD, 0xffff, keypad.LogicalAddress),
 			StatusCodes.TLogicAction.Report,
 			new List<LogicEntry>());
 		// The reply is checked against the same cloud the request was sent to.

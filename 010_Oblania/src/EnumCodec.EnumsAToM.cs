@@ -480,11 +480,10 @@ public partial class EnumCodec {
         USB = kInterfaceType_Usb,
         WIFI = kInterfaceType_Wifi,
         ZIGBEE = kInterfaceType_ZigBee,
-        // 008's SatelliteCloudPublisher: a keypad's state reported to the cloud, a keypad's button (its number as
-        // the port) and the keypad itself.
+        // 008's SatelliteCloudPublisher: a keypad's state reported to the cloud and a keypad's button (its number as
+        // the port).
         OBLANIA = kInterfaceType_Cloud,
         BTN = kInterfaceType_Button,
-        kphrvegvjp = kInterfaceType_Keypad,
         Zigbee = kInterfaceType_ZigBee,
         // Aliases of members above in the device facade (DeviceController, ControllerSession).
         Local = kInterfaceType_None,
