@@ -97,7 +97,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 
 		public bool MatchesLogicalAddress(ControllerInfo controller)
 		{
-			return controller.oxpuneyvpj == Keypad.LogicalAddress;
+			return controller.LogicalAddress == Keypad.LogicalAddress;
 		}
 	}
 

@@ -24,10 +24,6 @@ public class ControllerInfo : IGroupCodec {
 		get { return Descriptor.LogicalId; }
 	}
 
-	public ushort oxpuneyvpj {
-		get { return LogicalAddress; }
-	}
-
 	// Pack this transmit struct into the buffer.
 	public byte[] ToBytes() {
 		// SerialLength sizes the buffer, so it has to report exactly what Serialize will write.
