@@ -129,7 +129,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
             // out-of-range value (channel above 255, PAN id above 65535) throws before anything is
             // created.
             pan = await networkEntry.Value.CreatePanAsync("DS PAN", byte.Parse(network.Channel),
-               ushort.Parse(network.PanId), AddressConverter.ToExtendedPanId(network.ExtendedPanId).nwmrcymlxd, networkEntry.Key.Id, CancellationToken.None);
+               ushort.Parse(network.PanId), AddressConverter.ToExtendedPanId(network.ExtendedPanId).Bytes, networkEntry.Key.Id, CancellationToken.None);
 
             satelliteCloud.PanId = pan.Id;
         }

@@ -1019,7 +1019,7 @@ public const uint Length = 16u;
 /// <summary>
 /// A fixed 8-byte key with the same layout rules as Key16.
 /// </summary>
-public partial class Key8
+public class Key8
 {
 public const uint Length = 8u;
 	private byte[] bytes;
