@@ -46,7 +46,7 @@ public class VersionHandler : GenericHandlerWithResponse
     {
         Firmware = response;
         // Version is copied from the firmware reply so callers need not open Firmware.
-        Version = response.xqupylajqg;
+        Version = response.Version;
         MarkResponseReceived(SuccessStatus);
     }
 }

@@ -66,7 +66,7 @@ set { numPages = value; }
 /// The firmware version as one number, as the version handler reads it: major, minor and build,
 /// most significant first (1.4.2 is 0x010402).
 /// </summary>
-public uint xqupylajqg {
+public uint Version {
 get { return (uint)((fwVersionMajor << 16) | (fwVersionMinor << 8) | fwVersionBuild); }
 }
 
