@@ -14,9 +14,7 @@ public partial class EnumCodec {
 	/// </summary>
 	public static string NameOfShowFadeTimeCmd(EnumCodec.TShowFadeTimeCmd value) {
 		
-			EnumCodec.TShowFadeTimeCmd selected = value;
-			
-			switch (selected) {	
+			switch (value) {	
 			case EnumCodec.TShowFadeTimeCmd.kShowFadeTime_Get: return "kShowFadeTime_Get";
 			case EnumCodec.TShowFadeTimeCmd.kShowFadeTime_Set: return "kShowFadeTime_Set"; 
 			// "unknown" is distinct from member names that contain Unknown, such as
@@ -56,9 +54,7 @@ public partial class EnumCodec {
 
 	public static string NameOfShowAction(EnumCodec.EShowAction value) {
 		
-			EnumCodec.EShowAction selected = value;
-			
-			switch (selected) {	
+			switch (value) {	
 			case EnumCodec.EShowAction.kShowAction_set: return "kShowAction_set";
 			case EnumCodec.EShowAction.kShowAction_append: return "kShowAction_append"; 
 			default: return "unknown"; }
@@ -89,9 +85,7 @@ public partial class EnumCodec {
 
 	public static string NameOfOptionSelect(EnumCodec.EOptionSelect value) {
 		
-			EnumCodec.EOptionSelect selected = value;
-			
-			switch (selected) {	
+			switch (value) {	
 			case EnumCodec.EOptionSelect.kOptionSelect_useContentMbValue: return "kOptionSelect_useContentMbValue";
 			case EnumCodec.EOptionSelect.kOptionSelect_ignoreMb: return "kOptionSelect_ignoreMb";
 			case EnumCodec.EOptionSelect.kOptionSelect_useFade: return "kOptionSelect_useFade"; 
@@ -121,9 +115,7 @@ public partial class EnumCodec {
 
 	public static string NameOfProvisioningError(EnumCodec.ProvisioningError value) {
 		
-			EnumCodec.ProvisioningError selected = value;
-			
-			switch (selected) {	
+			switch (value) {	
 			case EnumCodec.ProvisioningError.kProvisioningError_None: return "kProvisioningError_None";
 			case EnumCodec.ProvisioningError.kProvisioningError_Consecutive: return "kProvisioningError_Consecutive";
 			case EnumCodec.ProvisioningError.kProvisioningError_NonConsecutive: return "kProvisioningError_NonConsecutive"; 
@@ -203,9 +195,7 @@ public partial class EnumCodec {
 
 	public static string NameOfOtpPatchSite(EnumCodec.OtpPatchSite value) {
 		
-			EnumCodec.OtpPatchSite selected = value;
-			
-			switch (selected) {	
+			switch (value) {	
 			// The cases follow the enum's member order, which puts Secondary_0 ahead of Primary.
 			// The name lookup does not depend on that order.
 			case EnumCodec.OtpPatchSite.kOTPPatchSite_Secondary_0: return "kOTPPatchSite_Secondary_0";
@@ -266,9 +256,7 @@ public partial class EnumCodec {
 
 	public static string NameOfTelnetLampStatus(EnumCodec.ETelnetLampStatus value) {
 		
-			EnumCodec.ETelnetLampStatus selected = value;
-			
-			switch (selected) {	
+			switch (value) {	
 			case EnumCodec.ETelnetLampStatus.kTelnetLampStatus_Off: return "kTelnetLampStatus_Off";
 			case EnumCodec.ETelnetLampStatus.kTelnetLampStatus_On: return "kTelnetLampStatus_On";
 			case EnumCodec.ETelnetLampStatus.kTelnetLampStatus_Unknown: return "kTelnetLampStatus_Unknown"; 
@@ -322,9 +310,7 @@ public partial class EnumCodec {
 
 	public static string NameOfRadioLockCommand(EnumCodec.RadioLockCommand value) {
 		
-			EnumCodec.RadioLockCommand selected = value;
-			
-			switch (selected) {	
+			switch (value) {	
 			case EnumCodec.RadioLockCommand.kRadioLockCommand_AcquireLockStage0: return "kRadioLockCommand_AcquireLockStage0";
 			case EnumCodec.RadioLockCommand.kRadioLockCommand_AcquireLockStage1: return "kRadioLockCommand_AcquireLockStage1";
 			case EnumCodec.RadioLockCommand.kRadioLockCommand_TestLock: return "kRadioLockCommand_TestLock"; 
@@ -354,9 +340,7 @@ public partial class EnumCodec {
 
 	public static string NameOfAuxBoardCommandOpcode(EnumCodec.TAuxBoardCommandOpcode value) {
 		
-			EnumCodec.TAuxBoardCommandOpcode selected = value;
-			
-			switch (selected) {	
+			switch (value) {	
 			case EnumCodec.TAuxBoardCommandOpcode.kAuxBoardCommandOpcode_clearFWUpdateToken: return "kAuxBoardCommandOpcode_clearFWUpdateToken";
 			case EnumCodec.TAuxBoardCommandOpcode.kAuxBoardCommandOpcode_clearFWUpdateTokenResponse: return "kAuxBoardCommandOpcode_clearFWUpdateTokenResponse";
 			case EnumCodec.TAuxBoardCommandOpcode.kAuxBoardCommandOpcode_setN2TestModeToken: return "kAuxBoardCommandOpcode_setN2TestModeToken";
@@ -391,9 +375,7 @@ public partial class EnumCodec {
 
 	public static string NameOfAuxBoardCommandType(EnumCodec.TAuxBoardCommandType value) {
 		
-			EnumCodec.TAuxBoardCommandType selected = value;
-			
-			switch (selected) {	
+			switch (value) {	
 			case EnumCodec.TAuxBoardCommandType.kAuxBoardCommandType_i2cMessage: return "kAuxBoardCommandType_i2cMessage";
 			case EnumCodec.TAuxBoardCommandType.kAuxBoardCommandType_n2Message: return "kAuxBoardCommandType_n2Message"; 
 			default: return "unknown"; }
@@ -418,9 +400,7 @@ public partial class EnumCodec {
 
 	public static string NameOfAuxBoardCommandStatus(EnumCodec.TAuxBoardCommandStatus value) {
 		
-			EnumCodec.TAuxBoardCommandStatus selected = value;
-			
-			switch (selected) {	
+			switch (value) {	
 			case EnumCodec.TAuxBoardCommandStatus.kAuxBoardCommandStatus_ok: return "kAuxBoardCommandStatus_ok";
 			case EnumCodec.TAuxBoardCommandStatus.kAuxBoardCommandStatus_i2cError: return "kAuxBoardCommandStatus_i2cError"; 
 			default: return "unknown"; }
@@ -449,9 +429,7 @@ public partial class EnumCodec {
 
 	public static string NameOfFaderCommandOptions(EnumCodec.EFaderCommandOptions value) {
 		
-			EnumCodec.EFaderCommandOptions selected = value;
-			
-			switch (selected) {	
+			switch (value) {	
 			// The switch compares whole values, so the result is a name only when the value equals
 			// one member exactly.
 			case EnumCodec.EFaderCommandOptions.kFaderCmdOption_absolute: return "kFaderCmdOption_absolute";
@@ -483,9 +461,7 @@ public partial class EnumCodec {
 
 	public static string NameOfVerifiedInterpanOpcode(EnumCodec.VerifiedInterpanOpcode value) {
 		
-			EnumCodec.VerifiedInterpanOpcode selected = value;
-			
-			switch (selected) {	
+			switch (value) {	
 			case EnumCodec.VerifiedInterpanOpcode.ktVerifiedInterpanOpcode_command: return "ktVerifiedInterpanOpcode_command";
 			case EnumCodec.VerifiedInterpanOpcode.ktVerifiedInterpanOpcode_statusResponse: return "ktVerifiedInterpanOpcode_statusResponse"; 
 			default: return "unknown"; }
@@ -497,9 +473,7 @@ public partial class EnumCodec {
 
 	public static string NameOfVerifiedInterpanStatus(EnumCodec.TVerifiedInterpanStatus value) {
 		
-			EnumCodec.TVerifiedInterpanStatus selected = value;
-			
-			switch (selected) {	
+			switch (value) {	
 			case EnumCodec.TVerifiedInterpanStatus.kVerifiedInterpanStatus_success: return "kVerifiedInterpanStatus_success";
 			case EnumCodec.TVerifiedInterpanStatus.kVerifiedInterpanStatus_oneOrMoreQueuesFull: return "kVerifiedInterpanStatus_oneOrMoreQueuesFull"; 
 			default: return "unknown"; }
@@ -511,9 +485,7 @@ public partial class EnumCodec {
 
 	public static string NameOfVerifiedInterpanOptions(EnumCodec.TVerifiedInterpanOptions value) {
 		
-			EnumCodec.TVerifiedInterpanOptions selected = value;
-			
-			switch (selected) {	
+			switch (value) {	
 			case EnumCodec.TVerifiedInterpanOptions.kVerifiedInterpanOptions_none: return "kVerifiedInterpanOptions_none";
 			case EnumCodec.TVerifiedInterpanOptions.kVerifiedInterpanOptions_waitForGrouptrackerCommit: return "kVerifiedInterpanOptions_waitForGrouptrackerCommit"; 
 			default: return "unknown"; }
@@ -525,9 +497,7 @@ public partial class EnumCodec {
 
 	public static string NameOfShowFilterMode(EnumCodec.TShowFilterMode value) {
 		
-			EnumCodec.TShowFilterMode selected = value;
-			
-			switch (selected) {	
+			switch (value) {	
 			case EnumCodec.TShowFilterMode.kShowFilterMode_off: return "kShowFilterMode_off";
 			case EnumCodec.TShowFilterMode.kShowFilterMode_colorOnly: return "kShowFilterMode_colorOnly";
 			case EnumCodec.TShowFilterMode.kShowFilterMode_any: return "kShowFilterMode_any"; 
@@ -540,9 +510,7 @@ public partial class EnumCodec {
 
 	public static string NameOfDeviceFamilyType(EnumCodec.DeviceFamilyType value) {
 		
-			EnumCodec.DeviceFamilyType selected = value;
-			
-			switch (selected) {	
+			switch (value) {	
 			case EnumCodec.DeviceFamilyType.kDeviceFamilyType_OblaniaStandAlone: return "kDeviceFamilyType_OblaniaStandAlone";
 			case EnumCodec.DeviceFamilyType.kDeviceFamilyType_ResiHwqs: return "kDeviceFamilyType_ResiHwqs";
 			case EnumCodec.DeviceFamilyType.kDeviceFamilyType_CommQuantum: return "kDeviceFamilyType_CommQuantum";
@@ -558,9 +526,7 @@ public partial class EnumCodec {
 
 	public static string NameOfSPIDebugCommand(EnumCodec.SPIDebugCommand value) {
 		
-			EnumCodec.SPIDebugCommand selected = value;
-			
-			switch (selected) {	
+			switch (value) {	
 			case EnumCodec.SPIDebugCommand.kSPIDebugCommand_queryErrors: return "kSPIDebugCommand_queryErrors";
 			case EnumCodec.SPIDebugCommand.kSPIDebugCommand_queryErrorsResponse: return "kSPIDebugCommand_queryErrorsResponse";
 			case EnumCodec.SPIDebugCommand.kSPIDebugCommand_resetErrors: return "kSPIDebugCommand_resetErrors";
@@ -574,9 +540,7 @@ public partial class EnumCodec {
 
 	public static string NameOfEnableOrDisableConfigFile(EnumCodec.TEnableOrDisableConfigFile value) {
 		
-			EnumCodec.TEnableOrDisableConfigFile selected = value;
-			
-			switch (selected) {	
+			switch (value) {	
 			case EnumCodec.TEnableOrDisableConfigFile.kEnableOrDisableConfigFile_disable: return "kEnableOrDisableConfigFile_disable";
 			case EnumCodec.TEnableOrDisableConfigFile.kEnableOrDisableConfigFile_enable: return "kEnableOrDisableConfigFile_enable"; 
 			default: return "unknown"; }

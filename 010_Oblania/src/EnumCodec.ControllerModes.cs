@@ -15,8 +15,7 @@ public partial class EnumCodec {
 	/// including combined flag values, gets that one shared label.
 	/// </summary>
 	public static string DescribePcalStatus(EnumCodec.TPCALStatus value) {
-		EnumCodec.TPCALStatus current = value;
-		switch (current) {
+		switch (value) {
 		case EnumCodec.TPCALStatus.kPCALStatus_None:
 			return StringLookup.GetString(26564);
 		case EnumCodec.TPCALStatus.kPCALStatus_Running:
@@ -75,8 +74,7 @@ public partial class EnumCodec {
 	/// declares it.
 	/// </summary>
 	public static string DescribeTriacPhaseMode(EnumCodec.TTriacPhaseMode value) {
-		EnumCodec.TTriacPhaseMode current = value;
-		switch (current) {
+		switch (value) {
 		case EnumCodec.TTriacPhaseMode.kTriacConfig_phaseModeAutomatic:
 			return StringLookup.GetString(24659);
 		case EnumCodec.TTriacPhaseMode.kTraicConfig_phaseModeForward:
@@ -120,8 +118,7 @@ public partial class EnumCodec {
 	/// that is not itself a declared member falls to the default label.
 	/// </summary>
 	public static string DescribeControllerOption(EnumCodec.ControllerOption value) {
-		EnumCodec.ControllerOption current = value;
-		switch (current) {
+		switch (value) {
 		case EnumCodec.ControllerOption.Feature1:
 			return StringLookup.GetString(24823);
 		case EnumCodec.ControllerOption.Feature2:
@@ -164,8 +161,7 @@ public partial class EnumCodec {
 	}
 
 	public static string DescribeDistributedControllerConfigHeader(EnumCodec.TDistributedControllerConfigHeader value) {
-		EnumCodec.TDistributedControllerConfigHeader current = value;
-		switch (current) {
+		switch (value) {
 		case EnumCodec.TDistributedControllerConfigHeader.kDistributedControllerHeader_HardwareConfig_ver1:
 			return StringLookup.GetString(25073);
 		case EnumCodec.TDistributedControllerConfigHeader.kDistributedControllerHeader_TriacConfig_ver1:
@@ -176,8 +172,7 @@ public partial class EnumCodec {
 	}
 
 	public static string DescribeFaceplateStorageHeaderChunk(EnumCodec.TFaceplateStorageHeaderChunk value) {
-		EnumCodec.TFaceplateStorageHeaderChunk current = value;
-		switch (current) {
+		switch (value) {
 		case EnumCodec.TFaceplateStorageHeaderChunk.kFaceplateStorageHeader_schema:
 			return StringLookup.GetString(24976);
 		case EnumCodec.TFaceplateStorageHeaderChunk.kFaceplateStorageHeader_endOfFile:
@@ -202,8 +197,7 @@ public partial class EnumCodec {
 	}
 
 	public static string DescribeX2FaceplateButtonConfiguration(EnumCodec.TX2FaceplateButtonConfiguration value) {
-		EnumCodec.TX2FaceplateButtonConfiguration current = value;
-		switch (current) {
+		switch (value) {
 		// The case names keep the enum's own spelling, kX2FaceplaceButtonConfiguration.
 		case EnumCodec.TX2FaceplateButtonConfiguration.kX2FaceplaceButtonConfiguration_unknown:
 			return StringLookup.GetString(25428);
@@ -231,8 +225,7 @@ public partial class EnumCodec {
 	/// described by the fallback label.
 	/// </summary>
 	public static string DescribeFaceplateOptions(EnumCodec.TFaceplateOptions value) {
-		EnumCodec.TFaceplateOptions current = value;
-		switch (current) {
+		switch (value) {
 		case EnumCodec.TFaceplateOptions.kFaceplateCfg_useTriggerBrightness:
 			return StringLookup.GetString(7241);
 		case EnumCodec.TFaceplateOptions.kFaceplateCfg_allowPowerDown:
@@ -285,8 +278,7 @@ public partial class EnumCodec {
 	}
 
 	public static string DescribeDimmingMode(EnumCodec.DimmingMode value) {
-		EnumCodec.DimmingMode current = value;
-		switch (current) {
+		switch (value) {
 		case EnumCodec.DimmingMode.CodeA:
 			return StringLookup.GetString(7665);
 		case EnumCodec.DimmingMode.CodeB:
@@ -303,8 +295,7 @@ public partial class EnumCodec {
 	}
 
 	public static string DescribeSetMasterOptions(EnumCodec.SetMasterOptions value) {
-		EnumCodec.SetMasterOptions current = value;
-		switch (current) {
+		switch (value) {
 		case EnumCodec.SetMasterOptions.kSetMasterOptions_Ignore:
 			return StringLookup.GetString(7579);
 		case EnumCodec.SetMasterOptions.kSetMasterOptions_Apply:
@@ -319,8 +310,7 @@ public partial class EnumCodec {
 	}
 
 	public static string DescribeKeypadCommand(EnumCodec.TKeypadCommand value) {
-		EnumCodec.TKeypadCommand current = value;
-		switch (current) {
+		switch (value) {
 		case EnumCodec.TKeypadCommand.kKeypadCommand_gotoDisconnectedState:
 			return StringLookup.GetString(7698);
 		case EnumCodec.TKeypadCommand.kKeypadCommand_identify:
@@ -396,8 +386,7 @@ public partial class EnumCodec {
 	}
 
 	public static string DescribeDeviceStatus(EnumCodec.DeviceStatus value) {
-		EnumCodec.DeviceStatus current = value;
-		switch (current) {
+		switch (value) {
 		case EnumCodec.DeviceStatus.LowerBound:
 			return StringLookup.GetString(6227);
 		case EnumCodec.DeviceStatus.ExtendedBound:
@@ -414,8 +403,7 @@ public partial class EnumCodec {
 	/// fallback label rather than throwing.
 	/// </summary>
 	public static string DescribeShowInstructionType(EnumCodec.ShowInstructionType value) {
-		EnumCodec.ShowInstructionType current = value;
-		switch (current) {
+		switch (value) {
 		case EnumCodec.ShowInstructionType.kShowInstructionType_Scene:
 			return StringLookup.GetString(6160);
 		case EnumCodec.ShowInstructionType.kShowInstructionType_SceneStep:
@@ -480,8 +468,7 @@ public partial class EnumCodec {
 	}
 
 	public static string DescribeFaderMode(EnumCodec.FaderMode value) {
-		EnumCodec.FaderMode current = value;
-		switch (current) {
+		switch (value) {
 		case EnumCodec.FaderMode.Primary:
 			return StringLookup.GetString(6834);
 		case EnumCodec.FaderMode.Extended:
@@ -518,8 +505,7 @@ public partial class EnumCodec {
 	/// label.
 	/// </summary>
 	public static string DescribeTriggerMode(EnumCodec.TriggerMode value) {
-		EnumCodec.TriggerMode current = value;
-		switch (current) {
+		switch (value) {
 		case EnumCodec.TriggerMode.LowRangeStart:
 			return StringLookup.GetString(6798);
 		case EnumCodec.TriggerMode.LowRangeEnd:

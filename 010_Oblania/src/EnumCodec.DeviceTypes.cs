@@ -105,8 +105,7 @@ public partial class EnumCodec
      */
     public static string GetWebSocketObserverV2RegTypeName(EnumCodec.WebSocketObserverV2RegType value)
     {
-        EnumCodec.WebSocketObserverV2RegType enum_to_string_val = value;
-        switch (enum_to_string_val)
+        switch (value)
         {
             case EnumCodec.WebSocketObserverV2RegType.kWebSocketObserverV2RegType_ButtonChange:
                 return StringLookup.GetString(46061);
@@ -166,8 +165,7 @@ public partial class EnumCodec
      */
     public static string GetOblaniaStatusCodeName(EnumCodec.OblaniaStatusCode value)
     {
-        EnumCodec.OblaniaStatusCode enum_to_string_val = value;
-        switch (enum_to_string_val)
+        switch (value)
         {
             case EnumCodec.OblaniaStatusCode.kStatus_Success:
                 return StringLookup.GetString(44086);
@@ -289,8 +287,7 @@ public partial class EnumCodec
      */
     public static string GetShortStatusCodeName(EnumCodec.ShortStatusCode value)
     {
-        EnumCodec.ShortStatusCode enum_to_string_val = value;
-        switch (enum_to_string_val)
+        switch (value)
         {
             // Only one member has its own string. Every other numeric value maps to the fallback.
             case EnumCodec.ShortStatusCode.OnlyOption:
@@ -336,8 +333,7 @@ public partial class EnumCodec
      */
     public static string GetOblaniaPeripheralStateName(EnumCodec.OblaniaPeripheralState value)
     {
-        EnumCodec.OblaniaPeripheralState enum_to_string_val = value;
-        switch (enum_to_string_val)
+        switch (value)
         {
             case EnumCodec.OblaniaPeripheralState.kPeripheralState_Unknown:
                 return StringLookup.GetString(43233);
@@ -403,8 +399,7 @@ public partial class EnumCodec
      */
     public static string GetDeviceTypeName(EnumCodec.DeviceType value)
     {
-        EnumCodec.DeviceType enum_to_string_val = value;
-        switch (enum_to_string_val)
+        switch (value)
         {
             case EnumCodec.DeviceType.kDeviceType_Bulb:
                 return StringLookup.GetString(43433);
@@ -463,8 +458,7 @@ public partial class EnumCodec
      */
     public static string GetSmallModeSettingName(EnumCodec.SmallModeSetting value)
     {
-        EnumCodec.SmallModeSetting enum_to_string_val = value;
-        switch (enum_to_string_val)
+        switch (value)
         {
             case EnumCodec.SmallModeSetting.StageOne:
                 return StringLookup.GetString(43717);
@@ -510,8 +504,7 @@ public partial class EnumCodec
      */
     public static string GetToggleStateName(EnumCodec.ToggleState value)
     {
-        EnumCodec.ToggleState enum_to_string_val = value;
-        switch (enum_to_string_val)
+        switch (value)
         {
             case EnumCodec.ToggleState.Off:
                 return StringLookup.GetString(43675);
@@ -554,8 +547,7 @@ public partial class EnumCodec
      */
     public static string GetZigbeeRoutingMethodName(EnumCodec.ZigbeeRoutingMethod value)
     {
-        EnumCodec.ZigbeeRoutingMethod enum_to_string_val = value;
-        switch (enum_to_string_val)
+        switch (value)
         {
             case EnumCodec.ZigbeeRoutingMethod.kZigbeeRoutingMethod_ManyToOne:
                 return StringLookup.GetString(43861);
@@ -599,8 +591,7 @@ public partial class EnumCodec
      */
     public static string GetHardwareTypeName(EnumCodec.HardwareType value)
     {
-        EnumCodec.HardwareType enum_to_string_val = value;
-        switch (enum_to_string_val)
+        switch (value)
         {
             case EnumCodec.HardwareType.kHardwareType_ZigBee:
                 return StringLookup.GetString(43819);
@@ -658,8 +649,7 @@ public partial class EnumCodec
      */
     public static string GetK3150HardwareVersionName(EnumCodec.K3150HardwareVersion value)
     {
-        EnumCodec.K3150HardwareVersion enum_to_string_val = value;
-        switch (enum_to_string_val)
+        switch (value)
         {
             case EnumCodec.K3150HardwareVersion.kK3150_HW_PAR25:
                 return StringLookup.GetString(42022);
@@ -702,8 +692,7 @@ public partial class EnumCodec
      */
     public static string GetProvisioningStateTypeName(EnumCodec.ProvisioningStateType value)
     {
-        EnumCodec.ProvisioningStateType enum_to_string_val = value;
-        switch (enum_to_string_val)
+        switch (value)
         {
             case EnumCodec.ProvisioningStateType.kProvisioningStateType_None:
                 return StringLookup.GetString(41990);
@@ -751,8 +740,7 @@ public partial class EnumCodec
      */
     public static string GetCalStageName(EnumCodec.CalStage value)
     {
-        EnumCodec.CalStage enum_to_string_val = value;
-        switch (enum_to_string_val)
+        switch (value)
         {
             case EnumCodec.CalStage.kCalStage_Unknown:
                 return StringLookup.GetString(42116);
@@ -843,8 +831,7 @@ public partial class EnumCodec
      */
     public static string GetOtpCheckStatusName(EnumCodec.OtpCheckStatus value)
     {
-        EnumCodec.OtpCheckStatus enum_to_string_val = value;
-        switch (enum_to_string_val)
+        switch (value)
         {
             case EnumCodec.OtpCheckStatus.kOtpCheck_BadHWType:
                 return StringLookup.GetString(42992);

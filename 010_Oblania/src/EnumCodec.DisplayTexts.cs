@@ -8,8 +8,7 @@ public partial class EnumCodec
 	public static string GetPublishOptionName(EnumCodec.PublishOptions value)
 	{
 		// The copy into a local has no effect. Switching on value directly behaves the same.
-		EnumCodec.PublishOptions publishOptions = value;
-		switch (publishOptions)
+		switch (value)
 		{
 		case EnumCodec.PublishOptions.kPublishOption_None:
 			return StringLookup.GetString(88358);
@@ -93,8 +92,7 @@ public partial class EnumCodec
 	/// </summary>
 	public static string GetLampStateTypeName(EnumCodec.LampStateType value)
 	{
-		EnumCodec.LampStateType lampStateType = value;
-		switch (lampStateType)
+		switch (value)
 		{
 		case EnumCodec.LampStateType.kLampStateType_VLS:
 			return StringLookup.GetString(88803);
@@ -141,8 +139,7 @@ public partial class EnumCodec
 	/// </summary>
 	public static string GetPAModeName(EnumCodec.PAMode value)
 	{
-		EnumCodec.PAMode pAMode = value;
-		switch (pAMode)
+		switch (value)
 		{
 		case EnumCodec.PAMode.setAntennaAction_DeferToPhyToken:
 			return StringLookup.GetString(88781);
@@ -192,8 +189,7 @@ public partial class EnumCodec
 	/// </summary>
 	public static string GetDiagnosticModeName(EnumCodec.DiagnosticMode value)
 	{
-		EnumCodec.DiagnosticMode diagnosticMode = value;
-		switch (diagnosticMode)
+		switch (value)
 		{
 		case EnumCodec.DiagnosticMode.LevelZero:
 			return StringLookup.GetString(88890);
@@ -274,8 +270,7 @@ public partial class EnumCodec
 	/// </summary>
 	public static string GetTDCDiagnosticCommandCodeName(EnumCodec.TDCDiagnosticCommandCode value)
 	{
-		EnumCodec.TDCDiagnosticCommandCode tDCDiagnosticCommandCode = value;
-		switch (tDCDiagnosticCommandCode)
+		switch (value)
 		{
 		case EnumCodec.TDCDiagnosticCommandCode.kDCDiagnosticCommandCode_GetButtonPushedMask:
 			return StringLookup.GetString(89008);
@@ -313,8 +308,7 @@ public partial class EnumCodec
 
 	public static string GetTShowFadeTimeCmdName(EnumCodec.TShowFadeTimeCmd value)
 	{
-		EnumCodec.TShowFadeTimeCmd tShowFadeTimeCmd = value;
-		switch (tShowFadeTimeCmd)
+		switch (value)
 		{
 		case EnumCodec.TShowFadeTimeCmd.kShowFadeTime_Get:
 			return StringLookup.GetString(87076);
@@ -350,8 +344,7 @@ public partial class EnumCodec
 
 	public static string GetEShowActionName(EnumCodec.EShowAction value)
 	{
-		EnumCodec.EShowAction eShowAction = value;
-		switch (eShowAction)
+		switch (value)
 		{
 		case EnumCodec.EShowAction.kShowAction_set:
 			return StringLookup.GetString(87040);
@@ -388,8 +381,7 @@ public partial class EnumCodec
 
 	public static string GetEOptionSelectName(EnumCodec.EOptionSelect value)
 	{
-		EnumCodec.EOptionSelect eOptionSelect = value;
-		switch (eOptionSelect)
+		switch (value)
 		{
 		case EnumCodec.EOptionSelect.kOptionSelect_useContentMbValue:
 			return StringLookup.GetString(87279);
@@ -431,8 +423,7 @@ public partial class EnumCodec
 	/// </summary>
 	public static string GetShowFlagName(EnumCodec.ShowFlag value)
 	{
-		EnumCodec.ShowFlag showFlag = value;
-		switch (showFlag)
+		switch (value)
 		{
 		case EnumCodec.ShowFlag.ResultFirst:
 			return StringLookup.GetString(87184);
@@ -474,8 +465,7 @@ public partial class EnumCodec
 	/// </summary>
 	public static string GetErrorCodeName(EnumCodec.ErrorCode value)
 	{
-		EnumCodec.ErrorCode errorCode = value;
-		switch (errorCode)
+		switch (value)
 		{
 		case EnumCodec.ErrorCode.Slot0:
 			return StringLookup.GetString(87369);
@@ -548,8 +538,7 @@ public partial class EnumCodec
 	/// </summary>
 	public static string GetDeviceSettingName(EnumCodec.DeviceSetting value)
 	{
-		EnumCodec.DeviceSetting deviceSetting = value;
-		switch (deviceSetting)
+		switch (value)
 		{
 		case EnumCodec.DeviceSetting.Bank0:
 			return StringLookup.GetString(87843);
@@ -631,8 +620,7 @@ public partial class EnumCodec
 	/// </summary>
 	public static string GetETelnetLampStatusName(EnumCodec.ETelnetLampStatus value)
 	{
-		EnumCodec.ETelnetLampStatus eTelnetLampStatus = value;
-		switch (eTelnetLampStatus)
+		switch (value)
 		{
 		case EnumCodec.ETelnetLampStatus.kTelnetLampStatus_Off:
 			return StringLookup.GetString(86082);
@@ -703,8 +691,7 @@ public partial class EnumCodec
 	/// </summary>
 	public static string GetConnectionStateName(EnumCodec.ConnectionState value)
 	{
-		EnumCodec.ConnectionState connectionState = value;
-		switch (connectionState)
+		switch (value)
 		{
 		case EnumCodec.ConnectionState.MatchNone:
 			return StringLookup.GetString(86271);
@@ -746,8 +733,7 @@ public partial class EnumCodec
 	/// </summary>
 	public static string GetTAuxBoardCommandOpcodeName(EnumCodec.TAuxBoardCommandOpcode value)
 	{
-		EnumCodec.TAuxBoardCommandOpcode tAuxBoardCommandOpcode = value;
-		switch (tAuxBoardCommandOpcode)
+		switch (value)
 		{
 		case EnumCodec.TAuxBoardCommandOpcode.kAuxBoardCommandOpcode_clearFWUpdateToken:
 			return StringLookup.GetString(86170);
@@ -803,8 +789,7 @@ public partial class EnumCodec
 	/// </summary>
 	public static string GetTAuxBoardCommandTypeName(EnumCodec.TAuxBoardCommandType value)
 	{
-		EnumCodec.TAuxBoardCommandType tAuxBoardCommandType = value;
-		switch (tAuxBoardCommandType)
+		switch (value)
 		{
 		case EnumCodec.TAuxBoardCommandType.kAuxBoardCommandType_i2cMessage:
 			return StringLookup.GetString(86904);
@@ -840,8 +825,7 @@ public partial class EnumCodec
 	/// </summary>
 	public static string GetTAuxBoardCommandStatusName(EnumCodec.TAuxBoardCommandStatus value)
 	{
-		EnumCodec.TAuxBoardCommandStatus tAuxBoardCommandStatus = value;
-		switch (tAuxBoardCommandStatus)
+		switch (value)
 		{
 		case EnumCodec.TAuxBoardCommandStatus.kAuxBoardCommandStatus_ok:
 			return StringLookup.GetString(86843);
@@ -882,8 +866,7 @@ public partial class EnumCodec
 	/// </summary>
 	public static string GetEFaderCommandOptionsName(EnumCodec.EFaderCommandOptions value)
 	{
-		EnumCodec.EFaderCommandOptions eFaderCommandOptions = value;
-		switch (eFaderCommandOptions)
+		switch (value)
 		{
 		case EnumCodec.EFaderCommandOptions.kFaderCmdOption_absolute:
 			return StringLookup.GetString(87025);

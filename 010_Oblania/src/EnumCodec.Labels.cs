@@ -5,9 +5,8 @@ public partial class EnumCodec
 
     public static string NodeTestModeLabel(EnumCodec.KNodetestMode mode)
     {
-        // A copy of the argument is switched on. The result depends only on the value passed in.
-        EnumCodec.KNodetestMode value = mode;
-        switch (value)
+        // The result depends only on the value passed in.
+        switch (mode)
         {
             case EnumCodec.KNodetestMode.kNodetestMode_Tx:
                 return StringLookup.GetString(42952);
@@ -55,8 +54,7 @@ public partial class EnumCodec
 
     public static string RadioHardwareTypeLabel(EnumCodec.RadioHardwareType item)
     {
-        EnumCodec.RadioHardwareType value = item;
-        switch (value)
+        switch (item)
         {
             case EnumCodec.RadioHardwareType.kRadioHardwareType_Unknown:
                 return StringLookup.GetString(42883);
@@ -106,8 +104,7 @@ public partial class EnumCodec
 
     public static string ExtendedOpcodeLabel(EnumCodec.ExtendedOpcode item)
     {
-        EnumCodec.ExtendedOpcode value = item;
-        switch (value)
+        switch (item)
         {
             case EnumCodec.ExtendedOpcode.Low:
                 return StringLookup.GetString(41013);
@@ -146,8 +143,7 @@ public partial class EnumCodec
 
     public static string KeypadButtonTypeLabel(EnumCodec.TKeypadButtonType item)
     {
-        EnumCodec.TKeypadButtonType value = item;
-        switch (value)
+        switch (item)
         {
             case EnumCodec.TKeypadButtonType.kKeypadButtonType_scene:
                 return StringLookup.GetString(41190);
@@ -188,8 +184,7 @@ public partial class EnumCodec
 
     public static string DiagnosticTestLabel(EnumCodec.DiagnosticTestName item)
     {
-        EnumCodec.DiagnosticTestName value = item;
-        switch (value)
+        switch (item)
         {
             case EnumCodec.DiagnosticTestName.kDiagnosticTestName_neighborTableUtilization:
                 return StringLookup.GetString(41340);
@@ -240,8 +235,7 @@ public partial class EnumCodec
 
     public static string UpdateLinearsOpcodeLabel(EnumCodec.TUpdateLinearsWithStoredImageOpcode item)
     {
-        EnumCodec.TUpdateLinearsWithStoredImageOpcode value = item;
-        switch (value)
+        switch (item)
         {
             case EnumCodec.TUpdateLinearsWithStoredImageOpcode.kUpdateLinearsWithStoredImageOpcode_StartUnicastToAllKnown:
                 return StringLookup.GetString(41516);
@@ -284,8 +278,7 @@ public partial class EnumCodec
 
     public static string SatelliteTypeLabel(EnumCodec.TSatelliteType item)
     {
-        EnumCodec.TSatelliteType value = item;
-        switch (value)
+        switch (item)
         {
             case EnumCodec.TSatelliteType.kSatelliteType_Unknown:
                 // This is a distinct label from the shared fallback returned in the default case.
@@ -328,8 +321,7 @@ public partial class EnumCodec
 
     public static string DimmerPhaseModeLabel(EnumCodec.TDimmerPhaseMode item)
     {
-        EnumCodec.TDimmerPhaseMode value = item;
-        switch (value)
+        switch (item)
         {
             case EnumCodec.TDimmerPhaseMode.kDimmerPhaseMode_reverse:
                 return StringLookup.GetString(89124);
@@ -364,8 +356,7 @@ public partial class EnumCodec
 
     public static string KeypadCommandLabel(EnumCodec.KeypadCommand item)
     {
-        EnumCodec.KeypadCommand value = item;
-        switch (value)
+        switch (item)
         {
             case EnumCodec.KeypadCommand.PhaseZero:
                 return StringLookup.GetString(89330);
@@ -402,8 +393,7 @@ public partial class EnumCodec
 
     public static string DmxFixtureTypeLabel(EnumCodec.DmxFixtureType item)
     {
-        EnumCodec.DmxFixtureType value = item;
-        switch (value)
+        switch (item)
         {
             case EnumCodec.DmxFixtureType.kDMX_rgb:
                 return StringLookup.GetString(89263);
@@ -475,8 +465,7 @@ public partial class EnumCodec
 
     public static string DmxBitSizeLabel(EnumCodec.DmxBitSize item)
     {
-        EnumCodec.DmxBitSize value = item;
-        switch (value)
+        switch (item)
         {
             case EnumCodec.DmxBitSize.kDMX_8bit:
                 return StringLookup.GetString(89509);
@@ -513,8 +502,7 @@ public partial class EnumCodec
 
     public static string DmxOptionsLabel(EnumCodec.DmxOptions item)
     {
-        EnumCodec.DmxOptions value = item;
-        switch (value)
+        switch (item)
         {
             case EnumCodec.DmxOptions.kDMX_none:
                 return StringLookup.GetString(89502);
@@ -556,8 +544,7 @@ public partial class EnumCodec
 
     public static string DmxRoleLabel(EnumCodec.TDMXType item)
     {
-        EnumCodec.TDMXType value = item;
-        switch (value)
+        switch (item)
         {
             case EnumCodec.TDMXType.kDMXType_slave:
                 return StringLookup.GetString(89638);
@@ -600,8 +587,7 @@ public partial class EnumCodec
 
     public static string DeviceStatusCodeLabel(EnumCodec.DeviceStatusCode item)
     {
-        EnumCodec.DeviceStatusCode value = item;
-        switch (value)
+        switch (item)
         {
             case EnumCodec.DeviceStatusCode.OptionA:
                 return StringLookup.GetString(89611);
@@ -647,8 +633,7 @@ public partial class EnumCodec
 
     public static string ClusterCommandLabel(EnumCodec.ClusterCommand item)
     {
-        EnumCodec.ClusterCommand value = item;
-        switch (value)
+        switch (item)
         {
             case EnumCodec.ClusterCommand.ReportNone:
                 return StringLookup.GetString(89878);
@@ -692,8 +677,7 @@ public partial class EnumCodec
 
     public static string ZigbeeAddressTypeLabel(EnumCodec.ZigbeeAddressType item)
     {
-        EnumCodec.ZigbeeAddressType value = item;
-        switch (value)
+        switch (item)
         {
             case EnumCodec.ZigbeeAddressType.kZigbeeAddressType_NetworkedShort:
                 return StringLookup.GetString(88141);
@@ -736,8 +720,7 @@ public partial class EnumCodec
 
     public static string PowerStateLabel(EnumCodec.PowerState item)
     {
-        EnumCodec.PowerState value = item;
-        switch (value)
+        switch (item)
         {
             case EnumCodec.PowerState.kPowerStateType_PowerOff:
                 return StringLookup.GetString(88440);

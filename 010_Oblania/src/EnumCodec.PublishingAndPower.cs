@@ -47,8 +47,7 @@ public partial class EnumCodec
     /// </summary>
     public static string DescribePublishingPropagatorOpcode(PublishingPropagatorOpcode value)
     {
-        PublishingPropagatorOpcode current = value;
-        switch (current)
+        switch (value)
         {
             case PublishingPropagatorOpcode.kPublishingPropagatorOpcode_Start:
                 return StringLookup.GetString(47379);
@@ -98,8 +97,7 @@ public partial class EnumCodec
     /// </summary>
     public static string DescribePublishingPropagatorResponseOpcode(PublishingPropagatorResponseOpcode value)
     {
-        PublishingPropagatorResponseOpcode current = value;
-        switch (current)
+        switch (value)
         {
             case PublishingPropagatorResponseOpcode.kPublishingPropagatorResponseOpcode_NoExtraData:
                 return StringLookup.GetString(47491);
@@ -145,8 +143,7 @@ public partial class EnumCodec
     /// </summary>
     public static string DescribeStoreXMLSubtreeDataResponseStatus(StoreXMLSubtreeDataResponseStatus value)
     {
-        StoreXMLSubtreeDataResponseStatus current = value;
-        switch (current)
+        switch (value)
         {
             case StoreXMLSubtreeDataResponseStatus.kStoreXMLSubtreeDataResponse_OK:
                 return StringLookup.GetString(47806);
@@ -198,8 +195,7 @@ public partial class EnumCodec
     /// </summary>
     public static string DescribeGetXMLSubtreeFromConfigurationResponseStatus(GetXMLSubtreeFromConfigurationResponseStatus value)
     {
-        GetXMLSubtreeFromConfigurationResponseStatus current = value;
-        switch (current)
+        switch (value)
         {
             case GetXMLSubtreeFromConfigurationResponseStatus.kGetXMLSubtreeFromConfigurationResponse_OK:
                 return StringLookup.GetString(48014);
@@ -241,8 +237,7 @@ public partial class EnumCodec
 
     public static string DescribeStoreTimestampOptions(StoreTimestampOptions value)
     {
-        StoreTimestampOptions current = value;
-        switch (current)
+        switch (value)
         {
             case StoreTimestampOptions.kStoreTimestampResponse_NoOptions:
                 return StringLookup.GetString(46244);
@@ -280,8 +275,7 @@ public partial class EnumCodec
 
     public static string DescribeStoreTimestampResponseStatus(StoreTimestampResponseStatus value)
     {
-        StoreTimestampResponseStatus current = value;
-        switch (current)
+        switch (value)
         {
             case StoreTimestampResponseStatus.kStoreTimestampResponse_Success:
                 return StringLookup.GetString(46440);
@@ -321,8 +315,7 @@ public partial class EnumCodec
 
     public static string DescribeCcOutputNormalState(CcOutputNormalState value)
     {
-        CcOutputNormalState current = value;
-        switch (current)
+        switch (value)
         {
             case CcOutputNormalState.kCCOutputNormalState_NormallyOpen:
                 return StringLookup.GetString(46576);
@@ -360,8 +353,7 @@ public partial class EnumCodec
 
     public static string DescribeAcMagnitudeStatus(AcMagnitudeStatus value)
     {
-        AcMagnitudeStatus current = value;
-        switch (current)
+        switch (value)
         {
             case AcMagnitudeStatus.kACMeanStatus_OK:
                 return StringLookup.GetString(46522);
@@ -403,8 +395,7 @@ public partial class EnumCodec
 
     public static string DescribeBrownoutStatus(BrownoutStatus value)
     {
-        BrownoutStatus current = value;
-        switch (current)
+        switch (value)
         {
             case BrownoutStatus.kBrownoutStatus_OK:
                 return StringLookup.GetString(46685);
@@ -448,8 +439,7 @@ public partial class EnumCodec
     /// </summary>
     public static string DescribeTK3150FWStatus(TK3150FWStatus value)
     {
-        TK3150FWStatus current = value;
-        switch (current)
+        switch (value)
         {
             case TK3150FWStatus.kK3150FWStatus_notSet:
                 return StringLookup.GetString(46617);
@@ -501,8 +491,7 @@ public partial class EnumCodec
 
     public static string DescribeTDMXPacketMode(TDMXPacketMode value)
     {
-        TDMXPacketMode current = value;
-        switch (current)
+        switch (value)
         {
             case TDMXPacketMode.kDMXPacketMode_fragmented:
                 return StringLookup.GetString(46886);
@@ -549,8 +538,7 @@ public partial class EnumCodec
 
     public static string DescribeBinaryOption(BinaryOption value)
     {
-        BinaryOption current = value;
-        switch (current)
+        switch (value)
         {
             case BinaryOption.MinimumPacket:
                 return StringLookup.GetString(47094);
@@ -588,8 +576,7 @@ public partial class EnumCodec
 
     public static string DescribeTArtNetConfigurationType(TArtNetConfigurationType value)
     {
-        TArtNetConfigurationType current = value;
-        switch (current)
+        switch (value)
         {
             case TArtNetConfigurationType.kArtNetConfig_artdmx:
                 return StringLookup.GetString(47050);
@@ -625,8 +612,7 @@ public partial class EnumCodec
 
     public static string DescribePacketHasSource(PacketHasSource value)
     {
-        PacketHasSource current = value;
-        switch (current)
+        switch (value)
         {
             case PacketHasSource.kPacket_NoSourceAddress:
                 return StringLookup.GetString(47015);
@@ -664,8 +650,7 @@ public partial class EnumCodec
 
     public static string DescribeSuppressResponse(SuppressResponse value)
     {
-        SuppressResponse current = value;
-        switch (current)
+        switch (value)
         {
             case SuppressResponse.kPacket_SendResponse:
                 return StringLookup.GetString(45172);
@@ -703,8 +688,7 @@ public partial class EnumCodec
 
     public static string DescribeBcastAck(BcastAck value)
     {
-        BcastAck current = value;
-        switch (current)
+        switch (value)
         {
             case BcastAck.kPacket_NoBcastAck:
                 return StringLookup.GetString(45126);
@@ -742,8 +726,7 @@ public partial class EnumCodec
 
     public static string DescribeEPublishCmdOptions(EPublishCmdOptions value)
     {
-        EPublishCmdOptions current = value;
-        switch (current)
+        switch (value)
         {
             case EPublishCmdOptions.kPublishCmd_ResponseExpected:
                 return StringLookup.GetString(45090);
@@ -785,8 +768,7 @@ public partial class EnumCodec
 
     public static string DescribeSerialOpcode(SerialOpcode value)
     {
-        SerialOpcode current = value;
-        switch (current)
+        switch (value)
         {
             case SerialOpcode.kSerialOpcode_PacketAck:
                 return StringLookup.GetString(45243);
@@ -828,8 +810,7 @@ public partial class EnumCodec
     /// </summary>
     public static string DescribeTcpOpcode(TcpOpcode value)
     {
-        TcpOpcode current = value;
-        switch (current)
+        switch (value)
         {
             case TcpOpcode.kTcpOpcode_RemoteUsb:
                 return StringLookup.GetString(45430);
@@ -883,8 +864,7 @@ public partial class EnumCodec
 
     public static string DescribeEmitterState(EmitterState value)
     {
-        EmitterState current = value;
-        switch (current)
+        switch (value)
         {
             case EmitterState.kApplyToValidEmitterState:
                 return StringLookup.GetString(45457);
@@ -924,8 +904,7 @@ public partial class EnumCodec
 
     public static string DescribeAPIMethod(APIMethod value)
     {
-        APIMethod current = value;
-        switch (current)
+        switch (value)
         {
             case APIMethod.kAPIMethod_Get:
                 return StringLookup.GetString(45663);
