@@ -303,93 +303,41 @@ public class DataPacket2 : IRecordSerializer {
     }
     public override string ToString() {
         string text = "";
-        string cssa = text;
-        cssa += StringLookup.GetString(23614);
-        text = cssa;
-        string cssb = text;
-        cssb += StringLookup.GetString(20607);
-        text = cssb;
-        string cssc = text;
-        cssc += StringLookup.GetString(23326);
-        string cssd = cssc;
-        cssd += Sequence.ToString(StringLookup.GetString(23325));
-        text = cssd;
-        string cssf = text;
-        cssf += StringLookup.GetString(23589);
-        text = cssf;
-        string cssg = text;
-        cssg += StringLookup.GetString(21829);
-        text = cssg;
-        string cssh = text;
-        cssh += MessageKind;
-        text = cssh;
-        string cssi = text;
-        cssi += StringLookup.GetString(23589);
-        text = cssi;
-        string cssj = text;
-        cssj += StringLookup.GetString(30435);
-        text = cssj;
-        string cssk = text;
-        cssk += SourceFlag;
-        text = cssk;
-        string cssl = text;
-        cssl += StringLookup.GetString(23589);
-        text = cssl;
-        string cssm = text;
-        cssm += StringLookup.GetString(30420);
-        text = cssm;
-        string cssn = text;
-        cssn += ResponseSuppression;
-        text = cssn;
-        string csso = text;
-        csso += StringLookup.GetString(23589);
-        text = csso;
-        string cssp = text;
-        cssp += StringLookup.GetString(30403);
-        text = cssp;
-        string cssq = text;
-        cssq += AckMode;
-        text = cssq;
-        string cssr = text;
-        cssr += StringLookup.GetString(23589);
-        text = cssr;
-        string cssu = text;
-        cssu += StringLookup.GetString(23589);
-        text = cssu;
-        string cssv = text;
-        cssv += StringLookup.GetString(21812);
-        string cssw = cssv;
-        cssw += Header.ToString();
-        text = cssw;
-        string cssz = text;
-        cssz += StringLookup.GetString(23589);
-        text = cssz;
+        text += StringLookup.GetString(23614);
+        text += StringLookup.GetString(20607);
+        text += StringLookup.GetString(23326);
+        text += Sequence.ToString(StringLookup.GetString(23325));
+        text += StringLookup.GetString(23589);
+        text += StringLookup.GetString(21829);
+        text += MessageKind;
+        text += StringLookup.GetString(23589);
+        text += StringLookup.GetString(30435);
+        text += SourceFlag;
+        text += StringLookup.GetString(23589);
+        text += StringLookup.GetString(30420);
+        text += ResponseSuppression;
+        text += StringLookup.GetString(23589);
+        text += StringLookup.GetString(30403);
+        text += AckMode;
+        text += StringLookup.GetString(23589);
+        text += StringLookup.GetString(23589);
+        text += StringLookup.GetString(21812);
+        text += Header.ToString();
+        text += StringLookup.GetString(23589);
         // The source address appears in the text only when the has-source flag is set, matching
         // the wire layout.
         EnumCodec.PacketHasSource hasSource = SourceFlag;
         switch (hasSource) {
         case EnumCodec.PacketHasSource.kPacket_HasSourceAddress:
-            string cssaa = text;
-            cssaa += StringLookup.GetString(20588);
-            text = cssaa;
-            string cssab = text;
-            cssab += SourceAddress.ToString();
-            text = cssab;
+            text += StringLookup.GetString(20588);
+            text += SourceAddress.ToString();
             break;
         default:break;
         }
-        string cssb1 = text;
-        cssb1 += StringLookup.GetString(23589);
-        text = cssb1;
-        string cssb2 = text;
-        cssb2 += StringLookup.GetString(30390);
-        text = cssb2;
-        string cssb3 = text;
-        cssb3 += Payload.ToString();
-        text = cssb3;
-        string cssb4 = text;
-        cssb4 += StringLookup.GetString(24020);
-        text = cssb4;
+        text += StringLookup.GetString(23589);
+        text += StringLookup.GetString(30390);
+        text += Payload.ToString();
+        text += StringLookup.GetString(24020);
         return text;
     }
 }
@@ -532,75 +480,36 @@ public class KeypadMessage : IRecordSerializer, SerializableBase {
     }
     public override string ToString() {
         string text = "";
-        string cssa = text;
-        cssa += StringLookup.GetString(23614);
-        text = cssa;
-        string cssb = text;
-        cssb += StringLookup.GetString(22132);
-        text = cssb;
-        string cssc = text;
-        cssc += ButtonType;
-        text = cssc;
-        string cssd = text;
-        cssd += StringLookup.GetString(23589);
-        text = cssd;
-        string cssf = text;
-        cssf += StringLookup.GetString(19993);
-        text = cssf;
-        string cssg = text;
-        cssg += PressCount;
-        text = cssg;
-        string cssh = text;
-        cssh += StringLookup.GetString(23589);
-        text = cssh;
-        string cssi = text;
-        cssi += StringLookup.GetString(17202);
-        text = cssi;
-        string cssj = text;
-        cssj += StringLookup.GetString(23326);
-        string cssk = cssj;
-        cssk += Duration.ToString(StringLookup.GetString(23325));
-        text = cssk;
-        string cssl = text;
-        cssl += StringLookup.GetString(23589);
-        text = cssl;
-        string cssm = text;
-        cssm += StringLookup.GetString(30370);
-        text = cssm;
-        string cssn = text;
-        cssn += StringLookup.GetString(23326);
-        string csso = cssn;
-        csso += DataLength.ToString(StringLookup.GetString(23495));
-        text = csso;
-        string cssp = text;
-        cssp += StringLookup.GetString(23589);
-        text = cssp;
-        string cssq = text;
-        cssq += StringLookup.GetString(30354);
-        text = cssq;
+        text += StringLookup.GetString(23614);
+        text += StringLookup.GetString(22132);
+        text += ButtonType;
+        text += StringLookup.GetString(23589);
+        text += StringLookup.GetString(19993);
+        text += PressCount;
+        text += StringLookup.GetString(23589);
+        text += StringLookup.GetString(17202);
+        text += StringLookup.GetString(23326);
+        text += Duration.ToString(StringLookup.GetString(23325));
+        text += StringLookup.GetString(23589);
+        text += StringLookup.GetString(30370);
+        text += StringLookup.GetString(23326);
+        text += DataLength.ToString(StringLookup.GetString(23495));
+        text += StringLookup.GetString(23589);
+        text += StringLookup.GetString(30354);
         // The first item gets an opening separator, and every later item is preceded by the
         // separator used between fields.
-        string cssr = StringLookup.GetString(23497);
+        string separator = StringLookup.GetString(23497);
         int i;
         // The text form applies the same 128 cap as serialize, so it shows only the bytes that are
         // sent.
         for (i = 0; i < DataLength && i < 128; i++) {
-            string cssu = text;
-            cssu += cssr;
-            text = cssu;
-            string cssv = text;
-            cssv += StringLookup.GetString(23326);
-            string cssw = cssv;
-            cssw += Data[i].ToString(StringLookup.GetString(23495));
-            text = cssw;
-            cssr = StringLookup.GetString(23589);
+            text += separator;
+            text += StringLookup.GetString(23326);
+            text += Data[i].ToString(StringLookup.GetString(23495));
+            separator = StringLookup.GetString(23589);
         }
-        string cssz = text;
-        cssz += StringLookup.GetString(23479);
-        text = cssz;
-        string cssaa = text;
-        cssaa += StringLookup.GetString(24020);
-        text = cssaa;
+        text += StringLookup.GetString(23479);
+        text += StringLookup.GetString(24020);
         return text;
     }
 }
@@ -781,58 +690,29 @@ public class AddressedMessage2 : IRecordSerializer {
     }
     public override string ToString() {
         string text = "";
-        string cssa = text;
-        cssa += StringLookup.GetString(23614);
-        text = cssa;
-        string cssb = text;
-        cssb += StringLookup.GetString(21829);
-        text = cssb;
-        string cssc = text;
-        cssc += Kind;
-        text = cssc;
-        string cssd = text;
-        cssd += StringLookup.GetString(23589);
-        text = cssd;
-        EnumCodec.MessageType cssf = Kind;
-        switch (cssf) {
+        text += StringLookup.GetString(23614);
+        text += StringLookup.GetString(21829);
+        text += Kind;
+        text += StringLookup.GetString(23589);
+        switch (Kind) {
         case EnumCodec.MessageType.kMessageType_Groupcast:
-            string cssg = text;
-            cssg += StringLookup.GetString(30363);
-            text = cssg;
-            string cssh = text;
-            cssh += Group.ToString();
-            text = cssh;
+            text += StringLookup.GetString(30363);
+            text += Group.ToString();
             break;
         case EnumCodec.MessageType.kMessageType_Local:
-            string cssi = text;
-            cssi += StringLookup.GetString(30344);
-            text = cssi;
-            string cssj = text;
-            cssj += Local.ToString();
-            text = cssj;
+            text += StringLookup.GetString(30344);
+            text += Local.ToString();
             break;
         case EnumCodec.MessageType.kMessageType_Unicast:
-            string cssk = text;
-            cssk += StringLookup.GetString(30589);
-            text = cssk;
-            string cssl = text;
-            cssl += Unicast.ToString();
-            text = cssl;
+            text += StringLookup.GetString(30589);
+            text += Unicast.ToString();
             break;
         default:break;
         }
-        string cssm = text;
-        cssm += StringLookup.GetString(23589);
-        text = cssm;
-        string cssn = text;
-        cssn += StringLookup.GetString(30572);
-        text = cssn;
-        string csso = text;
-        csso += Interface;
-        text = csso;
-        string cssp = text;
-        cssp += StringLookup.GetString(24020);
-        text = cssp;
+        text += StringLookup.GetString(23589);
+        text += StringLookup.GetString(30572);
+        text += Interface;
+        text += StringLookup.GetString(24020);
         return text;
     }
 }
@@ -930,27 +810,13 @@ public class PublishCommand : IRecordSerializer {
     }
     public override string ToString() {
         string text = "";
-        string cssa = text;
-        cssa += StringLookup.GetString(23614);
-        text = cssa;
-        string cssb = text;
-        cssb += StringLookup.GetString(22241);
-        text = cssb;
-        string cssc = text;
-        cssc += Options;
-        text = cssc;
-        string cssd = text;
-        cssd += StringLookup.GetString(23589);
-        text = cssd;
-        string cssf = text;
-        cssf += StringLookup.GetString(30555);
-        text = cssf;
-        string cssg = text;
-        cssg += Payload.ToString();
-        text = cssg;
-        string cssh = text;
-        cssh += StringLookup.GetString(24020);
-        text = cssh;
+        text += StringLookup.GetString(23614);
+        text += StringLookup.GetString(22241);
+        text += Options;
+        text += StringLookup.GetString(23589);
+        text += StringLookup.GetString(30555);
+        text += Payload.ToString();
+        text += StringLookup.GetString(24020);
         return text;
     }
 }
@@ -1098,73 +964,37 @@ public class CommandSet : IRecordSerializer {
     }
     public override string ToString() {
         string text = "";
-        string cssa = text;
-        cssa += StringLookup.GetString(23614);
-        text = cssa;
-        string cssb = text;
-        cssb += StringLookup.GetString(30529);
-        text = cssb;
-        string cssc = text;
-        cssc += StringLookup.GetString(23326);
-        string cssd = cssc;
-        cssd += MessageCount.ToString(StringLookup.GetString(23495));
-        text = cssd;
-        string cssf = text;
-        cssf += StringLookup.GetString(23589);
-        text = cssf;
-        string cssg = text;
-        cssg += StringLookup.GetString(30513);
-        text = cssg;
-        string cssh = StringLookup.GetString(23497);
+        text += StringLookup.GetString(23614);
+        text += StringLookup.GetString(30529);
+        text += StringLookup.GetString(23326);
+        text += MessageCount.ToString(StringLookup.GetString(23495));
+        text += StringLookup.GetString(23589);
+        text += StringLookup.GetString(30513);
+        string messageSeparator = StringLookup.GetString(23497);
         int i;
         // The text form applies the same 250 and 100 caps as serialize, matching the sizes of the
         // default arrays.
         for (i = 0; i < MessageCount && i < 250; i++) {
-            string cssi = text;
-            cssi += cssh;
-            text = cssi;
-            string cssj = text;
-            cssj += Messages[i].ToString();
-            text = cssj;
-            cssh = StringLookup.GetString(23589);
+            text += messageSeparator;
+            text += Messages[i].ToString();
+            messageSeparator = StringLookup.GetString(23589);
         }
-        string cssk = text;
-        cssk += StringLookup.GetString(23479);
-        text = cssk;
-        string cssl = text;
-        cssl += StringLookup.GetString(23589);
-        text = cssl;
-        string cssm = text;
-        cssm += StringLookup.GetString(30501);
-        text = cssm;
-        string cssn = text;
-        cssn += StringLookup.GetString(23326);
-        string csso = cssn;
-        csso += CommandCount.ToString(StringLookup.GetString(23495));
-        text = csso;
-        string cssp = text;
-        cssp += StringLookup.GetString(23589);
-        text = cssp;
-        string cssq = text;
-        cssq += StringLookup.GetString(30485);
-        text = cssq;
-        string cssr = StringLookup.GetString(23497);
+        text += StringLookup.GetString(23479);
+        text += StringLookup.GetString(23589);
+        text += StringLookup.GetString(30501);
+        text += StringLookup.GetString(23326);
+        text += CommandCount.ToString(StringLookup.GetString(23495));
+        text += StringLookup.GetString(23589);
+        text += StringLookup.GetString(30485);
+        string commandSeparator = StringLookup.GetString(23497);
         int j;
         for (j = 0; j < CommandCount && j < 100; j++) {
-            string cssu = text;
-            cssu += cssr;
-            text = cssu;
-            string cssv = text;
-            cssv += Commands[j].ToString();
-            text = cssv;
-            cssr = StringLookup.GetString(23589);
+            text += commandSeparator;
+            text += Commands[j].ToString();
+            commandSeparator = StringLookup.GetString(23589);
         }
-        string cssw = text;
-        cssw += StringLookup.GetString(23479);
-        text = cssw;
-        string cssz = text;
-        cssz += StringLookup.GetString(24020);
-        text = cssz;
+        text += StringLookup.GetString(23479);
+        text += StringLookup.GetString(24020);
         return text;
     }
 }
