@@ -12,7 +12,7 @@ public partial class EnumCodec
     /// entry's text.
     /// </summary>
     public static string GetSetupCommandName(SetupCommand command)
-        {SetupCommand selected = command;switch (selected){
+        {switch (command){
             // Each case returns at once, so there is no fall-through between cases. Adding a
             // command means adding its case here and its entry in the string table under a key
             // that no other case uses. Until that is done, the new command shows the fallback name
