@@ -581,9 +581,9 @@ public partial class EnumCodec
               	return "unknown";
 		}
 	}
-	public static String OtpCheckStatusToString(OtpCheckStatus otpcheckthing)
+	public static String OtpCheckStatusToString(OtpCheckStatus status)
 	{
-		switch(otpcheckthing)
+		switch(status)
 		{
 			case OtpCheckStatus.kOtpCheck_BadHWType:
 				return "kOtpCheck_BadHWType";
