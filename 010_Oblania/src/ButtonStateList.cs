@@ -37,8 +37,8 @@ public class ButtonStateList : SerializableBase {
 	/// </summary>
 	public int serialize(byte[] _cgen_dest, int _cgen_offset) {
 		_cgen_offset = PrimitiveCodec.WriteByte(_cgen_dest, _cgen_offset, this.Count);
-		for (int _array_len_279 = 0; _array_len_279 < this.Count && _array_len_279 < MaxButtons; _array_len_279++) {
-			_cgen_offset = PrimitiveCodec.WriteByte(_cgen_dest, _cgen_offset, this.States[_array_len_279]);
+		for (int i = 0; i < this.Count && i < MaxButtons; i++) {
+			_cgen_offset = PrimitiveCodec.WriteByte(_cgen_dest, _cgen_offset, this.States[i]);
 		}
 		return _cgen_offset;
 	}
@@ -55,8 +55,8 @@ public class ButtonStateList : SerializableBase {
 	/// </summary>
 	public int deserialize(byte[] _cgen_src, int _cgen_offset) {
 		_cgen_offset = PrimitiveCodec.ReadByte(_cgen_src, _cgen_offset, out this.count);
-		for (int _array_len_3444 = 0; _array_len_3444 < this.Count && _array_len_3444 < MaxButtons; _array_len_3444++) {
-			_cgen_offset = PrimitiveCodec.ReadByte(_cgen_src, _cgen_offset, out this.states[_array_len_3444]);
+		for (int i = 0; i < this.Count && i < MaxButtons; i++) {
+			_cgen_offset = PrimitiveCodec.ReadByte(_cgen_src, _cgen_offset, out this.states[i]);
 		}
 		return _cgen_offset;
 	}
@@ -74,10 +74,10 @@ public class ButtonStateList : SerializableBase {
 		_cgen_bldr += ", ";
 		_cgen_bldr += "button_state: ";
 		string __cgen_first3526 = "[";
-		int _array_len_3892;
-		for (_array_len_3892 = 0; _array_len_3892 < this.Count && _array_len_3892 < MaxButtons; _array_len_3892++) {
+		int i;
+		for (i = 0; i < this.Count && i < MaxButtons; i++) {
 			_cgen_bldr += __cgen_first3526;
-			_cgen_bldr += "0x" + this.States[_array_len_3892].ToString("x2");
+			_cgen_bldr += "0x" + this.States[i].ToString("x2");
 			__cgen_first3526 = ", ";
 		}
 		_cgen_bldr += "]";

@@ -50,8 +50,8 @@ public class LocalAddressGroup : SerializableBase {
 		_cgen_offset = PrimitiveCodec.WriteByte(_cgen_dest, _cgen_offset, this.AddressCount);
 		// Writes min(AddressCount, 15) records; a count of 20 still writes 20 in the count byte
 		// but only 15 records.
-		for (int _array_len_7008 = 0; _array_len_7008 < this.AddressCount && _array_len_7008 < MaxAddresses; _array_len_7008++) {
-			_cgen_offset = this.LocalAddresses[_array_len_7008].SerializeTo(_cgen_dest, _cgen_offset);
+		for (int i = 0; i < this.AddressCount && i < MaxAddresses; i++) {
+			_cgen_offset = this.LocalAddresses[i].SerializeTo(_cgen_dest, _cgen_offset);
 		}
 		return _cgen_offset;
 	}
@@ -72,8 +72,8 @@ public class LocalAddressGroup : SerializableBase {
 		_cgen_offset = PrimitiveCodec.ReadByte(_cgen_src, _cgen_offset, out this.addressCount);
 		// Stops at 15 records even if the count byte is larger, so the returned offset reflects at
 		// most 15 records.
-		for (int _array_len_6587 = 0; _array_len_6587 < this.AddressCount && _array_len_6587 < MaxAddresses; _array_len_6587++) {
-			_cgen_offset = this.LocalAddresses[_array_len_6587].DeserializeFrom(_cgen_src, _cgen_offset);
+		for (int i = 0; i < this.AddressCount && i < MaxAddresses; i++) {
+			_cgen_offset = this.LocalAddresses[i].DeserializeFrom(_cgen_src, _cgen_offset);
 		}
 		return _cgen_offset;
 	}
@@ -83,10 +83,10 @@ public class LocalAddressGroup : SerializableBase {
 		_bytecount += 1;
 		// Uses the literal 15, which must stay equal to MaxAddresses or the buffer size and the
 		// bytes written will diverge.
-		for (int _array_len_486 = 0; _array_len_486 < this.AddressCount && _array_len_486 < 15; _array_len_486++) {
+		for (int i = 0; i < this.AddressCount && i < 15; i++) {
 			// Channel records may differ in length, so each one is asked for its own size rather
 			// than multiplied.
-			_bytecount += this.LocalAddresses[_array_len_486].GetSerializedLength();
+			_bytecount += this.LocalAddresses[i].GetSerializedLength();
 		}
 		return _bytecount;
 	}
@@ -100,10 +100,10 @@ public class LocalAddressGroup : SerializableBase {
 		_cgen_bldr += ", ";
 		_cgen_bldr += "local_address_list: ";
 		string __cgen_first13227 = "[";
-		int _array_len_5127;
-		for (_array_len_5127 = 0; _array_len_5127 < this.AddressCount && _array_len_5127 < MaxAddresses; _array_len_5127++) {
+		int i;
+		for (i = 0; i < this.AddressCount && i < MaxAddresses; i++) {
 			_cgen_bldr += __cgen_first13227;
-			_cgen_bldr += this.LocalAddresses[_array_len_5127].ToString();
+			_cgen_bldr += this.LocalAddresses[i].ToString();
 			__cgen_first13227 = ", ";
 		}
 		_cgen_bldr += "]";

@@ -43,8 +43,8 @@ public class LogicalAddressGroup : SerializableBase {
 	public int serialize(byte[] _cgen_dest, int _cgen_offset) {
 		_cgen_offset = PrimitiveCodec.WriteUInt16(_cgen_dest, _cgen_offset, this.GroupLogical);
 		_cgen_offset = PrimitiveCodec.WriteByte(_cgen_dest, _cgen_offset, this.AddressCount);
-		for (int _array_len_1506 = 0; _array_len_1506 < this.AddressCount && _array_len_1506 < MaxLogicalAddresses; _array_len_1506++) {
-			_cgen_offset = PrimitiveCodec.WriteUInt16(_cgen_dest, _cgen_offset, this.LogicalAddresses[_array_len_1506]);
+		for (int i = 0; i < this.AddressCount && i < MaxLogicalAddresses; i++) {
+			_cgen_offset = PrimitiveCodec.WriteUInt16(_cgen_dest, _cgen_offset, this.LogicalAddresses[i]);
 		}
 		return _cgen_offset;
 	}
@@ -63,8 +63,8 @@ public class LogicalAddressGroup : SerializableBase {
 	public int deserialize(byte[] _cgen_src, int _cgen_offset) {
 		_cgen_offset = PrimitiveCodec.ReadUInt16(_cgen_src, _cgen_offset, out this.groupLogical);
 		_cgen_offset = PrimitiveCodec.ReadByte(_cgen_src, _cgen_offset, out this.addressCount);
-		for (int _array_len_3729 = 0; _array_len_3729 < this.AddressCount && _array_len_3729 < MaxLogicalAddresses; _array_len_3729++) {
-			_cgen_offset = PrimitiveCodec.ReadUInt16(_cgen_src, _cgen_offset, out this.logicalAddresses[_array_len_3729]);
+		for (int i = 0; i < this.AddressCount && i < MaxLogicalAddresses; i++) {
+			_cgen_offset = PrimitiveCodec.ReadUInt16(_cgen_src, _cgen_offset, out this.logicalAddresses[i]);
 		}
 		return _cgen_offset;
 	}
@@ -87,10 +87,10 @@ public class LogicalAddressGroup : SerializableBase {
 		_cgen_bldr += ", ";
 		_cgen_bldr += "logical_address_list: ";
 		string __cgen_first5589 = "[";
-		int _array_len_4832;
-		for (_array_len_4832 = 0; _array_len_4832 < this.AddressCount && _array_len_4832 < MaxLogicalAddresses; _array_len_4832++) {
+		int i;
+		for (i = 0; i < this.AddressCount && i < MaxLogicalAddresses; i++) {
 			_cgen_bldr += __cgen_first5589;
-			_cgen_bldr += "0x" + this.LogicalAddresses[_array_len_4832].ToString("x4");
+			_cgen_bldr += "0x" + this.LogicalAddresses[i].ToString("x4");
 			__cgen_first5589 = ", ";
 		}
 		_cgen_bldr += "]";

@@ -48,8 +48,8 @@ public class TotalLocalAddressList : SerializableBase {
 	public int serialize(byte[] _cgen_dest, int _cgen_offset) {
 		_cgen_offset = PrimitiveCodec.WriteByte(_cgen_dest, _cgen_offset, this.Total);
 		_cgen_offset = PrimitiveCodec.WriteByte(_cgen_dest, _cgen_offset, this.AddressCount);
-		for (int _array_len_2876 = 0; _array_len_2876 < this.AddressCount && _array_len_2876 < MaxLocalAddresses; _array_len_2876++) {
-			_cgen_offset = this.LocalAddresses[_array_len_2876].SerializeTo(_cgen_dest, _cgen_offset);
+		for (int i = 0; i < this.AddressCount && i < MaxLocalAddresses; i++) {
+			_cgen_offset = this.LocalAddresses[i].SerializeTo(_cgen_dest, _cgen_offset);
 		}
 		return _cgen_offset;
 	}
@@ -67,8 +67,8 @@ public class TotalLocalAddressList : SerializableBase {
 	public int deserialize(byte[] _cgen_src, int _cgen_offset) {
 		_cgen_offset = PrimitiveCodec.ReadByte(_cgen_src, _cgen_offset, out this.total);
 		_cgen_offset = PrimitiveCodec.ReadByte(_cgen_src, _cgen_offset, out this.addressCount);
-		for (int _array_len_3165 = 0; _array_len_3165 < this.AddressCount && _array_len_3165 < MaxLocalAddresses; _array_len_3165++) {
-			_cgen_offset = this.LocalAddresses[_array_len_3165].DeserializeFrom(_cgen_src, _cgen_offset);
+		for (int i = 0; i < this.AddressCount && i < MaxLocalAddresses; i++) {
+			_cgen_offset = this.LocalAddresses[i].DeserializeFrom(_cgen_src, _cgen_offset);
 		}
 		return _cgen_offset;
 	}
@@ -78,10 +78,10 @@ public class TotalLocalAddressList : SerializableBase {
 		_bytecount += 1;
 		// Uses the literal 15, which must stay equal to MaxLocalAddresses or sizing and writing
 		// will diverge.
-		for (int _array_len_806 = 0; _array_len_806 < this.AddressCount && _array_len_806 < 15; _array_len_806++) {
+		for (int i = 0; i < this.AddressCount && i < 15; i++) {
 			// Each record reports its own size, since channel records are not assumed to be fixed
 			// length.
-			_bytecount += this.LocalAddresses[_array_len_806].GetSerializedLength();
+			_bytecount += this.LocalAddresses[i].GetSerializedLength();
 		}
 		return _bytecount;
 	}
@@ -95,10 +95,10 @@ public class TotalLocalAddressList : SerializableBase {
 		_cgen_bldr += ", ";
 		_cgen_bldr += "local_address_list: ";
 		string __cgen_first9272 = "[";
-		int _array_len_6561;
-		for (_array_len_6561 = 0; _array_len_6561 < this.AddressCount && _array_len_6561 < MaxLocalAddresses; _array_len_6561++) {
+		int i;
+		for (i = 0; i < this.AddressCount && i < MaxLocalAddresses; i++) {
 			_cgen_bldr += __cgen_first9272;
-			_cgen_bldr += this.LocalAddresses[_array_len_6561].ToString();
+			_cgen_bldr += this.LocalAddresses[i].ToString();
 			__cgen_first9272 = ", ";
 		}
 		_cgen_bldr += "]";

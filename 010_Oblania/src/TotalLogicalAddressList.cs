@@ -43,8 +43,8 @@ public class TotalLogicalAddressList : SerializableBase {
 	public int serialize(byte[] _cgen_dest, int _cgen_offset) {
 		_cgen_offset = PrimitiveCodec.WriteByte(_cgen_dest, _cgen_offset, this.Total);
 		_cgen_offset = PrimitiveCodec.WriteByte(_cgen_dest, _cgen_offset, this.AddressCount);
-		for (int _array_len_5647 = 0; _array_len_5647 < this.AddressCount && _array_len_5647 < MaxLogicalAddresses; _array_len_5647++) {
-			_cgen_offset = PrimitiveCodec.WriteUInt16(_cgen_dest, _cgen_offset, this.LogicalAddresses[_array_len_5647]);
+		for (int i = 0; i < this.AddressCount && i < MaxLogicalAddresses; i++) {
+			_cgen_offset = PrimitiveCodec.WriteUInt16(_cgen_dest, _cgen_offset, this.LogicalAddresses[i]);
 		}
 		return _cgen_offset;
 	}
@@ -62,8 +62,8 @@ public class TotalLogicalAddressList : SerializableBase {
 	public int deserialize(byte[] _cgen_src, int _cgen_offset) {
 		_cgen_offset = PrimitiveCodec.ReadByte(_cgen_src, _cgen_offset, out this.total);
 		_cgen_offset = PrimitiveCodec.ReadByte(_cgen_src, _cgen_offset, out this.addressCount);
-		for (int _array_len_8785 = 0; _array_len_8785 < this.AddressCount && _array_len_8785 < MaxLogicalAddresses; _array_len_8785++) {
-			_cgen_offset = PrimitiveCodec.ReadUInt16(_cgen_src, _cgen_offset, out this.logicalAddresses[_array_len_8785]);
+		for (int i = 0; i < this.AddressCount && i < MaxLogicalAddresses; i++) {
+			_cgen_offset = PrimitiveCodec.ReadUInt16(_cgen_src, _cgen_offset, out this.logicalAddresses[i]);
 		}
 		return _cgen_offset;
 	}
@@ -85,10 +85,10 @@ public class TotalLogicalAddressList : SerializableBase {
 		_cgen_bldr += ", ";
 		_cgen_bldr += "logical_address_list: ";
 		string __cgen_first7884 = "[";
-		int _array_len_5484;
-		for (_array_len_5484 = 0; _array_len_5484 < this.AddressCount && _array_len_5484 < MaxLogicalAddresses; _array_len_5484++) {
+		int i;
+		for (i = 0; i < this.AddressCount && i < MaxLogicalAddresses; i++) {
 			_cgen_bldr += __cgen_first7884;
-			_cgen_bldr += "0x" + this.LogicalAddresses[_array_len_5484].ToString("x4");
+			_cgen_bldr += "0x" + this.LogicalAddresses[i].ToString("x4");
 			__cgen_first7884 = ", ";
 		}
 		_cgen_bldr += "]";
