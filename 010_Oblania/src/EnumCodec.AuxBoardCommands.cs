@@ -145,11 +145,10 @@ public partial class EnumCodec {
 
 	public static string NameOfOtpPatchStatus(EnumCodec.OtpPatchStatus value) {
 		
-			EnumCodec.OtpPatchStatus selected = value;
 			
 			// Each case returns the member's own name, so log output can be matched against the
 			// enum source text.
-			switch (selected) {	
+			switch (value) {	
 			case EnumCodec.OtpPatchStatus.kOTPPatchStatus_PatchNeeded: return "kOTPPatchStatus_PatchNeeded";
 			case EnumCodec.OtpPatchStatus.kOTPPatchStatus_ProgramOTP: return "kOTPPatchStatus_ProgramOTP";
 			case EnumCodec.OtpPatchStatus.kOTPPatchStatus_ProgramMTP: return "kOTPPatchStatus_ProgramMTP";
@@ -228,11 +227,10 @@ public partial class EnumCodec {
 
 	public static string NameOfGroupMbControlFlag(EnumCodec.GroupMbControlFlag value) {
 		
-			EnumCodec.GroupMbControlFlag selected = value;
 			
 			// Only one member is named, so every other byte read for this flag is logged as
 			// "unknown".
-			switch (selected) {	
+			switch (value) {	
 			case EnumCodec.GroupMbControlFlag.kBelridorGroupMbControlMask: return "kBelridorGroupMbControlMask"; 
 			default: return "unknown"; }
 
@@ -282,11 +280,10 @@ public partial class EnumCodec {
 
 	public static string NameOfGroupsPerBlock(EnumCodec.GroupsPerBlock value) {
 		
-			EnumCodec.GroupsPerBlock selected = value;
 			
 			// As with GroupMbControlFlag, only a single member is known. All other values print as
 			// "unknown".
-			switch (selected) {	
+			switch (value) {	
 			case EnumCodec.GroupsPerBlock.kGroupsPerBlock: return "kGroupsPerBlock"; 
 			default: return "unknown"; }
 

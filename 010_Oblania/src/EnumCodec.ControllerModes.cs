@@ -62,8 +62,7 @@ public partial class EnumCodec {
 	/// the shared fallback label.
 	/// </summary>
 	public static string DescribeToggleState(EnumCodec.SettingDefault value) {
-		EnumCodec.SettingDefault current = value;
-		if (current == (EnumCodec.SettingDefault.Default)) {
+		if (value == (EnumCodec.SettingDefault.Default)) {
 			return StringLookup.GetString(24678);
 		}
 		return StringLookup.GetString(23269);

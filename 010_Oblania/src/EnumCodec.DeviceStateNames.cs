@@ -5,26 +5,24 @@ public partial class EnumCodec
 /// the wire that matches no member, yields "unknown" rather than throwing.
 /// </summary>
 public static string DescribeErrorIndicatorState ( TErrorIndicatorState value ) {
-var e = value;
-if (e == TErrorIndicatorState.kErrorIndicatorState_OK) return "kErrorIndicatorState_OK";
-if (e == TErrorIndicatorState.kErrorIndicatorState_nmkNotReceived) return "kErrorIndicatorState_nmkNotReceived";
-if (e == TErrorIndicatorState.kErrorIndicatorState_tooManyLinears) return "kErrorIndicatorState_tooManyLinears";
-if (e == TErrorIndicatorState.kErrorIndicatorState_didNotJoinGreenphyNetwork) return "kErrorIndicatorState_didNotJoinGreenphyNetwork";
-if (e == TErrorIndicatorState.kErrorIndicatorState_noGreenphyReturnPath) return "kErrorIndicatorState_noGreenphyReturnPath";
-if (e == TErrorIndicatorState.kErrorIndicatorState_acmain_out_of_phase) return "kErrorIndicatorState_acmain_out_of_phase";
-if (e == TErrorIndicatorState.kErrorIndicatorState_duplicatePosition) return "kErrorIndicatorState_duplicatePosition";
-if (e == TErrorIndicatorState.kErrorIndicatorState_brownout) return "kErrorIndicatorState_brownout";
+if (value == TErrorIndicatorState.kErrorIndicatorState_OK) return "kErrorIndicatorState_OK";
+if (value == TErrorIndicatorState.kErrorIndicatorState_nmkNotReceived) return "kErrorIndicatorState_nmkNotReceived";
+if (value == TErrorIndicatorState.kErrorIndicatorState_tooManyLinears) return "kErrorIndicatorState_tooManyLinears";
+if (value == TErrorIndicatorState.kErrorIndicatorState_didNotJoinGreenphyNetwork) return "kErrorIndicatorState_didNotJoinGreenphyNetwork";
+if (value == TErrorIndicatorState.kErrorIndicatorState_noGreenphyReturnPath) return "kErrorIndicatorState_noGreenphyReturnPath";
+if (value == TErrorIndicatorState.kErrorIndicatorState_acmain_out_of_phase) return "kErrorIndicatorState_acmain_out_of_phase";
+if (value == TErrorIndicatorState.kErrorIndicatorState_duplicatePosition) return "kErrorIndicatorState_duplicatePosition";
+if (value == TErrorIndicatorState.kErrorIndicatorState_brownout) return "kErrorIndicatorState_brownout";
 return "unknown";
 }
 /// <summary>
 /// Unlisted values give "unknown", so a log line cannot tell two different unlisted bytes apart.
 /// </summary>
 public static string DescribeGreenphyNetworkState ( TGreenphyNetworkState value ) {
-var e = value;
-if (e == TGreenphyNetworkState.kGreenphyNetworkState_nmkReceived) return "kGreenphyNetworkState_nmkReceived";
-if (e == TGreenphyNetworkState.kGreenphyNetworkState_joinedGreenphyNetwork) return "kGreenphyNetworkState_joinedGreenphyNetwork";
-if (e == TGreenphyNetworkState.kGreenphyNetworkState_receivedGreenphyReturnPath) return "kGreenphyNetworkState_receivedGreenphyReturnPath";
-if (e == TGreenphyNetworkState.kGreenphyNetworkState_duplicatePositionError) return "kGreenphyNetworkState_duplicatePositionError";
+if (value == TGreenphyNetworkState.kGreenphyNetworkState_nmkReceived) return "kGreenphyNetworkState_nmkReceived";
+if (value == TGreenphyNetworkState.kGreenphyNetworkState_joinedGreenphyNetwork) return "kGreenphyNetworkState_joinedGreenphyNetwork";
+if (value == TGreenphyNetworkState.kGreenphyNetworkState_receivedGreenphyReturnPath) return "kGreenphyNetworkState_receivedGreenphyReturnPath";
+if (value == TGreenphyNetworkState.kGreenphyNetworkState_duplicatePositionError) return "kGreenphyNetworkState_duplicatePositionError";
 return "unknown";
 }
 /// <summary>
@@ -32,34 +30,31 @@ return "unknown";
 /// as "unknown".
 /// </summary>
 public static string DescribeErrorColor ( TErrorColor value ) {
-var e = value;
-if (e == TErrorColor.kErrorColor_startup) return "kErrorColor_startup";
-if (e == TErrorColor.kErrorColor_red) return "kErrorColor_red";
-if (e == TErrorColor.kErrorColor_turquoise) return "kErrorColor_turquoise";
-if (e == TErrorColor.kErrorColor_magenta) return "kErrorColor_magenta";
-if (e == TErrorColor.kErrorColor_green) return "kErrorColor_green";
-if (e == TErrorColor.kErrorColor_yellow) return "kErrorColor_yellow";
-if (e == TErrorColor.kErrorColor_darkBlue) return "kErrorColor_darkBlue";
-if (e == TErrorColor.kErrorColor_christmas) return "kErrorColor_christmas";
-if (e == TErrorColor.kErrorColor_default) return "kErrorColor_default";
-if (e == TErrorColor.kErrorColor_hardwareFault) return "kErrorColor_hardwareFault";
-if (e == TErrorColor.kErrorColor_actionReadyTimeout) return "kErrorColor_actionReadyTimeout";
-if (e == TErrorColor.kErrorColor_blueLowOutput) return "kErrorColor_blueLowOutput";
+if (value == TErrorColor.kErrorColor_startup) return "kErrorColor_startup";
+if (value == TErrorColor.kErrorColor_red) return "kErrorColor_red";
+if (value == TErrorColor.kErrorColor_turquoise) return "kErrorColor_turquoise";
+if (value == TErrorColor.kErrorColor_magenta) return "kErrorColor_magenta";
+if (value == TErrorColor.kErrorColor_green) return "kErrorColor_green";
+if (value == TErrorColor.kErrorColor_yellow) return "kErrorColor_yellow";
+if (value == TErrorColor.kErrorColor_darkBlue) return "kErrorColor_darkBlue";
+if (value == TErrorColor.kErrorColor_christmas) return "kErrorColor_christmas";
+if (value == TErrorColor.kErrorColor_default) return "kErrorColor_default";
+if (value == TErrorColor.kErrorColor_hardwareFault) return "kErrorColor_hardwareFault";
+if (value == TErrorColor.kErrorColor_actionReadyTimeout) return "kErrorColor_actionReadyTimeout";
+if (value == TErrorColor.kErrorColor_blueLowOutput) return "kErrorColor_blueLowOutput";
 return "unknown";
 }
 /// <summary>
 /// Only the two listed calibration kinds get names; any other byte logs as "unknown".
 /// </summary>
 public static string DescribeCalType ( TCalType value ) {
-var e = value;
-if (e == TCalType.kCalType_coldOrHot) return "kCalType_coldOrHot";
-if (e == TCalType.kCalType_warm) return "kCalType_warm";
+if (value == TCalType.kCalType_coldOrHot) return "kCalType_coldOrHot";
+if (value == TCalType.kCalType_warm) return "kCalType_warm";
 return "unknown";
 }
 public static string DescribeLegacyFixtureType ( TLegacyFixtureType value ) {
-var e = value;
-if (e == TLegacyFixtureType.kLegacyType_DMX) return "kLegacyType_DMX";
-if (e == TLegacyFixtureType.kLegacyType_Analog) return "kLegacyType_Analog";
+if (value == TLegacyFixtureType.kLegacyType_DMX) return "kLegacyType_DMX";
+if (value == TLegacyFixtureType.kLegacyType_Analog) return "kLegacyType_Analog";
 return "unknown";
 }
 /// <summary>
@@ -67,46 +62,44 @@ return "unknown";
 /// name would be reported for both.
 /// </summary>
 public static string DescribeUpgradeTargetFirmwareStatus ( UpgradeTargetFirmwareStatus value ) {
-var e = value;
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_Success) return "kFirmwarePropagatorStatus_Success";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_AlreadyRunning) return "kFirmwarePropagatorStatus_AlreadyRunning";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_SavedVersionMismatch) return "kFirmwarePropagatorStatus_SavedVersionMismatch";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_NotImplemented) return "kFirmwarePropagatorStatus_NotImplemented";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_InvalidTargetAddress) return "kFirmwarePropagatorStatus_InvalidTargetAddress";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_NoResponseReceived) return "kFirmwarePropagatorStatus_NoResponseReceived";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_FirmwareUpgradeError) return "kFirmwarePropagatorStatus_FirmwareUpgradeError";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_Cancelled) return "kFirmwarePropagatorStatus_Cancelled";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_UnknownError) return "kFirmwarePropagatorStatus_UnknownError";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_BeginFileTransferFailed) return "kFirmwarePropagatorStatus_BeginFileTransferFailed";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_BeginPageTransferFailed) return "kFirmwarePropagatorStatus_BeginPageTransferFailed";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_UnexpectedPage) return "kFirmwarePropagatorStatus_UnexpectedPage";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_NotRxingBlocks) return "kFirmwarePropagatorStatus_NotRxingBlocks";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_UnknownEndPageError) return "kFirmwarePropagatorStatus_UnknownEndPageError";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_EndFileTransferFailed) return "kFirmwarePropagatorStatus_EndFileTransferFailed";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_SatelliteCommitFailed) return "kFirmwarePropagatorStatus_SatelliteCommitFailed";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_NoRespGetVersion) return "kFirmwarePropagatorStatus_NoRespGetVersion";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_VersionCompareFailed) return "kFirmwarePropagatorStatus_VersionCompareFailed";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_StartLinearFOTAFailed) return "kFirmwarePropagatorStatus_StartLinearFOTAFailed";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_PageSkipError) return "kFirmwarePropagatorStatus_PageSkipError";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_CRCMismatch) return "kFirmwarePropagatorStatus_CRCMismatch";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_FileNotFound) return "kFirmwarePropagatorStatus_FileNotFound";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_PayloadCorrupted) return "kFirmwarePropagatorStatus_PayloadCorrupted";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_PublishingPropagatorCommitFailed) return "kFirmwarePropagatorStatus_PublishingPropagatorCommitFailed";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_PublishingPropagatorStartFailed) return "kFirmwarePropagatorStatus_PublishingPropagatorStartFailed";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_EntityNotFound) return "kFirmwarePropagatorStatus_EntityNotFound";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_GetFWListFailed) return "kFirmwarePropagatorStatus_GetFWListFailed";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_JSONDeserializationFail) return "kFirmwarePropagatorStatus_JSONDeserializationFail";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_ServableFWAlreadyUpToDate) return "kFirmwarePropagatorStatus_ServableFWAlreadyUpToDate";
-if (e == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_GetFWImgFailed) return "kFirmwarePropagatorStatus_GetFWImgFailed";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_Success) return "kFirmwarePropagatorStatus_Success";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_AlreadyRunning) return "kFirmwarePropagatorStatus_AlreadyRunning";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_SavedVersionMismatch) return "kFirmwarePropagatorStatus_SavedVersionMismatch";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_NotImplemented) return "kFirmwarePropagatorStatus_NotImplemented";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_InvalidTargetAddress) return "kFirmwarePropagatorStatus_InvalidTargetAddress";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_NoResponseReceived) return "kFirmwarePropagatorStatus_NoResponseReceived";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_FirmwareUpgradeError) return "kFirmwarePropagatorStatus_FirmwareUpgradeError";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_Cancelled) return "kFirmwarePropagatorStatus_Cancelled";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_UnknownError) return "kFirmwarePropagatorStatus_UnknownError";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_BeginFileTransferFailed) return "kFirmwarePropagatorStatus_BeginFileTransferFailed";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_BeginPageTransferFailed) return "kFirmwarePropagatorStatus_BeginPageTransferFailed";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_UnexpectedPage) return "kFirmwarePropagatorStatus_UnexpectedPage";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_NotRxingBlocks) return "kFirmwarePropagatorStatus_NotRxingBlocks";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_UnknownEndPageError) return "kFirmwarePropagatorStatus_UnknownEndPageError";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_EndFileTransferFailed) return "kFirmwarePropagatorStatus_EndFileTransferFailed";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_SatelliteCommitFailed) return "kFirmwarePropagatorStatus_SatelliteCommitFailed";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_NoRespGetVersion) return "kFirmwarePropagatorStatus_NoRespGetVersion";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_VersionCompareFailed) return "kFirmwarePropagatorStatus_VersionCompareFailed";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_StartLinearFOTAFailed) return "kFirmwarePropagatorStatus_StartLinearFOTAFailed";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_PageSkipError) return "kFirmwarePropagatorStatus_PageSkipError";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_CRCMismatch) return "kFirmwarePropagatorStatus_CRCMismatch";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_FileNotFound) return "kFirmwarePropagatorStatus_FileNotFound";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_PayloadCorrupted) return "kFirmwarePropagatorStatus_PayloadCorrupted";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_PublishingPropagatorCommitFailed) return "kFirmwarePropagatorStatus_PublishingPropagatorCommitFailed";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_PublishingPropagatorStartFailed) return "kFirmwarePropagatorStatus_PublishingPropagatorStartFailed";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_EntityNotFound) return "kFirmwarePropagatorStatus_EntityNotFound";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_GetFWListFailed) return "kFirmwarePropagatorStatus_GetFWListFailed";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_JSONDeserializationFail) return "kFirmwarePropagatorStatus_JSONDeserializationFail";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_ServableFWAlreadyUpToDate) return "kFirmwarePropagatorStatus_ServableFWAlreadyUpToDate";
+if (value == UpgradeTargetFirmwareStatus.kFirmwarePropagatorStatus_GetFWImgFailed) return "kFirmwarePropagatorStatus_GetFWImgFailed";
 return "unknown";
 }
 /// <summary>
 /// Names only the two listed payload types.
 /// </summary>
 public static string DescribeOblaniaStatusPayloadType ( OblaniaStatusPayloadType value ) {
-var e = value;
-if (e == OblaniaStatusPayloadType.oblaniaStatusPayloadType_upgradeTargetFirmwareStatus) return "oblaniaStatusPayloadType_upgradeTargetFirmwareStatus";
-if (e == OblaniaStatusPayloadType.oblaniaStatusPayloadType_none) return "oblaniaStatusPayloadType_none";
+if (value == OblaniaStatusPayloadType.oblaniaStatusPayloadType_upgradeTargetFirmwareStatus) return "oblaniaStatusPayloadType_upgradeTargetFirmwareStatus";
+if (value == OblaniaStatusPayloadType.oblaniaStatusPayloadType_none) return "oblaniaStatusPayloadType_none";
 return "unknown";
 }
 public static int ReadAnalogIoFixtureV2PayloadVersion ( byte[] arr, int offset, out TSetupAnalogIOFixtureV2PayloadVersion value ) {
@@ -130,8 +123,7 @@ return 1;
 /// would appear here.
 /// </summary>
 public static string DescribeAnalogIoFixtureV2PayloadVersion ( TSetupAnalogIOFixtureV2PayloadVersion value ) {
-var e = value;
-if (e == TSetupAnalogIOFixtureV2PayloadVersion.kSetupAnalogIOFixtureV2PayloadVersion_0) return "kSetupAnalogIOFixtureV2PayloadVersion_0";
+if (value == TSetupAnalogIOFixtureV2PayloadVersion.kSetupAnalogIOFixtureV2PayloadVersion_0) return "kSetupAnalogIOFixtureV2PayloadVersion_0";
 return "unknown";
 }
 public static int ReadEnableOrDisableLegacy ( byte[] arr, int offset, out TEnableOrDisableLegacyEnum value ) {
@@ -154,9 +146,8 @@ return 1;
 /// does not accept.
 /// </summary>
 public static string DescribeEnableOrDisableLegacy ( TEnableOrDisableLegacyEnum value ) {
-var e = value;
-if (e == TEnableOrDisableLegacyEnum.kEnableOrDisableLegacyEnum_Disable) return "kEnableOrDisableLegacyEnum_Disable";
-if (e == TEnableOrDisableLegacyEnum.kEnableOrDisableLegacyEnum_Enable) return "kEnableOrDisableLegacyEnum_Enable";
+if (value == TEnableOrDisableLegacyEnum.kEnableOrDisableLegacyEnum_Disable) return "kEnableOrDisableLegacyEnum_Disable";
+if (value == TEnableOrDisableLegacyEnum.kEnableOrDisableLegacyEnum_Enable) return "kEnableOrDisableLegacyEnum_Enable";
 return "unknown";
 }
 /// <summary>
@@ -164,47 +155,41 @@ return "unknown";
 /// value rather than a bit mask, so they log as one name.
 /// </summary>
 public static string DescribeDmxTerminationOptions ( TDMXTerminationOptions value ) {
-var e = value;
-if (e == TDMXTerminationOptions.kDMXTerminationOptions_listenToTheSwitch) return "kDMXTerminationOptions_listenToTheSwitch";
-if (e == TDMXTerminationOptions.kDMXTerminationOptions_setTermination) return "kDMXTerminationOptions_setTermination";
-if (e == TDMXTerminationOptions.kDMXTerminationOptions_resetTermination) return "kDMXTerminationOptions_resetTermination";
-if (e == TDMXTerminationOptions.kDMXTerminationOptions_setTermAndListenToTheSwitch) return "kDMXTerminationOptions_setTermAndListenToTheSwitch";
-if (e == TDMXTerminationOptions.kDMXTerminationOptions_resetTermAndListenToTheSwitch) return "kDMXTerminationOptions_resetTermAndListenToTheSwitch";
+if (value == TDMXTerminationOptions.kDMXTerminationOptions_listenToTheSwitch) return "kDMXTerminationOptions_listenToTheSwitch";
+if (value == TDMXTerminationOptions.kDMXTerminationOptions_setTermination) return "kDMXTerminationOptions_setTermination";
+if (value == TDMXTerminationOptions.kDMXTerminationOptions_resetTermination) return "kDMXTerminationOptions_resetTermination";
+if (value == TDMXTerminationOptions.kDMXTerminationOptions_setTermAndListenToTheSwitch) return "kDMXTerminationOptions_setTermAndListenToTheSwitch";
+if (value == TDMXTerminationOptions.kDMXTerminationOptions_resetTermAndListenToTheSwitch) return "kDMXTerminationOptions_resetTermAndListenToTheSwitch";
 return "unknown";
 }
 public static string DescribeDmxTerminationState ( TDMXTerminationState value ) {
-var e = value;
-if (e == TDMXTerminationState.kDMXTerminationState_set) return "kDMXTerminationState_set";
-if (e == TDMXTerminationState.kDMXTerminationState_reset) return "kDMXTerminationState_reset";
+if (value == TDMXTerminationState.kDMXTerminationState_set) return "kDMXTerminationState_set";
+if (value == TDMXTerminationState.kDMXTerminationState_reset) return "kDMXTerminationState_reset";
 return "unknown";
 }
 public static string DescribeDmxInputStatus ( TDMXInputStatus value ) {
-var e = value;
-if (e == TDMXInputStatus.kDMXInputStatus_ok) return "kDMXInputStatus_ok";
-if (e == TDMXInputStatus.kDMXInputStatus_noConnection) return "kDMXInputStatus_noConnection";
-if (e == TDMXInputStatus.kDMXInputStatus_error) return "kDMXInputStatus_error";
+if (value == TDMXInputStatus.kDMXInputStatus_ok) return "kDMXInputStatus_ok";
+if (value == TDMXInputStatus.kDMXInputStatus_noConnection) return "kDMXInputStatus_noConnection";
+if (value == TDMXInputStatus.kDMXInputStatus_error) return "kDMXInputStatus_error";
 return "unknown";
 }
 public static string DescribeLedString ( TLEDString value ) {
-var e = value;
-if (e == TLEDString.kLEDString_Red) return "kLEDString_Red";
-if (e == TLEDString.kLEDString_Green) return "kLEDString_Green";
-if (e == TLEDString.kLEDString_Blue) return "kLEDString_Blue";
-if (e == TLEDString.kLEDString_White) return "kLEDString_White";
+if (value == TLEDString.kLEDString_Red) return "kLEDString_Red";
+if (value == TLEDString.kLEDString_Green) return "kLEDString_Green";
+if (value == TLEDString.kLEDString_Blue) return "kLEDString_Blue";
+if (value == TLEDString.kLEDString_White) return "kLEDString_White";
 return "unknown";
 }
 public static string DescribeRamAction ( ERamAction value ) {
-var e = value;
-if (e == ERamAction.kRam_Read) return "kRam_Read";
-if (e == ERamAction.kRam_Write) return "kRam_Write";
+if (value == ERamAction.kRam_Read) return "kRam_Read";
+if (value == ERamAction.kRam_Write) return "kRam_Write";
 return "unknown";
 }
 public static string DescribeMemoryPartitionType ( TMemoryPartionType value ) {
-var e = value;
-if (e == TMemoryPartionType.kPartion_Code) return "kPartion_Code";
-if (e == TMemoryPartionType.kPartion_Content) return "kPartion_Content";
-if (e == TMemoryPartionType.kPartion_CalTable) return "kPartion_CalTable";
-if (e == TMemoryPartionType.kPartion_GroupStorage) return "kPartion_GroupStorage";
+if (value == TMemoryPartionType.kPartion_Code) return "kPartion_Code";
+if (value == TMemoryPartionType.kPartion_Content) return "kPartion_Content";
+if (value == TMemoryPartionType.kPartion_CalTable) return "kPartion_CalTable";
+if (value == TMemoryPartionType.kPartion_GroupStorage) return "kPartion_GroupStorage";
 return "unknown";
 }
 /// <summary>
@@ -212,30 +197,27 @@ return "unknown";
 /// transition logs separately.
 /// </summary>
 public static string DescribeEmergencyState ( TEmergencyState value ) {
-var e = value;
-if (e == TEmergencyState.kEmergencyState_exitLamp) return "kEmergencyState_exitLamp";
-if (e == TEmergencyState.kEmergencyState_enterLamp) return "kEmergencyState_enterLamp";
-if (e == TEmergencyState.kEmergencyState_beacon) return "kEmergencyState_beacon";
-if (e == TEmergencyState.kEmergencyState_exitSat) return "kEmergencyState_exitSat";
-if (e == TEmergencyState.kEmergencyState_enterSat) return "kEmergencyState_enterSat";
+if (value == TEmergencyState.kEmergencyState_exitLamp) return "kEmergencyState_exitLamp";
+if (value == TEmergencyState.kEmergencyState_enterLamp) return "kEmergencyState_enterLamp";
+if (value == TEmergencyState.kEmergencyState_beacon) return "kEmergencyState_beacon";
+if (value == TEmergencyState.kEmergencyState_exitSat) return "kEmergencyState_exitSat";
+if (value == TEmergencyState.kEmergencyState_enterSat) return "kEmergencyState_enterSat";
 return "unknown";
 }
 /// <summary>
 /// Only the request state has a name, so every other value logs as "unknown".
 /// </summary>
 public static string DescribeStartupState ( TStartupState value ) {
-var e = value;
-if (e == TStartupState.kStartupState_request) return "kStartupState_request";
+if (value == TStartupState.kStartupState_request) return "kStartupState_request";
 return "unknown";
 }
 public static int SizeOfStartupConfig ( TStartupConfig value ) {
 return 1;
 }
 public static string DescribeStartupConfig ( TStartupConfig value ) {
-var e = value;
-if (e == TStartupConfig.kStartupConfig_off) return "kStartupConfig_off";
-if (e == TStartupConfig.kStartupConfig_on) return "kStartupConfig_on";
-if (e == TStartupConfig.kStartupConfig_delayPowerOn) return "kStartupConfig_delayPowerOn";
+if (value == TStartupConfig.kStartupConfig_off) return "kStartupConfig_off";
+if (value == TStartupConfig.kStartupConfig_on) return "kStartupConfig_on";
+if (value == TStartupConfig.kStartupConfig_delayPowerOn) return "kStartupConfig_delayPowerOn";
 return "unknown";
 }
 public static int ReadStartupCmd ( byte[] arr, int offset, out TStartupCmd value ) {
@@ -254,9 +236,8 @@ public static int SizeOfStartupCmd ( TStartupCmd value ) {
 return 1;
 }
 public static string DescribeStartupCmd ( TStartupCmd value ) {
-var e = value;
-if (e == TStartupCmd.kStartupCmd_set) return "kStartupCmd_set";
-if (e == TStartupCmd.kStartupCmd_get) return "kStartupCmd_get";
+if (value == TStartupCmd.kStartupCmd_set) return "kStartupCmd_set";
+if (value == TStartupCmd.kStartupCmd_get) return "kStartupCmd_get";
 return "unknown";
 }
 public static int ReadEmergencyCfg ( byte[] arr, int offset, out TEmergencyCfg value ) {
@@ -279,10 +260,9 @@ return 1;
 /// "unknown".
 /// </summary>
 public static string DescribeEmergencyCfg ( TEmergencyCfg value ) {
-var e = value;
-if (e == TEmergencyCfg.kEmergencyCfg_off) return "kEmergencyCfg_off";
-if (e == TEmergencyCfg.kEmergencyCfg_broadcast) return "kEmergencyCfg_broadcast";
-if (e == TEmergencyCfg.kEmergencyCfg_gphyOnly) return "kEmergencyCfg_gphyOnly";
+if (value == TEmergencyCfg.kEmergencyCfg_off) return "kEmergencyCfg_off";
+if (value == TEmergencyCfg.kEmergencyCfg_broadcast) return "kEmergencyCfg_broadcast";
+if (value == TEmergencyCfg.kEmergencyCfg_gphyOnly) return "kEmergencyCfg_gphyOnly";
 return "unknown";
 }
 }

@@ -35,10 +35,9 @@ public partial class EnumCodec
      */
     public static string GetWebSocketOpcodeName(EnumCodec.WebSocketOpcode value)
     {
-        EnumCodec.WebSocketOpcode enum_to_string_val = value;
         // The text comes from StringLookup by id and not from the enum member's name. Renaming a
         // member therefore never changes the displayed text.
-        switch (enum_to_string_val)
+        switch (value)
         {
             case EnumCodec.WebSocketOpcode.kWebSocketOpcode_RegisterButtonChangeObserver:
                 return StringLookup.GetString(45599);

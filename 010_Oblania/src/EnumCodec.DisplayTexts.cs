@@ -231,8 +231,7 @@ public partial class EnumCodec
 	/// </summary>
 	public static string GetRadioTestNameName(EnumCodec.RadioTestName value)
 	{
-		EnumCodec.RadioTestName radioTestName = value;
-		if (radioTestName == EnumCodec.RadioTestName.radioTestName_testPins)
+		if (value == EnumCodec.RadioTestName.radioTestName_testPins)
 		{
 			return StringLookup.GetString(89049);
 		}
@@ -586,8 +585,7 @@ public partial class EnumCodec
 	/// </summary>
 	public static string GetFlagOptionName(EnumCodec.FlagOption value)
 	{
-		EnumCodec.FlagOption flagOption = value;
-		if (flagOption == EnumCodec.FlagOption.Active)
+		if (value == EnumCodec.FlagOption.Active)
 		{
 			return StringLookup.GetString(86124);
 		}
@@ -658,8 +656,7 @@ public partial class EnumCodec
 	/// </summary>
 	public static string GetTestModeName(EnumCodec.TestMode value)
 	{
-		EnumCodec.TestMode testMode = value;
-		if (testMode == EnumCodec.TestMode.Override)
+		if (value == EnumCodec.TestMode.Override)
 		{
 			return StringLookup.GetString(86031);
 		}

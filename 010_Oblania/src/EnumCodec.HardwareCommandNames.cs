@@ -19,12 +19,11 @@ public partial class EnumCodec
     /// </summary>
     public static String NameOfFactoryTestModeStatus(TFactoryTestModeStatus value)
     {
-        TFactoryTestModeStatus raw = value;
-        if (raw == TFactoryTestModeStatus.kFactoryTestModeStatus_inTestMode)
+        if (value == TFactoryTestModeStatus.kFactoryTestModeStatus_inTestMode)
         {
             return "kFactoryTestModeStatus_inTestMode";
         }
-        if (raw == TFactoryTestModeStatus.kFactoryTestModeStatus_notInTestMode)
+        if (value == TFactoryTestModeStatus.kFactoryTestModeStatus_notInTestMode)
         {
             return "kFactoryTestModeStatus_notInTestMode";
         }
@@ -38,16 +37,15 @@ public partial class EnumCodec
 
     public static String NameOfAuxBoardFwUpdateStatus(TAuxBoardFWUpdateStatus value)
     {
-        TAuxBoardFWUpdateStatus raw = value;
-        if (raw == TAuxBoardFWUpdateStatus.kAuxBoardFWUpdateStatus_inProgress)
+        if (value == TAuxBoardFWUpdateStatus.kAuxBoardFWUpdateStatus_inProgress)
         {
             return "kAuxBoardFWUpdateStatus_inProgress";
         }
-        if (raw == TAuxBoardFWUpdateStatus.kAuxBoardFWUpdateStatus_success)
+        if (value == TAuxBoardFWUpdateStatus.kAuxBoardFWUpdateStatus_success)
         {
             return "kAuxBoardFWUpdateStatus_success";
         }
-        if (raw == TAuxBoardFWUpdateStatus.kAuxBoardFWUpdateStatus_failed)
+        if (value == TAuxBoardFWUpdateStatus.kAuxBoardFWUpdateStatus_failed)
         {
             return "kAuxBoardFWUpdateStatus_failed";
         }
@@ -65,8 +63,7 @@ public partial class EnumCodec
     /// </summary>
     public static String NameOfBurnInOpcode(TBurnInOpcode value)
     {
-        TBurnInOpcode raw = value;
-        if (raw == TBurnInOpcode.kBurnInOpcode_ForceRadioState)
+        if (value == TBurnInOpcode.kBurnInOpcode_ForceRadioState)
         {
             return "kBurnInOpcode_ForceRadioState";
         }
@@ -80,16 +77,15 @@ public partial class EnumCodec
 
     public static String NameOfSetDcOutSenseOpcode(TSetDCOutSenseOpcode value)
     {
-        TSetDCOutSenseOpcode raw = value;
-        if (raw == TSetDCOutSenseOpcode.kSetDCOutSenseOpcode_SetThreshold)
+        if (value == TSetDCOutSenseOpcode.kSetDCOutSenseOpcode_SetThreshold)
         {
             return "kSetDCOutSenseOpcode_SetThreshold";
         }
-        if (raw == TSetDCOutSenseOpcode.kSetDCOutSenseOpcode_GetThreshold)
+        if (value == TSetDCOutSenseOpcode.kSetDCOutSenseOpcode_GetThreshold)
         {
             return "kSetDCOutSenseOpcode_GetThreshold";
         }
-        if (raw == TSetDCOutSenseOpcode.kSetDCOutSenseOpcode_GetOverloadStuff)
+        if (value == TSetDCOutSenseOpcode.kSetDCOutSenseOpcode_GetOverloadStuff)
         {
             return "kSetDCOutSenseOpcode_GetOverloadStuff";
         }
@@ -103,12 +99,11 @@ public partial class EnumCodec
 
     public static String NameOfSigWireSubType(TSigWireSubType value)
     {
-        TSigWireSubType raw = value;
-        if (raw == TSigWireSubType.kSigWireSubType_SigIn)
+        if (value == TSigWireSubType.kSigWireSubType_SigIn)
         {
             return "kSigWireSubType_SigIn";
         }
-        if (raw == TSigWireSubType.kSigWireSubType_SigOut)
+        if (value == TSigWireSubType.kSigWireSubType_SigOut)
         {
             return "kSigWireSubType_SigOut";
         }
@@ -141,24 +136,23 @@ public partial class EnumCodec
     /// </summary>
     public static String NameOfI2cEeTokenIds(TI2cEETokenIds value)
     {
-        TI2cEETokenIds raw = value;
-        if (raw == TI2cEETokenIds.kAllTokens)
+        if (value == TI2cEETokenIds.kAllTokens)
         {
             return "kAllTokens";
         }
-        if (raw == TI2cEETokenIds.kBurnInSeconds)
+        if (value == TI2cEETokenIds.kBurnInSeconds)
         {
             return "kBurnInSeconds";
         }
-        if (raw == TI2cEETokenIds.kBurnInFails)
+        if (value == TI2cEETokenIds.kBurnInFails)
         {
             return "kBurnInFails";
         }
-        if (raw == TI2cEETokenIds.kBurnInVfStatus)
+        if (value == TI2cEETokenIds.kBurnInVfStatus)
         {
             return "kBurnInVfStatus";
         }
-        if (raw == TI2cEETokenIds.kBurnInSuccessStatus)
+        if (value == TI2cEETokenIds.kBurnInSuccessStatus)
         {
             return "kBurnInSuccessStatus";
         }
@@ -177,20 +171,19 @@ public partial class EnumCodec
     /// </summary>
     public static String NameOfEbiState(TEBIState value)
     {
-        TEBIState raw = value;
-        if (raw == TEBIState.kBurningIn)
+        if (value == TEBIState.kBurningIn)
         {
             return "kBurningIn";
         }
-        if (raw == TEBIState.kBurnInSuccess)
+        if (value == TEBIState.kBurnInSuccess)
         {
             return "kBurnInSuccess";
         }
-        if (raw == TEBIState.kBurnInFail)
+        if (value == TEBIState.kBurnInFail)
         {
             return "kBurnInFail";
         }
-        if (raw == TEBIState.kUnknown)
+        if (value == TEBIState.kUnknown)
         {
             return "kUnknown";
         }
@@ -204,8 +197,7 @@ public partial class EnumCodec
 
     public static String NameOfI2cEeLogAction(TI2cEELogAction value)
     {
-        TI2cEELogAction raw = value;
-        if (raw == TI2cEELogAction.kCommitToFlash)
+        if (value == TI2cEELogAction.kCommitToFlash)
         {
             return "kCommitToFlash";
         }
@@ -223,68 +215,67 @@ public partial class EnumCodec
 
     public static String NameOfFadeValueType(TFadeValueType value)
     {
-        TFadeValueType raw = value;
-        if (raw == TFadeValueType.kFadeValueType_masterI)
+        if (value == TFadeValueType.kFadeValueType_masterI)
         {
             return "kFadeValueType_masterI";
         }
-        if (raw == TFadeValueType.kFadeValueType_i)
+        if (value == TFadeValueType.kFadeValueType_i)
         {
             return "kFadeValueType_i";
         }
-        if (raw == TFadeValueType.kFadeValueType_power)
+        if (value == TFadeValueType.kFadeValueType_power)
         {
             return "kFadeValueType_power";
         }
-        if (raw == TFadeValueType.kFadeValueType_r)
+        if (value == TFadeValueType.kFadeValueType_r)
         {
             return "kFadeValueType_r";
         }
-        if (raw == TFadeValueType.kFadeValueType_g)
+        if (value == TFadeValueType.kFadeValueType_g)
         {
             return "kFadeValueType_g";
         }
-        if (raw == TFadeValueType.kFadeValueType_b)
+        if (value == TFadeValueType.kFadeValueType_b)
         {
             return "kFadeValueType_b";
         }
-        if (raw == TFadeValueType.kFadeValueType_w)
+        if (value == TFadeValueType.kFadeValueType_w)
         {
             return "kFadeValueType_w";
         }
-        if (raw == TFadeValueType.kFadeValueType_a)
+        if (value == TFadeValueType.kFadeValueType_a)
         {
             return "kFadeValueType_a";
         }
-        if (raw == TFadeValueType.kFadeValueType_cct)
+        if (value == TFadeValueType.kFadeValueType_cct)
         {
             return "kFadeValueType_cct";
         }
-        if (raw == TFadeValueType.kFadeValueType_duv)
+        if (value == TFadeValueType.kFadeValueType_duv)
         {
             return "kFadeValueType_duv";
         }
-        if (raw == TFadeValueType.kFadeValueType_fade)
+        if (value == TFadeValueType.kFadeValueType_fade)
         {
             return "kFadeValueType_fade";
         }
-        if (raw == TFadeValueType.kFadeValueType_x)
+        if (value == TFadeValueType.kFadeValueType_x)
         {
             return "kFadeValueType_x";
         }
-        if (raw == TFadeValueType.kFadeValueType_y)
+        if (value == TFadeValueType.kFadeValueType_y)
         {
             return "kFadeValueType_y";
         }
-        if (raw == TFadeValueType.kFadeValueType_v)
+        if (value == TFadeValueType.kFadeValueType_v)
         {
             return "kFadeValueType_v";
         }
-        if (raw == TFadeValueType.kFadeValueType_lumen)
+        if (value == TFadeValueType.kFadeValueType_lumen)
         {
             return "kFadeValueType_lumen";
         }
-        if (raw == TFadeValueType.kFadeValueType_rel)
+        if (value == TFadeValueType.kFadeValueType_rel)
         {
             return "kFadeValueType_rel";
         }
@@ -324,20 +315,19 @@ public partial class EnumCodec
     /// </summary>
     public static String NameOfFadeValueOptions(FadeValueOptions value)
     {
-        FadeValueOptions raw = value;
-        if (raw == FadeValueOptions.kFadeValueOptions_scaleWithMasterI)
+        if (value == FadeValueOptions.kFadeValueOptions_scaleWithMasterI)
         {
             return "kFadeValueOptions_scaleWithMasterI";
         }
-        if (raw == FadeValueOptions.kFadeValueOptions_scaleWithI)
+        if (value == FadeValueOptions.kFadeValueOptions_scaleWithI)
         {
             return "kFadeValueOptions_scaleWithI";
         }
-        if (raw == FadeValueOptions.kFadeValueOptions_scaleWithPower)
+        if (value == FadeValueOptions.kFadeValueOptions_scaleWithPower)
         {
             return "kFadeValueOptions_scaleWithPower";
         }
-        if (raw == FadeValueOptions.kFadeValueOptions_applyToOutput)
+        if (value == FadeValueOptions.kFadeValueOptions_applyToOutput)
         {
             return "kFadeValueOptions_applyToOutput";
         }
@@ -355,96 +345,95 @@ public partial class EnumCodec
     /// </summary>
     public static String NameOfHalAnalogCommand(THalAnalogCommand value)
     {
-        THalAnalogCommand raw = value;
-        if (raw == THalAnalogCommand.kHalAnalogCommand_setDACOffset)
+        if (value == THalAnalogCommand.kHalAnalogCommand_setDACOffset)
         {
             return "kHalAnalogCommand_setDACOffset";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_getDACOffset)
+        if (value == THalAnalogCommand.kHalAnalogCommand_getDACOffset)
         {
             return "kHalAnalogCommand_getDACOffset";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_setDACGain)
+        if (value == THalAnalogCommand.kHalAnalogCommand_setDACGain)
         {
             return "kHalAnalogCommand_setDACGain";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_getDACGain)
+        if (value == THalAnalogCommand.kHalAnalogCommand_getDACGain)
         {
             return "kHalAnalogCommand_getDACGain";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_setADCOffset)
+        if (value == THalAnalogCommand.kHalAnalogCommand_setADCOffset)
         {
             return "kHalAnalogCommand_setADCOffset";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_getADCOffset)
+        if (value == THalAnalogCommand.kHalAnalogCommand_getADCOffset)
         {
             return "kHalAnalogCommand_getADCOffset";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_setADCGain)
+        if (value == THalAnalogCommand.kHalAnalogCommand_setADCGain)
         {
             return "kHalAnalogCommand_setADCGain";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_getADCGain)
+        if (value == THalAnalogCommand.kHalAnalogCommand_getADCGain)
         {
             return "kHalAnalogCommand_getADCGain";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_enablePower)
+        if (value == THalAnalogCommand.kHalAnalogCommand_enablePower)
         {
             return "kHalAnalogCommand_enablePower";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_enableCurrentSource)
+        if (value == THalAnalogCommand.kHalAnalogCommand_enableCurrentSource)
         {
             return "kHalAnalogCommand_enableCurrentSource";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_setCurrentSourceRange)
+        if (value == THalAnalogCommand.kHalAnalogCommand_setCurrentSourceRange)
         {
             return "kHalAnalogCommand_setCurrentSourceRange";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_enableSink)
+        if (value == THalAnalogCommand.kHalAnalogCommand_enableSink)
         {
             return "kHalAnalogCommand_enableSink";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_setRegulator)
+        if (value == THalAnalogCommand.kHalAnalogCommand_setRegulator)
         {
             return "kHalAnalogCommand_setRegulator";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_isPowerEnabled)
+        if (value == THalAnalogCommand.kHalAnalogCommand_isPowerEnabled)
         {
             return "kHalAnalogCommand_isPowerEnabled";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_isCurrentSourceEnabled)
+        if (value == THalAnalogCommand.kHalAnalogCommand_isCurrentSourceEnabled)
         {
             return "kHalAnalogCommand_isCurrentSourceEnabled";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_getCurrentSourceRange)
+        if (value == THalAnalogCommand.kHalAnalogCommand_getCurrentSourceRange)
         {
             return "kHalAnalogCommand_getCurrentSourceRange";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_isSinkEnabled)
+        if (value == THalAnalogCommand.kHalAnalogCommand_isSinkEnabled)
         {
             return "kHalAnalogCommand_isSinkEnabled";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_getRegulator)
+        if (value == THalAnalogCommand.kHalAnalogCommand_getRegulator)
         {
             return "kHalAnalogCommand_getRegulator";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_setRelay)
+        if (value == THalAnalogCommand.kHalAnalogCommand_setRelay)
         {
             return "kHalAnalogCommand_setRelay";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_getRelay)
+        if (value == THalAnalogCommand.kHalAnalogCommand_getRelay)
         {
             return "kHalAnalogCommand_getRelay";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_getMAC)
+        if (value == THalAnalogCommand.kHalAnalogCommand_getMAC)
         {
             return "kHalAnalogCommand_getMAC";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_setPCALPassToken)
+        if (value == THalAnalogCommand.kHalAnalogCommand_setPCALPassToken)
         {
             return "kHalAnalogCommand_setPCALPassToken";
         }
-        if (raw == THalAnalogCommand.kHalAnalogCommand_getPCALPassToken)
+        if (value == THalAnalogCommand.kHalAnalogCommand_getPCALPassToken)
         {
             return "kHalAnalogCommand_getPCALPassToken";
         }
@@ -458,12 +447,11 @@ public partial class EnumCodec
 
     public static String NameOfDmxInputPayloadType(TDMXInputPayloadType value)
     {
-        TDMXInputPayloadType raw = value;
-        if (raw == TDMXInputPayloadType.kDMXInputPayloadType_relay)
+        if (value == TDMXInputPayloadType.kDMXInputPayloadType_relay)
         {
             return "kDMXInputPayloadType_relay";
         }
-        if (raw == TDMXInputPayloadType.kDMXInputPayloadType_noRelay)
+        if (value == TDMXInputPayloadType.kDMXInputPayloadType_noRelay)
         {
             return "kDMXInputPayloadType_noRelay";
         }
@@ -477,12 +465,11 @@ public partial class EnumCodec
 
     public static String NameOfSetupDmxForLampOpcode(TSetupDMXForLampOpcode value)
     {
-        TSetupDMXForLampOpcode raw = value;
-        if (raw == TSetupDMXForLampOpcode.kSetupDMXForLampOpcode_add)
+        if (value == TSetupDMXForLampOpcode.kSetupDMXForLampOpcode_add)
         {
             return "kSetupDMXForLampOpcode_add";
         }
-        if (raw == TSetupDMXForLampOpcode.kSetupDMXForLampOpcode_remove)
+        if (value == TSetupDMXForLampOpcode.kSetupDMXForLampOpcode_remove)
         {
             return "kSetupDMXForLampOpcode_remove";
         }
@@ -496,12 +483,11 @@ public partial class EnumCodec
 
     public static String NameOfGangedPortPolarity(TGangedPortPolarity value)
     {
-        TGangedPortPolarity raw = value;
-        if (raw == TGangedPortPolarity.kGangedPortPolarity_belowValue)
+        if (value == TGangedPortPolarity.kGangedPortPolarity_belowValue)
         {
             return "kGangedPortPolarity_belowValue";
         }
-        if (raw == TGangedPortPolarity.kGangedPortPolarity_aboveValue)
+        if (value == TGangedPortPolarity.kGangedPortPolarity_aboveValue)
         {
             return "kGangedPortPolarity_aboveValue";
         }
@@ -515,36 +501,35 @@ public partial class EnumCodec
 
     public static String NameOfAnalogSettingsCommand(TAnalogSettingsCommand value)
     {
-        TAnalogSettingsCommand raw = value;
-        if (raw == TAnalogSettingsCommand.kAnalogSettingsCommand_setStepSize)
+        if (value == TAnalogSettingsCommand.kAnalogSettingsCommand_setStepSize)
         {
             return "kAnalogSettingsCommand_setStepSize";
         }
-        if (raw == TAnalogSettingsCommand.kAnalogSettingsCommand_getStepSize)
+        if (value == TAnalogSettingsCommand.kAnalogSettingsCommand_getStepSize)
         {
             return "kAnalogSettingsCommand_getStepSize";
         }
-        if (raw == TAnalogSettingsCommand.kAnalogSettingsCommand_setSamplePeriod)
+        if (value == TAnalogSettingsCommand.kAnalogSettingsCommand_setSamplePeriod)
         {
             return "kAnalogSettingsCommand_setSamplePeriod";
         }
-        if (raw == TAnalogSettingsCommand.kAnalogSettingsCommand_getSamplePeriod)
+        if (value == TAnalogSettingsCommand.kAnalogSettingsCommand_getSamplePeriod)
         {
             return "kAnalogSettingsCommand_getSamplePeriod";
         }
-        if (raw == TAnalogSettingsCommand.kAnalogSettingsCommand_setGangedPortSettings)
+        if (value == TAnalogSettingsCommand.kAnalogSettingsCommand_setGangedPortSettings)
         {
             return "kAnalogSettingsCommand_setGangedPortSettings";
         }
-        if (raw == TAnalogSettingsCommand.kAnalogSettingsCommand_getGangedPortSettings)
+        if (value == TAnalogSettingsCommand.kAnalogSettingsCommand_getGangedPortSettings)
         {
             return "kAnalogSettingsCommand_getGangedPortSettings";
         }
-        if (raw == TAnalogSettingsCommand.kAnalogSettingsCommand_setAnalogInputScaling)
+        if (value == TAnalogSettingsCommand.kAnalogSettingsCommand_setAnalogInputScaling)
         {
             return "kAnalogSettingsCommand_setAnalogInputScaling";
         }
-        if (raw == TAnalogSettingsCommand.kAnalogSettingsCommand_getAnalogInputScaling)
+        if (value == TAnalogSettingsCommand.kAnalogSettingsCommand_getAnalogInputScaling)
         {
             return "kAnalogSettingsCommand_getAnalogInputScaling";
         }
@@ -558,16 +543,15 @@ public partial class EnumCodec
 
     public static String NameOfNetworkInterfaceType(TNetworkInterfaceType value)
     {
-        TNetworkInterfaceType raw = value;
-        if (raw == TNetworkInterfaceType.kNetworkInterfaceType_Eth0)
+        if (value == TNetworkInterfaceType.kNetworkInterfaceType_Eth0)
         {
             return "kNetworkInterfaceType_Eth0";
         }
-        if (raw == TNetworkInterfaceType.kNetworkInterfaceType_Eth1)
+        if (value == TNetworkInterfaceType.kNetworkInterfaceType_Eth1)
         {
             return "kNetworkInterfaceType_Eth1";
         }
-        if (raw == TNetworkInterfaceType.kNetworkInterfaceType_WiFi0)
+        if (value == TNetworkInterfaceType.kNetworkInterfaceType_WiFi0)
         {
             return "kNetworkInterfaceType_WiFi0";
         }
@@ -585,32 +569,31 @@ public partial class EnumCodec
     /// </summary>
     public static String NameOfWiFiSecurityType(TWiFiSecurityType value)
     {
-        TWiFiSecurityType raw = value;
-        if (raw == TWiFiSecurityType.kWiFiSecurityType_Open)
+        if (value == TWiFiSecurityType.kWiFiSecurityType_Open)
         {
             return "kWiFiSecurityType_Open";
         }
-        if (raw == TWiFiSecurityType.kWiFiSecurityType_WEP)
+        if (value == TWiFiSecurityType.kWiFiSecurityType_WEP)
         {
             return "kWiFiSecurityType_WEP";
         }
-        if (raw == TWiFiSecurityType.kWiFiSecurityType_WPA)
+        if (value == TWiFiSecurityType.kWiFiSecurityType_WPA)
         {
             return "kWiFiSecurityType_WPA";
         }
-        if (raw == TWiFiSecurityType.kWiFiSecurityType_WPA2)
+        if (value == TWiFiSecurityType.kWiFiSecurityType_WPA2)
         {
             return "kWiFiSecurityType_WPA2";
         }
-        if (raw == TWiFiSecurityType.kWiFiSecurityType_WPAEnterprise)
+        if (value == TWiFiSecurityType.kWiFiSecurityType_WPAEnterprise)
         {
             return "kWiFiSecurityType_WPAEnterprise";
         }
-        if (raw == TWiFiSecurityType.kWiFiSecurityType_WPA2Enterprise)
+        if (value == TWiFiSecurityType.kWiFiSecurityType_WPA2Enterprise)
         {
             return "kWiFiSecurityType_WPA2Enterprise";
         }
-        if (raw == TWiFiSecurityType.kWiFiSecurityType_NA)
+        if (value == TWiFiSecurityType.kWiFiSecurityType_NA)
         {
             return "kWiFiSecurityType_NA";
         }
@@ -627,16 +610,15 @@ public partial class EnumCodec
     /// </summary>
     public static String NameOfWiFiWpaEncryptionType(TWiFiWPAEncryptionType value)
     {
-        TWiFiWPAEncryptionType raw = value;
-        if (raw == TWiFiWPAEncryptionType.kWiFiWPAEncryptionType_TKIP)
+        if (value == TWiFiWPAEncryptionType.kWiFiWPAEncryptionType_TKIP)
         {
             return "kWiFiWPAEncryptionType_TKIP";
         }
-        if (raw == TWiFiWPAEncryptionType.kWiFiWPAEncryptionType_CCMP)
+        if (value == TWiFiWPAEncryptionType.kWiFiWPAEncryptionType_CCMP)
         {
             return "kWiFiWPAEncryptionType_CCMP";
         }
-        if (raw == TWiFiWPAEncryptionType.kWiFiWPAEncryptionType_NA)
+        if (value == TWiFiWPAEncryptionType.kWiFiWPAEncryptionType_NA)
         {
             return "kWiFiWPAEncryptionType_NA";
         }
@@ -650,20 +632,19 @@ public partial class EnumCodec
 
     public static String NameOfErrorIndicatorOpcode(TErrorIndicatorOpcode value)
     {
-        TErrorIndicatorOpcode raw = value;
-        if (raw == TErrorIndicatorOpcode.kErrorIndicatorOpcode_setEnableToken)
+        if (value == TErrorIndicatorOpcode.kErrorIndicatorOpcode_setEnableToken)
         {
             return "kErrorIndicatorOpcode_setEnableToken";
         }
-        if (raw == TErrorIndicatorOpcode.kErrorIndicatorOpcode_setProvisionedToken)
+        if (value == TErrorIndicatorOpcode.kErrorIndicatorOpcode_setProvisionedToken)
         {
             return "kErrorIndicatorOpcode_setProvisionedToken";
         }
-        if (raw == TErrorIndicatorOpcode.kErrorIndicatorOpcode_changeToErrorColor)
+        if (value == TErrorIndicatorOpcode.kErrorIndicatorOpcode_changeToErrorColor)
         {
             return "kErrorIndicatorOpcode_changeToErrorColor";
         }
-        if (raw == TErrorIndicatorOpcode.kErrorIndicatorOpcode_blinkIndicatorLight)
+        if (value == TErrorIndicatorOpcode.kErrorIndicatorOpcode_blinkIndicatorLight)
         {
             return "kErrorIndicatorOpcode_blinkIndicatorLight";
         }

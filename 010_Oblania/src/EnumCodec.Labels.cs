@@ -754,10 +754,9 @@ public partial class EnumCodec
 
     public static string FadeTypeLabel(EnumCodec.FadeType item)
     {
-        EnumCodec.FadeType value = item;
         // Only kFadeType_Linear has its own label. Every other value, defined or not, gets the
         // shared fallback.
-        if (value == EnumCodec.FadeType.kFadeType_Linear)
+        if (item == EnumCodec.FadeType.kFadeType_Linear)
         {
             return StringLookup.GetString(88393);
         }
