@@ -87,8 +87,7 @@ public partial class AuxBoardProtocol
     /// </summary>
     public static string GetI2COpcodeName(TAuxBoardI2COpcode opcode)
     {
-        TAuxBoardI2COpcode value = opcode;
-        switch (value)
+        switch (opcode)
         {
             case TAuxBoardI2COpcode.kAuxBoardI2COpcode_AuxBoardInit:
                 return StringLookup.GetString(24019);
@@ -219,8 +218,7 @@ public partial class AuxBoardProtocol
 
     public static string GetLedColorMaskName(TAuxBoardLEDColorMask mask)
     {
-        TAuxBoardLEDColorMask value = mask;
-        switch (value)
+        switch (mask)
         {
             case TAuxBoardLEDColorMask.kAuxBoardLEDColorMask_off:
                 return StringLookup.GetString(23277);
@@ -271,8 +269,7 @@ public partial class AuxBoardProtocol
 
     public static string GetFlagStateName(FlagState state)
     {
-        FlagState value = state;
-        switch (value)
+        switch (state)
         {
             case FlagState.Unset:
                 return StringLookup.GetString(23197);
@@ -311,8 +308,7 @@ public partial class AuxBoardProtocol
     /// </summary>
     public static string GetHeartbeatVersionName(TAuxBoardHeartbeatVer version)
     {
-        TAuxBoardHeartbeatVer value = version;
-        if (value == TAuxBoardHeartbeatVer.kAuxBoardHeartbeatVer0)
+        if (version == TAuxBoardHeartbeatVer.kAuxBoardHeartbeatVer0)
         {
             return StringLookup.GetString(23388);
         }
@@ -347,8 +343,7 @@ public partial class AuxBoardProtocol
     /// </summary>
     public static string GetHeartbeatResponseVersionName(TAuxBoardHeartbeatResponseVer version)
     {
-        TAuxBoardHeartbeatResponseVer value = version;
-        if (value == TAuxBoardHeartbeatResponseVer.kAuxBoardHeartbeatResponseVer0)
+        if (version == TAuxBoardHeartbeatResponseVer.kAuxBoardHeartbeatResponseVer0)
         {
             return StringLookup.GetString(23351);
         }
