@@ -1,6 +1,6 @@
     /// <summary>
-    /// Fixed 16-byte block; the length is hard-coded in the loops and size below rather than taken
-    /// from BlockLength or the array length.
+    /// Fixed 16-byte block; the loops run to BlockLength and the size below is the literal 16, not
+    /// the array length.
     /// </summary>
     public class Bytes16Message : IMatrixSerializer
     {
@@ -24,7 +24,7 @@
         {
             // Default block is preallocated at 16 bytes because ReadMatrix writes into existing
             // elements instead of allocating.
-            block = new byte[16];
+            block = new byte[BlockLength];
         }
 
         public Bytes16Message(byte[] value)
@@ -45,7 +45,7 @@
         {
             // Always writes exactly 16 bytes; elements past index 15 in a longer array are never
             // written.
-            for (int i = 0; i < 16; i++)
+            for (int i = 0; i < BlockLength; i++)
             {
                 offset = BigEndianCodec.WriteByte(buffer, offset, Block[i]);
             }
@@ -66,7 +66,7 @@
 
         public int ReadMatrix(byte[] buffer, int offset)
         {
-            for (int i = 0; i < 16; i++)
+            for (int i = 0; i < BlockLength; i++)
             {
                 // Decodes into the current Block array, so an array supplied by the caller is
                 // overwritten in place.
@@ -89,7 +89,7 @@
             string separator = StringLookup.GetString(23497);
             // The first element gets the opening separator and every later one the item separator,
             // giving one separator between each pair of values.
-            for (int i = 0; i < 16; i++)
+            for (int i = 0; i < BlockLength; i++)
             {
                 text += separator;
                 text = text + StringLookup.GetString(23326) + Block[i].ToString(StringLookup.GetString(23495));

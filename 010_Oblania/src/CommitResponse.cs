@@ -10,8 +10,7 @@ public class CommitResponse
 #region Constant Member Variables 
 
     /// <summary>
-    /// Sets the size of the status array. The loops below use a literal 10 as their cap, so
-    /// changing this alone would not change how many entries are written or read.
+    /// Sets the size of the status array and caps how many entries are written or read.
     /// </summary>
     public const uint MaxModules = 10;
 
@@ -119,7 +118,7 @@ public class CommitResponse
         // The loop stops at whichever is smaller, NumModules or 10. A count above 10 is still
         // written as-is in the count byte, but only 10 entries follow it, so the byte and the
         // payload disagree.
-        for(int i=0; (i < this.NumModules) && (i < 10); i++)
+        for(int i=0; (i < this.NumModules) && (i < MaxModules); i++)
         {
             offset = this.ModuleStatuses[i].WriteTo(buffer, offset);
         }
@@ -166,7 +165,7 @@ public class CommitResponse
 
         // The same cap applies on read. For a count of 12, only 10 entries are consumed, and the
         // returned index ends there.
-        for(int i=0; (i < this.NumModules) && (i < 10); i++)
+        for(int i=0; (i < this.NumModules) && (i < MaxModules); i++)
         {
             index = this.ModuleStatuses[i].ReadFrom(buffer, index);
         }
@@ -189,7 +188,7 @@ public class CommitResponse
 
 
         // Must use the same bound as SerializeTo. For example, 3 entries give 15 + 3 × entry size.
-        for (int i = 0; (i < this.NumModules) && (i < 10); i++)
+        for (int i = 0; (i < this.NumModules) && (i < MaxModules); i++)
         {
             size += this.ModuleStatuses[i].GetSize();
         }
@@ -213,7 +212,7 @@ public class CommitResponse
         r += "num_modules: "; r += "0x" + NumModules.ToString("x2"); r += ", ";
         // The dump lists only the entries that are actually encoded, joined by ", " inside
         // brackets.
-        r += "module_status: ";string p="[";for(int i=0; (i < NumModules) && (i < 10); i++){r+=p; r += ModuleStatuses[i].ToString(); p=", ";};r+="]";r += "}\n";
+        r += "module_status: ";string p="[";for(int i=0; (i < NumModules) && (i < MaxModules); i++){r+=p; r += ModuleStatuses[i].ToString(); p=", ";};r+="]";r += "}\n";
         return r;
     }
 #endregion

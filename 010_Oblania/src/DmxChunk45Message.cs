@@ -97,7 +97,7 @@ public class DmxChunk45Message: SerializableBase {
       _cgen_str += ", ";
       _cgen_str += "dmx_packet: ";
       string _cgen_strSep_dmx_packet = "[";
-      for(int i=0; i < 45; i++) {
+      for(int i=0; i < DmxDataLength; i++) {
         _cgen_str += _cgen_strSep_dmx_packet;
         _cgen_str += "0x" + DmxData[i].ToString("x2"); // dmxData[i]
         _cgen_strSep_dmx_packet = ", ";

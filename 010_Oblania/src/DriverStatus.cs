@@ -9,8 +9,8 @@ public class DriverStatus
    #region Fields
 
    /// <summary>
-   /// These counts match the loop bounds in WriteTo, ReadFrom and ToString, which use the literal
-   /// numbers. A change must be made in every place.
+   /// These counts are the loop bounds in WriteTo, ReadFrom and ToString; GetSize adds them as
+   /// literal numbers, so a change must be made there too.
    /// </summary>
    public const uint VfCount = 6;
    public const uint IdacCount = 10;
@@ -186,9 +186,9 @@ public class DriverStatus
    /// </summary>
    public DriverStatus()
    {
-      vf = new ushort[6];
-      idacCodes = new byte[10];
-      gdacCodes = new byte[5];
+      vf = new ushort[VfCount];
+      idacCodes = new byte[IdacCount];
+      gdacCodes = new byte[GdacCount];
    }
 
    /// <summary>
@@ -230,9 +230,9 @@ public class DriverStatus
    {
       offset = PrimitiveCodec.WriteUInt16(buffer, offset, Ptat); // ptat
       offset = PrimitiveCodec.WriteByte(buffer, offset, Vb); // vb
-      for (int i = 0; i < 6; i++) offset = PrimitiveCodec.WriteUInt16(buffer, offset, Vf[i]); // vf
-      for (int i = 0; i < 10; i++) offset = PrimitiveCodec.WriteByte(buffer, offset, IdacCodes[i]); // idac
-      for (int i = 0; i < 5; i++) offset = PrimitiveCodec.WriteByte(buffer, offset, GdacCodes[i]); // gdac
+      for (int i = 0; i < VfCount; i++) offset = PrimitiveCodec.WriteUInt16(buffer, offset, Vf[i]); // vf
+      for (int i = 0; i < IdacCount; i++) offset = PrimitiveCodec.WriteByte(buffer, offset, IdacCodes[i]); // idac
+      for (int i = 0; i < GdacCount; i++) offset = PrimitiveCodec.WriteByte(buffer, offset, GdacCodes[i]); // gdac
       offset = PrimitiveCodec.WriteByte(buffer, offset, PllLock); // pllLock
       offset = PrimitiveCodec.WriteByte(buffer, offset, DetectedTriacType); // detected_triac_type
       offset = PrimitiveCodec.WriteUInt32(buffer, offset, CumulativeOnTime); // cumulative_on_time
@@ -262,9 +262,9 @@ public class DriverStatus
    {
       offset = PrimitiveCodec.ReadUInt16(buffer, offset, out ptat); // ptat
       offset = PrimitiveCodec.ReadByte(buffer, offset, out vb); // vb
-      for (int i = 0; i < 6; i++) offset = PrimitiveCodec.ReadUInt16(buffer, offset, out vf[i]); // vf
-      for (int i = 0; i < 10; i++) offset = PrimitiveCodec.ReadByte(buffer, offset, out idacCodes[i]); // idac
-      for (int i = 0; i < 5; i++) offset = PrimitiveCodec.ReadByte(buffer, offset, out gdacCodes[i]); // gdac
+      for (int i = 0; i < VfCount; i++) offset = PrimitiveCodec.ReadUInt16(buffer, offset, out vf[i]); // vf
+      for (int i = 0; i < IdacCount; i++) offset = PrimitiveCodec.ReadByte(buffer, offset, out idacCodes[i]); // idac
+      for (int i = 0; i < GdacCount; i++) offset = PrimitiveCodec.ReadByte(buffer, offset, out gdacCodes[i]); // gdac
       offset = PrimitiveCodec.ReadByte(buffer, offset, out pllLock); // pllLock
       offset = PrimitiveCodec.ReadByte(buffer, offset, out detectedTriacType); // detected_triac_type
       offset = PrimitiveCodec.ReadUInt32(buffer, offset, out cumulativeOnTime); // cumulative_on_time
@@ -315,7 +315,7 @@ public class DriverStatus
       str += ", ";
       str += "vf: ";
       string brak = "[";
-      for (int i = 0; i < 6; i++)
+      for (int i = 0; i < VfCount; i++)
       {
          str += brak;
          str += "0x" + Vf[i].ToString("x4"); // vf
@@ -325,7 +325,7 @@ public class DriverStatus
       str += ", ";
       str += "idac: ";
       brak = "[";
-      for (int i = 0; i < 10; i++)
+      for (int i = 0; i < IdacCount; i++)
       {
          str += brak;
          str += "0x" + IdacCodes[i].ToString("x2"); // idac
@@ -335,7 +335,7 @@ public class DriverStatus
       str += ", ";
       str += "gdac: ";
       brak = "[";
-      for (int i = 0; i < 5; i++)
+      for (int i = 0; i < GdacCount; i++)
       {
          str += brak;
          str += "0x" + GdacCodes[i].ToString("x2"); // gdac

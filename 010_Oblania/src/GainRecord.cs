@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// Encodes eight raw value bytes followed by the gain state in EnumCodec's encoding. The element
-/// count is the literal 8 throughout, matching FixedLength.
+/// count is FixedLength; the size below adds it as the literal 8.
 /// </summary>
 public class GainRecord : IRecordSerializer {
     // Fixed length of array in units
@@ -35,7 +35,7 @@ public class GainRecord : IRecordSerializer {
     // ---------------------- Constructors -------------------------
 
     public GainRecord() {
-      values = new byte[8];
+      values = new byte[FixedLength];
     }
 
     public GainRecord(
@@ -57,7 +57,7 @@ public class GainRecord : IRecordSerializer {
 
     // Method to serialize this data into a pre-allocated array.
     public int serialize(byte[] _cgen_dest, int _cgen_offset) {
-      for (int i = 0; i < 8; ++i) {
+      for (int i = 0; i < FixedLength; ++i) {
         _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, this.values[i]);
       }
       _cgen_offset = EnumCodec.WriteColortuneGainState(_cgen_dest,
@@ -83,7 +83,7 @@ public class GainRecord : IRecordSerializer {
     public int deserialize(byte[] _cgen_src, int _cgen_offset) {
       // Reads into the existing values array, so a constructor-supplied array with fewer than 8
       // elements cannot be read into.
-      for (int i = 0; i < 8 ; ++i) {
+      for (int i = 0; i < FixedLength ; ++i) {
         _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out this.values[i]);
       }
       _cgen_offset = EnumCodec.ReadColortuneGainState(_cgen_src, _cgen_offset, out this.gain);
@@ -109,7 +109,7 @@ public class GainRecord : IRecordSerializer {
 
       ret += "\"" + "Values" + "\": [";
       String valuessep = "";
-      for (int i = 0; i < 8; ++ i) {
+      for (int i = 0; i < FixedLength; ++ i) {
         ret += valuessep;
         ret += "\"" + Values[i].ToString("d") + "\"";
         valuessep = ", ";

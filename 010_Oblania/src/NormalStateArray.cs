@@ -8,7 +8,7 @@ public class NormalStateArray : IRecordSerializer
 {
 
     /// <summary>
-    /// This is the element count; the loops use the literal 4.
+    /// This is the element count that the loops run to.
     /// </summary>
     public const uint ItemCapacity = 4;
     private NormalStateHolder[] items;
@@ -37,7 +37,7 @@ public class NormalStateArray : IRecordSerializer
     public NormalStateArray()
     {
         // Four holders are created so deserialize can fill them in place.
-        items = new NormalStateHolder[4];
+        items = new NormalStateHolder[ItemCapacity];
         for (int i = 0; i < Items.Length; ++i)
         {
             Items[i] = new NormalStateHolder();
@@ -74,7 +74,7 @@ public class NormalStateArray : IRecordSerializer
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
         // All four holders are always written, because the count is fixed.
-        for (int i = 0; i < 4; ++i)
+        for (int i = 0; i < ItemCapacity; ++i)
         {
             _cgen_offset = this.Items[i].serialize(_cgen_dest, _cgen_offset);
         }
@@ -115,7 +115,7 @@ public class NormalStateArray : IRecordSerializer
     /// <param name="_cgen_offset">offset into the Buffer</param>
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
-        for (int i = 0; i < 4; ++i)
+        for (int i = 0; i < ItemCapacity; ++i)
         {
             // Each holder is read in place, and the offset moves by that holder's encoded size.
             _cgen_offset = this.Items[i].deserialize(_cgen_src, _cgen_offset);
@@ -133,7 +133,7 @@ public class NormalStateArray : IRecordSerializer
     {
         int length = 0;
 
-        for (int i = 0; i < 4; ++i)
+        for (int i = 0; i < ItemCapacity; ++i)
         {
             // The sizes are added up per holder, because each one depends on its own state value.
             length += this.Items[i].serialLength();
@@ -152,7 +152,7 @@ public class NormalStateArray : IRecordSerializer
         string _cgen_ct0;
         _cgen_ct0 = StringLookup.GetString(23497);
         int index;
-        for (index = 0; index < 4; index++)
+        for (index = 0; index < ItemCapacity; index++)
         {
             ret += _cgen_ct0;
             ret += this.Items[index].ToString();

@@ -95,7 +95,7 @@ public class PageMessage: SerializableBase {
       _cgen_str += "groups: ";
       string _cgen_strSep_groups = "[";
       // Always prints all 64 bytes, whatever their values.
-      for(int i=0; i < 64; i++) {
+      for(int i=0; i < GroupBytes; i++) {
         _cgen_str += _cgen_strSep_groups;
         _cgen_str += "0x" + Groups[i].ToString("x2"); // groups[i]
         _cgen_strSep_groups = ", ";

@@ -4,7 +4,7 @@ using System;
 public class PartitionTable : SerializableBase
 {
     /// <summary>
-    /// The loops below use the literal 8 instead of this constant; the two must stay equal.
+    /// The most entries the table holds; serialize, deserialize and the length stop at it.
     /// </summary>
     public const uint MaxPartitions = 8u;
 
@@ -43,7 +43,7 @@ public class PartitionTable : SerializableBase
     /// </summary>
     public PartitionTable()
     {
-        partitions = new MemoryPartition[8];
+        partitions = new MemoryPartition[MaxPartitions];
         for (int index = 0; index < Partitions.Length; index++)
         {
             Partitions[index] = new MemoryPartition();
@@ -74,7 +74,7 @@ public class PartitionTable : SerializableBase
     public int serialize(byte[] _cgen_dest, int _cgen_offset)
     {
         _cgen_offset = PrimitiveCodec.WriteByte(_cgen_dest, _cgen_offset, PartitionCount);
-        for (int index = 0; index < PartitionCount && index < 8; index++)
+        for (int index = 0; index < PartitionCount && index < MaxPartitions; index++)
         {
             _cgen_offset = Partitions[index].serialize(_cgen_dest, _cgen_offset);
         }
@@ -100,7 +100,7 @@ public class PartitionTable : SerializableBase
     public int deserialize(byte[] _cgen_src, int _cgen_offset)
     {
         _cgen_offset = PrimitiveCodec.ReadByte(_cgen_src, _cgen_offset, out partitionCount);
-        for (int index = 0; index < PartitionCount && index < 8; index++)
+        for (int index = 0; index < PartitionCount && index < MaxPartitions; index++)
         {
             _cgen_offset = Partitions[index].deserialize(_cgen_src, _cgen_offset);
         }
@@ -114,7 +114,7 @@ public class PartitionTable : SerializableBase
     {
         int length = 0;
         length++;
-        for (int index = 0; index < PartitionCount && index < 8; index++)
+        for (int index = 0; index < PartitionCount && index < MaxPartitions; index++)
         {
             length = length + Partitions[index].serialLength();
         }

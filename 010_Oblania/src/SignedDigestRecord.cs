@@ -9,7 +9,7 @@ using System.Text;
 public class SignedDigestRecord : IRecordSerializer
 {
   /// <summary>
-  /// Matches the hard-coded 32 in the loops and in serialLength. Keep them in step.
+  /// Matches the hard-coded 32 in serialLength. Keep them in step.
   /// </summary>
   public const uint DigestLength = 32u;
   private UShortBlockSet _key;
@@ -48,7 +48,7 @@ public class SignedDigestRecord : IRecordSerializer
   public SignedDigestRecord()
   {
     _key = new UShortBlockSet();
-    _digest = new byte[32];
+    _digest = new byte[DigestLength];
   }
 
   /// <summary>
@@ -78,7 +78,7 @@ public class SignedDigestRecord : IRecordSerializer
     _cgen_offset = this.Key.WriteTo(_cgen_dest, _cgen_offset);
     _cgen_offset = BigEndianCodec.WriteUInt32(_cgen_dest, _cgen_offset, this.Counter);
     _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, this.Flag);
-    for(int i = 0; i < 32; ++i)
+    for(int i = 0; i < DigestLength; ++i)
     _cgen_offset = BigEndianCodec.WriteByte(_cgen_dest, _cgen_offset, this.Digest[i]);
     return _cgen_offset;
   }
@@ -103,7 +103,7 @@ public class SignedDigestRecord : IRecordSerializer
     _cgen_offset = this.Key.ReadFrom(_cgen_src, _cgen_offset);
     _cgen_offset = BigEndianCodec.ReadUInt32(_cgen_src, _cgen_offset, out this._counter);
     _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out this._flag);
-    for(int i = 0; i < 32; ++i)
+    for(int i = 0; i < DigestLength; ++i)
     _cgen_offset = BigEndianCodec.ReadByte(_cgen_src, _cgen_offset, out this._digest[i]);
     return _cgen_offset;
   }
@@ -139,7 +139,7 @@ public class SignedDigestRecord : IRecordSerializer
     _cgen_str += StringLookup.GetString(20340);
     String _cgen_array_sep = StringLookup.GetString(23497);
     // The first pass uses the opening separator, and later passes use the field separator.
-    for(int i = 0; i < 32; ++i)
+    for(int i = 0; i < DigestLength; ++i)
     {
       _cgen_str += _cgen_array_sep;
       _cgen_str += StringLookup.GetString(23326) + this.Digest[i].ToString(StringLookup.GetString(23495));

@@ -76,9 +76,8 @@ public class TotalLocalAddressList : SerializableBase {
 		int _bytecount = 0;
 		_bytecount += 1;
 		_bytecount += 1;
-		// Uses the literal 15, which must stay equal to MaxLocalAddresses or sizing and writing
-		// will diverge.
-		for (int i = 0; i < this.AddressCount && i < 15; i++) {
+		// Stops at MaxLocalAddresses, as writing does, so sizing and writing agree.
+		for (int i = 0; i < this.AddressCount && i < MaxLocalAddresses; i++) {
 			// Each record reports its own size, since channel records are not assumed to be fixed
 			// length.
 			_bytecount += this.LocalAddresses[i].GetSerializedLength();
