@@ -53,7 +53,7 @@ public class BitmapHandler : ChainedResponseHandler
                 }
             }
         }
-        this.UpdateStatus(unnshajbiv.Success);
+        this.UpdateStatus(DeviceReplyHandler.Success);
     }
 
     private bool IsBitSet(byte input, int position)

@@ -24,6 +24,6 @@ public class CapturingResponseHandler : ResponseHandler
         // Set before Complete2 so the completion sees the status as pending.
         IsStatusPending = true;
         this.CapturedValue = response;
-        Complete2(unnshajbiv.Success);
+        Complete2(DeviceReplyHandler.Success);
     }
 }

@@ -5,6 +5,6 @@ public class CompletingHandler : ResponseHandler
     /// </summary>
     internal override void HandleResponse(ResponseHeader header, mnpsnfkbyn response)
     {
-        UpdateStatus(unnshajbiv.Success);
+        UpdateStatus(DeviceReplyHandler.Success);
     }
 }

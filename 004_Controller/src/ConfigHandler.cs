@@ -13,6 +13,6 @@ public class ConfigHandler : ResponseHandler
     internal override void HandleResponse(ResponseHeader header, ConfigReply response)
     {
         Config = response;
-        UpdateStatus(unnshajbiv.SuccessStatus);
+        UpdateStatus(DeviceReplyHandler.SuccessStatus);
     }
 }

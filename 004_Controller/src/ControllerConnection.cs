@@ -15,11 +15,11 @@ public partial class ControllerConnection : unnshajbsc, IDisposable
     /// <summary>
     /// This packet is built without this.Config, unlike most requests in this class.
     /// </summary>
-    public unnshajbiv SendBasicRequest(IMessage message)
+    public DeviceReplyHandler SendBasicRequest(IMessage message)
     {
         // Each call makes a new handler. The caller keeps it in order to wait for and read the
         // response.
-        unnshajbiv handler = new unnshajbiv();
+        DeviceReplyHandler handler = new DeviceReplyHandler();
         Packet2 item = MessageFactory.vfeycwylwv(message);
         this.SendRequest(message, item, handler);
         return handler;
@@ -65,9 +65,9 @@ public partial class ControllerConnection : unnshajbsc, IDisposable
         return handler;
     }
 
-    public unnshajbiv SetEnabled(IMessage message, bool enabled)
+    public DeviceReplyHandler SetEnabled(IMessage message, bool enabled)
     {
-        unnshajbiv handler = new unnshajbiv();
+        DeviceReplyHandler handler = new DeviceReplyHandler();
         Packet2 item = MessageFactory.vfeycwymdm(message, enabled, this.Config);
         this.SendRequest(message, item, handler);
         return handler;
@@ -479,9 +479,9 @@ public partial class ControllerConnection : unnshajbsc, IDisposable
         return handler;
     }
 
-    public unnshajbiv SetCalibrationStage(RoutedMessage destination, ProtocolEnums.CalStage stage)
+    public DeviceReplyHandler SetCalibrationStage(RoutedMessage destination, ProtocolEnums.CalStage stage)
     {
-        // A unnshajbud handler is created but returned as unnshajbiv.
+        // A unnshajbud handler is created but returned as DeviceReplyHandler.
         unnshajbud handler = new unnshajbud();
         Packet2 item = MessageFactory.vfeycwymab(destination, stage, this.Config);
         this.SendRequest(destination, item, handler);
@@ -605,9 +605,9 @@ public partial class ControllerConnection : unnshajbsc, IDisposable
         return false;
     }
 
-    public unnshajbiv SetOutputs(DeviceAddress2 device, ushort[] outputs, bool[] states, bool latched)
+    public DeviceReplyHandler SetOutputs(DeviceAddress2 device, ushort[] outputs, bool[] states, bool latched)
     {
-        unnshajbiv handler = new unnshajbiv();
+        DeviceReplyHandler handler = new DeviceReplyHandler();
         // If the lengths differ, the mismatch is only logged. Nothing is sent, and the returned
         // handler was never passed to Send.
         if (outputs.Length != states.Length)
@@ -647,9 +647,9 @@ public partial class ControllerConnection : unnshajbsc, IDisposable
         return handler;
     }
 
-    public unnshajbiv RunDiagnosticTest(IMessage message, ProtocolEnums.DiagnosticTestName test, byte count = 1)
+    public DeviceReplyHandler RunDiagnosticTest(IMessage message, ProtocolEnums.DiagnosticTestName test, byte count = 1)
     {
-        unnshajbiv handler = new unnshajbiv();
+        DeviceReplyHandler handler = new DeviceReplyHandler();
         // No extra data is sent here. The count defaults to 1.
         Packet2 item = MessageFactory.vfeycwylxr(message, test, count, null, this.Config);
         this.SendRequest(message, item, handler);
@@ -666,9 +666,9 @@ public partial class ControllerConnection : unnshajbsc, IDisposable
         return handler;
     }
 
-    public unnshajbiv Reset(DeviceAddress2 device)
+    public DeviceReplyHandler Reset(DeviceAddress2 device)
     {
-        unnshajbiv handler = new unnshajbiv();
+        DeviceReplyHandler handler = new DeviceReplyHandler();
         // The DeviceAddress2 overload is built without Config and sent through Send, not
         // SendRequest.
         Packet2 item = MessageFactory.vfeycwylxm(device);
@@ -676,17 +676,17 @@ public partial class ControllerConnection : unnshajbsc, IDisposable
         return handler;
     }
 
-    public unnshajbiv Reset(IMessage message)
+    public DeviceReplyHandler Reset(IMessage message)
     {
-        unnshajbiv handler = new unnshajbiv();
+        DeviceReplyHandler handler = new DeviceReplyHandler();
         Packet2 item = MessageFactory.vfeycwylxn(message, this.Config);
         this.SendRequest(message, item, handler);
         return handler;
     }
 
-    public unnshajbiv SetIdentifier(IMessage message, ushort id)
+    public DeviceReplyHandler SetIdentifier(IMessage message, ushort id)
     {
-        unnshajbiv handler = new unnshajbiv();
+        DeviceReplyHandler handler = new DeviceReplyHandler();
         Packet2 item = MessageFactory.vfeycwylxv(message, id, this.Config);
         this.SendRequest(message, item, handler);
         return handler;

@@ -13,6 +13,6 @@ public class DetailsHandler : ResponseHandler
     internal override void HandleResponse(ResponseHeader header, DetailsReply response)
     {
         Details = response;
-        UpdateStatus(unnshajbiv.SuccessStatus);
+        UpdateStatus(DeviceReplyHandler.SuccessStatus);
     }
 }

@@ -63,7 +63,7 @@ public class DeviceInfoHandler5 : ResponseHandler
         }
         else
         {
-            this.UpdateStatus(unnshajbiv.Success);
+            this.UpdateStatus(DeviceReplyHandler.Success);
         }
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 // OblaniaStatus is the handler base, whose statuses these handlers read (OblaniaStatus.Success).
-using OblaniaStatus = unnshajbiv;
+using OblaniaStatus = DeviceReplyHandler;
 
 public class ProductInfoHandler : ResponseHandler
 {

@@ -8,7 +8,7 @@ using Oblania.Generated;
 /// link), or at once when the request could not be sent (a failed send status or serial ack), or
 /// on its timeout. A successful send status alone does not complete it.
 /// </summary>
-public class DeviceResponse : unnshajbiv
+public class DeviceResponse : DeviceReplyHandler
 {
     public DeviceResponse()
     {

@@ -13,6 +13,6 @@ public class DeviceStatusHandler : ResponseHandler
     internal override void HandleResponse(ResponseHeader header, DeviceStatusPayload response)
     {
         Status5 = response;
-        UpdateStatus(unnshajbiv.SuccessStatus);
+        UpdateStatus(DeviceReplyHandler.SuccessStatus);
     }
 }

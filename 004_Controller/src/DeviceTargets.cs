@@ -1,10 +1,10 @@
 // DevicePath, DeviceTarget and DeviceRoute are a command's target (ebeasttkpr); GeneralResponseHandler
-// is GenericHandler and HandlerStatus the handler base unnshajbiv.
+// is GenericHandler and HandlerStatus the handler base DeviceReplyHandler.
 global using DevicePath = ebeasttkpr;
 global using DeviceTarget = ebeasttkpr;
 global using DeviceRoute = ebeasttkpr;
 global using GeneralResponseHandler = Oblania.Controller.Response.GenericHandler;
-global using HandlerStatus = unnshajbiv;
+global using HandlerStatus = DeviceReplyHandler;
 // The device facade's (DeviceController, ControllerSession) device target, RoutedMessage, is a
 // ClientDeviceWrapper, and the request it sends, Packet2, the link's CommandMessage.
 global using RoutedMessage = ClientDeviceWrapper;

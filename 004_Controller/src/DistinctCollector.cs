@@ -25,7 +25,7 @@ public class DistinctCollector : ResponseHandler
             // Completion uses the total from the newest part.
             if (Items.Count >= response.PartCount)
             {
-                this.UpdateStatus(unnshajbiv.Success);
+                this.UpdateStatus(DeviceReplyHandler.Success);
             }
         }
     }

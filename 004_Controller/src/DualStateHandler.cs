@@ -35,7 +35,7 @@ public class DualStateHandler : ResponseHandler
     internal override void HandleResponse(ResponseHeader header, LampStateReply response)
     {
         Primary = response.State;
-        this.UpdateStatus(unnshajbiv.Success);
+        this.UpdateStatus(DeviceReplyHandler.Success);
     }
 
     /// <summary>
@@ -45,6 +45,6 @@ public class DualStateHandler : ResponseHandler
     {
         Secondary = response.Reading;
         Derived = new SensorReading(Secondary);
-        this.UpdateStatus(unnshajbiv.Success);
+        this.UpdateStatus(DeviceReplyHandler.Success);
     }
 }

@@ -27,7 +27,7 @@ public class EntryCollector : ChainedResponseHandler
 
         if(receivedCount >= response.EntryCount)
         {
-            this.UpdateStatus(unnshajbiv.Success);
+            this.UpdateStatus(DeviceReplyHandler.Success);
         }
     }
 }

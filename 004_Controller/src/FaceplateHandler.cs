@@ -16,6 +16,6 @@ public class FaceplateHandler : ResponseHandler
     internal override void HandleResponse(ResponseHeader header, FaceplateReply response)
     {
         Faceplate = response;
-        UpdateStatus(unnshajbiv.SuccessStatus);
+        UpdateStatus(DeviceReplyHandler.SuccessStatus);
     }
 }

@@ -48,7 +48,7 @@ public class ImageAssembler : ChainedResponseHandler
                     }
                 }
             }
-            this.UpdateStatus(unnshajbiv.Success);
+            this.UpdateStatus(DeviceReplyHandler.Success);
         }
     }
 }

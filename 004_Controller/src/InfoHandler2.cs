@@ -20,6 +20,6 @@ public class InfoHandler2 : ResponseHandler
     internal override void HandleResponse(ResponseHeader header, InfoReply response)
     {
         Info = response;
-        this.UpdateStatus(unnshajbiv.Success);
+        this.UpdateStatus(DeviceReplyHandler.Success);
     }
 }

@@ -28,7 +28,7 @@ public class ItemCollector : ChainedResponseHandler
         // Duplicate parts are counted too, so a repeated part can end the collection early.
         if(receivedCount >= response.PartCount)
         {
-            this.UpdateStatus(unnshajbiv.Success);
+            this.UpdateStatus(DeviceReplyHandler.Success);
         }
     }
 }

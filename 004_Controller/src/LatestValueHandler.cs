@@ -20,6 +20,6 @@ public class LatestValueHandler : ResponseHandler
     internal override void HandleResponse(ResponseHeader header, mnpsnfkchh response)
     {
         Value = response;
-        this.UpdateStatus(unnshajbiv.Success);
+        this.UpdateStatus(DeviceReplyHandler.Success);
     }
 }

@@ -21,6 +21,6 @@ public class OtpCheckHandler : ResponseHandler
         IsChecked = true;
         OtpInfo = response;
         CheckStatus = response.CheckStatus;
-        UpdateStatus(unnshajbiv.SuccessStatus);
+        UpdateStatus(DeviceReplyHandler.SuccessStatus);
     }
 }

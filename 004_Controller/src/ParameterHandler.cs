@@ -19,6 +19,6 @@ public class ParameterHandler : ResponseHandler
     internal override void HandleResponse(ResponseHeader header, ParameterReply response)
     {
         Parameters = response;
-        this.UpdateStatus(unnshajbiv.Success);
+        this.UpdateStatus(DeviceReplyHandler.Success);
     }
 }

@@ -20,12 +20,12 @@ public class ProductInfoHandler2 : ResponseHandler
     internal override void HandleResponse(ResponseHeader header, ProductVersionReply response)
     {
         Version = response;
-        UpdateStatus(unnshajbiv.SuccessStatus);
+        UpdateStatus(DeviceReplyHandler.SuccessStatus);
     }
 
     internal override void HandleResponse(ResponseHeader header, ProductDetailsReply response)
     {
         Details = response;
-        UpdateStatus(unnshajbiv.SuccessStatus);
+        UpdateStatus(DeviceReplyHandler.SuccessStatus);
     }
 }

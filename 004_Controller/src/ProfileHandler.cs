@@ -13,6 +13,6 @@ public class ProfileHandler : ResponseHandler
     internal override void HandleResponse(ResponseHeader header, ProfileReply response)
     {
         Profile = response;
-        UpdateStatus(unnshajbiv.SuccessStatus);
+        UpdateStatus(DeviceReplyHandler.SuccessStatus);
     }
 }

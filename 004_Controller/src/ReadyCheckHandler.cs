@@ -15,6 +15,6 @@ public class ReadyCheckHandler : ResponseHandler
         Result = response;
         // Ready only when the field equals exactly 1. Any other value counts as not ready.
         IsReady = response.ReadyFlag == 1;
-        UpdateStatus(unnshajbiv.SuccessStatus);
+        UpdateStatus(DeviceReplyHandler.SuccessStatus);
     }
 }

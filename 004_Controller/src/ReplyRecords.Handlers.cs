@@ -1,6 +1,6 @@
-// ObjectDefinition is the handler base unnshajbiv, whose statuses ObjectResponseHandler.cs's and
+// ObjectDefinition is the handler base DeviceReplyHandler, whose statuses ObjectResponseHandler.cs's and
 // PayloadResponseHandler.cs's handlers read, as HandlerStatus and MessageSocketStatus are.
-global using ObjectDefinition = unnshajbiv;
+global using ObjectDefinition = DeviceReplyHandler;
 // A bare payload that ResponseHandler dispatches (HandleResponse(CommandTag)) and TypedResponseHandler
 // keeps: any record of the device protocol (the raw payload among them), as CommandBody is
 // GenericHandlerWithResponse's.

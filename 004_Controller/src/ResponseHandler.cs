@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 using Microsoft.CSharp.RuntimeBinder;
 using Oblania.Generated;
 
-public partial class ResponseHandler : unnshajbiv
+public partial class ResponseHandler : DeviceReplyHandler
 {
 	/// <summary>
 	/// Set by UpdateStatus and cleared on timeout. When true, ApplyStatus completes with the stored
@@ -129,7 +129,7 @@ public partial class ResponseHandler : unnshajbiv
 			}
 
 			IsStatusPending = true;
-			if (isStatusApplied || State == unnshajbiv.RequestState.Expired)
+			if (isStatusApplied || State == DeviceReplyHandler.RequestState.Expired)
 			{
 				Status = status;
 				Complete2(Status);

@@ -1,3 +1,3 @@
-// MessageSocketStatus is the handler base unnshajbiv, whose statuses some reply handlers read
+// MessageSocketStatus is the handler base DeviceReplyHandler, whose statuses some reply handlers read
 // (MessageSocketStatus.SuccessStatus), as HandlerStatus is in DeviceTargets.cs.
-global using MessageSocketStatus = unnshajbiv;
+global using MessageSocketStatus = DeviceReplyHandler;

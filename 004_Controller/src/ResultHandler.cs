@@ -22,6 +22,6 @@ public class ResultHandler : ResponseHandler
     internal override void HandleResponse(ResponseHeader header, mnpsnfkcaw response)
     {
         Result = response;
-        this.UpdateStatus(unnshajbiv.Success);
+        this.UpdateStatus(DeviceReplyHandler.Success);
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 // OblaniaStatus is the handler base, whose statuses these handlers read (OblaniaStatus.Success).
-using OblaniaStatus = unnshajbiv;
+using OblaniaStatus = DeviceReplyHandler;
 
 /// <summary>
 /// Joins up to 11 image packets of 50 bytes each into one 550-byte image, placing each packet by

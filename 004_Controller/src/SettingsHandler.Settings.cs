@@ -10,6 +10,6 @@ public partial class SettingsHandler : ResponseHandler
     internal override void HandleResponse(ResponseHeader header, SettingsReply response)
     {
         Settings = response;
-        UpdateStatus(unnshajbiv.SuccessStatus);
+        UpdateStatus(DeviceReplyHandler.SuccessStatus);
     }
 }

@@ -21,11 +21,11 @@ public class StorageHeaderHandler : ResponseHandler
             response.Record.Header == ProtocolEnums.TFaceplateStorageHeaderChunk.FACEPLATE_STORAGE_HEADER_MOMENTARY_COMBINATION)
         {
             faceplateChunk = response.Record;
-            UpdateStatus(unnshajbiv.SuccessStatus);
+            UpdateStatus(DeviceReplyHandler.SuccessStatus);
         }
         else
         {
-            UpdateStatus(unnshajbiv.CancelledStatus);
+            UpdateStatus(DeviceReplyHandler.CancelledStatus);
         }
     }
 

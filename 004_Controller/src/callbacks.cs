@@ -61,7 +61,7 @@ public class TypedResponseHandler : ResponseHandler
         if (response.GetType() == this.m_responsePayloadType)
         {
             this.m_response = response;
-            UpdateStatus(unnshajbiv.Success);
+            UpdateStatus(DeviceReplyHandler.Success);
         }
     }
 
@@ -70,7 +70,7 @@ public class TypedResponseHandler : ResponseHandler
         if (response.GetType() == this.m_responsePayloadType)
         {
             this.m_response = response;
-            UpdateStatus(unnshajbiv.Success);
+            UpdateStatus(DeviceReplyHandler.Success);
         }
     }
 
@@ -79,7 +79,7 @@ public class TypedResponseHandler : ResponseHandler
         if (response.GetType() == this.m_responsePayloadType)
         {
             this.m_response = response;
-            UpdateStatus(unnshajbiv.Success);
+            UpdateStatus(DeviceReplyHandler.Success);
         }
     }
 
@@ -88,7 +88,7 @@ public class TypedResponseHandler : ResponseHandler
         if (response.GetType() == this.m_responsePayloadType)
         {
             this.m_response = response;
-            UpdateStatus(unnshajbiv.Success);
+            UpdateStatus(DeviceReplyHandler.Success);
         }
     }
 
@@ -97,7 +97,7 @@ public class TypedResponseHandler : ResponseHandler
         if (response.GetType() == this.m_responsePayloadType)
         {
             this.m_response = response;
-            UpdateStatus(unnshajbiv.Success);
+            UpdateStatus(DeviceReplyHandler.Success);
         }
     }
 
@@ -106,7 +106,7 @@ public class TypedResponseHandler : ResponseHandler
         if (response.GetType() == this.m_responsePayloadType)
         {
             this.m_response = response;
-            UpdateStatus(unnshajbiv.Success);
+            UpdateStatus(DeviceReplyHandler.Success);
         }
     }
 
@@ -115,7 +115,7 @@ public class TypedResponseHandler : ResponseHandler
         if (response.GetType() == this.m_responsePayloadType)
         {
             this.m_response = response;
-            UpdateStatus(unnshajbiv.Success);
+            UpdateStatus(DeviceReplyHandler.Success);
         }
     }
 
@@ -124,7 +124,7 @@ public class TypedResponseHandler : ResponseHandler
         if (response.GetType() == this.m_responsePayloadType)
         {
             this.m_response = response;
-            UpdateStatus(unnshajbiv.Success);
+            UpdateStatus(DeviceReplyHandler.Success);
         }
     }
 }
@@ -161,14 +161,14 @@ public class ByteSequenceMatcher : ResponseHandler
         this.ActualBytes = response.Bytes.Take(response.Count).ToArray();
         if (this.ExpectedBytes.SequenceEqual(this.ActualBytes))
         {
-            UpdateStatus(unnshajbiv.Success);
+            UpdateStatus(DeviceReplyHandler.Success);
             return;
         }
         // On a mismatch, both sequences are written to the console before the failure status is
         // set.
         Console.WriteLine(StringTable.Resolve(1942) + string.Join(StringTable.Resolve(24299), this.ActualBytes)
             + StringTable.Resolve(1995) + string.Join(StringTable.Resolve(24299), this.ExpectedBytes));
-        UpdateStatus(unnshajbiv.Failure);
+        UpdateStatus(DeviceReplyHandler.Failure);
     }
 }
 
@@ -204,7 +204,7 @@ public class CommandResponseHandler : ResponseHandler
             throw new Microsoft.CSharp.RuntimeBinder.RuntimeBinderException(String.Format(StringTable.Resolve(1991), this.m_cmd.ToString(), response.Command.ToString()));
         }
         this.m_response = response;
-        UpdateStatus(unnshajbiv.Success);
+        UpdateStatus(DeviceReplyHandler.Success);
         // Set only after a matching reply; a status-only reply never sets it.
         this.m_gotInitializationResponse = true;
     }
@@ -277,14 +277,14 @@ public class StatusResponseHandler2 : ResponseHandler
         // The raw device byte is cast without checking that it is a defined enum member.
         this.StatusCode = (STATUS_CODE)response.Status;
 
-        Complete2(unnshajbiv.Success);
+        Complete2(DeviceReplyHandler.Success);
     }
 
     internal override void HandleResponse(ResponseHeader header, TransferStatusReply response)
     {
         this.StatusCode = (STATUS_CODE)response.Status;
 
-        Complete2(unnshajbiv.Success);
+        Complete2(DeviceReplyHandler.Success);
     }
 }
 
@@ -324,7 +324,7 @@ public class PopulationCountHandler : StatusResponseHandler2
             // which is stored as 64.
             m_bitCount += CountBits(b);
         }
-        Complete2(unnshajbiv.Success);
+        Complete2(DeviceReplyHandler.Success);
     }
 
     /// <summary>
@@ -351,7 +351,7 @@ public class ImageStatusHandler : StatusResponseHandler2
         this.SetupCommand = ProtocolEnums.SetupCommand.SetupAction;
         this.StatusCode = (STATUS_CODE)response.Status;
 
-        Complete2(unnshajbiv.Success);
+        Complete2(DeviceReplyHandler.Success);
     }
 
     /// <summary>
@@ -387,7 +387,7 @@ public class FlagAndOffsetHandler : StatusResponseHandler2
         this.Flagged = (response.Flag != 0);
         this.Offset = response.Offset;
 
-        Complete2(unnshajbiv.Success);
+        Complete2(DeviceReplyHandler.Success);
     }
 
     public FlagAndOffsetHandler() : base()

@@ -23,15 +23,15 @@ internal partial class CacheLoader
 
         public Device target;
 
-        public unnshajbiv operation;
+        public DeviceReplyHandler operation;
 
-        public unnshajbiv completedOperation;
+        public DeviceReplyHandler completedOperation;
 
         public CacheLoader.BuildRequestClosure context;
 
         private TaskAwaiter operationAwaiter;
 
-        private TaskAwaiter<unnshajbiv> processAwaiter;
+        private TaskAwaiter<DeviceReplyHandler> processAwaiter;
 
         void IAsyncStateMachine.MoveNext()
         {
@@ -70,28 +70,28 @@ internal partial class CacheLoader
                     // the target state stays unchanged.
                     taskAwaiter.GetResult();
                 }
-                TaskAwaiter<unnshajbiv> processTaskAwaiter;
+                TaskAwaiter<DeviceReplyHandler> processTaskAwaiter;
                 if (currentState != 1)
                 {
                     // The closure is passed as a Func so that the request is built inside the
                     // runner and not here.
-                    processTaskAwaiter = TaskRunner.dtorjpvppg<unnshajbiv>(this.owner.module[this.context.device], new Func<unnshajbiv>(this.context.BuildRequest), 3, 0).GetAwaiter();
+                    processTaskAwaiter = TaskRunner.dtorjpvppg<DeviceReplyHandler>(this.owner.module[this.context.device], new Func<DeviceReplyHandler>(this.context.BuildRequest), 3, 0).GetAwaiter();
                     if (!processTaskAwaiter.IsCompleted)
                     {
                         this.step = 1;
                         this.processAwaiter = processTaskAwaiter;
-                        this.builder.AwaitUnsafeOnCompleted<TaskAwaiter<unnshajbiv>, CacheLoader.ApplyResourceState>(ref processTaskAwaiter, ref this);
+                        this.builder.AwaitUnsafeOnCompleted<TaskAwaiter<DeviceReplyHandler>, CacheLoader.ApplyResourceState>(ref processTaskAwaiter, ref this);
                         return;
                     }
                 }
                 else
                 {
                     processTaskAwaiter = this.processAwaiter;
-                    TaskAwaiter<unnshajbiv> emptyProcessAwaiter = new TaskAwaiter<unnshajbiv>();
+                    TaskAwaiter<DeviceReplyHandler> emptyProcessAwaiter = new TaskAwaiter<DeviceReplyHandler>();
                     this.processAwaiter = emptyProcessAwaiter;
                     this.step = -1;
                 }
-                unnshajbiv result = processTaskAwaiter.GetResult();
+                DeviceReplyHandler result = processTaskAwaiter.GetResult();
                 this.completedOperation = result;
                 if (unnshajbpr.eimgfvwmer(this.completedOperation))
                 {
@@ -134,7 +134,7 @@ internal partial class CacheLoader
         /// sends a level range 0 to 65535 with 100 and 75 as percent values; the other form sends
         /// only the target's level.
         /// </summary>
-        public unnshajbiv BuildRequest()
+        public DeviceReplyHandler BuildRequest()
         {
             if (this.device.wgohdbygem.xdxjctnivj)
             {

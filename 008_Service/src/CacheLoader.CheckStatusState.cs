@@ -22,7 +22,7 @@ internal partial class CacheLoader
 
         public DeviceChannel request;
 
-        public unnshajbiv statusHandle;
+        public DeviceReplyHandler statusHandle;
 
         public CacheLoader.StatusReportClosure context;
 

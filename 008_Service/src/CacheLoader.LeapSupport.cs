@@ -14,7 +14,7 @@ internal partial class CacheLoader : IPublisherService
         {
             return null;
         }
-        unnshajbiv operation = this.module[device].lmgexrbdok(DeviceProtocolHelpers.ToDeviceKey(device), device.vevsbkbmks);
+        DeviceReplyHandler operation = this.module[device].lmgexrbdok(DeviceProtocolHelpers.ToDeviceKey(device), device.vevsbkbmks);
         if (!await unnshajbpr.eimgfvwmeo(operation))
         {
             // The device keeps the failure text and status as well as returning them in the error

@@ -25,13 +25,13 @@ internal partial class CacheLoader
 
         public int channel;
 
-        public unnshajbiv identifyResult;
+        public DeviceReplyHandler identifyResult;
 
         public ushort level;
 
         public CommandResponse response;
 
-        private TaskAwaiter<unnshajbiv> handleAwaiter;
+        private TaskAwaiter<DeviceReplyHandler> handleAwaiter;
 
         private TaskAwaiter sendAwaiter;
 
@@ -54,7 +54,7 @@ internal partial class CacheLoader
                 }
                 else
                 {
-                    TaskAwaiter<unnshajbiv> taskAwaiter;
+                    TaskAwaiter<DeviceReplyHandler> taskAwaiter;
                     if (currentState != 0)
                     {
                         taskAwaiter = this.owner.module[this.address].lmgexrbdnz(this.channel).GetAwaiter();
@@ -62,18 +62,18 @@ internal partial class CacheLoader
                         {
                             this.step = 0;
                             this.handleAwaiter = taskAwaiter;
-                            this.builder.AwaitUnsafeOnCompleted<TaskAwaiter<unnshajbiv>, CacheLoader.RetryOutcomeState>(ref taskAwaiter, ref this);
+                            this.builder.AwaitUnsafeOnCompleted<TaskAwaiter<DeviceReplyHandler>, CacheLoader.RetryOutcomeState>(ref taskAwaiter, ref this);
                             return;
                         }
                     }
                     else
                     {
                         taskAwaiter = this.handleAwaiter;
-                        TaskAwaiter<unnshajbiv> emptyHandleAwaiter = new TaskAwaiter<unnshajbiv>();
+                        TaskAwaiter<DeviceReplyHandler> emptyHandleAwaiter = new TaskAwaiter<DeviceReplyHandler>();
                         this.handleAwaiter = emptyHandleAwaiter;
                         this.step = -1;
                     }
-                    unnshajbiv identifyOutcome = taskAwaiter.GetResult();
+                    DeviceReplyHandler identifyOutcome = taskAwaiter.GetResult();
                     this.identifyResult = identifyOutcome;
                     // Any nonzero status ends the call with a response that carries that status,
                     // not an exception. No level command is sent in that case.

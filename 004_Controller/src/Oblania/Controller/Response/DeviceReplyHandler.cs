@@ -8,7 +8,7 @@ using Oblania.Generated;
 /// the timeout, Complete2 the completion, and a reply arrives as HandleResponse(ResponseHeader),
 /// 010's reply header (transaction id, source, opcode, status).
 /// </summary>
-public class unnshajbiv : GenericHandler
+public class DeviceReplyHandler : GenericHandler
 {
     /// <summary>
     /// Pending until the serial link acked the request, Active while the reply is awaited,
