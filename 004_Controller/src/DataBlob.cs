@@ -2,7 +2,7 @@ using Oblania.Types;
 using Oblania.Utils;
 
 
-using static Oblania.Types.dnjtzmvurv;
+using static Oblania.Types.GeneratedRecords;
 
 /// <summary>
 /// Holds a raw data payload.

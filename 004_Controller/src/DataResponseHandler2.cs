@@ -1,4 +1,4 @@
-using static Oblania.Types.dnjtzmvurv;
+using static Oblania.Types.GeneratedRecords;
 
 /// <summary>
 /// Sets the status from the reply's own field rather than always reporting success.

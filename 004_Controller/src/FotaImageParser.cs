@@ -4,7 +4,7 @@ using Oblania.Utils.Restun;
 
 using System.Net.Sockets;
 
-using static Oblania.Types.dnjtzmvurv;
+using static Oblania.Types.GeneratedRecords;
 
 /// <summary>
 /// Parses a FOTA firmware image and verifies its checksum

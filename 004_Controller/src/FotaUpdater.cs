@@ -6,7 +6,7 @@ using System;
 using System.Linq;
 using System.Threading;
 
-using static Oblania.Types.dnjtzmvurv;
+using static Oblania.Types.GeneratedRecords;
 
 /// <summary>
 /// Drives one firmware transfer: it reacts to the latest device reply on each polling cycle until

@@ -1,4 +1,4 @@
-using static Oblania.Types.dnjtzmvurv;
+using static Oblania.Types.GeneratedRecords;
 
 /// <summary>
 /// Starts as NotChecked with no info. The first reply sets IsChecked and cannot clear it again.

@@ -1,6 +1,6 @@
 using System;
 
-using static Oblania.Types.dnjtzmvurv;
+using static Oblania.Types.GeneratedRecords;
 
 /// <summary>
 /// Keeps the latest version reply and the latest details reply separately. Either one marks the

@@ -1,4 +1,4 @@
-using static Oblania.Types.dnjtzmvurv;
+using static Oblania.Types.GeneratedRecords;
 
 public class ReadyCheckHandler : ResponseHandler
 {

@@ -1,4 +1,4 @@
-using static Oblania.Types.dnjtzmvurv;
+using static Oblania.Types.GeneratedRecords;
 
 static class RecordExtensions
 {

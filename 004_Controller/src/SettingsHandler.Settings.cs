@@ -1,4 +1,4 @@
-using static Oblania.Types.dnjtzmvurv;
+using static Oblania.Types.GeneratedRecords;
 
 /// <summary>
 /// Holds default settings until the first reply replaces them.

@@ -5,7 +5,7 @@ namespace Oblania.Types
     /// name (mnpsnfk*) are declared at the top level (ResponsePayloads.cs), where the handlers find
     /// them without this import.
     /// </summary>
-    public static class dnjtzmvurv
+    public static class GeneratedRecords
     {
     }
 }
