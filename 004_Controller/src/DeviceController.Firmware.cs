@@ -134,10 +134,10 @@ public partial class DeviceController
     }
 
     /// <summary>A page's blocks, each in its own FirmwareFileTransferBlock (no 010 record carries several).</summary>
-    public IEnumerable<GenericHandler> WriteRecords(DeviceAddress device, byte hardwareType, byte deviceNumber, ebeasttksd[] blocks)
+    public IEnumerable<GenericHandler> WriteRecords(DeviceAddress device, byte hardwareType, byte deviceNumber, FirmwareFileBlock[] blocks)
     {
-        return blocks.Select(b => WriteBlock(device, hardwareType, deviceNumber, b.daegwvcxkd, b.daegwvcxke, b.daegwvcxkf,
-            b.daegwvcxkc, (ushort)b.daegwvcxkb.Length, b.daegwvcxkb)).ToList();
+        return blocks.Select(b => WriteBlock(device, hardwareType, deviceNumber, b.PageNumber, b.BlockNumber, b.Offset,
+            b.Checksum, (ushort)b.Data.Length, b.Data)).ToList();
     }
 
     /// <summary>EndFirmwareFileTransferPage.</summary>

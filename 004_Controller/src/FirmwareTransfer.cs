@@ -7,85 +7,84 @@ using System.Threading;
 using Oblania.Generated;
 
 /// <summary>
-/// A firmware image cut the way FirmwareUpdater sends it: its pages
-/// (mxmdgwlmsr), its length (mxmdgwlmss) and its CRC-32 (mxmdgwlmst), the file length and CRC-32
+/// A firmware image cut the way FirmwareUpdater sends it: its pages, its length and its CRC-32,
+/// the file length and CRC-32
 /// of 010's FirmwareInfo, the record BeginFirmwareFileTransfer carries. A page holds at most 128
 /// blocks, as the page end reply's 16-byte ledger (010's KeyedPacket) has one bit for each; a block
 /// at most 64 bytes (010's DataBlock3). Whether the link is a legacy ZigBee one and the hardware
 /// type change nothing in the cut.
 /// </summary>
-public class ebeasttkse
+public class FirmwareFileTransferInfo
 {
     public const int MaxBlocksPerPage = 128;
 
-    public ebeasttkse(byte[] image, int bytesPerBlock, bool useLegacyZigbee, ProtocolEnums.HardwareType hardwareType)
+    public FirmwareFileTransferInfo(byte[] image, int bytesPerBlock, bool useLegacyZigbee, ProtocolEnums.HardwareType hardwareType)
         : this(image, bytesPerBlock, bytesPerBlock * MaxBlocksPerPage, useLegacyZigbee, hardwareType)
     {
     }
 
-    public ebeasttkse(byte[] image, int bytesPerBlock, int pageSize, bool useLegacyZigbee, ProtocolEnums.HardwareType hardwareType)
+    public FirmwareFileTransferInfo(byte[] image, int bytesPerBlock, int pageSize, bool useLegacyZigbee, ProtocolEnums.HardwareType hardwareType)
     {
         int blockSize = Math.Min(bytesPerBlock, (int)DataBlock3.MaxDataLength);
         int blocksPerPage = Math.Max(1, Math.Min(pageSize / blockSize, MaxBlocksPerPage));
-        mxmdgwlmss = (uint)image.Length;
-        mxmdgwlmst = FirmwareChecksums.Crc32(image, 0, image.Length);
-        var pages = new List<ebeasttksf>();
+        Length = (uint)image.Length;
+        Crc32 = FirmwareChecksums.Crc32(image, 0, image.Length);
+        var pages = new List<FirmwareFilePage>();
         for (int offset = 0, page = 0; offset < image.Length; page++)
         {
-            var blocks = new List<ebeasttksd>();
+            var blocks = new List<FirmwareFileBlock>();
             for (int block = 0; block < blocksPerPage && offset < image.Length; block++, offset += blockSize)
             {
                 byte[] data = new byte[Math.Min(blockSize, image.Length - offset)];
                 Array.Copy(image, offset, data, 0, data.Length);
-                blocks.Add(new ebeasttksd
+                blocks.Add(new FirmwareFileBlock
                 {
-                    daegwvcxkb = data,
-                    daegwvcxkc = (ushort)FirmwareChecksums.Crc32(data, 0, data.Length),
-                    daegwvcxkd = (ushort)page,
-                    daegwvcxke = (byte)block,
-                    daegwvcxkf = (uint)offset
+                    Data = data,
+                    Checksum = (ushort)FirmwareChecksums.Crc32(data, 0, data.Length),
+                    PageNumber = (ushort)page,
+                    BlockNumber = (byte)block,
+                    Offset = (uint)offset
                 });
             }
-            pages.Add(new ebeasttksf { bqnbmallax = page, bqnbmallaw = blocks.ToArray() });
+            pages.Add(new FirmwareFilePage { Number = page, Blocks = blocks.ToArray() });
         }
-        mxmdgwlmsr = pages.ToArray();
+        Pages = pages.ToArray();
     }
 
     /// <summary>The image's pages, in order.</summary>
-    public ebeasttksf[] mxmdgwlmsr;
+    public FirmwareFilePage[] Pages;
 
     /// <summary>The image's length in bytes.</summary>
-    public uint mxmdgwlmss;
+    public uint Length;
 
     /// <summary>The image's CRC-32.</summary>
-    public uint mxmdgwlmst;
+    public uint Crc32;
 }
 
-/// <summary>One page of an image: its number (bqnbmallax) and its blocks (bqnbmallaw).</summary>
-public class ebeasttksf
+/// <summary>One page of an image: its number and its blocks.</summary>
+public class FirmwareFilePage
 {
-    public int bqnbmallax;
+    public int Number;
 
-    public ebeasttksd[] bqnbmallaw;
+    public FirmwareFileBlock[] Blocks;
 }
 
 /// <summary>
-/// One block of a page, as 010's DataBlock3 carries it: its bytes (daegwvcxkb), checksum
-/// (daegwvcxkc), page number (daegwvcxkd), block number in the page (daegwvcxke) and offset in the
-/// image (daegwvcxkf). The block checksum is the low 16 bits of the
+/// One block of a page, as 010's DataBlock3 carries it: its bytes, checksum, page number, block
+/// number in the page and offset in the image. The block checksum is the low 16 bits of the
 /// block's CRC-32 (the image's CRC-32 is what the device verifies).
 /// </summary>
-public class ebeasttksd
+public class FirmwareFileBlock
 {
-    public byte[] daegwvcxkb;
+    public byte[] Data;
 
-    public ushort daegwvcxkc;
+    public ushort Checksum;
 
-    public ushort daegwvcxkd;
+    public ushort PageNumber;
 
-    public byte daegwvcxke;
+    public byte BlockNumber;
 
-    public uint daegwvcxkf;
+    public uint Offset;
 }
 
 /// <summary>The CRC-32 the firmware records name (DotNetZip's, the standard one).</summary>

@@ -37,7 +37,7 @@ public partial class FirmwareUpdater : GenericHandler
     /// </summary>
     public TransferOptions Options;
     protected ConfigData2 FirmwareVersion;
-    private ebeasttkse fileInfo;
+    private FirmwareFileTransferInfo fileInfo;
     private bool useLegacyZigbee;
     private bool spooferSpecificImage;
     private bool sendDelayBetweenTrials;
@@ -148,7 +148,7 @@ public partial class FirmwareUpdater : GenericHandler
             // The limit is 2 * 856 * 1024 = 1,753,088, and it is checked only for EXTENTED_BLE.
             // The base constructor has already read the file and built the block layout before
             // this check runs.
-            if (fileInfo.mxmdgwlmss > HW_OTA_TRANSFER_LIMIT)
+            if (fileInfo.Length > HW_OTA_TRANSFER_LIMIT)
             throw new Exception("OTA image too large!");
         }
     }
@@ -181,8 +181,8 @@ public partial class FirmwareUpdater : GenericHandler
         this.spooferSpecificImage = spooferSpecificImage;
         this.sendDelayBetweenTrials = sendDelayBetweenTrials;
 
-        fileInfo = new ebeasttkse(Options.ImageBytes, bytesPerBlock, this.useLegacyZigbee, Options.HardwareType);
-        ImageCrc = (int)fileInfo.mxmdgwlmst;
+        fileInfo = new FirmwareFileTransferInfo(Options.ImageBytes, bytesPerBlock, this.useLegacyZigbee, Options.HardwareType);
+        ImageCrc = (int)fileInfo.Crc32;
     }
 
     /// <summary>
@@ -366,15 +366,15 @@ public partial class FirmwareUpdater : GenericHandler
                         // ImageCrc must match the layout that is actually sent.
                         bytesPerBlock = 64;
 
-                        fileInfo = new ebeasttkse( Options.ImageBytes, bytesPerBlock, 8192, useLegacyZigbee, Options.HardwareType );
-                        ImageCrc = (int)fileInfo.mxmdgwlmst;
+                        fileInfo = new FirmwareFileTransferInfo( Options.ImageBytes, bytesPerBlock, 8192, useLegacyZigbee, Options.HardwareType );
+                        ImageCrc = (int)fileInfo.Crc32;
                     }
                 }
             }
         }
 
         // Progress is measured in blocks, not pages, across the whole image.
-        var totalBlocks = fileInfo.mxmdgwlmsr.SelectMany( GetPageBlocks ).Count();
+        var totalBlocks = fileInfo.Pages.SelectMany( GetPageBlocks ).Count();
         
         numPages = totalBlocks;
         numPagesCompleted = 0;
@@ -393,9 +393,9 @@ public partial class FirmwareUpdater : GenericHandler
 
         Console.WriteLine("Start time: " + testTimeMS.ElapsedMilliseconds);
         // Main loop, loop through each page to transfer.
-        for(int iPage=0; iPage<fileInfo.mxmdgwlmsr.Length; ++iPage)
+        for(int iPage=0; iPage<fileInfo.Pages.Length; ++iPage)
         {
-            var currPage = fileInfo.mxmdgwlmsr[iPage];
+            var currPage = fileInfo.Pages[iPage];
 
             // begin page.
             SetupStatusHandler beginPageStatus;
@@ -404,7 +404,7 @@ public partial class FirmwareUpdater : GenericHandler
                 beginPageStatus = BeginFirmwareFileTransferPage( currPage, dest );
                 if ( beginPageStatus.Status7 == 0 )
                 {
-                    Log( "BeginFirmwareFileTransferPage succeeded for page " + currPage.bqnbmallax );
+                    Log( "BeginFirmwareFileTransferPage succeeded for page " + currPage.Number );
                     break;
                 }
                 else if ( beginPageStatus.Status7 == SetupStatusHandler.STATUS_CODE.UNEXPECTED_PAGE && iPage > 0 )
@@ -412,11 +412,11 @@ public partial class FirmwareUpdater : GenericHandler
                     // UNEXPECTED_PAGE makes the loop step back one page and retry its begin. The
                     // outer loop's index moves too, so pages are then sent again in order from
                     // there. At page 0 there is no earlier page, so the transfer fails.
-                    currPage = fileInfo.mxmdgwlmsr[--iPage];
+                    currPage = fileInfo.Pages[--iPage];
                     continue;
                 }
 
-                StatusMessage = "BeginFirmwareFileTransferPage failed for page " + currPage.bqnbmallax + " with status " + beginPageStatus.Status7;
+                StatusMessage = "BeginFirmwareFileTransferPage failed for page " + currPage.Number + " with status " + beginPageStatus.Status7;
                 Log( StatusMessage );
                 LastStatus = beginPageStatus.Status7;
                 return false;
@@ -424,7 +424,7 @@ public partial class FirmwareUpdater : GenericHandler
 
             // This is a copy of the page's blocks, so removing confirmed blocks during resends
             // leaves the page itself untouched.
-            var pageBlocks = new List<ebeasttksd>( currPage.bqnbmallaw );
+            var pageBlocks = new List<FirmwareFileBlock>( currPage.Blocks );
 
             // Run through loop until all blocks are sent successfully.
             var hasSentAtLeastOneBlock = false;
@@ -501,9 +501,9 @@ public partial class FirmwareUpdater : GenericHandler
                 // A page counts as done only when the status is 0 and the reported count covers at
                 // least every block of the page. A status of 0 with a smaller count falls through
                 // to the checks below.
-                if (endPageStatus.Checksum2 >= currPage.bqnbmallaw.Length && endPageStatus.Status7 == 0)
+                if (endPageStatus.Checksum2 >= currPage.Blocks.Length && endPageStatus.Status7 == 0)
                 {
-                    Log( "EndFirmwareFileTransferPage succeeded for page " + currPage.bqnbmallax );
+                    Log( "EndFirmwareFileTransferPage succeeded for page " + currPage.Number );
 
                     // This page has completed successfully
                     Array.Clear( commandSendStatus, 0, MAX_CONSEC_MISSING_BLOCK_DUPLICATES );
@@ -515,13 +515,13 @@ public partial class FirmwareUpdater : GenericHandler
                 if (endPageStatus.Status7 == SetupStatusHandler.STATUS_CODE.DUPLICATE)
                 {
                     // The device reported that it had a duplicate block for this page which is equivalent to a successful completion.
-                    Log("EndFirmwareFileTransferPage (duplicate) succeeded for page " + currPage.bqnbmallax);
+                    Log("EndFirmwareFileTransferPage (duplicate) succeeded for page " + currPage.Number);
 
                     break;
                 }
                 if (endPageStatus.Status7 == SetupStatusHandler.STATUS_CODE.UNEXPECTED_PAGE)
                 {
-                    StatusMessage = "EndFirmwareFileTransferPage reported Unexpected Page " + currPage.bqnbmallax;
+                    StatusMessage = "EndFirmwareFileTransferPage reported Unexpected Page " + currPage.Number;
                     Log( StatusMessage );
                     LastStatus = SetupStatusHandler.STATUS_CODE.UNEXPECTED_PAGE;
                     return false;
@@ -530,7 +530,7 @@ public partial class FirmwareUpdater : GenericHandler
                 if ( endPageStatus.Status7 == SetupStatusHandler.STATUS_CODE.MISSING_BLOCKS)
                 {
                     // run resolution set - delay value - prev value and increment global count.
-                    var differenceInEndPageStatus = currPage.bqnbmallaw.Length - (int)endPageStatus.Checksum2;
+                    var differenceInEndPageStatus = currPage.Blocks.Length - (int)endPageStatus.Checksum2;
                     // The last ten missing-block counts for this page are kept as a sliding
                     // window. The oldest is shifted out and the newest is written into the last
                     // slot.
@@ -575,7 +575,7 @@ public partial class FirmwareUpdater : GenericHandler
                         // block index divided by 8, bit is the remainder. For example, block 13 is
                         // byte 1, bit 5 (mask 0x20). A set bit means the device already has that
                         // block.
-                        var hasIndexConfirmedReceived = (endPageStatus.Payload2[currTransferBlock.daegwvcxke / 8] & (1 << currTransferBlock.daegwvcxke % 8)) != 0;
+                        var hasIndexConfirmedReceived = (endPageStatus.Payload2[currTransferBlock.BlockNumber / 8] & (1 << currTransferBlock.BlockNumber % 8)) != 0;
                         if(hasIndexConfirmedReceived)
                         {
                             // Confirmed blocks are dropped so that only missing ones are resent.
@@ -675,7 +675,7 @@ public partial class FirmwareUpdater : GenericHandler
         res.WaitForComplete();
     }
 
-    private SetupStatusHandler BeginFirmwareFileTransfer( ebeasttkse fileTransferInfo, DeviceAddress destAddr, ProtocolEnums.HardwareType hwType, byte hwRev )
+    private SetupStatusHandler BeginFirmwareFileTransfer( FirmwareFileTransferInfo fileTransferInfo, DeviceAddress destAddr, ProtocolEnums.HardwareType hwType, byte hwRev )
     {
         var pageIdx = (byte)SourceEndpoint;
         var newVer = (byte)FirmwareVersion.raucwvwacu;
@@ -689,14 +689,14 @@ public partial class FirmwareUpdater : GenericHandler
                                                 newVer,
                                                 majorNewVer,
                                                 minorNewVer,
-                                                fileTransferInfo.mxmdgwlmss,
-                                                fileTransferInfo.mxmdgwlmst,
-                                                (ushort)fileTransferInfo.mxmdgwlmsr.Length );
+                                                fileTransferInfo.Length,
+                                                fileTransferInfo.Crc32,
+                                                (ushort)fileTransferInfo.Pages.Length );
         res.WaitForComplete();
         return res;
     }
 
-    private SetupStatusHandler BeginFirmwareFileTransferPage(ebeasttksf ff, DeviceAddress destAddr)
+    private SetupStatusHandler BeginFirmwareFileTransferPage(FirmwareFilePage ff, DeviceAddress destAddr)
     {
         var hwType = (byte)(int)Options.HardwareType;
         var pageIdx = (byte)SourceEndpoint;
@@ -709,8 +709,8 @@ public partial class FirmwareUpdater : GenericHandler
             res = Transport.GetSchedule( destAddr,
                                                 hwType,
                                                 pageIdx,
-                                                (ushort)ff.bqnbmallax,
-                                                (byte)(ff.bqnbmallaw.Length) );
+                                                (ushort)ff.Number,
+                                                (byte)(ff.Blocks.Length) );
             res.WaitForComplete();
 
             if (res.Status7 != SetupStatusHandler.STATUS_CODE.NO_RESPONSE)
@@ -720,30 +720,30 @@ public partial class FirmwareUpdater : GenericHandler
         return res;
     }
 
-    private GenericHandler SendBlock(ebeasttksd currBlock, DeviceAddress destAddr)
+    private GenericHandler SendBlock(FirmwareFileBlock currBlock, DeviceAddress destAddr)
     {
         var hwType = (byte)(int)Options.HardwareType;
         var pageIdx = (byte)SourceEndpoint;
         GenericHandler res = Transport.WriteBlock( destAddr,
                                                 hwType,
                                                 pageIdx,
-                                                currBlock.daegwvcxkd,
-                                                currBlock.daegwvcxke,
-                                                currBlock.daegwvcxkf,
-                                                currBlock.daegwvcxkc,
-                                                (ushort)currBlock.daegwvcxkb.Length,
-                                                currBlock.daegwvcxkb );
+                                                currBlock.PageNumber,
+                                                currBlock.BlockNumber,
+                                                currBlock.Offset,
+                                                currBlock.Checksum,
+                                                (ushort)currBlock.Data.Length,
+                                                currBlock.Data );
         return res;
     }
 
-    private IEnumerable<GenericHandler> SendBlocks(IEnumerable<ebeasttksd> blocksToSend, DeviceAddress destAddr )
+    private IEnumerable<GenericHandler> SendBlocks(IEnumerable<FirmwareFileBlock> blocksToSend, DeviceAddress destAddr )
     {
         // The blocks are materialised into an array before being handed to the transport.
         var blockWritesValid = Transport.WriteRecords(destAddr, (byte)(int)Options.HardwareType, (byte)SourceEndpoint, blocksToSend.ToArray());
         return blockWritesValid;
     }
 
-    private ChecksumSetupHandler EndFirmwareFileTransferPage(ebeasttksf forPage, DeviceAddress destAddr)
+    private ChecksumSetupHandler EndFirmwareFileTransferPage(FirmwareFilePage forPage, DeviceAddress destAddr)
     {
         var hwType = (byte)(int)Options.HardwareType;
         var pageIdx = (byte)SourceEndpoint;
@@ -756,7 +756,7 @@ public partial class FirmwareUpdater : GenericHandler
             res = Transport.ReadBlock(destAddr,
                                                 hwType,
                                                 pageIdx,
-                                                (ushort)forPage.bqnbmallax);
+                                                (ushort)forPage.Number);
             res.WaitForComplete();
 
             if (res.Status7 != SetupStatusHandler.STATUS_CODE.NO_RESPONSE)
@@ -775,9 +775,9 @@ public partial class FirmwareUpdater : GenericHandler
         return res;
     }
 
-    private static IEnumerable<ebeasttksd> GetPageBlocks(ebeasttksf currPage)
+    private static IEnumerable<FirmwareFileBlock> GetPageBlocks(FirmwareFilePage currPage)
     {
-        return currPage.bqnbmallaw;
+        return currPage.Blocks;
     }
 
     public struct TransferOptions
