@@ -18,7 +18,7 @@ public class ConfiguredController : ControllerBase
     }
 
     // Transmit the transaction to the specified app mesh recipient(s)
-    public override void Send(ebeasttkpr target, CommandMessage message, GenericHandler handler)
+    public override void Send(MessageTarget target, CommandMessage message, GenericHandler handler)
     {
         // Exact type match as in the base class. Both broadcast target types go to
         // SendBroadcastAll, and other types send nothing.

@@ -234,7 +234,7 @@ public class ControllerBase : System.IDisposable
     }
 
     // Transmit the transaction to the specified app mesh recipient(s)
-    public virtual void Send(ebeasttkpr target, CommandMessage message, GenericHandler handler)
+    public virtual void Send(MessageTarget target, CommandMessage message, GenericHandler handler)
     {
         // Exact type match only: subclasses of these types, and any other target type, send
         // nothing and raise no error.

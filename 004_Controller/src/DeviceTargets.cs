@@ -1,8 +1,8 @@
-// DevicePath, DeviceTarget and DeviceRoute are a command's target (ebeasttkpr); GeneralResponseHandler
+// DevicePath, DeviceTarget and DeviceRoute are a command's target (MessageTarget); GeneralResponseHandler
 // is GenericHandler and HandlerStatus the handler base DeviceReplyHandler.
-global using DevicePath = ebeasttkpr;
-global using DeviceTarget = ebeasttkpr;
-global using DeviceRoute = ebeasttkpr;
+global using DevicePath = MessageTarget;
+global using DeviceTarget = MessageTarget;
+global using DeviceRoute = MessageTarget;
 global using GeneralResponseHandler = Oblania.Controller.Response.GenericHandler;
 global using HandlerStatus = DeviceReplyHandler;
 // The device facade's (DeviceController, ControllerSession) device target, RoutedMessage, is a
@@ -19,7 +19,7 @@ using System.Collections.Generic;
 /// Where a command goes. The controller picks the route from the kind of target it is handed (a
 /// device, a network, a ZigBee address); the kinds carry their own addresses.
 /// </summary>
-public abstract class ebeasttkpr
+public abstract class MessageTarget
 {
 }
 
@@ -117,7 +117,7 @@ public class DeviceAddressDetails : AddressDetails
 /// interface of the device the command is for. A device address of 0 is the controller itself
 /// (the local processor).
 /// </summary>
-public class ClientDeviceWrapper : ebeasttkpr, IMessage, IAddressable
+public class ClientDeviceWrapper : MessageTarget, IMessage, IAddressable
 {
     public ClientDeviceWrapper() : this(new DeviceAddress2())
     {

@@ -178,9 +178,9 @@ public partial class OblaniaClient : IDeviceController, IDisposable
 
 	/// <summary>
 	/// Builds the same command as SetCredentialLevel but sends it through SendPacket to an
-	/// ebeasttkpr target instead of by way of OnResponse.
+	/// MessageTarget target instead of by way of OnResponse.
 	/// </summary>
-	public GenericHandler SetCredentialLevelByPath(ebeasttkpr addressData, byte level)
+	public GenericHandler SetCredentialLevelByPath(MessageTarget addressData, byte level)
 	{
 		CommandMessage request = CommandFactory.uulndyhgfr(level);
 
@@ -644,7 +644,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable
 		return handle;
 	}
 
-	public GenericHandler SetMode2( ebeasttkpr addressData, LabelInfo value)
+	public GenericHandler SetMode2( MessageTarget addressData, LabelInfo value)
 	{
 		CommandMessage request = CommandFactory.uulndyhghk(value);
 
@@ -656,7 +656,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable
 	/// <summary>
 	/// Same command as SetMode2, with the reply read by a StatusHandler3.
 	/// </summary>
-	public StatusHandler3 SetMode2WithStatus(ebeasttkpr addressData, LabelInfo value)
+	public StatusHandler3 SetMode2WithStatus(MessageTarget addressData, LabelInfo value)
 	{
 		CommandMessage request = CommandFactory.uulndyhghk(value);
 

@@ -13,7 +13,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable
         return handler;
     }
 
-    public GenericHandler Respond(ebeasttkpr request, CommandPacket packet,
+    public GenericHandler Respond(MessageTarget request, CommandPacket packet,
         GenericHandler handler)
     {
         // Both casts run as "as", so a packet that is neither a PublishCommand nor a RouteAddress
@@ -23,7 +23,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable
             : RespondWithError(request, packet as RouteAddress, handler);
     }
 
-    public GenericHandler RespondWith(ebeasttkpr request, PublishCommand command, GenericHandler handler)
+    public GenericHandler RespondWith(MessageTarget request, PublishCommand command, GenericHandler handler)
     {
         var udpPacket = CommandFactory.uulndyhgid(
             request, command.ucusuvdlak, command.ucusuvdlal, Session);
@@ -35,7 +35,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable
         return handler;
     }
 
-    public GenericHandler RespondWithError(ebeasttkpr request, RouteAddress route,
+    public GenericHandler RespondWithError(MessageTarget request, RouteAddress route,
         GenericHandler handler)
     {
         var udpPacket = CommandFactory.uulndyhgck(route.ptxwgycwby, route.ptxwgycwbz);

@@ -18,7 +18,7 @@ using Oblania.Pool;
 
 public partial class OblaniaClient : IDeviceController, IDisposable{
 
-    public StatusHandler3 ClearInputLinks(ebeasttkpr target, ushort linkId)
+    public StatusHandler3 ClearInputLinks(MessageTarget target, ushort linkId)
     {
         StatusHandler3 response = new StatusHandler3();
         // 5500 ms covers the 5 s maximum breath cycle with some margin. A shorter timeout could
@@ -32,7 +32,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
 
 
 
-    public StatusHandler3 ClearCredentials(ebeasttkpr target)
+    public StatusHandler3 ClearCredentials(MessageTarget target)
     {
         StatusHandler3 response = new StatusHandler3();
         // Clearing credentials is given 45 s, much longer than the other commands.
@@ -43,7 +43,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return response;
     }
 
-    public ShortListResponseHandler SendInterfaceQuery  (ebeasttkpr target, ProtocolEnums.InterfaceType interfaceType)
+    public ShortListResponseHandler SendInterfaceQuery  (MessageTarget target, ProtocolEnums.InterfaceType interfaceType)
     {
         ShortListResponseHandler response = new ShortListResponseHandler();
         CommandMessage newControllerCommand = CommandFactory.uulndyhgvk(target, interfaceType, Session);
@@ -53,7 +53,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
     }
 
 
-    public StatusHandler3 Assign(DeviceAddress address, ebeasttkpr target)
+    public StatusHandler3 Assign(DeviceAddress address, MessageTarget target)
     {
         StatusHandler3 response = new StatusHandler3();
         // The wrapper's interface selects the DMX path, and both extra fields are 0. Reassign
@@ -77,7 +77,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return response;
     }
 
-    public StatusHandler3 Reassign(DeviceAddress address, ebeasttkpr target)
+    public StatusHandler3 Reassign(DeviceAddress address, MessageTarget target)
     {
         StatusHandler3 response = new StatusHandler3();
         ClientDeviceWrapper fullControllerAddress = new ClientDeviceWrapper(address, 0, 0, CommandFactory.OBLANIA_MESSAGE_INTERFACE.ANALOG_IO);
@@ -146,7 +146,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return response;
     }
 
-    public StatusHandler3 ClearInput(ebeasttkpr target)
+    public StatusHandler3 ClearInput(MessageTarget target)
     {
         StatusHandler3 response = new StatusHandler3();
         // The wait is set to the fixture's 6 s maximum interval, so a reply at the end of an
@@ -157,7 +157,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return response;
     }
 
-    public GenericHandler SetSpeed(ebeasttkpr target, ushort speed)
+    public GenericHandler SetSpeed(MessageTarget target, ushort speed)
     {
         GenericHandler response = new GenericHandler();
         CommandMessage newControllerCommand = CommandFactory.uulndyhglg(target, speed);
@@ -165,7 +165,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return response;
     }
 
-    public GenericHandler SendPollRequestBytes(ebeasttkpr target, byte low, byte high)
+    public GenericHandler SendPollRequestBytes(MessageTarget target, byte low, byte high)
     {
         // The two bytes are packed little-endian into one ushort and then sent as a speed value.
         // For example, low 0x34 and high 0x12 give 0x1234. The high byte must be shifted before
@@ -174,7 +174,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return SetSpeed(target, value);
     }
 
-    public GenericHandler SendExtendedPoll(ebeasttkpr target, ushort register, uint value)
+    public GenericHandler SendExtendedPoll(MessageTarget target, ushort register, uint value)
     {
         GenericHandler response = new GenericHandler();
         // The register and a 32-bit value go out without the session and without any local range
@@ -187,7 +187,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
     /// <summary>
     /// This will send the given Payload bytes to the given register.
     /// </summary>
-    public GenericHandler SendTestPacket(ebeasttkpr target, ushort register, List<byte> payload)
+    public GenericHandler SendTestPacket(MessageTarget target, ushort register, List<byte> payload)
     {
         GenericHandler response = new GenericHandler();
         // Payloads over 50 bytes are refused locally and never sent. The handler comes back with
@@ -209,7 +209,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
 
 
 
-    public GenericHandler SendIdentifyRequest(ebeasttkpr target)
+    public GenericHandler SendIdentifyRequest(MessageTarget target)
     {
         GenericHandler response = new GenericHandler();
         CommandMessage newControllerCommand = CommandFactory.uulndyhgli(target);
@@ -217,7 +217,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return response;
     }
 
-    public GenericHandler SetControllerLimits(ebeasttkpr target, CommandArgument firstLimit, CommandArgument secondLimit, CommandArgument thirdLimit, CommandArgument fourthLimit)
+    public GenericHandler SetControllerLimits(MessageTarget target, CommandArgument firstLimit, CommandArgument secondLimit, CommandArgument thirdLimit, CommandArgument fourthLimit)
     {
         GenericHandler response = new GenericHandler();
         CommandMessage newControllerCommand = CommandFactory.uulndyhgmd(target, firstLimit, secondLimit, thirdLimit, fourthLimit);
@@ -225,7 +225,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return response;
     }
 
-    public SettingsResponseHandler2 GetControllerLimits(ebeasttkpr target)
+    public SettingsResponseHandler2 GetControllerLimits(MessageTarget target)
     {
         SettingsResponseHandler2 response = new SettingsResponseHandler2();
         CommandMessage newControllerCommand = CommandFactory.uulndyhglv(target, Session);
@@ -233,7 +233,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return response;
     }
 
-    public GenericHandler SendDmxFixtureFrame(ebeasttkpr target, Helpers.DmxFixtureTypes fixtureType, ushort startAddress, bool useRawFrame, ProtocolEnums.DmxOptions options = 0)
+    public GenericHandler SendDmxFixtureFrame(MessageTarget target, Helpers.DmxFixtureTypes fixtureType, ushort startAddress, bool useRawFrame, ProtocolEnums.DmxOptions options = 0)
     {
         GenericHandler response = new GenericHandler();
 
@@ -270,7 +270,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return response;
     }
 
-    public StatusHandler3 SetDmxFixture(ebeasttkpr target,Helpers.DmxFixtureTypes fixtureType,ushort startAddress , ebeasttkpr proxy, ProtocolEnums.DmxOptions options = 0)
+    public StatusHandler3 SetDmxFixture(MessageTarget target,Helpers.DmxFixtureTypes fixtureType,ushort startAddress , MessageTarget proxy, ProtocolEnums.DmxOptions options = 0)
     {
         StatusHandler3 response = new StatusHandler3();
         CommandMessage newControllerCommand = BuildDmxFixtureMessage(target, fixtureType, startAddress, proxy, options);
@@ -281,13 +281,13 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return response;
     }
 
-    public StatusHandler3 Pair(ebeasttkpr target, ebeasttkpr peer)
+    public StatusHandler3 Pair(MessageTarget target, MessageTarget peer)
     {
         StatusHandler3 response = SendInternalWithAck(target, peer);
         return response;
     }
 
-    public StatusHandler3 Activate(ebeasttkpr target)
+    public StatusHandler3 Activate(MessageTarget target)
     {
         StatusHandler3 response = SendInternalShort(target);
         return response;
@@ -322,14 +322,14 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         });
     }
 
-    public StatusHandler3 Unpair(ebeasttkpr target, ebeasttkpr peer)
+    public StatusHandler3 Unpair(MessageTarget target, MessageTarget peer)
     {
         // Passing false selects the disable form of the pairing command, so Unpair and Pair share
         // one builder.
         return SendInternalWithAck(target, peer, false);
     }
 
-    public StatusHandler3 Deactivate(ebeasttkpr target)
+    public StatusHandler3 Deactivate(MessageTarget target)
     {
         // False selects the disable form of the short command that Activate sends with true.
         return SendInternalShort(target, false);
@@ -339,7 +339,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
     {
         // This builds a wrapper from the address's own tvtiittqqi and tvtiittqqj fields and sends
         // it the Deactivate command. Wake has no message of its own.
-        ebeasttkpr allFixtures = new ClientDeviceWrapper(address, address.tvtiittqqi, address.tvtiittqqj);
+        MessageTarget allFixtures = new ClientDeviceWrapper(address, address.tvtiittqqi, address.tvtiittqqj);
         return Deactivate(allFixtures);
     }
 
@@ -349,7 +349,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return Deactivate(device);
     }
 
-    private StatusHandler3 SendInternalWithAck(ebeasttkpr target, ebeasttkpr peer, bool enable = true)
+    private StatusHandler3 SendInternalWithAck(MessageTarget target, MessageTarget peer, bool enable = true)
     {
         StatusHandler3 response = new StatusHandler3();
         CommandMessage newControllerCommand = CommandFactory.uulndyhglq(target, peer, Session, enable);
@@ -359,7 +359,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return response;
     }
 
-    private StatusHandler3 SendInternalShort(ebeasttkpr target, bool enable = true)
+    private StatusHandler3 SendInternalShort(MessageTarget target, bool enable = true)
     {
         StatusHandler3 response = new StatusHandler3();
         CommandMessage newControllerCommand = CommandFactory.uulndyhglr(target, Session, enable);
@@ -369,7 +369,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return response;
     }
 
-    private CommandMessage BuildDmxFixtureMessage(ebeasttkpr target, Helpers.DmxFixtureTypes fixtureType, ushort startAddress, ebeasttkpr proxy, ProtocolEnums.DmxOptions extraOptions = 0)
+    private CommandMessage BuildDmxFixtureMessage(MessageTarget target, Helpers.DmxFixtureTypes fixtureType, ushort startAddress, MessageTarget proxy, ProtocolEnums.DmxOptions extraOptions = 0)
     {
         ProtocolEnums.DmxBitSize bitmode;
         ProtocolEnums.DmxFixtureType fixture;
@@ -395,7 +395,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return CommandFactory.uulndyhglo(target, proxy, newKiDmxPack, Session);
     }
 
-    public StatusHandler3 SetActive(ebeasttkpr target, bool active, ushort value)
+    public StatusHandler3 SetActive(MessageTarget target, bool active, ushort value)
     {
         StatusHandler3 response = new StatusHandler3();
         CommandMessage newControllerCommand = CommandFactory.uulndyhglt(target, Session, active, value);
@@ -403,7 +403,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return response;
     }
 
-    public StatusHandler3 SetEnabledFlag(ebeasttkpr target, bool enabled)
+    public StatusHandler3 SetEnabledFlag(MessageTarget target, bool enabled)
     {
         StatusHandler3 response = new StatusHandler3();
         // Toggling the enabled flag waits 8 s.
@@ -413,7 +413,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return response;
     }
 
-    public ResultHandler2 RequestStatusBlock(ebeasttkpr target)
+    public ResultHandler2 RequestStatusBlock(MessageTarget target)
     {
         ResultHandler2 response = new ResultHandler2();
         CommandMessage newControllerCommand = CommandFactory.uulndyhglu(target, Session);
@@ -421,7 +421,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return response;
     }
 
-    public DmxOutputBufferQuery RequestSettings(ebeasttkpr target)
+    public DmxOutputBufferQuery RequestSettings(MessageTarget target)
     {
         DmxOutputBufferQuery response = new DmxOutputBufferQuery();
         CommandMessage newControllerCommand = CommandFactory.uulndyhglw(target, Session);
@@ -429,7 +429,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return response;
     }
 
-    public InputBufferHandler RequestCounters(ebeasttkpr target)
+    public InputBufferHandler RequestCounters(MessageTarget target)
     {
         InputBufferHandler response = new InputBufferHandler();
         CommandMessage newControllerCommand = CommandFactory.uulndyhglx(target, Session);
@@ -437,7 +437,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return response;
     }
 
-    public MappingHandler RequestLogs(ebeasttkpr target)
+    public MappingHandler RequestLogs(MessageTarget target)
     {
         MappingHandler response = new MappingHandler();
         CommandMessage newControllerCommand = CommandFactory.uulndyhgly(target, Session);
@@ -480,7 +480,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return response;
     }
 
-    public GenericHandler SendScaledLevel(ebeasttkpr target, ushort level, ushort transition)
+    public GenericHandler SendScaledLevel(MessageTarget target, ushort level, ushort transition)
     {
         GenericHandler response = new GenericHandler();
         Helpers.DmxFixtureTypes fixtureType = Helpers.DmxFixtureTypes.scaledIf16bit;
@@ -491,7 +491,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return ConfigureDmx(target, fixtureType, channels);
     }
 
-    public GenericHandler SendRgbLevels8(ebeasttkpr target, byte red, byte green, byte blue, byte transition)
+    public GenericHandler SendRgbLevels8(MessageTarget target, byte red, byte green, byte blue, byte transition)
     {
         GenericHandler response = new GenericHandler();
         Helpers.DmxFixtureTypes fixtureType = Helpers.DmxFixtureTypes.rgb8bit;
@@ -501,7 +501,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return ConfigureDmx(target, fixtureType, channels);
     }
 
-    public GenericHandler SendRgbiLevels8(ebeasttkpr target, byte red, byte green, byte blue, byte intensity, byte transition)
+    public GenericHandler SendRgbiLevels8(MessageTarget target, byte red, byte green, byte blue, byte intensity, byte transition)
     {
         GenericHandler response = new GenericHandler();
         Helpers.DmxFixtureTypes fixtureType = Helpers.DmxFixtureTypes.rgbi8bit;
@@ -509,7 +509,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return ConfigureDmx(target, fixtureType, channels);
     }
 
-    public GenericHandler SendRgbLevels16(ebeasttkpr target, ushort red, ushort green, ushort blue, ushort transition)
+    public GenericHandler SendRgbLevels16(MessageTarget target, ushort red, ushort green, ushort blue, ushort transition)
     {
         GenericHandler response = new GenericHandler();
         Helpers.DmxFixtureTypes fixtureType = Helpers.DmxFixtureTypes.rgb16bit;
@@ -517,7 +517,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return ConfigureDmx(target, fixtureType, channels);
     }
 
-    public GenericHandler SendRgbiLevels16(ebeasttkpr target, ushort red, ushort green, ushort blue, ushort intensity, ushort transition)
+    public GenericHandler SendRgbiLevels16(MessageTarget target, ushort red, ushort green, ushort blue, ushort intensity, ushort transition)
     {
         GenericHandler response = new GenericHandler();
         Helpers.DmxFixtureTypes fixtureType = Helpers.DmxFixtureTypes.rgbi16bit;
@@ -525,7 +525,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return ConfigureDmx(target, fixtureType, channels);
     }
 
-    public GenericHandler SendRgbwLevels8(ebeasttkpr target, byte red, byte green, byte blue, byte white, byte transition)
+    public GenericHandler SendRgbwLevels8(MessageTarget target, byte red, byte green, byte blue, byte white, byte transition)
     {
         GenericHandler response = new GenericHandler();
         Helpers.DmxFixtureTypes fixtureType = Helpers.DmxFixtureTypes.rgbw8bit;
@@ -533,7 +533,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return ConfigureDmx(target, fixtureType, channels);
     }
 
-    public GenericHandler SendRgbwiLevels8(ebeasttkpr target, byte red, byte green, byte blue, byte white, byte intensity, byte transition)
+    public GenericHandler SendRgbwiLevels8(MessageTarget target, byte red, byte green, byte blue, byte white, byte intensity, byte transition)
     {
         GenericHandler response = new GenericHandler();
         Helpers.DmxFixtureTypes fixtureType = Helpers.DmxFixtureTypes.rgbwi8bit;
@@ -541,7 +541,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return ConfigureDmx(target, fixtureType, channels);
     }
 
-    public GenericHandler SendRgbwLevels16(ebeasttkpr target, ushort red, ushort green, ushort blue, ushort white, ushort transition)
+    public GenericHandler SendRgbwLevels16(MessageTarget target, ushort red, ushort green, ushort blue, ushort white, ushort transition)
     {
         GenericHandler response = new GenericHandler();
         Helpers.DmxFixtureTypes fixtureType = Helpers.DmxFixtureTypes.rgbw16bit;
@@ -549,7 +549,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return ConfigureDmx(target, fixtureType, channels);
     }
 
-    public GenericHandler SendRgbwiLevels16(ebeasttkpr target, ushort red, ushort green, ushort blue, ushort white, ushort intensity, ushort transition)
+    public GenericHandler SendRgbwiLevels16(MessageTarget target, ushort red, ushort green, ushort blue, ushort white, ushort intensity, ushort transition)
     {
         GenericHandler response = new GenericHandler();
         Helpers.DmxFixtureTypes fixtureType = Helpers.DmxFixtureTypes.rgbwi16bit;
@@ -557,7 +557,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return ConfigureDmx(target, fixtureType, channels);
     }
 
-    public GenericHandler SendCctDuvLevels8(ebeasttkpr target, byte cct, byte duv, byte intensity, byte transition)
+    public GenericHandler SendCctDuvLevels8(MessageTarget target, byte cct, byte duv, byte intensity, byte transition)
     {
         GenericHandler response = new GenericHandler();
         Helpers.DmxFixtureTypes fixtureType = Helpers.DmxFixtureTypes.cctDuvI8bit;
@@ -567,7 +567,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return ConfigureDmx(target, fixtureType, channels);
     }
 
-    public GenericHandler SendCctDuvLevels16(ebeasttkpr target, ushort cct, ushort duv, ushort intensity, ushort transition)
+    public GenericHandler SendCctDuvLevels16(MessageTarget target, ushort cct, ushort duv, ushort intensity, ushort transition)
     {
         GenericHandler response = new GenericHandler();
         Helpers.DmxFixtureTypes fixtureType = Helpers.DmxFixtureTypes.cctDuvI16bit;
@@ -575,7 +575,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return ConfigureDmx(target, fixtureType, channels);
     }
 
-    public GenericHandler SendIntensity8(ebeasttkpr target, byte intensity, byte transition)
+    public GenericHandler SendIntensity8(MessageTarget target, byte intensity, byte transition)
     {
         GenericHandler response = new GenericHandler();
         Helpers.DmxFixtureTypes fixtureType = Helpers.DmxFixtureTypes.I8bit;
@@ -583,7 +583,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return ConfigureDmx(target, fixtureType, channels);
     }
 
-    public GenericHandler SendIntensity16(ebeasttkpr target, ushort intensity, ushort transition)
+    public GenericHandler SendIntensity16(MessageTarget target, ushort intensity, ushort transition)
     {
         GenericHandler response = new GenericHandler();
         Helpers.DmxFixtureTypes fixtureType = Helpers.DmxFixtureTypes.If16bit;
@@ -591,7 +591,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return ConfigureDmx(target, fixtureType, channels);
     }
 
-    public GenericHandler SendCct8(ebeasttkpr target, byte cct, byte transition)
+    public GenericHandler SendCct8(MessageTarget target, byte cct, byte transition)
     {
         GenericHandler response = new GenericHandler();
         Helpers.DmxFixtureTypes fixtureType = Helpers.DmxFixtureTypes.cct8bit;
@@ -599,7 +599,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return ConfigureDmx(target, fixtureType, channels);
     }
 
-    public GenericHandler SendCct16(ebeasttkpr target, ushort cct, ushort transition)
+    public GenericHandler SendCct16(MessageTarget target, ushort cct, ushort transition)
     {
         GenericHandler response = new GenericHandler();
         Helpers.DmxFixtureTypes fixtureType = Helpers.DmxFixtureTypes.cct16bit;
@@ -607,7 +607,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return ConfigureDmx(target, fixtureType, channels);
     }
 
-    public GenericHandler SendCctIntensity8(ebeasttkpr target, byte cct, byte intensity, byte transition)
+    public GenericHandler SendCctIntensity8(MessageTarget target, byte cct, byte intensity, byte transition)
     {
         GenericHandler response = new GenericHandler();
         Helpers.DmxFixtureTypes fixtureType = Helpers.DmxFixtureTypes.cctI8bit;
@@ -615,7 +615,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return ConfigureDmx(target, fixtureType, channels);
     }
 
-    public GenericHandler SendCctIntensity16(ebeasttkpr target, ushort cct, ushort intensity, ushort transition)
+    public GenericHandler SendCctIntensity16(MessageTarget target, ushort cct, ushort intensity, ushort transition)
     {
         GenericHandler response = new GenericHandler();
         Helpers.DmxFixtureTypes fixtureType = Helpers.DmxFixtureTypes.cctI16bit;
@@ -627,7 +627,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
     /// Every level helper ends here. The fixture description and channel values go out in one
     /// message, so the device applies the mode and the levels together.
     /// </summary>
-    public GenericHandler ConfigureDmx(ebeasttkpr target, Helpers.DmxFixtureTypes fixtureType, ChannelValues channels)
+    public GenericHandler ConfigureDmx(MessageTarget target, Helpers.DmxFixtureTypes fixtureType, ChannelValues channels)
     {
         GenericHandler response = new GenericHandler();
         // The fixture type is expanded here, so a new DmxFixtureTypes value needs a matching
@@ -639,7 +639,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
 
 
 
-    public FingerprintHandler ReadRoutes(ebeasttkpr target, ushort address, byte length)
+    public FingerprintHandler ReadRoutes(MessageTarget target, ushort address, byte length)
     {
         FingerprintHandler response = new FingerprintHandler();
         CommandMessage newControllerCommand = CommandFactory.uulndyhgmf(target, address, length, Session);
@@ -649,7 +649,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
 
 
 
-    public GenericHandler WriteRouteData(ebeasttkpr target, ushort address, byte[] data)
+    public GenericHandler WriteRouteData(MessageTarget target, ushort address, byte[] data)
     {
         GenericHandler response = new GenericHandler();
         // The length travels as a single byte, so data must be at most 255 bytes. A longer array
@@ -669,7 +669,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return response;
     }
 
-    public ReceiptView GetRouteInfo(ebeasttkpr target)
+    public ReceiptView GetRouteInfo(MessageTarget target)
     {
         // Route options are read from and written to the same address, 0x290, with a length of
         // ebeasttkss.Size. Keep this address and SetRouteOptions in step, or the read would return
@@ -678,14 +678,14 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         return new ReceiptView(spoolResp);
     }
 
-    public GenericHandler SetRouteOptions(ebeasttkpr target, ebeasttkss options)
+    public GenericHandler SetRouteOptions(MessageTarget target, ebeasttkss options)
     {
         // This writes options.Data at 0x290, the address GetRouteInfo reads. Its length is still
         // limited to one byte.
         return WriteRouteData(target, 0x290, options.Data);
     }
 
-    public ebeasttkun GetRoutes(ebeasttkpr target)
+    public ebeasttkun GetRoutes(MessageTarget target)
     {
         ebeasttkun response = new ebeasttkun();
         // The route table request carries only the session. Unlike GetRouteInfo, it does not read

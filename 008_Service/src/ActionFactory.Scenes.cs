@@ -25,21 +25,21 @@ public static partial class ActionFactory
         return new DeviceMessage(Opcode.kOpcodeType_SetGroupHierarchy, new GroupHierarchyRecord(logicalAddress, subgroups.ToArray(), supergroups.ToArray()).ToBytes());
     }
 
-    public static List<ActionItem> GroupHierarchyTable(DeviceAddress device, Dictionary<DeviceMessage, ISet<ebeasttkpr>> messages, bool ack)
+    public static List<ActionItem> GroupHierarchyTable(DeviceAddress device, Dictionary<DeviceMessage, ISet<MessageTarget>> messages, bool ack)
     {
         return Addressed(messages);
     }
 
-    public static List<ActionItem> ZigBeeParentTable(DeviceAddress parent, Dictionary<DeviceMessage, ISet<ebeasttkpr>> messages, bool supportsZigBeeParent)
+    public static List<ActionItem> ZigBeeParentTable(DeviceAddress parent, Dictionary<DeviceMessage, ISet<MessageTarget>> messages, bool supportsZigBeeParent)
     {
         return Addressed(messages);
     }
 
     public static List<ActionItem> RemoveAllContent(ChannelAddress target)
     {
-        return Addressed(new Dictionary<DeviceMessage, ISet<ebeasttkpr>>
+        return Addressed(new Dictionary<DeviceMessage, ISet<MessageTarget>>
         {
-            { new DeviceMessage(Opcode.kOpcodeType_RemoveAllContent, new byte[0]), new HashSet<ebeasttkpr> { target } }
+            { new DeviceMessage(Opcode.kOpcodeType_RemoveAllContent, new byte[0]), new HashSet<MessageTarget> { target } }
         });
     }
 
@@ -47,7 +47,7 @@ public static partial class ActionFactory
     /// A lamp's or group's step: the state, and the state it fades from when given (else the step
     /// goes to the state from wherever the output is).
     /// </summary>
-    public static DeviceMessage StoreSceneLampStep(ebeasttkpr output, ushort sceneId, LampStateCommand state, EnumCodec.SetLampStateOptions options,
+    public static DeviceMessage StoreSceneLampStep(MessageTarget output, ushort sceneId, LampStateCommand state, EnumCodec.SetLampStateOptions options,
         LampStateCommand initState, Brightness master, uint transitionTimeMs)
     {
         return new DeviceMessage(Opcode.kOpcodeType_StoreSceneLampStep,
@@ -80,7 +80,7 @@ public static partial class ActionFactory
     /// The step's two curves as content (the dim curve's 12 curve words and 9 fixed values; the
     /// dim-to-warm curve's 11 cool, 8 warm and 8 start words), then the step that runs them.
     /// </summary>
-    public static ISet<DeviceMessage> StoreSceneCurveStep(ebeasttkpr output, ushort sceneId, CCTDefinition dimCurve, ushort dimCurveId, DtwDefinition dtwCurve,
+    public static ISet<DeviceMessage> StoreSceneCurveStep(MessageTarget output, ushort sceneId, CCTDefinition dimCurve, ushort dimCurveId, DtwDefinition dtwCurve,
         ushort dtwCurveId, Brightness intensity, ShortValue whiteLevel, EnumCodec.SetLampStateOptions options, uint transitionTimeMs)
     {
         var messages = new HashSet<DeviceMessage>();
@@ -92,7 +92,7 @@ public static partial class ActionFactory
         return messages;
     }
 
-    public static DeviceMessage StoreSceneTrigger(ebeasttkpr output, ushort sceneId, byte triggerGroup, ushort delayMs)
+    public static DeviceMessage StoreSceneTrigger(MessageTarget output, ushort sceneId, byte triggerGroup, ushort delayMs)
     {
         return new DeviceMessage(Opcode.kOpcodeType_StoreSceneTrigger, new SceneTrigger(sceneId, Output(output), triggerGroup, delayMs).ToBytes());
     }
@@ -100,7 +100,7 @@ public static partial class ActionFactory
     /// <summary>
     /// A channel or group target as a step's output (mode 1 a group).
     /// </summary>
-    internal static OutputAddress Output(ebeasttkpr target)
+    internal static OutputAddress Output(MessageTarget target)
     {
         var address = (TargetAddress)target;
         return new OutputAddress((byte)(address.AddressType == ServiceInterface.AddressMode.Group ? 1 : 0), address.LogicalAddress, address.Channel, address.SubChannel);
@@ -127,7 +127,7 @@ public static partial class ActionFactory
         return MessageFactory.CreateContentPackets(null, new Address { Channel = id }, type, content, 0).Select(packet => new DeviceMessage(packet));
     }
 
-    private static List<ActionItem> Addressed(Dictionary<DeviceMessage, ISet<ebeasttkpr>> messages)
+    private static List<ActionItem> Addressed(Dictionary<DeviceMessage, ISet<MessageTarget>> messages)
     {
         return messages.Select(message => new ActionItem
         {
@@ -142,7 +142,7 @@ public static partial class ActionFactory
 /// </summary>
 public static class ContentTriggerActions
 {
-    public static List<ActionItem> SetContentTrigger(ebeasttkpr target)
+    public static List<ActionItem> SetContentTrigger(MessageTarget target)
     {
         return new List<ActionItem>
         {

@@ -35,7 +35,7 @@ public class DeviceMessage
 /// A channel address as a message target (004's target class) of the publish builders, with the
 /// long (MAC) address of its device and its device's logical address.
 /// </summary>
-public partial class ChannelAddress : ebeasttkpr
+public partial class ChannelAddress : MessageTarget
 {
     public ChannelAddress(ChannelAddress other)
         : this(other.Device, other.Channel, other.SubChannel)

@@ -53,7 +53,7 @@ internal static partial class DeviceMessageBuilder
             // First throws InvalidOperationException if no provisioned device carries the target's
             // long address. That device must be provisioned in the same location.
             Device parent = loc.ProvisionedDevices.First(p => p.LongAddress == da.MacAddress);
-            toReturn.Queue(parent, ContentTriggerActions.SetContentTrigger((ebeasttkpr)da));
+            toReturn.Queue(parent, ContentTriggerActions.SetContentTrigger((MessageTarget)da));
         }
         return toReturn;
     }
@@ -418,7 +418,7 @@ internal static partial class DeviceMessageBuilder
         return toReturn;
     }
 
-    private static ISet<DeviceMessage> CreateGenericStepContent(SceneState ss, ISet<ebeasttkpr> postHandlerDstAddresses, bool usePhotosensorIntensity)
+    private static ISet<DeviceMessage> CreateGenericStepContent(SceneState ss, ISet<MessageTarget> postHandlerDstAddresses, bool usePhotosensorIntensity)
     {
         HashSet<DeviceMessage> toReturn = new HashSet<DeviceMessage>();
         // A missing content or custom RGBW content sends a plain lamp state. Every other content
@@ -439,7 +439,7 @@ internal static partial class DeviceMessageBuilder
             //then the crossover part
             opt |= fadeOn ? StatusCodes.SetLampStateOptions.DisableLampsWhenTurnedOn : StatusCodes.SetLampStateOptions.NoChangeState;
 
-            foreach (ebeasttkpr dstAddr in postHandlerDstAddresses)
+            foreach (MessageTarget dstAddr in postHandlerDstAddresses)
             {
                 // There is no previous lamp state, so the message is a single step to this state
                 // at the state's fade rate.
@@ -519,7 +519,7 @@ internal static partial class DeviceMessageBuilder
         return ActionFactory.StoreSceneDimmerStep(DeviceExtensions.ToDeviceParams(d), m.PortNumber, cid, ss.GetSceneLampStateFromDimmer(), (uint)ss.FadeRate, lampOptions, (LampStateCommand)null);
     }
 
-    private static ISet<DeviceMessage> CreateGenericDimmingCurveContent(SceneState ss, ISet<ebeasttkpr> postHandlerDstAddresses, bool usePhotosensorIntensity)
+    private static ISet<DeviceMessage> CreateGenericDimmingCurveContent(SceneState ss, ISet<MessageTarget> postHandlerDstAddresses, bool usePhotosensorIntensity)
     {
         // The curve is the first one whose default content id matches. If none matches, curve is
         // null and no messages are built for these addresses.
@@ -553,7 +553,7 @@ internal static partial class DeviceMessageBuilder
             intensity = 0.0;
         }
         HashSet<DeviceMessage> toReturn = new HashSet<DeviceMessage>();
-        foreach (ebeasttkpr dstAddr in postHandlerDstAddresses)
+        foreach (MessageTarget dstAddr in postHandlerDstAddresses)
         {
             toReturn.UnionWith(ActionFactory.StoreSceneCurveStep(dstAddr, (ushort)ss.Scene.LogicalIdentifier, ss.Content.DimCurveContent(), dimCurveID, ss.Content.DtwCurveContent(),
                 dtwCurveID, DeviceExtensions.ToIntensity(intensity), DeviceExtensions.ToWhiteSpectrum(ss.WhiteSpectrum), opt, DeviceExtensions.ToMilliseconds(ss.FadeRate)));
@@ -576,8 +576,8 @@ internal static partial class DeviceMessageBuilder
         // null.
         SceneState oldStateSlot = ss;
         SceneState newStateSlot = ss2;
-        HashSet<ebeasttkpr> groupAddresses = new HashSet<ebeasttkpr>();
-        groupAddresses.Add((ebeasttkpr)DeviceExtensions.CreateGroupAddress(u));
+        HashSet<MessageTarget> groupAddresses = new HashSet<MessageTarget>();
+        groupAddresses.Add((MessageTarget)DeviceExtensions.CreateGroupAddress(u));
         return CreateContentMessagesForAddresses(oldStateSlot, newStateSlot, groupAddresses, disablePhotosensorIntensityRelative);
     }
 
@@ -591,12 +591,12 @@ internal static partial class DeviceMessageBuilder
     /// <returns></returns>
     private static ISet<DeviceMessage> CreateContentMessagesForEmitters(SceneState ss, SceneState ss2, IEnumerable<Emitter> emitters, bool disablePhotosensorIntensityRelative)
     {
-        HashSet<ebeasttkpr> outputAddresses = new HashSet<ebeasttkpr>();
+        HashSet<MessageTarget> outputAddresses = new HashSet<MessageTarget>();
         foreach (Emitter emitter in emitters)
         {
             // Each emitter is addressed separately. The set collapses emitters that resolve to the
             // same control target.
-            outputAddresses.Add((ebeasttkpr)DeviceExtensions.EmitterControlTarget(emitter));
+            outputAddresses.Add((MessageTarget)DeviceExtensions.EmitterControlTarget(emitter));
         }
         return CreateContentMessagesForAddresses(ss, ss2, outputAddresses, disablePhotosensorIntensityRelative);
     }
@@ -609,7 +609,7 @@ internal static partial class DeviceMessageBuilder
     /// <param name="outputAddresses">Destination addresses of the messages.</param>
     /// <param name="disablePhotosensorIntensityRelative">if set to <c>true</c> [disable photosensor intensity relative].</param>
     /// <returns>Set of messages that include the device address in the destination.</returns>
-    private static ISet<DeviceMessage> CreateContentMessagesForAddresses(SceneState ss, SceneState newState, ISet<ebeasttkpr> outputAddresses, bool disablePhotosensorIntensityRelative)
+    private static ISet<DeviceMessage> CreateContentMessagesForAddresses(SceneState ss, SceneState newState, ISet<MessageTarget> outputAddresses, bool disablePhotosensorIntensityRelative)
     {
         // A null second state means there is nothing to fade between, so a single step message is
         // built instead.
@@ -644,7 +644,7 @@ internal static partial class DeviceMessageBuilder
             opt |= StatusCodes.SetLampStateOptions.IntensityPercentageAbsolute;
             //then the crossover part
             opt |= fadeOn ? StatusCodes.SetLampStateOptions.DisableLampsWhenTurnedOn : StatusCodes.SetLampStateOptions.NoChangeState;
-            foreach (ebeasttkpr dstAddr in outputAddresses)
+            foreach (MessageTarget dstAddr in outputAddresses)
             {
                 messages.Add(ActionFactory.StoreSceneLampStep(dstAddr, (ushort)ss.Scene.LogicalIdentifier,
                     new LampStateCommand
@@ -779,7 +779,7 @@ internal static partial class DeviceMessageBuilder
             delayMS = Convert.ToUInt16(sourceScene.ShowInitFadeTime * 1000d);
         }
 
-        DeviceMessage toReturn = ActionFactory.StoreSceneTrigger((ebeasttkpr)DeviceExtensions.CreateGroupAddress(destinationGroup), (ushort)sourceScene.LogicalIdentifier,
+        DeviceMessage toReturn = ActionFactory.StoreSceneTrigger((MessageTarget)DeviceExtensions.CreateGroupAddress(destinationGroup), (ushort)sourceScene.LogicalIdentifier,
             (byte)sourceScene.TimeTriggerGroupNum, delayMS);
         return toReturn;
     }
@@ -794,7 +794,7 @@ internal static partial class DeviceMessageBuilder
 
         HashSet<DeviceMessage> messages = new HashSet<DeviceMessage>();
         Device d = destinationConfiguration.Satellite;
-        ebeasttkpr address;
+        MessageTarget address;
         // One trigger per channel of the configuration, each on the satellite's IO address
         // interface with sub-address 0.
         foreach (ushort channelNumber in destinationConfiguration.OblaniaChannels)
@@ -813,7 +813,7 @@ internal static partial class DeviceMessageBuilder
             delayMS = Convert.ToUInt16(sourceScene.ShowInitFadeTime * 1000d);
         }
         Device d = destinationFixture.Satellite;
-        ebeasttkpr address = new ChannelAddress(DeviceExtensions.ToDeviceParams(d), destinationFixture.OblaniaChannel, (ushort)0, MessageInterface.OBLANIA_MESSAGE_INTERFACE.SatDmxOutEndpoint);
+        MessageTarget address = new ChannelAddress(DeviceExtensions.ToDeviceParams(d), destinationFixture.OblaniaChannel, (ushort)0, MessageInterface.OBLANIA_MESSAGE_INTERFACE.SatDmxOutEndpoint);
         return ActionFactory.StoreSceneTrigger(address, (ushort)sourceScene.LogicalIdentifier, (byte)sourceScene.TimeTriggerGroupNum, delayMS);
     }
 
@@ -825,7 +825,7 @@ internal static partial class DeviceMessageBuilder
             delayMS = Convert.ToUInt16(sourceScene.ShowInitFadeTime * 1000d);
         }
         Device d = destinationDimmer.Device;
-        ebeasttkpr address = new ChannelAddress(DeviceExtensions.ToDeviceParams(d), destinationDimmer.PortNumber, (ushort)0, MessageInterface.OBLANIA_MESSAGE_INTERFACE.DuetDimmerChannel);
+        MessageTarget address = new ChannelAddress(DeviceExtensions.ToDeviceParams(d), destinationDimmer.PortNumber, (ushort)0, MessageInterface.OBLANIA_MESSAGE_INTERFACE.DuetDimmerChannel);
         return ActionFactory.StoreSceneTrigger(address, (ushort)sourceScene.LogicalIdentifier, (byte)sourceScene.TimeTriggerGroupNum, delayMS);
     }
 
@@ -838,7 +838,7 @@ internal static partial class DeviceMessageBuilder
         }
         // The hub trigger is addressed to the device with both channel fields at 0xFFFF and no
         // interface, unlike the per-output triggers.
-        ebeasttkpr address = new ChannelAddress(DeviceExtensions.ToDeviceParams(destinationEndpoint), (ushort)0xFFFF, (ushort)0xFFFF, MessageInterface.OBLANIA_MESSAGE_INTERFACE.NoInterface);
+        MessageTarget address = new ChannelAddress(DeviceExtensions.ToDeviceParams(destinationEndpoint), (ushort)0xFFFF, (ushort)0xFFFF, MessageInterface.OBLANIA_MESSAGE_INTERFACE.NoInterface);
         return ActionFactory.StoreSceneTrigger(address, (ushort)sourceScene.LogicalIdentifier, (byte)sourceScene.TimeTriggerGroupNum, delayMS);
     }
 
@@ -854,15 +854,15 @@ internal static partial class DeviceMessageBuilder
     /// <returns></returns>
     private static CommandPublisher BuildTargetedMessages(Dictionary<Device, ISet<DeviceMessage>> deviceContainers)
     {
-        Dictionary<Device, Dictionary<DeviceMessage, ISet<ebeasttkpr>>> deviceCurveMap = new Dictionary<Device, Dictionary<DeviceMessage, ISet<ebeasttkpr>>>();
+        Dictionary<Device, Dictionary<DeviceMessage, ISet<MessageTarget>>> deviceCurveMap = new Dictionary<Device, Dictionary<DeviceMessage, ISet<MessageTarget>>>();
         // Devices with empty message sets are skipped, so they produce no queued message.
         foreach (KeyValuePair<Device, ISet<DeviceMessage>> kvp in deviceContainers.Where(k => k.Value.Any()))
         {
             Device device = kvp.Key;
             ChannelAddress channelTarget = DeviceExtensions.DeviceControlTarget(device);
             // Every message for a device is targeted at that device's single control target.
-            Dictionary<DeviceMessage, ISet<ebeasttkpr>> targets = kvp.Value.ToDictionary(message => message,
-                message => (ISet<ebeasttkpr>)new HashSet<ebeasttkpr> { (ebeasttkpr)channelTarget });
+            Dictionary<DeviceMessage, ISet<MessageTarget>> targets = kvp.Value.ToDictionary(message => message,
+                message => (ISet<MessageTarget>)new HashSet<MessageTarget> { (MessageTarget)channelTarget });
             if (deviceCurveMap.ContainsKey(device))
             {
                 targets.ToList().ForEach(entry => deviceCurveMap[device].Add(entry.Key, entry.Value));
@@ -874,7 +874,7 @@ internal static partial class DeviceMessageBuilder
         }
 
         CommandPublisher toReturn = new CommandPublisher();
-        foreach (KeyValuePair<Device, Dictionary<DeviceMessage, ISet<ebeasttkpr>>> entry in deviceCurveMap)
+        foreach (KeyValuePair<Device, Dictionary<DeviceMessage, ISet<MessageTarget>>> entry in deviceCurveMap)
         {
             // Messages are queued on the parent ZigBee device, which carries them to the child
             // device. The last argument tells the builder whether that parent supports the ZigBee

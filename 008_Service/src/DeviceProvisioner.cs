@@ -154,11 +154,11 @@ public class DeviceProvisioner : IDeviceDiagnostics
 
             await ResponseVerificationExtensions.VerifyDeviceAsync(NewInfo, device);
 
-            var satelliteInfo = await RetryRunner.RunAsync(deviceRegistry[device], () => deviceRegistry[device].fvsyrjoxaz((ebeasttkpr)DeviceExtensions.DeviceControlTarget(device), (List<DeviceAddress>)null), 3, 0);
+            var satelliteInfo = await RetryRunner.RunAsync(deviceRegistry[device], () => deviceRegistry[device].fvsyrjoxaz((MessageTarget)DeviceExtensions.DeviceControlTarget(device), (List<DeviceAddress>)null), 3, 0);
 
             await ResponseVerificationExtensions.VerifyDeviceAsync(satelliteInfo, device);
 
-            var versionInfo = await RetryRunner.RunAsync(deviceRegistry[device], () => deviceRegistry[device].fvsyrjowvb((ebeasttkpr)DeviceExtensions.DeviceControlTarget(device)), 3, 0);
+            var versionInfo = await RetryRunner.RunAsync(deviceRegistry[device], () => deviceRegistry[device].fvsyrjowvb((MessageTarget)DeviceExtensions.DeviceControlTarget(device)), 3, 0);
             await ResponseVerificationExtensions.VerifyDeviceAsync(versionInfo, device);
 
             string imxVersion = VersionComparer.FormatVersion(versionInfo.jfvmalmvbm.shqmbhinhz);
@@ -227,7 +227,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
           DeviceExtensions.LampControlTarget(lamp);
         var getc3FirmwareVer = await RetryRunner.RunAsync(
             deviceRegistry[lamp],
-            () => deviceRegistry[lamp].fvsyrjowvd((ebeasttkpr)r_id2, lamp.LampType),
+            () => deviceRegistry[lamp].fvsyrjowvd((MessageTarget)r_id2, lamp.LampType),
             3, 0);
 
         if (getc3FirmwareVer.WasSuccessful())
@@ -275,7 +275,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
         var r_id2 = DeviceExtensions.ToDeviceParams(satellite);
         UARTFilenames.Add(new ActionItem
         {
-            hvoaffiuhn = new HashSet<ebeasttkpr> { new ChannelAddress(r_id2) },
+            hvoaffiuhn = new HashSet<MessageTarget> { new ChannelAddress(r_id2) },
             hvoaffiuho = new List<CommandItem> { MessageInterface.uulndyhgul(new ChannelAddress(), new EmptyRequest()).jhuthlupvp }
         });
 
@@ -350,7 +350,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
             // only when they are invalid, so a second pass reads only what is missing.
             if (!VersionComparer.HasText(emitter.SerialNumber) || force)
             {
-                AttachLinearResponse getcCptrInfoResult = deviceRegistry[device].fvsyrjowvv((ebeasttkpr)DeviceExtensions.LampControlTarget(device));
+                AttachLinearResponse getcCptrInfoResult = deviceRegistry[device].fvsyrjowvv((MessageTarget)DeviceExtensions.LampControlTarget(device));
                 await getcCptrInfoResult;
 
                 if (getcCptrInfoResult.Status.oblaniaStatus == StatusCodes.OblaniaStatusCode.Success)
@@ -381,7 +381,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
 
             if (!VersionComparer.IsValid(emitter.EmberVersion) || force)
             {
-                VersionInfoResponse getDevVerResult = deviceRegistry[device].fvsyrjowvb((ebeasttkpr)DeviceExtensions.LampControlTarget(device));
+                VersionInfoResponse getDevVerResult = deviceRegistry[device].fvsyrjowvb((MessageTarget)DeviceExtensions.LampControlTarget(device));
                 await getDevVerResult;
 
                 if (getDevVerResult.Status.oblaniaStatus == StatusCodes.OblaniaStatusCode.Success)

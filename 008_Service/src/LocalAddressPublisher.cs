@@ -1,7 +1,6 @@
 using StatusCodes = EnumCodec;
 using MessageInterface = ServiceInterface;
 using ActionDevice = InterfaceRecord;
-using MessageTarget = ebeasttkpr;
 using ButtonType = Oblania.Data.Entities.EnumKeypadButtonType;
 using LampKind = Oblania.Data.Entities.LampType;
 using System;

@@ -86,7 +86,7 @@ public partial class ChannelAddress : TargetAddress
     }
 }
 
-public class GroupAddress : ebeasttkpr, TargetAddress
+public class GroupAddress : MessageTarget, TargetAddress
 {
     public GroupAddress(ushort logicalAddress)
     {
