@@ -11,13 +11,13 @@ using SetupCommand = EnumCodec.SetupCommand;
 public partial class DeviceController
 {
     /// <summary>Whether the controller's link is up (its hub counts as active).</summary>
-    public bool vmwdketheb
+    public bool IsActive
     {
         get { return IsConnected; }
     }
 
     /// <summary>The nodes of the controller's network (setup GetDevicesOnCurrentNetwork, read to its end).</summary>
-    public IEnumerable<NetworkNode> vmwdkethea
+    public IEnumerable<NetworkNode> NetworkNodes
     {
         get
         {
@@ -28,19 +28,19 @@ public partial class DeviceController
     }
 
     /// <summary>The controller's link closed.</summary>
-    public void fvsyrjowsk()
+    public void CloseLink()
     {
         Disconnect();
     }
 
     /// <summary>The device the controller's own requests go to.</summary>
-    public void fvsyrjowsm(DeviceAddress target)
+    public void SetStationAddress(DeviceAddress target)
     {
         SetAddress(target);
     }
 
     /// <summary>The station answers with its own addresses (setup TestTxRx).</summary>
-    public FrameResponse fvsyrjowzk(DeviceAddress target)
+    public FrameResponse TestStationTxRx(DeviceAddress target)
     {
         TestTxRxResponse response = new TestTxRxResponse();
         Send(MessageFactory.CreateSetupQuery(SetupCommand.kSetupCommandType_TestTxRx), Route(target), response);
@@ -48,21 +48,21 @@ public partial class DeviceController
     }
 
     /// <summary>The controller's own version record (setup GetVersionInfo).</summary>
-    public VersionInfoResponse fvsyrjowvc()
+    public VersionInfoResponse GetOwnVersionInfo()
     {
         return GetVersionInfo(Target);
     }
 
     /// <summary>The channel a new network starts on (setup GetDefaultChannel).</summary>
-    public ebeasttkug fvsyrjowtg(DeviceAddress target)
+    public DefaultChannelResponse GetDefaultChannel(DeviceAddress target)
     {
-        ebeasttkug response = new ebeasttkug();
+        DefaultChannelResponse response = new DefaultChannelResponse();
         Send(MessageFactory.CreateSetupQuery(SetupCommand.kSetupCommandType_GetDefaultChannel), Route(target), response);
         return response;
     }
 
     /// <summary>Sets the channel a new network starts on (setup SetDefaultChannel).</summary>
-    public GenericHandler fvsyrjowtf(DeviceAddress target, byte channel)
+    public GenericHandler SetDefaultChannel(DeviceAddress target, byte channel)
     {
         SatelliteResponse response = new SatelliteResponse();
         ControlByteMessage record = new ControlByteMessage();
@@ -98,7 +98,7 @@ public partial class FrameResponse
     public ExtendedAddressMessage Addresses { get; protected set; }
 
     /// <summary>The station's long address (its EUI-64; 0 when the reply held no address record).</summary>
-    public ulong qapsuajcuu
+    public ulong StationLongAddress
     {
         get
         {
@@ -111,9 +111,9 @@ public partial class FrameResponse
 /// <summary>
 /// The reply to GetDefaultChannel: 010's ByteMessage2, the channel.
 /// </summary>
-public class ebeasttkug : SetupReplyResponse
+public class DefaultChannelResponse : SetupReplyResponse
 {
-    public byte yrffuucrrf
+    public byte Channel
     {
         get
         {

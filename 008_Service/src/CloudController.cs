@@ -138,7 +138,7 @@ public partial class CloudController : ISatelliteService
         {
             // The result is flattened across every controller in the transport, so one sequence
             // covers all nodes.
-            return Transport.SelectMany<DeviceController, NodeDevice>(node => node.vmwdkethea);
+            return Transport.SelectMany<DeviceController, NodeDevice>(node => node.NetworkNodes);
         }
     }
 
@@ -198,7 +198,7 @@ public partial class CloudController : ISatelliteService
     {
         foreach (DeviceController node in Transport)
         {
-            node.fvsyrjowsk();
+            node.CloseLink();
         }
     }
 
@@ -275,7 +275,7 @@ public partial class CloudController : ISatelliteService
         DeviceAddress frame = DeviceExtensions.ToDeviceParams(usbDevice);
         // The station's address is pushed to the controller chosen for the network, after the
         // device record is settled.
-        Transport[network].fvsyrjowsm(frame);
+        Transport[network].SetStationAddress(frame);
         // The default channel is left alone while a debugger is attached, unless ignoreDebugger is
         // set.
         if (!Debugger.IsAttached || ignoreDebugger)
@@ -307,7 +307,7 @@ public partial class CloudController : ISatelliteService
         {
             return true;
         }
-        return Transport.FindForDevice(cloud).vmwdketheb;
+        return Transport.FindForDevice(cloud).IsActive;
     }
 
     public IEnumerable<SatelliteCloud> ActiveClouds
@@ -344,10 +344,10 @@ public partial class CloudController : ISatelliteService
         // The first controller in the transport is the one treated as the USB station. An empty
         // transport makes First throw.
         DeviceController node = Transport.First<DeviceController>();
-        FrameResponse response = await RetryRunner.RunAsync<FrameResponse>(node, () => node.fvsyrjowzk(frame), 3, 0);
+        FrameResponse response = await RetryRunner.RunAsync<FrameResponse>(node, () => node.TestStationTxRx(frame), 3, 0);
         if (response.WasSuccessful())
         {
-            return response.qapsuajcuu;
+            return response.StationLongAddress;
         }
         throw new ProvisioningException(new MessageFailure("TestTxRx", response.Status.ToString()));
     }
@@ -355,7 +355,7 @@ public partial class CloudController : ISatelliteService
     private async Task<string> GetUsbVersionInfo()
     {
         DeviceController node = Transport.First<DeviceController>();
-        VersionInfoResponse result = await RetryRunner.RunAsync<VersionInfoResponse>(node, () => node.fvsyrjowvc(), 3, 0);
+        VersionInfoResponse result = await RetryRunner.RunAsync<VersionInfoResponse>(node, () => node.GetOwnVersionInfo(), 3, 0);
         if (result.WasSuccessful())
         {
             return VersionComparer.FormatVersion(result.jfvmalmvbm.shqmbhinhz);
@@ -366,14 +366,14 @@ public partial class CloudController : ISatelliteService
     private async Task SetDefaultChannel()
     {
         DeviceController node = Transport.First<DeviceController>();
-        ebeasttkug channelResult = await RetryRunner.RunAsync<ebeasttkug>(node, () => node.fvsyrjowtg(new DeviceAddress((ushort)0, 0ul)), 3, 0);
+        DefaultChannelResponse channelResult = await RetryRunner.RunAsync<DefaultChannelResponse>(node, () => node.GetDefaultChannel(new DeviceAddress((ushort)0, 0ul)), 3, 0);
         // The write is skipped only when the read succeeds and already reports channel 25. A
         // failed read falls through to the write.
-        if (!channelResult.WasNotSuccessful() && channelResult.yrffuucrrf == DefaultChannel)
+        if (!channelResult.WasNotSuccessful() && channelResult.Channel == DefaultChannel)
         {
             return;
         }
-        GenericHandler handlerResult = await RetryRunner.RunAsync<GenericHandler>(node, () => node.fvsyrjowtf(new DeviceAddress((ushort)0, 0ul), (byte)DefaultChannel), 3, 0);
+        GenericHandler handlerResult = await RetryRunner.RunAsync<GenericHandler>(node, () => node.SetDefaultChannel(new DeviceAddress((ushort)0, 0ul), (byte)DefaultChannel), 3, 0);
         if (handlerResult.WasNotSuccessful())
         {
             // A failed channel write aborts provisioning before devices are reassigned.
