@@ -7,13 +7,13 @@ using Opcode = EnumCodec.OpcodeType;
 public partial class DeviceController
 {
     /// <summary>Config file saving turned on.</summary>
-    public SatelliteResponse fvsyrjoxbc(ChannelAddress target)
+    public SatelliteResponse EnableConfigFile(ChannelAddress target)
     {
         return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_EnableOrDisableConfigFile, new ConfigFileMessage(EnumCodec.TEnableOrDisableConfigFile.kEnableOrDisableConfigFile_enable));
     }
 
     /// <summary>Config file saving turned off.</summary>
-    public SatelliteResponse fvsyrjoxbd(ChannelAddress target)
+    public SatelliteResponse DisableConfigFile(ChannelAddress target)
     {
         return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_EnableOrDisableConfigFile, new ConfigFileMessage(EnumCodec.TEnableOrDisableConfigFile.kEnableOrDisableConfigFile_disable));
     }

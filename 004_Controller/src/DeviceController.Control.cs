@@ -13,7 +13,7 @@ public partial class DeviceController
     /// 010's record as ControlEnvelope reads it (a LampCommand: the id and its hash, the hash flag, the master
     /// setting, the lamp options, the compression of the content's fade, 65535 as stored).
     /// </summary>
-    public SatelliteResponse fvsyrjoxao(TargetAddress target, ushort contentId, Handle hash, uint useHash, ushort compression,
+    public SatelliteResponse PlayContent(TargetAddress target, ushort contentId, Handle hash, uint useHash, ushort compression,
         MasterSettings master, EnumCodec.SetLampStateOptions options)
     {
         var command = new LampCommand(new IdentifiedHandle(contentId, hash ?? new Handle()), useHash, master ?? new MasterSettings(), options, 0u, compression);
@@ -23,7 +23,7 @@ public partial class DeviceController
     /// <summary>
     /// The colour director's power off for a group's devices: SetGroupDevicesActive with 0 (010's ByteValue3).
     /// </summary>
-    public SatelliteResponse fvsyrjowyc(TargetAddress target)
+    public SatelliteResponse PowerOffGroupDevices(TargetAddress target)
     {
         return Request<SatelliteResponse>(target, Opcode.kOpcodeType_SetGroupDevicesActive, new ByteValue3(0));
     }
@@ -31,7 +31,7 @@ public partial class DeviceController
     /// <summary>
     /// The colour director's power on for a group's devices: SetGroupDevicesActive with 1 (010's ByteValue3).
     /// </summary>
-    public SatelliteResponse fvsyrjowyd(TargetAddress target)
+    public SatelliteResponse PowerOnGroupDevices(TargetAddress target)
     {
         return Request<SatelliteResponse>(target, Opcode.kOpcodeType_SetGroupDevicesActive, new ByteValue3(1));
     }

@@ -12,7 +12,7 @@ using SetupCommand = EnumCodec.SetupCommand;
 public partial class DeviceController
 {
     /// <summary>The control device: the controller's own address (its coordinator's).</summary>
-    public ControlDeviceInfo fvsyrjowsn()
+    public ControlDeviceInfo GetControlDevice()
     {
         return new ControlDeviceInfo { tvtiittqqf = GetCoordinatorAddress().LongAddress };
     }
@@ -21,7 +21,7 @@ public partial class DeviceController
     /// The address map stored on the target (StoreZBMACs); with no device list, the control device's own address
     /// (a device then knows the controller it reports to).
     /// </summary>
-    public SatelliteResponse fvsyrjoxaz(ChannelAddress target, List<DeviceAddress> devices)
+    public SatelliteResponse StoreAddressMap(ChannelAddress target, List<DeviceAddress> devices)
     {
         return StoreZbMacs(target, devices ?? new List<DeviceAddress> { GetCoordinatorAddress() });
     }
@@ -30,20 +30,20 @@ public partial class DeviceController
     /// A lamp's state set again (ControlSetLampState, as SetLampState sends it), kept as its last state when store
     /// is given. The fade, delay and group go in no field of that record.
     /// </summary>
-    public SatelliteResponse fvsyrjowyo(ChannelAddress target, ushort fadeTime, ushort delay, ServiceLampState state, ushort group, bool store)
+    public SatelliteResponse ResendLampState(ChannelAddress target, ushort fadeTime, ushort delay, ServiceLampState state, ushort group, bool store)
     {
         var options = store ? EnumCodec.SetLampStateOptions.MasterState : EnumCodec.SetLampStateOptions.None;
         return SetLampState(target, state, null, options, 0, group, 0xffff, null, false, fadeTime);
     }
 
     /// <summary>A satellite's linears discovered again on its powerline (RunLinearDiscovery).</summary>
-    public GenericHandler fvsyrjoxhl(ChannelAddress satellite)
+    public GenericHandler RunLinearDiscovery(ChannelAddress satellite)
     {
         return Request<SatelliteResponse>(satellite.Device, Opcode.kOpcodeType_RunLinearDiscovery, null);
     }
 
     /// <summary>The linears attached to a satellite's powerline ports (setup GetAttachedDevices of its GreenPHY interface).</summary>
-    public ChipInfo fvsyrjoxdv(DeviceAddress satellite)
+    public ChipInfo GetAttachedChips(DeviceAddress satellite)
     {
         return AttachedDevices<ChipInfo>(satellite);
     }
@@ -86,19 +86,19 @@ public partial class DeviceController
     }
 
     /// <summary>An X1 keypad's faceplate factory settings (GetFaceplateFactorySettings: its FaceplateEntry).</summary>
-    public FaceplateResponse fvsyrjoxee(DeviceAddress keypad)
+    public FaceplateResponse GetFaceplateFactorySettings(DeviceAddress keypad)
     {
         return Request<FaceplateResponse>(keypad, Opcode.kOpcodeType_GetFaceplateFactorySettings, null);
     }
 
     /// <summary>A keypad's hardware interface configuration (GetHardwareInterfaceConfiguration).</summary>
-    public HardwareInterfaceResponse fvsyrjoxgu(ChannelAddress keypad)
+    public HardwareInterfaceResponse GetHardwareInterfaceConfiguration(ChannelAddress keypad)
     {
         return Request<HardwareInterfaceResponse>(keypad.Device, Opcode.kOpcodeType_GetHardwareInterfaceConfiguration, null);
     }
 
     /// <summary>One chunk of an X2 keypad's faceplate factory settings (GetX2FaceplateFactorySettings: an ObjectChunk).</summary>
-    public X2FactoryResponse fvsyrjoxgy(DeviceAddress keypad, EnumCodec.TFaceplateStorageHeaderChunk chunk)
+    public X2FactoryResponse GetX2FaceplateFactorySettings(DeviceAddress keypad, EnumCodec.TFaceplateStorageHeaderChunk chunk)
     {
         return Request<X2FactoryResponse>(keypad, Opcode.kOpcodeType_GetX2FaceplateFactorySettings, new FaceplateHeader(chunk));
     }

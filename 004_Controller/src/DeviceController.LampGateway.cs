@@ -152,7 +152,7 @@ public partial class DeviceController : ILampGateway
     }
 
     /// <summary>The lighting screen's lamp state through the gateway: SetLampState.</summary>
-    SatelliteResponse ILampGateway.fvsyrjowxy(TargetAddress target, ServiceLampState state, NestedStatePayload master, EnumCodec.SetLampStateOptions options,
+    SatelliteResponse ILampGateway.SendLampState(TargetAddress target, ServiceLampState state, NestedStatePayload master, EnumCodec.SetLampStateOptions options,
         uint keepAliveMs, uint source, ushort sourceMask, object context, bool includeWhite, ushort fadeTime)
     {
         return SetLampState(target, state, master, options, keepAliveMs, (ushort)source, sourceMask, context, includeWhite, fadeTime);

@@ -9,7 +9,7 @@ using SetupCommand = EnumCodec.SetupCommand;
 /// </summary>
 public partial class DeviceController
 {
-    public DefaultNetworkResponse fvsyrjowti()
+    public DefaultNetworkResponse GetDefaultNetwork()
     {
         DefaultNetworkResponse response = new DefaultNetworkResponse { AwaitsReply = true };
         Send(MessageFactory.CreateSetupQuery(SetupCommand.kSetupCommandType_GetDefaultNetwork), Route(Target), response);

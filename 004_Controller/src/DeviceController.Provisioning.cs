@@ -50,19 +50,19 @@ public partial class DeviceController
     }
 
     /// <summary>Erases every event rule on the target's device (EventRuleEraseAll).</summary>
-    public SatelliteResponse fvsyrjoxcd(ChannelAddress target)
+    public SatelliteResponse EraseAllEventRules(ChannelAddress target)
     {
         return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_EventRuleEraseAll, null);
     }
 
     /// <summary>The lamp's triac control value (GetTriacControl: one 32-bit value).</summary>
-    public TriacControlResponse fvsyrjowws(ChannelAddress target)
+    public TriacControlResponse GetTriacControl(ChannelAddress target)
     {
         return Request<TriacControlResponse>(target.Device, Opcode.kOpcodeType_GetTriacControl, null);
     }
 
     /// <summary>Sets the lamp's triac control value (SetTriacControl).</summary>
-    public SatelliteResponse fvsyrjowxk(ChannelAddress target, uint value)
+    public SatelliteResponse SetTriacControl(ChannelAddress target, uint value)
     {
         return Request<SatelliteResponse>(target.Device, Opcode.kOpcodeType_SetTriacControl, new Uint32Value(value));
     }
@@ -70,7 +70,7 @@ public partial class DeviceController
     /// <summary>
     /// A lamp state (ControlSetLampState, as SetLampState sends it).
     /// </summary>
-    public SatelliteResponse fvsyrjowxy(TargetAddress target, ServiceLampState state, NestedStatePayload master, EnumCodec.SetLampStateOptions options,
+    public SatelliteResponse SendLampState(TargetAddress target, ServiceLampState state, NestedStatePayload master, EnumCodec.SetLampStateOptions options,
         uint keepAliveMs, ushort source, ushort sourceMask, object context, bool includeWhite, ushort fadeTime)
     {
         return SetLampState(target, state, master, options, keepAliveMs, source, sourceMask, context, includeWhite, fadeTime);
@@ -119,7 +119,7 @@ public partial class DeviceController
     /// The parameter call before a device's join (NetworkProvisioner awaits it and reads nothing back): the network
     /// the device reports (setup GetNetworkParams, as RequestProtocolConversion).
     /// </summary>
-    public GenericHandler fvsyrjowtd(DeviceAddress device)
+    public GenericHandler QueryNetworkParams(DeviceAddress device)
     {
         return RequestProtocolConversion(device);
     }
@@ -150,7 +150,7 @@ public partial class DeviceController
     }
 
     /// <summary>The devices the network lost (the same device query as Discover).</summary>
-    public Task<CommandResponse2> fvsyrjowta(byte retries, ushort channel, object cache, object routeOptions, object action, object schedule,
+    public Task<CommandResponse2> DiscoverLostDevices(byte retries, ushort channel, object cache, object routeOptions, object action, object schedule,
         int timeoutMs, Action<DeviceAddress> onFound, int delayMs)
     {
         return Completed(QueryNetworkDevices());

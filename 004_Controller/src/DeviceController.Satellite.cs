@@ -11,10 +11,10 @@ using Opcode = EnumCodec.OpcodeType;
 /// </summary>
 public partial class DeviceController
 {
-    /// <summary>The controller's own connection (the control device's address: see fvsyrjowsn).</summary>
+    /// <summary>The controller's own connection (the control device's address: see GetControlDevice).</summary>
     public ControlDeviceInfo GetConnectionInfo()
     {
-        return fvsyrjowsn();
+        return GetControlDevice();
     }
 
     /// <summary>The device's serial number (GetSerialNumber, a FixedByteBlock).</summary>

@@ -54,11 +54,11 @@ public interface ILampGateway
     /// The lighting screen's lamp state: the target set to the state, after the master setting
     /// when one is given, in the argument order of DeviceController.SetLampState, which it is.
     /// </summary>
-    SatelliteResponse fvsyrjowxy(TargetAddress target, ServiceLampState state, NestedStatePayload master, EnumCodec.SetLampStateOptions options,
+    SatelliteResponse SendLampState(TargetAddress target, ServiceLampState state, NestedStatePayload master, EnumCodec.SetLampStateOptions options,
         uint keepAliveMs, uint source, ushort sourceMask, object context, bool includeWhite, ushort fadeTime);
 
     /// <summary>The lighting screen's content played by its id: DeviceController's PlayContent.</summary>
-    SatelliteResponse fvsyrjoxao(TargetAddress target, ushort contentId, Oblania.Types.Handle hash, uint useHash, ushort compression,
+    SatelliteResponse PlayContent(TargetAddress target, ushort contentId, Oblania.Types.Handle hash, uint useHash, ushort compression,
         Oblania.Types.MasterSettings master, EnumCodec.SetLampStateOptions options);
 }
 

@@ -19,7 +19,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
 			{
 				// Fade time is converted from seconds to milliseconds, so 1.5 s is not possible
 				// here; a value of 3 becomes 3000.
-				await fhflgcdodf[analogItem.Satellite].fvsyrjowxy(target,
+				await fhflgcdodf[analogItem.Satellite].SendLampState(target,
 					lampState,
 					null,
 					DmxDefinitions.SetLampStateOptions.ApplyFinalStateOnly,
@@ -45,7 +45,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
 			// FadeRate is taken as seconds and scaled to milliseconds, so a fade rate of 2 becomes
 			// 2000.
 			var faderate = ((uint)scene.FadeRate * 1000);
-			await fhflgcdodf[dimmerItem.Device].fvsyrjowxy(AddressFactory.sngqfuocfj(dimmerItem),
+			await fhflgcdodf[dimmerItem.Device].SendLampState(AddressFactory.sngqfuocfj(dimmerItem),
 				dimmerLampState,
 				null,
 				DmxDefinitions.SetLampStateOptions.ApplyFinalStateOnly,

@@ -206,7 +206,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
     {
         foreach (var gateway in Controller.wuaeashjmn(CurrentGroup))
         {
-            gateway.fvsyrjowyd(AddressFactory.sngqfuocfl(CurrentGroup));
+            gateway.PowerOnGroupDevices(AddressFactory.sngqfuocfl(CurrentGroup));
         }
     }
 
@@ -214,7 +214,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
     {
         foreach (var gateway in Controller.wuaeashjmn(CurrentGroup))
         {
-            gateway.fvsyrjowyc(AddressFactory.sngqfuocfl(CurrentGroup));
+            gateway.PowerOffGroupDevices(AddressFactory.sngqfuocfl(CurrentGroup));
         }
     }
 
@@ -541,7 +541,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
         // device's task completes, and one faulted task faults the whole await.
         foreach (var device in Controller)
         {
-            var promise = device.fvsyrjoxao(AddressFactory.sngqfuocfk(),
+            var promise = device.PlayContent(AddressFactory.sngqfuocfk(),
                 Convert.ToUInt16(scene.LogicalIdentifier),
                 null,
                 0,
@@ -569,7 +569,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
 
         taskList.AddRange(
             ResponseDispatcher.iyblxrgtli<ILampGateway, Task>(Controller.wuaeashjmn(group),
-                p => p.fvsyrjowxy(AddressFactory.sngqfuocfl(group), options, null,
+                p => p.SendLampState(AddressFactory.sngqfuocfl(group), options, null,
                     DmxDefinitions.SetLampStateOptions.All, 0u, 0u, 65535, null, false, 0).Task));
 
         await Task.WhenAll(taskList);
@@ -649,7 +649,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
                 DmxDefinitions.SetMasterOptions.Enable, 0u, 0));
 
             ResponseDispatcher.iyblxrgtli<ILampGateway, GenericHandler>(Controller[group],
-                p => p.fvsyrjowxy(AddressFactory.sngqfuocfl(group), lampState, command,
+                p => p.SendLampState(AddressFactory.sngqfuocfl(group), lampState, command,
                     DmxDefinitions.SetLampStateOptions.All, 0u, 0u, 65535, null, false, 0));
         }
     }
@@ -667,7 +667,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
             {
                 var address = AddressFactory.sngqfuocfl(group);
                 ResponseDispatcher.iyblxrgtli<ILampGateway, GenericHandler>(Controller[group],
-                    p => p.fvsyrjoxao(address, (ushort) group.DimmingCurve.DimmingCurveId, null, 0u, 65535,
+                    p => p.PlayContent(address, (ushort) group.DimmingCurve.DimmingCurveId, null, 0u, 65535,
                         null, DmxDefinitions.SetLampStateOptions.All));
             }
             else
@@ -687,7 +687,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
                 DmxDefinitions.SetMasterOptions.Enable, 0u, 0));
 
             ResponseDispatcher.iyblxrgtli<ILampGateway, GenericHandler>(Controller[group],
-                p => p.fvsyrjowxy(AddressFactory.sngqfuocfl(group), lampState, command,
+                p => p.SendLampState(AddressFactory.sngqfuocfl(group), lampState, command,
                     DmxDefinitions.SetLampStateOptions.All, 0u, 0u, 65535, null, false, 0));
         }
     }
@@ -704,7 +704,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
             AddressFactory.sngqfuocek(true));
 
         ResponseDispatcher.iyblxrgtli<ILampGateway, GenericHandler>(Controller[group],
-            p => p.fvsyrjowxy(AddressFactory.sngqfuocfl(group), lampState, null, options,
+            p => p.SendLampState(AddressFactory.sngqfuocfl(group), lampState, null, options,
                 0u, 0u, 65535, null, false, 0));
     }
 

@@ -45,7 +45,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
         }
 
         // gather version info
-        bool useDefaultAddress = deviceRegistry[device].fvsyrjowsn().tvtiittqqf == 0;
+        bool useDefaultAddress = deviceRegistry[device].GetControlDevice().tvtiittqqf == 0;
         // When tvtiittqqf is 0 the version query goes through the controller CloudHub finds from
         // cached data, addressed with port 0 on the device's logical address. Otherwise it goes to
         // the device's own controller and parameters. A registry that is not a CloudHub makes the
@@ -154,7 +154,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
 
             await ResponseVerificationExtensions.VerifyDeviceAsync(NewInfo, device);
 
-            var satelliteInfo = await RetryRunner.RunAsync(deviceRegistry[device], () => deviceRegistry[device].fvsyrjoxaz((MessageTarget)DeviceExtensions.DeviceControlTarget(device), (List<DeviceAddress>)null), 3, 0);
+            var satelliteInfo = await RetryRunner.RunAsync(deviceRegistry[device], () => deviceRegistry[device].StoreAddressMap((MessageTarget)DeviceExtensions.DeviceControlTarget(device), (List<DeviceAddress>)null), 3, 0);
 
             await ResponseVerificationExtensions.VerifyDeviceAsync(satelliteInfo, device);
 
@@ -402,7 +402,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
         // never overwritten. The chip info reply is indexed by channel.
         if (satellite.ProvisionedLamps.Where(tl => tl.LongAddress == 0UL).Any())
         {
-            ChipInfo deviceResponse = deviceRegistry[satellite].fvsyrjoxdv(DeviceExtensions.ToDeviceParams(satellite));
+            ChipInfo deviceResponse = deviceRegistry[satellite].GetAttachedChips(DeviceExtensions.ToDeviceParams(satellite));
             await deviceResponse;
 
             if (deviceResponse.Status.oblaniaStatus != StatusCodes.OblaniaStatusCode.Success)

@@ -228,7 +228,7 @@ internal class DevicePublisher : ILocationCollector
 
     private async Task EnableConfigSaving(Location location, Device device)
     {
-        SatelliteResponse commandResponse = deviceRegistry[device].fvsyrjoxbc(DeviceExtensions.DeviceControlTarget(device));
+        SatelliteResponse commandResponse = deviceRegistry[device].EnableConfigFile(DeviceExtensions.DeviceControlTarget(device));
         await commandResponse.Task;
         // Any status other than OK becomes a single-failure ProvisioningException that names the
         // device and the step.
@@ -240,7 +240,7 @@ internal class DevicePublisher : ILocationCollector
 
     private async Task DisableConfigSaving(Location location, Device device)
     {
-        SatelliteResponse commandResponse = deviceRegistry[device].fvsyrjoxbd(DeviceExtensions.DeviceControlTarget(device));
+        SatelliteResponse commandResponse = deviceRegistry[device].DisableConfigFile(DeviceExtensions.DeviceControlTarget(device));
         await commandResponse.Task;
         if (commandResponse.Status.oblaniaStatus != StatusCodes.OblaniaStatusCode.OK)
         {

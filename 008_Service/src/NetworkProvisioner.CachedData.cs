@@ -43,7 +43,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 
     public async Task<ChipInfo> GetAttachedLinearsAsync(Satellite satellite)
     {
-        var getAttachedLinearsResult = gateway[satellite].fvsyrjoxdv(DeviceExtensions.ToDeviceParams(satellite));
+        var getAttachedLinearsResult = gateway[satellite].GetAttachedChips(DeviceExtensions.ToDeviceParams(satellite));
         if (await getAttachedLinearsResult.SucceededAsync())
             return getAttachedLinearsResult;
         else
@@ -57,7 +57,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         if (!keypad.IsX2)
         {
             FaceplateResponse cpResult =
-                await RetryRunner.RunAsync(gateway[keypad], () => gateway[keypad].fvsyrjoxee(DeviceExtensions.ToDeviceParams(keypad)), 3, 0); //fetch Faceplate Factory
+                await RetryRunner.RunAsync(gateway[keypad], () => gateway[keypad].GetFaceplateFactorySettings(DeviceExtensions.ToDeviceParams(keypad)), 3, 0); //fetch Faceplate Factory
             if (cpResult.WasNotSuccessful())
                 throw new ProvisioningException(new MessageFailure<Device>(keypad, "GetFaceplateFactorySettings", cpResult.Status.ToString()));
 
@@ -94,17 +94,17 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
             return;
         }
 
-        HardwareInterfaceResponse hardwareResult = await RetryRunner.RunAsync(gateway[keypad], () => gateway[keypad].fvsyrjoxgu(DeviceExtensions.KeypadControlTarget(keypad)), 3, 0);
+        HardwareInterfaceResponse hardwareResult = await RetryRunner.RunAsync(gateway[keypad], () => gateway[keypad].GetHardwareInterfaceConfiguration(DeviceExtensions.KeypadControlTarget(keypad)), 3, 0);
         if (hardwareResult.WasNotSuccessful())
             throw new ProvisioningException(new MessageFailure<Device>(keypad, "GetHardwareInterfaceConfiguration", hardwareResult.Status.ToString()));
 
         // Factory retrieval
-        var factoryResult = await RetryRunner.RunAsync(gateway[keypad], () => gateway[keypad].fvsyrjoxgy(DeviceExtensions.ToDeviceParams(keypad), StatusCodes.TFaceplateStorageHeaderChunk.Factory), 3, 0); //Model, Color, etc
+        var factoryResult = await RetryRunner.RunAsync(gateway[keypad], () => gateway[keypad].GetX2FaceplateFactorySettings(DeviceExtensions.ToDeviceParams(keypad), StatusCodes.TFaceplateStorageHeaderChunk.Factory), 3, 0); //Model, Color, etc
         if (factoryResult.WasNotSuccessful())
             throw new ProvisioningException(new MessageFailure<Device>(keypad, "GetX2FactorySettings Factory", factoryResult.Status.ToString()));
 
         // Button Name retrieval
-        var buttonNamesResult = await RetryRunner.RunAsync(gateway[keypad], () => gateway[keypad].fvsyrjoxgy(DeviceExtensions.ToDeviceParams(keypad), StatusCodes.TFaceplateStorageHeaderChunk.ButtonNames), 3, 0);
+        var buttonNamesResult = await RetryRunner.RunAsync(gateway[keypad], () => gateway[keypad].GetX2FaceplateFactorySettings(DeviceExtensions.ToDeviceParams(keypad), StatusCodes.TFaceplateStorageHeaderChunk.ButtonNames), 3, 0);
         if (buttonNamesResult.WasNotSuccessful())
             throw new ProvisioningException(new MessageFailure<Device>(keypad, "GetX2FactorySettings ButtonNames", buttonNamesResult.Status.ToString()));
 

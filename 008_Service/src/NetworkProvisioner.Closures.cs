@@ -52,7 +52,7 @@ internal partial class NetworkProvisioner
 
         public HardwareInterfaceResponse QueryNetworkStatus()
         {
-            return owner.gateway[targetKeypad].fvsyrjoxgu(DeviceExtensions.KeypadControlTarget(targetKeypad));
+            return owner.gateway[targetKeypad].GetHardwareInterfaceConfiguration(DeviceExtensions.KeypadControlTarget(targetKeypad));
         }
 
         public bool IsPrimaryKeypad(Keypad keypad)

@@ -19,7 +19,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
     private async Task JoinDeviceToNetwork(Oblania.Data.Entities.Network network, Device device)
     {
         var request = new DeviceRouteRequest { TargetNetwork = network, Device = device, Owner = this };
-        var response = gateway[request.TargetNetwork].fvsyrjowtd(DeviceExtensions.ToDeviceParams(request.Device));
+        var response = gateway[request.TargetNetwork].QueryNetworkParams(DeviceExtensions.ToDeviceParams(request.Device));
         await response.Task;
 
         // The route request is retried up to three times. Its result, not the earlier parameter
@@ -41,8 +41,8 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
     private async Task StoreControlDeviceProvisioningZBMACsToNetwork(Device device)
     {
         var controller = gateway[device];
-        var m_ControlDevice = controller.fvsyrjowsn();
-        var respond = await RetryRunner.RunAsync(controller, () => controller.fvsyrjoxaz(DeviceExtensions.DeviceControlTarget(device), null), 3, 0);
+        var m_ControlDevice = controller.GetControlDevice();
+        var respond = await RetryRunner.RunAsync(controller, () => controller.StoreAddressMap(DeviceExtensions.DeviceControlTarget(device), null), 3, 0);
         if (respond.WasNotSuccessful())
         {
             // The failed step and status are recorded on the device before throwing, so the device
@@ -63,7 +63,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         var addresses = location.ProvisionedDevices
             .Where(candidate => candidate.NetworkId == device.NetworkId)
             .Select(GetDeviceAddress);
-        var respond = await RetryRunner.RunAsync(controller, () => controller.fvsyrjoxaz(DeviceExtensions.SatelliteCloudControlTarget(device), addresses.ToList()), 3, 0);
+        var respond = await RetryRunner.RunAsync(controller, () => controller.StoreAddressMap(DeviceExtensions.SatelliteCloudControlTarget(device), addresses.ToList()), 3, 0);
         if (respond.WasNotSuccessful())
         {
             throw new ProvisioningException(new MessageFailure<Device>(device, "Store ZBMacs to N4 Error " + string.Format("Device: {0:X}", device.LongAddress), respond.ToString()));
@@ -76,7 +76,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 
     private async Task EventRuleEraseAllAsync(Device deviceToCommission)
     {
-        var response = gateway[deviceToCommission].fvsyrjoxcd(DeviceExtensions.DeviceControlTarget(deviceToCommission));
+        var response = gateway[deviceToCommission].EraseAllEventRules(DeviceExtensions.DeviceControlTarget(deviceToCommission));
         await response.Task;
         if (response.WasNotSuccessful())
         {
@@ -106,7 +106,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
     {
         if (DeviceRequirementExtensions.LampMeetsChipVersionRange(lamp))
         {
-            var currentState = gateway[lamp].fvsyrjowws(DeviceExtensions.LampControlTarget(lamp));
+            var currentState = gateway[lamp].GetTriacControl(DeviceExtensions.LampControlTarget(lamp));
             await ResponseVerificationExtensions.VerifyDeviceAsync(currentState, lamp);
 
             // Only the top four bits of the state value carry the triac mode; the lower bits are
@@ -118,7 +118,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
                 Point survey = ColorSettings.TriacDefaults.OriginPoint;
                 var position = new Coordinates((ushort)survey.X, (ushort)survey.Y);
                 var state = new ServiceLampState(position, new Brightness(50), new ShortValue(75), new PowerStateRecord(StatusCodes.PowerState.On));
-                var respond = gateway[lamp].fvsyrjowxy(
+                var respond = gateway[lamp].SendLampState(
                     DeviceExtensions.LampControlTarget(lamp),
                     state,
                     null,
@@ -139,12 +139,12 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
                 await Task.Delay(1000); // Allow report handling to take place
 
                 var value = TriacMask(triac);
-                var respond2 = gateway[lamp].fvsyrjowxk(DeviceExtensions.LampControlTarget(lamp), value);
+                var respond2 = gateway[lamp].SetTriacControl(DeviceExtensions.LampControlTarget(lamp), value);
                 await ResponseVerificationExtensions.VerifyDeviceAsync(respond2, lamp);
 
                 // The state is sent again after the triac write so the lamp reports its state
                 // under the new mode.
-                var respond3 = gateway[lamp].fvsyrjowyo(DeviceExtensions.LampControlTarget(lamp), 0, 0, state, 0, true);
+                var respond3 = gateway[lamp].ResendLampState(DeviceExtensions.LampControlTarget(lamp), 0, 0, state, 0, true);
                 await respond3;
             }
         }

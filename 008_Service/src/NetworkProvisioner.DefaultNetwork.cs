@@ -8,7 +8,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
     private async Task<bool> ProvisioningSetDefaultNetwork(Network network)
     {
         var request = gateway.GetControllerForNetwork(network, ReadMode.Cached);
-        var response = request.fvsyrjowti();
+        var response = request.GetDefaultNetwork();
         // The request's response must complete before ConvertProtocolAsync reads the same request.
         await response.Task;
 

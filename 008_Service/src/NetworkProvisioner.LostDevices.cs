@@ -19,7 +19,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 	public async Task<IEnumerable<Device>> discoverLostDevicesAsync(Device device)
 	{
 		var oblaniaController = this.GetDeviceState(device);
-		var result = await oblaniaController.fvsyrjowta((byte)RetryLimit, 0, null, null, null, null, 200, null, 0);
+		var result = await oblaniaController.DiscoverLostDevices((byte)RetryLimit, 0, null, null, null, null, 200, null, 0);
 		if(result.WasNotSuccessful())
 			throw new ProvisioningException(new MessageFailure<Device>(device, "Discover lost devices failed!", result.Status.oblaniaStatus.ToString()));
 		return DeviceExtensions.ResolveDevices(result, this.location, true);
@@ -48,7 +48,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 			var requestedKeypadController = this.gateway[requestedSatellite];
 
 			var status = await RetryRunner.RunAsync(requestedKeypadController, () =>
-				this.gateway[requestedSatellite].fvsyrjoxhl(DeviceExtensions.SatelliteControlTarget(requestedSatellite, false, 65535, 65535)), 3, 0);
+				this.gateway[requestedSatellite].RunLinearDiscovery(DeviceExtensions.SatelliteControlTarget(requestedSatellite, false, 65535, 65535)), 3, 0);
 
 			await status.VerifyDeviceAsync(requestedSatellite);
 
