@@ -357,7 +357,7 @@ public partial class DeviceController
 
 public class TriacControlResponse : DeviceResponse
 {
-    public uint dmhxbncngt
+    public uint Value
     {
         get
         {
@@ -412,7 +412,7 @@ public class GreenPhyResponse : DeviceResponse
 /// </summary>
 public class NetworkResult : SetupReplyResponse
 {
-    public NetworkParameters rvyhmbbopy
+    public NetworkParameters Network
     {
         get
         {
@@ -441,9 +441,9 @@ public class AddressRequestPayload
 /// </summary>
 public class DefaultNetworkResponse : NetworkResult
 {
-    public NetworkParameters lwibwgospv
+    public NetworkParameters DefaultNetwork
     {
-        get { return rvyhmbbopy; }
+        get { return Network; }
     }
 }
 
@@ -462,7 +462,7 @@ public partial class ControlDeviceInfo
 /// </summary>
 public class ChipInfo : SetupReplyResponse
 {
-    public IEnumerable<GroupItem> sbmthutydp
+    public IEnumerable<GroupItem> Ports
     {
         get { return AttachedPorts.Read(SetupReply); }
     }
@@ -518,23 +518,23 @@ public class FaceplateResponse : DeviceResponse
     }
 
     /// <summary>The faceplate's button configuration (the profile's identifier).</summary>
-    public Faceplates.TX1FaceplateButtonConfiguration dwldyiwvnv
+    public Faceplates.TX1FaceplateButtonConfiguration ButtonConfiguration
     {
         get { return (Faceplates.TX1FaceplateButtonConfiguration)Profile.Identifier; }
     }
 
     /// <summary>The button names (the profile's slots, each its counted bytes).</summary>
-    public FaceplateNames nircmvawrk
+    public FaceplateNames ButtonNames
     {
         get
         {
             DeviceProfile profile = Profile;
             return new FaceplateNames
             {
-                upvwmmkokf = new FaceplateNameList
+                NameList = new FaceplateNameList
                 {
-                    qdjmuohuay = Math.Min((int)profile.SlotCount, profile.Slots.Length),
-                    qdjmuohuaz = profile.Slots.Select(slot => new FaceplateName { nmownmanel = slot.Data.Take(Math.Min((int)slot.Count, slot.Data.Length)).ToArray() }).ToArray()
+                    Count = Math.Min((int)profile.SlotCount, profile.Slots.Length),
+                    Names = profile.Slots.Select(slot => new FaceplateName { Bytes = slot.Data.Take(Math.Min((int)slot.Count, slot.Data.Length)).ToArray() }).ToArray()
                 }
             };
         }
@@ -543,18 +543,18 @@ public class FaceplateResponse : DeviceResponse
 
 public class FaceplateNames
 {
-    public FaceplateNameList upvwmmkokf;
+    public FaceplateNameList NameList;
 }
 
 public class FaceplateNameList
 {
-    public int qdjmuohuay;
-    public FaceplateName[] qdjmuohuaz;
+    public int Count;
+    public FaceplateName[] Names;
 }
 
 public class FaceplateName
 {
-    public byte[] nmownmanel;
+    public byte[] Bytes;
 }
 
 /// <summary>A keypad's hardware interface configuration (GetHardwareInterfaceConfigurationResponse).</summary>
@@ -569,9 +569,9 @@ public class HardwareInterfaceResponse : DeviceResponse
         }
     }
 
-    public HardwareInterfaceOptions dhimfhsqlh
+    public HardwareInterfaceOptions Options
     {
-        get { return new HardwareInterfaceOptions { fsjigvaaan = Configuration.Options }; }
+        get { return new HardwareInterfaceOptions { Flags = Configuration.Options }; }
     }
 
     public HardwareInterfaceHeader Header
@@ -582,7 +582,7 @@ public class HardwareInterfaceResponse : DeviceResponse
 
 public class HardwareInterfaceOptions
 {
-    public uint fsjigvaaan;
+    public uint Flags;
 }
 
 public class HardwareInterfaceHeader
@@ -596,34 +596,34 @@ public class HardwareInterfaceHeader
 /// </summary>
 public class X2FactoryResponse : DeviceResponse
 {
-    public X2FactoryStorage pscdpxeyrq
+    public X2FactoryStorage Storage
     {
         get
         {
             ObjectChunk record = ReplyPacket != null ? ReplyPacket.Payload as ObjectChunk : null;
             StorageChunk chunk = record != null ? record.Payload : new StorageChunk();
-            return new X2FactoryStorage { picoxyeiwv = new X2FactoryChunks { pmtuyvcvek = X2Factory.From(chunk.AsX2Factory), pmtuyvcvel = X2ButtonNames.From(chunk.AsX2FactoryButtonNames) } };
+            return new X2FactoryStorage { Chunks = new X2FactoryChunks { Factory = X2Factory.From(chunk.AsX2Factory), ButtonNames = X2ButtonNames.From(chunk.AsX2FactoryButtonNames) } };
         }
     }
 }
 
 public class X2FactoryStorage
 {
-    public X2FactoryChunks picoxyeiwv;
+    public X2FactoryChunks Chunks;
 }
 
 public class X2FactoryChunks
 {
-    public X2Factory pmtuyvcvek;
-    public X2ButtonNames pmtuyvcvel;
+    public X2Factory Factory;
+    public X2ButtonNames ButtonNames;
 }
 
 public class X2Factory
 {
-    public Faceplates.TX2FaceplateButtonConfiguration rxtblmlkwc;
-    public ushort rxtblmlkwd;
-    public ushort rxtblmlkwe;
-    public X2Button[] rxtblmlkwf;
+    public Faceplates.TX2FaceplateButtonConfiguration ButtonConfiguration;
+    public ushort Color;
+    public ushort ButtonCount;
+    public X2Button[] Buttons;
 
     /// <summary>The configuration, the colour (the setting flags), the button count and each button's masks.</summary>
     public static X2Factory From(ButtonBlock block)
@@ -632,24 +632,24 @@ public class X2Factory
             return null;
         return new X2Factory
         {
-            rxtblmlkwc = (Faceplates.TX2FaceplateButtonConfiguration)block.Configuration,
-            rxtblmlkwd = block.SettingFlags,
-            rxtblmlkwe = (ushort)Math.Min((int)block.ButtonCount, block.Buttons.Length),
-            rxtblmlkwf = block.Buttons.Select(button => new X2Button { leihbvydfd = button.Start, leihbvydfe = button.End }).ToArray()
+            ButtonConfiguration = (Faceplates.TX2FaceplateButtonConfiguration)block.Configuration,
+            Color = block.SettingFlags,
+            ButtonCount = (ushort)Math.Min((int)block.ButtonCount, block.Buttons.Length),
+            Buttons = block.Buttons.Select(button => new X2Button { ButtonMask = button.Start, LedMask = button.End }).ToArray()
         };
     }
 }
 
 public class X2Button
 {
-    public uint leihbvydfd;
-    public uint leihbvydfe;
+    public uint ButtonMask;
+    public uint LedMask;
 }
 
 public class X2ButtonNames
 {
-    public ushort rhrpfygxtm;
-    public X2ButtonName[] rhrpfygxtn;
+    public ushort Count;
+    public X2ButtonName[] Names;
 
     public static X2ButtonNames From(LabelGroup group)
     {
@@ -657,14 +657,14 @@ public class X2ButtonNames
             return null;
         return new X2ButtonNames
         {
-            rhrpfygxtm = (ushort)Math.Min((int)group.EntryCount, group.Entries.Length),
-            rhrpfygxtn = group.Entries.Select(entry => new X2ButtonName { okvwkxaavd = entry.Data, okvwkxaavc = Math.Min((int)entry.DataLength, entry.Data.Length) }).ToArray()
+            Count = (ushort)Math.Min((int)group.EntryCount, group.Entries.Length),
+            Names = group.Entries.Select(entry => new X2ButtonName { Bytes = entry.Data, Length = Math.Min((int)entry.DataLength, entry.Data.Length) }).ToArray()
         };
     }
 }
 
 public class X2ButtonName
 {
-    public byte[] okvwkxaavd;
-    public int okvwkxaavc;
+    public byte[] Bytes;
+    public int Length;
 }

@@ -79,7 +79,7 @@ public partial class LightingViewModel
             if (memberstate.Status.oblaniaStatus != DmxDefinitions.OblaniaStatusCode.Success)
                 return false;
 
-            keypad.FaceplateType = keypad.ToFaceplateType(memberstate.dwldyiwvnv);
+            keypad.FaceplateType = keypad.ToFaceplateType(memberstate.ButtonConfiguration);
             // Checked once before the loop so that buttons created in this pass do not count as
             // previously configured.
             var isAnyButtonConfigured = keypad.Buttons.Count() > 0;
@@ -89,9 +89,9 @@ public partial class LightingViewModel
             for (var i = 0; i < 12; i++)
             {
                 var name = "";
-                if (i < memberstate.nircmvawrk.upvwmmkokf.qdjmuohuay)
+                if (i < memberstate.ButtonNames.NameList.Count)
                     name = System.Text.Encoding.UTF8.GetString(
-                        memberstate.nircmvawrk.upvwmmkokf.qdjmuohuaz[i].nmownmanel).Replace("\0", String.Empty);
+                        memberstate.ButtonNames.NameList.Names[i].Bytes).Replace("\0", String.Empty);
 
                 //give it a default name if it has not gotten one yet, but don't do so if not possible
                 if (i < 5 && name == "")
@@ -160,10 +160,10 @@ public partial class LightingViewModel
                 return false;
 
 
-            keypad.FaceplateType = keypad.ToFaceplateType(xinit.pscdpxeyrq.picoxyeiwv.pmtuyvcvek.rxtblmlkwc);
-            keypad.X2Color = xinit.pscdpxeyrq.picoxyeiwv.pmtuyvcvek.rxtblmlkwd;
+            keypad.FaceplateType = keypad.ToFaceplateType(xinit.Storage.Chunks.Factory.ButtonConfiguration);
+            keypad.X2Color = xinit.Storage.Chunks.Factory.Color;
 
-            var numButtons = xinit.pscdpxeyrq.picoxyeiwv.pmtuyvcvek.rxtblmlkwe;
+            var numButtons = xinit.Storage.Chunks.Factory.ButtonCount;
             // X2 buttons are always newly added, even if the keypad already has buttons with the
             // same numbers.
             for (UInt16 i = 0; i < numButtons; i++)
@@ -172,12 +172,12 @@ public partial class LightingViewModel
                 var btn = new KeypadButton(name, i, buttonIdCounter++, keypad, location);
                 keypad.AddButton(btn);
 
-                btn.ButtonMask = xinit.pscdpxeyrq.picoxyeiwv.pmtuyvcvek.rxtblmlkwf[i].leihbvydfd;
-                btn.LedMask = xinit.pscdpxeyrq.picoxyeiwv.pmtuyvcvek.rxtblmlkwf[i].leihbvydfe;
+                btn.ButtonMask = xinit.Storage.Chunks.Factory.Buttons[i].ButtonMask;
+                btn.LedMask = xinit.Storage.Chunks.Factory.Buttons[i].LedMask;
             }
 
             //^then comes... string and name info
-            for (var i = 0; i < strlst.pscdpxeyrq.picoxyeiwv.pmtuyvcvel.rhrpfygxtm; i++)
+            for (var i = 0; i < strlst.Storage.Chunks.ButtonNames.Count; i++)
             {
                 // Names are matched by button number; string entries without a matching button are
                 // ignored.
@@ -185,13 +185,13 @@ public partial class LightingViewModel
                 if (btn != null)
                 {
                     // Only the stated byte length is decoded, so no NUL stripping is needed here.
-                    btn.Name = System.Text.Encoding.UTF8.GetString(strlst.pscdpxeyrq.picoxyeiwv.pmtuyvcvel.rhrpfygxtn[i].okvwkxaavd,
-                        0, strlst.pscdpxeyrq.picoxyeiwv.pmtuyvcvel.rhrpfygxtn[i].okvwkxaavc);
+                    btn.Name = System.Text.Encoding.UTF8.GetString(strlst.Storage.Chunks.ButtonNames.Names[i].Bytes,
+                        0, strlst.Storage.Chunks.ButtonNames.Names[i].Length);
                 }
             }
 
             //also add a dimmer button if device member has a 7 bit mask with bit 0 is dim mask..
-            var mask = x2mapinit.dhimfhsqlh.fsjigvaaan;
+            var mask = x2mapinit.Options.Flags;
             // Bit 0 of the member mask adds one adaptive dimmer, which also becomes a master group
             // target.
             if ((mask & (1u)) != 0)

@@ -412,7 +412,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
 
             foreach (var emitter in satellite.ProvisionedLamps.Where(x => x.LongAddress == 0UL))
             {
-                emitter.LongAddress = AddressConverter.htmfgbqlpt(deviceResponse.sbmthutydp[emitter.Channel].pklpavvtib.dpsusjaaci.awbdjettyv.fkaqpsxbqj);
+                emitter.LongAddress = AddressConverter.htmfgbqlpt(deviceResponse.Ports[emitter.Channel].pklpavvtib.dpsusjaaci.awbdjettyv.fkaqpsxbqj);
             }
         }
 

@@ -17,7 +17,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         var lampMatcher = new LampChannelMatcher();
         lampMatcher.channel = 0;
         var rfResult = await GetSatelliteStatusAsync(satellite);
-        foreach (var port in rfResult.sbmthutydp)
+        foreach (var port in rfResult.Ports)
         {
             // The matcher's channel moves forward once per port, so the lookup for
             // each port uses that port's channel, starting at 0.
@@ -62,7 +62,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
                 throw new ProvisioningException(new MessageFailure<Device>(keypad, "GetFaceplateFactorySettings", cpResult.Status.ToString()));
 
             if (keypad.FaceplateType == FaceplateType.Unknown)
-                keypad.FaceplateType = keypad.ToFaceplateType(cpResult.dwldyiwvnv);
+                keypad.FaceplateType = keypad.ToFaceplateType(cpResult.ButtonConfiguration);
 
             bool keypadHasButtons = (keypad.Buttons.Count() > 0);
 
@@ -70,8 +70,8 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
             // for indices below its reported count, and NUL padding is stripped from each name.
             for (int i = 0; i < 12; i++) {
                 string name = "";
-                if (i < cpResult.nircmvawrk.upvwmmkokf.qdjmuohuay)
-                    name = Encoding.UTF8.GetString(cpResult.nircmvawrk.upvwmmkokf.qdjmuohuaz[i].nmownmanel).Replace("\0", string.Empty);
+                if (i < cpResult.ButtonNames.NameList.Count)
+                    name = Encoding.UTF8.GetString(cpResult.ButtonNames.NameList.Names[i].Bytes).Replace("\0", string.Empty);
                 // Only the first five slots fall back to a default name, so slot 0 becomes "Scene
                 // 1" and slot 4 becomes "Scene 5". Slots 5 to 11 stay "" when the faceplate gives
                 // nothing.
@@ -109,9 +109,9 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
             throw new ProvisioningException(new MessageFailure<Device>(keypad, "GetX2FactorySettings ButtonNames", buttonNamesResult.Status.ToString()));
 
         // write hardware configs
-        keypad.FaceplateType = keypad.ToFaceplateType(factoryResult.pscdpxeyrq.picoxyeiwv.pmtuyvcvek.rxtblmlkwc);
-        keypad.X2Color = factoryResult.pscdpxeyrq.picoxyeiwv.pmtuyvcvek.rxtblmlkwd;
-        ushort numberButtonsReportedByKeypad = factoryResult.pscdpxeyrq.picoxyeiwv.pmtuyvcvek.rxtblmlkwe;
+        keypad.FaceplateType = keypad.ToFaceplateType(factoryResult.Storage.Chunks.Factory.ButtonConfiguration);
+        keypad.X2Color = factoryResult.Storage.Chunks.Factory.Color;
+        ushort numberButtonsReportedByKeypad = factoryResult.Storage.Chunks.Factory.ButtonCount;
 
         // Create X2 buttons
         for (ushort i = 0; i < numberButtonsReportedByKeypad; i++) {
@@ -122,8 +122,8 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
                 keypad.AddButton(button);
             }
 
-            button.ButtonMask = factoryResult.pscdpxeyrq.picoxyeiwv.pmtuyvcvek.rxtblmlkwf[i].leihbvydfd;
-            button.LedMask = factoryResult.pscdpxeyrq.picoxyeiwv.pmtuyvcvek.rxtblmlkwf[i].leihbvydfe;
+            button.ButtonMask = factoryResult.Storage.Chunks.Factory.Buttons[i].ButtonMask;
+            button.LedMask = factoryResult.Storage.Chunks.Factory.Buttons[i].LedMask;
         }
 
         // A four-button X2 faceplate must end up with button number 3 even if the keypad reported
@@ -139,14 +139,14 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 
         // The name count is trusted as is. If it exceeds the buttons created above, the lookup
         // returns null and reading Name throws.
-        for (ushort i = 0; i < buttonNamesResult.pscdpxeyrq.picoxyeiwv.pmtuyvcvel.rhrpfygxtm; i++) {
+        for (ushort i = 0; i < buttonNamesResult.Storage.Chunks.ButtonNames.Count; i++) {
             var button = keypad.Buttons.Where(x => x.BtnNum == i).FirstOrDefault();
 
             if (string.IsNullOrEmpty(button.Name)) //never overwrite an existing name
             { 
                 // Only the byte count the keypad reported is decoded, so padding past it is not
                 // read.
-                button.Name = Encoding.UTF8.GetString(buttonNamesResult.pscdpxeyrq.picoxyeiwv.pmtuyvcvel.rhrpfygxtn[i].okvwkxaavd, 0, buttonNamesResult.pscdpxeyrq.picoxyeiwv.pmtuyvcvel.rhrpfygxtn[i].okvwkxaavc);
+                button.Name = Encoding.UTF8.GetString(buttonNamesResult.Storage.Chunks.ButtonNames.Names[i].Bytes, 0, buttonNamesResult.Storage.Chunks.ButtonNames.Names[i].Length);
                 if (string.IsNullOrWhiteSpace(button.Name))
                     button.Name = "Scene "+(i+1);
                 // Default content is assigned only to buttons named here, which keeps existing
@@ -155,7 +155,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
             }
         }
 
-        uint opts = hardwareResult.dhimfhsqlh.fsjigvaaan;
+        uint opts = hardwareResult.Options.Flags;
         // Bit 0 of the hardware options means the keypad needs a dimmer. One is attached only when
         // the keypad has none yet.
         if ((opts & 1u) != 0 && (keypad.Dimmer == null))

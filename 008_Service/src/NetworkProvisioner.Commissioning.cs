@@ -111,7 +111,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 
             // Only the top four bits of the state value carry the triac mode; the lower bits are
             // masked off so other state does not force a rewrite.
-            if ((currentState.dmhxbncngt & 0xF0000000u) != TriacMask(triac))
+            if ((currentState.Value & 0xF0000000u) != TriacMask(triac))
             {
                 // The known state is written before the triac bits change, so the lamp starts from
                 // a defined colour point, brightness and power state.

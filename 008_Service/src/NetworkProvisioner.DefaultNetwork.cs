@@ -18,7 +18,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         if (!responseGetDefaultNetwork.WasSuccessful())
             throw new ProvisioningException(new MessageFailure("ProvisioningGetDefaultNetwork", response.Status.ToString()));
 
-        return DeviceExtensions.NetworkParamsEqual(response.lwibwgospv, responseGetDefaultNetwork.rvyhmbbopy);
+        return DeviceExtensions.NetworkParamsEqual(response.DefaultNetwork, responseGetDefaultNetwork.Network);
     }
 
     private static async Task<bool> ProvisioningSetCurrentNetwork(DeviceController request, Network network)
@@ -32,6 +32,6 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
         var currentNetwork = DeviceExtensions.ToNetworkParams(network);
 
         // Returns true only when the device's active parameters equal the expected network.
-        return DeviceExtensions.NetworkParamsEqual(currentNetwork, responseGetCurrentNetworkParameters.rvyhmbbopy);
+        return DeviceExtensions.NetworkParamsEqual(currentNetwork, responseGetCurrentNetworkParameters.Network);
     }
 }
