@@ -44,7 +44,7 @@ public class AckHandler : GenericMultiPartResponseHandler
         // Ids go into a set, so repeated ids do not count twice towards completion.
         if (AcknowledgedIds.Count >= expectedCount)
         {
-            Diagnostics2.Logger.pfdoviqjrw("Recieved last ack after " + num + " ms");
+            Diagnostics2.Logger.InfoFormat("Recieved last ack after " + num + " ms");
             MarkResponseReceived(SuccessStatus);
         }
     }

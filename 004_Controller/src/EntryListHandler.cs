@@ -31,7 +31,7 @@ public class EntryListHandler : GenericMultiPartResponseHandler
     {
         if (receivedCount == 0)
         {
-            Diagnostics2.Logger.pfdoviqjrw("Total: " + response.Total);
+            Diagnostics2.Logger.InfoFormat("Total: " + response.Total);
             // Only the first reply sets the size; totals in later replies are not used to resize.
             Entries = new DeviceInfo[response.Total];
             Flags = new byte[response.Total];

@@ -253,7 +253,7 @@ public partial class FirmwareUpdater : GenericHandler
     private void Log( string s )
     {
         if(verbose)
-            Diagnostics2.Logger.pfdoviqjrw( s, new object[0] );
+            Diagnostics2.Logger.InfoFormat( s, new object[0] );
     }
 
     private bool WaitForCommands(List<GenericHandler> commands, int numImportantInConsecutiveSet)
@@ -344,7 +344,7 @@ public partial class FirmwareUpdater : GenericHandler
         Log("Dest ZB MAC: " + (transmitDevice != null ? transmitDevice.tvtiittqqf.ToString("X16") : "none") + "\n");
         Options.DestinationAddress = transmitDevice;
         var dest = transmitDevice;
-        Diagnostics2.Logger.pfdoviqjrw("CRC: " + ImageCrc, new object[] {});
+        Diagnostics2.Logger.InfoFormat("CRC: " + ImageCrc, new object[] {});
         var hasDeviceSentOTAIsPossible = false;
         if (Transport.Status != null)
         {

@@ -30,7 +30,7 @@ public class InputBufferHandler : GenericMultiPartResponseHandler
         if (!parts.Exists(p => p.PartIndex == response.PartIndex))
             receivedCount++;
         parts.Add(response);
-        Diagnostics2.Logger.pfdoviqjrw("QueryDMXInputBufferResponse: received query #" + response.PartIndex);
+        Diagnostics2.Logger.InfoFormat("QueryDMXInputBufferResponse: received query #" + response.PartIndex);
         // Parts may arrive out of order, so assembly waits until as many parts have arrived as the
         // reply says exist.
         if (receivedCount >= response.PartCount)

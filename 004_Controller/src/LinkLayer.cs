@@ -55,7 +55,7 @@ namespace Diagnostics2
         }
 
         /// <summary>An information line, written as a debug line.</summary>
-        public static void pfdoviqjrw(string format, params object[] args)
+        public static void InfoFormat(string format, params object[] args)
         {
             LogDebug(format, args);
         }

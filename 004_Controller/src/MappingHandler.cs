@@ -29,7 +29,7 @@ public class MappingHandler : GenericMultiPartResponseHandler
         if (!parts.Exists(p => p.PartIndex == response.PartIndex))
             receivedCount++;
         parts.Add(response);
-        Diagnostics2.Logger.pfdoviqjrw("QueryDMXInputMappingResponse: received query #" + response.PartIndex);
+        Diagnostics2.Logger.InfoFormat("QueryDMXInputMappingResponse: received query #" + response.PartIndex);
         // Completion is judged by the count received against the total announced in the latest
         // part.
         if (receivedCount >= response.PartCount)

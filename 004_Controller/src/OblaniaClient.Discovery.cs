@@ -111,7 +111,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable
     /// </summary>
     public async Task<GenericHandler> Wait(int retries)
     {
-        Diagnostics2.Logger.pfdoviqjrw("ForceMTORR!");
+        Diagnostics2.Logger.InfoFormat("ForceMTORR!");
         var handler = new GenericHandler();
         CommandMessage message = CommandFactory.uulndyhgdh();
         SendCommand(message, handler);
@@ -150,7 +150,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable
         // complete and carries the route status.
         if (routes.Status.oblaniaStatus != ProtocolEnums.OblaniaStatusCode.SUCCESS)
         {
-            Diagnostics2.Logger.pfdoviqjrw(
+            Diagnostics2.Logger.InfoFormat(
                 "ReestablishRoutes Failed. Stopping discovery...");
             var failed = new DeviceDiscovery();
             failed.SignalComplete(routes.Status);
@@ -175,7 +175,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable
         // the route status instead of sending Discover.
         if (routes.Status.oblaniaStatus != ProtocolEnums.OblaniaStatusCode.SUCCESS)
         {
-            Diagnostics2.Logger.pfdoviqjrw(
+            Diagnostics2.Logger.InfoFormat(
                 "ReestablishRoutes Failed. Stopping discovery...");
             var failed = new DeviceDiscovery();
             failed.SignalComplete(routes.Status);

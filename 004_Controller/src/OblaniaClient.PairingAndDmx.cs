@@ -194,7 +194,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable{
         // REQUEST_DATA_OUT_OF_RANGE already set, so callers must check its status rather than wait
         // for a reply. Exactly 50 bytes still goes out, and a null list throws here.
         if(payload.Count > 50) {
-            Diagnostics2.Logger.pfdoviqjrw("the test Packet is too big!");
+            Diagnostics2.Logger.InfoFormat("the test Packet is too big!");
             response.Status.oblaniaStatus = ProtocolEnums.OblaniaStatusCode.REQUEST_DATA_OUT_OF_RANGE;
             return response;
         }

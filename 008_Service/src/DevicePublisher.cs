@@ -149,13 +149,13 @@ internal class DevicePublisher : ILocationCollector
         }
         catch (Exception ex)
         {
-            AppLog.pvteeyempo.pfdoviqjrw("profiler.Stop exception: " + ex.Message);
+            AppLog.pvteeyempo.InfoFormat("profiler.Stop exception: " + ex.Message);
         }
 
-        AppLog.pvteeyempo.pfdoviqjrw(profileReport);
+        AppLog.pvteeyempo.InfoFormat(profileReport);
         // The stopwatch starts after the device list is ordered, so this time covers the checks,
         // all publish steps and the hub sync.
-        AppLog.pvteeyempo.pfdoviqjrw("Total publish time: {0}s", stopwatch.Elapsed.TotalSeconds);
+        AppLog.pvteeyempo.InfoFormat("Total publish time: {0}s", stopwatch.Elapsed.TotalSeconds);
 
         return results;
     }

@@ -126,7 +126,7 @@ namespace Oblania.MockUp.Modules.Common
                     }
                     catch (Exception)
                     {
-                        AppLog.pvteeyempo.pfdoviqjrw("Why is it de-selecting something when the install is deleted?");
+                        AppLog.pvteeyempo.InfoFormat("Why is it de-selecting something when the install is deleted?");
                     }
                 }
             }
