@@ -224,7 +224,7 @@ public partial class DeviceConnection
 /// </summary>
 public partial class DeviceInfoResponse
 {
-    public byte agjbugywht
+    public byte ReadyFlag
     {
         get { return Data.Length > 0 ? Data[0] : (byte)0; }
     }

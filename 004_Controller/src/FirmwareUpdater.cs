@@ -224,7 +224,7 @@ public partial class FirmwareUpdater : GenericHandler
 
         ret.WaitForComplete();
 
-        return ret.DeviceInfo.agjbugywht == 1;
+        return ret.DeviceInfo.ReadyFlag == 1;
     }
 
     /// <summary>
