@@ -99,19 +99,6 @@ public static class FirmwareChecksums
 }
 
 /// <summary>
-/// A firmware version (also ConfigData2, made from major, minor, patch and build): its major,
-/// minor and patch, the bytes 010's FirmwareInfo sends as the version's major, minor and build.
-/// </summary>
-public partial class FirmwareVersion
-{
-    public ushort raucwvwacu { get { return Major; } set { Major = value; } }
-
-    public ushort raucwvwacv { get { return Minor; } set { Minor = value; } }
-
-    public ushort raucwvwacw { get { return Patch; } set { Patch = value; } }
-}
-
-/// <summary>
 /// The transfer as 008's firmware upgrade follows it: how far the device's image got, why it
 /// failed, and the transfer state the upgrade's progress reports carry.
 /// </summary>

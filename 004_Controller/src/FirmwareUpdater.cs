@@ -358,7 +358,7 @@ public partial class FirmwareUpdater : GenericHandler
                     // Bulk block writes are used only when the first value is above 1, or equal to
                     // 1 with the second at least 13. For example, 1.13 and 2.0 qualify, and 1.12
                     // does not.
-                    hasDeviceSentOTAIsPossible = query.Data.raucwvwacu > 1 || ( query.Data.raucwvwacu == 1 && query.Data.raucwvwacv >= 13 );
+                    hasDeviceSentOTAIsPossible = query.Data.Major > 1 || ( query.Data.Major == 1 && query.Data.Minor >= 13 );
 
                     if (hasDeviceSentOTAIsPossible)
                     {
@@ -678,9 +678,9 @@ public partial class FirmwareUpdater : GenericHandler
     private SetupStatusHandler BeginFirmwareFileTransfer( FirmwareFileTransferInfo fileTransferInfo, DeviceAddress destAddr, ProtocolEnums.HardwareType hwType, byte hwRev )
     {
         var pageIdx = (byte)SourceEndpoint;
-        var newVer = (byte)FirmwareVersion.raucwvwacu;
-        var majorNewVer = (byte)FirmwareVersion.raucwvwacv;
-        var minorNewVer = (byte)FirmwareVersion.raucwvwacw;
+        var newVer = (byte)FirmwareVersion.Major;
+        var majorNewVer = (byte)FirmwareVersion.Minor;
+        var minorNewVer = (byte)FirmwareVersion.Patch;
 
         ZigbeeSendSetupHandler res = Transport.SetSchedule( destAddr,
                                                 (byte)hwType,
