@@ -131,7 +131,7 @@ public partial class VersionInfoResponse
     /// DeviceInfo3) holds the version (its PacketHeader2, FirmwareVersion2's layout: major, minor, patch,
     /// build) and the build configuration (its Port), the hardware version (see versionData).
     /// </summary>
-    public VersionRecord jfvmalmvbm
+    public VersionRecord VersionData
     {
         get
         {
@@ -141,23 +141,13 @@ public partial class VersionInfoResponse
             return new VersionRecord { Version = new FirmwareVersion(version.TypeCode, version.FlagBits, version.Checksum, version.Payload), VersionCustom = Version.Body.Port };
         }
     }
-
-    public VersionRecord VersionData
-    {
-        get { return jfvmalmvbm; }
-    }
 }
 
 /// <summary>
 /// A device's version as the service layer reads it: the stack's version (FirmwareRecord's) and the custom
-/// hardware version (from GetVersionInfo: see VersionInfoResponse.jfvmalmvbm).
+/// hardware version (from GetVersionInfo: see VersionInfoResponse.VersionData).
 /// </summary>
 public class VersionRecord : FirmwareRecord
 {
-    public FirmwareVersion shqmbhinhz
-    {
-        get { return Version; }
-    }
-
     public uint VersionCustom;
 }

@@ -358,7 +358,7 @@ public partial class CloudController : ISatelliteService
         VersionInfoResponse result = await RetryRunner.RunAsync<VersionInfoResponse>(node, () => node.GetOwnVersionInfo(), 3, 0);
         if (result.WasSuccessful())
         {
-            return VersionComparer.FormatVersion(result.jfvmalmvbm.shqmbhinhz);
+            return VersionComparer.FormatVersion(result.VersionData.Version);
         }
         throw new ProvisioningException(new MessageFailure("GetVersionInfoUSB", result.Status.ToString()));
     }

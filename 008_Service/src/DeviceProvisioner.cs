@@ -59,9 +59,9 @@ public class DeviceProvisioner : IDeviceDiagnostics
 
         if (NewInfo.Status.oblaniaStatus == StatusCodes.OblaniaStatusCode.Success)
         {
-            device.EmberVersion = VersionComparer.FormatVersion(NewInfo.jfvmalmvbm.shqmbhinhz);
+            device.EmberVersion = VersionComparer.FormatVersion(NewInfo.VersionData.Version);
 
-            ApplyComHwVersion(device, NewInfo.jfvmalmvbm.shqmbhinib.ToString());
+            ApplyComHwVersion(device, NewInfo.VersionData.VersionCustom.ToString());
 
             // EmberVersion must be set before the chip firmware step, because
             // LoadChipFirmwareAsync compares it against 1.3.0+0 for linears.
@@ -161,10 +161,10 @@ public class DeviceProvisioner : IDeviceDiagnostics
             var versionInfo = await RetryRunner.RunAsync(deviceRegistry[device], () => deviceRegistry[device].fvsyrjowvb((MessageTarget)DeviceExtensions.DeviceControlTarget(device)), 3, 0);
             await ResponseVerificationExtensions.VerifyDeviceAsync(versionInfo, device);
 
-            string imxVersion = VersionComparer.FormatVersion(versionInfo.jfvmalmvbm.shqmbhinhz);
+            string imxVersion = VersionComparer.FormatVersion(versionInfo.VersionData.Version);
 
             (device as IImxDevice).ImxVersion = imxVersion;
-            ApplyControllerHwVersion((device as IImxDevice), versionInfo.jfvmalmvbm.shqmbhinib.ToString());
+            ApplyControllerHwVersion((device as IImxDevice), versionInfo.VersionData.VersionCustom.ToString());
         }
     }
 
@@ -386,8 +386,8 @@ public class DeviceProvisioner : IDeviceDiagnostics
 
                 if (getDevVerResult.Status.oblaniaStatus == StatusCodes.OblaniaStatusCode.Success)
                 {
-                    device.EmberVersion = VersionComparer.FormatVersion(getDevVerResult.jfvmalmvbm.shqmbhinhz);
-                    device.ComHwVersion = getDevVerResult.jfvmalmvbm.shqmbhinib.ToString();
+                    device.EmberVersion = VersionComparer.FormatVersion(getDevVerResult.VersionData.Version);
+                    device.ComHwVersion = getDevVerResult.VersionData.VersionCustom.ToString();
                 }
                 else
                     return false;
@@ -479,7 +479,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
                 candidate.DeviceFamilyType = metadata.dwldyiwvlc[lamp.Channel];
                 candidate.EmberVersion = VersionComparer.FormatVersionData(response.ygllqrmdki);
                 candidate.ChipFirmwareVersion = VersionComparer.FormatChipVersion(response.ygllqrmdkk);
-                candidate.ComHwVersion = response.ygllqrmdki.shqmbhinib.ToString();
+                candidate.ComHwVersion = response.ygllqrmdki.VersionCustom.ToString();
 
                 // The replacement is checked against the location before anything is written to
                 // the device or to records. Without metadata this check is skipped.
@@ -563,7 +563,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
             var sltestt = tlamp;
             var response = NewToken.dwldyiwvla.FirstOrDefault(tl => (long)tl.ygllqrmdkg == tlamp.Channel);
             // Channels with no metadata, or with an invalid version, are left untouched.
-            if (response == null || !VersionComparer.IsValid(response.ygllqrmdki.shqmbhinhz))
+            if (response == null || !VersionComparer.IsValid(response.ygllqrmdki.Version))
                 continue;
             try
             {
@@ -587,7 +587,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
                                          ? NewToken.dwldyiwvlb[sltestt.Channel].ToString() : "");
             sltestt.EmberVersion = VersionComparer.FormatVersionData(response.ygllqrmdki);
             sltestt.ChipFirmwareVersion = VersionComparer.FormatChipVersion(response.ygllqrmdkk);
-            sltestt.ComHwVersion = response.ygllqrmdki.shqmbhinib.ToString();
+            sltestt.ComHwVersion = response.ygllqrmdki.VersionCustom.ToString();
             sltestt.DeviceFamilyType = NewToken.dwldyiwvlc[sltestt.Channel];
 
             if (sltestt.LongAddress == 0UL)
