@@ -212,12 +212,6 @@ public class HardwareVersionResponse : DeviceResponse
     public FirmwareVersion Data { get; private set; }
 }
 
-/// <summary>The link's transport, the same as Channel (FirmwareUpdater checks its kind).</summary>
-public partial class DeviceConnection
-{
-    public CommandChannel awvayadffu { get { return Channel; } }
-}
-
 /// <summary>
 /// The readiness flag FirmwareUpdater.IsRemoteReady reads: the reply's first byte
 /// (the store-image reply's, see DeviceController.GetDetails); 0 without a reply.

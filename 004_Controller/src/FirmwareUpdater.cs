@@ -348,7 +348,7 @@ public partial class FirmwareUpdater : GenericHandler
         var hasDeviceSentOTAIsPossible = false;
         if (Transport.Status != null)
         {
-            if (Transport.Status.awvayadffu is UnsecuredConnection || Transport.Status.awvayadffu is CloudChannel)
+            if (Transport.Status.Channel is UnsecuredConnection || Transport.Status.Channel is CloudChannel)
             {
                 var query = Transport.GetHardware( ProtocolEnums.HardwareType.IXLV_SK );
                 query.WaitForComplete();
