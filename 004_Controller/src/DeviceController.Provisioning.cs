@@ -329,11 +329,6 @@ public partial class DeviceController
         return Completed(unjoin ? Unjoin(Route(device)) : Join(device, null, 0, group, 0, null, null, null));
     }
 
-    public Task<GenericHandler> fvsyrjowto(DeviceAddress device, bool unjoin, ushort group, object level, object fade, object attenuation, object color, bool verify)
-    {
-        return SendDeviceCommand(device, unjoin, group, level, fade, attenuation, color, verify);
-    }
-
     /// <summary>The controller's device unjoined from its network (setup UnjoinDeviceFromNetwork).</summary>
     public GenericHandler UnprovisionDeviceFromNetwork()
     {

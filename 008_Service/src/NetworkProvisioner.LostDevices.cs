@@ -28,7 +28,7 @@ internal partial class NetworkProvisioner : ISatelliteProvisioning
 	public async Task unjoinLostDeviceAsync(Device device, Device lostDevice)
 	{
 		var oblaniaController = this.GetDeviceState(device);
-		var result = await oblaniaController.fvsyrjowto(DeviceExtensions.ToDeviceParams(lostDevice), true, 0, null, null, null, null, true);
+		var result = await oblaniaController.SendDeviceCommand(DeviceExtensions.ToDeviceParams(lostDevice), true, 0, null, null, null, null, true);
 		if(result.WasNotSuccessful())
 			throw new ProvisioningException(new MessageFailure<Device>(lostDevice, "Lost device unjoin failed!", result.Status.oblaniaStatus.ToString()));
 		// Deprovision only after the unjoin succeeds; a failed unjoin throws first and the lost
