@@ -17,10 +17,8 @@ public static class MessageBuilder
 		tmpMapCmd.Fade = new FadeSettings(0xffff);
 		tmpMapCmd.Option = ProtocolEnums.SetMasterOptions.MASTER_SWITCH_OFF;
 		
-		var mapCmd = tmpMapCmd;
-		
         var retPackets = new List<RouteSet>();
-        retPackets.AddRange(CreateBroadcastMasterRoutes(packetlen, mapCmd));
+        retPackets.AddRange(CreateBroadcastMasterRoutes(packetlen, tmpMapCmd));
 
         return retPackets;
 	}
@@ -34,15 +32,13 @@ public static class MessageBuilder
         tmpMapCmd.Fade = new FadeSettings(0xffff);
         tmpMapCmd.Option = ProtocolEnums.SetMasterOptions.MASTER_SWITCH_ON;
 		
-		var mapCmd = tmpMapCmd;
-		
         // All-zero source with an all-0xFF group address, added after the multicast route.
         var broadcastIP = new byte[16];
         var groupIP = new byte[16];
         for (int i = 0; i < 16; i++) groupIP[i] = 0xFF;
         var retPackets = new List<RouteSet>();
-        retPackets.AddRange(CreateMulticastMasterRoutes(packetlen, mapCmd));
-        retPackets.AddRange(CreateAddressedMasterRoutes(packetlen, broadcastIP, groupIP, mapCmd));
+        retPackets.AddRange(CreateMulticastMasterRoutes(packetlen, tmpMapCmd));
+        retPackets.AddRange(CreateAddressedMasterRoutes(packetlen, broadcastIP, groupIP, tmpMapCmd));
 
         return retPackets;
 	}

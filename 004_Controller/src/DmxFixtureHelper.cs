@@ -1253,8 +1253,7 @@ public class DmxFixtureHelper
 
     public static LampShowMessage BuildLampShowMessage(ushort zoneId, ushort deviceId, LampState lampState)
     {
-        LampState pSLSC = lampState;
-        ShowInstruction2 sin = new ShowInstruction2(ProtocolEnums.ShowInstructionType.SetLampState, pSLSC);
+        ShowInstruction2 sin = new ShowInstruction2(ProtocolEnums.ShowInstructionType.SetLampState, lampState);
         DeviceRecord ih = new DeviceEndpoint((ushort)0, zoneId, ProtocolEnums.InterfaceType.Lamp, deviceId, 0);
         ContentHeader mh = new ContentHeader(ProtocolEnums.MessageType.Command, ih);
         return new LampShowMessage(mh, 1, new ShowInstruction2[] { sin });
@@ -1264,11 +1263,7 @@ public class DmxFixtureHelper
     public static SetLampStateMessage BuildSetLampStateMessage(ushort zoneId, ushort deviceId, LampState startState,
         LampState endState, ushort durationSeconds, ProtocolEnums.SetLampStateOptions lampStateOptions)
     {
-        LampState obj = startState;
-        LampState cmd = endState;
-
-
-        ColorTransition msc = new ColorTransition(obj.Descriptor, obj.Values, cmd.Values);
+        ColorTransition msc = new ColorTransition(startState.Descriptor, startState.Values, endState.Values);
 
         DeviceRecord mh = new DeviceEndpoint((ushort)0, zoneId, ProtocolEnums.InterfaceType.Lamp, deviceId, (ushort)0);
 

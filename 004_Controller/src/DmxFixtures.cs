@@ -1142,8 +1142,7 @@ public class DmxFixtures
     // Wraps a fixture command into a set-lamp-state request addressed to a virtual interface
     public static AddressCommand BuildAddressCommand(ushort interface1, ushort interface2, FilterSpec channelInfo)
     {
-        var ci = channelInfo;
-        var shouldSetLampState = new ShowInstruction(ProtocolEnums.ShowInstructionType.SetLampState, ci);
+        var shouldSetLampState = new ShowInstruction(ProtocolEnums.ShowInstructionType.SetLampState, channelInfo);
         // Both interface numbers go into a virtual-interface address; the other fields are zero.
         var destinationAddress = new ClientContext(0, interface1, ProtocolEnums.InterfaceType.VIRTUAL_INTERFACE, interface2, 0);
         var hdr = new AddressPair(ProtocolEnums.MessageType.REQUEST, destinationAddress);
@@ -1154,10 +1153,8 @@ public class DmxFixtures
     // Builds a fade request from the old to the new fixture values, addressed to a virtual interface
     public static LampStateCommand BuildLampStateCommand(ushort interface1, ushort interface2, FilterSpec oldData, FilterSpec data, ushort fadeTime, ProtocolEnums.SetLampStateOptions lampStateOptions)
     {
-        var oldData1 = oldData;
-        var data1 = data;
         // The settings come from the old data only, so both values are read under the old layout.
-        var instr = new LampStateData(oldData1.Settings, oldData1.Values, data1.Values);
+        var instr = new LampStateData(oldData.Settings, oldData.Values, data.Values);
         var destinationAddress = new ClientContext(0, interface1, ProtocolEnums.InterfaceType.VIRTUAL_INTERFACE, interface2, 0);
         byte sor = 0b00000001;
         // This is the same flag encoding as in BuildFixtureCommand. Bit 0 is set, and the inverted

@@ -343,7 +343,6 @@ public partial class FirmwareUpdater : GenericHandler
         DateTime transferBeginTime = DateTime.Now;
         Log("Dest ZB MAC: " + (transmitDevice != null ? transmitDevice.tvtiittqqf.ToString("X16") : "none") + "\n");
         Options.DestinationAddress = transmitDevice;
-        var dest = transmitDevice;
         Diagnostics2.Logger.InfoFormat("CRC: " + ImageCrc, new object[] {});
         var hasDeviceSentOTAIsPossible = false;
         if (Transport.Status != null)
@@ -381,7 +380,7 @@ public partial class FirmwareUpdater : GenericHandler
 
         var testTimeMS = Stopwatch.StartNew();
         // begin image transfer.
-        var beginFWTransferStatus = BeginFirmwareFileTransfer( fileInfo, dest, Options.HardwareType, Options.Channel );
+        var beginFWTransferStatus = BeginFirmwareFileTransfer( fileInfo, transmitDevice, Options.HardwareType, Options.Channel );
         // A non-zero status from the transfer start ends this trial before any page is sent.
         if (beginFWTransferStatus.Status7 != 0)
         {
@@ -401,7 +400,7 @@ public partial class FirmwareUpdater : GenericHandler
             SetupStatusHandler beginPageStatus;
             while ( true )
             {
-                beginPageStatus = BeginFirmwareFileTransferPage( currPage, dest );
+                beginPageStatus = BeginFirmwareFileTransferPage( currPage, transmitDevice );
                 if ( beginPageStatus.Status7 == 0 )
                 {
                     Log( "BeginFirmwareFileTransferPage succeeded for page " + currPage.Number );
@@ -436,7 +435,7 @@ public partial class FirmwareUpdater : GenericHandler
 
                 if ( hasDeviceSentOTAIsPossible )
                 {
-                    var sendMultipleShortCommands = SendBlocks( pageBlocks, dest );
+                    var sendMultipleShortCommands = SendBlocks( pageBlocks, transmitDevice );
 
                     foreach ( var sendMultipleCommand in sendMultipleShortCommands )
                     {
@@ -456,7 +455,7 @@ public partial class FirmwareUpdater : GenericHandler
                         if (IsCancelled)
                         return false;
 
-                        var writeRQ = SendBlock( block, dest );
+                        var writeRQ = SendBlock( block, transmitDevice );
                         writeCommands.Add( writeRQ );
 
                         // The first block of a page waits on everything. After that, up to
@@ -496,7 +495,7 @@ public partial class FirmwareUpdater : GenericHandler
                 }
 
                 // End page.
-                ChecksumSetupHandler endPageStatus = EndFirmwareFileTransferPage( currPage, dest );
+                ChecksumSetupHandler endPageStatus = EndFirmwareFileTransferPage( currPage, transmitDevice );
 
                 // A page counts as done only when the status is 0 and the reported count covers at
                 // least every block of the page. A status of 0 with a smaller count falls through
@@ -608,7 +607,7 @@ public partial class FirmwareUpdater : GenericHandler
         // polling with no limit and resets the error count. More than five NO_RESPONSE replies in
         // a row (10 / 2) stop polling. Any other status ends the loop at once.
         var errorSendingTransferCompleteMessage = 0;
-        SetupStatusHandler transferCompleteStatus = EndFirmwareFileTransfer(dest);
+        SetupStatusHandler transferCompleteStatus = EndFirmwareFileTransfer(transmitDevice);
         while (true)
         {
             var shouldExitLoop = false;
@@ -636,7 +635,7 @@ public partial class FirmwareUpdater : GenericHandler
                 break;
 
             System.Threading.Thread.Sleep(200);
-            transferCompleteStatus = EndFirmwareFileTransfer(dest);
+            transferCompleteStatus = EndFirmwareFileTransfer(transmitDevice);
         }
  
         var transferEndTimems = DateTime.Now;

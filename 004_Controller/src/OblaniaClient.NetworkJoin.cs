@@ -16,8 +16,7 @@ public partial class OblaniaClient
 			Diagnostics2.Logger.Log("Erase address table returned status " + eraseResult.Status);
 			return eraseResult;
 		}
-		var forceRequest = await GetValueAsync();
-		var forceResult = forceRequest;
+		var forceResult = await GetValueAsync();
 		await forceResult.Task;
 		// A failed force request is only logged, not returned early; the value write below still
 		// runs and the caller sees this status.

@@ -558,8 +558,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable
     public StatusHandler3 SetChannelMask(ClientDeviceWrapper device, ChannelMask channelMask)
     {
         StatusHandler3 f = new StatusHandler3();
-        ChannelMask mask = channelMask;
-        var cmd = CommandFactory.CreateSetChannelMask(device, mask, Session);
+        var cmd = CommandFactory.CreateSetChannelMask(device, channelMask, Session);
         SendPacket(device, cmd, f);
         return f;
     }

@@ -440,8 +440,7 @@ public partial class OblaniaController : IDeviceController, IDisposable
     public AckResponseHandler WriteSettings(RoutedMessage message, SettingsData settings)
     {
         AckResponseHandler handler = new AckResponseHandler();
-        SettingsData data = settings;
-        Packet2 packet = MessageFactory.CreateSettings(message, data, Config);
+        Packet2 packet = MessageFactory.CreateSettings(message, settings, Config);
         SendRequest(message, packet, handler);
         return handler;
     }

@@ -316,7 +316,6 @@ public class PageVerifier : BridgeCommand
 		}
 		WriteLine(StringTable.Resolve(32603) + address.Address.ToString(StringTable.Resolve(32597)) + StringTable.Resolve(24297));
 		Parameters.Target = address;
-		DeviceAddress2 target = address;
 		Logger.Instance.Write(StringTable.Resolve(32681) + PageSize.ToString(), new object[0]);
 		bool flag = false;
 		if (Connection.Interface != null)
@@ -344,7 +343,7 @@ public class PageVerifier : BridgeCommand
 		qtyTotal = firmwareBlocks.SelectMany(group => group.Blocks).Count();
 		qtyComplete = 0;
 		Stopwatch performanceTimer = Stopwatch.StartNew();
-		StatusResponseHandler2 startResponse = StartBlock(m_Image, target, Parameters.Hardware, Parameters.Flags);
+		StatusResponseHandler2 startResponse = StartBlock(m_Image, address, Parameters.Hardware, Parameters.Flags);
 		if (startResponse.StatusCode != StatusResponseHandler2.STATUS_CODE.SUCCESS)
 		{
 			StatusText = string.Format(StringTable.Resolve(32675), startResponse.StatusCode);
@@ -360,7 +359,7 @@ public class PageVerifier : BridgeCommand
 			BlockGroup group = m_Image.Groups[k];
 			while (true)
 			{
-				StatusResponseHandler2 bridgeCommand = GetBlock(group, target);
+				StatusResponseHandler2 bridgeCommand = GetBlock(group, address);
 				if (bridgeCommand.StatusCode == StatusResponseHandler2.STATUS_CODE.SUCCESS)
 				{
 					WriteLine(StringTable.Resolve(32660) + group.GroupIndex);
@@ -399,7 +398,7 @@ public class PageVerifier : BridgeCommand
 				// awaited before the device is asked what is missing.
 				if (flag)
 				{
-					IEnumerable<BridgeCommand> enumerable = HardwareTypeComplete(list, target);
+					IEnumerable<BridgeCommand> enumerable = HardwareTypeComplete(list, address);
 					foreach (BridgeCommand item in enumerable)
 					{
 						item.WaitForCompletion();
@@ -415,7 +414,7 @@ public class PageVerifier : BridgeCommand
 						{
 							return false;
 						}
-						BridgeCommand bridgeCommand2 = BlockUp(block, target);
+						BridgeCommand bridgeCommand2 = BlockUp(block, address);
 						list2.Add(bridgeCommand2);
 						// The first block waits on completion alone; after that up to num commands
 						// stay in flight until a failure drops num to 1 for the rest of this
@@ -446,7 +445,7 @@ public class PageVerifier : BridgeCommand
 					// them.
 					DeviceIDCheck(list2, 0);
 				}
-				PopulationCountHandler bridgeCommand3 = VerifyResponse(group, target);
+				PopulationCountHandler bridgeCommand3 = VerifyResponse(group, address);
 				// BitCount is the number of blocks the device has; all present and SUCCESS means
 				// the page is done.
 				if (bridgeCommand3.BitCount >= group.Blocks.Length && bridgeCommand3.StatusCode == StatusResponseHandler2.STATUS_CODE.SUCCESS)
@@ -520,7 +519,7 @@ public class PageVerifier : BridgeCommand
 		}
 
 		int num4 = 0;
-		StatusResponseHandler2 bridgeCommand4 = FirmwareUpdatedBlock(target);
+		StatusResponseHandler2 bridgeCommand4 = FirmwareUpdatedBlock(address);
 		// Polls every 200 ms while verification runs. More than five NO_RESPONSE replies in a row
 		// end the wait; any other status ends it at once.
 		while (true)
@@ -546,7 +545,7 @@ public class PageVerifier : BridgeCommand
 				break;
 			}
 			Thread.Sleep(200);
-			bridgeCommand4 = FirmwareUpdatedBlock(target);
+			bridgeCommand4 = FirmwareUpdatedBlock(address);
 		}
 		if (bridgeCommand4.StatusCode == StatusResponseHandler2.STATUS_CODE.SUCCESS)
 		{
