@@ -13,10 +13,9 @@ public partial class HID
     public const byte ReadFlagA = 0x10;
     public const byte ReadFlagB = 0x11;
     /// <summary>
-    /// ReadFlagC equals 18, which is the read result the transport's receive loop logs as a
-    /// timeout.
+    /// ReadTimedOut (18) is the read result the transport's receive loop logs as a timeout.
     /// </summary>
-    public const byte ReadFlagC = 0x12;
+    public const byte ReadTimedOut = 0x12;
     public const byte ReadFlagD = 0x13;
     public const byte ReadFlagE = 0x14;
     public const byte ReadFlagF = 0x15;
