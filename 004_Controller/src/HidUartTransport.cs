@@ -218,7 +218,7 @@ public class HidUartTransport : PortController
                         recvOblaniaLLP(frame);
                     }
                 }
-                else if (result == 18)
+                else if (result == HID.ReadTimedOut)
                 {
                     // A timed-out read is logged and cancelled, and the loop carries on.
                     Logger.Instance.Write("Serial Read timed out...", new object[0]);
