@@ -209,11 +209,11 @@ public class HidUartTransport : PortController
 
                     // 171 (0xAB) marks a button event with no body. 207 (0xCF), the same type byte
                     // Send writes, marks a frame whose body follows.
-                    if ((int)frame.LLP == 171)
+                    if (frame.LLP == 171)
                     {
                         RaiseMessage(frame);
                     }
-                    else if ((int)frame.LLP == 207)
+                    else if (frame.LLP == 207)
                     {
                         recvOblaniaLLP(frame);
                     }
