@@ -8,11 +8,10 @@ using Oblania.Generated;
 
 /// <summary>
 /// A firmware image cut the way FirmwareUpdater sends it: its pages, its length and its CRC-32,
-/// the file length and CRC-32
-/// of 010's FirmwareInfo, the record BeginFirmwareFileTransfer carries. A page holds at most 128
-/// blocks, as the page end reply's 16-byte ledger (010's KeyedPacket) has one bit for each; a block
-/// at most 64 bytes (010's DataBlock3). Whether the link is a legacy ZigBee one and the hardware
-/// type change nothing in the cut.
+/// the file length and CRC-32 of 010's FirmwareInfo, the record BeginFirmwareFileTransfer
+/// carries. A page holds at most 128 blocks, as the page end reply's 16-byte ledger (010's
+/// KeyedPacket) has one bit for each; a block at most 64 bytes (010's DataBlock3). Whether the
+/// link is a legacy ZigBee one and the hardware type change nothing in the cut.
 /// </summary>
 public class FirmwareFileTransferInfo
 {
