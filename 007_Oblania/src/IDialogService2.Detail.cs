@@ -155,7 +155,7 @@ public static class LocationTreeNames
         return factory.CreateFilterableTreeViewAsync();
     }
 
-    /// <summary>A section row: the factory's GetTypeTreeItemAsync (ViewModelFactory.7, over TypeTreeItem's constructor).</summary>
+    /// <summary>A section row: the factory's GetTypeTreeItemAsync (ViewModelFactory.TreeItems, over TypeTreeItem's constructor).</summary>
     public static Task<TypeTreeItem> CreateTypeTreeItemAsync(this IDialogService2 factory, string name, FilterableTreeItem parent)
     {
         return factory.GetTypeTreeItemAsync(name, parent);

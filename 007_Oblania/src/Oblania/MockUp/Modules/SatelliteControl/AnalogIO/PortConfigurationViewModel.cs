@@ -998,7 +998,7 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
 }
 
 /// <summary>
-/// The confirmation the analog IO screens ask before they delete a port's configuration (ViewModelFactory.6).
+/// The confirmation the analog IO screens ask before they delete a port's configuration (ViewModelFactory.TreeItems).
 /// </summary>
 public partial interface IDialogService2
 {
