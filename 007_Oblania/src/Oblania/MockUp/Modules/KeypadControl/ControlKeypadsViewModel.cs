@@ -648,11 +648,11 @@ namespace Oblania.MockUp.Modules.KeypadControl
                 {
                     if (selectedKeypadButton.SceneBuilder != null)
                     {
-                        selectedKeypadButton.SceneBuilder.xghikobocs();
+                        selectedKeypadButton.SceneBuilder.CompleteSceneEdit();
                         // Lamp updates on the new button's colour director start off. They stay
                         // off until something turns them back on.
                         selectedKeypadButton.SceneBuilder.ColorDirectorDisplay.AllowLampUpdates = false;
-                        selectedKeypadButton.dlnlnmuwqp();
+                        selectedKeypadButton.RefreshAvailableShows();
                         // The handler is removed before it is added, so reselecting a button never
                         // subscribes PushLightContent twice.
                         keypadContext.mmfeqtcwnx -= PushLightContent;
@@ -660,7 +660,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
                         // Scenes are handed to the scene builder sorted by name on every
                         // selection, so the list reflects scenes added since the last selection.
                         List<Scene> scenes = location.Scenes.OrderBy(scene => scene.Name).ToList();
-                        selectedKeypadButton.SceneBuilder.xghikobodi(scenes);
+                        selectedKeypadButton.SceneBuilder.FilterAvailableScenes(scenes);
                         selectedKeypadButton.SceneBuilder.Refresh();
                         // This return skips the else branch below. Lamp updates are switched off
                         // only when the selection is cleared.
@@ -967,7 +967,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
                             {
                                 continue;
                             }
-                            targets = kb.dlnlnmuwqt();
+                            targets = kb.UniqueTargetStatesConfigured();
                             if (targets.Count != 0)
                             {
                                 // A button with targets adds them to selectedTargets, from which
@@ -1113,9 +1113,9 @@ namespace Oblania.MockUp.Modules.KeypadControl
         private void ApplyButtonGroups()
         {
             // SelectedKeypadButton must be set; the command uses it without a null check.
-            HashSet<ContentTarget> selectedTargets = SelectedKeypadButton.dlnlnmuwqt();
+            HashSet<ContentTarget> selectedTargets = SelectedKeypadButton.UniqueTargetStatesConfigured();
             SelectGroupsFor(selectedTargets);
-            SelectedKeypadButton.dlnlnmuwqu();
+            SelectedKeypadButton.SetTriggerScene();
             ShowGroupConflictWarning = false;
         }
 
@@ -1126,7 +1126,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
                 SelectedKeypadButton.EditingTrigger.Scene.Delete();
             }
             // The button's content is cleared even when it had no scene to delete.
-            SelectedKeypadButton.dlnlnmuwqr();
+            SelectedKeypadButton.DeleteTriggerInfo();
             ShowGroupConflictWarning = false;
         }
 
@@ -1136,7 +1136,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
             {
                 return;
             }
-            DestructiveConfirmationViewModel result = await dialogService.qjryummqwc("Are you sure?", "This will make all of the buttons for this keypad control the same groups as the currently selected button.", "Continue", "Cancel", false);
+            DestructiveConfirmationViewModel result = await dialogService.CreateDestructiveConfirmationAsync("Are you sure?", "This will make all of the buttons for this keypad control the same groups as the currently selected button.", "Continue", "Cancel", false);
             ConfirmationResult confirmation = await result.ConfirmAsync();
             if (confirmation != ConfirmationResult.Acknowledged)
             {
@@ -1191,7 +1191,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
             // because each copy clears the other.
             if (copiedKeypadContent != null && SelectedController != null)
             {
-                result = await dialogService.qjryummqwc("Are you sure?", "This will override any existing content on this keypad.", "Paste", "Cancel", false);
+                result = await dialogService.CreateDestructiveConfirmationAsync("Are you sure?", "This will override any existing content on this keypad.", "Paste", "Cancel", false);
                 if (await result.ConfirmAsync() == ConfirmationResult.Acknowledged)
                 {
                     SelectedController.CopySettingsFromTemplate(copiedKeypadContent);
@@ -1200,7 +1200,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
             }
             else if (copiedButtonContent != null && SelectedKeypadButton != null && SelectedKeypadButton.Button != null)
             {
-                result = await dialogService.qjryummqwc("Are you sure?", "This will override any existing content on this button.", "Paste", "Cancel", false);
+                result = await dialogService.CreateDestructiveConfirmationAsync("Are you sure?", "This will override any existing content on this button.", "Paste", "Cancel", false);
                 if (await result.ConfirmAsync() == ConfirmationResult.Acknowledged)
                 {
                     KeypadButton keypadButton = SelectedKeypadButton.Button;
@@ -1213,13 +1213,13 @@ namespace Oblania.MockUp.Modules.KeypadControl
 
         internal async Task EraseButtonAsync()
         {
-            OperationErrorViewModelMainWindow result = await dialogService.qjryummquo("Are you sure?", "This will remove all of the button content for this keypad.", "", "Clear", "Cancel");
-            ConfirmationResult confirmation = await result.yuebbgmiwr();
+            OperationErrorViewModelMainWindow result = await dialogService.CreateOperationErrorWindowAsync("Are you sure?", "This will remove all of the button content for this keypad.", "", "Clear", "Cancel");
+            ConfirmationResult confirmation = await result.AwaitOperationAsync();
             if (confirmation == ConfirmationResult.Acknowledged)
             {
                 foreach (KeypadButtonViewModel keypadButton in KeypadButtons)
                 {
-                    keypadButton.dlnlnmuwqr();
+                    keypadButton.DeleteTriggerInfo();
                 }
                 // The flag message is sent only after every button has been cleared, and only when
                 // the user confirmed.
@@ -1229,7 +1229,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
 
         internal async Task OverrideChildContentAsync()
         {
-            DestructiveConfirmationViewModel result = await dialogService.qjryummqwc("Are you sure?", "This will override the existing content on all keypads linked below " + SelectedController.Name + " in the hierarchy and cannot be undone.", "Cancel", "Override", false);
+            DestructiveConfirmationViewModel result = await dialogService.CreateDestructiveConfirmationAsync("Are you sure?", "This will override the existing content on all keypads linked below " + SelectedController.Name + " in the hierarchy and cannot be undone.", "Cancel", "Override", false);
             ConfirmationResult confirmation = await result.ConfirmAsync();
             // In this dialog the button order is swapped, with Override second. That makes
             // Confirmed the result that proceeds here.
@@ -1249,9 +1249,9 @@ namespace Oblania.MockUp.Modules.KeypadControl
             // Only NormalSimple buttons are counted. The dialog is seeded with this count, and
             // resizing compares against it.
             int previousCount = buttons.Where(x => x.ButtonType == KeypadButtonType.NormalSimple).Count();
-            VirtualKeypadOptionsViewModel options = await dialogService.qjryummquh(SelectedController, true);
+            VirtualKeypadOptionsViewModel options = await dialogService.CreateVirtualKeypadOptionsAsync(SelectedController, true);
             options.NumButtons = previousCount;
-            await options.yuebbgmiwr();
+            await options.AwaitOperationAsync();
             int newCount = options.NumButtons;
             if (previousCount != newCount)
             {
@@ -1289,7 +1289,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
 
         internal async Task AssignDefaultContentAsync()
         {
-            DestructiveConfirmationViewModel result = await dialogService.qjryummqwc("WARNING", "This will replace ALL content on this keypad with default content.", "Cancel", "Override", false);
+            DestructiveConfirmationViewModel result = await dialogService.CreateDestructiveConfirmationAsync("WARNING", "This will replace ALL content on this keypad with default content.", "Cancel", "Override", false);
             if (await result.ConfirmAsync() == ConfirmationResult.Acknowledged)
             {
                 return;
@@ -1305,7 +1305,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
 
         internal async Task OverrideAllKeypadsAsync()
         {
-            DestructiveConfirmationViewModel result = await dialogService.qjryummqwc("STOP!", "Unless you want to completely overwrite ALL content on ALL keypads, click cancel.", "Cancel", "Override", false);
+            DestructiveConfirmationViewModel result = await dialogService.CreateDestructiveConfirmationAsync("STOP!", "Unless you want to completely overwrite ALL content on ALL keypads, click cancel.", "Cancel", "Override", false);
             if (await result.ConfirmAsync() == ConfirmationResult.Acknowledged)
             {
                 return;
@@ -1354,7 +1354,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
                 {
                     // Scene builders are refreshed after their master group changes, so their lamp
                     // lists follow the new groups.
-                    buttonVm.SceneBuilder.xghikobodb();
+                    buttonVm.SceneBuilder.UpdateGroupTargets();
                 }
             }
         }
@@ -1468,7 +1468,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
             for (int i = 0; i < keypads.Length; i++)
             {
                 Keypad keypad = (Keypad)keypads[i];
-                LinkedKeypadTreeItem treeItem = await dialogService.qjryummqvv(keypad, SelectedController);
+                LinkedKeypadTreeItem treeItem = await dialogService.CreateLinkedKeypadTreeItemAsync(keypad, SelectedController);
                 LinkedKeypadsFilterableTreeVM.AddNode(treeItem);
                 treeItem.StateChanged += RefreshLinkedStateAsync;
             }
@@ -1549,7 +1549,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
                         {
                             continue;
                         }
-                        KeypadButtonViewModel keypadButtonViewModel = await dialogService.qjryummqvt(keypadButton, keypadContext, this);
+                        KeypadButtonViewModel keypadButtonViewModel = await dialogService.CreateKeypadButtonAsync(keypadButton, keypadContext, this);
                         // These handlers are attached only when a view model is created. Cached
                         // editors reuse view models that are already wired, which avoids
                         // subscribing twice.
@@ -1587,7 +1587,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
                     {
                         continue;
                     }
-                    HashSet<ContentTarget> buttonGroups = kb.dlnlnmuwqt();
+                    HashSet<ContentTarget> buttonGroups = kb.UniqueTargetStatesConfigured();
                     if (buttonGroups.Count != 0)
                     {
                         selectedTargets.UnionWith(buttonGroups);
@@ -1706,7 +1706,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
 
         private void OnButtonGroupsApplied(KeypadButtonViewModel buttonViewModel)
         {
-            HashSet<ContentTarget> targets = buttonViewModel.dlnlnmuwqt();
+            HashSet<ContentTarget> targets = buttonViewModel.UniqueTargetStatesConfigured();
             foreach (ContentTarget target in targets)
             {
                 // One group outside the keypad's master group is enough to raise the conflict
@@ -1718,7 +1718,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
             }
             if (!ShowGroupConflictWarning)
             {
-                buttonViewModel.dlnlnmuwqu();
+                buttonViewModel.SetTriggerScene();
             }
             // The change is always copied to descendant keypads, even when a conflict was flagged.
             SelectedController.CopySettingsDownTheHierarchy(false);
@@ -1935,7 +1935,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
                     // cleared.
                     if (keypadButton.Button.ButtonType != KeypadButtonType.Blank && keypadButton.Button.Trigger == null)
                     {
-                        keypadButton.dlnlnmuwqr();
+                        keypadButton.DeleteTriggerInfo();
                     }
                 }
             }
@@ -2057,50 +2057,6 @@ public partial interface IDialogService2
     Task<KeypadButtonViewModel> CreateKeypadButtonAsync(KeypadButton button, ControlContext colors, KeypadButtonContext context);
 
     Task<LinkedKeypadTreeItem> CreateLinkedKeypadTreeItemAsync(Keypad keypad, Keypad parentKeypad);
-}
-
-/// <summary>The keypad screen's calls on the factory's makers and on the button's and scene builder's own methods.</summary>
-public static class ControlKeypadsNames
-{
-    public static Task<DestructiveConfirmationViewModel> qjryummqwc(this IDialogService2 factory, string title, string message, string confirmText, string cancelText, bool isDestructive)
-        => factory.CreateDestructiveConfirmationAsync(title, message, confirmText, cancelText, isDestructive);
-
-    public static Task<VirtualKeypadOptionsViewModel> qjryummquh(this IDialogService2 factory, Keypad keypad, bool enableButtons)
-        => factory.CreateVirtualKeypadOptionsAsync(keypad, enableButtons);
-
-    public static Task<KeypadButtonViewModel> qjryummqvt(this IDialogService2 factory, KeypadButton button, ControlContext colors, KeypadButtonContext context)
-        => factory.CreateKeypadButtonAsync(button, colors, context);
-
-    public static Task<LinkedKeypadTreeItem> qjryummqvv(this IDialogService2 factory, Keypad keypad, Keypad parentKeypad)
-        => factory.CreateLinkedKeypadTreeItemAsync(keypad, parentKeypad);
-
-    /// <summary>The targets the button's scene states configure.</summary>
-    public static HashSet<ContentTarget> dlnlnmuwqt(this KeypadButtonViewModel button) => button.UniqueTargetStatesConfigured();
-
-    /// <summary>The button's trigger takes its scene builder's scene, after its groups are applied.</summary>
-    public static void dlnlnmuwqu(this KeypadButtonViewModel button) => button.SetTriggerScene();
-
-    /// <summary>Erase: the button's trigger deleted (or unlinked from its ancestor's).</summary>
-    public static void dlnlnmuwqr(this KeypadButtonViewModel button) => button.DeleteTriggerInfo();
-
-    /// <summary>The location's scenes, sorted by name, handed to the button's scene builder.</summary>
-    public static void xghikobodi(this SceneEditorViewModel2 sceneBuilder, List<Scene> scenes) => sceneBuilder.FilterAvailableScenes(scenes);
-
-    /// <summary>The erase confirmation is the factory's main window operation error (its first button, Clear, answers Acknowledged).</summary>
-    public static Task<OperationErrorViewModelMainWindow> qjryummquo(this IDialogService2 factory, string title, string contextLine1, string contextLine2, string cancelContent, string againContent)
-        => factory.CreateOperationErrorWindowAsync(title, contextLine1, contextLine2, cancelContent, againContent);
-
-    /// <summary>The confirmation shown and awaited (AwaitOperationAsync).</summary>
-    public static Task<ConfirmationResult> yuebbgmiwr(this OperationErrorViewModel dialog) => dialog.AwaitOperationAsync();
-
-    /// <summary>A selected button's scene builder takes up its editing again (CompleteSceneEdit, the twin of Disconnect).</summary>
-    public static void xghikobocs(this SceneEditorViewModel2 sceneBuilder) => sceneBuilder.CompleteSceneEdit();
-
-    /// <summary>After the master group changes, the scene builder's tree ticks the master group's groups (UpdateGroupTargets).</summary>
-    public static void xghikobodb(this SceneEditorViewModel2 sceneBuilder) => sceneBuilder.UpdateGroupTargets();
-
-    /// <summary>A selected button reloads the location's shows and its state (RefreshAvailableShows).</summary>
-    public static void dlnlnmuwqp(this KeypadButtonViewModel button) => button.RefreshAvailableShows();
 }
 
 namespace Oblania.MockUp.Modules.KeypadControl

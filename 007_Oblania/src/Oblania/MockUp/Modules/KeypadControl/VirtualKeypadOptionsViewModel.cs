@@ -10,7 +10,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
 {
     /// <summary>
     /// The keypad screen's options dialog (ChangeKeypadOptionsAsync shows it): how many scene buttons
-    /// the keypad has. Shown and awaited like the common confirmation (yuebbgmiwr); OK keeps the
+    /// the keypad has. Shown and awaited like the common confirmation (AwaitOperationAsync); OK keeps the
     /// number entered, Cancel gives back the one it was shown with.
     /// </summary>
     public class VirtualKeypadOptionsViewModel : ViewModelBase, IDialogViewModel
@@ -50,7 +50,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
         public ICommand CancelCommand { get; private set; }
 
         /// <summary>Shows the dialog (the messenger's show message) and completes when OK or Cancel is pressed.</summary>
-        public Task<ConfirmationResult> yuebbgmiwr()
+        public Task<ConfirmationResult> AwaitOperationAsync()
         {
             int shown = numButtons;
             answer = new TaskCompletionSource<ConfirmationResult>();
