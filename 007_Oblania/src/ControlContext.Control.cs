@@ -5,14 +5,14 @@ using E = Oblania.Data.Entities;
 /// SceneLighting, GroupLighting and KeypadLighting).</summary>
 public partial interface ControlContext
 {
-    /// <summary>The scene player the scene editor fades groups with (the one tpyhovgdpw gives).</summary>
+    /// <summary>The scene player the scene editor fades groups with (the one SceneLighting gives).</summary>
     ContentTargetProvider TheOpenSessionAPI { get; }
 
     /// <summary>The dimming curves of the light content the time trigger editor assigns.</summary>
-    DimmingCurveManager tpyhovgdpx { get; }
+    DimmingCurveManager GroupLighting { get; }
 
     /// <summary>The keypads' lighting the time trigger editor assigns.</summary>
-    IKeypadLighting tpyhovgdpy { get; }
+    IKeypadLighting KeypadLighting { get; }
 
     /// <summary>Raised when a light content pattern is applied; the scene editor stages it.</summary>
     event Action<E.LightContent> LightContentPatternApplied;

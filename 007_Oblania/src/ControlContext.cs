@@ -22,19 +22,15 @@ public partial interface ControlContext
 
     E.Location Uhm { get; }
 
-    E.Location tpyhovgdpv { get; }
-
     E.Group CurrentGroup { get; }
 
     E.Group SelectedGroup { get; }
-
-    E.Group tpyhovgdqb { get; }
 
     IEnumerable<E.LightContentCategory> LightContentCategories { get; }
 
     HashSet<E.TimeTriggerEntry> TimeTriggerEntries { get; }
 
-    ContentTargetProvider tpyhovgdpw { get; }
+    ContentTargetProvider SceneLighting { get; }
 
     event Action<E.LightContent> LightContentChanged;
 
@@ -42,15 +38,11 @@ public partial interface ControlContext
 
     event Action<E.LightContent> LampContentPreviewing;
 
-    event Action<E.LightContent> mmfeqtcwnx;
-
     void SetDevice(E.Device device);
 
-    void kxopbfvhqf(E.Keypad keypad);
+    void SetSelectedKeypad(E.Keypad keypad);
 
-    void kxopbfvhqt();
-
-    void yumwihiabe(E.Group group);
+    void SetCurrentGroup(E.Group group);
 
     void SetLocationGroupMembership(E.Group group);
 

@@ -22,25 +22,14 @@ public partial class LightingViewModel
 
     public Location Uhm => location;
 
-    public Location tpyhovgdpv => location;
-
     /// <summary>The lamp service the detail screen's remote switch hands the control screens.</summary>
     public ILightControl LightingService { get; set; }
 
     public Group SelectedGroup => selectedGroup;
 
-    /// <summary>The group the keypad screen loads pushed content into: the current group.</summary>
-    public Group tpyhovgdqb => selectedGroup;
-
     public IEnumerable<LightContentCategory> LightContentCategories => categoryList;
 
-    public ContentTargetProvider tpyhovgdpw => SceneLighting;
-
     public ContentTargetProvider TheOpenSessionAPI => SceneLighting;
-
-    public DimmingCurveManager tpyhovgdpx => GroupLighting;
-
-    public IKeypadLighting tpyhovgdpy => KeypadLighting;
 
     /// <summary>The user's own presets (the colour director's bookmarks).</summary>
     public IEnumerable<LightContent> SelectedUserCloudScenes => ActiveContents;
@@ -66,12 +55,6 @@ public partial class LightingViewModel
     }
 
     public event Action<LightContent> OnLightContentChanged
-    {
-        add { ContentApplied += value; }
-        remove { ContentApplied -= value; }
-    }
-
-    public event Action<LightContent> mmfeqtcwnx
     {
         add { ContentApplied += value; }
         remove { ContentApplied -= value; }
@@ -111,13 +94,6 @@ public partial class LightingViewModel
     }
 
     public void SetDevice(Device device) => SetSelectedDevice(device);
-
-    public void kxopbfvhqf(Keypad keypad) => SetSelectedKeypad(keypad);
-
-    /// <summary>The keypad screen's reset of its context: no keypad selected.</summary>
-    public void kxopbfvhqt() => SetSelectedKeypad(null);
-
-    public void yumwihiabe(Group group) => SetCurrentGroup(group);
 
     /// <summary>The scene builder's activation: no group selected.</summary>
     public void ClearSelection() => SetCurrentGroup(null);

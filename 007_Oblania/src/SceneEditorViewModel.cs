@@ -1038,7 +1038,7 @@ public abstract partial class SceneEditorViewModel : ViewModelBase
         }
         ColorDirector.SetCurrentGroup(group);
         CurrentGroup = group;
-        GroupSelection.yumwihiabe(CurrentGroup);
+        GroupSelection.SetCurrentGroup(CurrentGroup);
         if (ApplyOnSelect)
         {
             LightContent content;

@@ -49,9 +49,9 @@ public class TimeTriggerViewModelBase : ViewModelBase, IViewModel
     {
         messenger = aMessenger;
         context = aContext;
-        curveManager = context.tpyhovgdpx;
-        keypadLighting = context.tpyhovgdpy;
-        contentTargets = context.tpyhovgdpw;
+        curveManager = context.GroupLighting;
+        keypadLighting = context.KeypadLighting;
+        contentTargets = context.SceneLighting;
         buttonContext = aButtonContext;
         dialogService = aDialogService;
         location = aLocation;

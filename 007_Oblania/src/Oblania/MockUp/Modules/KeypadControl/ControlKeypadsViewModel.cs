@@ -364,7 +364,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
                 // through the context see the new keypad. Every derived link and lock property is
                 // re-raised here because none of them has its own backing field.
                 selectedKeypad = value;
-                keypadContext.kxopbfvhqf(value);
+                keypadContext.SetSelectedKeypad(value);
                 RaisePropertyChanged("SelectedController");
                 RaisePropertyChanged("IsLinked");
                 RaisePropertyChanged("IsLinkedAsPrimaryOrCascade");
@@ -504,7 +504,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
 
         public bool CanSelectTouchpadLinking
         {
-            get { return LocationRules.ndpsgpfvdj(keypadContext.tpyhovgdpv); }
+            get { return LocationRules.ndpsgpfvdj(keypadContext.Location); }
         }
 
         public bool CanSelectTouchpadAssignments
@@ -638,7 +638,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
                 // content into the colour director.
                 if (selectedKeypadButton != null && selectedKeypadButton.SceneBuilder != null)
                 {
-                    keypadContext.mmfeqtcwnx -= PushLightContent;
+                    keypadContext.LightContentChanged -= PushLightContent;
                     selectedKeypadButton.SceneBuilder.xghikoboct();
                 }
                 selectedKeypadButton = value;
@@ -655,8 +655,8 @@ namespace Oblania.MockUp.Modules.KeypadControl
                         selectedKeypadButton.RefreshAvailableShows();
                         // The handler is removed before it is added, so reselecting a button never
                         // subscribes PushLightContent twice.
-                        keypadContext.mmfeqtcwnx -= PushLightContent;
-                        keypadContext.mmfeqtcwnx += PushLightContent;
+                        keypadContext.LightContentChanged -= PushLightContent;
+                        keypadContext.LightContentChanged += PushLightContent;
                         // Scenes are handed to the scene builder sorted by name on every
                         // selection, so the list reflects scenes added since the last selection.
                         List<Scene> scenes = location.Scenes.OrderBy(scene => scene.Name).ToList();
@@ -1419,8 +1419,8 @@ namespace Oblania.MockUp.Modules.KeypadControl
             {
                 // The handler is removed before it is added, for the same reason as in the
                 // selection setter. Deactivate removes it again.
-                keypadContext.mmfeqtcwnx -= PushLightContent;
-                keypadContext.mmfeqtcwnx += PushLightContent;
+                keypadContext.LightContentChanged -= PushLightContent;
+                keypadContext.LightContentChanged += PushLightContent;
             }
         }
 
@@ -1433,7 +1433,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
             PublishState = PublishStatus.Unknown;
             if (selectedKeypadButton != null && selectedKeypadButton.SceneBuilder != null)
             {
-                keypadContext.mmfeqtcwnx -= PushLightContent;
+                keypadContext.LightContentChanged -= PushLightContent;
             }
             colorDirector.Deactivate();
             isActivated = false;
@@ -1819,12 +1819,12 @@ namespace Oblania.MockUp.Modules.KeypadControl
 
         private void ResetKeypadContext()
         {
-            keypadContext.kxopbfvhqt();
+            keypadContext.SetSelectedKeypad(null);
         }
 
         private void PushLightContent(LightContent content)
         {
-            colorDirector.LoadLightContent(keypadContext.tpyhovgdqb, content, false, true);
+            colorDirector.LoadLightContent(keypadContext.SelectedGroup, content, false, true);
         }
 
         private async void PublishAsync()
