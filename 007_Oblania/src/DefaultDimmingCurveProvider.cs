@@ -16,12 +16,4 @@ public class DefaultDimmingCurveProvider : DimmingCurveManager
         // assume one exists.
         return null;
     }
-
-    /// <summary>
-    /// The curve the content stands for, as the time trigger editor asks for it: GetDimmingCurve's.
-    /// </summary>
-    public DimmingCurve uehofvemtr(LightContent content)
-    {
-        return GetDimmingCurve(content);
-    }
 }

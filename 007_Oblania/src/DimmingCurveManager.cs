@@ -7,5 +7,5 @@ using Oblania.Data.Entities;
 /// </summary>
 public interface DimmingCurveManager
 {
-    DimmingCurve uehofvemtr(LightContent content);
+    DimmingCurve GetDimmingCurve(LightContent content);
 }

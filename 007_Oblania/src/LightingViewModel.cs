@@ -588,7 +588,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
     /// The curve the content stands for, as the time trigger editor asks for it (DimmingCurveManager):
     /// GetOrCreateDimmingCurve's.
     /// </summary>
-    public DimmingCurve uehofvemtr(LightContent content)
+    public DimmingCurve GetDimmingCurve(LightContent content)
     {
         return GetOrCreateDimmingCurve(content);
     }

@@ -201,7 +201,7 @@ public class TimeTriggerViewModelBase : ViewModelBase, IViewModel
                 aState.Content.ContentType == LightContent.ContentTypes.DimmingCurve)
             {
                 //preserve the selected curve content.
-                curveManager.uehofvemtr(aState.Content);
+                curveManager.GetDimmingCurve(aState.Content);
             }
         }
     }
@@ -215,7 +215,7 @@ public class TimeTriggerViewModelBase : ViewModelBase, IViewModel
                 aState.Content.ContentType == LightContent.ContentTypes.DimmingCurve)
             {
                 //preserve the selected curve content.
-                curveManager.uehofvemtr(aState.Content);
+                curveManager.GetDimmingCurve(aState.Content);
             }
         }
     }

@@ -598,7 +598,7 @@ namespace Oblania.MockUp.Modules.SceneBuilderControl
 
             if (sceneState != null && sceneState.Content != null && sceneState.Content.ContentType == LightContent.ContentTypes.DimmingCurve)
             {
-                GroupSelection.GroupLighting.uehofvemtr(sceneState.Content);
+                GroupSelection.GroupLighting.GetDimmingCurve(sceneState.Content);
             }
         }
 
