@@ -329,7 +329,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
         // When the location rule returns false, the chromaticity is clamped into the triangle of
         // gamutPoints and written back into the content object itself, so the caller's content is
         // changed.
-        if (!LocationRules.ndpsgpfvdh(location))
+        if (!LocationRules.AllowsExpandedGamut(location))
         {
             var point = new Point(content.XValue, content.YValue);
             var clamped = LuminanceConverter.chtpmbveld(point, gamutPoints);
@@ -350,7 +350,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
 
     public void PreviewLightContent(LightContent content)
     {
-        if (!LocationRules.ndpsgpfvdh(location))
+        if (!LocationRules.AllowsExpandedGamut(location))
         {
             var point = new Point(content.XValue, content.YValue);
             var clamped = LuminanceConverter.chtpmbveld(point, gamutPoints);

@@ -37,7 +37,7 @@ public static partial class LocationRules
     /// location's white point (its first group's default chromaticity, the colour director's while no group is
     /// selected) allows the expanded gamut, as the colour director offers its expanded picker.
     /// </summary>
-    public static bool ndpsgpfvdh(Location location)
+    public static bool AllowsExpandedGamut(Location location)
     {
         var group = location.OrgGroups.FirstOrDefault();
         return group != null && Oblania.MockUp.Modules.LampControl.GamutHelper.AllowsExpandedGamut(

@@ -11,7 +11,7 @@ public static partial class LocationRules
     /// (a group under the root holds groups of its own), so a keypad controls the zone of its organisational group:
     /// new and erased buttons take that group, the keypad opens on its buttons, and keypad descendants are not shown.
     /// </summary>
-    public static bool ndpsgpfvdl(Location location)
+    public static bool SupportsZoneKeypads(Location location)
     {
         return location != null && location.OrgGroups.Any(g => g.LogicalAddress != 0 && g.OrgSubGroups.Any());
     }
@@ -21,7 +21,7 @@ public static partial class LocationRules
     /// shows that remote devices start (008's LocationSupportsRemoteShowCached: the devices' firmware and a time
     /// trigger runner).
     /// </summary>
-    public static bool ndpsgpfvds(Location location)
+    public static bool SupportsRemoteShows(Location location)
     {
         return location != null && location.LocationSupportsRemoteShowCached();
     }
@@ -30,13 +30,13 @@ public static partial class LocationRules
     /// The keypad screen's play content options (else "A firmware update is required to use this feature."): every
     /// provisioned device runs the firmware the location requires.
     /// </summary>
-    public static bool ndpsgpfvdr(Location location)
+    public static bool AllDevicesSupportRequiredFirmware(Location location)
     {
         return location != null && location.LocationAllDevicesSupportRequiredFirmware();
     }
 
     /// <summary>The keypad offers the lock choice (the screen's AllowLock): it is virtual or runs the command locking firmware.</summary>
-    public static bool ndpsgpfvax(Keypad keypad)
+    public static bool AllowsLock(Keypad keypad)
     {
         return keypad.KeypadVirtualOrEmberAtLeast1_12();
     }
@@ -45,7 +45,7 @@ public static partial class LocationRules
     /// The keypad locks with its scene buttons ("hold the bottom scene button and tap the top scene button"): its
     /// faceplate has a top and a bottom scene button; else it locks with its - and + buttons.
     /// </summary>
-    public static bool ndpsgpfvay(Keypad keypad)
+    public static bool LocksWithSceneButtons(Keypad keypad)
     {
         return keypad.Buttons.Count(b => b.ButtonType == EnumKeypadButtonType.Scene) >= 2;
     }
@@ -54,7 +54,7 @@ public static partial class LocationRules
     /// Keypads may be linked (the screen's CanSelectTouchpadLinking): every provisioned physical keypad runs the linked
     /// buttons firmware (008's KeypadEmberAndControllerAtLeast1_10B).
     /// </summary>
-    public static bool ndpsgpfvdj(Location location)
+    public static bool CanLinkKeypads(Location location)
     {
         return location != null && location.Keypads.Where(k => k.IsProvisioned && !k.IsVirtual).All(k => k.KeypadEmberAndControllerAtLeast1_10B());
     }
@@ -65,7 +65,7 @@ public static partial class LocationRules
     /// </summary>
     public static bool GetCoordinates(Location location)
     {
-        return !ndpsgpfvdl(location);
+        return !SupportsZoneKeypads(location);
     }
 
     /// <summary>

@@ -14,7 +14,7 @@ public static partial class LocationRules
     /// Every provisioned hub can take remote access: its controller at 1.14C, the check hub provisioning makes before
     /// it turns remote access on.
     /// </summary>
-    public static bool ndpsgpfvdy(Location location)
+    public static bool SupportsRemoteAccess(Location location)
     {
         return location.SatelliteClouds.Where(c => c.IsProvisioned).All(c => c.SatelliteCloudControllerAtLeast1_14C());
     }

@@ -66,7 +66,7 @@ namespace Oblania.Tests.ControlScreens
         }
 
         // A colour outside the standard picker's triangle is clamped into it, on the content itself, unless the
-        // location's white point allows the expanded gamut (LocationRules.ndpsgpfvdh).
+        // location's white point allows the expanded gamut (LocationRules.AllowsExpandedGamut).
         [Fact]
         public void A_colour_outside_the_standard_gamut_is_clamped_unless_the_locations_white_point_allows_the_expanded_one()
         {

@@ -259,7 +259,7 @@ namespace Oblania.MockUp.Modules.Common
             {
                 ShowTextMessage = "Something went wrong configuring your hubs. Please confirm your hubs are connected correctly and click Publish Everything in Device Control to fully configure them.";
             }
-            else if (location.RemoteAccessEnabled && !LocationRules.ndpsgpfvdy(location))
+            else if (location.RemoteAccessEnabled && !LocationRules.SupportsRemoteAccess(location))
             {
                 ShowTextMessage = "One or more of your hubs does not support remote access.  Please update the hub firmware using Tech Tool and then re-enable remote access.";
                 location.RemoteAccessEnabled = false;

@@ -1041,7 +1041,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         {
             // Remote access needs both a satellite service version and a secure installation; an
             // open installation never offers it.
-            get { return LocationRules.ndpsgpfvdy(CurrentLocation) && CurrentLocation.IsSecureInstallation; }
+            get { return LocationRules.SupportsRemoteAccess(CurrentLocation) && CurrentLocation.IsSecureInstallation; }
         }
 
         public string DeviceToReplace

@@ -188,7 +188,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
 
         public bool HasDescendants
         {
-            get { return (SelectedController != null && !LocationRules.ndpsgpfvdl(location) && SelectedController.GetDescendantKeypads().Any()); }
+            get { return (SelectedController != null && !LocationRules.SupportsZoneKeypads(location) && SelectedController.GetDescendantKeypads().Any()); }
         }
 
         public bool SupportSceneButtonLocking
@@ -208,7 +208,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
         {
             get
             {
-                return selectedKeypad != null && LocationRules.ndpsgpfvax(selectedKeypad);
+                return selectedKeypad != null && LocationRules.AllowsLock(selectedKeypad);
             }
         }
 
@@ -504,7 +504,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
 
         public bool CanSelectTouchpadLinking
         {
-            get { return LocationRules.ndpsgpfvdj(keypadContext.Location); }
+            get { return LocationRules.CanLinkKeypads(keypadContext.Location); }
         }
 
         public bool CanSelectTouchpadAssignments
@@ -858,7 +858,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
         {
             get
             {
-                return LocationRules.ndpsgpfvdr(location);
+                return LocationRules.AllDevicesSupportRequiredFirmware(location);
             }
         }
 
@@ -897,7 +897,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
         {
             get
             {
-                return !LocationRules.ndpsgpfvds(location);
+                return !LocationRules.SupportsRemoteShows(location);
             }
         }
 
@@ -1259,7 +1259,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
                 if (newCount > previousCount)
                 {
                     buttons = SelectedController.Buttons.ToArray();
-                    bool isInHierarchy = LocationRules.ndpsgpfvdl(location);
+                    bool isInHierarchy = LocationRules.SupportsZoneKeypads(location);
                     HashSet<ContentTarget> targets = new HashSet<ContentTarget>();
                     if (isInHierarchy)
                     {
@@ -1413,7 +1413,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
             groupSetAsOff = false;
             ResetKeypadContext();
             PublishState = PublishStatus.Unknown;
-            supportsZoneKeypads = LocationRules.ndpsgpfvdl(location);
+            supportsZoneKeypads = LocationRules.SupportsZoneKeypads(location);
             colorDirector.Activate();
             if (selectedKeypadButton != null && selectedKeypadButton.SceneBuilder != null)
             {
@@ -1532,11 +1532,11 @@ namespace Oblania.MockUp.Modules.KeypadControl
                     // A physical keypad whose lock is not allowed gets a lock style that depends
                     // on the location rule. An X2 keypad that fails the rule keeps its current
                     // style.
-                    if (!keypad.IsVirtual && !keypad.AllowLock && LocationRules.ndpsgpfvay(keypad))
+                    if (!keypad.IsVirtual && !keypad.AllowLock && LocationRules.LocksWithSceneButtons(keypad))
                     {
                         keypad.LockStyle = Keypad.KeypadLockStyle.SceneButton;
                     }
-                    else if (!keypad.IsVirtual && !keypad.IsX2 && !keypad.AllowLock && !LocationRules.ndpsgpfvay(keypad))
+                    else if (!keypad.IsVirtual && !keypad.IsX2 && !keypad.AllowLock && !LocationRules.LocksWithSceneButtons(keypad))
                     {
                         keypad.LockStyle = Keypad.KeypadLockStyle.StepButton;
                     }
@@ -1646,20 +1646,20 @@ namespace Oblania.MockUp.Modules.KeypadControl
             {
                 if (keypad.IsX2)
                 {
-                    if (LocationRules.ndpsgpfvay(keypad))
+                    if (LocationRules.LocksWithSceneButtons(keypad))
                     {
                         KeypadLockSelectionVisibility = false;
                         keypad.LockStyle = Keypad.KeypadLockStyle.SceneButton;
                         LockToolTipMessage = "Hold the bottom scene button and tap the top scene button to lock or unlock the keypad.";
                     }
                 }
-                else if (!keypad.IsVirtual && !keypad.IsX2 && !LocationRules.ndpsgpfvay(keypad))
+                else if (!keypad.IsVirtual && !keypad.IsX2 && !LocationRules.LocksWithSceneButtons(keypad))
                 {
                     KeypadLockSelectionVisibility = false;
                     keypad.LockStyle = Keypad.KeypadLockStyle.StepButton;
                     LockToolTipMessage = "Hold the - button and tap the + button to lock or unlock the keypad.";
                 }
-                else if (!keypad.IsVirtual && !keypad.IsX2 && LocationRules.ndpsgpfvay(keypad))
+                else if (!keypad.IsVirtual && !keypad.IsX2 && LocationRules.LocksWithSceneButtons(keypad))
                 {
                     KeypadLockSelectionVisibility = true;
                     LockToolTipMessage = "If scene button lock is used, hold the bottom scene button and tap the top scene button to lock or unlock the keypad. If intensity button lock is used, hold the - button and tap the + button to lock or unlock the keypad.";
@@ -1674,7 +1674,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
                     if (keypad.LockStyle == Keypad.KeypadLockStyle.StepButton)
                     {
                         UseSceneButtonLock = false;
-                        if (LocationRules.ndpsgpfvay(keypad))
+                        if (LocationRules.LocksWithSceneButtons(keypad))
                         {
                             SupportSceneButtonLocking = true;
                         }

@@ -563,7 +563,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
 		/// </summary>
 		public bool InitFadeAvailable
 		{
-			get { return LocationRules.ndpsgpfvds(EditingTrigger.Location); }
+			get { return LocationRules.SupportsRemoteShows(EditingTrigger.Location); }
 		}
 
 		/// <summary>
@@ -944,7 +944,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
 			}
 
 			//Reset the master group to the keypad's own group if needed
-			if (LocationRules.ndpsgpfvdl(button.Location))
+			if (LocationRules.SupportsZoneKeypads(button.Location))
 			{
 				button.MasterGroup.ClearTargets();
 				button.MasterGroup.AddTarget(button.Keypad.OrganizationalGroup);
