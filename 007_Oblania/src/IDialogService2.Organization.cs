@@ -10,9 +10,6 @@ public partial interface IDialogService2
 {
     Task<FilterableTreeViewModel> CreateFilterableTreeViewAsync();
 
-    /// <summary>An empty filterable tree, as CreateFilterableTreeViewAsync makes it (the hub list's, the keypad and scene screens' trees).</summary>
-    Task<FilterableTreeViewModel> qjryummqwr();
-
     /// <summary>
     /// A hub's tree item (SatelliteCloudTreeItem's constructor, its flags in that order), loaded; the hub list, the
     /// device tree and the satellite screen call it.

@@ -453,7 +453,7 @@ public abstract partial class SceneEditorViewModel : ViewModelBase
 
     protected async void LoadStateListAsync()
     {
-        StateListViewModelBacking = await TreeBuilder.qjryummqwr();
+        StateListViewModelBacking = await TreeBuilder.CreateFilterableTreeViewAsync();
         StateListViewModelBacking.UsesScrollBar = true;
         StateListViewModelBacking.MinimalDisplay = true;
         FilterableTreeItem rootNode = StateListViewModelBacking.RootNode;

@@ -212,19 +212,6 @@ public partial class ViewModelFactory : IDialogService2
         return item;
     }
 
-    /// <summary>An empty filterable tree, as CreateFilterableTreeViewAsync makes it.</summary>
-    public Task<FilterableTreeViewModel> qjryummqwr()
-    {
-        return CreateFilterableTreeViewAsync();
-    }
-
-    /// <summary>The master group and keypad screens' group tree items and operation dialog: the makers of the same arguments.</summary>
-    public Task<EnhancedGroupTreeItem> qjryummqxb(Group group, FilterableTreeItem parent, bool showChildren, bool isSelectable) => CreateEnhancedGroupTreeItemAsync(group, parent, showChildren, isSelectable);
-
-    public Task<GroupTreeItem> qjryummqxa(Group group, AppContext appContext, FilterableTreeItem parent, bool showChildren, bool isSelectable) => CreateGroupTreeItemAsync(group, appContext, parent, showChildren, isSelectable);
-
-    public Task<OperationErrorViewModel> qjryummqun(string title, string contextLine1, string contextLine2, string cancelContent, string againContent) => CreateOperationErrorAsync(title, contextLine1, contextLine2, cancelContent, againContent);
-
     // Diagnostics, the device details, the pickers, the hub tree item and the control groups screen.
     /// <summary>The control groups tab's screen (ControlViewModel's GoToControlGroups).</summary>
     public async Task<MasterGroupControlViewModel> CreateMasterGroupControlViewModel(Location location, AppContext appContext)

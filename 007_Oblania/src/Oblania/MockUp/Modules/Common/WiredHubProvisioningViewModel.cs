@@ -169,7 +169,7 @@ namespace Oblania.MockUp.Modules.Common
         public async Task LoadTreeViewModelAsync()
         {
             IsSecureInstallation = true;
-            hubTreeViewModel = await hubTreeLoader.qjryummqwr();
+            hubTreeViewModel = await hubTreeLoader.CreateFilterableTreeViewAsync();
             hubTreeViewModel.SelectionChanged += RefreshHubStateAsync;
             messenger.Register<MessageDefinitions.DeviceRemovedMessage>(this, OnDeviceChanged);
         }

@@ -1023,8 +1023,8 @@ namespace Oblania.MockUp.Modules.KeypadControl
 
             // The linked-keypad tree and the device tree are created separately so that each keeps
             // its own selection and filter.
-            linkedKeypadsTree = await dialogService.qjryummqwr();
-            deviceTree = await dialogService.qjryummqwr();
+            linkedKeypadsTree = await dialogService.CreateFilterableTreeViewAsync();
+            deviceTree = await dialogService.CreateFilterableTreeViewAsync();
 
             foreach (Keypad keypad in location.ProvisionedDevices.Where(x => x is Keypad).Select(x => x as Keypad))
                 AddLinkedKeypad(keypad);

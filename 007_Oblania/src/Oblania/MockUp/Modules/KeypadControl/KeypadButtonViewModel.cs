@@ -823,7 +823,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
 		/// </summary>
 		public async void ClearShow()
 		{
-			var errorViewModel = await dialogService.qjryummqun("Are you sure?", "The trigger will no longer activate this show.", "", "Clear", "Cancel");
+			var errorViewModel = await dialogService.CreateOperationErrorAsync("Are you sure?", "The trigger will no longer activate this show.", "", "Clear", "Cancel");
 			var confirmationResult = await errorViewModel.AwaitOperationAsync();
 
 			// The FlagMessage is sent whether the installer confirms or cancels.

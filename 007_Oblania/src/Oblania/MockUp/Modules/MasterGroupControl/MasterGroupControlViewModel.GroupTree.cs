@@ -27,14 +27,14 @@ namespace Oblania.MockUp.Modules.MasterGroupControl
                 return;
             }
 
-            orgGroupTree = await groupRepository.qjryummqwr();
+            orgGroupTree = await groupRepository.CreateFilterableTreeViewAsync();
             orgGroupTree.UsesScrollBar = true;
             orgGroupTree.MinimalDisplay = true;
 
             Group rootGroup = location.RootGroup;
             if (rootGroup != null)
             {
-                EnhancedGroupTreeItem root = await groupRepository.qjryummqxb(rootGroup, null, true, true);
+                EnhancedGroupTreeItem root = await groupRepository.CreateEnhancedGroupTreeItemAsync(rootGroup, null, true, true);
                 // The handler is attached before the children are loaded, so it sees status
                 // changes made during that load.
                 root.StatusChanged += SaveSubGroupChanges;
@@ -53,7 +53,7 @@ namespace Oblania.MockUp.Modules.MasterGroupControl
             }
             else
             {
-                listTree = await groupRepository.qjryummqwr();
+                listTree = await groupRepository.CreateFilterableTreeViewAsync();
                 listTree.SelectionChanged += UpdateControlGroupFromSelection;
             }
 
@@ -77,7 +77,7 @@ namespace Oblania.MockUp.Modules.MasterGroupControl
 
         private async Task<GroupTreeItem> AddGroupNodeAsync(Group group)
         {
-            var tvm = await groupRepository.qjryummqxa(group, cwdxnlaewa, listTree.RootNode, false, true);
+            var tvm = await groupRepository.CreateGroupTreeItemAsync(group, cwdxnlaewa, listTree.RootNode, false, true);
             listTree.AddNode(tvm);
             return tvm;
         }
@@ -90,7 +90,7 @@ namespace Oblania.MockUp.Modules.MasterGroupControl
             // With nothing selected, no prompt is shown.
             if (groups.Count() > 0)
             {
-                OperationErrorViewModel confirmation = await groupRepository.qjryummqun("Are you sure?", 
+                OperationErrorViewModel confirmation = await groupRepository.CreateOperationErrorAsync("Are you sure?", 
                     "Selected control groups will be permenently deleted.", "",
                     "Delete", "Cancel");
                 ConfirmationResult result = await confirmation.AwaitOperationAsync();

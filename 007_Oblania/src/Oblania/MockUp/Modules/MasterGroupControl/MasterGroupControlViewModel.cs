@@ -326,18 +326,9 @@ namespace Oblania.MockUp.Modules.MasterGroupControl
     }
 }
 
-/// <summary>The master group screen's trees and delete confirmation, made by the factory.</summary>
+/// <summary>The master group screen, made by the factory.</summary>
 public partial interface IDialogService2
 {
     /// <summary>The control groups tab's screen, loaded (ControlViewModel opens it).</summary>
     Task<Oblania.MockUp.Modules.MasterGroupControl.MasterGroupControlViewModel> CreateMasterGroupControlViewModel(Location location, AppContext appContext);
-
-    /// <summary>CreateEnhancedGroupTreeItemAsync (the organize tree's root).</summary>
-    Task<EnhancedGroupTreeItem> qjryummqxb(Group group, FilterableTreeItem parent, bool showChildren, bool isSelectable);
-
-    /// <summary>CreateGroupTreeItemAsync (a control group's list entry).</summary>
-    Task<GroupTreeItem> qjryummqxa(Group group, AppContext appContext, FilterableTreeItem parent, bool showChildren, bool isSelectable);
-
-    /// <summary>CreateOperationErrorAsync (its buttons' texts last; the first is the cancel button's).</summary>
-    Task<Oblania.MockUp.Common.OperationErrorViewModel> qjryummqun(string title, string contextLine1, string contextLine2, string cancelContent, string againContent);
 }
