@@ -11,16 +11,6 @@ public partial interface ContentTargetProvider
 /// <summary>The scene editors' fade of a group to a scene state: each fades as FadeGroupToSceneStateAsync does.</summary>
 public static class ContentTargetProviderNames
 {
-    public static Task qjkmoiqwil(this ContentTargetProvider provider, SceneState sceneState, Group group)
-    {
-        return provider.FadeGroupToSceneStateAsync(sceneState, group);
-    }
-
-    public static Task qjkmoiqwim(this ContentTargetProvider provider, SceneState sceneState, Group group)
-    {
-        return provider.FadeGroupToSceneStateAsync(sceneState, group);
-    }
-
     public static Task saveStagedSceneState(this ContentTargetProvider provider, SceneState sceneState, Group group)
     {
         return provider.FadeGroupToSceneStateAsync(sceneState, group);

@@ -22,12 +22,7 @@ public static class InstallationDetailCommandNames
 {
     public static void PrepareForPublish(this IInstallationDetailCommands commands) => commands.BeginPublish();
 
-    public static void rwfxcpppmo(this IInstallationDetailCommands commands) => commands.BeginPublish();
-
     public static Task PublishDevicesAsync(this IInstallationDetailCommands commands, DeviceSet deviceSet, bool promptIfNeeded, bool acquireChanges)
-        => commands.PublishAsync(deviceSet, promptIfNeeded, acquireChanges);
-
-    public static Task rwfxcpppmn(this IInstallationDetailCommands commands, DeviceSet deviceSet, bool promptIfNeeded, bool acquireChanges)
         => commands.PublishAsync(deviceSet, promptIfNeeded, acquireChanges);
 
     public static Task SendToDeviceManager(this IInstallationDetailCommands commands, DeviceSet deviceSet, ISet<Device> devices, bool promptIfNeeded, bool confirmIfNeeded, bool printIfNeeded, bool displayInstaller)

@@ -12,7 +12,4 @@ public static class KeypadNavigation
         if (item.GetType() == typeof(Keypad)) messenger.Send(new MessageDefinitions.ReadyMessage { Source = item, Tag = source });
         else if (item.GetType() == typeof(Satellite)) messenger.Send(new MessageDefinitions.WaitMessage { Source = item, Tag = source });
     }
-
-    /// <summary>The same update as DispatchItemUpdate (the keypad button screen's).</summary>
-    public static void ktkglyvjqz(IMessenger messenger, UpdatableItem item, object source) => DispatchItemUpdate(messenger, item, source);
 }

@@ -332,7 +332,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
         if (!LocationRules.AllowsExpandedGamut(location))
         {
             var point = new Point(content.XValue, content.YValue);
-            var clamped = LuminanceConverter.chtpmbveld(point, gamutPoints);
+            var clamped = LuminanceConverter.ClampToGamut(point, gamutPoints);
             if (!clamped.Equals(point))
             {
                 content.XValue = clamped.X;
@@ -353,7 +353,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
         if (!LocationRules.AllowsExpandedGamut(location))
         {
             var point = new Point(content.XValue, content.YValue);
-            var clamped = LuminanceConverter.chtpmbveld(point, gamutPoints);
+            var clamped = LuminanceConverter.ClampToGamut(point, gamutPoints);
             if (!clamped.Equals(point))
             {
                 content.XValue = clamped.X;

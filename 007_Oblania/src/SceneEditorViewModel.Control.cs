@@ -79,12 +79,6 @@ public partial class SceneEditorViewModel2
         get { return targetGroup; }
     }
 
-    /// <summary>Shuts the editor down when its keypad button or time trigger is left (Disconnect).</summary>
-    public void xghikoboct()
-    {
-        Disconnect();
-    }
-
     private async void BeginRefreshAsync()
     {
         await InitializeTree();

@@ -399,7 +399,7 @@ public abstract partial class SceneEditorViewModel : ViewModelBase
         }
         foreach (Group group in groups)
         {
-            await StateFactory.qjkmoiqwil(sceneState, group);
+            await StateFactory.FadeGroupToSceneStateAsync(sceneState, group);
         }
     }
 
@@ -756,7 +756,7 @@ public abstract partial class SceneEditorViewModel : ViewModelBase
             {
                 continue;
             }
-            await StateFactory.qjkmoiqwim(wrapper.ToSceneState(), group);
+            await StateFactory.FadeGroupToSceneStateAsync(wrapper.ToSceneState(), group);
         }
         // Each enabled state is then applied again to every tree group that currently holds
         // exactly that state; with the tree hidden the first pass is empty and only this pass

@@ -133,7 +133,7 @@ public class TimeTriggerViewModelBase : ViewModelBase, IViewModel
     public virtual void ReleaseDisplays()
     {
         sceneEditor.ColorDirectorDisplay.qrvyepkhos();
-        sceneEditor.xghikoboct();
+        sceneEditor.Disconnect();
     }
 
     /// <summary>

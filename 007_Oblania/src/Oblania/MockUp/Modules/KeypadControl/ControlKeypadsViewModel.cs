@@ -639,7 +639,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
                 if (selectedKeypadButton != null && selectedKeypadButton.SceneBuilder != null)
                 {
                     keypadContext.LightContentChanged -= PushLightContent;
-                    selectedKeypadButton.SceneBuilder.xghikoboct();
+                    selectedKeypadButton.SceneBuilder.Disconnect();
                 }
                 selectedKeypadButton = value;
 
@@ -1003,7 +1003,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
         {
             // The colour director must exist before ActivateAsync, Deactivate or AllowLampUpdates
             // run, because all three use it without a null check.
-            colorDirector = await dialogService.qjryummqvq(location, keypadContext, ColorDirectorViewModel.ColorDirectorModes.Group, appContext, true);
+            colorDirector = await dialogService.GetColorDirectorViewModelAsync(location, keypadContext, ColorDirectorViewModel.ColorDirectorModes.Group, appContext, true);
             isActivated = false;
             copyButtonContentCommand = new RelayCommand(param => CopyButtonContent());
             copyKeypadContentCommand = new RelayCommand(param => CopyKeypadContent());
@@ -1837,7 +1837,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
                 {
                     UpdateGroupAssignments();
                 }
-                publishService.rwfxcpppmo();
+                publishService.BeginPublish();
                 DeviceSet deviceSet = new DeviceSet();
 
                 // The location is saved before the device set is built from it. The build runs on
@@ -1849,7 +1849,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
                 });
 
                 persistenceService.CreateEvent(Event.EventTypes.DevicePublish, "Global", location);
-                await publishService.rwfxcpppmn(deviceSet, false, true);
+                await publishService.PublishAsync(deviceSet, false, true);
             }
             catch (ebeasttkis executionError)
             {

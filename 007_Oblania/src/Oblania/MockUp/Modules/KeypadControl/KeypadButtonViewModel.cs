@@ -629,7 +629,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
 				// Power buttons get no scene builder. Every later use of SceneBuilder must allow
 				// for null, but ClearParentScene and the SceneBuilder event handlers do not check
 				// for it.
-				sceneBuilder = await dialogService.qjryummqwo(messenger, dialogService, sceneBuilderContext, 6000u, button.Keypad.Location, colorDirectorContext.ColorDirectorDisplay, keypad.OrganizationalGroup, button.MasterGroup);
+				sceneBuilder = await dialogService.CreateColorDirectorAsync(messenger, dialogService, sceneBuilderContext, 6000u, button.Keypad.Location, colorDirectorContext.ColorDirectorDisplay, keypad.OrganizationalGroup, button.MasterGroup);
 
 				sceneBuilder.InShowBuilder = false;
 
@@ -764,7 +764,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
 		/// </summary>
 		private void NavigateToKeypad(Keypad pKeypad)
 		{
-			KeypadNavigation.ktkglyvjqz(messenger, pKeypad, this);
+			KeypadNavigation.DispatchItemUpdate(messenger, pKeypad, this);
 		}
 
 		/// <summary>
@@ -1192,11 +1192,4 @@ namespace Oblania.MockUp.Modules.KeypadControl
 public partial interface IDialogService2
 {
     System.Threading.Tasks.Task<SceneEditorViewModel2> CreateColorDirectorAsync(GalaSoft.MvvmLight.Messaging.IMessenger messenger, IDialogService2 parent, ControlContext selection, uint entityId, Oblania.Data.Entities.Location location, Oblania.MockUp.Modules.LampControl.ColorDirectorViewModel colorDirector, Oblania.Data.Entities.Group group = null, Oblania.Data.Entities.MasterGroup masterGroup = null);
-}
-
-/// <summary>The keypad button's scene builder, made by the factory's CreateColorDirectorAsync.</summary>
-public static class KeypadButtonFactoryNames
-{
-    public static System.Threading.Tasks.Task<SceneEditorViewModel2> qjryummqwo(this IDialogService2 factory, GalaSoft.MvvmLight.Messaging.IMessenger messenger, IDialogService2 parent, ControlContext selection, uint entityId, Oblania.Data.Entities.Location location, Oblania.MockUp.Modules.LampControl.ColorDirectorViewModel colorDirector, Oblania.Data.Entities.Group group, Oblania.Data.Entities.MasterGroup masterGroup)
-        => factory.CreateColorDirectorAsync(messenger, parent, selection, entityId, location, colorDirector, group, masterGroup);
 }

@@ -26,9 +26,6 @@ public static class ControlScreenFactoryNames
     public static Task<ColorDirectorViewModel> QueueLampControlPopupAsync(this IDialogService2 factory, Location location, ControlContext controlContext, ColorDirectorViewModel.ColorDirectorModes mode, AppContext appContext, bool thirdPartyOutputsEnabled)
         => factory.GetColorDirectorViewModelAsync(location, controlContext, mode, appContext, thirdPartyOutputsEnabled);
 
-    public static Task<ColorDirectorViewModel> qjryummqvq(this IDialogService2 factory, Location location, ControlContext controlContext, ColorDirectorViewModel.ColorDirectorModes mode, AppContext appContext, bool thirdPartyOutputsEnabled)
-        => factory.GetColorDirectorViewModelAsync(location, controlContext, mode, appContext, thirdPartyOutputsEnabled);
-
     /// <summary>The lamp screen's staged and last published content views (the factory's CreateContentViewModel).</summary>
     public static Task<ContentViewModel> GetNewLightContentViewModel(this IDialogService2 factory) => factory.CreateContentViewModel();
 
