@@ -11,7 +11,7 @@ public partial interface AppContext
     /// <summary>The hubs' network setup after provisioning.</summary>
     IPanSetup qukqbvblev { get; }
 
-    /// <summary>The identify light of the diagnostics items: the one qukqbvbler gives.</summary>
+    /// <summary>The identify light of the diagnostics items: the one IdentifyLight gives.</summary>
     IIdentifyLight ConjureManager { get; }
 }
 
@@ -23,7 +23,7 @@ public static class IdentifyLightExtensions
     /// </summary>
     public static Task<bool> IndicateLocation(this IIdentifyLight light, E.Device device)
     {
-        return light.ufjgldqpcu(device, 30, IdentifyOptions.ytwvjtnfhu);
+        return light.StartIdentifyAsync(device, 30, IdentifyOptions.ytwvjtnfhu);
     }
 }
 

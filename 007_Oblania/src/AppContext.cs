@@ -46,17 +46,17 @@ public partial interface AppContext
     IHubNetworkSettings _Network { get; }
 
     /// <summary>A device's identify light (the tree items').</summary>
-    IIdentifyLight qukqbvbler { get; }
+    IIdentifyLight IdentifyLight { get; }
 }
 
 /// <summary>Partial: other files add the light calls they make.</summary>
 public partial interface IIdentifyLight
 {
     /// <summary>Starts the device's identify light for the timeout (seconds); true when the device answered.</summary>
-    Task<bool> ufjgldqpcu(E.Device device, ushort timeout, IdentifyOptions options);
+    Task<bool> StartIdentifyAsync(E.Device device, ushort timeout, IdentifyOptions options);
 
     /// <summary>Stops the device's identify light.</summary>
-    Task ufjgldqpcv(E.Device device);
+    Task StopIdentifyAsync(E.Device device);
 }
 
 /// <summary>How an identify runs: once (a selected item) or continuously (a checked item).</summary>

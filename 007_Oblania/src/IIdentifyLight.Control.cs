@@ -5,5 +5,5 @@ using E = Oblania.Data.Entities;
 public partial interface IIdentifyLight
 {
     /// <summary>Sets the group's lamps to the intensity, on or off, with the fade and the retries the caller gives.</summary>
-    Task ufjgldqpcs(E.Group group, double intensity, bool isOn, bool acknowledge, int fadeTime, uint retries);
+    Task SetGroupLevelAsync(E.Group group, double intensity, bool isOn, bool acknowledge, int fadeTime, uint retries);
 }

@@ -169,20 +169,20 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
 
     public IIdentityOperations Api { get { return this; } }
 
-    public IIdentifyLight qukqbvbler { get { return this; } }
+    public IIdentifyLight IdentifyLight { get { return this; } }
 
     public IIdentifyLight ConjureManager { get { return this; } }
 
     /// <summary>
     /// Starts the device's identify light; once (ytwvjtnfhu) stops it after the timeout (seconds), continuously
-    /// (ytwvjtnfhv) leaves it on until ufjgldqpcv. True when the device answered.
+    /// (ytwvjtnfhv) leaves it on until StopIdentifyAsync. True when the device answered.
     /// </summary>
-    public async Task<bool> ufjgldqpcu(Device device, ushort timeout, IdentifyOptions options)
+    public async Task<bool> StartIdentifyAsync(Device device, ushort timeout, IdentifyOptions options)
     {
         return await SetIdentityLightAsync(device, options == IdentifyOptions.ytwvjtnfhv ? 0 : timeout, null);
     }
 
-    public Task ufjgldqpcv(Device device)
+    public Task StopIdentifyAsync(Device device)
     {
         return ResetIdentityLightAsync(device);
     }
@@ -254,7 +254,7 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
     }
 
     /// <summary>The scene editor's group level: the same level change.</summary>
-    public Task ufjgldqpcs(Group group, double intensity, bool isOn, bool acknowledge, int fadeTime, uint retries)
+    public Task SetGroupLevelAsync(Group group, double intensity, bool isOn, bool acknowledge, int fadeTime, uint retries)
     {
         return UpdateLampAsync(group, intensity, isOn, acknowledge, fadeTime, (int)retries);
     }

@@ -308,8 +308,8 @@ namespace Oblania.MockUp.Modules.Common
             try
             {
                 value = continuous 
-                ? await dyt.qukqbvbler.ufjgldqpcu(_device, _identifyTimeout, IdentifyOptions.ytwvjtnfhv) 
-                : await dyt.qukqbvbler.ufjgldqpcu(_device, _identifyTimeout, IdentifyOptions.ytwvjtnfhu);
+                ? await dyt.IdentifyLight.StartIdentifyAsync(_device, _identifyTimeout, IdentifyOptions.ytwvjtnfhv) 
+                : await dyt.IdentifyLight.StartIdentifyAsync(_device, _identifyTimeout, IdentifyOptions.ytwvjtnfhu);
             }
             catch
             {
@@ -332,7 +332,7 @@ namespace Oblania.MockUp.Modules.Common
 
             try
             {
-                await dyt.qukqbvbler.ufjgldqpcv(_device);
+                await dyt.IdentifyLight.StopIdentifyAsync(_device);
             }
             catch
             {
