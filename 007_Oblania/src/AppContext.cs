@@ -21,8 +21,6 @@ public partial interface AppContext
 
     bool ShowAlcyone(E.SatelliteCloud satelliteCloud);
 
-    bool xshowalcyw(E.SatelliteCloud satelliteCloud);
-
     Task UpdateStatusAsync(bool force);
 
     Task UpdateNetworksAsync(HashSet<E.Network> networks, bool force);

@@ -137,11 +137,6 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
         return registry.GetStatus(satelliteCloud) == LinkStateCodes.N4StatusCode.Ok;
     }
 
-    public bool xshowalcyw(SatelliteCloud satelliteCloud)
-    {
-        return ShowAlcyone(satelliteCloud);
-    }
-
     /// <summary>Checks every hub again and reconnects the ones that dropped; force reports those still down.</summary>
     public Task UpdateStatusAsync(bool force)
     {

@@ -48,7 +48,7 @@ public class ParentHubDetail : Detail
                 subnets.FirstOrDefault().ParentDevice is SatelliteCloud)
             {
                 var sc = subnets.FirstOrDefault().ParentDevice as SatelliteCloud;
-                bool available = appContext.xshowalcyw(sc);
+                bool available = appContext.ShowAlcyone(sc);
                 if (available == true)
                 {
                     Value = sc.Name;
