@@ -15,12 +15,6 @@ public abstract partial class SceneEditorViewModel
         get { return ApplicationContext; }
     }
 
-    /// <summary>The connection whose light calls switch the current group on or off (ApplicationContext).</summary>
-    protected AppContext eciodjnkyp
-    {
-        get { return ApplicationContext; }
-    }
-
     /// <summary>The group whose current light content the editor shows after a toggle (CurrentGroup).</summary>
     protected Group LightContentProvider
     {

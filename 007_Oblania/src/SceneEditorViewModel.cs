@@ -1123,11 +1123,11 @@ public abstract partial class SceneEditorViewModel : ViewModelBase
         Mouse.OverrideCursor = Cursors.Wait;
         if (isOn)
         {
-            await eciodjnkyp.IdentifyLight.SetGroupLevelAsync(CurrentGroup, content.Intensity, isOn, false, 0, 3u);
+            await ApplicationContext.IdentifyLight.SetGroupLevelAsync(CurrentGroup, content.Intensity, isOn, false, 0, 3u);
         }
         else
         {
-            await eciodjnkyp.IdentifyLight.SetGroupLevelAsync(CurrentGroup, 0.0, isOn, false, 0, 3u);
+            await ApplicationContext.IdentifyLight.SetGroupLevelAsync(CurrentGroup, 0.0, isOn, false, 0, 3u);
         }
         Mouse.OverrideCursor = null;
     }
