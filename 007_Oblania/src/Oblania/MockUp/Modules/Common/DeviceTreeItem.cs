@@ -28,8 +28,8 @@ namespace Oblania.MockUp.Modules.Common
         private bool _identifying;
         private bool _identifySucceeded;
         // The open installation's connection the identify calls go through, and the item's selection.
-        private AppContext dyt;
-        private bool cfltbdfwux;
+        private AppContext _appContext;
+        private bool _isSelected;
 
         public Device Device
         {
@@ -68,7 +68,7 @@ namespace Oblania.MockUp.Modules.Common
                 }
                 else
                 {
-                    if (cfltbdfwux)
+                    if (_isSelected)
                     {
                         RunIdentify(false);
                     }
@@ -85,21 +85,21 @@ namespace Oblania.MockUp.Modules.Common
         {
             get
             {
-                return cfltbdfwux;
+                return _isSelected;
             }
 
             set
             {
-                if (value != cfltbdfwux)
+                if (value != _isSelected)
                 {
-                    cfltbdfwux = value;
+                    _isSelected = value;
                     RaisePropertyChanged(() => IsSelected);
                     // With identify-on-select on, selection wins over the check box: selecting
                     // runs a single identify, and deselecting falls back to continuous if checked,
                     // otherwise clears.
                     if (_identifyOnSelect)
                     {
-                        if (cfltbdfwux)
+                        if (_isSelected)
                         {
                             RunIdentify(false);
                         }
@@ -113,7 +113,7 @@ namespace Oblania.MockUp.Modules.Common
                         }
                     }
 
-                    if (IsEditing && !cfltbdfwux)
+                    if (IsEditing && !_isSelected)
                     {
                         IsEditing = false;
                     }
@@ -270,7 +270,7 @@ namespace Oblania.MockUp.Modules.Common
         {
             _messenger = messenger;
             _device = device;
-            dyt = context;
+            _appContext = context;
             _identifyOnSelect = identifyOnSelect;
             _identifyTimeout = identifyTimeout;
             if (device != null)
@@ -308,8 +308,8 @@ namespace Oblania.MockUp.Modules.Common
             try
             {
                 value = continuous 
-                ? await dyt.IdentifyLight.StartIdentifyAsync(_device, _identifyTimeout, IdentifyOptions.ytwvjtnfhv) 
-                : await dyt.IdentifyLight.StartIdentifyAsync(_device, _identifyTimeout, IdentifyOptions.ytwvjtnfhu);
+                ? await _appContext.IdentifyLight.StartIdentifyAsync(_device, _identifyTimeout, IdentifyOptions.ytwvjtnfhv) 
+                : await _appContext.IdentifyLight.StartIdentifyAsync(_device, _identifyTimeout, IdentifyOptions.ytwvjtnfhu);
             }
             catch
             {
@@ -320,8 +320,8 @@ namespace Oblania.MockUp.Modules.Common
             Identifying = false;
             // Success or failure is only shown for a selected item or a PublishRetryTreeItem;
             // otherwise both stay false after the identify ends.
-            IdentifySucceeded = (this is PublishRetryTreeItem || cfltbdfwux) && value;
-            IdentifyFailed = ((this is PublishRetryTreeItem || cfltbdfwux) && !value);
+            IdentifySucceeded = (this is PublishRetryTreeItem || _isSelected) && value;
+            IdentifyFailed = ((this is PublishRetryTreeItem || _isSelected) && !value);
         }
 
         private async void ClearIdentify()
@@ -332,7 +332,7 @@ namespace Oblania.MockUp.Modules.Common
 
             try
             {
-                await dyt.IdentifyLight.StopIdentifyAsync(_device);
+                await _appContext.IdentifyLight.StopIdentifyAsync(_device);
             }
             catch
             {
