@@ -14,7 +14,6 @@ using Oblania.MockUp.Modules.LampControl;
 using Oblania.MockUp.Modules.KeypadControl;
 using KeypadLockRadioEnum = Oblania.Data.Entities.Keypad.KeypadLockStyle;
 using KeypadButtonType = Oblania.Data.Entities.EnumKeypadButtonType;
-using ebeasttkis = TooManyLinkedKeypadsException;
 
 namespace Oblania.MockUp.Modules.KeypadControl
 {
@@ -1851,7 +1850,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
                 persistenceService.CreateEvent(Event.EventTypes.DevicePublish, "Global", location);
                 await publishService.PublishAsync(deviceSet, false, true);
             }
-            catch (ebeasttkis executionError)
+            catch (TooManyLinkedKeypadsException executionError)
             {
                 messenger.Send(new MessageDefinitions.ViewModelMessage
                 {
