@@ -26,7 +26,7 @@ namespace Oblania.MockUp.Modules.Organization
         private readonly IMessenger messenger;
         private readonly IDialogService2 dialogService;
 
-        private readonly AppContext mjpaiesetp;
+        private readonly AppContext appContext;
 
         private IEnumerable<FilterableTreeItem> items;
         public int Count
@@ -155,7 +155,7 @@ namespace Oblania.MockUp.Modules.Organization
         public DetailsViewModel(IMessenger messenger, AppContext project, IDialogService2 dialogService)
         {
             this.messenger = messenger;
-            mjpaiesetp = project;
+            appContext = project;
             this.dialogService = dialogService;
 
             header = "";
@@ -196,8 +196,8 @@ namespace Oblania.MockUp.Modules.Organization
                 new LinearFirmwareDetail(),
                 new NetworkChannelDetail(),
                 new ParentSatelliteDetail(),
-                new ParentHubDetail(mjpaiesetp),
-                new ServiceDetail(mjpaiesetp),
+                new ParentHubDetail(appContext),
+                new ServiceDetail(appContext),
                 new ProfileDetail(),
                 new ChannelsDetail(),
                 new PortsDetail(),
