@@ -77,7 +77,7 @@ namespace Oblania.MockUp.Modules.MasterGroupControl
 
         private async Task<GroupTreeItem> AddGroupNodeAsync(Group group)
         {
-            var tvm = await groupRepository.CreateGroupTreeItemAsync(group, cwdxnlaewa, listTree.RootNode, false, true);
+            var tvm = await groupRepository.CreateGroupTreeItemAsync(group, _appContext, listTree.RootNode, false, true);
             listTree.AddNode(tvm);
             return tvm;
         }

@@ -43,8 +43,8 @@ namespace Oblania.MockUp.Modules.MasterGroupControl
 
         private GroupTreeItem _controlGroupItem;
         // The installation's connection the group tree items are made with, also read as _dataServiceConsumer.
-        private AppContext cwdxnlaewa;
-        private AppContext _dataServiceConsumer { get { return cwdxnlaewa; } set { cwdxnlaewa = value; } }
+        private AppContext _appContext;
+        private AppContext _dataServiceConsumer { get { return _appContext; } set { _appContext = value; } }
 
         #endregion
 
