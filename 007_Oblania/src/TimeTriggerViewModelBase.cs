@@ -132,7 +132,7 @@ public class TimeTriggerViewModelBase : ViewModelBase, IViewModel
     /// </summary>
     public virtual void ReleaseDisplays()
     {
-        sceneEditor.ColorDirectorDisplay.qrvyepkhos();
+        sceneEditor.ColorDirectorDisplay.Deactivate();
         sceneEditor.Disconnect();
     }
 

@@ -755,12 +755,6 @@ namespace Oblania.MockUp.Modules.LampControl
             SupportsExpandedGamut = GamutHelper.AllowsExpandedGamut(_lampInterfaceHelperService.CieXyWhiteValuePoint);
         }
 
-        /// <summary>Releases the display when its editor closes (Deactivate).</summary>
-        public void qrvyepkhos()
-        {
-            Deactivate();
-        }
-
         public void Deactivate()
         {
             _messenger.Unregister<ContentMessages.LightContentMessage>(this, OnLightContentMessage);
