@@ -126,28 +126,4 @@ public partial class ControllerScene : ViewModelBase
 
         return null;
     }
-
-    /// <summary>The wrapped scene (CurrentScene).</summary>
-    public Scene mfpodjstbq
-    {
-        get { return CurrentScene; }
-    }
-
-    /// <summary>The scene's state wrappers (SceneStates).</summary>
-    public ObservableCollection<SceneStateWrapper> fkdqoabens
-    {
-        get { return SceneStates; }
-    }
-
-    /// <summary>The wrapped scene with the wrappers' states applied (ApplySceneStates), as the editors store it.</summary>
-    public Scene lccahofhnz()
-    {
-        return ApplySceneStates();
-    }
-
-    /// <summary>The wrapper of the group's state (FindSceneStateForGroup), as the scene tree shows it.</summary>
-    public SceneStateWrapper lccahofhoa(Group g)
-    {
-        return FindSceneStateForGroup(g);
-    }
 }

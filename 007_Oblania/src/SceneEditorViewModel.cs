@@ -127,7 +127,7 @@ public abstract partial class SceneEditorViewModel : ViewModelBase
     {
         get
         {
-            return SceneBacking != null && SceneBacking.lccahofhnz().SceneType != Oblania.Data.Entities.Scene.SceneTypes.ShowEnable;
+            return SceneBacking != null && SceneBacking.ApplySceneStates().SceneType != Oblania.Data.Entities.Scene.SceneTypes.ShowEnable;
         }
     }
 
@@ -345,11 +345,11 @@ public abstract partial class SceneEditorViewModel : ViewModelBase
         // editors react only when they show the scene with the same name.
         if (!this.Equals(message.Tag) && Scene != null && Scene.Name == message.Origin.Name)
         {
-            SceneStateWrapper wrapper = Scene.fkdqoabens.Where(w => w.ToSceneState().Id == message.Wrapper.ToSceneState().Id).FirstOrDefault();
+            SceneStateWrapper wrapper = Scene.SceneStates.Where(w => w.ToSceneState().Id == message.Wrapper.ToSceneState().Id).FirstOrDefault();
             if (wrapper != null)
             {
                 wrapper.SceneStateDataNeedsSave -= OnSceneStateDataNeedsSave;
-                Scene.fkdqoabens.Remove(wrapper);
+                Scene.SceneStates.Remove(wrapper);
                 SceneStateTreeItem originItem = message.Tag as SceneStateTreeItem;
                 if (originItem != null)
                 {
@@ -370,9 +370,9 @@ public abstract partial class SceneEditorViewModel : ViewModelBase
     protected void HandleSceneStateAdded(MessageDefinitions.SceneStateWrapperOriginMessage message)
     {
         // Scenes here are matched by the id of their underlying entity, not by name.
-        if (!this.Equals(message.Tag) && Scene != null && Scene.mfpodjstbq.Id == message.Origin.mfpodjstbq.Id)
+        if (!this.Equals(message.Tag) && Scene != null && Scene.CurrentScene.Id == message.Origin.CurrentScene.Id)
         {
-            Scene.fkdqoabens.Add(message.Wrapper);
+            Scene.SceneStates.Add(message.Wrapper);
             message.Wrapper.SceneStateDataNeedsSave += OnSceneStateDataNeedsSave;
         }
     }
@@ -628,16 +628,16 @@ public abstract partial class SceneEditorViewModel : ViewModelBase
         }
         // The scene refresh call brackets the update on both sides so both the state lookups and
         // later readers see the current states.
-        Scene.lccahofhnz();
+        Scene.ApplySceneStates();
         UpdateSceneStatesInParallel(item);
-        Scene.lccahofhnz();
+        Scene.ApplySceneStates();
     }
 
     private void UpdateSceneStatesInParallel(SceneStateTreeItem item)
     {
         if (item != null)
         {
-            item.SceneState = Scene.lccahofhoa(item.Group);
+            item.SceneState = Scene.FindSceneStateForGroup(item.Group);
             IEnumerable<SceneStateTreeItem> descendants = item.AllDescendants.Select(descendant => descendant as SceneStateTreeItem);
             ConcurrentQueue<Exception> errors = new ConcurrentQueue<Exception>();
             // Descendants are resolved in parallel; per-item failures are collected and logged
@@ -646,7 +646,7 @@ public abstract partial class SceneEditorViewModel : ViewModelBase
             {
                 try
                 {
-                    descendant.SceneState = Scene.lccahofhoa(descendant.Group);
+                    descendant.SceneState = Scene.FindSceneStateForGroup(descendant.Group);
                 }
                 catch (Exception ex)
                 {
@@ -699,8 +699,8 @@ public abstract partial class SceneEditorViewModel : ViewModelBase
             // The handler is removed before the wrapper leaves the scene so a later change on it
             // does not raise DataChanged.
             SelectedSceneState.SceneStateDataNeedsSave -= OnSceneStateDataNeedsSave;
-            Scene.fkdqoabens.Remove(wrapper);
-            Scene.lccahofhnz().RemoveSceneState(wrapper.ToSceneState());
+            Scene.SceneStates.Remove(wrapper);
+            Scene.ApplySceneStates().RemoveSceneState(wrapper.ToSceneState());
             StateListViewModelBacking.RemoveNode(StateListViewModelBacking.GetSelectedItems().FirstOrDefault());
             RaiseSceneStateDeleted(wrapper.ToSceneState());
             // The message is tagged with this instance so this editor skips its own deletion while
@@ -761,7 +761,7 @@ public abstract partial class SceneEditorViewModel : ViewModelBase
         // Each enabled state is then applied again to every tree group that currently holds
         // exactly that state; with the tree hidden the first pass is empty and only this pass
         // runs, which then finds no groups either.
-        foreach (SceneStateWrapper stateWrapper in Scene.fkdqoabens.Where(w => w.IsEnabled))
+        foreach (SceneStateWrapper stateWrapper in Scene.SceneStates.Where(w => w.IsEnabled))
         {
             await ApplySceneStateToGroupsAsync(stateWrapper.sceneState);
         }
@@ -830,7 +830,7 @@ public abstract partial class SceneEditorViewModel : ViewModelBase
     {
         // A null scene counts as having states; only a loaded scene with zero states returns
         // false.
-        if (Scene != null && Scene.fkdqoabens.Count() == 0)
+        if (Scene != null && Scene.SceneStates.Count() == 0)
         {
             return false;
         }
@@ -843,9 +843,9 @@ public abstract partial class SceneEditorViewModel : ViewModelBase
         // longer raise DataChanged here.
         if (SceneBacking != null)
         {
-            for (int i = 0; i < SceneBacking.fkdqoabens.Count; i++)
+            for (int i = 0; i < SceneBacking.SceneStates.Count; i++)
             {
-                SceneBacking.fkdqoabens[i].SceneStateDataNeedsSave -= OnSceneStateDataNeedsSave;
+                SceneBacking.SceneStates[i].SceneStateDataNeedsSave -= OnSceneStateDataNeedsSave;
             }
         }
         SceneBacking = scene;
@@ -1018,7 +1018,7 @@ public abstract partial class SceneEditorViewModel : ViewModelBase
                 {
                     wrapper.IsEnabled = false;
                 }
-                Scene.fkdqoabens.Add(wrapper);
+                Scene.SceneStates.Add(wrapper);
                 wrapper.SceneStateDataNeedsSave += OnSceneStateDataNeedsSave;
                 SelectedSceneState = wrapper;
                 item.SceneState = wrapper;

@@ -111,9 +111,9 @@ public class TimeTriggerViewModelBase : ViewModelBase, IViewModel
             // if SceneBuilder SceneLighting set, copy to targeted TimeTrigger
             if (SceneBuilderVM.Scene != null)
             {
-                // Stores the result of lccahofhnz on the trigger and then reloads the editor from
+                // Stores the result of ApplySceneStates on the trigger and then reloads the editor from
                 // the trigger. After saving, the editor shows exactly what the trigger now holds.
-                Trigger.Scene = SceneBuilderVM.Scene.lccahofhnz();
+                Trigger.Scene = SceneBuilderVM.Scene.ApplySceneStates();
                 sceneEditor.LoadScene(Trigger.Scene);
             }
             // Runs even when the editor has no scene, so targets are rebuilt on every save once
@@ -228,7 +228,7 @@ public class TimeTriggerViewModelBase : ViewModelBase, IViewModel
     {
         if (sceneEditor.Scene != null)
         {
-            Scene newScene = sceneEditor.Scene.lccahofhnz();
+            Scene newScene = sceneEditor.Scene.ApplySceneStates();
             Trigger.Scene = newScene;
         }
     }

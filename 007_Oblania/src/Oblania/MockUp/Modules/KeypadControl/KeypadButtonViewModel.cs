@@ -979,7 +979,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
 
 			if (SceneBuilder != null && SceneBuilder.Scene != null)
 			{
-				foreach (SceneStateWrapper state in SceneBuilder.Scene.fkdqoabens)
+				foreach (SceneStateWrapper state in SceneBuilder.Scene.SceneStates)
 				{
 					if (state.Target != null)
 						targets.Add(state.Target);
@@ -995,7 +995,7 @@ namespace Oblania.MockUp.Modules.KeypadControl
 		{
 			// The trigger takes the scene produced from the builder's scene, not the builder's
 			// instance. It needs a non-null SceneBuilder and Scene.
-			var scene = SceneBuilder.Scene.lccahofhnz();
+			var scene = SceneBuilder.Scene.ApplySceneStates();
 			EditingTrigger.Scene = scene;
 			EditingTrigger.ContentType = KeypadTrigger.TriggerContentType.Scene;
 
