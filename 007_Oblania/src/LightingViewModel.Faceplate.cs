@@ -72,7 +72,7 @@ public partial class LightingViewModel
         if (!keypad.IsX2)
         {
             //call device api to fetch X1 member state and set ui correspondigly
-            var memberstate = Controller[keypad].GetFaceplateFactorySettings(AddressFactory.sngqfuocev(keypad));
+            var memberstate = Controller[keypad].GetFaceplateFactorySettings(DeviceExtensions.ToDeviceParams(keypad));
 
             memberstate.WaitForComplete();
 
@@ -135,14 +135,14 @@ public partial class LightingViewModel
         else
         {
             //call device api to fetch X2 member state and set ui correspondigly
-            var x2mapinit = Controller[keypad].GetHardwareInterfaceConfiguration(AddressFactory.sngqfuocfc(keypad));
+            var x2mapinit = Controller[keypad].GetHardwareInterfaceConfiguration(DeviceExtensions.KeypadControlTarget(keypad));
             x2mapinit.WaitForComplete();
 
             if (x2mapinit.Status.oblaniaStatus != DmxDefinitions.OblaniaStatusCode.Success)
                 return false;
 
             var xinit = Controller[keypad]
-                .GetX2FaceplateFactorySettings(AddressFactory.sngqfuocev(keypad), DmxDefinitions.TFaceplateStorageHeaderChunk.CHUNKID_X2INIT);
+                .GetX2FaceplateFactorySettings(DeviceExtensions.ToDeviceParams(keypad), DmxDefinitions.TFaceplateStorageHeaderChunk.CHUNKID_X2INIT);
 
 
             xinit.WaitForComplete();
@@ -151,7 +151,7 @@ public partial class LightingViewModel
                 return false;
 
             var strlst = Controller[keypad]
-                .GetX2FaceplateFactorySettings(AddressFactory.sngqfuocev(keypad), DmxDefinitions.TFaceplateStorageHeaderChunk.CHUNKID_STRLST);
+                .GetX2FaceplateFactorySettings(DeviceExtensions.ToDeviceParams(keypad), DmxDefinitions.TFaceplateStorageHeaderChunk.CHUNKID_STRLST);
 
 
             strlst.WaitForComplete();

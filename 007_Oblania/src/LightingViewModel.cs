@@ -206,7 +206,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
     {
         foreach (var gateway in Controller.wuaeashjmn(CurrentGroup))
         {
-            gateway.PowerOnGroupDevices(AddressFactory.sngqfuocfl(CurrentGroup));
+            gateway.PowerOnGroupDevices(DeviceExtensions.CreateGroupAddress(CurrentGroup));
         }
     }
 
@@ -214,7 +214,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
     {
         foreach (var gateway in Controller.wuaeashjmn(CurrentGroup))
         {
-            gateway.PowerOffGroupDevices(AddressFactory.sngqfuocfl(CurrentGroup));
+            gateway.PowerOffGroupDevices(DeviceExtensions.CreateGroupAddress(CurrentGroup));
         }
     }
 
@@ -541,7 +541,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
         // device's task completes, and one faulted task faults the whole await.
         foreach (var device in Controller)
         {
-            var promise = device.PlayContent(AddressFactory.sngqfuocfk(),
+            var promise = device.PlayContent(DeviceExtensions.CreateBroadcastAddress(),
                 Convert.ToUInt16(scene.LogicalIdentifier),
                 null,
                 0,
@@ -562,14 +562,14 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
         var inten = ss.IsOn ? ss.Intensity : 0d;
 
         var options = new LampCommandCallback(
-            AddressFactory.sngqfuocej(ss.ChromaticityX, ss.ChromaticityY),
-            AddressFactory.sngqfuocem(inten),
-            AddressFactory.sngqfuocen(ss.WhiteSpectrum),
-            AddressFactory.sngqfuocek(true));
+            DeviceExtensions.CreateChromaticity(ss.ChromaticityX, ss.ChromaticityY),
+            DeviceExtensions.ToIntensity(inten),
+            DeviceExtensions.ToWhiteSpectrum(ss.WhiteSpectrum),
+            DeviceExtensions.CreatePowerState(true));
 
         taskList.AddRange(
             ResponseDispatcher.iyblxrgtli<ILampGateway, Task>(Controller.wuaeashjmn(group),
-                p => p.SendLampState(AddressFactory.sngqfuocfl(group), options, null,
+                p => p.SendLampState(DeviceExtensions.CreateGroupAddress(group), options, null,
                     DmxDefinitions.SetLampStateOptions.All, 0u, 0u, 65535, null, false, 0).Task));
 
         await Task.WhenAll(taskList);
@@ -640,16 +640,16 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
         if (group.Emitters.Count() != 0)
         {
             var lampState = new LampCommandCallback(
-                AddressFactory.sngqfuocej(content.XValue, content.YValue),
-                AddressFactory.sngqfuocem(content.Intensity),
-                AddressFactory.sngqfuoceo(content.WhiteSpectrum),
-                AddressFactory.sngqfuocek(true));
+                DeviceExtensions.CreateChromaticity(content.XValue, content.YValue),
+                DeviceExtensions.ToIntensity(content.Intensity),
+                DeviceExtensions.ToWhiteSpectrumFromInt(content.WhiteSpectrum),
+                DeviceExtensions.CreatePowerState(true));
             // Group address 65535 is given to the master command in every send path here.
             var command = new LampCommand(new SetMasterCommand(new GroupAddress(65535),
                 DmxDefinitions.SetMasterOptions.Enable, 0u, 0));
 
             ResponseDispatcher.iyblxrgtli<ILampGateway, GenericHandler>(Controller[group],
-                p => p.SendLampState(AddressFactory.sngqfuocfl(group), lampState, command,
+                p => p.SendLampState(DeviceExtensions.CreateGroupAddress(group), lampState, command,
                     DmxDefinitions.SetLampStateOptions.All, 0u, 0u, 65535, null, false, 0));
         }
     }
@@ -665,7 +665,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
             if (group.DefaultLightContent.ContentType == LightContent.ContentTypes.DimmingCurve &&
                 group.DimmingCurve != null)
             {
-                var address = AddressFactory.sngqfuocfl(group);
+                var address = DeviceExtensions.CreateGroupAddress(group);
                 ResponseDispatcher.iyblxrgtli<ILampGateway, GenericHandler>(Controller[group],
                     p => p.PlayContent(address, (ushort) group.DimmingCurve.DimmingCurveId, null, 0u, 65535,
                         null, DmxDefinitions.SetLampStateOptions.All));
@@ -679,15 +679,15 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
         if (group.DefaultLightContent == null || useLampState)
         {
             var lampState = new LampCommandCallback(
-                AddressFactory.sngqfuocej(group.CurrentChromaticityX, group.CurrentChromaticityY),
-                AddressFactory.sngqfuocem(group.CurrentIntensity),
-                AddressFactory.sngqfuocen(group.CurrentWhiteSpectrum),
-                AddressFactory.sngqfuocek(true));
+                DeviceExtensions.CreateChromaticity(group.CurrentChromaticityX, group.CurrentChromaticityY),
+                DeviceExtensions.ToIntensity(group.CurrentIntensity),
+                DeviceExtensions.ToWhiteSpectrum(group.CurrentWhiteSpectrum),
+                DeviceExtensions.CreatePowerState(true));
             var command = new LampCommand(new SetMasterCommand(new GroupAddress(65535),
                 DmxDefinitions.SetMasterOptions.Enable, 0u, 0));
 
             ResponseDispatcher.iyblxrgtli<ILampGateway, GenericHandler>(Controller[group],
-                p => p.SendLampState(AddressFactory.sngqfuocfl(group), lampState, command,
+                p => p.SendLampState(DeviceExtensions.CreateGroupAddress(group), lampState, command,
                     DmxDefinitions.SetLampStateOptions.All, 0u, 0u, 65535, null, false, 0));
         }
     }
@@ -698,13 +698,13 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
         options |= DmxDefinitions.SetLampStateOptions.Intensity;
 
         var lampState = new LampCommandCallback(
-            AddressFactory.sngqfuocej(group.CurrentChromaticityX, group.CurrentChromaticityY),
-            AddressFactory.sngqfuocem(group.CurrentIntensity),
-            AddressFactory.sngqfuocen(group.CurrentWhiteSpectrum),
-            AddressFactory.sngqfuocek(true));
+            DeviceExtensions.CreateChromaticity(group.CurrentChromaticityX, group.CurrentChromaticityY),
+            DeviceExtensions.ToIntensity(group.CurrentIntensity),
+            DeviceExtensions.ToWhiteSpectrum(group.CurrentWhiteSpectrum),
+            DeviceExtensions.CreatePowerState(true));
 
         ResponseDispatcher.iyblxrgtli<ILampGateway, GenericHandler>(Controller[group],
-            p => p.SendLampState(AddressFactory.sngqfuocfl(group), lampState, null, options,
+            p => p.SendLampState(DeviceExtensions.CreateGroupAddress(group), lampState, null, options,
                 0u, 0u, 65535, null, false, 0));
     }
 
