@@ -6,7 +6,7 @@ using Oblania.Data.Entities;
 /// </summary>
 public static class ResponseDispatcher
 {
-    public static System.Collections.Generic.IEnumerable<TResult> iyblxrgtli<TGateway, TResult>(System.Collections.Generic.IEnumerable<TGateway> gateways, System.Func<TGateway, TResult> send)
+    public static System.Collections.Generic.IEnumerable<TResult> SendToAll<TGateway, TResult>(System.Collections.Generic.IEnumerable<TGateway> gateways, System.Func<TGateway, TResult> send)
     {
         return gateways.SelectToList(send);
     }

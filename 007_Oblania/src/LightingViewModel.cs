@@ -568,7 +568,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
             DeviceExtensions.CreatePowerState(true));
 
         taskList.AddRange(
-            ResponseDispatcher.iyblxrgtli<ILampGateway, Task>(Controller.wuaeashjmn(group),
+            ResponseDispatcher.SendToAll<ILampGateway, Task>(Controller.wuaeashjmn(group),
                 p => p.SendLampState(DeviceExtensions.CreateGroupAddress(group), options, null,
                     DmxDefinitions.SetLampStateOptions.All, 0u, 0u, 65535, null, false, 0).Task));
 
@@ -648,7 +648,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
             var command = new LampCommand(new SetMasterCommand(new GroupAddress(65535),
                 DmxDefinitions.SetMasterOptions.Enable, 0u, 0));
 
-            ResponseDispatcher.iyblxrgtli<ILampGateway, GenericHandler>(Controller[group],
+            ResponseDispatcher.SendToAll<ILampGateway, GenericHandler>(Controller[group],
                 p => p.SendLampState(DeviceExtensions.CreateGroupAddress(group), lampState, command,
                     DmxDefinitions.SetLampStateOptions.All, 0u, 0u, 65535, null, false, 0));
         }
@@ -666,7 +666,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
                 group.DimmingCurve != null)
             {
                 var address = DeviceExtensions.CreateGroupAddress(group);
-                ResponseDispatcher.iyblxrgtli<ILampGateway, GenericHandler>(Controller[group],
+                ResponseDispatcher.SendToAll<ILampGateway, GenericHandler>(Controller[group],
                     p => p.PlayContent(address, (ushort) group.DimmingCurve.DimmingCurveId, null, 0u, 65535,
                         null, DmxDefinitions.SetLampStateOptions.All));
             }
@@ -686,7 +686,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
             var command = new LampCommand(new SetMasterCommand(new GroupAddress(65535),
                 DmxDefinitions.SetMasterOptions.Enable, 0u, 0));
 
-            ResponseDispatcher.iyblxrgtli<ILampGateway, GenericHandler>(Controller[group],
+            ResponseDispatcher.SendToAll<ILampGateway, GenericHandler>(Controller[group],
                 p => p.SendLampState(DeviceExtensions.CreateGroupAddress(group), lampState, command,
                     DmxDefinitions.SetLampStateOptions.All, 0u, 0u, 65535, null, false, 0));
         }
@@ -703,7 +703,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
             DeviceExtensions.ToWhiteSpectrum(group.CurrentWhiteSpectrum),
             DeviceExtensions.CreatePowerState(true));
 
-        ResponseDispatcher.iyblxrgtli<ILampGateway, GenericHandler>(Controller[group],
+        ResponseDispatcher.SendToAll<ILampGateway, GenericHandler>(Controller[group],
             p => p.SendLampState(DeviceExtensions.CreateGroupAddress(group), lampState, null, options,
                 0u, 0u, 65535, null, false, 0));
     }
