@@ -66,7 +66,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
                 {
                     Trigger.AstronomicalOffset = DefaultOffset;
                 }
-                return MonthlyOptions.xqtwswoeav(Trigger.AstronomicalOffset);
+                return MonthlyOptions.ToDisplayedOffset(Trigger.AstronomicalOffset);
             }
             // An invalid entry re-enters this setter with the last accepted text, so
             // selectedOffset is always valid before it is converted and stored on the trigger.
@@ -81,7 +81,7 @@ namespace Oblania.MockUp.Modules.TimeTriggers
                     selectedOffset = value;
                     lastValidOffset = value;
                 }
-                Trigger.AstronomicalOffset = MonthlyOptions.xqtwswoeax(selectedOffset);
+                Trigger.AstronomicalOffset = MonthlyOptions.ToStoredOffset(selectedOffset);
                 RaisePropertyChanged(() => SelectedAstronomicalOffset);
             }
         }

@@ -51,14 +51,14 @@ namespace Oblania.MockUp.Modules.TimeTriggers
         }
 
         /// <summary>A stored astronomical offset ("-30 -1") as the screen shows it ("-1:30").</summary>
-        public static string xqtwswoeav(string astronomicalOffset)
+        public static string ToDisplayedOffset(string astronomicalOffset)
         {
             int minutes = ToMinutes(astronomicalOffset);
             return (minutes < 0 ? "-" : "+") + Math.Abs(minutes / 60) + ":" + Math.Abs(minutes % 60).ToString("D2");
         }
 
         /// <summary>A signed offset as shown ("-1:30") as the trigger stores it ("-30 -1").</summary>
-        public static string xqtwswoeax(string offset)
+        public static string ToStoredOffset(string offset)
         {
             // The screen accepts a sign, digits, a colon and digits; an empty part counts as 0.
             string[] parts = offset.Substring(1).Split(':');
