@@ -19,7 +19,7 @@ public enum IdentifyCompatibility
 /// </summary>
 public static class CompatibilityChecker
 {
-    public static IdentifyCompatibility bhqtnlivar(Device device)
+    public static IdentifyCompatibility GetCompatibility(Device device)
     {
         if (device.Location == null)
         {

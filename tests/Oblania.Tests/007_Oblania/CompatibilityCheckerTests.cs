@@ -22,20 +22,20 @@ namespace Oblania.Tests.Screens
         {
             var location = new Location { RequiredLampFwVersion = "1.12.0", RequiredLinearFwVersion = "1.9.0" };
 
-            Assert.Equal(IdentifyCompatibility.Unsupported, CompatibilityChecker.bhqtnlivar(LampIn(location, "1.11.3")));
+            Assert.Equal(IdentifyCompatibility.Unsupported, CompatibilityChecker.GetCompatibility(LampIn(location, "1.11.3")));
             var lamp = LampIn(location, "1.12.0");
-            Assert.Equal(IdentifyCompatibility.Asic, CompatibilityChecker.bhqtnlivar(lamp));
+            Assert.Equal(IdentifyCompatibility.Asic, CompatibilityChecker.GetCompatibility(lamp));
 
             lamp.DeviceFamilyType = Family.kDeviceFamilyType_ResiHwqs;
-            Assert.Equal(IdentifyCompatibility.Incompatible, CompatibilityChecker.bhqtnlivar(lamp));
+            Assert.Equal(IdentifyCompatibility.Incompatible, CompatibilityChecker.GetCompatibility(lamp));
             location.CompatibilityType = LocationMetaData.CompatibilityTypes.OblaniaWithHomeworksQS;
-            Assert.Equal(IdentifyCompatibility.Asic, CompatibilityChecker.bhqtnlivar(lamp));
+            Assert.Equal(IdentifyCompatibility.Asic, CompatibilityChecker.GetCompatibility(lamp));
             lamp.DeviceFamilyType = Family.Unknown;
             Assert.False(CompatibilityChecker.IsCompatibleDevice(lamp, location));
 
             var linear = LampIn(location, "1.9.0");
             linear.LampType = LampType.Linear;
-            Assert.Equal(IdentifyCompatibility.Linear, CompatibilityChecker.bhqtnlivar(linear));
+            Assert.Equal(IdentifyCompatibility.Linear, CompatibilityChecker.GetCompatibility(linear));
         }
     }
 }

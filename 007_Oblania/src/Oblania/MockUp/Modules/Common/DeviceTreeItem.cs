@@ -241,7 +241,7 @@ namespace Oblania.MockUp.Modules.Common
         {
             // Only Unsupported, Incompatible and Linear set a remark. Asic and any other value
             // leave the existing Remarks unchanged.
-            switch (CompatibilityChecker.bhqtnlivar(Device))
+            switch (CompatibilityChecker.GetCompatibility(Device))
             {
                 default:
                     return;
