@@ -18,9 +18,9 @@ public partial class LightingViewModel
         // initialized again.
         foreach (var keypad in location.Keypads.Where(p => p.IsProvisioned))
         {
-            var version = EmberVersionHelper.Parse(keypad.ImxVersion);
+            var version = EmberVersionHelper.ParseVersion(keypad.ImxVersion);
             if (keypad.FaceplateType == FaceplateKind.DoubleClick &&
-                !EmberVersionHelper.IsOlder(version, EmberVersionHelper.Parse("1.3.3+0")))
+                !EmberVersionHelper.IsBefore(version, EmberVersionHelper.ParseVersion("1.3.3+0")))
                 TryInitializeKeypad(keypad);
         }
     }
