@@ -15,34 +15,28 @@ namespace Oblania.MockUp.Modules.InstallationDetail
     {
         #region Properties & Fields - Public
 
-        /// <summary>
-        /// Backed by isDeviceReplaced, so setting HasError also changes that field.
-        /// </summary>
         public bool HasError
         {
             get
             {
-                return isDeviceReplaced;
+                return hasError;
             }
             set
             {
-                isDeviceReplaced = value;
+                hasError = value;
                 RaisePropertyChanged(() => HasError);
             }
         }
 
-        /// <summary>
-        /// Backed by isSyncInProgress, so setting HasSuccess also changes that field.
-        /// </summary>
         public bool HasSuccess
         {
             get
             {
-                return isSyncInProgress;
+                return hasSuccess;
             }
             set
             {
-                isSyncInProgress = value;
+                hasSuccess = value;
                 RaisePropertyChanged(() => HasSuccess);
             }
         }

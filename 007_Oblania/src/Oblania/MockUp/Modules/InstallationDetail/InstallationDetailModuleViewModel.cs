@@ -93,8 +93,8 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         private string replacingText;
         private string deviceToReplace;
         private string replacementDevice;
-        private bool isDeviceReplaced;
-        private bool isSyncInProgress;
+        private bool hasError;
+        private bool hasSuccess;
         private string errorText;
         private readonly ICommand exportCsvCommand;
         private readonly ICommand promptInstallationDeleteCommand;
