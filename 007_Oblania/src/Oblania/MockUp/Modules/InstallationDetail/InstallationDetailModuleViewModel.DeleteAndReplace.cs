@@ -156,7 +156,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             this.ReplacingText = "Replacing your device.";
             this.IsReplacingDevice = true;
             this.RequireReplaceRetry = false;
-            await this.ExportLogAsync(this.DeviceToReplace, this.ReplacementDevice);
+            await this.ReplaceDeviceAsync(this.DeviceToReplace, this.ReplacementDevice);
         }
 
         private async void ProcessReplaceRetry()

@@ -22,10 +22,10 @@ namespace Oblania.MockUp.Modules.InstallationDetail
     public partial class InstallationDetailModuleViewModel : ViewModelBase, IInstallationDetailCommands, IViewModel
     {
 
-        private async Task ExportLogAsync(string deviceSerial, string replacementSerial)
+        private async Task ReplaceDeviceAsync(string deviceSerial, string replacementSerial)
         {
             GeneralErrorViewModel firstGeneralError = null;
-            bool isMultipanHub = false;
+            bool replacementFailed = false;
             string secondErrorTitle = "";
             string secondErrorDetails = "";
             persistenceService.CreateEvent(Event.EventTypes.DeviceReplacement, "Device being replaced: " + deviceSerial + ", replacement: " + replacementSerial, location, null);
@@ -60,13 +60,13 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             try
             {
                 Device currentDevice = null;
-                var hasSatellites = false;
+                var isColorLamp = false;
                 // A color lamp skips discovery, so currentDevice stays null. It is provisioned
                 // through its Satellite, and the success event and SwapDevicesAsync then get a
                 // null currentDevice.
                 if (parentDevice is Oblania.Data.Entities.Lamp && ((Oblania.Data.Entities.Lamp)parentDevice).LampType == LampKind.Color)
                 {
-                    hasSatellites = true;
+                    isColorLamp = true;
                 }
                 else if (parentDevice is Oblania.Data.Entities.SatelliteCloud)
                 {
@@ -82,9 +82,9 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                     await hubConnection.SystemController.FakeNetworkDiscovery(parentDevice.Network);
                     currentDevice = await hubConnection.SystemController.FakeDeviceDiscovery(replacementSerial, parentDevice.Network);
                 }
-                if (!hasSatellites && currentDevice == null)
+                if (!isColorLamp && currentDevice == null)
                 {
-                    isMultipanHub = true;
+                    replacementFailed = true;
                     secondErrorTitle = "Could not discover the replacement device.";
                     secondErrorDetails = "The replacement device was not discovered. Please make sure " + replacementSerial + " is the correct serial number and the device is powered on and try again.";
                     persistenceService.CreateEvent(Event.EventTypes.DeviceReplacement, secondErrorTitle, location, null);
@@ -92,7 +92,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                 else
                 {
                     ReplacingText = "Provisioning your replacement device...";
-                    if (hasSatellites)
+                    if (isColorLamp)
                     {
                         await hubConnection.SystemController.ProvisionFakeDevice(((Oblania.Data.Entities.Lamp)parentDevice).Satellite);
                         await persistenceService.SaveLocationAsync(location, true);
@@ -126,7 +126,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             }
             catch (Exception se)
             {
-                isMultipanHub = true;
+                replacementFailed = true;
                 var provisioningException = se as ProvisioningException;
                 if (provisioningException != null)
                 {
@@ -149,12 +149,12 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             }
             // Set either when the replacement is not discovered or when any exception was caught.
             // The dialog then offers CANCEL or TRY AGAIN.
-            if (isMultipanHub)
+            if (replacementFailed)
             {
-                var migrationError = await navigationService.ShowOperationErrorDialog("Device Replacement Failed", secondErrorTitle, secondErrorDetails, "CANCEL", "TRY AGAIN");
-                messenger.Send(new MessageDefinitions.ViewModelMessage { ViewModel = migrationError });
-                var uiJobThatWillFinish = await migrationError.AwaitOperationAsync();
-                if (uiJobThatWillFinish == ConfirmationResult.Acknowledged)
+                var failureDialog = await navigationService.ShowOperationErrorDialog("Device Replacement Failed", secondErrorTitle, secondErrorDetails, "CANCEL", "TRY AGAIN");
+                messenger.Send(new MessageDefinitions.ViewModelMessage { ViewModel = failureDialog });
+                var choice = await failureDialog.AwaitOperationAsync();
+                if (choice == ConfirmationResult.Acknowledged)
                 {
                     messenger.Send(new MessageDefinitions.FlagMessage());
                     ReplacingText = "Re-joining the network.";
@@ -175,7 +175,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                     // Any dialog result other than Acknowledged reruns the whole replacement with
                     // the same serials. Each new failure shows the dialog again, with no limit on
                     // the number of rounds.
-                    await ExportLogAsync(deviceSerial, replacementSerial);
+                    await ReplaceDeviceAsync(deviceSerial, replacementSerial);
                 }
             }
         }
