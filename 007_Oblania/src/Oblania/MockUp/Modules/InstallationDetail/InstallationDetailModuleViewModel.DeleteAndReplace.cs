@@ -4,7 +4,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 {
     public partial class InstallationDetailModuleViewModel : GalaSoft.MvvmLight.ViewModelBase, IInstallationDetailCommands, IViewModel
     {
-        private async System.Threading.Tasks.Task DeprovisionDevicesAsync()
+        private async System.Threading.Tasks.Task DeprovisionHubsAsync()
         {
             this.messenger.Send<MessageDefinitions.ViewModelMessage>(
                 new MessageDefinitions.ViewModelMessage
@@ -50,7 +50,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                     }
                 }
             }
-            // Sent only after every failure has been recorded; the channel is published after
+            // Sent only after every failure has been recorded; the deletion is completed after
             // that, whatever the outcome.
             this.messenger.Send<MessageDefinitions.FlagMessage>(new MessageDefinitions.FlagMessage());
             await this.CompleteInstallationDeletionAsync();
@@ -99,7 +99,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                 "CANCEL",
                 "TRY AGAIN"
             );
-            // Waits for the user's choice; anything other than Acknowledged runs ApplyChangesAsync
+            // Waits for the user's choice; anything other than Acknowledged runs StartInstallationDeletion
             // again.
             ConfirmationResult choice = await errorViewModel.AwaitOperationAsync();
             if (choice == ConfirmationResult.Acknowledged)
@@ -108,7 +108,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             }
             else
             {
-                this.ApplyChangesAsync();
+                this.StartInstallationDeletion();
             }
         }
 

@@ -26,7 +26,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         {
 
             var publishViewModel = await navigationService.CreatePublishViewModelAsync(location, hubConnection, persistenceService);
-            publishViewModel.StatusChanged += LoadInstallationAsync;
+            publishViewModel.StatusChanged += OnDeletionCheckCompleted;
 
             messenger.Send(new MessageDefinitions.ViewModelMessage() { ViewModel = publishViewModel });
 
@@ -47,7 +47,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
         }
             
-        public async Task ApplySettingsAsync(bool refreshAfter)
+        public async Task DeprovisionDevicesAsync(bool deprovisionHubs)
         {
 
             foreach (var device in location.ProvisionedDevices.Where(IsVirtualDevice))
@@ -88,10 +88,10 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                     messenger.Send(new MessageDefinitions.DeviceRemovedMessage() { Tag = this, Device = device });
                 }
 
-                // refreshAfter picks between reloading the device list and republishing the
-                // channel.
-                if (refreshAfter) {
-                    await DeprovisionDevicesAsync();
+                // deprovisionHubs picks between deprovisioning the hubs next and ending the
+                // deletion.
+                if (deprovisionHubs) {
+                    await DeprovisionHubsAsync();
                 } else {
                     await CompleteInstallationDeletionAsync();
                 }
@@ -114,10 +114,10 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         /// Otherwise the user picks: CANCEL changes nothing, IGNORE goes ahead with the devices
         /// that can be reached.
         /// </summary>
-        private async void LoadInstallationAsync(DeviceBinding result) {
+        private async void OnDeletionCheckCompleted(DeviceBinding result) {
 
             if (result.Status == PublishStatus.Success) {
-                await ApplySettingsAsync(true);
+                await DeprovisionDevicesAsync(true);
                 return;
             }
           
@@ -134,7 +134,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             // Only the IGNORE button yields Confirmed; CANCEL or closing the dialog leaves the
             // site untouched.
             if (choice == ConfirmationResult.Confirmed) {
-                await ApplySettingsAsync(true);
+                await DeprovisionDevicesAsync(true);
             }
         }
     }

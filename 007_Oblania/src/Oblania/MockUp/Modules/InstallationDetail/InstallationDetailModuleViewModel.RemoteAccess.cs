@@ -159,7 +159,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             // delete.
             if (opError == ConfirmationResult.Acknowledged)
             {
-                ApplyChangesAsync();
+                StartInstallationDeletion();
             }
             else
             {
@@ -167,7 +167,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             }
         }
 
-        public async void ApplyChangesAsync()
+        public async void StartInstallationDeletion()
         {
             // The deletion event is logged before the work starts.
             this.persistenceService.CreateEvent(Oblania.Data.Entities.Event.EventTypes.InstallationDeleted, 
@@ -183,7 +183,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             }
             else
             {
-                await this.ApplySettingsAsync(false);
+                await this.DeprovisionDevicesAsync(false);
             }
         }
     }
