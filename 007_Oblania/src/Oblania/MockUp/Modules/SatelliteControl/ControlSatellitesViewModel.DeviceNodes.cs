@@ -30,38 +30,35 @@ namespace Oblania.MockUp.Modules.SatelliteControl
             // and nothing is added.
             if (item is Keypad)
             {
-                var kt = await this.setupViewModelFactory.CreateKeypadTreeItemAsync(
+                result = await this.setupViewModelFactory.CreateKeypadTreeItemAsync(
                         item as Keypad,
                         this.appContext,
                         home,
                         false,
                         30);
-                result = kt;
             }
             else if (item is Satellite)
             {
-                var st = await this.setupViewModelFactory.CreateSatelliteTreeItemAsync(
+                result = await this.setupViewModelFactory.CreateSatelliteTreeItemAsync(
                         item as Satellite,
                         this.appContext,
                         home,
                         false,
                         30);
-                result = st;
             }
             else if (item is DistributedController)
             {
-                var dct = await this.setupViewModelFactory.CreateDistributedControllerTreeItemAsync(
+                result = await this.setupViewModelFactory.CreateDistributedControllerTreeItemAsync(
                         item as DistributedController,
                         this.appContext,
                         home,
                         false);
-                result = dct;
             }
             else if (item is SatelliteCloud)
             {
                 // Unlike the keypad and satellite calls, this call passes four false flags and no
                 // trailing 30.
-                var sct = await this.setupViewModelFactory.CreateSatelliteCloudTreeItemAsync(
+                result = await this.setupViewModelFactory.CreateSatelliteCloudTreeItemAsync(
                         item as SatelliteCloud,
                         this.appContext,
                         home,
@@ -69,7 +66,6 @@ namespace Oblania.MockUp.Modules.SatelliteControl
                         false,
                         false,
                         false);
-                result = sct;
             }
             // A factory that returns null also leaves the tree unchanged.
             if (result != null)
