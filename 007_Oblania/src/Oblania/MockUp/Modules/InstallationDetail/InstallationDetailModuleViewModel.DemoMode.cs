@@ -30,13 +30,13 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         System.Collections.Generic.HashSet<Oblania.Data.Entities.Device> provisionedDevices = this.location.ProvisionedDevices;
         // The filter delegate is created once and cached in a static field, so later calls reuse
         // it.
-        if (InstallationDetailModuleViewModel.deviceFilterTwo == null)
+        if (InstallationDetailModuleViewModel.satelliteCloudFilter == null)
         {
-          InstallationDetailModuleViewModel.deviceFilterTwo = new System.Func<Oblania.Data.Entities.Device, bool>(InstallationDetailModuleViewModel.IsSatelliteCloud);
+          InstallationDetailModuleViewModel.satelliteCloudFilter = new System.Func<Oblania.Data.Entities.Device, bool>(InstallationDetailModuleViewModel.IsSatelliteCloud);
         }
         // This takes the first provisioned device accepted by IsSatelliteCloud. If there is none,
         // or it is not a SatelliteCloud, the hub step is skipped.
-        Oblania.Data.Entities.SatelliteCloud satelliteCloud = System.Linq.Enumerable.FirstOrDefault<Oblania.Data.Entities.Device>(System.Linq.Enumerable.Where<Oblania.Data.Entities.Device>(provisionedDevices, InstallationDetailModuleViewModel.deviceFilterTwo)) as Oblania.Data.Entities.SatelliteCloud;
+        Oblania.Data.Entities.SatelliteCloud satelliteCloud = System.Linq.Enumerable.FirstOrDefault<Oblania.Data.Entities.Device>(System.Linq.Enumerable.Where<Oblania.Data.Entities.Device>(provisionedDevices, InstallationDetailModuleViewModel.satelliteCloudFilter)) as Oblania.Data.Entities.SatelliteCloud;
         if (satelliteCloud != null)
         {
           // Failures only set this flag. The dialog is awaited after the try block because C# 5

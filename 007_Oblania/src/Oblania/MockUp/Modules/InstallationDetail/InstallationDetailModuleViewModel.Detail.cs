@@ -28,7 +28,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         private Organization.OrganizationViewModel _organizationViewModel;
 
         /// <summary>The hub filter (IsSatelliteCloud) of .5's hub lookup, made on its first use and kept.</summary>
-        private static System.Func<Oblania.Data.Entities.Device, bool> deviceFilterTwo;
+        private static System.Func<Oblania.Data.Entities.Device, bool> satelliteCloudFilter;
 
         /// <summary>
         /// The lamp service the remote switch makes and hands the connection and the sidebar (until then the
