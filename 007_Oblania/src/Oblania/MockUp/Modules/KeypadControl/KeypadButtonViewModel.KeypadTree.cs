@@ -23,23 +23,23 @@ namespace Oblania.MockUp.Modules.KeypadControl
             var organizationalGroup = keypad.OrganizationalGroup;
 
             // The group item is placed using coordinates taken from the keypad's location.
-            var satelliteCloudGroup = await dialogService.CreateEnhancedGroupTreeItemAsync(organizationalGroup, rootNode,
+            var groupItem = await dialogService.CreateEnhancedGroupTreeItemAsync(organizationalGroup, rootNode,
                 true, LocationRules.GetCoordinates(keypad.Location));
             // Subscribing before AddChild and the reload means status changes raised while
             // children load are handled.
-            satelliteCloudGroup.StatusChanged += UpdateMasterGroupTargets;
-            rootNode.AddChild(satelliteCloudGroup);
+            groupItem.StatusChanged += UpdateMasterGroupTargets;
+            rootNode.AddChild(groupItem);
 
             // Children must be loaded before the search below, or no assigned descendants would be
             // found.
-            await satelliteCloudGroup.ReloadChildrenAsync();
+            await groupItem.ReloadChildrenAsync();
 
             // With no master group, or one with no groups, nothing is pre-checked.
             if (button.MasterGroup != null && button.MasterGroup.Groups.Any())
             {
                 // Each assigned group is checked with its descendants and its ancestors are
                 // expanded, so it is visible in the tree.
-                foreach (var child in satelliteCloudGroup.GetSelfAndDescendants().Where(IsGroupSelected))
+                foreach (var child in groupItem.GetSelfAndDescendants().Where(IsGroupSelected))
                 {
                     (child as EnhancedGroupTreeItem).SetCheckedRecursive(true);
                     child.ExpandAncestors();
