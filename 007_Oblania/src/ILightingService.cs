@@ -14,5 +14,5 @@ public interface ILightingService : IEnumerable<DeviceController>
     IEnumerable<DeviceController> this[Group group] { get; }
 
     /// <summary>The controllers that reach the group's devices (IDeviceRegistry.FindForGroup).</summary>
-    IEnumerable<DeviceController> wuaeashjmn(Group group);
+    IEnumerable<DeviceController> FindForGroup(Group group);
 }

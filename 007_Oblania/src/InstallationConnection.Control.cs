@@ -10,7 +10,7 @@ public partial class InstallationConnection
 
     public IEnumerable<DeviceController> this[Group group] { get { return registry[group]; } }
 
-    public IEnumerable<DeviceController> wuaeashjmn(Group group)
+    public IEnumerable<DeviceController> FindForGroup(Group group)
     {
         return registry.FindForGroup(group);
     }

@@ -204,7 +204,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
 
     public void ActivateGroupDevices()
     {
-        foreach (var gateway in Controller.wuaeashjmn(CurrentGroup))
+        foreach (var gateway in Controller.FindForGroup(CurrentGroup))
         {
             gateway.PowerOnGroupDevices(DeviceExtensions.CreateGroupAddress(CurrentGroup));
         }
@@ -212,7 +212,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
 
     public void DeactivateGroupDevices()
     {
-        foreach (var gateway in Controller.wuaeashjmn(CurrentGroup))
+        foreach (var gateway in Controller.FindForGroup(CurrentGroup))
         {
             gateway.PowerOffGroupDevices(DeviceExtensions.CreateGroupAddress(CurrentGroup));
         }
@@ -568,7 +568,7 @@ public partial class LightingViewModel : ControlContext, ContentTargetProvider, 
             DeviceExtensions.CreatePowerState(true));
 
         taskList.AddRange(
-            ResponseDispatcher.SendToAll<ILampGateway, Task>(Controller.wuaeashjmn(group),
+            ResponseDispatcher.SendToAll<ILampGateway, Task>(Controller.FindForGroup(group),
                 p => p.SendLampState(DeviceExtensions.CreateGroupAddress(group), options, null,
                     DmxDefinitions.SetLampStateOptions.All, 0u, 0u, 65535, null, false, 0).Task));
 

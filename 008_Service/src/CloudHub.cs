@@ -695,7 +695,7 @@ public partial class CloudHub : IDeviceRegistry, IEnumerable<DeviceController>, 
         return Entries.FirstOrDefault(e => e.Key.Id == network.ParentDeviceId);
     }
 
-    IEnumerable<DeviceController> ILightingService.wuaeashjmn(Group group) => FindForGroup(group);
+    IEnumerable<DeviceController> ILightingService.FindForGroup(Group group) => FindForGroup(group);
 
     public IEnumerable<DeviceController> FindForGroup(Group group)
     {

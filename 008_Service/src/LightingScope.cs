@@ -89,7 +89,7 @@ public class LightingScope : IDeviceRegistry, IEnumerable<DeviceController>, IDi
         return controller;
     }
 
-    IEnumerable<DeviceController> ILightingService.wuaeashjmn(Group group) => FindForGroup(group);
+    IEnumerable<DeviceController> ILightingService.FindForGroup(Group group) => FindForGroup(group);
 
     public IEnumerable<DeviceController> FindForGroup(Group group)
     {

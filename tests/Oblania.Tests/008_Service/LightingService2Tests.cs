@@ -116,10 +116,10 @@ namespace Oblania.Tests.Service
                     ILightingService lighting = connection.Registry;
 
                     Assert.Equal(2, lighting.Count());
-                    var gateway = Assert.Single(lighting.wuaeashjmn(group));
+                    var gateway = Assert.Single(lighting.FindForGroup(group));
                     Assert.Same(lighting[lamp], gateway);
                     Assert.Equal(new[] { gateway }, lighting[group]);
-                    Assert.Empty(lighting.wuaeashjmn(new Group(location) { LogicalAddress = 0x4003 }));
+                    Assert.Empty(lighting.FindForGroup(new Group(location) { LogicalAddress = 0x4003 }));
                 }
             }
         }
