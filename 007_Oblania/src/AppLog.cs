@@ -26,7 +26,6 @@ public sealed class AppLog
     public static AppLog Instance { get { return instance; } }
     public static AppLog Logger { get { return instance; } }
     public static AppLog Default { get { return instance; } }
-    public static AppLog pvteeyempo { get { return instance; } }
 
     public static void Initialize(LogOutput output)
     {
@@ -46,7 +45,6 @@ public sealed class AppLog
     public void Info(string format, params object[] args) { Write("INFO", Format(format, args)); }
     // Writes an info entry, as Info does.
     public void Write(string format, params object[] args) { Info(format, args); }
-    public void InfoFormat(string format, params object[] args) { Write("INFO", Format(format, args)); }
     public void Warning(string format, params object[] args) { Write("WARN", Format(format, args)); }
     public void Error(string format, params object[] args) { Write("ERROR", Format(format, args)); }
 

@@ -237,7 +237,7 @@ public class DeviceProvisioner : IDeviceDiagnostics
             // hold at least three.
             if (getc3FirmwareVer.klwtdeisip.smlywviakl.pcrgmnrayq != null)
             {
-                AppLog.pvteeyempo.pfdoviqjrx("ProvisionDEVICEInternal: Retrieved chip firmware version.", new object[0]);
+                AppLog.Instance.pfdoviqjrx("ProvisionDEVICEInternal: Retrieved chip firmware version.", new object[0]);
 
                 var major = getc3FirmwareVer.klwtdeisip.smlywviakl.pcrgmnrayq[0];
                 var minor = getc3FirmwareVer.klwtdeisip.smlywviakl.pcrgmnrayq[1];

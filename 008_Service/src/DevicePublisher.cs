@@ -149,13 +149,13 @@ internal class DevicePublisher : ILocationCollector
         }
         catch (Exception ex)
         {
-            AppLog.pvteeyempo.InfoFormat("profiler.Stop exception: " + ex.Message);
+            AppLog.Instance.Info("profiler.Stop exception: " + ex.Message);
         }
 
-        AppLog.pvteeyempo.InfoFormat(profileReport);
+        AppLog.Instance.Info(profileReport);
         // The stopwatch starts after the device list is ordered, so this time covers the checks,
         // all publish steps and the hub sync.
-        AppLog.pvteeyempo.InfoFormat("Total publish time: {0}s", stopwatch.Elapsed.TotalSeconds);
+        AppLog.Instance.Info("Total publish time: {0}s", stopwatch.Elapsed.TotalSeconds);
 
         return results;
     }

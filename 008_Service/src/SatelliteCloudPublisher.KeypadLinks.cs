@@ -31,7 +31,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 		}
 		foreach (Keypad keypad in keypadArray)
 		{
-			AppLog.pvteeyempo.InfoFormat("SetLogic on " + hub.Name + " for " + keypad.Name);
+			AppLog.Instance.Info("SetLogic on " + hub.Name + " for " + keypad.Name);
 			List<Tuple<ActionDevice, StatusCodes.TLogicAction, List<LogicEntry>>> buttonActions = new List<Tuple<ActionDevice, StatusCodes.TLogicAction, List<LogicEntry>>>();
 			foreach (KeypadButton button in keypad.Buttons)
 			{
@@ -49,21 +49,21 @@ public partial class SatelliteCloudPublisher : ICloudManager
 				await ResponseVerificationExtensions.VerifyDeviceAsync(buttonResponse, hub);
 			}
 		}
-		AppLog.pvteeyempo.InfoFormat("SetLogic on all kps took (ms):" + timer.ElapsedMilliseconds);
-		AppLog.pvteeyempo.InfoFormat("Global save!");
+		AppLog.Instance.Info("SetLogic on all kps took (ms):" + timer.ElapsedMilliseconds);
+		AppLog.Instance.Info("Global save!");
 		Stopwatch elapsedTimer = Stopwatch.StartNew();
 		// One save for the whole hub, sent only after every link and logic batch has been sent and
 		// its replies verified; it targets a default ActionDevice with no entries.
 		SatelliteResponse saveResponse = await publishContext[hub].fvsyrjoxgm(address, new ActionDevice(), StatusCodes.TLogicAction.SET_SAVE, new List<LogicEntry>());
 		await ResponseVerificationExtensions.VerifyDeviceAsync(saveResponse, hub);
-		AppLog.pvteeyempo.InfoFormat("GlobalSave took (ms):" + elapsedTimer.ElapsedMilliseconds);
+		AppLog.Instance.Info("GlobalSave took (ms):" + elapsedTimer.ElapsedMilliseconds);
 	}
 
 	private async Task PublishButtonLogicAsync(SatelliteCloud hub, IEnumerable<Keypad> keypads)
 	{
 		foreach (Keypad keypad in keypads)
 		{
-			AppLog.pvteeyempo.InfoFormat("SetLogic on " + hub.Name + " for " + keypad.Name);
+			AppLog.Instance.Info("SetLogic on " + hub.Name + " for " + keypad.Name);
 			// Each keypad is linked before its buttons get logic.
 			await LinkKeypadAsync(hub, keypad);
 			foreach (KeypadButton button in keypad.Buttons)

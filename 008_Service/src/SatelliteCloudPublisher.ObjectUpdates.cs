@@ -25,7 +25,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 			{
 				//
 				var swatch = new Stopwatch();
-				AppLog.pvteeyempo.InfoFormat("Updating all objects for hub {0}", new object[] { device.HubSerialNumber });
+				AppLog.Instance.Info("Updating all objects for hub {0}", new object[] { device.HubSerialNumber });
 
 				//
 				swatch.Start();
@@ -33,7 +33,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 
 				//
 				swatch.Stop();
-				AppLog.pvteeyempo.InfoFormat("Object update for hub {0} took {1:F1}s",
+				AppLog.Instance.Info("Object update for hub {0} took {1:F1}s",
 					new object[] { device.HubSerialNumber, swatch.Elapsed.TotalSeconds });
 				// Cleared only after the refresh completes, so if it throws the hub stays flagged
 				// for a later run.
@@ -43,7 +43,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 		else
 		{
 			//don't defer
-			AppLog.pvteeyempo.InfoFormat("Object updates not deferred for hub {0}", new object[] { device.HubSerialNumber });
+			AppLog.Instance.Info("Object updates not deferred for hub {0}", new object[] { device.HubSerialNumber });
 		}
 
 		//

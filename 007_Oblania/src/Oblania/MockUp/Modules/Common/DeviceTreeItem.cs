@@ -126,7 +126,7 @@ namespace Oblania.MockUp.Modules.Common
                     }
                     catch (Exception)
                     {
-                        AppLog.pvteeyempo.InfoFormat("Why is it de-selecting something when the install is deleted?");
+                        AppLog.Instance.Info("Why is it de-selecting something when the install is deleted?");
                     }
                 }
             }

@@ -209,7 +209,7 @@ namespace Oblania.MockUp.Modules.Common
             ShowHubProvisioningError = false;
             bool hasError = false;
             Mouse.OverrideCursor = Cursors.Wait;
-            AppLog.pvteeyempo.InfoFormat("Provision Hub button works");
+            AppLog.Instance.Info("Provision Hub button works");
             isProvisioning = true;
             UpdateButtonStates(); // disable all buttons
 
