@@ -9,7 +9,7 @@ public partial interface AppContext
     IHubProvisioning NetworkService { get; }
 
     /// <summary>The hubs' network setup after provisioning.</summary>
-    IPanSetup qukqbvblev { get; }
+    IPanSetup PanSetup { get; }
 
     /// <summary>The identify light of the diagnostics items: the one IdentifyLight gives.</summary>
     IIdentifyLight ConjureManager { get; }

@@ -307,5 +307,5 @@ public partial class InstallationConnection : AppContext, IHubAddressFormatter, 
 
     public IDeviceStatusOperations Devices { get { return deviceStatus; } }
 
-    public IPanSetup qukqbvblev { get { return panSetup; } }
+    public IPanSetup PanSetup { get { return panSetup; } }
 }

@@ -108,7 +108,7 @@ namespace Oblania.Tests.Service
         {
             await WithHub(async (connection, hub, standIn) =>
             {
-                await connection.qukqbvblev.mxnvbojkkj();
+                await connection.PanSetup.mxnvbojkkj();
                 hub.TelnetEnabled = true;
                 hub.TelnetUsername = "installer";
                 hub.TelnetPassword = "secret";

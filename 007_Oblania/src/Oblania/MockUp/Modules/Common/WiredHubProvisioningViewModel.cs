@@ -232,7 +232,7 @@ namespace Oblania.MockUp.Modules.Common
             // separately through the text message.
             try
             {
-                await provisioningService.qukqbvblev.mxnvbojkkj();
+                await provisioningService.PanSetup.mxnvbojkkj();
             }
             catch (ProvisioningException pex)
             {
