@@ -246,7 +246,7 @@ namespace Oblania.MockUp.Modules.Common
                 ProvisioningError error = pex.Errors.FirstOrDefault();
                 if (error != null)
                 {
-                    persistenceService.CreateEvent(Event.EventTypes.ErrorCondition, error.exajulkavh, location, null);
+                    persistenceService.CreateEvent(Event.EventTypes.ErrorCondition, error.EventMessage, location, null);
                 }
             }
             catch (Exception ex)
