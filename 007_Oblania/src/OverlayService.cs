@@ -67,9 +67,6 @@ public class OverlayService
         this.context.Send(new MessageDefinitions.ViewModelMessage() { ViewModel = vm });
     }
 
-    /// <summary>Shows the error as ShowErrorAsync does (the master group screen's).</summary>
-    public Task hgpywgjycg(string type, string message, string context) => ShowErrorAsync(type, message, context);
-
     /// <summary>
     /// Show a success message on the statis bar
     /// </summary>

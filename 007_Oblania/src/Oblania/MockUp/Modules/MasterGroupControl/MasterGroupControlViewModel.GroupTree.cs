@@ -150,7 +150,7 @@ namespace Oblania.MockUp.Modules.MasterGroupControl
             }
             else
             {
-                await groupSelectionModel.hgpywgjycg("Cannot Create Group", 
+                await groupSelectionModel.ShowErrorAsync("Cannot Create Group", 
                     "Group Limit Reached", 
                     "You have reached the maximum number of groups allowed. You will not be able to create any more groups until you remove some of your existing groups.");
             }
