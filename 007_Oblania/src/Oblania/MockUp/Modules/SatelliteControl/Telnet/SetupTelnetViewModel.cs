@@ -597,12 +597,12 @@ namespace Oblania.MockUp.Modules.SatelliteControl.Telnet
                         continue;
                     }
 
-                    IEqualityComparer<CommandEntry> musketeers;
-                    musketeers = new CommandEntryComparer();
+                    IEqualityComparer<CommandEntry> nameComparer;
+                    nameComparer = new CommandEntryComparer();
                     // The comparer merges entries whose names match ignoring case, keeping the
                     // first. Its hash code ignores the entry, so every entry lands in one bucket
                     // and each add compares names linearly.
-                    var secondList = new HashSet<CommandEntry>(musketeers);
+                    var secondList = new HashSet<CommandEntry>(nameComparer);
                     secondList.UnionWith(ReferrentialTransparency(scene));
 
                     everythingGood = await ProcessWritingChunk(secondList);
