@@ -20,8 +20,6 @@ public partial interface ControlContext
 
     E.Location AccessRights { get; }
 
-    E.Location Uhm { get; }
-
     E.Group CurrentGroup { get; }
 
     E.Group SelectedGroup { get; }

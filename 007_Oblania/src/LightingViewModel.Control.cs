@@ -20,8 +20,6 @@ public partial class LightingViewModel
 
     public Location AccessRights => location;
 
-    public Location Uhm => location;
-
     /// <summary>The lamp service the detail screen's remote switch hands the control screens.</summary>
     public ILightControl LightingService { get; set; }
 

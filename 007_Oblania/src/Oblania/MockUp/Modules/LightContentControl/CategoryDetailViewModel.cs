@@ -66,7 +66,7 @@ namespace Oblania.MockUp.Modules.LightContentControl
                 vm.MoreInfoRequested += ShowContentDetail;
                 // && binds tighter than ||, so a scene is always marked supported, while a dimming
                 // curve needs LocationRules.HasMatrix to pass; any other type is unsupported.
-                if (light.ContentType == LightContent.ContentTypes.Scene || light.ContentType == LightContent.ContentTypes.DimmingCurve && LocationRules.HasMatrix(_app.Uhm))
+                if (light.ContentType == LightContent.ContentTypes.Scene || light.ContentType == LightContent.ContentTypes.DimmingCurve && LocationRules.HasMatrix(_app.Location))
                     vm.SupportedByFW = true;
                 else
                     vm.SupportedByFW = false;
