@@ -234,11 +234,11 @@ namespace Oblania.MockUp.Modules.Organization
             return false;
         }
 
-        private static bool IsNotLamp(FilterableTreeItem boh)
+        private static bool IsNotLamp(FilterableTreeItem item)
         {
             // The item must be a DeviceTreeItem. Any other type makes the cast yield null and the
             // access throw.
-            return !((boh as DeviceTreeItem).Device.DeviceType == Oblania.Controller.Controller.DeviceTypes.Lamp);
+            return !((item as DeviceTreeItem).Device.DeviceType == Oblania.Controller.Controller.DeviceTypes.Lamp);
         }
 
         private static bool IsGroupNode(FilterableTreeItem f)
