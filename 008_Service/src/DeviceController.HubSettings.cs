@@ -50,7 +50,7 @@ public static class DeviceControllerHubSettings
     }
 
     /// <summary>A keypad's logic action on the hub (SetLogic: the button, or the keypad's slot, the action and its entries).</summary>
-    public static async Task<SatelliteResponse> fvsyrjoxgm(this DeviceController controller, ChannelAddress target, InterfaceRecord source,
+    public static async Task<SatelliteResponse> SetLogicAsync(this DeviceController controller, ChannelAddress target, InterfaceRecord source,
         EnumCodec.TLogicAction action, List<LogicEntry> entries)
     {
         SatelliteResponse response = Request(controller, target, Opcode.kOpcodeType_SetLogic, KeypadConfigFactory.LogicRecord(source, action, entries));
@@ -59,7 +59,7 @@ public static class DeviceControllerHubSettings
     }
 
     /// <summary>Several logic actions on the hub, all sent before any reply is awaited; their replies in order.</summary>
-    public static IEnumerable<SatelliteResponse> fvsyrjoxgn(this DeviceController controller, ChannelAddress target,
+    public static IEnumerable<SatelliteResponse> SetLogicActions(this DeviceController controller, ChannelAddress target,
         List<Tuple<InterfaceRecord, EnumCodec.TLogicAction, List<LogicEntry>>> actions)
     {
         return actions.Select(a => Request(controller, target, Opcode.kOpcodeType_SetLogic, KeypadConfigFactory.LogicRecord(a.Item1, a.Item2, a.Item3))).ToList();

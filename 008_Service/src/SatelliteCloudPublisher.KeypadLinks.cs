@@ -24,7 +24,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 		List<Tuple<ActionDevice, StatusCodes.TLogicAction, List<LogicEntry>>> actionList = keypadArray.Select(CreateKeypadLogicEntry).ToList();
 		// Links for all keypads go out as one batch, and every reply is checked before any button
 		// logic is sent.
-		IEnumerable<SatelliteResponse> responses = publishContext[hub].fvsyrjoxgn(address, actionList);
+		IEnumerable<SatelliteResponse> responses = publishContext[hub].SetLogicActions(address, actionList);
 		foreach (SatelliteResponse response in responses)
 		{
 			await ResponseVerificationExtensions.VerifyDeviceAsync(response, hub);
@@ -43,7 +43,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 			// button; it carries the child-keypad entries and goes last in the same batch as the
 			// per-button entries.
 			buttonActions.Add(new Tuple<ActionDevice, StatusCodes.TLogicAction, List<LogicEntry>>(new ActionDevice(StatusCodes.InterfaceType.BTN, ushort.MaxValue, keypad.LogicalAddress), StatusCodes.TLogicAction.SET_USER, keypad.GetChildKeypadLogicEntries()));
-			IEnumerable<SatelliteResponse> buttonResponses = publishContext[hub].fvsyrjoxgn(address, buttonActions);
+			IEnumerable<SatelliteResponse> buttonResponses = publishContext[hub].SetLogicActions(address, buttonActions);
 			foreach (SatelliteResponse buttonResponse in buttonResponses)
 			{
 				await ResponseVerificationExtensions.VerifyDeviceAsync(buttonResponse, hub);
@@ -54,7 +54,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 		Stopwatch elapsedTimer = Stopwatch.StartNew();
 		// One save for the whole hub, sent only after every link and logic batch has been sent and
 		// its replies verified; it targets a default ActionDevice with no entries.
-		SatelliteResponse saveResponse = await publishContext[hub].fvsyrjoxgm(address, new ActionDevice(), StatusCodes.TLogicAction.SET_SAVE, new List<LogicEntry>());
+		SatelliteResponse saveResponse = await publishContext[hub].SetLogicAsync(address, new ActionDevice(), StatusCodes.TLogicAction.SET_SAVE, new List<LogicEntry>());
 		await ResponseVerificationExtensions.VerifyDeviceAsync(saveResponse, hub);
 		AppLog.Instance.Info("GlobalSave took (ms):" + elapsedTimer.ElapsedMilliseconds);
 	}
@@ -73,15 +73,15 @@ public partial class SatelliteCloudPublisher : ICloudManager
 				// Every slot gets SET_USER with its entries, then SET_ACTIVE with an empty list,
 				// and each reply is verified before the next call. No global save follows in this
 				// method.
-				SatelliteResponse userResponse = await publishContext[hub].fvsyrjoxgm(new ChannelAddress(DeviceExtensions.ToDeviceParams(hub)), buttonAddress, StatusCodes.TLogicAction.SET_USER, buttonLogicEntries);
+				SatelliteResponse userResponse = await publishContext[hub].SetLogicAsync(new ChannelAddress(DeviceExtensions.ToDeviceParams(hub)), buttonAddress, StatusCodes.TLogicAction.SET_USER, buttonLogicEntries);
 				await ResponseVerificationExtensions.VerifyDeviceAsync(userResponse, hub);
-				SatelliteResponse activeResponse = await publishContext[hub].fvsyrjoxgm(new ChannelAddress(DeviceExtensions.ToDeviceParams(hub)), buttonAddress, StatusCodes.TLogicAction.SET_ACTIVE, new List<LogicEntry>());
+				SatelliteResponse activeResponse = await publishContext[hub].SetLogicAsync(new ChannelAddress(DeviceExtensions.ToDeviceParams(hub)), buttonAddress, StatusCodes.TLogicAction.SET_ACTIVE, new List<LogicEntry>());
 				await ResponseVerificationExtensions.VerifyDeviceAsync(activeResponse, hub);
 			}
 			ActionDevice keypadAddress = new ActionDevice(StatusCodes.InterfaceType.BTN, ushort.MaxValue, keypad.LogicalAddress);
-			SatelliteResponse childResponse = await publishContext[hub].fvsyrjoxgm(new ChannelAddress(DeviceExtensions.ToDeviceParams(hub)), keypadAddress, StatusCodes.TLogicAction.SET_USER, keypad.GetChildKeypadLogicEntries());
+			SatelliteResponse childResponse = await publishContext[hub].SetLogicAsync(new ChannelAddress(DeviceExtensions.ToDeviceParams(hub)), keypadAddress, StatusCodes.TLogicAction.SET_USER, keypad.GetChildKeypadLogicEntries());
 			await ResponseVerificationExtensions.VerifyDeviceAsync(childResponse, hub);
-			SatelliteResponse childActiveResponse = await publishContext[hub].fvsyrjoxgm(new ChannelAddress(DeviceExtensions.ToDeviceParams(hub)), keypadAddress, StatusCodes.TLogicAction.SET_ACTIVE, new List<LogicEntry>());
+			SatelliteResponse childActiveResponse = await publishContext[hub].SetLogicAsync(new ChannelAddress(DeviceExtensions.ToDeviceParams(hub)), keypadAddress, StatusCodes.TLogicAction.SET_ACTIVE, new List<LogicEntry>());
 			await ResponseVerificationExtensions.VerifyDeviceAsync(childActiveResponse, hub);
 		}
 	}

@@ -89,7 +89,7 @@ public partial class SatelliteCloudPublisher
     private async Task LinkKeypadAsync(SatelliteCloud hub, Keypad keypad)
     {
         Tuple<InterfaceRecord, EnumCodec.TLogicAction, List<LogicEntry>> link = CreateKeypadLogicEntry(keypad);
-        SatelliteResponse response = await publishContext[hub].fvsyrjoxgm(new ChannelAddress(DeviceExtensions.ToDeviceParams(hub)), link.Item1, link.Item2, link.Item3);
+        SatelliteResponse response = await publishContext[hub].SetLogicAsync(new ChannelAddress(DeviceExtensions.ToDeviceParams(hub)), link.Item1, link.Item2, link.Item3);
         await ResponseVerificationExtensions.VerifyDeviceAsync(response, hub);
     }
 

@@ -69,7 +69,7 @@ public partial class SatelliteCloudPublisher : ICloudManager
 
 	async Task SetLampDimTime(SatelliteCloud satelliteCloud, Keypad keypad)
 	{
-		var response = await publishContext[satelliteCloud].fvsyrjoxgm(new ChannelAddress(DeviceExtensions.ToDeviceParams(satelliteCloud)),
+		var response = await publishContext[satelliteCloud].SetLogicAsync(new ChannelAddress(DeviceExtensions.ToDeviceParams(satelliteCloud)),
 			new ActionDevice(StatusCodes.InterfaceType.KEYPAD, 0xffff, keypad.LogicalAddress),
 			StatusCodes.TLogicAction.Report,
 			new List<LogicEntry>());
