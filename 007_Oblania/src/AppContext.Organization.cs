@@ -53,5 +53,5 @@ public partial interface IHubProvisioning
 public partial interface IPanSetup
 {
     /// <summary>Sets up the provisioned hubs' networks ("SetupPANs"); a ProvisioningException on failure.</summary>
-    Task mxnvbojkkj();
+    Task SetupPANs();
 }

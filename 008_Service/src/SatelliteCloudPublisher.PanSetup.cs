@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 /// </summary>
 public partial class SatelliteCloudPublisher : IPanSetup
 {
-    public Task mxnvbojkkj()
+    public Task SetupPANs()
     {
         return StateSyncAllSatellitesAsync();
     }

@@ -108,7 +108,7 @@ namespace Oblania.Tests.Service
         {
             await WithHub(async (connection, hub, standIn) =>
             {
-                await connection.PanSetup.mxnvbojkkj();
+                await connection.PanSetup.SetupPANs();
                 hub.TelnetEnabled = true;
                 hub.TelnetUsername = "installer";
                 hub.TelnetPassword = "secret";

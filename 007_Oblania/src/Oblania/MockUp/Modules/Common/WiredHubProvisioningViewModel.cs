@@ -232,7 +232,7 @@ namespace Oblania.MockUp.Modules.Common
             // separately through the text message.
             try
             {
-                await provisioningService.PanSetup.mxnvbojkkj();
+                await provisioningService.PanSetup.SetupPANs();
             }
             catch (ProvisioningException pex)
             {
