@@ -17,10 +17,4 @@ public static class EmberVersionHelper
         int number;
         return parts.Length == 3 && Array.TrueForAll(parts, p => int.TryParse(p, out number));
     }
-
-    /// <summary>A reported version parsed, as the lighting screen compares a faceplate's (012's VersionTools.ParseVersion).</summary>
-    public static FirmwareVersion ParseVersion(string version) => version.ParseVersion();
-
-    /// <summary>The first version is before the second (012's VersionTools.IsBefore).</summary>
-    public static bool IsBefore(FirmwareVersion a, FirmwareVersion b) => a.IsBefore(b);
 }

@@ -18,9 +18,9 @@ public partial class LightingViewModel
         // initialized again.
         foreach (var keypad in location.Keypads.Where(p => p.IsProvisioned))
         {
-            var version = EmberVersionHelper.ParseVersion(keypad.ImxVersion);
+            var version = keypad.ImxVersion.ParseVersion();
             if (keypad.FaceplateType == FaceplateKind.DoubleClick &&
-                !EmberVersionHelper.IsBefore(version, EmberVersionHelper.ParseVersion("1.3.3+0")))
+                !version.IsBefore("1.3.3+0".ParseVersion()))
                 TryInitializeKeypad(keypad);
         }
     }
