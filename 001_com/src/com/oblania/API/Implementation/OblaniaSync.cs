@@ -109,7 +109,7 @@ namespace com.oblania.API.Implementation
             restClient.BearerToken = BearerToken;
 
             //Create the request factory so we can make requests
-            requestFactory = new OblaniaSyncRestClientRequestFactory("Oblania.NET");
+            requestFactory = new OblaniaSyncRestClientRequestFactory(APIVersion);
 
             jsonConvertOptions = new JsonSerializerSettings();
             // Replace makes deserialization build fresh collections and objects instead of merging
@@ -243,9 +243,9 @@ namespace com.oblania.API.Implementation
 
         public IRestRequest CreateVersioned(HttpMethod method, string resource)
         {
-            // Prefixes the resource with the content-type string, e.g. "devices" becomes
-            // "application/json/devices".
-            var request = CreateRestRequest(method, string.Format("{0}/{1}", _ContentType, resource));
+            // Prefixes the resource with the API version, e.g. "devices" becomes
+            // "v1.2.0/devices".
+            var request = CreateRestRequest(method, string.Format("{0}/{1}", _UserAgent, resource));
 
             // The header value is whatever string the factory was built with.
             request.AddParameter("x-oblania-api-version", _UserAgent, RequestParameterType.HttpHeader);
