@@ -76,10 +76,10 @@ namespace com.oblania.API.Implementation
                 // as plain text.
                 if (body.Length > 1024 && HubCapabilities.SupportsCompressedBody)
             {
-                request.AddParameter("Content-Encoding", System.Convert.ToBase64String(CompressBody(body)), RequestParameterType.HttpHeader);
+                request.AddParameter("application/json", System.Convert.ToBase64String(CompressBody(body)), RequestParameterType.RequestBody);
             }
             else {
-                request.AddParameter("Content-Encoding", body, RequestParameterType.HttpHeader);
+                request.AddParameter("application/json", body, RequestParameterType.RequestBody);
             }
             return request;
         }
