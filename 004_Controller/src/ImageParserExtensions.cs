@@ -4,9 +4,9 @@ public static class ImageParserExtensions
 {
     public static Outcome<IRecordInfo, string> LoadDefault(this IImageParser self, byte[] image)
     {
-        // LoadDefault accepts only bootloader images, whereas LoadBootloader tries all three
-        // loaders.
-        return self.Parse(image, new ImageBuilder(new BootloaderLoader()));
+        // LoadDefault tries all three loaders, whereas LoadBootloader accepts only bootloader
+        // images.
+        return self.Parse(image, new ImageBuilder(new DefaultLoader()));
     }
 
     public static Outcome<IRecordInfo, string> LoadDefaultFile(this IImageParser self, string filename)
@@ -26,7 +26,7 @@ public static class ImageParserExtensions
 
     public static Outcome<IRecordInfo, string> LoadBootloader(this IImageParser self, byte[] image)
     {
-        return self.Parse(image, new ImageBuilder(new DefaultLoader()));
+        return self.Parse(image, new ImageBuilder(new BootloaderLoader()));
     }
 
     public static Outcome<IRecordInfo, string> LoadBootloaderFile(this IImageParser self, string filename)
