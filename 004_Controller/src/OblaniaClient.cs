@@ -712,8 +712,7 @@ public partial class OblaniaClient : IDeviceController, IDisposable
     public GenericHandler GetStackVersion(DeviceAddress h)
     {
         GenericHandler f = new GenericHandler();
-        // This builds the same command as Unlock, so calling it sends an unlock to the device.
-        var cmd = CommandFactory.CreateUnlock();
+        var cmd = CommandFactory.CreateGetStackVersion();
         OnResponse(cmd, h.PeripheralUid, f);
         return f;
     }
