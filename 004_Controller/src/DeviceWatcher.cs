@@ -48,7 +48,7 @@ public class DeviceWatcher : SessionEventSource
 	/// Verify the monitoring has stopped or
 	/// force it to stop manually.
 	/// </summary>
-	public override void Start()
+	public override void Stop()
 	{
 		// Tears down all three watchers before the session, so no arrival or removal event can
 		// recreate a session while it is being closed.
@@ -68,7 +68,7 @@ public class DeviceWatcher : SessionEventSource
 	/// <summary>
 	/// Opens a session to the first supported device, if any.
 	/// </summary>
-	public override void Stop()
+	public override void Start()
 	{
 		// CreateSession returns null when no supported device is found; in that case nothing is
 		// opened and activeState keeps its previous value.
@@ -95,7 +95,7 @@ public class DeviceWatcher : SessionEventSource
 	/// <returns></returns>
 	public override async Task StartAsync()
 	{
-		// Same flow as Stop, but awaits the open; activeState becomes true only after OpenAsync
+		// Same flow as Start, but awaits the open; activeState becomes true only after OpenAsync
 		// completes.
 		this.activeSession = this.CreateSession();
 		if (this.activeSession != null)

@@ -1,8 +1,8 @@
 using System.Threading.Tasks;
 
 /// <summary>
-/// Keeps one StackSession at a time; despite the names, Start closes and drops the session while
-/// Stop and the other methods create or adopt one and open it.
+/// Keeps one StackSession at a time; Stop closes and drops the session while Start and the other
+/// methods create or adopt one and open it.
 /// </summary>
 public class StackSessionEventSource : SessionEventSource
 {
@@ -19,7 +19,7 @@ public class StackSessionEventSource : SessionEventSource
         m_SessionArgument = argument;
     }
 
-    public override void Start()
+    public override void Stop()
     {
         // Close runs before Dispose, and the field is cleared so a second call does nothing.
         if (m_Session != null)
@@ -30,7 +30,7 @@ public class StackSessionEventSource : SessionEventSource
         }
     }
 
-    public override void Stop()
+    public override void Start()
     {
         // Any existing session is closed and disposed before a new one replaces the field.
         m_Session?.Close();
