@@ -38,7 +38,7 @@ public class ForwardingSessionState : SessionEventSource
         this.activeState = true;
     }
 
-    public override void Stop()
+    public override void Start()
     {
         throw new NotSupportedException();
     }
@@ -66,7 +66,7 @@ public class ForwardingSessionState : SessionEventSource
     /// <summary>
     /// Closes and disposes the recorded session; it throws if no session was set first.
     /// </summary>
-    public override void Start()
+    public override void Stop()
     {
         this.session.Close();
         this.session.Dispose();
