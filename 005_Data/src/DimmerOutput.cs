@@ -53,9 +53,8 @@ public class DimmerOutput : Entity, IEntity
         if (device.HardwareConfiguration == AioConfiguration.APD)
         {
             DeviceFamilies.PowerState powerState;
-            // Contact state maps inversely: Off gives power On, and any other state gives power
-            // Off.
-            if (ContactClosureState == ContactState.Off)
+            // Contact closure On gives power On, and any other state gives power Off.
+            if (ContactClosureState == ContactState.On)
             {
                 powerState = DeviceFamilies.PowerState.On;
             }
