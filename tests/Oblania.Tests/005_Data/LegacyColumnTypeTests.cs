@@ -8,7 +8,8 @@ using Oblania.Data.Mappings.NHExtensions;
 using Xunit;
 
 // The legacy database's encrypted columns (network keys), as Migrate reads them: EncryptedString on
-// NHibernate 5 with the program's SQL Server dialect and driver. No database is opened.
+// NHibernate 5 with the program's SQL Server dialect and driver; and its nullable UTC date type. No
+// database is opened.
 public class LegacyColumnTypeTests : IDisposable
 {
     private readonly ISessionFactory _factory;
@@ -68,6 +69,20 @@ public class LegacyColumnTypeTests : IDisposable
         Assert.Equal(DBNull.Value, command.Parameters[0].Value);
 
         Assert.Null(type.NullSafeGet((System.Data.Common.DbDataReader)RowWith(DBNull.Value), new[] { "network_key" }, Session, null));
+    }
+
+    [Fact]
+    public void NullableUtcDateReadsTheStoredDateWithNoOwner()
+    {
+        var table = new DataTable();
+        table.Columns.Add("created_at", typeof(DateTime));
+        table.Rows.Add(new DateTime(2024, 3, 5, 8, 30, 0));
+        var reader = table.CreateDataReader();
+        reader.Read();
+
+        var read = (DateTime?)new UtcDateTime2NullableType().NullSafeGet(reader, new[] { "created_at" }, Session, null);
+        Assert.Equal(new DateTime(2024, 3, 5, 8, 30, 0, DateTimeKind.Utc), read);
+        Assert.Equal(DateTimeKind.Utc, read.Value.Kind);
     }
 
     [Fact]

@@ -41,9 +41,6 @@ namespace Oblania.Data.Mappings.NHExtensions
     {
         public override object NullSafeGet(System.Data.Common.DbDataReader rs, string[] names, NHibernate.Engine.ISessionImplementor session, object owner)
         {
-            // When there is no owner entity, null is returned before the reader is read.
-            if (owner == null) return null;
-
             var value = NHibernateUtil.DateTime2.NullSafeGet(rs, names, session, owner);
             // A database null stays null instead of being given a kind.
             if (value == null) return null;
