@@ -43,9 +43,8 @@ public class Repository<T> : IRepository<T> where T : class {
 	}
 
 	public T FindFirst(Expression<Func<T, bool>> predicate) {
-		// SingleOrDefault throws when more than one row matches, so the predicate must identify at
-		// most one record.
-		return FilterBy(predicate).SingleOrDefault();
+		// The first matching row, or null when none matches.
+		return FilterBy(predicate).FirstOrDefault();
 	}
 
 	public IQueryable<T> FilterBy(Expression<Func<T, bool>> predicate) {
