@@ -404,6 +404,8 @@ namespace Oblania.Data.Entities
 							// First() throws if no button on the linked keypad has the selected
 							// button number.
 							var button = config.LinkedKeypad.Buttons.First(x => x.BtnNum == config.SelectedKeypadButtonNum);
+							button.AIOOccSensorSyncList = null;
+							button.AIOOccSensorExclList = null;
 
 							// The sync set is checked before the exclusive set. A button in both
 							// sets gets only the "on" entry.
@@ -422,10 +424,9 @@ namespace Oblania.Data.Entities
                 }
             }
 
-            // The cached occupancy sync and exclusive sets are cleared after every call, so each
-            // call rebuilds them from current triggers and keypads. These caches are filled on the
-            // selected button of each linked keypad, not only on this instance, so clearing here
-            // resets only this button's own cache.
+            // The cached occupancy sync and exclusive sets are filled on the selected button of each
+            // linked keypad, which is cleared above before each use, so every call rebuilds them from
+            // current triggers and keypads; this clears this instance's own cache.
             AIOOccSensorSyncList = null;
             AIOOccSensorExclList = null;
 
