@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
+using Oblania.MockUp.Modules.Common;
 using Oblania.MockUp.Modules.SatelliteControl;
 using Oblania.MockUp.Modules.SatelliteControl.AnalogIO;
 using Oblania.MockUp.Modules.SatelliteControl.DimmerConfig;
@@ -62,6 +63,42 @@ namespace Oblania.Tests.ControlScreens
                 master.deserialize(c.Value, 0);
                 return (int)master.Configuration.Identity.Id;
             }).ToArray();
+        }
+
+        // A saved master brightness input keeps the groups checked on its page as its master group's targets, when its
+        // triggers (made by the page for a stored input that had none) bring a master group of their own that the
+        // configuration takes.
+        [Fact]
+        public Task Saving_a_master_brightness_input_keeps_its_checked_groups_on_the_master_group_it_takes()
+        {
+            Satellite satellite = null;
+            AnalogIoConfiguration input = null;
+            return ControlScreensLocationPublishTests.WithInstallation(installation =>
+            {
+                Location location = installation.Location;
+                satellite = new Satellite(location) { LongAddress = 0x00112233445566B0UL, LogicalAddress = 10, IsProvisioned = true, Network = installation.Hub.Network };
+                input = new AnalogIoConfiguration(location) { Satellite = satellite, FirstPortNumber = 1, NumberOfPorts = 1, IoDirection = eIoDirection.Input,
+                    AIOHardwareConfiguration = AnalogVoltage.ContactClosure, AnalogProfile = AnalogProfile.MasterBrightnessOnOff,
+                    MasterGroup = new MasterGroup(location.GetNextGroupLogicalAddress(), location) };
+            }, async (installation, control) =>
+            {
+                ControlSatellitesViewModel screen = await ControlScreensSatelliteSetupTests.Satellites(control);
+                screen.SelectedDevice = satellite;
+                screen.SwitchToAnalogIoCommand.Execute(null);
+                var page = (SetupAnalogIoViewModel)screen.CurrentViewModel;
+                await page.SaveSatelliteConfigurations(satellite);
+                AIOFixtureViewModel fixture = page.AIOFixturesBeingConfigured.Single();
+                fixture.UpdateTriggerSetup();
+                Assert.True(await ControlScreensLampTests.Eventually(() => fixture.TriggerSelectorViewModels.Count == 2), "no triggers");
+                fixture.TriggerSelectorViewModels.First().Trigger.Scene = installation.Scene;
+                var root = (EnhancedGroupTreeItem)fixture.FilterTree.RootNode.Children.First();
+                root.GetDescendants().OfType<EnhancedGroupTreeItem>().Single(item => item.Group == installation.Groups[0]).IsChecked = true;
+
+                page.SaveAnalogIoConfigurations();
+
+                Assert.Equal(new[] { fixture.TriggerSelectorViewModels.First().Trigger }, input.Triggers.ToArray());
+                Assert.Equal(new ContentTarget[] { installation.Groups[0] }, input.MasterGroup.Groups.ToArray());
+            });
         }
 
         // The analog IO wizard's port configuration offers what the satellite's installation can run: a contact closure

@@ -1284,6 +1284,10 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
             analogIoConfig.GangedOutputOffVoltage = _gangedOutputVM.CcOffVoltage;
             analogIoConfig.GangedOutputOnVoltage = _gangedOutputVM.CcOnVoltage;
 
+            // The triggers come first: the configuration may take the first trigger's master group
+            // there, so the group set up below, and given the checked groups, is the one it keeps.
+            RemoveAndAddTriggers(analogIoConfig);
+
             // Add the output group configuration.
             if (IsMasterIntensityProfile())
             {
@@ -1326,11 +1330,6 @@ namespace Oblania.MockUp.Modules.SatelliteControl.AnalogIO
                     }
                 }
             }
-
-            // This runs after SetupMasterGroup. For a master intensity profile, the group created
-            // or cleared there may then be replaced by the first trigger's master group, and that
-            // happens after the checked groups have been added to the earlier group.
-            RemoveAndAddTriggers(analogIoConfig);
         }
 
         /// <summary>
