@@ -47,15 +47,11 @@ namespace Oblania.MockUp.Modules.InstallationDetail
             await this.hubConnection.NetworkService.ProvisionSatelliteCloudAsync(satelliteCloud, satelliteCloud.Network, true);
             await this.hubConnection.ProvisioningService.DiscoverDevicesAsync(satelliteCloud.Network, false, 2, false);
           }
-          catch (ProvisioningException exception)
+          // A provisioning failure with exactly one error is logged as that error; zero or several
+          // errors are logged as the exception below, like any other failure.
+          catch (ProvisioningException exception) when (System.Linq.Enumerable.Count<ProvisioningError>(exception.Errors) == 1)
           {
             recovered = true;
-            // Any error count other than one throws out of the whole method. This bypasses the
-            // save and publish step and leaves IsSettingUpDemoMode true.
-            if (System.Linq.Enumerable.Count<ProvisioningError>(exception.Errors) != 1)
-            {
-              throw new Exception("only 1 error should be thrown from ProvisionSatelliteCloudAsync");
-            }
             ProvisioningError error = System.Linq.Enumerable.FirstOrDefault<ProvisioningError>(exception.Errors);
             if (error != null)
             {
@@ -102,7 +98,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
         this.messenger.Send<MessageDefinitions.ViewModelMessage>(new MessageDefinitions.ViewModelMessage{ViewModel = new Oblania.MockUp.Common.GeneralErrorViewModel(this.messenger)});
         this.persistenceService.CreateExceptionEvent(exception, this.location, "", null);
       }
-      // Reached on every path except an exception thrown out of the provisioning catch.
+      // Reached whether hub setup succeeded, failed or was skipped, so the busy state clears.
       this.IsSettingUpDemoMode = false;
     }
     /// <summary>
