@@ -40,20 +40,8 @@ namespace Oblania.MockUp.Modules.Organization
             _instances++;
             System.Diagnostics.Debug.WriteLine("Pages Created = " + _instances);
 
-            // With one application window the view always loads its XAML.
-            if (Application.Current.Windows.Count == 1)
-            {
-                InitializeComponent();
-            }
-            else
-            {
-                // With more than one window, only even-numbered constructions load XAML; odd ones
-                // stay empty. Count 3 skips, count 4 loads.
-                if (_instances % 2 == 0)
-                {
-                    InitializeComponent();
-                }
-            }
+            // The view loads its XAML on every construction, whatever windows are open.
+            InitializeComponent();
             
 
 
@@ -75,8 +63,7 @@ namespace Oblania.MockUp.Modules.Organization
 
         private void RecalibrateLights_Click(object sender, RoutedEventArgs e)
         {
-            // Resetting the counter makes the next construction count 1 again, which is odd, so
-            // with several windows it will not load XAML.
+            // Resetting the counter makes the next construction count 1 again.
             _instances = 0;
             System.Diagnostics.Debug.WriteLine("    Pages Reset = " + _instances);
 
