@@ -83,13 +83,13 @@ public class DiagnosticsItemViewModel : ViewModelBase, IViewModel
     }
 
     /// <summary>
-    /// async void: exceptions from IdentifyAsync are not seen by the command caller.
+    /// async void: exceptions from ResetAsync are not seen by the command caller.
     /// </summary>
     private async void ResetDevice()
     {
         if (Item != null)
         {
-            await Item.IdentifyAsync();
+            await Item.ResetAsync();
         }
     }
 

@@ -60,5 +60,36 @@ namespace Oblania.Tests.Screens
                 Assert.Equal(new[] { Event.EventTypes.Diagnostics }, events.Select(e => e.EventType).ToArray());
             });
         }
+
+        // A linear alert's reset (its RESET button): the satellite's linears discovered and counted again, its lamps
+        // published again.
+        [Fact]
+        public Task A_linear_alerts_reset_discovers_the_satellites_linears_again()
+        {
+            return DeviceProvisioningTests.WithInstallation(async (location, network, connection, standIn) =>
+            {
+                var satellite = new Satellite(location) { LongAddress = 0x0011223344556688UL, LogicalAddress = 5, IsProvisioned = true, Network = network,
+                    SerialNumber = "4234567890", EmberVersion = "1.9.0+0", ImxVersion = "1.9.0+0" };
+                var lamp = new Lamp(location) { LampType = LampType.Linear, Satellite = satellite, Channel = 3, LongAddress = 0x00112233445566B0UL, SerialNumber = "5234567890", IsProvisioned = true };
+                standIn.Hold("kSetupCommandType_GetVersionInfo", DeviceProvisioningTests.Version(1, 9, 0));
+                var ports = new InterfaceBlock { EndpointCount = 1 };
+                ports.Endpoints[0] = new DeviceDescriptor3(new InterfacePayload(EnumCodec.InterfaceType.kInterfaceType_ZigBee, new ZigbeeAddress(
+                    EnumCodec.ZigbeeAddressType.kZigbeeAddressType_NetworkedLong, new Eui64Value(DeviceProvisioningTests.Eui(lamp.LongAddress)))), EnumCodec.DeviceType.kDeviceType_Linear);
+                standIn.Hold("kSetupCommandType_GetAttachedDevices", ports.ToBytes());
+                satellite.InitializeDiagnostics(true);
+                satellite.Diagnostics.Alert = DiagAlerts.WrongNumberOfLinears;
+                var messenger = new Messenger();
+                var alert = new DiagnosticsItemViewModel(messenger, new Oblania.MockUp.Modules.Common.DiagnosticsTreeItem(messenger, satellite, connection, null));
+                Assert.True(alert.ShowResetButton);
+
+                alert.ResetDeviceCommand.Execute(null);
+
+                // The satellite runs its linear discovery, is asked for its linears (after its 30 s wait), then its lamps go out.
+                System.Func<List<string>> keys = () => standIn.Received.Select(c => c.Key).ToList();
+                Assert.True(await ControlScreensLampTests.Eventually(() => keys().Contains("kOpcodeType_SetGenericDiagnosticInfo")), string.Join(",", keys()));
+                Assert.True(keys().IndexOf("kOpcodeType_RunLinearDiscovery") >= 0);
+                Assert.True(keys().IndexOf("kOpcodeType_RunLinearDiscovery") < keys().LastIndexOf("kSetupCommandType_GetAttachedDevices"));
+            });
+        }
     }
 }

@@ -10,8 +10,8 @@ using Oblania.Data.Entities;
 namespace Oblania.MockUp.Modules.Common {
     /// <summary>
     /// Tree entry for the diagnostics view. It cannot be renamed, its subheader always follows the
-    /// device type, and it can ask for a publish, raise an alert or make the device identify
-    /// itself.
+    /// device type, and it can ask for a publish, raise an alert, make the device identify itself
+    /// or reset the satellite of a linear alert.
     /// </summary>
     public class DiagnosticsTreeItem : DeviceTreeItem {
         private HashSet<Device> _selectedDevices;
@@ -134,6 +134,14 @@ namespace Oblania.MockUp.Modules.Common {
         /// </summary>
         public async Task IdentifyAsync() {
             await Context.ConjureManager.IndicateLocation(this.Device);
+        }
+
+        /// <summary>
+        /// Resets the satellite of a linear alert (the item's satellite, or the satellite a linear
+        /// hangs on): its linears discovered and counted again and its lamps published again.
+        /// </summary>
+        public async Task ResetAsync() {
+            await Context.SystemController.ProvisionFakeDevice(Device as Satellite ?? ((Lamp)Device).Satellite);
         }
     }
 }
