@@ -696,7 +696,8 @@ public partial class InstallationSyncViewModel : ViewModelBase, IViewModel
         ShowUpdateBanner = updateAvailable;
 
         // A logout that was waiting for this sync only goes ahead if every installation synced;
-        // otherwise the user is told and returned to the list still signed in.
+        // otherwise the logout is dropped, and the user is told and returned to the list still
+        // signed in.
         if (logOutInProgress)
         {
             if (success)
@@ -705,6 +706,7 @@ public partial class InstallationSyncViewModel : ViewModelBase, IViewModel
             }
             else
             {
+                IsLoggingOut = false;
                 var errorViewModel = await moduleFactory.CreateGeneralErrorAsync("Unable to Logout", "Not all of your installations have been synced", "Unfortunately not all of your installations could be synced. If this problem continues please contact Oblania Support.");
                 await errorViewModel.ConfirmAsync();
 

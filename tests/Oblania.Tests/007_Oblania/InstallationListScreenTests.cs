@@ -139,6 +139,32 @@ namespace Oblania.Tests.Screens
             Assert.True(SpinWait.SpinUntil(() => syncScreen.IsShowingError || main.CurrentViewModel is LogInModuleViewModel, 120000));
         }
 
+        // A logout waits for the sync of an installation still to go up; when that sync fails (its error ignored), the
+        // user is told and returned to the list signed in, and the logout is dropped, so no later sync logs out.
+        [Fact]
+        public void A_logout_whose_sync_fails_is_dropped_and_the_user_stays_on_the_list()
+        {
+            var store = EmptyLocalStore();
+            var sync = SignedIn(store, Guid.NewGuid().ToString("N") + "@example.test");
+            var shop = new Location { Title = "Shop", IsActive = true };
+            Assert.True(sync.UploadLocation(shop).Result);
+            var messenger = new Messenger();
+            var service = new ApplicationService(sync);
+            var main = new InstallationSyncViewModel(messenger, new ViewModelFactory(null, null, messenger, service, new InstallationTreeItemFactory(), null, store), service, store);
+            var list = Started(main);
+            list.LocationItemList.RootNode.Children.Cast<InstallationTreeItem>().Single(i => i.Location.Id == shop.Id).Location.SyncStatus = LocationSyncStatus.SyncUpNeeded;
+            Oblania.Tests.Start.ProgramSettings.Set("LocalCloudUrl", "http://127.0.0.1:" + Loopback.FreePort() + "/");
+
+            list.LogoutCommand.Execute(null);
+
+            var syncScreen = Assert.IsType<OblaniaSyncViewModel>(main.CurrentViewModel);
+            Assert.True(SpinWait.SpinUntil(() => syncScreen.IsShowingError, 60000));
+            syncScreen.IgnoreErrorCommand.Execute(null);
+            ConfirmationDialogTests.Shown<GeneralErrorViewModel>(main).CloseCommand.Execute(null);
+            Assert.True(SpinWait.SpinUntil(() => main.CurrentViewModel is InstallationRootModuleViewModel, 60000));
+            Assert.False(main.IsLoggingOut);
+        }
+
         [Fact]
         public void Share_with_a_user_closes_the_dialog_and_lists_the_installation_for_them_an_unknown_email_or_no_cloud_shows_the_error()
         {
