@@ -34,9 +34,9 @@ public class NetworkDeviceSynchronizer : IDialogService
 
             discoResults1.WaitForComplete();
             List<DongleSession> mds = discoResults1.allDevices;
-            // This is the location's own set, not a copy, so removals change
-            // dbloc.ProvisionedDevices itself and carry over to later networks.
-            HashSet<Device> oldIds = dbloc.ProvisionedDevices;
+            // Only this network's own devices: those on other networks are reset in their own
+            // network's pass, with that network's address.
+            HashSet<Device> oldIds = new HashSet<Device>(n.Devices);
             foreach (DongleSession m in mds)
             {
                 // Find the existing device and remove it.
