@@ -81,6 +81,13 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 			analogIoSettings.Initialize();
 		}
 
+		/// <summary>Lets go of what ActivateChildViewModels read; the next tab shown reads it again.</summary>
+		private void DeactivateChildViewModels()
+		{
+			pointConsumerSettings.Cleanup();
+			analogIoSettings.Cleanup();
+		}
+
 		private void CleanupChildViewModels()
 		{
 			deviceSettings.Cleanup();

@@ -197,7 +197,7 @@ namespace Oblania.MockUp.Modules.InstallationDetail
 
                 StopPolling();
 
-                ActivateChildViewModels();
+                DeactivateChildViewModels();
 
                 // Unregister events in the messenger instance
                 UnregisterMessages();
