@@ -58,6 +58,20 @@ namespace Oblania.Tests.Service
             });
         }
 
+        // An upgrade cancelled while its only chip's image is still being sent ends as not done, with no done report.
+        [Fact]
+        public async Task An_upgrade_cancelled_during_its_last_chips_transfer_ends_as_not_done()
+        {
+            await WithUpgrade(async (standIn, upgrader, radio, cpu) =>
+            {
+                var reports = new Reports { CancelOnReport = new CancellationTokenSource() };
+
+                Assert.False(await upgrader.UpgradeDeviceAsync(Satellite("2.1.0+0"), reports, reports.CancelOnReport.Token));
+
+                Assert.NotEqual(ModeKind.Mode0, reports.Last.Mode);
+            });
+        }
+
         // The catalog's images sent to a target to propagate: its image store is cleared first, then each image
         // arrives whole in a slot of its own and is kept, and the run ends with its done report.
         [Fact]
@@ -110,9 +124,14 @@ namespace Oblania.Tests.Service
 
             public HardwareRecord Last { get { lock (reports) return reports.Last(); } }
 
+            /// <summary>Cancelled at the first report, while the first chip's image is being sent.</summary>
+            public CancellationTokenSource CancelOnReport;
+
             public void Report(HardwareRecord value)
             {
                 lock (reports) reports.Add(new HardwareRecord(value.LogicalAddress, value.HardwareType, value.Address, value.Mode, value.Status, value.ErrorCode));
+                if (CancelOnReport != null)
+                    CancelOnReport.Cancel();
             }
         }
     }

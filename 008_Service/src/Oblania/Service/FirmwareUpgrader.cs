@@ -35,7 +35,7 @@ namespace Oblania.Service
 
         /// <summary>
         /// Upgrades each applicable chip in the order GetHardwareTypes returns them. Returns false
-        /// when cancelled between chips or when a chip fails. Returns true, with a Mode0 report and
+        /// when cancelled or when a chip fails. Returns true, with a Mode0 report and
         /// a completion event, once every selected chip is done.
         /// </summary>
         public async Task<bool> UpgradeDeviceAsync(Device device,
@@ -308,7 +308,7 @@ namespace Oblania.Service
                 if (token.IsCancellationRequested)
                 {
                     operation.Cancel();
-                    return true;
+                    return false;
                 }
 
                 // Overall percentage across all steps: earlier steps count as 100 each, plus the
