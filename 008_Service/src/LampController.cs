@@ -275,8 +275,8 @@ public class LampController : IRemoteOperations
     {
         IEnumerable<PendingMessage> multiResults = new List<PendingMessage>();
 
-        // Any exception while the requests are being built is swallowed, and the method then waits
-        // only on the requests made so far, which may be none.
+        // An exception while the requests are being built is returned as the task's fault, so the
+        // caller sees the brightness change fail.
         try
         {
             var state = new LampOptions();
@@ -304,8 +304,9 @@ public class LampController : IRemoteOperations
                     latDelay,
                     fadeDuration));
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            return Task.FromException(ex);
         }
 
         return Task.WhenAll(multiResults.Select(a => a.Completion));
