@@ -354,8 +354,9 @@ public class LampController : IRemoteOperations
                 latDelay,
                 fadeDuration));
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            return Task.FromException(ex);
         }
 
         return Task.WhenAll(multiResults.Select(a => a.Completion));
