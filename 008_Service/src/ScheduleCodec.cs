@@ -693,8 +693,8 @@ public static class ScheduleCodec
 
         if (owner.ClampSunriseEnable)
         {
-            // The window is only ever widened: the "before" bound moves to the owner's earlier
-            // start, and the "after" bound moves to the owner's later end.
+            // The owner's limits bound the astro time, so the window is only ever narrowed: the
+            // "before" bound moves up to the owner's start, and the "after" bound down to its end.
             if (IsEarlier(timeOfDayUpdate.SunriseEarlyClamp, ToTimeOfDay(owner.ClampSunriseMin)))
                 newUpdate.SunriseEarlyClamp = ToTimeOfDay(owner.ClampSunriseMin);
             if (IsEarlier(ToTimeOfDay(owner.ClampSunriseMax), timeOfDayUpdate.SunriseLateClamp))
