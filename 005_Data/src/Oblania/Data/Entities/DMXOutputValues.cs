@@ -520,16 +520,16 @@ namespace Oblania.Data.Entities
 
             DmxOutputValues dmxOutputVals = new DmxOutputValues();
 
-            // For eight-bit profiles the stored values pass through unchanged. For any other bit
-            // size each value is divided by 256 using integer division, which keeps its high byte,
-            // so 0xABCD becomes 0xAB and anything under 256 becomes 0.
+            // The stored values are 16-bit. For eight-bit profiles each value is divided by 256
+            // using integer division, which keeps its high byte, so 0xABCD becomes 0xAB. For any
+            // other bit size the stored values pass through unchanged.
             if (bitSize == DmxBitSize.kDMX_8bit)
             {
-                divideByValue = 1;
+                divideByValue = 256;
             }
             else
             {
-                divideByValue = 256;
+                divideByValue = 1;
             }
 
             dmxOutputVals.hue = (ushort)(this.Red / divideByValue);
