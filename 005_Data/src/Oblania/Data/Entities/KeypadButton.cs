@@ -489,10 +489,8 @@ namespace Oblania.Data.Entities
             {
                 canAdd = true;
 
-                // Trigger is read without a null check here, but the sync set above returns early
-                // when Trigger is null. This line throws when there is no trigger and this keypad
-                // has any mirrored keypads.
-                foreach (KeypadButton _button in this.Trigger.KeypadButtons)
+                // With no trigger no other button shares it, so every mirrored keypad is added.
+                foreach (KeypadButton _button in this.Trigger != null ? this.Trigger.KeypadButtons : Enumerable.Empty<KeypadButton>())
                 {
                     // A mirrored keypad is skipped when it holds any button on the same trigger,
                     // so that button is not both synced and switched off.
