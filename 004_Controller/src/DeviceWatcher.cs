@@ -113,7 +113,7 @@ public class DeviceWatcher : SessionEventSource
 		}
 	}
 
-	public override void StopSession(StackSessionBase session)
+	public override void StartSession(StackSessionBase session)
 	{
 		// A session of another type becomes null here, which also drops any previously active
 		// session.

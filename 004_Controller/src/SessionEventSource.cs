@@ -61,7 +61,7 @@ public abstract class SessionEventSource
     /// <summary>
     /// Default is a no-op. Subclasses that manage sessions override this.
     /// </summary>
-    public virtual void StopSession(StackSessionBase session)
+    public virtual void StartSession(StackSessionBase session)
     {
 
     }

@@ -49,9 +49,9 @@ public class ForwardingSessionState : SessionEventSource
     }
 
     /// <summary>
-    /// Despite its name, this method records the session and opens it synchronously.
+    /// Records the session and opens it synchronously, as StartSessionAsync does asynchronously.
     /// </summary>
-    public override void StopSession(StackSessionBase stackSession)
+    public override void StartSession(StackSessionBase stackSession)
     {
         this.session = stackSession;
         this.session.Open();

@@ -55,7 +55,7 @@ public class StackSessionEventSource : SessionEventSource
         }
     }
 
-    public override void StopSession(StackSessionBase session)
+    public override void StartSession(StackSessionBase session)
     {
         // A session that is not a StackSession leaves the field null and activeState unchanged.
         m_Session = session as StackSession;
