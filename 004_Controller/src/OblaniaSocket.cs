@@ -181,9 +181,10 @@ public class SocketChannel : CommandChannel
     }
 
     /// <summary>
-    /// This runs on the listener task until Close or Dispose clears Connecting. Every frame starts
-    /// with a four-byte header, and its command byte selects what follows: 0xAB is an
-    /// acknowledgement with no body, and 0xCF is followed by PacketSize payload bytes.
+    /// This runs on the listener task until Close or Dispose clears Connecting, or the hub can't be
+    /// reached again after a read failure. Every frame starts with a four-byte header, and its
+    /// command byte selects what follows: 0xAB is an acknowledgement with no body, and 0xCF is
+    /// followed by PacketSize payload bytes.
     /// </summary>
     private void ListeningMethod()
     {
@@ -217,14 +218,23 @@ public class SocketChannel : CommandChannel
                     // If we're not trying to close the socket, then try to ... negotiate our way back in?
                     if (Connecting)
                     {
-                        // After a read failure the connection is rebuilt in place. If this
-                        // reconnect throws, the exception leaves the loop and the listener stops
-                        // for good.
+                        // After a read failure the connection is rebuilt in place. If the hub
+                        // can't be reached again, the failure is logged, the listener ends and
+                        // the channel can no longer send (CanSend is false).
                         stream.Close();
                         tcpClient.Close();
                         tcpClient = new TcpClient();
-                        tcpClient.Connect(host, port);
-                        stream = tcpClient.GetStream();
+                        try
+                        {
+                            tcpClient.Connect(host, port);
+                            stream = tcpClient.GetStream();
+                        }
+                        catch (Exception reconnectError)
+                        {
+                            Diagnostics2.Logger.LogDebug("OblaniaSocket: unable to reconnect to host {0} - {1}", host, reconnectError.Message);
+                            Connecting = false;
+                            CanSend = false;
+                        }
                         Thread.Sleep(100);
 
                     }

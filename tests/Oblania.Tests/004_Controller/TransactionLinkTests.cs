@@ -91,6 +91,23 @@ namespace Oblania.Tests.Controller
             }
         }
 
+        // The hub goes away while the channel listens: the reconnect after the failed read is refused, and the channel
+        // ends its listener and no longer sends.
+        [Fact]
+        public async Task A_channel_whose_hub_cannot_be_reached_again_stops_sending()
+        {
+            SocketChannel channel;
+            using (DevicePeer device = new DevicePeer())
+            {
+                channel = new SocketChannel("127.0.0.1", device.Port);
+                channel.Open();
+            }
+            for (int waited = 0; waited < 3000 && channel.CanSend; waited += 50)
+                await Task.Delay(50);
+            Assert.False(channel.CanSend);
+            channel.Close();
+        }
+
         [Fact]
         public async Task Hub_discovery_finds_the_hub_answering_on_the_configured_address_and_refresh_drops_silent_ones()
         {
