@@ -81,9 +81,9 @@ public class ColorState
 
     public static ColorState CoolWhite { get { return FromChromaticity(0.259, 0.254); } }
 
-    public static ColorState GreenTint { get { return FromChromaticity(0.192, 0.112); } }
+    public static ColorState GreenTint { get { return FromChromaticity(0.291, 0.545); } }
 
-    public static ColorState MagentaTint { get { return FromChromaticity(0.291, 0.545); } }
+    public static ColorState MagentaTint { get { return FromChromaticity(0.192, 0.112); } }
 
     public static ColorState RedPrimary { get { return FromChromaticity(0.64, 0.33); } }
 

@@ -32,6 +32,16 @@ namespace Oblania.Tests
         }
 
         [Fact]
+        public void TheGreenTintPresetIsGreenAndTheMagentaTintPresetIsNot()
+        {
+            Rgb green = ColorState.GreenTint.Rgb;
+            Assert.True(green.G > green.R && green.G > green.B, green.ToString());
+
+            Rgb magenta = ColorState.MagentaTint.Rgb;
+            Assert.True(magenta.G < magenta.R && magenta.G < magenta.B, magenta.ToString());
+        }
+
+        [Fact]
         public void AColourOutsideTheFixtureGamutIsClampedToItsNearestEdge()
         {
             var primaries = new List<Point> { new Point(0.64, 0.33), new Point(0.30, 0.60), new Point(0.15, 0.06) };
