@@ -144,7 +144,7 @@ public class ButtonChangePayload : IPropertySerializer {
         // The first element is preceded by the opening separator and every later one by the second
         // separator, so the list has no leading or trailing delimiter.
         string separator = StringLookup.GetString(23497);
-        for (int i = 0; i < (int)(Count); ++i) {
+        for (int i = 0; i < (int)(Count < 2048 ? Count : 2048); ++i) {
             result += (separator + StringLookup.GetString(23326) + Data[i].ToString(StringLookup.GetString(23495)));
             separator = StringLookup.GetString(23589);
         }
@@ -218,7 +218,7 @@ public class ObserverV2NotificationPayload : IPropertySerializer {
         result += StringLookup.GetString(23589);
         result += StringLookup.GetString(97981);
         string separator = StringLookup.GetString(23497);
-        for (int i = 0; i < (int)(Count); ++i) {
+        for (int i = 0; i < (int)(Count < 2048 ? Count : 2048); ++i) {
             result += (separator + StringLookup.GetString(23326) + Data[i].ToString(StringLookup.GetString(23495)));
             separator = StringLookup.GetString(23589);
         }
@@ -314,7 +314,7 @@ public class RegisterObserverV2Payload : IPropertySerializer {
         result += StringLookup.GetString(23589);
         result += StringLookup.GetString(97935);
         string separator = StringLookup.GetString(23497);
-        for (int i = 0; i < (int)(Count); ++i) {
+        for (int i = 0; i < (int)(Count < 1024 ? Count : 1024); ++i) {
             result += (separator + StringLookup.GetString(23326) + Data[i].ToString(StringLookup.GetString(23495)));
             separator = StringLookup.GetString(23589);
         }

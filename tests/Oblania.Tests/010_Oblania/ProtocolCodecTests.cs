@@ -86,6 +86,18 @@ public class ProtocolCodecTests
     }
 
     [Fact]
+    public void ButtonChangeWhoseCountExceedsTheCapPrintsOnlyTheBytesItHolds()
+    {
+        var bytes = new byte[2 + 2048];
+        bytes[0] = 0x0B; bytes[1] = 0xB8; // Count 3000
+
+        var payload = ButtonChangePayload.FromBytes(bytes);
+
+        Assert.Equal(3000, payload.Count);
+        Assert.EndsWith(StringLookup.GetString(23479) + StringLookup.GetString(24020), payload.ToString());
+    }
+
+    [Fact]
     public void StoreContentPacketCarriesAtMostTwoHundredBytesAndKeepsTheLengthField()
     {
         var data = new byte[250];
