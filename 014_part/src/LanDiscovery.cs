@@ -131,11 +131,11 @@ internal class LanDiscovery : DiscoveryBase
         {
             mcast_rx.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
             mcast_rx.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+            mcast_rx.Bind(cast_add);
             mcast_rx.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.AddMembership,
                 new MulticastOption(reply_add.Address, cast_add.Address));
             mcast_rx.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.MulticastTimeToLive, 3);
             mcast_rx.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.MulticastLoopback, true);
-            mcast_rx.Bind(cast_add);
         }
         catch (Exception)
         {
