@@ -1274,11 +1274,14 @@ public class DesktopSyncService : ISyncService
                     {
                         result = new PersistenceResult<User>(user, saveUserResult.Status, saveUserResult.Action, saveUserResult.Error);
                     }
-                    // _user is replaced only after the server user has been fetched, so a failed
-                    // sign-in keeps the previous user and token.
-                    _user = user;
-                    result = new PersistenceResult<User>(user, PersistenceStatus.Successful, PersistenceAction.Login);
-                    _persistenceService.CreateEvent(Event.EventTypes.UserLogIn, System.Environment.MachineName);
+                    else
+                    {
+                        // _user is replaced only after the server user has been fetched and saved,
+                        // so a failed sign-in keeps the previous user and token.
+                        _user = user;
+                        result = new PersistenceResult<User>(user, PersistenceStatus.Successful, PersistenceAction.Login);
+                        _persistenceService.CreateEvent(Event.EventTypes.UserLogIn, System.Environment.MachineName);
+                    }
                 }
                 else
                 {

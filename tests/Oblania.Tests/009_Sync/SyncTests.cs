@@ -94,6 +94,28 @@ namespace Oblania.Tests.Sync
         }
 
         [Fact]
+        public void Sign_in_whose_user_cannot_be_saved_reports_the_save_failure()
+        {
+            string email = NewEmail();
+            var sync = new DesktopSyncService(NewStore(Oblania.Data.Endpoint.Local), Endpoint.Local);
+            Assert.Equal(PersistenceStatus.Successful, sync.RegisterDevice("Installer", email, "secret").Result.Status);
+            // A folder stands where the store first writes the user file, so the user can't be saved.
+            string blocker = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Oblania", "Local", "CurrentUser", "user_temp.dat");
+            Directory.CreateDirectory(blocker);
+            try
+            {
+                var signIn = sync.SignIn(email, "secret", "PC-1").Result;
+
+                Assert.Equal(PersistenceStatus.FileIOError, signIn.Status);
+                Assert.Null(sync.CurrentUser.AccessToken);
+            }
+            finally
+            {
+                Directory.Delete(blocker);
+            }
+        }
+
+        [Fact]
         public void RegistrationClient_registers_this_desktop_with_the_signed_in_token()
         {
             var sync = SignedIn(NewStore(Oblania.Data.Endpoint.Local), NewEmail());
