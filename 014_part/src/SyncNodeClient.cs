@@ -149,7 +149,7 @@ internal class SyncNodeClient
             }
             ccspecification =
                 string.Format(
-                    "&{0}",
+                    "/api/n4/v1/query?{0}",
                     ccspecification);
 
             var content = Encoding.UTF8.GetBytes(
