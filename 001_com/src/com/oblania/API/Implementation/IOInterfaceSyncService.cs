@@ -19,7 +19,7 @@ namespace com.oblania.API.Implementation
 		}
 
 		public IOInterfaceSyncService(String serverUrl, Guid panId, HubUser user, HubCapabilities hubcaps)
-			:base(serverUrl, BuildUrl(serverUrl, String.Concat(BELRIDOR_URL_PREFIX, panId, "")), ObjectRepository.GetInstance(panId), user, hubcaps)
+			:base(serverUrl, BuildUrl(serverUrl, String.Concat(BELRIDOR_URL_PREFIX, panId, "/IOInterfaces")), ObjectRepository.GetInstance(panId), user, hubcaps)
 		{
 		}
 		#endregion
