@@ -135,8 +135,8 @@ namespace com.oblania.API.Implementation
 
             foreach (var item in groupValues.Keys)
             {
-                // A group's name, id and address come from the key tuple. The HashSet of member
-                // ids in each value is never read here.
+                // A group's name, id and address come from the key tuple; the HashSet in each
+                // value holds the ids of the devices that are its members.
                 var gE = new GroupEntity()
                 {
                     Address = item.Item3,
@@ -148,6 +148,16 @@ namespace com.oblania.API.Implementation
                 var g = new Group(gE, new GroupRepository((ServiceBase)this._syncService));
 
                 await g.SaveAsync(token);
+
+                foreach (var memberId in groupValues[item])
+                {
+                    // As with child groups below, an id that names no stored device is skipped.
+                    var member = repo.GetItem<Device>(memberId);
+                    if (member != null)
+                    {
+                        await g.AddGroupAsync(member);
+                    }
+                }
             }
 
             foreach(var item in sceneValues.Keys)
