@@ -26,37 +26,37 @@ public static partial class LocalAddressPublisher
 				foreach (Emitter e in g.DescendantEmitters)
 				{
 					// The check stops at the first emitter that is not a ZigBee white-interface
-					// lamp under this satellite. Groups without emitters never reach the
-					// third-party output checks inside this loop.
+					// lamp under this satellite. The group's third-party outputs are checked
+					// after this loop, so groups without emitters are checked too.
 					if (e.Lamp.LampType != LampKind.ZigBeeWhiteInterfaceLamp ||
 						((Device)e.Lamp).ParentZigBeeDevice != device)
 					{
 						result = false;
 						break;
 					}
+				}
 
-					List<ContentTarget> thirdPartyDownstreamOutputs =
-							g.DescendantThirdPartyOutputs;
-					if (thirdPartyDownstreamOutputs.OfType<Dimmer>().Any())
+				List<ContentTarget> thirdPartyDownstreamOutputs =
+						g.DescendantThirdPartyOutputs;
+				if (thirdPartyDownstreamOutputs.OfType<Dimmer>().Any())
+				{
+					result = false;
+				}
+				IEnumerable<AnalogIoConfiguration>
+					downstreamAnalogIo = thirdPartyDownstreamOutputs.OfType<AnalogIoConfiguration>();
+				foreach (AnalogIoConfiguration io in downstreamAnalogIo)
+				{
+					if (io.Satellite != device)
 					{
 						result = false;
 					}
-					IEnumerable<AnalogIoConfiguration>
-						downstreamAnalogIo = thirdPartyDownstreamOutputs.OfType<AnalogIoConfiguration>();
-					foreach (AnalogIoConfiguration io in downstreamAnalogIo)
+				}
+				IEnumerable<DmxOutFixture> downstreamFixtures = thirdPartyDownstreamOutputs.OfType<DmxOutFixture>();
+				foreach (DmxOutFixture fixture in downstreamFixtures)
+				{
+					if (fixture.Satellite != device)
 					{
-						if (io.Satellite != device)
-						{
-							result = false;
-						}
-					}
-					IEnumerable<DmxOutFixture> downstreamFixtures = thirdPartyDownstreamOutputs.OfType<DmxOutFixture>();
-					foreach (DmxOutFixture fixture in downstreamFixtures)
-					{
-						if (fixture.Satellite != device)
-						{
-							result = false;
-						}
+						result = false;
 					}
 				}
 			}

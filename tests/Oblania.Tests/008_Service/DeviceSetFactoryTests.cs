@@ -147,6 +147,28 @@ namespace Oblania.Tests.Service
             Assert.Equal(6, setups[1].EntryCount);
         }
 
+        // A satellite's analog input master group of a group that holds no lamp but a dimmer is not the satellite's
+        // alone, so its inputs keep the low-confidence guard (30 each) instead of ignoring low confidence (0).
+        [Fact]
+        public async Task An_analog_input_master_group_of_a_dimmer_keeps_the_satellites_low_confidence_guard()
+        {
+            var location = new Location();
+            location.CreateNewGroup();
+            var network = new Network(location);
+            var satellite = new Satellite(location) { LongAddress = 0x0011223344556677UL, LogicalAddress = 5, IsProvisioned = true, Network = network, EmberVersion = "2.0.0+0", ImxVersion = "2.0.0+0" };
+            Group group = location.CreateNewGroup();
+            location.RootGroup.AddSubGroup(group);
+            group.AddDimmer(new Dimmer(location, "Porch", 1) { Device = satellite });
+            satellite.AnalogInputMasterGroup = new MasterGroup(location.GetNextGroupLogicalAddress(), location);
+            new AnalogIoConfiguration(location) { Satellite = satellite, FirstPortNumber = 1, NumberOfPorts = 1, IoDirection = eIoDirection.Input,
+                AnalogProfile = Oblania.Controller.Controller.AnalogProfile.Dim, Targets = new[] { group } };
+
+            var received = await PublishAsync("Create", new HashSet<Device> { satellite }, location);
+
+            WordQuad confidence = WordQuad.FromBytes(Assert.Single(received, c => c.Key == "kOpcodeType_SetAnalogInputConfidence").Value);
+            Assert.Equal(new ushort[] { 30, 30, 30, 30 }, confidence.Words);
+        }
+
         // The location publish first gives the master groups their addresses: master groups of the same groups share
         // one (in either order), a master group of fewer groups gets its own, one of no groups keeps the local-only 1024.
         [Fact]
