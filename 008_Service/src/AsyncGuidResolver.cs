@@ -159,6 +159,7 @@ public partial class AsyncGuidResolver : IStateTracker
             case CacheContext.GroupKind.Member:
                 return DeviceStatusCode.LogicStatus.Member;
             case CacheContext.GroupKind.Linked:
+            case CacheContext.GroupKind.Child:
                 return DeviceStatusCode.LogicStatus.Linked;
             default:
                 // Any kind without a mapped status is rejected.

@@ -94,11 +94,12 @@ public partial class SatelliteCloudPublisher : ICloudManager
             case Keypad.KeypadLinkState.Master:
                 return LinkStateCodes.LinkStateValue.Master;
             case Keypad.KeypadLinkState.Linked:
+            case Keypad.KeypadLinkState.LinkedTertiary:
                 return LinkStateCodes.LinkStateValue.Linked;
             case Keypad.KeypadLinkState.LinkPending:
                 return LinkStateCodes.LinkStateValue.LinkPending;
             default:
-                // Any state beyond the four listed has no link code and throws instead of being
+                // Any state beyond those listed has no link code and throws instead of being
                 // mapped to a default.
                 throw new ArgumentOutOfRangeException(nameof(linkState));
         }

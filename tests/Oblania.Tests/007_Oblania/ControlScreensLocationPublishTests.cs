@@ -102,6 +102,34 @@ namespace Oblania.Tests.ControlScreens
             });
         }
 
+        // A keypad cascaded from a primary reaches the hub's data like a mirrored one: its proxy is linked to the
+        // primary's proxy, and the publish succeeds.
+        [Fact]
+        public Task Global_publish_gives_the_hub_a_cascaded_keypad_linked_to_its_primary()
+        {
+            return WithInstallation(installation =>
+            {
+                Location location = installation.Location;
+                Keypad[] keypads = new ushort[] { 9, 8 }.Select(a => new Keypad(location) { Name = "Door", LongAddress = 0x00112233445566A0UL + a, LogicalAddress = a, IsProvisioned = true,
+                    Network = installation.Hub.Network, MasterGroup = new MasterGroup(location), OrganizationalGroup = location.RootGroup }).ToArray();
+                keypads[0].LinkState = Keypad.KeypadLinkState.Primary;
+                keypads[1].LinkState = Keypad.KeypadLinkState.Cascaded;
+                keypads[1].PrimaryKeypad = keypads[0];
+                foreach (Device device in location.ProvisionedDevices)
+                    device.EmberVersion = "1.14.0+0";
+                keypads[0].ImxVersion = keypads[1].ImxVersion = installation.Hub.ImxVersion = "1.14.0+0";
+            }, async (installation, control) =>
+            {
+                control.GlobalPublishCommand.Execute(null);
+
+                var objects = (await Published(installation)).Where(c => c.Key == "kOpcodeType_StorePanObject").Select(c => PanObjectRecord.FromBytes(c.Value)).ToList();
+                PanObjectRecord primary = objects.Last(o => o.Kind == (byte)TPanObjectKind.KeypadProxy && o.Address == 9);
+                PanObjectRecord cascaded = objects.Last(o => o.Kind == (byte)TPanObjectKind.KeypadProxy && o.Address == 8);
+                Assert.Equal((ushort)LinkStateCodes.LinkStateValue.Linked, cascaded.Number);
+                Assert.Equal(primary.Id.Bytes, cascaded.Owner.Bytes);
+            });
+        }
+
         // Publish on the scene builder (the control screen's scene builder tab): the same location publish; the scene's
         // step reaches the lamps as its state.
         [Fact]
