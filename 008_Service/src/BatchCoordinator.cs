@@ -234,7 +234,7 @@ public class BatchCoordinator
                         rsm.Count = Math.Min(items.Count - rsm.Offset, maxItemsPerGroup);
 
                         // Halve the chunk until its encoded payload fits the maximum size
-                        while (PayloadEncoder.Encode(new MessageHeader(DeviceProtocolHelpers.ToDeviceKey(device), 0, 0, MessageInterfaceKind.OBLANIA_MESSAGE_INTERFACE.OBLANIA_MESSAGE_MASTER_INTERFACE), items.GetRange(rsm.Offset, rsm.Count).ToList(), false, false).ToBytes().Length > MAXIMUM_PACKET_SIZE_DISPOSAL)
+                        while (rsm.Count > 1 && PayloadEncoder.Encode(new MessageHeader(DeviceProtocolHelpers.ToDeviceKey(device), 0, 0, MessageInterfaceKind.OBLANIA_MESSAGE_INTERFACE.OBLANIA_MESSAGE_MASTER_INTERFACE), items.GetRange(rsm.Offset, rsm.Count).ToList(), false, false).ToBytes().Length > MAXIMUM_PACKET_SIZE_DISPOSAL)
                         {
                             rsm.Count = Math.Max(rsm.Count / 2, 1);
                         }

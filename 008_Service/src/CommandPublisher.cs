@@ -206,7 +206,7 @@ public class CommandPublisher
 
                         // Figure out how many cmds to send in next packet
                         dmxCmdRange.Count = Math.Min(cmdsToPublish.Count() - dmxCmdRange.ArrayIndex, maxCmdsPerPacket);
-                        while (MessageEncoder.AppendCommands(new ChannelAddress(DeviceExtensions.ToDeviceParams(device), 0, 0, MessageInterface.OBLANIA_MESSAGE_INTERFACE.OBLANIA_MESSAGE_InterFace_Data_Xmit), cmdsToPublish.GetRange(dmxCmdRange.ArrayIndex, dmxCmdRange.Count).ToList(), false, false).GetBytes().Length > _MAX_RESPONSE_SIZE)
+                        while (dmxCmdRange.Count > 1 && MessageEncoder.AppendCommands(new ChannelAddress(DeviceExtensions.ToDeviceParams(device), 0, 0, MessageInterface.OBLANIA_MESSAGE_INTERFACE.OBLANIA_MESSAGE_InterFace_Data_Xmit), cmdsToPublish.GetRange(dmxCmdRange.ArrayIndex, dmxCmdRange.Count).ToList(), false, false).GetBytes().Length > _MAX_RESPONSE_SIZE)
                         {
                             // Halving until the encoded packet fits under _MAX_RESPONSE_SIZE.
                             // Example: 250 goes to 125, then 62, then 31. It never goes below 1,
