@@ -180,7 +180,7 @@ public class FirmwareUpgradeService
                             var _Percent = _Rs.Progress.Total == 0 ? 0 : (int)((double)_Rs.Progress.Transferred / (double)_Rs.Progress.Total * 100d);
                             //now send a message
                             progress.Report(new DeviceDescriptor(_Rs.Progress.CurrentDevice, _Rs.Progress.CurrentHardwareType, _Percent,
-                                SyncState.Failed, null, ProgressCodes.STATUS_CODE.SUCCESS, false, 0, 0, _addressRecord));
+                                SyncState.Running, null, ProgressCodes.STATUS_CODE.SUCCESS, false, 0, 0, _addressRecord));
                         }
 
                         break;
