@@ -691,24 +691,24 @@ public static class MappingBuilder
                         result = false;
                         break;
                     }
+                }
 
-                    // Controls are checked once for each lamp key. A group with no lamp keys
-                    // therefore skips the control checks.
-                    var controls = group.Controls;
-                    if (controls.OfType<AlarmEntry>().Any())
+                // Controls are checked once for the group after its lamp keys, so a group with
+                // no lamp keys is checked too.
+                var controls = group.Controls;
+                if (controls.OfType<AlarmEntry>().Any())
+                    result = false;
+
+                foreach (var channel in controls.OfType<Channel>())
+                {
+                    if (channel.OwnerDevice != owner)
                         result = false;
+                }
 
-                    foreach (var channel in controls.OfType<Channel>())
-                    {
-                        if (channel.OwnerDevice != owner)
-                            result = false;
-                    }
-
-                    foreach (var alias in controls.OfType<ControlAlias>())
-                    {
-                        if (alias.OwnerDevice != owner)
-                            result = false;
-                    }
+                foreach (var alias in controls.OfType<ControlAlias>())
+                {
+                    if (alias.OwnerDevice != owner)
+                        result = false;
                 }
             }
             else if (item.Kind == ControlKind.Alarm)
