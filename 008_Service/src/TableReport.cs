@@ -6,8 +6,8 @@ internal class TableReport : IGroupHolder
 
 	/// <summary>
 	/// Thirteen headers in the exact order of the rows the constructor adds per group: name,
-	/// subgroups, child devices, child indexes, channels, aliases, alarms, preset, intensity,
-	/// color, fade and hold time.
+	/// subgroups, child devices, child indexes, channels, aliases, alarms, cache contexts, preset,
+	/// intensity, color, fade and hold time.
 	/// </summary>
 	private List<string> headers = new List<string>{ResourceStrings.GetString(28297), ResourceStrings.GetString(28172), ResourceStrings.GetString(28161), ResourceStrings.GetString(28180), ResourceStrings.GetString(28270), ResourceStrings.GetString(28287), ResourceStrings.GetString(28407), ResourceStrings.GetString(28275), ResourceStrings.GetString(28235), ResourceStrings.GetString(28254), ResourceStrings.GetString(28252), ResourceStrings.GetString(28250), ResourceStrings.GetString(28240)};
 
@@ -62,6 +62,7 @@ internal class TableReport : IGroupHolder
 			this.AddChannelNames(group.Channels, ref table);
 			this.AddAliasNames(group.Aliases, ref table);
 			this.AddAlarmNames(group.Alarms, ref table);
+			table.AddRow(group.Contexts.Select(context => context.Name).ToList<string>());
 			// A group without a preset gets a placeholder text instead of an empty cell, keeping
 			// the row count fixed.
 			if (group.Preset != null)
