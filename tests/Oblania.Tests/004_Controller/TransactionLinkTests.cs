@@ -102,9 +102,7 @@ namespace Oblania.Tests.Controller
                 channel = new SocketChannel("127.0.0.1", device.Port);
                 channel.Open();
             }
-            for (int waited = 0; waited < 3000 && channel.CanSend; waited += 50)
-                await Task.Delay(50);
-            Assert.False(channel.CanSend);
+            Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => !channel.CanSend));
             channel.Close();
         }
 
