@@ -46,6 +46,8 @@ namespace Oblania.Tests.Screens
 
                 Assert.False(screen.HasError, screen.ErrorText);
                 Assert.True(screen.HasSuccess);
+                // The screen shows its success before it raises AccountCreated.
+                for (int i = 0; i < 200 && created == null; i++) Thread.Sleep(50);
                 Assert.Equal("Grace Installer", created.Name);
                 Assert.Equal(email, created.Email);
             }

@@ -61,6 +61,8 @@ namespace Oblania.Tests.Screens
                 Login(right);
                 Assert.False(right.HasError, right.ErrorText);
                 Assert.True(right.HasSuccess);
+                // The screen shows its success before it raises LogInSucceeded.
+                for (int i = 0; i < 200 && signedIn == null; i++) Thread.Sleep(50);
                 Assert.Equal("Ada Installer", signedIn.Name);
             }
         }
