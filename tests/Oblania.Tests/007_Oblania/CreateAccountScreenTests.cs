@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.MockUp.Modules.LogIn;
@@ -31,7 +32,7 @@ namespace Oblania.Tests.Screens
         }
 
         [Fact]
-        public void CreateAccount_creates_the_account_and_signs_the_new_user_in()
+        public async Task CreateAccount_creates_the_account_and_signs_the_new_user_in()
         {
             using (var server = new CloudServer(Loopback.FreePort()))
             {
@@ -47,7 +48,7 @@ namespace Oblania.Tests.Screens
                 Assert.False(screen.HasError, screen.ErrorText);
                 Assert.True(screen.HasSuccess);
                 // The screen shows its success before it raises AccountCreated.
-                for (int i = 0; i < 200 && created == null; i++) Thread.Sleep(50);
+                Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => created != null));
                 Assert.Equal("Grace Installer", created.Name);
                 Assert.Equal(email, created.Email);
             }

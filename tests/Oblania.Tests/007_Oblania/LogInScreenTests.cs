@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using Oblania.Data.Entities;
 using Oblania.Data.Services;
@@ -41,7 +42,7 @@ namespace Oblania.Tests.Screens
         }
 
         [Fact]
-        public void Login_refuses_a_wrong_password_and_signs_in_with_the_right_one()
+        public async Task Login_refuses_a_wrong_password_and_signs_in_with_the_right_one()
         {
             using (var server = new CloudServer(Loopback.FreePort()))
             {
@@ -62,7 +63,7 @@ namespace Oblania.Tests.Screens
                 Assert.False(right.HasError, right.ErrorText);
                 Assert.True(right.HasSuccess);
                 // The screen shows its success before it raises LogInSucceeded.
-                for (int i = 0; i < 200 && signedIn == null; i++) Thread.Sleep(50);
+                Assert.True(await ControlScreens.ControlScreensLampTests.Eventually(() => signedIn != null));
                 Assert.Equal("Ada Installer", signedIn.Name);
             }
         }
