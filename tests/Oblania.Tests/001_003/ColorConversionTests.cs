@@ -54,6 +54,14 @@ namespace Oblania.Tests
             Point inside = new Point(0.35, 0.35);
             Assert.Equal(inside, LuminanceConverter.ClampToGamut(inside, primaries));
         }
+
+        [Fact]
+        public void AHexColourLosesItsAlphaOnlyWhenRemovalIsAsked()
+        {
+            Assert.Equal("#112233", Maths.StripAlphaFromHex("#FF112233", true));
+            Assert.Equal("#FF112233", Maths.StripAlphaFromHex("#FF112233", false));
+            Assert.Equal("#112233", Maths.ToHexString(Rgb.Create(0x11, 0x22, 0x33)));
+        }
             [Fact]
         public void TheWhitePickersTemperatureAndTintGoToAPointAndBack()
         {

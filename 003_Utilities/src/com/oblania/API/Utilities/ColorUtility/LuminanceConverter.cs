@@ -578,14 +578,14 @@ namespace com.oblania.API.Utilities.ColorUtility
         public static string StripAlphaFromHex(string rgba, bool removeAlpha)
         {
             // A 9-character "#AARRGGBB" string loses the two alpha digits after '#' when
-            // removeAlpha is false. Any other length, or removeAlpha set to true, returns the
+            // removeAlpha is true. Any other length, or removeAlpha set to false, returns the
             // input unchanged.
-            return removeAlpha || rgba.Length != 9 ? rgba : rgba.Remove(1, 2);
+            return !removeAlpha || rgba.Length != 9 ? rgba : rgba.Remove(1, 2);
         }
 
         public static string ToHexString(RgbColor rgba)
         {
-            return StripAlphaFromHex(rgba.ToString(), false);
+            return StripAlphaFromHex(rgba.ToString(), true);
         }
 
         public static RgbBytes ToRgbBytes(RgbColor rgba)
