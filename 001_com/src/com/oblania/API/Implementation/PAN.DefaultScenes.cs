@@ -119,7 +119,7 @@ namespace com.oblania.API.Implementation
                 CategoryTags = new string[] { "Whites" },
                 IsTemplate = true,
                 Brightness = 48000,
-                CCT = 2700,
+                CCT = 3000,
                 Duv = 0.0,
                 Vibrancy = 32767,
                 PowerOn = true
@@ -134,7 +134,7 @@ namespace com.oblania.API.Implementation
                 CategoryTags = new string[] { "Whites" },
                 IsTemplate = true,
                 Brightness = 48000,
-                CCT = 2700,
+                CCT = 3500,
                 Duv = -0.010,
                 Vibrancy = 32767,
                 PowerOn = true
@@ -149,7 +149,7 @@ namespace com.oblania.API.Implementation
                 CategoryTags = new string[] { "Whites" },
                 IsTemplate = true,
                 Brightness = 65535,
-                CCT = 3500,
+                CCT = 4100,
                 Duv = 0.0,
                 Vibrancy = 32767,
                 PowerOn = true
@@ -164,7 +164,7 @@ namespace com.oblania.API.Implementation
                 CategoryTags = new string[] { "Whites" },
                 IsTemplate = true,
                 Brightness = 65535,
-                CCT = 6500,
+                CCT = 5000,
                 Duv = 0.0,
                 Vibrancy = 32767,
                 PowerOn = true
