@@ -26,7 +26,7 @@ namespace com.oblania.API.Implementation
 		/// or null, sets the field to null, and RefreshAsync, UpdateAsync and DeleteAsync then
 		/// throw when they call it.
 		/// </summary>
-		public override void SetSyncService(IComplexEntitySyncService syncService)
+		public override void SetSyncService(ISyncService syncService)
         {
             _syncService = syncService as BasicSyncService<BelridorDevice>;
         }

@@ -23,7 +23,7 @@ namespace com.oblania.API.Implementation
 		/// Only a BasicSyncService&lt;BelridorHub&gt; is kept. Any other type, or null, leaves the
 		/// field null, and the async calls below then throw.
 		/// </summary>
-		public override void SetSyncService(IComplexEntitySyncService syncService)
+		public override void SetSyncService(ISyncService syncService)
         {
             _syncService = syncService as BasicSyncService<BelridorHub>;
         }
