@@ -40,5 +40,25 @@ namespace Oblania.Tests.Service
                 Assert.Equal(8883, broker.Code);
             });
         }
+
+        // Turning remote access off is not held back by a hub whose API authentication is off: that check is for
+        // switching it on.
+        [Fact]
+        public Task Remote_access_switched_off_asks_to_disable_it_though_a_hub_has_API_authentication_off()
+        {
+            return HubProvisioningTests.OnStandIn(async (hub, standIn) =>
+            {
+                Location location = hub.Location;
+                location.RemoteAccessEnabled = true;
+                hub.APIAuthEnabled = false;
+                InstallationDetailModuleViewModel detail = await HubProvisioningTests.OpenDetail(location);
+                InstallationSyncViewModel main = Oblania.Tests.Screens.ConfirmationDialogTests.MainWindow(SimpleIoc.Default.GetInstance<IMessenger>());
+
+                Task.Run(() => detail.ChangeRemoteAccessCommand.Execute(null));
+                Oblania.Tests.Screens.ConfirmationDialogTests.Shown<DestructiveConfirmationViewModel>(main).Button2Command.Execute(null);
+
+                Assert.True(SpinWait.SpinUntil(() => !location.RemoteAccessEnabled, 30000));
+            });
+        }
     }
 }

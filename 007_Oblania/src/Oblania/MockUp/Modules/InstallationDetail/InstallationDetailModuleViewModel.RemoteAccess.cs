@@ -36,8 +36,8 @@ namespace Oblania.MockUp.Modules.InstallationDetail
                 log = await this.navigationService.NotifyGeneralError("Operation Not Allowed", "", "You can't disable remote access when you're connected remotely to an installation.");
             }
 
-            // API Authentication is required
-            else if (this.location.ProvisionedHubs.Any(h => !h.APIAuthEnabled))
+            // API Authentication is required to enable remote access
+            else if (!needsFirmwareUpdate && this.location.ProvisionedHubs.Any(h => !h.APIAuthEnabled))
             {
                 log = await this.navigationService.NotifyGeneralError("Operation Not Allowed", "API Authencation Required",
                     "You must enable API Authentication on the Device Settings tab for all hubs before enabling Remote Access.");
