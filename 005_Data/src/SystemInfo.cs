@@ -1,10 +1,9 @@
 using Newtonsoft.Json;
 
 /// <summary>
-/// Only fields are serialized, so the JsonProperty names on the properties are not used and the
-/// output keys are the private field names.
+/// Only the properties marked JsonProperty are serialized, under the names given there.
 /// </summary>
-[JsonObject(MemberSerialization.Fields)]
+[JsonObject(MemberSerialization.OptIn)]
 public class SystemInfo
 {
     private string ipAddress;
