@@ -279,8 +279,8 @@ namespace Oblania.Service
                 versions += DeviceEntityHelper.LinearsToPositionString(group.Value, false, 40, false, false, "") + ": " + group.Key + "\n";
             }
 
-            // The target version shown is that of the first linear candidate.
-            catalog.PersistenceService.CreateEvent(Event.EventTypes.FirmwareUpgrade, "Upgrading linear on device " + device.LogicalAddress + " from " + versions + " to " + catalog.GetCandidates(HardwareType.LinearComprehensive).First().Info.Version.ToVersionString(), location, device);
+            // The target version shown is that of the first linear candidate, or the given fallback text when there is none.
+            catalog.PersistenceService.CreateEvent(Event.EventTypes.FirmwareUpgrade, "Upgrading linear on device " + device.LogicalAddress + " from " + versions + " to " + (catalog.GetCandidates(HardwareType.LinearComprehensive).FirstOrDefault()?.Info.Version.ToVersionString() ?? imagePath), location, device);
         }
 
         /// <summary>
