@@ -299,8 +299,8 @@ public class SyncEngine
     private async Task<bool> PollStatusAsync(TransferOperation operation, IProgress<DeviceDescriptor> progress, int itemId, HardwareType kind, int done, int total, CancellationToken cancelToken)
     {
         // One descriptor is reused for every poll, and only its progress and detail fields change
-        // between reports. Its Failed state is what each progress report carries while polling.
-        DeviceDescriptor report = new DeviceDescriptor((ushort)itemId, kind, 0, SyncState.Failed, null, ProgressCodes.STATUS_CODE.NONE, false, 0, 0, null);
+        // between reports. Its Running state is what each progress report carries while polling.
+        DeviceDescriptor report = new DeviceDescriptor((ushort)itemId, kind, 0, SyncState.Running, null, ProgressCodes.STATUS_CODE.NONE, false, 0, 0, null);
 
         while (!operation.Ended)
         {
