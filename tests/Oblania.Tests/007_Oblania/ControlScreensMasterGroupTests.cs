@@ -51,5 +51,24 @@ namespace Oblania.Tests.ControlScreens
                 }
             });
         }
+
+        // Loaded again (InitializeAsync), the organize tree shows the root group's subgroups again.
+        [Fact]
+        public Task A_second_load_shows_the_organize_tree_again()
+        {
+            var location = new Location();
+            Group root = location.CreateNewGroup();
+            Group room = location.CreateNewGroup();
+            root.AddSubGroup(room);
+            return ControlScreensControlTests.Opened(location, async control =>
+            {
+                var screen = await ControlScreensLampTests.Shown<MasterGroupControlViewModel>(control.GoToControlGroupsCommand, () => control.CurrentDeviceControlViewModel);
+
+                await screen.InitializeAsync();
+
+                var shown = Assert.Single(screen.OrgGroupTreeViewModel.RootNode.Children);
+                Assert.Same(room, Assert.IsAssignableFrom<Oblania.MockUp.Modules.Common.GroupTreeItem>(shown).Group);
+            });
+        }
     }
 }

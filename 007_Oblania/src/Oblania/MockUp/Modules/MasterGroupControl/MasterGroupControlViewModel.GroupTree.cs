@@ -19,11 +19,12 @@ namespace Oblania.MockUp.Modules.MasterGroupControl
 
         private async Task LoadOrganizationTreeAsync()
         {
-            // When the tree already exists, this only empties the root's children and returns. It
-            // does not reload them, so a repeated call leaves the organization tree empty.
+            // When the tree already exists, its root's children are emptied and loaded again.
             if (orgGroupTree != null)
             {
                 orgGroupTree.RootNode.ClearChildren();
+                await (orgGroupTree.RootNode as EnhancedGroupTreeItem).ReloadChildrenAsync();
+                ExpandSelectedSubGroups();
                 return;
             }
 
