@@ -80,8 +80,8 @@ namespace Oblania.MockUp.UI
     }
     
     /// <summary>
-    /// Turns an x and y pair into a brush; anything but two values, or a value not above zero,
-    /// gives black.
+    /// Turns an x and y pair into a brush; anything but two double values, or a value not above
+    /// zero, gives black.
     /// </summary>
     public class XYToBrushConverter : IMultiValueConverter
     {
@@ -92,9 +92,8 @@ namespace Oblania.MockUp.UI
             double g = 0;
             double b = 0;
 
-            if (values.Length == 2)
+            if (values.Length == 2 && values[0] is double && values[1] is double)
             {
-                // The casts throw if a bound value is not a boxed double.
                 double x = (double)values[0];
                 double y = (double)values[1];
                 if (x > 0 && y > 0)
