@@ -132,7 +132,7 @@ public abstract partial class SceneEditorViewModel : GalaSoft.MvvmLight.ViewMode
         stateWrapper.SceneStateDataNeedsSave += new EventHandler(OnSceneStateDataNeedsSave);
 
         var newStateWrapper = await TreeBuilder.InitializeTagTreeChildren(ContentContext,
-            TreeViewModelBacking.RootNode, stateWrapper, true);
+            StateListViewModelBacking.RootNode, stateWrapper, true);
 
         // In tree mode no list item is added; the tree already shows the groups.
         if (!ShowTree)
