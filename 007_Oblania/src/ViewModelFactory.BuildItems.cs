@@ -363,7 +363,7 @@ public partial class ViewModelFactory : IDialogService2
                     );
             }
 
-            TimeTriggerEntryTreeItem retval = (TimeTriggerEntryTreeItem)aParent.Children.Last();
+            TimeTriggerEntryTreeItem retval = (TimeTriggerEntryTreeItem)(aParent.Children.FirstOrDefault(child => child.Equals(aTrigger)) ?? aParent.Children.Last());
             // The item's frame is bound to its view model on every call, including when the
             // trigger was already present.
             retval.DestinationFrame.DataContext = retval.Configuration;
@@ -401,7 +401,7 @@ public partial class ViewModelFactory : IDialogService2
                     );
             }
 
-            PublishRetryTreeItem retval = (PublishRetryTreeItem)aParent.Children.Last();
+            PublishRetryTreeItem retval = (PublishRetryTreeItem)(aParent.Children.FirstOrDefault(child => child.Equals(aDevice)) ?? aParent.Children.Last());
             retval.DestinationFrame.DataContext = retval.Configuration;
             return retval;
         }
@@ -417,7 +417,7 @@ public partial class ViewModelFactory : IDialogService2
                     );
             }
 
-            DiagnosticsTreeItem retval = (DiagnosticsTreeItem)aParent.Children.Last();
+            DiagnosticsTreeItem retval = (DiagnosticsTreeItem)(aParent.Children.FirstOrDefault(child => child.Equals(aDevice)) ?? aParent.Children.Last());
             retval.DestinationFrame.DataContext = retval.Configuration;
             return retval;
         }
