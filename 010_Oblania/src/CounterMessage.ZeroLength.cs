@@ -1,5 +1,5 @@
 /// <summary>
-/// The Counter value is never written or read, so this message always serializes to zero bytes.
+/// Wire layout is the four-byte Counter.
 /// </summary>
 public class CounterMessage : SerializableBase {
     private int counterField;
@@ -28,8 +28,7 @@ public class CounterMessage : SerializableBase {
     /// </summary>
 	public int  serialize (byte[] _cgen_dest, int _cgen_offset) 
 	{
-        // Nothing is written; the offset comes back unchanged, so callers can chain this without
-        // moving.
+        _cgen_offset = PrimitiveCodec.WriteInt32(_cgen_dest, _cgen_offset, Counter);
         return _cgen_offset;
 	}
 
@@ -57,7 +56,7 @@ public class CounterMessage : SerializableBase {
     /// </summary>
 	public int deserialize (byte[] _cgen_src, int _cgen_offset) 
 	{
-        // Nothing is consumed, so Counter stays at its default after decoding.
+        _cgen_offset = PrimitiveCodec.ReadInt32(_cgen_src, _cgen_offset, out counterField);
         return _cgen_offset;
 	}
     
@@ -66,11 +65,14 @@ public class CounterMessage : SerializableBase {
 	/// </summary>
     public int serialLength() {
 		int _cgen_sizeacc = 0;
+		_cgen_sizeacc += 4;
         return _cgen_sizeacc;
 	}
     
     public override string ToString() {
         string _cgen_retstr = "{";
+        _cgen_retstr += "counter: ";
+        _cgen_retstr += "0x" + Counter.ToString("x8");
         _cgen_retstr += "}\n";
         return _cgen_retstr;
     }
